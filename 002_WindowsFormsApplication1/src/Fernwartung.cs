@@ -1,0 +1,11 @@
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// const values are copied into every assembly that uses them at build time, so a change needs
+    /// those rebuilt.
+    /// </summary>
+    public static class Fernwartung
+    {
+        public const string SEITE = "https://support.example/fernwartung";
+    }
+}

@@ -1,0 +1,3 @@
+namespace WindowsFormsApplication1.Zeichnung
+{
+}
