@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using KiKern;
 
 namespace WindowsFormsApplication1

@@ -1,7 +1,6 @@
 using KiKern;
 using System.Text.Encodings.Web;
 using System.Text.Json;
-using System.Windows.Forms;
 
 namespace WindowsFormsApplication1
 {

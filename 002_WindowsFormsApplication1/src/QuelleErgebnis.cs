@@ -1,5 +1,4 @@
 using System.Text.Json;
-using System.Windows.Forms;
 
 namespace WindowsFormsApplication1
 {
