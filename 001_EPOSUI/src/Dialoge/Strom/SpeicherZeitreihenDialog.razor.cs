@@ -313,7 +313,7 @@ public class SpeicherZeitreihenDialog : ComponentBase, IDisposable
 
     /// <summary>Die im Dialog wählbaren Einheiten der Wertspalte.</summary>
     private IReadOnlyList<(int Wert, string Anzeige)> Einheiten =>
-        Rolle == SpeicherZeitreihenRolle.Preis
+        Rolle == SpeicherZeitreihenRolle.PreisVorgeben
             ? new (int, string)[]
             {
                 (3, "€/kWh"),
@@ -360,7 +360,7 @@ public class SpeicherZeitreihenDialog : ComponentBase, IDisposable
         // because the import reads both from the options.
         _optionen.Rolle = Rolle;
         // Der voreingestellte Wert folgt der Rolle.
-        _optionen.Einheit = Rolle == SpeicherZeitreihenRolle.Preis
+        _optionen.Einheit = Rolle == SpeicherZeitreihenRolle.PreisVorgeben
             ? SpeicherZeitreihenEinheit.EuroJeKwh
             : SpeicherZeitreihenEinheit.Kw;
         // The first preview is read here, so the column list and the enabled state of the accept
