@@ -2,7 +2,6 @@ using KiKern.Festwerte;
 
 using Microsoft.AspNetCore.Components;
 
-using SpeicherEngine.Auswertung;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 

@@ -1,4 +1,3 @@
-using SpeicherEngine.Bedarf.Normlauf4108;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 

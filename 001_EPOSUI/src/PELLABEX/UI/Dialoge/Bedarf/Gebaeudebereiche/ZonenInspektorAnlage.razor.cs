@@ -3,7 +3,6 @@ using PELLABEX.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using SpeicherEngine.Planung;
 using WindowsFormsApplication1;
 using GeabML = WindowsFormsApplication1.MyResource.Resource;
 
