@@ -46,7 +46,7 @@ public sealed class R744Stoffwerte
     public string Pruefsumme { get; }
 
     private readonly double _pSchieb;
-    // Spalten der Sättigungstabelle: 0 T, 1 p, 2 hf, 3 hg, 4 sf, 5 sg, 6 vf, 7 vg.
+    // Spalten der Sättigungstabelle: 0 T, 1 p, 2 hf, 3 hg, 4 sf, 5 sg, 6 ρf, 7 ρg.
     private readonly double[][] _sat;
     private readonly double[] _satT;
     private readonly double[] _satP;
@@ -54,7 +54,7 @@ public sealed class R744Stoffwerte
     private readonly double _h0, _dh;
     private readonly int _nh;
     private readonly double[] _t, _s, _v;
-    // Je Druckknoten unterhalb des kritischen Drucks: hf, hg, T, sf, sg, ρf, ρg.
+    // Je Druckknoten unterhalb des kritischen Drucks: hf, hg, T, sf, sg, vf, vg.
     private readonly double[][] _zsat;
 
     /// <summary>
@@ -160,7 +160,7 @@ public sealed class R744Stoffwerte
             [
                 s[2], s[3],                 // hf, hg
                 s[0], s[4], s[5],           // T, sf, sg
-                1.0 / s[6], 1.0 / s[7],     // ρf, ρg
+                1.0 / s[6], 1.0 / s[7],     // vf, vg
             ];
         }
     }
