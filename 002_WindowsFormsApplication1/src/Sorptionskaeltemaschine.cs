@@ -16,13 +16,13 @@ namespace WindowsFormsApplication1 {
 
         public const double SOLEKREIS_GRENZE_C = 0.0;
 
-        public required SorptionsBauart Bauart { get; init; }
+        public SorptionsBauart Bauart { get; init; }
 
-        public required SorptionsAntriebsmedium Antriebsmedium { get; init; }
+        public SorptionsAntriebsmedium Antriebsmedium { get; init; }
 
-        public required double NennkaelteleistungKw { get; init; }
+        public double NennkaelteleistungKw { get; init; }
 
-        public required SorptionsParameter Parameter { get; init; }
+        public SorptionsParameter Parameter { get; init; }
 
         /// <summary>Spreizung ΔTH des Antriebskreises (K). Umrechnung: TH0' = TH0 − ΔTH/2.</summary>
         public double? SpreizungAntriebK { get; init; }
