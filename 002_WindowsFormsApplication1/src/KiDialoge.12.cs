@@ -5,7 +5,7 @@ namespace WindowsFormsApplication1;
 /// <summary>
 /// Beschreibungen der Masken fuer die KI: Felder mit Pfad, Typ, Einheit und Knoepfe.
 /// </summary>
-public static class KiDialoge
+public static partial class KiDialoge
 {
     /// <summary>
     /// Shared scope tag for the per-zone rows of the building demand screen; every field whose path

@@ -9,18 +9,13 @@ namespace WindowsFormsApplication1
     /// Alle Dialoge der Fachkomponenten – jeder Dialog beschreibt sich selbst
     /// (<see cref="KiDialog"/> aus KiKern).
     /// </summary>
-    public static class KiDialoge
+    public static partial class KiDialoge
     {
         /// <summary>
         /// Column that identifies a row in tables whose field paths contain "Zeilen[]" or
         /// "Puffer[]". The buffer wizard uses this identifier.
         /// </summary>
         private const string ZEILENKENNZEICHEN = "Bezeichnung";
-        /// <summary>
-        /// Row identifier for the heat pump curve table. That table is keyed by this column instead
-        /// of the row's designation.
-        /// </summary>
-        private const string WIRKUNGSKENNZEICHEN = "Kennzeichen";
         /// <summary>
         /// Public so that other code can recognise colour fields by their key. A role named
         /// "Hintergrund" yields the key "farbe_hintergrund", while its path keeps the original case

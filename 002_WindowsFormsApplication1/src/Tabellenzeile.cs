@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using static WindowsFormsApplication1.BauteilkatalogSchema;
 using System.Linq;
 
 namespace WindowsFormsApplication1

@@ -1,4 +1,3 @@
-using PELLABEX;
 using WindowsFormsApplication1.MyResource;
 using static ClassLibrary3.Formeln.Thermodynamik;
 using static ClassLibrary3.Systemmodule.Formeln;

@@ -1,5 +1,6 @@
 using EPOS.Kern;
 using EPOS.UI.Dialoge.Bedarf;
+using Aufbauwahl = EPOS.UI.Dialoge.Bedarf.Aufbauwahl;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

@@ -1,6 +1,7 @@
 #pragma warning disable CS0067, CS0649
 using System.Globalization;
 using EPOS.UI.Dialoge.Bedarf;
+using Aufbauwahl = EPOS.UI.Dialoge.Bedarf.Aufbauwahl;
 using EPOS.UI.Helpers;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;

@@ -35,7 +35,6 @@ namespace EPOS.UI.Dialoge.Bedarf
         private bool _bwGelesen;
         private bool _bwVerwaltungOffen;
         private System.Threading.Tasks.TaskCompletionSource<bool>? _bwFrage;
-        private BrauchwasserSeitengaben _bwSeite;
         private bool _nutzungsblatt;
         private long? _nutzungsblattWahl;
         private RaumnutzungBlatt? _nutzungsblattRef;
@@ -47,7 +46,6 @@ namespace EPOS.UI.Dialoge.Bedarf
         private bool _sprungAusstehend;
         private BereichAnlage? _anlageBereich;
         private ElementReference _wurzel;
-        private Feldentwuerfe _entwuerfe;
         private KonditionierungBearbeitung _kond;
         private IReadOnlyDictionary<string, object>? _brauchwasserGaben;
         private bool _geschrieben;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using WindowsFormsApplication1;
-using WindowsFormsApplication1.ZonenRaumsumme;
+using static WindowsFormsApplication1.ZonenRaumsumme;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 

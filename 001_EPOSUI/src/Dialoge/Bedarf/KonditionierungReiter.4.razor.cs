@@ -10,46 +10,6 @@ namespace EPOS.UI.Dialoge.Bedarf
     /// </summary>
     public partial class KonditionierungReiter : ComponentBase
     {
-        /// <summary>
-        /// Required; every matrix and the card headers read from it, and PersonenPlatzhalter
-        /// switches on its Art.
-        /// </summary>
-        [Parameter] public KonditionierungBearbeitung Bearbeitung { get; set; } = null!;
-
-        /// <summary>Lesemodus: Werte sichtbar, aber nicht veränderbar.</summary>
-        [Parameter] public bool Lesemodus { get; set; }
-    
-        [Parameter] public EventCallback Geaendert { get; set; }
-
-        [Parameter] public bool Altweg { get; set; }
-
-        /// <summary>
-        /// Raised with a field name and whether its error is set or cleared.
-        /// </summary>
-        [Parameter] public EventCallback<(string Fehler, bool Gesetzt)> FehlerZustand { get; set; }
-
-        /// <summary>
-        /// Names of the required fields that are currently open; filled through BeiFehler from the
-        /// matrices and read out by Fehlerfelder.
-        /// </summary>
-        private readonly HashSet<string> _fehler = [];
-
-        /// <summary>Platzhalter in den Querspalten je Art: „Personen" (Angebot) vs.
-        /// „Plätze" (Konsum), sonst leer.</summary>
-        private string PersonenPlatzhalter => Bearbeitung.Art switch
-        {
-            KonditionierungArt.Angebot => "Personen",
-            KonditionierungArt.Konsum => "Plätze",
-            _ => ""
-        };
-
-    
-        /// <summary>Texte je Gebäudebereich; ohne sie entfallen die Prüfanker im Kalender.</summary>
-        [Parameter] public GebaeudebereichTexte? Bereichstexte { get; set; }
-
-        /// <summary>Die offenen Pflichtfelder dieses Reiters.</summary>
-        public IReadOnlyCollection<string> Fehlerfelder => _fehler;
-
         /// <summary>Querschnitt „Lastenmodell": der Last-Teil ohne die Lüftungslasten.</summary>
         private RenderFragment LastenEinzelnInhalt(GebaeudebereichTexte t) => __builder =>
         {

@@ -96,7 +96,7 @@ public partial class KonditionierungReiter
         /// <summary>
         /// Null when the chip belongs to no card.
         /// </summary>
-        public string? Karte { get; init; }
+        public string? Karte { get; init; } = Karte;
     }
 
     /// <summary>

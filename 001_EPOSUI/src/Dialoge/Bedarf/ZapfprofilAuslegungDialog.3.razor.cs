@@ -7,18 +7,8 @@ namespace EPOS.UI.Dialoge.Bedarf;
 
 public partial class ZapfprofilAuslegungDialog : ComponentBase, IDisposable
 {
-    private ElementReference _wurzel;
-    private ZapfprofilAuslegungDaten? _ergebnis;
-
     /// <summary>Ergebnis gehört zur aktuellen Eingabe; sonst ist es die letzte Empfehlung (v2.27.0).</summary>
     private bool _aktuell;
-
-    private bool _konstruktorOffen;
-    private bool _rueckfrage;
-
-    private CancellationTokenSource? _lauf;
-
-    private KiMaskenanmeldung _kiMaske = null!;
 
     [Parameter] public Func<ZapfprofilAuslegungEingabeDaten, ZapfprofilAuslegungDaten>? Rechnen { get; set; }
 
@@ -33,8 +23,6 @@ public partial class ZapfprofilAuslegungDialog : ComponentBase, IDisposable
     [Parameter] public Func<ZapfprofilAuslegungEingabeDaten, Task<string>>? Uebergeben { get; set; }
 
     [Parameter] public EventCallback UebergabeBereit { get; set; }
-
-    [Parameter] public EventCallback<ZapfprofilAuslegungEingabeDaten> Geschlossen { get; set; }
 
     [Parameter] public EventCallback<ZapfprofilAuslegungDaten> LastspitzenGerechnet { get; set; }
 

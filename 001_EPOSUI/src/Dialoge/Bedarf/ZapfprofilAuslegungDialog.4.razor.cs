@@ -16,12 +16,6 @@ namespace EPOS.UI.Dialoge.Bedarf;
 // Mit Stochastik läuft die Rechnung im Hintergrund und lässt sich abbrechen.
 public partial class ZapfprofilAuslegungDialog : IDisposable
 {
-    private EPOS.UI.Bausteine.SpeichernLeiste _leiste;
-    private ZapfprofilAuslegungDaten _ergebnis;
-    private bool _aktuell;
-    private bool _konstruktorOffen;
-    private CancellationTokenSource _entprellung;
-    private CancellationTokenSource _lauf;
 
     private string Standtext(ZapfprofilKarteDaten k)
     {

@@ -45,14 +45,8 @@ public partial class ZapfprofilAuslegungDialog : ComponentBase, IDisposable
     private string _statusGezeigt = "\u0001";
 
     private ZapfprofilAuslegungEingabeDaten _eingabe = new();
-    private ZapfprofilAuslegungDaten? _ergebnis;
-    private bool _aktuell;
     private string _hinweis = "";
     private readonly SortedSet<string> _fehlfelder = new(StringComparer.Ordinal);
-    private bool _konstruktorOffen;
-    private bool _rueckfrage;
-
-    private ZapfprofilAuslegungKiSicht? _kiSicht;
 
     /// <summary>
     /// Built lazily once and cached, so every caller shares one set of getters and setters bound to

@@ -40,7 +40,6 @@ public partial class ZapfprofilAuslegungDialog : ComponentBase, IDisposable
     private ElementReference _wurzel;
     private SpeichernLeiste? _leiste;
     private ZapfprofilAuslegungDaten? _ergebnis;
-    private bool _aktuell;
     private bool _konstruktorOffen;
     private bool _rueckfrage;
     /// <summary>

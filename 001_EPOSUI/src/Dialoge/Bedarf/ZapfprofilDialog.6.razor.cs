@@ -10,10 +10,6 @@ namespace EPOS.UI.Dialoge.Bedarf
     /// <summary>Ein Feld der Stufenauswahl: Anzeige und Inhalt.</summary>
     private sealed partial record Einwert;
 
-    /// <summary>Eine Zusatzschaltfläche im Teilstück rechts unten.</summary>
-    private sealed record WeitereAktion(string Kennung, string Klasse,
-      string Text, bool Gesperrt, string Titel, Action Ausfuehren);
-
     /// <summary>
     /// Eine Zeile der KI-Angabenfläche: die Stufe, eine
     /// Beschriftung, die Sichtbarkeit, das Auslesen der

@@ -102,20 +102,6 @@ public partial class KaeltemaschineKatalogDialog : ComponentBase, IDisposable
         builder.CloseRegion();
     }
 
-    private void Auswahlzeile(RenderTreeBuilder builder, int platz, string bezeichnung, IReadOnlyList<(int Platz, string Kuerzel)> eintraege,
-        string platzhalter, int? auswahl, Action<int?> setzen)
-    {
-        builder.OpenRegion(platz);
-        builder.OpenComponent<Auswahlfeld>(0);
-        builder.AddComponentParameter(1, "Bezeichnung", bezeichnung);
-        builder.AddComponentParameter(2, "Eintraege", eintraege);
-        builder.AddComponentParameter(3, "Platzhalter", platzhalter);
-        builder.AddComponentParameter(4, "Auswahl", auswahl);
-        builder.AddComponentParameter(5, "AuswahlChanged", EventCallback.Factory.Create<int?>(this, setzen));
-        builder.CloseComponent();
-        builder.CloseRegion();
-    }
-
     private RenderFragment Kennlinienbild(KaeltemaschineDaten d) => __builder =>
     {
         // Without a chart delegate the tab area is omitted entirely rather than shown with empty

@@ -1,6 +1,6 @@
 using System.Globalization;
 using EPOS.UI.Bausteine;
-using EPOS.UI.Bausteine.EnergietraegerWahl;
+using static EPOS.UI.Bausteine.EnergietraegerWahl;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Waermepumpe;
 using EPOS.UI.Dienste;

@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using EPOS.UI.Dienste;
 using EPOS.UI.Dialoge.Kosten;
+using EPOS.UI.Seiten.Simulation;
 using KiKern;
 using WindowsFormsApplication1;
 

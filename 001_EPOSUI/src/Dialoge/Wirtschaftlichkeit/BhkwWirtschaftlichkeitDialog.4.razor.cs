@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using EPOS.UI.Bausteine;
+using EPOS.UI.Seiten.Simulation;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.AspNetCore.Components.Web;

@@ -2,6 +2,7 @@ using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Kosten;
 using EPOS.UI.Dienste;
 using EPOS.UI.Standards;
+using EPOS.UI.Seiten.Simulation;
 using KiKern;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -4,6 +4,7 @@ using EPOS.UI.Bausteine;
 using EPOS.UI.Dienste;
 using EPOS.UI.Kern;
 using EPOS.UI.Standards;
+using EPOS.UI.Seiten.Simulation;
 using KiKern;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

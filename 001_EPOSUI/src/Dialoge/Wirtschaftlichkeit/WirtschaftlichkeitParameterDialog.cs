@@ -1,6 +1,7 @@
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Kosten;
 using EPOS.UI.Standards;
+using EPOS.UI.Seiten.Simulation;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

@@ -4,7 +4,7 @@ using System.Globalization;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.MyResource;
 using static WindowsFormsApplication1.SimulationErgebnisCtrl;
-using WindowsFormsApplication1.Simulationsbilder;
+using static WindowsFormsApplication1.Simulationsbilder;
 using WindowsFormsApplication1.Zeichnung;
 using EPOS.UI.Bausteine;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using EPOS.UI.Bausteine;
-using EPOS.UI.Bausteine.EnergietraegerWahl;
+using static EPOS.UI.Bausteine.EnergietraegerWahl;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using EPOS.UI.Bausteine.Speicher;

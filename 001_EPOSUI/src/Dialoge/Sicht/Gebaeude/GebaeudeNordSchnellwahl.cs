@@ -1,4 +1,4 @@
-namespace EPOS.UI.Dialoge.Sicht.Gebaeude
+namespace EPOS.UI.Dialoge.Import
 {
     /// <summary>
     /// Eintrag der Nord-Schnellwahl.

@@ -3,9 +3,9 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using WindowsFormsApplication1.MyResource;
-using PELLABEX.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Bedarf;
 
-namespace PELLABEX.UI.Bausteine;
+namespace EPOS.UI.Bausteine;
 
 public partial class GebaeudeAnsicht
 {

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
-using PELLABEX.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Bedarf;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.JSInterop;
 using WindowsFormsApplication1.MyResource;
 
-namespace PELLABEX.UI.Bausteine
+namespace EPOS.UI.Bausteine
 {
     public partial class GebaeudeAnsicht : ComponentBase, IAsyncDisposable
     {

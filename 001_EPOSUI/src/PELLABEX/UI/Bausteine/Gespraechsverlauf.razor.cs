@@ -6,7 +6,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 
-namespace PELLABEX.UI.Bausteine
+namespace EPOS.UI.Bausteine
 {
     /// <summary>
     /// Die Gesprächsspur des Assistenten: die rollen­getönte Zeilenspur, die
@@ -202,7 +202,7 @@ namespace PELLABEX.UI.Bausteine
             try
             {
                 // The module is imported once and reused; ??= skips the import on later renders.
-                _modul ??= await Js.InvokeAsync<IJSObjectReference>("import", "./_content/PELLABEX.UI/pellabex-verlauf.js");
+                _modul ??= await Js.InvokeAsync<IJSObjectReference>("import", "./_content/EPOS.UI/epos-verlauf.js");
                 // Scroll to the end only if the list was already at the bottom, so reading older
                 // lines is not interrupted by new ones.
                 if (await _modul.InvokeAsync<bool>("istUnten", _liste))

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
-using PELLABEX.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Bedarf;
 
-namespace PELLABEX.UI.Bausteine
+namespace EPOS.UI.Bausteine
 {
     /// <summary>
     /// Die Leistungsgrenze der Woche: die sieben Tage einer Woche mit ihren

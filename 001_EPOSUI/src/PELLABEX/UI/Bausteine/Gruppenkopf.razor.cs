@@ -1,6 +1,6 @@
 using Microsoft.AspNetCore.Components;
 
-namespace PELLABEX.UI.Bausteine
+namespace EPOS.UI.Bausteine
 {
     /// <summary>
     /// Der Gruppenkopf: ein Abschnitt mit einem Kopfband aus Symbol,

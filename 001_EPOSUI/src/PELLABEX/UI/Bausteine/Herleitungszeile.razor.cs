@@ -1,6 +1,6 @@
 using Microsoft.AspNetCore.Components;
 
-namespace PELLABEX.UI.Bausteine
+namespace EPOS.UI.Bausteine
 {
     /// <summary>
     /// Die Herleitung als Zeile: der Text der Zahlen-Herkunft in

@@ -5,7 +5,7 @@ using WindowsFormsApplication1;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 
-namespace PELLABEX.UI.Bausteine
+namespace EPOS.UI.Bausteine
 {
     /// <summary>
     /// Die Hilfeleiste: ein Ablauf mit Titel, nummerierten Schritten, einem

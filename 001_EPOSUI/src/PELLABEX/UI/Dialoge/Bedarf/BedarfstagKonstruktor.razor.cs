@@ -1,11 +1,11 @@
 using System.Globalization;
-using PELLABEX.UI.Bausteine;
-using PELLABEX.UI.Dienste;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dienste;
 using KiKern;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 
-namespace PELLABEX.UI.Dialoge.Bedarf;
+namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>
 /// Dialog zum Zusammenstellen eines Bedarfstags aus Zeilen mit Zeitfenster und

@@ -3,16 +3,16 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
-using PELLABEX.UI.Bausteine;
+using EPOS.UI.Bausteine;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.MyResource;
 using SpeicherEngine;
-using PELLABEX.UI.Dialoge.Bedarf.Gebaeudebereiche;
-using PELLABEX.UI.Dialoge.Import;
+using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
+using EPOS.UI.Dialoge.Import;
 
-namespace PELLABEX.UI.Dialoge.Bedarf;
+namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>Der Katalog des Gebäudemodells, genau ein geprüfter Parameterkatalog wie der Umsetzungskatalog.</summary>
 public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable

@@ -7,9 +7,9 @@ using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1;
 
 using WindowsFormsApplication1.Zeichnung;
-using PELLABEX.UI.Bausteine;
-using PELLABEX.UI.Standards;
-namespace PELLABEX.UI.Dialoge.Bedarf;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Standards;
+namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>
 /// Die Gruppen im Stammblatt Gebäude: Hülle, Fenster, Kenngrößen und alle

@@ -1,6 +1,6 @@
 using System.Globalization;
-using PELLABEX.UI.Bausteine;
-using PELLABEX.UI.Standards;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -8,7 +8,7 @@ using WindowsFormsApplication1;
 using WindowsFormsApplication1.Allgemein;
 using WindowsFormsApplication1.Zeichnung;
 
-namespace PELLABEX.UI.Dialoge.Bedarf;
+namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>
 /// Die Wärmeübergabe des Gebäudes: wie die Heizung an den Innenraum gelangt, aus welcher Vorlauftemperatur

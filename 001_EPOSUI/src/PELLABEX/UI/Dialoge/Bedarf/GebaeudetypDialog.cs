@@ -4,9 +4,9 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1.MyResource;
 using WindowsFormsApplication1.Zeichnung;
-using PELLABEX.UI.Bausteine;
+using EPOS.UI.Bausteine;
 
-namespace PELLABEX.UI.Dialoge.Bedarf;
+namespace EPOS.UI.Dialoge.Bedarf;
 
 public partial class GebaeudetypDialog
 {

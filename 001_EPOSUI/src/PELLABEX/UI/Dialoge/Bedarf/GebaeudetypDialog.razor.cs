@@ -5,12 +5,12 @@ using KiKern;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.MyResource;
 using WindowsFormsApplication1.Zeichnung;
-using PELLABEX.UI.Bausteine;
-using PELLABEX.UI.Dienste;
-using PELLABEX.UI.Standards;
-using PELLABEX.UI.Dialoge.Allgemein;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dienste;
+using EPOS.UI.Standards;
+using EPOS.UI.Dialoge.Allgemein;
 
-namespace PELLABEX.UI.Dialoge.Bedarf;
+namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>
 /// Der Gebäudetyp als Dialog im Baustein Katalograhmen: Liste, Auswahlleiste und
@@ -60,7 +60,7 @@ public partial class GebaeudetypDialog : Farbwahlwirt, IDisposable
     [Parameter] public Func<int, string, Dialoge.Erzeuger.KatalogSpeicherErgebnis>? Duplizieren { get; set; }
 
     /// <summary>Der Schlossweg an den gewählten Zeilen.</summary>
-    [Parameter] public PELLABEX.UI.Bausteine.Schlossweg? Schloss { get; set; }
+    [Parameter] public EPOS.UI.Bausteine.Schlossweg? Schloss { get; set; }
 
     /// <summary>
     /// Die Verwendung der Typen als (Name, Anzahl der Gebäude); ein verwendeter Typ
@@ -1014,7 +1014,7 @@ public partial class GebaeudetypDialog : Farbwahlwirt, IDisposable
     /// <summary>
     /// Der Schlossweg, nur wenn die Katalogzeilen geliefert werden.
     /// </summary>
-    private PELLABEX.UI.Bausteine.Schlossweg? SchlossWeg => Katalogzeilen is not null ? Schloss : null;
+    private EPOS.UI.Bausteine.Schlossweg? SchlossWeg => Katalogzeilen is not null ? Schloss : null;
 
     /// <summary>
     /// Die Zeilen der Auswahl am Schloss.

@@ -1,6 +1,6 @@
 using WindowsFormsApplication1;
 
-namespace PELLABEX.UI.Dialoge.Bedarf;
+namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>
 /// Überträgt die Eingaben des früheren Arbeitsstandes auf einen neu aus dem

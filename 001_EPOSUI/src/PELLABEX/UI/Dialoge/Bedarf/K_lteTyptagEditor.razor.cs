@@ -1,13 +1,13 @@
 using System.Globalization;
-using PELLABEX.UI.Bausteine;
-using PELLABEX.UI.Standards;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.MyResource;
 
-namespace PELLABEX.UI.Dialoge.Bedarf;
+namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>
 /// Der Eingabesatz des Kältebedarfsprofils und seine Matrix.

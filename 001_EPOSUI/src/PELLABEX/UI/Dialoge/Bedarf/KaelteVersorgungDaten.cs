@@ -1,6 +1,6 @@
 using WindowsFormsApplication1;
 
-namespace PELLABEX.UI.Dialoge.Bedarf;
+namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>
 /// Beschriftung der Kälteerzeugung in der Zonen-Rollspalte der Bedarfsberechnung.

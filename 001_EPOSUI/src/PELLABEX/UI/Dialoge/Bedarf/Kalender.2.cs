@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using PELLABEX.UI.Bausteine;
+using EPOS.UI.Bausteine;
 
-namespace PELLABEX.UI.Dialoge.Bedarf;
+namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>
 /// Eine Aktivitätsstrecke eines Kalenderbands von Beginn bis Ende.
@@ -112,7 +112,7 @@ public sealed class KalenderAnsicht
     /// <summary>
     /// Die Tagtypen je Jahrestag.
     /// </summary>
-    public IReadOnlyList<PELLABEX.UI.Bausteine.JahreskalenderTag> Tagtypen { get; init; } = [];
+    public IReadOnlyList<EPOS.UI.Bausteine.JahreskalenderTag> Tagtypen { get; init; } = [];
 
     /// <summary>
     /// Der Wochentag (Montag = 0) des 1. Januar; der Rückfall ist der Sonntag.

@@ -1,4 +1,4 @@
-namespace PELLABEX.UI.Dialoge.Bedarf;
+namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>
 /// Eine Zeilenschlüssel-Spalte: regeln, was auf einer Zeile liegt

@@ -1,11 +1,9 @@
-using PELLABEX.UI.Basis;
-using PELLABEX.UI.Dialoge.Basis;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.QuickGrid;
 using Microsoft.AspNetCore.Components.Web;
 using System.Collections.Generic;
 
-namespace PELLABEX.UI.Dialoge.Bedarf
+namespace EPOS.UI.Dialoge.Bedarf
 {
     /// <summary>
     /// Condensation-plane result for one location: diffusion-equivalent air layer thickness,

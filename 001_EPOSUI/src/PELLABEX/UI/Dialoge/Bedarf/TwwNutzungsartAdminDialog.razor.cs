@@ -4,16 +4,16 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using KiKern;
-using PELLABEX.UI.Bausteine;
-using PELLABEX.UI.Dialoge.Admin;
-using PELLABEX.UI.Dienste;
-using PELLABEX.UI.Standards;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dialoge.Admin;
+using EPOS.UI.Dienste;
+using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.Zeichnung;
-namespace PELLABEX.UI.Dialoge.Bedarf;
+namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>
 /// Katalogdialog der Trinkwarmwasser-Nutzungsarten: Liste, Stammblatt,

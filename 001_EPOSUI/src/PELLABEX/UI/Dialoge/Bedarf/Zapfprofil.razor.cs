@@ -1,7 +1,7 @@
 using Microsoft.AspNetCore.Components;
 using System.Globalization;
 
-namespace PELLABEX.UI.Dialoge.Bedarf;
+namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>
 /// Zapfprofil: Einordnung des täglichen Verlaufs für die Simulation. Wochenanteile der

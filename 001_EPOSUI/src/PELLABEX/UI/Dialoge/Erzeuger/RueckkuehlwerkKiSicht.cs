@@ -1,4 +1,4 @@
-namespace PELLABEX.UI.Dialoge.Erzeuger;
+namespace EPOS.UI.Dialoge.Erzeuger;
 
 using KiKern;
 

@@ -1,6 +1,6 @@
 using MyResource = WindowsFormsApplication1.MyResource.Resource;
 
-namespace PELLABEX.UI.Dialoge.Erzeuger;
+namespace EPOS.UI.Dialoge.Erzeuger;
 
 /// <summary>
 /// Die Texte je Sprache, vorbelegt aus den Ressourcen.

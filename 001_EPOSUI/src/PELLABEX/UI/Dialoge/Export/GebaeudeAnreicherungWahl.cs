@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace PELLABEX.UI.Dialoge.Export;
+namespace EPOS.UI.Dialoge.Export;
 
 /// <summary>Wahl einer Anreicherungsdatei: Dateiname, Quelle, Meldungen und
 /// der Grund für den Fall, dass sie verweigert wird.</summary>

@@ -1,4 +1,4 @@
-namespace PELLABEX.UI.Dialoge.Export;
+namespace EPOS.UI.Dialoge.Export;
 
 /// <summary>
 /// Eingaben des Gebäudemodell-Exports: die zwei Felder der Oberfläche.

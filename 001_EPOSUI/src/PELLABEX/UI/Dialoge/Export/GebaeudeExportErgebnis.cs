@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace PELLABEX.UI.Dialoge.Export;
+namespace EPOS.UI.Dialoge.Export;
 
 /// <summary>
 /// Ergebnis des Ablaufs: Abbruch oder gespeichert, jeweils mit Antworttext

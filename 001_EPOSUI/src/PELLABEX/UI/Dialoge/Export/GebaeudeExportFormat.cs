@@ -1,4 +1,4 @@
-namespace PELLABEX.UI.Dialoge.Export;
+namespace EPOS.UI.Dialoge.Export;
 
 /// <summary>
 /// Ausgabe-Format des Gebäudemodell-Exports: Wert, Anzeigetext, Umfang und

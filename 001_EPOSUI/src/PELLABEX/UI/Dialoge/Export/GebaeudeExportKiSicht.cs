@@ -1,6 +1,6 @@
 using System;
 
-namespace PELLABEX.UI.Dialoge.Export;
+namespace EPOS.UI.Dialoge.Export;
 
 /// <summary>Sicht der Oberfläche auf die KI-Felder des Gebäudemodells:
 /// Postleitzahl und Bestätigung werden über die Delegaten gelesen und

@@ -1,6 +1,6 @@
 using static WindowsFormsApplication1.MyResource.Resource;
 
-namespace PELLABEX.UI.Dialoge.Export;
+namespace EPOS.UI.Dialoge.Export;
 
 /// <summary>
 /// Texte der Zeitreihen-Exportmaske, aus den Ressourcen vorbelegt.

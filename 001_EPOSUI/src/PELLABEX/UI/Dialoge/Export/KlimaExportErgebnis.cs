@@ -1,4 +1,4 @@
-namespace PELLABEX.UI.Dialoge.Export;
+namespace EPOS.UI.Dialoge.Export;
 
 public sealed record KlimaExportErgebnis(bool Erfolg, bool Abbruch, string? Text)
 {

@@ -1,15 +1,15 @@
 using Microsoft.AspNetCore.Components;
 
-using PELLABEX.UI.Bausteine;
-using PELLABEX.UI.Dialoge;
-using PELLABEX.UI.Dialoge.Bedarf;
-using PELLABEX.UI.Dienste;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dialoge;
+using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dienste;
 
 using KiKern;
 
 using WindowsFormsApplication1.MyResource;
 
-namespace PELLABEX.UI.Dialoge.Import;
+namespace EPOS.UI.Dialoge.Import;
 
 public partial class GebaeudeImportzustand : ComponentBase, IDisposable
 {

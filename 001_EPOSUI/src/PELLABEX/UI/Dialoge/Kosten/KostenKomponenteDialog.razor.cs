@@ -2,18 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using PELLABEX.UI.Bausteine;
-using PELLABEX.UI.Dialoge.Allgemein;
-using PELLABEX.UI.Dialoge.Wirtschaftlichkeit;
-using PELLABEX.UI.Dienste;
-using PELLABEX.UI.Standards;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dialoge.Allgemein;
+using EPOS.UI.Dialoge.Wirtschaftlichkeit;
+using EPOS.UI.Dienste;
+using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1.MyResource;
 using BaseDlg = Microsoft.AspNetCore.Components.ComponentBase;
 
-namespace PELLABEX.UI.Dialoge.Kosten;
+namespace EPOS.UI.Dialoge.Kosten;
 
 public class KostenKomponenteDialog : BaseDlg, IDisposable
 {

@@ -1,10 +1,10 @@
 using KiKern;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
-using PELLABEX.UI.Standards;
+using EPOS.UI.Standards;
 using WindowsFormsApplication1;
 
-namespace PELLABEX.UI.Dialoge.Projekt
+namespace EPOS.UI.Dialoge.Projekt
 {
     /// <summary>
     /// Dialog zum Anlegen einer Projektvariante: ein Bezeichner und wahlweise
@@ -63,7 +63,7 @@ namespace PELLABEX.UI.Dialoge.Projekt
         // entfaellt die Zeile.
         [Parameter] public Func<string, string>? Zielname { get; set; }
 
-        private PELLABEX.UI.Dienste.KiMaskenanmeldung? _kiMaske;
+        private EPOS.UI.Dienste.KiMaskenanmeldung? _kiMaske;
         private ProjektVarianteKiSicht? _kiSicht;
 
         /// <summary>Der Bezeichner, wie sie ihn eingetragen hat.</summary>
@@ -118,7 +118,7 @@ namespace PELLABEX.UI.Dialoge.Projekt
         /*--- KI-Maske -------------------------------------------------------*/
 
         protected override void OnInitialized() =>
-            _kiMaske = PELLABEX.UI.Dienste.KiMaskenanmeldung.Fuer("Projektvariante",
+            _kiMaske = EPOS.UI.Dienste.KiMaskenanmeldung.Fuer("Projektvariante",
                 KiSicht, KiHaken());
 
         /// <summary>Die Sicht des Dialogs: Haken, Quelle, Bezeichner und die
@@ -130,7 +130,7 @@ namespace PELLABEX.UI.Dialoge.Projekt
             HakenSetzen = an => BeiHaken(an),
             QuelleLesen = () => _idQuelle > 0 ? _idQuelle : (int?)null,
             QuelleSetzen = id => KiQuelle(id),
-            QuelleEintraege = () => PELLABEX.UI.Dienste.KiMaskenanmeldung.Eintraege(Zeilen,
+            QuelleEintraege = () => EPOS.UI.Dienste.KiMaskenanmeldung.Eintraege(Zeilen,
                 (ProjektKopfZeile z) => z.Id, (ProjektKopfZeile z) => z.Name),
             BezeichnerLesen = () => _bezeichner,
             BezeichnerSetzen = b => KiBezeichner(b),

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
-using PELLABEX.UI.Bausteine;
-using PELLABEX.UI.Standards;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -12,7 +12,7 @@ using SpeicherEngine;
 using WindowsFormsApplication1;
 using Ressourcen = WindowsFormsApplication1.MyResource.Resource;
 
-namespace PELLABEX.UI.Dialoge.Strom
+namespace EPOS.UI.Dialoge.Strom
 {
     public class SpeicherFlottenEditor : ComponentBase
     {

@@ -1,11 +1,9 @@
-using PELLABEX.Kern;
 using ms = WindowsFormsApplication1.MyResource;
 using Speicher.Waermepumpe;
 using Speicher.Waermepumpe.Kennlinie;
 using Speicher.Waermepumpe.Kreisprozess;
-using PELLABEX.KN.Waermepumpe;
 
-namespace PELLABEX.UI.Dialoge.Waermepumpe;
+namespace EPOS.UI.Dialoge.Waermepumpe;
 
 /// <summary>
 /// Texte für die WP-Stammdatenmaske. Alle Zeichenketten kommen aus den Ressourcen und lassen sich einzeln überschreiben.

@@ -1,7 +1,7 @@
 using System;
 using Microsoft.AspNetCore.Components;
 
-namespace PELLABEX.UI.Dialoge.Wirtschaftlichkeit
+namespace EPOS.UI.Dialoge.Wirtschaftlichkeit
 {
     public partial class BhkwWirtschaftlichkeitDialog : ComponentBase, IDisposable
     {

@@ -1,12 +1,12 @@
-using PELLABEX.UI.Bausteine;
-using PELLABEX.UI.Seiten.Simulation;
-using PELLABEX.UI.Standards;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Seiten.Simulation;
+using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using static WindowsFormsApplication1.MyResource.Resource;
 
-namespace PELLABEX.UI.Seiten.Berichte;
+namespace EPOS.UI.Seiten.Berichte;
 
 /// <summary>
 /// Verlauf des Kapitalwerts, als Kasten für die Verlaufsseite.

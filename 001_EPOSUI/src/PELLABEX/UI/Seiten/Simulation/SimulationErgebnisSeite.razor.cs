@@ -2,19 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using PELLABEX.UI.Bausteine;
-using PELLABEX.UI.Dialoge.Bedarf;
-using PELLABEX.UI.Dialoge.Waermepumpe;
-using PELLABEX.UI.Dienste;
-using PELLABEX.UI.Seiten.Simulation.Dialoge;
-using PELLABEX.UI.Standards;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Waermepumpe;
+using EPOS.UI.Dienste;
+using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.Zeichnung;
 using Zeichenmodelle = WindowsFormsApplication1.Zeichnung;
 
-namespace PELLABEX.UI.Seiten.Simulation
+namespace EPOS.UI.Seiten.Simulation
 {
     /// <summary>
     /// Ergebnisseite der Simulation: Hülle mit Übersicht, Bedarf, den

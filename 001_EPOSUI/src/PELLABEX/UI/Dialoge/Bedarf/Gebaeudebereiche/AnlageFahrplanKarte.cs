@@ -4,7 +4,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using MyResource = WindowsFormsApplication1.MyResource;
 
-namespace PELLABEX.UI.Dialoge.Bedarf.Gebaeudebereiche;
+namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
 
 /// <summary>
 /// Die Karte mit den Fahrplänen der Erzeuger auf der Anlagen-Seite; aus ihr heraus lässt sich die Zeitsteuerung

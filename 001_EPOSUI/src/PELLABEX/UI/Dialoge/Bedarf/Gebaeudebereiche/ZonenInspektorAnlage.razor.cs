@@ -1,5 +1,5 @@
-using PELLABEX.UI.Bausteine;
-using PELLABEX.UI.Standards;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -7,7 +7,7 @@ using SpeicherEngine.Planung;
 using WindowsFormsApplication1;
 using GeabML = WindowsFormsApplication1.MyResource.Resource;
 
-namespace PELLABEX.UI.Dialoge.Bedarf.Gebaeudebereiche;
+namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
 
 /// <summary>Wärme- und Kälteübergabe je Zone: dieselben Felder wie am Gebäude, geschrieben an die Zone.
 /// Ein leeres Feld erbt vom Gebäude; der Platzhalter zeigt, was dann gilt.

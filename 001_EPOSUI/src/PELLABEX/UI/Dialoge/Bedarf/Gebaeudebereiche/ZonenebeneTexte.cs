@@ -1,7 +1,7 @@
 // ReSharper disable StringLiteralTypo
 using MyResource = WindowsFormsApplication1.MyResource;
 
-namespace PELLABEX.UI.Dialoge.Bedarf.Gebaeudebereiche;
+namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
 
 /// <summary>
 /// Die stehenden Worte der Zonenebene des Gebäudebereichs, aus <see cref="MyResource.Resource"/> gezogen.
