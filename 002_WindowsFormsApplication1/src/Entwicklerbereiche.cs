@@ -27,21 +27,21 @@ public static class Entwicklerbereiche
         public static readonly IReadOnlyList<Entwicklerbereich> Alle = new Entwicklerbereich[]
         {
             new Entwicklerbereich(PROJEKTDATEI_IMPORT,
-                "Lädt Zonen, Nutzung, Ganglinien und Kalender aus der Projektdatei des CAD-Programms (.sqproj) zur IFC-Datei im Gebäudeimport dazu.", Bereichsart.Sperrbar, gesetzt: true),
+                "Lädt Zonen, Nutzung, Ganglinien und Kalender aus der Projektdatei des CAD-Programms (.sqproj) zur IFC-Datei im Gebäudeimport dazu.", Bereichsart.Sperrbar, VorgabeGesperrt: true),
             new Entwicklerbereich(PROJEKTDATEI_IOS,
-                "Macht die Dateiendung .sqproj in der iOS-Dateiwahl wählbar.",    Bereichsart.Sperrbar, gesetzt: true),
+                "Macht die Dateiendung .sqproj in der iOS-Dateiwahl wählbar.",    Bereichsart.Sperrbar, VorgabeGesperrt: true),
             new Entwicklerbereich(PROJEKTDATEI_KI,
-                "Gibt dem Hilfe-Assistenten die Feldkarten und Aktionen der Projektdatei frei.",     Bereichsart.Sperrbar, gesetzt: true),
+                "Gibt dem Hilfe-Assistenten die Feldkarten und Aktionen der Projektdatei frei.",     Bereichsart.Sperrbar, VorgabeGesperrt: true),
             new Entwicklerbereich(PROJEKTDATEI_PROFILE,
-                "Übernimmt Nutzungsprofile aus der Projektdatei des CAD-Programms über „Aus Projektdatei…“ im Blatt Nutzungsprofile.", Bereichsart.Sperrbar, gesetzt: false),
+                "Übernimmt Nutzungsprofile aus der Projektdatei des CAD-Programms über „Aus Projektdatei…“ im Blatt Nutzungsprofile.", Bereichsart.Sperrbar, VorgabeGesperrt: false),
             new Entwicklerbereich(KATALOG_WIEDERHERSTELLEN,
-                "Stellt einen behaltenen Katalogsatz über den Katalogabgleich auf den Auslieferungsstand zurück.", Bereichsart.NurEntwickler, gesetzt: false),
+                "Stellt einen behaltenen Katalogsatz über den Katalogabgleich auf den Auslieferungsstand zurück.", Bereichsart.NurEntwickler, VorgabeGesperrt: false),
             new Entwicklerbereich(KI_WERKZEUGE,
-                "Zeigt die Prüf- und Fehlersuchwerkzeuge des KI-Assistenten: Werkzeuge, Protokoll, Modellwahl und Weg B.",        Bereichsart.NurEntwickler, gesetzt: false),
+                "Zeigt die Prüf- und Fehlersuchwerkzeuge des KI-Assistenten: Werkzeuge, Protokoll, Modellwahl und Weg B.",        Bereichsart.NurEntwickler, VorgabeGesperrt: false),
             new Entwicklerbereich(EXPORT_IDS,
-                "Öffnet die Exportzusage (IDS) des IFC-Exports als Prüfartefakt.",          Bereichsart.NurEntwickler, gesetzt: false),
+                "Öffnet die Exportzusage (IDS) des IFC-Exports als Prüfartefakt.",          Bereichsart.NurEntwickler, VorgabeGesperrt: false),
             new Entwicklerbereich(WEBVIEW_WERKZEUGE,
-                "Öffnet die Entwicklerwerkzeuge der WebView2 für DOM, Stilblatt, Konsole und Netz der Razor-Oberfläche.",   Bereichsart.NurEntwickler, gesetzt: false),
+                "Öffnet die Entwicklerwerkzeuge der WebView2 für DOM, Stilblatt, Konsole und Netz der Razor-Oberfläche.",   Bereichsart.NurEntwickler, VorgabeGesperrt: false),
         };
 
         /// <summary>
