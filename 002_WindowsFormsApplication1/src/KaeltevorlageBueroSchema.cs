@@ -82,7 +82,7 @@ namespace WindowsFormsApplication1
             DataTable dt = lese(
                 "SELECT * FROM " + Q(tabelle) + " WHERE \"ID\" = ? AND " + Q("Katalog_Schluessel") + " = ? AND "
                 + Q("ReadOnly") + " = 1 AND " + Q("Katalog_Pruefsumme") + " IS NOT NULL",
-                new DbParam("@id", ID_VORLAGE), new DbParam("@schl", schluessel));
+                new[] { new DbParam("@id", ID_VORLAGE), new DbParam("@schl", schluessel) });
             return (dt != null && dt.Rows.Count > 0) ? dt.Rows[0] : null;
         }
 

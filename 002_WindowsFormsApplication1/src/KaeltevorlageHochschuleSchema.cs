@@ -127,7 +127,7 @@ namespace WindowsFormsApplication1
             DataTable dt = lese(
                 "SELECT * FROM " + Q(tabelle) + " WHERE \"ID\" = ? AND " + Q("Katalog_Schluessel") + " = ? AND "
                 + Q("ReadOnly") + " = 1 AND " + Q("Katalog_Pruefsumme") + " IS NOT NULL",
-                new DbParam("@id", id), new DbParam("@schl", schluessel));
+                new[] { new DbParam("@id", id), new DbParam("@schl", schluessel) });
             return (dt != null && dt.Rows.Count > 0) ? dt.Rows[0] : null;
         }
 
@@ -154,14 +154,14 @@ namespace WindowsFormsApplication1
         private static bool NameBelegt(string tabelle, string name, int id, Func<string, DbParam[], DataTable> lese)
         {
             return Zahl(lese("SELECT COUNT(*) FROM " + Q(tabelle) + " WHERE \"Bezeichner\" = ? AND \"ID\" <> ?",
-                             new DbParam("@b", name), new DbParam("@id", id))) > 0;
+                             new[] { new DbParam("@b", name), new DbParam("@id", id) })) > 0;
         }
 
         /// <summary>Traegt eine Zeile die ID 17, den Bezeichner oder den Katalogschluessel der Hochschule?</summary>
         private static bool Belegt(string tabelle, string name, string schluessel, Func<string, DbParam[], DataTable> lese)
         {
             return Zahl(lese("SELECT COUNT(*) FROM " + Q(tabelle) + " WHERE \"ID\" = ? OR \"Bezeichner\" = ? OR " + Q("Katalog_Schluessel") + " = ?",
-                             new DbParam("@id", ID_HOCHSCHULE), new DbParam("@b", name), new DbParam("@s", schluessel))) > 0;
+                             new[] { new DbParam("@id", ID_HOCHSCHULE), new DbParam("@b", name), new DbParam("@s", schluessel) })) > 0;
         }
 
         private static long Zahl(DataTable dt) => (dt != null && dt.Rows.Count > 0 && dt.Rows[0][0] != DBNull.Value) ? Convert.ToInt64(dt.Rows[0][0], CultureInfo.InvariantCulture) : 0;

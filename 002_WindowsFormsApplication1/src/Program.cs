@@ -16,6 +16,8 @@ namespace WindowsFormsApplication1
 
         public static void Main(string[] args)
         {
+            Entwicklermodus.Ermitteln(args);
+            SchemaMigration.Oeffnen();
             var bauer = WebApplication.CreateBuilder(args);
             int port = bauer.Configuration.GetValue(EINSTELLUNG_PORT, 5080);
             bauer.WebHost.UseUrls("http://127.0.0.1:" + port);

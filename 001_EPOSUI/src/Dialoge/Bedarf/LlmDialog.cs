@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using WindowsFormsApplication1;
-using WindowsFormsApplication1.Dienste;
+using static WindowsFormsApplication1.Dienste;
 
 namespace EPOS.UI.Dialoge.Bedarf
 {

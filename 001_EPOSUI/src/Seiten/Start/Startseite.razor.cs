@@ -12,7 +12,7 @@ using EPOS.UI.Seiten.Simulation;
 using EPOS.UI.Standards;
 using WindowsFormsApplication1;
 using KERN = WindowsFormsApplication1.MyResource.Resource;
-using WindowsFormsApplication1.Dienste;
+using static WindowsFormsApplication1.Dienste;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
