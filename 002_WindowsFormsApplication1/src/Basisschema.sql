@@ -125,7 +125,6 @@ CREATE TABLE "Tab_Bauteil_STAMM" (
 CREATE TABLE "Tab_Bauteilaufbau" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Projekt" INTEGER,
-    "ID_Stamm_Alt" INTEGER,
     "Bezeichner" TEXT,
     "Bauteilart" TEXT,
     "Typaufbau" TEXT,
@@ -839,18 +838,19 @@ CREATE TABLE "Tab_Kenndaten_STAMM" (
 CREATE TABLE "Tab_Klimaregion" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Projekt" INTEGER,
+    "ID_Stamm" INTEGER,
     "Bezeichner" TEXT,
     "Klimazone_DIN4710" TEXT,
+    "Quelle" TEXT,
     "Szenario" TEXT,
-    "Bezugsjahr" INTEGER,
-    "ID_Stamm" INTEGER
+    "Bezugsjahr" INTEGER
 );
 
 CREATE TABLE "Tab_Klimaregion_STAMM" (
-    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
-    "ID_Klimaregion" INTEGER,
+    "ID_Klimaregion" INTEGER PRIMARY KEY AUTOINCREMENT,
     "Bezeichner" TEXT,
     "Klimazone_DIN4710" TEXT,
+    "Quelle" TEXT,
     "Szenario" TEXT,
     "Bezugsjahr" INTEGER,
     "ReadOnly" INTEGER
@@ -1002,7 +1002,9 @@ CREATE TABLE "Tab_Pufferspeicher" (
     "Verwendung" TEXT,
     "Nutzung_Heizung" INTEGER,
     "Nutzung_Brauchwasser" INTEGER,
-    "Nutzung_Prozess" INTEGER
+    "Nutzung_Prozess" INTEGER,
+    "T_Nutz_BW" REAL,
+    "Ladeleistung_Max" REAL
 );
 
 CREATE TABLE "Tab_Pufferspeicher_STAMM" (
