@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data.Common;
-using EPOS.KI;
 
 namespace WindowsFormsApplication1;
 

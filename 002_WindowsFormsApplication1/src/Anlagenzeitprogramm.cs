@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using WindowsFormsApplication1.Anlagen;
 
 namespace WindowsFormsApplication1
 {

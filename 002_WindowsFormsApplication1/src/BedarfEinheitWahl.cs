@@ -1,4 +1,3 @@
-using WindowsFormsApplication1.Werkzeug;
 
 namespace WindowsFormsApplication1
 {

@@ -1,7 +1,4 @@
 using System.Data.Common;
-using EPOS.Domain;
-using EPOS.Projekt;
-using EPOS.Speicher;
 
 namespace WindowsFormsApplication1
 {

@@ -1,5 +1,3 @@
-using EPOS.Domain;
-using EPOS.Simulation;
 
 namespace WindowsFormsApplication1
 {

@@ -1,5 +1,4 @@
 using System;
-using Mirator.Ekko.Projektierung.Services;
 
 namespace WindowsFormsApplication1
 {

@@ -1,9 +1,6 @@
 using System.Globalization;
 using System.Text;
 using System.Text.Json;
-using Ki.Kern.Kde.Iadam;
-using Ki.Kern.KiBim;
-using static WindowsFormsApplication1.Flaechenklassifikation;
 using static WindowsFormsApplication1.Flaechenluecken;
 using static WindowsFormsApplication1.Kantenregel;
 

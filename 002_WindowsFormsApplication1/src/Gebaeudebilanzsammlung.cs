@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Mirator.Ekko.Projektierung.Services;
 
 namespace WindowsFormsApplication1
 {
@@ -43,7 +42,7 @@ namespace WindowsFormsApplication1
                     for (int i = 0; i < pg.rows && ergebnis == null; i++)
                     {
                         if (pg.items[i].ID_Gebaeude == idGebaeude)
-                            ergebnis = Mirator.Ekko.Projektierung.Services.GebaeudeBedarfCtrl.Rechnen(
+                            ergebnis = GebaeudeBedarfCtrl.Rechnen(
                                 stamm.IdProjekt, klima, pg.items[i], null);
                     }
                 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
-using WindowsFormsApplication1.pl;
 
 namespace WindowsFormsApplication1
 {

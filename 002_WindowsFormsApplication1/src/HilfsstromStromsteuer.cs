@@ -1,4 +1,3 @@
-using KiKern.Audit;
 using System;
 using ClosedXML.Excel;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Mirator.Ekko.Projektierung.Services;
 
 namespace WindowsFormsApplication1
 {

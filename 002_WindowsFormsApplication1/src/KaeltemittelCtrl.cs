@@ -1,7 +1,5 @@
 using System.Data;
 using System.Globalization;
-using EPOS.Kern.Data;
-using EPOS.Kern.Verwaltung;
 
 namespace WindowsFormsApplication1
 {

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using EposKernBridge;
 using KiKern;
-using WindowsFormsApplication2;
 
 namespace WindowsFormsApplication1;
 

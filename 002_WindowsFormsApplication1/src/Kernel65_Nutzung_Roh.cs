@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EPOS.Basis;
-using EPOS.Berechnung;
 
 namespace WindowsFormsApplication1
 {

@@ -1,7 +1,5 @@
 using System.Data;
 using System.Globalization;
-using BindingLayer;
-using Utils;
 namespace WindowsFormsApplication1
 {
     /// <summary>Liest eine Klimaregion aus der Kernmodell-DB als <see cref="KlimaExportDaten"/>.</summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Mirator.Ekko.Projektierung.Services;
 
 namespace WindowsFormsApplication1
 {

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using WindowsFormsApplication1.BauphysikGraphServices;
-using WindowsFormsApplication1.BauphysikGraphServices.Humidity;
-using WindowsFormsApplication1.BauphysikGraphServices.Interoperatibilitaet;
 using EPOS;
 
 namespace WindowsFormsApplication1

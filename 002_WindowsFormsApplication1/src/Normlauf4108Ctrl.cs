@@ -1,4 +1,3 @@
-using Konditionierung;
 using System;
 using System.Collections.Generic;
 using System.Data;

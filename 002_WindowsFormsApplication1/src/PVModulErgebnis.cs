@@ -1,7 +1,3 @@
-using EPD.Shared;
-using EPOS.Global;
-using EPOS.Interop.ElektroplanGenerierung;
-using PvStrangModell;
 using System.Collections.Generic;
 
 namespace WindowsFormsApplication1

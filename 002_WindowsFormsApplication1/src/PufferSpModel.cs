@@ -1,5 +1,3 @@
-using EnEV.API;
-using EnEV.API.Schnittstelle_KWO;
 using System;
 
 using WindowsFormsApplication1;

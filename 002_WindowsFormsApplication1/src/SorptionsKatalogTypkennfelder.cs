@@ -1,5 +1,4 @@
 using System.Text.Json;
-using EPOS.Kern.Kaelte.Sorption;
 using WindowsFormsApplication1.MyResource;
 
 namespace WindowsFormsApplication1;

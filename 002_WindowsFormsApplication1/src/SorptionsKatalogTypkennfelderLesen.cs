@@ -1,7 +1,5 @@
 using System.Globalization;
 using System.Text.Json;
-using EPOS.Kern.Kaelte.Sorption;
-using EPOS.Kern.Katalog;
 
 namespace WindowsFormsApplication1;
 

@@ -1,5 +1,3 @@
-using EPOS.Kern.Kaelte.Sorption;
-using EPOS.Kern.Katalog;
 using WindowsFormsApplication1.MyResource;
 
 namespace WindowsFormsApplication1;

@@ -1,4 +1,3 @@
-using EnEV.API;
 using System.Text.Json;
 
 namespace WindowsFormsApplication1

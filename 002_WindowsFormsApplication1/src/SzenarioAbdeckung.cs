@@ -1,4 +1,3 @@
-using KiKern.Energie.Spreizberechnung;
 
 namespace WindowsFormsApplication1
 {

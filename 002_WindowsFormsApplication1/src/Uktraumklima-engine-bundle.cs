@@ -1,10 +1,5 @@
 using System.Collections.Generic;
 using KiKern;
-using Xbim.Ifc4;
-using Xbim.Ifc4.Kernel;
-using Xbim.Ifc4.Interfaces;
-using Xbim.Ifc4.HvacDomain;
-using Xbim.Ifc4.MeasureResource;
 
 
 #nullable enable

@@ -1,15 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
-using ClassLibrary3.Formeln;
-using ClassLibrary3.Kreisprozess;
 using FBKA = WindowsFormsApplication1.MyResource.Resource;
-using FinanzBKA;
-using FinanzBKA.Formul;
 using KiKern;
 using SpeicherEngine;
-using static ClassLibrary3.Formeln.Thermodynamik;
-using static ClassLibrary3.Systemmodule.Formeln;
 
 namespace WindowsFormsApplication1
 {

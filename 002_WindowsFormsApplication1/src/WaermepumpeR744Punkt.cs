@@ -1,7 +1,5 @@
 using PELLABEX;
 using WindowsFormsApplication1.MyResource;
-using static ClassLibrary3.Formeln.Thermodynamik;
-using static ClassLibrary3.Systemmodule.Formeln;
 
 namespace WindowsFormsApplication1 {
     /// <summary>

@@ -1,4 +1,3 @@
-using EPOS.Kern;
 using EPOS.UI.Dialoge.Bedarf;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

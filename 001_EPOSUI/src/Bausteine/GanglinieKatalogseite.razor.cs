@@ -1,6 +1,5 @@
 using EPOS.UI.Dialoge;
 using EPOS.UI.Dialoge.Bedarf;
-using EPOS.UI.Katalog;
 using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -1,6 +1,4 @@
-using EPOS.Speicher;
 using EPOS.UI.Dialoge.Bedarf;
-using EPOS.UI.Hilfen;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;

@@ -1,7 +1,6 @@
 #pragma warning disable CS0067, CS0649
 using System.Globalization;
 using EPOS.UI.Dialoge.Bedarf;
-using EPOS.UI.Helpers;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;

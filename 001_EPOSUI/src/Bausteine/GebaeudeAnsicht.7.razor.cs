@@ -1,15 +1,8 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
-using EPOS.Kern.Geometrie;
-using EPOS.Kern.Normbezug;
-using EPOS.UI.Benutzerfuehrung;
-using EPOS.UI.Datei;
 using EPOS.UI.Dialoge.Bedarf;
-using EPOS.UI.Leer;
-using static EPOS.UI.Dialoge.Bedarfsberechnung;
 using static EPOS.UI.Dialoge.Bedarf.GebaeudeAnsichtBauteilartgruppen;
-using static EPOS.UI.Referenz;
 
 namespace EPOS.UI.Bausteine;
 

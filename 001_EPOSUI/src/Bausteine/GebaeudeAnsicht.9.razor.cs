@@ -1,8 +1,5 @@
 using System.Globalization;
-using EPOS.Darstellung;
 using EPOS.UI.Dialoge.Bedarf;
-using EPOS.UI.Werkbank;
-using EPOS.UI.Wissen;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1;

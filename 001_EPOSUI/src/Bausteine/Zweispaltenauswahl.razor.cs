@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using EPOS.UI.Abfragen;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

@@ -1,4 +1,3 @@
-using EPOS.Kern;
 
 namespace EPOS.UI.Dienste;
 

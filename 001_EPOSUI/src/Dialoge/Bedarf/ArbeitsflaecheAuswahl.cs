@@ -1,4 +1,3 @@
-using EPOS.Zonenmodell;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 

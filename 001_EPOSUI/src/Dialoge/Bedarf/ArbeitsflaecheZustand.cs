@@ -1,4 +1,3 @@
-using EPOS.Kern.Bilanz.Referenz;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using WindowsFormsApplication1;
-using WindowsFormsApplication1.Eisenbindung;
 
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Bauteile;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 

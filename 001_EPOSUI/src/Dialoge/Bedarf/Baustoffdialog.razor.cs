@@ -1,4 +1,3 @@
-using KiKern.Festwerte;
 
 using Microsoft.AspNetCore.Components;
 

@@ -2,7 +2,6 @@
 
 using System;
 using System.Globalization;
-using EPOS.Kern;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;

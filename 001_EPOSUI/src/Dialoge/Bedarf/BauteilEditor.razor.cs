@@ -1,8 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using EPOS.UI.Bausteine;
-using EPOS.UI.Dialoge.Datenbank;
-using EPOS.UI.Dialoge.Einstellungen;
 using EPOS.UI.Dienste;
 using KiKern;
 using Microsoft.AspNetCore.Components;

@@ -1,5 +1,3 @@
-using Dr;
-using Epos.Kern;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 

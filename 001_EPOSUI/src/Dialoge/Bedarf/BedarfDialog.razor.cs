@@ -3,11 +3,9 @@ using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Export;
 using EPOS.UI.Dialoge.Import;
 using EPOS.UI.Standards;
-using EPOS.UI.Trasse;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1;
-using WindowsFormsApplication1.MyClasses;
 using WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Bedarf;

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Standards;
-using EPOS.Kern;
 using KiKern;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

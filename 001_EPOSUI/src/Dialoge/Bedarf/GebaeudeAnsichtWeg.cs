@@ -1,6 +1,4 @@
 using System.Globalization;
-using Epos.Kern;
-using EPOS.Zonenanlage;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 

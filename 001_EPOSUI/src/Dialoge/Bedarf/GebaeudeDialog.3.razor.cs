@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Bedarf;
 using EPOS.UI.Dialoge.Import;
-using KiKern.App.Raumnutzung;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 

@@ -1,11 +1,8 @@
 using System.Text.Json.Nodes;
-using EPOS.Kern.Gebaeude.Importiert;
 using EPOS.UI.Bausteine;
-using EPOS.UI.Dialoge.Build;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Import;
 using EPOS.UI.Dienste;
-using EPOS.UI.Lauf;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Web;

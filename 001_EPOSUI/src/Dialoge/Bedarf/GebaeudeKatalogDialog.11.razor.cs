@@ -2,12 +2,10 @@ using KiKern;
 using System.Text.Json;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Import;
-using EPOS.UI.Kern;
 
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.MyResource;
 using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
-using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.Bauteile;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

@@ -3,7 +3,6 @@ namespace EPOS.UI.Dialoge.Bedarf;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
 using EPOS.UI.Dialoge.Import;
-using EPOS.UI.Dialoge.Uebergreifend;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,5 +1,4 @@
 using System;
-using EPOS.Kern;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;

@@ -2,7 +2,6 @@ using EPOS.UI;
 using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
 using Microsoft.AspNetCore.Components;
 using WindowsFormsApplication1;
-using EPOS.Kern;
 
 namespace EPOS.UI.Dialoge.Bedarf
 {

@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Components.Web;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Standards;
 using WindowsFormsApplication1;
-using WindowsFormsApplication1.Verm;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 

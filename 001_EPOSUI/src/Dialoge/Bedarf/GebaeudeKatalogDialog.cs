@@ -1,11 +1,6 @@
 using EPOS.UI.Bausteine;
-using EPOS.UI.Dialoge.Bedarf.Auswahl;
 using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
-using EPOS.UI.Dateisystem;
 using EPOS.UI.Dienste;
-using EPOS.UI.Formulare;
-using EPOS.UI.Hintergrundlast;
-using EPOS.UI.Speicherdaten;
 using EPOS.UI.Standards;
 using KiKern;
 using Microsoft.AspNetCore.Components;

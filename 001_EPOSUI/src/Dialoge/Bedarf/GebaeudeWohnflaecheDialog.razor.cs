@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Collections.Generic;
-using EPOS.Bedarfsrechner.Bedarfe.Eingabe;
 using EPOS.UI.Dienste;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

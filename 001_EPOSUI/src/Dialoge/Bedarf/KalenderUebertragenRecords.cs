@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using EPOS.Kern;
 using KiKern;
 
 namespace EPOS.UI.Dialoge.Bedarf;

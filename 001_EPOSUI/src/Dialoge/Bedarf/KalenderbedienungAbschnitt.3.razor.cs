@@ -1,5 +1,4 @@
 using System.Globalization;
-using EPOS.Kern.KiKern;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 

@@ -1,11 +1,8 @@
 using System.Globalization;
 
 using EPOS.UI.Bausteine;
-using EPOS.UI.Bereitstellung;
 
 using KiKern;
-using KiKern.Epos;
-using KiKern.Konditionierung;
 
 using Microsoft.AspNetCore.Components;
 

@@ -1,6 +1,5 @@
 using System.Globalization;
 using System.Linq;
-using EPOS.Kern;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;

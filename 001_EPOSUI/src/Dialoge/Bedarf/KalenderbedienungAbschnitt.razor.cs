@@ -2,7 +2,6 @@ using System.Globalization;
 using System.Linq;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
-using EPOS.Kern;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 

@@ -1,5 +1,3 @@
-using EPOS.Kern.Koerper;
-using EPOS.Kern.Raum;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 

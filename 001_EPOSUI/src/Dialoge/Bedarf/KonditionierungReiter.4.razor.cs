@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using EPOS.Kern.Entitaeten;
 using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
 using Microsoft.AspNetCore.Components;
 

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 
-using EPOS.Kern;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Standards;
 using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;

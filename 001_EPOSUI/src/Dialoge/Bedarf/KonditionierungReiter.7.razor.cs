@@ -1,7 +1,6 @@
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using EPOS.KERN;
     using EPOS.UI.Bausteine;
     using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
     using EPOS.UI.Standards;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using WindowsFormsApplication1;
-using WindowsFormsApplication1.KernEnergieModell;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 

@@ -1,5 +1,4 @@
 using System.Collections.Concurrent;
-using EPOS.Kern;
 using EPOS.UI.Dienste;
 using KiKern;
 using WindowsFormsApplication1;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using KiSimulations;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 

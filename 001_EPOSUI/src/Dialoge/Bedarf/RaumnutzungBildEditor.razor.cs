@@ -1,4 +1,3 @@
-using EPOS.Kern.Pflegeuebergabe;
 using Microsoft.AspNetCore.Components;
 
 namespace EPOS.UI.Dialoge.Bedarf;

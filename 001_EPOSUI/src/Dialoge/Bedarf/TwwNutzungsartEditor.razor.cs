@@ -13,7 +13,6 @@ using EPOS.UI.Bausteine;
 using EPOS.UI.Dienste;
 using EPOS.UI.Standards;
 
-using static EPOS.UI.Bausteine.Katalogladung;
 
 
 namespace EPOS.UI.Dialoge.Bedarf;

@@ -1,8 +1,6 @@
 namespace EPOS.UI.Dialoge.Bedarf;
 
-using EPOS.StandardTypen;
 using EPOS.UI.Bausteine;
-using EPOS.UI.Bedarf;
 using EPOS.UI.Dienste;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 
 using WindowsFormsApplication1.Zeichnung;
-using static WindowsFormsApplication1.ZapfprofilBilder;
 
 namespace EPOS.UI.Dialoge.Bedarf {
     public partial class ZapfprofilDialog : ComponentBase, IDisposable {

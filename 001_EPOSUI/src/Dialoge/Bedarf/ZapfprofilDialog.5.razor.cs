@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using EPOS.Kern.PCare.Bedarf;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using WindowsFormsApplication1.MyResource;

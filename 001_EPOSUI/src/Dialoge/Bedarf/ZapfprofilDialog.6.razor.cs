@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using EPOS.Kern;
 using Microsoft.AspNetCore.Components;
 
 namespace EPOS.UI.Dialoge.Bedarf

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using Microsoft.AspNetCore.Components;
-using EPOS.Kern.Dienste;
-using EPOS.UI.Kern;
 using EPOS.UI.Bausteine;
 #nullable enable
 namespace EPOS.UI.Dialoge.Bedarf

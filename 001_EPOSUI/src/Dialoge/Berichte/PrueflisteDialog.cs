@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using EPOS.UI.Behaelter;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dienste;
 using EPOS.UI.Standards;

@@ -1,5 +1,4 @@
 using EPOS.UI.Bausteine;
-using EPOS.UI.Formulare;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using EPOS.Kern;
 
 
 namespace EPOS.UI.Dialoge.Erzeuger;

@@ -1,4 +1,3 @@
-using EPOS.KONFIG.Kaeltemaschine;
 using EPOS.UI.Bausteine;
 using Microsoft.AspNetCore.Components;
 

@@ -18,12 +18,9 @@ namespace EPOS.UI.Dialoge.Erzeuger
     using Microsoft.JSInterop;
     using Microsoft.AspNetCore.Components.QuickGrid;
     using EPOS.UI;
-    using EPOS.UI.Ansichten;
     using EPOS.UI.Bausteine;
-    using EPOS.UI.Baum;
     using EPOS.UI.Dialoge;
     using EPOS.UI.Dialoge.Erzeuger;
-    using EPOS.UI.Rumpf;
     using EPOS.UI.Standards;
 
     public class HeizkesselKatalogDialog : ComponentBase, IDisposable

@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 
 using EPOS;
-using EPOS.Komponenten.Fehlerzeiger;
 
 namespace EPOS.UI.Dialoge.Erzeuger {
     #region Klasse KaeltemaschineGeraetwerte

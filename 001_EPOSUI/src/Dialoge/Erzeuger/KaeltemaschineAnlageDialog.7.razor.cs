@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using EPOS.UI.Bausteine;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using WindowsFormsApplication1.Anlagendat;
 using WindowsFormsApplication1.Zeichnung;
 
 namespace EPOS.UI.Dialoge.Erzeuger

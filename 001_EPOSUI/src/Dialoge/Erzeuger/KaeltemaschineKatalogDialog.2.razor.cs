@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using EPOS.Kern;
-using EPOS.Kern.Duplizieren;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Allgemein;
 using EPOS.UI.Dialoge.Import;
-using EPOS.UI.Rezepturen;
 using EPOS.UI.Standards;
 using KiKern;
 using Microsoft.AspNetCore.Components;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dienste;
-using EPOS.UI.Werkstatt;
 using KiKern;
 using Microsoft.AspNetCore.Components;
 using WindowsFormsApplication1;

@@ -1,9 +1,7 @@
-using EPOS.KernV2.Ergebnis;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.QuickGrid;
 using Microsoft.AspNetCore.Components.Web;
 using System.Globalization;
-using static EPOS.UI.Fachwerte.KaeltemaschinenKatalog;
 
 namespace EPOS.UI.Dialoge.Erzeuger;
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using SpeicherEngine;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dienste;
-using EPOS.UI.Katalog;
-using EPOS.UI.Steuerung;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;

@@ -8,11 +8,8 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 
-using EPOS.UI.Robust.Anzeige;
 using EPOS.UI.Bausteine;
-using EPOS.UI.Dialoge.Bausteine;
 using EPOS.UI.Standards;
-using EPOS.UI.Auswahl;
 
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.MyResource;

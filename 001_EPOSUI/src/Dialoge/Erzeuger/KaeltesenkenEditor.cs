@@ -1,14 +1,7 @@
-using EPOS.KERN.KO;
-using KERN.TO.ANL;
-using KERN.TO.CLU;
-using KERN.TO.KOPPLUNG;
 using KiKern;
-using KiKernQuelle;
-using KiKernSenke;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1.MyResource;
-using static KiKernSenke.MxStufenberechnung;
 
 namespace EPOS.UI.Dialoge.Erzeuger;
 

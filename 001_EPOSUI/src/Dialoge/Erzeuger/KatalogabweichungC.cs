@@ -1,6 +1,4 @@
 using KiKern;
-using KiKernQuelle;
-using KiKernSenke;
 using WindowsFormsApplication1;
 
 namespace EPOS.UI.Dialoge.Erzeuger

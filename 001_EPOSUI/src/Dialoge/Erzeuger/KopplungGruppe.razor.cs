@@ -1,4 +1,3 @@
-using EPOS.Kern;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;

@@ -1,6 +1,4 @@
-using KIKERN.TO.KOPPLUNG;
 using KiKern;
-using KiKernSenke;
 
 namespace EPOS.UI.Dialoge.Erzeuger;
 

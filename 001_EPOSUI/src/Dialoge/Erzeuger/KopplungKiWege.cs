@@ -1,7 +1,4 @@
-using KERN.TO.KOPPLUNG;
-using KIKERN.TO.KOPPLUNG;
 using KiKern;
-using KiKernSenke;
 
 namespace EPOS.UI.Dialoge.Erzeuger;
 

@@ -1,4 +1,3 @@
-using EPOS.Kern;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Simulation;
 

@@ -1,6 +1,5 @@
 using System.Globalization;
 using EPOS.UI.Bausteine;
-using EPOS.UI.Browser;
 using EPOS.UI.Standards;
 using WindowsFormsApplication1;
 

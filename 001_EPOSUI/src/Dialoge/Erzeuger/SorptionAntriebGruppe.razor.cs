@@ -1,7 +1,6 @@
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Simulation;
 using EPOS.UI.Standards;
-using EPOS.UI.Styles;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

@@ -1,5 +1,4 @@
 using EPOS.UI.Bausteine;
-using EPOS.UI.Browser;
 using WindowsFormsApplication1;
 
 namespace EPOS.UI.Dialoge.Erzeuger;

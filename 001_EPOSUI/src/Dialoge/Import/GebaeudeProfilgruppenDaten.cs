@@ -1,4 +1,3 @@
-using EPOS.Kern.Pruefungen;
 
 namespace EPOS.UI.Dialoge.Import;
 

@@ -1,11 +1,7 @@
-using EPOS.Kern;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Export;
-using EPOS.UI.Dialoge.Stammdaten;
 using Microsoft.AspNetCore.Components;
 using WindowsFormsApplication1;
-using WindowsFormsApplication1.Begriffe;
-using WindowsFormsApplication1.Ganglinie;
 using WindowsFormsApplication1.MyResource;
 using WindowsFormsApplication1.Zeichnung;
 

@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.MyResource;
-using static WindowsFormsApplication1.bas_Projekt_Klimadaten;
 namespace EPOS.UI.Dialoge.Klimadaten;
 
 /// <summary>Die Sommerklimakarte: die Klimazonenkarte mit der Markierung des Standorts und der

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using EPOS.Kern.WPProzess;
-using KiKern.ProzessPP;
-using EPOS.Kern.ProzessPP;
 namespace EPOS.UI.Dialoge.Simulation;
 
 /// <summary>

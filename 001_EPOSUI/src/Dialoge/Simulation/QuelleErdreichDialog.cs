@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1;
-using WindowsFormsApplication1.ErdreichAuswertung;
 using WindowsFormsApplication1.MyResource;
 using WindowsFormsApplication1.Zeichnung;
 

@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
-using EPOS.UI.Panels;
-using KiKern.Agent.Maske;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dienste;
-using KiKern.Wissen;
-using KiKern.Wissen.BhkwKernel;
-using KiKern.Wissen.Daten;
 using Microsoft.AspNetCore.Components;
 
 namespace EPOS.UI.Dialoge.Wirtschaftlichkeit;

@@ -2,7 +2,6 @@ using System.Globalization;
 using System.Text.Json.Nodes;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dienste;
-using EPOS.UI.Kern;
 using EPOS.UI.Standards;
 using KiKern;
 using Microsoft.AspNetCore.Components;

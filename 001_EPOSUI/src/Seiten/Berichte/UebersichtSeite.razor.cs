@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using EPOS.UI.Dialoge.Berichte;
 using KiKern;
-using KiKern.Ziele;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

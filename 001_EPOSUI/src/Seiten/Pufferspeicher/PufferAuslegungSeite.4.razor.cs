@@ -1,6 +1,5 @@
 using System.Linq;
 using EPOS.UI.Bausteine;
-using EPOS.UI.Kern;
 using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;

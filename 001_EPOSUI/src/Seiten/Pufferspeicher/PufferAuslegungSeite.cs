@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using EPOS.Kern.Pufferspeicher;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;

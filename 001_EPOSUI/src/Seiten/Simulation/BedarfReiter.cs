@@ -4,7 +4,6 @@ using System.Globalization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using EPOS.UI.Bausteine;
-using EPOS.UI.Seiten.Ergebnis;
 using WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Seiten.Simulation;

@@ -4,7 +4,6 @@ using System.Globalization;
 using Microsoft.AspNetCore.Components;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Bedarf;
-using EPOS.UI.Seiten.Ergebnis;
 using WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Seiten.Simulation;

@@ -4,7 +4,6 @@ using EPOS.UI.Bausteine;
 using EPOS.UI.Bausteine.EnergietraegerWahl;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
-using EPOS.UI.Bausteine.Speicher;
 using WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Seiten.Simulation;

@@ -1,5 +1,4 @@
 using EPOS.UI.Bausteine;
-using EPOS.UI.Bildererzeugung;
 using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -16,7 +16,6 @@ using WindowsFormsApplication1.Dienste;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using WindowsFormsApplication1.Daten;
 using KiKern;
 
 public class Startseite : ComponentBase, IDisposable

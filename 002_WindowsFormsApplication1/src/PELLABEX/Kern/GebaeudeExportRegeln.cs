@@ -5,13 +5,6 @@ using ClosedXML.Excel;
 using PELLABEX.Spezifikation;
 using PELLABEX.Steuerung;
 using PELLABEX.Trennung;
-using Xbim.Common;
-using Xbim.Ifc4;
-using Xbim.Ifc4.GeometricConstraintResource;
-using Xbim.Ifc4.GeometricModelResource;
-using Xbim.Ifc4.Interfaces;
-using Xbim.Ifc4.ProductExtension;
-using Xbim.Ifc4.PropertyResource;
 
 namespace PELLABEX.Kern;
 

@@ -1,5 +1,4 @@
 using System.Globalization;
-using EPOS.Kern;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Standards;
 using KiKern;

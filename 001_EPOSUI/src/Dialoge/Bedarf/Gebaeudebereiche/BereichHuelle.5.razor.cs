@@ -1,5 +1,4 @@
 using EPOS.UI.Bausteine;
-using EPOS.UI.Dialoge.Bedarf.Gebaeudeansicht;
 using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.QuickGrid;

@@ -1,6 +1,4 @@
-using EPOS.UI.Apps.Energetik;
 using EPOS.UI.Bausteine;
-using EPOS.UI.Eingaben;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1.MyResource;

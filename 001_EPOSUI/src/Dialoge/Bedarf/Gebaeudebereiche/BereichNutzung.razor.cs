@@ -1,6 +1,4 @@
 using EPOS.UI.Bausteine;
-using EPOS.UI.Dialoge.Kalender;
-using EPOS.UI.Dialoge.Zonen;
 using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using System;

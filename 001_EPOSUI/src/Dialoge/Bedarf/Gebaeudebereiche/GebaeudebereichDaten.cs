@@ -1,4 +1,3 @@
-using EPOS.UI.Bilder;
 using WindowsFormsApplication1;
 using static WindowsFormsApplication1.GebaeudeZonenCtrl;
 using System.Globalization;

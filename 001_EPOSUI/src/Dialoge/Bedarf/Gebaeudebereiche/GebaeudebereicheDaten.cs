@@ -1,5 +1,4 @@
 using System;
-using EPOS.Kern;
 
 namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
 {

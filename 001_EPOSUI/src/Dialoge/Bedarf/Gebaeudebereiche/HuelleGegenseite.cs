@@ -1,4 +1,3 @@
-using EPOS.Domain.Bedarf.Gebaeudebereiche;
 
 namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
 

@@ -3,7 +3,6 @@ using EPOS.UI.Bausteine;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using EPOS.UI.MyResource;
 
 namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
 {

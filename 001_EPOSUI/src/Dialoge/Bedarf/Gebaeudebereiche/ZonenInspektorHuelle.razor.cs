@@ -1,6 +1,5 @@
 using System.Globalization;
 using EPOS.UI.Bausteine;
-using EPOS.UI.Dialoge.Bedarf.Vorlaeufig;
 using EPOS.UI.Dienste;
 using EPOS.UI.Standards;
 using KiKern;

@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1;
-using WindowsFormsApplication1.Allgemein;
 using WindowsFormsApplication1.Zeichnung;
 
 namespace PELLABEX.UI.Dialoge.Bedarf;

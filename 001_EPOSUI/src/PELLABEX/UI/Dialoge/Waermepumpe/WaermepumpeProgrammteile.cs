@@ -1,8 +1,5 @@
 using PELLABEX.Kern;
 using ms = WindowsFormsApplication1.MyResource;
-using Speicher.Waermepumpe;
-using Speicher.Waermepumpe.Kennlinie;
-using Speicher.Waermepumpe.Kreisprozess;
 using PELLABEX.KN.Waermepumpe;
 
 namespace PELLABEX.UI.Dialoge.Waermepumpe;
