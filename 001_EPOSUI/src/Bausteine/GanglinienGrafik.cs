@@ -2,7 +2,7 @@ using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using WindowsFormsApplication1;
-using WindowsFormsApplication1.ChartRenderer;
+using static WindowsFormsApplication1.Zeichnung.ChartRenderer;
 using WindowsFormsApplication1.Zeichnung;
 
 namespace EPOS.UI.Bausteine;

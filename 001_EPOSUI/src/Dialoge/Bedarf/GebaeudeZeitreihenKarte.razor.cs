@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using WindowsFormsApplication1;
-using WindowsFormsApplication1.ChartRenderer;
+using static WindowsFormsApplication1.Zeichnung.ChartRenderer;
 using WindowsFormsApplication1.MyResource;
 using WindowsFormsApplication1.Zeichnung;
 using static WindowsFormsApplication1.GebaeudeZeitreihenbild;
