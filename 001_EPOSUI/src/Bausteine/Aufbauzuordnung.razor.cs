@@ -1,4 +1,3 @@
-using EPOS.Kern;
 using EPOS.UI.Dialoge.Bedarf;
 using Aufbauwahl = EPOS.UI.Dialoge.Bedarf.Aufbauwahl;
 using Microsoft.AspNetCore.Components;

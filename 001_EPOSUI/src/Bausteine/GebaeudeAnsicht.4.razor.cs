@@ -2,7 +2,6 @@
 using System.Globalization;
 using EPOS.UI.Dialoge.Bedarf;
 using Aufbauwahl = EPOS.UI.Dialoge.Bedarf.Aufbauwahl;
-using EPOS.UI.Helpers;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;

@@ -2,13 +2,6 @@ using System;
 using System.Linq;
 using System.Text.Json;
 using ClosedXML.Excel;
-using Xbim.Common;
-using Xbim.Ifc4;
-using Xbim.Ifc4.GeometricConstraintResource;
-using Xbim.Ifc4.GeometricModelResource;
-using Xbim.Ifc4.Interfaces;
-using Xbim.Ifc4.ProductExtension;
-using Xbim.Ifc4.PropertyResource;
 
 namespace PELLABEX.Kern;
 

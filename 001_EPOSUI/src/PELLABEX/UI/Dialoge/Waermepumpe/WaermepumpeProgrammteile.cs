@@ -1,7 +1,4 @@
 using ms = WindowsFormsApplication1.MyResource;
-using Speicher.Waermepumpe;
-using Speicher.Waermepumpe.Kennlinie;
-using Speicher.Waermepumpe.Kreisprozess;
 
 namespace EPOS.UI.Dialoge.Waermepumpe;
 
