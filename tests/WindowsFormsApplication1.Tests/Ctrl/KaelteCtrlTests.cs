@@ -1,0 +1,92 @@
+using WindowsFormsApplication1.MyResource;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+[Collection("Datenbank")]
+public class KaelteCtrlTests
+{
+    private static long Rang(int id) =>
+        DataRepository.ExecuteScalar("SELECT IFNULL(\"Kaelte_Rang\", 0) FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ?", new DbParam("?", id)) is long r ? r : -1;
+
+    [Fact]
+    public void Kaeltemaschinenanlagen_und_Geraete_werden_je_Projekt_gelesen_und_der_Katalog_kennt_Sperre_und_Namen()
+    {
+        using var db = new TestDatenbank();
+        Assert.Empty(KaeltemaschineAnlageCtrl.ListeStill(1));
+        Assert.Empty(KaeltemaschineCtrl.IdsImProjektStill(1));
+        Basisschema.Anlegen("Tab_Energieanlagen", "Tab_Kaeltemaschine", "Tab_Kaeltemaschine_STAMM");
+        DataRepository.ExecuteNonQuery(
+            "INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Kaeltemaschine\", \"Kuehl_EigenerZaehler\", \"Kuehl_Vorlauf\", \"Rueckkuehlart\") VALUES " +
+            "(1, 13, 'KM 2', 2, 5, 1, 6.5, 'LUFT'), (1, 1, 'WP', 1, NULL, NULL, NULL, NULL), (2, 13, 'Fremd', 1, 6, NULL, NULL, NULL), (1, 13, 'KM leer', 0, NULL, NULL, NULL, NULL)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltemaschine\" (\"ID_Projekt\", \"Bezeichner\") VALUES (1, 'B'), (2, 'C'), (1, 'A')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltemaschine_STAMM\" (\"Bezeichner\", \"ReadOnly\") VALUES ('Schrank', 1), ('Turbo ', 0)");
+
+        var liste = KaeltemaschineAnlageCtrl.Liste(1);
+        KaeltemaschineAnlageModel km = KaeltemaschineAnlageCtrl.Laden(1);
+
+        Assert.Equal(new[] { 1, 4 }, liste.Select(a => a.AnlagenId));
+        Assert.Equal((2, 5, true, 6.5, "LUFT", false), (km.Anzahl, km.IdKaeltemaschine, km.KuehlEigenerZaehler, km.KuehlVorlauf, km.Rueckkuehlart, km.KopplungAktiv));
+        Assert.Equal((1, (int?)null, (bool?)null), (liste[1].Anzahl, liste[1].IdKaeltemaschine, liste[1].KuehlEigenerZaehler));
+        Assert.Null(KaeltemaschineAnlageCtrl.Laden(2));
+        Assert.Equal(new[] { 1, 3 }, KaeltemaschineCtrl.IdsImProjektStill(1));
+        Assert.True(KaeltemaschineStammCtrl.Gesperrt(1));
+        Assert.False(KaeltemaschineStammCtrl.Gesperrt(2));
+        Assert.True(KaeltemaschineStammCtrl.NameBelegt(" Turbo", 0));
+        Assert.False(KaeltemaschineStammCtrl.NameBelegt("Turbo", 2));
+        Assert.Equal((2.5, 3, (string?)null), (KaeltemaschineStammCtrl.Zahl("2.5"), KaeltemaschineStammCtrl.Ganz(3L), KaeltemaschineStammCtrl.Text(DBNull.Value)));
+    }
+
+    [Fact]
+    public void Kaeltefolge_haengt_ohne_Rang_hinten_an_schliesst_Luecken_und_lehnt_fremde_Anlagen_ab()
+    {
+        using var db = new TestDatenbank();
+        using var texte = new Ressourcentexte();
+        Assert.Equal(Resource.KAELTEFOLGE_FEHLER_SCHEMA, KaeltefolgeCtrl.RangAnhaengen(1, new[] { 1 }));
+        Basisschema.Anlegen("Tab_Energieanlagen");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\") VALUES (1, 13), (1, 13), (1, 1), (2, 13)");
+
+        Assert.Null(KaeltefolgeCtrl.RangAnhaengen(1, new[] { 2, 1, 2 }));
+        Assert.Null(KaeltefolgeCtrl.RangAnhaengen(1, new[] { 1, 3 }));
+        Assert.Equal((2L, 1L, 3L), (Rang(1), Rang(2), Rang(3)));
+
+        Assert.Null(KaeltefolgeCtrl.RangEntfernen(1, new[] { 2 }));
+        Assert.Equal((1L, 0L, 2L), (Rang(1), Rang(2), Rang(3)));
+
+        Assert.Equal(Resource.KAELTEFOLGE_FEHLER_KEIN_KAELTEERZEUGER, KaeltefolgeCtrl.RangAnhaengen(1, new[] { 2, 4 }));
+        Assert.Equal((0L, 0L), (Rang(2), Rang(4)));
+        Assert.Equal(Resource.KAELTEFOLGE_FEHLER_KEIN_PROJEKT, KaeltefolgeCtrl.RangEntfernen(0, new[] { 1 }));
+    }
+
+    [Fact]
+    public void Kopplungsziele_brauchen_beide_Seiten_aus_ihren_Listen()
+    {
+        using var texte = new Ressourcentexte();
+        Assert.Null(KaeltemaschineAnlageCtrl.KopplungszielePruefen(null, "Heizung", " "));
+        Assert.Null(KaeltemaschineAnlageCtrl.KopplungszielePruefen(" Heizkreis", "Heizung", "Raumkuehlung "));
+        Assert.Equal(Resource.KWN_MSG_ZIELE_UNVOLLSTAENDIG, KaeltemaschineAnlageCtrl.KopplungszielePruefen("Heizkreis", null, ""));
+        Assert.Equal(Resource.KWN_MSG_WAERMEZIEL_UNGUELTIG, KaeltemaschineAnlageCtrl.KopplungszielePruefen("heizkreis", null, "Raumkuehlung"));
+        Assert.Equal(Resource.KWN_MSG_KAELTEZIEL_UNGUELTIG, KaeltemaschineAnlageCtrl.KopplungszielePruefen("Prozesswaerme", null, "Kaltwasser"));
+    }
+
+    [Fact]
+    public void Einstellungssatz_wird_einmal_je_Projekt_angelegt_und_liefert_Kaskade_und_Kopplungsstufe()
+    {
+        using var db = new TestDatenbank();
+        Assert.False(KonfigurationCtrl.EinstellungssatzSichern(1));
+        Basisschema.Anlegen("Tab_Einstellungen");
+        DataRepository.ExecuteNonQuery("CREATE TABLE \"Tab_Projekt\" (\"ID\" INTEGER PRIMARY KEY)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\") VALUES (1)");
+
+        Assert.True(KonfigurationCtrl.EinstellungssatzSichern(1));
+        Assert.True(KonfigurationCtrl.EinstellungssatzSichern(1));
+        Assert.False(KonfigurationCtrl.EinstellungssatzSichern(2));
+        Assert.Empty(KonfigurationCtrl.KaskadeLesen(1));
+        Assert.Null(KonfigurationCtrl.AnlagenkopplungLesen(1));
+
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Einstellungen\" SET \"Kaskade_1\" = ' BHKW', \"Kaskade_2\" = '', \"Kaskade_3\" = 'Wärmepumpe', \"Anlagenkopplung\" = 'AK2'");
+        Assert.Equal(1L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Einstellungen\""));
+        Assert.Equal(new[] { "BHKW", "Wärmepumpe" }, KonfigurationCtrl.KaskadeLesen(1));
+        Assert.Equal("AK2", KonfigurationCtrl.AnlagenkopplungLesen(1));
+    }
+}
