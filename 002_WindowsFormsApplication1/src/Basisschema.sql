@@ -941,6 +941,28 @@ CREATE TABLE "Tab_Kaeltetyp_STAMM" (
     "ReadOnly" INTEGER NOT NULL DEFAULT 0
 );
 
+CREATE TABLE "Tab_Kenndaten_Kuehlung" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_WP" INTEGER NOT NULL,
+    "ID_Projekt" INTEGER,
+    "Vorlauf" INTEGER,
+    "Temperatur" INTEGER,
+    "EER" REAL,
+    "Pkuehl" REAL,
+    "Last" INTEGER
+);
+
+CREATE TABLE "Tab_Kenndaten_Kuehlung_STAMM" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_WP" INTEGER NOT NULL,
+    "Vorlauf" INTEGER,
+    "Temperatur" INTEGER,
+    "EER" REAL,
+    "Pkuehl" REAL,
+    "Last" INTEGER,
+    "ReadOnly" INTEGER NOT NULL DEFAULT 0
+);
+
 CREATE TABLE "Tab_Klimaregion_STAMM" (
     "ID_Klimaregion" INTEGER PRIMARY KEY AUTOINCREMENT,
     "Name" TEXT NOT NULL,
@@ -961,6 +983,30 @@ CREATE TABLE "Tab_Kostenfaktor" (
     "StammID" INTEGER NOT NULL,
     "Bezeichnung" TEXT NOT NULL,
     "KategorieID" INTEGER
+);
+
+CREATE TABLE "Tab_KostenVorlage" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "KomponentenID" INTEGER NOT NULL,
+    "KategorieID" INTEGER NOT NULL,
+    "Name" TEXT NOT NULL,
+    "IstStandard" INTEGER NOT NULL DEFAULT 0,
+    "ReadOnly" INTEGER NOT NULL DEFAULT 0,
+    "Bemerkung" TEXT,
+    "GeaendertAm" TEXT
+);
+
+CREATE TABLE "Tab_KostenVorlagePosition" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "VorlageID" INTEGER NOT NULL,
+    "Bezeichnung" TEXT,
+    "Kostenart" TEXT,
+    "Bemessung" TEXT,
+    "Satz" REAL,
+    "BetragNetto" REAL,
+    "IstErloes" INTEGER NOT NULL DEFAULT 0,
+    "Sortierung" INTEGER,
+    "IstPflicht" INTEGER NOT NULL DEFAULT 0
 );
 
 CREATE TABLE "Tab_ProjektWerte" (

@@ -6,7 +6,7 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Übernahme der Positionen einer Kostenvorlage als Kostenpositionen des Projekts.
     /// </summary>
-    internal static class KostenVorlagenUebernahmeCtrl
+    internal static partial class KostenVorlagenUebernahmeCtrl
     {
         /// <summary>Die Tabelle der Kostenfaktoren (Namen der Positionen).</summary>
         public const string TAB_FAKTOR = "Tab_Kostenfaktor";
