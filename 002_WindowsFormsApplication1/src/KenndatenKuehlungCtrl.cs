@@ -35,7 +35,7 @@ namespace WindowsFormsApplication1
                     StilleDb.Zahl(StilleDb.Feld(r, "Vorlauf")),
                     StilleDb.Zahl(StilleDb.Feld(r, "Temperatur")),
                     StilleDb.Kommazahl(StilleDb.Feld(r, "EER")),
-                    StilleDb.Kommazahl(StilleDb.Feld(r, "Pkuehl")),
+                    StilleDb.Kommazahl(StilleDb.Feld(r, "Pkaelte")),
                     last == null ? null : StilleDb.Zahl(last)));
             }
             return zeilen;

@@ -26,7 +26,7 @@ namespace WindowsFormsApplication1
             {
                 try
                 {
-                    int stamm = StammIdSichern(v, name, kategorieId);
+                    int stamm = StammIdSichern(v, name);
                     int id = v.EinfuegenUndId(
                         "INSERT INTO \"Tab_ProjektWerte\" (\"ProjektID\", \"KomponentenID\", \"KategorieID\", \"StammID\", "
                         + "\"Kostenart\", \"Bemessung\", \"EingegebenerWert\", \"IstErloes\", \"ID_Anlage\") "
@@ -52,15 +52,15 @@ namespace WindowsFormsApplication1
         /// Die Stamm-ID des Kostenfaktors dieses Namens; fehlt er, wird er mit der nächsten freien
         /// Stamm-ID angelegt.
         /// </summary>
-        private static int StammIdSichern(DbVorgang v, string name, int kategorieId)
+        private static int StammIdSichern(DbVorgang v, string name)
         {
             object w = v.Skalar("SELECT MAX(\"StammID\") FROM \"Tab_Kostenfaktor\" WHERE \"Bezeichnung\" = ?",
                 new DbParam("@b", name));
             if (w != null && w != DBNull.Value) return Convert.ToInt32(w, CultureInfo.InvariantCulture);
             object max = v.Skalar("SELECT MAX(\"StammID\") FROM \"Tab_Kostenfaktor\"");
             int neu = (max == null || max == DBNull.Value ? 0 : Convert.ToInt32(max, CultureInfo.InvariantCulture)) + 1;
-            v.Ausfuehren("INSERT INTO \"Tab_Kostenfaktor\" (\"StammID\", \"Bezeichnung\", \"KategorieID\") VALUES (?, ?, ?)",
-                new DbParam("@s", neu), new DbParam("@b", name), new DbParam("@k", kategorieId));
+            v.Ausfuehren("INSERT INTO \"Tab_Kostenfaktor\" (\"StammID\", \"Bezeichnung\") VALUES (?, ?)",
+                new DbParam("@s", neu), new DbParam("@b", name));
             return neu;
         }
     }

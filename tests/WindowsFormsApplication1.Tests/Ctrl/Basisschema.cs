@@ -1,33 +1,28 @@
 using System.Globalization;
 using System.Reflection;
 using System.Resources;
-using System.Text.RegularExpressions;
 using WindowsFormsApplication1.MyResource;
 
 namespace WindowsFormsApplication1.Tests;
 
-/// <summary>Legt Tabellen einer Testdatenbank aus dem Basisschema an.</summary>
+/// <summary>Die Testdatenbank mit dem Basisschema des Programms.</summary>
 internal static class Basisschema
 {
-    private static readonly Lazy<Dictionary<string, string>> _tabellen = new(Lesen);
+    /// <summary>Legt das Basisschema in der leeren Testdatenbank an.</summary>
+    internal static void Anlegen() => SchemaMigration.BasisschemaAnlegen();
 
-    /// <summary>Führt die CREATE-TABLE-Befehle der genannten Tabellen aus.</summary>
-    internal static void Anlegen(params string[] tabellen)
+    /// <summary>
+    /// Ergänzt Spalten, die das Basisschema (noch) nicht führt oder die erst ein Schemaschritt
+    /// anlegt; vorhandene bleiben, wie sie sind.
+    /// </summary>
+    internal static void Spalten(string tabelle, params string[] definitionen)
     {
-        foreach (string t in tabellen)
-            DataRepository.ExecuteNonQuery(_tabellen.Value[t]);
-    }
-
-    private static Dictionary<string, string> Lesen()
-    {
-        string? ordner = AppContext.BaseDirectory;
-        while (ordner != null && !File.Exists(Path.Combine(ordner, "WindowsFormsApplication1.csproj")))
-            ordner = Path.GetDirectoryName(ordner);
-        string text = File.ReadAllText(Path.Combine(ordner!, "002_WindowsFormsApplication1", "src", "Basisschema.sql"));
-        var befehle = new Dictionary<string, string>(StringComparer.Ordinal);
-        foreach (Match m in Regex.Matches(text, "CREATE TABLE (?:IF NOT EXISTS )?\"?([A-Za-z0-9_]+)\"?\\s*\\(.*?\\n\\)[^;]*;", RegexOptions.Singleline))
-            befehle[m.Groups[1].Value] = m.Value;
-        return befehle;
+        foreach (string d in definitionen)
+        {
+            string name = d.Split(' ')[0].Trim('"');
+            if (!DataRepository.SpalteVorhanden(tabelle, name))
+                DataRepository.ExecuteNonQuery("ALTER TABLE \"" + tabelle + "\" ADD COLUMN " + d);
+        }
     }
 }
 

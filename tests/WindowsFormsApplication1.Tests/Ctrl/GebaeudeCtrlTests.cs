@@ -12,7 +12,8 @@ public class GebaeudeCtrlTests
         using var db = new TestDatenbank();
         Assert.Empty(GebaeudeImportCtrl.LesenBauteilflaechenDesGebaeudes(4));
         Assert.Null(BaustoffCtrl.KatalogVerwendung());
-        Basisschema.Anlegen("Tab_Gebaeude", "Tab_Bauteilflaeche", "Tab_Bauteilschicht_STAMM");
+        Basisschema.Anlegen();
+        Basisschema.Spalten("Tab_Bauteilflaeche", "\"ID_Gebaeude\" INTEGER", "\"Quellkennung\" TEXT", "\"FlaecheM2\" REAL", "\"NeigungGrad\" REAL", "\"Vereinfacht\" INTEGER", "\"Typname\" TEXT");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_ProjektGebaeude\") VALUES (9, 3), (4, 3), (5, 7)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilflaeche\" (\"ID_Gebaeude\", \"ID_Bauteil\", \"Quellkennung\", \"FlaecheM2\", \"NeigungGrad\", \"Vereinfacht\", \"Typname\") VALUES " +
             "(4, 12, 'F1', 20.5, 90, 1, 'Wand'), (5, NULL, 'F2', 3, 0, 0, NULL), (4, NULL, 'F3', 1, 180, 0, NULL)");

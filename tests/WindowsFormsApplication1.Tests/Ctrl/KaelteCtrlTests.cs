@@ -15,7 +15,8 @@ public class KaelteCtrlTests
         using var db = new TestDatenbank();
         Assert.Empty(KaeltemaschineAnlageCtrl.ListeStill(1));
         Assert.Empty(KaeltemaschineCtrl.IdsImProjektStill(1));
-        Basisschema.Anlegen("Tab_Energieanlagen", "Tab_Kaeltemaschine", "Tab_Kaeltemaschine_STAMM");
+        Basisschema.Anlegen();
+        Basisschema.Spalten("Tab_Energieanlagen", "\"Anzahl\" INTEGER", "\"Kuehl_EigenerZaehler\" INTEGER", "\"Kuehl_Vorlauf\" REAL", "\"Rueckkuehlart\" TEXT");
         DataRepository.ExecuteNonQuery(
             "INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Kaeltemaschine\", \"Kuehl_EigenerZaehler\", \"Kuehl_Vorlauf\", \"Rueckkuehlart\") VALUES " +
             "(1, 13, 'KM 2', 2, 5, 1, 6.5, 'LUFT'), (1, 1, 'WP', 1, NULL, NULL, NULL, NULL), (2, 13, 'Fremd', 1, 6, NULL, NULL, NULL), (1, 13, 'KM leer', 0, NULL, NULL, NULL, NULL)");
@@ -42,8 +43,9 @@ public class KaelteCtrlTests
     {
         using var db = new TestDatenbank();
         using var texte = new Ressourcentexte();
+        Basisschema.Anlegen();
         Assert.Equal(Resource.KAELTEFOLGE_FEHLER_SCHEMA, KaeltefolgeCtrl.RangAnhaengen(1, new[] { 1 }));
-        Basisschema.Anlegen("Tab_Energieanlagen");
+        Basisschema.Spalten("Tab_Energieanlagen", "\"Kaelte_Rang\" INTEGER");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\") VALUES (1, 13), (1, 13), (1, 1), (2, 13)");
 
         Assert.Null(KaeltefolgeCtrl.RangAnhaengen(1, new[] { 2, 1, 2 }));
@@ -74,8 +76,8 @@ public class KaelteCtrlTests
     {
         using var db = new TestDatenbank();
         Assert.False(KonfigurationCtrl.EinstellungssatzSichern(1));
-        Basisschema.Anlegen("Tab_Einstellungen");
-        DataRepository.ExecuteNonQuery("CREATE TABLE \"Tab_Projekt\" (\"ID\" INTEGER PRIMARY KEY)");
+        Basisschema.Anlegen();
+        Basisschema.Spalten("Tab_Einstellungen", "\"Kaskade_1\" TEXT", "\"Kaskade_2\" TEXT", "\"Kaskade_3\" TEXT", "\"Kaskade_4\" TEXT");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\") VALUES (1)");
 
         Assert.True(KonfigurationCtrl.EinstellungssatzSichern(1));
