@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.Linq;
 using WindowsFormsApplication1.MyResource;
 
 namespace WindowsFormsApplication1
@@ -10,7 +11,7 @@ namespace WindowsFormsApplication1
     /// Die Baustoffe des Katalogs (<c>Tab_Baustoff_STAMM</c>) und der Projekte
     /// (<c>Tab_Baustoff</c>), dazu die Lese- und Parameterhilfen, die die Bauteil-Klassen teilen.
     /// </summary>
-    public class BaustoffCtrl
+    public partial class BaustoffCtrl
     {
         public const string TABLE = "Tab_Baustoff_STAMM";
         public const string TABLE_PROJ = "Tab_Baustoff";
@@ -82,6 +83,56 @@ namespace WindowsFormsApplication1
             foreach (DataRow r in t.Rows)
                 verwendung[Convert.ToInt32(r[0], CultureInfo.InvariantCulture)] = Convert.ToInt32(r[1], CultureInfo.InvariantCulture);
             return verwendung;
+        }
+
+        /// <summary>Spalten, die eine Projektkopie nicht aus dem Katalogsatz übernimmt.</summary>
+        private static readonly HashSet<string> NICHT_KOPIERT = new(StringComparer.OrdinalIgnoreCase)
+            { "ID", "ID_Projekt", "ID_Stamm", "ReadOnly", "Herkunft", "Katalog_Schluessel", "Katalog_Pruefsumme" };
+
+        /// <summary>
+        /// Kopiert den Katalogbaustoff <paramref name="idKatalog"/> in das Projekt: alle Werte,
+        /// die auch die Projekttabelle führt, mit Herkunft KATALOG, ungesperrt und mit dem
+        /// Rückverweis auf den Katalogsatz, wo die Spalte steht. Liefert die ID der Kopie, 0 bei
+        /// einem Fehler oder ohne Katalogsatz.
+        /// </summary>
+        public int CopyFromStamm(int idKatalog, int idProjekt)
+        {
+            if (idKatalog <= 0 || idProjekt <= 0 || !DataRepository.TabelleVorhanden(TABLE) || !DataRepository.TabelleVorhanden(TABLE_PROJ))
+                return 0;
+            DataTable quelle = DataRepository.GetDataTable("SELECT * FROM \"Tab_Baustoff_STAMM\" WHERE \"ID\" = ?", new DbParam("@id", idKatalog));
+            if (quelle.Rows.Count == 0) return 0;
+            DataRow r = quelle.Rows[0];
+            var ziel = new HashSet<string>(DataRepository.SpaltenVonTabelle(TABLE_PROJ), StringComparer.OrdinalIgnoreCase);
+            var spalten = new List<string> { "ID_Projekt" };
+            var werte = new List<DbParam> { new DbParam("@p", idProjekt) };
+            foreach (DataColumn c in quelle.Columns)
+            {
+                if (NICHT_KOPIERT.Contains(c.ColumnName) || !ziel.Contains(c.ColumnName)) continue;
+                spalten.Add(c.ColumnName);
+                werte.Add(new DbParam("@w", r[c]));
+            }
+            foreach (var (spalte, wert) in new (string, object)[] { ("ReadOnly", 0), ("Herkunft", "KATALOG"), ("ID_Stamm", idKatalog) })
+            {
+                if (!ziel.Contains(spalte)) continue;
+                spalten.Add(spalte);
+                werte.Add(new DbParam("@z", wert));
+            }
+            using (DbVorgang v = DataRepository.Vorgang())
+            {
+                try
+                {
+                    int id = v.EinfuegenUndId("INSERT INTO \"Tab_Baustoff\" (" + string.Join(", ", spalten.Select(c => "\"" + c + "\""))
+                        + ") VALUES (" + string.Join(", ", spalten.Select(_ => "?")) + ")", werte.ToArray());
+                    v.Commit();
+                    return id;
+                }
+                catch (Exception ex)
+                {
+                    try { v.Rollback(); } catch { }
+                    Console.WriteLine("Fehler beim Kopieren des Baustoffs aus dem Katalog: " + ex.Message);
+                    return 0;
+                }
+            }
         }
     }
 }

@@ -11,7 +11,7 @@ namespace WindowsFormsApplication1
     /// Die Kältemaschinenanlagen eines Projekts: Zeilen der Energieanlagen mit der Anlagenart
     /// Kältemaschine (<c>ID_Type</c> 13), die auf ihre Projekt-Kältemaschine zeigen.
     /// </summary>
-    public static class KaeltemaschineAnlageCtrl
+    public static partial class KaeltemaschineAnlageCtrl
     {
         public const string TABLE = "Tab_Energieanlagen";
 

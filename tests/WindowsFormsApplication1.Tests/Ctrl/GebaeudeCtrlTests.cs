@@ -95,4 +95,21 @@ public class GebaeudeCtrlTests
         Assert.NotNull(GebaeudeZonenCtrl.SonnenschutzPruefen("F1", null, null, "ZEIT", null));
         Assert.NotNull(GebaeudeZonenCtrl.SonnenschutzPruefen("F1", null, null, "STRAHLUNG", 0));
     }
+    [Fact]
+    public void Katalogbaustoff_wird_als_ungesperrte_Projektkopie_mit_Rueckverweis_angelegt()
+    {
+        using var db = new TestDatenbank();
+        Basisschema.Anlegen();
+        Basisschema.Spalten("Tab_Baustoff", "\"ID_Stamm\" INTEGER");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Baustoff_STAMM\" (\"Bezeichner\", \"Gruppe\", \"Lambda\", \"cp\", \"ReadOnly\", \"Katalog_Schluessel\") VALUES ('Putz', 'PUTZE', 0.7, 1000, 1, 'BS:PUTZ')");
+
+        int id = new BaustoffCtrl().CopyFromStamm(1, 6);
+        DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_Baustoff\" WHERE \"ID\" = ?", new DbParam("?", id));
+
+        Assert.True(id > 0);
+        Assert.Equal((6L, "Putz", 0.7, 1000.0, 0L, "KATALOG", 1L), ((long)t.Rows[0]["ID_Projekt"], (string)t.Rows[0]["Bezeichner"], (double)t.Rows[0]["Lambda"],
+            (double)t.Rows[0]["cp"], (long)t.Rows[0]["ReadOnly"], (string)t.Rows[0]["Herkunft"], (long)t.Rows[0]["ID_Stamm"]));
+        Assert.Equal(0, new BaustoffCtrl().CopyFromStamm(2, 6));
+    }
 }
+
