@@ -91,4 +91,15 @@ public class KaelteCtrlTests
         Assert.Equal(new[] { "BHKW", "Wärmepumpe" }, KonfigurationCtrl.KaskadeLesen(1));
         Assert.Equal("AK2", KonfigurationCtrl.AnlagenkopplungLesen(1));
     }
+    [Fact]
+    public void Herkunft_aus_einem_Typkennfeld_geht_der_Auslieferung_vor_und_unbekannte_Rueckkuehlart_bleibt_stehen()
+    {
+        using var texte = new Ressourcentexte();
+        Assert.Equal(Resource.KM_HERKUNFT_TYPKENNFELD, KaeltemaschineStammCtrl.HerkunftText("Typkennfeld, Nennpunkt B", true));
+        Assert.Equal(Resource.KM_HERKUNFT_AUSLIEFERUNG, KaeltemaschineStammCtrl.HerkunftText("Schraube", true));
+        Assert.Equal(Resource.KM_HERKUNFT_EIGEN, KaeltemaschineStammCtrl.HerkunftText(null, false));
+        Assert.Equal(Resource.KM_RUECKKUEHLART_LUFT, KaeltemaschineStammCtrl.RueckkuehlartText(" luft"));
+        Assert.Equal(Resource.KM_RUECKKUEHLART_KEINE, KaeltemaschineStammCtrl.RueckkuehlartText(null));
+        Assert.Equal("ERDSONDE", KaeltemaschineStammCtrl.RueckkuehlartText("ERDSONDE"));
+    }
 }

@@ -44,4 +44,18 @@ public class ProjektsatzCtrlTests
         Assert.Equal(new Dictionary<int, int?> { [1] = 4, [3] = null }, BetriebskalenderCtrl.KalenderDerZuordnungen("Z_Projekt_Prozesswaerme", 1));
         Assert.Empty(BetriebskalenderCtrl.KalenderDerZuordnungen("Z_Projekt_Brauchwasser", 1));
     }
+    [Fact]
+    public void Aufbauwahl_immer_naechster_gilt_nur_mit_gesetzter_Einstellung()
+    {
+        using var db = new TestDatenbank();
+        IEinstellungen vorher = Dienste.Einstellungen;
+        try
+        {
+            Dienste.Einstellungen = new Einstellungsdatei(Path.Combine(db.Ordner, "einstellungen.json"));
+            Assert.False(EinstellungenCtrl.AufbauwahlImmerNaechsterLesen());
+            Dienste.Einstellungen.SchreibZahl(EinstellungenCtrl.SCHLUESSEL_AUFBAUWAHL_IMMER_NAECHSTER, 1);
+            Assert.True(EinstellungenCtrl.AufbauwahlImmerNaechsterLesen());
+        }
+        finally { Dienste.Einstellungen = vorher; }
+    }
 }
