@@ -1,8 +1,3 @@
-using System.Globalization;
-using System.Reflection;
-using System.Resources;
-using WindowsFormsApplication1.MyResource;
-
 namespace WindowsFormsApplication1.Tests;
 
 /// <summary>Die Testdatenbank mit dem Basisschema des Programms.</summary>
@@ -23,39 +18,5 @@ internal static class Basisschema
             if (!DataRepository.SpalteVorhanden(tabelle, name))
                 DataRepository.ExecuteNonQuery("ALTER TABLE \"" + tabelle + "\" ADD COLUMN " + d);
         }
-    }
-}
-
-/// <summary>
-/// Solange die Texte der Oberfläche nicht in der Baugruppe stehen, liefert der Ressourcenzugriff
-/// für die Dauer eines Tests den Schlüssel selbst; mit den Texten bleibt alles, wie es ist.
-/// </summary>
-internal sealed class Ressourcentexte : IDisposable
-{
-    private static readonly FieldInfo _feld =
-        typeof(Resource).GetField("resourceMan", BindingFlags.NonPublic | BindingFlags.Static)!;
-    private readonly object? _vorher;
-    private readonly bool _getauscht;
-
-    internal Ressourcentexte()
-    {
-        try { Resource.ResourceManager.GetString("KM_HERKUNFT_EIGEN", CultureInfo.InvariantCulture); }
-        catch (MissingManifestResourceException)
-        {
-            _vorher = _feld.GetValue(null);
-            _feld.SetValue(null, new Schluesselmanager());
-            _getauscht = true;
-        }
-    }
-
-    public void Dispose()
-    {
-        if (_getauscht) _feld.SetValue(null, _vorher);
-    }
-
-    private sealed class Schluesselmanager : ResourceManager
-    {
-        public override string? GetString(string name, CultureInfo? culture) => name;
-        public override string? GetString(string name) => name;
     }
 }

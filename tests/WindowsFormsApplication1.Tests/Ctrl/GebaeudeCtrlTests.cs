@@ -73,7 +73,6 @@ public class GebaeudeCtrlTests
     [Fact]
     public void Herkunftsvermerke_folgen_der_Pflege_und_Sonnenschutz_wird_geprueft()
     {
-        using var texte = new Ressourcentexte();
         var alt = new GebaeudeZonenCtrl.Sonnenschutzwerte(0.3, 0.4, "STRAHLUNG", 200, null, true);
         var leer = new GebaeudeZonenCtrl.Sonnenschutzwerte(null, null, null, null, null, null);
 

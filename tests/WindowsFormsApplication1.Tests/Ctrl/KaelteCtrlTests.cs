@@ -42,7 +42,6 @@ public class KaelteCtrlTests
     public void Kaeltefolge_haengt_ohne_Rang_hinten_an_schliesst_Luecken_und_lehnt_fremde_Anlagen_ab()
     {
         using var db = new TestDatenbank();
-        using var texte = new Ressourcentexte();
         Basisschema.Anlegen();
         Assert.Equal(Resource.KAELTEFOLGE_FEHLER_SCHEMA, KaeltefolgeCtrl.RangAnhaengen(1, new[] { 1 }));
         Basisschema.Spalten("Tab_Energieanlagen", "\"Kaelte_Rang\" INTEGER");
@@ -63,7 +62,6 @@ public class KaelteCtrlTests
     [Fact]
     public void Kopplungsziele_brauchen_beide_Seiten_aus_ihren_Listen()
     {
-        using var texte = new Ressourcentexte();
         Assert.Null(KaeltemaschineAnlageCtrl.KopplungszielePruefen(null, "Heizung", " "));
         Assert.Null(KaeltemaschineAnlageCtrl.KopplungszielePruefen(" Heizkreis", "Heizung", "Raumkuehlung "));
         Assert.Equal(Resource.KWN_MSG_ZIELE_UNVOLLSTAENDIG, KaeltemaschineAnlageCtrl.KopplungszielePruefen("Heizkreis", null, ""));
@@ -94,7 +92,6 @@ public class KaelteCtrlTests
     [Fact]
     public void Herkunft_aus_einem_Typkennfeld_geht_der_Auslieferung_vor_und_unbekannte_Rueckkuehlart_bleibt_stehen()
     {
-        using var texte = new Ressourcentexte();
         Assert.Equal(Resource.KM_HERKUNFT_TYPKENNFELD, KaeltemaschineStammCtrl.HerkunftText("Typkennfeld, Nennpunkt B", true));
         Assert.Equal(Resource.KM_HERKUNFT_AUSLIEFERUNG, KaeltemaschineStammCtrl.HerkunftText("Schraube", true));
         Assert.Equal(Resource.KM_HERKUNFT_EIGEN, KaeltemaschineStammCtrl.HerkunftText(null, false));

@@ -7,7 +7,6 @@ namespace WindowsFormsApplication1.Tests;
 /// <summary>Die Namensabfrage: leerer und beanstandeter Name halten den Dialog offen, OK meldet den Namen.</summary>
 public class NamensDialogTests
 {
-    static NamensDialogTests() => Ressourcentexte.Sicherstellen();
 
     [Fact]
     public void Ok_meldet_den_Namen_erst_wenn_er_geprueft_ist()

@@ -7,7 +7,6 @@ namespace WindowsFormsApplication1.Tests;
 /// <summary>Der Katalog der Masken: Suche nach Namen, Felder mit ihren Angaben und Eingabearten.</summary>
 public class KiDialogKatalogTests
 {
-    static KiDialogKatalogTests() => Ressourcentexte.Sicherstellen();
 
     private static KiDialogKatalog Katalog() => new(new[]
     {
