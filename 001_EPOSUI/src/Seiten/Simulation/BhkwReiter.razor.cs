@@ -8,7 +8,7 @@ namespace EPOS.UI.Seiten.Simulation
     using Microsoft.AspNetCore.Components;
     using Microsoft.AspNetCore.Components.Rendering;
     using WindowsFormsApplication1;
-    using WindowsFormsApplication1.SimulationErgebnisCtrl;
+    using static WindowsFormsApplication1.SimulationErgebnisCtrl;
     using WindowsFormsApplication1.Zeichnung;
     using MyResource = WindowsFormsApplication1.MyResource;
 
