@@ -6,8 +6,8 @@ namespace WindowsFormsApplication1
 {
     /// <summary>
     /// Der gemeinsame Weg der Ganglinien-Stammkataloge (Strom, Wärmebedarf, Solar, PV): ein Kopf
-    /// je Ganglinie mit Bezeichner, die Werte der Reihe nach in der Datentabelle, verbunden über
-    /// <c>ID_Ganglinie</c>.
+    /// je Ganglinie mit Bezeichner, die Werte der Reihe nach (Stunde 1, 2, ...) in der Datentabelle,
+    /// verbunden über <c>ID_Ganglinie</c>.
     /// </summary>
     internal sealed class GanglinienStamm
     {
@@ -92,9 +92,10 @@ namespace WindowsFormsApplication1
 
         private void WerteSchreiben(DbVorgang v, int id, IList<double> werte)
         {
-            string sql = "INSERT INTO \"" + Daten + "\" (\"ID_Ganglinie\", \"Wert\") VALUES (?, ?)";
-            foreach (double w in werte)
-                v.Ausfuehren(sql, new DbParam("?", id), new DbParam("?", w));
+            // Stunde numbers the values from 1 in their order; readers sort by it.
+            string sql = "INSERT INTO \"" + Daten + "\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (?, ?, ?)";
+            for (int i = 0; i < werte.Count; i++)
+                v.Ausfuehren(sql, new DbParam("?", id), new DbParam("?", i + 1), new DbParam("?", werte[i]));
         }
     }
 }

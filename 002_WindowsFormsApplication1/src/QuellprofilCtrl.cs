@@ -8,13 +8,15 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Die Quellprofile eines Projekts: benannte Wertereihen der Betriebsart Monat (12 Werte), Tag
     /// (365) oder Stunde (8760) für die Wärmequelle einer Wärmepumpe oder die Abwärme am Antrieb
-    /// einer Sorptionsmaschine. Kopf in <c>Tab_Quellprofil</c>, die Werte der Reihe nach in
-    /// <c>Tab_Quellprofilwert</c>.
+    /// einer Sorptionsmaschine. Eine Zeile je Profil in <c>Tab_Quellprofil</c>; die Werte stehen
+    /// der Reihe nach in der Spalte <c>Werte</c>, getrennt durch Semikolon, mit Punkt als
+    /// Dezimalzeichen.
     /// </summary>
     public static class QuellprofilCtrl
     {
         public const string TABLE = "Tab_Quellprofil";
-        public const string TABLE_WERTE = "Tab_Quellprofilwert";
+        /// <summary>Trennt die Werte in der Spalte Werte.</summary>
+        public const char TRENNER = ';';
 
         public const string BETRIEBSART_MONAT = "Monat";
         public const string BETRIEBSART_TAG = "Tag";
@@ -42,7 +44,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Die Zahl der Werte je Betriebsart: Monat 12, Tag 365, Stunde 8760, sonst 0.</summary>
-        public static int WerteanzahlZu(string betriebsart) => (betriebsart ?? "").Trim() switch
+        internal static int WerteanzahlZu(string betriebsart) => (betriebsart ?? "").Trim() switch
         {
             BETRIEBSART_MONAT => 12,
             BETRIEBSART_TAG => 365,
@@ -68,17 +70,26 @@ namespace WindowsFormsApplication1
             };
         }
 
-        /// <summary>Die gespeicherten Werte in ihrer Reihenfolge; leer ohne Werte oder ohne Tabelle.</summary>
+        /// <summary>
+        /// Die gespeicherten Werte in ihrer Reihenfolge; leer ohne Profil oder ohne Werte. Ein
+        /// Eintrag, der keine Zahl ist, wird NaN, damit die Prüfungen ihn finden.
+        /// </summary>
         public static double[] WerteLesen(int id)
         {
-            if (id <= 0 || !DataRepository.TabelleVorhanden(TABLE_WERTE)) return Array.Empty<double>();
-            DataTable dt = DataRepository.GetDataTable(
-                "SELECT \"Wert\" FROM \"Tab_Quellprofilwert\" WHERE \"ID_Quellprofil\" = ? ORDER BY \"Nr\"", new DbParam("?", id));
-            var werte = new List<double>();
-            if (dt != null)
-                foreach (DataRow r in dt.Rows)
-                    werte.Add(r[0] is DBNull ? double.NaN : Convert.ToDouble(r[0], CultureInfo.InvariantCulture));
-            return werte.ToArray();
+            if (id <= 0 || !DataRepository.SpalteVorhanden(TABLE, "Werte")) return Array.Empty<double>();
+            object text = DataRepository.ExecuteScalar("SELECT \"Werte\" FROM \"Tab_Quellprofil\" WHERE \"ID\" = ?", new DbParam("?", id));
+            return WerteAusText(text == null || text is DBNull ? "" : Convert.ToString(text, CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>Die Werte aus dem gespeicherten Text; leerer Text gibt keine Werte.</summary>
+        private static double[] WerteAusText(string text)
+        {
+            if (string.IsNullOrWhiteSpace(text)) return Array.Empty<double>();
+            string[] teile = text.Split(TRENNER);
+            var werte = new double[teile.Length];
+            for (int i = 0; i < teile.Length; i++)
+                werte[i] = double.TryParse(teile[i].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double w) ? w : double.NaN;
+            return werte;
         }
 
         /// <summary>
