@@ -7,18 +7,21 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Der gemeinsame Weg der Ganglinien-Stammkataloge (Strom, Wärmebedarf, Solar, PV): ein Kopf
     /// je Ganglinie mit Bezeichner, die Werte der Reihe nach (Stunde 1, 2, ...) in der Datentabelle,
-    /// verbunden über <c>ID_Ganglinie</c>.
+    /// verbunden über <c>ID_Ganglinie</c>. Das Zeitinterval steht im Kopf, wenn er die Spalte
+    /// führt (Strom-, Solar- und PV-Ganglinien); Wärmebedarfsganglinien sind Stundenwerte.
     /// </summary>
     internal sealed class GanglinienStamm
     {
-        internal GanglinienStamm(string kopf, string daten, bool mitZeitinterval)
+        internal GanglinienStamm(string kopf, string daten)
         {
-            Kopf = kopf; Daten = daten; MitZeitinterval = mitZeitinterval;
+            Kopf = kopf; Daten = daten;
         }
 
         internal string Kopf { get; }
         internal string Daten { get; }
-        internal bool MitZeitinterval { get; }
+
+        /// <summary>Führt der Kopf das Zeitinterval der Werte?</summary>
+        private bool MitZeitinterval => DataRepository.SpalteVorhanden(Kopf, "Zeitinterval");
 
         /// <summary>Die ID des Eintrags mit dem Bezeichner; 0, wenn es ihn oder die Tabelle nicht gibt.</summary>
         internal int StammId(string bezeichner)
@@ -37,11 +40,12 @@ namespace WindowsFormsApplication1
         {
             string name = bezeichner?.Trim();
             if (string.IsNullOrEmpty(name) || werte == null || werte.Count == 0 || StammId(name) > 0) return false;
+            bool mitZeitinterval = MitZeitinterval;
             using (DbVorgang v = DataRepository.Vorgang())
             {
                 try
                 {
-                    int id = MitZeitinterval
+                    int id = mitZeitinterval
                         ? v.EinfuegenUndId("INSERT INTO \"" + Kopf + "\" (\"Bezeichner\", \"Zeitinterval\", \"ReadOnly\") VALUES (?, ?, 0)",
                             new DbParam("?", name), new DbParam("?", zeitinterval))
                         : v.EinfuegenUndId("INSERT INTO \"" + Kopf + "\" (\"Bezeichner\", \"ReadOnly\") VALUES (?, 0)", new DbParam("?", name));
@@ -69,12 +73,13 @@ namespace WindowsFormsApplication1
             if (id <= 0 || werte == null || werte.Count == 0) return false;
             object ro = DataRepository.ExecuteScalar("SELECT \"ReadOnly\" FROM \"" + Kopf + "\" WHERE \"ID\" = ?", new DbParam("?", id));
             if (ro != null && !(ro is DBNull) && Convert.ToInt64(ro, CultureInfo.InvariantCulture) != 0) return false;
+            bool mitZeitinterval = MitZeitinterval;
             using (DbVorgang v = DataRepository.Vorgang())
             {
                 try
                 {
                     v.Ausfuehren("DELETE FROM \"" + Daten + "\" WHERE \"ID_Ganglinie\" = ?", new DbParam("?", id));
-                    if (MitZeitinterval)
+                    if (mitZeitinterval)
                         v.Ausfuehren("UPDATE \"" + Kopf + "\" SET \"Zeitinterval\" = ? WHERE \"ID\" = ?",
                             new DbParam("?", zeitinterval), new DbParam("?", id));
                     WerteSchreiben(v, id, werte);

@@ -4,7 +4,7 @@ namespace WindowsFormsApplication1
     internal static class PvGanglinieStammCtrl
     {
         internal static readonly GanglinienStamm STAMM =
-            new GanglinienStamm("Tab_PvGanglinie_STAMM", "Tab_PvGanglinieDaten_STAMM", true);
+            new GanglinienStamm("Tab_PvGanglinie_STAMM", "Tab_PvGanglinieDaten_STAMM");
 
         /// <summary>Die ID der PV-Ganglinie; 0, wenn es sie nicht gibt.</summary>
         internal static int StammId(string bezeichner) => STAMM.StammId(bezeichner);

@@ -7,7 +7,7 @@ namespace WindowsFormsApplication1
 {
     /// <summary>
     /// Die Quellprofile eines Projekts: benannte Wertereihen der Betriebsart Monat (12 Werte), Tag
-    /// (365) oder Stunde (8760) für die Wärmequelle einer Wärmepumpe oder die Abwärme am Antrieb
+    /// (365) oder Stunde (8760; die Betriebsart steht in der Spalte <c>Art</c>) für die Wärmequelle einer Wärmepumpe oder die Abwärme am Antrieb
     /// einer Sorptionsmaschine. Eine Zeile je Profil in <c>Tab_Quellprofil</c>; die Werte stehen
     /// der Reihe nach in der Spalte <c>Werte</c>, getrennt durch Semikolon, mit Punkt als
     /// Dezimalzeichen.
@@ -65,7 +65,7 @@ namespace WindowsFormsApplication1
                 ID_Projekt = StilleDb.Zahl(StilleDb.Feld(r, "ID_Projekt")),
                 Bezeichner = StilleDb.Text(StilleDb.Feld(r, "Bezeichner")) ?? "",
                 Beschreibung = StilleDb.Text(StilleDb.Feld(r, "Beschreibung")) ?? "",
-                Betriebsart = (StilleDb.Text(StilleDb.Feld(r, "Betriebsart")) ?? "").Trim(),
+                Betriebsart = (StilleDb.Text(StilleDb.Feld(r, "Art")) ?? "").Trim(),
                 Einheit = (StilleDb.Text(StilleDb.Feld(r, "Einheit")) ?? "").Trim(),
             };
         }

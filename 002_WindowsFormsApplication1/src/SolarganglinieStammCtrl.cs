@@ -4,7 +4,7 @@ namespace WindowsFormsApplication1
     internal class SolarganglinieStammCtrl
     {
         internal static readonly GanglinienStamm STAMM =
-            new GanglinienStamm("Tab_Solarganglinie_STAMM", "Tab_SolarganglinieDaten_STAMM", true);
+            new GanglinienStamm("Tab_Solarganglinie_STAMM", "Tab_SolarganglinieDaten_STAMM");
 
         /// <summary>Die ID der Solarganglinie; 0, wenn es sie nicht gibt.</summary>
         public int GetStammId(string szBezeichner) => STAMM.StammId(szBezeichner);

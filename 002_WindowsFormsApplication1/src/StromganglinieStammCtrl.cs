@@ -6,7 +6,7 @@ namespace WindowsFormsApplication1
     internal class StromganglinieStammCtrl
     {
         internal static readonly GanglinienStamm STAMM =
-            new GanglinienStamm("Tab_Stromganglinie_STAMM", "Tab_StromganglinieDaten_STAMM", true);
+            new GanglinienStamm("Tab_Stromganglinie_STAMM", "Tab_StromganglinieDaten_STAMM");
 
         /// <summary>Die ID der Stromganglinie; 0, wenn es sie nicht gibt.</summary>
         public int GetStammId(string szBezeichner) => STAMM.StammId(szBezeichner);

@@ -6,7 +6,7 @@ namespace WindowsFormsApplication1
     internal class WaermebedarfStammCtrl
     {
         internal static readonly GanglinienStamm STAMM =
-            new GanglinienStamm("Tab_Waermebedarf_STAMM", "Tab_WaermebedarfDaten_STAMM", false);
+            new GanglinienStamm("Tab_Waermebedarf_STAMM", "Tab_WaermebedarfDaten_STAMM");
 
         /// <summary>Die ID der Wärmebedarfsganglinie; 0, wenn es sie nicht gibt.</summary>
         public int GetStammId(string szBezeichner) => STAMM.StammId(szBezeichner);
