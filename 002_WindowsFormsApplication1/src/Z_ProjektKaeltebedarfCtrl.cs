@@ -36,9 +36,9 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Regeln der Deckung: leer oder "zentral" passt immer; "split" braucht einen
-        /// EER-Weg "fest" oder "linear" und eine Leistungszahl im ersten Stützpunkt, "linear"
-        /// dazu zwei verschiedene Außentemperaturen und die zweite Leistungszahl. Jede andere
-        /// Deckung ist unbekannt.
+        /// EER-Weg "fest" oder "linear" und die Leistungszahl des ersten Stützpunkts (1 bis 20),
+        /// "linear" dazu beide Außentemperaturen (−30 bis 50 °C, verschieden) und die zweite
+        /// Leistungszahl. Jede andere Deckung ist unbekannt.
         /// </summary>
         internal static string Deckungspruefung(string deckung, string eerWeg, double? eer1, double? taussen1,
             double? eer2, double? taussen2)
@@ -49,11 +49,11 @@ namespace WindowsFormsApplication1
                 return string.Format(CultureInfo.CurrentCulture, MyResource.Resource.KAELTEBEDARF_PRUEF_DECKUNG_UNBEKANNT, art);
             string weg = (eerWeg ?? "").Trim();
             if (weg != EERWEG_FEST && weg != EERWEG_LINEAR) return MyResource.Resource.KAELTEBEDARF_PRUEF_EERWEG_FEHLT;
-            if (!Im(eer1, EER_MIN, EER_MAX)) return Eer();
+            if (!Im(eer1, EER_MIN, EER_MAX)) return Bereich(MyResource.Resource.KAELTEBEDARF_PRUEF_EER1, EER_MIN, EER_MAX);
             if (weg == EERWEG_FEST) return null;
-            if (!Im(eer2, EER_MIN, EER_MAX)) return Eer();
-            if (!Im(taussen1, TAUSSEN_MIN, TAUSSEN_MAX) || !Im(taussen2, TAUSSEN_MIN, TAUSSEN_MAX))
-                return string.Format(CultureInfo.CurrentCulture, MyResource.Resource.KAELTEBEDARF_PRUEF_TAUSSEN, TAUSSEN_MIN, TAUSSEN_MAX);
+            if (!Im(taussen1, TAUSSEN_MIN, TAUSSEN_MAX)) return Bereich(MyResource.Resource.KAELTEBEDARF_PRUEF_TAUSSEN1, TAUSSEN_MIN, TAUSSEN_MAX);
+            if (!Im(eer2, EER_MIN, EER_MAX)) return Bereich(MyResource.Resource.KAELTEBEDARF_PRUEF_EER2, EER_MIN, EER_MAX);
+            if (!Im(taussen2, TAUSSEN_MIN, TAUSSEN_MAX)) return Bereich(MyResource.Resource.KAELTEBEDARF_PRUEF_TAUSSEN2, TAUSSEN_MIN, TAUSSEN_MAX);
             if (taussen1.Value == taussen2.Value) return MyResource.Resource.KAELTEBEDARF_PRUEF_TAUSSEN_GLEICH;
             return null;
         }
@@ -69,9 +69,9 @@ namespace WindowsFormsApplication1
         public static List<Kaeltespeicherwahl> WaehlbareKaeltespeicher(int idProjekt)
         {
             var liste = new List<Kaeltespeicherwahl>();
-            if (idProjekt <= 0 || !DataRepository.SpalteVorhanden(PufferSpCtrl.TABLE, "Verwendung")) return liste;
+            if (idProjekt <= 0 || !DataRepository.SpalteVorhanden("Tab_Pufferspeicher", "Verwendung")) return liste;
             DataTable dt = DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\" FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = ? "
-                + "AND \"Verwendung\" = ? ORDER BY \"Bezeichner\", \"ID\"", new DbParam("?", idProjekt), new DbParam("?", PufferSpCtrl.VERWENDUNG_KAELTE));
+                + "AND \"Verwendung\" = ? ORDER BY \"Bezeichner\", \"ID\"", new DbParam("?", idProjekt), new DbParam("?", "Kaelte"));
             if (dt == null) return liste;
             foreach (DataRow r in dt.Rows)
                 liste.Add(new Kaeltespeicherwahl(StilleDb.Zahl(r[0]), StilleDb.Text(r[1]) ?? ""));
@@ -81,7 +81,7 @@ namespace WindowsFormsApplication1
         private static bool Im(double? wert, double min, double max)
             => wert is double w && !double.IsNaN(w) && w >= min && w <= max;
 
-        private static string Eer()
-            => string.Format(CultureInfo.CurrentCulture, MyResource.Resource.KAELTEBEDARF_PRUEF_EER, EER_MIN, EER_MAX);
+        private static string Bereich(string vorlage, double min, double max)
+            => string.Format(CultureInfo.CurrentCulture, vorlage, min, max);
     }
 }
