@@ -10,6 +10,5 @@ public class WirtschaftlichkeitCtrlTests
         Assert.Equal("„Schule“, „Halle“", WirtschaftlichkeitCtrl.Zitiert(new[] { " Schule", "", "Halle" }, "Im Stand „{0}“ mit {1}"));
         Assert.Equal("\"School\"", WirtschaftlichkeitCtrl.Zitiert(new[] { "School" }, "In stand \"{0}\" with {1}"));
         Assert.Equal("", WirtschaftlichkeitCtrl.Zitiert(null, "„{0}“"));
-
     }
 }
