@@ -135,7 +135,7 @@ namespace WindowsFormsApplication1
                 new DbParam("@region", leeren ? DBNull.Value : r),
                 new DbParam("@herkunft", (leeren || h.Length == 0) ? DBNull.Value : h),
                 new DbParam("@id", id));
-            return SommerklimaSetzergebnis.Geschrieben;
+            return SommerklimaSetzergebnis.Gesetzt;
         }
 
         // Schreibt den Katalogstand in eine Projektreihe innerhalb des
