@@ -193,7 +193,7 @@ namespace WindowsFormsApplication1
             // Example: Heizung and Prozess give 5. This mapping must stay in line with the values
             // of SpeicherNutzung.
             var nutzung = (SpeicherNutzung)((heizung ? 1 : 0) | (brauchwasser ? 2 : 0) | (prozess ? 4 : 0));
-            if (Speicherart.NichtVorgesehen(speichertyp, nutzung) != SpeicherartBehandlung.Keine) return null;
+            if (Speicherart.NichtVorgesehen(speichertyp, nutzung) != SpeicherNutzung.Keine) return null;
             // The null check on VorgeseheneNutzung above is what lets the null-forgiving Trim go
             // ahead here.
             string typ = speichertyp!.Trim();
