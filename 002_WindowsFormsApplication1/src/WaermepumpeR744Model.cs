@@ -40,8 +40,4 @@ namespace WindowsFormsApplication1
         public bool KreisprozessAktiv =>
             string.Equals(Kreisprozess_Weg?.Trim(), "R744", System.StringComparison.Ordinal);
     }
-
-    /// <summary>Ein Punkt des Datenblatts einer R744-Wärmepumpe; ein fehlender Wert ist NaN.</summary>
-    public readonly record struct WaermepumpeR744Datenblattpunkt(
-        double QuelleC, double VorlaufC, double RuecklaufC, double HeizleistungKw, double Cop);
 }
