@@ -98,9 +98,9 @@ namespace WindowsFormsApplication1
             yield return ("Typ", m.m_szTyp ?? "");
             yield return ("Leistung", m.m_Leistung);
             yield return ("Energie", m.m_Energie);
-            yield return ("Wirkungsgrad", m.m_WirkungsgradRT);
-            yield return ("Standbyverbrauch", m.m_StandbyVerbrauch);
-            yield return ("Selbstentladung", m.m_Selbstentladung);
+            yield return ("Wirkungsgrad_RT", m.m_WirkungsgradRT);
+            yield return ("Standby_Verbrauch", m.m_StandbyVerbrauch);
+            yield return ("Selbstentladung_Prozent_Monat", m.m_Selbstentladung);
         }
 
         private static HashSet<string> Spalten(DbVorgang v)
