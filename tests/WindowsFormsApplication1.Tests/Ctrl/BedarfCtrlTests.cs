@@ -22,11 +22,7 @@ public class BedarfCtrlTests
     public void Prozesswaerme_Kopie_wird_nur_wiederverwendet_wenn_sie_dem_Katalog_gleicht_und_das_Loeschen_bleibt_im_Projekt()
     {
         using var db = new TestDatenbank();
-        Basisschema.Anlegen();
-        Basisschema.Spalten("Tab_Prozesswaerme_STAMM", "\"Typ\" TEXT", "\"Monat_1\" REAL");
-        Basisschema.Spalten("Tab_Prozesswaerme", "\"Typ\" TEXT", "\"Monat_1\" REAL", "\"ID_Stamm\" INTEGER");
-        Basisschema.Spalten("Tab_Prozesstyp_STAMM", "\"1\" REAL");
-        Basisschema.Spalten("Tab_Prozesstyp", "\"ID_Prozesswaerme\" INTEGER", "\"Typname\" TEXT", "\"1\" REAL");
+        SchemaMigration.BasisschemaAnlegen();
         Kopf("Tab_Prozesswaerme_STAMM", "Trockner", null, 5.0);
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Prozesstyp_STAMM\" (\"Bezeichner\", \"1\") VALUES ('Werktag', 0.5)");
         Kopf("Tab_Prozesswaerme", "Trockner", 7, 5.5, stamm: 1);   // 1: Monat geändert
@@ -60,9 +56,8 @@ public class BedarfCtrlTests
     {
         using var db = new TestDatenbank();
         Assert.Null(KaeltebedarfStammCtrl.ProjektNutzungstage(1));
-        Basisschema.Anlegen();
+        SchemaMigration.BasisschemaAnlegen();
         Assert.Null(KaeltebedarfStammCtrl.ProjektNutzungstage(1));
-        Basisschema.Spalten("Tab_Kaeltebedarf", "\"Nutzungstage_Norm\" INTEGER");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltebedarf\" (\"ID_Projekt\", \"Bezeichner\", \"Nutzungstage_Norm\") VALUES (1, 'A', 229.6), (1, 'B', NULL)");
 
         Assert.Equal(230, KaeltebedarfStammCtrl.ProjektNutzungstage(1));

@@ -12,8 +12,7 @@ public class GebaeudeCtrlTests
         using var db = new TestDatenbank();
         Assert.Empty(GebaeudeImportCtrl.LesenBauteilflaechenDesGebaeudes(4));
         Assert.Null(BaustoffCtrl.KatalogVerwendung());
-        Basisschema.Anlegen();
-        Basisschema.Spalten("Tab_Bauteilflaeche", "\"ID_Gebaeude\" INTEGER", "\"Quellkennung\" TEXT", "\"FlaecheM2\" REAL", "\"NeigungGrad\" REAL", "\"Vereinfacht\" INTEGER", "\"Typname\" TEXT");
+        SchemaMigration.BasisschemaAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_ProjektGebaeude\") VALUES (9, 3), (4, 3), (5, 7)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilflaeche\" (\"ID_Gebaeude\", \"ID_Bauteil\", \"Quellkennung\", \"FlaecheM2\", \"NeigungGrad\", \"Vereinfacht\", \"Typname\") VALUES " +
             "(4, 12, 'F1', 20.5, 90, 1, 'Wand'), (5, NULL, 'F2', 3, 0, 0, NULL), (4, NULL, 'F3', 1, 180, 0, NULL)");
@@ -98,8 +97,7 @@ public class GebaeudeCtrlTests
     public void Katalogbaustoff_wird_als_ungesperrte_Projektkopie_mit_Rueckverweis_angelegt()
     {
         using var db = new TestDatenbank();
-        Basisschema.Anlegen();
-        Basisschema.Spalten("Tab_Baustoff", "\"ID_Stamm\" INTEGER");
+        SchemaMigration.BasisschemaAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Baustoff_STAMM\" (\"Bezeichner\", \"Gruppe\", \"Lambda\", \"cp\", \"ReadOnly\", \"Katalog_Schluessel\") VALUES ('Putz', 'PUTZE', 0.7, 1000, 1, 'BS:PUTZ')");
 
         int id = new BaustoffCtrl().CopyFromStamm(1, 6);

@@ -15,8 +15,7 @@ public class KaelteCtrlTests
         using var db = new TestDatenbank();
         Assert.Empty(KaeltemaschineAnlageCtrl.ListeStill(1));
         Assert.Empty(KaeltemaschineCtrl.IdsImProjektStill(1));
-        Basisschema.Anlegen();
-        Basisschema.Spalten("Tab_Energieanlagen", "\"Anzahl\" INTEGER", "\"Kuehl_EigenerZaehler\" INTEGER", "\"Kuehl_Vorlauf\" REAL", "\"Rueckkuehlart\" TEXT");
+        SchemaMigration.BasisschemaAnlegen();
         DataRepository.ExecuteNonQuery(
             "INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Kaeltemaschine\", \"Kuehl_EigenerZaehler\", \"Kuehl_Vorlauf\", \"Rueckkuehlart\") VALUES " +
             "(1, 13, 'KM 2', 2, 5, 1, 6.5, 'LUFT'), (1, 1, 'WP', 1, NULL, NULL, NULL, NULL), (2, 13, 'Fremd', 1, 6, NULL, NULL, NULL), (1, 13, 'KM leer', 0, NULL, NULL, NULL, NULL)");
@@ -42,9 +41,8 @@ public class KaelteCtrlTests
     public void Kaeltefolge_haengt_ohne_Rang_hinten_an_schliesst_Luecken_und_lehnt_fremde_Anlagen_ab()
     {
         using var db = new TestDatenbank();
-        Basisschema.Anlegen();
         Assert.Equal(Resource.KAELTEFOLGE_FEHLER_SCHEMA, KaeltefolgeCtrl.RangAnhaengen(1, new[] { 1 }));
-        Basisschema.Spalten("Tab_Energieanlagen", "\"Kaelte_Rang\" INTEGER");
+        SchemaMigration.BasisschemaAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\") VALUES (1, 13), (1, 13), (1, 1), (2, 13)");
 
         Assert.Null(KaeltefolgeCtrl.RangAnhaengen(1, new[] { 2, 1, 2 }));
@@ -74,8 +72,7 @@ public class KaelteCtrlTests
     {
         using var db = new TestDatenbank();
         Assert.False(KonfigurationCtrl.EinstellungssatzSichern(1));
-        Basisschema.Anlegen();
-        Basisschema.Spalten("Tab_Einstellungen", "\"Kaskade_1\" TEXT", "\"Kaskade_2\" TEXT", "\"Kaskade_3\" TEXT", "\"Kaskade_4\" TEXT");
+        SchemaMigration.BasisschemaAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\") VALUES (1)");
 
         Assert.True(KonfigurationCtrl.EinstellungssatzSichern(1));

@@ -10,8 +10,7 @@ public class KostenCtrlTests
     {
         using var db = new TestDatenbank();
         Assert.Equal(0, KostenVorlagenUebernahmeCtrl.StammIdSicher("Wartung"));
-        Basisschema.Anlegen();
-        Basisschema.Spalten("Tab_ProjektWerte", "\"StammID\" INTEGER", "\"VorlageID\" INTEGER", "\"Menge\" REAL");
+        SchemaMigration.BasisschemaAnlegen();
 
         int a = KostenProjektPositionenCtrl.Neu(3, 5, 2, " Wartung ", "BETRIEBSGEBUNDEN", "EUR_PRO_H", 11);
         int b = KostenProjektPositionenCtrl.Neu(3, 5, 2, "Wartung", "BETRIEBSGEBUNDEN", "BETRAG", 12);

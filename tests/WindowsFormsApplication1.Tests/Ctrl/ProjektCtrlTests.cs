@@ -24,9 +24,6 @@ public class ProjektCtrlTests
         Assert.Equal("Potsdam", StartseiteCtrl.ProjektKlimazone(1));
         Assert.Equal("", StartseiteCtrl.ProjektKlimazone(3));
 
-        // Step 261 adds the drive carrier; its step class is not in the build yet.
-        if (!DataRepository.SpalteVorhanden("Tab_Energieanlagen", "Antrieb_ID_Carrier"))
-            DataRepository.ExecuteNonQuery("ALTER TABLE \"Tab_Energieanlagen\" ADD COLUMN \"Antrieb_ID_Carrier\" INTEGER");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Antrieb_ID_Carrier\") VALUES (1, 13, 5), (1, 13, NULL)");
         Assert.True(ProjektEnergietraegerCtrl.TraegerDerAnlageAufnehmen(1));
         Assert.False(ProjektEnergietraegerCtrl.TraegerDerAnlageAufnehmen(1));

@@ -9,7 +9,7 @@ public class ProjektsatzCtrlTests
     public void Anwendungssatz_wird_beim_ersten_Merken_angelegt_und_danach_geaendert()
     {
         using var db = new TestDatenbank();
-        Basisschema.Anlegen();
+        SchemaMigration.BasisschemaAnlegen();
         var leer = new ApplikationCtrl();
         leer.ReadSingle();
         Assert.Equal((0, ""), (leer.m_ID_Projekt, leer.m_szProjektname));
@@ -30,9 +30,7 @@ public class ProjektsatzCtrlTests
         using var db = new TestDatenbank();
         Assert.Equal(0, ErgebnisCtrl.LetzteErgebnisId(1));
         Assert.Equal(0, KlimaregionStammCtrl.IdVonName("Potsdam"));
-        Basisschema.Anlegen();
-        Basisschema.Spalten("Tab_Klimaregion_STAMM", "\"Name\" TEXT");
-        Basisschema.Spalten("Z_Projekt_Prozesswaerme", "\"ID_Betriebskalender\" INTEGER");
+        SchemaMigration.BasisschemaAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Ergebnis\" (\"ID_Projekt\") VALUES (1), (2), (1), (2)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion_STAMM\" (\"ID_Klimaregion\", \"Name\") VALUES (5, 'Potsdam '), (3, 'Potsdam'), (8, 'Hof')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Z_Projekt_Prozesswaerme\" (\"ID_Projekt\", \"ID_Betriebskalender\") VALUES (1, 4), (2, 4), (1, NULL)");
@@ -42,7 +40,7 @@ public class ProjektsatzCtrlTests
         Assert.Equal(3, KlimaregionStammCtrl.IdVonName(" Potsdam"));
         Assert.Equal(0, KlimaregionStammCtrl.IdVonName(""));
         Assert.Equal(new Dictionary<int, int?> { [1] = 4, [3] = null }, BetriebskalenderCtrl.KalenderDerZuordnungen("Z_Projekt_Prozesswaerme", 1));
-        Assert.Empty(BetriebskalenderCtrl.KalenderDerZuordnungen("Z_Projekt_Brauchwasser", 1));
+        Assert.Empty(BetriebskalenderCtrl.KalenderDerZuordnungen("Z_ProjektWaermebedarf", 1));
     }
     [Fact]
     public void Aufbauwahl_immer_naechster_gilt_nur_mit_gesetzter_Einstellung()

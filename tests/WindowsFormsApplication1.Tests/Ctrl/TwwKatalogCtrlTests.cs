@@ -45,14 +45,14 @@ public class TwwKatalogCtrlTests
     public void Zapfprofil_nennt_die_Katalogversion_der_neuesten_Parameterzeile_und_liest_Zahlen()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.BasisschemaAnlegen();
         using (var v = DataRepository.Vorgang())
         {
-            // Without the Katalogversion column there is no version to project in.
+            // Without the parameter table there is no version to project in.
             Assert.Null(ZapfprofilCtrl.AktuelleKatalogversion(v));
         }
-        // The column named by the catalogue callers; the base schema does not carry it yet.
-        DataRepository.ExecuteNonQuery("ALTER TABLE \"Tab_TwwParameter_STAMM\" ADD COLUMN \"Katalogversion\" TEXT");
+        SchemaMigration.BasisschemaAnlegen();
+        using (var v = DataRepository.Vorgang())
+            Assert.Null(ZapfprofilCtrl.AktuelleKatalogversion(v));
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwParameter_STAMM\" (\"Bezeichner\", \"Katalogversion\") VALUES ('a', '2023'), ('b', ' 2024 '), ('c', '')");
         using (var v = DataRepository.Vorgang())
             Assert.Equal("2024", ZapfprofilCtrl.AktuelleKatalogversion(v));
