@@ -3,7 +3,7 @@ using System.Collections.Concurrent;
 using System.Xml.Linq;
 namespace WindowsFormsApplication1 {
 
-    internal partial class BauteilaufbauModel {
+    public partial class BauteilaufbauModel {
         /// <summary>
         /// Snapshot of BauteilaufbauCtrl.Idx taken when the model is built from sources;
         /// IstVerändert compares against it. The file and XML constructors set it to zero.
