@@ -2,14 +2,6 @@ using SpeicherEngine;
 
 namespace WindowsFormsApplication1;
 
-/// <summary>Ein Feld des Einzoneneinschubs.</summary>
-public enum Einzonenfeld
-{
-  UAussenwand, UFenster, UDach, UGrund, USonstige,
-  PsiFensterWand, PsiAussenwandKeller, PsiWandDach,
-  Fensterdurchlassgrad, Bauart
-}
-
 /// <summary>Die zehn Felder des Einzoneneinschubs als Wert.</summary>
 public sealed record Einzonenwerte(
   double? UAussenwand, double? UFenster, double? UDach, double? UGrund, double? USonstige,

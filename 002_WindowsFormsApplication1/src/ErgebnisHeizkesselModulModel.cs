@@ -1,0 +1,25 @@
+namespace WindowsFormsApplication1
+{
+    /// <summary>DB-Modell zu den Ergebnissen eines Heizkesselmoduls.</summary>
+    public class ErgebnisHeizkesselModulModel
+    {
+        /// <summary>Bezeichnung des Moduls.</summary>
+        public string Modul;
+        /// <summary>Brennstoff des Kessels.</summary>
+        public string Brennstoff;
+        /// <summary>Energieträger des Brennstoffs.</summary>
+        public int CarrierId;
+        /// <summary>Eingesetzter Brennstoff [MWh].</summary>
+        public double Verbrauch;
+        /// <summary>Erzeugte Wärme [MWh].</summary>
+        public double Waermeproduktion;
+        /// <summary>Wärme aus Gas [MWh].</summary>
+        public double Waerme_Gas;
+        /// <summary>Wärme aus Öl [MWh].</summary>
+        public double Waerme_Oel;
+        /// <summary>Jahresnutzungsgrad des Kessels.</summary>
+        public double Jahresnutzungsgrad;
+        /// <summary>Anteil des Kesselstroms aus PV [MWh] (Elektrokessel).</summary>
+        public double? Strom_PV_MWh;
+    }
+}

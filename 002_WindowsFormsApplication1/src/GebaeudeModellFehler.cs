@@ -1,0 +1,9 @@
+namespace WindowsFormsApplication1
+{
+    /// <summary>Der Grund einer <see cref="GebaeudeModellException"/>.</summary>
+    internal enum GebaeudeModellFehler
+    {
+        /// <summary>Eine Schicht eines Aufbaus ist für die Rechnung nicht brauchbar.</summary>
+        SchichtUngueltig,
+    }
+}
