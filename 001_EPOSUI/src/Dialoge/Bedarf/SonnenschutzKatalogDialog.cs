@@ -462,7 +462,7 @@ namespace EPOS.UI.Dialoge.Bedarf
         /// </summary>
         internal IReadOnlyList<(long Id, double? Fc, string? Quelle)> Aenderungen => _saetze
             .Where(s => _werte.ContainsKey(s.Id))
-            .Select(s => (s.Id, Fc(s), Quelle(s)))
+            .Select(s => (s.Id, Fc: Fc(s), Quelle: Quelle(s)))
             .Where(a => !Gleich(a.Fc, _saetze.First(s => s.Id == a.Id).Fc) ||
                         !string.Equals(a.Quelle ?? "", _saetze.First(s => s.Id == a.Id).Quelle ?? "", StringComparison.Ordinal))
             .ToList();
