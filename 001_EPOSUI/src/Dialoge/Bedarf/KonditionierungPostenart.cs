@@ -1,16 +1,11 @@
 namespace EPOS.UI.Dialoge.Bedarf
 {
     /// <summary>
-    /// Die Arten von Posten eines Zonenkatalogs, die beim Ersetzen gezählt werden: je Größe der
-    /// Konditionierung die Vorlagen sowie die Kalender.
+    /// Die Arten von Posten eines Zonenkatalogs, die beim Ersetzen gezählt werden (wie
+    /// <c>WindowsFormsApplication1.Konditionierungspostenart</c> im Kern).
     /// </summary>
     public enum KonditionierungPostenart
     {
-        Heizen,
-        Kuehlen,
-        Lueftung,
-        Geraete,
-        Personen,
         Kalender
     }
 }
