@@ -70,3 +70,16 @@ public sealed record BehebungAuftrag(string Art, IReadOnlyList<string> Kennungen
     /// <summary>durch den Nachtrag verdient (Grundpreis nach GF25/Zuschlag, § 2 Nr 8 VOB/B)</summary>
     public bool Zuschlag { get; init; }
 }
+
+/// <summary>Eine Wahl der Behebung: der Wert, der angenommen wird, und sein Text.</summary>
+/// <param name="Wert">Der Schlüssel der Wahl; ein führendes „b“ kennzeichnet einen bestehenden Satz.</param>
+public sealed record Behebungswahl(string Wert, string Text);
+
+/// <summary>Ein Nebenweg der Behebung: ein Knopf, der statt der Annahme ein anderes Blatt öffnet.</summary>
+/// <param name="Blatt">Das Blatt, das der Knopf öffnet.</param>
+/// <param name="Text">Die Beschriftung des Knopfs.</param>
+public sealed record Behebungsnebenweg(string Blatt, string Text)
+{
+    /// <summary>Die Erklärung beim Überfahren; leer ohne.</summary>
+    public string Titel { get; init; } = "";
+}

@@ -63,3 +63,13 @@ public static class Bildansichtswahl
         REIHEN.Clear();
     }
 }
+
+/// <summary>Welches Bild eine Bilanz- oder Lastkarte zeigt: die Monatswerte oder den Jahresgang.</summary>
+public enum Bildansicht
+{
+    /// <summary>Zwölf Monatswerte.</summary>
+    Monat,
+
+    /// <summary>Der Verlauf über das Jahr.</summary>
+    Jahr,
+}

@@ -34,3 +34,24 @@ public sealed record Listeninspektorspalte<TItem>(
     /// </summary>
     public RenderFragment? Summe { get; init; }
 }
+
+/// <summary>Wie die Zellen einer Spalte des Listeninspektors ausgerichtet sind.</summary>
+public enum Spaltenausrichtung
+{
+    Links,
+    Rechts,
+    Mitte,
+}
+
+/// <summary>Die Markierung einer Zeile des Listeninspektors.</summary>
+public enum Zeilenmarke
+{
+    /// <summary>Ohne Markierung.</summary>
+    Keine,
+
+    /// <summary>Die Zeile hat einen Hinweis.</summary>
+    Hinweis,
+
+    /// <summary>Die Zeile hat einen Fehler.</summary>
+    Fehler,
+}

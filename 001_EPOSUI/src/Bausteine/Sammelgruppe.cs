@@ -157,3 +157,51 @@ namespace EPOS.UI.Bausteine
         public string KlappZu { get; set; } = WindowsFormsApplication1.MyResource.Resource.SAMZ_KLAPP_ZU ?? "Einträge der Gruppe „{0}“ verbergen";
     }
 }
+
+namespace EPOS.UI.Bausteine
+{
+    /// <summary>Wie sicher der Vorschlag einer <see cref="Sammelgruppe"/> ist.</summary>
+    public enum Sammelsicherheit
+    {
+        /// <summary>Ohne Vorschlag: die Gruppe ist nicht wählbar.</summary>
+        Keine,
+
+        /// <summary>Der Vorschlag passt sicher.</summary>
+        Sicher,
+
+        /// <summary>Der Vorschlag passt wahrscheinlich.</summary>
+        Moeglich,
+
+        /// <summary>Der Vorschlag passt nicht zu den Werten der Gruppe.</summary>
+        Unplausibel,
+
+        /// <summary>Es gibt kein Vorbild; der Vorschlag ist eine Vorgabe.</summary>
+        OhneVorbild,
+    }
+
+    /// <summary>Was mit der Gruppe angenommen wird.</summary>
+    public enum Sammelannahme
+    {
+        /// <summary>Nichts Besonderes: das Ziel wird zugeordnet.</summary>
+        Keine,
+
+        /// <summary>Eine Kopie des Vorbilds wird angelegt.</summary>
+        Kopie,
+
+        /// <summary>Ein Zuschlag auf das Vorbild wird angelegt.</summary>
+        Zuschlag,
+
+        /// <summary>Andere Schreibweise von <see cref="Keine"/>.</summary>
+        Nichts = Keine,
+    }
+
+    /// <summary>Wie die Gruppen der Sammelzuordnung gewählt werden.</summary>
+    public enum Sammelmodus
+    {
+        /// <summary>Der Anwender wählt die Gruppen selbst.</summary>
+        Auswahl,
+
+        /// <summary>Alle sicheren Gruppen sind vorgewählt.</summary>
+        AlleGleichen,
+    }
+}

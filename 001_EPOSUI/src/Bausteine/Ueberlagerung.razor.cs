@@ -219,7 +219,7 @@ public class Ueberlagerung : ComponentBase
    {
       // A failing resource lookup gives the fallback text too, so the parameter default never
       // throws while the component is created.
-      try { return MyResource.Resource.ResourceManager.GetString(schluessel) ?? rueckfall; }
+      try { return WindowsFormsApplication1.MyResource.Resource.ResourceManager.GetString(schluessel) ?? rueckfall; }
       catch (Exception) { return rueckfall; }
    }
 }

@@ -87,3 +87,13 @@ public static class Fenstermass
     public static (int Breite, int Höhe) MitUeberlagerung(int wunschBreite, int wunschHoehe, int ueberlagerungBreite, int ueberlagerungHoehe) =>
         (Math.Max(wunschBreite, ueberlagerungBreite), Math.Max(wunschHoehe, ueberlagerungHoehe));
 }
+
+/// <summary>Wie ein Dialog zu seiner Fenstergröße kommt.</summary>
+public enum Dialogart
+{
+    /// <summary>Ein Fachdialog nimmt mindestens einen Anteil der freien Arbeitsfläche ein.</summary>
+    Fachdialog,
+
+    /// <summary>Der Dialog richtet sich nach seinem Inhalt, mit der Skalierung angehoben.</summary>
+    Inhaltsmass,
+}
