@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1
     /// Alle Dialoge der Fachkomponenten – jeder Dialog beschreibt sich selbst
     /// (<see cref="KiDialog"/> aus KiKern).
     /// </summary>
-    public static class KiDialoge
+    public static partial class KiDialoge
     {
         /// <summary>
         /// Column that identifies a row in tables whose field paths contain "Zeilen[]" or

@@ -6,7 +6,7 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Dialogbeschreibungen der Masken für die KI: je Maske Felder und Knöpfe.
     /// </summary>
-    public static class KiDialoge
+    public static partial class KiDialoge
     {
         /// <summary>
         /// Cost factor catalogue form. An existing factor is chosen from a list, and a new name is

@@ -18,11 +18,6 @@ namespace WindowsFormsApplication1
         public const string ERZEUGER_PROJEKT_SICHT = "ErzeugerProjektKiSicht";
         /// <summary>Vorsilbe der Alle-Daten-Felder: Feldname <c>Katalog_&lt;Schlüssel&gt;</c>.</summary>
         public const string KATALOGFELD_VORSILBE = "Katalog_";
-        /// <summary>
-        /// Row identifier used for useful-life rows. It differs from the general ZEILENKENNZEICHEN
-        /// below.
-        /// </summary>
-        private const string ZEILENKENNZEICHEN_NUTZUNGSDAUER = "Positionsart";
         private const string ZAPFPROFIL_SICHT = "ZapfprofilKiSicht";
         private const string LADEPROFIL_SICHT = "LadeprofilKiSicht";
         private const string AUSLEGUNG_SICHT = "ZapfprofilAuslegungKiSicht";
@@ -40,20 +35,12 @@ namespace WindowsFormsApplication1
         public const string EIGENSCHAFTEN_VORSILBE = "Eigenschaften_";
         /// <summary>Vorsilbe der Eigenschaften-Felder in der Untermaskensicht.</summary>
         public const string EIGENSCHAFTEN_FELDVORSILBE = "eig_";
-        /// <summary>
-        /// Default column used to identify a table row.
-        /// </summary>
-        private const string ZEILENKENNZEICHEN = "Bezeichnung";
 
         /// <summary>
         /// Identifier column for strand rows.
         /// </summary>
         private const string STRANGKENNZEICHEN = "Bezeichner";
 
-        /// <summary>
-        /// Identifier column for effect rows.
-        /// </summary>
-        private const string WIRKUNGSKENNZEICHEN = "Kennzeichen";
         /// <summary>
         /// Identifier column for unit rows.
         /// </summary>
@@ -66,10 +53,6 @@ namespace WindowsFormsApplication1
         /// View name of the settings mask.
         /// </summary>
         public const string EINSTELLUNGEN_SICHT = "EinstellungenKiSicht";
-        /// <summary>
-        /// Prefix of colour fields.
-        /// </summary>
-        public const string FARBFELD_VORSILBE = "farbe_";
 
         // Kataloge je Kulturkreis und Projektdatei-Freischaltung: beides gehört zum Schlüssel
         public static KiDialogKatalog Katalog => _kataloge.GetOrAdd(

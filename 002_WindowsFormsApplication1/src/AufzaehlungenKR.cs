@@ -1,0 +1,312 @@
+namespace WindowsFormsApplication1
+{
+    /// <summary>Geräteart einer Zeile der Kältemittelprüfung.</summary>
+    public enum KaeltemittelGeraeteart
+    {
+        Kaeltemaschine,
+        Waermepumpe,
+    }
+
+    /// <summary>Urteil der Kältemittelprüfung eines Geräts.</summary>
+    public enum KaeltemittelErgebnisklasse
+    {
+        /// <summary>Das Kältemittel ist zulässig.</summary>
+        Zulaessig,
+        /// <summary>Nur im Bestand zulässig.</summary>
+        Bestand,
+        /// <summary>Ab einem Stichtag nicht mehr zulässig.</summary>
+        AbStichtag,
+        /// <summary>Ohne ausreichende Angaben nicht prüfbar.</summary>
+        NichtPruefbar,
+    }
+
+    /// <summary>Woher eine Kältemittelvorgabe stammt.</summary>
+    public enum Kaeltemittelherkunft
+    {
+        /// <summary>Aus dem Kältemittelkatalog.</summary>
+        Katalog,
+        /// <summary>Festwert des Programms.</summary>
+        Festwert,
+    }
+
+    /// <summary>Die Größen der Konditionierung einer Zone.</summary>
+    public enum Konditionierungsgroesse
+    {
+        Heizsoll,
+        Kuehlsoll,
+        Lueftung,
+        Personen,
+        Geraete,
+    }
+
+    /// <summary>Art eines Postens der Konditionierungsbilanz.</summary>
+    public enum Konditionierungspostenart
+    {
+        Kalender,
+    }
+
+    /// <summary>Wem ein Konditionierungskalender gehört.</summary>
+    public enum Kalendereigentuemer
+    {
+        Zone,
+        Vorlage,
+    }
+
+    /// <summary>Die Erzeugerkataloge des Katalogbrowsers.</summary>
+    public enum KatalogBrowserArt
+    {
+        Heizkessel,
+        Bhkw,
+        Solarkollektoren,
+        Pufferspeicher,
+        Funktionskatalog,
+    }
+
+    /// <summary>Die Modulkataloge.</summary>
+    public enum ModulKatalogArt
+    {
+        Photovoltaik,
+        Wechselrichter,
+        Stromspeicher,
+    }
+
+    /// <summary>Art des Bezugspunkts eines Klimadatensatzes.</summary>
+    public enum KlimaBezugspunktArt
+    {
+        /// <summary>Die Repräsentanzstation der Region.</summary>
+        Repraesentanzstation,
+        /// <summary>Der Standort aus der Klimadatei.</summary>
+        Dateistandort,
+    }
+
+    /// <summary>Schwere eines Befunds der Ladeprofilprüfung.</summary>
+    public enum Ladebefundart
+    {
+        Fehler,
+        Hinweis,
+    }
+
+    /// <summary>
+    /// Die Lademodi der Ladeprofile. Die Reihenfolge ist die von <see cref="DbWerte.LADEMODI"/>;
+    /// gespeichert wird der Name des Glieds.
+    /// </summary>
+    public enum Lademodus
+    {
+        /// <summary>Planlauf mit PV-Überschuss; fehlt der Überschuss, lädt das Netz bis zum Ziel.</summary>
+        PV,
+        /// <summary>Wie <see cref="PV"/>, aber aus dem Überschuss auch unter der Mindestladeleistung.</summary>
+        MIN_PV,
+        /// <summary>Nur aus dem Überschuss.</summary>
+        NUR_PV,
+        /// <summary>Sofort mit voller Leistung.</summary>
+        SOFORT,
+        /// <summary>Gleichbedeutend mit <see cref="PV"/>.</summary>
+        AUTOMATISCH = PV,
+    }
+
+    /// <summary>Ob und wie ein Modell gerechnet werden kann.</summary>
+    public enum Rechenstatus
+    {
+        Bereit,
+        MitHinweisen,
+        Fehlerhaft,
+        Gesperrt,
+    }
+
+    /// <summary>Ampel einer Prüfung; schlechtere Stände haben höhere Werte.</summary>
+    public enum Pruefampel
+    {
+        Gruen,
+        Gelb,
+        Rot,
+    }
+
+    /// <summary>Die Gruppen der Modellprüfung.</summary>
+    public enum Pruefgruppe
+    {
+        GeometrieBauteile,
+        AufbautenStoffwerte,
+        NutzungKonditionierung,
+        OrtLage,
+        Rechenfaehigkeit,
+        Zonen,
+        Klima,
+    }
+
+    /// <summary>Wohin ein Befund der Modellprüfung springt.</summary>
+    public enum Pruefsprungziel
+    {
+        Zonen,
+        Huelle,
+        Randbedingung,
+        Aufbau,
+        Befund,
+    }
+
+    /// <summary>Woher der Nordwinkel eines Gebäudes stammt.</summary>
+    public enum Nordwinkelherkunft
+    {
+        Eingabe,
+        Datei,
+        Annahme,
+    }
+
+    /// <summary>Wie weit eine Nutzungsgruppe bestimmt ist, vom Raumnamen bis offen.</summary>
+    public enum Nutzungsstufe
+    {
+        Nichts,
+        Raumname,
+        Gebaeudeart,
+        Offen,
+    }
+
+    /// <summary>Typ eines Projektmerkmals.</summary>
+    public enum ProjektmerkmalTyp
+    {
+        JaNein,
+        Anzahl,
+        Kennung,
+        Zahl,
+    }
+
+    /// <summary>Vergleich einer Bedingung des Projektmerkmal-Filters.</summary>
+    public enum ProjektmerkmalVergleich
+    {
+        Ja,
+        Nein,
+        Gleich,
+        Ungleich,
+        Groesser,
+        GroesserGleich,
+        Kleiner,
+        KleinerGleich,
+    }
+
+    /// <summary>Nutzungsklasse eines Raumnamens.</summary>
+    public enum Nutzungsklasse
+    {
+        Unbekannt,
+        Wohntypisch,
+        Gewerbetypisch,
+        Widerspruch,
+    }
+
+    /// <summary>Stand der Profilzuordnung eines Raums.</summary>
+    public enum Raumprofilstand
+    {
+        Offen,
+        Vorschlag,
+    }
+
+    /// <summary>Die Bauteilklassen des Mindestwärmeschutzes nach DIN 4108-2.</summary>
+    public enum Mindestwaermeschutzklasse
+    {
+        Keine,
+        WandAussen,
+        WandNiedrigBeheizt,
+        DachAussen,
+        DeckeObenUnbeheizt,
+        DeckeUntenAussen,
+        DeckeUntenUnbeheizt,
+        BodenErdreich,
+        Trennwand,
+        Trenndecke,
+        Tuer,
+    }
+
+    /// <summary>Urteil des Mindestwärmeschutzes eines Bauteils.</summary>
+    public enum Mindestwaermeschutzstand
+    {
+        Erfuellt,
+        NichtErfuellt,
+        NichtAnwendbar,
+        NichtBestimmbar,
+    }
+
+    /// <summary>Warum sich ein Monatsklima nicht bilden ließ.</summary>
+    public enum Monatsklimasperre
+    {
+        Keine,
+        KeineReihe,
+        SpalteFehlt,
+        Stundenzahl,
+        TemperaturFehlt,
+        LuftfeuchteFehlt,
+    }
+
+    /// <summary>Prioritätsgruppe einer Flächenlücke: nicht geschlossen (P1) oder eines vorhandenen Flächentyps (P2).</summary>
+    public enum Lueckenrang
+    {
+        P1,
+        P2,
+    }
+
+    /// <summary>Die Arten der Modelllücken.</summary>
+    public enum Lueckenart
+    {
+        FlaecheOhneBauteil,
+        BauteilOhneAufbau,
+        RaumOhneZone,
+        InnenflaecheOhneBauteil,
+    }
+
+    /// <summary>Die Tagarten eines Wochenrasters.</summary>
+    public enum Rastertagart
+    {
+        Grundwoche,
+        Wochenende,
+        Feiertag,
+        Ferien,
+        Saison,
+    }
+
+    /// <summary>Neigungsklasse einer Fläche.</summary>
+    public enum Neigungsklasse
+    {
+        Oben,
+        Dach,
+        Geneigt,
+        Wand,
+        Unten,
+    }
+
+    /// <summary>Woher eine Konditionierungsangabe stammt.</summary>
+    public enum Konditionierungsherkunft
+    {
+        Vorlage,
+        GbxmlDatei,
+        IfcDatei,
+    }
+
+    /// <summary>Art eines Kälteladers.</summary>
+    public enum KaelteLaderart
+    {
+        Kompression,
+        Sorption,
+        R744,
+    }
+
+    /// <summary>Art der Kapazitätsschranke eines Kälteerzeugers.</summary>
+    public enum Kaelteschrankenart
+    {
+        Keine,
+        Raum,
+        Prozess,
+        Geteilt,
+    }
+
+    /// <summary>Woher der wirksame Luftwechsel stammt.</summary>
+    public enum Luftwechselherkunft
+    {
+        Vorgabe,
+        Luftwechselrate,
+        InfiltrationUndNutzer,
+    }
+
+    /// <summary>Art eines Katalogsatzes der Bauteilkataloge.</summary>
+    public enum Katalogsatzart
+    {
+        Baustoff,
+        Aufbau,
+    }
+}
