@@ -310,3 +310,109 @@ namespace WindowsFormsApplication1
         Aufbau,
     }
 }
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>Die Regel des Mindestwärmeschutzes, nach der eine Zeile urteilt (DIN 4108-2).</summary>
+    public enum Mindestwaermeschutzregel
+    {
+        Tabelle3,
+        NiedrigBeheizt,
+        Rahmen,
+        Masse,
+        Leichtbau,
+        Gefach,
+        Gesamtbauteil,
+        Temperaturfaktor,
+        Oberflaechentemperatur,
+    }
+
+    /// <summary>Wonach Raumnamen gruppiert werden: nach dem Namensstamm (Vorname) oder der ganzen Bezeichnung.</summary>
+    public enum Namensregel
+    {
+        Vorname,
+        Bezeichnung,
+    }
+
+    /// <summary>Wie die Zielzone einer Namensgruppe gefunden wurde.</summary>
+    public enum Namenstreffer
+    {
+        Keiner,
+        Gleich,
+        Stamm,
+    }
+}
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>Urteil der Nachweisfreiheit eines Bauteils nach DIN 4108-3.</summary>
+    public enum Nachweisurteil
+    {
+        KeinNachweisErforderlich,
+        NachweisErforderlich,
+        NichtEntscheidbar,
+    }
+
+    /// <summary>Stand einer Regelprüfung der Nachweisfreiheit.</summary>
+    public enum Regelstand
+    {
+        Greift,
+        GreiftNicht,
+        NichtEntscheidbar,
+        FehlendeWerte,
+    }
+
+    /// <summary>Grund, aus dem eine Regel der Nachweisfreiheit greift, nicht greift oder offen bleibt.</summary>
+    public enum Pruefgrund
+    {
+        Erfuellt,
+        FehlendeWerte,
+        KeineRegelFuerBauteilart,
+        Schichtfolge,
+        SdInnenZuKlein,
+        SdInnenZuGross,
+        SdAussenZuGross,
+        SdAussenAusserhalbTabelle,
+        SdSchichtZuGross,
+        SdSchichtZuKlein,
+        VariablerSdWert,
+        RZuGross,
+        RZuKlein,
+        RAnteilZuGross,
+        DickeZuKlein,
+        DickeZuGross,
+        KeineDaemmschicht,
+        DaemmstoffUnzulaessig,
+        KeineMassivschicht,
+        InnenbekleidungKeinPutz,
+        Innendaemmung,
+        KeineInnendaemmung,
+        KeineAussenschichten,
+        AussenschichtenUnzulaessig,
+        AussenschichtFehlt,
+        KeinePerimeterdaemmung,
+        KeineAbdichtung,
+        KeinEstrich,
+        KeineHolzbauart,
+        KeineKonterlattenebene,
+        KeineSparrenebene,
+        KeineAufsparrendaemmung,
+        KeineGefachluft,
+        GefachluftNichtErlaubt,
+        KeineHolzleisten,
+        HolzleistenNichtErlaubt,
+        KeineDampfbremsschicht,
+        DampfbremsschichtFehlt,
+        DampfbremseInnenLuftdicht,
+        HolzunterdeckungAusgespart,
+        DaemmebeneBelueftet,
+        DaemmebeneNichtBelueftet,
+        NeigungUnpassend,
+        Fugenanteil,
+        Din68800AnhangA,
+        FachwerkNichtGekennzeichnet,
+        WaermedaemmendesMauerwerk,
+        KlasseNichtEindeutig,
+        Gebaeudehoehe,
+    }
+}
