@@ -416,3 +416,48 @@ namespace WindowsFormsApplication1
         Gebaeudehoehe,
     }
 }
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>Die Auslegungsklassen eines Pufferspeichers (gespeichert als Persistenzwert, siehe Auslegungsklasse).</summary>
+    public enum PufferKlasse
+    {
+        Heizung,
+        Trinkwasser,
+        Kombi,
+        Prozess,
+        Kaelte,
+    }
+
+    /// <summary>Die Zonen eines Pufferspeichers, je mit eigenem Volumen.</summary>
+    public enum PufferZone
+    {
+        Heizung,
+        Brauchwasser,
+        Solar,
+    }
+
+    /// <summary>Schwere einer Warnung der Pufferauslegung.</summary>
+    public enum PufferStufe
+    {
+        Hinweis,
+        Warnung,
+    }
+
+    /// <summary>Woher die Auslegungsklasse eines Puffers stammt.</summary>
+    public enum PufferKlassenquelle
+    {
+        Vorgabe,
+        Nutzung,
+        Speichertyp,
+        Uebersteuert,
+        VerwendungKaelte,
+    }
+
+    /// <summary>Wie das Trinkwasser erwärmt wird: im Speicher geladen oder im Durchfluss über eine Frischwasserstation.</summary>
+    public enum PufferBwTopologie
+    {
+        Speicherladung,
+        Frischwasser,
+    }
+}
