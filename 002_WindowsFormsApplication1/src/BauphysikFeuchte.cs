@@ -352,7 +352,7 @@ public static class SaugfaehigkeitAusKlasse
     {
         "VOLLHOLZ" => Holzart.Holz,
         "HOLZWERKSTOFF" => Holzart.Holzwerkstoff,
-        _ => Holzart.Keines,
+        _ => Holzart.Keine,
     };
 }
 

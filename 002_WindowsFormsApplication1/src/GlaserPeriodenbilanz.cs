@@ -82,7 +82,7 @@ public static class GlaserPeriodenbilanz
                 l.SchichtenOhneMue.AddRange(a.SchichtenOhneMue);
             }
             l.Gruende.Add(new Feuchtegrund(
-                Feuchtegrundart.Datenluecke, NS_DATEN));
+                Feuchtegrundart.DatenFehlen, NS_DATEN));
 
             return l;
         }
@@ -121,7 +121,7 @@ public static class GlaserPeriodenbilanz
         {
             e.Urteil = Feuchteurteil.Tauwasserfrei;
             e.Gruende.Add(new Feuchtegrund(
-                Feuchtegrundart.TauwasserfreiNachweis, NS_FREI));
+                Feuchtegrundart.KeinTauwasser, NS_FREI));
             return e;
         }
 

@@ -58,8 +58,8 @@ public static class Monatsbilanz13788
             };
             if (a != null) luecke.SchichtenOhneMue.AddRange(a.SchichtenOhneMue);
             luecke.Gruende.Add(klima != null
-                ? new Feuchtegrund(Feuchtegrundart.Datenluecke, NS_DATEN)
-                : new Feuchtegrund(Feuchtegrundart.KeineNationalenKlimawerte, NS_KLIMA));
+                ? new Feuchtegrund(Feuchtegrundart.DatenFehlen, NS_DATEN)
+                : new Feuchtegrund(Feuchtegrundart.MonatsklimaFehlt, NS_KLIMA));
             luecke.Hinweis(Feuchtehinweis.NationaleKlimawerteFehlen);
             return luecke;
         }
@@ -121,7 +121,7 @@ public static class Monatsbilanz13788
         if (start == null)
         {
             e.Urteil = Feuchteurteil.Tauwasserfrei;
-            e.Gruende.Add(new Feuchtegrund(Feuchtegrundart.Tauwasserfrei, NS_FREI));
+            e.Gruende.Add(new Feuchtegrund(Feuchtegrundart.KeinTauwasser, NS_FREI));
             return e;
         }
 
@@ -162,7 +162,7 @@ public static class Monatsbilanz13788
         else
         {
             e.Urteil = Feuchteurteil.Zulaessig;
-            e.Gruende.Add(new Feuchtegrund(Feuchtegrundart.Austrocknung, NS_AUSTROCKNUNG, mMax));
+            e.Gruende.Add(new Feuchtegrund(Feuchtegrundart.AustrocknungImJahr, NS_AUSTROCKNUNG, mMax));
         }
 
         // The run-off advisory uses the single largest interface mass, not the total.
