@@ -110,7 +110,7 @@ public class Blattklappgruppe : ComponentBase
         }
         try
         {
-            string? si = Dienste.Einstellungen?.Lies(Schluessel(Merkschluessel), VorgabeZu ? "1" : "0");
+            string? si = WindowsFormsApplication1.Dienste.Einstellungen?.Lies(Schluessel(Merkschluessel), VorgabeZu ? "1" : "0");
             // A null result falls back to the default; any value other than "1" counts as open.
             Offen = si == null ? !VorgabeZu : si != "1";
         }
@@ -133,7 +133,7 @@ public class Blattklappgruppe : ComponentBase
         Offen = !Offen;
         if (!string.IsNullOrEmpty(Merkschluessel))
         {
-            try { Dienste.Einstellungen?.Schreib(Schluessel(Merkschluessel), Offen ? "0" : "1"); }
+            try { WindowsFormsApplication1.Dienste.Einstellungen?.Schreib(Schluessel(Merkschluessel), Offen ? "0" : "1"); }
             catch { /* Speichern ist nicht lebenswichtig */ }
         }
         await OffenGeaendert.InvokeAsync(Offen);

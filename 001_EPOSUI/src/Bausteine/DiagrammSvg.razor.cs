@@ -15,6 +15,7 @@ using EPOS.UI.Standards;
 
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.Zeichnung;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Bausteine
 {

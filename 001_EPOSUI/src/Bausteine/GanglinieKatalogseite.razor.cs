@@ -12,6 +12,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Bausteine;
 

@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using EPOS.UI.Dialoge.Strom;
 using WindowsFormsApplication1;
 using SpeicherEngine;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Bausteine
 {

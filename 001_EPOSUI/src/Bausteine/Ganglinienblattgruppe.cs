@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Components.Web;
 using EPOS.UI.Bausteine;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.Zeichnung;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Bausteine
 {

@@ -3,6 +3,7 @@ using EPOS.UI.Dialoge.Bedarf;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Bausteine;
 

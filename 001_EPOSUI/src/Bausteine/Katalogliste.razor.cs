@@ -1407,7 +1407,7 @@ public class Katalogliste : ComponentBase, IAsyncDisposable
         {
             // A failing or absent settings store is treated like "nothing stored", and the
             // defaults apply.
-            gelesen = Dienste.Einstellungen?.Lies(Spaltenschluessel);
+            gelesen = WindowsFormsApplication1.Dienste.Einstellungen?.Lies(Spaltenschluessel);
         }
         catch (Exception)
         {
@@ -1457,7 +1457,7 @@ public class Katalogliste : ComponentBase, IAsyncDisposable
         {
             // An empty choice is written as "," so that reading it back yields an empty set rather
             // than "nothing stored", which would bring the defaults back.
-            Dienste.Einstellungen?.Schreib(Spaltenschluessel, text.Length == 0 ? "," : text);
+            WindowsFormsApplication1.Dienste.Einstellungen?.Schreib(Spaltenschluessel, text.Length == 0 ? "," : text);
         }
         catch (Exception)
         {
@@ -1476,7 +1476,7 @@ public class Katalogliste : ComponentBase, IAsyncDisposable
         SpaltenwahlOffen = false;
         try
         {
-            Dienste.Einstellungen?.Loesche(Spaltenschluessel);
+            WindowsFormsApplication1.Dienste.Einstellungen?.Loesche(Spaltenschluessel);
         }
         catch (Exception)
         {

@@ -171,7 +171,7 @@ public class Katalograhmen : ComponentBase, IAsyncDisposable
 
         try
         {
-            int gespeichert = Dienste.Einstellungen?.LiesZahl(Schluessel, 0) ?? 0;
+            int gespeichert = WindowsFormsApplication1.Dienste.Einstellungen?.LiesZahl(Schluessel, 0) ?? 0;
             // No frame has been measured yet, so the stored value is only held between 300 and
             // 2000. The real frame limit applies on the next key or drag. A stored 0 or negative
             // value means "nothing saved", and the default stays.
@@ -246,7 +246,7 @@ public class Katalograhmen : ComponentBase, IAsyncDisposable
             return;
         try
         {
-            Dienste.Einstellungen?.Loesche(Schluessel);
+            WindowsFormsApplication1.Dienste.Einstellungen?.Loesche(Schluessel);
         }
         catch (Exception) { /* das gespeicherte Maß bleibt bestehen */
         }
@@ -273,7 +273,7 @@ public class Katalograhmen : ComponentBase, IAsyncDisposable
         try
         {
             // A failed write keeps the width in memory only.
-            Dienste.Einstellungen?.SchreibZahl(Schluessel, breite);
+            WindowsFormsApplication1.Dienste.Einstellungen?.SchreibZahl(Schluessel, breite);
         }
         catch (Exception) { /* Speicher voll oder Schreiben nicht erlaubt – das Maß gilt bis zum Schließen */
         }

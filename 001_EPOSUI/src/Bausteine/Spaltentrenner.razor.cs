@@ -203,7 +203,7 @@ public class Spaltentrenner : ComponentBase, IAsyncDisposable
             return;
         try
         {
-            var einstellung = Dienste.Einstellungen;
+            var einstellung = WindowsFormsApplication1.Dienste.Einstellungen;
             if (einstellung is null)
                 return;
             einstellung.Loesche(Schluessel);
@@ -224,7 +224,7 @@ public class Spaltentrenner : ComponentBase, IAsyncDisposable
         {
             try
             {
-                var einstellung = Dienste.Einstellungen;
+                var einstellung = WindowsFormsApplication1.Dienste.Einstellungen;
                 if (einstellung is not null)
                     einstellung.SchreibZahl(Schluessel, breite);
             }

@@ -5,6 +5,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Bausteine;
 
@@ -85,7 +86,7 @@ public class Trennlinie : ComponentBase
       if (string.IsNullOrEmpty(schluessel)) return vorgabe;
       // Values of 0 or below count as "not stored" and give the default; a missing settings
       // service or a read error does the same.
-      try { int gemerkt = Dienste.Einstellungen?.LiesZahl(schluessel, 0) ?? 0; return gemerkt > 0 ? Math.Clamp(gemerkt, min, max) : vorgabe; }
+      try { int gemerkt = WindowsFormsApplication1.Dienste.Einstellungen?.LiesZahl(schluessel, 0) ?? 0; return gemerkt > 0 ? Math.Clamp(gemerkt, min, max) : vorgabe; }
       catch (Exception) { return vorgabe; }
    }
 
@@ -149,7 +150,7 @@ public class Trennlinie : ComponentBase
       if (string.IsNullOrEmpty(Schluessel)) return;
       // Deleting instead of storing the default means the next Gemerkt call returns its own
       // default.
-      try { IEinstellungen? einstellungen = Dienste.Einstellungen; if (einstellungen is not null) einstellungen.Loesche(Schluessel); }
+      try { IEinstellungen? einstellungen = WindowsFormsApplication1.Dienste.Einstellungen; if (einstellungen is not null) einstellungen.Loesche(Schluessel); }
       catch (Exception) { }
    }
 
@@ -162,7 +163,7 @@ public class Trennlinie : ComponentBase
       {
          // Stored before the report, so the setting already holds the value when the parent
          // re-renders; a failure here still lets the height apply.
-         try { IEinstellungen? einstellungen = Dienste.Einstellungen; if (einstellungen is not null) einstellungen.SchreibZahl(Schluessel, hoehe); }
+         try { IEinstellungen? einstellungen = WindowsFormsApplication1.Dienste.Einstellungen; if (einstellungen is not null) einstellungen.SchreibZahl(Schluessel, hoehe); }
          catch (Exception) { }
       }
 

@@ -66,7 +66,7 @@ namespace EPOS.UI.Bausteine
             {
                 // An explicit store wins; otherwise the service settings are used, and a null
                 // store leaves the bar open without remembering.
-                IEinstellungen ablage = Ablage ?? Dienste.Einstellungen;
+                IEinstellungen ablage = Ablage ?? WindowsFormsApplication1.Dienste.Einstellungen;
                 // Any stored value other than "1", and the default "0" when missing, counts as not
                 // yet shown.
                 bool schonGezeigt = ablage?.Lies(Schluessel(Merkschluessel), "0") == "1";
