@@ -461,3 +461,15 @@ namespace WindowsFormsApplication1
         Frischwasser,
     }
 }
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>Welche Seite eine Kälte-Wärme-Kopplung führt.</summary>
+    public enum KopplungsFuehrung
+    {
+        Kaeltegefuehrt,
+        Waermegefuehrt,
+        /// <summary>Nur die Schnittmenge von Kälte- und Wärmebedarf.</summary>
+        Schnittmenge,
+    }
+}

@@ -107,7 +107,7 @@ public static class RueckkuehlwerkCsvCtrl
                     m.Ventilator_Stufen = (int)stufen.Value;
             }
             m.Ventilator_Drehzahl_Min = Z("Ventilator_Drehzahl_Min");
-            m.Befeuchtung_Wirkungsgrad = Z("");
+            m.Befeuchtung_Wirkungsgrad = Z("Befeuchtung_Wirkungsgrad");
             m.Befeuchtung_Ab_C = Z("Befeuchtung_Ab_C");
             m.Verdunstung_Faktor = Z("Verdunstung_Faktor");
             m.Eindickung = Z("Eindickung");
