@@ -1384,6 +1384,8 @@ namespace WindowsFormsApplication1
         public static string MaskeEnergietraegerVariante => Text("KI_DLG_MASKE_ENERGIETRAEGER_VARIANTE");
         public static string MaskeGanglinieImportOptionen => Text("KI_DLG_MASKE_GANGLINIE_IMPORT_OPTIONEN");
         public static string MaskeGebaeude => Text("KI_DLG_MASKE_GEBAEUDE");
+        public static string MaskeGebaeudeKatalog => Text("KI_DLG_MASKE_GEBK");
+        public static string MaskeGebaeudeVerwaltung => Text("KI_DLG_MASKE_GEBA");
         public static string MaskeGebaeudeBedarf => Text("KI_DLG_MASKE_GEBAEUDE_BEDARF");
         public static string MaskeGebaeudeExport => Text("KI_DLG_MASKE_GEBAEUDEEXPORT");
         public static string MaskeGebaeudeImport => Text("KI_DLG_MASKE_GEBAEUDE_IMPORT");

@@ -82,7 +82,7 @@ public static partial class KiDialoge
     /// Wirtschaftlichkeitsparameter.
     /// </summary>
     private static KiDialog WirtschaftlichkeitParameter() => new(
-        nameof(Form_WirtschaftlichkeitParameter),
+        "Form_WirtschaftlichkeitParameter",
         KiDialogTexte.MaskeWirtParameter,
         new KiDialogFeld[]
         {
