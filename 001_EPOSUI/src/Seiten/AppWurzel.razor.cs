@@ -870,7 +870,7 @@ namespace EPOS.UI.Seiten
         }
 
         /// <summary>
-        /// „Neues Projekt“: der Assistent mit dem Einstieg `Neu`; den Anlagevertrag trägt die
+        /// „Neues Projekt“: der Assistent mit dem Einstieg `Neuanlage`; den Anlagevertrag trägt die
         /// hintere Hälfte der Neuanlage (H-190a).
         /// </summary>
         private void BeiNeuemProjekt()
@@ -1244,9 +1244,9 @@ namespace EPOS.UI.Seiten
                     _statuszeile = KeinProjektassistentText;
                     return false;
                 }
-                // The entry is derived from b alone. Only 0 gives Neu; every other value,
+                // The entry is derived from b alone. Only 0 gives Neuanlage; every other value,
                 // including one passed in, gives Bestand.
-                _assistentEinstieg = b==0 ? EPOS.UI.Seiten.Assistent.AssistentEinstieg.Neu : EPOS.UI.Seiten.Assistent.AssistentEinstieg.Bestand;
+                _assistentEinstieg = b==0 ? EPOS.UI.Seiten.Assistent.AssistentEinstieg.Neuanlage : EPOS.UI.Seiten.Assistent.AssistentEinstieg.Bestand;
                 _assistentGeklaert = false;
                 _ansicht = "ASSISTENT";
                 return true;
@@ -1522,7 +1522,7 @@ namespace EPOS.UI.Seiten
             }
             var ergebnis = await seite.FrageVerlassen();
             // On cancel, view and input stay unchanged.
-            if (ergebnis==EPOS.UI.Seiten.Assistent.AssistentVerlassen.Abgebrochen)
+            if (ergebnis==EPOS.UI.Seiten.Assistent.AssistentVerlassen.Bleiben)
             {
                 return;
             }
@@ -1589,7 +1589,7 @@ namespace EPOS.UI.Seiten
                 return;
             }
             var ergebnis = await seite.FrageVerlassen();
-            if (ergebnis==EPOS.UI.Seiten.Simulation.SimulationVerlassen.Geblieben)
+            if (ergebnis==EPOS.UI.Seiten.Assistent.AssistentVerlassen.Bleiben)
             {
                 return;
             }
@@ -1615,7 +1615,7 @@ namespace EPOS.UI.Seiten
                 return;
             }
             var ergebnis = await seite.FrageVerlassen();
-            if (ergebnis==EPOS.UI.Seiten.Strom.StromspeicherAuslegungVerlassen.Geblieben)
+            if (ergebnis==EPOS.UI.Seiten.Assistent.AssistentVerlassen.Bleiben)
             {
                 return;
             }
@@ -1664,9 +1664,9 @@ namespace EPOS.UI.Seiten
                             return;
                         }
                         var ergebnis = await seite.FrageVerlassen();
-                        // Any answer other than Geblieben allows the leave and marks the
+                        // Any answer other than Bleiben allows the leave and marks the
                         // simulation as settled. A later Zeige then does not ask again.
-                        var weg = ergebnis!=EPOS.UI.Seiten.Simulation.SimulationVerlassen.Geblieben;
+                        var weg = ergebnis!=EPOS.UI.Seiten.Assistent.AssistentVerlassen.Bleiben;
                         if (weg)
                         {
                             _simulationGeklaert = true;
@@ -1695,7 +1695,7 @@ namespace EPOS.UI.Seiten
                             return;
                         }
                         var ergebnis = await seite.FrageVerlassen();
-                        var weg = ergebnis!=EPOS.UI.Seiten.Strom.StromspeicherAuslegungVerlassen.Geblieben;
+                        var weg = ergebnis!=EPOS.UI.Seiten.Assistent.AssistentVerlassen.Bleiben;
                         if (weg)
                         {
                             _auslegungGeklaert = true;
@@ -1726,9 +1726,9 @@ namespace EPOS.UI.Seiten
                         return;
                     }
                     var ergebnis = await angefragte.FrageVerlassen();
-                    // For the assistant only Abgebrochen blocks. Both saving and discarding allow
+                    // For the assistant only Bleiben blocks. Both saving and discarding allow
                     // leaving.
-                    var weg = ergebnis!=EPOS.UI.Seiten.Assistent.AssistentVerlassen.Abgebrochen;
+                    var weg = ergebnis!=EPOS.UI.Seiten.Assistent.AssistentVerlassen.Bleiben;
                     if (weg)
                     {
                         _assistentGeklaert = true;
