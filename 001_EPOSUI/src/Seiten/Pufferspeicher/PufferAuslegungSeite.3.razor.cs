@@ -557,7 +557,7 @@ public partial class PufferAuslegungSeite : IDisposable
     /// Die Kennzahlen eines Laufs: Sperrzeit, Bereitschaft unter Nutz und die Kälte-Reihe; eine Zeile
     /// steht nur, wenn ihr Wert vorliegt (0.4_input.md Schritt 6).
     /// </summary>
-    internal IEnumerable<(string Css, string Name, string Wert)> ProbelaufKennzahlen(PufferProbelaufDaten p)
+    internal IEnumerable<(string Klasse, string Bezeichnung, string Zahl)> ProbelaufKennzahlen(PufferProbelaufDaten p)
     {
         // Each figure is yielded only when present, so an empty sequence means the run reported
         // none of them. Values are shown without decimals.

@@ -10,5 +10,5 @@ public sealed record Ablaufeintrag(
     string Schluessel,
     string Titel,
     bool Bedienbar,
-    bool Veraltet,
-    string Sperrgrund);
+    bool Veraltet = false,
+    string Sperrgrund = "");
