@@ -158,8 +158,8 @@ namespace EPOS.UI.Seiten.Berichte
                 // back to the general text.
                 switch (_stand.NachrechnenGrund)
                 {
-                    case WindowsFormsApplication1.Ergebnisveraltung.Kostenkatalog: return NachrechnenKatalogText;
-                    case WindowsFormsApplication1.Ergebnisveraltung.Projektkosten: return NachrechnenKostenText;
+                    case WindowsFormsApplication1.Ergebnisveraltung.Katalog: return NachrechnenKatalogText;
+                    case WindowsFormsApplication1.Ergebnisveraltung.Kosten: return NachrechnenKostenText;
                     default: return NachrechnenText;
                 }
             }
