@@ -4,6 +4,7 @@ using EPOS.UI.Bausteine;
 using EPOS.UI.Dienste;
 using Microsoft.AspNetCore.Components;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 using WindowsFormsApplication1.Zeichnung;
 
 namespace EPOS.UI.Seiten.Simulation

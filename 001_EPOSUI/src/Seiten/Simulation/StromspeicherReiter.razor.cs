@@ -1,6 +1,7 @@
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Strom;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 using WindowsFormsApplication1.Zeichnung;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -7,7 +7,9 @@ using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 using WindowsFormsApplication1.Zeichnung;
+using Zeichnung = WindowsFormsApplication1.Zeichnung;
 
 namespace EPOS.UI.Seiten.Simulation;
 

@@ -10,6 +10,7 @@ using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 using WindowsFormsApplication1.Zeichnung;
 using Zeichenmodelle = WindowsFormsApplication1.Zeichnung;
 
