@@ -20,13 +20,13 @@ namespace EPOS.UI.Seiten.Simulation
         public ErgebnisZustand Zustand;
         /// <summary>
         /// Only a view of Zustand. Setting true gives Gueltig, and setting false always gives
-        /// NichtBerechnet, even when Zustand held some other state before. Reading, then writing
+        /// NichtGerechnet, even when Zustand held some other state before. Reading, then writing
         /// the read value back, can therefore change Zustand.
         /// </summary>
         public bool ErgebnisGueltig
         {
             get { return Zustand == ErgebnisZustand.Gueltig; }
-            set { Zustand = value ? ErgebnisZustand.Gueltig : ErgebnisZustand.NichtBerechnet; }
+            set { Zustand = value ? ErgebnisZustand.Gueltig : ErgebnisZustand.NichtGerechnet; }
         }
         public string Sperrgrund = "";
         public string Zustandsgrund = "";
