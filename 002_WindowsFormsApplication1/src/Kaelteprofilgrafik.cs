@@ -6,6 +6,7 @@ using WindowsFormsApplication1.MyResource;
 using Farbrolle = WindowsFormsApplication1.Zeichnung.Farbrolle;
 using Zeichenbefehl = WindowsFormsApplication1.Zeichnung.Zeichenbefehl;
 using Zeichenmodell = WindowsFormsApplication1.Zeichnung.Zeichenmodell;
+using ChartRenderer = WindowsFormsApplication1.Zeichnung.ChartRenderer;
 
 namespace WindowsFormsApplication1
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
+using ChartRenderer = WindowsFormsApplication1.Zeichnung.ChartRenderer;
 
 namespace WindowsFormsApplication1
 {

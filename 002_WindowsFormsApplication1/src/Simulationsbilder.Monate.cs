@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ChartRenderer = WindowsFormsApplication1.Zeichnung.ChartRenderer;
 
 namespace WindowsFormsApplication1
 {

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Collections.Generic;
+using ChartRenderer = WindowsFormsApplication1.Zeichnung.ChartRenderer;
 
 namespace WindowsFormsApplication1
 {

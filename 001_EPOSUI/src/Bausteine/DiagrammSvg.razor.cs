@@ -949,7 +949,7 @@ namespace EPOS.UI.Bausteine
             Farbe farbe = default;
             // A colour that cannot be read leaves the picker open and changes nothing; alpha comes
             // from the default colour of the role.
-            if (!Diagrammfarben.Lies(hex, Farbpalette.Vorgabe[rolle].A, ref farbe)) return;
+            if (!Diagrammfarben.Lies(hex, Farbpalette.Vorgabe[rolle].A, out farbe)) return;
             FarbwahlSchliessen();
             bool gespeichert;
             if (EigenerEmpfaenger)

@@ -545,9 +545,9 @@ namespace EPOS.UI.Dialoge.Bedarf
                 __builder.AddComponentParameter(298, "ZweiterWert", "stunde");
                 __builder.AddComponentParameter(299, "ErsterText", Resource.DIAGRAMM_BTN_DATUM);
                 __builder.AddComponentParameter(300, "ZweiterText", Resource.DIAGRAMM_BTN_STUNDE_IM_JAHR);
-                __builder.AddComponentParameter(301, "Gewaehlt", _zeiteinheit == Zeitachseneinheit.Stunde ? 1 : 0);
+                __builder.AddComponentParameter(301, "Gewaehlt", _zeiteinheit == Zeitachseneinheit.StundeImJahr ? 1 : 0);
                 __builder.AddComponentParameter(302, "GewaehltGeaendert", EventCallback.Factory.Create<int>(this,
-                    w => ZeiteinheitWaehlen(w == 1 ? Zeitachseneinheit.Stunde : Zeitachseneinheit.Datum)));
+                    w => ZeiteinheitWaehlen(w == 1 ? Zeitachseneinheit.StundeImJahr : Zeitachseneinheit.Datum)));
                 __builder.CloseComponent();
                 __builder.CloseElement();
                 __builder.CloseElement();
