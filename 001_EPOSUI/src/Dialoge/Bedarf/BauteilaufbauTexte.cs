@@ -42,7 +42,8 @@ public sealed class BauteilaufbauTexte
     public string KnopfNeu { get; set; } = WindowsFormsApplication1.MyResource.Resource.ADM_BTN_NEU;
     public string KnopfBeenden { get; set; } = WindowsFormsApplication1.MyResource.Resource.ADM_BTN_BEENDEN;
     public string TitelNeu { get; set; } = WindowsFormsApplication1.MyResource.Resource.BTA_TITEL_NEU;
-    public string Schichten { get; set; } = WindowsFormsApplication1.MyResource.Resource.BTA_GRP_SCHICHTEN;
+    /// <summary>Die Texte der Schichtenfelder.</summary>
+    public BauteilschichtenTexte Schichten { get; set; } = new();
     public string Ok { get; set; } = WindowsFormsApplication1.MyResource.Resource.ALLG_BTN_OK;
     public string Abbrechen { get; set; } = WindowsFormsApplication1.MyResource.Resource.ALLG_BTN_ABBRECHEN;
     public string NameLeer { get; set; } = WindowsFormsApplication1.MyResource.Resource.BAUTEIL_MSG_AUFBAU_NAME_LEER;
