@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
 
 namespace WindowsFormsApplication1
 {
@@ -10,6 +11,9 @@ namespace WindowsFormsApplication1
     public partial class BauteilaufbauModel
     {
         public BauteilaufbauModel() { }
+
+        /// <summary>Die Aufbau- und Stoffdokumente, mit denen ein Laufzeitmodell gebaut wurde; sonst null.</summary>
+        private XDocument? _aufbauXml, _stoffXml;
 
         public int ID;
         /// <summary>Projekt des Aufbaus; null für einen Katalogaufbau.</summary>
