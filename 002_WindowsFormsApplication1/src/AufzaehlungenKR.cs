@@ -473,3 +473,48 @@ namespace WindowsFormsApplication1
         Schnittmenge,
     }
 }
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Randbedingung eines Bauteils: woran es grenzt (gespeichert als AUSSENLUFT, ERDREICH,
+    /// ZONE, UNBEHEIZT).
+    /// </summary>
+    public enum Randbedingung
+    {
+        Unbekannt,
+        Aussenluft,
+        Erdreich,
+        Zone,
+        Unbeheizt,
+    }
+
+    /// <summary>Die Regeln der Nachweisfreiheit nach DIN 4108-3, Abschnitt 5.3.</summary>
+    public enum Regel4108
+    {
+        WandMassiv,
+        WandInnendaemmung,
+        HolzbauVorgehaengt,
+        HolzbauWdvs,
+        HolzbauAnhangA,
+        Fachwerk,
+        Kellerwand,
+        BodenplattePerimeter,
+        BodenplatteInnen,
+        DachTabelle3,
+        DachBild6,
+        DachBild7,
+        DachBild8,
+        DachBild9,
+        DachBild10,
+        DachBild11,
+        DachBild12,
+        DachBild13,
+        DachBild14,
+        DachPorenbeton,
+        Umkehrdach,
+        BelueftetFlach,
+        BelueftetGeneigt,
+        ObersteDecke,
+    }
+}
