@@ -518,3 +518,166 @@ namespace WindowsFormsApplication1
         ObersteDecke,
     }
 }
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>Das Spaltentrennzeichen einer Klima- oder Zeitreihen-CSV.</summary>
+    public enum KlimaTrennzeichen
+    {
+        Semikolon,
+        Komma,
+        Tabulator,
+    }
+
+    /// <summary>Das Dezimalzeichen einer Klima- oder Zeitreihen-CSV.</summary>
+    public enum KlimaDezimalzeichen
+    {
+        Komma,
+        Punkt,
+    }
+
+    /// <summary>Die Zeitspalten einer Klima- oder Zeitreihen-CSV.</summary>
+    public enum KlimaZeitspalte
+    {
+        /// <summary>Die laufende Stunde des Jahres.</summary>
+        Stunde,
+        /// <summary>Datum und Uhrzeit.</summary>
+        DatumUhrzeit,
+        /// <summary>Laufende Stunde, Datum und Uhrzeit.</summary>
+        StundeUndDatum,
+        /// <summary>Zeitstempel nach ISO 8601.</summary>
+        Iso,
+        /// <summary>Ohne Zeitspalte.</summary>
+        Keine,
+    }
+
+    /// <summary>Der Zeitbezug der Stundenwerte.</summary>
+    public enum KlimaZeitbezug
+    {
+        /// <summary>Mitteleuropäische Zeit ohne Sommerzeit, Stunden ab Stundenbeginn.</summary>
+        Mez,
+        /// <summary>Gleichbedeutend mit <see cref="Mez"/>.</summary>
+        Meez = Mez,
+        /// <summary>Gleichbedeutend mit <see cref="Mez"/>.</summary>
+        Beginn = Mez,
+        /// <summary>Koordinierte Weltzeit.</summary>
+        Utc,
+    }
+
+    /// <summary>Der Kopf einer Klima- oder Zeitreihen-CSV.</summary>
+    public enum KlimaKopfart
+    {
+        /// <summary>Eine Kopfzeile: Name mit Einheit in Klammern.</summary>
+        MitnamenUndEinheit,
+        /// <summary>Zwei Kopfzeilen: Namen, darunter die Einheiten.</summary>
+        MitEinheitenzeile,
+        /// <summary>Gleichbedeutend mit <see cref="MitEinheitenzeile"/>.</summary>
+        Mehrzeilig = MitEinheitenzeile,
+        /// <summary>Ohne Kopf.</summary>
+        Ohne,
+    }
+}
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>Woher die Stundenwerte eines Klimadatensatzes stammen.</summary>
+    public enum KlimaQuelle
+    {
+        /// <summary>Typisches meteorologisches Jahr aus PVGIS für einen Ort.</summary>
+        Pvgis,
+        /// <summary>Gleichbedeutend mit <see cref="Pvgis"/>.</summary>
+        PvgisTmy = Pvgis,
+        /// <summary>Eine Testreferenzjahr-Datei.</summary>
+        TryDatei,
+        /// <summary>Das Testreferenzjahr der Region aus dem TRY-Paket.</summary>
+        TryRegional,
+        /// <summary>Eine Exportdatei des Programms.</summary>
+        ExportDatei,
+        /// <summary>Eine EPW-Datei.</summary>
+        EpwDatei,
+    }
+}
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>Die Klimagrößen der Stundenwerte.</summary>
+    public enum KlimaParameter
+    {
+        Lufttemperatur,
+        Luftfeuchte,
+        Luftdruck,
+        Wasserdampfgehalt,
+        Globalstrahlung,
+        DirektstrahlungNormal,
+        DirektstrahlungHorizontal,
+        Diffusstrahlung,
+        Gegenstrahlung,
+        Ausstrahlung,
+        Windrichtung,
+        Windgeschwindigkeit,
+        Bedeckungsgrad,
+        /// <summary>Die Qualitätskennung der Strahlungswerte.</summary>
+        QualitaetStrahlung,
+        /// <summary>Gleichbedeutend mit <see cref="QualitaetStrahlung"/>.</summary>
+        Qualitaetsstrahlung = QualitaetStrahlung,
+    }
+
+    /// <summary>Wie eine Klimagröße in einem Datensatz vorliegt.</summary>
+    public enum KlimaParameterStand
+    {
+        /// <summary>Aus der Quelle geführt.</summary>
+        Gefuehrt,
+        /// <summary>Aus anderen Größen gerechnet.</summary>
+        Gerechnet,
+        /// <summary>Nicht vorhanden.</summary>
+        Fehlt,
+    }
+
+    /// <summary>Wie ein Klimaimport seine Werte bezieht.</summary>
+    public enum KlimaImportArt
+    {
+        /// <summary>Aus einer Datei.</summary>
+        AusDatei,
+        /// <summary>Über einen Abruf zu Koordinaten.</summary>
+        AusKoordinaten,
+    }
+
+    /// <summary>Wie eine Klimareihe zum Monatswert verdichtet wird.</summary>
+    public enum KlimaMonatsregel
+    {
+        Mittel,
+        Summe,
+        /// <summary>Kein Monatswert (etwa Richtungen).</summary>
+        KeinBild,
+    }
+
+    /// <summary>Die Anzeigegruppen der Klimareihen.</summary>
+    public enum KlimaReihengruppe
+    {
+        Ohne,
+        TemperaturFeuchte,
+        Strahlung,
+        BewoelkungDruckWind,
+        Fassadenwerte,
+    }
+
+    /// <summary>Woher eine Klimareihe stammt.</summary>
+    public enum KlimaReihenherkunft
+    {
+        /// <summary>Ein Rohwert der Quelle.</summary>
+        Rohwert,
+        /// <summary>Aus Rohwerten gerechnet.</summary>
+        Gerechnet,
+        /// <summary>Eine Rechenspalte der Datenbank.</summary>
+        Rechenspalte,
+    }
+
+    /// <summary>Die Größengruppen des Klimaexports.</summary>
+    public enum KlimaGroessengruppe
+    {
+        Rechenwerte,
+        Fassadenwerte,
+        Rohwerte,
+        Abgeleitet,
+    }
+}
