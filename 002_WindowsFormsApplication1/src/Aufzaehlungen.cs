@@ -843,6 +843,10 @@ namespace WindowsFormsApplication1
         Mue,
         Dicke,
         Rohdichte,
+        /// <summary>Der sd-Wert einer Schicht fehlt (Dicke vorhanden, μ fehlt).</summary>
+        Sd,
+        /// <summary>Der sd-Wert einer Schicht fehlt, und ohne Dicke lässt er sich nicht bilden.</summary>
+        SdOhneDicke,
     }
 
     public enum Feldanzeige

@@ -7,7 +7,7 @@ namespace WindowsFormsApplication1
     /// Die gespeicherten Simulationsergebnisse eines Projekts (<c>Tab_Ergebnis</c> und die
     /// Ergebnistabellen, die auf es zeigen).
     /// </summary>
-    internal class ErgebnisCtrl
+    internal partial class ErgebnisCtrl
     {
         public const string TABLE = "Tab_Ergebnis";
 

@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+
+namespace WindowsFormsApplication1
+{
+    internal partial class ErgebnisCtrl
+    {
+        /// <summary>
+        /// Das zuletzt gespeicherte Ergebnis des Projekts mit den Ergebnistabellen, die über
+        /// <c>ID_Ergebnis</c> auf es zeigen; null, wenn das Projekt kein Ergebnis hat. Eine Spalte füllt das
+        /// gleichnamige Feld des Modells (Groß-/Kleinschreibung zählt nicht); fehlt eine Tabelle oder Spalte,
+        /// bleibt der Teil leer bzw. das Feld auf seinem Vorgabewert.
+        /// </summary>
+        public ErgebnisModel Load(int idProjekt)
+        {
+            int id = LetzteErgebnisId(idProjekt);
+            if (id <= 0) return null;
+            var e = new ErgebnisModel { ID = id, ID_Projekt = idProjekt };
+            DataTable kopf = DataRepository.GetDataTable(
+                "SELECT * FROM \"Tab_Ergebnis\" WHERE \"ID\" = ?", new DbParam("@id", id));
+            if (kopf.Rows.Count > 0)
+            {
+                DataRow r = kopf.Rows[0];
+                if (kopf.Columns.Contains("Bezeichner") && r["Bezeichner"] != DBNull.Value)
+                    e.Bezeichner = Convert.ToString(r["Bezeichner"], CultureInfo.InvariantCulture);
+                if (kopf.Columns.Contains("Zeitstempel") && r["Zeitstempel"] != DBNull.Value)
+                    e.Zeitstempel = Zeitpunkt(r["Zeitstempel"]);
+            }
+
+            e.Energiebedarf = Zeilen<ErgebnisEnergiebedarfModel>("Tab_ErgebnisEnergiebedarf", id).FirstOrDefault()
+                              ?? new ErgebnisEnergiebedarfModel();
+            e.Gebaeude = Zeilen<ErgebnisGebaeudeModel>("Tab_ErgebnisGebaeude", id);
+
+            e.BHKW = Zeilen<ErgebnisBHKWModel>("Tab_ErgebnisBHKW", id).FirstOrDefault();
+            if (e.BHKW != null) e.BHKW.Module = Zeilen<ErgebnisBHKWModulModel>("Tab_ErgebnisBHKWModul", id);
+
+            // Ohne eigene Kopfzeile steht eine Anlagenart für ihre Module; die Summen bleiben dann 0.
+            var kessel = Zeilen<ErgebnisHeizkesselModulModel>("Tab_ErgebnisHeizkesselModul", id);
+            e.Heizkessel = Zeilen<ErgebnisHeizkesselModel>("Tab_ErgebnisHeizkessel", id).FirstOrDefault()
+                           ?? (kessel.Count > 0 ? new ErgebnisHeizkesselModel() : null);
+            if (e.Heizkessel != null) e.Heizkessel.Module = kessel;
+
+            var wp = Zeilen<ErgebnisWaermepumpeModulModel>("Tab_ErgebnisWaermepumpeModul", id);
+            e.Waermepumpe = Zeilen<ErgebnisWaermepumpeModel>("Tab_ErgebnisWaermepumpe", id).FirstOrDefault()
+                            ?? (wp.Count > 0 ? new ErgebnisWaermepumpeModel() : null);
+            if (e.Waermepumpe != null) e.Waermepumpe.Module = wp;
+
+            e.Solarthermie = Zeilen<ErgebnisSolarthermieModel>("Tab_ErgebnisSolarthermie", id).FirstOrDefault();
+            e.Photovoltaik = Zeilen<ErgebnisPhotovoltaikModel>("Tab_ErgebnisPhotovoltaik", id).FirstOrDefault();
+            e.Kaeltemaschinen = Zeilen<ErgebnisKaeltemaschineModel>("Tab_ErgebnisKaeltemaschine", id);
+            e.KaelteDezentral = Zeilen<ErgebnisKaelteDezentralModel>(KaeltebedarfSplitAbrechnungSchema.TAB_ERGEBNIS, id);
+            e.Kaeltelieferung = Zeilen<ErgebnisKaeltelieferungModel>(KaeltelieferungSchema.TAB_ERGEBNIS, id);
+            e.Pufferspeicher = Zeilen<ErgebnisPufferspeicherModel>("Tab_ErgebnisPufferspeicher", id);
+            e.Stromspeicher = Zeilen<ErgebnisStromspeicherModel>("Tab_ErgebnisStromspeicher", id);
+            return e;
+        }
+
+        /// <summary>
+        /// Die Zeilen der Tabelle zum Ergebnis <paramref name="idErgebnis"/> (nach ID) als Modelle; leer, wenn die
+        /// Tabelle oder ihre Spalte <c>ID_Ergebnis</c> fehlt.
+        /// </summary>
+        internal static List<T> Zeilen<T>(string tabelle, int idErgebnis) where T : new()
+        {
+            var liste = new List<T>();
+            if (!DataRepository.TabelleVorhanden(tabelle) || !DataRepository.SpalteVorhanden(tabelle, "ID_Ergebnis"))
+                return liste;
+            DataTable t = DataRepository.GetDataTable(
+                "SELECT * FROM \"" + tabelle + "\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@id", idErgebnis));
+            var felder = typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance)
+                .Where(f => !f.IsInitOnly && t.Columns.Contains(f.Name)).ToList();
+            foreach (DataRow r in t.Rows)
+            {
+                var m = new T();
+                foreach (FieldInfo f in felder)
+                {
+                    object wert = r[f.Name];
+                    if (wert == DBNull.Value) continue;
+                    if (Umwandeln(wert, f.FieldType, out object ziel)) f.SetValue(m, ziel);
+                }
+                liste.Add(m);
+            }
+            return liste;
+        }
+
+        /// <summary>Wandelt einen Datenbankwert in den Feldtyp (auch nullbar); false, wenn das nicht geht.</summary>
+        private static bool Umwandeln(object wert, Type typ, out object ziel)
+        {
+            ziel = null;
+            Type basis = Nullable.GetUnderlyingType(typ) ?? typ;
+            try
+            {
+                if (basis == typeof(DateTime)) { ziel = Zeitpunkt(wert); return ziel != null; }
+                if (basis.IsEnum) return false;
+                if (basis != typeof(string) && !basis.IsPrimitive && basis != typeof(decimal)) return false;
+                ziel = Convert.ChangeType(wert, basis, CultureInfo.InvariantCulture);
+                return true;
+            }
+            catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>Ein gespeicherter Zeitpunkt (Text in invarianter Form oder schon als Datum); null, wenn unlesbar.</summary>
+        private static DateTime? Zeitpunkt(object wert)
+        {
+            if (wert is DateTime d) return d;
+            return DateTime.TryParse(Convert.ToString(wert, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture,
+                DateTimeStyles.RoundtripKind, out DateTime z) ? z : (DateTime?)null;
+        }
+    }
+}
