@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace WindowsFormsApplication1
 {
@@ -37,5 +38,8 @@ namespace WindowsFormsApplication1
         public abstract VdiUebernahmeErgebnis Ueberschreiben(int bestandsId);
 
         public override string ToString() => Name;
+
+        /// <summary>Eine Zahl der Detailansicht: bis zu drei Nachkommastellen, in der Kultur der Anzeige.</summary>
+        protected static string Text(double wert) => wert.ToString("0.###", CultureInfo.CurrentCulture);
     }
 }

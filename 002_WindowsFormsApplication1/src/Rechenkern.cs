@@ -559,11 +559,4 @@ public sealed class WaermepumpeKopplung : IKopplungsgeraet
     /// </summary>
     static double Rest(double x) => x > 1e-9 ? x : 0;
 }
-/// <summary>Datenblattpunkt einer R744-Wärmepumpe.</summary>
-public readonly record struct WaermepumpeR744Datenblattpunkt(
-    double QuelleC,
-    double VorlaufC,
-    double RuecklaufC,
-    double HeizleistungKw,
-    double Cop);
 }
