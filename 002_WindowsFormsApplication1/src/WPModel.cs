@@ -3,6 +3,10 @@ namespace WindowsFormsApplication1
     /// <summary>Die Gerätedaten einer Wärmepumpe (Projektgerät Tab_WP oder Stamm Tab_WP_STAMM).</summary>
     public class WPModel
     {
+        /// <summary>Die Zeile des Geräts.</summary>
+        public int ID { get; set; }
+
+        public string Bezeichner { get; set; }
         public string Firma { get; set; }
         public string Typ { get; set; }
         public string Beschreibung { get; set; }

@@ -6,6 +6,9 @@ namespace WindowsFormsApplication1
     /// </summary>
     public class Z_AnlageSenkeModel
     {
+        /// <summary>Die Zeile der Tabelle.</summary>
+        public int ID { get; set; }
+
         public int ID_Anlage { get; set; }
 
         /// <summary>Die Rangfolge der Senken einer Anlage, ab 1.</summary>
