@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Bedarf
 {

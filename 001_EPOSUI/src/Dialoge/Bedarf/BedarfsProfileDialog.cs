@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using WindowsFormsApplication1;
 using static WindowsFormsApplication1.MyResource.Resource;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Bedarf
 {

@@ -1,6 +1,7 @@
 using EPOS.UI.Bausteine;
 using Microsoft.AspNetCore.Components;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 

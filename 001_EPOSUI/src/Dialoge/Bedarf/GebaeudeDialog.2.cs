@@ -8,6 +8,7 @@ using WindowsFormsApplication1;
 using WindowsFormsApplication1.Zeichnung;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dienste;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Bedarf
 {

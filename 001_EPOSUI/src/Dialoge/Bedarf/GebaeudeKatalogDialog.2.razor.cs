@@ -1,3 +1,4 @@
+using MyResource = WindowsFormsApplication1.MyResource;
 namespace EPOS.UI.Dialoge.Bedarf;
 
 using EPOS.UI.Bausteine;

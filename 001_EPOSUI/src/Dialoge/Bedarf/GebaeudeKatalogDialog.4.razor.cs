@@ -9,6 +9,7 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.MyResource;
+using MyResource = WindowsFormsApplication1.MyResource;
 namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>Der Gebäudekatalog.</summary>

@@ -5,6 +5,7 @@ using Microsoft.JSInterop;
 using System.Globalization;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.MyResource;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 

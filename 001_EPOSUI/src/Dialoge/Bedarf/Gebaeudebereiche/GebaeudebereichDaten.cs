@@ -1,6 +1,7 @@
 using WindowsFormsApplication1;
 using static WindowsFormsApplication1.GebaeudeZonenCtrl;
 using System.Globalization;
+using MyResource = WindowsFormsApplication1.MyResource;
 namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
 
 /// <summary>Wandelt den Sachstand in die Zeilen, die der Gebäudebereich zeigt.</summary>

@@ -1,5 +1,6 @@
 using System.Globalization;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
 

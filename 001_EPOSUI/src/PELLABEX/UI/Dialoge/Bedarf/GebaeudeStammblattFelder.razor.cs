@@ -9,6 +9,7 @@ using WindowsFormsApplication1;
 using WindowsFormsApplication1.Zeichnung;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Standards;
+using MyResource = WindowsFormsApplication1.MyResource;
 namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>
