@@ -1277,7 +1277,7 @@ public partial class GebaeudeDialog : IDisposable
                     __builder3.CloseElement();
                   }
                   __builder3.OpenComponent<Bausteine.GebaeudeAnsicht>(629);
-                  __builder3.AddComponentParameter(630, "Daten", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Bausteine.GebaeudeAnsichtDaten>(stand.Ansicht));
+                  __builder3.AddComponentParameter(630, "Daten", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.GebaeudeAnsichtDaten>(stand.Ansicht));
                   __builder3.AddComponentParameter(631, "Geschoss", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_neulesenGeschoss));
                   // The chosen storey is held by the host in _neulesenGeschoss, so it survives
                   // re-renders of the view.
