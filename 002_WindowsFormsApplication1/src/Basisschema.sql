@@ -2109,6 +2109,7 @@ CREATE TABLE "Tab_Rueckkuehlwerk_STAMM" (
     "Eindickung" REAL,
     "Drift_Anteil" REAL,
     "Freikuehlung_Schaltung" TEXT,
+    "Modulkosten" REAL,
     "ReadOnly" INTEGER,
     "Katalog_Schluessel" TEXT,
     "Katalog_Pruefsumme" TEXT
