@@ -85,5 +85,107 @@ namespace WindowsFormsApplication1
                 "SELECT COUNT(*) FROM \"Tab_Kaeltemaschine_STAMM\" WHERE TRIM(\"Bezeichner\") = ? AND \"ID\" <> ?",
                 new DbParam("@name", name), new DbParam("@id", ausserId))) > 0;
         }
+            /// <summary>
+        /// Prüft den Kopf eines Satzes, bevor er geschrieben wird: Name, Nennwerte, Teillast,
+        /// Rückkühlart, Teillastweg, Verdichterregelung und die Kennlinienpunkte. Gibt den
+        /// Meldetext oder <c>null</c>.
+        /// </summary>
+        public static string Pruefen(KaeltemaschineModel m)
+        {
+            if (m == null || string.IsNullOrWhiteSpace(m.Bezeichner)) return Resource.KM_MSG_NAME_LEER;
+            if (m.Nennkaelteleistung_kW is double nenn && !(nenn > 0 && !double.IsInfinity(nenn)))
+                return Resource.KM_MSG_NENNWERT_UNGUELTIG;
+            if (m.Nenn_EER is double eer && !(eer > 0 && !double.IsInfinity(eer)))
+                return Resource.KM_MSG_NENNWERT_UNGUELTIG;
+            if (m.Mindestteillast_Prozent is double teil && !(teil >= 0 && teil <= 100))
+                return Resource.KM_MSG_TEILLAST_UNGUELTIG;
+            string rueckkuehlart = (m.Rueckkuehlart ?? "").Trim().ToUpperInvariant();
+            if (rueckkuehlart.Length > 0 && Array.IndexOf(RUECKKUEHLARTEN, rueckkuehlart) < 0)
+                return Resource.KM_MSG_RUECKKUEHLART_UNGUELTIG;
+            string weg = (m.Teillast_Weg ?? "").Trim().ToUpperInvariant();
+            if (weg.Length > 0 && weg != "LINEAR" && weg != "KURVE")
+                return Resource.KM_MSG_TEILLASTWEG_UNGUELTIG;
+            string regelung = (m.Verdichterregelung ?? "").Trim().ToUpperInvariant();
+            if (regelung.Length > 0 && regelung != "EIN_AUS" && regelung != "STUFEN" && regelung != "DREHZAHL")
+                return Resource.KM_MSG_VERDICHTERREGELUNG_UNGUELTIG;
+
+            // Ein Betriebspunkt ist durch Kaltwasser- und Rückkühltemperatur bestimmt; derselbe
+            // Punkt darf nur einmal vorkommen, EER und Leistung müssen positiv sein.
+            var punkte = new System.Collections.Generic.HashSet<(double, double)>();
+            foreach (var p in m.Kennlinie ?? new System.Collections.Generic.List<KaeltemaschineKenndatenModel>())
+            {
+                if (p == null) continue;
+                if (double.IsNaN(p.Kaltwassertemperatur) || double.IsNaN(p.Rueckkuehltemperatur))
+                    return Resource.KM_MSG_KENNLINIE_TEMPERATUR_LEER;
+                if (!punkte.Add((p.Kaltwassertemperatur, p.Rueckkuehltemperatur)))
+                    return Resource.KM_MSG_KENNLINIE_DOPPELT;
+                if (p.EER is double pe && !(pe > 0) || p.Kaelteleistung_kW is double pk && !(pk > 0))
+                    return Resource.KM_MSG_KENNLINIE_UNGUELTIG;
+            }
+            return null;
+        }
+
+        /// <summary>Die Rückkühlarten, die <see cref="RueckkuehlartText"/> kennt.</summary>
+        private static readonly string[] RUECKKUEHLARTEN = { "KEINE", "LUFT", "WASSER", "NASSKUEHLER", "TROCKENKUEHLER" };
+
+        /// <summary>
+        /// Schreibt den Kopf eines Satzes als neue Zeile in <paramref name="tabelle"/> und gibt
+        /// seine ID. Geschrieben werden die Felder, für die die Tabelle eine Spalte führt; ein
+        /// Katalogsatz (<paramref name="katalog"/>) beginnt ungesperrt, ein Projektsatz trägt
+        /// sein Projekt.
+        /// </summary>
+        public static int KopfSchreiben(DbVorgang v, string tabelle, KaeltemaschineModel m, bool katalog)
+        {
+            var felder = new System.Collections.Generic.List<(string Spalte, object Wert)>
+            {
+                ("Bezeichner", (m.Bezeichner ?? "").Trim()), ("Firma", m.Firma), ("Typ", m.Typ),
+                ("Beschreibung", m.Beschreibung), ("Geraeteart", m.Geraeteart),
+                ("Nennkaelteleistung_kW", m.Nennkaelteleistung_kW), ("Nenn_EER", m.Nenn_EER),
+                ("Kaeltemittel", m.Kaeltemittel), ("ID_Kaeltemittel", m.ID_Kaeltemittel),
+                ("Kaeltemittel_GWP", m.Kaeltemittel_GWP), ("Kaeltemittel_Fuellmenge_kg", m.Kaeltemittel_Fuellmenge_kg),
+                ("Rueckkuehlart", m.Rueckkuehlart), ("Mindestteillast_Prozent", m.Mindestteillast_Prozent),
+                ("Hilfsstrom_Rueckkuehlung_kW", m.Hilfsstrom_Rueckkuehlung_kW),
+                ("Kaltwasser_Vorlauf_Min", m.Kaltwasser_Vorlauf_Min), ("Kuehl_Vorlauf", m.Kuehl_Vorlauf),
+                ("Teillast_Weg", m.Teillast_Weg), ("Teillastkurve_a", m.Teillastkurve_a),
+                ("Teillastkurve_b", m.Teillastkurve_b), ("Teillastkurve_c", m.Teillastkurve_c),
+                ("Teillastkurve_Lastgrad_Min", m.Teillastkurve_Lastgrad_Min),
+                ("Taktverlustfaktor_Cd", m.Taktverlustfaktor_Cd), ("Verdichterregelung", m.Verdichterregelung),
+                ("Kennfeld_Randweg", m.Kennfeld_Randweg), ("Saisonkennzahl_Art", m.Saisonkennzahl_Art),
+                ("Saisonkennzahl", m.Saisonkennzahl), ("Freikuehlung_Leistung_kW", m.Freikuehlung_Leistung_kW),
+                ("Freikuehlung_Aussen_C", m.Freikuehlung_Aussen_C), ("Freikuehlung_Ruecklauf_C", m.Freikuehlung_Ruecklauf_C),
+                ("Freikuehlung_Hilfsstrom_kW", m.Freikuehlung_Hilfsstrom_kW),
+            };
+            if (katalog) felder.Add(("ReadOnly", 0));
+            else felder.Add(("ID_Projekt", m.IdProjekt));
+
+            var vorhanden = new System.Collections.Generic.HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            foreach (System.Data.DataRow zeile in v.Lese("SELECT name FROM pragma_table_info(?)", new DbParam("?", tabelle)).Rows)
+                vorhanden.Add(Convert.ToString(zeile[0], CultureInfo.InvariantCulture));
+            felder.RemoveAll(f => !vorhanden.Contains(f.Spalte));
+            if (felder.Count == 0)
+                throw new InvalidOperationException("Tabelle " + tabelle + " fehlt.");
+
+            string spalten = string.Join(", ", felder.ConvertAll(f => "\"" + f.Spalte + "\""));
+            string platz = string.Join(", ", felder.ConvertAll(_ => "?"));
+            return v.EinfuegenUndId("INSERT INTO \"" + tabelle + "\" (" + spalten + ") VALUES (" + platz + ")",
+                felder.ConvertAll(f => new DbParam("?", f.Wert ?? DBNull.Value)).ToArray());
+        }
+
+        /// <summary>
+        /// Ersetzt die Kennlinienpunkte der Maschine <paramref name="id"/> in
+        /// <paramref name="tabelle"/>: Rückkühl- und Kaltwassertemperatur, EER und Kälteleistung.
+        /// </summary>
+        public static void KennlinieSchreiben(DbVorgang v, string tabelle, int id,
+            System.Collections.Generic.IEnumerable<KaeltemaschineKenndatenModel> punkte)
+        {
+            v.Ausfuehren("DELETE FROM \"" + tabelle + "\" WHERE \"ID_Kaeltemaschine\" = ?", new DbParam("?", id));
+            foreach (var p in punkte ?? Array.Empty<KaeltemaschineKenndatenModel>())
+            {
+                if (p == null) continue;
+                v.Ausfuehren("INSERT INTO \"" + tabelle + "\" (\"ID_Kaeltemaschine\", \"Temperatur\", \"Vorlauf\", \"EER\", \"Pkaelte\") VALUES (?, ?, ?, ?, ?)",
+                    new DbParam("?", id), new DbParam("?", p.Rueckkuehltemperatur), new DbParam("?", p.Kaltwassertemperatur),
+                    new DbParam("?", (object)p.EER ?? DBNull.Value), new DbParam("?", (object)p.Kaelteleistung_kW ?? DBNull.Value));
+            }
+        }
     }
 }

@@ -168,7 +168,7 @@ public static class R744KatalogTypkennfelder
                         if (KaeltemaschineStammCtrl.Pruefen(m) != null) { schon++; continue; }
                         var id = KaeltemaschineStammCtrl.KopfSchreiben(v, baseK, m, true);
                         KaeltemaschineStammCtrl.KennlinieSchreiben(v, baseKd, id, m.Kennlinie);
-                        KaeltemaschineR744Ctrl.Schreiben(v, true, id, m.R744);
+                        KaeltemaschineR744Ctrl.Schreiben(v, true, id, m.R744, null);
                         // The read-only flag and the key are set after the writers have run, on
                         // the head, the map rows and the R744 row, all inside the same
                         // transaction.

@@ -107,7 +107,7 @@ public static partial class SorptionsKatalogTypkennfelder
 
                         // ReadOnly wird erst nach dem Sorptionsteil gesetzt.
                         int id = KaeltemaschineStammCtrl.KopfSchreiben(tx, tabelle, modell, true);
-                        KaeltemaschineSorptionCtrl.Schreiben(tx, true, id, modell.Sorption);
+                        KaeltemaschineSorptionCtrl.Schreiben(tx, true, id, modell.Sorption, null);
                         // Der Katalogschlüssel macht den Satz für die Bestandsprüfung wiederauffindbar.
                         tx.Ausfuehren($"UPDATE {tabelle} SET ReadOnly = 1, Katalog_Schluessel = ? WHERE ID = ?",
                             [new DbParam("?", KaeltemaschinenTypkennfelder.Schluessel(t.Bezeichner)),
