@@ -2933,7 +2933,8 @@ CREATE TABLE "Z_Projekt_Kaeltebedarf" (
     "ID_Projekt" INTEGER,
     "ID_Kaeltebedarf" INTEGER,
     "Summe" REAL,
-    "ID_Betriebskalender" INTEGER
+    "ID_Betriebskalender" INTEGER,
+    "Kaelte_Art" TEXT
 );
 
 CREATE TABLE "Z_Projekt_Prozesswaerme" (
@@ -2964,5 +2965,6 @@ CREATE TABLE "Z_ProjektWaermebedarf" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Projekt" INTEGER,
     "ID_Z" INTEGER,
-    "Faktor" REAL
+    "Faktor" REAL,
+    "Kaelte_Art" TEXT
 );

@@ -71,7 +71,7 @@ namespace WindowsFormsApplication1 {
         /// </summary>
         public static readonly IReadOnlyList<(string tabelle, string spalte, string typ)> SPALTEN_ERGEBNIS =
             KaelteWaermeKopplungSchema.SPALTEN_ERGEBNIS
-                .Select(s => (TAB_ERGEBNIS, s.spalte, s.typ))
+                .Select(s => (TAB_ERGEBNIS, s.Spalte, s.Kopf))
                 .ToArray();
 
         public static readonly IReadOnlyList<(string tabelle, string spalte, string typ)> SPALTEN =

@@ -22,7 +22,7 @@ namespace WindowsFormsApplication1
         {
             return Fremdschluesselverweise.Vereinigt(
                 TAB_VORLAGE, new[] { PROJEKTWERTE }, v)
-                .Where(x => !string.Equals(x.Tabelle, TAB_POSITION, System.StringComparison.OrdinalIgnoreCase))
+                .Where(x => !string.Equals(x.tabelle, TAB_POSITION, System.StringComparison.OrdinalIgnoreCase))
                 .ToList();
         }
 
