@@ -95,7 +95,15 @@ public sealed class KonditionierungPeriode
     /// <summary>Die Periode gehört zum Bereich der Kalendermatrix.</summary>
     public bool Matrixbereich { get; set; }
 
-    public KonditionierungPeriode Kopie() => (KonditionierungPeriode)MemberwiseClone();
+    /// <summary>Die eigene Woche bei der Angabe <see cref="KonditionierungAngabe.Woche"/> (7 × 24, Montag zuerst; NaN = aus).</summary>
+    public double[]? Woche { get; set; }
+
+    public KonditionierungPeriode Kopie()
+    {
+        var p = (KonditionierungPeriode)MemberwiseClone();
+        p.Woche = Woche?.ToArray();
+        return p;
+    }
 }
 
 /// <summary>Welche Teile eines Kalenders übertragen werden.</summary>
