@@ -506,10 +506,10 @@ public partial class LadeprofilDialog
                         __builder4.AddComponentParameter(301, "Text", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(hinweis));
                         __builder4.CloseComponent();
                     }
-                    // The forecast discount and safety time are shown only in Rueckfallzeit mode.
+                    // The forecast discount and safety time are shown only in Pv mode.
                     // In any other mode their values stay in _satz untouched, just hidden.
-                    // MindestenPv shows only a help line.
-                    if (_satz.Modus == Lademodus.Rueckfallzeit)
+                    // MinPv shows only a help line.
+                    if (_satz.Modus == Lademodus.Pv)
                     {
                         __builder4.OpenComponent<Formularraster>(302);
                         __builder4.AddAttribute(303, "KindInhalt", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder5) => {
@@ -537,7 +537,7 @@ public partial class LadeprofilDialog
                         __builder4.AddComponentParameter(321, "Text", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(Resource.LAD_RUECKFALL_HILFE));
                         __builder4.CloseComponent();
                     }
-                    else if (_satz.Modus == Lademodus.MindestenPv)
+                    else if (_satz.Modus == Lademodus.MinPv)
                     {
                         __builder4.OpenComponent<Herleitungszeile>(322);
                         __builder4.AddComponentParameter(323, "Text", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(Resource.LAD_MIN_PV_HILFE));
@@ -642,10 +642,10 @@ public partial class LadeprofilDialog
                         __builder4.OpenComponent<Schalter>(385);
                         __builder4.AddComponentParameter(386, "Bezeichnung", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(Resource.LAD_QUELLE_BHKW));
                         __builder4.AddComponentParameter(387, "Wert", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(_satz.QuelleBhkw));
-                        // In OhnePv mode the BHKW switch is inactive and shows the reason text.
+                        // In NurPv mode the BHKW switch is inactive and shows the reason text.
                         // QuelleBhkw keeps its current value; this setting does not clear it.
-                        __builder4.AddComponentParameter(388, "Aktiv", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(_satz.Modus != Lademodus.OhnePv));
-                        __builder4.AddComponentParameter(389, "Grund", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(_satz.Modus == Lademodus.OhnePv ? Resource.LAD_QUELLE_BHKW_NUR_PV : null));
+                        __builder4.AddComponentParameter(388, "Aktiv", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(_satz.Modus != Lademodus.NurPv));
+                        __builder4.AddComponentParameter(389, "Grund", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(_satz.Modus == Lademodus.NurPv ? Resource.LAD_QUELLE_BHKW_NUR_PV : null));
                         __builder4.AddComponentParameter(390, "WertChanged", (object?)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<bool>>(EventCallback.Factory.Create<bool>(this, w => Aendern(() => _satz.QuelleBhkw = w))));
                         __builder4.CloseComponent();
                         __builder4.AddMarkupContent(391, "\r\n                            ");

@@ -255,7 +255,7 @@ namespace EPOS.UI.Dialoge.Bedarf
         };
 
         /// <summary>Die anzeigbaren Modi; ein gesperrter Modus bleibt nur, wenn er schon gewaehlt ist.</summary>
-        private IReadOnlyList<(int, string)> Modi
+        private IReadOnlyList<(int Wert, string Text)> Modi
         {
             get
             {
@@ -497,7 +497,7 @@ namespace EPOS.UI.Dialoge.Bedarf
                 Dictionary<int, bool> zeilen = new Dictionary<int, bool>();
                 // Only the two limit-window codes are counted, so findings from other tabs do not
                 // colour these rows.
-                foreach (Ladepruefbefund befund in _befunde.Where(b => b.Code == Ladebefundcode.GrenzfensterZeitraum || b.Code == Ladebefundcode.GrenzfensterLeistung))
+                foreach (Ladepruefbefund befund in _befunde.Where(b => b.Code == Ladebefundcode.GZ_RASTER || b.Code == Ladebefundcode.GZ_UNTER_MIN))
                 {
                     if (befund.Zeile is int n)
                         zeilen[n] = zeilen.TryGetValue(n, out bool fehler) && fehler || befund.Art == Ladebefundart.Fehler;
