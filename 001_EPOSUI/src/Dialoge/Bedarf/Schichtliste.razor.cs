@@ -1058,6 +1058,13 @@ namespace EPOS.UI.Dialoge.Bedarf
             return Geaendert.InvokeAsync();
         }
 
+        /// <summary>Übernimmt den Eintrag des Vorschlags in die Schicht und schließt den Vorschlag.</summary>
+        private Task WaehlerNehmen(int index, int id)
+        {
+            WaehlerSchliessen();
+            return Stoff(index, id);
+        }
+
         /// <summary>Ändert den Stoff einer Schicht; die freie Eingabe löscht ihn.</summary>
         private Task Stoff(int index, int? id)
         {
