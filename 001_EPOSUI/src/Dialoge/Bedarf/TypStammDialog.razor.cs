@@ -377,9 +377,9 @@ public class TypStammDialog : ComponentBase, IDisposable
         builder.OpenElement(78, "button");
         builder.AddAttribute(79, "type", "button");
         builder.AddAttribute(80, "class", "epos-knopf");
-        // The button states follow Modus alone. Aendern allows overwriting and Speichern unter;
+        // The button states follow Modus alone. Bearbeiten allows overwriting and Speichern unter;
         // Neu allows only Speichern. Beenden is always active.
-        builder.AddAttribute(81, "disabled", Modus != KatalogModus.Aendern);
+        builder.AddAttribute(81, "disabled", Modus != KatalogModus.Bearbeiten);
         builder.AddAttribute(82, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, BeiUeberschreiben));
         builder.AddContent(83, BtnUeberschreibenText);
         builder.CloseElement();
@@ -387,7 +387,7 @@ public class TypStammDialog : ComponentBase, IDisposable
         builder.OpenElement(85, "button");
         builder.AddAttribute(86, "type", "button");
         builder.AddAttribute(87, "class", "epos-knopf");
-        builder.AddAttribute(88, "disabled", Modus != KatalogModus.Aendern);
+        builder.AddAttribute(88, "disabled", Modus != KatalogModus.Bearbeiten);
         // Speichern unter only opens the name prompt. Checking and saving happen in
         // BeiSpeichernUnter once a name has been entered.
         builder.AddAttribute(89, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { _namensfrage = true; }));
