@@ -1,14 +1,14 @@
 namespace EPOS.UI.Dialoge.Erzeuger;
 
 /// <summary>
-/// Wie ein Katalogdialog geöffnet ist: zum Bearbeiten eines vorhandenen Eintrags (Überschreiben
-/// und Speichern unter) oder zum Anlegen eines neuen (nur Speichern). Die beiden Modi bieten nie
-/// dieselben Handlungen an.
+/// Wie eine Katalogmaske geöffnet ist: für einen neuen Satz (nur Speichern) oder zum
+/// Bearbeiten eines vorhandenen Satzes (Überschreiben und Speichern unter).
 /// </summary>
 public enum KatalogModus
 {
-    /// <summary>Ein vorhandener Eintrag wird bearbeitet.</summary>
-    Bearbeiten,
-    /// <summary>Ein neuer Eintrag wird angelegt.</summary>
+    /// <summary>Ein neuer Satz wird angelegt.</summary>
     Neu,
+
+    /// <summary>Ein vorhandener Katalogsatz wird bearbeitet.</summary>
+    Bearbeiten
 }
