@@ -11,6 +11,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.Zeichnung;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Admin
 {
