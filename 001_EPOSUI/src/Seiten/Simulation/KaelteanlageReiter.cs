@@ -115,7 +115,7 @@ public class KaelteanlageReiter : Ergebnisblattwirt
             // Outside temperature shares no column with the energy series and uses a different
             // unit, so it gets its own axis and does not enter the sum.
             reihen.Add(new Bildreihe("AUSSENTEMPERATUR",
-                MyResource.Resource.CHART_SERIE_AUSSENTEMPERATUR, eigeneSpalte: false, andereEinheit: true));
+                MyResource.Resource.CHART_SERIE_AUSSENTEMPERATUR, false, true));
             var gruppen = new List<Bildgroesse>
             {
                 new("DECKUNG",
@@ -140,7 +140,7 @@ public class KaelteanlageReiter : Ergebnisblattwirt
                         MyResource.Resource.SIMERG_REIHE_STROMBEZUG_GESAMT));
                 // As in the coverage group, the temperature is an extra series on its own unit.
                 strom.Add(new Bildreihe("AUSSENTEMPERATUR",
-                    MyResource.Resource.CHART_SERIE_AUSSENTEMPERATUR, eigeneSpalte: false, andereEinheit: true));
+                    MyResource.Resource.CHART_SERIE_AUSSENTEMPERATUR, false, true));
                 gruppen.Add(new("BEZUG",
                     MyResource.Resource.SIMERG_GROESSE_ENERGIEBEZUG_STROM, strom));
             }

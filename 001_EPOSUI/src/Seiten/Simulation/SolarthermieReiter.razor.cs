@@ -392,11 +392,11 @@ public class SolarthermieReiter : Ergebnisblattwirt
                         new Bildreihe("ZWEITER", MyResource.Resource.SIMERG_SEGMENT_ANDERE_ERZEUGER),
                         new Bildreihe("SUMME",
             MyResource.Resource.CHART_LEGENDE_WAERMEBEDARF_GESAMT),
-                        new Bildreihe("AUSSENTEMPERATUR", MyResource.Resource.CHART_SERIE_AUSSENTEMPERATUR, false, sekundaer: true)
+                        new Bildreihe("AUSSENTEMPERATUR", MyResource.Resource.CHART_SERIE_AUSSENTEMPERATUR, false, true)
                     },
-                    feldstand: "stand.bild.solarthermie",
-                    feldstufe: Vorlagenfeldstufe.Aehnlich,
-                    feldort: MyResource.Resource.VF_ORT_ERGEBNISBILD),
+                    "stand.bild.solarthermie",
+                    Vorlagenfeldstufe.Aehnlich,
+                    MyResource.Resource.VF_ORT_ERGEBNISBILD),
 
                 // Zweite Leitgroesse: der Strombezug der Anlage, aufgeteilt
                 // nach Postenart – hier der Hilfsstrom.
@@ -404,7 +404,7 @@ public class SolarthermieReiter : Ergebnisblattwirt
                     MyResource.Resource.SIMERG_GROESSE_ENERGIEBEZUG_STROM,
                     new[] {
                         new Bildreihe("POSTEN:0", MyResource.Resource.SIMERG_SEGMENT_HILFSSTROM),
-                        new Bildreihe("AUSSENTEMPERATUR", MyResource.Resource.CHART_SERIE_AUSSENTEMPERATUR, false, sekundaer: true)
+                        new Bildreihe("AUSSENTEMPERATUR", MyResource.Resource.CHART_SERIE_AUSSENTEMPERATUR, false, true)
                     })
             };
         }

@@ -534,7 +534,7 @@ public class StromspeicherReiter : Ergebnisblattwirt
         .Append(new Bildreihe("SPEICHERFUELLSTAND",
             MyResource.Resource.PSP_CHECKBOX_SPEICHERFUELLSTAND, Flaeche: true, MitCsv: true))
         .ToList(), "stand.bild.speicherverlauf", Vorlagenfeldstufe.Aehnlich,
-            Hinweis: MyResource.Resource.VF_ORT_SPEICHERVERLAUF),
+            MyResource.Resource.VF_ORT_SPEICHERVERLAUF),
     };
 
     /// <summary>Schalter im Blattkopf — der Stromspeicher trägt keinen.</summary>
