@@ -517,7 +517,7 @@ public class Energiebilanzkarte : Farbwahlwirt, IAsyncDisposable
         var offen = !b.KlappVorgabeZu;
         try
         {
-            var gelesen = Dienste.Einstellungen?.Lies(Blattklappgruppe.Schluessel(b.Klappmerk), b.KlappVorgabeZu ? "1" : "0");
+            var gelesen = WindowsFormsApplication1.Dienste.Einstellungen?.Lies(Blattklappgruppe.Schluessel(b.Klappmerk), b.KlappVorgabeZu ? "1" : "0");
             // Stored "1" means closed. Any other value read back counts as open.
             if (gelesen != null) offen = gelesen != "1"; // "1" = zu; alles andere = offen
         }
@@ -535,7 +535,7 @@ public class Energiebilanzkarte : Farbwahlwirt, IAsyncDisposable
         _klappOffen[b.Klappmerk] = offen;
         // The stored value is inverted relative to `offen`: "0" for open and "1" for closed,
         // matching the read above.
-        try { Dienste.Einstellungen?.Schreib(Blattklappgruppe.Schluessel(b.Klappmerk), offen ? "0" : "1"); }
+        try { WindowsFormsApplication1.Dienste.Einstellungen?.Schreib(Blattklappgruppe.Schluessel(b.Klappmerk), offen ? "0" : "1"); }
         catch (Exception) { /* der Arbeitsstandplatz ist nur Gepäck */ }
         StateHasChanged();
     }
@@ -597,7 +597,7 @@ public class Energiebilanzkarte : Farbwahlwirt, IAsyncDisposable
         try
         {
             // 0 is the default for "nothing stored", and it is not a valid share.
-            var stand = Dienste.Einstellungen?.LiesZahl(SCHLUESSEL, 0);
+            var stand = WindowsFormsApplication1.Dienste.Einstellungen?.LiesZahl(SCHLUESSEL, 0);
             // Only positive stored values count. A stored value outside the range is clamped on
             // load rather than thrown away, so 900 becomes 850.
             if (stand is > 0) _anteil = Klemmen(stand.Value);
@@ -695,7 +695,7 @@ public class Energiebilanzkarte : Farbwahlwirt, IAsyncDisposable
         // With null the share falls back to VORGABE. `Spaltenstil` then returns no style, and the
         // grid uses its CSS default for the first column.
         _anteil = null;
-        try { Dienste.Einstellungen?.Loesche(SCHLUESSEL); }
+        try { WindowsFormsApplication1.Dienste.Einstellungen?.Loesche(SCHLUESSEL); }
         catch (Exception) { /* der Arbeitsstandplatz ist nur Gepäck */ }
     }
 
@@ -720,7 +720,7 @@ public class Energiebilanzkarte : Farbwahlwirt, IAsyncDisposable
     {
         // The stored field always holds a value inside 150..850, whatever the caller measured.
         _anteil = Klemmen(promille);
-        try { Dienste.Einstellungen?.SchreibZahl(SCHLUESSEL, promille); }
+        try { WindowsFormsApplication1.Dienste.Einstellungen?.SchreibZahl(SCHLUESSEL, promille); }
         catch (Exception) { /* der Arbeitsstandplatz ist nur Gepäck */ }
     }
 
