@@ -7,6 +7,12 @@ namespace WindowsFormsApplication1;
 /// </summary>
 public static partial class KiDialoge
 {
+    /// <summary>
+    /// Shared scope tag for the per-zone rows of the building demand screen; every field whose path
+    /// runs through Zonen[] passes it as wirkungsbereich, so renaming it here changes all those
+    /// fields together and none of the others.
+    /// </summary>
+    private const string WIRKUNGSKENNZEICHEN = "Kennzeichen";
 
     /// <summary>Maske Gebaeude-Bedarf (Lastrechnung).</summary>
     private static KiDialog GebaeudeBedarf() => new(

@@ -4,9 +4,6 @@ using KiKern;
 
 namespace EPOS.UI.Dialoge.Projekt;
 
-/// <summary>Die Kopffelder eines Projekts, die die Kopie übernimmt; null = nicht gepflegt.</summary>
-public sealed record ProjektKopfDaten(string? Beschreibung, string? Kunde, string? Bearbeiter);
-
 /// <summary>Die Sicht der KI auf „Speichern unter“: Quellprojekt, neuer Name und die Kopffelder.</summary>
 public sealed class ProjektKopieKiSicht
 {

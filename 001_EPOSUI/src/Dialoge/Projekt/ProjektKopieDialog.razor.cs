@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Components.Web;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dienste;
 using EPOS.UI.Standards;
+using EPOS.UI.Seiten.Assistent;
 using WindowsFormsApplication1;
 
 namespace EPOS.UI.Dialoge.Projekt;
