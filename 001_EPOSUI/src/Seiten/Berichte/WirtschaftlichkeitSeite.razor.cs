@@ -1988,7 +1988,7 @@ namespace EPOS.UI.Seiten.Berichte
             // The CHP dialog counts as saved only with an explicit save flag. The PV dialog below
             // counts any result as saved.
             Fertig(ergebnis is not null && ergebnis.Gespeichert);
-            if (ergebnis is null || ergebnis.Sprung == EPOS.UI.Dialoge.Wirtschaftlichkeit.TarifSprung.Keiner)
+            if (ergebnis is null || ergebnis.Sprung == EPOS.UI.Dialoge.Wirtschaftlichkeit.BhkwSprung.Keiner)
                 return;
             // The tariff dialog opens only after the first one has been fully closed and
             // refreshed, because Fertig resets the open dialog.
@@ -1998,7 +1998,7 @@ namespace EPOS.UI.Seiten.Berichte
         private void PvFertig(EPOS.UI.Dialoge.Wirtschaftlichkeit.PvVerguetungErgebnis ergebnis)
         {
             Fertig(ergebnis is not null);
-            if (ergebnis is null || ergebnis.Sprung == EPOS.UI.Dialoge.Wirtschaftlichkeit.TarifSprung.Keiner)
+            if (ergebnis is null || ergebnis.Sprung == EPOS.UI.Dialoge.Wirtschaftlichkeit.PvSprung.Keiner)
                 return;
             Oeffne(Unterdialog.TarifPv);
         }

@@ -1,0 +1,17 @@
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Strommengenkette eines BHKW-Moduls im Lauf: brutto, Hilfsstrom, netto und die
+    /// Aufteilung in Eigenverbrauch und Einspeisung, mit der Herleitung des KWK-Stroms.
+    /// </summary>
+    public class KwkgModulNachweis
+    {
+        public string Bezeichner = "";
+        public double StromBruttoMWh;
+        public double HilfsstromMWh;
+        public double StromNettoMWh;
+        public double EigenMWh;
+        public double EinspeisungMWh;
+        public string HerleitungKwkStrom = "";
+    }
+}
