@@ -880,6 +880,18 @@ CREATE TABLE "Tab_GebaeudeMeldungBestaetigt" (
     "Zeitpunkt" TEXT
 );
 
+CREATE TABLE "Tab_Gesetzesparameter" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "Schluessel" TEXT,
+    "Klasse" TEXT,
+    "JahrVon" INTEGER,
+    "Wert" REAL,
+    "Einheit" TEXT,
+    "Status" TEXT,
+    "Quelle" TEXT,
+    "Generation" INTEGER
+);
+
 CREATE TABLE "Tab_Heizkessel" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Projekt" INTEGER,
