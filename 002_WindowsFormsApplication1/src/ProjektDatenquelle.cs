@@ -85,9 +85,9 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die BHKW-Vergleichsgruppe des Projekts: seine BHKW (Tab_BHKW) und die Wirtschaftlichkeits-
         /// vorgaben (Tab_ProjektWirtschaftlichkeit); <c>null</c>, wenn das Projekt kein BHKW hat.
-        /// Die Datenbank kennt weder Gesetzeskatalog noch gespeicherte Wirtschaftlichkeitsergebnisse
-        /// noch KWKG-Angaben je Anlage: der Katalog liefert nichts, die Ergebnisliste bleibt leer und
-        /// das Schreiben einer Anlage meldet <c>false</c>.
+        /// Der Katalog liest den Gesetzeskatalog (<see cref="GesetzKatalog"/>). Die Datenbank kennt
+        /// weder gespeicherte Wirtschaftlichkeitsergebnisse noch KWKG-Angaben je Anlage: die
+        /// Ergebnisliste bleibt leer und das Schreiben einer Anlage meldet <c>false</c>.
         /// </summary>
         public BhkwDialogDaten? BhkwDaten(int idProjekt)
         {
@@ -123,7 +123,7 @@ namespace WindowsFormsApplication1
                 Parameter(idProjekt),
                 HatHeizkessel(idProjekt),
                 Array.Empty<KohaerenzHinweis>(),
-                (schluessel, jahr) => null,
+                new GesetzKatalog().Fuer,
                 projekte => Array.Empty<WirtschaftlichkeitErgebnis>(),
                 anlage => false,
                 SpeichereVorgaben);
