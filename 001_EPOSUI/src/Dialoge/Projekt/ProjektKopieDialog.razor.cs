@@ -429,9 +429,9 @@ public class ProjektKopieDialog : ComponentBase, IDisposable
         // means no objection, including when no check delegate is set.
         return Pruefen(_quelle, neu) switch
         {
-            DuplizierBefund.NameLeer => MeldungNameLeer,
+            DuplizierBefund.NamenLeer => MeldungNameLeer,
             DuplizierBefund.QuelleFehlt => string.Format(CultureInfo.CurrentCulture, MeldungQuelleFehlt, _quelle),
-            DuplizierBefund.NameBelegt => MeldungNameBelegt,
+            DuplizierBefund.ZielExistiert => MeldungNameBelegt,
             _ => ""
         };
     }
@@ -678,13 +678,13 @@ public class ProjektKopieDialog : ComponentBase, IDisposable
             // against the trimmed name.
             switch (Pruefen(_quelle, neu))
             {
-                case DuplizierBefund.NameLeer:
+                case DuplizierBefund.NamenLeer:
                     Melden(MeldungNameLeer);
                     return;
                 case DuplizierBefund.QuelleFehlt:
                     Melden(string.Format(MeldungQuelleFehlt, _quelle));
                     return;
-                case DuplizierBefund.NameBelegt:
+                case DuplizierBefund.ZielExistiert:
                     Melden(MeldungNameBelegt);
                     return;
             }
