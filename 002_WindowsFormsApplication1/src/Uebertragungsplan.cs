@@ -21,7 +21,7 @@ namespace WindowsFormsApplication1
         /// Quelle (Rückbau/Entfall) oder nur im Ziel (Neubau).
         /// </summary>
         public IReadOnlyList<string> OhneGegenstueck =>
-            Ziele.SelectMany(z => z.Uebersprungen.Where(u => u.Grund != WindowsFormsApplication1.Grund.Passend).Select(u => z.Name + " › " + u.Zone)).ToList();
+            Ziele.SelectMany(z => z.Uebersprungen.Where(u => u.Grund == Zonenuebersprung.OhneGegenstueck).Select(u => z.Name + " › " + u.Zone)).ToList();
     }
 
     /// <summary>

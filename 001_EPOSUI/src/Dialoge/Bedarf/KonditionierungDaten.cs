@@ -180,13 +180,16 @@ public sealed class KonditionierungDaten
         _ => groesse.ToString()
     };
 
+    /// <summary>Die Fassung der Bearbeitung; 0, solange die Konditionierung unbearbeitet ist.</summary>
+    public int Fassung { get; set; }
+
     /// <summary>Die Gesamtleistung einer Größe im Kopf ihrer Karte, in kW; ohne Wert ein Strich.</summary>
     public static string KraftText(double? kw) =>
         kw is double w && !double.IsNaN(w) ? w.ToString("N1", CultureInfo.CurrentCulture) + " kW" : "–";
 
     /// <summary>Eine tiefe Kopie: Spalten, Zellen, Kalender und Perioden.</summary>
     public KonditionierungDaten Kopie() =>
-        new(_spalten.ToDictionary(e => e.Key, e => e.Value.Kopie()));
+        new(_spalten.ToDictionary(e => e.Key, e => e.Value.Kopie())) { Fassung = Fassung };
 }
 
 /// <summary>

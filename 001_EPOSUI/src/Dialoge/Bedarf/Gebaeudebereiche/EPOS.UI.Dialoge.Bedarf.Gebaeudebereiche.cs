@@ -34,7 +34,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
             if (plan.Ausgeschlossen.Count > 0)
             {
                 teile.Add(string.Format(kultur, MyResource.Resource.GBB_ANL_KOPIE_FRAGE_AUSGESCHLOSSEN,
-                    string.Join(", ", plan.Ausgeschlossen.Select(a => a.Name + " (" + (a.Grund == Gebaeudeausschluss.IstTagesbilanz
+                    string.Join(", ", plan.Ausgeschlossen.Select(a => a.Name + " (" + (a.Grund == Gebaeudeausschluss.Tagesbilanz
                         ? MyResource.Resource.GBB_ANL_KOPIE_GRUND_TAGESBILANZ
                         : MyResource.Resource.GBB_ANL_KOPIE_GRUND_OHNE_KOPIE) + ")"))));
             }
