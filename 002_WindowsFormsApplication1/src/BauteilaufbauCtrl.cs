@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1
     /// Die Bauteilaufbauten des Katalogs (<c>Tab_Bauteilaufbau_STAMM</c>) und der Projekte
     /// (<c>Tab_Bauteilaufbau</c>) mit ihren Schichten, dazu die Texte und Vorgaben je Bauteilart.
     /// </summary>
-    public class BauteilaufbauCtrl
+    public partial class BauteilaufbauCtrl
     {
         public const string TABLE = "Tab_Bauteilaufbau_STAMM";
         public const string TABLE_PROJ = "Tab_Bauteilaufbau";

@@ -12,14 +12,19 @@ namespace WindowsFormsApplication1
         /// <summary>Parameter mit Wert; der Typ ergibt sich aus dem Wert.</summary>
         public DbParam(string name, object wert)
         {
+            Name = name;
             Wert = wert;
         }
 
         /// <summary>Parameter mit festem Typ; der Wert folgt über <see cref="Wert"/>.</summary>
         public DbParam(string name, DbParamTyp typ)
         {
+            Name = name;
             Typ = typ;
         }
+
+        /// <summary>Der Name des Parameters; gebunden wird nach der Stellung.</summary>
+        public string Name { get; }
 
         /// <summary>Der Typ, in den der Wert beim Binden gewandelt wird.</summary>
         public DbParamTyp Typ { get; }

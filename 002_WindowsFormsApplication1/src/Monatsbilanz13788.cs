@@ -103,7 +103,7 @@ public static class Monatsbilanz13788
             SdT_M = g.X[n],
             RT_M2KW = g.RKum[n] + g.Rse,
             MueJeSchicht = a.Schichten.Select((s, i) => s.Mue(gross.Length > i && gross[i])).ToArray(),
-            SdJeSchicht_M = a.Schichten.Select((s, i) => s.Sd(gross.Length > i && gross[i])).ToArray(),
+            SdJeSchicht_M = a.Schichten.Select((s, i) => s.Sd(gross.Length > i && gross[i], false)).ToArray(),
             Abschnitt = a.Abschnitt,
             MaxMa_KgM2 = new double[n + 1],
             MaxMonat = new int[n + 1],
@@ -225,7 +225,7 @@ public static class Monatsbilanz13788
         for (var s = 0; s < a.Schichten.Count; s++)
         {
             var sch = a.Schichten[s];
-            var sd = sch.Sd(gross.Length > s && gross[s]);
+            var sd = sch.Sd(gross.Length > s && gross[s], false);
             // Layers above 0.25 m²·K/W are split into equal parts; the 1e-9 keeps an exact
             // multiple from gaining a part, e.g. R = 0.5 gives 2 parts, R = 0.6 gives 3.
             var nTeil = teilen && sch.R_M2KW > TEILSCHICHT_R_MAX

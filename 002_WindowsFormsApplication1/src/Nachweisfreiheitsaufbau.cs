@@ -79,7 +79,7 @@ namespace WindowsFormsApplication1
         /// <summary>Stoffgruppe aus dem KlasseCode (``BauteilkatalogSchema.BAUSTOFF_KLASSEN``); unbekannt = ``null``.</summary>
         public static string? GruppeAusKlasse(string? klasse)
             => klasse is null ? null
-             : BauteilkatalogSchema.BAUSTOFF_KLASSEN.FirstOrDefault(k => k.Code == klasse).Gruppe;
+             : BauteilkatalogSchema.BAUSTOFF_KLASSEN.FirstOrDefault(k => k.Klasse == klasse).Gruppe;
 
         /// <summary>
         /// Baut den Normweg-Aufbau aus einem Bauteilaufbau.
