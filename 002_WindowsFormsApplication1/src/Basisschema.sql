@@ -209,7 +209,20 @@ CREATE TABLE "Tab_Bauteilschicht_STAMM" (
 CREATE TABLE "Tab_Betriebskalender" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Projekt" INTEGER,
-    "Bezeichner" TEXT
+    "Bezeichner" TEXT,
+    "Bundesland" TEXT,
+    "Ferienfaktor" REAL,
+    "FeiertagWieSonntag" INTEGER,
+    "FerienWieSonntag" INTEGER,
+    "FerienKuerzen" INTEGER,
+    "Ferienbeginn_1" INTEGER,
+    "Ferienende_1" INTEGER,
+    "Ferienbeginn_2" INTEGER,
+    "Ferienende_2" INTEGER,
+    "Ferienbeginn_3" INTEGER,
+    "Ferienende_3" INTEGER,
+    "Ferienbeginn_4" INTEGER,
+    "Ferienende_4" INTEGER
 );
 
 CREATE TABLE "Tab_BHKW" (
@@ -1481,14 +1494,33 @@ CREATE TABLE "Tab_Konditionierungskalender" (
     "ID_Gebaeude" INTEGER,
     "ID_Zone" INTEGER,
     "Groesse" TEXT,
-    "Nutzung" TEXT
+    "Nutzung" TEXT,
+    "Wert" REAL,
+    "Woche" TEXT,
+    "Nennwert" REAL
+);
+
+CREATE TABLE "Tab_Konditionierungsferien" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Gebaeude" INTEGER,
+    "ID_Zone" INTEGER,
+    "Reihenfolge" INTEGER,
+    "Name" TEXT,
+    "Beginn" INTEGER,
+    "Ende" INTEGER
 );
 
 CREATE TABLE "Tab_Konditionierungsperiode" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Kalender" INTEGER,
     "Beginn" INTEGER,
-    "Ende" INTEGER
+    "Ende" INTEGER,
+    "Rang" INTEGER,
+    "Art" TEXT,
+    "Bezeichner" TEXT,
+    "Feiertagsregel" TEXT,
+    "Wert" REAL,
+    "Woche" TEXT
 );
 
 CREATE TABLE "Tab_Konditionierungsvorgabe" (
