@@ -2129,7 +2129,32 @@ CREATE TABLE "Tab_Raumnutzungsprofil" (
     "Nummer" TEXT,
     "Bezeichner" TEXT,
     "Beschreibung" TEXT,
-    "ReadOnly" INTEGER
+    "ReadOnly" INTEGER,
+    "Nutzung_Von" INTEGER,
+    "Nutzung_Bis" INTEGER,
+    "Betrieb_Von" INTEGER,
+    "Betrieb_Bis" INTEGER,
+    "Nutzungstage_Woche" TEXT,
+    "Nutzungstage_Jahr" INTEGER,
+    "Feiertage_Wie_Sonntag" INTEGER,
+    "Heiz_Soll" REAL,
+    "Heiz_Soll_Ausserhalb" REAL,
+    "Heiz_Aus_Ausserhalb" INTEGER,
+    "Kuehl_Soll" REAL,
+    "Kuehl_Soll_Ausserhalb" REAL,
+    "Kuehl_Aus_Ausserhalb" INTEGER,
+    "Aussenluft" REAL,
+    "Aussenluft_Einheit" TEXT,
+    "Aussenluft_Ausserhalb" REAL,
+    "Personen_Flaeche" REAL,
+    "Personen_Waerme" REAL,
+    "Personen_Anteil" REAL,
+    "Personen_Anteil_Ausserhalb" REAL,
+    "Geraete_Leistung" REAL,
+    "Geraete_Anteil" REAL,
+    "Geraete_Anteil_Ausserhalb" REAL,
+    "Beleuchtung_Leistung" REAL,
+    "Beleuchtung_Anteil" REAL
 );
 
 CREATE TABLE "Tab_Raumnutzungszuordnung" (
