@@ -607,6 +607,6 @@ namespace WindowsFormsApplication1
         public string Quelle { get; init; } = "";
         public ZapfMessgroesse? Groesse { get; init; }
         public double LueckenanteilHoechstens { get; init; } = 0.05;
-        public Messzeitstempel Zeitstempel { get; init; }
+        public SpeicherEngine.IntervallKonvention Zeitstempel { get; init; }
     }
 }

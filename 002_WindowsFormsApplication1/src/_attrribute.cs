@@ -1,0 +1,14 @@
+namespace WindowsFormsApplication1;
+
+/// <summary>Eingelesener Gerätesatz eines Kühlgeräts mit den protokollierten Sätzen der Spalte 730.</summary>
+public sealed class _attrribute
+{
+    /// <summary>Name des Geräts.</summary>
+    public string? szName { get; set; }
+
+    /// <summary>Die protokollierten Zeilen der Spalte 730.</summary>
+    public List<string> Saetze730 { get; set; } = new();
+
+    /// <summary>Die in die Stammdaten übertragenen Textzeilen.</summary>
+    public List<string> x { get; set; } = new();
+}
