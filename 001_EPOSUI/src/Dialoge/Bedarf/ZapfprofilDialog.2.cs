@@ -29,7 +29,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
             name = Format(Texte.ZoneNameVorgabe, ++nummer);
         }
         _eingabe.Zonen.Add(new ZapfprofilZoneDaten { Name = name, Angaben = new ZapfprofilZonenangabenDaten() });
-        FehlfelderRaeumen(art => art.Spalte);
+        FehlfelderRaeumen(art => art.Zone);
         // The new zone is always last, so the selection jumps to it. This has to follow the Add.
         _wahl = _eingabe.Zonen.Count - 1;
         _fokusNutzungsart = true;
@@ -51,7 +51,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         // The copy goes directly below the source, and the selection moves onto it in the next
         // steps.
         _eingabe.Zonen.Insert(_wahl + 1, kopie);
-        FehlfelderRaeumen(art => art.Spalte);
+        FehlfelderRaeumen(art => art.Zone);
         _wahl += 1;
         PunktUeberholen();
         Geaendert(true);
@@ -62,7 +62,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         if (Gewaehlte == null) { return; }
         // Per-column field errors refer to row positions. Inserting or removing a row shifts those
         // positions, so the errors are cleared.
-        FehlfelderRaeumen(art => art.Spalte);
+        FehlfelderRaeumen(art => art.Zone);
         // Row errors are keyed by the zone object. The entry must be removed while the object can
         // still be read at _wahl, before RemoveAt.
         _zeilenfehler.Remove(_eingabe.Zonen[_wahl]);

@@ -561,7 +561,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
 
     /// <summary>ADR-0120: Name statt Hilfe-Code.</summary>
     private string Zirkulationsmethodenname =>
-        Zirkulationsmethoden.FirstOrDefault(e => e.Wert == (int)G.ZirkMethode).Anzeige ?? "";
+        Zirkulationsmethoden.FirstOrDefault(e => e.Id == (int)G.ZirkMethode).Name ?? "";
 
     /// <summary>
     /// The method name is only appended in automatic mode, because a manual value makes the method

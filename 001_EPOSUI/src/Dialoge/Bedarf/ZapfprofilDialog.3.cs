@@ -196,7 +196,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         return null;
     }
 
-    private IReadOnlyDictionary<string, KiAngabe> KiAngaben => _kiAngaben ??= KiAngabenBauen();
+    private IReadOnlyDictionary<string, KiAngabe> KiAngaben => _kiAngaben ??= AngabenSchirm();
 
     private object KiAngabeLesen(string feld)
     {

@@ -168,7 +168,7 @@ public partial class ZapfprofilDialog
                         // An empty value switches the entry back to automatic. A manual value and
                         // the automatic mode never hold at the same time.
                         x.TagesbedarfAuto = wert is null;
-                }, nachRechenrand: true);
+                }, auslegung: true);
         /// <summary>Die Ladeleistung des Wärmeerzeugers: frei oder automatisch.</summary>
         void LadeleistungSetzen(double? wert) =>
                 Gebaeudeangabe(x =>
@@ -176,7 +176,7 @@ public partial class ZapfprofilDialog
                         x.LadeManuellKw = wert;
                         // As with the daily demand, null means automatic.
                         x.LadeAuto = wert is null;
-                }, nachRechenrand: true);
+                }, auslegung: true);
         /// <summary>Die Zirkulationswärme: frei oder automatisch.</summary>
         void ZirkulationSetzen(double? wert) =>
                 Gebaeudeangabe(x =>
@@ -184,7 +184,7 @@ public partial class ZapfprofilDialog
                         x.ZirkManuellKw = wert;
                         // As with the daily demand, null means automatic.
                         x.ZirkAuto = wert is null;
-                }, nachRechenrand: true);
+                }, auslegung: true);
         /// <summary>Ob der Katalog der Nutzungsart offen steht.</summary>
         public bool KatalogOffen => _katalogOffen;
         void KatalogOeffnen()

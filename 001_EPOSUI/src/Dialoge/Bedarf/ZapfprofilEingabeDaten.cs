@@ -41,6 +41,8 @@ public enum ZapfprofilZeitstruktur { NachProfil = 1, Gleichmaessig = 2, Angepass
 public sealed class ZapfprofilEingabeDaten
 {
     public ZapfprofilWeg Weg { get; set; }
+    /// <summary>Bedienstufe, in der die Eingabe gerechnet wird.</summary>
+    public ZapfprofilStufe Stufe { get; set; }
     public List<ZapfprofilZoneDaten> Zonen { get; set; } = new();
     public ZapfprofilGebaeudeDaten? Gebaeude { get; set; }
     public ZapfprofilAuslegungEingabeDaten? Auslegung { get; set; }

@@ -15,6 +15,9 @@ public static class ZapfprofilKiRegeln
         string.Format(CultureInfo.CurrentCulture, R.KI_DLG_ZPG_GESPERRT, feld ?? "");
 
     /// <summary>Das Feld wird erst bearbeitbar, nachdem der Knopf betätigt ist.</summary>
+    /// <summary>Die angesprochene Zeile gibt es nicht (mehr).</summary>
+    public static string ZeileFehlt => R.KI_DLG_ZPG_ZEILE_FEHLT;
+
     public static string NurMit(string feld, string knopf) =>
         string.Format(CultureInfo.CurrentCulture, R.KI_DLG_ZPG_NUR_MIT, feld ?? "", knopf ?? "");
 

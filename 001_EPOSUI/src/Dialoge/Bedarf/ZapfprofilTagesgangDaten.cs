@@ -88,4 +88,11 @@ public sealed class ZapfprofilTagesgangEingabeDaten
 }
 
 /// <summary>Das Ergebnis des Speicherns: gelungen, oder abgelehnt mit der Meldung.</summary>
-public sealed record ZapfprofilTagesgangErgebnis(bool Ok, ZapfprofilMeldung? Meldung);
+public sealed record ZapfprofilTagesgangErgebnis(bool Ok, ZapfprofilMeldung? Meldung)
+{
+    /// <summary>Nutzungsart, unter der gespeichert wurde.</summary>
+    public int IdNutzungsart { get; init; }
+
+    /// <summary>Der gespeicherte Tagesgangsatz.</summary>
+    public int IdTagesgangsatz { get; init; }
+}

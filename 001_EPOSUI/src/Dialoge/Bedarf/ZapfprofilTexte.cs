@@ -288,4 +288,23 @@ public sealed class ZapfprofilTexte
     public string ZoneKopie { get; set; } = R.ZPG_ZONE_KOPIE;
     public string ZoneNameVorgabe { get; set; } = R.ZPG_ZONE_NAME_VORGABE;
     public string ZoneUnvollstaendig { get; set; } = R.ZPG_ZONE_UNVOLLSTAENDIG;
+    public string DauerlinieMarke { get; set; } = R.ZPG_DAUERLINIE_MARKE;
+    public string EinfachZeitstruktur { get; set; } = R.ZPG_EINFACH_ZEITSTRUKTUR;
+    public string HerkunftZeitstrukturAngepasst { get; set; } = R.ZPG_HERK_ZEITSTRUKTUR_ANGEPASST;
+    public string HerkunftZeitstrukturGleich { get; set; } = R.ZPG_HERK_ZEITSTRUKTUR_GLEICH;
+    public string HerkunftZeitstrukturProfil { get; set; } = R.ZPG_HERK_ZEITSTRUKTUR_PROFIL;
+    public string HinweisTyptage { get; set; } = R.ZPG_HINW_TYPTAGE;
+    public string HinweisTyptageGesperrtAktiv { get; set; } = R.ZPG_HINW_TYPTAGE_GESPERRT_AKTIV;
+    public string HinweisTyptageOhne { get; set; } = R.ZPG_HINW_TYPTAGE_OHNE;
+    public string LabelAngesetzt { get; set; } = R.ZPG_LBL_ANGESETZT;
+    public string LabelVorschlag { get; set; } = R.ZPG_LBL_VORSCHLAG;
+    public string LadeAngesetztAuto { get; set; } = R.ZPG_LADE_ANGESETZT_AUTO;
+    public string LadeAngesetztManuell { get; set; } = R.ZPG_LADE_ANGESETZT_MANUELL;
+    public string ReiheZapfung { get; set; } = R.ZPG_REIHE_ZAPFUNG;
+    public string ReiheZirkulation { get; set; } = R.ZPG_REIHE_ZIRKULATION;
+    public string SperreZeitstrukturGleich { get; set; } = R.ZPG_SPERRE_ZEITSTRUKTUR_GLEICH;
+    public string ZeitstrukturAngepasst { get; set; } = R.ZPG_ZEITSTRUKTUR_ANGEPASST;
+    public string ZeitstrukturGleich { get; set; } = R.ZPG_ZEITSTRUKTUR_GLEICH;
+    public string ZeitstrukturProfil { get; set; } = R.ZPG_ZEITSTRUKTUR_PROFIL;
+    public string ZeitstrukturProfilOhne { get; set; } = R.ZPG_ZEITSTRUKTUR_PROFIL_OHNE;
 }

@@ -57,7 +57,10 @@ public sealed class ZapfprofilAnsichtDaten
     public List<ZapfprofilKonsistenzDaten> Konsistenzen { get; init; } = new();
     /// <summary>Tagtyp je Tag des Jahres.</summary>
     public int[]? Tagtypen { get; init; }
+    /// <summary>Tage je Tagtyp im Jahr: Werktage, Samstage, Sonn-/Feiertage, Ferientage.</summary>
     public int[]? TageJeTagtypJahr { get; init; }
+    /// <summary>Zapfmenge je Tagtyp im Jahr [kWh], in der Reihenfolge von <see cref="TageJeTagtypJahr"/>.</summary>
+    public double[]? ZapfungJeTagtypKwh { get; init; }
     public int TagesgangMonat { get; init; }
     public double[]? WerktagKw { get; init; }
     public double[]? SamstagKw { get; init; }
