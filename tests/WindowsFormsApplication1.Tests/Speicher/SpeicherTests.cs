@@ -77,3 +77,30 @@ public class SpeicherTests
         Assert.Equal("last.csv", sicht.Datei);
     }
 }
+
+/// <summary>Die KI-Tafel der Puffereigenschaften über die Projektsicht.</summary>
+public class PufferSpProjektKiSichtTests
+{
+    [Fact]
+    public void Tafel_setzt_Felder_ueber_die_Sicht_und_Kaelte_verdraengt_die_Waermenutzungen()
+    {
+        var stand = new EPOS.UI.Dialoge.Simulation.PufferEigenschaftenStand { KlassenSet = new[] { 0, 1 } };
+        int beruehrt = 0, angezeigt = 0;
+        var sicht = EPOS.UI.Dialoge.Simulation.PufferSpProjektKiSicht.Ueber(() => stand, () => beruehrt++, () => angezeigt++,
+            () => new List<KiWahleintrag>());
+        var tafel = new EPOS.UI.Dialoge.Simulation.PufferEigenschaftenKiTafel { Stand = () => stand, Sicht = () => sicht };
+
+        tafel.Setzen("Eigenschaften_Volumen", "800");
+        Assert.Equal(800, stand.Volumen);
+        Assert.Equal(800, tafel.Lesen("Volumen"));
+        tafel.Setzen("BereitschaftNachTemperatur", "1");
+        Assert.Equal(1, stand.BereitschaftWeg);
+
+        sicht.NutzungKaelte = true;
+        Assert.Equal(new[] { 3 }, stand.KlassenSet);
+        sicht.NutzungProzess = true;
+        Assert.Equal(new[] { 2 }, stand.KlassenSet);
+        Assert.Equal(4, beruehrt);
+        Assert.Equal(4, angezeigt);
+    }
+}
