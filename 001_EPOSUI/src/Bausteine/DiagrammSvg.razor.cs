@@ -1602,6 +1602,9 @@ namespace EPOS.UI.Bausteine
             return null;
         }
 
+        /// <summary>Der Knopf „Zurück“: die volle Ansicht</summary>
+        private Task ZurueckGewaehlt() => Zuruecksetzen();
+
         /// <summary>Setzt Zoom, Ausschnitt, Zeiger und Farbwahl zurück und meldet es dem Modul</summary>
         private async Task Zuruecksetzen()
         {
