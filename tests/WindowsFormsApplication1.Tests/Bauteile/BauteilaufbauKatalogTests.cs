@@ -41,3 +41,27 @@ public class BauteilaufbauKatalogTests
         Assert.Empty(new BauteilaufbauCtrl().LesenJeProjekt(3));
     }
 }
+
+[Collection("Datenbank")]
+public class BaustoffabgleichCtrlTests
+{
+    [Fact]
+    public void Zuordnungen_ersetzen_die_alten_des_Projekts_und_ohne_Baustoff_entfallen_sie()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Baustoffzuordnung\" (\"ID_Projekt\", \"ID_Baustoff\", \"Materialname\") VALUES (2, 5, 'Ziegel'), (2, 6, 'Putz'), (3, 6, 'Putz')");
+        BaustoffCtrl.Ergebnis e;
+        using (DbVorgang v = DataRepository.Vorgang())
+        {
+            e = BaustoffabgleichCtrl.Schreiben(2, new Dictionary<string, int?> { [" Ziegel "] = 9, ["Putz"] = null, [" "] = 4 }, v);
+            v.Commit();
+        }
+
+        Assert.Equal((true, 1), (e.Ok, e.Id));
+        var t = DataRepository.GetDataTable("SELECT \"ID_Projekt\", \"ID_Baustoff\", \"Materialname\" FROM \"Tab_Baustoffzuordnung\" ORDER BY \"ID_Projekt\", \"Materialname\"");
+        Assert.Equal(new[] { "2 9 Ziegel", "3 6 Putz" }, t.Rows.Cast<System.Data.DataRow>().Select(r => $"{r[0]} {r[1]} {r[2]}"));
+        using (DbVorgang v = DataRepository.Vorgang())
+            Assert.False(BaustoffabgleichCtrl.Schreiben(0, new Dictionary<string, int?>(), v).Ok);
+    }
+}
