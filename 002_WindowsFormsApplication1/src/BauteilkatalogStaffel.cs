@@ -119,12 +119,12 @@ namespace WindowsFormsApplication1
                 case "FENSTER":
                 {
                     var gl = Bauteilkatalog.GliederungAusBauteilart(bauteilart, null);
-                    return (bauteilart, "AUSSENLUFT", gl.klasse);
+                    return (bauteilart, "AUSSENLUFT", gl.Klasse);
                 }
                 default:
                 {
                     var gl = Bauteilkatalog.GliederungAusBauteilart(bauteilart, null);
-                    return (bauteilart, null, gl.klasse);
+                    return (bauteilart, null, gl.Klasse);
                 }
             }
         }
@@ -254,8 +254,8 @@ namespace WindowsFormsApplication1
             z.Bauteilart = art;
             z.Randbedingung = rand;
             var gliederung = Bauteilkatalog.GliederungAusBauteilart(art, null);
-            z.Gruppe = gliederung.gruppe;
-            z.Klasse = klasse ?? gliederung.klasse;
+            z.Gruppe = gliederung.Gruppe;
+            z.Klasse = klasse ?? gliederung.Klasse;
 
             // Building services get only type and grouping; construction, U, age class and name
             // stay unset.
