@@ -209,7 +209,20 @@ CREATE TABLE "Tab_Bauteilschicht_STAMM" (
 CREATE TABLE "Tab_Betriebskalender" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Projekt" INTEGER,
-    "Bezeichner" TEXT
+    "Bezeichner" TEXT,
+    "Bundesland" TEXT,
+    "Ferienfaktor" REAL,
+    "FeiertagWieSonntag" INTEGER,
+    "FerienWieSonntag" INTEGER,
+    "FerienKuerzen" INTEGER,
+    "Ferienbeginn_1" INTEGER,
+    "Ferienende_1" INTEGER,
+    "Ferienbeginn_2" INTEGER,
+    "Ferienende_2" INTEGER,
+    "Ferienbeginn_3" INTEGER,
+    "Ferienende_3" INTEGER,
+    "Ferienbeginn_4" INTEGER,
+    "Ferienende_4" INTEGER
 );
 
 CREATE TABLE "Tab_BHKW" (
@@ -880,6 +893,18 @@ CREATE TABLE "Tab_GebaeudeMeldungBestaetigt" (
     "Zeitpunkt" TEXT
 );
 
+CREATE TABLE "Tab_Gesetzesparameter" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "Schluessel" TEXT,
+    "Klasse" TEXT,
+    "JahrVon" INTEGER,
+    "Wert" REAL,
+    "Einheit" TEXT,
+    "Status" TEXT,
+    "Quelle" TEXT,
+    "Generation" INTEGER
+);
+
 CREATE TABLE "Tab_Heizkessel" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Projekt" INTEGER,
@@ -1481,14 +1506,33 @@ CREATE TABLE "Tab_Konditionierungskalender" (
     "ID_Gebaeude" INTEGER,
     "ID_Zone" INTEGER,
     "Groesse" TEXT,
-    "Nutzung" TEXT
+    "Nutzung" TEXT,
+    "Wert" REAL,
+    "Woche" TEXT,
+    "Nennwert" REAL
+);
+
+CREATE TABLE "Tab_Konditionierungsferien" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Gebaeude" INTEGER,
+    "ID_Zone" INTEGER,
+    "Reihenfolge" INTEGER,
+    "Name" TEXT,
+    "Beginn" INTEGER,
+    "Ende" INTEGER
 );
 
 CREATE TABLE "Tab_Konditionierungsperiode" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Kalender" INTEGER,
     "Beginn" INTEGER,
-    "Ende" INTEGER
+    "Ende" INTEGER,
+    "Rang" INTEGER,
+    "Art" TEXT,
+    "Bezeichner" TEXT,
+    "Feiertagsregel" TEXT,
+    "Wert" REAL,
+    "Woche" TEXT
 );
 
 CREATE TABLE "Tab_Konditionierungsvorgabe" (
@@ -2097,7 +2141,32 @@ CREATE TABLE "Tab_Raumnutzungsprofil" (
     "Nummer" TEXT,
     "Bezeichner" TEXT,
     "Beschreibung" TEXT,
-    "ReadOnly" INTEGER
+    "ReadOnly" INTEGER,
+    "Nutzung_Von" INTEGER,
+    "Nutzung_Bis" INTEGER,
+    "Betrieb_Von" INTEGER,
+    "Betrieb_Bis" INTEGER,
+    "Nutzungstage_Woche" TEXT,
+    "Nutzungstage_Jahr" INTEGER,
+    "Feiertage_Wie_Sonntag" INTEGER,
+    "Heiz_Soll" REAL,
+    "Heiz_Soll_Ausserhalb" REAL,
+    "Heiz_Aus_Ausserhalb" INTEGER,
+    "Kuehl_Soll" REAL,
+    "Kuehl_Soll_Ausserhalb" REAL,
+    "Kuehl_Aus_Ausserhalb" INTEGER,
+    "Aussenluft" REAL,
+    "Aussenluft_Einheit" TEXT,
+    "Aussenluft_Ausserhalb" REAL,
+    "Personen_Flaeche" REAL,
+    "Personen_Waerme" REAL,
+    "Personen_Anteil" REAL,
+    "Personen_Anteil_Ausserhalb" REAL,
+    "Geraete_Leistung" REAL,
+    "Geraete_Anteil" REAL,
+    "Geraete_Anteil_Ausserhalb" REAL,
+    "Beleuchtung_Leistung" REAL,
+    "Beleuchtung_Anteil" REAL
 );
 
 CREATE TABLE "Tab_Raumnutzungszuordnung" (
