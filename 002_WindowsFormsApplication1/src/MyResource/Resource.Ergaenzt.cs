@@ -7,6 +7,198 @@ namespace WindowsFormsApplication1.MyResource {
             }
         }
         
+        public static string ZPGK_EDITOR_FEHLEINGABE {
+            get {
+                return ResourceManager.GetString("ZPGK_EDITOR_FEHLEINGABE", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_EDITOR_GRUPPE_BEDARF {
+            get {
+                return ResourceManager.GetString("ZPGK_EDITOR_GRUPPE_BEDARF", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_EDITOR_GRUPPE_KENNUNG {
+            get {
+                return ResourceManager.GetString("ZPGK_EDITOR_GRUPPE_KENNUNG", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_EDITOR_GRUPPE_ZEIT {
+            get {
+                return ResourceManager.GetString("ZPGK_EDITOR_GRUPPE_ZEIT", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_EDITOR_KEINE_WAHL {
+            get {
+                return ResourceManager.GetString("ZPGK_EDITOR_KEINE_WAHL", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_EDITOR_MONATE_EINS {
+            get {
+                return ResourceManager.GetString("ZPGK_EDITOR_MONATE_EINS", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_EDITOR_MONATE_MITTEL {
+            get {
+                return ResourceManager.GetString("ZPGK_EDITOR_MONATE_MITTEL", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_EDITOR_PFLICHT {
+            get {
+                return ResourceManager.GetString("ZPGK_EDITOR_PFLICHT", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_EDITOR_TITEL_AENDERN {
+            get {
+                return ResourceManager.GetString("ZPGK_EDITOR_TITEL_AENDERN", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_EDITOR_TITEL_NEU {
+            get {
+                return ResourceManager.GetString("ZPGK_EDITOR_TITEL_NEU", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_EDITOR_TITEL_SPEICHERN_UNTER {
+            get {
+                return ResourceManager.GetString("ZPGK_EDITOR_TITEL_SPEICHERN_UNTER", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_EDITOR_WOCHE {
+            get {
+                return ResourceManager.GetString("ZPGK_EDITOR_WOCHE", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_EINHEIT_BEDARF {
+            get {
+                return ResourceManager.GetString("ZPGK_EINHEIT_BEDARF", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_EINHEIT_GRAD {
+            get {
+                return ResourceManager.GetString("ZPGK_EINHEIT_GRAD", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_FRAGE_LOESCHEN {
+            get {
+                return ResourceManager.GetString("ZPGK_FRAGE_LOESCHEN", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_GRAFIK_HINWEIS {
+            get {
+                return ResourceManager.GetString("ZPGK_GRAFIK_HINWEIS", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_GRAFIK_TITEL {
+            get {
+                return ResourceManager.GetString("ZPGK_GRAFIK_TITEL", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_GRUND_AUSLIEFERUNG {
+            get {
+                return ResourceManager.GetString("ZPGK_GRUND_AUSLIEFERUNG", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_GRUND_KEINE_WAHL {
+            get {
+                return ResourceManager.GetString("ZPGK_GRUND_KEINE_WAHL", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_GRUND_OHNE_WEG {
+            get {
+                return ResourceManager.GetString("ZPGK_GRUND_OHNE_WEG", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_GRP_GAENGE {
+            get {
+                return ResourceManager.GetString("ZPGK_GRP_GAENGE", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_GRP_KATEGORIEN {
+            get {
+                return ResourceManager.GetString("ZPGK_GRP_KATEGORIEN", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_GRP_KENNWERTE {
+            get {
+                return ResourceManager.GetString("ZPGK_GRP_KENNWERTE", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_GRP_TAGESGANG {
+            get {
+                return ResourceManager.GetString("ZPGK_GRP_TAGESGANG", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_BTN_AENDERN {
+            get {
+                return ResourceManager.GetString("ZPGK_BTN_AENDERN", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_BTN_BEENDEN {
+            get {
+                return ResourceManager.GetString("ZPGK_BTN_BEENDEN", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_BTN_GRAFIK {
+            get {
+                return ResourceManager.GetString("ZPGK_BTN_GRAFIK", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_BTN_IMPORT {
+            get {
+                return ResourceManager.GetString("ZPGK_BTN_IMPORT", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_BTN_LOESCHEN {
+            get {
+                return ResourceManager.GetString("ZPGK_BTN_LOESCHEN", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_BTN_NEU {
+            get {
+                return ResourceManager.GetString("ZPGK_BTN_NEU", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_BTN_SPEICHERN_UNTER {
+            get {
+                return ResourceManager.GetString("ZPGK_BTN_SPEICHERN_UNTER", resourceCulture);
+            }
+        }
+        
+        public static string ZPGK_LEER_KATALOG {
+            get {
+                return ResourceManager.GetString("ZPGK_LEER_KATALOG", resourceCulture);
+            }
+        }
+        
         public static string BTE_MSG_NUR_DIESES {
             get {
                 return ResourceManager.GetString("BTE_MSG_NUR_DIESES", resourceCulture);

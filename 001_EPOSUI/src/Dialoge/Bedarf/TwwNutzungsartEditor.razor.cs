@@ -430,7 +430,7 @@ public class TwwNutzungsartEditor : ComponentBase, IDisposable
         TwwNutzungsartEntwurfDaten zuSpeichern = _e.Kopie();
         // The third argument builds the failed result (not ok, id 0, message g, empty code) that
         // Schreiben returns in place of the caller's own result.
-        TwwNutzungsartSpeicherErgebnis ergebnis = Schreiben(
+        TwwNutzungsartSpeicherErgebnis ergebnis = Katalogladung.Schreiben(
             () => Speichern(modus, zuSpeichern), _e.Bezeichner,
             g => new TwwNutzungsartSpeicherErgebnis(false, 0, g, ""));
         // A failed save keeps the dialog open and shows the caller's message and code. Only a

@@ -126,14 +126,22 @@ public sealed class ZapfprofilNutzungsartDaten
     public string Sperrgrund { get; set; } = "";
 }
 
-/// <summary>Stand der Typtage im Katalog.</summary>
+/// <summary>Stand der Typtage im Katalog: Herkunft, Umfang und Sperre.</summary>
 public sealed class TwwTyptagStandDaten
 {
     public bool Vorhanden { get; set; }
     public bool Gesperrt { get; set; }
     public string Sperrgrund { get; set; } = "";
+    /// <summary>Grund, aus dem keine Typtage vorliegen.</summary>
+    public string Grund { get; set; } = "";
+    public string Quelle { get; set; } = "";
+    public string Ausgabe { get; set; } = "";
+    public string DatumImport { get; set; } = "";
+    public int Zeilen { get; set; }
     public List<int> Klimazonen { get; set; } = new();
     public List<string> Gebaeudearten { get; set; } = new();
+    public List<string> Typtage { get; set; } = new();
+    public List<int> AufloesungenMin { get; set; } = new();
 }
 
 /// <summary>Stand der Messwertreihen zum Zapfprofil.</summary>
