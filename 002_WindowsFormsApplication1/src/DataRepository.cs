@@ -154,9 +154,14 @@ namespace WindowsFormsApplication1
             }
         }
 
-        /// <summary>Auf einer eigenen Verbindung.</summary>
+        /// <summary>
+        /// Im offenen Vorgang der <see cref="Vorgangsklammer"/> dieses Threads, sonst auf einer
+        /// eigenen Verbindung.
+        /// </summary>
         private static T Mit<T>(Func<DbVorgang, T> imVorgang, Func<SqliteConnection, SqliteTransaction, T> eigen)
         {
+            DbVorgang laufend = Vorgangsklammer.Aktueller;
+            if (laufend != null) return imVorgang(laufend);
             using (var verbindung = OeffneVerbindung())
                 return eigen(verbindung, null);
         }
