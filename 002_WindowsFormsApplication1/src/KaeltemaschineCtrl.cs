@@ -25,5 +25,16 @@ namespace WindowsFormsApplication1
             foreach (DataRow r in t.Rows) ids.Add(StilleDb.Zahl(r[0]));
             return ids;
         }
+
+        /// <summary>Lädt eine Projekt-Kältemaschine samt Kennlinie und R744-Daten; <c>null</c>, wenn es sie nicht gibt.</summary>
+        public static KaeltemaschineModel Laden(int id) =>
+            KaeltemaschineStammCtrl.Lesen(TABLE, "Tab_Kenndaten_Kaeltemaschine", id, false);
+
+        /// <summary>Wie <see cref="Laden"/>; ein Lesefehler ergibt <c>null</c>.</summary>
+        public static KaeltemaschineModel LadenStill(int id)
+        {
+            try { return Laden(id); }
+            catch (Exception) { return null; }
+        }
     }
 }

@@ -134,12 +134,12 @@ public static class KaeltemaschineR744Dialogrechnung
                     variante!.Rechnen(tc, geraet.NennKaltwasserC)).Item2
                 : double.NaN;
             zeilen.Add(new R744Vorschauzeile(
-                Tc: tc,
+                LufteintrittC: tc,
                 Transkritisch: punktR744.Betriebsart == R744Betriebsart.Transkritisch,
-                Hochdruck: punktR744.HochdruckBar,
-                Mitteldruck: mittel,
-                Leistung: geraet.NennkaelteleistungKw > 0 ? leistung : double.NaN,
-                VariantenMitteldruck: variantePunkt));
+                HochdruckBar: punktR744.HochdruckBar,
+                Eer: mittel,
+                KaelteKw: geraet.NennkaelteleistungKw > 0 ? leistung : double.NaN,
+                EerVariante: variantePunkt));
         }
         return new R744Vorschau(zeilen, geraet.NennKaltwasserC, "")
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Globalization;
 using WindowsFormsApplication1.MyResource;
 
@@ -127,6 +128,59 @@ namespace WindowsFormsApplication1
 
         /// <summary>Die Rückkühlarten, die <see cref="RueckkuehlartText"/> kennt.</summary>
         private static readonly string[] RUECKKUEHLARTEN = { "KEINE", "LUFT", "WASSER", "NASSKUEHLER", "TROCKENKUEHLER" };
+
+        /// <summary>Lädt einen Katalogsatz samt Kennlinie und R744-Daten; <c>null</c>, wenn es ihn nicht gibt.</summary>
+        public static KaeltemaschineModel Laden(int id) =>
+            Lesen(TABLE, "Tab_Kenndaten_Kaeltemaschine_STAMM", id, true);
+
+        /// <summary>
+        /// Liest den Satz <paramref name="id"/> aus der Kopftabelle <paramref name="tabelle"/>, seine
+        /// Kennlinienpunkte aus <paramref name="kenndaten"/> (nach ID) und die R744-Daten. Felder,
+        /// für die die Tabelle keine Spalte führt, bleiben leer; ohne Zeile <c>null</c>.
+        /// </summary>
+        internal static KaeltemaschineModel Lesen(string tabelle, string kenndaten, int id, bool katalog)
+        {
+            if (id <= 0 || !DataRepository.TabelleVorhanden(tabelle)) return null;
+            DataTable kopf = DataRepository.GetDataTable("SELECT * FROM \"" + tabelle + "\" WHERE \"ID\" = ?",
+                new DbParam("?", id));
+            if (kopf.Rows.Count == 0) return null;
+            DataRow r = kopf.Rows[0];
+            object F(string spalte) => StilleDb.Feld(r, spalte);
+            var m = new KaeltemaschineModel
+            {
+                Id = id,
+                IdProjekt = katalog ? 0 : Ganz(F("ID_Projekt")),
+                Bezeichner = Text(F("Bezeichner")), Firma = Text(F("Firma")), Typ = Text(F("Typ")),
+                Beschreibung = Text(F("Beschreibung")), Geraeteart = Text(F("Geraeteart")),
+                Nennkaelteleistung_kW = Zahl(F("Nennkaelteleistung_kW")), Nenn_EER = Zahl(F("Nenn_EER")),
+                Kaeltemittel = Text(F("Kaeltemittel")),
+                ID_Kaeltemittel = F("ID_Kaeltemittel") == null ? null : Ganz(F("ID_Kaeltemittel")),
+                Kaeltemittel_GWP = Zahl(F("Kaeltemittel_GWP")), Kaeltemittel_Fuellmenge_kg = Zahl(F("Kaeltemittel_Fuellmenge_kg")),
+                Rueckkuehlart = Text(F("Rueckkuehlart")), Mindestteillast_Prozent = Zahl(F("Mindestteillast_Prozent")),
+                Hilfsstrom_Rueckkuehlung_kW = Zahl(F("Hilfsstrom_Rueckkuehlung_kW")),
+                Kaltwasser_Vorlauf_Min = Zahl(F("Kaltwasser_Vorlauf_Min")), Kuehl_Vorlauf = Zahl(F("Kuehl_Vorlauf")),
+                Teillast_Weg = Text(F("Teillast_Weg")), Teillastkurve_a = Zahl(F("Teillastkurve_a")),
+                Teillastkurve_b = Zahl(F("Teillastkurve_b")), Teillastkurve_c = Zahl(F("Teillastkurve_c")),
+                Teillastkurve_Lastgrad_Min = Zahl(F("Teillastkurve_Lastgrad_Min")),
+                Taktverlustfaktor_Cd = Zahl(F("Taktverlustfaktor_Cd")), Verdichterregelung = Text(F("Verdichterregelung")),
+                Kennfeld_Randweg = Text(F("Kennfeld_Randweg")), Saisonkennzahl_Art = Text(F("Saisonkennzahl_Art")),
+                Saisonkennzahl = Zahl(F("Saisonkennzahl")), Freikuehlung_Leistung_kW = Zahl(F("Freikuehlung_Leistung_kW")),
+                Freikuehlung_Aussen_C = Zahl(F("Freikuehlung_Aussen_C")), Freikuehlung_Ruecklauf_C = Zahl(F("Freikuehlung_Ruecklauf_C")),
+                Freikuehlung_Hilfsstrom_kW = Zahl(F("Freikuehlung_Hilfsstrom_kW")),
+            };
+            if (DataRepository.TabelleVorhanden(kenndaten))
+                foreach (DataRow p in DataRepository.GetDataTable("SELECT * FROM \"" + kenndaten
+                             + "\" WHERE \"ID_Kaeltemaschine\" = ? ORDER BY \"ID\"", new DbParam("?", id)).Rows)
+                    m.Kennlinie.Add(new KaeltemaschineKenndatenModel
+                    {
+                        Rueckkuehltemperatur = Zahl(StilleDb.Feld(p, "Temperatur")) ?? 0,
+                        Kaltwassertemperatur = Zahl(StilleDb.Feld(p, "Vorlauf")) ?? 0,
+                        EER = Zahl(StilleDb.Feld(p, "EER")),
+                        Kaelteleistung_kW = Zahl(StilleDb.Feld(p, "Pkaelte")),
+                    });
+            m.R744 = KaeltemaschineR744Ctrl.Laden(id, katalog);
+            return m;
+        }
 
         /// <summary>
         /// Schreibt den Kopf eines Satzes als neue Zeile in <paramref name="tabelle"/> und gibt
