@@ -2,6 +2,7 @@ using EPOS.UI.Bausteine;
 using Microsoft.AspNetCore.Components;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.Zeichnung;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Strom;
 
