@@ -104,3 +104,27 @@ public class PufferSpProjektKiSichtTests
         Assert.Equal(4, angezeigt);
     }
 }
+
+/// <summary>Der Pufferspeicher der Simulation: Kapazität aus Volumen und Spreizung, Ladegrenze und Entladung je Kanal.</summary>
+public class SimulationPufferspeicherTests
+{
+    [Fact]
+    public void Puffer_laedt_bis_zur_Leistungsgrenze_und_bucht_die_Entladung_auf_den_Kanal()
+    {
+        var p = new SimulationPufferspeicher();
+        p.Init(1000, 60, 40, 0);
+        Assert.Equal(23.2, p.Q_max, 6);
+        // Without a positive spread the fallback of 10 K applies.
+        var r = new SimulationPufferspeicher();
+        r.Init(1000, 40, 40, 0, 0);
+        Assert.Equal(11.6, r.Q_max, 6);
+
+        p.LadeleistungMax = 10;
+        Assert.Equal(10, p.Laden(30, 0), 6);
+        Assert.Equal(0, p.Laden(5, 0), 6);
+        Assert.Equal(1, p.LadegrenzeStunden);
+        Assert.Equal(4, p.Entladen(4, 0, Kanal.BRAUCHWASSER), 6);
+        Assert.Equal(4, p.Entladung_Kanal[Kanal.BRAUCHWASSER], 6);
+        Assert.Equal(6, p.SOC, 6);
+    }
+}
