@@ -65,16 +65,16 @@ namespace WindowsFormsApplication1
                     Text("BEZEICHNER", "MODK_LBL_BEZEICHNER_PV", leerErlaubt: false);
                     Text("FIRMA", "MODK_LBL_FIRMA");
                     Text("BESCHREIBUNG", "MODK_LBL_BESCHREIBUNG", feldart: BrowserFeldArt.Mehrzeilig);
-                    Text("TECHNOLOGIE", "MODK_LBL_TYP");
-                    Zahl("LEISTUNG", "MODK_LBL_PMAX", "Wp");
+                    Text("TECHNOLOGIE", "MODK_LBL_TYP", feldart: BrowserFeldArt.Auswahl);
+                    Zahl("LEISTUNG", "MODK_LBL_PMAX", "W");
                     Zahl("WIRKUNGSGRAD", "MODK_LBL_WIRKUNGSGRAD", "%");
                     Zahl("U_MPP", "MODK_LBL_UMPP", "V");
                     Zahl("U_LEERLAUF", "MODK_LBL_ULEERLAUF", "V");
                     Zahl("I_MPP", "MODK_LBL_IMPP", "A");
                     Zahl("I_KURZSCHLUSS", "MODK_LBL_IKURZSCHLUSS", "A");
                     Zahl("GAMMA_PMP", "MODK_LBL_TEMPKOEFF", "%/K");
-                    Zahl("LAENGE", "MODK_LBL_LAENGE", "mm");
-                    Zahl("BREITE", "MODK_LBL_BREITE", "mm");
+                    Zahl("LAENGE", "MODK_LBL_LAENGE", "m");
+                    Zahl("BREITE", "MODK_LBL_BREITE", "m");
                     Zahl("T_NOCT", "MODK_LBL_T_NOCT", "°C");
                     Zahl(KOSTENSATZ, "MODK_LBL_KOSTENSATZ", "€/kWp");
                     break;
@@ -87,14 +87,14 @@ namespace WindowsFormsApplication1
                     Text("BESCHREIBUNG", "WRK_LBL_BESCHREIBUNG", feldart: BrowserFeldArt.Mehrzeilig);
                     // die Herkunft (Import aus CEC/OND) setzt nur der Import
                     Text("HERKUNFT", "WRK_LBL_HERKUNFT", gesperrt: true);
-                    foreach (var (s, e) in new[] { ("P_AC_NENN", "W"), ("S_AC_MAX", "VA"), ("P_DC_MAX", "W"), ("P_STANDBY", "W"), ("P_NACHT", "W") })
+                    foreach (var (s, e) in new[] { ("P_AC_NENN", "kW"), ("S_AC_MAX", "kVA"), ("P_DC_MAX", "kW"), ("P_STANDBY", "W"), ("P_NACHT", "W") })
                         Zahl(s, "WRK_LBL_" + s, e);
                     foreach (var (s, e) in new[] { ("U_DC_MAX", "V"), ("U_MPP_MIN", "V"), ("U_MPP_MAX", "V"), ("U_START", "V"), ("I_DC_MAX", "A"), ("I_SC_MAX", "A") })
                         Zahl(s, "WRK_LBL_" + s, e, 1);
                     Zahl("ANZAHL_MPPT", "WRK_LBL_ANZAHL_MPPT", "", 1, BrowserFeldArt.Ganzzahl);
                     Zahl("STRAENGE_JE_MPPT", "WRK_LBL_STRAENGE_JE_MPPT", "", 1, BrowserFeldArt.Ganzzahl);
                     foreach (var s in new[] { "ETA_MAX", "ETA_EURO", "ETA05", "ETA10", "ETA20", "ETA30", "ETA50", "ETA100" })
-                        Zahl(s, "WRK_LBL_" + s, "%", 2);
+                        Zahl(s, "WRK_LBL_" + s, "-", 2);
                     Zahl(KOSTENSATZ, "MODK_LBL_KOSTENSATZ", "€/kW");
                     break;
                 case ModulKatalogArt.Stromspeicher:
@@ -106,9 +106,9 @@ namespace WindowsFormsApplication1
                     Text("TYP", "MODK_LBL_TYP", leerErlaubt: false);
                     Zahl("LEISTUNG", "MODK_LBL_LEISTUNG", "kW");
                     Zahl("ENERGIE", "MODK_LBL_ENERGIE", "kWh");
-                    Zahl("DEGRADATION", "MODK_LBL_DEGRADATION", "%/a");
+                    Zahl("DEGRADATION", "MODK_LBL_DEGRADATION", "%");
                     Zahl("LADEZUSTAND", "MODK_LBL_LADEZUSTAND", "%");
-                    Zahl("WIRKUNGSGRAD_RT", "MODK_LBL_WIRKUNGSGRAD", "%");
+                    Zahl("WIRKUNGSGRAD_RT", "MODK_LBL_WIRKUNGSGRAD", "-");
                     Zahl("ZYKLEN", "MODK_LBL_ZYKLEN", "", feldart: BrowserFeldArt.Ganzzahl);
                     Zahl("STANDBY", "MODK_LBL_STANDBY", "W");
                     Zahl("SELBSTENTLADUNG", "MODK_LBL_SELBSTENTLADUNG", "%/Monat");

@@ -208,7 +208,7 @@ public class Katalogfelder : ComponentBase
     {
         var eintraege = new List<(int, string)>(feld.Optionen.Count + 1);
         for (var i = 0; i < feld.Optionen.Count; i++)
-            eintraege.Add((i, feld.Optionen[i].Titel));
+            eintraege.Add((i, feld.Optionen[i].Anzeige));
         // Ein aktuell referenzierter Wert, der in keiner Option steht, bleibt als letzter Eintrag sichtbar.
         if (OptionIndex(feld) < 0 && !string.IsNullOrEmpty(feld.Wert))
             eintraege.Add((feld.Optionen.Count, feld.Wert));

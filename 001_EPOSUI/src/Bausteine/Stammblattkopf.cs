@@ -45,7 +45,7 @@ public static class Stammblattkopf
             if (sp.Einheit.Length > 0 && wert.Length > 0 && wert != "–")
                 wert += " " + sp.Einheit;
             // An empty cell still yields a figure, shown as "–".
-            werte.Add(new(wert.Length > 0 ? wert : "–", sp.Titel));
+            werte.Add(new(wert.Length > 0 ? wert : "–", sp.Kopftext));
         }
         return werte;
     }

@@ -123,7 +123,8 @@ public static class KiMaskenbruecke
     /// <summary>
     /// Liest den Eigenschaftspfad „Sicht.Eigenschaft[.Eigenschaft…]“ aus der Sicht: der erste Teil
     /// nennt die Sicht selbst, die übrigen sind öffentliche Eigenschaften (Groß- und
-    /// Kleinschreibung zählen nicht). Falsch, wenn ein Teil fehlt oder beim Lesen scheitert.
+    /// Kleinschreibung zählen nicht); fehlt eine Eigenschaft des Namens, gilt ein Indexer mit
+    /// Textschlüssel. Falsch, wenn ein Teil fehlt oder beim Lesen scheitert.
     /// </summary>
     internal static bool PfadLesen(object sicht, string pfad, out object? wert)
     {
@@ -136,8 +137,16 @@ public static class KiMaskenbruecke
             if (ziel == null) return true;
             var eigenschaft = ziel.GetType().GetProperty(teile[i],
                 BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
-            if (eigenschaft == null || !eigenschaft.CanRead || eigenschaft.GetIndexParameters().Length > 0) return false;
-            try { ziel = eigenschaft.GetValue(ziel); }
+            object?[]? index = null;
+            if (eigenschaft == null)
+            {
+                // Sichten mit Feldern nach Schlüssel führen sie über einen Indexer mit dem Namen
+                eigenschaft = ziel.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                    .FirstOrDefault(p => p.GetIndexParameters() is { Length: 1 } ip && ip[0].ParameterType == typeof(string));
+                index = new object?[] { teile[i] };
+            }
+            if (eigenschaft == null || !eigenschaft.CanRead || eigenschaft.GetIndexParameters().Length != (index?.Length ?? 0)) return false;
+            try { ziel = eigenschaft.GetValue(ziel, index); }
             catch (Exception) { return false; }
         }
         // ein Pfad ohne Eigenschaft nennt nur die Sicht und hat keinen Wert

@@ -352,7 +352,7 @@ public class KatalogBrowserDialog : ComponentBase, IDisposable
                 {
                     __builder3.OpenComponent<InfoKnopf>(81);
                     __builder3.AddComponentParameter(82, "Schluessel", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Profil.GrundlagenSchluessel));
-                    __builder3.AddComponentParameter(83, "StandardKurztext", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(MyResource.Resource.HILFE_GRUNDLAGEN_KNOPF));
+                    __builder3.AddComponentParameter(83, "StandardKurztext", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Resource.HILFE_GRUNDLAGEN_KNOPF));
                     __builder3.AddComponentParameter(84, "MitAssistent", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(false));
                     __builder3.CloseComponent();
                 }
