@@ -118,7 +118,7 @@ namespace WindowsFormsApplication1
                 default:
                     throw new ArgumentOutOfRangeException(nameof(art), art, null);
             }
-            // Raumbedarf, Emissionen und die Kostenfelder haben alle Erzeuger außer dem Pufferspeicher
+            // Raumbedarf und Emissionen haben die Feuerstätten (Kessel, BHKW), die Kostenfelder alle
             if (art != KatalogBrowserArt.Pufferspeicher && art != KatalogBrowserArt.Solarkollektoren)
             {
                 Feld("RAUMBEDARF", BrowserFeldArt.Zahl, "m²", "BHKWK_LBL_RAUMBEDARF");

@@ -824,7 +824,7 @@ public class ModulKatalogDialog : ComponentBase, IDisposable
 	/// </summary>
 	private string KiMaskenname => Profil.Art switch
 	{
-		ModulKatalogArt.Modul => "Form_AdminPV",
+		ModulKatalogArt.Photovoltaik => "Form_AdminPV",
 		ModulKatalogArt.Wechselrichter => "Form_AdminWechselrichter",
 		_ => "Form_AdminStromspeicher",
 	};
