@@ -27,4 +27,9 @@ public sealed class ZonenluftstromDaten
         IdZoneB = IdZoneB,
         Volumenstrom = Volumenstrom,
     };
+
+    /// <summary>Ob beide Zeilen dieselben Werte tragen (Nummer, Zonen und Volumenstrom).</summary>
+    public bool GleicheWerte(ZonenluftstromDaten? andere) =>
+        andere is not null && Id == andere.Id && IdZoneA == andere.IdZoneA
+        && IdZoneB == andere.IdZoneB && Volumenstrom == andere.Volumenstrom;
 }
