@@ -348,6 +348,18 @@ public partial class Aufbauzuordnung : ComponentBase
         _ => "auswahl",
     };
 
+    /// <summary>
+    /// Ob eine Geltung zur Wahl steht: die Auswahl immer, ‚gleicher Aufbau‘ und ‚Art ohne Aufbau‘
+    /// nur mit ihrer Anzahl, die übrigen nur, wenn sie unter den weiteren Angeboten steht.
+    /// </summary>
+    private bool Angeboten(Aufbaugeltung g) => g switch
+    {
+        Aufbaugeltung.Auswahl => true,
+        Aufbaugeltung.GleicherAufbau => ZahlGleich is not null,
+        Aufbaugeltung.ArtOhneAufbau => ZahlOhne is not null,
+        _ => Weitere.Any(a => a.Geltung == g),
+    };
+
     private async Task BeiZuordnen()
     {
         // The lookup runs against the whole Katalog rather than the filtered rows, so a choice
