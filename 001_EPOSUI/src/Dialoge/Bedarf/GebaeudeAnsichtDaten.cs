@@ -203,6 +203,12 @@ public sealed record GebaeudeAnsichtKoerperraum(string Kennung)
 
     /// <summary>Der aus der Gebäudedatei gelesene Körper; <c>null</c> ohne Dateikörper.</summary>
     public GebaeudeAnsichtDateikoerper? Dateikoerper { get; init; }
+
+    /// <summary>Die Grundflächen der Prismen, aus denen der Körper aus dem Grundriss besteht, je als Polygon.</summary>
+    public IReadOnlyList<IReadOnlyList<GebaeudeAnsichtPunkt>> Prismen { get; init; } = [];
+
+    /// <summary>Die Vermerke, mit denen der Grundriss für die Prismen vereinfacht wurde.</summary>
+    public IReadOnlyList<string> Grundrissvermerke { get; init; } = [];
 }
 
 /// <summary>Ein Bauteil auf einem Abschnitt einer Polygonkante.</summary>
