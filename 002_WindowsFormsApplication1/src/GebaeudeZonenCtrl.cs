@@ -70,6 +70,25 @@ namespace WindowsFormsApplication1
             return rand.Length == 0 || rand == "AUSSENLUFT";
         }
 
+        /// <summary>Unter dieser Neigung (Grad) liegt ein Bauteil waagerecht nach oben, darüber minus 180° nach unten.</summary>
+        public const double AZIMUT_NEIGUNG_MIN_GRAD = 10.0;
+
+        /// <summary>
+        /// Ob die Rechnung die Himmelsrichtung des Bauteils braucht: wenn es an Außenluft grenzt
+        /// (ausdrücklich oder mit leerer Randbedingung, die bei der Art nicht „innen“ heißt) und
+        /// weder waagerecht nach oben noch nach unten liegt. Ohne eigene Neigung gilt die der Art.
+        /// </summary>
+        public static bool BrauchtAzimut(BauteilModel bauteil)
+        {
+            if (bauteil == null) return false;
+            string art = bauteil.Bauteilart ?? "";
+            string rand = (bauteil.Randbedingung ?? "").Trim();
+            bool aussen = rand.Length == 0 ? !LeerHeisstInnen(art) : rand == "AUSSENLUFT";
+            if (!aussen) return false;
+            double neigung = bauteil.Neigung ?? NeigungVorgabe(art);
+            return neigung >= AZIMUT_NEIGUNG_MIN_GRAD && neigung <= 180.0 - AZIMUT_NEIGUNG_MIN_GRAD;
+        }
+
         /// <summary>
         /// Prüft die Sonnenschutzwerte eines Bauteils: F_c direkt und diffus in [0; 1], eine
         /// bekannte Steuerung und eine Schwelle über 0 W/m². <c>null</c> = in Ordnung.

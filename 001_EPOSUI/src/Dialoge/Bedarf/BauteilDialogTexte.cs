@@ -74,6 +74,56 @@ public sealed class BauteilDialogTexte
         return string.Format(CultureInfo.CurrentCulture, SsSchwelleNorm, schwelle.ToString("0", CultureInfo.CurrentCulture));
     }
 
+    /// <summary>
+    /// Die Herleitungszeile des Sonnenschutzes: gesperrt, wo er nicht bedient werden kann; ohne F_c
+    /// der Hinweis „ohne“; sonst F_c direkt mit Herkunft, Steuerung und Strahlungsschwelle (gesetzt
+    /// oder der Normwert aus <see cref="SsSchwellePlatzhalterFuer"/>).
+    /// </summary>
+    public string SonnenschutzZeile(bool bedienbar, double? fcDirekt, string herkunft, string? steuerung,
+        SonnenschutzKontext kontext)
+    {
+        if (!bedienbar) return Resource.BTDLG_SONNENSCHUTZ_GESPERRT;
+        if (fcDirekt is not { } fc) return Resource.BTDLG_SONNENSCHUTZ_OHNE;
+        bool dauernd = string.Equals((steuerung ?? "").Trim(), "DAUERND", StringComparison.Ordinal);
+        string steuerungText = dauernd ? Resource.BTDLG_SS_STEUERUNG_DAUERND : Resource.BTDLG_SS_STEUERUNG_STRAHLUNG;
+        // A permanent shading has no threshold; otherwise the set one wins over the standard value.
+        string schwelle = dauernd ? ""
+            : kontext.Schwelle is { } w ? w.ToString("0", CultureInfo.CurrentCulture) + " W/m²"
+            : SsSchwellePlatzhalterFuer(kontext.Azimut, kontext.Neigung, kontext.Nichtwohn);
+        return string.Format(CultureInfo.CurrentCulture, Resource.BTDLG_SONNENSCHUTZ_HERKUNFT,
+            fc.ToString("0.00", CultureInfo.CurrentCulture), herkunft, steuerungText, schwelle);
+    }
+
+    /// <summary>
+    /// Die Herleitungszeile des Temperaturfaktors: gesperrt außerhalb der Randbedingung unbeheizt;
+    /// ein eingetragener Faktor mit seiner Herkunft; ohne ihn der Vorschlag nach Raumart oder
+    /// Neigung mit Fundstelle, ohne Vorschlag der Hinweis „leer“.
+    /// </summary>
+    public string TemperaturfaktorHerleitung(bool unbeheizt, double? faktor, string herkunft,
+        TemperaturfaktorVorgaben.Eintrag? vorschlag, string? raumart)
+    {
+        if (!unbeheizt) return Resource.BTDLG_TEMPERATURFAKTOR_GESPERRT;
+        if (faktor is { } f)
+            return string.Format(CultureInfo.CurrentCulture,
+                string.IsNullOrEmpty(herkunft) ? Resource.BTE_TF_HL_EINGABE : Resource.BTDLG_TEMPERATURFAKTOR_HERKUNFT,
+                f.ToString("0.0#", CultureInfo.CurrentCulture), herkunft);
+        if (vorschlag is null) return Resource.BTDLG_TEMPERATURFAKTOR_LEER;
+        string wert = vorschlag.Wert.ToString("0.0#", CultureInfo.CurrentCulture);
+        return raumart is { Length: > 0 }
+            ? string.Format(CultureInfo.CurrentCulture, Resource.BTE_TF_HL_ART, raumart, wert, vorschlag.Fundstelle)
+            : string.Format(CultureInfo.CurrentCulture, Resource.BTE_TF_HL_NEIGUNG, wert, vorschlag.Fundstelle);
+    }
+
+    /// <summary>Der Name einer Raumart der Temperaturfaktor-Vorgaben (BTE_UBART_…); ein unbekannter Schlüssel bleibt.</summary>
+    public static string Raumart(string schluessel) =>
+        string.IsNullOrEmpty(schluessel) ? Resource.BTE_UBART_LEER
+            : Resource.ResourceManager.GetString("BTE_UBART_" + schluessel, Resource.Culture) ?? schluessel;
+
+    /// <summary>Der Titel einer Raumart in der Auswahl: ihr Temperaturfaktor und seine Fundstelle.</summary>
+    public static string RaumartTitel(double faktor, string fundstelle) =>
+        string.Format(CultureInfo.CurrentCulture, Resource.BTE_UBART_TITEL,
+            faktor.ToString("0.0#", CultureInfo.CurrentCulture), fundstelle);
+
     /// <summary>Der Listenplatz eines dreiwertigen Feldes: ohne Wert 0 (Vorgabe), ja 1, nein 2.</summary>
     public static int Wahlplatz(bool? wert) => wert switch
     {

@@ -274,7 +274,7 @@ public partial class BauteilEditor : ComponentBase, IDisposable
     private string Flaechenmarke(bool vorbelegt) => vorbelegt && Flaechenmarken != null ? MyResource.Resource.BTE_MARKE_AUS_FLAECHE : "";
 
     /// <summary>RT §10.5.3: alle Bauteilarten in ihrer Reihenfolge (<c>BAUTEILARTEN</c>), beschriftet wie in RT (<c>BauteilaufbauCtrl.BauteilartText</c>).</summary>
-    private IReadOnlyList<(int, string)> Arteintraege =>
+    private IReadOnlyList<(int Id, string Text)> Arteintraege =>
         [.. DbWerte.BAUTEILARTEN.Select((a, i) => (i, WindowsFormsApplication1.BauteilaufbauCtrl.BauteilartText(a)))];
 
     /// <summary>RT §10.5.3: Index der Art in <c>BAUTEILARTEN</c>; <c>null</c>, wenn sie dort nicht steht.</summary>
@@ -292,11 +292,11 @@ public partial class BauteilEditor : ComponentBase, IDisposable
     }
 
     /// <summary>RT §10.5.4.2 <c>Querungliste_Initialize</c>: die Nachbarzonen zur eigenen Zone.</summary>
-    private IReadOnlyList<(int, string)> Nachbareintraege =>
+    private IReadOnlyList<(int Id, string Text)> Nachbareintraege =>
         Entwurfsfelder?.Nachbarzonen?.Invoke(Entwurfsfelder.IdZone) ?? [];
 
     /// <summary>RT §9.2.3: wählbare Trennflächenzuordnungen (<c>TRENNFLAECHE_ZUORDNUNG</c>; <c>NULL</c> = automatisch).</summary>
-    private IReadOnlyList<(int, string)> Zuordnungseintraege =>
+    private IReadOnlyList<(int Id, string Text)> Zuordnungseintraege =>
         [(0, BauteilTexte.ZuordnungAutomatisch),
          (1, BauteilTexte.ZuordnungInnen),
          (2, BauteilTexte.ZuordnungAussen)];
@@ -444,7 +444,7 @@ public partial class BauteilEditor : ComponentBase, IDisposable
         _daten != null && _wahl is int i && i >= 0 && i < _daten.Aufbauwahl.Count ? _daten.Aufbauwahl[i] : null;
 
     /// <summary>Die wählbaren Aufbauten mit Herkunft und, wo bekannt, U-Wert.</summary>
-    private IReadOnlyList<(int, string)> Wahleintraege =>
+    private IReadOnlyList<(int Id, string Text)> Wahleintraege =>
         _daten != null
             ? [.. _daten.Aufbauwahl.Select((w, i) => (i,
                 (w.Katalog ? MyResource.Resource.BTE_AUFBAU_KATALOG : MyResource.Resource.BTE_AUFBAU_PROJEKT)
@@ -480,7 +480,7 @@ public partial class BauteilEditor : ComponentBase, IDisposable
     }
 
     /// <summary>Die Randbedingungen; «Zone» nur, wenn sie schon steht oder der Entwurf sie ohne Kopplungssperre erlaubt.</summary>
-    private IReadOnlyList<(int, string)> Randeintraege
+    private IReadOnlyList<(int Id, string Text)> Randeintraege
     {
         get
         {

@@ -129,7 +129,7 @@ public partial class BauteilEditor : ComponentBase, IDisposable
     /// Der Temperaturfaktor-Vorschlag aus Bauteilart, Neigung, Randbedingung und Raumart.
     /// </summary>
     private TemperaturfaktorVorgaben.Eintrag? TfEintrag =>
-        GebaeudeZonenCtrl.TemperaturfaktorVorschlag(Art, _neigung, _rand,
+        TemperaturfaktorVorgaben.Vorschlag(Art, _neigung, _rand,
             _ubArt.Length == 0 ? null : _ubArt);
 
     /// <summary>
@@ -517,7 +517,7 @@ public partial class BauteilEditor : ComponentBase, IDisposable
 
     /// <summary>Die Aufbauschichten des Arbeitsstands bzw. der Anzeige.</summary>
     private IReadOnlyList<BauteilschichtDaten> Aufbauschichten =>
-        (_stand?.Arbeit ?? _aufbau?.Aufbau)?.Schichten ?? Array.Empty<BauteilschichtDaten>();
+        (_stand?.Arbeit ?? _aufbau?.Aufbau)?.Schichten ?? [];
 
     /// <summary>Die Schichten -- «Baustoff»-Auswahl; eine Schicht je Eintrag, beschriftet <see cref="Schichtname">mit voller Bezeichnung</see>.</summary>
     private IReadOnlyList<(int Lage, string Anzeige)> Schichteintraege

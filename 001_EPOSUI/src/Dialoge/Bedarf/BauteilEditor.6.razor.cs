@@ -34,7 +34,7 @@ public partial class BauteilEditor : ComponentBase, IDisposable
         // together.
         builder.AddAttribute(37, "disabled", BauteilNurAnzeige.Length > 0);
         builder.OpenComponent<Formularraster>(38);
-        builder.AddAttribute(39, "KindInhalt", new RenderFragment(RenderBauteilFelder));
+        builder.AddAttribute(39, "KindInhalt", new RenderFragment(BauteilfelderZeichnen));
         builder.CloseComponent();
 
         if (Transparent)

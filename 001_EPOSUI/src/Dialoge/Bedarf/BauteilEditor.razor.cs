@@ -178,7 +178,7 @@ public partial class BauteilEditor : ComponentBase, IDisposable
             {
                 // Writes to the draft fields go through KiEntwurfsfelder, so the assistant's
                 // changes land only when that returns a target; otherwise the value is ignored.
-                if (KiEntwurfsfelder() is { } felder)
+                if (KiEntwurf() is { } felder)
                     felder.Bezeichner = v ?? "";
             },
             FlaecheLesen = () => _flaeche,
@@ -195,14 +195,14 @@ public partial class BauteilEditor : ComponentBase, IDisposable
             {
                 // A neighbouring zone is only meaningful when the boundary is another zone; for
                 // any other boundary the value is ignored, and the assignment index reads as null.
-                if (KiEntwurfsfelder() is { } felder && _rand == "ZONE")
+                if (KiEntwurf() is { } felder && _rand == "ZONE")
                     felder.IdNachbarzone = i;
             },
             NachbarzoneEintraege = () => KiMaskenanmeldung.Eintraege(Nachbareintraege, e => (object)e.Item1, e => e.Item2),
-            ZuordnungLesen = () => KiEntwurfsfelder() is not null && _rand == "ZONE" ? Zuordnungsindex : null,
+            ZuordnungLesen = () => KiEntwurf() is not null && _rand == "ZONE" ? Zuordnungsindex : null,
             ZuordnungSetzen = i =>
             {
-                if (KiEntwurfsfelder() is not null)
+                if (KiEntwurf() is not null)
                     KiFeld(() => ZuordnungWaehlen(i));
             },
             ZuordnungEintraege = () => KiMaskenanmeldung.Eintraege(Zuordnungseintraege, e => (object)e.Item1, e => e.Item2),
@@ -223,25 +223,25 @@ public partial class BauteilEditor : ComponentBase, IDisposable
             VerschattungLesen = () => Entwurfsfelder?.Verschattung,
             VerschattungSetzen = v =>
             {
-                if (KiEntwurfsfelder() is { } felder)
+                if (KiEntwurf() is { } felder)
                     felder.Verschattung = v;
             },
             PsiLLesen = () => Entwurfsfelder?.PsiL,
             PsiLSetzen = v =>
             {
-                if (KiEntwurfsfelder() is { } felder)
+                if (KiEntwurf() is { } felder)
                     felder.PsiL = v;
             },
             AbsorptionLesen = () => Entwurfsfelder?.AbsorptionsgradSolar,
             AbsorptionSetzen = v =>
             {
-                if (KiEntwurfsfelder() is { } felder)
+                if (KiEntwurf() is { } felder)
                     felder.AbsorptionsgradSolar = v;
             },
             EmissionLesen = () => Entwurfsfelder?.Emissionsgrad,
             EmissionSetzen = v =>
             {
-                if (KiEntwurfsfelder() is { } felder)
+                if (KiEntwurf() is { } felder)
                     felder.Emissionsgrad = v;
             },
             UWertLesen = () => _u,
@@ -468,6 +468,53 @@ public partial class BauteilEditor : ComponentBase, IDisposable
             builder.CloseElement();
         }
         builder.CloseElement();
+    }
+
+    /// <summary>
+    /// Die vier Reiterblätter des Editors: Bauteil, Aufbau, Baustoff und Feuchte, je mit Status
+    /// „geändert“ im Entwurf und bedienbar, sobald es für sie etwas zu zeigen gibt.
+    /// </summary>
+    private void ReiterInhalt(RenderTreeBuilder builder)
+    {
+        builder.OpenComponent<Reiterblatt>(950);
+        builder.AddComponentParameter(951, "Schluessel", "bauteil");
+        builder.AddComponentParameter(952, "Titel", Resource.BTE_REITER_BAUTEIL);
+        builder.AddComponentParameter(953, "Bedienbar", _daten != null);
+        builder.AddComponentParameter(954, "Status", Geaendertmarke(Abdruck() != _abdruck));
+        builder.AddComponentParameter(955, "StatusKurz", "•");
+        builder.AddComponentParameter(956, "KindInhalt", (RenderFragment)RenderBauteilBereich);
+        builder.CloseComponent();
+
+        builder.OpenComponent<Reiterblatt>(957);
+        builder.AddComponentParameter(958, "Schluessel", "aufbau");
+        builder.AddComponentParameter(959, "Titel", Resource.BTE_REITER_AUFBAU);
+        builder.AddComponentParameter(960, "Bedienbar", _daten != null || _aufbau != null);
+        builder.AddComponentParameter(961, "Status",
+            Geaendertmarke(_stand is { Geaendert: true } || _schichtliste is { TeilungOffen: true }));
+        builder.AddComponentParameter(962, "StatusKurz", "•");
+        builder.AddComponentParameter(963, "KindInhalt", (RenderFragment)AufbauInhalt);
+        builder.CloseComponent();
+
+        builder.OpenComponent<Reiterblatt>(964);
+        builder.AddComponentParameter(965, "Schluessel", "baustoff");
+        builder.AddComponentParameter(966, "Titel", Resource.BTE_REITER_BAUSTOFF);
+        builder.AddComponentParameter(967, "Status", Geaendertmarke(BaustoffGeaendert || _mueEntwurf));
+        builder.AddComponentParameter(968, "StatusKurz", "•");
+        builder.AddComponentParameter(969, "Bedienbar",
+            Baustoffeintraege.Count > 0 || _baustoff != null || BaustoffreiterZusatz != null);
+        builder.AddComponentParameter(970, "KindInhalt", (RenderFragment)BaustoffreiterAufbauen);
+        builder.CloseComponent();
+
+        // The moisture tab needs both the moisture paths and a build-up; the lock reason names the
+        // first one that is missing.
+        builder.OpenComponent<Reiterblatt>(971);
+        builder.AddComponentParameter(972, "Schluessel", "feuchte");
+        builder.AddComponentParameter(973, "Titel", Resource.FEU_REITER);
+        builder.AddComponentParameter(974, "Bedienbar", Feuchtewege != null && _aufbau != null);
+        builder.AddComponentParameter(975, "Sperrgrund",
+            Feuchtewege == null ? Resource.BTE_FEUCHTE_OHNE_WEGE : _aufbau == null ? Resource.FEU_KEIN_AUFBAU : "");
+        builder.AddComponentParameter(976, "KindInhalt", (RenderFragment)FeuchteReiterAufbauen);
+        builder.CloseComponent();
     }
 
     [Parameter] public Func<BauteileditorDaten?>? Lies { get; set; }
