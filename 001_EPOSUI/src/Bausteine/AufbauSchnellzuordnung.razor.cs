@@ -774,7 +774,7 @@ public class AufbauSchnellzuordnung : ComponentBase
     private int Index(AufbauSchnellgruppeZeile g) => Folge.ToList().FindIndex(x => x.Schluessel == g.Schluessel);
 
     private Wahl WahlVon(AufbauSchnellgruppeZeile g)
-        => _wahl.TryGetValue(g.Schluessel, out Wahl? w) ? w : new Wahl(g.HatVorschlag, 0, Aufbaugeltungsweite.AlleEbenen);
+        => _wahl.TryGetValue(g.Schluessel, out Wahl? w) ? w : new Wahl(g.HatVorschlag, 0, Aufbaugeltungsweite.Gruppe);
 
     /// <summary>
     /// Index 0 is only selectable when the group has a suggestion. Any other index has to lie
