@@ -10,6 +10,9 @@ namespace EPOS.UI.Bausteine;
 
 public partial class GebaeudeAnsicht : ComponentBase, IAsyncDisposable
 {
+    /// <summary>Das JavaScript-Modul der 3D-Körperansicht (WebGL), im Muster der übrigen Module.</summary>
+    public const string MODUL_KOERPER = "./_content/EPOS.UI/epos-gebaeudekoerper.js";
+
     [Parameter] public RenderFragment? Quellzeile { get; set; }
 
     [Parameter] public RenderFragment? Bildkarte { get; set; }
