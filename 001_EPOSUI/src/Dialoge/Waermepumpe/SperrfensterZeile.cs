@@ -18,6 +18,9 @@ public sealed class SperrfensterZeile
     /// <summary>Der Heizstab ist im Fenster mitgesperrt.</summary>
     public bool HeizstabGesperrt { get; set; } = true;
 
+    /// <summary>Ob das Fenster am Wochentag gilt (0 = Montag … 6 = Sonntag): ob sein Bit gesetzt ist.</summary>
+    public bool GiltAm(int tag) => tag is >= 0 and < 7 && (Wochentage & (1 << tag)) != 0;
+
     /// <summary>Unabhängige Kopie des Fensters.</summary>
     public SperrfensterZeile Kopie() => (SperrfensterZeile)MemberwiseClone();
 }
