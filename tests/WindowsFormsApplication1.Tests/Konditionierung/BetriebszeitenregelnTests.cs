@@ -19,6 +19,17 @@ public class BetriebszeitenregelnTests
         Assert.NotNull(Betriebszeitenregeln.ZeitprogrammFehler(new ErzeugerZeile { Zeitprogramm = "1;0.5" }));
         Assert.NotNull(Betriebszeitenregeln.ZeitprogrammFehler(new ErzeugerZeile { Zeitprogramm = Tagesbetrieb().Replace("0;", "x;") }));
         Assert.NotNull(Betriebszeitenregeln.ZeitprogrammFehler(new ErzeugerZeile { Zeitprogramm = "1.5" + Tagesbetrieb()[1..] }));
+
+        // The line names running hours, and partial factors where there are any; a faulty program has none.
+        var texte = new BetriebszeitenTexte { ZeileZeitprogrammGepflegt = "{0} h", ZeileZeitprogrammFaktoren = "{0} h, {1} teilweise" };
+        var werte = Betriebszeitenregeln.ZeitprogrammWerte(Tagesbetrieb())!;
+        Assert.Equal("112 h", Betriebszeitenregeln.ZeitprogrammZeile(new ErzeugerZeile { Zeitprogramm = Tagesbetrieb() }, texte));
+        werte[0] = 0.25;
+        string text = Betriebszeitenregeln.ZeitprogrammText(werte);
+        Assert.StartsWith("0.25;0;", text);
+        Assert.Equal("113 h, 1 teilweise", Betriebszeitenregeln.ZeitprogrammZeile(new ErzeugerZeile { Zeitprogramm = text }, texte));
+        Assert.Null(Betriebszeitenregeln.ZeitprogrammZeile(new ErzeugerZeile { Zeitprogramm = "1" }, texte));
+        Assert.Equal(texte.ZeileZeitprogrammLeer, Betriebszeitenregeln.ZeitprogrammZeile(null, texte));
     }
 
     [Fact]

@@ -24,6 +24,18 @@ public sealed class BetriebszeitenTexte
     /// <summary>Zeile ohne eigenen Höchstvorlauf; {0} der Vorlauf des Erzeugers [°C] oder ein Strich.</summary>
     public string ZeileVorlaufMaxOhne { get; set; } = Resource.WPA_HRL_VORLAUF_MAX_OHNE;
 
+    // Zeitprogramm
+    public string LabelZeitprogramm { get; set; } = Resource.WPA_LBL_ZEITPROGRAMM;
+    public string KnopfZeitprogramm { get; set; } = Resource.WPA_BTN_ZEITPROGRAMM;
+    public string KnopfZeitprogrammSchliessen { get; set; } = Resource.WPA_BTN_ZEITPROGRAMM_SCHLIESSEN;
+    public string ZeileZeitprogrammLeer { get; set; } = Resource.WPA_HRL_ZEITPROGRAMM_LEER;
+
+    /// <summary>Zeile zu einem Programm aus vollen Stunden; {0} die Laufstunden je Woche.</summary>
+    public string ZeileZeitprogrammGepflegt { get; set; } = Resource.WPA_HRL_ZEITPROGRAMM_GEPFLEGT;
+
+    /// <summary>Zeile zu einem Programm mit Teilfaktoren; {0} die Laufstunden je Woche, {1} die Stunden mit Teilfaktor.</summary>
+    public string ZeileZeitprogrammFaktoren { get; set; } = Resource.WPA_HRL_ZEITPROGRAMM_FAKTOREN;
+
     // Kopf der Gruppe
     public string KopfLeer { get; set; } = Resource.WPA_KOPF_BZ_LEER;
     public string KopfGepflegt { get; set; } = Resource.WPA_KOPF_BZ_GEPFLEGT;

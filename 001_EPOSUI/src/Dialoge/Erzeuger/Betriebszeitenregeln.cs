@@ -88,6 +88,29 @@ public static class Betriebszeitenregeln
     }
 
     /// <summary>
+    /// Die Herleitungszeile zum Zeitprogramm: ohne Programm „leer“, sonst die Laufstunden der
+    /// Woche (Faktor über 0) und, wo es Teilfaktoren gibt, deren Stunden; <c>null</c> bei einem
+    /// fehlerhaften Programm (der Fehler steht eigens).
+    /// </summary>
+    public static string? ZeitprogrammZeile(IBetriebszeitenSatz? satz, BetriebszeitenTexte texte)
+    {
+        if (string.IsNullOrWhiteSpace(satz?.Zeitprogramm)) return texte.ZeileZeitprogrammLeer;
+        if (ZeitprogrammWerte(satz.Zeitprogramm) is not { } werte) return null;
+        int laufend = werte.Count(w => w > 0), teilweise = werte.Count(w => w is > 0 and < 1);
+        return teilweise > 0
+            ? string.Format(CultureInfo.CurrentCulture, texte.ZeileZeitprogrammFaktoren, laufend, teilweise)
+            : string.Format(CultureInfo.CurrentCulture, texte.ZeileZeitprogrammGepflegt, laufend);
+    }
+
+    /// <summary>Das Zeitprogramm als Text aus 168 Stundenfaktoren (invariant, durch Semikolon getrennt).</summary>
+    public static string ZeitprogrammText(IReadOnlyList<double> werte)
+    {
+        if (werte is null || werte.Count != Kalenderwoche.LAENGE)
+            throw new ArgumentException("Ein Zeitprogramm hat " + Kalenderwoche.LAENGE + " Stundenwerte.", nameof(werte));
+        return string.Join(";", werte.Select(w => w.ToString("0.###", CultureInfo.InvariantCulture)));
+    }
+
+    /// <summary>
     /// Die Stunden der Woche, in denen eine Sperre fällt, während das Zeitprogramm den Erzeuger
     /// laufen lässt (Faktor über 0); 0 ohne lesbares Zeitprogramm.
     /// </summary>
