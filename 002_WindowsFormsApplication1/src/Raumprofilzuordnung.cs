@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using WindowsFormsApplication1.MyResource;
 
 namespace WindowsFormsApplication1
@@ -18,5 +20,9 @@ namespace WindowsFormsApplication1
             try { return string.Format(CultureInfo.CurrentCulture, muster, werte); }
             catch (FormatException) { return muster; }
         }
+
+        /// <summary>Die Gründe einer Zuordnung als Kurzform: ihre Texte, durch Semikolon getrennt; ohne Gründe leer.</summary>
+        internal static string Begruendungstext(IEnumerable<Raumprofilgrund> gruende) =>
+            gruende == null ? "" : string.Join("; ", gruende.Where(g => g != null).Select(g => g.Text));
     }
 }
