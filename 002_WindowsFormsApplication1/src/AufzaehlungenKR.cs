@@ -52,6 +52,17 @@ namespace WindowsFormsApplication1
         Vorlage,
     }
 
+    /// <summary>
+    /// Woher der Kalender einer Größe einer Zone kommt, wie <see cref="Ferienkennung"/> für die
+    /// Ferien: vom Gebäude (Projekt), als eigene Abweichung der Zone, oder er fehlt.
+    /// </summary>
+    public enum Kalenderkennung
+    {
+        Projekt,
+        Abweichung,
+        Fehlt,
+    }
+
     /// <summary>Die Erzeugerkataloge des Katalogbrowsers.</summary>
     public enum KatalogBrowserArt
     {
