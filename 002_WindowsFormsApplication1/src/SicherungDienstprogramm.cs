@@ -88,13 +88,4 @@ namespace WindowsFormsApplication1
             Ordnerfehler = ordnerfehler ?? "";
         }
     }
-
-    /// <summary>
-    /// Lesequelle für eine Building-Zeile einschließlich Betriebskalender-Spalten.
-    /// </summary>
-    public sealed record BetriebskalenderGebaeudequelle(
-        long IdGebaeude,
-        string Bezeichner,
-        string Feiertagsland,
-        IReadOnlyList<Ferienzeitraum> Ferien);
 }
