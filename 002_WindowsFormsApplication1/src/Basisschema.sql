@@ -3038,3 +3038,13 @@ CREATE TABLE "Z_ProjektWaermebedarf" (
     "Faktor" REAL,
     "Kaelte_Art" TEXT
 );
+
+CREATE TABLE "Tab_Sperrfenster" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Energieanlage" INTEGER,
+    "VonH" REAL,
+    "DauerH" REAL,
+    "Reihenfolge" INTEGER,
+    "Wochentage" INTEGER,
+    "HeizstabGesperrt" INTEGER
+);

@@ -5,7 +5,13 @@ public enum R744WrgKennzeichen
     KeineWrg,
     WrgVoll,
     WrgTeil,
-    NichtMoeglich
+    NichtMoeglich,
+    /// <summary>Die Wärme liegt beim freien Hochdruck auf der Vorlauftemperatur.</summary>
+    Frei,
+    /// <summary>Der Hochdruck ist für die Vorlauftemperatur angehoben.</summary>
+    Angehoben,
+    /// <summary>Der Hochdruck steht am Deckel; die Vorlauftemperatur wird nicht ganz erreicht.</summary>
+    AmDeckel
 }
 
 /// <summary>

@@ -9,6 +9,36 @@ namespace WindowsFormsApplication1
     /// </summary>
     internal static class Waermegestehung
     {
+        /// <summary>
+        /// Der Wärmestrom [MWh] je rechnendem Modul in der Reihenfolge der PV-Anteile
+        /// (<see cref="WaermegestehungPvStrom.WaermestromPvJeModul"/>): erst die Wärmepumpen mit
+        /// Verdichter- und Heizstabstrom, dann die Elektrokessel der Namensmenge; Module ohne
+        /// Strom erhalten keine Zeile.
+        /// </summary>
+        internal static List<KeyValuePair<string, double>> WaermestromJeModul(ErgebnisModel m, ICollection<string> elektrokessel)
+        {
+            var zeilen = new List<KeyValuePair<string, double>>();
+            if (m == null) return zeilen;
+            if (m.Waermepumpe != null && m.Waermepumpe.Module != null)
+                foreach (ErgebnisWaermepumpeModulModel module in m.Waermepumpe.Module)
+                {
+                    if (module == null) continue;
+                    double strom = Math.Max(0d, module.Stromverbrauch) + Math.Max(0d, module.Heizstab);
+                    if (strom > 0d) zeilen.Add(new KeyValuePair<string, double>((module.Modul ?? "").Trim(), strom));
+                }
+            if (m.Heizkessel != null && m.Heizkessel.Module != null && elektrokessel != null && elektrokessel.Count > 0)
+                foreach (ErgebnisHeizkesselModulModel module in m.Heizkessel.Module)
+                {
+                    if (module == null) continue;
+                    string name = (module.Modul ?? "").Trim();
+                    if (!elektrokessel.Contains(name)) continue;
+                    double strom = Math.Max(0d, SimulationSPK.StromeinsatzElektrokesselMwh(
+                        module.Waerme_Gas, module.Waerme_Oel, module.Jahresnutzungsgrad));
+                    if (strom > 0d) zeilen.Add(new KeyValuePair<string, double>(name, strom));
+                }
+            return zeilen;
+        }
+
         /// <summary>Die Zerlegung der Wärmegestehungskosten einer Spalte.</summary>
         internal sealed class Zerlegung
         {

@@ -1,0 +1,19 @@
+using System;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>Rechenregeln der Simulation, die Ergebnis und Auswertung teilen.</summary>
+    public static partial class SimulationSPK
+    {
+        /// <summary>
+        /// Der Stromeinsatz eines Elektrokessels [MWh]: seine Wärme (als Gas- oder Ölwärme
+        /// gebucht) durch den Jahresnutzungsgrad (Anteil); ohne brauchbaren Nutzungsgrad gilt 1.
+        /// </summary>
+        public static double StromeinsatzElektrokesselMwh(double waermeGasMwh, double waermeOelMwh, double jahresnutzungsgrad)
+        {
+            double waerme = (double.IsNaN(waermeGasMwh) ? 0d : waermeGasMwh) + (double.IsNaN(waermeOelMwh) ? 0d : waermeOelMwh);
+            double eta = jahresnutzungsgrad > 0d && !double.IsInfinity(jahresnutzungsgrad) ? jahresnutzungsgrad : 1d;
+            return waerme / eta;
+        }
+    }
+}
