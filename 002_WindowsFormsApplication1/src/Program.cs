@@ -23,6 +23,7 @@ namespace WindowsFormsApplication1
             bauer.WebHost.UseUrls("http://127.0.0.1:" + port);
             bauer.WebHost.UseStaticWebAssets();
             bauer.Services.AddRazorComponents().AddInteractiveServerComponents();
+            bauer.Services.AddSingleton<EPOS.UI.Dienste.IProjektQuelle, ProjektDatenquelle>();
 
             var programm = bauer.Build();
             programm.UseAntiforgery();
