@@ -129,6 +129,46 @@ namespace WindowsFormsApplication1
         /// <summary>Die Rückkühlarten, die <see cref="RueckkuehlartText"/> kennt.</summary>
         private static readonly string[] RUECKKUEHLARTEN = { "KEINE", "LUFT", "WASSER", "NASSKUEHLER", "TROCKENKUEHLER" };
 
+        /// <summary>
+        /// Schreibt einen Katalogsatz: geprüft (<see cref="Pruefen"/>, R744-Vorbereitung), mit
+        /// freiem Namen, ein bestehender nur, wenn er nicht ausgeliefert ist. Kopf, Kennlinie und
+        /// R744-Blatt gehen in einem Vorgang; ein bestehender Satz behält seine ID.
+        /// </summary>
+        public static KaeltemaschineSpeicherErgebnis Speichern(KaeltemaschineModel m)
+        {
+            string fehler = Pruefen(m);
+            if (fehler != null) return new KaeltemaschineSpeicherErgebnis(false, fehler, m?.Id ?? 0);
+            bool neu = m.Id <= 0;
+            if (NameBelegt(m.Bezeichner, neu ? 0 : m.Id))
+                return new KaeltemaschineSpeicherErgebnis(false, string.Format(CultureInfo.CurrentCulture, Resource.KM_MSG_NAME_BELEGT, m.Bezeichner.Trim()), m.Id);
+            if (!neu && Gesperrt(m.Id)) return new KaeltemaschineSpeicherErgebnis(false, Resource.KM_MSG_AUSGELIEFERT, m.Id);
+            string r744 = KaeltemaschineR744Ctrl.ModellVorbereiten(m, neu, true);
+            if (r744 != null) return new KaeltemaschineSpeicherErgebnis(false, r744, m.Id);
+            using (DbVorgang v = DataRepository.Vorgang())
+            {
+                try
+                {
+                    if (!neu) v.Ausfuehren("DELETE FROM \"Tab_Kaeltemaschine_STAMM\" WHERE \"ID\" = ?", new DbParam("?", m.Id));
+                    int id = KopfSchreiben(v, TABLE, m, true);
+                    // Der neu geschriebene Kopf eines bestehenden Satzes übernimmt dessen ID.
+                    if (!neu)
+                    {
+                        v.Ausfuehren("UPDATE \"Tab_Kaeltemaschine_STAMM\" SET \"ID\" = ? WHERE \"ID\" = ?", new DbParam("?", m.Id), new DbParam("?", id));
+                        id = m.Id;
+                    }
+                    KennlinieSchreiben(v, "Tab_Kenndaten_Kaeltemaschine_STAMM", id, m.Kennlinie);
+                    KaeltemaschineR744Ctrl.ModellSchreiben(v, true, id, m, null);
+                    v.Commit();
+                    return new KaeltemaschineSpeicherErgebnis(true, neu ? Resource.KM_MSG_ANGELEGT : "", id);
+                }
+                catch (Exception ausnahme)
+                {
+                    v.Rollback();
+                    return new KaeltemaschineSpeicherErgebnis(false, string.Format(CultureInfo.CurrentCulture, Resource.KM_MSG_FEHLER, ausnahme.Message), m.Id);
+                }
+            }
+        }
+
         /// <summary>Lädt einen Katalogsatz samt Kennlinie und R744-Daten; <c>null</c>, wenn es ihn nicht gibt.</summary>
         public static KaeltemaschineModel Laden(int id) =>
             Lesen(TABLE, "Tab_Kenndaten_Kaeltemaschine_STAMM", id, true);
