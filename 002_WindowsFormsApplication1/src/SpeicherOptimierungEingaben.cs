@@ -1,0 +1,32 @@
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Eingaben der Stromspeicherauslegung eines Projekts. Seite und Editor arbeiten je auf
+    /// einer eigenen <see cref="Kopie"/>, damit eine Änderung erst mit der Rückgabe gilt.
+    /// </summary>
+    public sealed class SpeicherOptimierungEingaben
+    {
+        /// <summary>Leistungspreis des Netzbezugs in €/(kW·a); Eingaben und Flottentarif führen
+        /// denselben Wert.</summary>
+        public double LeistungspreisEurProKwA { get; set; }
+
+        /// <summary>Eine unabhängige Kopie der Eingaben.</summary>
+        public SpeicherOptimierungEingaben Kopie() => (SpeicherOptimierungEingaben)MemberwiseClone();
+    }
+
+    /// <summary>
+    /// Die Vorgaben der Stromspeicherauslegung eines Projekts: die gespeicherten Eingaben, die
+    /// Strompreisprofile zur Wahl und die Vorgabe der Ersatzperiode.
+    /// </summary>
+    public sealed class SpeicherOptimierungVorgaben
+    {
+        /// <summary>Die gespeicherten Eingaben; ohne Speicherstand die Standardeingaben.</summary>
+        public SpeicherOptimierungEingaben Eingaben { get; set; } = new SpeicherOptimierungEingaben();
+
+        /// <summary>Die Strompreisprofile, aus denen die Auslegung eines wählen kann.</summary>
+        public IReadOnlyList<KostenprofilModel> Strompreisprofile { get; set; } = Array.Empty<KostenprofilModel>();
+
+        /// <summary>Vorgabe der Ersatzperiode in Jahren; <c>null</c> ohne Vorgabe.</summary>
+        public int? ErsatzintervallVorgabeJahre { get; set; }
+    }
+}
