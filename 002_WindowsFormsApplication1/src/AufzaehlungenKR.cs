@@ -419,16 +419,6 @@ namespace WindowsFormsApplication1
 
 namespace WindowsFormsApplication1
 {
-    /// <summary>Die Auslegungsklassen eines Pufferspeichers (gespeichert als Persistenzwert, siehe Auslegungsklasse).</summary>
-    public enum PufferKlasse
-    {
-        Heizung,
-        Trinkwasser,
-        Kombi,
-        Prozess,
-        Kaelte,
-    }
-
     /// <summary>Die Zonen eines Pufferspeichers, je mit eigenem Volumen.</summary>
     public enum PufferZone
     {
