@@ -10,8 +10,16 @@ namespace WindowsFormsApplication1
         /// denselben Wert.</summary>
         public double LeistungspreisEurProKwA { get; set; }
 
+        /// <summary>Quellen und Kosten der Auslegung; <c>null</c>, solange keine gesetzt sind.</summary>
+        public SpeicherAuslegungKonfiguration? Auslegung { get; set; }
+
         /// <summary>Eine unabhängige Kopie der Eingaben.</summary>
-        public SpeicherOptimierungEingaben Kopie() => (SpeicherOptimierungEingaben)MemberwiseClone();
+        public SpeicherOptimierungEingaben Kopie()
+        {
+            var kopie = (SpeicherOptimierungEingaben)MemberwiseClone();
+            kopie.Auslegung = Auslegung?.Kopie();
+            return kopie;
+        }
     }
 
     /// <summary>
@@ -25,6 +33,12 @@ namespace WindowsFormsApplication1
 
         /// <summary>Die Strompreisprofile, aus denen die Auslegung eines wählen kann.</summary>
         public IReadOnlyList<KostenprofilModel> Strompreisprofile { get; set; } = Array.Empty<KostenprofilModel>();
+
+        /// <summary>Die benannten Profile der Auslegung.</summary>
+        public IReadOnlyList<SpeicherAuslegungProfil> Auslegungsprofile { get; set; } = Array.Empty<SpeicherAuslegungProfil>();
+
+        /// <summary>Die Kostensätze aus dem Kostenmodul des Projekts.</summary>
+        public SpeicherKostensaetze Modulkosten { get; set; } = new SpeicherKostensaetze();
 
         /// <summary>Vorgabe der Ersatzperiode in Jahren; <c>null</c> ohne Vorgabe.</summary>
         public int? ErsatzintervallVorgabeJahre { get; set; }
