@@ -203,7 +203,7 @@ namespace WindowsFormsApplication1
       // Eine zuvor stimmige Prüfsumme wird der geänderten Zeile nachgeführt.
       if (stimmig)
         GeraetekostenEntfallSchema.PruefsummenNeuBilden(
-          new Dictionary<string, List<long>> { [regel.Tabelle] = new List<long> { id } });
+          new Dictionary<string, List<long>> { [regel.Tabelle] = new List<long> { id } }, null);
       return true;
     }
 

@@ -10,6 +10,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.MyResource;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Import;
 
@@ -242,7 +243,7 @@ public class KatalogImportDialog : ComponentBase
         // Look up the profile only when there is no preset and the kind has changed. Parameters
         // are set again on every parent render, and a fresh lookup each time would be needless.
         if (ProfilVorgabe is null && (_profil is null || _profil.Art != Art))
-            _profil = KatalogImportProfil.Finde(Art, Texte.Zu);
+            _profil = KatalogImportProfil.Finde(Art, ImportTexte.Zu);
     }
 
     protected override async Task OnAfterRenderAsync(bool firstRender)

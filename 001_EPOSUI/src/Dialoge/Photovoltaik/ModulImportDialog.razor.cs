@@ -544,7 +544,7 @@ public partial class ModulImportDialog : ComponentBase
                             continue;
                         }
                         break;
-                    case KonfliktAktion.NeuerName:
+                    case KonfliktAktion.AlsNeuAnlegen:
                         if (await Anlegen(k.Satz, e.NeuerName, einzeln, imLauf, vergeben)) uebernommen++; else uebersprungen++;
                         continue;
                     case KonfliktAktion.Anlegen:
