@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Standards;
+using EPOS.UI.Dialoge.Import;
 using WindowsFormsApplication1;
 using static WindowsFormsApplication1.MyResource.Resource;
 
