@@ -110,7 +110,7 @@ public class ModulKatalogDialog : ComponentBase, IDisposable
 	/// Die Katalogwege des Dialogs: Lesen, Detail, Speichern, Duplizieren,
 	/// Schloss, Löschen und Import. Die Vorgabe ist der leere Satz.
 	/// </summary>
-	[Parameter] public ModulKatalogWege Wege { get; set; } = new();
+	[Parameter] public ModulKatalogWege Wege { get; set; } = new() { Katalogzeilen = null!, Detail = null!, Speichern = null!, Loeschen = null!, Duplizieren = null! };
 
 	/// <summary>
 	/// Die Meldung für einen leeren Bezeichner.
@@ -1570,7 +1570,7 @@ public class ModulKatalogDialog : ComponentBase, IDisposable
 			builder.AddAttribute(8, "Titel", Hinweis(feld));
 			builder.CloseComponent();
 		}
-		else if (feld.Art == BrowserFeldArt.Ganz && !gesperrt)
+		else if (feld.Art == BrowserFeldArt.Ganzzahl && !gesperrt)
 		{
 			builder.OpenComponent<Ganzzahlfeld>(10);
 			builder.AddAttribute(11, "Bezeichnung", feld.Bezeichnung);
@@ -1603,7 +1603,7 @@ public class ModulKatalogDialog : ComponentBase, IDisposable
 			builder.AddAttribute(23, "WertChanged", EventCallback.Factory.Create<string>(this,
 				w => TextSetzen(feld, w)));
 			builder.AddAttribute(24, "NurLesen", gesperrt);
-			builder.AddAttribute(25, "Mehrzeilig", feld.Art == BrowserFeldArt.Memotext);
+			builder.AddAttribute(25, "Mehrzeilig", feld.Art == BrowserFeldArt.Mehrzeilig);
 			builder.AddAttribute(26, "Zeilen", 2);
 			builder.CloseComponent();
 		}
