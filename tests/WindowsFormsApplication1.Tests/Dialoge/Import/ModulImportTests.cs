@@ -37,7 +37,7 @@ public class ModulImportTests
     }
 
     [Fact]
-    public void Geraetewerte_Gesamtwirkungsgrad_Bereitschaft_und_Bezugsflaeche()
+    public void Geraetewerte_und_Sperrgrund_der_Alle_Daten_Tafel()
     {
         Assert.Null(BhkwWirkungsgrad.Gesamt(null, null));
         Assert.Equal(55.0, BhkwWirkungsgrad.Gesamt(null, 55));
@@ -47,5 +47,11 @@ public class ModulImportTests
         Assert.False(KesselBereitschaft.HatBereitschaftsverlust(KesselBereitschaft.BRENNSTOFF_STROM));
         Assert.Equal("brutto", Solarkreis.Bezugsflaeche("Brutto"));
         Assert.Equal("apertur", Solarkreis.Bezugsflaeche(""));
+
+        var felder = new List<EPOS.UI.Dialoge.Erzeuger.BrowserFeldwert>();
+        Assert.Equal(MyResource.Resource.KI_DLG_ALLE_DATEN_ZU, EPOS.UI.Dialoge.Erzeuger.AlleDatenTafel.Grund(null, true, false));
+        Assert.Equal(MyResource.Resource.KI_DLG_ALLE_DATEN_UNGEAENDERT, EPOS.UI.Dialoge.Erzeuger.AlleDatenTafel.Grund(felder, true, true));
+        Assert.Equal(MyResource.Resource.KI_DLG_ALLE_DATEN_NUR_ANZEIGE, EPOS.UI.Dialoge.Erzeuger.AlleDatenTafel.Grund(felder, false, false));
+        Assert.Null(EPOS.UI.Dialoge.Erzeuger.AlleDatenTafel.Grund(felder, true, false));
     }
 }
