@@ -33,7 +33,10 @@ public sealed class KatalogImportProfil
     /// <summary>Quellenknöpfe; leer: eine Dateiwahl.</summary>
     public IReadOnlyList<KatalogImportQuelle> Quellen { get; init; } = [];
 
-    /// <summary>Die Listenspalten nach der Bezeichnung.</summary>
+    /// <summary>
+    /// Die Listenspalten nach der Bezeichnung; Zahlenspalten sind nur die Filterspalte und der
+    /// <see cref="Zweitfilter"/>, die übrigen führt die Liste als Text.
+    /// </summary>
     public IReadOnlyList<KatalogImportSpalte> Listenspalten { get; init; } = [];
 
     /// <summary>Schlüssel der Listenspalte mit dem Filterwert.</summary>
@@ -106,7 +109,7 @@ public sealed class KatalogImportProfil
             KatalogImportArt.Solar => new()
             {
                 Dateifilter = VDI,
-                Listenspalten = [Sp("FIRMA", "HERSTELLER"), Sp("TYP", "MODELL"), Zahl("APERTUR", "APERTUR", "M2", 2), Zahl("H0", "ETA", "PROZENT")],
+                Listenspalten = [Sp("FIRMA", "HERSTELLER"), Sp("TYP", "MODELL"), Zahl("APERTUR", "APERTUR", "M2", 2), Sp("H0", "ETA")],
                 Filterspalte = "APERTUR",
                 FilterNachkommastellen = 2,
                 Detailfelder = [.. Kopf(), F("TYP"), F("APERTUR", "M2"), F("H0", "PROZENT"), F("A1", "WM2K"), F("A2", "WM2K"), F("KDIR"), F("KDIFF"), F("BESCHREIBUNG")],
