@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Standards;
+using EPOS.UI.Dialoge.Import;
 using WindowsFormsApplication1;
 using static WindowsFormsApplication1.MyResource.Resource;
 
@@ -544,7 +545,7 @@ public partial class ModulImportDialog : ComponentBase
                             continue;
                         }
                         break;
-                    case KonfliktAktion.NeuerName:
+                    case KonfliktAktion.AlsNeuAnlegen:
                         if (await Anlegen(k.Satz, e.NeuerName, einzeln, imLauf, vergeben)) uebernommen++; else uebersprungen++;
                         continue;
                     case KonfliktAktion.Anlegen:
