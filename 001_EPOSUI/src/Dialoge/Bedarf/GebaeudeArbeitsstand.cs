@@ -140,6 +140,36 @@ public sealed class GebaeudeArbeitsstand
         }
     }
 
+    // ── Zonen ───────────────────────────────────────────────────────────────
+
+    /// <summary>Die Kennungen der Bauteile, deren Aufbau automatisch zugeordnet wurde.</summary>
+    public HashSet<int> Automatisch { get; } = new();
+
+    /// <summary>Die Kennwerte je Zone, in der Reihenfolge der Zonen (<see cref="Zonensummen.Kennwerte"/>).</summary>
+    public IReadOnlyList<Zonenkennwerte> Kennwerte
+        => Zonen.Select(z => Zonensummen.Kennwerte(z, Zonen.Count, Stand)).ToList();
+
+    /// <summary>Die wirksame Nutzfläche der Zonen: die Summe der Flächen der beheizten Zonen;
+    /// fehlt einer beheizten Zone die Fläche oder ist keine beheizt, keine.</summary>
+    public double? NutzflaecheWirksam
+    {
+        get
+        {
+            double? summe = null;
+            for (var i = 0; i < Zonen.Count; i++)
+            {
+                if (!Zonen[i].IstBeheizt) continue;
+                if (Zonensummen.Kennwerte(Zonen[i], Zonen.Count, Stand).Nutzflaeche is not { } a) return null;
+                summe = (summe ?? 0) + a;
+            }
+            return summe;
+        }
+    }
+
+    /// <summary>Der angezeigte H_T in W/K: ohne Zonen der der Hüllzeilen, mit Zonen die Summe
+    /// der Zonenwerte.</summary>
+    public double HTAnzeige => Zonen.Count == 0 ? HT : Kennwerte.Sum(k => k.HT ?? 0);
+
     /// <summary>Eine Zahl in der Ansichtssprache; ohne Wert leer.</summary>
     public static string Zahl(double? wert, int stellen = 2)
         => wert is { } w ? w.ToString("0." + new string('#', Math.Max(stellen, 0)), CultureInfo.CurrentCulture) : "";

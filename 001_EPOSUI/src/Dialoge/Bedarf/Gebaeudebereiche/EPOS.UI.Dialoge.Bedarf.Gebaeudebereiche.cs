@@ -209,12 +209,12 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
             Vorheizvorgabe vor = v.Vorheizen;
             string verfahren = vor.Verfahren switch
             {
-                Aufheizverfahren.Rampe => MyResource.Resource.SIMKONF_AUFH_VERFAHREN_RAMPE,
-                Aufheizverfahren.VorgabeMitToleranz => MyResource.Resource.SIMKONF_AUFH_VERFAHREN_VORGABE,
+                Aufheizverfahren.Sollwertrampe => MyResource.Resource.SIMKONF_AUFH_VERFAHREN_RAMPE,
+                Aufheizverfahren.Vorgabe => MyResource.Resource.SIMKONF_AUFH_VERFAHREN_VORGABE,
                 _ => MyResource.Resource.SIMKONF_AUFH_VERFAHREN_BERECHNET
             };
             // A ramp has no tolerance or accuracy, so only the method name is shown.
-            if (vor.Verfahren == Aufheizverfahren.Rampe)
+            if (vor.Verfahren == Aufheizverfahren.Sollwertrampe)
                 return string.Format(kultur, MyResource.Resource.GBB_ANL_AUFH_KURZ_RAMPE, verfahren);
             // Missing tolerance is shown as 20 and missing accuracy as 1 (line 190). For example,
             // a percentage tolerance of 12.5 is shown as "12.5 %" in an English culture.

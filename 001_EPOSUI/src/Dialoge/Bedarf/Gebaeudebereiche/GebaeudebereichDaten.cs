@@ -7,13 +7,16 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
 /// <summary>Wandelt den Sachstand in die Zeilen, die der Gebäudebereich zeigt.</summary>
 public static class GebaeudebereichDaten
 {
+    /// <summary>Die Namen der Bereiche, wie sie die Bereichsleiste und die Meldungen führen.</summary>
+    public const string HUELLE = "huelle", NUTZUNG = "nutzung", ANLAGE = "anlage", PRUEFEN = "pruefen";
+
     /// <summary>Die Gruppe der Ablaufregel auf einen Namen der Bereichsleiste.</summary>
     public static string BereichDerGruppe(Pruefgruppe gruppe)
     {
         return gruppe switch
         {
-            Pruefgruppe.Huelle => "huelle",
-            Pruefgruppe.Nutzung => "nutzung",
+            Pruefgruppe.GeometrieBauteile or Pruefgruppe.AufbautenStoffwerte => "huelle",
+            Pruefgruppe.NutzungKonditionierung => "nutzung",
             _ => "pruefen",
         };
     }
