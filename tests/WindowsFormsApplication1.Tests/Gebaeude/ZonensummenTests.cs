@@ -72,6 +72,10 @@ public class ZonensummenTests
         Assert.Equal(80, s.NutzflaecheWirksam);
         Assert.Equal(15, s.HTAnzeige, 9);
         Assert.Equal(2, s.Kennwerte.Count);
+        s.Zonen[0].Volumen = 200;
+        s.Zonen[0].LuftwechselInfiltration = 0.2;
+        s.Zonen[0].LuftwechselNutzer = 0.3;
+        Assert.Equal(34, s.HVeAnzeige, 9);                       // 0,34 × 0,5 × 200; Zone 2 ohne Volumen
 
         s.Zonen.Add(new ZoneDaten());                            // beheizt, ohne Fläche
         Assert.Null(s.NutzflaecheWirksam);

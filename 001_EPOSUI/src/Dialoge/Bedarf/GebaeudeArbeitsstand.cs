@@ -170,6 +170,28 @@ public sealed class GebaeudeArbeitsstand
     /// der Zonenwerte.</summary>
     public double HTAnzeige => Zonen.Count == 0 ? HT : Kennwerte.Sum(k => k.HT ?? 0);
 
+    /// <summary>Der angezeigte H_Ve in W/K: ohne Zonen der des Gebäudes, mit Zonen die Summe je
+    /// Zone aus 0,34 Wh/(m³K), ihrem wirksamen Luftwechsel (eigene Angaben vor denen des Gebäudes)
+    /// und ihrem Volumen; eine Zone ohne Volumen trägt nichts bei.</summary>
+    public double HVeAnzeige
+    {
+        get
+        {
+            if (Zonen.Count == 0) return HVe;
+            var kennwerte = Kennwerte;
+            var summe = 0d;
+            for (var i = 0; i < Zonen.Count; i++)
+            {
+                if (kennwerte[i].Volumen is not { } v) continue;
+                double n = Gebaeudemodellvorgaben.WirksamerLuftwechsel(Stand.Luftwechselrate,
+                    Zonen[i].LuftwechselInfiltration ?? Stand.LuftwechselInfiltration,
+                    Zonen[i].LuftwechselNutzer ?? Stand.LuftwechselNutzer);
+                summe += LUFT_WH_M3K * n * v;
+            }
+            return summe;
+        }
+    }
+
     /// <summary>Eine Zahl in der Ansichtssprache; ohne Wert leer.</summary>
     public static string Zahl(double? wert, int stellen = 2)
         => wert is { } w ? w.ToString("0." + new string('#', Math.Max(stellen, 0)), CultureInfo.CurrentCulture) : "";
