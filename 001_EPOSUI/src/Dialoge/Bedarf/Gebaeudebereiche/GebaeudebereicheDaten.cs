@@ -16,7 +16,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
 
 	/// <summary>Eine Meldung zu einem Bereich.</summary>
 	public sealed record GebaeudeMeldung
-		(string Kennung, string Bereich, Markenart Schwere, string Was, string Wo, Meldungsquelle Woher, string Erwartet, string Anker, bool Bestaetigbar)
+		(string Kennung, string Bereich, Markenart Schwere, string Was, string Wo, Meldungsquelle Woher, string Erwartet, string Anker, bool Bestaetigbar = false)
 	{
 		/// <summary>
 		/// Defaults to an empty string, not null, when not set.

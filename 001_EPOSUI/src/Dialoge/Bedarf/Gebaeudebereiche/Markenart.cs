@@ -42,7 +42,7 @@ public enum Meldungsquelle
     /// <summary>Von Hand gesetzt.</summary>
     Hand,
     /// <summary>Aus dem Regelwerk der Prüfung.</summary>
-    Regelwerk,
+    Regel,
     /// <summary>Aus der Rechnung.</summary>
     Rechnet,
     /// <summary>Aus dem Datenkern.</summary>

@@ -137,7 +137,7 @@ public static class Zonenebenebefunde
                 "huelle", Markenart.Plan, b.Meldung,
                 b.ZoneId is int zoneId && a?.ZoneMitId(zoneId) is { } z ? z.Bezeichner : zonenTexte.Gruppe,
                 b.Woher == geo.WoherDatei ? Meldungsquelle.Datei
-                    : b.Woher == geo.WoherRegel ? Meldungsquelle.Regelwerk : Meldungsquelle.Hand,
+                    : b.Woher == geo.WoherRegel ? Meldungsquelle.Regel : Meldungsquelle.Hand,
                 MyResource.Resource.GBB_NUTZ_FEHLER_ERWARTET, b.Anker, false)
             { IdZone = b.ZoneId })
             .ToList();
