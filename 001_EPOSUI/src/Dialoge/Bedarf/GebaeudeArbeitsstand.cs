@@ -140,6 +140,58 @@ public sealed class GebaeudeArbeitsstand
         }
     }
 
+    // ── Zonen ───────────────────────────────────────────────────────────────
+
+    /// <summary>Die Kennungen der Bauteile, deren Aufbau automatisch zugeordnet wurde.</summary>
+    public HashSet<int> Automatisch { get; } = new();
+
+    /// <summary>Die Kennwerte je Zone, in der Reihenfolge der Zonen (<see cref="Zonensummen.Kennwerte"/>).</summary>
+    public IReadOnlyList<Zonenkennwerte> Kennwerte
+        => Zonen.Select(z => Zonensummen.Kennwerte(z, Zonen.Count, Stand)).ToList();
+
+    /// <summary>Die wirksame Nutzfläche der Zonen: die Summe der Flächen der beheizten Zonen;
+    /// fehlt einer beheizten Zone die Fläche oder ist keine beheizt, keine.</summary>
+    public double? NutzflaecheWirksam
+    {
+        get
+        {
+            double? summe = null;
+            for (var i = 0; i < Zonen.Count; i++)
+            {
+                if (!Zonen[i].IstBeheizt) continue;
+                if (Zonensummen.Kennwerte(Zonen[i], Zonen.Count, Stand).Nutzflaeche is not { } a) return null;
+                summe = (summe ?? 0) + a;
+            }
+            return summe;
+        }
+    }
+
+    /// <summary>Der angezeigte H_T in W/K: ohne Zonen der der Hüllzeilen, mit Zonen die Summe
+    /// der Zonenwerte.</summary>
+    public double HTAnzeige => Zonen.Count == 0 ? HT : Kennwerte.Sum(k => k.HT ?? 0);
+
+    /// <summary>Der angezeigte H_Ve in W/K: ohne Zonen der des Gebäudes, mit Zonen die Summe je
+    /// Zone aus 0,34 Wh/(m³K), ihrem wirksamen Luftwechsel (eigene Angaben vor denen des Gebäudes)
+    /// und ihrem Volumen; eine Zone ohne Volumen trägt nichts bei.</summary>
+    public double HVeAnzeige
+    {
+        get
+        {
+            if (Zonen.Count == 0) return HVe;
+            var kennwerte = Kennwerte;
+            var summe = 0d;
+            for (var i = 0; i < Zonen.Count; i++)
+            {
+                if (kennwerte[i].Volumen is not { } v) continue;
+                double n = Gebaeudemodellvorgaben.WirksamerLuftwechsel(Stand.Luftwechselrate,
+                    Zonen[i].LuftwechselInfiltration ?? Stand.LuftwechselInfiltration,
+                    Zonen[i].LuftwechselNutzer ?? Stand.LuftwechselNutzer);
+                summe += LUFT_WH_M3K * n * v;
+            }
+            return summe;
+        }
+    }
+
     /// <summary>Eine Zahl in der Ansichtssprache; ohne Wert leer.</summary>
     public static string Zahl(double? wert, int stellen = 2)
         => wert is { } w ? w.ToString("0." + new string('#', Math.Max(stellen, 0)), CultureInfo.CurrentCulture) : "";
