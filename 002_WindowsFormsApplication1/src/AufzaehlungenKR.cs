@@ -245,11 +245,20 @@ namespace WindowsFormsApplication1
         LuftfeuchteFehlt,
     }
 
-    /// <summary>Prioritätsgruppe einer Flächenlücke: nicht geschlossen (P1) oder eines vorhandenen Flächentyps (P2).</summary>
+    /// <summary>Prioritätsgruppe einer Flächenlücke: nicht geschlossen (P1) oder eines vorhandenen Flächentyps (P2).
+    /// Die Oberfläche nennt P1 die normale (äußere) Lücke, P2 die Innenfläche; Trennflächen zwischen Zonen
+    /// und sonstige Zeilen stehen für sich.</summary>
     public enum Lueckenrang
     {
         P1,
         P2,
+        Trennflaeche,
+        Sonstige,
+        Normal = P1,
+        Aussen = P1,
+        Bollwerk = P2,
+        Innen = P2,
+        Innenansicht = P2,
     }
 
     /// <summary>Die Arten der Modelllücken.</summary>
