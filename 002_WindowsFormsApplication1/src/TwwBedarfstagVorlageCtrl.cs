@@ -76,7 +76,7 @@ namespace WindowsFormsApplication1
             double faktor = bezugsmenge != null ? bezugsmenge.Value / vorlage.Bezugsmenge : 1d;
             // Rows follow Reihenfolge here, so the insert loop numbers them in template order.
             return vorlage.Zeilen.OrderBy(z => z.Reihenfolge)
-                .Select(z => new KonstruktorzeileStand(z.BeginnH, z.EndeH, z.Regel, z.Anzahl * faktor,
+                .Select(z => new KonstruktorzeileStand(z.BeginnH, z.EndeH, z.Regel, z.Anzahl * faktor, null, null,
                     Verbraucher: string.IsNullOrWhiteSpace(z.Verbraucher) ? z.Regel : z.Verbraucher))
                 .ToList().AsReadOnly();
         }

@@ -48,10 +48,10 @@ public class BereichBrauchwasser : ComponentBase
     /// </summary>
     private IReadOnlyList<SchrittleisteSchritt> Schrittliste => Schritte is { Count: 4 } s ? s : new[]
     {
-        new SchrittleisteSchritt(1, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_1, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_1_KURZ, ""),
-        new SchrittleisteSchritt(2, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_2, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_2_KURZ, ""),
-        new SchrittleisteSchritt(3, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_3, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_3, ""),
-        new SchrittleisteSchritt(4, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_4, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_4_KURZ, "")
+        new SchrittleisteSchritt(1, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_1, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_1_KURZ, "", SchrittZustand.Offen),
+        new SchrittleisteSchritt(2, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_2, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_2_KURZ, "", SchrittZustand.Offen),
+        new SchrittleisteSchritt(3, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_3, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_3, "", SchrittZustand.Offen),
+        new SchrittleisteSchritt(4, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_4, WindowsFormsApplication1.MyResource.Resource.GBW_SCHRITT_4_KURZ, "", SchrittZustand.Offen)
     };
 
     // ------------------------------------------------------------------
