@@ -18,9 +18,6 @@ namespace WindowsFormsApplication1
     /// <summary>Die Schätzhilfe, hier für den Zirkulationsanteil.</summary>
     internal sealed record Schaetzhilfe;
 
-    /// <summary>Ein Eintrag der Herkunft des Zapfprofils.</summary>
-    internal sealed record Herkunftseintrag;
-
     /// <summary>Ein Hinweis zum Zapfprofil.</summary>
     internal sealed record ZapfHinweis;
 }

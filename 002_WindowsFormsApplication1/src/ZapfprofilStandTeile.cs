@@ -20,4 +20,8 @@ internal sealed record ProjektStand
     public double? NachweisVolumenL { get; init; }
     /// <summary>Ausgelegtes Speichervolumen [l].</summary>
     public double? AuslegungVolumenL { get; init; }
+    /// <summary>Die Trägheit des Erzeugers (Gleichung 12); ohne Angabe null.</summary>
+    public Erzeugertraegheit? Traegheit { get; init; }
+    /// <summary>Vom Nutzer gesetzte Übertemperatur des Heizmittels [K]; gilt vor allen Parametern.</summary>
+    public double? HeizmittelUebertemperaturK { get; init; }
 }

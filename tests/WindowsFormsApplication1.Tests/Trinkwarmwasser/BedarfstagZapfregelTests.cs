@@ -78,4 +78,20 @@ public class BedarfstagZapfregelTests
         Assert.Equal((8d, 5d, 38d, 0), (regeln[0].VolumenstromLJeMin, regeln[0].DauerMin, regeln[0].ZapftemperaturC, regeln[0].Id));
         Assert.Empty(Zapfregel.AusParametern(null!));
     }
+
+    [Fact]
+    public void Auslegungsparameter_Pflichtgruppe_und_wahlweiser_Wert_mit_Hinweis()
+    {
+        var ps = new Parametersatz("K1", new Dictionary<string, double> { ["A"] = 1, ["B"] = 2 });
+        var hinweise = new List<Auslegungshinweis>();
+
+        Assert.True(ZapfAuslegungParameter.AlleEnthalten(ps, new[] { "A", "B" }));
+        Assert.False(ZapfAuslegungParameter.AlleEnthalten(ps, new[] { "A", "C" }));
+        Assert.False(ZapfAuslegungParameter.AlleEnthalten(null!, new[] { "A" }));
+        Assert.Equal(2, ZapfAuslegungParameter.Wahlweise(ps, "B", ZapfSatz.Neu("FOLGE_X"), hinweise));
+        Assert.Empty(hinweise);
+        Assert.Null(ZapfAuslegungParameter.Wahlweise(ps, "C", ZapfSatz.Neu("FOLGE_X"), hinweise));
+        var h = Assert.Single(hinweise);
+        Assert.Equal(("PARAMETER_SCHLUESSEL_FEHLT", "C", "FOLGE_X"), (h.Satz.Schluessel, (string)h.Satz.Werte[0], h.Folge.Schluessel));
+    }
 }
