@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Globalization;
+using WindowsFormsApplication1.MyResource;
 
 namespace WindowsFormsApplication1
 {
@@ -33,6 +35,44 @@ namespace WindowsFormsApplication1
             if (set.Prozess) teile.Add(KanalAnzeige(Kanal.PROZESS));
             if (set.Kaelte) teile.Add(KanalAnzeige(Kanal.KUEHLUNG));
             return string.Join(", ", teile);
+        }
+
+        /// <summary>
+        /// Das Kriterium einer Kältemittelregel als Text (FGAS, GWP, HFKW; Groß- und Kleinschreibung
+        /// und Ränder zählen nicht); beim GWP mit der Grenze der Regel („—“ ohne Grenze). Ein
+        /// unbekanntes Kriterium steht für sich selbst, ein fehlendes ergibt leer.
+        /// </summary>
+        public static string KaeltemittelKriteriumText(string kriterium, double? grenze)
+        {
+            string k = (kriterium ?? "").Trim();
+            switch (k.ToUpperInvariant())
+            {
+                case Kaeltemittelzulaessigkeit.FEHLT_FGAS: return Resource.SIMWARN_KAELTEMITTEL_KRIT_FGAS;
+                case "HFKW": return Resource.SIMWARN_KAELTEMITTEL_KRIT_HFKW;
+                case Kaeltemittelzulaessigkeit.FEHLT_GWP:
+                    return string.Format(CultureInfo.CurrentCulture, Resource.SIMWARN_KAELTEMITTEL_KRIT_GWP,
+                        grenze.HasValue ? grenze.Value.ToString("0.###", CultureInfo.CurrentCulture) : "—");
+                default: return k;
+            }
+        }
+
+        /// <summary>
+        /// Die Größe, an der eine Kältemittelprüfung scheiterte (Codes FEHLT_* der
+        /// <see cref="Kaeltemittelzulaessigkeit"/>), als Text; ein unbekannter Code steht für sich.
+        /// </summary>
+        public static string KaeltemittelFehltText(string groesse)
+        {
+            string g = (groesse ?? "").Trim();
+            switch (g.ToUpperInvariant())
+            {
+                case Kaeltemittelzulaessigkeit.FEHLT_GERAETEKLASSE: return Resource.SIMWARN_KAELTEMITTEL_FEHLT_GERAETEKLASSE;
+                case Kaeltemittelzulaessigkeit.FEHLT_LEISTUNG: return Resource.SIMWARN_KAELTEMITTEL_FEHLT_LEISTUNG;
+                case Kaeltemittelzulaessigkeit.FEHLT_KAELTEMITTEL: return Resource.SIMWARN_KAELTEMITTEL_FEHLT_KAELTEMITTEL;
+                case Kaeltemittelzulaessigkeit.FEHLT_GWP: return Resource.SIMWARN_KAELTEMITTEL_FEHLT_GWP;
+                case Kaeltemittelzulaessigkeit.FEHLT_FGAS: return Resource.SIMWARN_KAELTEMITTEL_FEHLT_FGAS;
+                case Kaeltemittelzulaessigkeit.FEHLT_STOFFKLASSE: return Resource.SIMWARN_KAELTEMITTEL_FEHLT_STOFFKLASSE;
+                default: return g;
+            }
         }
     }
 }

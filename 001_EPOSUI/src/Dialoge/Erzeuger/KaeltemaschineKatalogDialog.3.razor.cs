@@ -1,5 +1,6 @@
 using EPOS.UI.Bausteine;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using WindowsFormsApplication1.Zeichnung;
@@ -269,7 +270,7 @@ public partial class KaeltemaschineKatalogDialog : ComponentBase, IDisposable
     public bool Duplizierfrage => _duplizierfrage;
     public bool Schlossfrage => _schloss.FrageOffen;
     public bool Typfrage => _typfrage;
-    public bool TypwahlOffen => _typwahl != Typwahl.Keine;
+    public bool TypwahlOffen => _typwahl != Typwahl.Zu;
 
     public bool AuskunftOffen => _auskunftOffen;
     public IReadOnlyList<KaeltemaschineAuskunftZeile> AuskunftZeilen => _auskunftZeilen;

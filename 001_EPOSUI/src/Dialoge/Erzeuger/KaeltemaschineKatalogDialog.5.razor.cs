@@ -256,7 +256,7 @@ public partial class KaeltemaschineKatalogDialog
     /// <summary>
     /// Ob eine Typkennfeldliste gerade befragt wird.
     /// </summary>
-    public bool TypvorschauSichtbar => _typwahl != Typwahl.Keine && TypwahlAnsicht != null;
+    public bool TypvorschauSichtbar => _typwahl != Typwahl.Zu && TypwahlAnsicht != null;
 
     private RenderFragment Typkennfeldblock(KaeltemaschineTypkennfeldAnsicht a, string kennung) => builder =>
     {

@@ -168,7 +168,7 @@ public partial class KaeltemaschineKatalogDialog : ComponentBase, IDisposable
         string schluessel = Kennlinienabzug(d);
         // Cached charts are reused only while the fingerprint from Kennlinienabzug still matches;
         // any change to the machine's data yields a new key and forces a rebuild.
-        if (_kennlinienbilder.TryGetValue(d, out var vorher) && vorher.Schluessel == schluessel)
+        if (_kennlinienbilder.TryGetValue(d, out var vorher) && vorher.Signatur == schluessel)
         {
             return vorher.Bilder;
         }

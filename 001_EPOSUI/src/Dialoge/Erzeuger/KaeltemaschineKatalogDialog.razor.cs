@@ -70,7 +70,7 @@ namespace EPOS.UI.Dialoge.Erzeuger
         /// <summary>Die fertig uebersetzte Sicht der aktuellen Anmeldung.</summary>
         private KaeltemaschineKatalogKiSicht? _kiSicht;
 
-        private KaeltemaschineKatalogDialog.Typwahl? _typwahl;
+        private KaeltemaschineKatalogDialog.Typwahl _typwahl;
 
         /// <summary>Die noch schwebende Typenwahl.</summary>
         private System.Nullable<int> _typwahlPlatz;
