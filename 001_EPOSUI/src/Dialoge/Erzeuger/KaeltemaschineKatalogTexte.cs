@@ -101,6 +101,7 @@ public sealed class KaeltemaschineKatalogTexte
         Resource.KM_RUECKKUEHLART_NASSKUEHLER,
         Resource.KM_RUECKKUEHLART_TROCKENKUEHLER];
     public string GeraeteartAusRueckkuehlung { get; set; } = Resource.KM_GERAETEART_AUS_RUECKKUEHLUNG;
+    /// <summary>In der Folge von <see cref="WindowsFormsApplication1.KaelteKatalogfelderSchema.GERAETEARTEN"/>.</summary>
     public IReadOnlyList<string> Geraetearten { get; set; } = [
         Resource.KM_GERAETEART_KWS_LUFT,
         Resource.KM_GERAETEART_KWS_WASSER,
