@@ -2120,6 +2120,7 @@ CREATE TABLE "Tab_Quellprofil" (
 
 CREATE TABLE "Tab_Raumgrundriss" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Gebaeude" INTEGER,
     "ID_Zone" INTEGER,
     "Quellkennung" TEXT,
     "Raumname" TEXT,

@@ -60,6 +60,33 @@ namespace WindowsFormsApplication1
             return liste;
         }
 
+        /// <summary>
+        /// Die gespeicherten Raumgrundrisse des Gebäudes (<c>Tab_Raumgrundriss</c>) in der Reihenfolge
+        /// ihrer ID: die am Gebäude und die an einer seiner Zonen; leer ohne Tabelle. Ringe trägt die
+        /// Tabelle nicht, die Ringfläche steht als Zahl.
+        /// </summary>
+        public List<Raumgrundriss> LesenRaumgrundrisse(int idGebaeude)
+        {
+            var liste = new List<Raumgrundriss>();
+            if (idGebaeude <= 0 || !DataRepository.TabelleVorhanden("Tab_Raumgrundriss")) return liste;
+            DataTable t = DataRepository.GetDataTable(
+                "SELECT * FROM \"Tab_Raumgrundriss\" WHERE \"ID_Gebaeude\" = ? "
+                + "OR \"ID_Zone\" IN (SELECT \"ID\" FROM \"Tab_Zone\" WHERE \"ID_Gebaeude\" = ?) ORDER BY \"ID\"",
+                new DbParam("@g", idGebaeude), new DbParam("@z", idGebaeude));
+            foreach (DataRow r in t.Rows)
+            {
+                liste.Add(new Raumgrundriss
+                {
+                    ID = Id(r, "ID"),
+                    IdZone = Id(r, "ID_Zone"),
+                    Quellkennung = Text(r, "Quellkennung") ?? "",
+                    Raumname = Text(r, "Raumname"),
+                    RingflaecheM2 = StilleDb.Kommazahl(StilleDb.Feld(r, "Ringflaeche_m2")),
+                });
+            }
+            return liste;
+        }
+
         private static string Text(DataRow r, string spalte) => StilleDb.Text(StilleDb.Feld(r, spalte));
 
         private static int? Id(DataRow r, string spalte) =>
