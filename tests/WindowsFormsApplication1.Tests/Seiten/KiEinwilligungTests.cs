@@ -1,0 +1,45 @@
+using System.Threading.Tasks;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>Die Einwilligung in die Übertragung der Feldwerte an den Hilfe-Assistenten.</summary>
+public class KiEinwilligungTests
+{
+    [Fact]
+    public async Task Nur_ein_Ja_der_Rueckfrage_erteilt_die_Einwilligung_bis_zur_Ruecknahme()
+    {
+        KiEinwilligung.Zuruecknehmen();
+        try
+        {
+            // Ohne Oberfläche, die fragt, lässt sich nichts übertragen.
+            KiEinwilligung.Rueckfrage = null;
+            Assert.False(KiEinwilligung.DialogdatenMoeglich);
+            Assert.False(await KiEinwilligung.SicherstellenDialogdatenAsync());
+
+            var fragen = 0;
+            var antwort = false;
+            KiEinwilligung.Rueckfrage = () => { fragen++; return Task.FromResult(antwort); };
+            Assert.True(KiEinwilligung.DialogdatenMoeglich);
+            Assert.False(await KiEinwilligung.SicherstellenDialogdatenAsync());
+
+            antwort = true;
+            Assert.True(await KiEinwilligung.SicherstellenDialogdatenAsync());
+            // Erteilt: kein weiteres Fragen, auch ohne Rückfrage möglich.
+            KiEinwilligung.Rueckfrage = null;
+            Assert.True(await KiEinwilligung.SicherstellenDialogdatenAsync());
+            Assert.True(KiEinwilligung.DialogdatenMoeglich);
+            Assert.Equal(2, fragen);
+
+            // Eine scheiternde Frage ist keine Einwilligung.
+            KiEinwilligung.Zuruecknehmen();
+            KiEinwilligung.Rueckfrage = () => throw new System.InvalidOperationException("kein Fenster");
+            Assert.False(await KiEinwilligung.SicherstellenDialogdatenAsync());
+        }
+        finally
+        {
+            KiEinwilligung.Rueckfrage = null;
+            KiEinwilligung.Zuruecknehmen();
+        }
+    }
+}
