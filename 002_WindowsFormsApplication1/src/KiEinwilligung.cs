@@ -7,7 +7,7 @@ namespace WindowsFormsApplication1
     /// Die einmalige Einwilligung des Anwenders, dass der Hilfe-Assistent die Feldwerte der offenen
     /// Maske liest und überträgt („Aktionen zulassen“ im Chatfenster, siehe <see cref="HilfeWissen"/>).
     /// Ohne Einwilligung wird nichts übertragen. Die Frage stellt die Oberfläche, die dafür
-    /// <see cref="Rueckfrage"/> einlegt; die erteilte Einwilligung gilt, bis sie zurückgenommen wird.
+    /// <see cref="Rueckfrage"/> einlegt; die erteilte Einwilligung gilt für die Dauer des Programmlaufs.
     /// </summary>
     public static class KiEinwilligung
     {
@@ -48,8 +48,5 @@ namespace WindowsFormsApplication1
             if (ja) _dialogdaten = true;
             return _dialogdaten;
         }
-
-        /// <summary>Nimmt die Einwilligung zurück (das Kästchen „Aktionen zulassen“ abgehakt).</summary>
-        public static void Zuruecknehmen() => _dialogdaten = false;
     }
 }

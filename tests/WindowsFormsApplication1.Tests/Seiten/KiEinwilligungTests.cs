@@ -7,14 +7,17 @@ namespace WindowsFormsApplication1.Tests;
 public class KiEinwilligungTests
 {
     [Fact]
-    public async Task Nur_ein_Ja_der_Rueckfrage_erteilt_die_Einwilligung_bis_zur_Ruecknahme()
+    public async Task Nur_ein_Ja_der_Rueckfrage_erteilt_die_Einwilligung()
     {
-        KiEinwilligung.Zuruecknehmen();
         try
         {
             // Ohne Oberfläche, die fragt, lässt sich nichts übertragen.
             KiEinwilligung.Rueckfrage = null;
             Assert.False(KiEinwilligung.DialogdatenMoeglich);
+            Assert.False(await KiEinwilligung.SicherstellenDialogdatenAsync());
+
+            // Eine scheiternde Frage ist keine Einwilligung.
+            KiEinwilligung.Rueckfrage = () => throw new System.InvalidOperationException("kein Fenster");
             Assert.False(await KiEinwilligung.SicherstellenDialogdatenAsync());
 
             var fragen = 0;
@@ -30,16 +33,10 @@ public class KiEinwilligungTests
             Assert.True(await KiEinwilligung.SicherstellenDialogdatenAsync());
             Assert.True(KiEinwilligung.DialogdatenMoeglich);
             Assert.Equal(2, fragen);
-
-            // Eine scheiternde Frage ist keine Einwilligung.
-            KiEinwilligung.Zuruecknehmen();
-            KiEinwilligung.Rueckfrage = () => throw new System.InvalidOperationException("kein Fenster");
-            Assert.False(await KiEinwilligung.SicherstellenDialogdatenAsync());
         }
         finally
         {
             KiEinwilligung.Rueckfrage = null;
-            KiEinwilligung.Zuruecknehmen();
         }
     }
 }
