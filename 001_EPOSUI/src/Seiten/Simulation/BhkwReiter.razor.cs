@@ -353,16 +353,16 @@ namespace EPOS.UI.Seiten.Simulation
                 {
                     new Kennzahlkachelwert(auslegung, leistungTh == null ? "" : Zahl((double)leistungTh), "kW",
                         MyResource.Resource.SIMERG_KACHEL_LEISTUNG_THERMISCH,
-                        ist: true, vorlagenwert: "",
+                        Auslegung: true, Vorlagenfeld: "",
                         EPOS.UI.Bausteine.Vorlagenfeldstufe.Entspricht, "",
-                        tip: leistungTh != null
+                        Hinweis: leistungTh != null
                             ? MyResource.Resource.SIMERG_TIP_BHKW_PTH
                             : MyResource.Resource.SIMERG_TIP_BHKW_LEISTUNG_FEHLT),
                     new Kennzahlkachelwert(auslegung, leistungEl == null ? "" : Zahl((double)leistungEl), "kW",
                         MyResource.Resource.SIMERG_KACHEL_LEISTUNG_ELEKTRISCH,
-                        ist: true, vorlagenwert: "",
+                        Auslegung: true, Vorlagenfeld: "",
                         EPOS.UI.Bausteine.Vorlagenfeldstufe.Entspricht, "",
-                        tip: leistungEl != null
+                        Hinweis: leistungEl != null
                             ? MyResource.Resource.SIMERG_TIP_BHKW_PEL
                             : MyResource.Resource.SIMERG_TIP_BHKW_LEISTUNG_FEHLT),
                     new Kennzahlkachelwert(betrieb, Zahl(Daten.WaermeproduktionMwh), MWH,
@@ -371,16 +371,16 @@ namespace EPOS.UI.Seiten.Simulation
                         MyResource.Resource.SIMERG_KACHEL_STROMPRODUKTION),
                     new Kennzahlkachelwert(betrieb, Daten.BetriebsstundenDurchschnitt.ToString("N0", Kultur), "h/a",
                         MyResource.Resource.SIMERG_KACHEL_VBH_THERMISCH,
-                        ist: false, vorlagenwert: "",
+                        Auslegung: false, Vorlagenfeld: "",
                         EPOS.UI.Bausteine.Vorlagenfeldstufe.Entspricht, "",
-                        tip: MyResource.Resource.SIMERG_TIP_VBH_THERMISCH),
+                        Hinweis: MyResource.Resource.SIMERG_TIP_VBH_THERMISCH),
                     new Kennzahlkachelwert(betrieb,
                         Daten.VbhElektrischBekannt ? Daten.VbhElektrisch.ToString("N0", Kultur) : "",
                         "h/a",
                         MyResource.Resource.SIMERG_KACHEL_VBH_ELEKTRISCH,
-                        ist: false, vorlagenwert: "",
+                        Auslegung: false, Vorlagenfeld: "",
                         EPOS.UI.Bausteine.Vorlagenfeldstufe.Entspricht, "",
-                        tip: !Daten.VbhElektrischBekannt
+                        Hinweis: !Daten.VbhElektrischBekannt
                             ? MyResource.Resource.SIMERG_TIP_VBH_EL_FEHLT
                             : ""),
                 };
@@ -408,9 +408,9 @@ namespace EPOS.UI.Seiten.Simulation
                         MyResource.Resource.SIMERG_BILD_BHKW_UMWANDLUNG),
                     Bilanzbild.Mit("simerg-bhkw-monate", "BHKW_MONATE",
                         Bild("BHKW_MONATE"),
-                        MyResource.Resource.SIMERG_BILD_MONATE, scrollt: true,
-                        größen: BhkwGroessen,
-                        wahl: w => Modell?.Invoke(Bildauftrag.Aus("BHKW_MONATE", w))),
+                        MyResource.Resource.SIMERG_BILD_MONATE, LegendeSchaltbar: true,
+                        Groessen: BhkwGroessen,
+                        Wahlmodell: w => Modell?.Invoke(Bildauftrag.Aus("BHKW_MONATE", w))),
                 };
             }
         }
@@ -449,8 +449,8 @@ namespace EPOS.UI.Seiten.Simulation
                             new Bildreihe("SUMME", MyResource.Resource.CHART_LEGENDE_WAERMEBEDARF_GESAMT),
                             aussentemperatur,
                         },
-                        bild: "stand.bild.bhkw",
-                        ort: MyResource.Resource.VF_ORT_ERGEBNISBILD),
+                        Jahresfeld: "stand.bild.bhkw",
+                        JahresfeldHinweis: MyResource.Resource.VF_ORT_ERGEBNISBILD),
                     new Bildgroesse("STROM", MyResource.Resource.SIMERG_GROESSE_STROMBEDARFSDECKUNG,
                         new[]
                         {

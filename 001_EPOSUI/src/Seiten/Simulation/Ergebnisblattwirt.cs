@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using EPOS.UI.Bausteine;
 using Microsoft.AspNetCore.Components;
 
 namespace EPOS.UI.Seiten.Simulation;
@@ -8,7 +10,7 @@ namespace EPOS.UI.Seiten.Simulation;
 /// Die Stamm-Komponente der Ergebnisblätter der Simulation: jedes Blatt meldet sich beim Aufbau
 /// mit seinen Anzeige-Schaltern bei der Ergebnisanzeige der Seite an und beim Abbau wieder ab.
 /// </summary>
-public abstract class Ergebnisblattwirt : ComponentBase, IDisposable
+public abstract class Ergebnisblattwirt : Farbwahlwirt, IDisposable
 {
     /// <summary>Die Ergebnisanzeige der Seite; ohne sie meldet sich das Blatt nirgends an.</summary>
     [CascadingParameter] public Ergebnisanzeige? Ergebnisanzeige { get; set; }
@@ -20,6 +22,23 @@ public abstract class Ergebnisblattwirt : ComponentBase, IDisposable
     {
         base.OnInitialized();
         Ergebnisanzeige?.Melden(this, Blattschalter);
+    }
+
+    /// <summary>Ein Ein-Aus-Schalter des Blattes; nach dem Schalten wird das Blatt neu gezeichnet.</summary>
+    protected Anzeigeschalter Umschalter(string name, Func<bool> lesen, Action<bool> setzen)
+        => new Anzeigeschalter(name, lesen, an => { setzen(an); InvokeAsync(StateHasChanged); });
+
+    /// <summary>Eine Option einer Wahlgruppe des Blattes; nach der Wahl wird das Blatt neu gezeichnet.</summary>
+    protected Anzeigeschalter Wahloption(string name, Func<bool> gewaehlt, Action waehlen)
+        => Anzeigeschalter.Wahloption(name, gewaehlt, waehlen, () => InvokeAsync(StateHasChanged));
+
+    /// <summary>Je Band des gezeichneten Bildes ein Schalter, der es ein- oder ausblendet.</summary>
+    protected IEnumerable<Anzeigeschalter> Bandumschalter(Bandwahl wahl)
+    {
+        if (wahl == null) return Array.Empty<Anzeigeschalter>();
+        return wahl.Baender.OrderBy(b => b, StringComparer.Ordinal)
+            .Select(band => Umschalter(band, () => !wahl.Aus.Contains(band), an => wahl.Setzen(band, an)))
+            .ToList();
     }
 
     /// <summary>Meldet das Blatt bei der Ergebnisanzeige ab.</summary>

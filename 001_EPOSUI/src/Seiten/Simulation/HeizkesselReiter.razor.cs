@@ -446,8 +446,8 @@ namespace EPOS.UI.Seiten.Simulation
                 string betr = MyResource.Resource.SIMERG_RUBRIK_BETRIEB;
                 return new[]
                 {
-                    new Kennzahlkachelwert(ausl, Zahl(Daten.MaxKesselleistungKw), "kW", MyResource.Resource.SIMERG_KACHEL_WAERMELEISTUNG, Besonders: true, Stufe: Vorlagenfeldstufe.Entspricht, StufenHinweis: MyResource.Resource.SIMERG_LBL_GESAMTLEISTUNG_KESSEL),
-                    new Kennzahlkachelwert(ausl, Zahl(Daten.GasspitzeKw), "kW", MyResource.Resource.SIMERG_KACHEL_BRENNSTOFF_SPITZE, Besonders: true, Stufe: Vorlagenfeldstufe.Entspricht, StufenHinweis: MyResource.Resource.SIMERG_TIP_MAX_BRENNSTOFFLEISTUNG_GAS),
+                    new Kennzahlkachelwert(ausl, Zahl(Daten.MaxKesselleistungKw), "kW", MyResource.Resource.SIMERG_KACHEL_WAERMELEISTUNG, Auslegung: true, Stufe: Vorlagenfeldstufe.Entspricht, StufenHinweis: MyResource.Resource.SIMERG_LBL_GESAMTLEISTUNG_KESSEL),
+                    new Kennzahlkachelwert(ausl, Zahl(Daten.GasspitzeKw), "kW", MyResource.Resource.SIMERG_KACHEL_BRENNSTOFF_SPITZE, Auslegung: true, Stufe: Vorlagenfeldstufe.Entspricht, StufenHinweis: MyResource.Resource.SIMERG_TIP_MAX_BRENNSTOFFLEISTUNG_GAS),
                     new Kennzahlkachelwert(betr, BedarfVorhanden ? Zahl(Daten.DeckungProzent) : "0", "%", MyResource.Resource.SIMERG_KACHEL_DECKUNGSANTEIL, Stufe: Vorlagenfeldstufe.Entspricht),
                     new Kennzahlkachelwert(betr, Ganz(Daten.Laufstunden), "h/a", MyResource.Resource.SIMERG_KACHEL_BETRIEBSSTUNDEN, Stufe: Vorlagenfeldstufe.Entspricht, StufenHinweis: BetriebHinweis),
                     new Kennzahlkachelwert(betr, Ganz(Daten.Starts), "1/a", MyResource.Resource.SIMERG_LBL_STARTS, Stufe: Vorlagenfeldstufe.Entspricht, StufenHinweis: BetriebHinweis),

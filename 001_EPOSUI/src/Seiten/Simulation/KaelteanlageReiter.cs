@@ -81,13 +81,13 @@ public class KaelteanlageReiter : Ergebnisblattwirt
         Bilanzbild.Mit("simerg-kaelteanlage-produktion",
             "KAELTEANLAGE_PRODUKTION",
             Bild("KAELTEANLAGE_PRODUKTION"),
-            MyResource.Resource.SIMERG_BILD_KAELTE_STROM, halb: true),
+            MyResource.Resource.SIMERG_BILD_KAELTE_STROM, LegendeSchaltbar: true),
         Bilanzbild.Mit("simerg-kaelteanlage-monate",
             "KAELTEANLAGE_MONATE",
             Bild("KAELTEANLAGE_MONATE"),
-            MyResource.Resource.SIMERG_BILD_KAELTE_MONATE_ERZEUGER, halb: true,
-            groessen: KaelteGroessen,
-            modellFuer: w => Modell?.Invoke(Bildauftrag.Aus(
+            MyResource.Resource.SIMERG_BILD_KAELTE_MONATE_ERZEUGER, LegendeSchaltbar: true,
+            Groessen: KaelteGroessen,
+            Wahlmodell: w => Modell?.Invoke(Bildauftrag.Aus(
                 "KAELTEANLAGE_MONATE", w))),
     ];
 
@@ -170,11 +170,11 @@ public class KaelteanlageReiter : Ergebnisblattwirt
             {
                 new Kennzahlkachelwert(rk,
                     Zahl(r.NennleistungKw, 1), "kW", MyResource.Resource.SIMERG_KACHEL_NENNKAELTELEISTUNG,
-                    zeigeBaustein: true,
-                    verwendung: MyResource.Resource.SIMERG_TIP_NENNKAELTELEISTUNG),
+                    Auslegung: true,
+                    Hinweis: MyResource.Resource.SIMERG_TIP_NENNKAELTELEISTUNG),
                 new Kennzahlkachelwert(rk,
                     Zahl(r.KaeltelastMaxKw, 1), "kW", MyResource.Resource.SIMUEB_LBL_KAELTELAST,
-                    zeigeBaustein: true),
+                    Auslegung: true),
                 new Kennzahlkachelwert(rb,
                     Prozent(r.DeckungsgradProzent), "%", MyResource.Resource.SIMERG_KACHEL_KAELTEDECKUNG),
                 new Kennzahlkachelwert(rb,

@@ -33,11 +33,11 @@ public static class Deckungskacheln
         {
             // Example: 1,200 MWh demand and a 600 kW peak give 1,200,000 kWh / 600 kW = 2,000 h/a.
             double vbh = VollbenutzungsstundenWaerme(b);
-            liste.Add(new(rubrik, Zahl(b.WaermelastMaxKw, "N2"), "kW", Resource.SIMERG_KACHEL_MAX_WAERMELAST, kuerzer: true,
-                tipp: Resource.SIMERG_TIP_MAX_WAERMELAST));
+            liste.Add(new(rubrik, Zahl(b.WaermelastMaxKw, "N2"), "kW", Resource.SIMERG_KACHEL_MAX_WAERMELAST,
+                Hinweis: Resource.SIMERG_TIP_MAX_WAERMELAST));
             // A zero value (no heat peak) shows an empty value, not "0".
             liste.Add(new(rubrik, vbh > 0 ? Zahl(vbh, "N0") : "", "h/a", Resource.SIMERG_KACHEL_VOLLBENUTZUNG_WAERME,
-                tipp: Resource.SIMERG_TIP_VOLLBENUTZUNG_WAERME));
+                Hinweis: Resource.SIMERG_TIP_VOLLBENUTZUNG_WAERME));
         }
         return liste;
     }
@@ -50,13 +50,13 @@ public static class Deckungskacheln
         var liste = new List<Kennzahlkachelwert>
         {
             new(rubrik, Zahl(d.StrombedarfMwh, "N2"), MWH, Resource.SIMUEB_LBL_STROMBEDARF,
-                tipp: Resource.SIMERG_TIP_STROMBEDARF_EIGENVERBRAUCH),
+                Hinweis: Resource.SIMERG_TIP_STROMBEDARF_EIGENVERBRAUCH),
             new(rubrik, Zahl(d.StromdeckungProzent, "N1"), "%", Resource.SIMERG_KACHEL_STROMDECKUNG),
             new(rubrik, Zahl(d.ReststromMwh, "N2"), MWH, Resource.SIMERG_KACHEL_RESTSTROM),
         };
         if (b != null)
         {
-            liste.Add(new(rubrik, Zahl(b.StrombedarfMaxKw, "N2"), "kW", Resource.SIMERG_KACHEL_MAX_STROMBEDARF, kuerzer: true));
+            liste.Add(new(rubrik, Zahl(b.StrombedarfMaxKw, "N2"), "kW", Resource.SIMERG_KACHEL_MAX_STROMBEDARF));
         }
         return liste;
     }
@@ -76,7 +76,7 @@ public static class Deckungskacheln
         return new[]
         {
             new Kennzahlkachelwert(rubrik, Zahl(d.EinspeisungMwh, "N2"), MWH,
-                Resource.SIMERG_KACHEL_EINSPEISUNG, tipp: Resource.SIMERG_TIP_EINSPEISUNG),
+                Resource.SIMERG_KACHEL_EINSPEISUNG, Hinweis: Resource.SIMERG_TIP_EINSPEISUNG),
             Quote(rubrik, d.EigenverbrauchsquoteProzent, Resource.SIMERG_KACHEL_EIGENVERBRAUCHSQUOTE,
                 Resource.SIMERG_TIP_EIGENVERBRAUCHSQUOTE, Resource.SIMERG_KACHEL_OHNE_EIGENERZEUGUNG),
             Quote(rubrik, d.AutarkiequoteProzent, Resource.SIMERG_KACHEL_AUTARKIEQUOTE,
@@ -88,8 +88,8 @@ public static class Deckungskacheln
     private static Kennzahlkachelwert Quote(string rubrik, double? prozent, string beschriftung,
         string hinweis, string grund) =>
         prozent is null
-            ? new Kennzahlkachelwert(rubrik, "—", "%", beschriftung, tipp: hinweis, grund: grund)
-            : new Kennzahlkachelwert(rubrik, Zahl(prozent.Value, "N1"), "%", beschriftung, tipp: hinweis);
+            ? new Kennzahlkachelwert(rubrik, "—", "%", beschriftung, Hinweis: hinweis, Unterzeile: grund)
+            : new Kennzahlkachelwert(rubrik, Zahl(prozent.Value, "N1"), "%", beschriftung, Hinweis: hinweis);
 
     /// <summary>
     /// The rest share is left out, and each share tile carries its MWh amount as its reason text.
@@ -108,7 +108,7 @@ public static class Deckungskacheln
     private static IReadOnlyList<Kennzahlkachelwert> Anteile(IReadOnlyList<Ringanteil> legende)
         => legende.Where(a => !a.IstRest)
                   .Select(a => new Kennzahlkachelwert(Resource.SIMERG_RUBRIK_ANTEIL, Zahl(a.Prozent, "N1"), "%",
-                      a.Name, grund: $"{Zahl(a.Mwh, "N2")} MWh/a"))
+                      a.Name, Unterzeile: $"{Zahl(a.Mwh, "N2")} MWh/a"))
                   .ToList();
 
     /// <summary>

@@ -304,9 +304,9 @@ public class SolarthermieReiter : Ergebnisblattwirt
                 new Kennzahlkachelwert(rub1,
                     flaeche.HasValue ? Zahl((double)flaeche) : "", "m²",
                     MyResource.Resource.SIMERG_KACHEL_KOLLEKTORFLAECHE,
-                    keineDoppelpunkte: true, titel: "",
-                    stufe: Vorlagenfeldstufe.Entspricht,
-                    tooltip: flaeche.HasValue ? "" : MyResource.Resource.SIMERG_TIP_KOLLEKTORFLAECHE_FEHLT),
+                    Auslegung: true, Vorlagenfeld: "",
+                    Stufe: Vorlagenfeldstufe.Entspricht,
+                    Hinweis: flaeche.HasValue ? "" : MyResource.Resource.SIMERG_TIP_KOLLEKTORFLAECHE_FEHLT),
                 new Kennzahlkachelwert(rub2,
                     Zahl(BruttoMwh), MWH,
                     MyResource.Resource.SIMERG_KACHEL_WAERMEERTRAG),
@@ -316,7 +316,7 @@ public class SolarthermieReiter : Ergebnisblattwirt
                 new Kennzahlkachelwert(rub2,
                     nutzgrad.HasValue ? Zahl((double)nutzgrad) : "", "%",
                     MyResource.Resource.SIMERG_KACHEL_NUTZUNGSGRAD_TH,
-                    tooltip: nutzgrad.HasValue
+                    Hinweis: nutzgrad.HasValue
                         ? MyResource.Resource.SIMERG_TIP_NUTZUNGSGRAD_TH
                         : MyResource.Resource.SIMERG_TIP_NUTZUNGSGRAD_TH_FEHLT),
                 new Kennzahlkachelwert(rub2,
@@ -338,7 +338,7 @@ public class SolarthermieReiter : Ergebnisblattwirt
                 kacheln[4] = new Kennzahlkachelwert(rub2,
                     Zahl(bezogenProzent), "%",
                     MyResource.Resource.SIMERG_KACHEL_UEBER_PUFFER,
-                    tooltip: MyResource.Resource.SIMERG_TIP_UEBER_PUFFER);
+                    Hinweis: MyResource.Resource.SIMERG_TIP_UEBER_PUFFER);
             }
             return kacheln;
         }
@@ -365,9 +365,9 @@ public class SolarthermieReiter : Ergebnisblattwirt
                 "SOLAR_MONATE",
                 Bild("SOLAR_MONATE"),
                 MyResource.Resource.SIMERG_BILD_MONATE,
-                zeitachseWaehlbar: true,
-                gruppen: SolarGroessen,
-                modellNachWahl: w => Modell?.Invoke(Bildauftrag.Aus("SOLAR_MONATE", w))),
+                LegendeSchaltbar: true,
+                Groessen: SolarGroessen,
+                Wahlmodell: w => Modell?.Invoke(Bildauftrag.Aus("SOLAR_MONATE", w))),
             };
         }
     }

@@ -510,8 +510,8 @@ public class StromspeicherReiter : Ergebnisblattwirt
                 Bild("SPEICHER_HERLEITUNG"), MyResource.Resource.SIMERG_BILD_SPEICHER_HERLEITUNG),
             Bilanzbild.Mit("simerg-speicher-monate", "SPEICHER_MONATE",
                 Bild("SPEICHER_MONATE"), MyResource.Resource.SIMERG_BILD_SPEICHER_MONATE,
-                mitCsv: true, groessen: SpeicherGroessen,
-                fabrik: w => Modell?.Invoke(Bildauftrag.Aus("SPEICHER_MONATE", w)), csv: Csv),
+                LegendeSchaltbar: true, Groessen: SpeicherGroessen,
+                Wahlmodell: w => Modell?.Invoke(Bildauftrag.Aus("SPEICHER_MONATE", w)), CsvJahr: Csv),
         };
 
     private Zeichenmodell Bild(string bild) =>
