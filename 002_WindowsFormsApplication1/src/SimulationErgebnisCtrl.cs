@@ -182,6 +182,8 @@ namespace WindowsFormsApplication1
             public double StromproduktionMwh;
             public double StromdeckungProzent;
             public double ReststrombedarfMwh;
+            /// <summary>Der ins Netz eingespeiste BHKW-Strom.</summary>
+            public double EinspeisungMwh;
             public double BetriebsstundenThermisch;
             public double BetriebsstundenDurchschnitt;
             public bool VbhElektrischBekannt;
@@ -369,6 +371,10 @@ namespace WindowsFormsApplication1
         public sealed class KaelteanlageLieferZeile
         {
             public string Quelle = "";
+            /// <summary>Die Art der Quelle, als Schlüssel (die Tabelle trägt ihn als Datenattribut).</summary>
+            public string Quellart = "";
+            /// <summary>Der Schlüssel der Senke; ihr Anzeigename steht in <see cref="SenkeName"/>.</summary>
+            public string Senke = "";
             public string SenkeName = "";
             public double Mwh;
             public int Stunden;

@@ -460,8 +460,8 @@ namespace EPOS.UI.Seiten.Simulation
                             new Bildreihe("EINSPEISUNG", MyResource.Resource.SIMDET_BHKW_SERIE_EINSPEISUNG),
                             aussentemperatur,
                         },
-                        bild: "stand.bild.bhkw_strom",
-                        ort: MyResource.Resource.VF_ORT_ERGEBNISBILD),
+                        Jahresfeld: "stand.bild.bhkw_strom",
+                        JahresfeldHinweis: MyResource.Resource.VF_ORT_ERGEBNISBILD),
                 };
 
                 var bezug = Simulationsbilder.EnergiebezugPosten(Daten.Energiebezug);

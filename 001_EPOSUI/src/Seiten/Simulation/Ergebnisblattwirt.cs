@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using EPOS.UI.Bausteine;
 using Microsoft.AspNetCore.Components;
+using WindowsFormsApplication1.Zeichnung;
 
 namespace EPOS.UI.Seiten.Simulation;
 
@@ -14,6 +16,12 @@ public abstract class Ergebnisblattwirt : Farbwahlwirt, IDisposable
 {
     /// <summary>Die Ergebnisanzeige der Seite; ohne sie meldet sich das Blatt nirgends an.</summary>
     [CascadingParameter] public Ergebnisanzeige? Ergebnisanzeige { get; set; }
+
+    /// <summary>Setzt die Farbe einer Rolle über die Seite; <c>null</c>, wenn die Seite keinen Weg gibt.</summary>
+    [Parameter] public Func<Farbrolle, Farbe, Task>? FarbeSetzen { get; set; }
+
+    /// <summary>Setzt die Farbe einer Rolle über die Seite zurück; <c>null</c> ohne Weg.</summary>
+    [Parameter] public Func<Farbrolle, Task>? FarbeZuruecksetzen { get; set; }
 
     /// <summary>Die Anzeige-Schalter des Blattes, gelesen, wenn die Anzeige sie braucht.</summary>
     protected abstract IReadOnlyList<Anzeigeschalter> Blattschalter();
@@ -31,6 +39,14 @@ public abstract class Ergebnisblattwirt : Farbwahlwirt, IDisposable
     /// <summary>Eine Option einer Wahlgruppe des Blattes; nach der Wahl wird das Blatt neu gezeichnet.</summary>
     protected Anzeigeschalter Wahloption(string name, Func<bool> gewaehlt, Action waehlen)
         => Anzeigeschalter.Wahloption(name, gewaehlt, waehlen, () => InvokeAsync(StateHasChanged));
+
+    /// <summary>Die Auswahl mit oder ohne den Platz, aufsteigend geordnet; die gegebene bleibt unverändert.</summary>
+    protected static IReadOnlyList<int> MitPlatz(IReadOnlyList<int> wahl, int platz, bool an)
+    {
+        var neu = new SortedSet<int>(wahl ?? Array.Empty<int>());
+        if (an) neu.Add(platz); else neu.Remove(platz);
+        return neu.ToList();
+    }
 
     /// <summary>Je Band des gezeichneten Bildes ein Schalter, der es ein- oder ausblendet.</summary>
     protected IEnumerable<Anzeigeschalter> Bandumschalter(Bandwahl wahl)

@@ -312,8 +312,6 @@ namespace EPOS.UI.Seiten.Simulation;
              builder.AddComponentParameter(12, "Summe", string.Format(Kultur, Portal.Resource.SIMERG_SUMME_NUTZWAERME, Zahl(Daten.GedecktMwh)));
              builder.AddComponentParameter(13, "Merkschluessel", "Simulation.Waermepumpe.Energiebilanz");
              builder.AddComponentParameter(14, "Bilder", Bilanzbilder);
-             builder.AddComponentParameter(15, "FarbeSetzen", FarbeSetzen);
-             builder.AddComponentParameter(16, "FarbeZuruecksetzen", FarbeZuruecksetzen);
              // The values block is passed as a render fragment attribute instead of a typed
              // parameter.
              builder.AddAttribute(17, "Werte", (RenderFragment)Energiebilanzwerte);
