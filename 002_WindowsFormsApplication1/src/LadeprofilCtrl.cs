@@ -77,7 +77,7 @@ public static class LadeprofilCtrl
     /// Vorgang über seine eigene Verbindung lesen kann.
     /// </summary>
     private static LadeprofilModel? LadenUeber(
-        Func<string, DbParam[], DataTable?> lese, int idSv, bool katalog)
+        Func<string, DbParam, DataTable?> lese, int idSv, bool katalog)
     {
         DataTable? t = lese(
             "SELECT * FROM " + Q(Kindtabelle(katalog))
@@ -1104,7 +1104,7 @@ public static class LadeprofilCtrl
     /// ausgewertet: welcher Stammsatz, wie er heißt und ob er überschrieben werden darf.
     /// </summary>
     private static (Rueckwegabsage Absage, int? IdUrsprung, string NameUrsprung)
-        UrsprungDerKopie(Func<string, DbParam[], DataTable?> lese, int idKopie)
+        UrsprungDerKopie(Func<string, DbParam, DataTable?> lese, int idKopie)
     {
         // Without a readable ID_Stamm column, no copy has a known origin.
         if (!KatalogkostenUrsprungSchema.UrsprungLesbar(TAB_KOPF_PROJEKT))
