@@ -52,4 +52,6 @@ public sealed record QuellPufferzeile
     public bool Kaeltespeicher { get; init; }
     /// <summary>Warum der Puffer als Quelle nicht taugt; leer, wenn er taugt.</summary>
     public string Pruefung { get; init; } = "";
+    /// <summary>Die Kurzdaten des Puffers, wie der Dialog sie zur Markierung zeigt; leer ohne Angabe.</summary>
+    public string Daten { get; init; } = "";
 }
