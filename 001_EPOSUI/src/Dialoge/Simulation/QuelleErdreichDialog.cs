@@ -81,7 +81,7 @@ public class QuelleErdreichDialog : Farbwahlwirt, IDisposable
     /// <see cref="CsvSpeichern"/>.
     /// </summary>
     private Ganglinienexport? CsvNaht => CsvSpeichern == null
-        ? null : _csvNaht ??= new Ganglinienexport(CsvSpeichern);
+        ? null : _csvNaht ??= new Ganglinienexport(CsvSpeichern, null);
     private Ganglinienexport? _csvNaht;
 
     /// <summary>
