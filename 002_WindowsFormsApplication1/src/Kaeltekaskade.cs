@@ -10,5 +10,17 @@ namespace WindowsFormsApplication1
     {
         /// <summary>Die Kälteerzeuger der Kaskade in ihrer Rangfolge; leer ohne Erzeuger.</summary>
         public List<Kaelteerzeuger> Erzeuger = new List<Kaelteerzeuger>();
+
+        /// <summary>Die stündlich in die Kältespeicher geladene Kälte [kWh]; <c>null</c> ohne Speicher.</summary>
+        public double[] Speicherladung_stuendlich;
+
+        /// <summary>Die stündlich aus den Kältespeichern entladene Kälte [kWh]; <c>null</c> ohne Speicher.</summary>
+        public double[] Speicherentladung_stuendlich;
+
+        /// <summary>Der stündlich ungedeckte Rest des Kältebedarfs [kWh].</summary>
+        public double[] Rest_stuendlich;
+
+        /// <summary>Die Kältelieferungen von den Quellen an die Senken.</summary>
+        public Kaeltelieferung Lieferung = new Kaeltelieferung();
     }
 }

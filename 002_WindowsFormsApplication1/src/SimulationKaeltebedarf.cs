@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace WindowsFormsApplication1
 {
     /// <summary>
@@ -17,6 +19,45 @@ namespace WindowsFormsApplication1
 
         /// <summary>Die Kältekaskade des Laufs; <c>null</c> ohne Kälteerzeuger.</summary>
         public Kaeltekaskade Kaskade;
+
+        /// <summary>Der stündliche Bedarf der dezentral versorgten Zonen [kWh]; <c>null</c> ohne.</summary>
+        public double[] Kaeltebedarf_Dezentral;
+
+        /// <summary>Die stündlich von der Kälte-Wärme-Kopplung gedeckte Kälte [kWh]; <c>null</c> ohne Kopplung.</summary>
+        public double[] Kaeltebedarf_Kopplung;
+
+        /// <summary>Die stündlich von den Sorptionsvorstufen gedeckte Kälte [kWh]; <c>null</c> ohne Sorption.</summary>
+        public double[] Kaeltebedarf_Sorption;
+
+        /// <summary>Die Sorptionsvorstufen des Laufs; <c>null</c> ohne Sorption.</summary>
+        public List<Sorptionsvorstufe> Sorptionsvorstufen;
+
+        /// <summary>
+        /// Was der Kaskade je Stunde bleibt [kWh]: der Bedarf ohne den dezentralen Anteil (nur mit
+        /// <see cref="MitDezentral"/>) und ohne die Kälte der Vorstufen Sorption und Kopplung, nie
+        /// unter 0. Fehlende Reihen und Stunden zählen 0; ohne Bedarf eine leere Reihe.
+        /// </summary>
+        public double[] BedarfDerKaskade()
+        {
+            if (Kaeltebedarf == null) return new double[0];
+            var rest = new double[Kaeltebedarf.Length];
+            for (int h = 0; h < rest.Length; h++)
+            {
+                double r = Stunde(Kaeltebedarf, h)
+                    - (MitDezentral ? Stunde(Kaeltebedarf_Dezentral, h) : 0.0)
+                    - Stunde(Kaeltebedarf_Sorption, h)
+                    - Stunde(Kaeltebedarf_Kopplung, h);
+                rest[h] = r > 0.0 ? r : 0.0;
+            }
+            return rest;
+        }
+
+        /// <summary>Der Wert der Stunde; außerhalb der Reihe, negativ oder NaN 0.</summary>
+        private static double Stunde(double[] reihe, int h)
+        {
+            double w = reihe != null && h < reihe.Length ? reihe[h] : 0.0;
+            return w > 0.0 ? w : 0.0;
+        }
 
         /// <summary>
         /// Der Jahresbedarf [MWh]: die Summe der Stundenwerte in kWh geteilt durch 1000. Negative

@@ -38,6 +38,22 @@ public class SimulationslaufTests
         var k = new SimulationKaeltebedarf { Kaeltebedarf = new[] { 1500.0, -200.0, double.NaN, 500.0 } };
         Assert.Equal(2.0, k.Kaeltebedarf_Gesamt, 9);
     }
+
+    [Fact]
+    public void Bedarf_der_Kaskade_zieht_Dezentral_nur_mit_Schalter_und_die_Vorstufen_ab_nie_unter_0()
+    {
+        var k = new SimulationKaeltebedarf
+        {
+            Kaeltebedarf = new[] { 10.0, 10.0, 10.0 },
+            Kaeltebedarf_Dezentral = new[] { 2.0, 2.0, 2.0 },
+            Kaeltebedarf_Sorption = new[] { 3.0, double.NaN },
+            Kaeltebedarf_Kopplung = new[] { 1.0, 1.0, 20.0 },
+        };
+        Assert.Equal(new[] { 6.0, 9.0, 0.0 }, k.BedarfDerKaskade());
+        k.MitDezentral = true;
+        Assert.Equal(new[] { 4.0, 7.0, 0.0 }, k.BedarfDerKaskade());
+        Assert.Empty(new SimulationKaeltebedarf().BedarfDerKaskade());
+    }
 }
 
 [Collection("Datenbank")]
