@@ -2045,7 +2045,10 @@ CREATE TABLE "Tab_Pufferspeicher" (
     "Nutzung_Brauchwasser" INTEGER,
     "Nutzung_Prozess" INTEGER,
     "T_Nutz_BW" REAL,
-    "Ladeleistung_Max" REAL
+    "Ladeleistung_Max" REAL,
+    "Bereitschaftsverluste" REAL,
+    "Schwelle_Ein" REAL,
+    "Schwelle_Aus" REAL
 );
 
 CREATE TABLE "Tab_Pufferspeicher_STAMM" (

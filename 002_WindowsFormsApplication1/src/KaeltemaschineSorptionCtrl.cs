@@ -2792,7 +2792,7 @@ namespace WindowsFormsApplication1
                 {
                     return MyResource.Resource.SOK_MSG_ZIEL_KEINE_SORPTION;
                 }
-                if (!doppelt.Add(z.ID_Zielanlage))
+                if (!doppelt.Add(z.ID_Zielanlage.GetValueOrDefault()))
                 {
                     return string.Format(CultureInfo.CurrentCulture,
                         MyResource.Resource.SOK_MSG_ZIEL_DOPPELT, ziel.Name);

@@ -74,5 +74,16 @@ namespace WindowsFormsApplication1
                 default: return g;
             }
         }
+
+        /// <summary>
+        /// Passt die Geräteart (Spalte <c>Geraeteart</c>) zu einer Sorptionsmaschine? Leer oder
+        /// ABSORPTION ja; eine Art der elektrischen Kältemaschinen (Kaltwassersatz, Split, VRF …)
+        /// nicht, sonst liefe die Sorptionsmaschine in der Simulation als elektrische.
+        /// </summary>
+        public static bool SorptionAlsElektrisch(string geraeteart)
+        {
+            string art = (geraeteart ?? "").Trim();
+            return art.Length == 0 || string.Equals(art, "ABSORPTION", System.StringComparison.OrdinalIgnoreCase);
+        }
     }
 }
