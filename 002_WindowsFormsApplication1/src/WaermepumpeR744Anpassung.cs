@@ -138,7 +138,7 @@ namespace WindowsFormsApplication1
             // flow, still appear in every copy made with "with".
             var hinweise = new List<string>();
             // Abtauhinweis, wenn kein Punkt unter der Abtaugrenze liegt.
-            if (vorlage.Quellart == R744Quellart.R744
+            if (vorlage.Quellart == R744Quellart.Luft
                 && (punkte is null || !punkte.Any(p => p.QuelleC < ABTAU_GRENZE_C)))
             {
                 hinweise.Add(HINWEIS_ABTAUUNG);

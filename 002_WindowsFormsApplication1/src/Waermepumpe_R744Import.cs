@@ -408,7 +408,7 @@ namespace WindowsFormsApplication1
                     id = WaermepumpeR744KatalogTypkennfelder.KopfUndKennlinieSchreiben(
                         vorgang, satz.Bezeichner, satz.Firma, satz.Typ, satz.Beschreibung,
                         satz.NennleistungKw.GetValueOrDefault(), satz.Punkte, false);
-                    WaermepumpeR744Ctrl.Schreiben(vorgang, true, id, satz.R744);
+                    WaermepumpeR744Ctrl.Schreiben(vorgang, true, id, satz.R744, null);
                     vorgang.Commit();
                 }
                 catch { vorgang.Rollback(); id = 0; throw; }
