@@ -30,6 +30,15 @@ public sealed class KaeltemaschineDaten
 
     public int? RueckkuehlartIndex { get; set; }
 
+    /// <summary>Der Platz der Luftrückkühlung in der Auswahl (<see cref="KaeltemaschineKatalogTexte.Rueckkuehlarten"/>).</summary>
+    public const int RUECKKUEHLART_LUFT = 0;
+
+    /// <summary>Der Satz ist luftgekühlt (Rückkühlart Luft gewählt).</summary>
+    public bool IstLuftgekuehlt => RueckkuehlartIndex == RUECKKUEHLART_LUFT;
+
+    /// <summary>Die Geräteart mit integrierter Freikühlung ist gewählt.</summary>
+    public bool IstFreikuehlungGewaehlt => FreikuehlungVorschau.Gewaehlt(GeraeteartIndex);
+
     /// <summary>Mindestteillast [%].</summary>
     public double? Mindestteillast { get; set; }
 
