@@ -17,4 +17,12 @@ public static class KopplungHinweisregeln
             4 => !kg.ProzessprofilMitPaar,
             _ => false
         };
+
+    /// <summary>Die Kopplung ist eingeschaltet, aber Wärme- oder Kälteziel fehlt.</summary>
+    public static bool ZieleUnvollstaendig(IKopplungEingaben d) =>
+        d.KopplungAktiv && (KopplungszielWahl.Waerme(d) is null || KopplungszielWahl.Kaelte(d) is null);
+
+    /// <summary>Die Kopplung ist aus, trägt aber noch ein Wärme- oder Kälteziel.</summary>
+    public static bool AusMitZielen(IKopplungEingaben d) =>
+        !d.KopplungAktiv && (KopplungszielWahl.Waerme(d) is not null || KopplungszielWahl.Kaelte(d) is not null);
 }
