@@ -117,4 +117,19 @@ public class ErzeugerDialogeTests
         KopplungUeberschussWahl.QuelleSetzen(u, true);
         Assert.Null(u.KopplungQuelleUeberschuss);
     }
+
+    [Fact]
+    public void Kopplungshinweise_melden_fehlende_Ziele_bei_Kopplung_und_Ziele_ohne_Kopplung()
+    {
+        var d = new KaeltemaschineAnlageDaten { KopplungAktiv = true, KopplungWaermeziel = "Heizkreis" };
+        Assert.True(KopplungHinweisregeln.ZieleUnvollstaendig(d));
+        Assert.False(KopplungHinweisregeln.AusMitZielen(d));
+
+        d.KopplungKaelteziel = "Raumkuehlung";
+        Assert.False(KopplungHinweisregeln.ZieleUnvollstaendig(d));
+
+        d.KopplungAktiv = false;
+        Assert.True(KopplungHinweisregeln.AusMitZielen(d));
+        Assert.False(KopplungHinweisregeln.ZieleUnvollstaendig(d));
+    }
 }
