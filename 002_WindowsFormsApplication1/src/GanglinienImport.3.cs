@@ -205,7 +205,7 @@ public sealed class GanglinienImportFormat
         Kennung = KENNUNG_SPOTPREIS, Einheit = "ct/kWh", AchsenSchluessel = "IMPORT_ACHSE_SPOTPREIS",
         Farbrolle = WindowsFormsApplication1.Zeichnung.Farbrolle.KOSTENPROFIL,
         Werteanzahl = 0, Jahresfeld = true, TitelSchluessel = "IMPORT_TITEL_SPOTPREIS",
-        Jahrvorschlag = pfad => SpotpreisLeser.LiesDatei(pfad).Jahr,
+        Jahrvorschlag = pfad => new SpotpreisImportCtrl().Pruefe(pfad).Jahr,
         Dateibild = SpotpreisDateibild
     };
 

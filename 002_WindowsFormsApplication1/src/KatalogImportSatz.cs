@@ -41,5 +41,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>Eine Zahl der Detailansicht: bis zu drei Nachkommastellen, in der Kultur der Anzeige.</summary>
         protected static string Text(double wert) => wert.ToString("0.###", CultureInfo.CurrentCulture);
+
+        /// <summary>Der Filterwert aus dem Text einer Katalogspalte; 0, wenn er keine Zahl ist.</summary>
+        protected static double FilterAus(string text) => ZahlText.NachDouble(text);
     }
 }

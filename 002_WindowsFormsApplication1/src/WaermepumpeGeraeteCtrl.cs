@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using ProjektPuffer = WindowsFormsApplication1.StilleDb;
 
 namespace WindowsFormsApplication1
 {
