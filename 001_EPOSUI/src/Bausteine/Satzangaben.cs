@@ -39,6 +39,19 @@ namespace EPOS.UI.Bausteine
         }
 
         /// <summary>
+        /// Die versorgten Senken einer Projektzeile; der Kopf der Senkenzeile (der Text vor „{0}“
+        /// in <c>ANL_SENKEN_ZEILE</c>) entfällt. Ohne Senken entfällt die Angabe.
+        /// </summary>
+        public static void Senken(ICollection<Satzangabe> angaben, string senken)
+        {
+            if (string.IsNullOrWhiteSpace(senken)) return;
+            string kopf = Res.ANL_SENKEN_ZEILE.Split("{0}")[0];
+            string wert = kopf.Length > 0 && senken.StartsWith(kopf, System.StringComparison.Ordinal)
+                ? senken[kopf.Length..].Trim() : senken.Trim();
+            if (wert.Length > 0) angaben.Add(new Satzangabe(Res.AUSWAHL_ZF_SENKEN, wert));
+        }
+
+        /// <summary>
         /// Die Kenndaten eines Katalogsatzes: je genannter Spalte des Profils ihr Kopftext und der
         /// Text der Zeile, bei Zahlen mit der Einheit der Spalte. Spalten, die das Profil nicht
         /// kennt, und leere Werte entfallen.

@@ -9,6 +9,7 @@ using EPOS.UI.Bausteine;
 using EPOS.UI.Standards;
 using EPOS.UI.Dialoge.Kosten;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Erzeuger
 {
@@ -337,7 +338,7 @@ namespace EPOS.UI.Dialoge.Erzeuger
                 // any trailing colon and space taken off the label, plus a read-only note for a
                 // locked catalogue entry.
                 var teile = _detail.Felder.Where(f => !string.IsNullOrWhiteSpace(f.Wert))
-                                   .Take(3).Select(f => $"{f.Feldname.TrimEnd(':', ' ')} {f.Wert}").ToList();
+                                   .Take(3).Select(f => $"{f.Bezeichnung.TrimEnd(':', ' ')} {f.Wert}").ToList();
                 if (KatalogsatzGesperrt) teile.Add(MyResource.Resource.AUSWAHL_SATZ_NUR_LESEN);
                 return string.Join(" · ", teile);
             }
@@ -414,7 +415,7 @@ namespace EPOS.UI.Dialoge.Erzeuger
         }
 
         private bool BrennstofftypImDetail
-            => _detail.Felder.Any(f => f.Feldname == LabelBrennstofftyp);
+            => _detail.Felder.Any(f => f.Bezeichnung == LabelBrennstofftyp);
 
         private RenderFragment TraegerwahlFeld => __builder2 =>
         {
@@ -466,7 +467,7 @@ namespace EPOS.UI.Dialoge.Erzeuger
 
         protected override void OnInitialized()
         {
-            _filterstand = Filterstandvorgabe ?? Katalogfilterregister.Stand(Katalogprofil?.Art ?? Anlagenart.Kessel);
+            _filterstand = Filterstandvorgabe ?? Katalogfilterregister.Stand(Katalogprofil?.Art ?? Anlagenart.Heizkessel);
             KatalogNeuLaden();
             SummeNachziehen();
             // The first project row is selected at start so details and costs are filled when the
@@ -852,7 +853,7 @@ namespace EPOS.UI.Dialoge.Erzeuger
             if (_projektZeile is { } zeile)
             {
                 if (_detail.Kennwerte?.PthermKw is { } kw) zeilen.Add(new Satzangabe(MyResource.Resource.AUSWAHL_ZF_LEISTUNG, $"{Satzangaben.Zahl(kw, "kWth")}"));
-                var brennstoff = _detail.Felder.Where(f => f.Feldname == LabelBrennstofftyp)
+                var brennstoff = _detail.Felder.Where(f => f.Bezeichnung == LabelBrennstofftyp)
                                       .Select(f => f.Wert).FirstOrDefault() ?? "";
                 if (!string.IsNullOrWhiteSpace(brennstoff)) zeilen.Add(new Satzangabe(MyResource.Resource.AUSWAHL_ZF_BRENNSTOFF, brennstoff));
                 var traeger = _varianten.Where(v => v.Id == zeile.CarrierId)
@@ -877,7 +878,7 @@ namespace EPOS.UI.Dialoge.Erzeuger
                     if (spalte.Schluessel is "BEZEICHNER" or "VERWENDET") continue;
                     string wert = k.Text(spalte.Schluessel);
                     if (string.IsNullOrWhiteSpace(wert) || wert == "–") continue;
-                    zeilen.Add(new Satzangabe(spalte.Titel, spalte.Einheit.Length > 0 ? $"{wert} {spalte.Einheit}" : wert));
+                    zeilen.Add(new Satzangabe(spalte.Kopftext, spalte.Einheit.Length > 0 ? $"{wert} {spalte.Einheit}" : wert));
                 }
             }
             return zeilen;

@@ -54,4 +54,10 @@ public sealed class PufferSpProjektDienste
 
     /// <summary>Die Zeile des Sorptionsantriebs, den der Puffer speist; <c>null</c> ohne.</summary>
     public Func<int, string?>? Sorptionsantrieb { get; init; }
+
+    /// <summary>Vor- und Rücklauf, die das System einem neuen Puffer vorgibt; ohne Vorgabe beide leer.</summary>
+    public Func<(int? Vorlauf, int? Ruecklauf)> Systemvorgaben { get; init; } = () => (null, null);
+
+    /// <summary>Der Hinweis, dass Eingaben des Puffers (Gerät-Id, 0 für neue Zeilen) beim Übernehmen geklemmt werden; leer ohne.</summary>
+    public Func<int, PspEingaben, string?> Klemmhinweis { get; init; } = (_, _) => null;
 }

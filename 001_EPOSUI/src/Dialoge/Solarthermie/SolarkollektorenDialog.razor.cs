@@ -387,7 +387,7 @@ public class SolarkollektorenDialog : ComponentBase, IDisposable
         // An explicit filter preset wins; otherwise the registered state for the profile's kind,
         // defaulting to solar thermal.
         _filterstand = Filterstandvorgabe
-            ?? Katalogfilterregister.Stand(Katalogprofil?.Art ?? Anlagenart.Solarthermie);
+            ?? Katalogfilterregister.Stand(Katalogprofil?.Art ?? Anlagenart.Solarkollektoren);
         KatalogNeuLaden();
         if (Zeilen.Count > 0)
             ProjektZeileWaehlen(Zeilen[0]);
