@@ -8,6 +8,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 using WindowsFormsApplication1.Zeichnung;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dienste;
