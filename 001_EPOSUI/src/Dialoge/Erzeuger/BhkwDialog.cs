@@ -373,7 +373,7 @@ public class BhkwDialog : ComponentBase, IDisposable
     {
         // An explicit filter state from the caller wins; otherwise the state is taken from the
         // register for the profile's plant kind, or for Hauptzeile when no profile is given.
-        _filterstand = Filterstandvorgabe ?? Katalogfilterregister.Stand(Katalogprofil?.Art ?? Anlagenart.Hauptzeile);
+        _filterstand = Filterstandvorgabe ?? Katalogfilterregister.Stand(Katalogprofil?.Art ?? Anlagenart.Bhkw);
         KatalogNeuLaden();
         SummeNachziehen();
         // The first project row is opened at start so the record pane is not empty when the
