@@ -2175,7 +2175,8 @@ CREATE TABLE "Tab_Raumnutzungszuordnung" (
     "Art" TEXT,
     "Schluessel" TEXT,
     "ID_Profil" INTEGER,
-    "ReadOnly" INTEGER
+    "ReadOnly" INTEGER,
+    "Herkunft" TEXT
 );
 
 CREATE TABLE "Tab_Rueckkuehlwerk_STAMM" (
