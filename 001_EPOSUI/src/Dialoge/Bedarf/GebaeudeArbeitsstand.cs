@@ -16,6 +16,9 @@ public sealed class GebaeudeArbeitsstand
     /// <summary>Die Zonen des Gebäudes in ihrer Reihenfolge.</summary>
     public List<ZoneDaten> Zonen { get; set; } = new();
 
+    /// <summary>Die Zone mit dieser Id; <c>null</c> ohne Id oder wenn keine Zone sie trägt.</summary>
+    public ZoneDaten? ZoneMitId(int? id) => id is int i ? Zonen.FirstOrDefault(z => z?.Id == i) : null;
+
     /// <summary>Die Luftströme zwischen den Zonen.</summary>
     public List<ZonenluftstromDaten> Luftstroeme { get; set; } = new();
 
