@@ -2175,8 +2175,7 @@ CREATE TABLE "Tab_Raumnutzungszuordnung" (
     "Art" TEXT,
     "Schluessel" TEXT,
     "ID_Profil" INTEGER,
-    "ReadOnly" INTEGER,
-    "Herkunft" TEXT
+    "ReadOnly" INTEGER
 );
 
 CREATE TABLE "Tab_Rueckkuehlwerk_STAMM" (

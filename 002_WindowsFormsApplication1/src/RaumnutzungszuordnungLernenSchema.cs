@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace WindowsFormsApplication1;
@@ -23,4 +24,18 @@ public static class RaumnutzungszuordnungLernenSchema
     /// <summary>Ob die Tabelle mit der Spalte <c>Herkunft</c> in der aktiven Datei steht.</summary>
     public static bool Lesbar() =>
         DataRepository.TabelleVorhanden(TABELLE) && DataRepository.SpalteVorhanden(TABELLE, SPALTE_HERKUNFT);
+
+    /// <summary>Der Schritt steht, wenn die Spalte da ist.</summary>
+    public static bool Vollstaendig() => Lesbar();
+
+    /// <summary>Legt die Spalte <c>Herkunft</c> an; vorhandene Zeilen bleiben ohne Herkunft.</summary>
+    public static void Ausfuehren(IList<string> bericht)
+    {
+        if (!DataRepository.TabelleVorhanden(TABELLE))
+            throw new InvalidOperationException(
+                "Schemaschritt " + SCHRITT + ": Die Tabelle " + TABELLE + " fehlt; ein frueherer Schritt ist nicht gelaufen.");
+        if (DataRepository.SpalteVorhanden(TABELLE, SPALTE_HERKUNFT)) return;
+        DataRepository.ExecuteNonQuery("ALTER TABLE \"" + TABELLE + "\" ADD COLUMN \"" + SPALTE_HERKUNFT + "\" TEXT");
+        bericht.Add(TABELLE + "." + SPALTE_HERKUNFT + " angelegt");
+    }
 }
