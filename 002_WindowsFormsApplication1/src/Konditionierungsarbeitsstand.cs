@@ -49,5 +49,12 @@ namespace WindowsFormsApplication1
         /// es die Zone nicht gibt.
         /// </summary>
         public Konditionierungsstand Ebene(long? zone) => zone is long id ? Zone(id)?.Stand : Gebaeude;
+
+        /// <summary>
+        /// Die Vorgabematrix einer Ebene: ohne Zone die des Gebäudes, sonst die der Zone, zellweise
+        /// ergänzt um die des Gebäudes; eine unbekannte Zone hat nur die des Gebäudes.
+        /// </summary>
+        public Vorgabematrix Matrix(long? zone) =>
+            zone is long id && Zone(id)?.Stand is { } stand ? new Vorgabematrix(stand, Gebaeude) : new Vorgabematrix(Gebaeude, null);
     }
 }
