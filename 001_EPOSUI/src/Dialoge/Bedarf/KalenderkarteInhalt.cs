@@ -456,7 +456,7 @@ public class KalenderkarteInhalt : ComponentBase, IDisposable
 	private double? Minimum => Groesse switch
 	{
 		KonditionierungGroesse.Heizen => null,
-		KonditionierungGroesse.Kuehlen => WindowsFormsApplication1.Konditionierungsgroessen.Min(WindowsFormsApplication1.Konditionierungsgroesse.Kuehlen),
+		KonditionierungGroesse.Kuehlen => WindowsFormsApplication1.Konditionierungsgroessen.Min(WindowsFormsApplication1.Konditionierungsgroesse.Kuehlsoll),
 		_ => 0.0,
 	};
 
@@ -467,7 +467,7 @@ public class KalenderkarteInhalt : ComponentBase, IDisposable
 	private double? Maximum => Groesse switch
 	{
 		KonditionierungGroesse.Heizen => null,
-		KonditionierungGroesse.Kuehlen => WindowsFormsApplication1.Konditionierungsgroessen.Max(WindowsFormsApplication1.Konditionierungsgroesse.Kuehlen),
+		KonditionierungGroesse.Kuehlen => WindowsFormsApplication1.Konditionierungsgroessen.Max(WindowsFormsApplication1.Konditionierungsgroesse.Kuehlsoll),
 		KonditionierungGroesse.Lueftung => 10,
 		_ => 100,
 	};

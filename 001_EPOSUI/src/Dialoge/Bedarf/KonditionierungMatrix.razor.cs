@@ -827,7 +827,7 @@ public class KonditionierungMatrix : ComponentBase
         g switch
         {
             KonditionierungGroesse.Heizen => null,
-            KonditionierungGroesse.Kuehlen => WindowsFormsApplication1.Konditionierungsgroessen.Min(WindowsFormsApplication1.Konditionierungsgroesse.Kuehlen),
+            KonditionierungGroesse.Kuehlen => WindowsFormsApplication1.Konditionierungsgroessen.Min(WindowsFormsApplication1.Konditionierungsgroesse.Kuehlsoll),
             KonditionierungGroesse.Lueftung when z == KonditionierungZeile.Nennwert => 0.01,
             _ => 0d,
         };
@@ -848,7 +848,7 @@ public class KonditionierungMatrix : ComponentBase
     /// </summary>
     private static double? Maximum(KonditionierungGroesse g, KonditionierungZeile z) =>
         g == KonditionierungGroesse.Kuehlen
-            ? WindowsFormsApplication1.Konditionierungsgroessen.Max(WindowsFormsApplication1.Konditionierungsgroesse.Kuehlen)
+            ? WindowsFormsApplication1.Konditionierungsgroessen.Max(WindowsFormsApplication1.Konditionierungsgroesse.Kuehlsoll)
             : g == KonditionierungGroesse.Lueftung
                 ? 10d
                 : (KonditionierungBearbeitung.IstAnteil(g, z) ? 100d : null);
