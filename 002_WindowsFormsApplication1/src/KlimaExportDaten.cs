@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace WindowsFormsApplication1
 {
@@ -36,5 +37,29 @@ namespace WindowsFormsApplication1
 
         /// <summary>Wurde mindestens eine Rohspalte gelesen?</summary>
         public bool Rohdaten { get; set; }
+
+        /// <summary>Die Region trägt Stundenwerte: Rechenwerte mit Zeilen oder Rohwerte.</summary>
+        public bool HatStunden => Rechenwerte.Values.Any(w => w != null && w.Length > 0) || Rohdaten;
+
+        /// <summary>
+        /// Warum sich eine Größe aus dieser Region nicht exportieren lässt; leer, wenn sie sich exportieren
+        /// lässt. Eine Rohgröße braucht Rohdaten, jede Größe eine geführte Spalte (gerechnete alle ihre Quellen).
+        /// </summary>
+        public string Sperrgrund(KlimaExportGroesse groesse)
+        {
+            if (groesse == null) return MyResource.Resource.KEXP_GRUND_NICHT_GEFUEHRT;
+            if (groesse.Gruppe == KlimaGroessengruppe.Rohwerte)
+            {
+                if (!Rohdaten) return MyResource.Resource.KEXP_GRUND_OHNE_ROHDATEN;
+                return Rohwerte.TryGetValue(groesse.Spalte, out var roh) && Gefuehrt(roh)
+                    ? "" : MyResource.Resource.KEXP_GRUND_NICHT_GEFUEHRT;
+            }
+            IEnumerable<string> spalten = groesse.Gerechnet ? groesse.Quellen : new[] { groesse.Spalte };
+            return spalten.All(s => Rechenwerte.TryGetValue(s, out var w) && Gefuehrt(w))
+                ? "" : MyResource.Resource.KEXP_GRUND_NICHT_GEFUEHRT;
+        }
+
+        /// <summary>Eine Spalte ist geführt, wenn sie wenigstens einen Wert trägt.</summary>
+        private static bool Gefuehrt(double[] werte) => werte != null && werte.Any(w => !double.IsNaN(w));
     }
 }
