@@ -55,7 +55,6 @@ namespace EPOS.UI.Seiten.Berichte
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            var res = WindowsFormsApplication1.MyResource.Resource;
 
             builder.OpenElement(0, "div");
             builder.AddAttribute(1, "class", "epos-wirt-wirkungen");
