@@ -6,5 +6,5 @@ namespace EPOS.UI.Dialoge.Bedarf
     public sealed record HerleitungszeileDaten(string? Art, string? Text,
                                                string? Herkunft, double? DickeMm,
                                                double? Lambda, double? Wert,
-                                               string? Einheit, string? Grund, int? Schicht);
+                                               string? Einheit, string? Grund, int? Schicht = null);
 }

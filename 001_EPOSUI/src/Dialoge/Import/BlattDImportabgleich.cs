@@ -141,7 +141,7 @@ public static class BlattDImportabgleich
             0, start.Name, start.Art, start.ArtText, "",
             start.FlaecheM2, start.Neigung, start.Azimut,
             start.Randbedingung, null, "", "",
-            bauteil.Kennung, uQuelle: herkunft, idAufbau: start.IdAufbau)
+            bauteil.Kennung, Flaechenherkunft: herkunft, IdAufbau: start.IdAufbau)
         {
             Temperaturfaktor = start.Temperaturfaktor,
             TemperaturfaktorHerkunftCode = start.TemperaturfaktorHerkunftSchluessel == "nachbartemperatur"
