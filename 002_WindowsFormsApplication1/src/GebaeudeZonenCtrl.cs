@@ -148,6 +148,18 @@ namespace WindowsFormsApplication1
             return bisher;
         }
 
+        /// <summary>
+        /// Die Herkunft des U-Wertes eines neuen Bauteils: mit Aufbau (auch einer noch offenen
+        /// Katalogwahl) KATALOG; ohne U-Wert keine; sonst die mitgegebene Herkunft, fehlt sie, MANUELL.
+        /// </summary>
+        public static string UHerkunftNeu(BauteilModel m)
+        {
+            if (m == null) return null;
+            if (m.ID_Aufbau.HasValue) return HERKUNFT_KATALOG;
+            if (m.U_Wert == null) return null;
+            return string.IsNullOrEmpty(m.U_Herkunft) ? HERKUNFT_MANUELL : m.U_Herkunft;
+        }
+
         private static string Bereich(string name, string feld, double wert, string bereich) =>
             string.Format(CultureInfo.CurrentCulture, Resource.BAUTEIL_MSG_BEREICH, name, feld,
                 wert.ToString("0.###", CultureInfo.CurrentCulture), bereich);

@@ -520,7 +520,7 @@ public class BaustoffKatalogDialog : ComponentBase, IDisposable
         // The usage counts pass through the same guarded loader as the list by wrapping them in a
         // one-element sequence. If the call fails or no source is given, an empty map is used, so
         // every record counts as unused.
-        _verwendung = Katalogladung.Lesen(Verwendung == null ? null : () => new[] { Verwendung() },
+        _verwendung = Katalogladung.Lesen<IReadOnlyDictionary<int, int>>(Verwendung == null ? null : () => new[] { Verwendung() },
             TitelText, out string verwendungFehler).FirstOrDefault() ?? new Dictionary<int, int>();
         // A list error takes precedence; a usage error is shown only when the list itself loaded.
         if (_listeFehler.Length == 0) _listeFehler = verwendungFehler;
