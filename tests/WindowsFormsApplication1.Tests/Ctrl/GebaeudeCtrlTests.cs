@@ -87,6 +87,10 @@ public class GebaeudeCtrlTests
         Assert.Equal("MANUELL", GebaeudeZonenCtrl.UHerkunftNachPflege("IMPORT", 1, 0.3, 1, 0.28));
         Assert.Equal("MANUELL", GebaeudeZonenCtrl.UHerkunftNachPflege("KATALOG", 1, 0.3, null, 0.3));
         Assert.Null(GebaeudeZonenCtrl.UHerkunftNachPflege("KATALOG", 1, 0.3, null, null));
+        Assert.Equal("KATALOG", GebaeudeZonenCtrl.UHerkunftNeu(new BauteilModel { ID_Aufbau = -1, U_Herkunft = "VORGABE" }));
+        Assert.Null(GebaeudeZonenCtrl.UHerkunftNeu(new BauteilModel { U_Herkunft = "VORGABE" }));
+        Assert.Equal("VORGABE", GebaeudeZonenCtrl.UHerkunftNeu(new BauteilModel { U_Wert = 0.3, U_Herkunft = "VORGABE" }));
+        Assert.Equal("MANUELL", GebaeudeZonenCtrl.UHerkunftNeu(new BauteilModel { U_Wert = 0.3 }));
 
         Assert.Null(GebaeudeZonenCtrl.SonnenschutzPruefen("F1", 0, 1, "DAUERND", null));
         Assert.NotNull(GebaeudeZonenCtrl.SonnenschutzPruefen("F1", 1.2, null, null, null));
