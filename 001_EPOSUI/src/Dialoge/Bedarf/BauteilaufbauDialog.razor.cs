@@ -630,11 +630,11 @@ public class BauteilaufbauDialog : ComponentBase, IDisposable
             return KiErgebnis.Abgelehnt(MyResource.Resource.KI_AKTION_SPEICHERN_KEIN_WEG.Replace("{0}", Texte.Titel));
         if (_auslieferung) return KiErgebnis.Abgelehnt(Texte.SpeichernGesperrt);
         // No change counts as success with zero changes, not as a refusal.
-        if (!_stand.Geaendert) return KiErgebnis.Ok(_stand.Gespeichert.Bezeichner, quellen: null, geaendert: 0);
+        if (!_stand.Geaendert) return KiErgebnis.Ok(_stand.Gespeichert.Bezeichner, null, 0);
         // BeiSpeichern reports failure only through _meldung, which it clears first. A non-empty
         // _meldung afterwards therefore means the save was refused.
         BeiSpeichern();
-        return _meldung.Length > 0 ? KiErgebnis.Abgelehnt(_meldung) : KiErgebnis.Ok(_stand.Gespeichert.Bezeichner, quellen: null, geaendert: 1);
+        return _meldung.Length > 0 ? KiErgebnis.Abgelehnt(_meldung) : KiErgebnis.Ok(_stand.Gespeichert.Bezeichner, null, 1);
     }
 
     /// <summary>
