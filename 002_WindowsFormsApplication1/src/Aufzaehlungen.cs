@@ -376,6 +376,10 @@ namespace WindowsFormsApplication1
         A,
         B,
         C,
+        /// <summary>Ohne Aufbau und ohne U-Wert: kein Aufbau zugeordnet.</summary>
+        InnereK,
+        /// <summary>Ohne U-Wert; der zugeordnete Aufbau fehlt im Projekt.</summary>
+        InnereE,
     }
 
     internal enum BedarfLoeschErgebnis

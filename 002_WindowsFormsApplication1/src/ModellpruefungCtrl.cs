@@ -146,7 +146,7 @@ public sealed class ModellpruefungCtrl
             // Findings with status OK and no proposal produce no notice. Any other finding without
             // a proposal is reported as not applicable.
             foreach (Modellbefund b in befunde.Where(b => b.Vorschlag == null
-                                                         && b.Ampel != Bauteilpruefungseinstufung.OK))
+                                                         && b.Ampel != Pruefampel.Gruen))
                 hinweise.Add(Modellpruefung.Ressource("MP_MSG_OHNE_VORSCHLAG", b.Text));
 
             List<Modellbefund> anzuwenden = befunde.Where(b => b.Vorschlag != null).ToList();

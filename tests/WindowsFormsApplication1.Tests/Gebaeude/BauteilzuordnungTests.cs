@@ -1,0 +1,43 @@
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+public class BauteilzuordnungTests
+{
+    [Fact]
+    public void Stufe_folgt_Art_Aufbau_und_U_Wert()
+    {
+        var aufbauten = new Dictionary<int, BauteilaufbauModel>
+        {
+            [1] = new BauteilaufbauModel { ID = 1, Schichten = { new BauteilschichtModel() } },
+            [2] = new BauteilaufbauModel { ID = 2 },
+        };
+        BauteilModel B(string art, int? aufbau = null, double? u = null)
+            => new() { Bauteilart = art, ID_Aufbau = aufbau, U_Wert = u, Flaeche = 10 };
+
+        Assert.Equal(Bauteilzuordnungsstufe.Transparent, Bauteilzuordnung.Stufe(B(" FENSTER "), aufbauten));
+        Assert.Equal(Bauteilzuordnungsstufe.InnereK, Bauteilzuordnung.Stufe(B("AUSSENWAND"), aufbauten));
+        Assert.Equal(Bauteilzuordnungsstufe.C, Bauteilzuordnung.Stufe(B("AUSSENWAND", u: 0.3), aufbauten));
+        Assert.Equal(Bauteilzuordnungsstufe.InnereE, Bauteilzuordnung.Stufe(B("DACH", aufbau: 7), aufbauten));
+        Assert.Equal(Bauteilzuordnungsstufe.B, Bauteilzuordnung.Stufe(B("DACH", aufbau: 7), null));
+        Assert.Equal(Bauteilzuordnungsstufe.A, Bauteilzuordnung.Stufe(B("DACH", aufbau: 1), aufbauten));
+        Assert.Equal(Bauteilzuordnungsstufe.B, Bauteilzuordnung.Stufe(B("DACH", aufbau: 2), aufbauten));
+    }
+
+    [Fact]
+    public void GuidNormalform_nimmt_jede_Schreibung_und_lehnt_Text_ab()
+    {
+        Assert.Equal("0f8fad5b-d9cb-469f-a165-70867728950e", IfcAbbildBauer.GuidNormalform(" {0F8FAD5B-D9CB-469F-A165-70867728950E} "));
+        Assert.Equal("0f8fad5b-d9cb-469f-a165-70867728950e", IfcAbbildBauer.GuidNormalform("0f8fad5bd9cb469fa16570867728950e"));
+        Assert.Null(IfcAbbildBauer.GuidNormalform("Wand 1"));
+        Assert.Null(IfcAbbildBauer.GuidNormalform(null));
+    }
+
+    [Fact]
+    public void Schleifenflaeche_ist_die_halbe_Newell_Normale()
+    {
+        var s = new SqprojSchleife { PunkteM = new[] { new[] { 0d, 0, 0 }, new[] { 2d, 0, 0 }, new[] { 2d, 0, 3 }, new[] { 0d, 0, 3 } } };
+        Assert.Equal(6d, s.FlaecheM2, 9);
+        Assert.Equal(0d, new SqprojSchleife().FlaecheM2);
+    }
+}
