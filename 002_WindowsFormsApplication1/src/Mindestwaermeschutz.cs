@@ -9,11 +9,11 @@ namespace WindowsFormsApplication1
     public sealed record Mindestwaermeschutzergebnis
     {
         public required Mindestwaermeschutzstand Urteil { get; init; }
-        public required bool UeberAlternative { get; init; }
+        public bool UeberAlternative { get; init; }
         public string Meldung { get; init; } = "";
-        public required Mindestwaermeschutzklasse Klasse { get; init; }
-        public required bool Transparent { get; init; }
-        public required bool Inhomogen { get; init; }
+        public Mindestwaermeschutzklasse Klasse { get; init; }
+        public bool Transparent { get; init; }
+        public bool Inhomogen { get; init; }
         /// <summary>
         /// Required despite the default, so every initializer must supply the rows; record equality
         /// compares this list by reference.

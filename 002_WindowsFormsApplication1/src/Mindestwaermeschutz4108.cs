@@ -613,6 +613,7 @@ namespace WindowsFormsApplication1
         {
             Urteil = Mindestwaermeschutzstand.NichtAnwendbar,
             Meldung = meldung,
+            Zeilen = Array.Empty<Mindestwaermeschutzzeile>(),
             FRsiStand = Mindestwaermeschutzstand.NichtAnwendbar
         };
 

@@ -40,4 +40,19 @@ public class BauteilzuordnungTests
         Assert.Equal(6d, s.FlaecheM2, 9);
         Assert.Equal(0d, new SqprojSchleife().FlaecheM2);
     }
+
+    [Fact]
+    public void Zeilenwerte_werden_zu_Art_und_Rand_oder_null()
+    {
+        Assert.Equal(Bauteilart.Vorhangfassade, GebaeudeZonenabbildung.ArtAusZeile(" vorhangfassade"));
+        Assert.Null(GebaeudeZonenabbildung.ArtAusZeile("GAUBE"));
+        Assert.Equal(Bauteilrand.Zone, GebaeudeZonenabbildung.RandAusZeile("DECKE", ""));
+        Assert.Equal(Bauteilrand.Aussenluft, GebaeudeZonenabbildung.RandAusZeile("DACH", null));
+        Assert.Equal(Bauteilrand.Unbeheizt, GebaeudeZonenabbildung.RandAusZeile("INNENWAND", "UNBEHEIZT_KELLER"));
+        Assert.Equal(Bauteilrand.Erdreich, GebaeudeZonenabbildung.RandAusZeile("BODENPLATTE", "erdreich"));
+        Assert.Null(GebaeudeZonenabbildung.RandAusZeile("AUSSENWAND", "NACHBAR"));
+        Assert.Equal(180.0, BauteilEingang.VorgabeNeigung(Bauteilart.Bodenplatte));
+        Assert.Equal(0.0, BauteilEingang.VorgabeNeigung(Bauteilart.Decke));
+        Assert.Equal(90.0, BauteilEingang.VorgabeNeigung(Bauteilart.Tuer));
+    }
 }
