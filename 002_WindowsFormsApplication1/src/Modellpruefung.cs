@@ -1010,7 +1010,7 @@ namespace WindowsFormsApplication1
                     s.FerienQuelle is int ferien
                         ? new Pruefvorschlag(Vorschlagsart.Normzeile, Vorschlagsherkunft.Projektvermutung,
                             Ressource("MP_VORSCHLAG_FERIEN_PROJEKT"),
-                            idQuelle: ferien, bare: "FERIEN")
+                            IdQuelle: ferien, Name: "FERIEN")
                         : null));
             }
             if (!s.Gebaeudevorgaben.Contains("SAISON"))
@@ -1021,7 +1021,7 @@ namespace WindowsFormsApplication1
                     s.SaisonQuelle is int saison
                         ? new Pruefvorschlag(Vorschlagsart.Normzeile, Vorschlagsherkunft.Projektvermutung,
                             Ressource("MP_VORSCHLAG_SAISON_PROJEKT"),
-                            idQuelle: saison, bare: "SAISON")
+                            IdQuelle: saison, Name: "SAISON")
                         : null));
             }
         }
@@ -1051,7 +1051,7 @@ namespace WindowsFormsApplication1
                     !string.IsNullOrWhiteSpace(s.FeiertagslandProjekt)
                         ? new Pruefvorschlag(Vorschlagsart.Einschaetzung, Vorschlagsherkunft.Projektvermutung,
                             Ressource("MP_VORSCHLAG_FEIERTAGSLAND", s.FeiertagslandProjekt),
-                            bare: s.FeiertagslandProjekt)
+                            Name: s.FeiertagslandProjekt)
                         : null));
             }
         }

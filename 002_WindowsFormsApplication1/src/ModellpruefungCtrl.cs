@@ -660,8 +660,8 @@ public sealed class ModellpruefungCtrl
         {
             // A null zone is stored under 0, the building-wide key.
             int idz = r["ID_Zone"] is DBNull ? 0 : Convert.ToInt32(r["ID_Zone"], Inv);
-            if (Modellpruefstand.Hoechstwert(T(r, "Wert"), S(r, "Woche"), T(r, "PWert"), S(r, "PWoche"),
-                                             mitWoche ? S(r, "WWoche") : null) is not { } w)
+            if (Modellpruefstand.Hoechstwert(new[] { T(r, "Wert"), S(r, "Woche"), T(r, "PWert"), S(r, "PWoche"),
+                                             mitWoche ? S(r, "WWoche") : null }) is not { } w)
                 continue;
             // For each zone only the highest value is kept, regardless of row order.
             if (!s.LueftungHoechstwert.TryGetValue(idz, out double alt) || w > alt)
@@ -764,30 +764,30 @@ public sealed class ModellpruefungCtrl
         if (KonditionierungSchema.Lesbar())
         {
             // Kalendergrößen und Nutzung je Zone.
-            foreach (DataRow r in DataRepository.GetDataTable(
+            foreach (DataRow kr in DataRepository.GetDataTable(
                          "SELECT \"ID_Zone\", \"Groesse\", \"Nutzung\" "
                          + "FROM \"Tab_Konditionierungskalender\" WHERE \"ID_Gebaeude\" = ? ORDER BY \"ID\"",
                          new DbParam("@g", IdGebaeude)).Rows)
             {
-                int z = r["ID_Zone"] is DBNull ? 0 : Convert.ToInt32(r["ID_Zone"], Inv);
+                int z = kr["ID_Zone"] is DBNull ? 0 : Convert.ToInt32(kr["ID_Zone"], Inv);
                 if (!s.Kalender.TryGetValue(z, out HashSet<string>? groessen))
                     s.Kalender[z] = groessen = new HashSet<string>(StringComparer.Ordinal);
-                groessen.Add(S(r, "Groesse")!);
-                string? nutzung = S(r, "Nutzung");
+                groessen.Add(S(kr, "Groesse")!);
+                string? nutzung = S(kr, "Nutzung");
                 // For each zone only the first non-empty usage, by ID, is kept.
                 if (!string.IsNullOrWhiteSpace(nutzung) && !s.Kalendernutzung.ContainsKey(z))
                     s.Kalendernutzung[z] = nutzung!;
             }
             LueftungshoechstwerteLesen(s);
 
-            foreach (DataRow r in DataRepository.GetDataTable(
+            foreach (DataRow kr in DataRepository.GetDataTable(
                          "SELECT DISTINCT \"Zeile\" FROM \"Tab_Konditionierungsvorgabe\" "
                          + "WHERE \"ID_Gebaeude\" = ? AND \"ID_Zone\" IS NULL",
                          new DbParam("@g", IdGebaeude)).Rows)
-                s.Gebaeudevorgaben.Add(S(r, "Zeile")!);
+                s.Gebaeudevorgaben.Add(S(kr, "Zeile")!);
 
             // Quelle je Zeile: erstes anderes Gebäude des Projekts mit dieser Vorgabe.
-            foreach (DataRow r in DataRepository.GetDataTable(
+            foreach (DataRow kr in DataRepository.GetDataTable(
                          "SELECT v.\"ID_Gebaeude\", v.\"Zeile\" FROM \"Tab_Konditionierungsvorgabe\" v "
                          + "INNER JOIN \"Tab_Gebaeude\" g ON g.\"ID\" = v.\"ID_Gebaeude\" "
                          + "INNER JOIN \"Z_ProjektGebaeude\" z ON z.\"ID\" = g.\"ID_ProjektGebaeude\" "
@@ -795,8 +795,8 @@ public sealed class ModellpruefungCtrl
                          + "ORDER BY v.\"ID_Gebaeude\"",
                          new DbParam("@p", s.IdProjekt), new DbParam("@g", IdGebaeude)).Rows)
             {
-                int g = Convert.ToInt32(r["ID_Gebaeude"], Inv);
-                string zeile = S(r, "Zeile")!;
+                int g = Convert.ToInt32(kr["ID_Gebaeude"], Inv);
+                string zeile = S(kr, "Zeile")!;
                 // With ??= the first match in building order is the source.
                 if (zeile == "FERIEN") s.FerienQuelle ??= g;
                 if (zeile == "SAISON") s.SaisonQuelle ??= g;
