@@ -55,4 +55,14 @@ public class BauteilzuordnungTests
         Assert.Equal(0.0, BauteilEingang.VorgabeNeigung(Bauteilart.Decke));
         Assert.Equal(90.0, BauteilEingang.VorgabeNeigung(Bauteilart.Tuer));
     }
+
+    [Fact]
+    public void Azimut_zaehlt_von_Nord_im_Uhrzeigersinn_und_dreht_um_den_Nordwinkel()
+    {
+        Assert.Equal(0d, IfcPlatzierung.Azimut(0, 1, 0), 9);
+        Assert.Equal(90d, IfcPlatzierung.Azimut(1, 0, 0), 9);
+        Assert.Equal(270d, IfcPlatzierung.Azimut(-1, 0, 0), 9);
+        Assert.Equal(210d, IfcPlatzierung.Azimut(0, -1, 30), 9);
+        Assert.Equal(350d, IfcPlatzierung.Azimut(0, 1, -10), 9);
+    }
 }
