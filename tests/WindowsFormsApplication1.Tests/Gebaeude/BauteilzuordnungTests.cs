@@ -65,4 +65,18 @@ public class BauteilzuordnungTests
         Assert.Equal(210d, IfcPlatzierung.Azimut(0, -1, 30), 9);
         Assert.Equal(350d, IfcPlatzierung.Azimut(0, 1, -10), 9);
     }
+
+    [Fact]
+    public void Luftstroeme_brauchen_zwei_bekannte_Zonen_und_einen_Wert_ueber_null()
+    {
+        var zonen = new List<(int Id, string Bezeichner)> { (1, "EG"), (2, "OG") };
+        Zonenkopplungsregeln.Luftstromangabe L(int a, int b, double v) => new(a, b, v);
+        string Zone(int n) => string.Format(System.Globalization.CultureInfo.CurrentCulture, MyResource.Resource.SIMENG_G6_LUFTSTROM_ZONE, n);
+
+        Assert.Null(Zonenkopplungsregeln.LuftstroemePruefen(zonen, new[] { L(1, 2, 50), L(2, 1, 20) }));
+        Assert.Equal(Zone(2), Zonenkopplungsregeln.LuftstroemePruefen(zonen, new[] { L(1, 2, 50), L(2, 2, 20) }));
+        Assert.Equal(Zone(1), Zonenkopplungsregeln.LuftstroemePruefen(zonen, new[] { L(1, 3, 50) }));
+        Assert.Equal(string.Format(System.Globalization.CultureInfo.CurrentCulture, MyResource.Resource.SIMENG_G6_LUFTSTROM_WERT, 1, 0d),
+            Zonenkopplungsregeln.LuftstroemePruefen(zonen, new[] { L(1, 2, 0) }));
+    }
 }
