@@ -19,6 +19,15 @@ public sealed class GebaeudeArbeitsstand
     /// <summary>Die Luftströme zwischen den Zonen.</summary>
     public List<ZonenluftstromDaten> Luftstroeme { get; set; } = new();
 
+    /// <summary>Ersetzt die Luftströme durch eine eigene Liste der gegebenen.</summary>
+    public void LuftstroemeSetzen(IEnumerable<ZonenluftstromDaten> luftstroeme) => Luftstroeme = luftstroeme.ToList();
+
+    /// <summary>Die Sommerklimaregion des Projekts (für den Sonneneintrag); null ohne Angabe.</summary>
+    public string? Sommerklimaregion { get; set; }
+
+    /// <summary>Der Satz der Sonneneintragsanteile; null heißt der hinterlegte.</summary>
+    public Sonneneintragsanteile4108? Sonneneintragsanteile { get; set; }
+
     /// <summary>Die Felder mit fehlerhafter Eingabe (Feldname in der Form von <see cref="Feld"/>).</summary>
     public HashSet<string> Fehlerfelder { get; } = new(StringComparer.Ordinal);
 
