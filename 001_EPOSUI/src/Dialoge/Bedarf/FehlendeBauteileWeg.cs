@@ -44,8 +44,8 @@ public sealed record FehlbtSammelgruppe(
         : Annahme == Annahmeart.Zuschlag ? Sammelsicherheit.Sicher
         : Vorschlag?.Stufe switch
         {
-            Aehnlichkeitsstufe.Dateiname => Sammelsicherheit.Moeglich,
-            Aehnlichkeitsstufe.NachbarRaum => Sammelsicherheit.Sicher,
+            Aehnlichkeitsstufe.Moeglich => Sammelsicherheit.Moeglich,
+            Aehnlichkeitsstufe.Sicher => Sammelsicherheit.Sicher,
             _ => Sammelsicherheit.OhneVorbild,
         };
 
@@ -139,5 +139,5 @@ public sealed record FehlendeBauteileStand(
     IReadOnlyList<FlaecheOhneBauteilZeile> Flaechen, bool MitQuelle);
 
 /// <summary>Was der Tag am Ausgang lässt — eine Antwort, kein Ereignis.</summary>
-public sealed record FehlendeBauteileAusgang(bool Ok, string Meldung, FehlendeBauteileStand Stand);
+public sealed record FehlendeBauteileAusgang(bool Ok, string Meldung, FehlendeBauteileStand? Stand = null);
 }
