@@ -58,6 +58,54 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Prüft die Zonen vor der Mehrzonenrechnung: keine Zone doppelt, mindestens eine beheizte
+        /// Zone mit Tagessollwert (dem eigenen, sonst <paramref name="sollTag"/> des Gebäudes), jede
+        /// beheizte Zone mit Nutzfläche, jede genannte Nachbarzone eine andere Zone des Gebäudes, ein
+        /// Bauteil an der Randbedingung ZONE mit Nachbarzone, jeder Luftstrom zwischen zwei
+        /// verschiedenen Zonen des Gebäudes mit einem Volumenstrom über 0.
+        /// <c>null</c> ohne Einwand, sonst die Meldung des ersten Einwands.
+        /// </summary>
+        public static string Pruefen(IList<ZoneModel> zonen, IList<ZonenluftstromModel> luftstroeme, double? sollTag)
+        {
+            List<ZoneModel> liste = (zonen ?? Array.Empty<ZoneModel>()).Where(z => z != null).ToList();
+            var ids = new HashSet<int>();
+            foreach (ZoneModel z in liste)
+                if (!ids.Add(z.ID)) return Meldung(Resource.SIMENG_G6_ZONE_DOPPELT, z.Bezeichner);
+            if (!liste.Any(z => z.IstBeheizt && (z.Raumsolltemperatur_Tag ?? sollTag).HasValue))
+                return Resource.SIMENG_G6_KEINE_BEHEIZTE_ZONE;
+            foreach (ZoneModel z in liste)
+            {
+                if (z.IstBeheizt && !(z.Nutzflaeche > 0)) return Meldung(Resource.SIMENG_G6_ZONE_OHNE_NUTZFLAECHE, z.Bezeichner);
+                foreach (BauteilModel b in z.Bauteile ?? new List<BauteilModel>())
+                {
+                    if (b == null) continue;
+                    // An empty boundary of an inner part without a neighbour stays inside the zone;
+                    // only an explicit ZONE boundary needs one.
+                    if (b.ID_Nachbarzone is int n)
+                    {
+                        if (n == z.ID) return Meldung(Resource.SIMENG_G6_NACHBAR_EIGEN, b.Bezeichner, z.Bezeichner);
+                        if (!ids.Contains(n)) return Meldung(Resource.SIMENG_G6_NACHBAR_FREMD, b.Bezeichner, z.Bezeichner);
+                    }
+                    else if (string.Equals((b.Randbedingung ?? "").Trim(), "ZONE", StringComparison.Ordinal))
+                        return Meldung(Resource.SIMENG_G6_NACHBAR_FEHLT, b.Bezeichner, z.Bezeichner);
+                }
+            }
+            int nummer = 0;
+            foreach (ZonenluftstromModel l in luftstroeme ?? Array.Empty<ZonenluftstromModel>())
+            {
+                nummer++;
+                if (l == null) continue;
+                if (l.ID_ZoneA == l.ID_ZoneB || !ids.Contains(l.ID_ZoneA) || !ids.Contains(l.ID_ZoneB))
+                    return Meldung(Resource.SIMENG_G6_LUFTSTROM_ZONE, nummer);
+                if (!(l.Volumenstrom > 0) || double.IsInfinity(l.Volumenstrom))
+                    return Meldung(Resource.SIMENG_G6_LUFTSTROM_WERT, nummer, l.Volumenstrom);
+            }
+            return null;
+        }
+
+        private static string Meldung(string text, params object[] werte) => string.Format(CultureInfo.CurrentCulture, text, werte);
+
+        /// <summary>
         /// Ob ein Sonnenschutz an dem Bauteil bedient werden kann: an transparenten Bauteilen
         /// (Fenster, Vorhangfassade), die an Außenluft grenzen; ohne Randbedingung zählt nur die
         /// Bauteilart.

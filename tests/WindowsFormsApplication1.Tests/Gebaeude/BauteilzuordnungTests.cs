@@ -79,4 +79,25 @@ public class BauteilzuordnungTests
         Assert.Equal(string.Format(System.Globalization.CultureInfo.CurrentCulture, MyResource.Resource.SIMENG_G6_LUFTSTROM_WERT, 1, 0d),
             Zonenkopplungsregeln.LuftstroemePruefen(zonen, new[] { L(1, 2, 0) }));
     }
+
+    [Fact]
+    public void Mehrzonenpruefung_nennt_den_ersten_Einwand()
+    {
+        string M(string text, params object[] w) => string.Format(System.Globalization.CultureInfo.CurrentCulture, text, w);
+        ZoneModel Z(int id, bool beheizt = true, double? flaeche = 100, params BauteilModel[] teile)
+            => new() { ID = id, Bezeichner = "Z" + id, IstBeheizt = beheizt, Nutzflaeche = flaeche, Bauteile = teile.ToList() };
+        var luft = new List<ZonenluftstromModel>();
+
+        Assert.Null(GebaeudeZonenCtrl.Pruefen(new[] { Z(1, teile: new BauteilModel { Bezeichner = "IW", Bauteilart = "INNENWAND" }),
+            Z(2, beheizt: false, flaeche: null) }, luft, 20));
+        Assert.Equal(MyResource.Resource.SIMENG_G6_KEINE_BEHEIZTE_ZONE, GebaeudeZonenCtrl.Pruefen(new[] { Z(1) }, luft, null));
+        Assert.Equal(M(MyResource.Resource.SIMENG_G6_ZONE_DOPPELT, "Z1"), GebaeudeZonenCtrl.Pruefen(new[] { Z(1), Z(1) }, luft, 20));
+        Assert.Equal(M(MyResource.Resource.SIMENG_G6_ZONE_OHNE_NUTZFLAECHE, "Z1"), GebaeudeZonenCtrl.Pruefen(new[] { Z(1, flaeche: 0) }, luft, 20));
+        Assert.Equal(M(MyResource.Resource.SIMENG_G6_NACHBAR_FEHLT, "D", "Z1"), GebaeudeZonenCtrl.Pruefen(
+            new[] { Z(1, teile: new BauteilModel { Bezeichner = "D", Randbedingung = "ZONE" }) }, luft, 20));
+        Assert.Equal(M(MyResource.Resource.SIMENG_G6_NACHBAR_FREMD, "D", "Z1"), GebaeudeZonenCtrl.Pruefen(
+            new[] { Z(1, teile: new BauteilModel { Bezeichner = "D", Randbedingung = "ZONE", ID_Nachbarzone = 9 }) }, luft, 20));
+        Assert.Equal(M(MyResource.Resource.SIMENG_G6_LUFTSTROM_WERT, 1, -5d), GebaeudeZonenCtrl.Pruefen(new[] { Z(1), Z(2) },
+            new List<ZonenluftstromModel> { new() { ID_ZoneA = 1, ID_ZoneB = 2, Volumenstrom = -5 } }, 20));
+    }
 }
