@@ -1007,7 +1007,7 @@ namespace WindowsFormsApplication1
                 f.Add(new Modellbefund(Pruefgruppe.NutzungKonditionierung,
                     FERIEN_FEHLEN, Pruefampel.Gelb,
                     Text(FERIEN_FEHLEN),
-                    s.FerienQuelle is int ferien
+                    Vorschlag: s.FerienQuelle is int ferien
                         ? new Pruefvorschlag(Vorschlagsart.Normzeile, Vorschlagsherkunft.Projektvermutung,
                             Ressource("MP_VORSCHLAG_FERIEN_PROJEKT"),
                             IdQuelle: ferien, Name: "FERIEN")
@@ -1018,7 +1018,7 @@ namespace WindowsFormsApplication1
                 f.Add(new Modellbefund(Pruefgruppe.NutzungKonditionierung,
                     HEIZPERIODE_FEHLT, Pruefampel.Gelb,
                     Text(HEIZPERIODE_FEHLT),
-                    s.SaisonQuelle is int saison
+                    Vorschlag: s.SaisonQuelle is int saison
                         ? new Pruefvorschlag(Vorschlagsart.Normzeile, Vorschlagsherkunft.Projektvermutung,
                             Ressource("MP_VORSCHLAG_SAISON_PROJEKT"),
                             IdQuelle: saison, Name: "SAISON")
@@ -1048,7 +1048,7 @@ namespace WindowsFormsApplication1
                 f.Add(new Modellbefund(Pruefgruppe.OrtLage,
                     FEIERTAGSLAND_FEHLT, Pruefampel.Gelb,
                     Text(FEIERTAGSLAND_FEHLT),
-                    !string.IsNullOrWhiteSpace(s.FeiertagslandProjekt)
+                    Vorschlag: !string.IsNullOrWhiteSpace(s.FeiertagslandProjekt)
                         ? new Pruefvorschlag(Vorschlagsart.Einschaetzung, Vorschlagsherkunft.Projektvermutung,
                             Ressource("MP_VORSCHLAG_FEIERTAGSLAND", s.FeiertagslandProjekt),
                             Name: s.FeiertagslandProjekt)

@@ -100,4 +100,23 @@ public class BauteilzuordnungTests
         Assert.Equal(M(MyResource.Resource.SIMENG_G6_LUFTSTROM_WERT, 1, -5d), GebaeudeZonenCtrl.Pruefen(new[] { Z(1), Z(2) },
             new List<ZonenluftstromModel> { new() { ID_ZoneA = 1, ID_ZoneB = 2, Volumenstrom = -5 } }, 20));
     }
+
+    [Fact]
+    public void Huellbilanz_zaehlt_eigene_und_gespiegelte_Nachbarflaechen()
+    {
+        BauteilModel T(string art, double f, string? rand = null, int? nachbar = null, double? neigung = null)
+            => new() { Bauteilart = art, Flaeche = f, Randbedingung = rand, ID_Nachbarzone = nachbar, Neigung = neigung };
+        var eg = new ZoneModel { ID = 1, Bauteile = { T("BODENPLATTE", 100), T("AUSSENWAND", 80), T("DECKE", 30, "INNEN") } };
+        var og = new ZoneModel { ID = 2, Bauteile = { T("DACH", 60), T("DECKE", 70, "ZONE", 1, 180) } };
+        var zonen = new List<ZoneModel> { eg, og };
+
+        var unten = Zonenkopplungsregeln.Bilanz(zonen, 0);
+        Assert.Equal((70d, 100d, 200d), (unten.Oben, unten.Unten, unten.Waagerecht));   // Decke des OG gespiegelt nach oben
+        Assert.Equal(0.3, unten.AbweichungSenkrecht, 9);
+        Assert.True(Zonenkopplungsregeln.SenkrechtOffen(unten));
+        var oben = Zonenkopplungsregeln.Bilanz(zonen, 1);
+        Assert.Equal((60d, 70d), (oben.Oben, oben.Unten));
+        Assert.Equal(1, Zonenkopplungsregeln.Index(zonen, 2));
+        Assert.Equal(-1, Zonenkopplungsregeln.Index(zonen, 3));
+    }
 }
