@@ -382,7 +382,7 @@ namespace WindowsFormsApplication1
         InnereE,
     }
 
-    internal enum BedarfLoeschErgebnis
+    public enum BedarfLoeschAusgang
     {
         Geloescht,
         Schreibgeschuetzt,

@@ -361,8 +361,8 @@ public partial class BedarfAdminDialog : IDisposable
     public string KiMaske => Art switch
     {
         WindowsFormsApplication1.BedarfsArt.Stromverbraucher => "Form_Stromverbraucher_Admin",
-        WindowsFormsApplication1.BedarfsArt.Brauchwasserbedarf => "Form_Brauchwasser_Admin",
-        WindowsFormsApplication1.BedarfsArt.Kaeltebedarf => "Form_Kaeltebedarf_Admin",
+        WindowsFormsApplication1.BedarfsArt.Brauchwasser => "Form_Brauchwasser_Admin",
+        WindowsFormsApplication1.BedarfsArt.Kaelte => "Form_Kaeltebedarf_Admin",
         _ => "Form_Prozesswaerme_Admin"
     };
 
@@ -1324,7 +1324,7 @@ public partial class BedarfAdminDialog : IDisposable
         LadeprofilGeschlossen(null);
     }
 
-    [Parameter] public WindowsFormsApplication1.BedarfsArt Art { get; set; } = WindowsFormsApplication1.BedarfsArt.Prozesswaermebedarf;
+    [Parameter] public WindowsFormsApplication1.BedarfsArt Art { get; set; } = WindowsFormsApplication1.BedarfsArt.Prozesswaerme;
     [Parameter] public Katalogfiltertexte Filtertexte { get; set; } = new();
     [Parameter] public string BtnDuplizierenText { get; set; } = Resource.ADM_BTN_DUPLIZIEREN;
     [Parameter] public string MeldungDupliziert { get; set; } = Resource.ADM_MSG_DUPLIZIERT;

@@ -153,7 +153,7 @@ public class TypStammDialog : ComponentBase, IDisposable
 
     /// <summary><c>true</c> bei der Prozesswaerme: dann gehoeren Vorlauf- und Ruecklauftemperatur zur Eingabe.</summary>
     private bool MitTemperatur =>
-        Daten.Art is BedarfsArt.NormalprofilProzesswaerme or BedarfsArt.KontinuierlicherBedarf;
+        Daten.Art is BedarfsArt.Prozesswaerme;
 
     /// <summary>Die Eintraege der Typauswahl: der geladene Typ mit <c>-1</c> voran, falls er nicht in der Liste steht.</summary>
     private IReadOnlyList<(int Index, string Text)> Typeintraege
