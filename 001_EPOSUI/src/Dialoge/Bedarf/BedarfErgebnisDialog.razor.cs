@@ -685,7 +685,7 @@ namespace EPOS.UI.Dialoge.Bedarf
             b.AddComponentParameter(150, "Einheit", Grafikeinheit);
             b.AddComponentParameter(151, "PlatzhalterText", PlatzhalterBild);
             b.AddComponentParameter(152, "Palette", Farbpalette.Aktuell);
-            b.AddComponentParameter(153, "FarbwahlErlaubt", FarbeSetzen != null);
+            b.AddComponentParameter(153, "FarbwahlErlaubt", Farbwahl);
             b.AddComponentParameter(154, "FarbeGewaehlt", EventCallback.Factory.Create<(Farbrolle, Farbe)>(this, FarbeUebernehmen));
             b.AddComponentParameter(155, "FarbeZurueckgesetzt", EventCallback.Factory.Create<Farbrolle>(this, FarbeVerwerfen));
             b.CloseComponent();
