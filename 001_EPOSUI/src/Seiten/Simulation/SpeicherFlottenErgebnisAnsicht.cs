@@ -24,7 +24,7 @@ public sealed record FlottenVergleichszeile(string Schluessel, string Kennzahl, 
 /// Das Ergebnis eines Flottenlaufs (Stromspeicher-Reiter der Simulation, Stromspeicher-Auslegung):
 /// die Hinweise zum Lauf, der Vergleich ohne/mit Flotte und die Kennzahlen der Wirtschaftlichkeit.
 /// </summary>
-public class SpeicherFlottenErgebnisAnsicht : ComponentBase
+public class SpeicherFlottenErgebnisAnsicht : ComponentBase, IDisposable
 {
     private bool _nullzeilen;
 
@@ -58,6 +58,23 @@ public class SpeicherFlottenErgebnisAnsicht : ComponentBase
     [Parameter] public Func<Farbrolle, Task>? FarbeZuruecksetzen { get; set; }
 
     private static CultureInfo Kultur => CultureInfo.CurrentCulture;
+
+    /// <summary>Die Ergebnisanzeige der Seite; bei ihr meldet die Ansicht ihren Nullzeilen-Schalter an.</summary>
+    [CascadingParameter] public Ergebnisanzeige? Anzeige { get; set; }
+
+    protected override void OnInitialized() => Anzeige?.Melden(this, Anzeigeschalter);
+
+    public void Dispose() => Anzeige?.Abmelden(this);
+
+    /// <summary>Der Schalter „Nullzeilen zeigen“ des Vergleichs.</summary>
+    private IReadOnlyList<Anzeigeschalter> Anzeigeschalter() => new[]
+    {
+        new Anzeigeschalter(Resource.FLOTTE_VGL_NULLZEILEN, () => _nullzeilen, wert =>
+        {
+            _nullzeilen = wert;
+            _ = InvokeAsync(StateHasChanged);
+        }),
+    };
 
     /// <summary>
     /// Die Vergleichszeilen zweier Läufe ohne (<paramref name="ohne"/>) und mit Flotte: Energien in
