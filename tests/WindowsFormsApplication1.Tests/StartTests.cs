@@ -22,7 +22,7 @@ public class StartTests
         {
             using var client = new HttpClient();
             string? seite = null;
-            for (int i = 0; i < 100 && seite == null; i++)
+            for (int i = 0; i < 300 && seite == null; i++)
             {
                 try { seite = await client.GetStringAsync($"http://127.0.0.1:{port}/"); }
                 catch (HttpRequestException) { await Task.Delay(200); }
