@@ -290,7 +290,7 @@ internal static class Aufbauwahl
         if (art == Bauteilart.Innenwand && rand == Bauteilrand.Unbeheizt && Bauweise(art, neigung, bauart, holz) == "LEICHT")
         {
             var ergebnis = Ersatzaufbau.Abgleichen(TypaufbauSaattabelle.Zu("IW_UNBEHEIZT_LEICHT"), rand, neigung, uZiel);
-            if (!holz || string.Equals(bauart, "LEICHT", StringComparison.Ordinal))
+            if (ergebnis == null || !holz || string.Equals(bauart, "LEICHT", StringComparison.Ordinal))
             {
                 return ergebnis;
             }
