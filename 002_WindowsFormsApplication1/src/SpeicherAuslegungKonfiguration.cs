@@ -77,6 +77,12 @@ namespace WindowsFormsApplication1
         /// <summary>Die im Dialog eingetragenen Sätze; sie bleiben, auch solange das Kostenmodul gilt.</summary>
         public SpeicherKostensaetze DirekteKosten { get; set; } = new SpeicherKostensaetze();
 
+        /// <summary>Die Speicherflotte der Auslegung (Einheiten, Betrieb, Wirtschaftlichkeit, Suchachsen); null, solange keine angelegt ist.</summary>
+        public FlottenStudieKonfiguration? Flotte { get; set; }
+
+        /// <summary>Die Größen der Flotte werden gesucht statt nur die eingetragene Flotte gerechnet.</summary>
+        public bool FlottenGroessenOptimieren { get; set; }
+
         /// <summary>
         /// Eine Kopie, die Kostensätze und Strompreisprofil nicht mit dem Original teilt; die
         /// eingelesenen Reihen werden nur als Ganzes ersetzt und bleiben geteilt.
@@ -86,6 +92,7 @@ namespace WindowsFormsApplication1
             var kopie = (SpeicherAuslegungKonfiguration)MemberwiseClone();
             kopie.DirekteKosten = DirekteKosten?.Kopie() ?? new SpeicherKostensaetze();
             kopie.Strompreisprofil = Strompreisprofil == null ? null : SpeicherAuslegungKopie.Von(Strompreisprofil);
+            kopie.Flotte = Flotte == null ? null : SpeicherAuslegungKopie.Von(Flotte);
             return kopie;
         }
     }
