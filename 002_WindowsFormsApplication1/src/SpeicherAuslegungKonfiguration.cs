@@ -83,6 +83,16 @@ namespace WindowsFormsApplication1
         /// <summary>Die Größen der Flotte werden gesucht statt nur die eingetragene Flotte gerechnet.</summary>
         public bool FlottenGroessenOptimieren { get; set; }
 
+        /// <summary>Die eingelesenen Prognosestände der Flotte, mit Dateiname und CSV-Zuordnung.</summary>
+        public List<FlottenPrognoseSnapshot>? FlottenPrognosen { get; set; }
+        public string FlottenPrognoseDatei { get; set; } = "";
+        public SpeicherFlottenCsvOptionen? FlottenPrognoseCsvOptionen { get; set; }
+
+        /// <summary>Die eingelesenen Projektjahre der Flotte, mit Dateiname und CSV-Zuordnung.</summary>
+        public List<FlottenProjektjahr>? FlottenProjektjahre { get; set; }
+        public string FlottenJahresdatenDatei { get; set; } = "";
+        public SpeicherFlottenCsvOptionen? FlottenJahresCsvOptionen { get; set; }
+
         /// <summary>
         /// Eine Kopie, die Kostensätze und Strompreisprofil nicht mit dem Original teilt; die
         /// eingelesenen Reihen werden nur als Ganzes ersetzt und bleiben geteilt.

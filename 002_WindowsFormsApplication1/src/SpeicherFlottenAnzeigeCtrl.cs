@@ -115,6 +115,25 @@ namespace WindowsFormsApplication1
         /// <summary>Gerundet, damit gleiche Größen aus verschiedenen Rechenwegen eine Stelle bilden.</summary>
         private static double Stelle(double w) => Math.Round(w, 6);
 
+        /// <summary>
+        /// Die Flotte, die ein Kandidat beschreibt, als eigene Kopie: beim besten Kandidaten die beste
+        /// Konfiguration der Auslegung, sonst die laufende Flotte mit den Einheiten und dem
+        /// Betriebsziel des Kandidaten. <c>null</c>, wenn der Kandidat keine Einheiten führt.
+        /// </summary>
+        public static FlottenStudieKonfiguration KandidatKonfiguration(FlottenAuslegungErgebnis auslegung,
+            FlottenStudieKonfiguration flotte, FlottenKandidatZusammenfassung kandidat)
+        {
+            if (kandidat == null) return null;
+            if (auslegung?.BesteKonfiguration != null && auslegung.BesterKandidat != null
+                && auslegung.BesterKandidat.KandidatId == kandidat.KandidatId)
+                return SpeicherAuslegungKopie.Von(auslegung.BesteKonfiguration);
+            if (kandidat.Einheiten == null || kandidat.Einheiten.Count == 0) return null;
+            var konfiguration = SpeicherAuslegungKopie.Von(flotte ?? new FlottenStudieKonfiguration());
+            konfiguration.Einheiten = SpeicherAuslegungKopie.Von(kandidat.Einheiten);
+            konfiguration.Optionen.Betriebsziel = kandidat.Betriebsziel;
+            return konfiguration;
+        }
+
         // ---- Raster -------------------------------------------------------------------------
 
         /// <summary>

@@ -42,5 +42,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>Vorgabe der Ersatzperiode in Jahren; <c>null</c> ohne Vorgabe.</summary>
         public int? ErsatzintervallVorgabeJahre { get; set; }
+
+        /// <summary>Die Quellen, aus denen der Leistungspreis übernommen werden kann; <c>null</c> ohne solche.</summary>
+        public System.Collections.Generic.IReadOnlyList<EPOS.UI.Seiten.Strom.SpeicherOptimierungLeistungspreisQuelle>? Leistungspreisquellen { get; set; }
     }
 }

@@ -1062,5 +1062,29 @@ namespace WindowsFormsApplication1.MyResource {
                 return ResourceManager.GetString("GANS_VOLLST_AKTION_ANLEGEN", resourceCulture);
             }
         }
+
+        public static string FLOTTE_ERG_NUR_BEWERTET {
+            get {
+                return ResourceManager.GetString("FLOTTE_ERG_NUR_BEWERTET", resourceCulture);
+            }
+        }
+
+        public static string FLOTTE_ERG_SIMULATION {
+            get {
+                return ResourceManager.GetString("FLOTTE_ERG_SIMULATION", resourceCulture);
+            }
+        }
+
+        public static string KI_AKTION_FLOTTE_LAEUFT {
+            get {
+                return ResourceManager.GetString("KI_AKTION_FLOTTE_LAEUFT", resourceCulture);
+            }
+        }
+
+        public static string KI_AKTION_SIM_FERTIG {
+            get {
+                return ResourceManager.GetString("KI_AKTION_SIM_FERTIG", resourceCulture);
+            }
+        }
     }
 }

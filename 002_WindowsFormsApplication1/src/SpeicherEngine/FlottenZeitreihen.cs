@@ -106,6 +106,8 @@ namespace SpeicherEngine
         public FlottenStudieKonfiguration Konfiguration { get; init; } = new FlottenStudieKonfiguration();
         public FlottenStudienErgebnis Studie { get; init; }
         public FlottenAuslegungErgebnis Auslegung { get; init; }
+        /// <summary>Die Hinweise der Prüfung zu diesem Lauf.</summary>
+        public IReadOnlyList<WindowsFormsApplication1.FlottenHinweis> Pruefhinweise { get; init; } = Array.Empty<WindowsFormsApplication1.FlottenHinweis>();
     }
 
     /// <summary>Parameter eines Einzelspeicherlaufs.</summary>

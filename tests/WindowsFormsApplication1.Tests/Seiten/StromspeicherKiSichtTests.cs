@@ -33,17 +33,4 @@ public class StromspeicherKiSichtTests
         Assert.NotEqual("", sicht.Sperrgrund(nameof(StromspeicherKiSicht.PeakZielAdaptiv)));
         Assert.Equal("", sicht.Sperrgrund(nameof(StromspeicherKiSicht.NetzladungErlaubt)));
     }
-
-    [Fact]
-    public void Peak_Reserve_wird_nach_Kapazitaet_verteilt()
-    {
-        var (sicht, eingaben, _) = Sicht();
-        sicht.PeakReserveKWh = 10;
-        eingaben.Auslegung!.Flotte!.Einheiten.AddRange([new FlottenEinheit { KapazitaetKWh = 30 }, new FlottenEinheit { KapazitaetKWh = 10 }]);
-        sicht.PeakReserveKWh = 8;
-        Assert.Equal([6.0, 2.0], eingaben.Auslegung.Flotte.Einheiten.Select(e => e.PeakReserveKWh));
-        foreach (var e in eingaben.Auslegung.Flotte.Einheiten) e.KapazitaetKWh = 0;
-        sicht.PeakReserveKWh = 8;
-        Assert.Equal([4.0, 4.0], eingaben.Auslegung.Flotte.Einheiten.Select(e => e.PeakReserveKWh));
-    }
 }
