@@ -56,6 +56,11 @@ namespace WindowsFormsApplication1
             return zeilen;
         }
 
+        /// <summary>Der Vergleich ohne und mit Flotte als CSV-Text, mit den Zeilen der Ergebnisansicht.</summary>
+        public static string VergleichCsv(SpeicherFlottenErgebnis ergebnis) =>
+            EPOS.UI.Seiten.Simulation.SpeicherFlottenErgebnisAnsicht.VergleichAlsCsv(
+                EPOS.UI.Seiten.Simulation.SpeicherFlottenErgebnisAnsicht.Vergleichszeilen(ergebnis?.Studie?.Referenz, ergebnis?.Studie?.Variante));
+
         // ---- Größen eines Kandidaten -----------------------------------------------------
 
         /// <summary>
