@@ -528,7 +528,7 @@ namespace WindowsFormsApplication1
         NachKennfeld,
     }
 
-    internal enum Bivalenzbefundart
+    public enum Bivalenzbefundart
     {
         Spreizung,
         Hoechstvorlauf,

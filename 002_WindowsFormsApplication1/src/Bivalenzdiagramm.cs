@@ -35,7 +35,7 @@ namespace WindowsFormsApplication1
     {
     }
 
-    internal readonly record struct Bivalenzbefund(Bivalenzbefundart Art, bool NurHinweis,
+    public readonly record struct Bivalenzbefund(Bivalenzbefundart Art, bool NurHinweis,
         double Wert1, double Wert2)
     {
     }

@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 using WindowsFormsApplication1.Zeichnung;
 
 namespace EPOS.UI.Dialoge.Waermepumpe

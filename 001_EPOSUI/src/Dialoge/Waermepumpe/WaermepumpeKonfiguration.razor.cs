@@ -10,6 +10,7 @@ using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
+using BivalenzBefundArt = WindowsFormsApplication1.Bivalenzbefundart;
 
 namespace EPOS.UI.Dialoge.Waermepumpe;
 
@@ -579,7 +580,7 @@ public class WaermepumpeKonfiguration : ComponentBase
 
     /// <summary>Zusatztext im Kopf der Betriebszeitengruppe.</summary>
     public static string BetriebszeitenKopf(WaermepumpeAnlageDaten? daten, WaermepumpeKonfigurationTexte texte) =>
-        Betriebszeitenregeln.Kopf(daten, BetriebszeitenTexte.Aus(texte));
+        Betriebszeitenregeln.GruppenKopf(daten, BetriebszeitenTexte.Aus(texte));
 
     private Task BeiVorlaufMax(double? wert)
     {
@@ -814,6 +815,24 @@ public class WaermepumpeKonfiguration : ComponentBase
     public static bool KopplungQuelleErdreich(WaermepumpeAnlageDaten? daten,
         EPOS.UI.Dialoge.Erzeuger.KopplungGaben? gaben) =>
         daten is not null && gaben?.QuelleErdreich is { } erdreich && erdreich(daten.IdWp);
+
+    /// <summary>
+    /// Die Hinweiszeilen der Kopplung: Wärme- und Kälteziel nur gemeinsam, und bei AK3 die Bindung
+    /// an ein Gebäudeziel.
+    /// </summary>
+    public static IReadOnlyList<string> KopplungHinweise(WaermepumpeAnlageDaten? daten,
+        EPOS.UI.Dialoge.Erzeuger.KopplungGaben? gaben, WaermepumpeKonfigurationTexte? texte)
+    {
+        var liste = new List<string>();
+        if (daten is null || gaben is null)
+            return liste;
+        texte ??= new WaermepumpeKonfigurationTexte();
+        if (KopplungHinweisregeln.ZieleUnvollstaendig(daten))
+            liste.Add(texte.MeldungKwnZiele);
+        if (gaben.Ak3 && KopplungszielWahl.Gebaeudeziel(daten))
+            liste.Add(WindowsFormsApplication1.MyResource.Resource.WPK_KWN_HINWEIS_AK3);
+        return liste;
+    }
 
     private static bool MitSperrzeiten(WaermepumpeAnlageDaten d) =>
         d.Sperrfenster is { } fenster ? fenster.Count > 0 : d.Sperrung;
