@@ -10,6 +10,7 @@ using EPOS.UI.Dienste;
 using EPOS.UI.Standards;
 using KiKern;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 using WindowsFormsApplication1.Zeichnung;
 
 namespace EPOS.UI.Dialoge.Waermepumpe;
