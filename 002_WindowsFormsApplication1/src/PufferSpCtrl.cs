@@ -24,6 +24,13 @@ namespace WindowsFormsApplication1
         {
             /// <summary>Ist keine Nutzung gesetzt?</summary>
             public bool Leer => !Heizung && !Brauchwasser && !Prozess && !Kaelte;
+
+            /// <summary>
+            /// Der Wert der Spalte <c>Verwendung</c>: <see cref="VERWENDUNG_KAELTE"/> für einen
+            /// Kältespeicher, sonst <c>null</c> - ein Wärmespeicher trägt seine Nutzungen in den
+            /// Spalten <c>Nutzung_*</c> (so liest sie <see cref="KlassenSetAusZeile"/>).
+            /// </summary>
+            public string Verwendung => Kaelte ? VERWENDUNG_KAELTE : null;
         }
 
         /// <summary>
