@@ -26,11 +26,14 @@ namespace WindowsFormsApplication1
             public bool Leer => !Heizung && !Brauchwasser && !Prozess && !Kaelte;
 
             /// <summary>
-            /// Der Wert der Spalte <c>Verwendung</c>: <see cref="VERWENDUNG_KAELTE"/> für einen
-            /// Kältespeicher, sonst <c>null</c> - ein Wärmespeicher trägt seine Nutzungen in den
-            /// Spalten <c>Nutzung_*</c> (so liest sie <see cref="KlassenSetAusZeile"/>).
+            /// Der abgeleitete Wert der Spalte <c>Verwendung</c>: <see cref="VERWENDUNG_KAELTE"/> für
+            /// einen Kältespeicher; sonst wie <c>WaermesenkeClass.WirksameVerwendung</c> ihn aus den
+            /// Nutzungen ableitet (Heizung und Brauchwasser: Kombi, nur Brauchwasser: Brauchwasser,
+            /// sonst Heizung).
             /// </summary>
-            public string Verwendung => Kaelte ? VERWENDUNG_KAELTE : null;
+            public string Verwendung => Kaelte ? VERWENDUNG_KAELTE
+                : Brauchwasser ? (Heizung ? SimulationPufferspeicher.VERWENDUNG_KOMBI : SimulationPufferspeicher.VERWENDUNG_BRAUCHWASSER)
+                : SimulationPufferspeicher.VERWENDUNG_HEIZUNG;
         }
 
         /// <summary>
