@@ -8,6 +8,7 @@ using EPOS.UI.Dialoge.Waermepumpe;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Seiten.Assistent;
 
