@@ -24,6 +24,16 @@ namespace WindowsFormsApplication1
         {
             /// <summary>Ist keine Nutzung gesetzt?</summary>
             public bool Leer => !Heizung && !Brauchwasser && !Prozess && !Kaelte;
+
+            /// <summary>
+            /// Der abgeleitete Wert der Spalte <c>Verwendung</c>: <see cref="VERWENDUNG_KAELTE"/> für
+            /// einen Kältespeicher; sonst wie <c>WaermesenkeClass.WirksameVerwendung</c> ihn aus den
+            /// Nutzungen ableitet (Heizung und Brauchwasser: Kombi, nur Brauchwasser: Brauchwasser,
+            /// sonst Heizung).
+            /// </summary>
+            public string Verwendung => Kaelte ? VERWENDUNG_KAELTE
+                : Brauchwasser ? (Heizung ? SimulationPufferspeicher.VERWENDUNG_KOMBI : SimulationPufferspeicher.VERWENDUNG_BRAUCHWASSER)
+                : SimulationPufferspeicher.VERWENDUNG_HEIZUNG;
         }
 
         /// <summary>
