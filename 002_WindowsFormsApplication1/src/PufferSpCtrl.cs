@@ -27,9 +27,9 @@ namespace WindowsFormsApplication1
 
             /// <summary>
             /// Der abgeleitete Wert der Spalte <c>Verwendung</c>: <see cref="VERWENDUNG_KAELTE"/> für
-            /// einen Kältespeicher; sonst wie <c>WaermesenkeClass.WirksameVerwendung</c> ihn aus den
-            /// Nutzungen ableitet (Heizung und Brauchwasser: Kombi, nur Brauchwasser: Brauchwasser,
-            /// sonst Heizung).
+            /// einen Kältespeicher; sonst aus den Nutzungen (Heizung und Brauchwasser: Kombi, nur
+            /// Brauchwasser: Brauchwasser, sonst Heizung). <c>WaermesenkeClass.WirksameVerwendung</c>
+            /// leitet einen Speicher ohne Eintrag hierüber ab.
             /// </summary>
             public string Verwendung => Kaelte ? VERWENDUNG_KAELTE
                 : Brauchwasser ? (Heizung ? SimulationPufferspeicher.VERWENDUNG_KOMBI : SimulationPufferspeicher.VERWENDUNG_BRAUCHWASSER)

@@ -91,9 +91,7 @@ namespace WindowsFormsApplication1
             if (p == null) return "";
             string v = (p.Verwendung ?? "").Trim();
             if (v.Length > 0) return v;
-            if (p.Nutzung_Brauchwasser)
-                return p.Nutzung_Heizung ? SimulationPufferspeicher.VERWENDUNG_KOMBI : SimulationPufferspeicher.VERWENDUNG_BRAUCHWASSER;
-            return SimulationPufferspeicher.VERWENDUNG_HEIZUNG;
+            return new PufferSpCtrl.KlassenSet(p.Nutzung_Heizung, p.Nutzung_Brauchwasser, false).Verwendung;
         }
 
         /// <summary>
