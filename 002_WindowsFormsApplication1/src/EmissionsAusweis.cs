@@ -6,7 +6,7 @@ namespace WindowsFormsApplication1
     /// Die Bezugsgröße, in der Emissionen ausgewiesen werden: „CO2" (Kohlendioxid) oder
     /// „CO2e" (CO₂-Äquivalent).
     /// </summary>
-    public static class EmissionsAusweis
+    public static partial class EmissionsAusweis
     {
         /// <summary>Ausweis als Kohlendioxid.</summary>
         public const string CO2 = "CO2";

@@ -531,4 +531,18 @@ namespace WindowsFormsApplication1
             return "±" + (0.0).ToString("N1", kultur) + " %";
         }
     }
+
+    // Steht hier, weil es VariantenDaten braucht und mit dem Energievergleich in den Bau kommt.
+    public static partial class EmissionsAusweis
+    {
+        /// <summary>
+        /// Der gemeinsame Ausweis mehrerer Stände: CO₂-Äquivalent nur, wenn jeder Stand ihn führt;
+        /// gemischte Stände (und keine) weisen CO₂ aus, die Größe, die alle gemeinsam haben.
+        /// </summary>
+        public static string ModusAusVarianten(IEnumerable<VariantenDaten> varianten)
+        {
+            List<VariantenDaten> liste = (varianten ?? Enumerable.Empty<VariantenDaten>()).Where(v => v != null).ToList();
+            return liste.Count > 0 && liste.All(v => IstAequivalent(v.EmissionsModus)) ? CO2E : CO2;
+        }
+    }
 }
