@@ -188,7 +188,7 @@ public partial class BedarfReiter : Ergebnisblattwirt
             {
                 if (Gaben(waerme) is { } gaben)
                 {
-                    __builder3.OpenComponent<BedarfErgebnisEinbettung>(82);
+                    __builder3.OpenComponent<BedarfErgebnisDialog>(82);
                     // The supplied parameters are splatted before TitelAnzeigen, so the title
                     // stays hidden whatever the dictionary holds.
                     __builder3.AddMultipleAttributes(83, gaben);
