@@ -14,6 +14,16 @@ namespace WindowsFormsApplication1
         /// <summary>Alle Typaufbauten der Saat.</summary>
         internal static IReadOnlyList<TypaufbauSaat> Alle { get; } = Array.Empty<TypaufbauSaat>();
 
+        /// <summary>
+        /// Die Staffelwerte je Code eines Typaufbaus der Staffel: Randbedingung, Bauweise, Klasse von,
+        /// Klasse bis (Schritt 328). Sie gehören zur Saat und stehen wie sie nicht im Baum.
+        /// </summary>
+        internal static IReadOnlyDictionary<string, (string Rand, string Bauweise, string Von, string Bis)> STAFFEL { get; }
+            = new Dictionary<string, (string, string, string, string)>(StringComparer.Ordinal);
+
+        /// <summary>Die Typaufbauten der Saat, die eine Staffel tragen.</summary>
+        internal static IReadOnlyList<TypaufbauSaat> Staffel => Alle.Where(t => t.Code != null && STAFFEL.ContainsKey(t.Code)).ToArray();
+
         /// <summary>Der Typaufbau zum Code; ohne Eintrag null.</summary>
         internal static TypaufbauSaat Zu(string code)
         {
