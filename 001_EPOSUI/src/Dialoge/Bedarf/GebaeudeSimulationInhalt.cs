@@ -42,7 +42,10 @@ public class GebaeudeSimulationInhalt : Farbwahlwirt, IDisposable
     /// the same instance to every descendant on each render. It stays null as long as no CSV save
     /// delegate is set.
     /// </summary>
-    private Ganglinienexport? CsvNaht => CsvSpeichern is null ? null : (_csvNaht ??= new Ganglinienexport(CsvSpeichern));
+    private Ganglinienexport? CsvNaht => CsvSpeichern is null ? null : (_csvNaht ??= new Ganglinienexport(CsvSpeichern, null));
+
+    [Parameter] public Func<Farbrolle, Farbe, Task>? FarbeSetzen { get; set; }
+    [Parameter] public Func<Farbrolle, Task>? FarbeZuruecksetzen { get; set; }
 
     [Parameter] public bool WeitereZu { get; set; }
     [Parameter] public GebaeudeZeitreihensatz? Zeitreihen { get; set; }
