@@ -423,7 +423,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
         }
         // For Endlaststufe the value is always saved. Otherwise it is saved only when there is no
         // save-state callback or the project is already saved.
-        if (Art == BedarfsArt.Endlaststufe
+        if (Art == BedarfsArt.Brauchwasser
             || ProjektGespeichert == null || ProjektGespeichert())
         {
             SummeSichern?.Invoke(_infoName, mwh);
@@ -459,7 +459,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
         var namen = new List<string>();
         // Endlaststufe simulates only the displayed profile; otherwise every row name is passed,
         // repeats included.
-        if (Art == BedarfsArt.Endlaststufe)
+        if (Art == BedarfsArt.Brauchwasser)
         {
             if (_infoName.Length > 0)
             {
@@ -560,7 +560,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
 
     bool Zapfprofilweg => MitRechenweg && _rechenweg == ZapfprofilWeg.Generator;
 
-    bool MitRechenweg => Art == BedarfsArt.Endlaststufe && RechenwegGesetzt != null;
+    bool MitRechenweg => Art == BedarfsArt.Brauchwasser && RechenwegGesetzt != null;
 
     IReadOnlyList<(int, string)> Rechenwege => new (int, string)[]
     {
@@ -577,7 +577,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
             ? new Dictionary<int, string> { [1] = ZapfprofilEinstiegTexte.HinweisOhneZonen }
             : null;
 
-    bool MitZapfprofilKnopf => Art == BedarfsArt.Endlaststufe
+    bool MitZapfprofilKnopf => Art == BedarfsArt.Brauchwasser
         && (ZapfprofilGaben != null || ZapfprofilSperrgrund.Length > 0);
 
     RenderFragment? FussAktionen => MitLadeprofilKnopf
@@ -610,7 +610,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
     /// Der Profil-Knopf erscheint bei Lastprofilen außerhalb des Assistenten und nicht in der
     /// Standardprofil-Sicht.
     /// </summary>
-    bool MitLadeprofilKnopf => Art == BedarfsArt.Lastprofil
+    bool MitLadeprofilKnopf => Art == BedarfsArt.Stromverbraucher
         && !Wizard && Stromsicht != Stromsicht.Standardprofil
         && (LadeprofilGaben != null || LadeprofilSperrgrund.Length > 0);
 
@@ -782,7 +782,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
     public bool SimulationFrageOffen => _simulationFrage;
 
     /// <summary>Die Simulation läuft im Projekt (Lastprofil, Ladeprofil-Sicht, außerhalb des Assistenten).</summary>
-    public bool SimulationImProjekt => Art == BedarfsArt.Lastprofil
+    public bool SimulationImProjekt => Art == BedarfsArt.Stromverbraucher
         && Stromsicht == Stromsicht.Ladeprofil && !Wizard;
 
     /// <summary>Der Grund, aus dem die Simulation gesperrt ist.</summary>

@@ -251,7 +251,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
 
 	public string InfoTemperatur => _infoTemperatur;
 
-	private bool MitTemperatur => Art is BedarfsArt.Waerme or BedarfsArt.Kaelte && TemperaturPruefen != null;
+	private bool MitTemperatur => Art is BedarfsArt.Prozesswaerme or BedarfsArt.Kaelte && TemperaturPruefen != null;
 
 	private string TemperaturText(double? vorlauf, double? ruecklauf) =>
 		vorlauf.HasValue && ruecklauf.HasValue
@@ -349,7 +349,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
 		if (!ReferenceEquals(_vergleichsgabeQuelle, Vergleichsparameter))
 		{
 			_vergleichsgabeQuelle = Vergleichsparameter;
-			_vergleichsgabe = Katalogladung.Vergleichsgabe<Parameterwert>(Vergleichsparameter, VergleichsfehlerMelden);
+			_vergleichsgabe = Katalogladung.Vergleichsgabe(Vergleichsparameter, VergleichsfehlerMelden);
 		}
 		Filtertexte.SpalteWahl = SpalteWahl;
 		// Empty titles are filled from the button texts on each pass, so a title set by the caller

@@ -303,7 +303,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
     // ─── Deckung ───
 
     /// <summary>Die Deckung zeigt sich nur in der Küche bei einer gewählten Zeile mit Deckungsangabe.</summary>
-    public bool DeckungSichtbar => Art == BedarfsArt.Küche && _gewaehlt?.Deckung is not null;
+    public bool DeckungSichtbar => Art == BedarfsArt.Kaelte && _gewaehlt?.Deckung is not null;
     /// <summary>Der Arbeitsstand der Deckung.</summary>
     public DeckungsartDaten DeckungArbeitsstand => _deckungArbeit;
 
@@ -315,7 +315,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
 
     /// <summary>Die erste Küchen-Zeile ohne zulässige Deckung, sonst null.</summary>
     public BedarfsProfilZeile UnzulaessigeDeckung() =>
-        Art == BedarfsArt.Küche
+        Art == BedarfsArt.Kaelte
             ? Zeilen.FirstOrDefault(z => z.Deckung?.Pruefgrund() != null)
             : null;
 

@@ -54,15 +54,15 @@ namespace EPOS.UI.Dialoge.Bedarf
         private string Kopfband => !string.IsNullOrEmpty(KopfbandText) ? KopfbandText : Art switch
         {
             BedarfsArt.Kaelte => BPF_KOPFBAND_KAELTE,
-            BedarfsArt.Strom => BPF_KOPFBAND_STROM,
-            BedarfsArt.Brauchwarmwasser => BPF_KOPFBAND_BW,
+            BedarfsArt.Stromverbraucher => BPF_KOPFBAND_STROM,
+            BedarfsArt.Brauchwasser => BPF_KOPFBAND_BW,
             _ => BPF_KOPFBAND_PROZ
         };
         private string Wirttitel => !string.IsNullOrEmpty(TitelText) ? TitelText : Art switch
         {
             BedarfsArt.Kaelte => BPF_TITEL_KAELTE,
-            BedarfsArt.Strom => BPF_TITEL_STROM,
-            BedarfsArt.Brauchwarmwasser => BPF_TITEL_BW,
+            BedarfsArt.Stromverbraucher => BPF_TITEL_STROM,
+            BedarfsArt.Brauchwasser => BPF_TITEL_BW,
             _ => BPF_TITEL_PROZ
         };
 
@@ -108,7 +108,7 @@ namespace EPOS.UI.Dialoge.Bedarf
         [Parameter] public Func<string, IReadOnlyDictionary<string, object>>? LadeprofilKatalogGaben { get; set; }
         [Parameter] public Action? KatalogauswahlAuffrischen { get; set; }
         public bool InhaltBearbeitbar => _inhaltArbeit != null;
-        private bool TemperaturImVergleich => Art is BedarfsArt.Waermebedarf or BedarfsArt.Kaelte;
+        private bool TemperaturImVergleich => Art is BedarfsArt.Prozesswaerme or BedarfsArt.Kaelte;
 
         private void KatalogstandSichern(BedarfsProfilZeile z)
         {
@@ -275,7 +275,7 @@ namespace EPOS.UI.Dialoge.Bedarf
             return "";
         }
 
-        private bool LadevorlagenPflege => this.Art == BedarfsArt.Strom && this.Stromsicht == Stromsicht.Ladeprofil && this.LadeprofilKatalogGaben != null && !this.Wizard;
+        private bool LadevorlagenPflege => this.Art == BedarfsArt.Stromverbraucher && this.Stromsicht == Stromsicht.Ladeprofil && this.LadeprofilKatalogGaben != null && !this.Wizard;
         private void BeiKatalogNeu()
         {
             if (LadevorlagenPflege) LadevorlageOeffnen(""); else _namensfrage = true;
@@ -411,7 +411,7 @@ namespace EPOS.UI.Dialoge.Bedarf
             // Switching between percent and MWh converts the values. Converting back uses the
             // current sum: the typed value when it is not negative, otherwise the row's sum.
             _monateArbeit = prozent
-                ? Kaelteprofileingabe.AusMwh(_monateArbeit).Prozent.Select(a => (double?)a).ToArray()
+                ? Kaelteprofileingabe.AusMwh(_monateArbeit).prozent.Select(a => (double?)a).ToArray()
                 : Kaelteprofileingabe.NachMwh(_monateArbeit.Select(a => a ?? 0).ToArray(), AktuelleSummeMwh);
             _monateProzent = prozent;
         }

@@ -10,8 +10,8 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
     /// Fields created with new() here exist from construction on, so markup and handlers can use
     /// them before any parameter or lifecycle method has run.
     /// </summary>
-    private Ganglinienexport _csvNaht = new();
-    private WindowsFormsApplication1.Kaelteprofilbilder _grafik = new();
+    private Ganglinienexport? _csvNaht;
+    private WindowsFormsApplication1.Kaelteprofilbilder? _grafik;
     private string _grafikStand;
     private ElementReference _wurzel;
     private bool _fokusZurueckNoetig;
@@ -20,7 +20,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
     /// unset case.
     /// </summary>
     private BedarfsProfilZeile? _gewaehlt;
-    private WindowsFormsApplication1.Katalogfilterzeile _katalogzeile = new();
+    private WindowsFormsApplication1.Katalogfilterzeile? _katalogzeile;
     private double? _neuVorlauf;
     private double? _neuRuecklauf;
     private double? _jahresverbrauchMWh;
@@ -31,7 +31,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
     private IReadOnlyDictionary<string, object>? _ergebnisGaben;
     private IReadOnlyDictionary<string, object>? _typStammGaben;
     private IReadOnlyDictionary<string, object>? _zapfprofilGaben;
-    private ZapfprofilWeg? _rechenweg;
+    private ZapfprofilWeg _rechenweg;
     private int _zapfprofilZonen;
     private IReadOnlyDictionary<string, object>? _kalenderGaben;
     /// <summary>
@@ -50,7 +50,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
     private bool _typStammNeu;
     private bool _satzGross;
     private string? _satzUeberlagerungFehler;
-    private Satzmerker _merker = new();
+    private Satzmerker? _merker;
     /// <summary>
     /// This delegate may return null, while the one below is declared to always return a list, so
     /// callers of the two differ in whether they must check for null.

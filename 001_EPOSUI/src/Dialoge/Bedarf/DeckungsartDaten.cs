@@ -112,9 +112,9 @@ public sealed class DeckungsartDaten
         && Taussen2 == VORGABE_TAUSSEN_2;
 
     /// <summary>Prüfgrund der Kältedeckungsregel für den Deckungsteil
-    /// (<see cref="Kaeltedeckungsregel"/>).</summary>
+    /// (<see cref="Z_ProjektKaeltebedarfCtrl.Deckungspruefung(Z_ProjektKaeltebedarfModel)"/>).</summary>
     public string Pruefgrund() =>
-        Kaeltedeckungsregel.Pruefe(AlsModell());
+        Z_ProjektKaeltebedarfCtrl.Deckungspruefung(AlsModell());
 
     /// <summary>Der Deckungsteil als Modell.</summary>
     public WindowsFormsApplication1.Z_ProjektKaeltebedarfModel AlsModell()

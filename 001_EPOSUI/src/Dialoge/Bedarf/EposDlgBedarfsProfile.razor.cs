@@ -64,7 +64,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
         EinheitLesen = () => EinheitIndex,
         // Einheit wählt aus — denselben Weg wie die Auswahlleiste
         EinheitSetzen = EinheitWaehlen,
-        EinheitEintraege = () => KiMaskenanmeldung.Eintraege(Einheitenwahl, e => e.Index, e => e.Name),
+        EinheitEintraege = () => KiMaskenanmeldung.Eintraege(Einheitenwahl, e => e.Nr, e => e.Text),
         NeuerWertLesen = () => _neuerWert,
         // der Wert in der gewählten Einheit
         NeuerWertSetzen = w => _neuerWert = w,
@@ -77,8 +77,8 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
         // gewählter Rechenweg — ohne Rechenweg keine Angabe
         RechenwegLesen = () => MitRechenweg ? (int)_rechenweg : null,
         RechenwegSetzen = KiRechenweg,
-        RechenwegEintraege = () => KiMaskenanmeldung.Eintraege(Rechenwege, e => e.Kenn,
-            e => e.Name),
+        RechenwegEintraege = () => KiMaskenanmeldung.Eintraege(Rechenwege, e => e.Item1,
+            e => e.Item2),
         // der Kaltwasserwert — nur solange sein Feld auch sichtbar ist
         KaltwasserLesen = () => KaltwasserSichtbar ? _kaltwasser : null,
         // der Zugang der Eingabe: die Prüfung übernimmt KaltwasserUebernehmen
@@ -111,18 +111,18 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
             : null,
         KaeltespeicherSetzen = KaeltespeicherGewaehlt,
         KaeltespeicherEintraege = () => KiMaskenanmeldung.Eintraege(Kaeltespeicher, t => t.Id,
-            t => t.Name),
+            t => t.Text),
         // die gesperrte Eintragsart bleibt draußen — wie im Fenster
         EingabeartLesen = () => EingabeartIndex,
         EingabeartSetzen = EingabeartGewaehlt,
         EingabeartEintraege = () => KiMaskenanmeldung.Eintraege(
-            EingabeartEintraege.Where(e => !EingabeartGesperrt.Contains(e.Index)).ToList(),
-            e => e.Index, e => e.Name),
+            EingabeartEintraege.Where(e => !EingabeartGesperrt.Contains(e.Nummer)).ToList(),
+            e => e.Nummer, e => e.Text),
         KalenderEintraege = () => KiMaskenanmeldung.Eintraege(KalenderWahlEintraege,
             e => e.Id, e => e.Name),
         DeckungLesen = () => DeckungSichtbar ? _gewaehlt.Deckung : null,
         TraegerEintraege = () => KiMaskenanmeldung.Eintraege(Stromtraeger,
-            t => t.Id, t => t.Name),
+            t => t.Id, t => t.Text),
     };
 
     // KiService-Rechenweg: ohne Rechenweg meldet die Maske ihren Hinweis,
@@ -132,7 +132,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
         // Without a calculation method the assistant gets the same message the form would show:
         // the tap profile's lock reason if it has one, otherwise the general hint.
         if (!MitRechenweg)
-            return Art == BedarfsArt.Zapfprofil && ZapfprofilSperrgrund.Length > 0
+            return Art == BedarfsArt.Brauchwasser && ZapfprofilSperrgrund.Length > 0
                 ? ZapfprofilSperrgrund
                 : MyResource.Resource.KI_DLG_BPF_RECHENWEG_NUR_BW;
         // der gesperrte Weg wird nicht gewählt, die Meldung wird hier genannt
@@ -183,7 +183,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
         // The unit is switched only after the conversion, because the conversion still needs the
         // old unit to turn the value into MWh.
         _einheit = je;
-        _ = EinheitGewaehlt?.Invoke(je);
+        EinheitGewaehlt?.Invoke(je);
     }
 
     // Der Katalog wird neu gelesen; die gewählte Zeile bleibt erhalten,
@@ -319,7 +319,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
             // though the property type allows null.
             if (KaelteArten == null || _gewaehlt == null) return 0;
             for (int i = 0; i < KaelteArten.Count; i++)
-                if (string.Equals(KaelteArten[i].art, _gewaehlt.KaelteArt,
+                if (string.Equals(KaelteArten[i].Kennung, _gewaehlt.KaelteArt,
                         StringComparison.OrdinalIgnoreCase)) return i;
             return 0;
         }
@@ -330,7 +330,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
     private IReadOnlyList<(int Index, string Name)> KaelteArtEintraege
         => KaelteArten == null
         ? System.Array.Empty<(int, string)>()
-        : KaelteArten.Select((a, i) => (i, a.name)).ToList();
+        : KaelteArten.Select((a, i) => (i, a.Text)).ToList();
 
     // Die gewählte Kälteart übernehmen. Nur bei "PROZESS" bleibt der
     // Kältespeicher, sonst wird er geleert, damit kein alter Wert verbleibt.
@@ -344,7 +344,7 @@ public partial class BedarfsProfileDialog : ComponentBase, IDisposable
 
         if (KaelteArten == null || index == null
             || index.Value < 0 || index.Value >= KaelteArten.Count) return;
-        string neu = KaelteArten[index.Value].art;
+        string neu = KaelteArten[index.Value].Kennung;
         // An unchanged value raises no change event, so the project is not marked as changed.
         if (string.Equals(_gewaehlt.KaelteArt, neu, StringComparison.Ordinal)) return;
 

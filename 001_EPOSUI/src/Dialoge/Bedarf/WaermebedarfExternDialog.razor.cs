@@ -4,6 +4,7 @@ using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dienste;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 
@@ -40,7 +41,7 @@ public partial class WaermebedarfExternDialog
     /// The exporter is created once and kept, and stays null while no CSV writer is given. A writer
     /// set later is not picked up by an exporter already made.
     /// </summary>
-    private Ganglinienexport? CsvNaht => CsvSpeichern == null ? null : _csvNaht ??= new Ganglinienexport(CsvSpeichern);
+    private Ganglinienexport? CsvNaht => CsvSpeichern == null ? null : _csvNaht ??= new Ganglinienexport(CsvSpeichern, null);
 
     /// <summary>Schreibt die Ausgabe des offenen Bildes als CSV.</summary>
     [Parameter] public Func<WindowsFormsApplication1.Zeichnung.Zeichenmodell, string, Zeitraster, Task>? CsvSpeichern { get; set; }
@@ -726,7 +727,7 @@ public partial class WaermebedarfExternDialog
             Melden(erg.Meldung, GanglinienImportLauf.StufeZu(erg));
 
         // Only a successful import reloads the catalog. Other results keep the message set above.
-        if (erg.Ausgang != ImportAusgang.Ordnungsgemaess) return;
+        if (erg.Ausgang != ImportAusgang.Erfolg) return;
 
         await KatalogLaden();
 
