@@ -1,7 +1,11 @@
 namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>Eine Zapfgruppe (Kategorie) mit Code und Anzeigename.</summary>
-public sealed record ZapfgruppeDaten(string Code, string Name);
+public sealed record ZapfgruppeDaten(string Code, string Name)
+{
+    /// <summary>Unterzeile der Kategoriekachel; leer ohne Angabe.</summary>
+    public string Unterzeile { get; init; } = "";
+}
 
 /// <summary>Entwurf einer eigenen Zapfregel aus dem Zapfregelblatt.</summary>
 public sealed record ZapfregelEntwurfDaten(string Bezeichner, string Kategorie, double? VolumenstromLJeMin,
