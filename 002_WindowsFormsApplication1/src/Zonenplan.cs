@@ -17,6 +17,9 @@ internal sealed class Zonenplan
     /// <summary>Die Räume mit ihrer Zuordnung.</summary>
     internal List<Planraum> Raeume { get; } = new();
 
+    /// <summary>Die Vorbelegung, deren Katalog die Profile der Zonen auflöst; ohne sie gilt die Vorgabe.</summary>
+    internal Raumnutzungsvorbelegung Vorbelegung { get; set; }
+
     /// <summary>
     /// Je Zone (in der Reihenfolge der Zonen) die Zahl ihrer Räume und deren Fläche. Beheizt ist
     /// die Zone, wenn alle ihre Räume beheizt sind, unbeheizt, wenn keiner es ist; ohne Räume oder
