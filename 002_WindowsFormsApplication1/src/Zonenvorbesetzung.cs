@@ -148,7 +148,7 @@ internal static class Zonenvorbesetzung
             var geladen = datei?.Groessen.FirstOrDefault(x => x.Groesse == g);
             // An entry with origin Keine counts as no file value, and the check also makes the
             // geladen accesses below non-null.
-            var dateiwert = geladen is { Herkunft: not GroessenHerkunft.Keine };
+            var dateiwert = geladen is { Herkunft: not Konditionierungsherkunft.Vorlage };
             // A calendar makes the quantity a time curve; otherwise it needs at least one default
             // to count as a file value.
             ZonenlinienEintraege.Add((g, Wirksam(g, beheizt,
