@@ -205,10 +205,10 @@ namespace WindowsFormsApplication1
             // Zuerst ein Zeichenkettenstichwort der Raumnamentafel...
             foreach (var zeile in Raumnamentafel.ZEILEN)
             {
-                var namen = zeile.namen;
+                var namen = zeile.Muster;
                 foreach (string k in namen)
                     if (stamm.IndexOf(k, System.StringComparison.Ordinal) >= 0 || gefaltet.IndexOf(Falten(k), System.StringComparison.Ordinal) >= 0)
-                        return (k, k, null, Bezeichnungsweg.Stichwort, zeile.kandidaten);
+                        return (k, k, null, Bezeichnungsweg.Stichwort, zeile.Kandidaten);
             }
             // ...dann ein Synonym...
             string[] worte = WORTGRENZE.Split(gefaltet).Where(w => w.Length > 0).ToArray();
@@ -243,8 +243,8 @@ namespace WindowsFormsApplication1
         private static IEnumerable<(string muster, string ziel, string[] kandidaten)> Tippmuster()
         {
             foreach (var zeile in Raumnamentafel.ZEILEN)
-                foreach (string k in zeile.namen)
-                    if (!k.Contains(' ')) yield return (Falten(k), null, zeile.kandidaten);
+                foreach (string k in zeile.Muster)
+                    if (!k.Contains(' ')) yield return (Falten(k), null, zeile.Kandidaten);
             foreach (var s in SYNONYME)
                 foreach (string syn in s.synonyme)
                     if (!syn.Contains(' ')) yield return (syn, s.ziel, s.kandidaten);
@@ -313,8 +313,8 @@ namespace WindowsFormsApplication1
         {
             // A direct keyword for a usage class takes precedence over the room-type lookup.
             var nk = Raumnutzungsklasse.Text(Normal(name));
-            if (nk.klasse != Nutzungsklasse.Unbekannt)
-                return new Klassentreffer(nk.klasse, Bezeichnungssicherheit.Eindeutig, Text("RBZ_GRUND_STICHWORT", nk.stichwort));
+            if (nk.Stufe != Nutzungsklasse.Unbekannt)
+                return new Klassentreffer(nk.Stufe, Bezeichnungssicherheit.Eindeutig, Text("RBZ_GRUND_STICHWORT", nk.Begriff));
             var t = Treffer(name);
             // W maps straight to residential use; other candidates are mapped through their
             // profile number. Unknown results are dropped, and only a single remaining class gives
