@@ -4,7 +4,7 @@ namespace WindowsFormsApplication1
     /// Die Verwendung eines Gebäudes (Wohn- oder Nichtwohngebäude) in der gespeicherten Schreibweise
     /// und die Raumanteile, aus denen sie sich ableiten lässt.
     /// </summary>
-    internal static class Gebaeudeverwendung
+    internal static partial class Gebaeudeverwendung
     {
         /// <summary>Ein Raum als Anteil an der Verwendung: seine Bezeichnung, Fläche und schon bekannte Klasse.</summary>
         internal sealed record Raumanteil(string Bezeichnung, double? FlaecheM2, Nutzungsklasse Klasse);

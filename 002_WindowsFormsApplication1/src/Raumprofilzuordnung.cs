@@ -7,7 +7,7 @@ using WindowsFormsApplication1.MyResource;
 namespace WindowsFormsApplication1
 {
     /// <summary>Die Zuordnung der Raumnutzungsprofile zu Räumen und Zonen und ihre Texte.</summary>
-    internal static class Raumprofilzuordnung
+    internal static partial class Raumprofilzuordnung
     {
         /// <summary>
         /// Der Ressourcentext zum Schlüssel, mit den Werten in seinen Platzhaltern;
