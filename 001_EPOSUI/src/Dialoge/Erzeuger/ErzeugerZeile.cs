@@ -45,6 +45,20 @@ public sealed class ErzeugerZeile : IBetriebszeitenSatz
     /// <summary>Text der versorgten Senken.</summary>
     public string Senken { get; set; } = "";
 
+    // Pufferspeicher.
+
+    /// <summary>Aufdruck der Speicherart (Spalte „Typ“ der Pufferspeicherliste).</summary>
+    public string Speicherart { get; set; } = "";
+
+    /// <summary>Kurzzeichen der Nutzung neben der Speicherart; leer: keins.</summary>
+    public string Nutzungskurz { get; set; } = "";
+
+    /// <summary>Ausgeschriebene Nutzung als Hinweis zum Kurzzeichen.</summary>
+    public string NutzungTitel { get; set; } = "";
+
+    /// <summary>Warnung, wenn die Nutzung nicht zur Speicherart passt; leer: keine.</summary>
+    public string Speicherartwarnung { get; set; } = "";
+
     /// <summary>Der Erzeuger führt Betriebszeiten.</summary>
     public bool Betriebszeiten { get; set; }
 
