@@ -15,5 +15,18 @@ namespace WindowsFormsApplication1
             double eta = jahresnutzungsgrad > 0d && !double.IsInfinity(jahresnutzungsgrad) ? jahresnutzungsgrad : 1d;
             return waerme / eta;
         }
+
+        /// <summary>Kleinste zulässige Heizgrenze des Kessels [°C].</summary>
+        public const double HEIZGRENZE_MIN = 0d;
+
+        /// <summary>Größte zulässige Heizgrenze des Kessels [°C].</summary>
+        public const double HEIZGRENZE_MAX = 30d;
+
+        /// <summary>
+        /// Die Heizgrenze des Kessels ist plausibel: leer (es gilt die Voreinstellung 15 °C) oder
+        /// eine Zahl von <see cref="HEIZGRENZE_MIN"/> bis <see cref="HEIZGRENZE_MAX"/>, beide eingeschlossen.
+        /// </summary>
+        public static bool HeizgrenzePlausibel(double? heizgrenze) =>
+            heizgrenze is not double g || (g >= HEIZGRENZE_MIN && g <= HEIZGRENZE_MAX);
     }
 }

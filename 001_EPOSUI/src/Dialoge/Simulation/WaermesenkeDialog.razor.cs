@@ -843,6 +843,30 @@ public partial class WaermesenkeDialog : ComponentBase, IDisposable
         Bedarfsart = Bedarfsarten.Count > 0 ? Bedarfsarten[0] : "",
     };
 
+    /// <summary>Zeile wählen: ihre Werte kommen in die Felder (Ziel, Bedarfsart, Ladegrenze,
+    /// Einspeisehöhe), die Rangzeile wird neu bestimmt. Ein Index außerhalb der Liste wählt keine
+    /// Zeile (-1).</summary>
+    private void ZeileWaehlen(int index)
+    {
+        _index = index >= 0 && index < _zeilen.Count ? index : -1;
+        var z = Aktuell;
+        _zielIndex = z == null ? null : Stelle(Ziele, z.Ziel);
+        _bedarfsartIndex = z == null ? null : Stelle(Bedarfsarten, z.Bedarfsart);
+        _ladegrenzeAktiv = z?.Ladegrenze != null;
+        _ladegrenze = z?.Ladegrenze;
+        _hoeheAktiv = z?.Anschlusshoehe != null;
+        _hoehe = z?.Anschlusshoehe;
+        PositionAktualisieren();
+    }
+
+    /// <summary>Stelle eines Steuerwerts in der Liste; <c>null</c>, wenn er fehlt.</summary>
+    private static int? Stelle(IReadOnlyList<string> liste, string wert)
+    {
+        for (var i = 0; i < liste.Count; i++)
+            if (string.Equals(liste[i], wert, StringComparison.Ordinal)) return i;
+        return null;
+    }
+
     private void PositionAktualisieren()
     {
         var z = Aktuell;

@@ -12,6 +12,9 @@ public sealed class KaelteerzeugerZeile
     /// <summary>Beginnt mit einer leeren Kachel, so dass eine Zeile nie ohne ist.</summary>
     public ErzeugerKachelDaten Kachel = new();
 
+    /// <summary>Der Name des Erzeugers, wie ihn seine Kachel als Titel trägt.</summary>
+    public string Bezeichner => Kachel.Titel;
+
     public int IdAnlage;
 
     /// <summary>Das Gerät der Anlage, dessen Kühlbetrieb geschaltet wird.</summary>

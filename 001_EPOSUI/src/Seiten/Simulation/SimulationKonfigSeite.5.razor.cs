@@ -165,7 +165,7 @@ public partial class SimulationKonfigSeite : ComponentBase, IDisposable
     private string _konfigTitel = "";
     private IReadOnlyList<EnergietraegerWahl.Eintrag> _konfigKatalog = Array.Empty<EnergietraegerWahl.Eintrag>();
 
-    private static readonly IReadOnlyList<(int, string)> KanalEinheiten = new (int, string)[]
+    private static readonly IReadOnlyList<(int Index, string Label)> KanalEinheiten = new (int, string)[]
     {
         (0, "%"),
         (1, "kWh/a"),
