@@ -7,7 +7,7 @@ namespace WindowsFormsApplication1;
 /// Die Simulationsbilder, die der Bericht führt, nach ihrem Schlüssel. Der Bericht setzt sie; bis
 /// dahin führt er keines, und die Bildkarten der Oberfläche tragen kein Vorlagenfeld.
 /// </summary>
-public static class Berichtsbilder
+public static partial class Berichtsbilder
 {
     private static Dictionary<string, Simulationsberichtsbild> _nachSchluessel =
         new Dictionary<string, Simulationsberichtsbild>(StringComparer.OrdinalIgnoreCase);
