@@ -1588,7 +1588,8 @@ CREATE TABLE "Tab_KostenVorlagePosition" (
     "IstErloes" INTEGER,
     "Kostenart" TEXT,
     "Sortierung" INTEGER,
-    "Bezugsteiler" REAL
+    "Bezugsteiler" REAL,
+    "NutzungsdauerID" INTEGER
 );
 
 CREATE TABLE "Tab_Nutzungsdauer" (

@@ -22,5 +22,24 @@ namespace WindowsFormsApplication1
             double starts = Math.Ceiling(energie / jeStart - 1e-9);
             return (int)Math.Min(Math.Max(starts, 1), StartsHoechstens(mindestlaufzeitMin));
         }
+
+        /// <summary>
+        /// Ein Wirkungsgrad als Faktor: Werte über 1 stehen in Prozent (96 für 96 %) und werden
+        /// durch 100 geteilt, Werte bis 1 sind schon Faktoren.
+        /// </summary>
+        public static double WirkungsgradAlsFaktor(double wert)
+            => wert > 1.0 ? wert / 100.0 : wert;
+
+        /// <summary>
+        /// Der Nennwirkungsgrad eines Kessels zu seinem Brennstoff: bei Öl (Brennstoffart 6 bis 9
+        /// und 18 bis 22) der Ölwirkungsgrad, sonst der Gaswirkungsgrad; fehlt dieser (0 oder
+        /// weniger), gilt der andere.
+        /// </summary>
+        public static double Nennwirkungsgrad(double gas, double oel, int brennstoff)
+        {
+            bool istOel = brennstoff >= 6 && brennstoff <= 9 || brennstoff >= 18 && brennstoff <= 22;
+            double erst = istOel ? oel : gas, sonst = istOel ? gas : oel;
+            return erst > 0 ? erst : sonst;
+        }
     }
 }

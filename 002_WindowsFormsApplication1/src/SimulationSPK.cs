@@ -15,5 +15,8 @@ namespace WindowsFormsApplication1
             double eta = jahresnutzungsgrad > 0d && !double.IsInfinity(jahresnutzungsgrad) ? jahresnutzungsgrad : 1d;
             return waerme / eta;
         }
+
+        /// <summary>Ob ein Kessel dieses Brennstoffs ein Elektrokessel ist (Brennstoffart Strom).</summary>
+        public static bool IstStromkesselBrennstoff(int brennstoff) => brennstoff == KesselBereitschaft.BRENNSTOFF_STROM;
     }
 }

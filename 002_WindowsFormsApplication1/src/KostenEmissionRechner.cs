@@ -1,0 +1,69 @@
+using System;
+using System.Data;
+using System.Globalization;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Kosten- und Emissionsrechnung der Energieträger: Preise und Stromträger eines Projekts aus
+    /// dem Trägerkatalog (<c>energy_carrier</c>), den Projektpreisen (<c>energy_price</c>) und den
+    /// Trägern des Projekts (<c>energy_project_settings</c>).
+    /// </summary>
+    public static class KostenEmissionRechner
+    {
+        /// <summary>Preismodell der Stromträger im Katalog.</summary>
+        public const string PREISMODELL_STROM = "ELECTRICITY";
+
+        /// <summary>
+        /// Der Arbeitspreis (€/kWh) eines Trägers im Projekt: der jüngste Preisstand des Projekts
+        /// (<c>energy_price</c>, größtes <c>valid_from</c>), sonst der Katalogpreis des Trägers
+        /// (<c>price_work</c>); <c>null</c> ohne Träger oder ohne Preis.
+        /// </summary>
+        public static double? ArbeitspreisJeKwh(int projektId, int carrier)
+        {
+            if (carrier <= 0) return null;
+            object projekt = DataRepository.ExecuteScalar(
+                "SELECT \"arbeitspreis\" FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" = ? "
+                + "AND \"arbeitspreis\" IS NOT NULL ORDER BY \"valid_from\" DESC, \"ID\" DESC LIMIT 1",
+                new DbParam("@c", carrier), new DbParam("@p", projektId));
+            if (projekt != null && projekt != DBNull.Value)
+                return Convert.ToDouble(projekt, CultureInfo.InvariantCulture);
+            object katalog = DataRepository.ExecuteScalar(
+                "SELECT \"price_work\" FROM \"energy_carrier\" WHERE \"id\" = ?", new DbParam("@c", carrier));
+            return katalog == null || katalog == DBNull.Value
+                ? (double?)null : Convert.ToDouble(katalog, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Der Stromträger des Projekts (bei mehreren die kleinste Id); 0, wenn das Projekt keinen führt.</summary>
+        public static int StromTraegerId(int projektId)
+        {
+            if (projektId <= 0) return 0;
+            return Ganz(DataRepository.ExecuteScalar(
+                "SELECT MIN(ec.\"id\") FROM \"energy_project_settings\" s INNER JOIN \"energy_carrier\" ec "
+                + "ON s.\"ID_Energieträger\" = ec.\"id\" WHERE s.\"ID_Projekt\" = ? AND ec.\"pricing_model\" = ?",
+                new DbParam("@p", projektId), new DbParam("@m", PREISMODELL_STROM)));
+        }
+
+        /// <summary>
+        /// Der Rückfall-Stromträger, wenn das Projekt keinen eigenen führt: der Stromträger des
+        /// Katalogs mit der kleinsten Id; 0, wenn der Katalog keinen hat. Mit
+        /// <paramref name="aufnehmen"/> wird er in die Träger des Projekts aufgenommen, sofern er
+        /// dort noch fehlt.
+        /// </summary>
+        public static int StromTraegerRueckfall(int projektId, bool aufnehmen)
+        {
+            int id = Ganz(DataRepository.ExecuteScalar(
+                "SELECT MIN(\"id\") FROM \"energy_carrier\" WHERE \"pricing_model\" = ?",
+                new DbParam("@m", PREISMODELL_STROM)));
+            if (aufnehmen && id > 0 && projektId > 0)
+                DataRepository.ExecuteNonQuery(
+                    "INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") "
+                    + "SELECT ?, ? WHERE NOT EXISTS (SELECT 1 FROM \"energy_project_settings\" WHERE \"ID_Projekt\" = ? AND \"ID_Energieträger\" = ?)",
+                    new DbParam("@p", projektId), new DbParam("@c", id), new DbParam("@p2", projektId), new DbParam("@c2", id));
+            return id;
+        }
+
+        private static int Ganz(object o)
+            => o == null || o == DBNull.Value ? 0 : Convert.ToInt32(o, CultureInfo.InvariantCulture);
+    }
+}
