@@ -67,6 +67,12 @@ public sealed record KatalogAbgleichStand
     public bool Fehler { get; init; }
 }
 
+/// <summary>
+/// Ergebnis eines Vorbelegens der Nutzungsdauern: wie viele leere Felder gefüllt wurden und wie
+/// viele schon einen Wert trugen (die erst ein zweiter Lauf mit Überschreiben belegt).
+/// </summary>
+public sealed record NutzungsdauerVorbelegung(int Gefuellt, int Belegt);
+
 /// <summary>Eine Zeile der Endenergietabelle: Komponente, Bedarf, Kosten und ihre Basis, fertig formatiert.</summary>
 public sealed record EndenergieZeile(string Komponente, string Bedarf, string Kosten, string Basis);
 
