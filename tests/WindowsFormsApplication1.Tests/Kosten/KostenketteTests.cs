@@ -92,6 +92,21 @@ public class KostenketteTests
     }
 
     [Fact]
+    public void Der_Schritt_der_Stromspeicherkosten_laeuft_auf_neuer_Datenbank_und_steht_danach()
+    {
+        using var db = new TestDatenbank();
+        Migrationslauf lauf = SchemaMigration.Oeffnen();
+
+        Schrittergebnis schritt = Assert.Single(lauf.Ergebnisse, e => e.Schritt == StromspeicherKostenSchema.SCHRITT);
+        Assert.Equal(Schrittausgang.Ausgefuehrt, schritt.Ausgang);
+        Assert.True(StromspeicherKostenSchema.Vollstaendig());
+        Assert.False(DataRepository.SpalteVorhanden("Tab_Stromspeicher_STAMM", "Modulkosten"));
+        Assert.True(DataRepository.SpalteVorhanden("Tab_KostenVorlagePosition", "NutzungsdauerID"));
+        Assert.Equal(Schrittausgang.Stand,
+            SchemaMigration.Oeffnen().Ergebnisse.Single(e => e.Schritt == StromspeicherKostenSchema.SCHRITT).Ausgang);
+    }
+
+    [Fact]
     public void Arbeitspreis_und_Stromtraeger_kommen_aus_Projekt_vor_Katalog()
     {
         using var db = new TestDatenbank();
