@@ -28,5 +28,8 @@ namespace WindowsFormsApplication1
         /// </summary>
         public static bool HeizgrenzePlausibel(double? heizgrenze) =>
             heizgrenze is not double g || (g >= HEIZGRENZE_MIN && g <= HEIZGRENZE_MAX);
+
+        /// <summary>Ob ein Kessel dieses Brennstoffs ein Elektrokessel ist (Brennstoffart Strom).</summary>
+        public static bool IstStromkesselBrennstoff(int brennstoff) => brennstoff == KesselBereitschaft.BRENNSTOFF_STROM;
     }
 }
