@@ -2946,6 +2946,13 @@ CREATE TABLE "Tab_Zone" (
     "Kuehl_Uebergabe_Leistung_Nenn" REAL
 );
 
+CREATE TABLE "Tab_Zonenluftstrom" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_ZoneA" INTEGER,
+    "ID_ZoneB" INTEGER,
+    "Volumenstrom" REAL
+);
+
 CREATE TABLE "Tab_Zone_STAMM" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Gebaeude" INTEGER,

@@ -122,12 +122,12 @@ namespace WindowsFormsApplication1
                     IdZone: zone, Bauteilart: vorbild.Bauteilart, Flaeche: vorbild.Flaeche,
                     Neigung: v.Neigung, Azimut: null, Randbedingung: vorbild.Randbedingung,
                     IdNachbarzone: v.IdNachbarzone, U: vorbild.U_Wert, Bezeichner: null,
-                    Quellkennung: null, Herkunft: null, IdTraegerzone: v.IdTraegerzone,
+                    Quellkennung: null, Flaechenherkunft: null, IdTraegerzone: v.IdTraegerzone,
                     IdAnhaengen: null, IdVorbild: null, Geschoss: null, IdFlaechen: null,
                     Annahme: null, Quellkennungen: null, Flaechenname: null, Typname: null,
                     Rang: Lueckenrang.P1);
                 ergebnis.Add(new Huellluecke(zone, z.Bezeichner, b.Code, b.Text,
-                    MitVorschlag(s, b2), Berechenbar: b.Ampel != Pruefampel.Rot));
+                    MitVorschlag(s, b2), Hinweis: b.Ampel != Pruefampel.Rot));
             }
             return ergebnis;
         }
@@ -144,7 +144,7 @@ namespace WindowsFormsApplication1
                 U: null,
                 Bezeichner: bezeichner,
                 Quellkennung: l.Gespeichert ? l.Quellkennung ?? l.Raumkennung : l.Raumkennung,
-                Herkunft: "KOERPER",
+                Flaechenherkunft: "KOERPER",
                 IdTraegerzone: null, IdAnhaengen: null, IdVorbild: null,
                 Geschoss: l.Geschoss,
                 IdFlaechen: l.IdFlaechen.Count > 0 ? l.IdFlaechen : null,
@@ -448,7 +448,7 @@ namespace WindowsFormsApplication1
 
             return new Aehnlichkeitsvorschlag(
                 IdVorbild: b?.ID,
-                Bezeichner: b?.Bezeichner ?? "",
+                Vorbild: b?.Bezeichner ?? "",
                 Punkte: punkte,
                 Stufe: stufe,
                 Merkmale: merkmale ?? Array.Empty<Aehnlichkeitsmerkmal>(),
@@ -554,9 +554,9 @@ namespace WindowsFormsApplication1
 
                 ergebnis.Add(new Lueckengruppe(
                     Schluessel: Gruppenschluessel(glieder[idx].Luecke!),
-                    Mitglieder: gruppe,
-                    Summe: Math.Round(gruppe.Sum(i => glieder[i].Luecke!.Flaeche), 6),
-                    Erster: ersterVorschlag));
+                    Stellen: gruppe,
+                    FlaecheM2: Math.Round(gruppe.Sum(i => glieder[i].Luecke!.Flaeche), 6),
+                    Vorschlag: ersterVorschlag));
             }
             return ergebnis;
         }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using WindowsFormsApplication1.MyResource;
 
 namespace WindowsFormsApplication1
@@ -206,6 +208,97 @@ namespace WindowsFormsApplication1
             if (m.ID_Aufbau.HasValue) return HERKUNFT_KATALOG;
             if (m.U_Wert == null) return null;
             return string.IsNullOrEmpty(m.U_Herkunft) ? HERKUNFT_MANUELL : m.U_Herkunft;
+        }
+
+        /// <summary>
+        /// Legt ein Bauteil im laufenden Vorgang in Tab_Bauteil an und gibt seine neue ID zurück.
+        /// Geschrieben werden die Spalten, die die Tabelle trägt (später angelegte wie U_Herkunft
+        /// oder Flaechenherkunft nur, wenn vorhanden); die U-Herkunft folgt <see cref="UHerkunftNeu"/>.
+        /// </summary>
+        public static int BauteilEinfuegen(DbVorgang v, BauteilModel b)
+        {
+            var vorhanden = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            foreach (System.Data.DataRow r in v.Lese("PRAGMA table_info(\"Tab_Bauteil\")").Rows)
+                vorhanden.Add(Convert.ToString(r["name"], CultureInfo.InvariantCulture) ?? "");
+            var werte = new (string Spalte, object? Wert)[]
+            {
+                ("ID_Zone", b.ID_Zone), ("ID_Aufbau", b.ID_Aufbau), ("ID_Nachbarzone", b.ID_Nachbarzone),
+                ("Bezeichner", b.Bezeichner), ("Bauteilart", b.Bauteilart), ("Randbedingung", b.Randbedingung),
+                ("Flaeche", b.Flaeche), ("Neigung", b.Neigung), ("Azimut", b.Azimut), ("U_Wert", b.U_Wert),
+                ("U_Herkunft", UHerkunftNeu(b)), ("Psi_L", b.Psi_L), ("Psi_L_Herkunft", b.Psi_L_Herkunft),
+                ("Temperaturfaktor", b.Temperaturfaktor), ("Temperaturfaktor_Herkunft", b.Temperaturfaktor_Herkunft),
+                ("Herkunft", b.Herkunft), ("Flaechenherkunft", b.Flaechenherkunft), ("Quellkennung", b.Quellkennung),
+                ("Rang", b.Rang)
+            }.Where(w => vorhanden.Contains(w.Spalte)).ToList();
+            string sql = "INSERT INTO \"Tab_Bauteil\" (" + string.Join(", ", werte.Select(w => "\"" + w.Spalte + "\""))
+                + ") VALUES (" + string.Join(", ", werte.Select(_ => "?")) + ")";
+            int id = v.EinfuegenUndId(sql, werte.Select(w => new DbParam("@" + w.Spalte, w.Wert ?? DBNull.Value)).ToArray());
+            b.ID = id;
+            return id;
+        }
+
+        /// <summary>
+        /// Die Zonen eines Gebäudes (nach Rang und ID) mit ihren Bauteilen (ebenso geordnet).
+        /// Übernommen werden die Spalten, zu denen das Modell ein gleichnamiges Mitglied hat;
+        /// leere Werte lassen die Vorgabe des Modells stehen.
+        /// </summary>
+        public List<ZoneModel> LesenJeGebaeude(int idGebaeude)
+        {
+            var zonen = new List<ZoneModel>();
+            var p = new DbParam("@g", idGebaeude);
+            foreach (System.Data.DataRow r in DataRepository.GetDataTable(
+                         "SELECT * FROM \"Tab_Zone\" WHERE \"ID_Gebaeude\" = ? ORDER BY \"Rang\", \"ID\"", p).Rows)
+                zonen.Add(Abbilden(r, new ZoneModel { Bauteile = new List<BauteilModel>() }));
+            if (zonen.Count == 0) return zonen;
+            var jeZone = zonen.ToDictionary(z => z.ID);
+            foreach (System.Data.DataRow r in DataRepository.GetDataTable(
+                         "SELECT b.* FROM \"Tab_Bauteil\" b JOIN \"Tab_Zone\" z ON z.\"ID\" = b.\"ID_Zone\" "
+                         + "WHERE z.\"ID_Gebaeude\" = ? ORDER BY b.\"Rang\", b.\"ID\"", new DbParam("@g", idGebaeude)).Rows)
+            {
+                BauteilModel b = Abbilden(r, new BauteilModel());
+                if (jeZone.TryGetValue(b.ID_Zone, out ZoneModel z)) z.Bauteile.Add(b);
+            }
+            return zonen;
+        }
+
+        /// <summary>
+        /// Die Luftströme zwischen Zonen des Gebäudes (beide Zonen gehören ihm); leer, wenn die
+        /// Tabelle fehlt.
+        /// </summary>
+        public List<ZonenluftstromModel> LuftstroemeJeGebaeude(int idGebaeude)
+        {
+            var liste = new List<ZonenluftstromModel>();
+            if (!DataRepository.TabelleVorhanden("Tab_Zonenluftstrom")) return liste;
+            foreach (System.Data.DataRow r in DataRepository.GetDataTable(
+                         "SELECT l.* FROM \"Tab_Zonenluftstrom\" l "
+                         + "JOIN \"Tab_Zone\" a ON a.\"ID\" = l.\"ID_ZoneA\" JOIN \"Tab_Zone\" b ON b.\"ID\" = l.\"ID_ZoneB\" "
+                         + "WHERE a.\"ID_Gebaeude\" = ? AND b.\"ID_Gebaeude\" = ? ORDER BY l.\"ID\"",
+                         new DbParam("@a", idGebaeude), new DbParam("@b", idGebaeude)).Rows)
+                liste.Add(Abbilden(r, new ZonenluftstromModel()));
+            return liste;
+        }
+
+        /// <summary>Setzt die öffentlichen Felder und Eigenschaften von <paramref name="m"/> aus den
+        /// gleichnamigen Spalten der Zeile; leere und nicht wandelbare Werte bleiben aus.</summary>
+        private static T Abbilden<T>(System.Data.DataRow r, T m)
+        {
+            const System.Reflection.BindingFlags OEFFENTLICH = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance;
+            foreach (System.Data.DataColumn c in r.Table.Columns)
+            {
+                object wert = r[c];
+                if (wert == DBNull.Value) continue;
+                var feld = typeof(T).GetField(c.ColumnName, OEFFENTLICH);
+                var eig = feld == null ? typeof(T).GetProperty(c.ColumnName, OEFFENTLICH) : null;
+                Type typ = feld?.FieldType ?? (eig?.CanWrite == true ? eig.PropertyType : null);
+                if (typ == null) continue;
+                Type basis = Nullable.GetUnderlyingType(typ) ?? typ;
+                if (basis != typeof(string) && !basis.IsPrimitive) continue;
+                object ziel;
+                try { ziel = Convert.ChangeType(wert, basis, CultureInfo.InvariantCulture); }
+                catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException) { continue; }
+                if (feld != null) feld.SetValue(m, ziel); else eig.SetValue(m, ziel);
+            }
+            return m;
         }
 
         private static string Bereich(string name, string feld, double wert, string bereich) =>

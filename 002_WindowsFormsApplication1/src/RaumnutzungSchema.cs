@@ -20,5 +20,8 @@ namespace WindowsFormsApplication1
             ("Personen_Anteil_Ausserhalb", "REAL"), ("Geraete_Leistung", "REAL"), ("Geraete_Anteil", "REAL"),
             ("Geraete_Anteil_Ausserhalb", "REAL"), ("Beleuchtung_Leistung", "REAL"), ("Beleuchtung_Anteil", "REAL"),
         };
+
+        /// <summary>Ob <c>Tab_Zone</c> die Spalte <c>Nutzungsprofil</c> trägt.</summary>
+        public static bool ZonenspalteVorhanden() => DataRepository.SpalteVorhanden("Tab_Zone", "Nutzungsprofil");
     }
 }

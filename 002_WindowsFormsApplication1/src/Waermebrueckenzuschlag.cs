@@ -208,7 +208,7 @@ internal static class Waermebrueckenzuschlag
         Bauteilart? art = GebaeudeZonenabbildung.ArtAusZeile(b?.Bauteilart);
         if (art == null || art is Bauteilart.Fenster or Bauteilart.Tuer or Bauteilart.Vorhangfassade)
             return false;
-        Bauteilrand? rand = GebaeudeZonenabbildung.RandAusZeile(art.Value, b!.Randbedingung);
+        Bauteilrand? rand = GebaeudeZonenabbildung.RandAusZeile(b!.Bauteilart, b.Randbedingung);
         return rand is Bauteilrand.Aussenluft or Bauteilrand.Aussenluft48hMittel;
     }
 

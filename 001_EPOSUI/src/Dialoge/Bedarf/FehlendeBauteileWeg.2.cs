@@ -83,7 +83,7 @@ public sealed class FehlendeBauteileWeg
                 // in the same order.
                 var zeilen = g.Stellen.Select(i => offen[i]).ToList();
                 var vorschlag = g.Vorschlag;
-                var stufe = vorschlag?.Annahme ?? Annahmeart.KeinBlock;
+                var stufe = vorschlag?.Annahme ?? Annahmeart.Kopie;
                 var vor = FehlendeBauteileCtrl.Gruppenvorbelegungen(zeilen.Select(z => z.Vorbelegung!).ToList(), stufe,
                     vorschlag?.IdZuschlag, vorschlag is null || vorschlag.Stufe == Aehnlichkeitsstufe.Keine ? null : vorschlag.IdVorbild);
                 // The first non-blank zone of the group's rows; empty when none has one.
@@ -191,7 +191,7 @@ public sealed class FehlendeBauteileWeg
     /// <summary>Die Still-Gruppen eines Stands: eindeutig vorgeschlagene Gruppen, deren Zeilen alle normal und mindestens <see cref="STILL_FLAECHE_MIN_M2"/> groß sind.</summary>
     public IReadOnlyList<FehlbtSammelgruppe> StillGruppen(FehlendeBauteileStand stand)
         => Sammelgruppen(stand, Lueckenrang.Normal)
-            .Where(g => g.Vorschlag?.Stufe == Aehnlichkeitsstufe.Eindeutig && g.Zeilen.All(z => z.Rang == Lueckenrang.Normal && (z.Vorbelegung?.Flaeche ?? 0) >= STILL_FLAECHE_MIN_M2)).ToList();
+            .Where(g => g.Vorschlag?.Stufe == Aehnlichkeitsstufe.Sicher && g.Zeilen.All(z => z.Rang == Lueckenrang.Normal && (z.Vorbelegung?.Flaeche ?? 0) >= STILL_FLAECHE_MIN_M2)).ToList();
 
     /// <summary>Still-Anlegen des gelesenen Stands; nur beim ersten Aufruf.</summary>
     public FehlendeBauteileAusgang? StillAnlegen()
