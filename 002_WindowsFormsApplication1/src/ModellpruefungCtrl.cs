@@ -306,7 +306,7 @@ public sealed class ModellpruefungCtrl
         {
             Vorschlagsart.Aufbau => AufbauAnwenden(v, s, b, rueck, typcache),
             Vorschlagsart.Profil => ProfilAnwenden(v, s, b, rueck),
-            Vorschlagsart.FerienSaison => VorgabenKopieren(v, p.IdQuelle!.Value, p.Name, rueck),
+            Vorschlagsart.FerienSaison or Vorschlagsart.Normzeile => VorgabenKopieren(v, p.IdQuelle!.Value, p.Name, rueck),
             Vorschlagsart.Feiertagsland => Feiertagsland(),
             Vorschlagsart.Huellbauteil => HuellbauteilAnwenden(v, s, b, rueck),
             Vorschlagsart.Trennflaechen => TrennflaechenAnwenden(v, s, p, rueck),
