@@ -13,6 +13,7 @@ using WindowsFormsApplication1;
 using EPOS.UI.Bausteine;
 
 using WindowsFormsApplication1.Zeichnung;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Strom
     {
@@ -212,7 +213,7 @@ namespace EPOS.UI.Dialoge.Strom
         /// instance across renders as long as CsvSpeichern stays set.
         /// </summary>
         private Ganglinienexport CsvNaht => CsvSpeichern == null ? null
-            : _csvNaht ??= new Ganglinienexport(CsvSpeichern);
+            : _csvNaht ??= new Ganglinienexport(CsvSpeichern, null);
 
         /// <summary>Die Beschriftungen der Ja-/Nein-Knöpfe.</summary>
         [Microsoft.AspNetCore.Components.Parameter] public string JaText { get; set; } = MyResource.Resource.ALLG_BTN_JA;
@@ -1125,7 +1126,7 @@ namespace EPOS.UI.Dialoge.Strom
                 Melden(ergebnis.Meldung, GanglinienImportLauf.StufeZu(ergebnis));
             // The catalogue is only reloaded when data was actually read in. Other outcomes just
             // show their message.
-            if (ergebnis.Ausgang == ImportAusgang.Eingelesen) await KatalogLaden();
+            if (ergebnis.Ausgang == ImportAusgang.Erfolg) await KatalogLaden();
             }
 
         /// <summary>Löschknopf: schreibgeschützte und einem Projekt zugeordnete

@@ -10,6 +10,7 @@ using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Kosten;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Waermepumpe;
 
@@ -835,7 +836,7 @@ public partial class WaermepumpenDialog : ComponentBase
         // An explicit preset wins; otherwise the registered state for the profile's kind is used,
         // defaulting to heating when no profile is set.
         _filterstand = Filterstandvorgabe
-            ?? Katalogfilterregister.Stand(Katalogprofil?.Art ?? Anlagenart.Heizung);
+            ?? Katalogfilterregister.Stand(Katalogprofil?.Art ?? Anlagenart.Waermepumpe);
         KatalogNeuLaden();
         // The first project row is highlighted at start so the record pane is not empty when the
         // project already has heat pumps.
@@ -992,6 +993,41 @@ public partial class WaermepumpenDialog : ComponentBase
             // until it is saved.
             _satzBearbeitung = _satz?.Kopie();
         }
+    }
+
+    /// <summary>Die Satz-Überlagerung wird übernommen: eine Projektzeile muss die Prüfung ihrer
+    /// Felder bestehen und gilt dann als geprüft; ein geänderter Katalogsatz wird gespeichert.
+    /// Ein Mangel oder ein Speicherfehler hält die Überlagerung offen.</summary>
+    private void BeiSatzUebernommen()
+    {
+        string? fehler = null;
+        if (_gewaehlt is { } z)
+        {
+            fehler = _anlage?.Pruefen();
+            if (string.IsNullOrEmpty(fehler))
+            {
+                _ungeprueft.Remove(z);
+                _anlage?.KennlinienBehalten();
+            }
+        }
+        else if (KatalogSatzSpeicherbar && _satzGeaendert)
+        {
+            var satz = _satzBearbeitung!;
+            var ergebnis = Katalogladung.Schreiben(() => KatalogSpeichern!(satz, false), satz.Name,
+                grund => new KatalogSpeicherErgebnis(false, grund, satz.Name));
+            if (!ergebnis.Ok) fehler = ergebnis.Meldung;
+            else KatalogNeuLaden();
+        }
+        if (!string.IsNullOrEmpty(fehler))
+        {
+            _satzUeberlagerungFehler = fehler;
+            _zweispalten?.SatzOffenHalten();
+            return;
+        }
+        // Accepted: the remembered catalog curves are kept, so nothing can roll them back later.
+        _katalogKennlinienMerker = null;
+        SatzUeberlagerungZu();
+        DetailNachziehen();
     }
 
     /// <summary>Die Satz-Überlagerung wird verworfen: die Projektzeile bekommt ihre
@@ -1286,7 +1322,7 @@ public partial class WaermepumpenDialog : ComponentBase
         {
             // Power of zero or less is left out of the summary instead of showing "0 kW".
             if (z.Nennleistung > 0)
-                angaben.Add(new Satzangabe(MyResource.Resource.AUSWAHL_ZF_LEISTUNG, Satzangaben.Zahl(z.Nennleistung, "kW")));
+                angaben.Add(new Satzangabe(MyResource.Resource.AUSWAHL_ZF_LEISTUNG, Satzangaben.Zahl(z.Nennleistung.Value, "kW")));
             if (!string.IsNullOrWhiteSpace(z.Typ))
                 angaben.Add(new Satzangabe(MyResource.Resource.AUSWAHL_ZF_QUELLE, z.Typ!.Trim()));
             Satzangaben.Temperaturpaar(angaben, z.Vorlauf, z.Ruecklauf);
