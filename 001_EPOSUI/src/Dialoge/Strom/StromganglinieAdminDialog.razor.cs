@@ -76,7 +76,7 @@ public class StromganglinieAdminDialog : ComponentBase, IDisposable
     /// The export object is created lazily, at most once, and only when a CSV callback exists. With
     /// no callback the cascade value is null.
     /// </summary>
-    private Ganglinienexport CsvNaht => CsvSpeichern is null ? null : _csvNaht ??= new Ganglinienexport(CsvSpeichern);
+    private Ganglinienexport CsvNaht => CsvSpeichern is null ? null : _csvNaht ??= new Ganglinienexport(CsvSpeichern, null);
 
     private Ganglinienexport _csvNaht;
 
@@ -888,7 +888,7 @@ public class StromganglinieAdminDialog : ComponentBase, IDisposable
         // On success the import panel closes, and the new identifier becomes both the focus and
         // the checked row before the reload. KatalogLaden then keeps it, as long as it is present
         // in the fresh catalogue.
-        if (ergebnis.Ausgang == ImportAusgang.Vollzug)
+        if (ergebnis.Ausgang == ImportAusgang.Erfolg)
         {
             _pfad = "";
             _importOffen = false;
