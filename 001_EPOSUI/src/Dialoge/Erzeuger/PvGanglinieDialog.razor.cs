@@ -22,7 +22,7 @@ namespace EPOS.UI.Dialoge.Erzeuger
 
     private EPOS.UI.Bausteine.Ganglinienexport CsvNaht =>
         CsvSpeichern == null ? null
-        : _csvNaht ?? (_csvNaht = new EPOS.UI.Bausteine.Ganglinienexport(CsvSpeichern));
+        : _csvNaht ?? (_csvNaht = new EPOS.UI.Bausteine.Ganglinienexport(CsvSpeichern, null));
 
     [Parameter] public EPOS.UI.Bausteine.GanglinienKatalogwege Katalogwege { get; set; } = new();
     [Parameter] public WindowsFormsApplication1.Katalogfilterprofil Katalogprofil { get; set; }

@@ -13,6 +13,7 @@ using EPOS.UI.Dienste;
 using EPOS.UI.Standards;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.Zeichnung;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Solarthermie
 {
@@ -30,7 +31,7 @@ namespace EPOS.UI.Dialoge.Solarthermie
         /// </summary>
         private Ganglinienexport _csvNaht;
         private Ganglinienexport CsvNaht =>
-            CsvSpeichern != null ? (_csvNaht ??= new Ganglinienexport(CsvSpeichern)) : null;
+            CsvSpeichern != null ? (_csvNaht ??= new Ganglinienexport(CsvSpeichern, null)) : null;
         [Parameter] public Katalogfilterprofil Katalogprofil { get; set; }
         [Parameter] public Katalogfilterstand? Filterstandvorgabe { get; set; }
         [Parameter] public Func<int, ErzeugerZeile?> Aufnehmen { get; set; }
