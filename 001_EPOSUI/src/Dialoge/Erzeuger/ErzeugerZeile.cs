@@ -89,11 +89,19 @@ public sealed class ErzeugerZeile : IBetriebszeitenSatz
     /// <summary>Nennleistung des Wechselrichters [kW].</summary>
     public double? WrNennleistungKw { get; set; }
 
+    /// <summary>Wirkungsgrad des Wechselrichters bei 10, 50 und 100 % Last (über 0 bis 1).</summary>
+    public double? WrEta10 { get; set; }
+    public double? WrEta50 { get; set; }
+    public double? WrEta100 { get; set; }
+
     /// <summary>Systemverluste.</summary>
     public double? Systemverluste { get; set; }
 
     /// <summary>Der Wechselrichter kommt aus dem Katalog.</summary>
     public bool MitWechselrichter { get; set; }
+
+    /// <summary>Die Stränge der Anlage (Wechselrichter, Modul, Reihen- und Parallelzahl).</summary>
+    public List<StrangZeile> Straenge { get; set; } = new();
 
     // Solarkreis.
 

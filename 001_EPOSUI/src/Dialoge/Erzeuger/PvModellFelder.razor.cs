@@ -34,6 +34,27 @@ public class PvModellTexte
     public string TipSystemverluste { get; set; } = null!;
 
     public string TipAlbedo { get; set; } = null!;
+
+    // Der Anlagenwerte-Dialog des Wechselrichters.
+
+    /// <summary>{0} der Bezeichner der Anlage.</summary>
+    public string DialogTitel { get; set; } = "Anlagenwerte des Wechselrichters – {0}";
+
+    public string KopfEinfach { get; set; } = "Im vereinfachten Modell zählt nur der Wirkungsgrad.";
+    public string KopfErweitert { get; set; } = "Im erweiterten Modell begrenzt die Nennleistung die AC-Leistung.";
+    public string LabelNennleistung { get; set; } = "Nennleistung [kW]";
+    public string LabelEta10 { get; set; } = "η bei 10 % Last";
+    public string LabelEta50 { get; set; } = "η bei 50 % Last";
+    public string LabelEta100 { get; set; } = "η bei 100 % Last";
+    public string TipNennleistung { get; set; } = "AC-Nennleistung des Wechselrichters";
+    public string TipEta { get; set; } = "Wirkungsgrad des Wechselrichters (über 0 bis 1)";
+
+    /// <summary>{0} kWp der Anlage, {1} Nennleistung [kW], {2} das DC/AC-Verhältnis.</summary>
+    public string DcAc { get; set; } = "{0:N2} kWp zu {1:N2} kW: DC/AC {2:N2}";
+
+    public string DcAcOhne { get; set; } = "Ohne Nennleistung kein DC/AC-Verhältnis.";
+    public string Ok { get; set; } = "OK";
+    public string Abbrechen { get; set; } = "Abbrechen";
 }
 
 /// <summary>

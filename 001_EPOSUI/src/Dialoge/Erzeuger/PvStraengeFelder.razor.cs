@@ -11,6 +11,8 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 
 using WindowsFormsApplication1;
+using Ampelfarbe = WindowsFormsApplication1.Pruefampel;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Erzeuger;
 
@@ -869,7 +871,7 @@ public class PvStraengeFelder : ComponentBase, IStrangwahl, IDisposable
         }
 
         Strangvorbelegung.Vorschlag vorbelegung = Strangvorbelegung.FuerNeuenStrang(
-            Zeile.AnzahlModule ?? 0, Zeile.Straenge.Count, strings, mpptGreif, trackerzahl);
+            (int)Math.Round(Zeile.AnzahlModule ?? 0), Zeile.Straenge.Count, strings, mpptGreif, trackerzahl);
         neu.ModuleReihe = vorbelegung.ModuleReihe;
         neu.StraengeParallel = vorbelegung.StraengeParallel;
         neu.Mppt = vorbelegung.Mppt;
