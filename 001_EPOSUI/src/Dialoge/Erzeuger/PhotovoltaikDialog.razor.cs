@@ -336,7 +336,7 @@ public partial class PhotovoltaikDialog : ComponentBase, System.IDisposable
         {
             if (SatzArt == Satzmarke.Keiner) return null;
             var teile = _detail.Felder.Where(f => !string.IsNullOrWhiteSpace(f.Wert))
-                .Take(3).Select(f => f.Feldname.TrimEnd(':', ' ') + " " + f.Wert).ToList();
+                .Take(3).Select(f => f.Bezeichnung.TrimEnd(':', ' ') + " " + f.Wert).ToList();
             if (KatalogsatzGesperrt) teile.Add(Resource.AUSWAHL_SATZ_NUR_LESEN);
             return string.Join(" · ", teile);
         }
