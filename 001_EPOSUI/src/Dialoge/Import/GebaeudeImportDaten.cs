@@ -159,7 +159,15 @@ public sealed record GebaeudeZonierungDaten
 /// <param name="Angeschlagen">Ob die Prüfung anschlägt (zu viele Bauteile weichen ab).</param>
 /// <param name="AnteilProzent">Der Anteil der abweichenden Bauteile in Prozent.</param>
 /// <param name="Meldung">Die Meldung der Prüfung; leer, wo sie nicht anschlägt.</param>
-public sealed record GebaeudeStandpruefungDaten(bool Angeschlagen, double AnteilProzent, string Meldung);
+public sealed record GebaeudeStandpruefungDaten(bool Angeschlagen, double AnteilProzent, string Meldung)
+{
+    /// <summary>Der Vergleich je Bauteilart.</summary>
+    public IReadOnlyList<GebaeudeStandpruefungArtDaten> Arten { get; init; } = [];
+    /// <summary>Ausgewählte Beispiele abweichender Bauteile.</summary>
+    public IReadOnlyList<GebaeudeStandpruefungBeispielDaten> Beispiele { get; init; } = [];
+    /// <summary>Die Anzeichen, die für einen anderen Stand der Projektdatei sprechen.</summary>
+    public IReadOnlyList<GebaeudeStandanzeichenDaten> Anzeichen { get; init; } = [];
+}
 
 /// <summary>Die gelesene Projektdatei zum Gebäude: was abgeglichen ist, welche Zonierungen sie bietet und was sie meldet.</summary>
 public sealed record GebaeudeProjektdateiDaten
