@@ -110,7 +110,11 @@ public sealed record GebaeudeAufbaulistenzeileDaten(
     string Typcode,
     IReadOnlyList<GebaeudeZonenregelDaten> Typen,
     IReadOnlyList<AufbauSchnellalternativeZeile>? Katalogwahl = null,
-    IReadOnlyList<string>? Kennungen = null);
+    IReadOnlyList<string>? Kennungen = null)
+{
+    /// <summary>Der Schlüssel der Zeile; leer ohne.</summary>
+    public string Schluessel { get; init; } = "";
+}
 
 /// <summary>Die Baustoffe der gelesenen Datei (der Abschnitt steht nur, wenn die Datei Baustoffe trägt).</summary>
 public sealed record GebaeudeBaustoffeDaten;
@@ -154,6 +158,13 @@ public sealed record GebaeudeZonierungDaten
     /// <summary>Die Flächen der Bauteile je Zone.</summary>
     public IReadOnlyList<GebaeudeFlaechenzeileDaten> Flaechen { get; init; } = [];
 }
+
+/// <summary>Die Herleitung der Nutzung einer geplanten Zone.</summary>
+/// <param name="Profil">Das Nutzungsprofil; leer ohne.</param>
+/// <param name="Kategorie">Die Kategorie des Profils; leer ohne.</param>
+/// <param name="Quellart">Woher die Zuordnung stammt (etwa Datei, Projektdatei, Regel); leer ohne Angabe.</param>
+/// <param name="Text">Die Herleitung als Satz.</param>
+public sealed record GebaeudeZonenherleitungDaten(string Profil, string Kategorie, string Quellart, string Text);
 
 /// <summary>Die Prüfung, ob die Bauteile der Projektdatei zum Stand der Datei passen.</summary>
 /// <param name="Angeschlagen">Ob die Prüfung anschlägt (zu viele Bauteile weichen ab).</param>

@@ -46,4 +46,7 @@ public sealed record GebaeudePlanzoneDaten(string Schluessel, string Name)
 
     /// <summary>Ob die Sollwerte aus der Datei für alle Zonen gelten.</summary>
     public bool DateisollwertAlle { get; init; }
+
+    /// <summary>Woher die Nutzung der Zone stammt; <c>null</c> ohne Herleitung.</summary>
+    public GebaeudeZonenherleitungDaten? Herleitung { get; init; }
 }
