@@ -29,6 +29,8 @@ namespace EPOS.UI.Dialoge.Bedarf
     public sealed class ProjektdateiProfileTexte
     {
         public string KnopfBlatt { get; init; } = "Profile aus Projektdatei…";
+        /// <summary>Der Knopftext in der Gebäude-Importmaske.</summary>
+        public string KnopfImport { get; init; } = "Profile der Projektdatei übernehmen…";
         public string Tooltip { get; init; } = "Liest die Nutzungsprofile einer Projektdatei und übernimmt sie ins Projekt.";
         /// <summary>{0} ist der Dateiname, {1} die Kategorie.</summary>
         public string Ueberschrift { get; init; } = "Profile aus {0} (Kategorie {1})";
