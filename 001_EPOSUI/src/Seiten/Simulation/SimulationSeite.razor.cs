@@ -233,12 +233,12 @@ public class SimulationSeite : ComponentBase, IDisposable
 
     public string AktuelleMarke => _schritt == "ERGEBNIS"
         ? SimulationMarke.Schreiben(3, _ergebnisSeite?.AktivesBlatt ?? _startBlatt)
-        : SimulationMarke.Schreiben(1);
+        : SimulationMarke.Schreiben(1, "");
 
     private string HilfeSchluessel => _schritt == "ERGEBNIS" ? HilfeSchluesselErgebnis : HilfeSchluesselKonfiguration;
 
     private IReadOnlyList<Ablaufeintrag> Vorne =>
-        [new("KONFIGURATION", Schritt1Text)];
+        [new("KONFIGURATION", Schritt1Text, true)];
 
     private IReadOnlyList<Ablaufeintrag> Hinten =>
         [new("ERGEBNIS", Schritt3Text, ErgebnisDa, false, ErgebnisGesperrtText)];
@@ -560,4 +560,503 @@ public class SimulationSeite : ComponentBase, IDisposable
         // been removed.
         Hilfemelder?.Melden(null);
     }
+}
+
+/// <summary>
+/// Die Sicht des KI-Klappfensters auf die Simulationsansicht (Pfade
+/// <c>SimulationKiSicht.&lt;Eigenschaft&gt;</c>): Schritt und Reiter, die Anzeige-Schalter des
+/// Ergebnisses, die Laufparameter (gelesen aus <see cref="ParameterDaten"/>, geschrieben über die
+/// Schreibwege der <see cref="SimulationParameterDienste"/>), die anvisierte Anlage der Konfiguration,
+/// die Kennzahlen des Ergebnisstands und die Speicherfelder (geschrieben über
+/// <see cref="SimulationErgebnisDienste.SpeicherfeldSchreiben"/>). Ohne Seite, Stand oder Schreibweg
+/// lesen sich die Felder leer und ein Setzen bleibt ohne Wirkung; eine Absage der Seite kommt als
+/// <see cref="InvalidOperationException"/> mit ihrer Meldung zurück.
+/// </summary>
+public sealed class SimulationKiSicht
+{
+    private readonly Func<SimulationKonfigDaten?> _stand;
+    private readonly Func<ParameterDaten?> _laufparameter;
+    private readonly Func<SimulationParameterDienste?> _parameter;
+    private readonly Func<SimulationErgebnisDaten?> _ergebnis;
+    private readonly Func<string> _schritt;
+    private readonly Func<string> _reiter;
+    private readonly Func<SimulationErgebnisDienste?> _ergebnisDienste;
+    private readonly Func<SimulationKonfigDienste?> _konfigDienste;
+    private readonly Action<double> _speicherkapazitaetSetzen;
+    private readonly Func<SimulationKonfigSeite?> _konfigSeite;
+
+    public SimulationKiSicht(Func<SimulationKonfigDaten?> stand, Func<ParameterDaten?> laufparameter,
+        Func<SimulationParameterDienste?> parameter, Func<SimulationErgebnisDaten?> ergebnis,
+        Func<string> schritt, Func<string> reiter,
+        Func<SimulationErgebnisDienste?> ergebnisDienste, Func<SimulationKonfigDienste?> konfigDienste,
+        Action<double> speicherkapazitaetSetzen, Func<SimulationKonfigSeite?> konfigSeite)
+    {
+        _stand = stand;
+        _laufparameter = laufparameter;
+        _parameter = parameter;
+        _ergebnis = ergebnis;
+        _schritt = schritt;
+        _reiter = reiter;
+        _ergebnisDienste = ergebnisDienste;
+        _konfigDienste = konfigDienste;
+        _speicherkapazitaetSetzen = speicherkapazitaetSetzen;
+        _konfigSeite = konfigSeite;
+    }
+
+    /// <summary>Die Reiter, die das Ergebnis gerade anbietet.</summary>
+    public Func<IReadOnlyList<string>>? ReiterEintraege { get; init; }
+
+    /// <summary>Schaltet auf den Reiter mit dieser Benennung.</summary>
+    public Action<string>? ReiterWaehlen { get; init; }
+
+    /// <summary>Die Anzeige-Schalter der gerade gezeigten Ergebnisansicht.</summary>
+    public Func<IReadOnlyList<Anzeigeschalter>>? ErgebnisschalterLesen { get; init; }
+
+    private ParameterDaten? Lauf => _laufparameter();
+    private SimulationParameterDienste? Schreibwege => _parameter();
+    private SimulationErgebnisDaten? Ergebnis => _ergebnis();
+    private SimulationKonfigSeite? Konfig => _konfigSeite();
+
+    /// <summary>Eine Absage (nicht leere Meldung) wird zur Ausnahme mit dieser Meldung.</summary>
+    private static void Absage(string? meldung)
+    {
+        if (!string.IsNullOrEmpty(meldung)) throw new InvalidOperationException(meldung);
+    }
+
+    /// <summary>Ein Schreibweg, der den Wert nicht annimmt, wird zur Absage.</summary>
+    private static void Angenommen(bool? angenommen)
+    {
+        if (angenommen == false) throw new InvalidOperationException(MyResource.Resource.KI_FELD_GESPERRT);
+    }
+
+    // ── Verfahrensschalter ──
+
+    public string Ansichtsschritt => _schritt();
+
+    public string Reiter
+    {
+        get => _reiter();
+        set => ReiterWaehlen?.Invoke(value ?? "");
+    }
+
+    public IReadOnlyList<string> ReiterWahl => ReiterEintraege?.Invoke() ?? Array.Empty<string>();
+
+    public IReadOnlyList<Anzeigeschalter> Ergebnisschalter =>
+        ErgebnisschalterLesen?.Invoke() ?? Array.Empty<Anzeigeschalter>();
+
+    /// <summary>Die Kaskade der Erzeuger, wie das Ergebnis sie nennt.</summary>
+    public string Kaskade => Ergebnis?.Uebersicht?.Kaskade ?? "";
+
+    /// <summary>Die Kanäle, für die im Ergebnis kein Versorger Platz fand.</summary>
+    public IReadOnlyList<string> NichtAufgenommen =>
+        Ergebnis?.Uebersicht?.KanaeleOhneVersorger ?? Array.Empty<string>();
+
+    /// <summary>Die Netzverluste in der Einheit des Laufs; geschrieben mit dieser Einheit.</summary>
+    public double? Netzverluste
+    {
+        get => Lauf?.Netzverluste;
+        set
+        {
+            if (Lauf is not { } l || value is not { } v) return;
+            l.Netzverluste = v;
+            Schreibwege?.NetzverlusteSchreiben?.Invoke(v, l.NetzverlusteEinheit);
+        }
+    }
+
+    // ── BHKW und Kessel ──
+
+    public int? BhkwBetriebsart
+    {
+        get => Lauf?.Betriebsart;
+        set
+        {
+            if (Lauf is not { } l || value is not { } v) return;
+            l.Betriebsart = v;
+            Schreibwege?.BetriebsartSchreiben?.Invoke(v);
+        }
+    }
+
+    public int? BhkwLeistungsgrenze
+    {
+        get => Lauf?.UntersteLeistungsgrenze;
+        set
+        {
+            if (Lauf is not { } l || value is not { } v) return;
+            l.UntersteLeistungsgrenze = v;
+            Schreibwege?.LeistungsgrenzeSchreiben?.Invoke(v);
+        }
+    }
+
+    public double? KesselBereitschaft
+    {
+        get => Lauf?.Bereitschaft;
+        set
+        {
+            if (Lauf is not { } l || value is not { } v) return;
+            l.Bereitschaft = v;
+            Schreibwege?.BereitschaftSchreiben?.Invoke(v);
+        }
+    }
+
+    /// <summary>Die Heizgrenze des Kessels; leer heißt: die Vorgabe gilt.</summary>
+    public double? KesselHeizgrenze
+    {
+        get => Lauf?.Heizgrenze;
+        set
+        {
+            if (Lauf is not { } l) return;
+            l.Heizgrenze = value;
+            Schreibwege?.HeizgrenzeSchreiben?.Invoke(value);
+        }
+    }
+
+    // ── Kühlung ──
+
+    public bool Kuehlbetrieb
+    {
+        get => Lauf?.Kuehlbetrieb ?? false;
+        set
+        {
+            if (Lauf is not { } l || Schreibwege?.KuehlbetriebSchreiben is not { } schreiben) return;
+            Angenommen(schreiben(value));
+            l.Kuehlbetrieb = value;
+        }
+    }
+
+    /// <summary>Die Folge der Kälteerzeuger, wie die Vorgabe sie bildet.</summary>
+    public string Kaeltefolge => _konfigDienste()?.KaelteVorgabefolge?.Invoke() ?? "";
+
+    /// <summary>Ob die Kaskade im Projekt gepflegt ist (statt der Vorgabe).</summary>
+    public bool KaeltefolgeGepflegt => _stand()?.KaskadeGepflegt ?? false;
+
+    // ── Netzverluste je Kanal ──
+
+    private Netzverlustvorgabe Kanaele => Lauf?.Netzkanaele ?? Netzverlustvorgabe.Leer;
+
+    private void KanaeleSetzen(Netzverlustvorgabe neu)
+    {
+        if (Lauf is not { } l || Schreibwege?.NetzkanaeleSchreiben is not { } schreiben) return;
+        Angenommen(schreiben(neu));
+        l.Netzkanaele = neu;
+    }
+
+    public double? NetzverlustHeizung { get => Kanaele.HeizungWert; set => KanaeleSetzen(Kanaele with { HeizungWert = value }); }
+    public string NetzverlustHeizungEinheit { get => Kanaele.HeizungEinheit ?? ""; set => KanaeleSetzen(Kanaele with { HeizungEinheit = value }); }
+    public double? NetzverlustBrauchwasser { get => Kanaele.BrauchwasserWert; set => KanaeleSetzen(Kanaele with { BrauchwasserWert = value }); }
+    public string NetzverlustBrauchwasserEinheit { get => Kanaele.BrauchwasserEinheit ?? ""; set => KanaeleSetzen(Kanaele with { BrauchwasserEinheit = value }); }
+    public double? NetzverlustProzess { get => Kanaele.ProzessWert; set => KanaeleSetzen(Kanaele with { ProzessWert = value }); }
+    public string NetzverlustProzessEinheit { get => Kanaele.ProzessEinheit ?? ""; set => KanaeleSetzen(Kanaele with { ProzessEinheit = value }); }
+
+    // ── Aufheizoptimierung ──
+
+    public string Anlagenkopplung
+    {
+        get => Lauf?.Anlagenkopplung ?? "";
+        set
+        {
+            if (Lauf is not { } l || Schreibwege?.AnlagenkopplungSchreiben is not { } schreiben) return;
+            Angenommen(schreiben(value ?? ""));
+            l.Anlagenkopplung = value ?? "";
+        }
+    }
+
+    private Aufheizvorgabe Aufheizung => Lauf?.Aufheizung ?? Aufheizvorgabe.Aus;
+
+    private void AufheizungSetzen(Aufheizvorgabe neu)
+    {
+        if (Lauf is not { } l || Schreibwege?.AufheizvorgabeSchreiben is not { } schreiben) return;
+        Angenommen(schreiben(neu));
+        l.Aufheizung = neu;
+    }
+
+    private void VorheizenSetzen(Func<Vorheizvorgabe, Vorheizvorgabe> aendern) =>
+        AufheizungSetzen(Aufheizung with { Vorheizen = aendern(Aufheizung.Vorheizen) });
+
+    /// <summary>Liest einen Aufzählungswert aus seinem Namen; ein unbekannter Name wird zur Absage.</summary>
+    private static T Wahlwert<T>(string? name) where T : struct, Enum =>
+        Enum.TryParse<T>(name?.Trim(), true, out var wert) && Enum.IsDefined(wert)
+            ? wert
+            : throw new InvalidOperationException(MyResource.Resource.KI_FELD_GESPERRT);
+
+    public bool Aufheizoptimierung { get => Aufheizung.An; set => AufheizungSetzen(Aufheizung with { An = value }); }
+    public string AufheizBemessung { get => Aufheizung.Bemessung ?? ""; set => AufheizungSetzen(Aufheizung with { Bemessung = value }); }
+    public double? AufheizAbzugK { get => Aufheizung.AbzugK; set => AufheizungSetzen(Aufheizung with { AbzugK = value }); }
+
+    /// <summary>Die Reserve in Prozent; gespeichert wird der Anteil zwischen null und eins.</summary>
+    public double? AufheizReserveProzent
+    {
+        get => Aufheizung.Reserve * 100;
+        set => AufheizungSetzen(Aufheizung with { Reserve = value / 100 });
+    }
+
+    public string AufheizArt { get => Aufheizung.Art ?? ""; set => AufheizungSetzen(Aufheizung with { Art = value }); }
+    public int? AufheizAufschlagH { get => Aufheizung.AufschlagH; set => AufheizungSetzen(Aufheizung with { AufschlagH = value }); }
+    public double? AufheizAufschlagProzent { get => Aufheizung.AufschlagProzent; set => AufheizungSetzen(Aufheizung with { AufschlagProzent = value }); }
+
+    public string AufheizVerfahren
+    {
+        get => Aufheizung.Vorheizen.Verfahren.ToString();
+        set => VorheizenSetzen(v => v.MitVerfahren(Wahlwert<Aufheizverfahren>(value)));
+    }
+
+    public int? AufheizVorheizzeitH { get => Aufheizung.Vorheizen.VorheizzeitH; set => VorheizenSetzen(v => v.MitVorheizzeit(value)); }
+
+    public string AufheizToleranzArt
+    {
+        get => Aufheizung.Vorheizen.Toleranzart.ToString();
+        set => VorheizenSetzen(v => v.MitToleranz(Wahlwert<Vorheiztoleranzart>(value), v.ToleranzWert));
+    }
+
+    public double? AufheizToleranz
+    {
+        get => Aufheizung.Vorheizen.ToleranzWert;
+        set => VorheizenSetzen(v => v.MitToleranz(v.Toleranzart, value));
+    }
+
+    public double? AufheizGenauigkeitK { get => Aufheizung.Vorheizen.GenauigkeitK; set => VorheizenSetzen(v => v.MitGenauigkeit(value)); }
+
+    public string AufheizGeltung
+    {
+        get => Aufheizung.Vorheizen.Geltung.ToString();
+        set => VorheizenSetzen(v => v.MitGeltung(Wahlwert<Vorheizgeltung>(value)));
+    }
+
+    public bool AufheizHeizkreis { get => Aufheizung.Vorheizen.HeizkreisEinbeziehen; set => VorheizenSetzen(v => v.MitHeizkreis(value)); }
+
+    public bool AufheizSchnell
+    {
+        get => Aufheizung.Vorheizen.Schnellaufheizung;
+        set => VorheizenSetzen(v => v.MitSchnellaufheizung(value, v.UeberhoehungK));
+    }
+
+    public double? AufheizUeberhoehungK
+    {
+        get => Aufheizung.Vorheizen.UeberhoehungK;
+        set => VorheizenSetzen(v => v.MitSchnellaufheizung(v.Schnellaufheizung, value));
+    }
+
+    // ── Einspeisebegrenzung ──
+
+    private Einspeisegrenze Einspeisung => Lauf?.Einspeisegrenze ?? WindowsFormsApplication1.Einspeisegrenze.Keine;
+
+    private void EinspeisungSetzen(Einspeisegrenze neu)
+    {
+        if (Lauf is not { } l || Schreibwege?.EinspeisegrenzeSchreiben is not { } schreiben) return;
+        Angenommen(schreiben(neu));
+        l.Einspeisegrenze = neu;
+    }
+
+    public double? Einspeisegrenze { get => Einspeisung.Wert; set => EinspeisungSetzen(Einspeisung with { Wert = value }); }
+    public string EinspeisegrenzeEinheit { get => Einspeisung.Einheit; set => EinspeisungSetzen(Einspeisung with { Einheit = value ?? "" }); }
+
+    // ── Desinfektion ──
+
+    private Desinfektionsvorgabe Desinfektionsstand => Lauf?.Desinfektion ?? Desinfektionsvorgabe.Aus;
+
+    private void DesinfektionSetzen(Desinfektionsvorgabe neu)
+    {
+        if (Lauf is not { } l || Schreibwege?.DesinfektionSchreiben is not { } schreiben) return;
+        Angenommen(schreiben(neu));
+        l.Desinfektion = neu;
+    }
+
+    public bool Desinfektion { get => Desinfektionsstand.An; set => DesinfektionSetzen(Desinfektionsstand with { An = value }); }
+    public int? DesinfektionIntervall { get => Desinfektionsstand.IntervallTage; set => DesinfektionSetzen(Desinfektionsstand with { IntervallTage = value }); }
+    public int? DesinfektionStunde { get => Desinfektionsstand.Stunde; set => DesinfektionSetzen(Desinfektionsstand with { Stunde = value }); }
+    public double? DesinfektionZieltemperatur { get => Desinfektionsstand.ZielC; set => DesinfektionSetzen(Desinfektionsstand with { ZielC = value }); }
+    public double? DesinfektionVolumen { get => Desinfektionsstand.VolumenL; set => DesinfektionSetzen(Desinfektionsstand with { VolumenL = value }); }
+
+    // ── Anvisierte Anlage der Konfiguration ──
+
+    /// <summary>Die anvisierte Anlage (Bezeichner); gesetzt wird die Anlage mit diesem Bezeichner.</summary>
+    public string Quellanlage
+    {
+        get => Konfig?.KiAnlage?.Bezeichner ?? "";
+        set
+        {
+            if (Konfig is not { } seite) return;
+            var zeile = seite.KiAnlagen.FirstOrDefault(z =>
+                string.Equals(z.Bezeichner, value?.Trim(), StringComparison.CurrentCultureIgnoreCase));
+            Absage(zeile is null
+                ? string.Format(MyResource.Resource.KI_SIM_ANLAGE_UNBEKANNT, value)
+                : seite.KiAnlageWaehlen(zeile.IdAnlage));
+        }
+    }
+
+    public string Waermequelle
+    {
+        get => Konfig?.KiQuelle() ?? "";
+        set { if (Konfig is { } seite) Absage(seite.KiQuelleSetzen(value ?? "")); }
+    }
+
+    public double? QuelltemperaturKonstant
+    {
+        get => Konfig is { } seite && seite.KiAnlage is not null ? seite.KiQuelltemperatur() : null;
+        set { if (Konfig is { } seite && value is { } v) Absage(seite.KiQuelltemperaturSetzen(v)); }
+    }
+
+    public int? WpPrioritaet
+    {
+        get => Konfig?.KiAnlage?.Prioritaet;
+        set { if (Konfig is { } seite && value is { } v) Absage(seite.KiPrioritaetSetzen(v)); }
+    }
+
+    public string WpBetriebsmodus
+    {
+        get => Konfig?.KiBetriebsmodi().Item2 ?? "";
+        set { if (Konfig is { } seite) Absage(seite.KiBetriebsmodusSetzen(value ?? "")); }
+    }
+
+    /// <summary>Ob der Lesepunkt (Booster) vor dem Speicher liegt; geschrieben über die Konfiguration.</summary>
+    public bool LesepunktDavor
+    {
+        get => _stand()?.BoosterDavor ?? false;
+        set
+        {
+            if (_stand() is not { } stand || _konfigDienste()?.LesepunktSchreiben is not { } schreiben) return;
+            Angenommen(schreiben(value));
+            stand.BoosterDavor = value;
+        }
+    }
+
+    // ── Kennzahlen des Ergebnisstands ──
+
+    public double? WaermebedarfMwh => Ergebnis?.Uebersicht?.WaermebedarfMwh;
+    public double? WaermedeckungProzent => Ergebnis?.Uebersicht?.WaermedeckungProzent;
+    public double? RestwaermeMwh => Ergebnis?.Uebersicht?.RestwaermeMwh;
+    public double? StrombedarfMwh => Ergebnis?.Uebersicht?.StrombedarfMwh;
+    public double? StromdeckungProzent => Ergebnis?.Uebersicht?.StromdeckungProzent;
+    public double? ReststromMwh => Ergebnis?.Uebersicht?.ReststromMwh;
+    public double? SpeicherentladungMwh => Ergebnis?.Speicher.EntladungMwh;
+    public string Laufhinweise => Ergebnis?.Laufmeldungen ?? "";
+
+    /// <summary>Die Speichergröße der Autarkierechnung; ein neuer Wert rechnet die Autarkie neu.</summary>
+    public double? AutarkieSpeicherKWh
+    {
+        get => Ergebnis?.Autarkie.SpeicherKwh;
+        set { if (value is { } v) _speicherkapazitaetSetzen(v); }
+    }
+
+    // ── Speicherparameter ──
+
+    private SpeicherParameterDaten? Speicher => Ergebnis?.Parameter.Speicher ?? Lauf?.Speicher;
+
+    private void Speicherfeld(string feld, string wert)
+    {
+        if (_ergebnisDienste()?.SpeicherfeldSchreiben is not { } schreiben) return;
+        var rueckmeldung = schreiben(feld, wert);
+        if (rueckmeldung is { Erfolg: false }) Absage(rueckmeldung.Text);
+    }
+
+    private void Zahl(string feld, double? wert, Action<SpeicherParameterDaten, double> merken)
+    {
+        if (Speicher is not { } s || wert is not { } v) return;
+        Speicherfeld(feld, v.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        merken(s, v);
+    }
+
+    private void Schalten(string feld, bool wert, Action<SpeicherParameterDaten, bool> merken)
+    {
+        if (Speicher is not { } s) return;
+        Speicherfeld(feld, wert ? "1" : "0");
+        merken(s, wert);
+    }
+
+    /// <summary>Wählt den Eintrag mit diesem Wert oder Text; ein unbekannter wird zur Absage.</summary>
+    private void Wahl(string feld, string? eingabe, Func<SpeicherParameterDaten, IReadOnlyList<Steuerwahl>> liste,
+        Action<SpeicherParameterDaten, string> merken)
+    {
+        if (Speicher is not { } s) return;
+        var text = eingabe?.Trim() ?? "";
+        var eintrag = liste(s).FirstOrDefault(w => string.Equals(w.Wert, text, StringComparison.OrdinalIgnoreCase))
+            ?? liste(s).FirstOrDefault(w => string.Equals(w.Text, text, StringComparison.CurrentCultureIgnoreCase))
+            ?? throw new InvalidOperationException(MyResource.Resource.KI_FELD_GESPERRT);
+        Speicherfeld(feld, eintrag.Wert);
+        merken(s, eintrag.Wert);
+    }
+
+    private static string Anzeige(IReadOnlyList<Steuerwahl> liste, string wert) =>
+        liste.FirstOrDefault(w => string.Equals(w.Wert, wert, StringComparison.Ordinal))?.Text ?? wert;
+
+    public double? SpeicherSocMin { get => Speicher?.SoCMinProzent; set => Zahl("SOC_MIN", value, (s, v) => s.SoCMinProzent = v); }
+    public double? SpeicherSocMax { get => Speicher?.SoCMaxProzent; set => Zahl("SOC_MAX", value, (s, v) => s.SoCMaxProzent = v); }
+    public double? SpeicherLadeleistung { get => Speicher?.LadeleistungKw; set => Zahl("LEISTUNG", value, (s, v) => s.LadeleistungKw = v); }
+
+    /// <summary>Die Kapazität; ein neuer Wert rechnet auch die Autarkie zur neuen Größe.</summary>
+    public double? SpeicherKapazitaet
+    {
+        get => Speicher?.KapazitaetKwh;
+        set
+        {
+            Zahl("KAPAZITAET", value, (s, v) => s.KapazitaetKwh = v);
+            if (value is { } v) _speicherkapazitaetSetzen(v);
+        }
+    }
+
+    public double? SpeicherLadeschwelle { get => Speicher?.Ladeschwellwert; set => Zahl("LADESCHWELLE", value, (s, v) => s.Ladeschwellwert = v); }
+
+    public string SpeicherBetriebsart
+    {
+        get => Speicher is { } s ? Anzeige(s.Betriebsarten, s.Betriebsart) : "";
+        set => Wahl("BETRIEBSART", value, s => s.Betriebsarten, (s, v) => s.Betriebsart = v);
+    }
+
+    /// <summary>Die Berechnungsart schaltet mit: Kompatibilität nur bei Dauernutzung, PeakZiel nur bei Peak-Shaving.</summary>
+    public string SpeicherBerechnungsart
+    {
+        get => Speicher is { } s ? Anzeige(s.Berechnungsarten, s.Berechnungsart) : "";
+        set => Wahl("BERECHNUNGSART", value, s => s.Berechnungsarten, (s, v) =>
+        {
+            s.Berechnungsart = v;
+            s.KompatibilitaetMoeglich = string.Equals(v, "Dauernutzung", StringComparison.Ordinal);
+            s.PeakZielMoeglich = string.Equals(v, "Peak-Shaving", StringComparison.Ordinal);
+        });
+    }
+
+    public double? SpeicherPeakZiel { get => Speicher?.PeakZiel; set => Zahl("PEAKZIEL", value, (s, v) => s.PeakZiel = v); }
+    public bool SpeicherPeakZielAdaptiv { get => Speicher?.PeakZielAdaptiv ?? false; set => Schalten("PEAKZIEL_ADAPTIV", value, (s, v) => s.PeakZielAdaptiv = v); }
+    public bool SpeicherKompatibilitaet { get => Speicher?.Kompatibilitaet ?? false; set => Schalten("KOMPATIBILITAET", value, (s, v) => s.Kompatibilitaet = v); }
+    public bool SpeicherLadenAusPv { get => Speicher?.LadenAusPv ?? false; set => Schalten("LADEN_PV", value, (s, v) => s.LadenAusPv = v); }
+    public bool SpeicherLadenAusBhkw { get => Speicher?.LadenAusBhkw ?? false; set => Schalten("LADEN_BHKW", value, (s, v) => s.LadenAusBhkw = v); }
+    public bool SpeicherNetzentladung { get => Speicher?.Netzentladung ?? false; set => Schalten("NETZENTLADUNG", value, (s, v) => s.Netzentladung = v); }
+
+    /// <summary>Nur zur Anzeige: die Maske schaltet diesen Wert nicht.</summary>
+    public bool SpeicherBhkwStromgefuehrt => Speicher?.BhkwStromgefuehrt ?? false;
+
+    public double? SpeicherKapitalzins { get => Speicher?.Kapitalzins; set => Zahl("KAPITALZINS", value, (s, v) => s.Kapitalzins = v); }
+    public double? SpeicherNutzungsdauer { get => Speicher?.Nutzungsdauer; set => Zahl("NUTZUNGSDAUER", value, (s, v) => s.Nutzungsdauer = v); }
+    public double? SpeicherLeistungspreis { get => Speicher?.Leistungspreis; set => Zahl("LEISTUNGSPREIS", value, (s, v) => s.Leistungspreis = v); }
+    public double? SpeicherNetzladeaufschlag { get => Speicher?.Netzladeaufschlag; set => Zahl("NETZLADEAUFSCHLAG", value, (s, v) => s.Netzladeaufschlag = v); }
+
+    /// <summary>Mit der Preisquelle ziehen die Preisreihen nach.</summary>
+    public string SpeicherPreisquelle
+    {
+        get => Speicher is { } s ? Anzeige(s.Preisquellen, s.Preisquelle) : "";
+        set => Wahl("PREISQUELLE", value, s => s.Preisquellen, (s, v) =>
+        {
+            s.Preisquelle = v;
+            if (_ergebnisDienste()?.SpeicherPreisreihen?.Invoke(v) is not { } reihen) return;
+            s.PreisreiheLabel = reihen.Label;
+            s.PreisreiheMoeglich = reihen.Moeglich;
+            s.Preisreihen = reihen.Reihen;
+            s.PreisreiheId = reihen.Id;
+        });
+    }
+
+    /// <summary>Die Preisreihe mit Namen; gesetzt wird die Reihe dieses Namens.</summary>
+    public string SpeicherPreisreihe
+    {
+        get => Speicher is { } s ? s.Preisreihen.FirstOrDefault(r => r.Id == s.PreisreiheId).Name ?? "" : "";
+        set
+        {
+            if (Speicher is not { } s) return;
+            var reihe = s.Preisreihen.FirstOrDefault(r =>
+                string.Equals(r.Name, value?.Trim(), StringComparison.CurrentCultureIgnoreCase));
+            if (reihe.Id == 0) throw new InvalidOperationException(MyResource.Resource.KI_FELD_GESPERRT);
+            Speicherfeld("PREISREIHE", reihe.Id.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            s.PreisreiheId = reihe.Id;
+        }
+    }
+
+    public bool SpeicherAufschlag { get => Speicher?.Aufschlag ?? false; set => Schalten("AUFSCHLAG", value, (s, v) => s.Aufschlag = v); }
 }
