@@ -723,11 +723,32 @@ public sealed class SimulationKiSicht
         }
     }
 
-    /// <summary>Die Folge der Kälteerzeuger, wie die Vorgabe sie bildet.</summary>
-    public string Kaeltefolge => _konfigDienste()?.KaelteVorgabefolge?.Invoke() ?? "";
+    private KaeltebereichDaten? Kaeltebereich => _stand()?.Kaeltebereich;
 
-    /// <summary>Ob die Kaskade im Projekt gepflegt ist (statt der Vorgabe).</summary>
-    public bool KaeltefolgeGepflegt => _stand()?.KaskadeGepflegt ?? false;
+    /// <summary>Die Stufen der Kälteversorgung in der Folge, in der sie die Kältelast decken.</summary>
+    public IReadOnlyList<string> Kaeltefolge =>
+        Kaeltebereich?.Folge.Select(f => f.ToString()).ToList() ?? (IReadOnlyList<string>)Array.Empty<string>();
+
+    /// <summary>Ob die Folge im Projekt gepflegt ist (statt der Vorgabe).</summary>
+    public bool KaeltefolgeGepflegt => Kaeltebereich?.FolgeGepflegt ?? false;
+
+    /// <summary>Die Kälteerzeuger der Kältebereich-Karte.</summary>
+    public IReadOnlyList<string> Kaelteerzeuger =>
+        Kaeltebereich?.Erzeuger.Select(e => e.Bezeichner).ToList() ?? (IReadOnlyList<string>)Array.Empty<string>();
+
+    /// <summary>Die Kältespeicher der Kältebereich-Karte.</summary>
+    public IReadOnlyList<string> Kaeltespeicher =>
+        Kaeltebereich?.Kaeltespeicher.Select(k => k.Bezeichner).ToList() ?? (IReadOnlyList<string>)Array.Empty<string>();
+
+    /// <summary>Die dezentralen Kältezeilen mit Quelle und Jahressumme.</summary>
+    public IReadOnlyList<KaelteDezentralAnzeige> KaelteDezentral =>
+        Kaeltebereich?.Dezentral ?? (IReadOnlyList<KaelteDezentralAnzeige>)Array.Empty<KaelteDezentralAnzeige>();
+
+    /// <summary>Die Wärmepumpen der Kälteversorgung mit ihrem Kühlbetrieb und Sperrgrund.</summary>
+    public IReadOnlyList<(string Bezeichner, bool Kuehlbetrieb, string Sperrgrund)> KuehlbetriebWaermepumpen =>
+        Kaeltebereich?.Erzeuger.Where(e => e.Art == KaelteStufe.Waermepumpe)
+            .Select(e => (e.Bezeichner, e.Kuehlbetrieb, e.Sperrgrund)).ToList()
+        ?? (IReadOnlyList<(string, bool, string)>)Array.Empty<(string, bool, string)>();
 
     // ── Netzverluste je Kanal ──
 
@@ -746,6 +767,33 @@ public sealed class SimulationKiSicht
     public string NetzverlustBrauchwasserEinheit { get => Kanaele.BrauchwasserEinheit ?? ""; set => KanaeleSetzen(Kanaele with { BrauchwasserEinheit = value }); }
     public double? NetzverlustProzess { get => Kanaele.ProzessWert; set => KanaeleSetzen(Kanaele with { ProzessWert = value }); }
     public string NetzverlustProzessEinheit { get => Kanaele.ProzessEinheit ?? ""; set => KanaeleSetzen(Kanaele with { ProzessEinheit = value }); }
+
+    // ── Zirkulation des Brauchwassers ──
+
+    private EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BrauchwasserBlattGaben? Brauchwasser => _konfigDienste()?.BrauchwasserGaben?.Invoke();
+
+    private EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BrauchwasserKonfigDaten? Zirkulation =>
+        Brauchwasser?.StandLaden?.Invoke()?.Konfig;
+
+    private void ZirkulationSetzen(
+        Func<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BrauchwasserKonfigDaten,
+            EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BrauchwasserKonfigDaten> aendern)
+    {
+        if (Zirkulation is not { } konfig || Brauchwasser?.KonfigSchreiben is not { } schreiben) return;
+        Absage(schreiben(aendern(konfig)));
+    }
+
+    public double? ZirkulationLeistung
+    {
+        get => Zirkulation?.ZirkulationLeistungKw;
+        set => ZirkulationSetzen(k => k with { ZirkulationLeistungKw = value });
+    }
+
+    public double? ZirkulationLaufzeit
+    {
+        get => Zirkulation?.ZirkulationLaufzeitHd;
+        set => ZirkulationSetzen(k => k with { ZirkulationLaufzeitHd = value });
+    }
 
     // ── Aufheizoptimierung ──
 
@@ -930,6 +978,17 @@ public sealed class SimulationKiSicht
     public double? SpeicherentladungMwh => Ergebnis?.Speicher.EntladungMwh;
     public string Laufhinweise => Ergebnis?.Laufmeldungen ?? "";
 
+    /// <summary>Die vier Betriebsbereiche der Wärmepumpe mit Stunden und Wärme; ohne Ergebnis keine.</summary>
+    public IReadOnlyList<(string Bereich, int? Stunden, double? Mwh)> WpBetriebsbereiche =>
+        Ergebnis?.Waermepumpe?.Bereiche is { } b
+            ? Enumerable.Range(0, Bereichskennzahlen.BEREICHE)
+                .Select(i => (WaermepumpeReiter.Bereichsname(i), b.Stunden[i], b.Mwh[i])).ToList()
+            : Array.Empty<(string, int?, double?)>();
+
+    /// <summary>Die Teillastkennzahlen der Kältemaschinen.</summary>
+    public IReadOnlyList<KaeltemaschineTeillastKachel> KmTeillast =>
+        Ergebnis?.Bedarf.Kaelte?.Teillast ?? (IReadOnlyList<KaeltemaschineTeillastKachel>)Array.Empty<KaeltemaschineTeillastKachel>();
+
     /// <summary>Die Speichergröße der Autarkierechnung; ein neuer Wert rechnet die Autarkie neu.</summary>
     public double? AutarkieSpeicherKWh
     {
@@ -1022,6 +1081,10 @@ public sealed class SimulationKiSicht
 
     /// <summary>Nur zur Anzeige: die Maske schaltet diesen Wert nicht.</summary>
     public bool SpeicherBhkwStromgefuehrt => Speicher?.BhkwStromgefuehrt ?? false;
+
+    /// <summary>Das Ladeband des Speichers: untere und obere Grenze in kWh.</summary>
+    public IReadOnlyList<string> SpeicherSocBand =>
+        Speicher is { } s ? new[] { s.SoCMinKwh, s.SoCMaxKwh } : Array.Empty<string>();
 
     public double? SpeicherKapitalzins { get => Speicher?.Kapitalzins; set => Zahl("KAPITALZINS", value, (s, v) => s.Kapitalzins = v); }
     public double? SpeicherNutzungsdauer { get => Speicher?.Nutzungsdauer; set => Zahl("NUTZUNGSDAUER", value, (s, v) => s.Nutzungsdauer = v); }
