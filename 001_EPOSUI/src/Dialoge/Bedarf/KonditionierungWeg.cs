@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using WindowsFormsApplication1.Zeichnung;
+
+namespace EPOS.UI.Dialoge.Bedarf;
+
+/// <summary>
+/// Der Weg der Konditionierungsbearbeitung zum Rufer: welche Handlungen er anbietet, das
+/// Bezugsjahr und der Wochentag des 1. Januar für die Kalenderdarstellung, die Vorschau einer
+/// Woche und die Zuordnung eines Nutzungsprofils zur Gebäudeart. Ohne Weg ist die
+/// Konditionierung nur auf dem alten Weg bearbeitbar.
+/// </summary>
+public sealed class KonditionierungWeg
+{
+    /// <summary>Die Handlungen, die der Weg anbietet.</summary>
+    public IReadOnlySet<KonditionierungHandlung> Handlungen { get; init; } = new HashSet<KonditionierungHandlung>();
+
+    /// <summary>Ob der Weg die Handlung anbietet.</summary>
+    public bool Bietet(KonditionierungHandlung h) => Handlungen.Contains(h);
+
+    /// <summary>Der Wochentag des 1. Januar (0 = Montag … 6 = Sonntag); ohne Wert offen.</summary>
+    public int? WochentagJan1 { get; init; }
+
+    /// <summary>Das Bezugsjahr der Kalender; ohne Wert ein Gemeinjahr.</summary>
+    public int? Bezugsjahr { get; init; }
+
+    /// <summary>Das Bild einer Woche aus ihren 168 Stundenwerten; ohne Wert keine Vorschau.</summary>
+    public Func<double[], Zeichenmodell>? WochenVorschau { get; init; }
+
+    /// <summary>Das Nutzungsprofil (seine Nummer) zu einer Gebäudeart; ohne Wert keine Zuordnung.</summary>
+    public Func<string, long?>? ProfilDerGebaeudeart { get; init; }
+}
