@@ -21,6 +21,7 @@ public sealed partial class KonditionierungBearbeitung
     private readonly Func<KonditionierungFragetexte?>? _fragen;
     private readonly Dictionary<string, string> _meldungen = new(StringComparer.Ordinal);
     private readonly HashSet<string> _vonHand = new(StringComparer.Ordinal);
+    private readonly HashSet<string> _ausVorlage = new(StringComparer.Ordinal);
 
     /// <summary>Die Bearbeitung der Konditionierung des Gebäudes.</summary>
     public KonditionierungBearbeitung(GebaeudeArbeitsstand arbeit, Func<KonditionierungWeg?> weg,
@@ -134,7 +135,8 @@ public sealed partial class KonditionierungBearbeitung
 
     /// <summary>Ob der Wert am Anker aus der übernommenen Vorlage stammt (und seither nicht von Hand gesetzt ist).</summary>
     public bool AusVorlage(string anker) =>
-        !_vonHand.Contains(anker) && Herkunftsstand is { } h && h.Gesetzt.Contains(anker);
+        !_vonHand.Contains(anker)
+        && (_ausVorlage.Contains(anker) || Herkunftsstand is { } h && h.Gesetzt.Contains(anker));
 
     // ---------------------------------------------------------------- Zellen
 
@@ -160,23 +162,32 @@ public sealed partial class KonditionierungBearbeitung
     /// <summary>Die eigene Spalte einer Größe, bei Bedarf angelegt.</summary>
     private KonditionierungSpalte SpalteAngelegt(KonditionierungGroesse g)
     {
-        var d = DatenAngelegt();
-        if (d.Spalte(g) is { } s)
+        if (DatenAngelegt().Spalte(g) is { } s)
             return s;
+        var neu = new KonditionierungSpalte();
+        SpalteSetzen(g, neu);
+        return neu;
+    }
+
+    /// <summary>
+    /// Setzt die eigene Spalte einer Größe. Die Daten tragen ihre Spalten unveränderlich; sie
+    /// werden darum mit allen übrigen Spalten und ihrer Fassung neu gebildet.
+    /// </summary>
+    private void SpalteSetzen(KonditionierungGroesse g, KonditionierungSpalte spalte)
+    {
+        var d = DatenAngelegt();
         var spalten = new Dictionary<KonditionierungGroesse, KonditionierungSpalte>();
         foreach (var a in Enum.GetValues<KonditionierungGroesse>())
         {
             if (d.Spalte(a) is { } vorhanden)
                 spalten[a] = vorhanden;
         }
-        var neu = new KonditionierungSpalte();
-        spalten[g] = neu;
+        spalten[g] = spalte;
         var ersatz = new KonditionierungDaten(spalten) { Fassung = d.Fassung };
         if (Zone is { } z)
             z.Konditionierung = ersatz;
         else
             Arbeit.Stand.Konditionierung = ersatz;
-        return neu;
     }
 
     /// <summary>Die Spalte des Gebäudes zu einer Größe; null ohne.</summary>

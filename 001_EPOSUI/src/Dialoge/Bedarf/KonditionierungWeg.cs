@@ -29,4 +29,10 @@ public sealed class KonditionierungWeg
 
     /// <summary>Das Nutzungsprofil (seine Nummer) zu einer Gebäudeart; ohne Wert keine Zuordnung.</summary>
     public Func<string, long?>? ProfilDerGebaeudeart { get; init; }
+
+    /// <summary>Die Vorlagen zu einer Größe; ohne Wert keine Vorlagen.</summary>
+    public Func<KonditionierungGroesse, IReadOnlyList<KonditionierungVorlageDaten>>? Vorlagen { get; init; }
+
+    /// <summary>Die Spalte (Zellen und Kalender) einer Vorlage; null, wenn sie nicht zu lesen ist.</summary>
+    public Func<KonditionierungVorlageDaten, KonditionierungSpalte?>? VorlageLesen { get; init; }
 }
