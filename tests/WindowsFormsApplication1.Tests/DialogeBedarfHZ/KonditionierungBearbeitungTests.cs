@@ -120,4 +120,49 @@ public class KonditionierungBearbeitungTests
         Assert.True(kb.WeichtAb(KonditionierungGroesse.Heizen));
         Assert.Equal(21, spalte.Tag.Wert);
     }
+
+    [Fact]
+    public void Kalender_anlegen_kopiert_das_Gebaeude_und_gibt_ihn_zurueck()
+    {
+        var arbeit = new GebaeudeArbeitsstand();
+        var haus = new KonditionierungBearbeitung(arbeit, () => null, () => new KonditionierungTexte());
+        haus.Anlegen(KonditionierungGroesse.Heizen);
+        arbeit.Stand.Konditionierung!.Spalte(KonditionierungGroesse.Heizen)!.Kalender.Wert = 19;
+        var kb = Zone(arbeit, new ZoneDaten { Id = 4 });
+
+        kb.VomGebaeudeUebernehmen(KonditionierungGroesse.Heizen);
+        Assert.Null(kb.Zone!.Konditionierung);
+
+        kb.Anlegen(KonditionierungGroesse.Heizen);
+        var eigen = kb.Zone.Konditionierung!.Spalte(KonditionierungGroesse.Heizen)!.Kalender;
+        Assert.True(kb.Angelegt(KonditionierungGroesse.Heizen));
+        Assert.False(kb.VomGebaeude(KonditionierungGroesse.Heizen));
+        Assert.Equal(19, eigen.Wert);
+        Assert.NotSame(arbeit.Stand.Konditionierung.Spalte(KonditionierungGroesse.Heizen)!.Kalender, eigen);
+
+        kb.VomGebaeudeUebernehmen(KonditionierungGroesse.Heizen);
+        Assert.True(kb.VomGebaeude(KonditionierungGroesse.Heizen));
+        Assert.True(haus.Angelegt(KonditionierungGroesse.Heizen));
+    }
+
+    [Fact]
+    public void Behebung_schlaegt_den_Gebaeudewert_im_Bereich_vor()
+    {
+        var t = new KonditionierungTexte { GroesseHeizen = "Heizen", GroesseLueftung = "Lüftung", ZeileTag = "Tag", ZeileNennwert = "Nennwert" };
+        var arbeit = new GebaeudeArbeitsstand();
+        var haus = new KonditionierungBearbeitung(arbeit, () => null, () => t);
+        haus.WertSetzen(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag, 21);
+        haus.WertSetzen(KonditionierungGroesse.Lueftung, KonditionierungZeile.Tag, 500);
+        var kb = Zone(arbeit, new ZoneDaten { Id = 5 });
+
+        var vorschlag = kb.Behebungsvorschlag(KonditionierungBearbeitung.Feldname(t, KonditionierungGroesse.Heizen, KonditionierungZeile.Tag), t);
+        Assert.NotNull(vorschlag);
+        Assert.True(vorschlag!.Eintragen());
+        Assert.Equal(21, kb.Wert(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag));
+
+        // Außerhalb des Bereichs, beim Gebäude selbst und für fremde Felder kein Vorschlag.
+        Assert.Null(kb.Behebungsvorschlag(KonditionierungBearbeitung.Feldname(t, KonditionierungGroesse.Lueftung, KonditionierungZeile.Tag), t));
+        Assert.Null(haus.Behebungsvorschlag(KonditionierungBearbeitung.Feldname(t, KonditionierungGroesse.Heizen, KonditionierungZeile.Tag), t));
+        Assert.Null(kb.Behebungsvorschlag("Fremd", t));
+    }
 }
