@@ -165,4 +165,29 @@ public class KonditionierungBearbeitungTests
         Assert.Null(haus.Behebungsvorschlag(KonditionierungBearbeitung.Feldname(t, KonditionierungGroesse.Heizen, KonditionierungZeile.Tag), t));
         Assert.Null(kb.Behebungsvorschlag("Fremd", t));
     }
+
+    [Fact]
+    public void Zuruecknehmen_stellt_den_Stand_vor_dem_Schritt_her()
+    {
+        var arbeit = new GebaeudeArbeitsstand();
+        var z = new ZoneDaten { Id = 6 };
+        var kb = Zone(arbeit, z);
+        var haus = new KonditionierungBearbeitung(arbeit, () => null, () => new KonditionierungTexte());
+        Assert.False(kb.KannZuruecknehmen);
+        kb.Zuruecknehmen();
+
+        kb.WertSetzen(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag, 20);
+        haus.WertSetzen(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag, 19);
+        kb.WertSetzen(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag, 22);
+        Assert.True(haus.LetzteSchrittnummer < kb.LetzteSchrittnummer);
+
+        kb.Zuruecknehmen();
+        Assert.Equal(20, kb.Wert(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag));
+        Assert.True(haus.LetzteSchrittnummer > kb.LetzteSchrittnummer);
+        kb.Zuruecknehmen();
+        Assert.Null(z.Konditionierung);
+        Assert.Equal(Wertherkunft.Gebaeude, kb.HerkunftZelle(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag));
+        Assert.False(kb.KannZuruecknehmen);
+        Assert.Equal(19, haus.Wert(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag));
+    }
 }

@@ -18,6 +18,7 @@ public sealed partial class KonditionierungBearbeitung
     {
         if (Angelegt(g))
             return;
+        Merken();
         var spalte = SpalteAngelegt(g);
         if (IstZone && Gebaeudespalte(g) is { } gs)
             spalte.Kalender = gs.Kalender.Kopie();
@@ -33,6 +34,7 @@ public sealed partial class KonditionierungBearbeitung
     {
         if (!IstZone || Spalte(g) is not { } s || s.Kalender.Zustand == KonditionierungZustand.VomGebaeude)
             return;
+        Merken();
         s.Kalender = new KonditionierungKalender();
         Geaendert();
     }

@@ -71,6 +71,7 @@ public sealed partial class KonditionierungBearbeitung
         var vorlage = Vorlagen(g).FirstOrDefault(v => v.Id == i);
         if (vorlage == null || Weg.VorlageLesen?.Invoke(vorlage) is not { } spalte)
             return;
+        Merken();
         var kopie = spalte.Kopie();
         kopie.Kalender.Zustand = KonditionierungZustand.Angelegt;
         SpalteSetzen(g, kopie);

@@ -213,6 +213,7 @@ public sealed partial class KonditionierungBearbeitung
     {
         if (!Gibt(g, z))
             return;
+        Merken();
         var zelle = SpalteAngelegt(g).Zelle(z);
         bool aus = wert is double w && double.IsNaN(w) && MitAus(g, z);
         zelle.Aus = aus;
@@ -235,6 +236,7 @@ public sealed partial class KonditionierungBearbeitung
     {
         if (!Gibt(g, z))
             return;
+        Merken();
         var zelle = SpalteAngelegt(g).Zelle(z);
         zelle.Von = von;
         zelle.Bis = bis;
