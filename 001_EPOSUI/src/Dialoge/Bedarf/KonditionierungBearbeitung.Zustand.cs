@@ -60,10 +60,7 @@ public sealed partial class KonditionierungBearbeitung
     public KonditionierungWeg Weg => _weg() ?? OHNE_WEG;
 
     /// <summary>Die Texte der Konditionierung.</summary>
-    public KonditionierungTexte Texte => _texte();
-
-    /// <summary>Die Texte der Rückfragen; null, wenn der Rufer keine gibt.</summary>
-    public KonditionierungFragetexte? Fragetexte => _fragen?.Invoke();
+    private KonditionierungTexte Texte => _texte();
 
     /// <summary>Meldet einen Text mit seiner Stufe an den Rufer.</summary>
     public Action<string, WarnStufe>? Melden { get; set; }
