@@ -6,5 +6,11 @@ namespace WindowsFormsApplication1
     /// </summary>
     internal enum Geraetegrenzherkunft
     {
+        /// <summary>Der Wert fehlt (NaN).</summary>
+        Fehlt,
+        /// <summary>Aus den Spalten des Geräts.</summary>
+        Geraet,
+        /// <summary>Aus anderen Grenzwerten abgeleitet (Rücklauf aus Höchstvorlauf und kleinster Spreizung).</summary>
+        Abgeleitet,
     }
 }

@@ -123,9 +123,9 @@ namespace WindowsFormsApplication1
             WaermepumpeR744Kennwert k = kp.Lesen( quelleC, vorlaufLieferC, ruecklaufC );
             // The flag is set or cleared explicitly so it matches this call, whatever the map
             // lookup returned.
-            k.Grenzen = nichtErreichbar
+            k = k with { Grenzen = nichtErreichbar
                 ? k.Grenzen | R744Grenze.VorlaufNichtErreichbar
-                : k.Grenzen & ~R744Grenze.VorlaufNichtErreichbar;
+                : k.Grenzen & ~R744Grenze.VorlaufNichtErreichbar };
             double leistung = System.Math.Max( 0, k.Leistungsfaktor * kp.Geraet.NennheizleistungKw * anteil );
             return new WaermepumpeR744Punkt( kanal, vorlaufC, vorlaufLieferC, ruecklaufC, k, leistung, nichtErreichbar, speicher, quelleC );
         }
