@@ -199,7 +199,7 @@ namespace EPOS.UI.Dialoge.Erzeuger
         /// <summary>Kaeltemittelfeld mit Auswahlliste und GWP.</summary>
         private RenderFragment Kaeltemittellesung(KaeltemaschineDaten d, bool bedienbar) => __builder =>
             EPOS.UI.Bausteine.Kaeltemittelbaustein.KaeltemittelBaustein(
-                __builder, Tastenfolge, KaeltemittelListe, d.Kaeltemittel,
+                __builder, typeof(Tastenfolge), KaeltemittelListe, d.Kaeltemittel,
                 neu => Feld(d, () => d.Kaeltemittel = neu),
                 () => d.Kaeltemittel = "",
                 () => d.Gwp, true, bedienbar, Texte.KaeltemittelInfo);
