@@ -2341,6 +2341,18 @@ namespace WindowsFormsApplication1.MyResource {
             }
         }
         
+        public static string KLIMA_IMPORT_KEIN_TRY_LESER {
+            get {
+                return ResourceManager.GetString("KLIMA_IMPORT_KEIN_TRY_LESER", resourceCulture);
+            }
+        }
+        
+        public static string KLIMA_IMPORT_NETZ_GESPERRT {
+            get {
+                return ResourceManager.GetString("KLIMA_IMPORT_NETZ_GESPERRT", resourceCulture);
+            }
+        }
+        
         public static string builder {
             get {
                 return ResourceManager.GetString("builder", resourceCulture);
