@@ -98,7 +98,7 @@ namespace WindowsFormsApplication1
             }
 
             satz.Gefunden = satz.Stunden != null && satz.Stunden.Count > 0;
-            if (!satz.Gefunden) satz.Grund = MyResource.Resource.KLIMA_NACHLADEN_KEINE_REIHE;
+            if (!satz.Gefunden) satz.Grund = MyResource.Resource.KLIMA_IMPORT_LEER;
             fortschritt?.Report(1.0);
             return satz;
         }

@@ -2353,6 +2353,12 @@ namespace WindowsFormsApplication1.MyResource {
             }
         }
         
+        public static string KLIMA_IMPORT_LEER {
+            get {
+                return ResourceManager.GetString("KLIMA_IMPORT_LEER", resourceCulture);
+            }
+        }
+        
         public static string builder {
             get {
                 return ResourceManager.GetString("builder", resourceCulture);

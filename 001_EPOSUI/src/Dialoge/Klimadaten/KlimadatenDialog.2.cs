@@ -8,6 +8,9 @@ namespace EPOS.UI.Dialoge.Klimadaten
 {
     public partial class KlimadatenDialog : ComponentBase, IDisposable
     {
+        /// <summary>Meldet die Maske beim Hilfe-Assistenten ab.</summary>
+        public void Dispose() => _kiMaske?.Dispose();
+
         public sealed partial record Regionsansicht(string Details, double? Longitude, double? Latitude, WindowsFormsApplication1.Zeichnung.Zeichenmodell ModellTemperatur, WindowsFormsApplication1.Zeichnung.Zeichenmodell ModellSonnenwinkel, string Meldung)
         {
             /// <summary>
