@@ -1,16 +1,10 @@
 using System.Collections.Generic;
 
+using WindowsFormsApplication1;
+
 using MyResource = WindowsFormsApplication1.MyResource.Resource;
 
 namespace EPOS.UI.Seiten.Berichte;
-
-/// <summary>Wie weit ein Punkt der Checkliste erfüllt ist; der Name gibt die CSS-Klasse der Zeile.</summary>
-public enum ChecklistenStand
-{
-    Erfuellt,
-    Teilweise,
-    Offen,
-}
 
 /// <summary>Ein Punkt der Checkliste nach Anhang E.</summary>
 /// <param name="Gruppe">Die Gruppe, unter der der Punkt steht.</param>

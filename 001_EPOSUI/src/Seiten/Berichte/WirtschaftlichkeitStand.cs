@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using WindowsFormsApplication1;
 
 namespace EPOS.UI.Seiten.Berichte
 {
@@ -21,6 +22,54 @@ namespace EPOS.UI.Seiten.Berichte
 
         /// <summary>Die Hinweise auf Positionen ohne Nutzungsdauer; leer, wenn alle eine haben.</summary>
         public IReadOnlyList<string> Nutzungsdauerhinweise { get; init; } = Array.Empty<string>();
+
+        /// <summary>Das gewählte Szenario.</summary>
+        public int SzenarioId { get; set; }
+
+        /// <summary>Die gewählte Darstellung (1 ist die nach VALERI).</summary>
+        public int Darstellung { get; set; }
+
+        /// <summary>Die gewählte Sicht (1 ist der Paarvergleich).</summary>
+        public int Sicht { get; init; }
+
+        /// <summary>Der erste Stand des Paarvergleichs.</summary>
+        public int SichtA { get; init; }
+
+        /// <summary>Der zweite Stand des Paarvergleichs.</summary>
+        public int SichtB { get; init; }
+
+        /// <summary>Die Referenzvariante; 0 ist das Stammprojekt.</summary>
+        public int IdReferenz { get; init; }
+
+        /// <summary>Ob sich ein Paar vergleichen lässt.</summary>
+        public bool PaarMoeglich { get; init; }
+
+        /// <summary>Ob Ergebnisse vorliegen, die in den Bericht gehen können.</summary>
+        public bool HatErgebnisse { get; init; }
+
+        /// <summary>Ob eine Photovoltaikanlage im Projekt ist.</summary>
+        public bool MitPhotovoltaik { get; init; }
+
+        /// <summary>Ob ein BHKW im Projekt ist.</summary>
+        public bool MitBhkw { get; init; }
+
+        /// <summary>Warum nachzurechnen ist; er wählt den Text des Bands.</summary>
+        public Ergebnisveraltung NachrechnenGrund { get; init; }
+
+        /// <summary>Die Zeile zur Referenz; leer ohne.</summary>
+        public string Referenzzeile { get; init; } = "";
+
+        /// <summary>Die Zeile zu den Parametern; leer ohne.</summary>
+        public string Parameterzeile { get; init; } = "";
+
+        /// <summary>Die Zeile zu den Vereinfachungen; leer ohne.</summary>
+        public string Vereinfachungszeile { get; init; } = "";
+
+        /// <summary>Die Statuszeile; leer ohne.</summary>
+        public string Statuszeile { get; init; } = "";
+
+        /// <summary>Der Text des alten Felds zu den nicht-monetären Wirkungen; leer ohne.</summary>
+        public string NichtMonetaer { get; init; } = "";
     }
 
     /// <summary>
