@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Components;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.MyResource;
 using WindowsFormsApplication1.Zeichnung;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Klimadaten;
 
@@ -22,7 +23,7 @@ public partial class KlimadatenDialog : ComponentBase, IDisposable
     /// was first built with.
     /// </summary>
     private EPOS.UI.Bausteine.Ganglinienexport? CsvNaht => CsvSpeichern is { } s
-        ? (_csvNaht ??= new(s)) : null;
+        ? (_csvNaht ??= new(s, null)) : null;
 
     /// <summary>Den Sommerklimatyp des gewählten Satzes setzen.</summary>
     [Parameter]

@@ -15,8 +15,8 @@ public partial class KlimadatenDialog: ComponentBase, IDisposable
     /// </summary>
     private string Ausfuehrungstext => _vorschau?.Quelle switch
     {
-        WindowsFormsApplication1.KlimaQuelle.Try => TryText(_vorschau!.Bezugsjahr ?? _tryJahr ?? 2015, _vorschau.Szenario),
-        WindowsFormsApplication1.KlimaQuelle.Station or WindowsFormsApplication1.KlimaQuelle.Epw or WindowsFormsApplication1.KlimaQuelle.Datei
+        WindowsFormsApplication1.KlimaQuelle.TryRegional => TryText(_vorschau!.Bezugsjahr ?? _tryJahr ?? 2015, _vorschau.Szenario),
+        WindowsFormsApplication1.KlimaQuelle.TryDatei or WindowsFormsApplication1.KlimaQuelle.EpwDatei or WindowsFormsApplication1.KlimaQuelle.ExportDatei
             => string.Format(global::System.Globalization.CultureInfo.CurrentCulture, AusfuehrungDateiText, _vorschau!.Bezugspunkt?.Name ?? ""),
         _ => AusfuehrungPvgisText,
     };
@@ -35,8 +35,8 @@ public partial class KlimadatenDialog: ComponentBase, IDisposable
 
     private string BezugspunktTitel(WindowsFormsApplication1.KlimaBezugspunktArt art) => art switch
     {
-        WindowsFormsApplication1.KlimaBezugspunktArt.Station => BezugStationText,
-        WindowsFormsApplication1.KlimaBezugspunktArt.Datei => BezugDateiText,
+        WindowsFormsApplication1.KlimaBezugspunktArt.Repraesentanzstation => BezugStationText,
+        WindowsFormsApplication1.KlimaBezugspunktArt.Dateistandort => BezugDateiText,
         _ => BezugPvgisText,
     };
 

@@ -616,13 +616,13 @@ public partial class KlimadatenDialog : ComponentBase, IDisposable
             case KlimaQuelle.TryDatei:
                 builder.AddContent(183, Dateifeld(LabelTryDateiText, TryDateiFilter, _tryPfad, BeiTryPfad));
                 break;
-            case KlimaQuelle.Exportdatei:
+            case KlimaQuelle.ExportDatei:
                 builder.AddContent(191, Dateifeld(LabelExportDateiText, ExportDateiFilter, _exportPfad, BeiExportPfad));
                 break;
             case KlimaQuelle.EpwDatei:
                 builder.AddContent(199, Dateifeld(LabelEpwDateiText, EpwDateiFilter, _epwPfad, BeiEpwPfad));
                 break;
-            case KlimaQuelle.TryPaket:
+            case KlimaQuelle.TryRegional:
                 builder.OpenComponent<Auswahlfeld>(207);
                 builder.AddComponentParameter(208, "Bezeichnung", LabelTryJahrText);
                 builder.AddComponentParameter(209, "Eintraege", Jahreseintraege);

@@ -20,7 +20,7 @@ public partial class KlimadatenDialog : ComponentBase, IDisposable
     private EventCallback _nachladenWeg;
     private bool _nachladefrageOffen;
     private IReadOnlyList<string>? _nachladebericht;
-    private Ganglinienexport _csvNaht = new();
+    private Ganglinienexport? _csvNaht;
     private double? _breite;
     private double? _laenge;
     private bool _sommerklimaOffen;
@@ -54,14 +54,14 @@ public partial class KlimadatenDialog : ComponentBase, IDisposable
     private EventCallback _schlossHandlung;
     private EventCallback _blattOeffnen;
     private EventCallback _blattSchliessen;
-    private KlimaQuelle _quelle = KlimaQuelle.Gruppenschluessel;
+    private KlimaQuelle _quelle = KlimaQuelle.Pvgis;
     private TrySzenario _szenario = TrySzenario.Unveraendert;
     private KlimaVorschauErgebnis? _vorschau;
     private Zeichenmodell? _vorschaubild;
     private bool _sucht;
     private bool _felderAusSuche;
     private bool _bezeichnungAusSuche;
-    private Koordinatenherkunft _koordinatenherkunft = Koordinatenherkunft.Unbekannt;
+    private Koordinatenherkunft _koordinatenherkunft = Koordinatenherkunft.Keine;
 
     private (string Anzeige, double Breite, double Laenge)? _treffer;
 
