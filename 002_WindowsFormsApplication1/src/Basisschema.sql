@@ -1605,7 +1605,8 @@ CREATE TABLE "Tab_Projekt" (
     "Beschreibung" TEXT,
     "Bearbeiter" TEXT,
     "Erstellt" TEXT,
-    "Geaendert" TEXT
+    "Geaendert" TEXT,
+    "Emissionsmodus" TEXT
 );
 
 CREATE TABLE "Tab_ProjektWerte" (

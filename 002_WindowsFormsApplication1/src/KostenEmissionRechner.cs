@@ -34,6 +34,42 @@ namespace WindowsFormsApplication1
                 ? (double?)null : Convert.ToDouble(katalog, CultureInfo.InvariantCulture);
         }
 
+        /// <summary>
+        /// Die drei Preise eines Trägers im Projekt für ein Preisszenario (<c>Erwartet</c>,
+        /// <c>Best</c>, <c>Worst</c>): Arbeitspreis, Grundpreis und Leistungspreis, je Preis der
+        /// jüngste gesetzte Preisstand des Projekts (<c>energy_price</c>), sonst der Katalogpreis
+        /// (<c>price_work</c>, <c>price_base</c>, <c>price_power</c>); <c>null</c>, wo keiner steht.
+        /// Die Preisstände führen kein eigenes Szenario: jedes Szenario beginnt bei denselben
+        /// Preisen, seine Abweichung trägt der <see cref="SzenarioSatz"/> (Preissteigerung Energie).
+        /// </summary>
+        public static void PreisSatz(int projektId, int carrier, string szenario,
+            out double? arbeitspreis, out double? grundpreis, out double? leistungspreis)
+        {
+            arbeitspreis = Preis(projektId, carrier, "arbeitspreis", "price_work");
+            grundpreis = Preis(projektId, carrier, "grundpreis", "price_base");
+            leistungspreis = Preis(projektId, carrier, "leistungspreis", "price_power");
+        }
+
+        /// <summary>
+        /// Ein Preis eines Trägers: der jüngste Projektstand der Spalte <paramref name="spalteProjekt"/>,
+        /// sonst die Katalogspalte <paramref name="spalteKatalog"/>. Die Spaltennamen sind feste Namen
+        /// dieser Klasse.
+        /// </summary>
+        private static double? Preis(int projektId, int carrier, string spalteProjekt, string spalteKatalog)
+        {
+            if (carrier <= 0) return null;
+            object projekt = DataRepository.ExecuteScalar(
+                "SELECT \"" + spalteProjekt + "\" FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" = ? "
+                + "AND \"" + spalteProjekt + "\" IS NOT NULL ORDER BY \"valid_from\" DESC, \"ID\" DESC LIMIT 1",
+                new DbParam("@c", carrier), new DbParam("@p", projektId));
+            if (projekt != null && projekt != DBNull.Value)
+                return Convert.ToDouble(projekt, CultureInfo.InvariantCulture);
+            object katalog = DataRepository.ExecuteScalar(
+                "SELECT \"" + spalteKatalog + "\" FROM \"energy_carrier\" WHERE \"id\" = ?", new DbParam("@c", carrier));
+            return katalog == null || katalog == DBNull.Value
+                ? (double?)null : Convert.ToDouble(katalog, CultureInfo.InvariantCulture);
+        }
+
         /// <summary>Der Stromträger des Projekts (bei mehreren die kleinste Id); 0, wenn das Projekt keinen führt.</summary>
         public static int StromTraegerId(int projektId)
         {
