@@ -421,7 +421,7 @@ namespace WindowsFormsApplication1
                     int idBauteil = Convert.ToInt32(b[0], CultureInfo.InvariantCulture);
                     var id = new DbParam("@b", idBauteil);
                     // Runs inside the same transaction, before the update, with the new U-value.
-                    PsiLVorgabeNachzug.ImVorgang(v, idBauteil, uWert);
+                    PsiLVorgabeNachzug.ImVorgang(v, idBauteil, uWert, null);
                     // U_Herkunft is written only when the column exists, so older schemas still
                     // get the U-value update.
                     if (uHerkunft)

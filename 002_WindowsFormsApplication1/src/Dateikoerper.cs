@@ -21,6 +21,9 @@ namespace WindowsFormsApplication1
         /// <summary>Das Netz wurde beim Lesen vereinfacht.</summary>
         internal bool Vereinfacht { get; init; }
 
+        /// <summary>Die Vermerke am Körper, z. B. dass er nicht beschnitten wurde.</summary>
+        internal IReadOnlyList<Koerpervermerk> Vermerke { get; init; } = Array.Empty<Koerpervermerk>();
+
         /// <summary>Die Zahl der Dreiecke.</summary>
         internal int DreieckZahl => Dreiecke.Count;
     }

@@ -34,6 +34,11 @@ namespace WindowsFormsApplication1
                 ZahlGleich(FcDirekt, b.FcDirekt) && ZahlGleich(FcDiffus, b.FcDiffus)
                 && string.Equals((Steuerung ?? "").Trim(), (b.Steuerung ?? "").Trim(), StringComparison.Ordinal)
                 && ZahlGleich(Schwelle, b.Schwelle) && HeiztagOffen == b.HeiztagOffen && Automatik == b.Automatik;
+
+            /// <summary>Die Sonnenschutzwerte, die ein Bauteil trägt; ohne Bauteil leer.</summary>
+            public static Sonnenschutzwerte Aus(BauteilModel b) => b == null ? default
+                : new Sonnenschutzwerte(b.Sonnenschutz_Fc_Direkt, b.Sonnenschutz_Fc_Diffus, b.Sonnenschutz_Steuerung,
+                    b.Sonnenschutz_Schwelle_Wm2, b.Sonnenschutz_Heiztag_Offen, b.Sonnenschutz_Automatik);
         }
 
         /// <summary>
@@ -235,6 +240,29 @@ namespace WindowsFormsApplication1
             int id = v.EinfuegenUndId(sql, werte.Select(w => new DbParam("@" + w.Spalte, w.Wert ?? DBNull.Value)).ToArray());
             b.ID = id;
             return id;
+        }
+
+        /// <summary>
+        /// Schreibt ein Bauteil im laufenden Vorgang in seine Zeile von Tab_Bauteil zurück: jede Spalte
+        /// der Tabelle, zu der das Modell ein gleichnamiges Feld trägt (ohne ID). Mit
+        /// <paramref name="uHerkunftPflegen"/> folgt die U-Herkunft <see cref="UHerkunftNeu"/>; ohne
+        /// wird sie geschrieben, wie das Modell sie trägt (etwa beim Zurücknehmen).
+        /// </summary>
+        public static void BauteilAktualisieren(DbVorgang v, BauteilModel b, bool uHerkunftPflegen)
+        {
+            var werte = new List<(string Spalte, object? Wert)>();
+            foreach (System.Data.DataRow r in v.Lese("PRAGMA table_info(\"Tab_Bauteil\")").Rows)
+            {
+                string spalte = Convert.ToString(r["name"], CultureInfo.InvariantCulture) ?? "";
+                var feld = typeof(BauteilModel).GetField(spalte, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+                if (feld == null || spalte == "ID") continue;
+                werte.Add((spalte, spalte == "U_Herkunft" && uHerkunftPflegen ? UHerkunftNeu(b) : feld.GetValue(b)));
+            }
+            if (werte.Count == 0) return;
+            string sql = "UPDATE \"Tab_Bauteil\" SET " + string.Join(", ", werte.Select(w => "\"" + w.Spalte + "\" = ?"))
+                + " WHERE \"ID\" = ?";
+            v.Ausfuehren(sql, werte.Select(w => new DbParam("@" + w.Spalte, w.Wert ?? DBNull.Value))
+                .Append(new DbParam("@id", b.ID)).ToArray());
         }
 
         /// <summary>

@@ -42,4 +42,34 @@ public class GebaeudeZonenLesenTests
         var strom = Assert.Single(ctrl.LuftstroemeJeGebaeude(7));
         Assert.Equal((z1, z2, 150.0), (strom.ID_ZoneA, strom.ID_ZoneB, strom.Volumenstrom));
     }
+
+    [Fact]
+    public void BauteilAktualisieren_schreibt_die_Zeile_und_pflegt_die_U_Herkunft_nur_auf_Wunsch()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("ALTER TABLE \"Tab_Bauteil\" ADD COLUMN \"U_Herkunft\" TEXT");
+        var wand = new BauteilModel { ID_Zone = 1, Bezeichner = "AW", Bauteilart = "AUSSENWAND", Flaeche = 10, U_Wert = 0.3, U_Herkunft = "KATALOG" };
+        var anderes = new BauteilModel { ID_Zone = 1, Bezeichner = "X", Flaeche = 1 };
+        using (var v = DataRepository.Vorgang())
+        {
+            GebaeudeZonenCtrl.BauteilEinfuegen(v, wand);
+            GebaeudeZonenCtrl.BauteilEinfuegen(v, anderes);
+            wand.Flaeche = 12;
+            wand.U_Herkunft = "";
+            GebaeudeZonenCtrl.BauteilAktualisieren(v, wand, true);
+            v.Commit();
+        }
+        string Herkunft(int id) => Convert.ToString(DataRepository.ExecuteScalar("SELECT \"U_Herkunft\" FROM \"Tab_Bauteil\" WHERE \"ID\" = ?", new DbParam("@i", id)))!;
+        Assert.Equal(12.0, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Flaeche\" FROM \"Tab_Bauteil\" WHERE \"ID\" = ?", new DbParam("@i", wand.ID))));
+        Assert.Equal(1.0, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Flaeche\" FROM \"Tab_Bauteil\" WHERE \"ID\" = ?", new DbParam("@i", anderes.ID))));
+        Assert.Equal("MANUELL", Herkunft(wand.ID));
+
+        using (var v = DataRepository.Vorgang())
+        {
+            GebaeudeZonenCtrl.BauteilAktualisieren(v, wand, false);
+            v.Commit();
+        }
+        Assert.Equal("", Herkunft(wand.ID));
+    }
 }
