@@ -30,4 +30,26 @@ internal static class Bauteilzuordnung
         if (b.U_Wert is > 0) return Bauteilzuordnungsstufe.C;
         return b.ID_Aufbau is null ? Bauteilzuordnungsstufe.InnereK : Bauteilzuordnungsstufe.InnereE;
     }
+
+    /// <summary>
+    /// Was den Schichten eines Aufbaus zur Rechnung fehlt: ohne Schicht <see cref="Aufbauluecke.KeineSchichten"/>,
+    /// sonst je Schicht fehlende Dicke und Leitfähigkeit (eine Luftschicht braucht keine); mit
+    /// <paramref name="speicherwirksam"/> (das Bauteil zählt in ein Summenfeld) auch Rohdichte und
+    /// Wärmekapazität der Schichten, die keine Luftschicht sind.
+    /// </summary>
+    internal static Aufbauluecke Luecken(IReadOnlyList<Schichtwerte> schichten, bool speicherwirksam)
+    {
+        if (schichten is null || schichten.Count == 0) return Aufbauluecke.KeineSchichten;
+        var luecke = Aufbauluecke.Keine;
+        foreach (Schichtwerte s in schichten)
+        {
+            if (s is null) continue;
+            if (!(s.Dicke > 0)) luecke |= Aufbauluecke.Dicke;
+            if (s.IstLuftschicht) continue;
+            if (!(s.Lambda > 0)) luecke |= Aufbauluecke.Lambda;
+            if (speicherwirksam && !(s.Rho > 0)) luecke |= Aufbauluecke.Rohdichte;
+            if (speicherwirksam && !(s.Cp > 0)) luecke |= Aufbauluecke.Waermekapazitaet;
+        }
+        return luecke;
+    }
 }

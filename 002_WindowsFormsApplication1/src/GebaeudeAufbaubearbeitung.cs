@@ -129,7 +129,7 @@ namespace WindowsFormsApplication1 {
 
 				// An assignment replaces the whole draft, so earlier edits in the same list are
 				// discarded and later edits apply to the newly assigned build-up.
-				if (a.Art == Aufbauaenderungsart.Zugeordnet) {
+				if (a.Art == Aufbauaenderungsart.AufbauWaehlen) {
 					// Passing null for the copy cache gives a catalogue build-up ID 0 and leaves
 					// it out of the proposal.
 					if (Gewaehlt(v, a.IdAufbau, katalogaufbau, null) is not {} gewaehlt) {
@@ -205,9 +205,9 @@ namespace WindowsFormsApplication1 {
 			var bau = altId != null ? v.Zeilen.Where(x => x.Bauteil.ID_Aufbau == altId).ToList() : new List<GebaeudeBauteilzeile> { zeile };
 			// "Only this component" targets all parts of the component; otherwise every row
 			// sharing the old build-up is affected.
-			var ziel = a.Geltung == Aufbauaenderungsgeltung.NureinBauteil ? gesamt : bau;
+			var ziel = a.Geltung == Aufbauaenderungsgeltung.NurBauteil ? gesamt : bau;
 
-			if (a.Art == Aufbauaenderungsart.Zugeordnet) {
+			if (a.Art == Aufbauaenderungsart.AufbauWaehlen) {
 				// § 13.9: das Zuordnen holt die Daten aus dem Katalog - sie ueber den
 				// Vorschlag schlagen zu lassen, bestuende gerade nicht. Holen liefert
 				// auch die Zeilen, die der kleine Rechendurchlauf noch nicht kennt, und
@@ -237,7 +237,7 @@ namespace WindowsFormsApplication1 {
 				var teil = gesamt.Where(x => x.Bauteil.ID_Aufbau == altId).ToList();
 				// A copy is needed only when this component's parts share the build-up with other
 				// rows; if they are its only users, it is edited in place, with no new ID or name.
-				var eigene = a.Geltung == Aufbauaenderungsgeltung.NureinBauteil &&
+				var eigene = a.Geltung == Aufbauaenderungsgeltung.NurBauteil &&
 					bau.Except(teil).Any();
 				if (eigene) {
 					// The copy gets a fresh ID and a name not yet used, and every layer is

@@ -119,4 +119,34 @@ public class BauteilzuordnungTests
         Assert.Equal(1, Zonenkopplungsregeln.Index(zonen, 2));
         Assert.Equal(-1, Zonenkopplungsregeln.Index(zonen, 3));
     }
+
+    [Fact]
+    public void Luecken_melden_fehlende_Schichtwerte_Speicherwerte_nur_wenn_speicherwirksam()
+    {
+        Assert.Equal(Aufbauluecke.KeineSchichten, Bauteilzuordnung.Luecken(Array.Empty<Schichtwerte>(), true));
+        var schichten = new[]
+        {
+            new Schichtwerte(0.2, 0.04, null, 1000, false),
+            new Schichtwerte(null, null, null, null, true),
+        };
+        Assert.Equal(Aufbauluecke.Dicke, Bauteilzuordnung.Luecken(schichten, false));
+        Assert.Equal(Aufbauluecke.Dicke | Aufbauluecke.Rohdichte, Bauteilzuordnung.Luecken(schichten, true));
+        Assert.Equal(Aufbauluecke.Lambda, Bauteilzuordnung.Luecken(new[] { new Schichtwerte(0.1, 0, 500, 1000, false) }, true));
+    }
+
+    [Fact]
+    public void Vorschlag_vergibt_Aufbaunummern_unter_allen_vergebenen()
+    {
+        var v = new GebaeudeBauteilvorschlag();
+        Assert.Equal(-1, v.FreieAufbauId());
+        var a = new GebaeudeAufbauzeile(new BauteilaufbauModel { ID = -2 }, null!, null!, false, false);
+        v.AufbauAnfuegen(a);
+        v.Zeilen.Add(new GebaeudeBauteilzeile(new BauteilModel { ID_Aufbau = -4 }, null!, null!, "K", null!));
+        Assert.Equal(-5, v.FreieAufbauId());
+        var b = new GebaeudeAufbauzeile(new BauteilaufbauModel { ID = 7 }, null!, null!, false, false);
+        v.AufbauErsetzen(a, b);
+        Assert.Same(b, Assert.Single(v.Aufbauten));
+        Assert.True(v.AufbauEntfernen(b));
+        Assert.Empty(v.Aufbauten);
+    }
 }
