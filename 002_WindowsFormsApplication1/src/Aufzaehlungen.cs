@@ -368,6 +368,8 @@ namespace WindowsFormsApplication1
         Unbeheizt,
         Innen,
         Zone,
+        /// <summary>Außenluft, als Mittel der letzten 48 Stunden angesetzt.</summary>
+        Aussenluft48hMittel,
     }
 
     internal enum Bauteilzuordnungsstufe

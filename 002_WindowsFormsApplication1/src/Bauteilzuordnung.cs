@@ -12,6 +12,9 @@ internal static class Bauteilzuordnung
     internal static bool IstTransparent(string? bauteilart)
         => Fensterkennwerte.IstFensterart((bauteilart ?? "").Trim());
 
+    /// <summary>Die Stufe der Zeile, ohne die Aufbauten des Projekts gelesen zu haben.</summary>
+    internal static Bauteilzuordnungsstufe Stufe(GebaeudeBauteilzeile z) => Stufe(z.Bauteil, null);
+
     /// <summary>
     /// Die Stufe des Bauteils. <paramref name="aufbauten"/> sind die Aufbauten des Projekts nach Id;
     /// <c>null</c> heißt, sie ließen sich nicht lesen: ein zugeordneter Aufbau zählt dann als

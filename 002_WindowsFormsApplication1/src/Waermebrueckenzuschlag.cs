@@ -209,7 +209,7 @@ internal static class Waermebrueckenzuschlag
         if (art == null || art is Bauteilart.Fenster or Bauteilart.Tuer or Bauteilart.Vorhangfassade)
             return false;
         Bauteilrand? rand = GebaeudeZonenabbildung.RandAusZeile(b!.Bauteilart, b.Randbedingung);
-        return rand is Bauteilrand.Aussenluft;
+        return rand is Bauteilrand.Aussenluft or Bauteilrand.Aussenluft48hMittel;
     }
 
     /// <summary>

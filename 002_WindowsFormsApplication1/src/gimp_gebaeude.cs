@@ -113,7 +113,7 @@ internal sealed class GebaeudeBauteilzeile(BauteilModel bauteil, string summenfe
     /// <summary>
     /// Stufe, Befundgrund and Befund are worked out again on every read, not stored.
     /// </summary>
-    internal Bauteilzuordnungsstufe Stufe => Bauteilzuordnung.Stufe(Bauteil, null);
+    internal Bauteilzuordnungsstufe Stufe => Bauteilzuordnung.Stufe(this);
 
     internal Bauteilbefundgrund Befundgrund => Bauteilbefunde.Grund(this);
 
