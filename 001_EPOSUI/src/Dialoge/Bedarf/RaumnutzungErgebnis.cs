@@ -3,7 +3,7 @@ namespace EPOS.UI.Dialoge.Bedarf
     /// <summary>
     /// Das Ergebnis eines Schreibvorgangs an den Raumnutzungsprofilen: gelungen und die Meldung.
     /// </summary>
-    public sealed record RaumnutzungErgebnis(bool Ok, string Meldung)
+    public sealed record RaumnutzungErgebnis(bool Ok, string Meldung, long Id = 0)
     {
         /// <summary>Gelungen, ohne eigene Meldung.</summary>
         public static RaumnutzungErgebnis Gut { get; } = new(true, "");
