@@ -298,6 +298,8 @@ public sealed class KonditionierungTexte
     public string TextVorlageGespeichert { get; set; } = R.KOND_TXT_VORLAGE_GESPEICHERT;
     public string TextVorlageKeine { get; set; } = R.KOND_TXT_VORLAGE_KEINE;
     public string TextVorlageUmbenannt { get; set; } = R.KOND_TXT_VORLAGE_UMBENANNT;
+    /// <summary>Die Zeile nach dem Kopieren: {0} die Kopie, {1} die Zielgröße.</summary>
+    public string TextVorlageKopiert { get; set; } = R.KOND_TXT_VORLAGE_KOPIERT;
     public string TextVorlagenLeer { get; set; } = R.KOND_TXT_VORLAGEN_LEER;
     public string TextVorschauLeer { get; set; } = R.KOND_TXT_VORSCHAU_LEER;
     public string TextVorschauVorlage { get; set; } = R.KOND_TXT_VORSCHAU_VORLAGE;

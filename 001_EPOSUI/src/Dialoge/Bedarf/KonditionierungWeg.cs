@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using EPOS.UI.Bausteine;
 using WindowsFormsApplication1.Zeichnung;
 
 namespace EPOS.UI.Dialoge.Bedarf;
@@ -35,4 +36,22 @@ public sealed class KonditionierungWeg
 
     /// <summary>Die Spalte (Zellen und Kalender) einer Vorlage; null, wenn sie nicht zu lesen ist.</summary>
     public Func<KonditionierungVorlageDaten, KonditionierungSpalte?>? VorlageLesen { get; init; }
+
+    /// <summary>Benennt eine Vorlage um (Nummer, neuer Name); ohne Wert kein Umbenennen.</summary>
+    public Func<long, string, KonditionierungVorlageErgebnis>? VorlageUmbenennen { get; init; }
+
+    /// <summary>Legt eine Kopie einer Vorlage an; das Ergebnis trägt die Kopie.</summary>
+    public Func<long, KonditionierungVorlageErgebnis>? VorlageDuplizieren { get; init; }
+
+    /// <summary>Löscht eine Vorlage.</summary>
+    public Func<long, KonditionierungVorlageErgebnis>? VorlageLoeschen { get; init; }
+
+    /// <summary>
+    /// Kopiert eine Vorlage in eine andere Größe: Nummer, Zielgröße, Name der Kopie, Komfort- und
+    /// Absenksollwert (nur wo das Ziel Sollwerte trägt); ohne Wert kein Kopieren.
+    /// </summary>
+    public Func<long, KonditionierungGroesse, string, double?, double?, KonditionierungVorlageErgebnis>? VorlageKopieren { get; init; }
+
+    /// <summary>Der Weg, den Schutz ausgelieferter Vorlagen umzuschalten; ohne Wert kein Schloss.</summary>
+    public Schlossweg? VorlageSchloss { get; init; }
 }
