@@ -204,6 +204,10 @@ public sealed class GebaeudeArbeitsstand
         }
     }
 
+    /// <summary>Der Platzhalter eines Luftwechselfelds ohne eigenen Wert: die Vorgabe mit ihrer Zahl, etwa „Vorgabe 0,3“.</summary>
+    public string LuftwechselPlatzhalter(double vorgabe, GebaeudeHuelleTexte texte) =>
+        (texte?.MarkeVorgabe ?? "") + " " + Zahl(vorgabe);
+
     /// <summary>Eine Zahl in der Ansichtssprache; ohne Wert leer.</summary>
     public static string Zahl(double? wert, int stellen = 2)
         => wert is { } w ? w.ToString("0." + new string('#', Math.Max(stellen, 0)), CultureInfo.CurrentCulture) : "";

@@ -180,7 +180,7 @@ public sealed partial class KonditionierungBearbeitung
                 spalten[a] = vorhanden;
         }
         spalten[g] = spalte;
-        var ersatz = new KonditionierungDaten(spalten) { Fassung = d.Fassung };
+        var ersatz = new KonditionierungDaten(spalten) { Fassung = d.Fassung, Wochenendtage = d.Wochenendtage };
         if (Zone is { } z)
             z.Konditionierung = ersatz;
         else

@@ -50,9 +50,13 @@ public sealed class KonditionierungZelle
     public int? Von { get; set; }
     /// <summary>Ende des Zeitfensters (Stunde bzw. Tag).</summary>
     public int? Bis { get; set; }
+    /// <summary>Die Bedingung der Zelle in K (bei der Nachtlüftung der Abstand der Außenluft); null ohne.</summary>
+    public double? BedingtK { get; set; }
+    /// <summary>Ob die Bedingung am Heizsollwert hängt; null, wenn nicht angegeben.</summary>
+    public bool? HeizsollwertBedingung { get; set; }
 
     /// <summary>Die Zelle trägt weder Wert noch Zeitfenster und ist nicht ausgeschaltet.</summary>
-    public bool Leer => !Aus && Wert is null && Von is null && Bis is null;
+    public bool Leer => !Aus && Wert is null && Von is null && Bis is null && BedingtK is null && HeizsollwertBedingung is null;
 
     public KonditionierungZelle Kopie() => (KonditionierungZelle)MemberwiseClone();
 }
@@ -183,13 +187,16 @@ public sealed class KonditionierungDaten
     /// <summary>Die Fassung der Bearbeitung; 0, solange die Konditionierung unbearbeitet ist.</summary>
     public int Fassung { get; set; }
 
+    /// <summary>Die Wochenendtage (0 = Montag … 6 = Sonntag); null ohne eigene Angabe.</summary>
+    public IReadOnlyList<int>? Wochenendtage { get; set; }
+
     /// <summary>Die Gesamtleistung einer Größe im Kopf ihrer Karte, in kW; ohne Wert ein Strich.</summary>
     public static string KraftText(double? kw) =>
         kw is double w && !double.IsNaN(w) ? w.ToString("N1", CultureInfo.CurrentCulture) + " kW" : "–";
 
     /// <summary>Eine tiefe Kopie: Spalten, Zellen, Kalender und Perioden.</summary>
     public KonditionierungDaten Kopie() =>
-        new(_spalten.ToDictionary(e => e.Key, e => e.Value.Kopie())) { Fassung = Fassung };
+        new(_spalten.ToDictionary(e => e.Key, e => e.Value.Kopie())) { Fassung = Fassung, Wochenendtage = Wochenendtage?.ToArray() };
 }
 
 /// <summary>
