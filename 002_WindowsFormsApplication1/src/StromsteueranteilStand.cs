@@ -6,5 +6,16 @@ namespace WindowsFormsApplication1
     /// </summary>
     public sealed class StromsteueranteilStand
     {
+        /// <summary>Ließ sich die Strompreiszerlegung lesen?</summary>
+        public bool Lesbar = true;
+
+        /// <summary>Führt das Projekt einen Stromträger?</summary>
+        public bool HatTraeger;
+
+        /// <summary>Ist der Stromsteueranteil im Strompreis aktiv?</summary>
+        public bool Aktiv;
+
+        /// <summary>Der erfasste Stromsteueranteil in ct/kWh; <c>null</c> ohne.</summary>
+        public double? SatzCt;
     }
 }

@@ -77,6 +77,9 @@ public static class Szenariopaar
     /// <summary>Der Titel der Paareingabe.</summary>
     public static string Titel(string bezeichnung) => string.Format(CultureInfo.CurrentCulture, T.TitelFormat, bezeichnung);
 
+    /// <summary>Ein Wert der Paareingabe zum Speichern: 0 heißt leer (der Erwartungswert gilt) und wird <c>null</c>.</summary>
+    public static double? Wert(double wert) => wert == 0 ? null : wert;
+
     /// <summary>Ob ein Wert gesetzt ist: nicht leer, nicht 0 und vom Erwartungswert verschieden.</summary>
     private static bool Gesetzt(double? wert, double erwartet) => wert is { } w && w != 0 && w != erwartet;
 

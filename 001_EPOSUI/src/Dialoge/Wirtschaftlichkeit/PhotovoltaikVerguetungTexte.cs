@@ -128,4 +128,38 @@ public sealed class PhotovoltaikVerguetungKiSicht
     public Func<IReadOnlyList<KiKern.KiWahleintrag>>? VermarktungEintraege { get; init; }
     public Func<IReadOnlyList<KiKern.KiWahleintrag>>? SchalterEintraege { get; init; }
     public Func<Task>? Nachziehen { get; init; }
+
+    private ProjektPhotovoltaikModel? M => ModellLesen?.Invoke();
+
+    public bool Aktiv { get => M?.Aktiv ?? false; set { if (M is { } m) m.Aktiv = value; } }
+    public double? Leistung { get => M?.KwpOverride; set => LeistungSetzen?.Invoke(value); }
+    /// <summary>Das Datum der Inbetriebnahme als Text yyyy-MM-dd; leer ohne Datum.</summary>
+    public string Inbetriebnahme
+    {
+        get => M is { } m && m.Inbetriebnahme > DateTime.MinValue
+            ? m.Inbetriebnahme.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) : "";
+        set => IbnSetzen?.Invoke(value ?? "");
+    }
+    public double? Degradation { get => M?.Degradation; set => DegradationSetzen?.Invoke(value); }
+    public string Einspeiseart { get => M?.Einspeiseart ?? ""; set => EinspeiseartSetzen?.Invoke(value ?? ""); }
+    /// <summary>Der eigene anzulegende Wert; 0 oder leer nimmt den rechnerischen.</summary>
+    public double? AnzulegenderWert { get => M?.AwOverride; set { if (M is { } m) m.AwOverride = value > 0 ? value : null; } }
+    public string Vermarktungsform { get => M?.Vermarktungsform ?? ""; set => VermarktungSetzen?.Invoke(value ?? ""); }
+    public double? Direktvermarktungsentgelt { get => M?.DvEntgelt; set { if (M is { } m) m.DvEntgelt = value; } }
+    public double? PpaPreis { get => M?.PpaPreis; set { if (M is { } m) m.PpaPreis = value > 0 ? value : null; } }
+    public double? PpaSpotaufschlag { get => M?.PpaSpotAufschlag; set { if (M is { } m) m.PpaSpotAufschlag = value == 0 ? null : value; } }
+    /// <summary>§ 51 als Schalterwert (REGEL, AN, AUS).</summary>
+    public string Paragraf51 { get => Schalter(M?.Par51_Anwenden); set { if (M is { } m) m.Par51_Anwenden = Schalter(value); } }
+    public int? Messsystemjahr { get => M?.IMSys_Einbaujahr; set { if (M is { } m) m.IMSys_Einbaujahr = value >= 2000 ? value : null; } }
+    public double? Ausfallanteil { get => M?.AusfallanteilProzent; set { if (M is { } m) m.AusfallanteilProzent = value; } }
+    public bool Paragraf51aKompensation { get => M?.Par51a_Kompensieren ?? false; set { if (M is { } m) m.Par51a_Kompensieren = value; } }
+    public bool BezugAusPreisreihe { get => M?.BezugAusPreisreihe ?? false; set { if (M is { } m) m.BezugAusPreisreihe = value; } }
+    /// <summary>Die 60-%-Kappung als Schalterwert (REGEL, AN, AUS).</summary>
+    public string Kappung { get => Schalter(M?.Kappung60_Anwenden); set { if (M is { } m) m.Kappung60_Anwenden = Schalter(value); } }
+
+    private static string Schalter(bool? wert) => wert switch { true => "AN", false => "AUS", null => "REGEL" };
+
+    private static bool? Schalter(string wert) =>
+        string.Equals(wert, "AN", StringComparison.OrdinalIgnoreCase) ? true
+        : string.Equals(wert, "AUS", StringComparison.OrdinalIgnoreCase) ? false : null;
 }

@@ -587,7 +587,7 @@ public class WirtschaftlichkeitParameterDialog : ComponentBase, IDisposable
         _szenarioGaben = Szenariopaar.Gaben(_t.SzEinspeisung, _t.SzEinspeisung,
             "€/kWh",
             Parameter.Einspeiseverguetung, Best.Einspeiseverguetung, Worst.Einspeiseverguetung,
-            4, 2d, EinspeisungSzenarioHinweise);
+            4, 2d, EinspeisungSzenarioHinweise, false, false);
     }
 
     /// <summary>
