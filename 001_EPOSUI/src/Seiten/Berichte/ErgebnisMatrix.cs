@@ -34,6 +34,20 @@ public sealed class MatrixZeile
     /// <summary>Die Warnung der Zelle; leer ohne.</summary>
     public string Zellwarnung(int zelle) =>
         zelle >= 0 && zelle < Zellwarnungen.Count ? Zellwarnungen[zelle] ?? "" : "";
+
+    /// <summary>Die Unterwerte je Zelle (etwa der Nominalwert unter dem realen); fehlt einer, hat die Zelle keinen.</summary>
+    public IReadOnlyList<string> Unterwerte { get; init; } = Array.Empty<string>();
+
+    /// <summary>Die Kurztexte zu den Unterwerten je Zelle; fehlt einer, hat der Unterwert keinen.</summary>
+    public IReadOnlyList<string> UnterwertTitel { get; init; } = Array.Empty<string>();
+
+    /// <summary>Der Unterwert der Zelle; leer ohne.</summary>
+    public string Unterwert(int zelle) =>
+        zelle >= 0 && zelle < Unterwerte.Count ? Unterwerte[zelle] ?? "" : "";
+
+    /// <summary>Der Kurztext zum Unterwert der Zelle; leer ohne.</summary>
+    public string TitelZuUnterwert(int zelle) =>
+        zelle >= 0 && zelle < UnterwertTitel.Count ? UnterwertTitel[zelle] ?? "" : "";
 }
 
 /// <summary>Eine Ergebnistafel: Spaltenköpfe (mit der Titelspalte vorn) und Zeilen.</summary>

@@ -174,5 +174,8 @@ namespace EPOS.UI.Seiten.Berichte
 
         /// <summary>Der Stand der Leitversion.</summary>
         public int Leitversion { get; init; }
+
+        /// <summary>Ob sich Verbrauch oder Erzeugung nach dem letzten Lauf geändert haben.</summary>
+        public bool GruppenregelVeraltet { get; init; }
     }
 }
