@@ -70,13 +70,13 @@ namespace WindowsFormsApplication1
         {
             // Only electricity has a load profile; every other art type, and a database without
             // the load-profile schema, reports no load-profile deviations.
-            if (art != BedarfsArt.Elektrizitaet || !LadeprofilCtrl.SchemaVorhanden())
+            if (art != BedarfsArt.Stromverbraucher || !LadeprofilCtrl.SchemaVorhanden())
                 return System.Array.Empty<Abweichungsfeld>();
             int idStamm = StammId(art, idKopie);
             if (idStamm <= 0)
                 return System.Array.Empty<Abweichungsfeld>();
-            PeriodenwertHelfer.Einheitsprofil vorlage = LadeprofilCtrl.Laden(idStamm, true);
-            PeriodenwertHelfer.Einheitsprofil ist = LadeprofilCtrl.Laden(idKopie, false);
+            LadeprofilModel vorlage = LadeprofilCtrl.Laden(idStamm, true);
+            LadeprofilModel ist = LadeprofilCtrl.Laden(idKopie, false);
             return Katalogabweichung.Ladeprofilfelder(vorlage, ist);
         }
 
@@ -98,7 +98,7 @@ namespace WindowsFormsApplication1
         /// <summary>Handelt es sich um eine Ladegruppe (Elektrizität mit Ladeprofil)?</summary>
         internal static bool IstLadegruppe(BedarfsArt art, int idKopie)
         {
-            return art == BedarfsArt.Elektrizitaet && LadeprofilCtrl.IstLadeprofil(idKopie, false);
+            return art == BedarfsArt.Stromverbraucher && LadeprofilCtrl.IstLadeprofil(idKopie, false);
         }
 
         /// <summary>Zuordnungs-IDs mit dieser Projektkopie.</summary>
@@ -156,10 +156,10 @@ namespace WindowsFormsApplication1
                         try { v.Rollback(); } catch { }
                         return 0;
                     }
-                    if (ladeprofilErneuern && art == BedarfsArt.Elektrizitaet && LadeprofilCtrl.SchemaVorhanden())
+                    if (ladeprofilErneuern && art == BedarfsArt.Stromverbraucher && LadeprofilCtrl.SchemaVorhanden())
                     {
                         // Nur wenn eine Stammvorlage vorliegt, ersetzt sie das Ladeprofil der Kopie.
-                        PeriodenwertHelfer.Einheitsprofil eingelesen = LadeprofilCtrl.Laden(idStamm, true);
+                        LadeprofilModel eingelesen = LadeprofilCtrl.Laden(idStamm, true);
                         if (eingelesen != null)
                             LadeprofilCtrl.AusStammKopieren(v, idStamm, idZiel);
                     }
@@ -241,7 +241,7 @@ namespace WindowsFormsApplication1
                         try { v.Rollback(); } catch { }
                         return false;
                     }
-                    if (art == BedarfsArt.Elektrizitaet && LadeprofilCtrl.SchemaVorhanden())
+                    if (art == BedarfsArt.Stromverbraucher && LadeprofilCtrl.SchemaVorhanden())
                     {
                         // The load profile is only replaced when a template can be loaded for the
                         // catalogue type; otherwise the copy keeps its own profile.
@@ -391,7 +391,7 @@ namespace WindowsFormsApplication1
                     }
                 }
             }
-            if (art == BedarfsArt.Elektrizitaet && LadeprofilCtrl.SchemaVorhanden())
+            if (art == BedarfsArt.Stromverbraucher && LadeprofilCtrl.SchemaVorhanden())
                 LadeprofilCtrl.ProjektKopieren(v, idKopie, idNeu);
             // The assignment is only moved while it still refers to the source copy; an assignment
             // ID of 0 detaches a copy without re-pointing anything.

@@ -45,7 +45,7 @@ namespace WindowsFormsApplication1
 
     public Erzeugerangebot Abfragen(int stunde, double kuehlVorlaufC)
     {
-      double kap = _e.Maschine.Stunde(stunde, UNBEGRENZT_KWH).KapazitaetKw;
+      double kap = _e.Maschine.Stunde(stunde, UNBEGRENZT_KWH, _e.Maschine.Kaltwassertemperatur).KapazitaetKw;
       // NaN, zero, negative or infinite capacity counts as 0. The schedule factor then scales it,
       // e.g. 120 kW × 0.5 = 60 kW.
       if (!(kap > 0) || double.IsInfinity(kap)) kap = 0;

@@ -15,5 +15,9 @@ namespace WindowsFormsApplication1
         public double? m_U_Mpp;
         /// <summary>Der Temperaturbeiwert der Leerlaufspannung in %/K (meist negativ).</summary>
         public double? m_beta_OC;
+        /// <summary>Der Kurzschlussstrom in A.</summary>
+        public double? m_I_Kurzschluss;
+        /// <summary>Der Temperaturbeiwert des Kurzschlussstroms in %/K (meist positiv).</summary>
+        public double? m_alpha_SC;
     }
 }
