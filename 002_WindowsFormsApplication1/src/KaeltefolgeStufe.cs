@@ -19,7 +19,7 @@ namespace WindowsFormsApplication1
     }
 
     /// <summary>Die Kältefolge eines Projekts: in welcher Reihenfolge die Stufen die Kältelast decken.</summary>
-    public static class Kaeltefolge
+    public static partial class Kaeltefolge
     {
         /// <summary>
         /// Die Vorgabefolge ohne gepflegte Reihenfolge: freie Kühlung, Kältespeicher, Wärmepumpe,
