@@ -22,5 +22,14 @@ namespace WindowsFormsApplication1
 
         /// <summary>Die Kältelieferungen von den Quellen an die Senken.</summary>
         public Kaeltelieferung Lieferung = new Kaeltelieferung();
+
+        /// <summary>Die Zuordnung der Erzeuger zu Raum- und Prozesskälte; <c>null</c> ohne Kälte-Lieferzeilen.</summary>
+        public Kaeltezuordnung Zuordnung;
+
+        /// <summary>Je Kältespeicher der stündliche Prozessbedarf [kWh], an den er gebunden ist; <c>null</c> ohne gebundene Speicher.</summary>
+        public double[][] Gebunden_stuendlich;
+
+        /// <summary>Der stündliche Vorlauf der Prozesskälte [°C]; <c>null</c> ohne Prozesskälte.</summary>
+        public double[] ProzessVorlauf_stuendlich;
     }
 }

@@ -84,5 +84,8 @@ namespace WindowsFormsApplication1
         /// <summary>Eine Solaranlage lädt den Speicher, mit dieser Kollektorfläche [m²].</summary>
         public bool Solarladung { get; set; }
         public double SolarKollektorflaecheM2 { get; set; }
+
+        /// <summary>Die Kollektorart der Solaranlage (der Kollektortyp des Katalogs); leer ohne Angabe.</summary>
+        public string SolarKollektorart { get; set; } = "";
     }
 }

@@ -58,6 +58,32 @@ public class KaelteCtrlTests
     }
 
     [Fact]
+    public void Kaeltefolge_liest_Erzeuger_mit_Rang_zuerst_dann_nach_Stufe_und_ID_und_Lader_nur_im_Kuehlbetrieb()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP\" (\"ID\", \"Bezeichner\", \"Kuehlbetrieb\", \"Kuehlleistung\", \"Kuehl_Vorlauf\") VALUES (7, 'WP-Gerät', 1, 12, 8), (8, 'WP heiß', 0, NULL, NULL)");
+        DataRepository.ExecuteNonQuery(
+            "INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_WP\", \"Kaelte_Rang\", \"Kuehl_Frei\", \"WQ_Typ\", \"WQ_ID_Puffer\") VALUES " +
+            "(1, 13, 'KM ohne Rang', NULL, NULL, NULL, NULL, NULL), (1, 1, '', 7, NULL, 1, 'Pufferspeicher', 3), (1, 13, 'KM Rang 2', NULL, 2, NULL, NULL, NULL), " +
+            "(1, 1, 'WP aus', 8, 1, NULL, NULL, NULL), (2, 13, 'Fremd', NULL, 1, NULL, NULL, NULL)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\") VALUES (3, 1, 'KS', 'Kaelte'), (4, 1, 'KS2', 'Kaelte')");
+
+        KaeltefolgeStand s = Kaeltefolge.Lesen(1);
+
+        Assert.Equal(new[] { 4, 3, 2, 1 }, s.Erzeuger.Select(e => e.AnlagenId));
+        Assert.Equal(new[] { 1, 2, 3, 4 }, s.Erzeuger.Select(e => e.Platz));
+        Assert.True(s.Gepflegt && s.Kuehlbetrieb);
+        var wp = s.Erzeuger[2];
+        Assert.Equal(("WP-Gerät", 12.0, 8.0, true, true), (wp.Bezeichner, wp.NennleistungKw, wp.KuehlVorlaufC, wp.Kuehlbetrieb, wp.InWaermekaskade));
+        Assert.Equal(2, Assert.Single(s.FreieKuehlung).AnlagenId);
+        Assert.Equal(new[] { 3, 2, 1 }, Kaeltefolge.KaeltespeicherLader(s).Select(e => e.AnlagenId));
+        Assert.Equal(new[] { 3, 1 }, Kaeltefolge.KaeltemaschinenOrdnen(KaeltemaschineAnlageCtrl.Liste(1)).Select(a => a.AnlagenId));
+        Assert.True(Kaeltefolge.IstKaeltequelle(1, 3));
+        Assert.False(Kaeltefolge.IstKaeltequelle(1, 4));
+    }
+
+    [Fact]
     public void Kopplungsziele_brauchen_beide_Seiten_aus_ihren_Listen()
     {
         Assert.Null(KaeltemaschineAnlageCtrl.KopplungszielePruefen(null, "Heizung", " "));
