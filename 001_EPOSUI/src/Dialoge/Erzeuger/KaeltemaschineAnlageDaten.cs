@@ -295,6 +295,9 @@ public sealed class KopplungWrgVorschau
 /// </summary>
 public sealed class KopplungGaben
 {
+    /// <summary>Ohne Kopplungsvorgaben: keine Stufe, alle Werte auf ihrer Vorgabe.</summary>
+    public static KopplungGaben Leer { get; } = new();
+
     /// <summary>Voradressierung aus der Klimaanlage: <c>AK1</c>, <c>AK2</c> oder <c>AK3</c>.</summary>
     public string Stufe { get; init; } = "";
 
@@ -499,6 +502,9 @@ public sealed record RueckkuehlwerkEintrag(int Id, string Text, RueckkuehlwerkLe
 /// </summary>
 public sealed class RueckkuehlungGaben
 {
+    /// <summary>Ohne Katalog und ohne Feuchte.</summary>
+    public static RueckkuehlungGaben Leer { get; } = new();
+
     /// <summary>Ob die Luftbedingungen Feuchte mitführen.</summary>
     public bool KlimaMitFeuchte { get; init; }
 

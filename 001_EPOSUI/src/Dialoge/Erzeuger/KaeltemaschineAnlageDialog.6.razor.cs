@@ -7,6 +7,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.QuickGrid;
 using Microsoft.AspNetCore.Components.Web;
 using EPOS.UI.Bausteine;
+using EPOS.UI.Seiten.Assistent;
 using WindowsFormsApplication1;
 using WindowsFormsApplication1.MyResource;
 using WindowsFormsApplication1.Zeichnung;

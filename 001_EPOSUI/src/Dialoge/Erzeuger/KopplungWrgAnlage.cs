@@ -94,7 +94,12 @@ public sealed record WaermepumpeAnlagegaben(
     int    IdAnlage,
     string Bezeichner,
     IReadOnlyDictionary<string, object> Gaben,
-    Func<string> Schreiben);
+    Func<string> Schreiben)
+{
+    /// <summary>Ohne Wärmepumpe: keine Anlage, keine Gaben, Schreiben meldet nichts.</summary>
+    public static WaermepumpeAnlagegaben Leer { get; } =
+        new(0, "", new Dictionary<string, object>(), () => "");
+}
 
 
 }

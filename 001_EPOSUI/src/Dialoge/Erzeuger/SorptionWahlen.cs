@@ -75,6 +75,10 @@ public sealed record SorptionAnlageGaben(
     IReadOnlyList<(int Id, string Name)> Traeger,
     IReadOnlyList<SorptionQuellwahl> Kandidaten)
 {
+    /// <summary>Ohne Träger und ohne Quellkandidaten.</summary>
+    public static SorptionAnlageGaben Leer { get; } =
+        new(Array.Empty<(int Id, string Name)>(), Array.Empty<SorptionQuellwahl>());
+
     public IReadOnlyList<(int Id, string Name)> Puffer { get; init; } = Array.Empty<(int Id, string Name)>();
     public IReadOnlyList<string> PufferHinweise { get; init; } = Array.Empty<string>();
     /// <summary>
