@@ -56,7 +56,7 @@ public partial class ZapfprofilAuslegungDialog : ComponentBase, IDisposable
     {
         BedarfstagLesen = () => BedarfstagAuswahl,
         BedarfstagSetzen = KiBedarfstag,
-        BedarfstagEintraege = () => KiMaskenanmeldung.Eintraege(Bedarfstagwahl, e => e.id, e => e.text),
+        BedarfstagEintraege = () => KiMaskenanmeldung.Eintraege(Bedarfstagwahl, e => e.Id, e => e.Name),
         SpeichertemperaturLesen = () => _eingabe.SpeicherC,
         SpeichertemperaturSetzen = w => KiWeg(() => SpeicherCSetzen(w)),
         ErzeugerleistungLesen = () => _eingabe.ErzeugerKw,
@@ -65,18 +65,18 @@ public partial class ZapfprofilAuslegungDialog : ComponentBase, IDisposable
         UebertragerleistungSetzen = w => KiZahl(Texte.LabelUebertragerleistung, w, 0, null, () => UebertragerSetzen(w)),
         SpeicherartLesen = () => (int)_eingabe.Speicherart,
         SpeicherartSetzen = id => KiWeg(() => SpeicherartSetzen(id)),
-        SpeicherartEintraege = () => KiMaskenanmeldung.Eintraege(Speicherarten, e => e.id, e => e.text),
+        SpeicherartEintraege = () => KiMaskenanmeldung.Eintraege(Speicherarten, e => e.Id, e => e.Name),
         SensorhoeheLesen = () => _eingabe.SensorhoeheAnteil,
         SensorhoeheSetzen = w => KiZahl(Texte.LabelSensorhoehe, w, 0, 1, () => SensorSetzen(w)),
         ErzeugerartLesen = () => (int)_eingabe.Erzeugerart,
         ErzeugerartSetzen = id => KiWeg(() => ErzeugerartSetzen(id)),
-        ErzeugerartEintraege = () => KiMaskenanmeldung.Eintraege(Erzeugerarten, e => e.id, e => e.text),
+        ErzeugerartEintraege = () => KiMaskenanmeldung.Eintraege(Erzeugerarten, e => e.Id, e => e.Name),
         WerkstoffLesen = () => (int)_eingabe.Werkstoff,
         WerkstoffSetzen = id => KiWeg(() => WerkstoffSetzen(id)),
-        WerkstoffEintraege = () => KiMaskenanmeldung.Eintraege(Werkstoffe, e => e.id, e => e.text),
+        WerkstoffEintraege = () => KiMaskenanmeldung.Eintraege(Werkstoffe, e => e.Id, e => e.Name),
         BauformLesen = () => (int)_eingabe.Speicherbauform,
         BauformSetzen = id => KiWeg(() => BauformSetzen(id)),
-        BauformEintraege = () => KiMaskenanmeldung.Eintraege(Speicherbauformen, e => e.id, e => e.text),
+        BauformEintraege = () => KiMaskenanmeldung.Eintraege(Speicherbauformen, e => e.Id, e => e.Name),
         UebertemperaturLesen = () => _eingabe.HeizmittelUebertemperaturK,
         UebertemperaturSetzen = w => KiZahl(Texte.LabelUebertemperatur, w, 0, null, () => UebertemperaturSetzen(w)),
         TraegheitWasserLesen = () => _eingabe.TraegheitWasserKg,
@@ -91,12 +91,12 @@ public partial class ZapfprofilAuslegungDialog : ComponentBase, IDisposable
         StochastischSetzen = an => KiWeg(() => StochastischSetzen(an)),
         PerzentilLesen = () => PerzentilAuswahl,
         PerzentilSetzen = KiPerzentil,
-        PerzentilEintraege = () => KiMaskenanmeldung.Eintraege(Perzentilwahl, e => e.id, e => e.text),
+        PerzentilEintraege = () => KiMaskenanmeldung.Eintraege(Perzentilwahl, e => e.Id, e => e.Name),
         RealisierungenLesen = () => _eingabe.RealisierungenAuslegung,
         RealisierungenSetzen = KiRealisierungen,
         PunktLesen = () => _ergebnis?.Punktgruppe is { } p ? Punkttext(p) : "",
         HerleitungLesen = () => _ergebnis?.Punktgruppe is { } p ? Vorgabetagherleitung(p) : "",
-        AutoManuellEintraege = () => KiMaskenanmeldung.Eintraege(AutoManuell, e => e.id, e => e.text),
+        AutoManuellEintraege = () => KiMaskenanmeldung.Eintraege(AutoManuell, e => e.Id, e => e.Name),
         LadeleistungModusLesen = () => _eingabe.LadeAuto ? 0 : 1,
         LadeleistungModusSetzen = id => KiAutoManuell(Texte.LabelLadeleistung, id, LadeModusSetzen),
         LadeleistungManuellLesen = () => _eingabe.LadeManuellKw,
@@ -118,7 +118,7 @@ public partial class ZapfprofilAuslegungDialog : ComponentBase, IDisposable
         {
             // A null id or one absent from the offered entries is refused as locked, before any
             // lock reason is looked up.
-            if (id is not { } fb || Fuellstandbezuege.All(e => e.id != fb))
+            if (id is not { } fb || Fuellstandbezuege.All(e => e.Id != fb))
                 return ZapfprofilKiRegeln.Gesperrt(Texte.LabelFuellstandBezug);
             // A known but locked fill-level reference returns its reason formatted with the
             // reference name, and the input stays unchanged.
@@ -127,7 +127,7 @@ public partial class ZapfprofilAuslegungDialog : ComponentBase, IDisposable
             FuellstandSetzen(fb);
             return null;
         },
-        FuellstandBezugEintraege = () => KiMaskenanmeldung.Eintraege(Fuellstandbezuege, e => e.id, e => e.text)
+        FuellstandBezugEintraege = () => KiMaskenanmeldung.Eintraege(Fuellstandbezuege, e => e.Id, e => e.Name)
     };
 
     /// <summary>Die Auto/Manuell-Regel: nur 0 (Auto) oder 1 (Manuell) wird übernommen.</summary>
@@ -165,7 +165,7 @@ public partial class ZapfprofilAuslegungDialog : ComponentBase, IDisposable
         // An empty lock reason means locked without a specific reason, so the generic lock message
         // with the entry's label is used; a non-empty reason is returned as is.
         if (Sperrgruende.TryGetValue(wahl, out var grund))
-            return grund == "" ? ZapfprofilKiRegeln.Gesperrt(Bedarfstagwahl.FirstOrDefault(e => e.id == wahl).text ?? "") : grund;
+            return grund == "" ? ZapfprofilKiRegeln.Gesperrt(Bedarfstagwahl.FirstOrDefault(e => e.Id == wahl).Name ?? "") : grund;
         BedarfstagWaehlen(wahl);
         return null;
     }

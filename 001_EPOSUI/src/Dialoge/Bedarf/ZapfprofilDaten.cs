@@ -149,4 +149,7 @@ public sealed class TwwMessreihenstandDaten
 {
     public string Grund { get; set; } = "";
     public List<TwwMessreiheDaten> Reihen { get; set; } = new();
+    /// <summary>Vorgabe der Lückenschwelle (Anteil fehlender Werte, Parameter
+    /// <c>Zapfprofil.Validierung.Lueckenanteil</c>); gilt, solange die Eingabe leer ist.</summary>
+    public double LueckenschwelleVorgabe { get; set; }
 }

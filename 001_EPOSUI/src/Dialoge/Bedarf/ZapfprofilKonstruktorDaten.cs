@@ -61,11 +61,18 @@ public sealed record ZapfprofilVorlageUebernahme(IReadOnlyList<ZapfprofilKonstru
 public sealed class ZapfprofilBedarfstagDaten
 {
     public IReadOnlyList<ZapfprofilKonstruktorZeileDaten> Konstruktorzeilen { get; init; } = [];
+    /// <summary>Name des Tags und sein Bezug (Bezugsart des Katalogs, Bezugsmenge).</summary>
+    public string Bezeichner { get; init; } = "";
+    public int? Bezugsart { get; init; }
+    public double? Bezugsmenge { get; init; }
 
     /// <summary>Eine Kopie mit kopierten Zeilen.</summary>
     public ZapfprofilBedarfstagDaten Kopie() => new()
     {
         Konstruktorzeilen = Konstruktorzeilen.Select(z => z.Kopie()).ToList(),
+        Bezeichner = Bezeichner,
+        Bezugsart = Bezugsart,
+        Bezugsmenge = Bezugsmenge,
     };
 }
 

@@ -128,6 +128,8 @@ public sealed record ZapfprofilDauerlinienmarke(string Perzentil, double Leistun
 public sealed class ZapfprofilWarnDaten
 {
     public string Kennung { get; init; } = "";
+    /// <summary>Überschrift in der Warnliste der Auslegung.</summary>
+    public string Titel { get; init; } = "";
     public string Text { get; init; } = "";
     public ZapfprofilWarnstufe Stufe { get; init; } = ZapfprofilWarnstufe.Warnung;
     /// <summary>Position der betroffenen Zone; null für das Gebäude.</summary>
