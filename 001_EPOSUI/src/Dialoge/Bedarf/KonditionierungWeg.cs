@@ -28,6 +28,12 @@ public sealed class KonditionierungWeg
     /// <summary>Das Bild einer Woche aus ihren 168 Stundenwerten; ohne Wert keine Vorschau.</summary>
     public Func<double[], Zeichenmodell>? WochenVorschau { get; init; }
 
+    /// <summary>
+    /// Das Teppichbild eines Kalenders einer Größe über das Jahr (Tage × Stunden); ohne Wert
+    /// kein Teppichbild.
+    /// </summary>
+    public Func<KonditionierungGroesse, KonditionierungKalender, Zeichenmodell?>? Teppichbild { get; init; }
+
     /// <summary>Das Nutzungsprofil (seine Nummer) zu einer Gebäudeart; ohne Wert keine Zuordnung.</summary>
     public Func<string, long?>? ProfilDerGebaeudeart { get; init; }
 
