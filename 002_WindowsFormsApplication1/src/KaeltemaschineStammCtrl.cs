@@ -174,6 +174,37 @@ namespace WindowsFormsApplication1
             Lesen(TABLE, "Tab_Kenndaten_Kaeltemaschine_STAMM", id, true);
 
         /// <summary>
+        /// Die Katalogsätze als Zeilen der Katalogliste (nach Bezeichner) mit den Spalten des
+        /// Kältemaschinen-Profils und der Geräteart; ein gesperrter Satz ist geschützt und gilt
+        /// als ausgeliefert. Ohne Tabelle keine Zeilen.
+        /// </summary>
+        public static System.Collections.Generic.IReadOnlyList<Katalogfilterzeile> Katalogfilterzeilen()
+        {
+            var liste = new System.Collections.Generic.List<Katalogfilterzeile>();
+            DataTable t = StilleDb.Tabelle("SELECT * FROM \"" + TABLE + "\" ORDER BY \"Bezeichner\", \"ID\"");
+            if (t == null) return liste;
+            foreach (DataRow r in t.Rows)
+            {
+                int id = Ganz(StilleDb.Feld(r, "ID"));
+                if (id <= 0) continue;
+                string bezeichner = Text(StilleDb.Feld(r, "Bezeichner")) ?? "";
+                string typ = Text(StilleDb.Feld(r, "Typ")) ?? "";
+                bool gesperrt = Ganz(StilleDb.Feld(r, "ReadOnly")) != 0;
+                var z = new Katalogfilterzeile(id, bezeichner) { Geschuetzt = gesperrt };
+                liste.Add(z
+                    .MitText("BEZEICHNER", bezeichner)
+                    .MitText("HERSTELLER", Text(StilleDb.Feld(r, "Firma")))
+                    .MitText("TYP", typ)
+                    .MitText("GERAETEART", Text(StilleDb.Feld(r, "Geraeteart")))
+                    .MitText("RUECKKUEHLART", RueckkuehlartText(Text(StilleDb.Feld(r, "Rueckkuehlart"))))
+                    .MitZahl("NENNKAELTELEISTUNG", Zahl(StilleDb.Feld(r, "Nennkaelteleistung_kW")), 1)
+                    .MitZahl("EER", Zahl(StilleDb.Feld(r, "Nenn_EER")), 2)
+                    .MitText("HERKUNFT", HerkunftText(typ, gesperrt)));
+            }
+            return liste;
+        }
+
+        /// <summary>
         /// Liest den Satz <paramref name="id"/> aus der Kopftabelle <paramref name="tabelle"/>, seine
         /// Kennlinienpunkte aus <paramref name="kenndaten"/> (nach ID) und die R744-Daten. Felder,
         /// für die die Tabelle keine Spalte führt, bleiben leer; ohne Zeile <c>null</c>.
