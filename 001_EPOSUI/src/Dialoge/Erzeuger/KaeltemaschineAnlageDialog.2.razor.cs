@@ -12,6 +12,7 @@ using Microsoft.AspNetCore.Components.QuickGrid;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Erzeuger;
 
@@ -740,7 +741,7 @@ public partial class KaeltemaschineAnlageDialog : ComponentBase, IDisposable
                 gruppe.OpenComponent<Abweichungsrahmen>(0);
                 gruppe.AddComponentParameter(1, "Abweichend", FeldAbweichend);
                 gruppe.AddComponentParameter(2, "Schluessel", "KENNLINIE_KAELTE");
-                gruppe.AddComponentParameter(3, "ChildContent", (RenderFragment)(rahmen => rahmen.AddContent(0, Kenndatenbilder())));
+                gruppe.AddComponentParameter(3, "ChildContent", (RenderFragment)(rahmen => rahmen.AddContent(0, KennlinienbildAufbauen)));
                 gruppe.CloseComponent();
             }));
             builder.CloseComponent();

@@ -194,7 +194,7 @@ namespace EPOS.UI.Dialoge.Erzeuger
         /// fall back to the key itself.
         /// </summary>
         Katalogfilterprofil Profil =>
-            _profil ??= Katalogprofil ?? Katalogfilterprofil.MitVerwendung(Anlagenart.Kaelteerzeuger,
+            _profil ??= Katalogprofil ?? Katalogfilterprofil.MitVerwendung(Anlagenart.Kaeltemaschine,
                 s => MR.ResourceManager.GetString(s) ?? s);
 
         public IReadOnlyList<string> Namensliste => Sichtbare.Select(z => z.Arbeit.Bezeichner).ToList();
