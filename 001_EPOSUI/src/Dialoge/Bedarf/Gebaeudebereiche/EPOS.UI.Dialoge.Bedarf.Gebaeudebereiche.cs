@@ -300,6 +300,4 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
         public bool IstGebaeude => Zone is null;
     }
 
-    public sealed record AnlageFeldbefund(string Anker, string Meldung, string Woher, string Ort,
-        int? ZoneId = null);
 }
