@@ -11,6 +11,8 @@ namespace WindowsFormsApplication1
         public string Aufteilung = "";
         /// <summary>Steuersatz in EUR je <see cref="Einheit"/>; <c>null</c>, wenn kein Satz ermittelt wurde.</summary>
         public double? SatzEur;
+        /// <summary>Die begünstigte Brennstoffmenge in <see cref="Einheit"/>; <c>null</c>, wenn keine ermittelt wurde.</summary>
+        public double? Menge;
         /// <summary>Sockelbetrag in EUR (§ 54), der von der Entlastung abgeht.</summary>
         public double SockelEur;
         public double BetragEur;

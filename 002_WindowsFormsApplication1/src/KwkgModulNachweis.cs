@@ -12,6 +12,8 @@ namespace WindowsFormsApplication1
         public double StromNettoMWh;
         public double EigenMWh;
         public double EinspeisungMWh;
+        /// <summary>Die elektrischen Vollbenutzungsstunden des Moduls im Jahr.</summary>
+        public double VbhElektrisch;
         public string HerleitungKwkStrom = "";
     }
 }

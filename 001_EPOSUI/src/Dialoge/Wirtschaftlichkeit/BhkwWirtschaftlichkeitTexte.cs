@@ -187,28 +187,71 @@ public static class BhkwWahlen
     private static readonly BhkwWirtschaftlichkeitTexte T = new();
 
     /// <summary>Die Unternehmensarten (Vorgabe KEIN_PROD_GEWERBE).</summary>
-    public static IReadOnlyList<Steuerwahl> Unternehmensart() =>
-    [
+    public static IReadOnlyList<Steuerwahl> Unternehmensart() => Numeriert(
         new Steuerwahl("KEIN_PROD_GEWERBE", T.UaKein),
         new Steuerwahl("PROD_GEWERBE", T.UaProd),
-        new Steuerwahl("LAND_FORSTWIRTSCHAFT", T.UaLand)
-    ];
+        new Steuerwahl("LAND_FORSTWIRTSCHAFT", T.UaLand));
 
-    /// <summary>Die Einträge eines Auswahlfelds: die Position als Kennung, der Text als Anzeige.</summary>
+    /// <summary>Die Anlagenarten nach KWKG; zuerst die leere Wahl (keine Angabe oder, mit
+    /// <paramref name="mitProjektwert"/>, der Wert des Projekts).</summary>
+    public static IReadOnlyList<Steuerwahl> Anlagenart(bool mitProjektwert) => Numeriert(
+        Leer(mitProjektwert, "BHW_W_ART_LEER", "keine Angabe"),
+        new Steuerwahl("NEU", BhwTexte.T("BHW_W_ART_NEU", "neue Anlage")),
+        new Steuerwahl("MODERNISIERUNG", BhwTexte.T("BHW_W_ART_MOD", "modernisierte Anlage")),
+        new Steuerwahl("NACHRUESTUNG", BhwTexte.T("BHW_W_ART_NACH", "nachgerüstete Anlage")));
+
+    /// <summary>Die Tatbestände des geförderten selbst verbrauchten KWK-Stroms; zuerst die leere Wahl.</summary>
+    public static IReadOnlyList<Steuerwahl> Eigenfall(bool mitProjektwert) => Numeriert(
+        Leer(mitProjektwert, "BHW_W_OFFEN", "offen"),
+        new Steuerwahl("KEINER", BhwTexte.T("BHW_W_FALL_KEINER", "kein Tatbestand")),
+        new Steuerwahl("NR1", BhwTexte.T("BHW_W_FALL_NR1", "Tatbestand Nr. 1")),
+        new Steuerwahl("NR2", BhwTexte.T("BHW_W_FALL_NR2", "Tatbestand Nr. 2")),
+        new Steuerwahl("NR3", BhwTexte.T("BHW_W_FALL_NR3", "Tatbestand Nr. 3")));
+
+    /// <summary>Die Energiesteuerentlastung; an der Anlage zuerst „wie im Projekt“ (leer).</summary>
+    public static IReadOnlyList<Steuerwahl> Energiesteuer(bool mitProjektwert) => Numeriert(
+        MitProjektwert(mitProjektwert,
+            new Steuerwahl("KEINE", BhwTexte.T("BHW_W_ES_KEINE", "keine Entlastung")),
+            new Steuerwahl("PARAGRAF_53", BhwTexte.T("BHW_W_ES_53", "§ 53 EnergieStG")),
+            new Steuerwahl("PARAGRAF_53A", BhwTexte.T("BHW_W_ES_53A", "§ 53a EnergieStG")),
+            new Steuerwahl("PARAGRAF_54", BhwTexte.T("BHW_W_ES_54", "§ 54 EnergieStG"))));
+
+    /// <summary>Die Aufteilung des Brennstoffs; an der Anlage zuerst „wie im Projekt“ (leer).</summary>
+    public static IReadOnlyList<Steuerwahl> Aufteilung(bool mitProjektwert) => Numeriert(
+        MitProjektwert(mitProjektwert,
+            new Steuerwahl("VOLLER_BRENNSTOFF", BhwTexte.T("BHW_W_AUF_VOLL", "voller Brennstoff")),
+            new Steuerwahl("ENERGETISCH", BhwTexte.T("BHW_W_AUF_ENERGETISCH", "energetische Aufteilung"))));
+
+    /// <summary>Wie die Stromsteuerbefreiung geführt wird (Vorgabe AUSWEIS).</summary>
+    public static IReadOnlyList<Steuerwahl> Befreiungsmodus() => Numeriert(
+        new Steuerwahl("AUSWEIS", BhwTexte.T("BHW_W_MODUS_AUSWEIS", "als Ausweiszeile")),
+        new Steuerwahl("ERLOES", BhwTexte.T("BHW_W_MODUS_ERLOES", "als Erlös")));
+
+    private static Steuerwahl Leer(bool mitProjektwert, string schluessel, string rueckfall) =>
+        new("", mitProjektwert ? BhwTexte.T("BHW_W_PROJEKTWERT", "wie im Projekt") : BhwTexte.T(schluessel, rueckfall));
+
+    private static Steuerwahl[] MitProjektwert(bool mitProjektwert, params Steuerwahl[] wahlen) =>
+        mitProjektwert ? [new Steuerwahl("", BhwTexte.T("BHW_W_PROJEKTWERT", "wie im Projekt")), .. wahlen] : wahlen;
+
+    /// <summary>Vergibt jeder Wahl ihre Position als Nummer.</summary>
+    private static IReadOnlyList<Steuerwahl> Numeriert(params Steuerwahl[] wahlen) =>
+        wahlen.Select((w, i) => w with { Nummer = i }).ToList();
+
+    /// <summary>Die Einträge eines Auswahlfelds: die Nummer als Kennung, der Text als Anzeige.</summary>
     public static IReadOnlyList<(int Id, string Name)> Eintraege(IReadOnlyList<Steuerwahl> wahlen)
-        => wahlen.Select((w, i) => (i, w.Text)).ToList();
+        => wahlen.Select(w => (w.Nummer, w.Text)).ToList();
 
-    /// <summary>Die Position eines Werts (Groß-/Kleinschreibung egal); <c>null</c> für einen unbekannten.</summary>
+    /// <summary>Die Nummer eines Werts (Groß-/Kleinschreibung egal); <c>null</c> für einen unbekannten.</summary>
     public static int? NummerZu(IReadOnlyList<Steuerwahl> wahlen, string? wert)
     {
         for (int i = 0; i < wahlen.Count; i++)
-            if (string.Equals(wahlen[i].Wert, (wert ?? "").Trim(), StringComparison.OrdinalIgnoreCase)) return i;
+            if (string.Equals(wahlen[i].Wert, (wert ?? "").Trim(), StringComparison.OrdinalIgnoreCase)) return wahlen[i].Nummer;
         return null;
     }
 
-    /// <summary>Der Wert an einer Position; ohne gültige Position leer.</summary>
+    /// <summary>Der Wert zu einer Nummer; ohne passende Nummer leer.</summary>
     public static string WertZu(IReadOnlyList<Steuerwahl> wahlen, int? nummer)
-        => nummer is int n && n >= 0 && n < wahlen.Count ? wahlen[n].Wert : "";
+        => nummer is int n ? wahlen.FirstOrDefault(w => w.Nummer == n)?.Wert ?? "" : "";
 
     /// <summary>Der Text zu einem Wert; ein unbekannter Wert zeigt sich selbst.</summary>
     public static string TextZu(IReadOnlyList<Steuerwahl> wahlen, string? wert)
