@@ -26,7 +26,7 @@ namespace EPOS.UI.Dialoge.Import
         /// <param name="titel">Titel der Gliederung.</param>
         /// <param name="ebene">Tiefe der Gliederung.</param>
         /// <param name="klasse">Zusatzstil der Gliederung.</param>
-        protected RenderFragment NachMeldungen(IReadOnlyList<GebaeudeImportMeldung> liste, string titel, int ebene, string klasse) => builder =>
+        protected RenderFragment Meldungsuebersicht(IReadOnlyList<GebaeudeImportMeldung> liste, string titel, string klasse, int ebene) => builder =>
         {
             IReadOnlyList<GebaeudeMeldungsartDaten> arten = GebaeudeImportMeldungsuebersicht.Arten(liste, this.Texte);
             RenderFragment kopfhandlungen = kopf =>

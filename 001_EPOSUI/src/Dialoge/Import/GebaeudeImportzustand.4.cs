@@ -135,6 +135,16 @@ public partial class GebaeudeImportzustand : ComponentBase, IDisposable
     /// <summary>True, sobald die Klasse eine getroffene Wahl ist.</summary>
     public bool KlasseGewaehlt => _klasseGewaehlt;
 
+    /// <summary>Der Nutzer wählt die Baualtersklasse; sie gilt dann statt der aus der Datei.</summary>
+    private void BeiKlasse(int? index)
+    {
+        if (Beschaeftigt) return;
+        _klasse = GueltigeKlasse(index);
+        _klasseGewaehlt = true;
+        _meldung = "";
+        NeuZuordnen();
+    }
+
     private void BeiGebaeude(int? index)
     {
         if (!index.HasValue) return;

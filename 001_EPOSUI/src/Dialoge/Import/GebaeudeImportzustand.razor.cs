@@ -352,6 +352,10 @@ public partial class GebaeudeImportzustand : ComponentBase, IDisposable
         return (treffer.Item1, treffer.Item2, name);
     }
 
+    /// <summary>Ob die Fundstelle der Meldung im Plan dieses Imports liegt, also ein Raum oder eine
+    /// Zone, zu dem der Sprungknopf führen kann.</summary>
+    private bool FundOertlichIstKante(GebaeudeImportMeldung m) => Bezug(m) is not null;
+
     private RenderFragment Sprungknopf(GebaeudeImportMeldung m) => builder =>
     {
         if (Bezug(m) is not { } bezug)
@@ -549,6 +553,10 @@ public partial class GebaeudeImportzustand : ComponentBase, IDisposable
     {
         builder.AddContent(0, VerwendungsblockInhalt(vf, imBlatt));
     };
+
+    /// <summary>Der Inhalt der Frage Wohn-/Nichtwohngebäude, aufgebaut aus diesem Zustand.</summary>
+    private RenderFragment VerwendungsblockInhalt(GebaeudeVerwendungsfrageDaten vf, bool imBlatt)
+        => new VerwendungsfrageAufbau { vf = vf, zustand = this, imBlatt = imBlatt }.Aufbauen;
 
     public int OffeneLuecken
     {
