@@ -21,7 +21,7 @@ namespace EPOS.UI.Dialoge.Bedarf
         /// </summary>
         private Bausteine.Ganglinienexport CsvNaht => CsvSpeichern is null
             ? null!
-            : _csvNaht ??= new Bausteine.Ganglinienexport(CsvSpeichern);
+            : _csvNaht ??= new Bausteine.Ganglinienexport(CsvSpeichern, null);
         /// <summary>Die Katalogzeilen; ausbleibend kommt der Standardkatalog.</summary>
         [Parameter] public Func<IReadOnlyList<Katalogfilterzeile>>? Katalogzeilen { get; set; }
         /// <summary>Das Filterprofil; ausbleibend kommt das Gebäude-Profil.</summary>
@@ -128,8 +128,8 @@ namespace EPOS.UI.Dialoge.Bedarf
         public IReadOnlyList<Katalogfilterzeile> Katalog => _katalog;
         public Katalogfilterstand Filterstand => _filterstand;
         /// <summary>Das Filterprofil: vom Aufrufer gesetzt, sonst das Gebäude-Profil.</summary>
-        private Katalogfilterprofil Profil => Katalogprofil ?? _vorgabeprofil
-            ??= Katalogfilterprofil.FuerGebaeude(s => MyResource.Resource.ResourceManager.GetString(s) ?? s);
+        private Katalogfilterprofil Profil => Katalogprofil ?? (_vorgabeprofil
+            ??= Katalogfilterprofil.FuerGebaeude(s => MyResource.Resource.ResourceManager.GetString(s) ?? s));
         public string? Meldung => _meldung;
         /// <summary>Ob der Katalogeditor offen ist.</summary>
         public bool KatalogeditorOffen => _katalogGaben is not null;

@@ -21,7 +21,7 @@ public partial class GebaeudeDialog : ComponentBase, IDisposable
     /// <summary>
     /// Created together with the component, so it is not null when the component first renders.
     /// </summary>
-    private WindowsFormsApplication1.Katalogfilterprofil _vorgabeprofil = new();
+    private WindowsFormsApplication1.Katalogfilterprofil _vorgabeprofil = WindowsFormsApplication1.Katalogfilterprofil.FuerGebaeude(s => WindowsFormsApplication1.MyResource.Resource.ResourceManager.GetString(s) ?? s);
     private GebaeudeProjektZeile? _gewaehlt;
     private WindowsFormsApplication1.Katalogfilterzeile? _katalogzeile;
     private int _detailZonen;

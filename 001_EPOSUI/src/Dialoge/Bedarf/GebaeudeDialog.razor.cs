@@ -456,7 +456,7 @@ namespace EPOS.UI.Dialoge.Bedarf
             if (name == null || name.Length == 0)
                 return;
             Melden(Format(MyResource.Resource.KAT_MSG_KATALOGSATZ_GESPEICHERT, name),
-                WarnStufe.Hinweis, erfolgMitFenster: true);
+                WarnStufe.Hinweis, amKatalog: true);
         }
 
         private void KatalogeditorFertig(bool gespeichert)
@@ -478,7 +478,7 @@ namespace EPOS.UI.Dialoge.Bedarf
                 TitelText, g => { grund = g; return null; });
             if (grund.Length > 0)
             {
-                Melden(grund, WarnStufe.Warnung, erfolgMitFenster: true);
+                Melden(grund, WarnStufe.Warnung, amKatalog: true);
                 return;
             }
             if (zeile is null)
@@ -524,5 +524,17 @@ namespace EPOS.UI.Dialoge.Bedarf
         }
 
         public int ImportFassung => _importFassung;
+
+        /// <summary>Der Text, mit dem der Rückweg einer Projektzeile verworfen wird: die Vorlage mit dem Namen der Zeile.</summary>
+        private static string RueckwegverwerfungsText(string vorlage, GebaeudeProjektZeile zeile)
+            => Format(vorlage, zeile.Name);
+
+        /// <summary>Ob ein Katalogsatz den Namen schon trägt (ohne Groß-/Kleinschreibung, Ränder abgeschnitten).</summary>
+        private bool NameImKatalogBelegt(string name)
+        {
+            string gesucht = (name ?? "").Trim();
+            return gesucht.Length > 0
+                && _katalog.Any(z => string.Equals((z.Bezeichner ?? "").Trim(), gesucht, StringComparison.CurrentCultureIgnoreCase));
+        }
     }
 }

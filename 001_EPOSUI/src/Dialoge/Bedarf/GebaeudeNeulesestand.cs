@@ -27,4 +27,6 @@ public sealed class GebaeudeNeulesestand
     public Func<IReadOnlyList<int>, int, (bool Ok, string Meldung)>? AufbauZuordnen { get; init; }
     /// <summary>Liest die Ansicht nach einer Änderung neu; <c>null</c> lässt die alte stehen.</summary>
     public Func<GebaeudeAnsichtDaten?>? AnsichtNeuLesen { get; init; }
+    /// <summary>Baut den Weg der fehlenden Bauteile zum gelesenen Stand.</summary>
+    public Func<FehlendeBauteileWeg>? FehlendeBauteile { get; init; }
 }
