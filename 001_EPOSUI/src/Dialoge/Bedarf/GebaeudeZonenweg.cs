@@ -43,7 +43,7 @@ public sealed class GebaeudeZonenweg {
 
     public Func<IReadOnlyList<Raumwert>>? Raeume { get; init; }
 
-    public Func<ZonenstandDaten, ZonenSchreibergebnis>? Speichern { get; init; }
+    public Func<ZonenstandDaten, string?, bool, bool, bool, string, ZonenSchreibergebnis>? Speichern { get; init; }
 
     public Func<ZonenstandDaten, string>? Pruefen { get; init; }
 
