@@ -156,7 +156,7 @@ public static class Gebaeudefeldherkunft
         // If no zone depends on the building height, the field is shown as a fallback and has no
         // effect.
         Setze(Gebaeudefeld.Raumhoehe,
-            raumhoehe > 0 ? Feldherkunft.Abgeleitet : Feldherkunft.Wirkungslos,
+            raumhoehe > 0 ? Feldherkunft.Geerbt : Feldherkunft.Wirkungslos,
             raumhoehe > 0 ? Feldanzeige.Feld : Feldanzeige.Rueckfall, raumhoehe);
 
         var LwResult = luftwechsel + luftwechselVorgabe;
@@ -164,15 +164,15 @@ public static class Gebaeudefeldherkunft
         // one zone falls back to the default, the whole field reports Vorgabe. For example, 3
         // zones with the rate plus 1 with the default gives Vorgabe with Anzahl 4.
         Setze(Gebaeudefeld.Luftwechselrate,
-            LwResult == 0 ? Feldherkunft.Wirkungslos : luftwechselVorgabe > 0 ? Feldherkunft.Vorgabe : Feldherkunft.Abgeleitet,
+            LwResult == 0 ? Feldherkunft.Wirkungslos : luftwechselVorgabe > 0 ? Feldherkunft.Vorgabe : Feldherkunft.Geerbt,
             LwResult == 0 ? Feldanzeige.Rueckfall : Feldanzeige.Feld, LwResult);
 
         Setze(Gebaeudefeld.Fensterdurchlassgrad,
-            fenster > 0 ? Feldherkunft.Abgeleitet : Feldherkunft.Wirkungslos,
+            fenster > 0 ? Feldherkunft.Geerbt : Feldherkunft.Wirkungslos,
             Feldanzeige.Rueckfall, fenster);
 
         Setze(Gebaeudefeld.Bauweise,
-            bauweise > 0 ? Feldherkunft.Abgeleitet : Feldherkunft.Wirkungslos,
+            bauweise > 0 ? Feldherkunft.Geerbt : Feldherkunft.Wirkungslos,
             Feldanzeige.Rueckfall, bauweise);
 
         return feldauskunft;
