@@ -57,6 +57,12 @@ public sealed class GebaeudeArbeitsstand
         else if (index == 1) Stand.Rechenweg = "TAGESBILANZ";
     }
 
+    /// <summary>Die Werte des Stammsatzes, die die Zonen ohne eigenen Wert übernehmen (<see cref="Zonenvorgaben"/>).</summary>
+    public Gebaeudevorgaben Vorgaben => new(
+        Stand.WohnflaecheGesamt, Stand.Raumhoehe, Stand.Luftwechselrate,
+        Stand.LuftwechselInfiltration, Stand.LuftwechselNutzer, Stand.HeizungStrahlungsanteil,
+        Stand.HeizleistungMax, Stand.KuehlleistungMax);
+
     // ── Hülle (Einzonenmodell) ──────────────────────────────────────────────
 
     private static readonly string[] RANDBEDINGUNGEN = { "ERDREICH", "KELLER", "AUSSENLUFT" };

@@ -68,7 +68,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
             // texts, and every other field uses the construction texts.
             if (auskunft.Anzeige == Feldanzeige.Rueckfall)
             {
-                if (auskunft.Feld == Gebaeudefeld.Fenster)
+                if (auskunft.Feld == Gebaeudefeld.Fensterdurchlassgrad)
                 {
                     return auskunft.Anzahl <= 0
                         ? Texte.RueckfallFensterKeines
@@ -83,13 +83,13 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
             // explanation span is omitted.
             if (auskunft.Zonenzahl > 0 && auskunft.Anzahl > 0)
             {
-                if (auskunft.Feld == Gebaeudefeld.Hoehe)
+                if (auskunft.Feld == Gebaeudefeld.Raumhoehe)
                 {
                     // The format receives the count first and the number of zones second, e.g. 2
                     // and 5.
                     return string.Format(kultur, Texte.ZonenVorgabeHoehe, auskunft.Anzahl, auskunft.Zonenzahl);
                 }
-                if (auskunft.Feld == Gebaeudefeld.Luftwechsel)
+                if (auskunft.Feld == Gebaeudefeld.Luftwechselrate)
                 {
                     return string.Format(kultur, Texte.ZonenVorgabeLuftwechsel, auskunft.Anzahl, auskunft.Zonenzahl);
                 }
