@@ -5,6 +5,7 @@ using Xunit;
 namespace WindowsFormsApplication1.Tests;
 
 /// <summary>Der Maskenkatalog mit den Katalogprofilen und die Brücke zu den offenen Masken.</summary>
+[Collection("Datenbank")]
 public class KiMaskenbrueckeTests
 {
     [Fact]
