@@ -23,7 +23,7 @@ namespace EPOS.UI.Bausteine
         /// </summary>
         private string? _schluessel;
 
-        [Parameter] [EditorRequired] public FlaechensteckbriefDaten Daten { get; set; } = new(null, "");
+        [Parameter] [EditorRequired] public FlaechensteckbriefDaten Daten { get; set; } = new(null, "", null, false);
         [Parameter] public EventCallback<FlaechensteckbriefAuftrag> Ausgefuehrt { get; set; }
         [Parameter] public EventCallback Geschlossen { get; set; }
         [Parameter] public bool Laeuft { get; set; }

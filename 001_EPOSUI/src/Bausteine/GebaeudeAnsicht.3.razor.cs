@@ -93,7 +93,7 @@ public partial class GebaeudeAnsicht
         // A gap without a component is a body hit in its room; in build or completeness mode it
         // carries 4, otherwise null.
         _treffer = f.Bauteil is null
-            ? new Koerpertreffer(f.Raum, ImAufbaumodus || ImVollstaendigkeitsmodus ? 4 : null)
+            ? new Koerpertreffer(f.Raum, ImAufbaumodus || ImVollstaendigkeitsmodus ? 4 : null, null)
             : null;
         // Not awaited; the selection below does not wait for the parent to handle the event.
         if (LueckeGewaehlt.HasDelegate)
@@ -106,7 +106,7 @@ public partial class GebaeudeAnsicht
             // sees the same selection either way. WahlMelden is called explicitly here because no
             // card is opened.
             if (Daten.Steckbriefe.ContainsKey(bauteil))
-                SteckbriefOeffnen(bauteil, auchBerichten: false);
+                SteckbriefOeffnen(bauteil);
             else
             {
                 _steckbrief = null;
@@ -503,20 +503,19 @@ public partial class GebaeudeAnsicht
     {
         if (_flaechensteckbrief is not { } daten) return;
         _flaecheLaeuft = true;
-        FlaechensteckbriefErgebnis ergebnis;
         // The flag is cleared in finally, so a failing order still re-enables the card. On an
         // exception nothing after the try runs, and the card stays open.
-        try { ergebnis = await daten.Auftrag(auftrag); }
+        try { await FlaecheAusfuehren.InvokeAsync(auftrag); }
         finally { _flaecheLaeuft = false; }
 
         // A locked card is closed whatever the order was; otherwise only a delete closes it, since
         // the surface it showed no longer exists.
-        if (daten.Gesperrt)
+        if (daten.Sperre is not null)
         {
             FlaecheSchliessen();
             return;
         }
-        if (auftrag is FlaechensteckbriefAuftrag.Loeschen) FlaecheSchliessen();
+        if (auftrag.Schritt == FlaechensteckbriefSchritt.Zuruecknehmen) FlaecheSchliessen();
     }
 
     private RenderFragment Flaechenblock() => __builder =>

@@ -112,7 +112,7 @@ public partial class GebaeudeAnsicht : ComponentBase, IAsyncDisposable
         // part is not shown with the old hit.
         _treffer = null;
         SteckbriefOeffnen(kennungen[neu]);
-        FlaecheOeffnen(kennungen[neu]);
+        FlaecheOeffnen(kennungen[neu], null, null);
     }
 
     [JSInvokable("LeerGeklickt")]

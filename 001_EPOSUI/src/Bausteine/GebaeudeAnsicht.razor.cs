@@ -178,7 +178,7 @@ public partial class GebaeudeAnsicht : ComponentBase
                         __builder.AddComponentParameter(99, nameof(Reiterblatt.Titel), Geschosstitel(g));
                         __builder.AddAttribute(100, nameof(Reiterblatt.KindInhalt), (RenderFragment)(__builder2 =>
                         {
-                            __builder2.AddContent(101, Geschossbild(daten, g));
+                            __builder2.AddContent(101, BaueGeschoss(g, daten));
                         }));
                         // Tabs are keyed by index so the diff keeps each storey drawing paired
                         // with its tab.
@@ -197,7 +197,7 @@ public partial class GebaeudeAnsicht : ComponentBase
                 builder.AddContent(104, Geschosstitel(g));
                 builder.CloseElement();
 
-                builder.AddContent(105, Geschossbild(daten, g));
+                builder.AddContent(105, BaueGeschoss(g, daten));
             }
         };
 

@@ -4,7 +4,7 @@ namespace EPOS.UI.Dialoge.Bedarf;
 /// Ein Raum, wie die Gebäudeansicht seinen Körper zeigt: der Raum, woher sein Körper stammt, der
 /// Dateikörper (nur im Dateimodus) und das Prisma aus den Daten der Ansicht.
 /// </summary>
-public sealed record GebaeudeAnsichtDateiraum(
+public sealed partial record GebaeudeAnsichtDateiraum(
     GebaeudeAnsichtRaum Raum,
     Koerperherkunft Herkunft,
     GebaeudeAnsichtDateikoerper? Datei,

@@ -43,7 +43,7 @@ public sealed record GebaeudeAnsichtGeschoss(string Kennung, string Name, bool S
 /// der 3D-Ansicht und je Bauteilschlüssel die Bauteil-Id, die Aufbaustufe und den Befund.
 /// Reine Daten mit Nachschlagen, kein Schreiben.
 /// </summary>
-public sealed record GebaeudeAnsichtDaten
+public sealed partial record GebaeudeAnsichtDaten
 {
     /// <summary>Die Geschosse in ihrer Reihe.</summary>
     public IReadOnlyList<GebaeudeAnsichtGeschoss> Geschosse { get; init; } = [];
@@ -181,7 +181,7 @@ public sealed record GebaeudeAnsichtDaten
 /// Kante das Bauteil der Kante, die Kantenmarken und die Plattenarten von Boden und Decke.
 /// </summary>
 /// <param name="Kennung">Schlüssel des Raumes, wie in <see cref="GebaeudeAnsichtRaum.Kennung"/>.</param>
-public sealed record GebaeudeAnsichtKoerperraum(string Kennung)
+public sealed partial record GebaeudeAnsichtKoerperraum(string Kennung)
 {
     /// <summary>Je Dreieck des Dateikörpers der Bauteilschlüssel; <c>null</c> bei freien Dreiecken.</summary>
     public IReadOnlyList<string?>? Dreiecksbauteile { get; init; }
@@ -220,7 +220,7 @@ public sealed record GebaeudeAnsichtKoerperraum(string Kennung)
 public sealed record GebaeudeAnsichtKantenmarke(string Bauteil, int Polygon, int Kante, double Von, double Bis);
 
 /// <summary>Der Dateikörper eines Körperraums: je Dreieck die Randgruppe und die Vermerke des Lesens.</summary>
-public sealed record GebaeudeAnsichtDateikoerper
+public sealed partial record GebaeudeAnsichtDateikoerper
 {
     /// <summary>Je Dreieck die Randgruppe.</summary>
     public IReadOnlyList<byte> Gruppen { get; init; } = [];
