@@ -229,8 +229,11 @@ public partial class GebaeudeAnsicht
     /// <summary>Das Ausblendwerkzeug wirkt nur, wo die Werkzeugknöpfe stehen.</summary>
     private bool ImAusblendwerkzeug => _werkzeug == WERKZEUG_AUSBLENDEN && !ImGruppenmodus && !ImNutzungsmodus;
 
-    /// <summary>Die Ansicht wird über Zielknöpfe bedient, sobald Zuordnungsziele gegeben sind.</summary>
-    private bool ZielBedienung => Zuordnungsziele is not null;
+    /// <summary>
+    /// Die Ansicht wird über Zielknöpfe bedient, sobald Zuordnungsziele und ein Empfänger der Zielwahl
+    /// gegeben sind; Ziele ohne Empfänger geben den Zonenmarken nur ihre Nutzung.
+    /// </summary>
+    private bool ZielBedienung => Zuordnungsziele is not null && ZielChanged.HasDelegate;
 
     /// <summary>Räume lassen sich umhängen: aktiv, mit Empfänger, umhängbare Daten, nicht im Gruppenmodus.</summary>
     private bool Bedienbar => Aktiv && RaumUmgehaengt.HasDelegate && Daten is { Umhaengbar: true } && !ImGruppenmodus;

@@ -43,9 +43,9 @@ public static class GebaeudeAnsichtZeichnung
     public static string Punkte(IReadOnlyList<GebaeudeAnsichtPunkt> p) =>
         string.Join(" ", p.Select(q => Zahl(q.X) + "," + Zahl(-q.Y)));
 
-    /// <summary>Eine Zahl für SVG: unabhängig von der Kultur, auf drei Stellen gerundet.</summary>
+    /// <summary>Eine Zahl für SVG: unabhängig von der Kultur, auf drei Stellen gerundet; -0 wird 0.</summary>
     public static string Zahl(double wert) =>
-        Math.Round(wert, 3).ToString("0.###", CultureInfo.InvariantCulture);
+        (Math.Round(wert, 3) + 0d).ToString("0.###", CultureInfo.InvariantCulture);
 
     /// <summary>
     /// Der Abschnitt <paramref name="von"/> bis <paramref name="bis"/> (Anteile 0 … 1) der Kante
