@@ -10,7 +10,7 @@ namespace WindowsFormsApplication1
     /// Zonen und Bauteile eines Gebäudes: die Vorgaben je Bauteilart und die Pflege der
     /// Herkunftsvermerke (U-Wert, Temperaturfaktor, Sonnenschutz), wenn Werte geändert werden.
     /// </summary>
-    public class GebaeudeZonenCtrl
+    public partial class GebaeudeZonenCtrl
     {
         /// <summary>Die Herkunft eines von Hand gesetzten Wertes.</summary>
         public const string HERKUNFT_MANUELL = "MANUELL";
