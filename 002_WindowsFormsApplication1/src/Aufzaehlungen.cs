@@ -626,6 +626,8 @@ namespace WindowsFormsApplication1
         Ast,
         Gruppe,
         Blatt,
+        Satz,
+        SatzMehrfach,
     }
 
     public enum DuplizierBefund

@@ -7,6 +7,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1;
+using MyResource = WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Admin;
 
