@@ -102,12 +102,11 @@ namespace WindowsFormsApplication1
                 R("D", 0, Resource.WIRT_ZEILE_AMORTISATION, e => e.AmortisationJahre, "N1|a"),
                 R("D", 0, Resource.WIRT_ZEILE_IRR, e => e.IRR, "P1|"),
             };
-            Func<WirtschaftlichkeitErgebnis, double?> pvPreis = e => e.GestehungEinspeisepreis;
             if (mitPv)
             {
                 z.Add(R("D", 0, Resource.WIRT_ZEILE_GESTEHUNGSKOSTEN_OHNE_PV, e => e.Gestehungskosten, EUR_MWH));
                 z.Add(R("D", 0, Resource.WIRT_ZEILE_GESTEHUNGSKOSTEN_MIT_PV, e => e.GestehungskostenMitPv, EUR_MWH));
-                z.Add(R("D", 1, Resource.WIRT_ZEILE_GESTEHUNG_EINSPEISEERLOES_PV, pvPreis, "N3|€/kWh"));
+                z.Add(R("D", 1, Resource.WIRT_ZEILE_GESTEHUNG_EINSPEISEERLOES_PV, e => e.GestehungEinspeisepreis, "N3|€/kWh"));
                 z.Add(R("D", 1, Resource.WIRT_ZEILE_GESTEHUNG_KOPPLUNG_WAERME_OHNE_PV, e => Kopplung(e, true, true, false), EUR_MWH));
                 z.Add(R("D", 1, Resource.WIRT_ZEILE_GESTEHUNG_KOPPLUNG_WAERME_MIT_PV, e => Kopplung(e, true, true, true), EUR_MWH));
                 z.Add(R("D", 1, Resource.WIRT_ZEILE_GESTEHUNG_KOPPLUNG_KAELTE_OHNE_PV, e => Kopplung(e, false, true, false), EUR_MWH));
