@@ -943,7 +943,10 @@ CREATE TABLE "Tab_Importquelle" (
     "ID_Gebaeude" INTEGER,
     "Dateiname" TEXT,
     "Format" TEXT,
-    "Nordwinkel_Herkunft" TEXT
+    "Nordwinkel_Herkunft" TEXT,
+    "Hash" TEXT,
+    "Groesse" INTEGER,
+    "Zeitpunkt" TEXT
 );
 
 CREATE TABLE "Tab_Importzuordnung" (

@@ -5,7 +5,7 @@ namespace WindowsFormsApplication1;
 /// hängen. Aufbauten, die der Vorschlag selbst anlegt, tragen negative Nummern, bis sie
 /// gespeichert sind.
 /// </summary>
-internal sealed class GebaeudeBauteilvorschlag
+internal sealed partial class GebaeudeBauteilvorschlag
 {
     private readonly List<GebaeudeAufbauzeile> _aufbauten = new();
 

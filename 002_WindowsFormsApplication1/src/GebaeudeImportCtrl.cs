@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1
     /// Was der Import einer Gebäudedatei an einem Gebäude hinterlässt: die Bauteilflächen der
     /// Datei (<c>Tab_Bauteilflaeche</c>) mit ihrer Bindung an Bauteile, Räume und Zonen.
     /// </summary>
-    internal class GebaeudeImportCtrl
+    internal partial class GebaeudeImportCtrl
     {
         public const string TAB_FLAECHE = "Tab_Bauteilflaeche";
 
