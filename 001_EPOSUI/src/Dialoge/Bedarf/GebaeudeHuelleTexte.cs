@@ -51,7 +51,7 @@ public sealed class GebaeudeHuelleTexte
     public string LabelFFSummeOstWest { get; set; } = WindowsFormsApplication1.MyResource.Resource.GEBK_LBL_FF_SUMME_OW;
     public string LabelFFGesamt { get; set; } = WindowsFormsApplication1.MyResource.Resource.GEBK_LBL_FF_GESAMT;
     public string GruppeTagesbilanz { get; set; } = WindowsFormsApplication1.MyResource.Resource.GEBK_GRP_TAGESBILANZ;
-    public string Uebergabe { get; set; } = WindowsFormsApplication1.MyResource.Resource.GEBK_HINWEIS_REGELGROESSE_UEBERGABE;
+    public WaermeuebergabeTexte Uebergabe { get; set; } = new();
     public string LabelKuehlleistungMax { get; set; } = WindowsFormsApplication1.MyResource.Resource.GEBK_LBL_KUEHLLEISTUNG_MAX;
     public string LabelKuehlungAktiv { get; set; } = WindowsFormsApplication1.MyResource.Resource.GEBK_LBL_KUEHLUNG_AKTIV;
     public string VorgabeUnbegrenzt { get; set; } = WindowsFormsApplication1.MyResource.Resource.GEBK_VORGABE_UNBEGRENZT;

@@ -127,7 +127,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
 		}
 		// The key joins the session's calendar key with the program number, so a change of either
 		// forces a reload; an unchanged key with a loaded view skips it.
-		var schluessel = Bearbeitung.Kalenderschluessel(Groesse) + "|" + ((int)Groesse).ToString();
+		var schluessel = Bearbeitung.Vorschauschluessel(Groesse) + "|" + ((int)Groesse).ToString();
 		if (schluessel == _schluessel && _ansicht is not null)
 		{
 			return;
@@ -179,7 +179,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
 		Neuladen();
 		// The key is taken again after the reload so the next parameter pass does not reload the
 		// same state a second time.
-		_schluessel = Bearbeitung.Kalenderschluessel(Groesse) + "|" + ((int)Groesse).ToString();
+		_schluessel = Bearbeitung.Vorschauschluessel(Groesse) + "|" + ((int)Groesse).ToString();
 		await Geaendert.InvokeAsync();
 	}
 

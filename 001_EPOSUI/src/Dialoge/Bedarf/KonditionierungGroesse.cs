@@ -126,7 +126,9 @@ public enum KalenderUebertragungsweg
     HeizenZuKuehlen,
     KuehlenZuHeizen,
     GeraetePersonen,
-    Zeitstruktur
+    Zeitstruktur,
+    /// <summary>Nur die Struktur des Kalenders, ohne Werte und Zeitstruktur.</summary>
+    NurStruktur
 }
 
 /// <summary>Was die Übertragung an einem Ziel bewirkt.</summary>

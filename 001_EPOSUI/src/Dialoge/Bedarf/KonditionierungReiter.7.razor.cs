@@ -4,7 +4,7 @@
     using EPOS.UI.Bausteine;
     using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
     using EPOS.UI.Standards;
-    using HuelleTexte = EPOS.UI.Dialoge.Uebergabe.UebertragungLesetexte;
+    using HuelleTexte = EPOS.UI.Dialoge.Bedarf.GebaeudeHuelleTexte;
     using Microsoft.AspNetCore.Components;
     using Microsoft.AspNetCore.Components.Rendering;
     using Microsoft.AspNetCore.Components.Web;

@@ -11,7 +11,7 @@ namespace EPOS.UI.Dialoge.Bedarf;
 /// Woche und die Zuordnung eines Nutzungsprofils zur Gebäudeart. Ohne Weg ist die
 /// Konditionierung nur auf dem alten Weg bearbeitbar.
 /// </summary>
-public sealed class KonditionierungWeg
+public sealed partial class KonditionierungWeg
 {
     /// <summary>Die Handlungen, die der Weg anbietet.</summary>
     public IReadOnlySet<KonditionierungHandlung> Handlungen { get; init; } = new HashSet<KonditionierungHandlung>();
