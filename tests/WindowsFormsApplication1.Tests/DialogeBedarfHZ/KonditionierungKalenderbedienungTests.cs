@@ -50,6 +50,36 @@ public class KonditionierungKalenderbedienungTests
     }
 
     [Fact]
+    public void Saison_einer_Zone_ist_eigen_sonst_die_geerbte_des_Gebaeudes()
+    {
+        var arbeit = new GebaeudeArbeitsstand();
+        var zone = new ZoneDaten { Id = 2 };
+        arbeit.Zonen.Add(zone);
+        Assert.True(Haus(arbeit).SaisonSetzen(KonditionierungGroesse.Kuehlen, 121, 273));
+        var kz = Haus(arbeit, zone);
+
+        Assert.Equal((121, 273, false), kz.Periode(KonditionierungGroesse.Kuehlen));
+        Assert.Equal((null, null, false), kz.Periode(KonditionierungGroesse.Heizen));
+        Assert.True(kz.SaisonSetzen(KonditionierungGroesse.Kuehlen, 152, 243));
+        Assert.True(kz.EigeneZelle(KonditionierungGroesse.Kuehlen, KonditionierungZeile.Saison));
+        Assert.Equal((152, 243, true), kz.Periode(KonditionierungGroesse.Kuehlen));
+        Assert.Equal((121, 273, true), Haus(arbeit).Periode(KonditionierungGroesse.Kuehlen));
+    }
+
+    [Fact]
+    public void Ferien_des_Stammsatzes_als_Jahrestage_unvollstaendige_und_ungueltige_als_null()
+    {
+        var arbeit = new GebaeudeArbeitsstand();
+        arbeit.BeginnTag[0] = 1; arbeit.BeginnMonat[0] = 3;      // 1. März
+        arbeit.EndeTag[0] = 31; arbeit.EndeMonat[0] = 12;
+        arbeit.BeginnTag[1] = 29; arbeit.BeginnMonat[1] = 2;     // kein Tag im Gemeinjahr
+        arbeit.BeginnTag[2] = 5;                                 // ohne Monat
+
+        Assert.Equal(new[] { 60, 0, 0, 0 }, arbeit.Ferienbeginne());
+        Assert.Equal(new[] { 365, 0, 0, 0 }, arbeit.Ferienenden());
+    }
+
+    [Fact]
     public void Feiertage_laden_nur_in_angelegten_Groessen_wie_Sonntag()
     {
         var kb = Haus();

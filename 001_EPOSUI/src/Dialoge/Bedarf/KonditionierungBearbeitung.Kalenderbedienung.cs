@@ -67,6 +67,25 @@ public sealed partial class KonditionierungBearbeitung
         return true;
     }
 
+    /// <summary>Ob die Zelle einer Größe hier eine eigene Angabe trägt (nicht leer ist).</summary>
+    public bool EigeneZelle(KonditionierungGroesse g, KonditionierungZeile z) =>
+        Gibt(g, z) && Spalte(g)?.Zelle(z) is { Leer: false };
+
+    /// <summary>
+    /// Die Saison einer Größe: die eigene, in einer Zone ohne eigene die geerbte des Gebäudes;
+    /// ohne Tage gilt sie das ganze Jahr. Eigen sagt, ob sie hier angegeben ist (beim Gebäude stets).
+    /// </summary>
+    public (int? Von, int? Bis, bool Eigen) Periode(KonditionierungGroesse g)
+    {
+        if (!IstZone || EigeneZelle(g, KonditionierungZeile.Saison))
+        {
+            var (von, bis) = Zeiten(g, KonditionierungZeile.Saison);
+            return (von, bis, true);
+        }
+        var erbe = Gibt(g, KonditionierungZeile.Saison) ? Gebaeudespalte(g)?.Saison : null;
+        return (erbe?.Von, erbe?.Bis, false);
+    }
+
     /// <summary>
     /// Legt in jeder der Größen die fehlenden bundesweiten Feiertage an, die wie der Sonntag
     /// gelten; gesperrte Größen bleiben. True, wenn in einer Größe ein Feiertag dazukam.
