@@ -14,7 +14,7 @@ public class KonditionierungKalenderbedienungTests
         new(arbeit ?? new GebaeudeArbeitsstand(), zone, () => null, () => new KonditionierungTexte());
 
     [Fact]
-    public void Wochenende_nur_am_Gebaeude_mit_Tagen_der_Woche_und_nur_bei_Aenderung()
+    public void Wochenende_und_Feiertagsland_nur_am_Gebaeude_und_nur_bei_Aenderung()
     {
         var arbeit = new GebaeudeArbeitsstand();
         var kb = Haus(arbeit);
@@ -31,6 +31,12 @@ public class KonditionierungKalenderbedienungTests
         var zone = new ZoneDaten { Id = 3 };
         arbeit.Zonen.Add(zone);
         Assert.False(Haus(arbeit, zone).WochenendeSetzen(new[] { 5 }));
+
+        Assert.False(kb.FeiertagslandSetzen(" "));                 // ohne Land wie bisher
+        Assert.True(kb.FeiertagslandSetzen(" BY "));
+        Assert.Equal("BY", arbeit.Stand.Feiertagsland);
+        Assert.False(kb.FeiertagslandSetzen("BY"));
+        Assert.False(Haus(arbeit, zone).FeiertagslandSetzen(null));
     }
 
     [Fact]

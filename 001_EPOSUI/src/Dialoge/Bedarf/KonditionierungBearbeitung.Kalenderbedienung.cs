@@ -7,8 +7,8 @@ namespace EPOS.UI.Dialoge.Bedarf;
 /// <summary>
 /// Die Bearbeitung der Konditionierung. Dieser Teil bedient den Kalenderabschnitt: die
 /// angelegten Größen, die Zahl der Schritte, den Sperrgrund des Wegs, das Wochenende, die Saison
-/// der Sollwerte, die Feiertage aller angelegten Größen, und für die Übertragung die Orte, ihre
-/// Sperren und den Weg von einer Größe zur anderen.
+/// der Sollwerte (eigen oder geerbt), das Feiertagsland, die Feiertage aller angelegten Größen,
+/// und für die Übertragung die Orte, ihre Sperren und den Weg von einer Größe zur anderen.
 /// </summary>
 public sealed partial class KonditionierungBearbeitung
 {
@@ -96,6 +96,22 @@ public sealed partial class KonditionierungBearbeitung
         foreach (var g in (groessen ?? Array.Empty<KonditionierungGroesse>()).Distinct())
             geladen |= FeiertageAnlegen(g, FEIERTAG_WIE);
         return geladen;
+    }
+
+    /// <summary>
+    /// Setzt das Land, nach dessen Regeln die Feiertage gelten, am Stammsatz des Gebäudes; ohne
+    /// Land gelten nur die bundesweiten. False in einer Zone (sie hat die Feiertage des Gebäudes)
+    /// oder wenn sich nichts ändert.
+    /// </summary>
+    public bool FeiertagslandSetzen(string? land)
+    {
+        land = string.IsNullOrWhiteSpace(land) ? null : land.Trim();
+        string? bisher = string.IsNullOrWhiteSpace(Arbeit.Stand.Feiertagsland) ? null : Arbeit.Stand.Feiertagsland.Trim();
+        if (IstZone || string.Equals(bisher, land, StringComparison.Ordinal))
+            return false;
+        Arbeit.Stand.Feiertagsland = land;
+        Geaendert();
+        return true;
     }
 
     /// <summary>
