@@ -116,6 +116,36 @@ public class KonditionierungKalenderbedienungTests
     }
 
     [Fact]
+    public void Profile_einmal_gelesen_neu_auf_Wunsch_Quellen_nur_mit_Werten()
+    {
+        int gelesen = 0;
+        var weg = new KonditionierungWeg
+        {
+            Profile = () =>
+            {
+                gelesen++;
+                return new[]
+                {
+                    new KonditionierungProfilwahl(1, "Büro", "1", "Einzelbüro", "EB", false),
+                    new KonditionierungProfilwahl(2, "Büro", "2", "Leer", "L", true, Ausgeliefert: true),
+                };
+            },
+        };
+        var kb = new KonditionierungBearbeitung(new GebaeudeArbeitsstand(), () => weg, () => new KonditionierungTexte());
+        Assert.False(Haus().MitProfilen);
+        Assert.Empty(Haus().Profile());
+        Assert.True(kb.MitProfilen);
+
+        Assert.Equal(2, kb.Uebertragungsprofile().Count);
+        Assert.True(kb.Uebertragungsprofile()[1].Ausgeliefert);
+        Assert.Equal(new long[] { 1 }, kb.Quellprofile().Select(p => p.Id).ToArray());
+        Assert.Equal(1, gelesen);
+        kb.ProfileNeuLaden();
+        kb.Profile();
+        Assert.Equal(2, gelesen);
+    }
+
+    [Fact]
     public void Uebertragungsort_gesperrt_ohne_Zone_unbeheizt_oder_ohne_Kuehlbetrieb()
     {
         var arbeit = new GebaeudeArbeitsstand();

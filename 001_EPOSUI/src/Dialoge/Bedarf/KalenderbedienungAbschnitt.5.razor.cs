@@ -54,7 +54,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
             builder.AddAttribute(342, "data-woche", profil.IdWoche?.ToString(CultureInfo.InvariantCulture) ?? "");
             // The lambda captures the loop variable of a foreach, which holds a fresh value on
             // each pass, so every button selects its own profile.
-            builder.AddAttribute(343, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => ProfilWaehlen(profil)));
+            builder.AddAttribute(343, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => ProfilWaehlen(profil.Rang, profil.IdWoche)));
             builder.AddContent(344, profil.Name);
             builder.CloseElement();
         }

@@ -1,7 +1,13 @@
+using System;
+using System.Collections.Generic;
+
 namespace EPOS.UI.Dialoge.Bedarf;
 
 public sealed partial class KonditionierungWeg
 {
     /// <summary>Warum der Weg Handlungen nicht anbietet (etwa ohne Tabellen); null ohne Grund.</summary>
     public string? Sperrgrund { get; init; }
+
+    /// <summary>Liest die wählbaren Nutzungsprofile; ohne Wert keine Profile.</summary>
+    public Func<IReadOnlyList<KonditionierungProfilwahl>>? Profile { get; init; }
 }
