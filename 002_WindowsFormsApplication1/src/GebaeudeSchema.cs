@@ -8,7 +8,7 @@ namespace WindowsFormsApplication1
     /// Schemaschritt 291 (<see cref="GebaeudeSommerlueftungSchema"/>) baut sie neu, wenn ihr die
     /// Spalten der Sommerlueftung fehlen.
     /// </summary>
-    public static class GebaeudeSchema
+    public static partial class GebaeudeSchema
     {
         /// <summary>Der Name der Sicht.</summary>
         public const string SICHT = "Abfrage_Projektgebaeude";
