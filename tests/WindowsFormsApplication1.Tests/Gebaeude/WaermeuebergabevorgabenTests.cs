@@ -55,6 +55,9 @@ public class WaermeuebergabevorgabenTests
         AnlageUebergabe.WerteUebernehmen(z, a);
         Assert.Equal((35d, 28d, 2d), (z.AuslegungVorlauf, z.AuslegungRuecklauf, z.ReglerProportionalband));
         Assert.Equal(1.1, z.KuehlUebergabeExponent);
+        Assert.True(AnlageUebergabe.HatEigeneWerte(z));
+        AnlageUebergabe.WieGebaeudeSetzen(z);
+        Assert.False(AnlageUebergabe.HatEigeneWerte(z));
     }
 
     [Fact]

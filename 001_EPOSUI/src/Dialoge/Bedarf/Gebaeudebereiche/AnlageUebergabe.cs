@@ -72,6 +72,16 @@ public static class AnlageUebergabe
         z.KuehlUebergabeLeistungNennKw = null;
     }
 
+    /// <summary>
+    /// Führt die Zone eigene Übergabewerte? Ja, sobald eines der Felder gesetzt ist, die
+    /// <see cref="WieGebaeudeSetzen"/> löscht; sonst übernimmt sie alles vom Gebäude.
+    /// </summary>
+    public static bool HatEigeneWerte(ZoneDaten z) =>
+        z.UebergabeArt != null || z.UebergabeExponent != null || z.UebergabeLeistungNennKw != null
+        || z.AuslegungVorlauf != null || z.AuslegungRuecklauf != null || z.AuslegungRaumtemperatur != null
+        || z.ReglerProportionalband != null || z.KuehlUebergabeArt != null || z.KuehlUebergabeExponent != null
+        || z.KuehlUebergabeLeistungNennKw != null;
+
     /// <summary>Werte übernehmen am Zonen-Blatt: einmalige Übernahme aus dem Gebäude-Blatt.</summary>
     public static void WerteUebernehmen(ZoneDaten z, GebaeudeArbeitsstand a)
     {
