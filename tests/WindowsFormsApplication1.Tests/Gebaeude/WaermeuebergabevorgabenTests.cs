@@ -86,4 +86,38 @@ public class WaermeuebergabevorgabenTests
         Assert.Equal(2, geschrieben);
         Assert.False(arbeit.Geaendert);
     }
+
+    [Fact]
+    public void Kaelteuebergabe_Grenzhinweis_Artwahl_und_Fehlerkanaele()
+    {
+        var a = new GebaeudeArbeitsstand();
+        var texte = new GebaeudeHuelleTexte();
+        a.Stand.KuehlungAktiv = true;
+        a.Stand.KuehluebergabeAktiv = true;
+
+        // Ohne Art die ideale (Platz 0); eine unbekannte Art steht mit -1 vorn, ein fremder Platz ändert nichts.
+        Assert.Equal(0, a.KuehlArtindex);
+        a.Stand.KuehlUebergabeArt = "ALT";
+        Assert.Equal(-1, a.KuehlArtindex);
+        Assert.Equal((-1, "ALT"), a.KuehlArteintraege(texte)[0]);
+        a.KuehlArtWaehlen(9);
+        Assert.Equal("ALT", a.Stand.KuehlUebergabeArt);
+        a.KuehlArtWaehlen(1);
+        Assert.Equal("KUEHLDECKE", a.Stand.KuehlUebergabeArt);
+
+        // Grenze über dem wirksamen Vorlauf (Vorgabe 16 °C) gibt den Hinweis, darunter keinen.
+        a.Stand.KuehlVorlaufgrenze = 18;
+        Assert.False(string.IsNullOrEmpty(a.KuehlGrenzeHinweis(texte)));
+        a.Stand.KuehlVorlaufgrenze = 14;
+        Assert.Null(a.KuehlGrenzeHinweis(texte));
+
+        // Ausschalten nimmt nur die Fehler des abgeschalteten Teils aus den Fehlerfeldern.
+        a.FehlerMelden(("Luftwechsel", true));
+        a.KuehlFehlerMelden(("Exponent", true));
+        a.KuehlkurveFehlerMelden(("Fusspunkt", true));
+        a.KuehlkurveSetzen(false);
+        Assert.Equal(new[] { "Exponent", "Luftwechsel" }, a.Fehlerfelder.OrderBy(f => f, StringComparer.Ordinal));
+        a.KuehluebergabeSetzen(false);
+        Assert.Equal(new[] { "Luftwechsel" }, a.Fehlerfelder);
+    }
 }
