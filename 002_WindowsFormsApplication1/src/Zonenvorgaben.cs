@@ -27,7 +27,7 @@ public readonly record struct Vorgabewert(double? Wert, Vorgabeherkunft Herkunft
 /// Die Werte, die eine Zone gegen ihr Gebäude tatsächlich verwendet: ihr eigener Wert
 /// (<see cref="Vorgabeherkunft.Keine"/>) oder die Vorgabe mit ihrer Herkunft.
 /// </summary>
-public sealed record Zonenvorgaben(
+public sealed partial record Zonenvorgaben(
     double Flaechenanteil,
     Vorgabewert Raumhoehe,
     Vorgabewert Volumen,
@@ -71,7 +71,8 @@ public sealed record Zonenvorgaben(
             Eigen(zone.HeizleistungMaxKw) ?? Anteilig(gebaeude.HeizleistungMaxKw, anteil),
             Eigen(zone.KuehlleistungMaxKw) ?? Anteilig(gebaeude.KuehlleistungMaxKw, anteil),
             Eigen(zone.LuftwechselInfiltration) ?? Vomgebaeude(gebaeude.LuftwechselInfiltration),
-            Eigen(zone.LuftwechselNutzer) ?? Vomgebaeude(gebaeude.LuftwechselNutzer));
+            Eigen(zone.LuftwechselNutzer) ?? Vomgebaeude(gebaeude.LuftwechselNutzer))
+        { Bewohner = BewohnerBilden(zone) };
     }
 
     private static Vorgabewert? Eigen(double? wert) => wert is { } w ? Vorgabewert.Eigen(w) : null;

@@ -953,7 +953,7 @@ public class HuelleZonen : ComponentBase
         b.OpenComponent<Formularraster>(6);
         b.AddComponentParameter(7, "KindInhalt", (RenderFragment)(b2 =>
         {
-            Herkunftsmarke(b2, 0, herkunft[Gebaeudefeld.WohnflaecheGesamt]);
+            Herkunftsmarke(b2, 0, herkunft[Gebaeudefeld.Nutzflaeche]);
             Kennwertfeld(b2, 1, Feld(WindowsFormsApplication1.MyResource.Resource.GEBK_LBL_WOHNFLAECHE), "m²", null,
                 "geometrie.kenngroessen.nutzflaeche", Prueftexte.FeldWohnflaeche, s.WohnflaecheGesamt,
                 w => a.NutzflaecheSetzen(w));
@@ -963,7 +963,7 @@ public class HuelleZonen : ComponentBase
                 Herleitung(b2, 2, string.Format(CultureInfo.CurrentCulture, ZonenTexte.ZeileNutzflaeche, Zahl(nf, 2)));
             else if (a.Zonen.Count > 1)
                 Herleitung(b2, 3, string.Format(CultureInfo.CurrentCulture, ZonenTexte.ZeileNutzflaecheZonen, Zahl(a.NutzflaecheWirksam, 2), a.Zonen.Count));
-            Herkunftsmarke(b2, 4, herkunft[Gebaeudefeld.FlaecheNutzer]);
+            Herkunftsmarke(b2, 4, herkunft[Gebaeudefeld.FlaecheJeNutzer]);
             Kennwertfeld(b2, 5, Beschriftungen.LabelFlaecheNutzer, "m²", null,
                 "geometrie.kenngroessen.flaeche_nutzer", Prueftexte.FeldFlaecheNutzer, s.FlaecheNutzer,
                 w => a.Stand.FlaecheNutzer = w);
@@ -972,10 +972,10 @@ public class HuelleZonen : ComponentBase
                 "geometrie.kenngroessen.fensterdurchlassgrad", Prueftexte.FeldFensterdurchlassgrad, s.Fensterdurchlassgrad,
                 w => a.Stand.Fensterdurchlassgrad = w);
             Herleitung(b2, 8, Beschriftungen.HinweisFensterdurchlassgrad);
-            Herkunftsmarke(b2, 9, herkunft[Gebaeudefeld.Geschosshoehe]);
+            Herkunftsmarke(b2, 9, herkunft[Gebaeudefeld.Raumhoehe]);
             // When the building-wide room height has no display value, only a note that it is set
             // per zone appears instead of an input field.
-            if (herkunft[Gebaeudefeld.Raumhoehe].Anzeige == Feldanzeige.Leer)
+            if (herkunft[Gebaeudefeld.Raumhoehe].Anzeige == Feldanzeige.JeZone)
             {
                 b2.OpenElement(10, "p");
                 b2.AddAttribute(11, "class", "epos-herleitung epos-gebk-jezone");
@@ -1244,7 +1244,7 @@ public class HuelleZonen : ComponentBase
             // The position shown is the zone's position in the view. Without a view, or with a
             // zone unknown to it, the list index is used, so the colour matches the view where
             // possible.
-            yield return (z, Ansicht?.Zone(Gebaeudeansichtweg.Zonenschluessel(z.Id))?.Stelle ?? i);
+            yield return (z, Ansicht?.Zone(GebaeudeAnsichtweg.Zonenschluessel(z.Id))?.Stelle ?? i);
         }
     }
 

@@ -3,6 +3,7 @@ using EPOS.UI.Bausteine;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
+using Resource = WindowsFormsApplication1.MyResource.Resource;
 
 namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
 {
@@ -27,7 +28,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
             new(Namensregel.Vorname, "-", () => Resource.SAMR_REGEL_STRICH),
             new(Namensregel.Vorname, " ", () => Resource.SAMR_REGEL_LEER),
             new(Namensregel.Vorname, "_.", () => Resource.SAMR_REGEL_UNTER),
-            new(Namensregel.Bezeichner, "", () => Resource.SAMR_REGEL_BEZ),
+            new(Namensregel.Bezeichnung, "", () => Resource.SAMR_REGEL_BEZ),
         ];
 
         private readonly SammelzuordnungTexte _texte = new()
@@ -96,7 +97,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
                 // Groups with no matching zone are the ones "create zones" would add. The count is
                 // shown on the button, and zero disables it unless the caller supplies its own
                 // block reason.
-                var neu = Gruppenliste.Count(g => g.Treffer == Namenstreffer.Keine);
+                var neu = Gruppenliste.Count(g => g.Treffer == Namenstreffer.Keiner);
                 // A block reason given by the caller takes precedence over the built-in "nothing
                 // to create" reason.
                 var sperre = AnlegenSperre ?? (neu == 0 ? Resource.SAMR_ANLEGEN_KEINE : null);
@@ -256,7 +257,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
             var kultur = CultureInfo.CurrentCulture;
             // The designation rule gets its own header format; every other rule shows the group as
             // a prefix.
-            var klammern = REGELN[_regel].Art == Namensregel.Bezeichner;
+            var klammern = REGELN[_regel].Art == Namensregel.Bezeichnung;
             var flaeche = g.Kennungen.Sum(k => Flaeche(E?.Raum(k)?.Flaeche));
 
             var (knopf, grund, sicher) = g.Treffer switch
@@ -284,11 +285,11 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
             var zielname = g.IdZiel is null ? g.Stamm : g.Zielname;
 
             return new Sammelgruppe(
-                Key: $"r|{g.Stamm.ToLowerInvariant()}", Titel: kopf, Anzahl: g.Kennungen.Count,
+                Schluessel: $"r|{g.Stamm.ToLowerInvariant()}", Text: kopf, Anzahl: g.Kennungen.Count,
                 Flaeche: flaeche > 0 ? Zonenebenenzustand.Zahl(flaeche, 1) + " m²" : "",
-                Ziel: knopf, Grund: grund, Sicherheit: sicher,
-                ZielSchluessel: g.IdZiel?.ToString(CultureInfo.InvariantCulture) ?? "",
-                Neuvorschlag: g.Kennungen.Count == 1
+                Vorschlag: knopf, Begruendung: grund, Sicherheit: sicher,
+                Ziel: g.IdZiel?.ToString(CultureInfo.InvariantCulture) ?? "",
+                Wirkung: g.Kennungen.Count == 1
                     ? string.Format(kultur, Resource.SAMR_WIRKUNG_EINS, zielname)
                     : string.Format(kultur, Resource.SAMR_WIRKUNG, g.Kennungen.Count, zielname),
                 Eintraege: g.Kennungen);
@@ -327,7 +328,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
         {
             // The list is taken once, before any zone is added, so zones created in the loop do
             // not change which groups get created or how many are reported.
-            var offen = Gruppenliste.Where(g => g.Treffer == Namenstreffer.Keine).ToList();
+            var offen = Gruppenliste.Where(g => g.Treffer == Namenstreffer.Keiner).ToList();
             var grund = AnlegenSperre ?? (offen.Count == 0 ? Resource.SAMR_ANLEGEN_KEINE : null);
             // A missing working state ends the action without a message. A block reason is both
             // shown and passed on to the caller.

@@ -61,7 +61,7 @@ public static class Zonenebenebefunde
         // When room height is shown by its origin, it stays protected. Its chain finding is then
         // never marked, even though the value may be invalid.
         bool hoeheGeschuetzt =
-            herkunft[Gebaeudefeld.Raumhoehe].Anzeige == Feldanzeige.Herkunft;
+            herkunft[Gebaeudefeld.Raumhoehe].Anzeige == Feldanzeige.Rueckfall;
         foreach (GebaeudePruefbefund v in a.AlleVerletzten(false, t.Pruef, t.Huelle))
         {
             // Only the five shared anchors of the building sheet pass. Every other chain finding
@@ -153,8 +153,8 @@ public static class Zonenebenebefunde
     /// <summary>Das geteilte Feld des Gebaeudeblatts zu einem Anker, sonst null.</summary>
     private static Gebaeudefeld? GebaeudefeldVonAnker(string anker) => anker switch
     {
-        ANKER_NUTZFLAECHE => Gebaeudefeld.Wohnflaeche,
-        ANKER_FLAECHE_NUTZER => Gebaeudefeld.FlaecheNutzer,
+        ANKER_NUTZFLAECHE => Gebaeudefeld.Nutzflaeche,
+        ANKER_FLAECHE_NUTZER => Gebaeudefeld.FlaecheJeNutzer,
         ANKER_RAUMHOEHE => Gebaeudefeld.Raumhoehe,
         ANKER_GWERT => Gebaeudefeld.Fensterdurchlassgrad,
         ANKER_BAUWEISE => Gebaeudefeld.Bauweise,
