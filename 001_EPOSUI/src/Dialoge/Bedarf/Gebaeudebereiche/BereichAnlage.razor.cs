@@ -463,7 +463,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
                 {
                     // When the rate comes from the zones, only the per-zone note is shown and the
                     // input is left out.
-                    if (herkunft[Gebaeudefeld.Luftwechselrate].Anzeige == Feldanzeige.Zonenwerte)
+                    if (herkunft[Gebaeudefeld.Luftwechselrate].Anzeige == Feldanzeige.JeZone)
                     {
                         inhalt.OpenElement(286, "p");
                         inhalt.AddAttribute(287, "class", "epos-herleitung epos-gebk-jezone");
@@ -961,7 +961,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
             var von = befunde.Count;
             // The air change rate is checked at building level only when it is not shown as
             // per-zone values.
-            if (a.Feldherkunft()[Gebaeudefeld.Luftwechselrate].Anzeige != Feldanzeige.Zonenwerte)
+            if (a.Feldherkunft()[Gebaeudefeld.Luftwechselrate].Anzeige != Feldanzeige.JeZone)
             {
                 // If an input already reported a ventilation error, no second finding is added for
                 // the same field.
@@ -1498,7 +1498,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
             }
             if (s.KuehlungAktiv && a.KuehlUebergabeAktiv)
                 teile.Add(HuelleTexte.Kuehluebergabe.Artname(s.KuehlUebergabeArt) + KuehlAuslegung(a));
-            if (a.Feldherkunft()[Gebaeudefeld.Luftwechselrate] is { Anzeige: Feldanzeige.Zonenwerte })
+            if (a.Feldherkunft()[Gebaeudefeld.Luftwechselrate] is { Anzeige: Feldanzeige.JeZone })
                 teile.Add(Texte.KopfLuftJeZone);
             else if (s.Luftwechselrate is { } w)
                 teile.Add(string.Format(CultureInfo.CurrentCulture, Texte.KopfLuft, Zahl(w, 2)));
@@ -1638,7 +1638,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
 
         private string Lueftungssumme(GebaeudeArbeitsstand a)
         {
-            if (a.Feldherkunft()[Gebaeudefeld.Luftwechselrate].Anzeige == Feldanzeige.Zonenwerte)
+            if (a.Feldherkunft()[Gebaeudefeld.Luftwechselrate].Anzeige == Feldanzeige.JeZone)
                 return Texte.KopfLuftJeZone;
             return a.Stand.Luftwechselrate is { } w
                 ? string.Format(CultureInfo.CurrentCulture, Texte.KopfLuft, Zahl(w, 2))
