@@ -120,4 +120,47 @@ public class WaermeuebergabevorgabenTests
         a.KuehluebergabeSetzen(false);
         Assert.Equal(new[] { "Luftwechsel" }, a.Fehlerfelder);
     }
+    [Fact]
+    public void Bandwahl_Vorgabe_feste_Baender_und_frei()
+    {
+        var a = new GebaeudeArbeitsstand();
+        Assert.Equal(0, a.BandIndex);
+        a.BandWaehlen(2);
+        Assert.Equal((5d, 2), (a.Stand.ReglerProportionalband, a.BandIndex));
+        // „frei“ behält den Wert, auch wenn er einem festen Band gleicht; die Vorgabe leert ihn.
+        a.BandWaehlen(3);
+        Assert.Equal((5d, 3), (a.Stand.ReglerProportionalband, a.BandIndex));
+        a.BandWaehlen(0);
+        Assert.Equal(((double?)null, 0), (a.Stand.ReglerProportionalband, a.BandIndex));
+        // Ein gespeicherter Wert außerhalb der festen Bänder steht als frei da; ein fremder Platz ändert nichts.
+        a.Stand.ReglerProportionalband = 1.5;
+        a.BandWaehlen(7);
+        Assert.Equal((1.5, 3), (a.Stand.ReglerProportionalband, a.BandIndex));
+    }
+
+    [Fact]
+    public void Bestandswoche_aus_Soll_Nacht_und_Wochenende_und_Fehler_fallen_mit_dem_Schalter()
+    {
+        var a = new GebaeudeArbeitsstand();
+        Assert.Null(a.Bestandswoche);
+        a.Stand.SollTag = 20;
+        a.Stand.Nachtabsenkung = 16;
+        a.Stand.Wochenendabsenkung = 18;
+        var w = a.Bestandswoche!;
+        // Ohne Nachtzeiten 22 bis 6 Uhr; Samstag tagsüber das Soll am Wochenende.
+        Assert.Equal((168, 16d, 20d, 16d, 18d), (w.Length, w[5], w[6], w[22], w[5 * 24 + 12]));
+        a.Stand.NachtBeginn = 1;
+        a.Stand.NachtEnde = 4;
+        w = a.Bestandswoche!;
+        Assert.Equal((20d, 16d, 20d), (w[0], w[1], w[4]));
+
+        a.Stand.HeizkreisAktiv = true;
+        a.Stand.UebergabeArt = "RADIATOR";
+        a.UebergabeFehlerMelden(("Exponent", true));
+        a.FehlerMelden(("Luftwechsel", true));
+        a.ArtWaehlen(2);
+        Assert.Contains("Exponent", a.Fehlerfelder);
+        a.ArtWaehlen(0);
+        Assert.Equal(new[] { "Luftwechsel" }, a.Fehlerfelder);
+    }
 }
