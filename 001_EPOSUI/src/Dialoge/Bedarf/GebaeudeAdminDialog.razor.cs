@@ -1470,7 +1470,7 @@ public partial class GebaeudeAdminDialog : ComponentBase, IDisposable
         Ferienname = n => n < Beschriftungen.Ferienzeitraeume.Count ? Beschriftungen.Ferienzeitraeume[n] : "",
         Texte = HuellTexte,
         Konditionierung = _kond
-    }).MitLadestand(() => KatalogKiSperre.Ladestand(new[] { _listeFehler, _satzFehler }));
+    }.MitLadestand(() => KatalogKiSperre.Ladestand(new[] { _listeFehler, _satzFehler })));
 
     private IReadOnlyList<KiWahleintrag> KiVerwendungseintraege()
     {

@@ -212,7 +212,7 @@ namespace EPOS.UI.Dialoge.Bedarf
             // Fallback markers name how many construction types or windows fed the value. A count
             // of 0 uses a separate text.
             if (a.Anzeige == Feldanzeige.Rueckfall)
-                return a.Feld != Gebaeudefeld.Fenster
+                return a.Feld != Gebaeudefeld.Fensterdurchlassgrad
                     ? a.Anzahl > 0
                         ? string.Format(kultur, Texte.RueckfallBauweise, a.Anzahl)
                         : Texte.RueckfallBauweiseKeine
@@ -223,7 +223,7 @@ namespace EPOS.UI.Dialoge.Bedarf
             // otherwise the marker has no text.
             if (a.Zonenzahl > 0 && a.Anzahl > 0 && a.Feld == Gebaeudefeld.Geschosshoehe)
                 return string.Format(kultur, Texte.ZonenVorgabeHoehe, a.Anzahl, a.Zonenzahl);
-            if (a.Zonenzahl > 0 && a.Anzahl > 0 && a.Feld == Gebaeudefeld.Luftwechsel)
+            if (a.Zonenzahl > 0 && a.Anzahl > 0 && a.Feld == Gebaeudefeld.Luftwechselrate)
                 return string.Format(kultur, Texte.ZonenVorgabeLuftwechsel, a.Anzahl, a.Zonenzahl);
             return "";
         }

@@ -1,0 +1,141 @@
+namespace EPOS.UI.Dialoge.Bedarf;
+
+/// <summary>
+/// Der Zonenstand des Arbeitsstands: die geladene Vergleichsbasis der Zonen und Luftströme, was
+/// seither geändert ist, der Stand zum Prüfen und Sichern, die vergebenen Nummern nach dem Sichern,
+/// und die KI-Sicht auf den Stammsatz.
+/// </summary>
+public sealed partial class GebaeudeArbeitsstand
+{
+    /// <summary>Die Zonen, wie sie geladen oder zuletzt gesichert wurden (Kopien).</summary>
+    private List<ZoneDaten> _zonenBasis = new();
+
+    /// <summary>Die Luftströme, wie sie geladen oder zuletzt gesichert wurden (Kopien).</summary>
+    private List<ZonenluftstromDaten> _luftBasis = new();
+
+    /// <summary>Alle Zonen gelten als neu (nach „Speichern unter“), bis sie geschrieben sind.</summary>
+    private bool _zonenAlsNeu;
+
+    /// <summary>Ob die geladenen Zonen aus dem Katalogsatz stammen (sonst aus dem Projekt).</summary>
+    public bool ZonenAusKatalog { get; private set; }
+
+    /// <summary>
+    /// Lädt Zonen und Luftströme als Kopien; der geladene Stand ist die Vergleichsbasis für
+    /// <see cref="ZonenGeaendert"/>. Ohne Zonenweg (<paramref name="vorhanden"/> falsch) bleibt das
+    /// Gebäude ohne Zonen.
+    /// </summary>
+    public void ZonenLaden(IEnumerable<ZoneDaten>? zonen, bool vorhanden,
+        IEnumerable<ZonenluftstromDaten>? luftstroeme, bool katalog = true)
+    {
+        Zonen = vorhanden ? (zonen ?? []).Where(z => z != null).Select(z => z.Kopie()).ToList() : new();
+        Luftstroeme = vorhanden ? (luftstroeme ?? []).Where(l => l != null).Select(l => l.Kopie()).ToList() : new();
+        ZonenAusKatalog = katalog;
+        ZonenGeschrieben();
+    }
+
+    /// <summary>Die Zonen sind so, wie sie jetzt stehen, gesichert: sie werden die neue Vergleichsbasis.</summary>
+    public void ZonenGeschrieben()
+    {
+        _zonenBasis = Zonen.Select(z => z.Kopie()).ToList();
+        _luftBasis = Luftstroeme.Select(l => l.Kopie()).ToList();
+        _zonenAlsNeu = false;
+    }
+
+    /// <summary>Alle Zonen gelten als neu und geändert, bis sie geschrieben sind (etwa unter neuem Namen).</summary>
+    public void ZonenAlsNeu() => _zonenAlsNeu = true;
+
+    /// <summary>
+    /// Ob Zonen oder Luftströme seit dem Laden oder Sichern geändert sind: eine Zone kam hinzu, fiel
+    /// weg, rückte um oder trägt andere Werte (<see cref="ZoneDaten.GleicheWerte"/>), oder ein
+    /// Luftstrom ist anders; nach <see cref="ZonenAlsNeu"/> immer, solange es Zonen gibt.
+    /// </summary>
+    public bool ZonenGeaendert
+    {
+        get
+        {
+            if (_zonenAlsNeu && Zonen.Count > 0) return true;
+            if (Zonen.Count != _zonenBasis.Count || Luftstroeme.Count != _luftBasis.Count) return true;
+            for (var i = 0; i < Zonen.Count; i++)
+                if (!Zonen[i].GleicheWerte(_zonenBasis[i])) return true;
+            for (var i = 0; i < Luftstroeme.Count; i++)
+                if (!Luftstroeme[i].GleicheWerte(_luftBasis[i])) return true;
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// Die Zonen, deren Grundriss (Fläche, Höhe, Volumen oder Bauteile) seit dem Laden oder Sichern
+    /// bearbeitet ist, in ihrer Reihenfolge; <c>Neu</c>, wenn die Zone in der Basis fehlt (eine neue
+    /// Zone zählt immer als bearbeitet).
+    /// </summary>
+    public IReadOnlyList<(ZoneDaten Zone, bool Neu)> GrundrissBearbeitungen()
+    {
+        var liste = new List<(ZoneDaten, bool)>();
+        foreach (var zone in Zonen)
+        {
+            var basis = zone.Id != 0 && !_zonenAlsNeu ? _zonenBasis.FirstOrDefault(b => b.Id == zone.Id) : null;
+            if (basis is null)
+                liste.Add((zone, true));
+            else if (!GleicherGrundriss(zone, basis))
+                liste.Add((zone, false));
+        }
+        return liste;
+    }
+
+    private static bool GleicherGrundriss(ZoneDaten a, ZoneDaten b)
+    {
+        if (a.Nutzflaeche != b.Nutzflaeche || a.Raumhoehe != b.Raumhoehe || a.Volumen != b.Volumen
+            || a.Bauteile.Count != b.Bauteile.Count)
+            return false;
+        for (var i = 0; i < a.Bauteile.Count; i++)
+            if (!a.Bauteile[i].GleicheWerte(b.Bauteile[i])) return false;
+        return true;
+    }
+
+    /// <summary>
+    /// Der Stand der Zonen zum Prüfen und Sichern, als Kopien: für den Katalog
+    /// (<paramref name="katalog"/>) und nach <see cref="ZonenAlsNeu"/> alle Zonen, sonst die seit
+    /// dem Laden oder Sichern geänderten und neuen; die Luftströme immer alle.
+    /// </summary>
+    public ZonenstandDaten Zonenstand(bool katalog)
+    {
+        IEnumerable<ZoneDaten> zonen = Zonen;
+        if (!katalog && !_zonenAlsNeu)
+            zonen = Zonen.Where(z => z.Id == 0
+                || _zonenBasis.FirstOrDefault(b => b.Id == z.Id) is not { } basis
+                || !z.GleicheWerte(basis));
+        return new ZonenstandDaten(zonen.Select(z => z.Kopie()).ToList(),
+            Luftstroeme.Select(l => l.Kopie()).ToList());
+    }
+
+    /// <summary>
+    /// Übernimmt die beim Sichern vergebenen Nummern: die Zonen nach der Zuordnung alt → neu (auch
+    /// in den Luftströmen und Nachbarbezügen der Bauteile), die Bauteile einer Zone der Reihe nach
+    /// (je neuer Zonennummer) und die Luftströme der Reihe nach. Was das Ergebnis nicht nennt, bleibt.
+    /// </summary>
+    public void IdsUebernehmen(ZonenSchreibergebnis ergebnis)
+    {
+        ArgumentNullException.ThrowIfNull(ergebnis);
+        int Neu(int? alt) => alt is { } a && ergebnis.Zonen.TryGetValue(a, out var n) ? n : alt ?? 0;
+        foreach (var zone in Zonen)
+        {
+            zone.Id = Neu(zone.Id);
+            foreach (var bauteil in zone.Bauteile)
+                if (bauteil.IdNachbarzone is { } nachbar)
+                    bauteil.IdNachbarzone = Neu(nachbar);
+            if (ergebnis.Bauteile.TryGetValue(zone.Id, out var ids))
+                for (var i = 0; i < zone.Bauteile.Count && i < ids.Count; i++)
+                    zone.Bauteile[i].Id = ids[i];
+        }
+        for (var i = 0; i < Luftstroeme.Count; i++)
+        {
+            var l = Luftstroeme[i];
+            if (l.IdZoneA is { } a) l.IdZoneA = Neu(a);
+            if (l.IdZoneB is { } b) l.IdZoneB = Neu(b);
+            if (ergebnis.Luftstroeme is { } lids && i < lids.Count) l.Id = lids[i];
+        }
+    }
+
+    /// <summary>Die KI-Sicht auf diesen Arbeitsstand mit den Wegen der Maske.</summary>
+    public GebaeudeKatalogKiSicht KiSicht(GebaeudeKiWege wege) => new(this, wege);
+}
