@@ -1,3 +1,6 @@
+using System.Globalization;
+using WindowsFormsApplication1;
+
 namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>
@@ -138,4 +141,75 @@ public sealed partial class GebaeudeArbeitsstand
 
     /// <summary>Die KI-Sicht auf diesen Arbeitsstand mit den Wegen der Maske.</summary>
     public GebaeudeKatalogKiSicht KiSicht(GebaeudeKiWege wege) => new(this, wege);
+}
+
+/// <summary>Laden, Abweichungen und die Einordnung des Stammsatzes (Wahl nach Listenplatz, Baualtersklasse).</summary>
+public sealed partial class GebaeudeArbeitsstand
+{
+    /// <summary>
+    /// Lädt eine eigene Kopie des Satzes als Stammsatz (ohne Satz einen leeren) und vergisst die
+    /// Fehlerfelder; ein neuer Satz (<paramref name="neu"/>) trägt noch keine Nummer.
+    /// </summary>
+    public void Laden(GebaeudeKatalogDaten? satz, bool neu)
+    {
+        Stand = satz?.Kopie() ?? new GebaeudeKatalogDaten();
+        if (neu) Stand.Id = 0;
+        Fehlerfelder.Clear();
+    }
+
+    /// <summary>Die Zahl der Felder, in denen der Stammsatz vom Satz abweicht; ohne Satz gegen einen leeren.</summary>
+    public int Abweichungen(GebaeudeKatalogDaten? satz) => Stand.Abweichungen(satz ?? new GebaeudeKatalogDaten()).Count;
+
+    /// <summary>
+    /// Der Wert nach Listenplatz: ein Platz der Liste ihren Eintrag, -1 den bisherigen Wert (den
+    /// die Liste nicht nennt), ohne Platz keinen.
+    /// </summary>
+    public static string? Waehlen(IReadOnlyList<string> liste, int? index, string? bisher) => index switch
+    {
+        null => null,
+        -1 => bisher,
+        int i when i >= 0 && i < liste.Count => liste[i],
+        _ => bisher,
+    };
+
+    /// <summary>Der Listenplatz der Verwendung unter den Steuerwerten; null ohne oder mit unbekannter Angabe.</summary>
+    public int? Verwendungsindex(IReadOnlyList<string> werte)
+    {
+        if (string.IsNullOrEmpty(Stand.Verwendung)) return null;
+        for (var i = 0; i < werte.Count; i++)
+            if (string.Equals(werte[i], Stand.Verwendung, StringComparison.Ordinal)) return i;
+        return null;
+    }
+
+    /// <summary>Wählt die Verwendung nach Listenplatz der Steuerwerte (wie <see cref="Waehlen"/>).</summary>
+    public void VerwendungWaehlen(IReadOnlyList<string> werte, int? index) =>
+        Stand.Verwendung = Waehlen(werte, index, Stand.Verwendung);
+
+    /// <summary>Die Baualtersklasse aus dem Baujahr (<see cref="Baujahrregel"/>) als Listenplatz; null ohne gültiges Baujahr.</summary>
+    private int? KlasseAusBaujahr =>
+        Stand.Baujahr is { } jahr && Baujahrregel.Klasse(jahr) is { } k ? k - 'A' : null;
+
+    /// <summary>Die wirksame Baualtersklasse: die gesetzte, sonst die aus dem Baujahr, sonst die gespeicherte.</summary>
+    public int? KlasseWirksam => Stand.KlasseGesetzt ? Stand.Baualtersklasse : KlasseAusBaujahr ?? Stand.Baualtersklasse;
+
+    /// <summary>Woher die Klasse kommt, solange sie nicht gesetzt ist: aus dem Baujahr oder ohne Baujahr; gesetzt null.</summary>
+    public string? KlassenHerleitung => Stand.KlasseGesetzt
+        ? null
+        : KlasseAusBaujahr is not null
+            ? string.Format(CultureInfo.CurrentCulture, WindowsFormsApplication1.MyResource.Resource.GEB_BAK_AUS_BAUJAHR, Stand.Baujahr)
+            : WindowsFormsApplication1.MyResource.Resource.GEB_BAK_OHNE_BAUJAHR;
+
+    /// <summary>Setzt die Baualtersklasse nach Listenplatz; ohne Platz folgt sie wieder dem Baujahr.</summary>
+    public void KlasseWaehlen(int? index)
+    {
+        Stand.KlasseGesetzt = index is >= 0;
+        Stand.Baualtersklasse = Stand.KlasseGesetzt ? index : KlasseAusBaujahr;
+    }
+
+    /// <summary>Setzt das Baujahr; eine nicht gesetzte Klasse folgt ihm.</summary>
+    public void BaujahrSetzen(int? jahr)
+    {
+        Stand.Baujahr = jahr;
+        if (!Stand.KlasseGesetzt && KlasseAusBaujahr is { } k) Stand.Baualtersklasse = k;
+    }
 }

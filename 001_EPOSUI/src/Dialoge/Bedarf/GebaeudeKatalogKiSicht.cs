@@ -1,6 +1,5 @@
 using System.Globalization;
 using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
-using EPOS.UI.Standards;
 using KiKern;
 
 namespace EPOS.UI.Dialoge.Bedarf;
@@ -17,7 +16,8 @@ public sealed class GebaeudeKiWege
     public Action<string>? NameSetzen { get; init; }
     /// <summary>Der gewählte Satz der Verwaltung (Schlüssel).</summary>
     public Func<string?>? SatzLesen { get; init; }
-    public Action<string>? SatzSetzen { get; init; }
+    /// <summary>Wählt einen Satz; gibt den Grund einer abgelehnten Wahl zurück, sonst null.</summary>
+    public Func<string?, string?>? SatzSetzen { get; init; }
     public Func<IReadOnlyList<KiWahleintrag>>? SatzEintraege { get; init; }
     public Func<string?>? BetriebsartLesen { get; init; }
     public Func<IReadOnlyList<KiWahleintrag>>? TypEintraege { get; init; }
@@ -81,10 +81,15 @@ public sealed class GebaeudeKatalogKiSicht
         }
     }
 
+    /// <summary>Der Schlüssel des gewählten Satzes; eine abgelehnte Wahl wirft mit ihrem Grund.</summary>
     public string Satz
     {
         get => _wege.SatzLesen?.Invoke() ?? "";
-        set => _wege.SatzSetzen?.Invoke(value ?? "");
+        set
+        {
+            if (_wege.SatzSetzen?.Invoke(value ?? "") is { } grund)
+                throw new InvalidOperationException(grund);
+        }
     }
     public IReadOnlyList<KiWahleintrag> SatzWahl => _wege.SatzEintraege?.Invoke() ?? [];
 
@@ -98,19 +103,11 @@ public sealed class GebaeudeKatalogKiSicht
     public string Gebaeudeart { get => S.Gebaeudeart ?? ""; set => S.Gebaeudeart = Schluessel(GebaeudeartWahl, value); }
     public IReadOnlyList<KiWahleintrag> GebaeudeartWahl => _wege.GebaeudeartEintraege?.Invoke() ?? [];
 
-    /// <summary>Die Baualtersklasse als Listenplatz; gesetzt gilt sie ausdrücklich (nicht mehr nach Baujahr).</summary>
-    public int? Baualtersklasse
-    {
-        get => S.Baualtersklasse;
-        set
-        {
-            S.Baualtersklasse = value;
-            S.KlasseGesetzt = value.HasValue;
-        }
-    }
+    /// <summary>Die wirksame Baualtersklasse als Listenplatz; gesetzt gilt sie ausdrücklich, leer folgt sie dem Baujahr.</summary>
+    public int? Baualtersklasse { get => _arbeit.KlasseWirksam; set => _arbeit.KlasseWaehlen(value); }
     public IReadOnlyList<KiWahleintrag> BaualtersklasseWahl => _wege.BaualtersklasseEintraege?.Invoke() ?? [];
 
-    public int? Baujahr { get => S.Baujahr; set => S.Baujahr = value; }
+    public int? Baujahr { get => S.Baujahr; set => _arbeit.BaujahrSetzen(value); }
 
     public string Verwendung { get => S.Verwendung ?? ""; set => S.Verwendung = Schluessel(VerwendungWahl, value); }
     public IReadOnlyList<KiWahleintrag> VerwendungWahl => _wege.VerwendungEintraege?.Invoke() ?? [];
@@ -316,7 +313,8 @@ public sealed class GebaeudeKatalogKiSicht
             }
             var werte = new double[teile.Length];
             for (var i = 0; i < teile.Length; i++)
-                if (!Zahlen.ZahlParsen(teile[i], out werte[i]))
+                if (!double.TryParse(teile[i].Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out werte[i])
+                    || !double.IsFinite(werte[i]))
                     throw new ArgumentException($"„{teile[i]}“ im Sollwertprofil ist keine Zahl.");
             S.Sollwertprofil = werte;
         }
