@@ -156,6 +156,32 @@ public class GebaeudeKatalogKiSichtTests
     }
 
     [Fact]
+    public void Zonenliste_dupliziert_ersetzt_und_entfernt_mit_Bezuegen()
+    {
+        var arbeit = new GebaeudeArbeitsstand();
+        var nachbar = Zone(2, 30);
+        nachbar.Bauteile[0].IdNachbarzone = 1;
+        arbeit.ZonenLaden(new[] { Zone(1, 50), nachbar }, true,
+            new[] { new ZonenluftstromDaten { Id = 4, IdZoneA = 1, IdZoneB = 2 } });
+
+        var kopie = arbeit.ZoneDuplizieren(1, "Z1 Kopie");
+        Assert.Equal(new[] { 1, 0, 2 }, arbeit.Zonen.Select(z => z.Id));
+        Assert.Equal(("Z1 Kopie", 0), (kopie!.Bezeichner, kopie.Bauteile[0].Id));
+        Assert.Equal("Z1", arbeit.Zonenname(1));
+        Assert.Null(arbeit.ZoneDuplizieren(9, "x"));
+
+        var ersatz = Zone(2, 35);
+        arbeit.ZoneErsetzen(ersatz);
+        Assert.Same(ersatz, arbeit.Zonen[2]);
+
+        ersatz.Bauteile[0].IdNachbarzone = 1;
+        Assert.True(arbeit.ZoneEntfernen(1));
+        Assert.Empty(arbeit.Luftstroeme);
+        Assert.Null(ersatz.Bauteile[0].IdNachbarzone);
+        Assert.False(arbeit.ZoneEntfernen(1));
+    }
+
+    [Fact]
     public void Klasse_folgt_dem_Baujahr_bis_sie_gesetzt_ist()
     {
         var arbeit = new GebaeudeArbeitsstand();

@@ -213,3 +213,49 @@ public sealed partial class GebaeudeArbeitsstand
         if (!Stand.KlasseGesetzt && KlasseAusBaujahr is { } k) Stand.Baualtersklasse = k;
     }
 }
+
+/// <summary>Die Zonenliste: Namen, ersetzen, entfernen und duplizieren.</summary>
+public sealed partial class GebaeudeArbeitsstand
+{
+    /// <summary>Der Name der Zone mit dieser Id; leer ohne Id oder ohne solche Zone.</summary>
+    public string Zonenname(int? id) => ZoneMitId(id)?.Bezeichner ?? "";
+
+    /// <summary>Setzt die Zone an die Stelle der Zone mit ihrer Id; ohne solche Zone bleibt alles.</summary>
+    public void ZoneErsetzen(ZoneDaten zone)
+    {
+        ArgumentNullException.ThrowIfNull(zone);
+        int stelle = Zonen.FindIndex(z => z?.Id == zone.Id);
+        if (stelle >= 0) Zonen[stelle] = zone;
+    }
+
+    /// <summary>
+    /// Entfernt die Zone mit der Id samt den Luftströmen, die sie berühren; Bauteile anderer Zonen,
+    /// die an sie grenzten, verlieren den Nachbarn. Falsch, wenn keine Zone die Id trägt.
+    /// </summary>
+    public bool ZoneEntfernen(int id)
+    {
+        int stelle = Zonen.FindIndex(z => z?.Id == id);
+        if (stelle < 0) return false;
+        Zonen.RemoveAt(stelle);
+        Luftstroeme.RemoveAll(l => l.IdZoneA == id || l.IdZoneB == id);
+        foreach (var bauteil in Zonen.SelectMany(z => z.Bauteile))
+            if (bauteil.IdNachbarzone == id) bauteil.IdNachbarzone = null;
+        return true;
+    }
+
+    /// <summary>
+    /// Legt hinter der Zone mit der Id eine Kopie unter dem Namen an; sie ist neu (Id 0, auch ihre
+    /// Bauteile) und wird erst beim Sichern nummeriert. Null, wenn keine Zone die Id trägt.
+    /// </summary>
+    public ZoneDaten? ZoneDuplizieren(int id, string name)
+    {
+        int stelle = Zonen.FindIndex(z => z?.Id == id);
+        if (stelle < 0) return null;
+        var kopie = Zonen[stelle].Kopie();
+        kopie.Id = 0;
+        kopie.Bezeichner = name ?? "";
+        foreach (var bauteil in kopie.Bauteile) bauteil.Id = 0;
+        Zonen.Insert(stelle + 1, kopie);
+        return kopie;
+    }
+}

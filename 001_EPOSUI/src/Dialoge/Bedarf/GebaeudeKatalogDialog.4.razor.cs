@@ -377,7 +377,7 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
             e => e.Wert),
         VerwendungEintraege = KiVerwendungseintraege,
         RandbedingungEintraege = () => KiMaskenanmeldung.Eintraege(Randeintraege, e => e.Index,
-            e => e.Wert),
+            e => e.Text),
         Ferienname = Ferienname,
         Texte = Texte,
         Konditionierung = _kond,
@@ -406,13 +406,13 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
         Schreibgeschuetzt = () => IstGesperrt,
         Schreibschutzgrund = () => IstGesperrt ? SperrGrund : "",
         Sperrgrund = f => f is "gebaeudetyp" or "gebaeudeart"
-            ? KatalogKiSperre.Feldsperre(f, _listeFehler) : "",
+            ? KatalogKiSperre.Feldsperre(f, _listeFehler, "", "") : "",
         Speichern = () => Task.FromResult(KiSpeichern()),
     };
 
     private KiErgebnis KiSpeichern()
     {
-        if (KatalogKiSperre.Aktionssperre(_listeFehler) is { } aktionSperre)
+        if (KatalogKiSperre.Aktionssperre(_listeFehler, "") is { } aktionSperre)
             return KiErgebnis.Abgelehnt(aktionSperre);
         if (Speichern is null)
             return KiErgebnis.Abgelehnt(MyResource.Resource.KI_AKTION_SPEICHERN_KEIN_WEG.Replace("{0}", TitelText));

@@ -758,7 +758,7 @@ namespace EPOS.UI.Dialoge.Bedarf
 
         // === Meldung & Verletzung ===
 
-        private void Melden(string text, WarnStufe stufe)
+        private void Melden(string text, WarnStufe stufe = WarnStufe.Hinweis)
         {
             _meldung = text ?? "";
             _meldungStufe = stufe;

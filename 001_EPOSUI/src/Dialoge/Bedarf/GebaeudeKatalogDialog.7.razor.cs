@@ -53,7 +53,7 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
         get
         {
             // An unknown class yields an empty label rather than failing.
-            var k = Klasseneintraege.FirstOrDefault(e => e.Wert == _arbeit.KlasseWirksam).Bezeichnung ?? "";
+            var k = Klasseneintraege.FirstOrDefault(e => e.Index == _arbeit.KlasseWirksam).Wert ?? "";
             // The usage index is used only when it lies within the list; otherwise the usage stays
             // empty.
             string v = Verwendungsindex is int i && i >= 0 && i < Verwendungen.Count ? Verwendungen[i] : "";

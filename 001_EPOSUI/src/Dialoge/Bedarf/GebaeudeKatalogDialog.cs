@@ -8,6 +8,7 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using System.Linq;
 using WindowsFormsApplication1;
+using WindowsFormsApplication1.MyResource;
 using static EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.GebaeudebereichDaten;
 
 namespace EPOS.UI.Dialoge.Bedarf
