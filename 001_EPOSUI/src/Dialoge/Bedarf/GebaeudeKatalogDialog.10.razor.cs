@@ -75,18 +75,18 @@ __builder3.AddComponentParameter(
         {
             if (_luftOffen)
             {
-                __builder3.OpenComponent<EPOS.UI.Dialoge.Import.LuftaustauschDialog>(
+                __builder3.OpenComponent<EPOS.UI.Dialoge.Bedarf.LuftaustauschDialog>(
 756);
 __builder3.AddComponentParameter(
-757, "Zonen", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.IReadOnlyList<EPOS.UI.Dialoge.Import.NachbarzoneWahl>>(_arbeit.Zonenwahl));
+757, "Zonen", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.IReadOnlyList<EPOS.UI.Dialoge.Bedarf.NachbarzoneWahl>>(_arbeit.Zonenwahl));
 __builder3.AddComponentParameter(
-758, "Luftstroeme", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.IReadOnlyList<EPOS.UI.Dialoge.Import.ZonenluftstromDaten>>(_arbeit.Luftstroeme));
+758, "Luftstroeme", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.IReadOnlyList<EPOS.UI.Dialoge.Bedarf.ZonenluftstromDaten>>(_arbeit.Luftstroeme));
 __builder3.AddComponentParameter(
-759, "Texte", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Import.LuftaustauschTexte>(LuftaustauschTexte));
+759, "Texte", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.LuftaustauschTexte>(LuftaustauschTexte));
 __builder3.AddComponentParameter(
 760, "TitelAnzeigen", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Boolean>(false));
 __builder3.AddComponentParameter(
-761, "Geschlossen", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.Collections.Generic.IReadOnlyList<EPOS.UI.Dialoge.Import.ZonenluftstromDaten>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Collections.Generic.IReadOnlyList<EPOS.UI.Dialoge.Import.ZonenluftstromDaten>>(this, LuftaustauschFertig)));
+761, "Geschlossen", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.Collections.Generic.IReadOnlyList<EPOS.UI.Dialoge.Bedarf.ZonenluftstromDaten>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Collections.Generic.IReadOnlyList<EPOS.UI.Dialoge.Bedarf.ZonenluftstromDaten>>(this, LuftaustauschFertig)));
                 __builder3.CloseComponent();
             }
         }
@@ -102,7 +102,7 @@ __builder3.AddComponentParameter(
                 __builder3.OpenComponent<EPOS.UI.Bausteine.AufbauSchnellzuordnung>(
 776);
 __builder3.AddComponentParameter(
-777, "Weg", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Bausteine.AufbauSchnellzuordnungWeg>(_blattB));
+777, "Weg", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.AufbauSchnellzuordnungWeg>(_blattB));
 __builder3.AddComponentParameter(
 778, "Geschlossen", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, BlattFertig)));
 __builder3.AddComponentParameter(
@@ -120,7 +120,7 @@ __builder3.AddComponentParameter(
                 __builder3.OpenComponent<EPOS.UI.Bausteine.FehlendeBauteile>(
 800);
 __builder3.AddComponentParameter(
-801, "Weg", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Bausteine.FehlendeBauteileWeg>(_blattC));
+801, "Weg", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.FehlendeBauteileWeg>(_blattC));
 __builder3.AddComponentParameter(
 802, "Geschlossen", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, BlattFertig)));
 __builder3.AddComponentParameter(

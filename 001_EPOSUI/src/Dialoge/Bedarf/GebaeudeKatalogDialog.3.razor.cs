@@ -478,7 +478,7 @@ public partial class GebaeudeKatalogDialog : IDisposable
         // Both branches produce a locked, non-catalog build-up carrying the lock text and current
         // usage.
         return entwurf != null
-            ? entwurf.Value with { Aufbau = aufbau.Aufbau, Katalog = false, Gesperrt = true,
+            ? entwurf with { Aufbau = aufbau.Aufbau, Katalog = false, Gesperrt = true,
                 Schlosstext = WindowsFormsApplication1.MyResource.Resource.GEBG_BTE_VORSCHLAG_SCHLOSS, Verwendung = verwendung }
             : new AufbaureiterDaten(aufbau.Aufbau, false, true,
                 WindowsFormsApplication1.MyResource.Resource.GEBG_BTE_VORSCHLAG_SCHLOSS,

@@ -35,7 +35,7 @@ namespace EPOS.UI.Dialoge.Bedarf
                         _blattB.Bauteileditor = BlattBBauteileditor;
                         break;
                     }
-                    await BeiPruefgruppe(Pruefgruppe.Aufbauten);
+                    await BeiPruefgruppe(Pruefgruppe.AufbautenStoffwerte);
                     break;
 
                 case "c":
@@ -50,7 +50,7 @@ namespace EPOS.UI.Dialoge.Bedarf
                         _blattC = fehlend;
                         break;
                     }
-                    await BeiPruefgruppe(Pruefgruppe.Bauteile);
+                    await BeiPruefgruppe(Pruefgruppe.GeometrieBauteile);
                     break;
 
                 case "d":

@@ -394,9 +394,9 @@ namespace EPOS.UI.Dialoge.Bedarf
             {
                 // Zone 0 means removing the room, sent to the import as an undo step.
                 if (zuordnung.Item2 == 0)
-                    ImportSchritt(new("AUFHEBEN", Flaechen: new[] { zuordnung.Item1 }));
+                    ImportSchritt(new("AUFHEBEN", raeume: new[] { zuordnung.Item1 }));
                 else if (ImportZonenschluessel?.Invoke(zuordnung.Item2) is { } schluessel)
-                    ImportSchritt(new("ZUORDNEN", Flaechen: new[] { zuordnung.Item1 }, Zonenschluessel: schluessel));
+                    ImportSchritt(new("ZUORDNEN", raeume: new[] { zuordnung.Item1 }, zone: schluessel));
                 else
                     ImportStrukturMelden(_arbeit.ZoneMitId(zuordnung.Item2)?.Bezeichner);
                 // In the plan path the local room assignment is never touched.
