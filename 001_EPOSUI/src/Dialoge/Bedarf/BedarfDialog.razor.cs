@@ -1284,14 +1284,14 @@ public partial class GebaeudeDialog : IDisposable
                   __builder3.AddComponentParameter(632, "GeschossChanged", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, (string g) => _neulesenGeschoss = g)));
                   __builder3.AddComponentParameter(633, "Texte", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Bausteine.GebaeudeAnsichtTexte>(_ansichtTexte));
                   __builder3.AddComponentParameter(634, "FarbmodusVorgabe", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_neulesenFarbmodus));
-                  __builder3.AddComponentParameter(635, "Pruefung", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Bausteine.GebaeudeAnsichtPruefung>(_neulesenPruefung));
+                  __builder3.AddComponentParameter(635, "Pruefung", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<GebaeudeAnsichtPruefung>(_neulesenPruefung));
                   __builder3.AddComponentParameter(636, "FlaechenSprung", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.FehlbtAnsichtSprung>(_neulesenFlaeche));
                   __builder3.AddComponentParameter(637, "PruefungUebernehmen", EventCallback.Factory.Create<ModellpruefungAuswahl>(this, AnsichtUebernehmenWirt));
                   __builder3.AddComponentParameter(638, "PruefungVerwerfen", EventCallback.Factory.Create<ModellpruefungAuswahl>(this, AnsichtVerwerfenWirt));
                   __builder3.AddComponentParameter(639, "AufbauZuordnen", EventCallback.Factory.Create<Aufbauzuordnungsauftrag>(this, AnsichtAufbauWirt));
                   __builder3.AddComponentParameter(640, "BauteileditorGeaendert", EventCallback.Factory.Create(this, AnsichtEditorWirt));
                   __builder3.AddComponentParameter(641, "FlaecheSuchen", AnsichtFlaecheSuchenWirt);
-                  __builder3.AddComponentParameter(642, "FlaecheAusfuehren", EventCallback.Factory.Create<EPOS.UI.Trasse.FlaechensteckbriefAuftrag>(this, AnsichtFlaecheWirt));
+                  __builder3.AddComponentParameter(642, "FlaecheAusfuehren", EventCallback.Factory.Create<FlaechensteckbriefAuftrag>(this, AnsichtFlaecheWirt));
                   __builder3.CloseComponent();
                 }
                 // The offer to choose another file does not depend on the building view, so it is

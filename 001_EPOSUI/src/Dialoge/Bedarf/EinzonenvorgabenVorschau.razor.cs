@@ -38,8 +38,8 @@ public partial class EinzonenvorgabenVorschau
     public static string? Grund(Einzonensperre sperre) => sperre switch
     {
         Einzonensperre.Zonen => MyResource.Resource.GEBV_GRUND_ZONEN,
-        Einzonensperre.Klasse => MyResource.Resource.GEBV_GRUND_KLASSE,
-        Einzonensperre.Werte => MyResource.Resource.GEBV_GRUND_WERTE,
+        Einzonensperre.OhneKlasse => MyResource.Resource.GEBV_GRUND_KLASSE,
+        Einzonensperre.OhneWerte => MyResource.Resource.GEBV_GRUND_WERTE,
         _ => null,
     };
 
@@ -47,14 +47,14 @@ public partial class EinzonenvorgabenVorschau
     /// die Beschriftungen von Fensterdurchlassgrad und Bauart.</summary>
     private string Feldtext(Einzonenfeld f) => f switch
     {
-        Einzonenfeld.Fenster => Huelletexte.Zeile(Huellbauteil.Fenster),
-        Einzonenfeld.Aussenwand => Huelletexte.Zeile(Huellbauteil.Aussenwand),
-        Einzonenfeld.Dach => Huelletexte.Zeile(Huellbauteil.Dach),
-        Einzonenfeld.Bodenflaeche => Huelletexte.Zeile(Huellbauteil.Bodenflaeche),
-        Einzonenfeld.EinzonenU => Huelletexte.Zeile(Huellbauteil.EinzonenU),
-        Einzonenfeld.EinzonenU2 => Huelletexte.Zeile(Huellbauteil.EinzonenU2),
-        Einzonenfeld.EinzonenU3 => Huelletexte.Zeile(Huellbauteil.EinzonenU3),
-        Einzonenfeld.Hk => Huelletexte.Zeile(Huellbauteil.Hk),
+        Einzonenfeld.UFenster => Huelletexte.Zeile(Huellbauteil.Fenster),
+        Einzonenfeld.UAussenwand => Huelletexte.Zeile(Huellbauteil.Aussenwand),
+        Einzonenfeld.UDach => Huelletexte.Zeile(Huellbauteil.Dach),
+        Einzonenfeld.UGrund => Huelletexte.Zeile(Huellbauteil.Grundflaeche),
+        Einzonenfeld.USonstige => Huelletexte.Zeile(Huellbauteil.Sonstiges),
+        Einzonenfeld.PsiFensterWand => Huelletexte.Zeile(Huellbauteil.PsiFensterWand),
+        Einzonenfeld.PsiAussenwandKeller => Huelletexte.Zeile(Huellbauteil.PsiAussenwandKeller),
+        Einzonenfeld.PsiWandDach => Huelletexte.Zeile(Huellbauteil.PsiWandDach),
         Einzonenfeld.Fensterdurchlassgrad => LabelFensterdurchlassgrad.TrimEnd(' ', ':'),
         _ => LabelBauart.TrimEnd(' ', ':'),
     };
@@ -71,7 +71,7 @@ public partial class EinzonenvorgabenVorschau
         {
             Einzonenfeld.Bauart => Bauarten.FirstOrDefault(e => e.Kennung == (int)Math.Round(v)).Text ?? "—",
             Einzonenfeld.Fensterdurchlassgrad => GebaeudeArbeitsstand.Zahl(v),
-            Einzonenfeld.EinzonenU2 or Einzonenfeld.EinzonenU3 or Einzonenfeld.Hk => GebaeudeArbeitsstand.Zahl(v, 3) + " W/(mK)",
+            Einzonenfeld.PsiFensterWand or Einzonenfeld.PsiAussenwandKeller or Einzonenfeld.PsiWandDach => GebaeudeArbeitsstand.Zahl(v, 3) + " W/(mK)",
             _ => GebaeudeArbeitsstand.Zahl(v) + " W/(m²K)",
         };
     }

@@ -8,7 +8,7 @@ namespace EPOS.UI.Dialoge.Bedarf;
 /// und Luftströmen, die Fehlerfelder der Eingabe und die gemeinsame Zahl- und Feldschreibweise
 /// aller Reiter des Dialogs.
 /// </summary>
-public sealed class GebaeudeArbeitsstand
+public sealed partial class GebaeudeArbeitsstand
 {
     /// <summary>Der bearbeitete Stammsatz.</summary>
     public GebaeudeKatalogDaten Stand { get; set; } = new();
