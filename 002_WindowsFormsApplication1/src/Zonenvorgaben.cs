@@ -72,7 +72,7 @@ public sealed partial record Zonenvorgaben(
             Eigen(zone.KuehlleistungMaxKw) ?? Anteilig(gebaeude.KuehlleistungMaxKw, anteil),
             Eigen(zone.LuftwechselInfiltration) ?? Vomgebaeude(gebaeude.LuftwechselInfiltration),
             Eigen(zone.LuftwechselNutzer) ?? Vomgebaeude(gebaeude.LuftwechselNutzer))
-        { Bewohner = BewohnerBilden(zone) };
+            .MitEigenenWerten(zone);
     }
 
     private static Vorgabewert? Eigen(double? wert) => wert is { } w ? Vorgabewert.Eigen(w) : null;

@@ -66,4 +66,21 @@ public class GebaeudeArbeitsstandPruefungTests
         Assert.Equal(new Vorgabewert(3, Vorgabeherkunft.Keine), Zonenvorgaben.Bilden(new Zoneneingaben(Bewohner: 3), gebaeude, 1).Bewohner);
         Assert.Equal(new Vorgabewert(null, Vorgabeherkunft.Offen), Zonenvorgaben.Bilden(new Zoneneingaben(), gebaeude, 1).Bewohner);
     }
+
+    [Fact]
+    public void Pruefen_nennt_zuerst_ein_Fehlerfeld_der_Konditionierung_als_Temperaturbefund()
+    {
+        var a = new GebaeudeArbeitsstand { IstKonditionierungsfeld = f => f == "Soll", Feldmeldung = f => f == "Soll" ? "zu kalt" : null };
+        a.Stand.Raumhoehe = -1;
+        a.Stand.WohnflaecheGesamt = 100;
+        Assert.Equal("ungültig RH", a.Pruefen(false, P, H)!.Meldung);
+
+        a.FehlerMelden(("Soll", true));
+        a.FehlerMelden(("Breite", true));
+        var b = a.Pruefen(false, P, H)!;
+        Assert.Equal(("ungültig Breite", false), (b.Meldung, b.Temperaturen));
+        a.FehlerMelden(("Breite", false));
+        b = a.Pruefen(false, P, H)!;
+        Assert.Equal(("zu kalt", true, GebaeudePruefbereich.Konditionierung), (b.Meldung, b.Temperaturen, b.Bereich));
+    }
 }

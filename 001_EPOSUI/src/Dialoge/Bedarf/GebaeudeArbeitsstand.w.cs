@@ -5,9 +5,6 @@ namespace EPOS.UI.Dialoge.Bedarf;
 
 public sealed partial class GebaeudeArbeitsstand
 {
-    /// <summary>Nachtabsenkung ohne Angabe: Beginn und Ende in vollen Stunden.</summary>
-    private const int NACHT_BEGINN_VORGABE = 22, NACHT_ENDE_VORGABE = 6;
-
     // Die Anker der geteilten Kenngrößen am Gebäudeblatt (wie in Zonenebenebefunde).
     private const string ANKER_NUTZFLAECHE = "geometrie.kenngroessen.nutzflaeche";
     private const string ANKER_FLAECHE_NUTZER = "geometrie.kenngroessen.flaeche_nutzer";
@@ -17,6 +14,34 @@ public sealed partial class GebaeudeArbeitsstand
     /// <summary>Die eigene Meldung eines Fehlerfelds (vom Dialog gegeben, etwa die der
     /// Konditionierung); null oder ohne Antwort gilt die allgemeine Meldung.</summary>
     public Func<string, string?>? Feldmeldung { get; set; }
+
+    /// <summary>Ob ein Fehlerfeld zur Konditionierung gehört (vom Dialog gegeben); ohne Angabe keines.</summary>
+    public Func<string, bool>? IstKonditionierungsfeld { get; set; }
+
+    /// <summary>
+    /// Der erste Befund vor dem Schreiben: zuerst die Fehlerfelder (nach Namen geordnet), ein Feld der
+    /// Konditionierung als Befund der Temperaturen mit seiner eigenen Meldung; dann die erste verletzte
+    /// Regel (<see cref="AlleVerletzten"/>). Ohne Befund null.
+    /// </summary>
+    public GebaeudePruefbefund? Pruefen(bool mitName, GebaeudePrueftexte texte, GebaeudeHuelleTexte huelle)
+    {
+        foreach (string feld in Fehlerfelder.OrderBy(f => f, StringComparer.Ordinal))
+        {
+            string meldung = Feldmeldung?.Invoke(feld) ?? huelle.MeldungUngueltig.Replace("{0}", feld);
+            return IstKonditionierungsfeld?.Invoke(feld) == true
+                ? new GebaeudePruefbefund(meldung, feld, "", GebaeudePruefbereich.Konditionierung) { Temperaturen = true }
+                : new GebaeudePruefbefund(meldung, feld, "", GebaeudePruefbereich.Allgemein);
+        }
+        return AlleVerletzten(mitName, texte, huelle).FirstOrDefault();
+    }
+
+    /// <summary>Die Heizsollwerte des Gebäudes als Zeile (<see cref="Gebaeudemodellvorgaben.Sollwertzeile"/>);
+    /// die Ferien zählen, wenn ein Zeitraum ganz angegeben ist.</summary>
+    public string Sollwertzeile => Gebaeudemodellvorgaben.Sollwertzeile(
+        Stand.SollTag, Stand.Nachtabsenkung, Stand.Wochenendabsenkung, Stand.SollFerien,
+        Enumerable.Range(0, GebaeudeKatalogDaten.FERIENZAHL).Any(i => Stand.FerienBeginnTag[i] is not null
+            && Stand.FerienBeginnMonat[i] is not null && Stand.FerienEndeTag[i] is not null && Stand.FerienEndeMonat[i] is not null),
+        Stand.NachtBeginn, Stand.NachtEnde, IstVdi6007);
 
     /// <summary>Woher die Werte des Gebäudes stammen und wie viele Zonen sie verwenden
     /// (<see cref="Gebaeudefeldherkunft.Bilden"/> über die Zonen und ihre Bauteile).</summary>
@@ -59,17 +84,21 @@ public sealed partial class GebaeudeArbeitsstand
         if (s.Luftwechselrate is < 0 || s.LuftwechselInfiltration is < 0 || s.LuftwechselNutzer is < 0)
             Melde(huelle.MeldungLuftwechsel, texte.FeldLuftwechsel, "");
 
-        // Die Nachtabsenkung: beide Zeiten oder keine, je eine volle Stunde, nicht gleich.
-        if (s.NachtBeginn.HasValue != s.NachtEnde.HasValue)
-            Melde(string.Format(CultureInfo.CurrentCulture, texte.MeldungNachtzeitNurEine, NACHT_BEGINN_VORGABE, NACHT_ENDE_VORGABE),
-                s.NachtBeginn.HasValue ? texte.FeldNachtEnde : texte.FeldNachtBeginn, "", GebaeudePruefbereich.Nutzung);
-        else if (s.NachtBeginn is { } beginn && s.NachtEnde is { } ende)
+        // Die Nachtabsenkung nach Nachtzeit.Pruefen: beide Zeiten oder keine, je eine volle Stunde, nicht gleich.
+        var kultur = CultureInfo.CurrentCulture;
+        switch (Nachtzeit.Pruefen(s.NachtBeginn, s.NachtEnde))
         {
-            if (beginn is < 0 or > 23 || ende is < 0 or > 23)
-                Melde(string.Format(CultureInfo.CurrentCulture, texte.MeldungNachtzeitBereich, 0, 23),
-                    beginn is < 0 or > 23 ? texte.FeldNachtBeginn : texte.FeldNachtEnde, "", GebaeudePruefbereich.Nutzung);
-            else if (beginn == ende)
+            case NachtzeitBefund.NurEine:
+                Melde(string.Format(kultur, texte.MeldungNachtzeitNurEine, Nachtzeit.VORGABE_BEGINN, Nachtzeit.VORGABE_ENDE),
+                    s.NachtBeginn.HasValue ? texte.FeldNachtEnde : texte.FeldNachtBeginn, "", GebaeudePruefbereich.Nutzung);
+                break;
+            case NachtzeitBefund.Bereich:
+                Melde(string.Format(kultur, texte.MeldungNachtzeitBereich, 0, 23),
+                    s.NachtBeginn is < 0 or > 23 ? texte.FeldNachtBeginn : texte.FeldNachtEnde, "", GebaeudePruefbereich.Nutzung);
+                break;
+            case NachtzeitBefund.Gleich:
                 Melde(texte.MeldungNachtzeitGleich, texte.FeldNachtBeginn, "", GebaeudePruefbereich.Nutzung);
+                break;
         }
         return befunde;
     }

@@ -123,11 +123,11 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
                         __builder.AddComponentParameter(37, "Weiter", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>((Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, WeiterZuAnlage))));
                         __builder.CloseComponent();
                     }
-                    __builder.OpenComponent<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.KonditionierungReiter>(38);
-                    __builder.AddComponentParameter(39, "Bearbeitung", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.KonditionierungBearbeitung>((gezeigt)));
-                    __builder.AddComponentParameter(40, "Texte", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.KonditionierungTexte>((this.KonditionierungTexte)));
-                    __builder.AddComponentParameter(41, "HuelleTexte", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.GebaeudeHuelleTexte>((HuelleTexte)));
-                    __builder.AddComponentParameter(42, "ProfilTexte", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.RaumnutzungTexte>((this.RaumnutzungTexte)));
+                    __builder.OpenComponent<EPOS.UI.Dialoge.Bedarf.KonditionierungReiter>(38);
+                    __builder.AddComponentParameter(39, "Bearbeitung", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.KonditionierungBearbeitung>((gezeigt)));
+                    __builder.AddComponentParameter(40, "Texte", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.KonditionierungTexte>((this.KonditionierungTexte)));
+                    __builder.AddComponentParameter(41, "HuelleTexte", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.GebaeudeHuelleTexte>((HuelleTexte)));
+                    __builder.AddComponentParameter(42, "ProfilTexte", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.RaumnutzungTexte>((this.RaumnutzungTexte)));
                     __builder.AddComponentParameter(43, "Projekt", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>((this.Projekt)));
                     __builder.AddComponentParameter(44, "Lesemodus", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>((Lesemodus)));
                     // Altweg is the negation of the VDI 6007 flag, so the tabs fall back to the
@@ -150,17 +150,17 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
                     __builder.AddComponentParameter(57, "JaText", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>((JaText)));
                     __builder.AddComponentParameter(58, "NeinText", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>((NeinText)));
                     __builder.AddComponentParameter(59, "EntprellungMs", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((EntprellungMs)));
-                    __builder.AddComponentParameter(60, "VorlagenVerwalten", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.KonditionierungGroesse>>((Microsoft.AspNetCore.Components.EventCallback.Factory.Create<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.KonditionierungGroesse>(this, VorlagenVerwalten))));
+                    __builder.AddComponentParameter(60, "VorlagenVerwalten", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<EPOS.UI.Dialoge.Bedarf.KonditionierungGroesse>>((Microsoft.AspNetCore.Components.EventCallback.Factory.Create<EPOS.UI.Dialoge.Bedarf.KonditionierungGroesse>(this, VorlagenVerwalten))));
                     // Vorn and AufgeklappteGroesse also reach GeruesthinweiseAnwenden, which opens
                     // the calendar when either of them changes.
-                    __builder.AddComponentParameter(61, "Vorn", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.KonditionierungGroesse>((Vorn)));
-                    __builder.AddComponentParameter(62, "AufgeklappteGroesse", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.KonditionierungGroesse?>((AufgeklappteGroesse)));
-                    __builder.AddComponentParameter(63, "UebertragenTexte", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.KalenderUebertragenTexte>((UebertragenTexte)));
+                    __builder.AddComponentParameter(61, "Vorn", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.KonditionierungGroesse>((Vorn)));
+                    __builder.AddComponentParameter(62, "AufgeklappteGroesse", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.KonditionierungGroesse?>((AufgeklappteGroesse)));
+                    __builder.AddComponentParameter(63, "UebertragenTexte", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.KalenderUebertragenTexte>((UebertragenTexte)));
                     // Die Ansichten leben am Gebäude: der Merker des Arbeitsstands hält sie über Ortswechsel hinweg.
                     __builder.AddComponentParameter(64, "Ansicht", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.NutzungAnsichtsmerker>((M)));
                     // On a zone, the building's editing is passed as the source for transfers. On
                     // the building itself there is nothing to pass.
-                    __builder.AddComponentParameter(65, "UebertragenBearbeitung", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.KonditionierungBearbeitung>((ziel == null ? null : B)));
+                    __builder.AddComponentParameter(65, "UebertragenBearbeitung", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EPOS.UI.Dialoge.Bedarf.KonditionierungBearbeitung>((ziel == null ? null : B)));
                     __builder.AddComponentParameter(66, "FerienKlappTitel", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>((Texte.Ferien)));
                     __builder.AddComponentParameter(67, "FerienKlappSumme", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>((Texte.FerienSumme)));
                     __builder.AddComponentParameter(68, "FerienZusatz", (object)FerienZusatz);
