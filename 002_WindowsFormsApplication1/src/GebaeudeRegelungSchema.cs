@@ -3,7 +3,7 @@ using System.Data;
 namespace WindowsFormsApplication1
 {
     /// <summary>Die Regelung eines Gebäudes: die Regelgröße (Spalte <c>Regelgroesse</c>).</summary>
-    public static class GebaeudeRegelungSchema
+    public static partial class GebaeudeRegelungSchema
     {
         /// <summary>Die Spalte der Regelgröße.</summary>
         public const string SPALTE_REGELGROESSE = "Regelgroesse";

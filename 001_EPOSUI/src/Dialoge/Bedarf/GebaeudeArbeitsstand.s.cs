@@ -259,3 +259,208 @@ public sealed partial class GebaeudeArbeitsstand
         return kopie;
     }
 }
+
+/// <summary>
+/// Die Zonenbedienung des Katalogdialogs (Bezüge vor dem Entfernen, Trennflächen, Reihenfolge),
+/// die Bestätigungen der Hausmeldungen, die Einzonen-Vorgaben mit ihrer Rücknahme und die
+/// Ableitungen und Zeilen des Stammblatts.
+/// </summary>
+public sealed partial class GebaeudeArbeitsstand
+{
+    // ── Zonen ───────────────────────────────────────────────────────────────
+
+    /// <summary>
+    /// Was das Entfernen der Zone mit der Id mitreißt (wie <see cref="ZoneEntfernen"/>): die
+    /// Bauteile anderer Zonen, die an sie grenzen (mit ihrer Zone), und die Luftströme von oder zu ihr.
+    /// </summary>
+    public (IReadOnlyList<(ZoneDaten Nachbar, BauteilDaten Bauteil)> Trennflaechen,
+        IReadOnlyList<ZonenluftstromDaten> Luftstroeme) Bezuege(int id)
+    {
+        var trennflaechen = Zonen.Where(z => z != null && z.Id != id)
+            .SelectMany(z => z.Bauteile.Where(b => b.IdNachbarzone == id).Select(b => (z, b)))
+            .ToList();
+        var luft = Luftstroeme.Where(l => l.IdZoneA == id || l.IdZoneB == id).ToList();
+        return (trennflaechen, luft);
+    }
+
+    /// <summary>Die Bauteile der Zone mit der Id, die an eine Nachbarzone grenzen; ohne Zone leer.</summary>
+    public IReadOnlyList<BauteilDaten> EigeneTrennflaechen(int id) =>
+        ZoneMitId(id)?.Bauteile.Where(b => b.IdNachbarzone is not null).ToList() ?? new List<BauteilDaten>();
+
+    /// <summary>Die Zonen, an die ein Bauteil der Zone mit der Id grenzen kann: alle übrigen.</summary>
+    public IReadOnlyList<(int Id, string Name)> Trennflaechenwahl(int idZone) =>
+        Zonen.Where(z => z != null && z.Id != idZone).Select(z => (z.Id, z.Bezeichner ?? "")).ToList();
+
+    /// <summary>
+    /// Rückt die Zone mit der Id um einen Platz in Richtung des Vorzeichens (negativ nach vorn);
+    /// falsch ohne Zone, ohne Richtung oder am Rand.
+    /// </summary>
+    public bool ZoneVerschieben(int id, int richtung)
+    {
+        int stelle = Zonen.FindIndex(z => z?.Id == id);
+        int ziel = stelle + Math.Sign(richtung);
+        if (stelle < 0 || ziel == stelle || ziel < 0 || ziel >= Zonen.Count) return false;
+        var zone = Zonen[stelle];
+        Zonen.RemoveAt(stelle);
+        Zonen.Insert(ziel, zone);
+        return true;
+    }
+
+    // ── Bestätigungen ───────────────────────────────────────────────────────
+
+    private Dictionary<string, string> _bestaetigungen = new(StringComparer.Ordinal);
+    private Dictionary<string, string> _bestaetigungenBasis = new(StringComparer.Ordinal);
+
+    /// <summary>Die bestätigten Hausmeldungen: Kennung → Sachstand bei der Bestätigung.</summary>
+    public IReadOnlyDictionary<string, string> Bestaetigungen => _bestaetigungen;
+
+    /// <summary>Lädt die gesicherten Bestätigungen; sie sind zugleich der gesicherte Stand.</summary>
+    public void BestaetigungenLaden(IReadOnlyDictionary<string, string>? gelesen)
+    {
+        _bestaetigungen = new(StringComparer.Ordinal);
+        foreach (var (kennung, sachstand) in gelesen ?? new Dictionary<string, string>())
+            if (!string.IsNullOrEmpty(kennung)) _bestaetigungen[kennung] = sachstand ?? "";
+        BestaetigungenGeschrieben();
+    }
+
+    /// <summary>
+    /// Bestätigt eine Meldung mit ihrem Sachstand; nur bestätigbare, die keine Fehler sind. Ja,
+    /// wenn sie damit neu (oder mit neuem Sachstand) bestätigt ist.
+    /// </summary>
+    public bool Bestaetigen(EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.GebaeudeMeldung? meldung)
+    {
+        if (meldung is null || !meldung.Bestaetigbar || meldung.Schwere == EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.Markenart.Fehler
+            || string.IsNullOrEmpty(meldung.Kennung))
+            return false;
+        var sachstand = meldung.Sachstand ?? "";
+        if (_bestaetigungen.TryGetValue(meldung.Kennung, out var bisher) && bisher == sachstand) return false;
+        _bestaetigungen[meldung.Kennung] = sachstand;
+        return true;
+    }
+
+    /// <summary>Hebt die Bestätigung mit der Kennung auf; sagt, ob es sie gab.</summary>
+    public bool BestaetigungAufheben(string? kennung) =>
+        !string.IsNullOrEmpty(kennung) && _bestaetigungen.Remove(kennung);
+
+    /// <summary>Ob die Bestätigungen vom gesicherten Stand abweichen.</summary>
+    public bool BestaetigungenGeaendert =>
+        _bestaetigungen.Count != _bestaetigungenBasis.Count
+        || _bestaetigungen.Any(p => !_bestaetigungenBasis.TryGetValue(p.Key, out var w) || w != p.Value);
+
+    /// <summary>Die Bestätigungen sind gesichert: sie werden der gesicherte Stand.</summary>
+    public void BestaetigungenGeschrieben() => _bestaetigungenBasis = new(_bestaetigungen, StringComparer.Ordinal);
+
+    // ── Einzonen-Vorgaben ───────────────────────────────────────────────────
+
+    /// <summary>Die Werte vor und nach der letzten Übernahme der Einzonen-Vorgaben; null ohne.</summary>
+    private (Einzonenwerte Vorher, Einzonenwerte Nachher)? _einzonenRuecknahme;
+
+    /// <summary>Warum die Einzonen-Vorgaben nicht greifen (<see cref="Einzonenvorgaben.Sperre"/>).</summary>
+    public Einzonensperre Einzonensperre =>
+        Einzonenvorgaben.Sperre(Zonen.Count, Stand.KlasseGesetzt, Einzonenvorgabe);
+
+    /// <summary>Ob die letzte Übernahme der Einzonen-Vorgaben zurückgenommen werden kann.</summary>
+    public bool KannEinzonenvorgabenZuruecknehmen => _einzonenRuecknahme is not null;
+
+    /// <summary>
+    /// Übernimmt die Einzonen-Vorgabe in den Stammsatz (<see cref="Einzonenvorgaben.Anwenden"/>)
+    /// und merkt sich die Werte davor; falsch, solange eine Sperre gilt.
+    /// </summary>
+    public bool EinzonenvorgabenUebernehmen()
+    {
+        if (Einzonensperre != Einzonensperre.Keine || Einzonenvorgabe is not { } vorgabe) return false;
+        var vorher = Einzonenstand();
+        var nachher = Einzonenvorgaben.Anwenden(vorher, vorgabe);
+        EinzonenstandSetzen(nachher);
+        _einzonenRuecknahme = (vorher, nachher);
+        return true;
+    }
+
+    /// <summary>
+    /// Nimmt die letzte Übernahme zurück; von Hand seither geänderte Felder bleiben
+    /// (<see cref="Einzonenvorgaben.Zuruecknehmen"/>). Falsch ohne Übernahme.
+    /// </summary>
+    public bool EinzonenvorgabenZuruecknehmen()
+    {
+        if (_einzonenRuecknahme is not { } r) return false;
+        EinzonenstandSetzen(Einzonenvorgaben.Zuruecknehmen(Einzonenstand(), r.Vorher, r.Nachher));
+        _einzonenRuecknahme = null;
+        return true;
+    }
+
+    private Einzonenwerte Einzonenstand() => new(Stand.UWertAussenwand, Stand.UWertFenster,
+        Stand.UWertDachflaeche, Stand.UWertGrundflaeche, Stand.UWertSonstiges, Stand.WbvkFensterWand,
+        Stand.WbvkAussenwandKeller, Stand.WbvkWandDach, Stand.Fensterdurchlassgrad, Stand.Bauart);
+
+    private void EinzonenstandSetzen(Einzonenwerte w)
+    {
+        Stand.UWertAussenwand = w.UAussenwand;
+        Stand.UWertFenster = w.UFenster;
+        Stand.UWertDachflaeche = w.UDach;
+        Stand.UWertGrundflaeche = w.UGrund;
+        Stand.UWertSonstiges = w.USonstige;
+        Stand.WbvkFensterWand = w.PsiFensterWand;
+        Stand.WbvkAussenwandKeller = w.PsiAussenwandKeller;
+        Stand.WbvkWandDach = w.PsiWandDach;
+        Stand.Fensterdurchlassgrad = w.Fensterdurchlassgrad;
+        if (w.Bauart is int bauart) Stand.Bauart = bauart;
+    }
+
+    // ── Ableiten, Sichern, Zeilen ───────────────────────────────────────────
+
+    /// <summary>
+    /// Trägt die abgeleiteten Werte in den Stammsatz ein, damit der gesicherte Satz sie trägt: die
+    /// Baualtersklasse aus dem Baujahr (wenn sie nicht gesetzt ist) und die Fensterfläche Ost und
+    /// West zusammen, wenn sie getrennt angegeben ist.
+    /// </summary>
+    public void Ableiten()
+    {
+        if (!Stand.KlasseGesetzt && KlasseAusBaujahr is { } klasse) Stand.Baualtersklasse = klasse;
+        if (Stand.FensterflaecheOst.HasValue || Stand.FensterflaecheWest.HasValue)
+            Stand.FensterflaecheOstWest = SummeOstWest;
+    }
+
+    /// <summary>Der Stand ist gesichert: die Zonen werden die Vergleichsbasis, die Einzonen-Rücknahme entfällt.</summary>
+    public void Geschrieben()
+    {
+        ZonenGeschrieben();
+        _einzonenRuecknahme = null;
+    }
+
+    /// <summary>Der Rechenweg des Gebäudes als Zeile.</summary>
+    public string Rechenwegzeile(GebaeudeHuelleTexte texte) =>
+        IstVdi6007 ? texte?.RechenwegVdi6007 ?? "" : texte?.RechenwegTagesbilanz ?? "";
+
+    /// <summary>
+    /// Der höchste wirksame Heizsollwert des Stammsatzes (<see cref="Gebaeudemodellvorgaben.HoechsterHeizsollwert"/>);
+    /// ohne Tagessollwert gilt der Katalogwert der Verwendung, die Ferien zählen mit einem ganz
+    /// angegebenen Zeitraum.
+    /// </summary>
+    public double HoechsterHeizsollwert => Gebaeudemodellvorgaben.HoechsterHeizsollwert(
+        Stand.SollTag ?? GebaeudeRegelungSchema.HeizsollwertNeu(Stand.Verwendung),
+        Stand.Nachtabsenkung ?? 0, Stand.Wochenendabsenkung ?? 0, Stand.SollFerien ?? 0,
+        Enumerable.Range(0, GebaeudeKatalogDaten.FERIENZAHL).Any(i => Stand.FerienBeginnTag[i] is not null
+            && Stand.FerienBeginnMonat[i] is not null && Stand.FerienEndeTag[i] is not null && Stand.FerienEndeMonat[i] is not null));
+
+    /// <summary>
+    /// Der Platzhalter der Felder Ost und West: ohne getrennte Angaben die gemeinsame Fläche Ost
+    /// und West des Satzes, sonst leer.
+    /// </summary>
+    public string OstWestPlatzhalter(GebaeudeHuelleTexte texte) =>
+        !Stand.FensterflaecheOst.HasValue && !Stand.FensterflaecheWest.HasValue && Stand.FensterflaecheOstWest is { } ow
+            ? Feld(WindowsFormsApplication1.MyResource.Resource.GEBK_LBL_FF_OSTWEST) + " " + Zahl(ow)
+            : "";
+
+    /// <summary>
+    /// Die Zeile der Erdreich-Auskunft: der U-Wert gegen Erdreich, aus der Vorgabe oder mit dem
+    /// charakteristischen Maß B' gerechnet; ohne Auskunft leer.
+    /// </summary>
+    public string ErdreichAuskunftZeile(GebaeudeHuelleTexte texte, ErdreichAuskunftDaten? auskunft)
+    {
+        if (auskunft is null) return "";
+        var kultur = CultureInfo.CurrentCulture;
+        return auskunft.Vorgabe || auskunft.BStrichM is null
+            ? string.Format(kultur, WindowsFormsApplication1.MyResource.Resource.GEBK_ZEILE_ERDREICH_VORGABE, Zahl(auskunft.UgWM2K, 3))
+            : string.Format(kultur, WindowsFormsApplication1.MyResource.Resource.GEBK_ZEILE_ERDREICH_RECHNUNG, Zahl(auskunft.UgWM2K, 3), Zahl(auskunft.BStrichM, 2));
+    }
+}

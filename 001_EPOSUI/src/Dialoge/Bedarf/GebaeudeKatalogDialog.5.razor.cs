@@ -221,7 +221,7 @@ namespace EPOS.UI.Dialoge.Bedarf
                         : Texte.RueckfallFensterKeines;
             // The zone-default text is only shown when there are zones and the count is positive;
             // otherwise the marker has no text.
-            if (a.Zonenzahl > 0 && a.Anzahl > 0 && a.Feld == Gebaeudefeld.Geschosshoehe)
+            if (a.Zonenzahl > 0 && a.Anzahl > 0 && a.Feld == Gebaeudefeld.Raumhoehe)
                 return string.Format(kultur, Texte.ZonenVorgabeHoehe, a.Anzahl, a.Zonenzahl);
             if (a.Zonenzahl > 0 && a.Anzahl > 0 && a.Feld == Gebaeudefeld.Luftwechselrate)
                 return string.Format(kultur, Texte.ZonenVorgabeLuftwechsel, a.Anzahl, a.Zonenzahl);
