@@ -212,7 +212,7 @@ namespace EPOS.UI.Dialoge.Bedarf
             // Fallback markers name how many construction types or windows fed the value. A count
             // of 0 uses a separate text.
             if (a.Anzeige == Feldanzeige.Rueckfall)
-                return a.Feld != Gebaeudefeld.Fenster
+                return a.Feld != Gebaeudefeld.Fensterdurchlassgrad
                     ? a.Anzahl > 0
                         ? string.Format(kultur, Texte.RueckfallBauweise, a.Anzahl)
                         : Texte.RueckfallBauweiseKeine
@@ -221,9 +221,9 @@ namespace EPOS.UI.Dialoge.Bedarf
                         : Texte.RueckfallFensterKeines;
             // The zone-default text is only shown when there are zones and the count is positive;
             // otherwise the marker has no text.
-            if (a.Zonenzahl > 0 && a.Anzahl > 0 && a.Feld == Gebaeudefeld.Geschosshoehe)
+            if (a.Zonenzahl > 0 && a.Anzahl > 0 && a.Feld == Gebaeudefeld.Raumhoehe)
                 return string.Format(kultur, Texte.ZonenVorgabeHoehe, a.Anzahl, a.Zonenzahl);
-            if (a.Zonenzahl > 0 && a.Anzahl > 0 && a.Feld == Gebaeudefeld.Luftwechsel)
+            if (a.Zonenzahl > 0 && a.Anzahl > 0 && a.Feld == Gebaeudefeld.Luftwechselrate)
                 return string.Format(kultur, Texte.ZonenVorgabeLuftwechsel, a.Anzahl, a.Zonenzahl);
             return "";
         }
@@ -758,7 +758,7 @@ namespace EPOS.UI.Dialoge.Bedarf
 
         // === Meldung & Verletzung ===
 
-        private void Melden(string text, WarnStufe stufe)
+        private void Melden(string text, WarnStufe stufe = WarnStufe.Hinweis)
         {
             _meldung = text ?? "";
             _meldungStufe = stufe;
