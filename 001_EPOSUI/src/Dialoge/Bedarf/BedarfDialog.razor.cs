@@ -1034,7 +1034,7 @@ public partial class GebaeudeDialog : IDisposable
             if (_modellpruefung is not null && _modellpruefungZeile is not null)
             {
               __builder3.OpenComponent<Modellpruefungsblatt>(507);
-              __builder3.AddComponentParameter(508, "Weg", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<WindowsFormsApplication1.ModellpruefungWeg>(_modellpruefung));
+              __builder3.AddComponentParameter(508, "Weg", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<ModellpruefungWeg>(_modellpruefung));
               // ModellpruefungAnsichtSperre() is evaluated again on every render, so the sheet
               // sees the current reason for blocking its view.
               __builder3.AddComponentParameter(509, "AnsichtSperre", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(ModellpruefungAnsichtSperre()));
@@ -1070,7 +1070,7 @@ public partial class GebaeudeDialog : IDisposable
             if (_schnellzuordnung is not null)
             {
               __builder3.OpenComponent<Bausteine.AufbauSchnellzuordnung>(525);
-              __builder3.AddComponentParameter(526, "Weg", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<WindowsFormsApplication1.AufbauSchnellzuordnungWeg>(_schnellzuordnung));
+              __builder3.AddComponentParameter(526, "Weg", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<AufbauSchnellzuordnungWeg>(_schnellzuordnung));
               __builder3.AddComponentParameter(527, "Geschlossen", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, () => _schnellzuordnung = null)));
               __builder3.AddComponentParameter(528, "Geaendert", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, SchnellzuordnungGeaendert)));
               __builder3.CloseComponent();
