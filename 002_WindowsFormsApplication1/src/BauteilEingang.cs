@@ -1,7 +1,7 @@
 namespace WindowsFormsApplication1;
 
 /// <summary>Die Eingangsgrößen eines Bauteils für die Rechnung.</summary>
-internal sealed class BauteilEingang
+internal sealed partial class BauteilEingang
 {
     /// <summary>Die Rechenschichten des Aufbaus von außen nach innen; leer ohne Aufbau.</summary>
     internal IReadOnlyList<Schicht> Schichten { get; init; } = Array.Empty<Schicht>();

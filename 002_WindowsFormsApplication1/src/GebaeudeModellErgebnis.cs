@@ -4,7 +4,7 @@ namespace WindowsFormsApplication1;
 /// Das Ergebnis eines Laufs des Gebäudemodells: die Stundenreihen der Raumtemperatur und des
 /// Heizsollwerts, der Kühlsollwert, die Obergrenze der Raumtemperatur und die Nutzungsstunden.
 /// </summary>
-internal sealed class GebaeudeModellErgebnis
+internal sealed partial class GebaeudeModellErgebnis
 {
     /// <summary>Raumtemperatur je Stunde in °C.</summary>
     internal double[]? Raumtemperatur { get; init; }

@@ -5,5 +5,7 @@ namespace WindowsFormsApplication1
     {
         /// <summary>Eine Schicht eines Aufbaus ist für die Rechnung nicht brauchbar.</summary>
         SchichtUngueltig,
+        /// <summary>Die Außentemperatur fehlt oder deckt das Jahr nicht.</summary>
+        KlimaFehlt,
     }
 }

@@ -370,10 +370,10 @@ namespace WindowsFormsApplication1
                 Farbrolle.GEB_UEBERTEMPERATUR, mon.Select(x => x.Kelvinstunden).ToArray());
             var stufen = new List<ChartRenderer.Gebaeudeposten>
             {
-                new ChartRenderer.Gebaeudeposten("0–2 K", Farbrolle.GEB_STUFE_0_2, mon.Select(x => x.Stunden0 - x.Stunden2).ToArray()),
-                new ChartRenderer.Gebaeudeposten("2–4 K", Farbrolle.GEB_STUFE_2_4, mon.Select(x => x.Stunden2 - x.Stunden4).ToArray()),
+                new ChartRenderer.Gebaeudeposten("0–2 K", Farbrolle.GEB_STUFE_0_2, mon.Select(x => (double)(x.Stunden0 - x.Stunden2)).ToArray()),
+                new ChartRenderer.Gebaeudeposten("2–4 K", Farbrolle.GEB_STUFE_2_4, mon.Select(x => (double)(x.Stunden2 - x.Stunden4)).ToArray()),
                 new ChartRenderer.Gebaeudeposten(MyResource.Resource.GBB_W8_STUFE_UEBER4,
-                    Farbrolle.GEB_STUFE_UEBER_4, mon.Select(x => x.Stunden4).ToArray()),
+                    Farbrolle.GEB_STUFE_UEBER_4, mon.Select(x => (double)x.Stunden4).ToArray()),
             };
             return ChartRenderer.UebertemperaturModell(titel, temp, stufen, Monatsnamen(kultur),
                 mon[0].GrenzwertKh, Texte());

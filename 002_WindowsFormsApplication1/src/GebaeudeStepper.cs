@@ -1,0 +1,100 @@
+namespace WindowsFormsApplication1;
+
+/// <summary>
+/// Der Stundenschritt des Gebäudemodells: zwei Knoten (Raumluft und Speicher der
+/// Außenwandgruppe), implizit über eine Stunde gerechnet. Die Luft hängt über
+/// <see cref="ErsatzparameterRC.R_ext_KW"/> und den Zusatzleitwert der Stunde an der Außenluft,
+/// über <see cref="ErsatzparameterRC.R_Rest_AWGruppe_KW"/> am Speicher; der Speicher über
+/// <see cref="ErsatzparameterRC.R_AW_KW"/> an der Außenluft. Heizung und Kühlung halten die
+/// Raumluft auf ihrem Sollwert, soweit ihre Leistung reicht.
+/// </summary>
+internal sealed class GebaeudeStepper
+{
+    private readonly double _gR, _gExt, _gAW, _cL, _cM;
+
+    /// <summary>Der Stepper einer Zone mit den Parametern <paramref name="p"/>, beide Knoten auf <paramref name="startC"/>.</summary>
+    internal GebaeudeStepper(ErsatzparameterRC p, double startC)
+    {
+        if (p == null) throw new ArgumentNullException(nameof(p));
+        _gR = ErsatzparameterRC.Leitwert(p.R_Rest_AWGruppe_KW);
+        _gExt = ErsatzparameterRC.Leitwert(p.R_ext_KW);
+        _gAW = ErsatzparameterRC.Leitwert(p.R_AW_KW);
+        // With a one-hour step a capacity in Wh/K is directly the conductance C/Δt in W/K.
+        _cL = Math.Max(p.C_Luft_WhK, 0);
+        _cM = Math.Max(p.C_AW_WhK, 0);
+        LuftC = startC;
+        SpeicherC = startC;
+    }
+
+    /// <summary>Raumlufttemperatur am Ende des letzten Schritts in °C.</summary>
+    internal double LuftC { get; private set; }
+
+    /// <summary>Speichertemperatur am Ende des letzten Schritts in °C.</summary>
+    internal double SpeicherC { get; private set; }
+
+    /// <summary>
+    /// Rechnet eine Stunde und übernimmt den neuen Zustand. Ohne Bedarf schwebt die Raumluft
+    /// frei; liegt sie unter <paramref name="heizSollC"/>, wird geheizt, über
+    /// <paramref name="kuehlSollC"/> (NaN: keine Kühlung) gekühlt, jeweils höchstens mit der
+    /// gegebenen Leistung.
+    /// </summary>
+    internal Stundenergebnis Schritt(double aussenC, double gewinnW, double zusatzleitwertWK,
+        double heizSollC, double kuehlSollC, double heizMaxW, double kuehlMaxW)
+    {
+        double gL = _gExt + Math.Max(zusatzleitwertWK, 0);
+        var (luft0, _, steigung) = Loesen(aussenC, gewinnW, gL);
+        double anforderungHeizen = 0, anforderungKuehlen = 0, phi = 0;
+        // The air temperature is linear in the supplied power, so the power that reaches a
+        // setpoint is the gap divided by the slope dθ/dΦ. Without a slope nothing can be reached.
+        if (steigung > 0 && !double.IsNaN(heizSollC) && luft0 < heizSollC)
+        {
+            anforderungHeizen = (heizSollC - luft0) / steigung;
+            phi = Math.Min(anforderungHeizen, Math.Max(heizMaxW, 0));
+        }
+        else if (steigung > 0 && !double.IsNaN(kuehlSollC) && luft0 > kuehlSollC)
+        {
+            anforderungKuehlen = (luft0 - kuehlSollC) / steigung;
+            phi = -Math.Min(anforderungKuehlen, Math.Max(kuehlMaxW, 0));
+        }
+        var (luft, speicher, _) = Loesen(aussenC, gewinnW + phi, gL);
+        var s = new Stundenergebnis
+        {
+            MitBilanz = true,
+            RaumtemperaturC = luft,
+            ThetaMAwMittel = speicher,
+            LastenGewinnW = gewinnW,
+            HeizleistungW = phi > 0 ? phi : 0,
+            KuehlleistungW = phi < 0 ? -phi : 0,
+            HeizanforderungW = anforderungHeizen,
+            KuehlanforderungW = anforderungKuehlen,
+            TransmissionVerlustW = _gR * (luft - speicher),
+            LueftungVerlustW = gL * (luft - aussenC),
+            SpeicherW = _cL * (luft - LuftC),
+            RandZusatzleitwertWK = gL - _gExt,
+            Begrenzt = Math.Abs(phi) < Math.Max(anforderungHeizen, anforderungKuehlen),
+        };
+        LuftC = luft;
+        SpeicherC = speicher;
+        return s;
+    }
+
+    /// <summary>
+    /// Die Knotentemperaturen am Ende der Stunde bei der Leistung <paramref name="phiW"/> an der
+    /// Luft, und die Steigung der Lufttemperatur je W. Das System (implizites Euler-Verfahren):
+    /// <c>(cL+gL+gR)·θa − gR·θm = cL·θa0 + Φ + gL·θe</c> und
+    /// <c>−gR·θa + (cM+gR+gAW)·θm = cM·θm0 + gAW·θe</c>.
+    /// </summary>
+    private (double Luft, double Speicher, double Steigung) Loesen(double aussenC, double phiW, double gL)
+    {
+        double a11 = _cL + gL + _gR, a22 = _cM + _gR + _gAW;
+        double det = a11 * a22 - _gR * _gR;
+        // A node without capacity and without any conductance has no defined temperature; the
+        // state is then kept.
+        if (!(det > 0)) return (LuftC, SpeicherC, 0);
+        double b1 = _cL * LuftC + phiW + gL * aussenC;
+        double b2 = _cM * SpeicherC + _gAW * aussenC;
+        double luft = (b1 * a22 + _gR * b2) / det;
+        double speicher = (a11 * b2 + _gR * b1) / det;
+        return (luft, speicher, a22 / det);
+    }
+}

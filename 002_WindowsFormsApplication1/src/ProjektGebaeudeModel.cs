@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Eine Zeile von <c>Tab_Gebaeude</c>: die Projektkopie eines Gebäudes mit den Vorgaben, die
+    /// das Gebäudemodell liest. Die Spalte <c>ID</c> steht in <see cref="ID_Gebaeude"/>.
+    /// </summary>
+    public class ProjektGebaeudeModel
+    {
+        public int ID_Gebaeude { get; set; }
+        public int ID_Projekt { get; set; }
+        public int ID_ProjektGebaeude { get; set; }
+        public string Gebaeudename { get; set; } = "";
+        public string Wohngebaeude_Nicht_Wohngebaeude { get; set; }
+        public double Nutzflaeche { get; set; }
+        public double Raumhoehe { get; set; }
+        public double Fensterdurchlassgrad { get; set; }
+
+        public double Raumsolltemperatur_Tag { get; set; }
+        public double Raumsolltemperatur_Nachtabsenkung { get; set; }
+        public double Raumsolltemperatur_Wochenende { get; set; }
+        public double Raumsolltemperatur_Ferien { get; set; }
+        public double? Nachtabsenkung_Beginn { get; set; }
+        public double? Nachtabsenkung_Ende { get; set; }
+        public double Ferien { get; set; }
+        public double Ferienbeginn_1 { get; set; }
+        public double Ferienende_1 { get; set; }
+        public double Ferienbeginn_2 { get; set; }
+        public double Ferienende_2 { get; set; }
+        public double Ferienbeginn_3 { get; set; }
+        public double Ferienende_3 { get; set; }
+        public double Ferienbeginn_4 { get; set; }
+        public double Ferienende_4 { get; set; }
+        public string Feiertagsland { get; set; }
+
+        public double Heizung_Strahlungsanteil { get; set; }
+        public double? Heizleistung_Max { get; set; }
+        public double Innere_Lasten_Konvektiv { get; set; }
+        public string Regelgroesse { get; set; }
+        public double? Aufheizzeit_Manuell_H { get; set; }
+        public bool Heizkreis_Aktiv { get; set; }
+        public bool Heizkurve_Aktiv { get; set; }
+
+        public bool Sommerlueftung { get; set; }
+        public double Sommerlueftung_Luftwechsel { get; set; }
+        public double Sommerlueftung_Abstand_K { get; set; }
+        public bool Sonnenschutz_Heiztag_Offen { get; set; }
+
+        public bool Kuehlung_Aktiv { get; set; }
+        public double? Kuehl_Sollwert { get; set; }
+        public double? Kuehl_Sollwert_Nacht { get; set; }
+        public double? Kuehlleistung_Max { get; set; }
+        public bool Kuehluebergabe_Aktiv { get; set; }
+        public bool Kuehlkurve_Aktiv { get; set; }
+
+        public double? Waermerueckgewinnung { get; set; }
+        public double? Luftwechsel_Infiltration { get; set; }
+        public double? Luftwechsel_Nutzer { get; set; }
+
+        /// <summary>Länge des Anschlusses Außenwand/Kellerdecke in m (Umfang zum Erdreich).</summary>
+        public double Abmessung_Anschluß_Außenwand_Kellerdecke { get; set; }
+        public double? Erdreich_U_Wirksam { get; set; }
+        public double? Kellertemperatur { get; set; }
+        /// <summary>Höchste zulässige Raumtemperatur in °C; 0 ohne Angabe.</summary>
+        public double Maximaleraumtemperatur { get; set; }
+
+        /// <summary>Die Zonen des Gebäudes; <c>null</c>, solange keine gesetzt sind.</summary>
+        internal IReadOnlyList<GebaeudeZonensatz> Zonen { get; set; }
+
+        /// <summary>Die Luftströme zwischen den Zonen; <c>null</c> ohne.</summary>
+        internal IReadOnlyList<Zonenluftstrom> Zonenluftstroeme { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace WindowsFormsApplication1;
+
+/// <summary>Die Eingänge aller Zonen eines Laufs, in der Reihenfolge des Gebäudes.</summary>
+internal sealed class ZonenEingang
+{
+    private ZonenEingang(IReadOnlyList<GebaeudeModellEingang> zonen) => Zonen = zonen;
+
+    /// <summary>Die Eingänge je Zone.</summary>
+    internal IReadOnlyList<GebaeudeModellEingang> Zonen { get; }
+
+    /// <summary>Ein Lauf mit einer einzigen Zone.</summary>
+    internal static ZonenEingang Einzeln(GebaeudeModellEingang e) =>
+        new(new[] { e ?? throw new ArgumentNullException(nameof(e)) });
+}

@@ -1,0 +1,165 @@
+namespace WindowsFormsApplication1;
+
+/// <summary>
+/// Der Jahreslauf des Gebäudemodells: je Zone 8760 Stundenschritte des
+/// <see cref="GebaeudeStepper"/>, jede Stunde in die <see cref="GebaeudeBilanz"/> der Zone
+/// aufgenommen. Mehrere Zonen werden je für sich gerechnet und zum Gebäude zusammengefasst.
+/// </summary>
+internal static class Zonenlauf
+{
+    private const int STUNDEN = 8760;
+
+    /// <summary>Startwert der Knoten ohne Heizsollwert in °C.</summary>
+    internal const double START_C = 20.0;
+
+    /// <summary>
+    /// Rechnet alle Zonen. Vorab laufen die letzten <paramref name="einschwingtage"/> Tage des
+    /// Jahres ohne Aufzeichnung, damit der Speicher zu Jahresbeginn eingeschwungen ist. Wirft
+    /// <see cref="GebaeudeModellException"/>, wenn einer Zone die Außentemperatur des Jahres fehlt.
+    /// </summary>
+    internal static GebaeudeModellErgebnis Laufen(ZonenEingang zonen, int einschwingtage, int idGebaeude)
+    {
+        if (zonen == null) throw new ArgumentNullException(nameof(zonen));
+        var ergebnisse = new List<GebaeudeModellErgebnis>();
+        foreach (GebaeudeModellEingang e in zonen.Zonen)
+            ergebnisse.Add(Zone(e, einschwingtage, idGebaeude));
+        if (ergebnisse.Count == 1) return ergebnisse[0];
+        return Gebaeude(zonen.Zonen, ergebnisse);
+    }
+
+    /// <summary>Der Lauf einer Zone.</summary>
+    internal static GebaeudeModellErgebnis Zone(GebaeudeModellEingang e, int einschwingtage, int idGebaeude)
+    {
+        if (e.Aussentemperatur_C == null || e.Aussentemperatur_C.Length < STUNDEN)
+            throw new GebaeudeModellException(GebaeudeModellFehler.KlimaFehlt,
+                "Gebäude " + idGebaeude + (e.Zone != null ? ", Zone " + e.Zone.Bezeichnung : "") + ": die Außentemperatur deckt das Jahr nicht.");
+        double start = e.Heizsollwert_C is { Length: > 0 } hs && !double.IsNaN(hs[0]) ? hs[0] : START_C;
+        var stepper = new GebaeudeStepper(e.Parameter, start);
+        int vorlauf = Math.Clamp(einschwingtage, 0, 365) * 24;
+        for (int h = STUNDEN - vorlauf; h < STUNDEN; h++)
+            Schritt(e, stepper, h, out _);
+
+        var bilanz = new GebaeudeBilanz(e, e.Parameter);
+        double[] raum = new double[STUNDEN], operativ = new double[STUNDEN], strahlung = new double[STUNDEN];
+        double[] heiz = new double[STUNDEN], kuehlKwh = new double[STUNDEN], soll = new double[STUNDEN];
+        double[] anfH = new double[STUNDEN], anfK = new double[STUNDEN], verfH = new double[STUNDEN], verfK = new double[STUNDEN];
+        bool[] begrenztH = new bool[STUNDEN], begrenztK = new bool[STUNDEN];
+        int sommerstunden = 0;
+        for (int h = 0; h < STUNDEN; h++)
+        {
+            Stundenergebnis s = Schritt(e, stepper, h, out bool sommer);
+            bilanz.Aufnehmen(h, sommer, false, s);
+            if (sommer) sommerstunden++;
+            raum[h] = s.RaumtemperaturC;
+            strahlung[h] = s.ThetaMAwMittel;
+            operativ[h] = s.OperativC;
+            heiz[h] = s.HeizleistungW;
+            kuehlKwh[h] = s.KuehlleistungW / 1000.0;
+            soll[h] = Heizsoll(e, h);
+            anfH[h] = s.HeizanforderungW;
+            anfK[h] = s.KuehlanforderungW;
+            verfH[h] = e.IstBeheizt ? e.HeizleistungMax_W : 0;
+            verfK[h] = e.KuehlSollwert_C.HasValue ? e.KuehlleistungMax_W : 0;
+            begrenztH[h] = s.Begrenzt && s.HeizanforderungW > 0;
+            begrenztK[h] = s.Begrenzt && s.KuehlanforderungW > 0;
+        }
+        bool kuehlung = e.KuehlSollwert_C.HasValue;
+        var ergebnis = new GebaeudeModellErgebnis
+        {
+            Raumtemperatur = raum,
+            OperativeTemperatur = operativ,
+            Heizsollwert = soll,
+            KuehlSollwert = e.KuehlSollwert_C,
+            Kuehlsollwertreihe = kuehlung ? Enumerable.Repeat(e.KuehlSollwert_C!.Value, STUNDEN).ToArray() : null,
+            Nutzung = e.Nutzung,
+            HeizlastW = heiz,
+            KuehlbedarfKwh = kuehlung ? kuehlKwh : null,
+            FahrplanBegrenzt = begrenztH,
+            KuehlFahrplanBegrenzt = kuehlung ? begrenztK : null,
+            StundenMitSommerlueftung = sommerstunden,
+            Zusatzreihen = new GebaeudeZusatzreihen
+            {
+                StrahlungstemperaturC = strahlung,
+                AnforderungHeizenW = anfH,
+                VerfuegbarkeitHeizenW = verfH,
+                AnforderungKuehlenW = kuehlung ? anfK : null,
+                VerfuegbarkeitKuehlenW = kuehlung ? verfK : null,
+            },
+            Bilanz = bilanz,
+        };
+        bilanz.Abschliessen(ergebnis);
+        return ergebnis;
+    }
+
+    /// <summary>Heizsollwert der Stunde; NaN in unbeheizten Zonen oder ohne Reihe.</summary>
+    private static double Heizsoll(GebaeudeModellEingang e, int h) =>
+        e.IstBeheizt && e.Heizsollwert_C != null ? e.Heizsollwert_C[h] : double.NaN;
+
+    /// <summary>
+    /// Eine Stunde. Die Sommerlüftung läuft, wenn die Raumluft zu Stundenbeginn den Heizsollwert
+    /// (ohne ihn 20 °C) um den Abstand übersteigt und die Außenluft kühler ist; ihr Zusatzleitwert
+    /// ersetzt dann den des Kalenders, wenn er größer ist.
+    /// </summary>
+    private static Stundenergebnis Schritt(GebaeudeModellEingang e, GebaeudeStepper stepper, int h, out bool sommer)
+    {
+        double aussen = e.Aussentemperatur_C![h];
+        double heizSoll = Heizsoll(e, h);
+        double schwelle = (double.IsNaN(heizSoll) ? START_C : heizSoll) + e.SommerlueftungAbstandK;
+        sommer = e.SommerlueftungZusatzleitwertWK > 0 && stepper.LuftC > schwelle && aussen < stepper.LuftC;
+        double kalender = e.LueftungZusatzleitwertWK != null ? e.LueftungZusatzleitwertWK[h] : 0;
+        double zusatz = Math.Max(kalender, sommer ? e.SommerlueftungZusatzleitwertWK : 0);
+        return stepper.Schritt(aussen, e.GewinnW(h), zusatz, heizSoll, e.KuehlSollwert_C ?? double.NaN,
+            e.HeizleistungMax_W, e.KuehlleistungMax_W);
+    }
+
+    /// <summary>
+    /// Das Gebäude aus seinen Zonen: Leistungen summiert, Temperaturen nach der Nutzfläche der
+    /// beheizten Zonen gewichtet (ohne beheizte Zone aller Zonen), die Bilanz als Summe.
+    /// </summary>
+    private static GebaeudeModellErgebnis Gebaeude(IReadOnlyList<GebaeudeModellEingang> eingaenge, List<GebaeudeModellErgebnis> zonen)
+    {
+        bool irgendeineBeheizt = eingaenge.Any(x => x.IstBeheizt);
+        double[] gewicht = eingaenge.Select(x => irgendeineBeheizt && !x.IstBeheizt ? 0 : Math.Max(x.Nutzflaeche_M2, 0)).ToArray();
+        double summe = gewicht.Sum();
+        // Without any area every zone counts the same.
+        if (!(summe > 0))
+        {
+            gewicht = eingaenge.Select(x => irgendeineBeheizt && !x.IstBeheizt ? 0.0 : 1.0).ToArray();
+            summe = gewicht.Sum();
+        }
+        double[] Mittel(Func<GebaeudeModellErgebnis, double[]?> reihe)
+        {
+            var r = new double[STUNDEN];
+            for (int z = 0; z < zonen.Count; z++)
+                if (gewicht[z] > 0 && reihe(zonen[z]) is { } q)
+                    for (int h = 0; h < STUNDEN; h++) r[h] += gewicht[z] / summe * q[h];
+            return r;
+        }
+        double[]? Summe(Func<GebaeudeModellErgebnis, double[]?> reihe)
+        {
+            double[]? r = null;
+            foreach (GebaeudeModellErgebnis z in zonen)
+                if (reihe(z) is { } q)
+                {
+                    r ??= new double[STUNDEN];
+                    for (int h = 0; h < STUNDEN; h++) r[h] += q[h];
+                }
+            return r;
+        }
+        var liste = new List<GebaeudeZonenergebnis>();
+        for (int z = 0; z < zonen.Count; z++)
+            liste.Add(new GebaeudeZonenergebnis(eingaenge[z].Zone?.ZonenId ?? z, eingaenge[z].Zone?.Bezeichnung ?? "",
+                eingaenge[z].IstBeheizt, eingaenge[z].Nutzflaeche_M2, zonen[z]));
+        return new GebaeudeModellErgebnis
+        {
+            Raumtemperatur = Mittel(x => x.Raumtemperatur),
+            OperativeTemperatur = Mittel(x => x.OperativeTemperatur),
+            Heizsollwert = Mittel(x => x.Heizsollwert),
+            HeizlastW = Summe(x => x.HeizlastW),
+            KuehlbedarfKwh = Summe(x => x.KuehlbedarfKwh),
+            StundenMitSommerlueftung = zonen.Max(x => x.StundenMitSommerlueftung),
+            Bilanz = GebaeudeBilanz.Summe(zonen.Select(x => x.Bilanz!).ToList()),
+            Zonen = liste,
+        };
+    }
+}
