@@ -3,7 +3,8 @@ namespace WindowsFormsApplication1;
 /// <summary>Die Eingänge aller Zonen eines Laufs, in der Reihenfolge des Gebäudes.</summary>
 internal sealed class ZonenEingang
 {
-    private ZonenEingang(IReadOnlyList<GebaeudeModellEingang> zonen) => Zonen = zonen;
+    /// <summary>Ein Lauf mit den Zonen <paramref name="zonen"/>.</summary>
+    internal ZonenEingang(IReadOnlyList<GebaeudeModellEingang> zonen) => Zonen = zonen ?? throw new ArgumentNullException(nameof(zonen));
 
     /// <summary>Die Eingänge je Zone.</summary>
     internal IReadOnlyList<GebaeudeModellEingang> Zonen { get; }

@@ -1,0 +1,121 @@
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+public class GebaeudeModellTests
+{
+    // gExt = gR = gAW = 100 W/K: steady state H = 100 + 100·100/200 = 150 W/K.
+    private static ErsatzparameterRC Parameter(double cLuft = 0, double cSpeicher = 0) => new()
+    {
+        R_ext_KW = 0.01, R_Rest_AWGruppe_KW = 0.01, R_AW_KW = 0.01, C_Luft_WhK = cLuft, C_AW_WhK = cSpeicher,
+    };
+
+    private static void Geschlossen(Stundenergebnis s) =>
+        Assert.Equal(s.LastenGewinnW + s.HeizleistungW - s.KuehlleistungW,
+            s.TransmissionVerlustW + s.LueftungVerlustW + s.SpeicherW, 6);
+
+    [Fact]
+    public void Stundenschritt_heizt_und_kuehlt_auf_den_Sollwert_und_haelt_die_Grenze()
+    {
+        // Heating: without capacity 150 W/K · 30 K = 4500 W hold 20 °C at −10 °C.
+        var heiz = new GebaeudeStepper(Parameter(), 20).Schritt(-10, 0, 0, 20, double.NaN, double.PositiveInfinity, 0);
+        Assert.Equal((20.0, 4500.0, 0.0, false), (Math.Round(heiz.RaumtemperaturC, 9), Math.Round(heiz.HeizleistungW, 6), heiz.KuehlleistungW, heiz.Begrenzt));
+        Geschlossen(heiz);
+
+        // Limited to 3000 W the room stays below the setpoint: −10 + 3000/150 = 10 °C.
+        var knapp = new GebaeudeStepper(Parameter(), 20).Schritt(-10, 0, 0, 20, double.NaN, 3000, 0);
+        Assert.Equal((10.0, 3000.0, 4500.0, true), (Math.Round(knapp.RaumtemperaturC, 9), knapp.HeizleistungW, Math.Round(knapp.HeizanforderungW, 6), knapp.Begrenzt));
+
+        // Cooling: 30 °C outside and 3000 W gains would give 50 °C; holding 26 °C takes 3000 + 150·4 = 3600 W.
+        var kuehl = new GebaeudeStepper(Parameter(), 26).Schritt(30, 3000, 0, 20, 26, double.PositiveInfinity, double.PositiveInfinity);
+        Assert.Equal((26.0, 0.0, 3600.0), (Math.Round(kuehl.RaumtemperaturC, 9), kuehl.HeizleistungW, Math.Round(kuehl.KuehlleistungW, 6)));
+        Geschlossen(kuehl);
+
+        // Between the setpoints the room floats, and with capacities the store takes part.
+        var stepper = new GebaeudeStepper(Parameter(500, 5000), 22);
+        var frei = stepper.Schritt(10, 1000, 50, 20, 26, double.PositiveInfinity, double.PositiveInfinity);
+        Assert.Equal((0.0, 0.0), (frei.HeizleistungW, frei.KuehlleistungW));
+        Assert.InRange(frei.RaumtemperaturC, 20, 22);
+        Assert.Equal((50.0, frei.RaumtemperaturC, frei.ThetaMAwMittel), (frei.RandZusatzleitwertWK, stepper.LuftC, stepper.SpeicherC));
+        Geschlossen(frei);
+    }
+
+    [Fact]
+    public void Jahreslauf_schliesst_die_Bilanz_und_bucht_die_Heizung()
+    {
+        var aussen = new double[8760];
+        for (int h = 0; h < aussen.Length; h++) aussen[h] = 5 + 10 * Math.Sin(2 * Math.PI * h / 8760.0);
+        var e = new GebaeudeModellEingang
+        {
+            Parameter = Parameter(300, 20000),
+            Nutzflaeche_M2 = 100,
+            Aussentemperatur_C = aussen,
+            InnereGewinne_W = 400,
+            Heizsollwert_C = Enumerable.Repeat(20.0, 8760).ToArray(),
+            SommerlueftungZusatzleitwertWK = 200,
+        };
+        var erg = Normlauf(e);
+        GebaeudeBilanz b = erg.Bilanz!;
+        for (int m = 0; m < 12; m++) Assert.Equal(0, b.ResiduumMonatKwh(m), 6);
+        Assert.Equal(erg.HeizlastW!.Sum() / 1000.0, b.JahrKwh(GebaeudeBilanz.Posten.Heizung), 6);
+        Assert.Equal(400 * 8760 / 1000.0, b.JahrKwh(GebaeudeBilanz.Posten.InnereKonstant), 6);
+        Assert.True(b.JahrKwh(GebaeudeBilanz.Posten.Heizung) > 0);
+        Assert.True(erg.StundenMitSommerlueftung > 0);
+        Assert.Equal(0, b.UntertemperaturKh, 6);
+        Assert.Null(erg.KuehlbedarfKwh);
+
+        // Two zones: the sum of the zone balances and the area-weighted temperature.
+        var zwei = Zonenlauf.Laufen(new ZonenEingang(new[] { e, e }), 2, 1);
+        Assert.Equal(2, zwei.Zonen.Count);
+        Assert.Equal(2 * b.JahrKwh(GebaeudeBilanz.Posten.Heizung), zwei.Bilanz!.JahrKwh(GebaeudeBilanz.Posten.Heizung), 6);
+        Assert.Equal(erg.Raumtemperatur![100], zwei.Raumtemperatur![100], 9);
+
+        Assert.Throws<GebaeudeModellException>(() => Zonenlauf.Laufen(ZonenEingang.Einzeln(new GebaeudeModellEingang()), 0, 1));
+    }
+
+    private static GebaeudeModellErgebnis Normlauf(GebaeudeModellEingang e) => Zonenlauf.Laufen(ZonenEingang.Einzeln(e), 2, 1);
+
+    [Fact]
+    public void WochentagDesErstenTags_folgt_der_Wochenendmaske_auch_mit_Feiertagen()
+    {
+        bool[] Maske(int tag0) => Enumerable.Range(0, 365).Select(d => (tag0 + d) % 7 >= 5).ToArray();
+        Assert.Equal(0, GebaeudeModellEingang.WochentagDesErstenTags(Maske(0)));
+        Assert.Equal(6, GebaeudeModellEingang.WochentagDesErstenTags(Maske(6)));
+        var feiertage = Maske(3);
+        feiertage[0] = feiertage[100] = feiertage[200] = true;
+        Assert.Equal(3, GebaeudeModellEingang.WochentagDesErstenTags(feiertage));
+        Assert.Equal(-1, GebaeudeModellEingang.WochentagDesErstenTags(new bool[365]));
+        Assert.Equal(-1, GebaeudeModellEingang.WochentagDesErstenTags(null));
+    }
+}
+
+[Collection("Datenbank")]
+public class ProjektGebaeudeLesenTests
+{
+    [Fact]
+    public void ReadAll_liest_die_Gebaeude_des_Projekts_nach_Spaltennamen()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("ALTER TABLE \"Tab_Gebaeude\" ADD COLUMN \"Kuehlung_Aktiv\" INTEGER");
+        DataRepository.ExecuteNonQuery("ALTER TABLE \"Tab_Gebaeude\" ADD COLUMN \"Erdreich_U_Wirksam\" TEXT");
+        void Gebaeude(int projekt, string name, double soll, object kuehlung, object u) => DataRepository.ExecuteNonQuery(
+            "INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\", \"Raumsolltemperatur_Tag\", \"Kuehlung_Aktiv\", \"Erdreich_U_Wirksam\") VALUES (?, ?, ?, ?, ?)",
+            new DbParam("@p", projekt), new DbParam("@n", name), new DbParam("@s", soll), new DbParam("@k", kuehlung), new DbParam("@u", u));
+        Gebaeude(5, "Schule", 20.5, 1, "0.35");
+        Gebaeude(6, "Fremd", 19, 0, DBNull.Value);
+        Gebaeude(5, "Halle", 17, DBNull.Value, "unlesbar");
+
+        var ctrl = new ProjektGebaeudeCtrl();
+        ctrl.ReadAll(5);
+        Assert.Equal(2, ctrl.rows);
+        var (schule, halle) = (ctrl.items[0], ctrl.items[1]);
+        Assert.Equal(("Schule", 20.5, true, (double?)0.35), (schule.Gebaeudename, schule.Raumsolltemperatur_Tag, schule.Kuehlung_Aktiv, schule.Erdreich_U_Wirksam));
+        Assert.Equal(("Halle", false, (double?)null), (halle.Gebaeudename, halle.Kuehlung_Aktiv, halle.Erdreich_U_Wirksam));
+        Assert.True(halle.ID_Gebaeude > schule.ID_Gebaeude && schule.ID_Gebaeude > 0);
+        Assert.Equal(5, halle.ID_Projekt);
+
+        ctrl.ReadAll(0);
+        Assert.Equal(0, ctrl.rows);
+    }
+}
