@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
+using GebaeudeModel = WindowsFormsApplication1.ProjektGebaeudeModel;
 
 namespace WindowsFormsApplication1
 {

@@ -7,7 +7,7 @@ namespace WindowsFormsApplication1
     /// Der Gebäudekatalog (<c>Tab_Gebaeude_STAMM</c>) und die Projektkopien der Gebäude
     /// (<c>Tab_Gebaeude</c>).
     /// </summary>
-    public static class GebaeudeStammCtrl
+    public static partial class GebaeudeStammCtrl
     {
         public const string TABLE = "Tab_Gebaeude_STAMM";
         public const string TABLE_PROJ = "Tab_Gebaeude";

@@ -55,6 +55,35 @@ namespace WindowsFormsApplication1
         public bool Kuehlkurve_Aktiv { get; set; }
 
         public double? Waermerueckgewinnung { get; set; }
+        public double? Luftwechselrate { get; set; }
+
+        /// <summary>Der Rechenweg (<c>VDI6007</c> oder <c>TAGESBILANZ</c>, <see cref="Gebaeuderechenweg"/>).</summary>
+        public string Gebaeude_Modell { get; set; }
+
+        // Übergabe und Auslegung der Heizung und der Kühlung (Gebäudeanlage).
+        public string Uebergabe_Art { get; set; }
+        public double? Uebergabe_Exponent { get; set; }
+        public double? Uebergabe_Leistung_Nenn { get; set; }
+        public double? Auslegung_Vorlauf { get; set; }
+        public double? Auslegung_Ruecklauf { get; set; }
+        public double? Auslegung_Raumtemperatur { get; set; }
+        public double? Auslegung_Aussentemperatur { get; set; }
+        public double? Heizkurve_Niveau { get; set; }
+        public double? Heizkurve_Steilheit { get; set; }
+        public double? Heizkurve_Raumeinfluss { get; set; }
+        public double? Regler_Proportionalband { get; set; }
+        public string Sollwertprofil { get; set; }
+        public string Kuehl_Uebergabe_Art { get; set; }
+        public double? Kuehl_Uebergabe_Exponent { get; set; }
+        public double? Kuehl_Uebergabe_Leistung_Nenn { get; set; }
+        public double? Kuehl_Auslegung_Vorlauf { get; set; }
+        public double? Kuehl_Auslegung_Ruecklauf { get; set; }
+        public double? Kuehl_Auslegung_Raumtemperatur { get; set; }
+        public double? Kuehl_Vorlaufgrenze { get; set; }
+        public double? Kuehlkurve_Fusspunkt { get; set; }
+        public double? Kuehlkurve_Raumeinfluss { get; set; }
+        public double? Kuehlkurve_Auslegung_Weg { get; set; }
+        public double? Kuehlkurve_Auslegung_Aussen { get; set; }
         public double? Luftwechsel_Infiltration { get; set; }
         public double? Luftwechsel_Nutzer { get; set; }
 

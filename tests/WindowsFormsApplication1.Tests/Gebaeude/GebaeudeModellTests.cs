@@ -97,7 +97,6 @@ public class ProjektGebaeudeLesenTests
     {
         using var db = new TestDatenbank();
         SchemaMigration.BasisschemaAnlegen();
-        DataRepository.ExecuteNonQuery("ALTER TABLE \"Tab_Gebaeude\" ADD COLUMN \"Kuehlung_Aktiv\" INTEGER");
         DataRepository.ExecuteNonQuery("ALTER TABLE \"Tab_Gebaeude\" ADD COLUMN \"Erdreich_U_Wirksam\" TEXT");
         void Gebaeude(int projekt, string name, double soll, object kuehlung, object u) => DataRepository.ExecuteNonQuery(
             "INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\", \"Raumsolltemperatur_Tag\", \"Kuehlung_Aktiv\", \"Erdreich_U_Wirksam\") VALUES (?, ?, ?, ?, ?)",
@@ -117,5 +116,24 @@ public class ProjektGebaeudeLesenTests
 
         ctrl.ReadAll(0);
         Assert.Equal(0, ctrl.rows);
+    }
+
+    [Fact]
+    public void Projektkopie_wird_ueberschrieben_nur_im_eigenen_Projekt()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int id = Convert.ToInt32(DataRepository.ExecuteScalar(
+            "INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\", \"Uebergabe_Art\") VALUES (3, 'Alt', 'HK') RETURNING \"ID\""));
+        var g = GebaeudeStammCtrl.LiesProjektkopie(id)!;
+        Assert.Equal(("Alt", "HK", (double?)null), (g.Gebaeudename, g.Uebergabe_Art, g.Auslegung_Vorlauf));
+        g.Heizkreis_Aktiv = true;
+        g.Auslegung_Vorlauf = 55;
+        g.Uebergabe_Art = null;
+        Assert.False(GebaeudeStammCtrl.ProjektkopieUeberschreiben(id, 4, g));
+        Assert.True(GebaeudeStammCtrl.ProjektkopieUeberschreiben(id, 3, g));
+        var neu = GebaeudeStammCtrl.LiesProjektkopie(id)!;
+        Assert.Equal((true, (double?)55, (string?)null, 3), (neu.Heizkreis_Aktiv, neu.Auslegung_Vorlauf, neu.Uebergabe_Art, neu.ID_Projekt));
+        Assert.Null(GebaeudeStammCtrl.LiesProjektkopie(id + 1));
     }
 }
