@@ -59,7 +59,7 @@ internal static class Zonenlauf
             anfH[h] = s.HeizanforderungW;
             anfK[h] = s.KuehlanforderungW;
             verfH[h] = e.IstBeheizt ? e.HeizleistungMax_W : 0;
-            verfK[h] = e.KuehlSollwert_C.HasValue ? e.KuehlleistungMax_W : 0;
+            verfK[h] = e.KuehlleistungMax_W;
             begrenztH[h] = s.Begrenzt && s.HeizanforderungW > 0;
             begrenztK[h] = s.Begrenzt && s.KuehlanforderungW > 0;
         }
@@ -81,9 +81,10 @@ internal static class Zonenlauf
             {
                 StrahlungstemperaturC = strahlung,
                 AnforderungHeizenW = anfH,
-                VerfuegbarkeitHeizenW = verfH,
+                // Without a power limit there is no availability series.
+                VerfuegbarkeitHeizenW = double.IsPositiveInfinity(e.HeizleistungMax_W) ? null : verfH,
                 AnforderungKuehlenW = kuehlung ? anfK : null,
-                VerfuegbarkeitKuehlenW = kuehlung ? verfK : null,
+                VerfuegbarkeitKuehlenW = kuehlung && !double.IsPositiveInfinity(e.KuehlleistungMax_W) ? verfK : null,
             },
             Bilanz = bilanz,
         };
