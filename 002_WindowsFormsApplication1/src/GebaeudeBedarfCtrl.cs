@@ -7,7 +7,7 @@ namespace WindowsFormsApplication1
     /// Der Gebäudebedarf eines Projektgebäudes (<c>Z_ProjektGebaeude</c>) und seine Projektkopie
     /// in <c>Tab_Gebaeude</c>.
     /// </summary>
-    internal static class GebaeudeBedarfCtrl
+    internal static partial class GebaeudeBedarfCtrl
     {
         /// <summary>
         /// Die ID der Projektkopie (<c>Tab_Gebaeude</c>) zum Projektgebäude

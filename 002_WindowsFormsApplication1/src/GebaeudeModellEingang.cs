@@ -121,4 +121,161 @@ internal sealed class GebaeudeModellEingang
         }
         return besterTag;
     }
+
+    private const int STUNDEN = 8760;
+
+    /// <summary>Wärmekapazität der Luft je m³ in Wh/(m³K).</summary>
+    private const double LUFT_WH_M3K = 0.34;
+
+    /// <summary>
+    /// Baut den Eingang einer Zone des Gebäudes <paramref name="g"/> (ohne Angabe die erste seiner
+    /// Zonen; ohne Zonen das Gebäude allein mit seinen Vorgaben) im Klima <paramref name="klima"/>.
+    /// Zonenwerte gehen den Gebäudewerten vor. Opake Bauteile hängen über den Speicherknoten an
+    /// der Außenluft (der Knoten liegt in der Mitte ihres Leitwerts: Luft–Speicher und
+    /// Speicher–Außen je doppelter UA-Wert); Fenster, Wärmebrücken und Lüftung hängen unmittelbar
+    /// an der Raumluft. Bauteile nach innen oder zu einer anderen Zone leiten keine Wärme ab,
+    /// Bauteile zu Erdreich oder unbeheiztem Raum mit ihrem Temperaturfaktor (ohne ihn voll).
+    /// </summary>
+    internal static GebaeudeModellEingang Bauen(ProjektGebaeudeModel g, GebaeudeKlima klima, GebaeudeZonensatz? zone = null)
+    {
+        if (g == null) throw new ArgumentNullException(nameof(g));
+        if (klima == null) throw new ArgumentNullException(nameof(klima));
+        zone ??= g.Zonen is { Count: > 0 } alle ? alle[0] : null;
+        Zoneneingaben? ein = zone?.Eingaben;
+        double flaeche = ein?.Nutzflaeche
+            ?? (zone != null && !double.IsNaN(zone.Nutzflaeche_M2) ? zone.Nutzflaeche_M2 : g.Nutzflaeche);
+        double volumen = ein?.Volumen ?? flaeche * (ein?.Raumhoehe ?? g.Raumhoehe);
+        bool beheizt = ein?.IstBeheizt ?? true;
+
+        // A short climate year leaves a short series, which the zone run reports as KlimaFehlt.
+        int n = Math.Min(klima.Stunden.Count, STUNDEN);
+        double[] aussen = new double[n];
+        for (int h = 0; h < n; h++) aussen[h] = klima.Stunden[h].Außen_Temp;
+
+        var uaJeArt = new double[GebaeudeBilanz.TRANSMISSIONSARTEN];
+        double uaFenster = 0, aFenster = 0, waermebruecken = 0, cSpeicher = 0;
+        double[][] solar = new double[GebaeudeBilanz.ORIENTIERUNGEN][];
+        for (int o = 0; o < solar.Length; o++) solar[o] = new double[n];
+        IReadOnlyList<BauteilEingang> bauteile = zone?.Bauteile ?? Array.Empty<BauteilEingang>();
+        foreach (BauteilEingang b in bauteile)
+        {
+            if (b.Gruppe == Bauteilgruppe.Innen || b.Rand == Bauteilrand.Innen || b.Rand == Bauteilrand.Zone) continue;
+            double faktor = b.Rand is Bauteilrand.Erdreich or Bauteilrand.Unbeheizt ? b.Temperaturfaktor ?? 1.0 : 1.0;
+            double ua = (b.U_WM2K ?? 0) * b.Flaeche_M2 * faktor;
+            waermebruecken += b.PsiL_WK ?? 0;
+            if (b.IstTransparent)
+            {
+                uaFenster += ua;
+                aFenster += b.Flaeche_M2;
+                double wirksam = b.Flaeche_M2 * (1 - (b.Rahmenanteil ?? Gebaeudemodellvorgaben.Rahmenanteil))
+                    * (b.GWert ?? g.Fensterdurchlassgrad) * Gebaeudemodellvorgaben.Verschattungsfaktor;
+                int o = (int)Ausrichtung(b);
+                for (int h = 0; h < n; h++) solar[o][h] += wirksam * Einstrahlung(klima.Stunden[h], (GebaeudeBilanz.Orientierung)o);
+            }
+            else
+            {
+                uaJeArt[(int)GebaeudeBilanz.ArtVon(b)] += ua;
+                // ρ·c·d in J/(m²K), over 3600 in Wh/(m²K).
+                foreach (Schicht s in b.Schichten)
+                    cSpeicher += s.Rohdichte_KgM3 * s.Waermekapazitaet_JkgK * s.Dicke_M * b.Flaeche_M2 / 3600.0;
+            }
+        }
+        double uaOpak = uaJeArt.Sum();
+        var teq = new double[uaJeArt.Length][];
+        for (int a = 0; a < teq.Length; a++)
+        {
+            teq[a] = new double[n];
+            for (int h = 0; h < n; h++) teq[a][h] = uaJeArt[a] * aussen[h];
+        }
+
+        double luftwechsel = Gebaeudemodellvorgaben.WirksamerLuftwechsel(g.Luftwechselrate,
+            ein?.LuftwechselInfiltration ?? g.Luftwechsel_Infiltration, ein?.LuftwechselNutzer ?? g.Luftwechsel_Nutzer);
+        double gExt = uaFenster + waermebruecken + LUFT_WH_M3K * luftwechsel * volumen;
+
+        return new GebaeudeModellEingang
+        {
+            Parameter = new ErsatzparameterRC
+            {
+                R_ext_KW = gExt > 0 ? 1.0 / gExt : double.PositiveInfinity,
+                R_Rest_AWGruppe_KW = uaOpak > 0 ? 1.0 / (2 * uaOpak) : double.PositiveInfinity,
+                R_AW_KW = uaOpak > 0 ? 1.0 / (2 * uaOpak) : double.PositiveInfinity,
+                C_AW_WhK = cSpeicher,
+                C_Luft_WhK = LUFT_WH_M3K * volumen,
+                A_Fenster_M2 = aFenster,
+            },
+            Zone = zone,
+            Bauteile = bauteile,
+            IstBeheizt = beheizt,
+            Mehrzonenweg = g.Zonen is { Count: > 1 },
+            Nutzflaeche_M2 = flaeche,
+            UaJeArt_WK = uaJeArt,
+            UaSummeBilanz_WK = uaOpak,
+            ThetaEqZaehlerJeArt = teq,
+            WaermebrueckenLeitwert_WK = waermebruecken,
+            Aussentemperatur_C = aussen,
+            InnereGewinne_W = ein?.InterneWaermegewinne ?? 0,
+            SolarJeOrientierung_W = solar,
+            SommerlueftungZusatzleitwertWK = g.Sommerlueftung ? LUFT_WH_M3K * g.Sommerlueftung_Luftwechsel * volumen : 0,
+            SommerlueftungAbstandK = g.Sommerlueftung_Abstand_K,
+            Heizsollwert_C = beheizt ? Sollwerte(g, ein, klima.Wochenende, n) : null,
+            KuehlSollwert_C = (ein?.KuehlungAktiv ?? g.Kuehlung_Aktiv) ? ein?.KuehlSollwert ?? g.Kuehl_Sollwert : null,
+            HeizleistungMax_W = (ein?.HeizleistungMaxKw ?? g.Heizleistung_Max) is double hk ? hk * 1000.0 : double.PositiveInfinity,
+            KuehlleistungMax_W = (ein?.KuehlleistungMaxKw ?? g.Kuehlleistung_Max) is double kk ? kk * 1000.0 : double.PositiveInfinity,
+        };
+    }
+
+    /// <summary>
+    /// Heizsollwert je Stunde: am Wochenende (wenn sein Sollwert wirkt) der Wochenendwert, im
+    /// gültigen Nachtfenster der Nachtwert, sonst der Tageswert.
+    /// </summary>
+    private static double[] Sollwerte(ProjektGebaeudeModel g, Zoneneingaben? ein, bool[] wochenende, int n)
+    {
+        double tag = ein?.SollTag ?? g.Raumsolltemperatur_Tag;
+        double nacht = ein?.SollNacht ?? g.Raumsolltemperatur_Nachtabsenkung;
+        double we = ein?.SollWochenende ?? g.Raumsolltemperatur_Wochenende;
+        int? beginn = g.Nachtabsenkung_Beginn is double b ? (int)b : null;
+        int? ende = g.Nachtabsenkung_Ende is double e ? (int)e : null;
+        Nachtzeit? fenster = Nachtzeit.Pruefen(beginn, ende) == NachtzeitBefund.Gueltig ? Nachtzeit.Aus(beginn, ende) : null;
+        bool weWirkt = Gebaeudemodellvorgaben.WochenendsollwertWirksam(we);
+        var soll = new double[n];
+        for (int h = 0; h < n; h++)
+        {
+            int tagDesJahres = h / 24;
+            if (weWirkt && wochenende != null && tagDesJahres < wochenende.Length && wochenende[tagDesJahres])
+                soll[h] = we;
+            else if (fenster != null && fenster.IstNacht(h % 24))
+                soll[h] = nacht;
+            else
+                soll[h] = tag;
+        }
+        return soll;
+    }
+
+    /// <summary>
+    /// Die Himmelsrichtung eines Bauteils: bis zur Neigung
+    /// <see cref="TemperaturfaktorVorgaben.NEIGUNG_NACH_OBEN_BIS"/> waagerecht, sonst nach dem
+    /// Azimut die nächste der vier Richtungen.
+    /// </summary>
+    internal static GebaeudeBilanz.Orientierung Ausrichtung(BauteilEingang b)
+    {
+        if (b.Neigung_Grad <= TemperaturfaktorVorgaben.NEIGUNG_NACH_OBEN_BIS) return GebaeudeBilanz.Orientierung.Horizontal;
+        double az = ((b.Azimut_Grad % 360) + 360) % 360;
+        return ((int)Math.Round(az / 90.0) % 4) switch
+        {
+            0 => GebaeudeBilanz.Orientierung.Nord,
+            1 => GebaeudeBilanz.Orientierung.Ost,
+            2 => GebaeudeBilanz.Orientierung.Sued,
+            _ => GebaeudeBilanz.Orientierung.West,
+        };
+    }
+
+    /// <summary>Die Einstrahlung der Stunde auf die Richtung in W/m².</summary>
+    private static double Einstrahlung(SolardatenModel s, GebaeudeBilanz.Orientierung o) => o switch
+    {
+        GebaeudeBilanz.Orientierung.Nord => s.Sol_Nord,
+        GebaeudeBilanz.Orientierung.Ost => s.Sol_Ost,
+        GebaeudeBilanz.Orientierung.Sued => s.Sol_Sued,
+        GebaeudeBilanz.Orientierung.West => s.Sol_West,
+        _ => s.Globalstrahlung,
+    };
 }

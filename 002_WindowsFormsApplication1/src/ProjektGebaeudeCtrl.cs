@@ -34,6 +34,60 @@ namespace WindowsFormsApplication1
             if (t == null) return;
             foreach (DataRow r in t.Rows)
                 items.Add(AusZeile(r));
+            foreach (ProjektGebaeudeModel m in items)
+                m.Zonen = Zonen(m.ID_Gebaeude);
+        }
+
+        /// <summary>
+        /// Die Zonen eines Gebäudes aus <c>Tab_Zone</c> mit ihren Bauteilen aus <c>Tab_Bauteil</c>
+        /// (gelesen wie <see cref="GebaeudeZonenCtrl.LesenJeGebaeude"/>); <c>null</c> ohne Tabelle
+        /// oder ohne Zone, dann rechnet das Gebäude mit seinen eigenen Vorgaben.
+        /// </summary>
+        internal static IReadOnlyList<GebaeudeZonensatz> Zonen(int idGebaeude)
+        {
+            if (idGebaeude <= 0 || !DataRepository.TabelleVorhanden("Tab_Zone")) return null;
+            List<ZoneModel> zonen = new GebaeudeZonenCtrl().LesenJeGebaeude(idGebaeude);
+            if (zonen.Count == 0) return null;
+            var saetze = new List<GebaeudeZonensatz>();
+            for (int i = 0; i < zonen.Count; i++)
+            {
+                ZoneModel z = zonen[i];
+                var eingaben = new Zoneneingaben(
+                    Nutzflaeche: z.Nutzflaeche, Raumhoehe: z.Raumhoehe, Volumen: z.Volumen, IstBeheizt: z.IstBeheizt,
+                    SollTag: z.Raumsolltemperatur_Tag, SollNacht: z.Raumsolltemperatur_Nachtabsenkung,
+                    SollWochenende: z.Raumsolltemperatur_Wochenende, SollFerien: z.Raumsolltemperatur_Ferien,
+                    Maximaleraumtemperatur: z.Maximaleraumtemperatur, HeizungStrahlungsanteil: z.Heizung_Strahlungsanteil,
+                    HeizleistungMaxKw: z.Heizleistung_Max, LuftwechselInfiltration: z.Luftwechsel_Infiltration,
+                    LuftwechselNutzer: z.Luftwechsel_Nutzer, InterneWaermegewinne: z.Interne_Waermegewinne,
+                    Bewohner: z.Bewohner, KuehlungAktiv: z.Kuehlung_Aktiv, KuehlSollwert: z.Kuehl_Sollwert,
+                    KuehlSollwertNacht: z.Kuehl_Sollwert_Nacht, KuehlleistungMaxKw: z.Kuehlleistung_Max,
+                    Waermerueckgewinnung: z.Waermerueckgewinnung);
+                var bauteile = new List<BauteilEingang>();
+                foreach (BauteilModel b in z.Bauteile ?? new List<BauteilModel>())
+                    bauteile.Add(Bauteil(b));
+                saetze.Add(new GebaeudeZonensatz(z.ID, z.Bezeichner, bauteile, z.Nutzflaeche ?? double.NaN, eingaben, i));
+            }
+            return saetze;
+        }
+
+        /// <summary>
+        /// Ein Bauteil aus seiner Zeile: Art und Randbedingung nach ihrem Text (unbekannt: sonstiges
+        /// Bauteil an Außenluft), Fenster, Türen und Vorhangfassaden in der Fenstergruppe, Innenwände
+        /// und Bauteile nach innen in der Innengruppe.
+        /// </summary>
+        internal static BauteilEingang Bauteil(BauteilModel b)
+        {
+            Bauteilart art = Enum.TryParse((b.Bauteilart ?? "").Trim(), true, out Bauteilart a) ? a : Bauteilart.Sonstiges;
+            Bauteilrand rand = Enum.TryParse((b.Randbedingung ?? "").Trim(), true, out Bauteilrand r) ? r : Bauteilrand.Aussenluft;
+            Bauteilgruppe gruppe = art is Bauteilart.Fenster or Bauteilart.Vorhangfassade ? Bauteilgruppe.Fenster
+                : art == Bauteilart.Innenwand || rand == Bauteilrand.Innen ? Bauteilgruppe.Innen
+                : Bauteilgruppe.Aussen;
+            return new BauteilEingang
+            {
+                Art = art, Rand = rand, Gruppe = gruppe, Flaeche_M2 = b.Flaeche, U_WM2K = b.U_Wert, GWert = b.g_Wert,
+                Rahmenanteil = b.Rahmenanteil, Temperaturfaktor = b.Temperaturfaktor, PsiL_WK = b.Psi_L,
+                Neigung_Grad = b.Neigung ?? BauteilEingang.VorgabeNeigung(art), Azimut_Grad = b.Azimut ?? 0,
+            };
         }
 
         /// <summary>Ein Gebäude aus einer Zeile von <c>Tab_Gebaeude</c>.</summary>
