@@ -137,3 +137,49 @@ public class ProjektGebaeudeLesenTests
         Assert.Null(GebaeudeStammCtrl.LiesProjektkopie(id + 1));
     }
 }
+
+[Collection("Datenbank")]
+public class GebaeudeBedarfRechnenTests
+{
+    [Fact]
+    public void Rechnen_baut_den_Lauf_aus_Gebaeude_Zone_Bauteilen_und_Klima()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("ALTER TABLE \"Tab_Bauteil\" ADD COLUMN \"g_Wert\" REAL");
+        int idG = Convert.ToInt32(DataRepository.ExecuteScalar(
+            "INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\", \"Raumsolltemperatur_Tag\") VALUES (7, 'Haus', 20) RETURNING \"ID\""));
+        int idZ = Convert.ToInt32(DataRepository.ExecuteScalar(
+            "INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\", \"Raumhoehe\", \"IstBeheizt\") VALUES (?, 'Wohnen', 100, 2.5, 1) RETURNING \"ID\"",
+            new DbParam("@g", idG)));
+        void Bauteil(string art, string rand, double flaeche, double u, object azimut, object g) => DataRepository.ExecuteNonQuery(
+            "INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\", \"U_Wert\", \"Azimut\", \"g_Wert\") VALUES (?, ?, ?, ?, ?, ?, ?)",
+            new DbParam("@z", idZ), new DbParam("@a", art), new DbParam("@r", rand), new DbParam("@f", flaeche),
+            new DbParam("@u", u), new DbParam("@az", azimut), new DbParam("@gw", g));
+        Bauteil("AUSSENWAND", "AUSSENLUFT", 120, 0.3, 180.0, DBNull.Value);
+        Bauteil("FENSTER", "AUSSENLUFT", 20, 1.3, 180.0, 0.6);
+        Bauteil("BODENPLATTE", "ERDREICH", 100, 0.4, DBNull.Value, DBNull.Value);
+        Bauteil("INNENWAND", "INNEN", 50, 2.0, DBNull.Value, DBNull.Value);
+        // Winter (first and last months) −5 °C, otherwise 15 °C; 50 W/m² on the south side.
+        DataRepository.ExecuteNonQuery(
+            "INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\", \"Sol_Sued\") "
+            + "WITH RECURSIVE h(n) AS (SELECT 0 UNION ALL SELECT n + 1 FROM h WHERE n < 8759) "
+            + "SELECT 3, CASE WHEN n < 2160 OR n >= 7000 THEN -5 ELSE 15 END, 50 FROM h");
+
+        var ctrl = new ProjektGebaeudeCtrl();
+        ctrl.ReadAll(7);
+        var erg = GebaeudeBedarfCtrl.Rechnen(7, 3, ctrl.items[0], null);
+        Assert.True(erg.Erfolgreich);
+        Assert.Equal(("Wohnen", 100.0), (erg.Zonen.Single().Name, erg.Zonen[0].NutzflaecheM2));
+        // H = 0.3·120 + 1.3·20 + 0.4·100 (ground without factor counts fully) + 0.34·(0.3 + 0.4)·250
+        // = 161.5 W/K; solar 20·0.7·0.6·0.9·50 = 378 W; at −5 °C: 161.5·25 − 378 = 3659.5 W.
+        Assert.Equal(3659.5, erg.Lauf.HeizlastW![100], 3);
+        double heizen = erg.Bilanz.JahrKwh(GebaeudeBilanz.Posten.Heizung);
+        Assert.True(heizen > 0);
+        Assert.Equal(erg.Stundenwerte.Sum(), heizen, 6);
+        Assert.True(erg.Stundenwerte[100] > erg.Stundenwerte[4000]);
+
+        // An incomplete climate year is refused.
+        Assert.False(GebaeudeBedarfCtrl.Rechnen(7, 3, ctrl.items[0], new List<SolardatenModel>()).Erfolgreich);
+    }
+}
