@@ -74,7 +74,7 @@ internal sealed class GebaeudeModellEingang
     internal double SommerlueftungAbstandK { get; init; }
 
     /// <summary>Heizsollwert je Stunde in °C.</summary>
-    internal double[]? Heizsollwert_C { get; init; }
+    internal double[]? Heizsollwert_C { get; set; }
 
     /// <summary>Kühlsollwert in °C; <c>null</c> ohne Kühlung.</summary>
     internal double? KuehlSollwert_C { get; init; }
@@ -86,7 +86,28 @@ internal sealed class GebaeudeModellEingang
     internal double KuehlleistungMax_W { get; init; } = double.PositiveInfinity;
 
     /// <summary>Nutzungsstunden; <c>null</c>: jede Stunde.</summary>
-    internal bool[]? Nutzung { get; init; }
+    internal bool[]? Nutzung { get; set; }
+
+    /// <summary>Die Nachtauskühlung; <c>null</c> ohne.</summary>
+    internal Nachtauskuehlvorgabe? Nachtauskuehlung { get; init; }
+
+    /// <summary>Zusatzleitwert des Grundluftwechsels der Nachtauskühlung in W/K.</summary>
+    internal double NachtauskuehlungGrundleitwertWK { get; init; }
+
+    /// <summary>
+    /// Die Vorgaben des Normlaufs: die Aufenthaltszeit wird die Nutzung; geheizt wird nur an den
+    /// Tagen der Heizperiode <paramref name="heizperiodeTage"/> (<c>null</c>: an allen), an den
+    /// übrigen gilt kein Heizsollwert.
+    /// </summary>
+    internal void NormlaufSetzen(bool[] aufenthalt, bool[]? heizperiodeTage)
+    {
+        Nutzung = aufenthalt;
+        if (heizperiodeTage == null || Heizsollwert_C == null) return;
+        var soll = (double[])Heizsollwert_C.Clone();
+        for (int h = 0; h < soll.Length; h++)
+            if (h / 24 < heizperiodeTage.Length && !heizperiodeTage[h / 24]) soll[h] = double.NaN;
+        Heizsollwert_C = soll;
+    }
 
     /// <summary>Innere und solare Gewinne der Stunde in W.</summary>
     internal double GewinnW(int h)
@@ -135,8 +156,12 @@ internal sealed class GebaeudeModellEingang
     /// Speicher–Außen je doppelter UA-Wert); Fenster, Wärmebrücken und Lüftung hängen unmittelbar
     /// an der Raumluft. Bauteile nach innen oder zu einer anderen Zone leiten keine Wärme ab,
     /// Bauteile zu Erdreich oder unbeheiztem Raum mit ihrem Temperaturfaktor (ohne ihn voll).
+    /// Ein Konditionierungssatz <paramref name="satz"/> gibt, wo er Reihen trägt, den Heizsollwert,
+    /// die inneren Lasten (Geräte und Personen) und den ganzen Luftwechsel (dann ohne den
+    /// Luftwechsel des Gebäudes) vor, dazu die Nachtauskühlung.
     /// </summary>
-    internal static GebaeudeModellEingang Bauen(ProjektGebaeudeModel g, GebaeudeKlima klima, GebaeudeZonensatz? zone = null)
+    internal static GebaeudeModellEingang Bauen(ProjektGebaeudeModel g, GebaeudeKlima klima, GebaeudeZonensatz? zone = null,
+        Konditionierungssatz? satz = null)
     {
         if (g == null) throw new ArgumentNullException(nameof(g));
         if (klima == null) throw new ArgumentNullException(nameof(klima));
@@ -190,7 +215,18 @@ internal sealed class GebaeudeModellEingang
 
         double luftwechsel = Gebaeudemodellvorgaben.WirksamerLuftwechsel(g.Luftwechselrate,
             ein?.LuftwechselInfiltration ?? g.Luftwechsel_Infiltration, ein?.LuftwechselNutzer ?? g.Luftwechsel_Nutzer);
-        double gExt = uaFenster + waermebruecken + LUFT_WH_M3K * luftwechsel * volumen;
+        int wochentag0 = Math.Max(WochentagDesErstenTags(klima.Wochenende), 0);
+        double[]? lueftungSatz = satz?.Jahresreihe(Konditionierungsgroesse.Lueftung, wochentag0, n);
+        double[]? geraete = satz?.Jahresreihe(Konditionierungsgroesse.Geraete, wochentag0, n);
+        double[]? personen = satz?.Jahresreihe(Konditionierungsgroesse.Personen, wochentag0, n);
+        double[]? heizSatz = satz?.Jahresreihe(Konditionierungsgroesse.Heizsoll, wochentag0, n);
+        double[]? innere = null;
+        if (geraete != null || personen != null)
+        {
+            innere = new double[n];
+            for (int h = 0; h < n; h++) innere[h] = (geraete?[h] ?? 0) + (personen?[h] ?? 0);
+        }
+        double gExt = uaFenster + waermebruecken + (lueftungSatz != null ? 0 : LUFT_WH_M3K * luftwechsel * volumen);
 
         return new GebaeudeModellEingang
         {
@@ -214,10 +250,15 @@ internal sealed class GebaeudeModellEingang
             WaermebrueckenLeitwert_WK = waermebruecken,
             Aussentemperatur_C = aussen,
             InnereGewinne_W = ein?.InterneWaermegewinne ?? 0,
+            InnereGewinneReihe_W = innere,
+            PersonenReihe_W = innere != null ? personen ?? new double[n] : null,
+            LueftungZusatzleitwertWK = lueftungSatz?.Select(x => LUFT_WH_M3K * x * volumen).ToArray(),
+            Nachtauskuehlung = satz?.Nachtauskuehlung,
+            NachtauskuehlungGrundleitwertWK = satz?.Nachtauskuehlung is { } na ? LUFT_WH_M3K * na.GrundluftwechselH * volumen : 0,
             SolarJeOrientierung_W = solar,
             SommerlueftungZusatzleitwertWK = g.Sommerlueftung ? LUFT_WH_M3K * g.Sommerlueftung_Luftwechsel * volumen : 0,
             SommerlueftungAbstandK = g.Sommerlueftung_Abstand_K,
-            Heizsollwert_C = beheizt ? Sollwerte(g, ein, klima.Wochenende, n) : null,
+            Heizsollwert_C = beheizt ? heizSatz ?? Sollwerte(g, ein, klima.Wochenende, n) : null,
             KuehlSollwert_C = (ein?.KuehlungAktiv ?? g.Kuehlung_Aktiv) ? ein?.KuehlSollwert ?? g.Kuehl_Sollwert : null,
             HeizleistungMax_W = (ein?.HeizleistungMaxKw ?? g.Heizleistung_Max) is double hk ? hk * 1000.0 : double.PositiveInfinity,
             KuehlleistungMax_W = (ein?.KuehlleistungMaxKw ?? g.Kuehlleistung_Max) is double kk ? kk * 1000.0 : double.PositiveInfinity,

@@ -411,7 +411,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>Bezugsmaske des Nachweises.</summary>
         internal static bool[] Bezugsmaske(bool nichtwohnen) =>
-            Uebertemperaturkennzahlen.Bezugsmaske(nichtwohnen);
+            Uebertemperaturkennzahlen.Bezugsmaske(nichtwohnen, 0);
 
         /// <summary>Übertemperaturkennzahlen der operativen Temperaturreihe.</summary>
         internal static Uebertemperaturkennzahlen Zaehlen(

@@ -37,19 +37,20 @@ internal static class Zonenlauf
         var stepper = new GebaeudeStepper(e.Parameter, start);
         int vorlauf = Math.Clamp(einschwingtage, 0, 365) * 24;
         for (int h = STUNDEN - vorlauf; h < STUNDEN; h++)
-            Schritt(e, stepper, h, out _);
+            Schritt(e, stepper, h, out _, out _);
 
         var bilanz = new GebaeudeBilanz(e, e.Parameter);
         double[] raum = new double[STUNDEN], operativ = new double[STUNDEN], strahlung = new double[STUNDEN];
         double[] heiz = new double[STUNDEN], kuehlKwh = new double[STUNDEN], soll = new double[STUNDEN];
         double[] anfH = new double[STUNDEN], anfK = new double[STUNDEN], verfH = new double[STUNDEN], verfK = new double[STUNDEN];
         bool[] begrenztH = new bool[STUNDEN], begrenztK = new bool[STUNDEN];
-        int sommerstunden = 0;
+        int sommerstunden = 0, nachtstunden = 0;
         for (int h = 0; h < STUNDEN; h++)
         {
-            Stundenergebnis s = Schritt(e, stepper, h, out bool sommer);
-            bilanz.Aufnehmen(h, sommer, false, s);
+            Stundenergebnis s = Schritt(e, stepper, h, out bool sommer, out bool nacht);
+            bilanz.Aufnehmen(h, sommer, nacht, s);
             if (sommer) sommerstunden++;
+            if (nacht) nachtstunden++;
             raum[h] = s.RaumtemperaturC;
             strahlung[h] = s.ThetaMAwMittel;
             operativ[h] = s.OperativC;
@@ -77,6 +78,7 @@ internal static class Zonenlauf
             FahrplanBegrenzt = begrenztH,
             KuehlFahrplanBegrenzt = kuehlung ? begrenztK : null,
             StundenMitSommerlueftung = sommerstunden,
+            StundenMitNachtauskuehlung = e.Nachtauskuehlung != null ? nachtstunden : null,
             Zusatzreihen = new GebaeudeZusatzreihen
             {
                 StrahlungstemperaturC = strahlung,
@@ -99,15 +101,25 @@ internal static class Zonenlauf
     /// <summary>
     /// Eine Stunde. Die Sommerlüftung läuft, wenn die Raumluft zu Stundenbeginn den Heizsollwert
     /// (ohne ihn 20 °C) um den Abstand übersteigt und die Außenluft kühler ist; ihr Zusatzleitwert
-    /// ersetzt dann den des Kalenders, wenn er größer ist.
+    /// ersetzt dann den des Kalenders, wenn er größer ist. Im Nachtfenster einer Nachtauskühlung
+    /// zählt der Kalender über dem Grundluftwechsel nur nach ihrer Bedingung (<see cref="Nachtauskuehlvorgabe"/>).
     /// </summary>
-    private static Stundenergebnis Schritt(GebaeudeModellEingang e, GebaeudeStepper stepper, int h, out bool sommer)
+    private static Stundenergebnis Schritt(GebaeudeModellEingang e, GebaeudeStepper stepper, int h, out bool sommer, out bool nacht)
     {
         double aussen = e.Aussentemperatur_C![h];
         double heizSoll = Heizsoll(e, h);
         double schwelle = (double.IsNaN(heizSoll) ? START_C : heizSoll) + e.SommerlueftungAbstandK;
         sommer = e.SommerlueftungZusatzleitwertWK > 0 && stepper.LuftC > schwelle && aussen < stepper.LuftC;
         double kalender = e.LueftungZusatzleitwertWK != null ? e.LueftungZusatzleitwertWK[h] : 0;
+        nacht = false;
+        // Night cooling: above its base rate the calendar counts only when the room is warm enough
+        // and, where required, the outside air is cooler.
+        if (e.Nachtauskuehlung is { } na && na.Fenster.IstNacht(h % 24) && kalender > e.NachtauskuehlungGrundleitwertWK)
+        {
+            nacht = stepper.LuftC > (double.IsNaN(heizSoll) ? START_C : heizSoll) + na.AbstandK
+                && (!na.NurWennAussenKuehler || aussen < stepper.LuftC);
+            if (!nacht) kalender = e.NachtauskuehlungGrundleitwertWK;
+        }
         double zusatz = Math.Max(kalender, sommer ? e.SommerlueftungZusatzleitwertWK : 0);
         return stepper.Schritt(aussen, e.GewinnW(h), zusatz, heizSoll, e.KuehlSollwert_C ?? double.NaN,
             e.HeizleistungMax_W, e.KuehlleistungMax_W);
