@@ -183,3 +183,34 @@ public class GebaeudeBedarfRechnenTests
         Assert.False(GebaeudeBedarfCtrl.Rechnen(7, 3, ctrl.items[0], new List<SolardatenModel>()).Erfolgreich);
     }
 }
+
+public class NormlaufEingangTests
+{
+    [Fact]
+    public void Normlauf_setzt_Kalender_Lasten_und_Nachtauskuehlung_ins_Modell()
+    {
+        var r = new Normlauf4108Randbedingungen(false, 100, 250, "HOCH");
+        var wand = new BauteilEingang { Art = Bauteilart.Aussenwand, Flaeche_M2 = 100, U_WM2K = 0.3 };
+        var fenster = new BauteilEingang { Art = Bauteilart.Fenster, Gruppe = Bauteilgruppe.Fenster, Flaeche_M2 = 30, U_WM2K = 1.0, GWert = 0.6, Azimut_Grad = 180 };
+        var g = new ProjektGebaeudeModel();
+        Normlauf4108Eingang.GebaeudeAnpassen(g, new GebaeudeZonensatz(1, "Zone", new[] { wand, fenster }, 100, null, 0), r);
+        // Winter −5 °C, then 22 °C with 300 W/m² on the south side, so the room overheats.
+        var klima = Enumerable.Range(0, 8760).Select(h => new SolardatenModel
+        {
+            Außen_Temp = h < 2160 ? -5 : 22, Sol_Sued = h < 2160 ? 0 : 300,
+        }).ToList();
+        var e = Normlauf4108Eingang.Bauen(g, r, klima, 0, 0, null);
+
+        // Residential: 100 Wh/(m²d) over 24 h on 100 m²; the setpoint 20 °C around the clock; at
+        // night the HOCH rate 5 1/h, by day the base rate 0.5 1/h (0.34 Wh/(m³K) · n · 250 m³).
+        Assert.Equal(100 * 100 / 24.0, e.InnereGewinneReihe_W![5000], 6);
+        Assert.Equal((20.0, 0.34 * 5 * 250, 0.34 * 0.5 * 250), (e.Heizsollwert_C![12], e.LueftungZusatzleitwertWK![23], e.LueftungZusatzleitwertWK[12]));
+        Assert.Equal(e.Nutzung, Normlauf4108Eingang.Aufenthaltszeit(false));
+
+        var erg = Normlauf4108Eingang.Laufen(e, 1);
+        Assert.True(erg.HeizlastW![100] > 0);
+        Assert.True(erg.StundenMitNachtauskuehlung > 0);
+        // Outside the night window and in winter the base rate rules; the night rate only in warm nights.
+        Assert.True(erg.StundenMitNachtauskuehlung < 365 * 7);
+    }
+}
