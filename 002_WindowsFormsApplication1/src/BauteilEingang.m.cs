@@ -30,10 +30,10 @@ internal sealed partial class BauteilEingang
     internal double? PsiL_WK { get; init; }
 
     /// <summary>Die Neigung in Grad (0 waagerecht nach oben, 90 senkrecht).</summary>
-    internal double Neigung_Grad { get; init; } = 90.0;
+    internal double NeigungGrad { get; init; } = 90.0;
 
     /// <summary>Der Azimut in Grad (0 Nord, 90 Ost, 180 Süd, 270 West).</summary>
-    internal double Azimut_Grad { get; init; }
+    internal double AzimutGrad { get; init; }
 
     /// <summary>
     /// Das Bauteil für eine allein gerechnete Zone: grenzt es an eine andere Zone, wird es adiabat
@@ -43,6 +43,6 @@ internal sealed partial class BauteilEingang
     {
         Schichten = Schichten, Rand = Bauteilrand.Innen, Art = Art, Gruppe = Gruppe, Flaeche_M2 = Flaeche_M2,
         U_WM2K = U_WM2K, GWert = GWert, Rahmenanteil = Rahmenanteil, Temperaturfaktor = Temperaturfaktor,
-        PsiL_WK = PsiL_WK, Neigung_Grad = Neigung_Grad, Azimut_Grad = Azimut_Grad,
+        PsiL_WK = PsiL_WK, NeigungGrad = NeigungGrad, AzimutGrad = AzimutGrad,
     };
 }

@@ -299,8 +299,8 @@ internal sealed class GebaeudeModellEingang
     /// </summary>
     internal static GebaeudeBilanz.Orientierung Ausrichtung(BauteilEingang b)
     {
-        if (b.Neigung_Grad <= TemperaturfaktorVorgaben.NEIGUNG_NACH_OBEN_BIS) return GebaeudeBilanz.Orientierung.Horizontal;
-        double az = ((b.Azimut_Grad % 360) + 360) % 360;
+        if (b.NeigungGrad <= TemperaturfaktorVorgaben.NEIGUNG_NACH_OBEN_BIS) return GebaeudeBilanz.Orientierung.Horizontal;
+        double az = ((b.AzimutGrad % 360) + 360) % 360;
         return ((int)Math.Round(az / 90.0) % 4) switch
         {
             0 => GebaeudeBilanz.Orientierung.Nord,

@@ -86,7 +86,7 @@ namespace WindowsFormsApplication1
             {
                 Art = art, Rand = rand, Gruppe = gruppe, Flaeche_M2 = b.Flaeche, U_WM2K = b.U_Wert, GWert = b.g_Wert,
                 Rahmenanteil = b.Rahmenanteil, Temperaturfaktor = b.Temperaturfaktor, PsiL_WK = b.Psi_L,
-                Neigung_Grad = b.Neigung ?? BauteilEingang.VorgabeNeigung(art), Azimut_Grad = b.Azimut ?? 0,
+                NeigungGrad = b.Neigung ?? BauteilEingang.VorgabeNeigung(art), AzimutGrad = b.Azimut ?? 0,
             };
         }
 

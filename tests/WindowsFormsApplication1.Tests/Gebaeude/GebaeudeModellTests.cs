@@ -191,7 +191,7 @@ public class NormlaufEingangTests
     {
         var r = new Normlauf4108Randbedingungen(false, 100, 250, "HOCH");
         var wand = new BauteilEingang { Art = Bauteilart.Aussenwand, Flaeche_M2 = 100, U_WM2K = 0.3 };
-        var fenster = new BauteilEingang { Art = Bauteilart.Fenster, Gruppe = Bauteilgruppe.Fenster, Flaeche_M2 = 30, U_WM2K = 1.0, GWert = 0.6, Azimut_Grad = 180 };
+        var fenster = new BauteilEingang { Art = Bauteilart.Fenster, Gruppe = Bauteilgruppe.Fenster, Flaeche_M2 = 30, U_WM2K = 1.0, GWert = 0.6, AzimutGrad = 180 };
         var g = new ProjektGebaeudeModel();
         Normlauf4108Eingang.GebaeudeAnpassen(g, new GebaeudeZonensatz(1, "Zone", new[] { wand, fenster }, 100, null, 0), r);
         // Winter −5 °C, then 22 °C with 300 W/m² on the south side, so the room overheats.
