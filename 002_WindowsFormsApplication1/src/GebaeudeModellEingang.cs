@@ -1,0 +1,322 @@
+namespace WindowsFormsApplication1;
+
+/// <summary>
+/// Die Eingänge des Gebäudemodells für eine Zone: die RC-Ersatzparameter, die Stundenreihen von
+/// Klima, Lasten, Lüftung und Sollwerten und die Leitwerte und Flächen, nach denen die
+/// <see cref="GebaeudeBilanz"/> die Verluste aufteilt. Reihen haben 8760 Stunden.
+/// </summary>
+internal sealed class GebaeudeModellEingang
+{
+    /// <summary>Die RC-Ersatzparameter der Zone.</summary>
+    internal ErsatzparameterRC Parameter { get; init; } = new();
+
+    /// <summary>Die Zone, aus der der Eingang gebaut ist; <c>null</c> für das ganze Gebäude.</summary>
+    internal GebaeudeZonensatz? Zone { get; init; }
+
+    /// <summary>Die Bauteile der Zone.</summary>
+    internal IReadOnlyList<BauteilEingang>? Bauteile { get; init; }
+
+    /// <summary>Ob die Zone beheizt ist.</summary>
+    internal bool IstBeheizt { get; init; } = true;
+
+    /// <summary>Ob der Eingang zu einem Mehrzonenlauf gehört.</summary>
+    internal bool Mehrzonenweg { get; init; }
+
+    /// <summary>Nutzfläche in m².</summary>
+    internal double Nutzflaeche_M2 { get; init; }
+
+    /// <summary>Geführte Flächen, wenn keine Bauteile vorliegen, in m².</summary>
+    internal double A_Aussenwand_M2 { get; init; }
+    internal double A_Dach_M2 { get; init; }
+    internal double A_Grund_M2 { get; init; }
+    internal double A_Sonstige_M2 { get; init; }
+
+    /// <summary>UA je Transmissionsart (<see cref="GebaeudeBilanz.Transmissionsart"/>) in W/K.</summary>
+    internal double[]? UaJeArt_WK { get; init; }
+
+    /// <summary>Summe der UA-Werte, auf die die Bilanz die Transmission aufteilt, in W/K.</summary>
+    internal double UaSummeBilanz_WK { get; init; }
+
+    /// <summary>Je Transmissionsart und Stunde: Σ UA·θ_eq der Bauteile der Art in W.</summary>
+    internal double[][]? ThetaEqZaehlerJeArt { get; init; }
+
+    /// <summary>Die Nachbarzonen mit ihrem Leitwert.</summary>
+    internal IReadOnlyList<Nachbarglied>? Nachbarglieder { get; init; }
+
+    /// <summary>Leitwert des Luftaustauschs mit Nachbarzonen in W/K.</summary>
+    internal double LuftaustauschLeitwert_WK { get; init; }
+
+    /// <summary>Leitwert der Wärmebrücken in W/K.</summary>
+    internal double WaermebrueckenLeitwert_WK { get; init; }
+
+    /// <summary>Außentemperatur je Stunde in °C.</summary>
+    internal double[]? Aussentemperatur_C { get; init; }
+
+    /// <summary>Innere Gewinne je Stunde in W; <c>null</c>: der feste Wert <see cref="InnereGewinne_W"/>.</summary>
+    internal double[]? InnereGewinneReihe_W { get; init; }
+
+    /// <summary>Feste innere Gewinne in W.</summary>
+    internal double InnereGewinne_W { get; init; }
+
+    /// <summary>Der Anteil der Personen an den inneren Gewinnen je Stunde in W.</summary>
+    internal double[]? PersonenReihe_W { get; init; }
+
+    /// <summary>Solare Gewinne je Orientierung (<see cref="GebaeudeBilanz.Orientierung"/>) und Stunde in W.</summary>
+    internal double[][]? SolarJeOrientierung_W { get; init; }
+
+    /// <summary>Zusatzleitwert der Lüftung nach Kalender je Stunde in W/K.</summary>
+    internal double[]? LueftungZusatzleitwertWK { get; init; }
+
+    /// <summary>Zusatzleitwert der Sommerlüftung in W/K; 0 ohne Sommerlüftung.</summary>
+    internal double SommerlueftungZusatzleitwertWK { get; init; }
+
+    /// <summary>Die Sommerlüftung läuft, wenn die Raumluft den Heizsollwert um so viel K übersteigt.</summary>
+    internal double SommerlueftungAbstandK { get; init; }
+
+    /// <summary>Heizsollwert je Stunde in °C.</summary>
+    internal double[]? Heizsollwert_C { get; set; }
+
+    /// <summary>Kühlsollwert in °C; <c>null</c> ohne Kühlung.</summary>
+    internal double? KuehlSollwert_C { get; init; }
+
+    /// <summary>Höchste Heizleistung in W; unendlich ohne Grenze.</summary>
+    internal double HeizleistungMax_W { get; init; } = double.PositiveInfinity;
+
+    /// <summary>Höchste Kühlleistung in W; unendlich ohne Grenze.</summary>
+    internal double KuehlleistungMax_W { get; init; } = double.PositiveInfinity;
+
+    /// <summary>Nutzungsstunden; <c>null</c>: jede Stunde.</summary>
+    internal bool[]? Nutzung { get; set; }
+
+    /// <summary>Die Nachtauskühlung; <c>null</c> ohne.</summary>
+    internal Nachtauskuehlvorgabe? Nachtauskuehlung { get; init; }
+
+    /// <summary>Zusatzleitwert des Grundluftwechsels der Nachtauskühlung in W/K.</summary>
+    internal double NachtauskuehlungGrundleitwertWK { get; init; }
+
+    /// <summary>
+    /// Die Vorgaben des Normlaufs: die Aufenthaltszeit wird die Nutzung; geheizt wird nur an den
+    /// Tagen der Heizperiode <paramref name="heizperiodeTage"/> (<c>null</c>: an allen), an den
+    /// übrigen gilt kein Heizsollwert.
+    /// </summary>
+    internal void NormlaufSetzen(bool[] aufenthalt, bool[]? heizperiodeTage)
+    {
+        Nutzung = aufenthalt;
+        if (heizperiodeTage == null || Heizsollwert_C == null) return;
+        var soll = (double[])Heizsollwert_C.Clone();
+        for (int h = 0; h < soll.Length; h++)
+            if (h / 24 < heizperiodeTage.Length && !heizperiodeTage[h / 24]) soll[h] = double.NaN;
+        Heizsollwert_C = soll;
+    }
+
+    /// <summary>Innere und solare Gewinne der Stunde in W.</summary>
+    internal double GewinnW(int h)
+    {
+        double g = InnereGewinneReihe_W != null ? InnereGewinneReihe_W[h] : InnereGewinne_W;
+        if (SolarJeOrientierung_W != null)
+            foreach (double[] o in SolarJeOrientierung_W)
+                g += o[h];
+        return g;
+    }
+
+    /// <summary>
+    /// Der Wochentag des ersten Tags des Jahres (0 = Montag … 6 = Sonntag) aus einer
+    /// Wochenendmaske je Tag: die Lage, bei der die meisten Tage der Maske auf Samstag und Sonntag
+    /// fallen; Feiertage in der Maske stören so nicht. -1 ohne Maske oder ohne ein Wochenende.
+    /// </summary>
+    internal static int WochentagDesErstenTags(bool[]? wochenende)
+    {
+        if (wochenende == null || !wochenende.Any(x => x)) return -1;
+        int besterTag = -1, besteTreffer = -1;
+        for (int tag0 = 0; tag0 < 7; tag0++)
+        {
+            int treffer = 0;
+            for (int d = 0; d < wochenende.Length; d++)
+                if (wochenende[d] == ((tag0 + d) % 7 >= 5)) treffer++;
+            // Strict comparison keeps the earliest weekday on a tie.
+            if (treffer > besteTreffer)
+            {
+                besteTreffer = treffer;
+                besterTag = tag0;
+            }
+        }
+        return besterTag;
+    }
+
+    private const int STUNDEN = 8760;
+
+    /// <summary>Wärmekapazität der Luft je m³ in Wh/(m³K).</summary>
+    private const double LUFT_WH_M3K = 0.34;
+
+    /// <summary>
+    /// Baut den Eingang einer Zone des Gebäudes <paramref name="g"/> (ohne Angabe die erste seiner
+    /// Zonen; ohne Zonen das Gebäude allein mit seinen Vorgaben) im Klima <paramref name="klima"/>.
+    /// Zonenwerte gehen den Gebäudewerten vor. Opake Bauteile hängen über den Speicherknoten an
+    /// der Außenluft (der Knoten liegt in der Mitte ihres Leitwerts: Luft–Speicher und
+    /// Speicher–Außen je doppelter UA-Wert); Fenster, Wärmebrücken und Lüftung hängen unmittelbar
+    /// an der Raumluft. Bauteile nach innen oder zu einer anderen Zone leiten keine Wärme ab,
+    /// Bauteile zu Erdreich oder unbeheiztem Raum mit ihrem Temperaturfaktor (ohne ihn voll).
+    /// Ein Konditionierungssatz <paramref name="satz"/> gibt, wo er Reihen trägt, den Heizsollwert,
+    /// die inneren Lasten (Geräte und Personen) und den ganzen Luftwechsel (dann ohne den
+    /// Luftwechsel des Gebäudes) vor, dazu die Nachtauskühlung.
+    /// </summary>
+    internal static GebaeudeModellEingang Bauen(ProjektGebaeudeModel g, GebaeudeKlima klima, GebaeudeZonensatz? zone = null,
+        Konditionierungssatz? satz = null)
+    {
+        if (g == null) throw new ArgumentNullException(nameof(g));
+        if (klima == null) throw new ArgumentNullException(nameof(klima));
+        zone ??= g.Zonen is { Count: > 0 } alle ? alle[0] : null;
+        Zoneneingaben? ein = zone?.Eingaben;
+        double flaeche = ein?.Nutzflaeche
+            ?? (zone != null && !double.IsNaN(zone.Nutzflaeche_M2) ? zone.Nutzflaeche_M2 : g.Nutzflaeche);
+        double volumen = ein?.Volumen ?? flaeche * (ein?.Raumhoehe ?? g.Raumhoehe);
+        bool beheizt = ein?.IstBeheizt ?? true;
+
+        // A short climate year leaves a short series, which the zone run reports as KlimaFehlt.
+        int n = Math.Min(klima.Stunden.Count, STUNDEN);
+        double[] aussen = new double[n];
+        for (int h = 0; h < n; h++) aussen[h] = klima.Stunden[h].Außen_Temp;
+
+        var uaJeArt = new double[GebaeudeBilanz.TRANSMISSIONSARTEN];
+        double uaFenster = 0, aFenster = 0, waermebruecken = 0, cSpeicher = 0;
+        double[][] solar = new double[GebaeudeBilanz.ORIENTIERUNGEN][];
+        for (int o = 0; o < solar.Length; o++) solar[o] = new double[n];
+        IReadOnlyList<BauteilEingang> bauteile = zone?.Bauteile ?? Array.Empty<BauteilEingang>();
+        foreach (BauteilEingang b in bauteile)
+        {
+            if (b.Gruppe == Bauteilgruppe.Innen || b.Rand == Bauteilrand.Innen || b.Rand == Bauteilrand.Zone) continue;
+            double faktor = b.Rand is Bauteilrand.Erdreich or Bauteilrand.Unbeheizt ? b.Temperaturfaktor ?? 1.0 : 1.0;
+            double ua = (b.U_WM2K ?? 0) * b.Flaeche_M2 * faktor;
+            waermebruecken += b.PsiL_WK ?? 0;
+            if (b.IstTransparent)
+            {
+                uaFenster += ua;
+                aFenster += b.Flaeche_M2;
+                double wirksam = b.Flaeche_M2 * (1 - (b.Rahmenanteil ?? Gebaeudemodellvorgaben.Rahmenanteil))
+                    * (b.GWert ?? g.Fensterdurchlassgrad) * Gebaeudemodellvorgaben.Verschattungsfaktor;
+                int o = (int)Ausrichtung(b);
+                for (int h = 0; h < n; h++) solar[o][h] += wirksam * Einstrahlung(klima.Stunden[h], (GebaeudeBilanz.Orientierung)o);
+            }
+            else
+            {
+                uaJeArt[(int)GebaeudeBilanz.ArtVon(b)] += ua;
+                // ρ·c·d in J/(m²K), over 3600 in Wh/(m²K).
+                foreach (Schicht s in b.Schichten)
+                    cSpeicher += s.Rohdichte_KgM3 * s.Waermekapazitaet_JkgK * s.Dicke_M * b.Flaeche_M2 / 3600.0;
+            }
+        }
+        double uaOpak = uaJeArt.Sum();
+        var teq = new double[uaJeArt.Length][];
+        for (int a = 0; a < teq.Length; a++)
+        {
+            teq[a] = new double[n];
+            for (int h = 0; h < n; h++) teq[a][h] = uaJeArt[a] * aussen[h];
+        }
+
+        double luftwechsel = Gebaeudemodellvorgaben.WirksamerLuftwechsel(g.Luftwechselrate,
+            ein?.LuftwechselInfiltration ?? g.Luftwechsel_Infiltration, ein?.LuftwechselNutzer ?? g.Luftwechsel_Nutzer);
+        int wochentag0 = Math.Max(WochentagDesErstenTags(klima.Wochenende), 0);
+        double[]? lueftungSatz = satz?.Jahresreihe(Konditionierungsgroesse.Lueftung, wochentag0, n);
+        double[]? geraete = satz?.Jahresreihe(Konditionierungsgroesse.Geraete, wochentag0, n);
+        double[]? personen = satz?.Jahresreihe(Konditionierungsgroesse.Personen, wochentag0, n);
+        double[]? heizSatz = satz?.Jahresreihe(Konditionierungsgroesse.Heizsoll, wochentag0, n);
+        double[]? innere = null;
+        if (geraete != null || personen != null)
+        {
+            innere = new double[n];
+            for (int h = 0; h < n; h++) innere[h] = (geraete?[h] ?? 0) + (personen?[h] ?? 0);
+        }
+        double gExt = uaFenster + waermebruecken + (lueftungSatz != null ? 0 : LUFT_WH_M3K * luftwechsel * volumen);
+
+        return new GebaeudeModellEingang
+        {
+            Parameter = new ErsatzparameterRC
+            {
+                R_ext_KW = gExt > 0 ? 1.0 / gExt : double.PositiveInfinity,
+                R_Rest_AWGruppe_KW = uaOpak > 0 ? 1.0 / (2 * uaOpak) : double.PositiveInfinity,
+                R_AW_KW = uaOpak > 0 ? 1.0 / (2 * uaOpak) : double.PositiveInfinity,
+                C_AW_WhK = cSpeicher,
+                C_Luft_WhK = LUFT_WH_M3K * volumen,
+                A_Fenster_M2 = aFenster,
+            },
+            Zone = zone,
+            Bauteile = bauteile,
+            IstBeheizt = beheizt,
+            Mehrzonenweg = g.Zonen is { Count: > 1 },
+            Nutzflaeche_M2 = flaeche,
+            UaJeArt_WK = uaJeArt,
+            UaSummeBilanz_WK = uaOpak,
+            ThetaEqZaehlerJeArt = teq,
+            WaermebrueckenLeitwert_WK = waermebruecken,
+            Aussentemperatur_C = aussen,
+            InnereGewinne_W = ein?.InterneWaermegewinne ?? 0,
+            InnereGewinneReihe_W = innere,
+            PersonenReihe_W = innere != null ? personen ?? new double[n] : null,
+            LueftungZusatzleitwertWK = lueftungSatz?.Select(x => LUFT_WH_M3K * x * volumen).ToArray(),
+            Nachtauskuehlung = satz?.Nachtauskuehlung,
+            NachtauskuehlungGrundleitwertWK = satz?.Nachtauskuehlung is { } na ? LUFT_WH_M3K * na.GrundluftwechselH * volumen : 0,
+            SolarJeOrientierung_W = solar,
+            SommerlueftungZusatzleitwertWK = g.Sommerlueftung ? LUFT_WH_M3K * g.Sommerlueftung_Luftwechsel * volumen : 0,
+            SommerlueftungAbstandK = g.Sommerlueftung_Abstand_K,
+            Heizsollwert_C = beheizt ? heizSatz ?? Sollwerte(g, ein, klima.Wochenende, n) : null,
+            KuehlSollwert_C = (ein?.KuehlungAktiv ?? g.Kuehlung_Aktiv) ? ein?.KuehlSollwert ?? g.Kuehl_Sollwert : null,
+            HeizleistungMax_W = (ein?.HeizleistungMaxKw ?? g.Heizleistung_Max) is double hk ? hk * 1000.0 : double.PositiveInfinity,
+            KuehlleistungMax_W = (ein?.KuehlleistungMaxKw ?? g.Kuehlleistung_Max) is double kk ? kk * 1000.0 : double.PositiveInfinity,
+        };
+    }
+
+    /// <summary>
+    /// Heizsollwert je Stunde: am Wochenende (wenn sein Sollwert wirkt) der Wochenendwert, im
+    /// gültigen Nachtfenster der Nachtwert, sonst der Tageswert.
+    /// </summary>
+    private static double[] Sollwerte(ProjektGebaeudeModel g, Zoneneingaben? ein, bool[] wochenende, int n)
+    {
+        double tag = ein?.SollTag ?? g.Raumsolltemperatur_Tag;
+        double nacht = ein?.SollNacht ?? g.Raumsolltemperatur_Nachtabsenkung;
+        double we = ein?.SollWochenende ?? g.Raumsolltemperatur_Wochenende;
+        int? beginn = g.Nachtabsenkung_Beginn is double b ? (int)b : null;
+        int? ende = g.Nachtabsenkung_Ende is double e ? (int)e : null;
+        Nachtzeit? fenster = Nachtzeit.Pruefen(beginn, ende) == NachtzeitBefund.Gueltig ? Nachtzeit.Aus(beginn, ende) : null;
+        bool weWirkt = Gebaeudemodellvorgaben.WochenendsollwertWirksam(we);
+        var soll = new double[n];
+        for (int h = 0; h < n; h++)
+        {
+            int tagDesJahres = h / 24;
+            if (weWirkt && wochenende != null && tagDesJahres < wochenende.Length && wochenende[tagDesJahres])
+                soll[h] = we;
+            else if (fenster != null && fenster.IstNacht(h % 24))
+                soll[h] = nacht;
+            else
+                soll[h] = tag;
+        }
+        return soll;
+    }
+
+    /// <summary>
+    /// Die Himmelsrichtung eines Bauteils: bis zur Neigung
+    /// <see cref="TemperaturfaktorVorgaben.NEIGUNG_NACH_OBEN_BIS"/> waagerecht, sonst nach dem
+    /// Azimut die nächste der vier Richtungen.
+    /// </summary>
+    internal static GebaeudeBilanz.Orientierung Ausrichtung(BauteilEingang b)
+    {
+        if (b.NeigungGrad <= TemperaturfaktorVorgaben.NEIGUNG_NACH_OBEN_BIS) return GebaeudeBilanz.Orientierung.Horizontal;
+        double az = ((b.AzimutGrad % 360) + 360) % 360;
+        return ((int)Math.Round(az / 90.0) % 4) switch
+        {
+            0 => GebaeudeBilanz.Orientierung.Nord,
+            1 => GebaeudeBilanz.Orientierung.Ost,
+            2 => GebaeudeBilanz.Orientierung.Sued,
+            _ => GebaeudeBilanz.Orientierung.West,
+        };
+    }
+
+    /// <summary>Die Einstrahlung der Stunde auf die Richtung in W/m².</summary>
+    private static double Einstrahlung(SolardatenModel s, GebaeudeBilanz.Orientierung o) => o switch
+    {
+        GebaeudeBilanz.Orientierung.Nord => s.Sol_Nord,
+        GebaeudeBilanz.Orientierung.Ost => s.Sol_Ost,
+        GebaeudeBilanz.Orientierung.Sued => s.Sol_Sued,
+        GebaeudeBilanz.Orientierung.West => s.Sol_West,
+        _ => s.Globalstrahlung,
+    };
+}
