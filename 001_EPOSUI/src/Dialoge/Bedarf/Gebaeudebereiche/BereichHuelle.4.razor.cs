@@ -68,7 +68,7 @@ public partial class BereichHuelle
     public bool Gross => _gross;
 
     /// <summary>Die Zonenebene — die übergebene oder die eigene.</summary>
-    public Zonenebenenzustand ZE => ZonenEbene ?? _eigeneZonenebene ??= new();
+    public Zonenebenenzustand ZE => ZonenEbene ?? (_eigeneZonenebene ??= new());
 
     /// <summary>Die Hauptebene der Hülle — Bauteile oder Zonen.</summary>
     public string Ebene => _ebene;

@@ -122,7 +122,7 @@ public partial class BereichHuelle : ComponentBase
             // The empty-inspector block shows only while an area or room gap is selected instead
             // of a part.
             if (_lueckenflaeche is not null || _lueckenraum is not null)
-                return new RenderFragment(LeerinspektorInhalt);
+                return new RenderFragment(Zonenkarte);
             return null;
         }
     }

@@ -114,7 +114,32 @@ public partial class BereichHuelle
         return vorn.Concat(Projektaufbauten.Where(PasstProjektaufbau).Select(ProjektaufbauAngebot))
             .Concat(Katalogaufbauten.Where(PasstKatalogaufbau).Select(KatalogaufbauAngebot))
             .ToList();
+
+        // Passend ist ein geeigneter Aufbau der Bauteilart; Katalogaufbauten, die schon vorn stehen,
+        // kommen nicht ein zweites Mal.
+        bool PasstProjektaufbau(AufbauWahl a) => PasztInsBauteil(a, bauteilart);
+        bool PasstKatalogaufbau(AufbauWahl a) => PasztInsBauteil(a, bauteilart)
+            && !vorn.Any(w => w.Wert == "k" + a.Id.ToString(CultureInfo.InvariantCulture));
+        Behebungswahl ProjektaufbauAngebot(AufbauWahl a) =>
+            new("p" + a.Id.ToString(CultureInfo.InvariantCulture), Angebot(a, ""));
+        Behebungswahl KatalogaufbauAngebot(AufbauWahl a) =>
+            new("k" + a.Id.ToString(CultureInfo.InvariantCulture), Angebot(a, ""));
     }
+
+    /// <summary>Der Text eines Aufbaus in der Aufbauwahl: Bezeichnung, U-Wert (wenn bekannt) und ein
+    /// Hinweis (wenn gegeben), durch „ · “ getrennt.</summary>
+    private static string Angebot(AufbauWahl a, string hinweis)
+    {
+        var teile = new List<string>(3) { a.Text };
+        if (a.UWert is double u)
+            teile.Add("U = " + u.ToString("0.00", CultureInfo.CurrentCulture) + " W/(m²K)");
+        if (hinweis.Length > 0)
+            teile.Add(hinweis);
+        return string.Join(" · ", teile);
+    }
+
+    /// <summary>Ob eine Auswahlkennung noch ein Bauteil des Standes trifft.</summary>
+    private bool IstBekannteKennung(string kennung) => GebaeudebereichDaten.Aufloesen(Stand, kennung) is not null;
 
     /// <summary>Die Behebung einer Herkunftsfläche ohne Bauteil: das Anlegen eines Bauteils dafür, mit
     /// vermuteter Bauteilart und vermutetem Aufbau, wenn eine Vorbelegung vorliegt.</summary>
@@ -218,7 +243,7 @@ public partial class BereichHuelle
             Resource.BTI_L_RAUM,
             string.Format(CultureInfo.CurrentCulture, Resource.BTI_L_RAUM_LANG, raumName),
             Resource.BTI_H_ZONE,
-            Zoneneintraege.Select(z => new Behebungswahl(z.Nr.ToString(CultureInfo.InvariantCulture), z.Bezeichnung)).ToList(),
+            Zoneneintraege.Select(z => new Behebungswahl(z.Id.ToString(CultureInfo.InvariantCulture), z.Bezeichner)).ToList(),
             Resource.BTI_K_ZONE,
             [])
         { WahlBeschriftung = Resource.BTI_ZONE, Kennungen = [raum] };
@@ -241,7 +266,7 @@ public partial class BereichHuelle
                 _ansichtVorBehebung = GezeigteAnsicht;
                 _weiterNachBehebung = true;
                 _vorbelegungMerk = null;
-                await FlaecheDirektAnhaengen.InvokeAsync(new FlaechenanlageAuftrag(rz, ez, ZoneDerLuecke(_lueckenflaeche), null, null, Annahmeart.Anhaengen));
+                await FlaecheDirektAnhaengen.InvokeAsync(new FlaechenanlageAuftrag(rz, ez, ZoneDerLuecke(_lueckenflaeche), null, null, Annahmeart.Zuschlag));
                 return;
             // For "formular", the surface form is preferred when the gap has a room and a
             // triangle. Otherwise the next case opens the component form.
@@ -262,7 +287,7 @@ public partial class BereichHuelle
                 _ansichtVorBehebung = GezeigteAnsicht;
                 _weiterNachBehebung = true;
                 _vorbelegungMerk = null;
-                await FlaecheDirektAnlegen.InvokeAsync(new FlaechenanlageAuftrag(rd, ed, ZoneDerLuecke(_lueckenflaeche), a.ArtWahl, a.Wahl, Annahmeart.Anlegen));
+                await FlaecheDirektAnlegen.InvokeAsync(new FlaechenanlageAuftrag(rd, ed, ZoneDerLuecke(_lueckenflaeche), a.ArtWahl, a.Wahl, Annahmeart.Kopie));
                 return;
             case "anlegen" when _lueckenflaeche is { } lf && NebenwegOeffnen.HasDelegate:
                 await NebenwegOeffnen.InvokeAsync(("c", lf.Schluessel));

@@ -309,7 +309,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
             builder.AddAttribute(49, "class", "epos-gbb-ebeneninhalt");
             builder.AddAttribute(50, "data-ebene", EBENE_ZONEN);
             builder.AddAttribute(51, "hidden", _ebene != EBENE_ZONEN);
-            builder.AddContent(52, Zonenebeneblock);
+            builder.AddContent(52, Zonenebenenblatt);
             builder.CloseElement();
 
             builder.CloseElement();
