@@ -190,4 +190,31 @@ public class KonditionierungBearbeitungTests
         Assert.False(kb.KannZuruecknehmen);
         Assert.Equal(19, haus.Wert(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag));
     }
+
+    [Fact]
+    public void Herkunft_zaehlt_Vorlagenwerte_und_Abweichungen_von_Hand()
+    {
+        var arbeit = new GebaeudeArbeitsstand();
+        var kb = Zone(arbeit, new ZoneDaten { Id = 2 });
+        Assert.Equal(0, kb.HerkunftGesetzt);
+        Assert.Equal(0, kb.HerkunftVonHand);
+
+        string tag = kb.Anker(KonditionierungBearbeitung.Pruefanker(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag));
+        string nacht = kb.Anker(KonditionierungBearbeitung.Pruefanker(KonditionierungGroesse.Heizen, KonditionierungZeile.Nacht));
+        kb.Herkunftsstand = new KonditionierungBearbeitung.Vorgabenherkunft("Büro", true, null, new HashSet<string> { tag, nacht });
+        kb.WertSetzen(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag, 21);
+
+        Assert.Equal(1, kb.HerkunftGesetzt);
+        Assert.Equal(1, kb.HerkunftVonHand);
+    }
+
+    [Fact]
+    public void Kuehlung_der_Zone_vor_der_des_Gebaeudes()
+    {
+        var arbeit = new GebaeudeArbeitsstand();
+        arbeit.Stand.KuehlungAktiv = true;
+        Assert.True(Zone(arbeit, new ZoneDaten { Id = 1 }).KuehlungAktivHier);
+        Assert.False(Zone(arbeit, new ZoneDaten { Id = 1, KuehlungAktiv = false }).KuehlungAktivHier);
+        Assert.True(new KonditionierungBearbeitung(arbeit, () => null, () => new KonditionierungTexte()).KuehlungAktivHier);
+    }
 }
