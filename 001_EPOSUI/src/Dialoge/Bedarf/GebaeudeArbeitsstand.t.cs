@@ -348,8 +348,8 @@ public sealed partial class GebaeudeArbeitsstand
             if (Stand.SollTag is not { } tag) return null;
             var nacht = Stand.Nachtabsenkung ?? tag;
             var wochenende = Stand.Wochenendabsenkung ?? tag;
-            var beginn = Stand.NachtBeginn ?? NACHT_BEGINN_VORGABE;
-            var ende = Stand.NachtEnde ?? NACHT_ENDE_VORGABE;
+            var beginn = Stand.NachtBeginn ?? Nachtzeit.VORGABE_BEGINN;
+            var ende = Stand.NachtEnde ?? Nachtzeit.VORGABE_ENDE;
             var woche = new double[7 * 24];
             for (var t = 0; t < 7; t++)
                 for (var h = 0; h < 24; h++)
