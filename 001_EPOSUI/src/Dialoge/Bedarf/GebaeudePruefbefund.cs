@@ -24,7 +24,7 @@ public enum GebaeudePruefbereich
 /// <param name="Feld">Die Beschriftung des Feldes.</param>
 /// <param name="Anker">Der Anker des Feldes; leer, wenn es keinen gibt.</param>
 /// <param name="Bereich">Der Bereich, in dem das Feld steht.</param>
-public sealed record GebaeudePruefbefund(string Meldung, string Feld, string Anker, GebaeudePruefbereich Bereich)
+public sealed partial record GebaeudePruefbefund(string Meldung, string Feld, string Anker, GebaeudePruefbereich Bereich)
 {
     /// <summary>Der Befund betrifft die Temperaturen der Konditionierung.</summary>
     public bool Temperaturen { get; init; }

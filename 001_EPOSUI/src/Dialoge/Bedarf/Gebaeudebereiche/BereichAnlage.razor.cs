@@ -979,7 +979,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
 
             // Only a result in one of the cooling areas becomes a finding here. Other areas of
             // this check are ignored.
-            var kuehl = a.Pruefen(kuehlprobe: false, Prueftexte, HuelleTexte);
+            var kuehl = a.Pruefen(mitName: false, Prueftexte, HuelleTexte);
             if (kuehl is { Bereich: GebaeudePruefbereich.KuehlungGanz or GebaeudePruefbereich.Kuehlung })
             {
                 // For the two transfer anchors, and for an empty anchor, the result's own field
