@@ -6,7 +6,7 @@ namespace EPOS.UI.Dialoge.Bedarf;
 /// Die Schreibweise der Energiestandards zum Lesen: Die Kennungen der Referenzgebäude
 /// (GEG, GEG2020, ENEV2014 …, auch mit Leer- oder Trennzeichen) werden zu „GEG 2020“ bzw. „EnEV 2014“.
 /// </summary>
-public static class Energiestandard
+public static partial class Energiestandard
 {
     private static readonly Regex KENNUNG = new(@"^(GEG|ENEV)[\s\-_]*(\d{4})?$",
         RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);

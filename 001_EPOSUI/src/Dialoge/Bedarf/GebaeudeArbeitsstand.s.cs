@@ -464,3 +464,44 @@ public sealed partial class GebaeudeArbeitsstand
             : string.Format(kultur, WindowsFormsApplication1.MyResource.Resource.GEBK_ZEILE_ERDREICH_RECHNUNG, Zahl(auskunft.UgWM2K, 3), Zahl(auskunft.BStrichM, 2));
     }
 }
+
+/// <summary>Die Wahl des Energiestandards nach Listenplatz.</summary>
+public sealed partial class GebaeudeArbeitsstand
+{
+    /// <summary>
+    /// Die wählbaren Energiestandards: die Kennungen der Referenzgebäude, zu denen
+    /// <see cref="GebaeudeVorgaben"/> Werte trägt, in der Schreibweise ohne Leer- und Trennzeichen.
+    /// </summary>
+    public static readonly IReadOnlyList<string> ENERGIESTANDARDS =
+        ["ENEV2009", "ENEV2014", "ENEV2016", "GEG2020", "GEG2023", "GEG"];
+
+    /// <summary>Der Listenplatz einer Kennung (gleich geschrieben nach <see cref="Energiestandard.Text"/>); -1 ohne Platz.</summary>
+    private static int EnergiestandardPlatz(string kennung)
+    {
+        string text = Energiestandard.Text(kennung);
+        for (var i = 0; i < ENERGIESTANDARDS.Count; i++)
+            if (string.Equals(Energiestandard.Text(ENERGIESTANDARDS[i]), text, StringComparison.OrdinalIgnoreCase)) return i;
+        return -1;
+    }
+
+    /// <summary>
+    /// Die Einträge der Auswahl: je Listenplatz das Wort des Standards; ein gespeicherter Standard,
+    /// den die Liste nicht nennt, steht vorn mit Platz -1 (so bleibt er sichtbar).
+    /// </summary>
+    public IReadOnlyList<(int, string)> Energiestandardeintraege()
+    {
+        List<(int, string)> eintraege = [];
+        if (EnergiestandardIndex == -1) eintraege.Add((-1, Energiestandard.Text(Stand.Energiestandard)));
+        for (var i = 0; i < ENERGIESTANDARDS.Count; i++)
+            eintraege.Add((i, Energiestandard.Text(ENERGIESTANDARDS[i])));
+        return eintraege;
+    }
+
+    /// <summary>Der Listenplatz des Energiestandards; null ohne Angabe, -1 für einen, den die Liste nicht nennt.</summary>
+    public int? EnergiestandardIndex =>
+        string.IsNullOrWhiteSpace(Stand.Energiestandard) ? null : EnergiestandardPlatz(Stand.Energiestandard);
+
+    /// <summary>Wählt den Energiestandard nach Listenplatz (wie <see cref="Waehlen"/>).</summary>
+    public void EnergiestandardWaehlen(int? index) =>
+        Stand.Energiestandard = Waehlen(ENERGIESTANDARDS, index, Stand.Energiestandard);
+}

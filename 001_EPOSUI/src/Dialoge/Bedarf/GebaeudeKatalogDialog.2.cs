@@ -382,5 +382,16 @@ namespace EPOS.UI.Dialoge.Bedarf
             }
             BlattDOeffnen(zielZone, -1, new BauteilDaten { Id = NeueBauteilId(), Herkunft = "MANUELL" }, null, zuord);
         }
+
+        /// <summary>
+        /// Die Bauteile der Zone der Vorbelegung mit derselben Bauteilart und einem Aufbau, zum
+        /// Anhängen: als Wahl «b&lt;Id&gt;» (siehe <see cref="AufbauDerWahl"/>) mit Bezeichner und Aufbau.
+        /// </summary>
+        private IReadOnlyList<Behebungswahl> BestehendeGleicherArt(Bauteilvorbelegung vb) =>
+            (_arbeit.ZoneMitId(vb.IdZone)?.Bauteile ?? [])
+                .Where(b => b.Id != 0 && b.Bauteilart == vb.Bauteilart && (b.IdAufbau ?? b.IdAufbauStamm) is not null)
+                .Select(b => new Behebungswahl("b" + b.Id.ToString(CultureInfo.InvariantCulture),
+                    string.IsNullOrWhiteSpace(b.AufbauText) ? b.Bezeichner ?? "" : $"{b.Bezeichner} · {b.AufbauText}"))
+                .ToList();
     }
 }

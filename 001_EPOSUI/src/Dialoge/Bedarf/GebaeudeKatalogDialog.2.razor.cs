@@ -702,4 +702,32 @@ public partial class GebaeudeKatalogDialog
                 () => Duplizieren(gruppen));
         }
     }
+
+    /// <summary>
+    /// Die Kennungen «Zone:Bauteil» der Hülle nach Zonen gruppiert, in der Reihenfolge ihres ersten
+    /// Auftretens: je Zone die Stellen ihrer Bauteile, aufsteigend und ohne Doppel. Eine Kennung,
+    /// die sich nicht auflösen lässt, fällt weg.
+    /// </summary>
+    private List<(ZoneDaten zone, List<int> flaechen)> HuelleGruppen(IEnumerable<string>? kennungen)
+    {
+        var gruppen = new List<(ZoneDaten zone, List<int> flaechen)>();
+        foreach (var kennung in kennungen ?? [])
+        {
+            if (GebaeudebereichDaten.Aufloesen(_arbeit, kennung) is not { } ort)
+                continue;
+            int stelle = ort.Zone.Bauteile.IndexOf(ort.Bauteil);
+            int g = gruppen.FindIndex(x => ReferenceEquals(x.zone, ort.Zone));
+            if (g < 0)
+            {
+                gruppen.Add((ort.Zone, new List<int>()));
+                g = gruppen.Count - 1;
+            }
+            if (!gruppen[g].flaechen.Contains(stelle))
+                gruppen[g].flaechen.Add(stelle);
+        }
+        // Aufsteigend: Entfernen und Duplizieren gehen die Stellen von hinten nach vorne durch.
+        foreach (var (_, flaechen) in gruppen)
+            flaechen.Sort();
+        return gruppen;
+    }
 }

@@ -108,7 +108,7 @@ public partial class GebaeudeKatalogDialog : IDisposable
         }
         if (ziel == null)
             return;
-        await HuelleNebenweg(("d", ziel));
+        await BlattOeffnenAsync(("d", ziel));
         // The start tab is set only after the side path has filled _blattD.
         if (_blattD is {} gaben)
             _blattD = BauteileditorWirt.MitStartreiter(gaben, "aufbau");
