@@ -121,4 +121,27 @@ public class GebaeudeArbeitsstandTests
         a.FehlerMelden(("Raumhöhe", false));
         Assert.Empty(a.Fehlerfelder);
     }
+
+    [Fact]
+    public void Energiestandard_wird_nach_Listenplatz_gewaehlt_und_ein_fremder_bleibt_sichtbar()
+    {
+        var arbeit = new GebaeudeArbeitsstand();
+        Assert.Null(arbeit.EnergiestandardIndex);
+        Assert.DoesNotContain(arbeit.Energiestandardeintraege(), e => e.Item1 == -1);
+
+        arbeit.Stand.Energiestandard = "EnEV 2014";
+        Assert.Equal(1, arbeit.EnergiestandardIndex);
+
+        arbeit.Stand.Energiestandard = "KfW 55";
+        Assert.Equal(-1, arbeit.EnergiestandardIndex);
+        Assert.Equal((-1, "KfW 55"), arbeit.Energiestandardeintraege()[0]);
+        arbeit.EnergiestandardWaehlen(-1);
+        Assert.Equal("KfW 55", arbeit.Stand.Energiestandard);
+
+        arbeit.EnergiestandardWaehlen(3);
+        Assert.Equal("GEG2020", arbeit.Stand.Energiestandard);
+        Assert.Equal("GEG 2020", arbeit.Energiestandardeintraege()[3].Item2);
+        arbeit.EnergiestandardWaehlen(null);
+        Assert.Null(arbeit.Stand.Energiestandard);
+    }
 }
