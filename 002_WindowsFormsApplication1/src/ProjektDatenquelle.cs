@@ -12,7 +12,7 @@ namespace WindowsFormsApplication1
     /// der Datenbank des Programms (<see cref="DataRepository"/>) und schreibt die Wahl der
     /// Masken zurück. Die Lizenzlage liefert sie nicht; die bleibt bei der Lizenzprüfung.
     /// </summary>
-    public sealed class ProjektDatenquelle : IProjektQuelle
+    public sealed partial class ProjektDatenquelle : IProjektQuelle
     {
         /// <summary>Die Projekte nach Namen, je mit Klimazone und den Anlagen als Ausstattung.</summary>
         public IReadOnlyList<ProjektZeile> Projekte()
