@@ -5,7 +5,7 @@ namespace WindowsFormsApplication1;
 /// Klima, Lasten, Lüftung und Sollwerten und die Leitwerte und Flächen, nach denen die
 /// <see cref="GebaeudeBilanz"/> die Verluste aufteilt. Reihen haben 8760 Stunden.
 /// </summary>
-internal sealed class GebaeudeModellEingang
+internal sealed partial class GebaeudeModellEingang
 {
     /// <summary>Die RC-Ersatzparameter der Zone.</summary>
     internal ErsatzparameterRC Parameter { get; init; } = new();
@@ -180,6 +180,7 @@ internal sealed class GebaeudeModellEingang
         var uaJeArt = new double[GebaeudeBilanz.TRANSMISSIONSARTEN];
         double uaFenster = 0, aFenster = 0, waermebruecken = 0, cSpeicher = 0;
         double[][] solar = new double[GebaeudeBilanz.ORIENTIERUNGEN][];
+        var geschlossen = new int[n];
         for (int o = 0; o < solar.Length; o++) solar[o] = new double[n];
         IReadOnlyList<BauteilEingang> bauteile = zone?.Bauteile ?? Array.Empty<BauteilEingang>();
         foreach (BauteilEingang b in bauteile)
@@ -193,9 +194,10 @@ internal sealed class GebaeudeModellEingang
                 uaFenster += ua;
                 aFenster += b.Flaeche_M2;
                 double wirksam = b.Flaeche_M2 * (1 - (b.Rahmenanteil ?? Gebaeudemodellvorgaben.Rahmenanteil))
-                    * (b.GWert ?? g.Fensterdurchlassgrad) * Gebaeudemodellvorgaben.Verschattungsfaktor;
+                    * (b.GWert ?? g.Fensterdurchlassgrad) * b.Verschattungsfaktor;
                 int o = (int)Ausrichtung(b);
-                for (int h = 0; h < n; h++) solar[o][h] += wirksam * Einstrahlung(klima.Stunden[h], (GebaeudeBilanz.Orientierung)o);
+                FensterSonnenschutz? schutz = Schutz(g, b);
+                for (int h = 0; h < n; h++) solar[o][h] += wirksam * Besonnt(klima, h, (GebaeudeBilanz.Orientierung)o, schutz, geschlossen);
             }
             else
             {
@@ -256,6 +258,7 @@ internal sealed class GebaeudeModellEingang
             Nachtauskuehlung = satz?.Nachtauskuehlung,
             NachtauskuehlungGrundleitwertWK = satz?.Nachtauskuehlung is { } na ? LUFT_WH_M3K * na.GrundluftwechselH * volumen : 0,
             SolarJeOrientierung_W = solar,
+            SonnenschutzGeschlossen = geschlossen,
             SommerlueftungZusatzleitwertWK = g.Sommerlueftung ? LUFT_WH_M3K * g.Sommerlueftung_Luftwechsel * volumen : 0,
             SommerlueftungAbstandK = g.Sommerlueftung_Abstand_K,
             Heizsollwert_C = beheizt ? heizSatz ?? Sollwerte(g, ein, klima.Wochenende, n) : null,

@@ -6,7 +6,7 @@ namespace WindowsFormsApplication1
     /// Die Kältekaskade eines Laufs: die Kälteerzeuger in der Reihenfolge der Kältefolge, die den
     /// Kältebedarf nacheinander decken.
     /// </summary>
-    public sealed class Kaeltekaskade
+    public sealed partial class Kaeltekaskade
     {
         /// <summary>Die Kälteerzeuger der Kaskade in ihrer Rangfolge; leer ohne Erzeuger.</summary>
         public List<Kaelteerzeuger> Erzeuger = new List<Kaelteerzeuger>();

@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1;
 /// liefert sie Kälte, Verdichter-, Hilfs- und Mehrstrom (<see cref="KaeltemaschinenStunde"/>).
 /// Die Last wird auf die Maschinen verteilt: die nötigen laufen voll, die letzte in Teillast.
 /// </summary>
-public sealed class Kaeltemaschine
+public sealed partial class Kaeltemaschine
 {
     /// <summary>Kaltwasservorlauf ohne eigene Angabe der Maschine [°C] (Kaltwasser 6/12).</summary>
     public const double KALTWASSER_VORGABE_C = 6d;
@@ -84,6 +84,7 @@ public sealed class Kaeltemaschine
         };
         km.Kaltwassertemperatur = m.Kuehl_Vorlauf
             ?? (double.IsNaN(km.KaltwasserVorlaufMinC) ? KALTWASSER_VORGABE_C : km.KaltwasserVorlaufMinC);
+        km.IntegrierteFreikuehlung = FreikuehlungAus(m);
         R744Geraet r744 = R744Lauf.Geraet(m);
         if (r744 != null) km.R744 = KreisprozessR744.Laden(r744);
         return km;

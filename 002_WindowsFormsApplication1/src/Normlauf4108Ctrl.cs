@@ -353,7 +353,7 @@ namespace WindowsFormsApplication1
             if (verwendung == null && !string.IsNullOrWhiteSpace(geba.Wohngebaeude_Nicht_Wohngebaeude))
                 verwendung = GebaeudeFestwerte.Nichtwohngebaeude(geba.Wohngebaeude_Nicht_Wohngebaeude) ? "NICHTWOHNEN" : "WOHNEN";
             if (verwendung == null)
-                v.Befunde.Add(Befund(Pruefgruppe.Nutzung, CODE_VERWENDUNG_LEER, string.Format(CultureInfo.CurrentCulture, Resource.NL4108_VERWENDUNG_LEER, zoneName), zone: idZone));
+                v.Befunde.Add(Befund(Pruefgruppe.NutzungKonditionierung, CODE_VERWENDUNG_LEER, string.Format(CultureInfo.CurrentCulture, Resource.NL4108_VERWENDUNG_LEER, zoneName), zone: idZone));
             var nichtwohnen = verwendung == "NICHTWOHNEN";
             // A project without a climate region gives 0. The region is then looked up only when a
             // Vorgabe supplies it.
@@ -473,7 +473,7 @@ namespace WindowsFormsApplication1
                 // continues with heizung = null.
                 try
                 {
-                    heizung = Konditionierung.Konditionierungdatenweg.Satz(v.Gebaeude, Normlauf4108Eingang.Wochenende(), 0, false, false, idZone)?.HeizperiodeAussen();
+                    heizung = Konditionierungdatenweg.Satz(v.Gebaeude, Normlauf4108Eingang.Wochenende(), 0, false, false, idZone)?.HeizperiodeAussen();
                 }
                 catch (Exception)
                 {
@@ -673,7 +673,7 @@ namespace WindowsFormsApplication1
             var idKr = KlimaregionDesProjekts(idProjekt);
             // Without a climate region on the project there is nothing to set, and NichtGefunden
             // is returned.
-            return idKr > 0 ? SommerklimaregionCtrl.ProjektSetzen(idKr, region) : SommerklimaSetzergebnis.NichtGefunden;
+            return idKr > 0 ? SommerklimaregionCtrl.ProjektSetzen(idKr, region, GebaeudeZonenCtrl.HERKUNFT_MANUELL) : SommerklimaSetzergebnis.NichtGefunden;
         }
         #endregion
 
@@ -709,7 +709,7 @@ namespace WindowsFormsApplication1
                 if (!b.IstTransparent || b.Rand == Bauteilrand.Zone)
                     continue;
                 // Der g-Wert: am Bauteil, sonst am Gebaeude.
-                var gWert = b.GWert > 0 ? b.GWert : geb != null ? geb.Fensterdurchlassgrad : double.NaN;
+                var gWert = b.GWert > 0 ? b.GWert.Value : geb != null ? geb.Fensterdurchlassgrad : double.NaN;
                 var son = b.Sonnenschutz;
                 // There are three profiles: an empty profile without sun shading, permanent
                 // shading, or shading controlled by a radiation threshold. A threshold and

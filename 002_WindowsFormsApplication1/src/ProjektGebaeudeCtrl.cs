@@ -87,6 +87,10 @@ namespace WindowsFormsApplication1
                 Art = art, Rand = rand, Gruppe = gruppe, Flaeche_M2 = b.Flaeche, U_WM2K = b.U_Wert, GWert = b.g_Wert,
                 Rahmenanteil = b.Rahmenanteil, Temperaturfaktor = b.Temperaturfaktor, PsiL_WK = b.Psi_L,
                 NeigungGrad = b.Neigung ?? BauteilEingang.VorgabeNeigung(art), AzimutGrad = b.Azimut ?? 0,
+                Bezeichnung = b.Bezeichner,
+                Sonnenschutz = FensterSonnenschutz.Aus(b.Sonnenschutz_Fc_Direkt, b.Sonnenschutz_Fc_Diffus,
+                    b.Sonnenschutz_Steuerung, b.Sonnenschutz_Schwelle_Wm2, b.Sonnenschutz_Heiztag_Offen, b.Sonnenschutz_Automatik),
+                Verschattungsfaktor = b.Verschattungsfaktor ?? Gebaeudemodellvorgaben.Verschattungsfaktor,
             };
         }
 

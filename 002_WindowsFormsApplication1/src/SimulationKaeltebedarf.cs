@@ -6,7 +6,7 @@ namespace WindowsFormsApplication1
     /// Der Kältebedarf eines Simulationslaufs: der stündliche Bedarf des Jahres, ob er gerechnet
     /// ist, ob dezentral versorgte Zonen dazugehören, und die Kaskade, die ihn deckt.
     /// </summary>
-    public sealed class SimulationKaeltebedarf
+    public sealed partial class SimulationKaeltebedarf
     {
         /// <summary>Ob der Teilschritt gerechnet hat; vorher gilt keiner der Werte.</summary>
         public bool Gerechnet;

@@ -4,7 +4,7 @@ namespace WindowsFormsApplication1
     /// Die Auswertungsregeln des Simulationslaufs, die seine Kennzahlen teilen: der Deckungsgrad
     /// und die gedeckte Kälte aus Kältefolge und Sorption.
     /// </summary>
-    public static class SimulationRunner
+    public static partial class SimulationRunner
     {
         /// <summary>
         /// Deckungsgrad in Prozent: <paramref name="deckung"/> je <paramref name="bedarf"/>, auf

@@ -4,7 +4,7 @@ namespace WindowsFormsApplication1
     /// Der Wärmebedarf eines Simulationslaufs des Projekts; gehalten im
     /// <see cref="BedarfsZustand"/>.
     /// </summary>
-    public sealed class SimulationWaermebedarf
+    public sealed partial class SimulationWaermebedarf
     {
         /// <summary>Das Projekt des Laufs.</summary>
         public int m_ID_Projekt;
