@@ -54,6 +54,7 @@ namespace WindowsFormsApplication1
             int ersetzt = 0;
             using var ms = new MemoryStream();
             ms.Write(vorlage, 0, vorlage.Length);
+            ms.Position = 0;
             using (var dok = WordprocessingDocument.Open(ms, true))
             {
                 var teil = dok.MainDocumentPart ?? throw new ArgumentException("Die Vorlage hat keinen Dokumentteil.", nameof(vorlage));
