@@ -11,6 +11,10 @@ namespace WindowsFormsApplication1
         Lasten,
         /// <summary>Zustände im Jahreslauf (Heizzeit, Sommerlüftung, Komfortausfall).</summary>
         Zustand,
+        /// <summary>Kurzname der Temperaturgruppe (Zeitreihenkarte), derselbe Wert wie <see cref="Temperaturen"/>.</summary>
+        Temperatur = Temperaturen,
+        /// <summary>Kurzname der Heiz-/Kühlgruppe (Zeitreihenkarte), derselbe Wert wie <see cref="HeizungKuehlung"/>.</summary>
+        Heizkuehl = HeizungKuehlung,
     }
 
     /// <summary>Wie eine Zeitreihe angezeigt und ausgegeben wird.</summary>
@@ -33,5 +37,9 @@ namespace WindowsFormsApplication1
         Sommerlueftung,
         /// <summary>Der Fahrplan begrenzt Heizung oder Kühlung (Komfortausfall).</summary>
         Komfortausfall,
+        /// <summary>Kurzname der Heizzeit (Zeitreihenkarte), derselbe Wert wie <see cref="Heizzeit"/>.</summary>
+        Heiz = Heizzeit,
+        /// <summary>Kurzname der Sommerlüftung (Zeitreihenkarte), derselbe Wert wie <see cref="Sommerlueftung"/>.</summary>
+        Sommer = Sommerlueftung,
     }
 }
