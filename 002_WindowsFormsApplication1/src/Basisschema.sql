@@ -1636,6 +1636,14 @@ CREATE TABLE "Tab_Nutzungsdauer" (
     "Jahre" REAL
 );
 
+CREATE TABLE "Tab_Betriebssatzzuordnung" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "Bezeichnung" TEXT,
+    "KomponentenID" INTEGER,
+    "Positionsart" TEXT,
+    "Satzart" TEXT
+);
+
 CREATE TABLE "Tab_Projekt" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "Projektname" TEXT,

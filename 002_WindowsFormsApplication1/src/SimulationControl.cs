@@ -7,7 +7,7 @@ namespace WindowsFormsApplication1
     /// Der Simulationslauf eines Projekts. Hier steht, was seine Aufrufer von ihm lesen: die
     /// Ladestufe des Laufs und die Wärmepumpenanlagen des Projekts.
     /// </summary>
-    public class SimulationControl
+    public partial class SimulationControl
     {
         /// <summary>Die Anlagenart der Wärmepumpe in <c>Tab_Energieanlagen.ID_Type</c>.</summary>
         private const int ANLAGENART_WP = 1;
