@@ -30,7 +30,7 @@ internal sealed record Messvergleichseingang
     public Messreihe Reihe { get; init; }
     public double SpreizungK { get; init; }
     public Bilanzreihe Gerechnet { get; init; }
-    public IReadOnlyList<ZapfTagtyp> Kalender { get; init; }
+    public IReadOnlyList<Tagtyp> Kalender { get; init; }
     public IReadOnlyList<double> SynthetischeStundenspitzenKw { get; init; } = new double[0];
     public int Einheiten { get; init; }
     public IReadOnlyCollection<int> MessFeiertage { get; init; }
