@@ -1,0 +1,366 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Threading.Tasks;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dialoge.Admin;
+using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dialoge.Wirtschaftlichkeit;
+using R = WindowsFormsApplication1.MyResource.Resource;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Gaben der Stammkataloge ohne Projekt (Kältemittel, Rückkühlwerke, Gesetzeskatalog)
+    /// und der Lastspitzenkappung: je Maske die Lese- und Schreibwege in den Kern. Ein Weg, den
+    /// der Kern nicht kennt, fehlt im Wörterbuch; die Maske lässt dann die Handlung aus.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>
+        /// Der Kältemittelkatalog (<see cref="KaeltemittelCtrl"/>): die Sätze mit ihrer Verwendung,
+        /// Prüfen, Speichern, Löschen und das Schloss der Auslieferung; die Wahllisten aus
+        /// <see cref="DbWerte"/>.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? KaeltemittelGaben()
+        {
+            return new Dictionary<string, object?>
+            {
+                ["Zeilen"] = KaeltemittelZeilen(),
+                ["Neuladen"] = (Func<IReadOnlyList<KaeltemittelZeile>>)KaeltemittelZeilen,
+                ["Pruefen"] = (Func<KaeltemittelZeile, string>)(z => KaeltemittelCtrl.Pruefen(Kaeltemittelsatz(z)) ?? ""),
+                ["Speichern"] = (Func<KaeltemittelZeile, KaeltemittelAntwort>)(z =>
+                {
+                    var e = KaeltemittelCtrl.Speichern(Kaeltemittelsatz(z));
+                    return new KaeltemittelAntwort(e.Ok, e.Meldung, e.Id);
+                }),
+                ["Loeschen"] = (Func<int, KaeltemittelAntwort>)(id =>
+                {
+                    var e = KaeltemittelCtrl.Loeschen(id);
+                    return new KaeltemittelAntwort(e.Ok, e.Meldung, e.Id);
+                }),
+                ["Schloss"] = new Schlossweg((zeilen, sperren) =>
+                {
+                    var e = KaeltemittelCtrl.SchlossSetzen(zeilen.Select(z => z.Id).ToList(), sperren);
+                    return e.Geaendert > 0 ? new Schlossausgang(true, "", "") : new Schlossausgang(false, "", R.ADM_SCHLOSS_UNVERAENDERT);
+                }),
+                ["Gruppen"] = Kaeltemittelwahl(DbWerte.KAELTEMITTEL_GRUPPEN, "KMT_GRUPPE_"),
+                ["Sicherheitsgruppen"] = Kaeltemittelwahl(DbWerte.KAELTEMITTEL_SICHERHEITSGRUPPEN, null),
+                ["PfasWerte"] = Kaeltemittelwahl(DbWerte.KAELTEMITTEL_PFAS_STATUS, "KMT_PFAS_"),
+                ["Statuswerte"] = Kaeltemittelwahl(DbWerte.KAELTEMITTEL_STATUS, "KMT_STATUS_"),
+            };
+        }
+
+        /// <summary>
+        /// Der Gesetzeskatalog (<see cref="GesetzKatalog"/>, <c>Tab_Gesetzesparameter</c>): die Klassen
+        /// und je Klasse ihre Zeilen, die eingetragenen Einheiten und Status als Auswahl, der Stand je
+        /// Schlüssel als Vorschlag; Anlegen, Ändern und Löschen schreiben die Tabelle.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? GesetzeskatalogGaben()
+        {
+            IReadOnlyList<(string Schluessel, string Bezeichnung)> klassen = Gesetzesklassen();
+            return new Dictionary<string, object?>
+            {
+                ["Klassen"] = (Func<Task<IReadOnlyList<(string Schluessel, string Bezeichnung)>>>)(() => Task.FromResult(Gesetzesklassen())),
+                ["Zeilen"] = (Func<string, Task<IReadOnlyList<Katalogfilterzeile>>>)(klasse => Task.FromResult(Gesetzeszeilen(klasse))),
+                ["Klassenvorrat"] = klassen,
+                ["Einheiten"] = Gesetzeswerte("Einheit"),
+                ["Statuswerte"] = Gesetzeswerte("Status"),
+                ["Anlegen"] = (Func<GesetzeskatalogZeileDialog.Zeilenwerte, Task<bool>>)(w => Task.FromResult(GesetzeszeileSchreiben(w, true))),
+                ["Aendern"] = (Func<GesetzeskatalogZeileDialog.Zeilenwerte, Task<bool>>)(w => Task.FromResult(GesetzeszeileSchreiben(w, false))),
+                ["Loeschen"] = (Func<int, Task<bool>>)(id => Task.FromResult(DataRepository.ExecuteNonQuery(
+                    "DELETE FROM \"Tab_Gesetzesparameter\" WHERE \"ID\" = ?", new DbParam("?", id)) > 0)),
+                ["Vorschlagsdaten"] = (Func<Task<GesetzVorschlagsdaten>>)(() => Task.FromResult(Gesetzesvorschlag())),
+            };
+        }
+
+        /// <summary>Die Klassen des Gesetzeskatalogs nach Namen; Schlüssel und Bezeichnung sind die Klasse.</summary>
+        private static IReadOnlyList<(string Schluessel, string Bezeichnung)> Gesetzesklassen() =>
+            Gesetzeswerte("Klasse").Select(k => (k, k)).ToList();
+
+        /// <summary>Die verschiedenen, nicht leeren Werte einer Spalte des Gesetzeskatalogs nach Namen.</summary>
+        private static IReadOnlyList<string> Gesetzeswerte(string spalte)
+        {
+            var werte = new List<string>();
+            if (!DataRepository.DatenbankVorhanden() || !DataRepository.TabelleVorhanden(GesetzKatalog.TABELLE)) return werte;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT DISTINCT \"" + spalte + "\" FROM \"Tab_Gesetzesparameter\" WHERE \""
+                         + spalte + "\" IS NOT NULL AND \"" + spalte + "\" <> '' ORDER BY \"" + spalte + "\"").Rows)
+                werte.Add(Text(r[0]));
+            return werte;
+        }
+
+        /// <summary>Die Zeilen einer Klasse mit den Spalten der Katalogliste (GESETZ_*, QUELLE).</summary>
+        private static IReadOnlyList<Katalogfilterzeile> Gesetzeszeilen(string klasse) =>
+            new GesetzKatalog().AlleDerKlasse(klasse)
+                .OrderBy(p => p.Schluessel, StringComparer.Ordinal).ThenBy(p => p.JahrVon)
+                .Select(p => new Katalogfilterzeile(p.Id, p.Schluessel)
+                    .MitText("GESETZ_SCHLUESSEL", p.Schluessel)
+                    .MitZahl("GESETZ_JAHRVON", p.JahrVon, 0)
+                    .MitZahl("GESETZ_WERT", p.Wert, 4)
+                    .MitText("GESETZ_EINHEIT", p.Einheit)
+                    .MitText("GESETZ_STATUS", p.Status)
+                    .MitText("QUELLE", p.Quelle))
+                .ToList();
+
+        /// <summary>Legt die Zeile an (<paramref name="neu"/>) oder ändert sie; <c>true</c>, wenn geschrieben.</summary>
+        private static bool GesetzeszeileSchreiben(GesetzeskatalogZeileDialog.Zeilenwerte w, bool neu)
+        {
+            if (w == null || string.IsNullOrWhiteSpace(w.Schluessel)) return false;
+            var werte = new[]
+            {
+                new DbParam("?", w.Schluessel.Trim()), new DbParam("?", w.Klasse ?? ""), new DbParam("?", w.JahrVon),
+                new DbParam("?", (object?)w.Wert ?? DBNull.Value), new DbParam("?", w.Einheit ?? ""),
+                new DbParam("?", w.Status ?? ""), new DbParam("?", w.Quelle ?? ""),
+            };
+            if (neu)
+                return DataRepository.ExecuteNonQuery(
+                    "INSERT INTO \"Tab_Gesetzesparameter\" (\"Schluessel\", \"Klasse\", \"JahrVon\", \"Wert\", \"Einheit\", \"Status\", \"Quelle\", \"Generation\") "
+                    + "VALUES (?, ?, ?, ?, ?, ?, ?, 1)", werte) > 0;
+            return DataRepository.ExecuteNonQuery(
+                "UPDATE \"Tab_Gesetzesparameter\" SET \"Schluessel\" = ?, \"Klasse\" = ?, \"JahrVon\" = ?, \"Wert\" = ?, \"Einheit\" = ?, \"Status\" = ?, \"Quelle\" = ? "
+                + "WHERE \"ID\" = ?", werte.Append(new DbParam("?", w.Id)).ToArray()) > 0;
+        }
+
+        /// <summary>Der Stand je Schlüssel: die Zeile mit dem spätesten Beginnjahr (<see cref="GesetzKatalog.Fuer"/>).</summary>
+        private static GesetzVorschlagsdaten Gesetzesvorschlag()
+        {
+            var katalog = new GesetzKatalog();
+            var staende = Gesetzesklassen()
+                .SelectMany(k => katalog.AlleDerKlasse(k.Schluessel))
+                .Select(p => p.Schluessel).Distinct(StringComparer.Ordinal)
+                .Select(s => katalog.Fuer(s, int.MaxValue))
+                .Where(p => p != null)
+                .Select(p => new GesetzSchluesselStand(p.Schluessel, p.Klasse, p.JahrVon, p.Einheit, p.Quelle))
+                .ToList();
+            return new GesetzVorschlagsdaten(staende, new Dictionary<string, string>());
+        }
+
+        /// <summary>
+        /// Die Lastspitzenkappung: die Stromganglinien des Projekts (<c>Tab_Stromganglinie</c>) und des
+        /// Stamms (<c>Tab_Stromganglinie_STAMM</c>) zur Wahl und ihre Werte. Die Datenbank kennt keinen
+        /// Ort für die Eingaben der Kappung: ein Schreibweg fehlt, die Maske rechnet nur.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? PeakShavingGaben(int idProjekt)
+        {
+            var ganglinien = new List<GanglinienEintrag>();
+            if (idProjekt > 0) ganglinien.AddRange(Stromganglinien("Tab_Stromganglinie", idProjekt));
+            ganglinien.AddRange(Stromganglinien("Tab_Stromganglinie_STAMM", null));
+            return new Dictionary<string, object?>
+            {
+                ["Vorbelegung"] = new PeakShavingVorbelegung { AusProjekt = idProjekt > 0 },
+                ["Ganglinien"] = ganglinien,
+                ["WerteLaden"] = (Func<GanglinienEintrag, double[]?>)Stromganglinienwerte,
+            };
+        }
+
+        /// <summary>Die Köpfe einer Ganglinientabelle nach Bezeichner; im Projekt nur die des Projekts.</summary>
+        private static IEnumerable<GanglinienEintrag> Stromganglinien(string tabelle, int? idProjekt)
+        {
+            if (!DataRepository.DatenbankVorhanden() || !DataRepository.TabelleVorhanden(tabelle)) yield break;
+            DataTable dt = idProjekt is int id
+                ? DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Zeitinterval\" FROM \"" + tabelle
+                    + "\" WHERE \"ID_Projekt\" = ? ORDER BY \"Bezeichner\", \"ID\"", new DbParam("?", id))
+                : DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Zeitinterval\" FROM \"" + tabelle
+                    + "\" ORDER BY \"Bezeichner\", \"ID\"");
+            foreach (DataRow r in dt.Rows)
+                yield return new GanglinienEintrag { Id = Ganz(r[0]), Bezeichner = Text(r[1]), Zeitinterval = Ganz(r[2]), AusStamm = idProjekt == null };
+        }
+
+        /// <summary>Die Werte einer Ganglinie nach Stunde; ein Import bringt sie mit, sonst aus Projekt oder Stamm.</summary>
+        private static double[]? Stromganglinienwerte(GanglinienEintrag e)
+        {
+            if (e == null) return null;
+            if (e.IstImport) return e.ImportWerte;
+            string daten = e.AusStamm ? "Tab_StromganglinieDaten_STAMM" : "Tab_StromganglinieDaten";
+            if (!DataRepository.TabelleVorhanden(daten)) return null;
+            DataTable dt = DataRepository.GetDataTable("SELECT \"Wert\" FROM \"" + daten + "\" WHERE \"ID_Ganglinie\" = ? ORDER BY \"Stunde\"",
+                new DbParam("?", e.Id));
+            return dt.Rows.Cast<DataRow>().Select(r => Zahl(r[0]) ?? 0.0).ToArray();
+        }
+
+        /// <summary>
+        /// Der Rückkühlwerkskatalog (<see cref="RueckkuehlwerkStammCtrl"/>): die Sätze als Katalogzeilen,
+        /// Lesen, Prüfen, Speichern, Duplizieren und Löschen eines Satzes, die Verwendung in den
+        /// Kälteanlagen, die Wahllisten aus <see cref="RueckkuehlwerkSchema"/> und der CSV-Import
+        /// (<see cref="RueckkuehlwerkCsvCtrl"/>) über die Dateiwahl des Programms.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? RueckkuehlwerkGaben()
+        {
+            return new Dictionary<string, object?>
+            {
+                ["Katalogzeilen"] = (Func<IReadOnlyList<Katalogfilterzeile>>)Rueckkuehlwerkzeilen,
+                ["Bauarten"] = RueckkuehlwerkSchema.BAUARTEN.Select(b => new RueckkuehlwerkBauart(b, Wahltext(b, "RKW_BAUART_"),
+                    b.StartsWith("KUEHLTURM_", StringComparison.Ordinal), b == "ADIABAT" || b == "HYBRID")).ToList(),
+                ["Wege"] = Rueckkuehlwerkwahl(RueckkuehlwerkSchema.ANNAEHERUNG_WEGE, "RKW_WEG_"),
+                ["Regelungen"] = Rueckkuehlwerkwahl(RueckkuehlwerkSchema.VENTILATOR_REGELUNGEN, "RKW_REGELUNG_"),
+                ["Schaltungen"] = Rueckkuehlwerkwahl(RueckkuehlwerkSchema.FREIKUEHLUNG_SCHALTUNGEN, "RKW_SCHALTUNG_"),
+                ["Lies"] = (Func<int, RueckkuehlwerkDaten>)(id => RueckkuehlwerkStammCtrl.Laden(id) is { } m ? Rueckkuehlwerkdaten(m) : null!),
+                ["Pruefen"] = (Func<RueckkuehlwerkDaten, string>)(d => RueckkuehlwerkStammCtrl.Pruefen(Rueckkuehlwerkmodell(d)) ?? ""),
+                ["Speichern"] = (Func<RueckkuehlwerkDaten, RueckkuehlwerkSpeicherErgebnis>)(d => Rueckkuehlwerkergebnis(
+                    RueckkuehlwerkStammCtrl.Speichern(Rueckkuehlwerkmodell(d)))),
+                ["Duplizieren"] = (Func<int, string, RueckkuehlwerkSpeicherErgebnis>)((id, name) =>
+                {
+                    RueckkuehlwerkModel m = RueckkuehlwerkStammCtrl.Laden(id);
+                    if (m == null) return new RueckkuehlwerkSpeicherErgebnis(false, R.RKW_MSG_SATZ_FEHLT, id);
+                    m.Id = 0;
+                    m.Bezeichner = name ?? "";
+                    return Rueckkuehlwerkergebnis(RueckkuehlwerkStammCtrl.Speichern(m));
+                }),
+                ["Loeschen"] = (Func<int, RueckkuehlwerkSpeicherErgebnis>)RueckkuehlwerkLoeschen,
+                ["Verwendung"] = (Func<IReadOnlyDictionary<int, int>>)Rueckkuehlwerkverwendung,
+                ["CsvWaehlen"] = (Func<Task<RueckkuehlwerkCsvDatei>>)(() =>
+                {
+                    string? pfad = Dienste.Datei.DateiOeffnen(R.RKW_TITEL_IMPORT, "CSV (*.csv)|*.csv", "");
+                    return Task.FromResult(string.IsNullOrEmpty(pfad) ? null! : new RueckkuehlwerkCsvDatei(System.IO.Path.GetFileName(pfad), System.IO.File.ReadAllBytes(pfad)));
+                }),
+                ["CsvPruefen"] = (Func<RueckkuehlwerkCsvDatei, RueckkuehlwerkCsvVorschau>)(datei =>
+                {
+                    var v = RueckkuehlwerkCsvCtrl.Pruefen(datei.Inhalt, datei.Name);
+                    return new RueckkuehlwerkCsvVorschau(v.Ok, v.Fehler, v.Datei, v.Datenzeilen,
+                        v.Saetze.Select(m => m.Bezeichner).ToList(),
+                        v.Meldungen.Select(m => new RueckkuehlwerkCsvMeldung(m.Zeile, m.Feld, m.Grund, RueckkuehlwerkCsvCtrl.Text(m))).ToList());
+                }),
+                ["CsvEinlesen"] = (Func<RueckkuehlwerkCsvDatei, RueckkuehlwerkSpeicherErgebnis>)(datei =>
+                {
+                    var e = RueckkuehlwerkCsvCtrl.Einlesen(datei.Inhalt, datei.Name);
+                    return new RueckkuehlwerkSpeicherErgebnis(e.Ok, e.Text, 0);
+                }),
+            };
+        }
+
+        /// <summary>Die Sätze des Rückkühlwerkskatalogs nach Bezeichner mit Bauart und Nennleistung; gesperrte sind geschützt.</summary>
+        private static IReadOnlyList<Katalogfilterzeile> Rueckkuehlwerkzeilen()
+        {
+            var liste = new List<Katalogfilterzeile>();
+            if (!DataRepository.DatenbankVorhanden() || !DataRepository.TabelleVorhanden(RueckkuehlwerkStammCtrl.TABLE)) return liste;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Firma\", \"Bauart\", \"Nennleistung_kW\", \"ReadOnly\" "
+                         + "FROM \"Tab_Rueckkuehlwerk_STAMM\" ORDER BY \"Bezeichner\", \"ID\"").Rows)
+            {
+                string bezeichner = Text(r[1]);
+                liste.Add(new Katalogfilterzeile(Ganz(r[0]), bezeichner) { Geschuetzt = Ganz(r[5]) != 0 }
+                    .MitText("BEZEICHNER", bezeichner)
+                    .MitText("HERSTELLER", Text(r[2]))
+                    .MitText("BAUART", Wahltext(Text(r[3]), "RKW_BAUART_"))
+                    .MitZahl("NENNLEISTUNG", Zahl(r[4]), 0));
+            }
+            return liste;
+        }
+
+        /// <summary>Je Rückkühlwerk die Zahl der Kälteanlagen, die es nennen.</summary>
+        private static IReadOnlyDictionary<int, int> Rueckkuehlwerkverwendung()
+        {
+            var zahl = new Dictionary<int, int>();
+            if (!RueckkuehlwerkSchema.AnlagenspaltenVorhanden()) return zahl;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID_Rueckkuehlwerk\", COUNT(*) FROM \"Tab_Energieanlagen\" "
+                         + "WHERE \"ID_Rueckkuehlwerk\" IS NOT NULL GROUP BY \"ID_Rueckkuehlwerk\"").Rows)
+                zahl[Ganz(r[0])] = Ganz(r[1]);
+            return zahl;
+        }
+
+        /// <summary>Löscht einen Satz, der weder ausgeliefert noch in einer Anlage verwendet ist.</summary>
+        private static RueckkuehlwerkSpeicherErgebnis RueckkuehlwerkLoeschen(int id)
+        {
+            if (!DataRepository.TabelleVorhanden(RueckkuehlwerkStammCtrl.TABLE)) return new RueckkuehlwerkSpeicherErgebnis(false, R.RKW_MSG_SCHEMA_FEHLT, id);
+            object ro = DataRepository.ExecuteScalar("SELECT \"ReadOnly\" FROM \"Tab_Rueckkuehlwerk_STAMM\" WHERE \"ID\" = ?", new DbParam("?", id));
+            if (ro == null) return new RueckkuehlwerkSpeicherErgebnis(false, R.RKW_MSG_SATZ_FEHLT, id);
+            if (Ganz(ro) != 0) return new RueckkuehlwerkSpeicherErgebnis(false, R.RKW_MSG_AUSGELIEFERT, id);
+            if (Rueckkuehlwerkverwendung().TryGetValue(id, out int n) && n > 0)
+                return new RueckkuehlwerkSpeicherErgebnis(false, string.Format(CultureInfo.CurrentCulture, R.RKW_AW_LOESCHEN_VERWENDET, n), id);
+            int geloescht = DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_Rueckkuehlwerk_STAMM\" WHERE \"ID\" = ? AND COALESCE(\"ReadOnly\", 0) = 0",
+                new DbParam("?", id));
+            return new RueckkuehlwerkSpeicherErgebnis(geloescht > 0, geloescht > 0 ? "" : R.RKW_MSG_SATZ_FEHLT, id);
+        }
+
+        private static IReadOnlyList<RueckkuehlwerkWahl> Rueckkuehlwerkwahl(IReadOnlyList<string> codes, string vorsilbe) =>
+            codes.Select(c => new RueckkuehlwerkWahl(c, Wahltext(c, vorsilbe))).ToList();
+
+        private static RueckkuehlwerkSpeicherErgebnis Rueckkuehlwerkergebnis(RueckkuehlwerkStammCtrl.SpeicherErgebnis e) => new(e.Ok, e.Meldung, e.Id);
+
+        /// <summary>Der Katalogsatz als Satz der Maske; leere Texte bleiben leer.</summary>
+        private static RueckkuehlwerkDaten Rueckkuehlwerkdaten(RueckkuehlwerkModel m) => new()
+        {
+            Id = m.Id,
+            Bezeichner = m.Bezeichner ?? "",
+            Beschreibung = m.Beschreibung ?? "",
+            Auslieferung = Ganz(DataRepository.ExecuteScalar("SELECT \"ReadOnly\" FROM \"Tab_Rueckkuehlwerk_STAMM\" WHERE \"ID\" = ?", new DbParam("?", m.Id))) != 0,
+            Bauart = m.Bauart ?? "",
+            NennleistungKw = m.Nennleistung_kW,
+            AnnaeherungNennK = m.Annaeherung_Nenn_K,
+            AnnaeherungWeg = m.Annaeherung_Weg ?? "",
+            VentilatorNennKw = m.Ventilator_Nenn_kW,
+            VentilatorRegelung = m.Ventilator_Regelung ?? "",
+            VentilatorStufen = m.Ventilator_Stufen,
+            VentilatorDrehzahlMin = m.Ventilator_Drehzahl_Min,
+            BefeuchtungWirkungsgrad = m.Befeuchtung_Wirkungsgrad,
+            BefeuchtungAbC = m.Befeuchtung_Ab_C,
+            VerdunstungFaktor = m.Verdunstung_Faktor,
+            Eindickung = m.Eindickung,
+            DriftAnteil = m.Drift_Anteil,
+            FreikuehlungSchaltung = m.Freikuehlung_Schaltung ?? "",
+        };
+
+        /// <summary>Der Satz der Maske als Katalogsatz; ein leerer Code steht für die Vorgabe (<c>null</c>).</summary>
+        private static RueckkuehlwerkModel Rueckkuehlwerkmodell(RueckkuehlwerkDaten d) => d == null ? null! : new()
+        {
+            Id = d.Id,
+            Bezeichner = d.Bezeichner ?? "",
+            Beschreibung = Leer(d.Beschreibung),
+            Bauart = Leer(d.Bauart),
+            Nennleistung_kW = d.NennleistungKw,
+            Annaeherung_Nenn_K = d.AnnaeherungNennK,
+            Annaeherung_Weg = Leer(d.AnnaeherungWeg),
+            Ventilator_Nenn_kW = d.VentilatorNennKw,
+            Ventilator_Regelung = Leer(d.VentilatorRegelung),
+            Ventilator_Stufen = d.VentilatorStufen,
+            Ventilator_Drehzahl_Min = d.VentilatorDrehzahlMin,
+            Befeuchtung_Wirkungsgrad = d.BefeuchtungWirkungsgrad,
+            Befeuchtung_Ab_C = d.BefeuchtungAbC,
+            Verdunstung_Faktor = d.VerdunstungFaktor,
+            Eindickung = d.Eindickung,
+            Drift_Anteil = d.DriftAnteil,
+            Freikuehlung_Schaltung = Leer(d.FreikuehlungSchaltung),
+        };
+
+        private static string? Leer(string? text) => string.IsNullOrWhiteSpace(text) ? null : text;
+
+        /// <summary>Die Kältemittel des Katalogs als Zeilen der Maske, je mit ihrer Verwendung.</summary>
+        private static IReadOnlyList<KaeltemittelZeile> KaeltemittelZeilen() =>
+            KaeltemittelCtrl.Liste().Select(s => new KaeltemittelZeile
+            {
+                Id = s.Id,
+                Code = s.Code,
+                Bezeichnung = s.Bezeichnung ?? "",
+                Gruppe = s.Gruppe ?? "",
+                Gwp = s.GWP,
+                GwpQuelle = s.GWP_Quelle ?? "",
+                FGas = s.F_Gas,
+                Natuerlich = s.Natuerlich,
+                Sicherheitsgruppe = s.Sicherheitsgruppe ?? "",
+                PfasStatus = s.PFAS_Status ?? "",
+                Status = s.Status ?? "",
+                Quelle = s.Quelle ?? "",
+                GruppeText = Wahltext(s.Gruppe, "KMT_GRUPPE_"),
+                PfasText = Wahltext(s.PFAS_Status, "KMT_PFAS_"),
+                StatusText = Wahltext(s.Status, "KMT_STATUS_"),
+                Sortierung = s.Sortierung,
+                Gesperrt = s.ReadOnly,
+                Verwendung = KaeltemittelCtrl.Verwendung(s.Id),
+            }).ToList();
+
+        private static KaeltemittelCtrl.Kaeltemittelsatz Kaeltemittelsatz(KaeltemittelZeile z) => new(
+            z.Id, z.Code ?? "", z.Bezeichnung, z.Gruppe, z.Gwp, z.GwpQuelle, z.FGas, z.Natuerlich,
+            z.Sicherheitsgruppe, z.PfasStatus, z.Status, z.Quelle, z.Sortierung, z.Gesperrt);
+
+        private static IReadOnlyList<KaeltemittelWahl> Kaeltemittelwahl(IReadOnlyList<string> werte, string? vorsilbe) =>
+            werte.Select(w => new KaeltemittelWahl(w, Wahltext(w, vorsilbe))).ToList();
+
+        /// <summary>Der Anzeigetext eines Werts aus der Ressource <c>vorsilbe+Wert</c>; ohne sie der Wert.</summary>
+        private static string Wahltext(string? wert, string? vorsilbe)
+        {
+            if (string.IsNullOrEmpty(wert) || vorsilbe == null) return wert ?? "";
+            return R.ResourceManager.GetString(vorsilbe + wert, R.Culture) ?? wert;
+        }
+    }
+}
