@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Admin;
 using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dialoge.Kosten;
 using EPOS.UI.Dialoge.Wirtschaftlichkeit;
 using R = WindowsFormsApplication1.MyResource.Resource;
 
@@ -324,6 +325,99 @@ namespace WindowsFormsApplication1
         };
 
         private static string? Leer(string? text) => string.IsNullOrWhiteSpace(text) ? null : text;
+
+        /// <summary>
+        /// Die Klimadaten: die Regionen des Katalogs (<c>Tab_Klimaregion_STAMM</c>, Schlüssel ist der
+        /// Name), ihre Exportdaten (<see cref="KlimaExportCtrl"/>), der Sommerklimatyp
+        /// (<see cref="SommerklimaregionCtrl"/>) und die Dateiwahl des Programms. Ansicht, Import und
+        /// Löschen kennt der Kern nicht als Weg; die Maske lässt sie aus.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? KlimadatenGaben()
+        {
+            return new Dictionary<string, object?>
+            {
+                ["Regionen"] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(Klimaregionen())),
+                ["ExportLesen"] = (Func<string, Task<KlimaExportDaten?>>)(name => Task.FromResult<KlimaExportDaten?>(KlimaExportCtrl.Lesen(name))),
+                ["SommerklimaSetzen"] = (Func<string, string, Task<SommerklimaSetzergebnis>>)((name, region) =>
+                {
+                    int id = KlimaregionStammCtrl.IdVonName(name);
+                    return Task.FromResult(id > 0 ? SommerklimaregionCtrl.KatalogSetzen(id, region, R.SKR_KARTE) : SommerklimaSetzergebnis.NichtGefunden);
+                }),
+                ["DateiWaehlen"] = (Func<string, Task<string?>>)(filter => Task.FromResult<string?>(Dienste.Datei.DateiOeffnen(R.KLIMA_IMPORT_TITEL, filter, ""))),
+            };
+        }
+
+        /// <summary>Die Klimaregionen nach Namen; der Name ist Bezeichner und Schlüssel, gesperrte sind geschützt.</summary>
+        private static IReadOnlyList<Katalogfilterzeile> Klimaregionen()
+        {
+            var liste = new List<Katalogfilterzeile>();
+            if (!DataRepository.DatenbankVorhanden() || !DataRepository.TabelleVorhanden(KlimaregionStammCtrl.TABLE)) return liste;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT * FROM \"Tab_Klimaregion_STAMM\" ORDER BY \"Name\", \"ID_Klimaregion\"").Rows)
+            {
+                object Feld(string spalte) => r.Table.Columns.Contains(spalte) ? r[spalte] : DBNull.Value;
+                string name = Text(Feld("Name"));
+                liste.Add(new Katalogfilterzeile(Ganz(Feld("ID_Klimaregion")), name) { Schluessel = name, Geschuetzt = Ganz(Feld("ReadOnly")) != 0 }
+                    .MitText("BEZEICHNER", name)
+                    .MitText("QUELLE", Text(Feld("Quelle")))
+                    .MitText("STANDORT", Text(Feld("Bezugspunkt_Name")))
+                    .MitZahl("LONGITUDE", Zahl(Feld("Longitude")), 4)
+                    .MitZahl("LATITUDE", Zahl(Feld("Latitude")), 4));
+            }
+            return liste;
+        }
+
+        /// <summary>
+        /// Die Nutzungsdauern (<c>Tab_Nutzungsdauer</c>, Bezeichnung und Jahre, über die Bezeichnung
+        /// den Kostenpositionen zugeordnet, siehe <see cref="NutzungsdauerSchema"/>): lesen, ändern,
+        /// anlegen und löschen. Die Tabelle führt weder Technik noch AfA-, Instandsetzungs- oder
+        /// Wartungssatz; diese Felder bleiben leer und der ausgelieferte Stand ist nicht bekannt.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? NutzungsdauerGaben()
+        {
+            return new Dictionary<string, object?>
+            {
+                ["Zeilen"] = Nutzungsdauern(),
+                ["Neuladen"] = (Func<IReadOnlyList<NutzungsdauerZeileAnzeige>>)Nutzungsdauern,
+                ["Speichern"] = (Func<IReadOnlyList<NutzungsdauerZeileAnzeige>, string>)(zeilen =>
+                {
+                    foreach (NutzungsdauerZeileAnzeige z in zeilen ?? Array.Empty<NutzungsdauerZeileAnzeige>())
+                    {
+                        string fehler = NutzungsdauerFehler(z.Positionsart, z.Nutzungsdauer);
+                        if (fehler.Length > 0) return fehler;
+                        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Nutzungsdauer\" SET \"Bezeichnung\" = ?, \"Jahre\" = ? WHERE \"ID\" = ?",
+                            new DbParam("?", z.Positionsart.Trim()), new DbParam("?", z.Nutzungsdauer!.Value), new DbParam("?", z.Id));
+                    }
+                    return "";
+                }),
+                ["AnlegenDelegat"] = (Func<NutzungsdauerNeuEingabe, string>)(e =>
+                {
+                    string fehler = NutzungsdauerFehler(e?.Positionsart, e?.Nutzungsdauer);
+                    if (fehler.Length > 0) return fehler;
+                    DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Nutzungsdauer\" (\"Bezeichnung\", \"Jahre\") VALUES (?, ?)",
+                        new DbParam("?", e!.Positionsart.Trim()), new DbParam("?", e.Nutzungsdauer!.Value));
+                    return "";
+                }),
+                ["LoeschenDelegat"] = (Func<int, string>)(id => DataRepository.ExecuteNonQuery(
+                    "DELETE FROM \"Tab_Nutzungsdauer\" WHERE \"ID\" = ?", new DbParam("?", id)) > 0 ? "" : "Der Eintrag ist nicht mehr vorhanden."),
+            };
+        }
+
+        /// <summary>Die Nutzungsdauern nach Bezeichnung; die Bezeichnung ist die Positionsart.</summary>
+        private static IReadOnlyList<NutzungsdauerZeileAnzeige> Nutzungsdauern()
+        {
+            var liste = new List<NutzungsdauerZeileAnzeige>();
+            if (!DataRepository.DatenbankVorhanden() || !DataRepository.TabelleVorhanden("Tab_Nutzungsdauer")) return liste;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichnung\", \"Jahre\" FROM \"Tab_Nutzungsdauer\" ORDER BY \"Bezeichnung\", \"ID\"").Rows)
+                liste.Add(new NutzungsdauerZeileAnzeige { Id = Ganz(r[0]), Positionsart = Text(r[1]), Nutzungsdauer = Zahl(r[2]) });
+            return liste;
+        }
+
+        /// <summary>Leer, wenn Positionsart und eine Dauer über null Jahren angegeben sind; sonst die Meldung.</summary>
+        private static string NutzungsdauerFehler(string? art, double? jahre)
+        {
+            if (string.IsNullOrWhiteSpace(art)) return new NutzungsdauerTexte().MeldungArtLeer;
+            return jahre is double j && j > 0 && !double.IsInfinity(j) ? "" : "Die Nutzungsdauer muss größer als 0 Jahre sein.";
+        }
 
         /// <summary>Die Kältemittel des Katalogs als Zeilen der Maske, je mit ihrer Verwendung.</summary>
         private static IReadOnlyList<KaeltemittelZeile> KaeltemittelZeilen() =>
