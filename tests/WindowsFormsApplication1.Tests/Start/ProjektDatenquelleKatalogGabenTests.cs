@@ -1,0 +1,130 @@
+using Bunit;
+using EPOS.UI.Dialoge.Admin;
+using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dialoge.Kosten;
+using EPOS.UI.Dialoge.Klimadaten;
+using EPOS.UI.Dialoge.Strom;
+using EPOS.UI.Dialoge.Wirtschaftlichkeit;
+using EPOS.UI.Dienste;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Gaben der Kataloge aus der Projektquelle: jede Maske wird wie in der Wurzel aus genau ihren
+/// Gaben gebaut, zeigt die Sätze der Datenbank, und ihre Schreibwege kommen in der Datenbank an.
+/// </summary>
+[Collection("Datenbank")]
+public class ProjektDatenquelleKatalogGabenTests
+{
+    /// <summary>Baut die Maske wie <c>AppWurzel.MaskeZeigen</c>: die Gaben als Parameter.</summary>
+    private static IRenderedComponent<T> Zeigen<T>(BunitContext ctx, IReadOnlyDictionary<string, object?>? gaben) where T : IComponent
+    {
+        Assert.NotNull(gaben);
+        var wirt = ctx.Render(b =>
+        {
+            b.OpenComponent<T>(0);
+            b.AddMultipleAttributes(1, gaben!.Select(g => new KeyValuePair<string, object>(g.Key, g.Value!)));
+            b.CloseComponent();
+        });
+        return wirt.FindComponent<T>();
+    }
+
+    private static BunitContext Kontext()
+    {
+        var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        return ctx;
+    }
+
+    private static double Skalar(string sql) => Convert.ToDouble(DataRepository.ExecuteScalar(sql));
+
+    [Fact]
+    public void Kaeltemittel_und_Rueckkuehlwerke_zeigen_den_Katalog_und_schreiben_zurueck()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery(KaeltemittelSchema.SqlCreateStamm());
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltemittel_STAMM\" (\"Code\", \"Bezeichnung\", \"Gruppe\", \"GWP\") VALUES ('R290', 'Propan', 'NATUERLICH', 3)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Rueckkuehlwerk_STAMM\" (\"Bezeichner\", \"Bauart\", \"Nennleistung_kW\", \"ReadOnly\") VALUES ('Trockenkühler Dach', 'TROCKEN', 250, 0)");
+        var quelle = new ProjektDatenquelle();
+        using var ctx = Kontext();
+
+        var kmt = Zeigen<KaeltemittelDialog>(ctx, quelle.KaeltemittelGaben());
+        Assert.Contains("R290", kmt.Markup);
+        Assert.Equal("R290", kmt.Instance.Arbeit.Code);
+        // The save way writes through the core and the list reads the new set back.
+        var speichern = (Func<KaeltemittelZeile, KaeltemittelAntwort>)quelle.KaeltemittelGaben()!["Speichern"]!;
+        Assert.True(speichern(new KaeltemittelZeile { Code = "R744", Gruppe = "NATUERLICH", Gwp = 1 }).Ok);
+        Assert.Equal(2, Skalar("SELECT COUNT(*) FROM \"Tab_Kaeltemittel_STAMM\""));
+
+        var rkw = Zeigen<RueckkuehlwerkDialog>(ctx, quelle.RueckkuehlwerkGaben());
+        rkw.WaitForAssertion(() => Assert.Contains("Trockenkühler Dach", rkw.Markup));
+        var gaben = quelle.RueckkuehlwerkGaben()!;
+        int id = (int)Skalar("SELECT \"ID\" FROM \"Tab_Rueckkuehlwerk_STAMM\"");
+        var kopie = ((Func<int, string, RueckkuehlwerkSpeicherErgebnis>)gaben["Duplizieren"]!)(id, "Kopie");
+        Assert.True(kopie.Ok);
+        Assert.Equal(250.0, ((Func<int, RueckkuehlwerkDaten>)gaben["Lies"]!)(kopie.Id).NennleistungKw);
+        // A delivered set stays; a free one goes.
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Rueckkuehlwerk_STAMM\" SET \"ReadOnly\" = 1 WHERE \"ID\" = " + id);
+        var loeschen = (Func<int, RueckkuehlwerkSpeicherErgebnis>)gaben["Loeschen"]!;
+        Assert.False(loeschen(id).Ok);
+        Assert.True(loeschen(kopie.Id).Ok);
+        Assert.Equal(1, Skalar("SELECT COUNT(*) FROM \"Tab_Rueckkuehlwerk_STAMM\""));
+    }
+
+    [Fact]
+    public void Gesetzeskatalog_und_Nutzungsdauern_lesen_und_schreiben_ihre_Tabellen()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gesetzesparameter\" (\"Schluessel\", \"Klasse\", \"JahrVon\", \"Wert\", \"Einheit\", \"Generation\") VALUES "
+            + "('KWKG_GRENZE', 'KWKG', 2023, 1000, 'kW', 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Nutzungsdauer\" (\"Bezeichnung\", \"Jahre\") VALUES ('Speicher', 15)");
+        var quelle = new ProjektDatenquelle();
+        using var ctx = Kontext();
+
+        var gesetz = Zeigen<GesetzeskatalogDialog>(ctx, quelle.GesetzeskatalogGaben());
+        gesetz.WaitForAssertion(() => Assert.Contains("KWKG_GRENZE", gesetz.Markup));
+        var g = quelle.GesetzeskatalogGaben()!;
+        Assert.True(((Func<GesetzeskatalogZeileDialog.Zeilenwerte, Task<bool>>)g["Anlegen"]!)(
+            new GesetzeskatalogZeileDialog.Zeilenwerte(0, "KWKG_GRENZE", "KWKG", 2026, 2000, "kW", "", "")).Result);
+        Assert.Equal(2000.0, new GesetzKatalog().Fuer("KWKG_GRENZE", 2030).Wert);
+
+        var dauer = Zeigen<NutzungsdauerDialog>(ctx, quelle.NutzungsdauerGaben());
+        Assert.Contains("Speicher", dauer.Markup);
+        var n = quelle.NutzungsdauerGaben()!;
+        Assert.Equal("", ((Func<NutzungsdauerNeuEingabe, string>)n["AnlegenDelegat"]!)(new NutzungsdauerNeuEingabe(null, "Pumpe", 10, null, null, null)));
+        Assert.NotEqual("", ((Func<NutzungsdauerNeuEingabe, string>)n["AnlegenDelegat"]!)(new NutzungsdauerNeuEingabe(null, "Ohne", null, null, null, null)));
+        var zeilen = ((Func<IReadOnlyList<NutzungsdauerZeileAnzeige>>)n["Neuladen"]!)();
+        Assert.Equal(new[] { "Pumpe", "Speicher" }, zeilen.Select(z => z.Positionsart));
+        zeilen[1].Nutzungsdauer = 20;
+        Assert.Equal("", ((Func<IReadOnlyList<NutzungsdauerZeileAnzeige>, string>)n["Speichern"]!)(new[] { zeilen[1] }));
+        Assert.Equal(20, Skalar("SELECT \"Jahre\" FROM \"Tab_Nutzungsdauer\" WHERE \"Bezeichnung\" = 'Speicher'"));
+    }
+
+    [Fact]
+    public void Lastspitzenkappung_und_Klimadaten_zeigen_Ganglinien_und_Regionen_der_Datenbank()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromganglinie\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Zeitinterval\") VALUES (1, 7, 'Werkhalle', 60), (2, 8, 'Fremd', 60)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_StromganglinieDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (1, 2, 40), (1, 1, 30)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromganglinie_STAMM\" (\"ID\", \"Bezeichner\", \"Zeitinterval\", \"ReadOnly\") VALUES (1, 'Büro Standard', 60, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion_STAMM\" (\"Name\", \"Latitude\", \"Longitude\", \"Quelle\") VALUES ('Potsdam', 52.38, 13.06, 'TRY')");
+        var quelle = new ProjektDatenquelle();
+        using var ctx = Kontext();
+
+        var peak = Zeigen<PeakShavingDialog>(ctx, quelle.PeakShavingGaben(7));
+        Assert.Contains("Werkhalle", peak.Markup);
+        Assert.Equal(new[] { "Werkhalle", "Büro Standard" }, peak.Instance.Ganglinien.Select(e => e.Bezeichner));
+        // The project's values come in hour order from the project table.
+        Assert.Equal(new[] { 30.0, 40.0 }, peak.Instance.WerteLaden!(peak.Instance.Ganglinien[0]));
+
+        var klima = Zeigen<KlimadatenDialog>(ctx, quelle.KlimadatenGaben());
+        klima.WaitForAssertion(() => Assert.Contains("Potsdam", klima.Markup));
+    }
+}
