@@ -419,6 +419,82 @@ namespace WindowsFormsApplication1
             return jahre is double j && j > 0 && !double.IsInfinity(j) ? "" : "Die Nutzungsdauer muss größer als 0 Jahre sein.";
         }
 
+        /// <summary>
+        /// Die Verwaltung der Stromganglinien (<see cref="StromganglinieStammCtrl"/>): der Stamm als
+        /// Katalog mit Bezeichner und Zeitinterval, die Projekte, die eine Ganglinie unter ihrem
+        /// Bezeichner führen, und das Löschen nicht ausgelieferter Ganglinien. Ansicht und Einlesen
+        /// kennt der Kern nicht als Weg; die Maske lässt sie aus.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? StromganglinieAdminGaben()
+        {
+            return new Dictionary<string, object?>
+            {
+                ["Katalogzeilen"] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(Stromganglinienkatalog())),
+                ["Katalogprofil"] = Katalogfilterprofil.AusSpalten("ZEITREIHE_" + Zeitreihenart.Ganglinie, new[]
+                {
+                    new Katalogspalte("BEZEICHNER", R.ResourceManager.GetString("KFLT_SP_BEZEICHNER", R.Culture) ?? "BEZEICHNER", "",
+                        Katalogspaltenart.Text, true, true, Katalogspaltenrang.Immer),
+                    new Katalogspalte("ZEITINTERVAL", R.IMPORT_LBL_ZEITINTERVAL, "", Katalogspaltenart.Zahl, true, true,
+                        Katalogspaltenrang.Primaer),
+                }),
+                ["Verwendung"] = (Func<Task<IReadOnlyDictionary<string, IReadOnlyList<string>>>>)(() => Task.FromResult(Stromganglinienverwendung())),
+                ["HatProjektzuordnung"] = (Func<string, Task<bool>>)(name => Task.FromResult(Stromganglinienverwendung().ContainsKey(name ?? ""))),
+                ["Loeschen"] = (Func<string, Task<bool>>)(name => Task.FromResult(StromganglinieLoeschen(name))),
+            };
+        }
+
+        /// <summary>Die Stromganglinien des Stamms nach Bezeichner; der Bezeichner ist der Schlüssel.</summary>
+        private static IReadOnlyList<Katalogfilterzeile> Stromganglinienkatalog()
+        {
+            var liste = new List<Katalogfilterzeile>();
+            if (!DataRepository.DatenbankVorhanden() || !DataRepository.TabelleVorhanden(StromganglinieStammCtrl.STAMM.Kopf)) return liste;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Zeitinterval\", \"ReadOnly\" FROM \"Tab_Stromganglinie_STAMM\" "
+                         + "ORDER BY \"Bezeichner\", \"ID\"").Rows)
+            {
+                string name = Text(r[1]);
+                liste.Add(new Katalogfilterzeile(Ganz(r[0]), name) { Schluessel = name, Geschuetzt = Ganz(r[3]) != 0 }
+                    .MitText("BEZEICHNER", name)
+                    .MitZahl("ZEITINTERVAL", Zahl(r[2]), 0));
+            }
+            return liste;
+        }
+
+        /// <summary>Je Bezeichner die Projekte, die eine Stromganglinie dieses Namens führen.</summary>
+        private static IReadOnlyDictionary<string, IReadOnlyList<string>> Stromganglinienverwendung()
+        {
+            var verwendung = new Dictionary<string, IReadOnlyList<string>>(StringComparer.Ordinal);
+            if (!DataRepository.TabelleVorhanden("Tab_Stromganglinie") || !DataRepository.TabelleVorhanden(ProjektCtrl.TABLE)) return verwendung;
+            DataTable dt = DataRepository.GetDataTable("SELECT DISTINCT g.\"Bezeichner\", p.\"Projektname\" FROM \"Tab_Stromganglinie\" g "
+                + "JOIN \"Tab_Projekt\" p ON p.\"ID\" = g.\"ID_Projekt\" ORDER BY g.\"Bezeichner\", p.\"Projektname\"");
+            foreach (var gruppe in dt.Rows.Cast<DataRow>().GroupBy(r => Text(r[0]), StringComparer.Ordinal))
+                verwendung[gruppe.Key] = gruppe.Select(r => Text(r[1])).ToList();
+            return verwendung;
+        }
+
+        /// <summary>Löscht die Stammganglinie mit ihren Werten; <c>false</c>, wenn es sie nicht gibt oder sie ausgeliefert ist.</summary>
+        private static bool StromganglinieLoeschen(string name)
+        {
+            GanglinienStamm stamm = StromganglinieStammCtrl.STAMM;
+            int id = stamm.StammId(name);
+            if (id <= 0 || Ganz(DataRepository.ExecuteScalar("SELECT \"ReadOnly\" FROM \"Tab_Stromganglinie_STAMM\" WHERE \"ID\" = ?", new DbParam("?", id))) != 0)
+                return false;
+            using (DbVorgang v = DataRepository.Vorgang())
+            {
+                try
+                {
+                    v.Ausfuehren("DELETE FROM \"Tab_StromganglinieDaten_STAMM\" WHERE \"ID_Ganglinie\" = ?", new DbParam("?", id));
+                    v.Ausfuehren("DELETE FROM \"Tab_Stromganglinie_STAMM\" WHERE \"ID\" = ?", new DbParam("?", id));
+                    v.Commit();
+                    return true;
+                }
+                catch
+                {
+                    v.Rollback();
+                    throw;
+                }
+            }
+        }
+
         /// <summary>Die Kältemittel des Katalogs als Zeilen der Maske, je mit ihrer Verwendung.</summary>
         private static IReadOnlyList<KaeltemittelZeile> KaeltemittelZeilen() =>
             KaeltemittelCtrl.Liste().Select(s => new KaeltemittelZeile

@@ -107,22 +107,36 @@ public class ProjektDatenquelleKatalogGabenTests
     }
 
     [Fact]
-    public void Lastspitzenkappung_und_Klimadaten_zeigen_Ganglinien_und_Regionen_der_Datenbank()
+    public void Lastspitzenkappung_Ganglinienverwaltung_und_Klimadaten_zeigen_Ganglinien_und_Regionen_der_Datenbank()
     {
         using var db = new TestDatenbank();
         SchemaMigration.BasisschemaAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromganglinie\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Zeitinterval\") VALUES (1, 7, 'Werkhalle', 60), (2, 8, 'Fremd', 60)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_StromganglinieDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (1, 2, 40), (1, 1, 30)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromganglinie_STAMM\" (\"ID\", \"Bezeichner\", \"Zeitinterval\", \"ReadOnly\") VALUES (1, 'Büro Standard', 60, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromganglinie_STAMM\" (\"ID\", \"Bezeichner\", \"Zeitinterval\", \"ReadOnly\") VALUES (2, 'Werkhalle', 60, 0), (3, 'Lager', 60, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_StromganglinieDaten_STAMM\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (3, 1, 5)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Halle Nord')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion_STAMM\" (\"Name\", \"Latitude\", \"Longitude\", \"Quelle\") VALUES ('Potsdam', 52.38, 13.06, 'TRY')");
         var quelle = new ProjektDatenquelle();
         using var ctx = Kontext();
 
         var peak = Zeigen<PeakShavingDialog>(ctx, quelle.PeakShavingGaben(7));
         Assert.Contains("Werkhalle", peak.Markup);
-        Assert.Equal(new[] { "Werkhalle", "Büro Standard" }, peak.Instance.Ganglinien.Select(e => e.Bezeichner));
+        Assert.Equal(new[] { "Werkhalle", "Büro Standard", "Lager", "Werkhalle" }, peak.Instance.Ganglinien.Select(e => e.Bezeichner));
         // The project's values come in hour order from the project table.
         Assert.Equal(new[] { 30.0, 40.0 }, peak.Instance.WerteLaden!(peak.Instance.Ganglinien[0]));
+
+        var admin = Zeigen<StromganglinieAdminDialog>(ctx, quelle.StromganglinieAdminGaben());
+        admin.WaitForAssertion(() => Assert.Contains("Lager", admin.Markup));
+        var a = quelle.StromganglinieAdminGaben()!;
+        Assert.Equal(new[] { "Halle Nord" }, ((Func<Task<IReadOnlyDictionary<string, IReadOnlyList<string>>>>)a["Verwendung"]!)().Result["Werkhalle"]);
+        // A delivered line stays; a free one goes with its values.
+        var loeschen = (Func<string, Task<bool>>)a["Loeschen"]!;
+        Assert.False(loeschen("Büro Standard").Result);
+        Assert.True(loeschen("Lager").Result);
+        Assert.Equal(0, Skalar("SELECT COUNT(*) FROM \"Tab_StromganglinieDaten_STAMM\""));
+        Assert.Equal(2, Skalar("SELECT COUNT(*) FROM \"Tab_Stromganglinie_STAMM\""));
 
         var klima = Zeigen<KlimadatenDialog>(ctx, quelle.KlimadatenGaben());
         klima.WaitForAssertion(() => Assert.Contains("Potsdam", klima.Markup));
