@@ -495,6 +495,58 @@ namespace WindowsFormsApplication1
             }
         }
 
+        /// <summary>
+        /// Die Kostenverwaltung zum Ansehen: die Komponenten (<c>Tab_KostenKomponente</c>), je Komponente
+        /// und Kategorie (Investition 1, Betrieb 2) die Vorlagen als Varianten und die Positionen der
+        /// gewählten Vorlage (<see cref="KostenVorlagenCtrl.Positionen"/>). Schreibwege kennt der Kern
+        /// für die Vorlagen nicht; die Maske bietet dann kein Speichern an.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? KostenverwaltungGaben()
+        {
+            var komponenten = new List<(int Id, string Name)>();
+            if (DataRepository.DatenbankVorhanden() && DataRepository.TabelleVorhanden("Tab_KostenKomponente"))
+                foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Komponente\" FROM \"Tab_KostenKomponente\" ORDER BY \"Komponente\", \"ID\"").Rows)
+                    komponenten.Add((Ganz(r[0]), Text(r[1])));
+            return new Dictionary<string, object?>
+            {
+                ["Eintraege"] = komponenten,
+                ["Laden"] = (Func<KostenKomponenteKontext, KostenKomponenteStand>)Kostenstand,
+            };
+        }
+
+        /// <summary>
+        /// Der Stand einer Komponente: ihre Vorlagen der Kategorie als Varianten (die gewünschte, sonst
+        /// die Standardvorlage, sonst die erste) und deren Positionen; eine ausgelieferte Vorlage nur lesend.
+        /// </summary>
+        private static KostenKomponenteStand Kostenstand(KostenKomponenteKontext k)
+        {
+            if (k?.EintragId is not int komponente || !DataRepository.TabelleVorhanden(KostenVorlagenCtrl.TABLE)) return new KostenKomponenteStand();
+            DataTable dt = DataRepository.GetDataTable("SELECT \"ID\", \"Name\", \"IstStandard\", \"ReadOnly\" FROM \"Tab_KostenVorlage\" "
+                + "WHERE \"KomponentenID\" = ? AND \"KategorieID\" = ? ORDER BY \"IstStandard\" DESC, \"Name\", \"ID\"",
+                new DbParam("?", komponente), new DbParam("?", k.Invest ? 1 : 2));
+            var vorlagen = dt.Rows.Cast<DataRow>().Select(r => (Id: Ganz(r[0]), Name: Text(r[1]), Standard: Ganz(r[2]) != 0, Gesperrt: Ganz(r[3]) != 0)).ToList();
+            if (vorlagen.Count == 0) return new KostenKomponenteStand();
+            var gewaehlt = vorlagen.FirstOrDefault(v => v.Id == k.VarianteId);
+            if (gewaehlt.Id == 0) gewaehlt = vorlagen[0];
+            // The core reads the positions without their ids; the place in the template stands in for them.
+            var zeilen = KostenVorlagenCtrl.Positionen(gewaehlt.Id).Select((p, i) => new KostenPositionZeile
+            {
+                Id = i + 1,
+                Bezeichnung = p.Bezeichnung ?? "",
+                Satz = p.Satz,
+                BetragText = p.BetragNetto is double betrag ? betrag.ToString("N2", CultureInfo.CurrentCulture) : "",
+                Schreibbar = false,
+            }).ToList();
+            return new KostenKomponenteStand
+            {
+                Titel = gewaehlt.Name,
+                Zeilen = zeilen,
+                Varianten = vorlagen.Select(v => (v.Id, v.Name)).ToList(),
+                VarianteId = gewaehlt.Id,
+                NurLesen = gewaehlt.Gesperrt,
+            };
+        }
+
         /// <summary>Die Kältemittel des Katalogs als Zeilen der Maske, je mit ihrer Verwendung.</summary>
         private static IReadOnlyList<KaeltemittelZeile> KaeltemittelZeilen() =>
             KaeltemittelCtrl.Liste().Select(s => new KaeltemittelZeile

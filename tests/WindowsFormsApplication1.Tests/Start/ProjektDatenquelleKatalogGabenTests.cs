@@ -77,13 +77,18 @@ public class ProjektDatenquelleKatalogGabenTests
     }
 
     [Fact]
-    public void Gesetzeskatalog_und_Nutzungsdauern_lesen_und_schreiben_ihre_Tabellen()
+    public void Gesetzeskatalog_Nutzungsdauern_und_Kostenvorlagen_lesen_und_schreiben_ihre_Tabellen()
     {
         using var db = new TestDatenbank();
         SchemaMigration.BasisschemaAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gesetzesparameter\" (\"Schluessel\", \"Klasse\", \"JahrVon\", \"Wert\", \"Einheit\", \"Generation\") VALUES "
             + "('KWKG_GRENZE', 'KWKG', 2023, 1000, 'kW', 1)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Nutzungsdauer\" (\"Bezeichnung\", \"Jahre\") VALUES ('Speicher', 15)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_KostenKomponente\" (\"ID\", \"Komponente\") VALUES (3, 'Wärmepumpe')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_KostenVorlage\" (\"ID\", \"KomponentenID\", \"KategorieID\", \"Name\", \"IstStandard\", \"ReadOnly\") VALUES "
+            + "(1, 3, 1, 'Eigene', 0, 0), (2, 3, 1, 'Standard', 1, 1), (3, 3, 2, 'Betrieb', 1, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_KostenVorlagePosition\" (\"VorlageID\", \"Bezeichnung\", \"BetragNetto\", \"Sortierung\") VALUES "
+            + "(2, 'Wärmepumpe liefern', 12000, 1), (1, 'Eigene Position', 5, 1)");
         var quelle = new ProjektDatenquelle();
         using var ctx = Kontext();
 
@@ -93,6 +98,14 @@ public class ProjektDatenquelleKatalogGabenTests
         Assert.True(((Func<GesetzeskatalogZeileDialog.Zeilenwerte, Task<bool>>)g["Anlegen"]!)(
             new GesetzeskatalogZeileDialog.Zeilenwerte(0, "KWKG_GRENZE", "KWKG", 2026, 2000, "kW", "", "")).Result);
         Assert.Equal(2000.0, new GesetzKatalog().Fuer("KWKG_GRENZE", 2030).Wert);
+
+        // The standard template of the investment category comes first and is delivered, hence read-only.
+        var kosten = Zeigen<KostenKomponenteDialog>(ctx, quelle.KostenverwaltungGaben());
+        Assert.Contains("Wärmepumpe liefern", kosten.Markup);
+        var stand = ((Func<KostenKomponenteKontext, KostenKomponenteStand>)quelle.KostenverwaltungGaben()!["Laden"]!)(new KostenKomponenteKontext(3, true, 1));
+        Assert.Equal(new[] { "Eigene Position" }, stand.Zeilen.Select(z => z.Bezeichnung));
+        Assert.Equal(new[] { "Standard", "Eigene" }, stand.Varianten.Select(v => v.Name));
+        Assert.False(stand.NurLesen);
 
         var dauer = Zeigen<NutzungsdauerDialog>(ctx, quelle.NutzungsdauerGaben());
         Assert.Contains("Speicher", dauer.Markup);
