@@ -14,9 +14,10 @@ using R = WindowsFormsApplication1.MyResource.Resource;
 namespace WindowsFormsApplication1
 {
     /// <summary>
-    /// Die Gaben der Stammkataloge ohne Projekt (Kältemittel, Rückkühlwerke, Gesetzeskatalog)
-    /// und der Lastspitzenkappung: je Maske die Lese- und Schreibwege in den Kern. Ein Weg, den
-    /// der Kern nicht kennt, fehlt im Wörterbuch; die Maske lässt dann die Handlung aus.
+    /// Die Gaben der Stammmasken (Kältemittel, Rückkühlwerke, Gesetzeskatalog, Klimadaten,
+    /// Nutzungsdauern, Stromganglinien, Kostenvorlagen) und der Lastspitzenkappung: je Maske die
+    /// Lese- und Schreibwege in den Kern, unter den Namen der Parameter der Maske. Ein Weg, den der
+    /// Kern nicht kennt, fehlt im Wörterbuch; die Maske lässt dann die Handlung aus.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
