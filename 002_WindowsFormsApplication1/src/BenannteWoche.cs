@@ -4,4 +4,4 @@ namespace WindowsFormsApplication1;
 /// Eine benannte Woche einer Konditionierungsgröße mit ihren 168 Stundenwerten (7 × 24, Montag 0 Uhr zuerst);
 /// NaN steht für eine Stunde ohne Vorgabe.
 /// </summary>
-internal sealed record BenannteWoche(int Id, Konditionierungsgroesse Groesse, string Name, double[] Werte);
+internal sealed record BenannteWoche(long Id, Konditionierungsgroesse Groesse, string Name, double[] Werte);

@@ -8,7 +8,7 @@ namespace WindowsFormsApplication1
     /// Was ein Konditionierungskalender für einen Zeitraum angibt: abgeschaltet, ein fester Wert,
     /// eine Woche aus 168 Stundenwerten oder der Verlauf eines Wochentags der Standardwoche.
     /// </summary>
-    public sealed class Kalenderangabe
+    public sealed partial class Kalenderangabe
     {
         private Kalenderangabe(Angabeart art, double wert, IReadOnlyList<double> woche, int wieWochentag)
         {

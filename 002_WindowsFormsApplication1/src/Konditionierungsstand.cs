@@ -10,7 +10,7 @@ namespace WindowsFormsApplication1
     /// Ferienzeiträume der Ebene, die für alle Größen gelten. Der Stand ist unveränderlich; jede
     /// Änderung liefert einen neuen.
     /// </summary>
-    public sealed class Konditionierungsstand
+    public sealed partial class Konditionierungsstand
     {
         private readonly IReadOnlyDictionary<Konditionierungsgroesse, Matrixspalte> _vorgaben;
         private readonly IReadOnlyDictionary<Konditionierungsgroesse, Konditionierungskalender> _kalender;
@@ -68,7 +68,7 @@ namespace WindowsFormsApplication1
             var neu = _kalender.ToDictionary(e => e.Key, e => e.Value);
             if (kalender == null) neu.Remove(groesse);
             else neu[groesse] = kalender;
-            return new Konditionierungsstand(Eigentuemer, _vorgaben, neu, Ferienliste);
+            return new Konditionierungsstand(Eigentuemer, _vorgaben, neu, Ferienliste) { Wochen = Wochen };
         }
     }
 }
