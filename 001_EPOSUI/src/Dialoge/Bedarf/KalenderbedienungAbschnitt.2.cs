@@ -202,7 +202,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
                 var neu = new KalenderZeilenschluessel(name, s.Von, s.Bis);
                 // An existing assignment with the brush's name is replaced. Each brush therefore
                 // holds only its most recently painted range.
-                var alt = _ansicht.Zuordnungen.FirstOrDefault(z => z.Name == name)?.Schluessel;
+                var alt = _ansicht.Zuordnungen.FirstOrDefault(z => z.Schluessel.Name == name)?.Schluessel;
                 bool gesetzt = Bearbeitung.ZuordnungSetzen(alt, neu, wirk, Bearbeitung.AngelegteGroessen);
                 if (gesetzt) _gewaehlt = neu;
                 await Danach(gesetzt);
@@ -244,7 +244,10 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
     };
 
     private async Task ZeilenwertSetzen(KonditionierungZeile z, double? w)
-        => await Danach(Bearbeitung.WertSetzen(Groesse, z, w));
+    {
+        Bearbeitung.WertSetzen(Groesse, z, w);
+        await Danach(true);
+    }
 
     // === Das aufgeklappte Profil und der Pinselstrich in der Saison ===
 

@@ -485,7 +485,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
 		var fi = FeiertagsindexWert;
 		// Without a chosen holiday entry a placeholder is shown; an unmatched index yields an
 		// empty text that is dropped below.
-		feld.Add(fi is int fi0 ? Feiertagseintraege.FirstOrDefault(e => e.rang == fi0).name ?? "" : Texte.PlatzhalterJkKeineFeiertage);
+		feld.Add(fi is int fi0 ? Feiertagseintraege.FirstOrDefault(e => e.Key == fi0).Name ?? "" : Texte.PlatzhalterJkKeineFeiertage);
 		feld.Add(Wochenendsumme(a));
 		// Empty parts are left out so no doubled separators appear.
 		return string.Join(" · ", feld.Where(t => t.Length > 0));

@@ -78,7 +78,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
         builder.AddComponentParameter(353, "Wert", _pinselwert);
         // The brush value is nullable, so the field can be cleared; what an empty brush does when
         // painting is settled in PinselwertGeaendert and the cell handlers.
-        builder.AddComponentParameter(354, "WertChanged", EventCallback.Factory.Create<double?>(this, PinselwertGeaendert));
+        builder.AddComponentParameter(354, "WertChanged", EventCallback.Factory.Create<double?>(this, PinselwertSetzen));
         builder.CloseComponent();
         builder.AddMarkupContent(355, "\r\n                    ");
         builder.OpenElement(356, "button");
@@ -87,7 +87,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
         // assistive tools report it.
         builder.AddAttribute(358, "class", "epos-knopf epos-kalb-pinsel-aus " + (_pinselAus ? "epos-knopf--gewaehlt" : ""));
         builder.AddAttribute(359, "aria-pressed", _pinselAus ? "true" : "false");
-        builder.AddAttribute(360, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, PinselAusUmschalten));
+        builder.AddAttribute(360, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, PinselUmschalten));
         builder.AddContent(361, Texte.KnopfKalbPinselAus);
         builder.CloseElement();
         builder.CloseElement();
@@ -152,9 +152,9 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
                     // Press, release and click are all wired to each cell, so painting a range and
                     // painting a single cell are both handled by the component methods; the order
                     // in which they fire is left to the browser.
-                    builder.AddAttribute(387, "onmousedown", EventCallback.Factory.Create<MouseEventArgs>(this, () => ZelleGedrueckt(zelleTag, zelleStunde)));
-                    builder.AddAttribute(388, "onmouseup", EventCallback.Factory.Create<MouseEventArgs>(this, () => ZelleLosgelassen(zelleTag, zelleStunde)));
-                    builder.AddAttribute(389, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => ZelleGeklickt(zelleTag, zelleStunde)));
+                    builder.AddAttribute(387, "onmousedown", EventCallback.Factory.Create<MouseEventArgs>(this, () => Gedrueckt(zelleTag, zelleStunde)));
+                    builder.AddAttribute(388, "onmouseup", EventCallback.Factory.Create<MouseEventArgs>(this, () => Losgelassen(zelleTag, zelleStunde)));
+                    builder.AddAttribute(389, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => Geklickt(zelleTag, zelleStunde)));
                     builder.AddContent(390, Wert(wert));
                     builder.CloseElement();
                 }
@@ -171,7 +171,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
         // Both day-transfer buttons share the same lock: the profile lock first, otherwise the
         // lock for day copying.
         builder.AddMultipleAttributes(396, Sperre(Profilsperre ?? Handlungssperre(KonditionierungHandlung.TagKopieren)));
-        builder.AddAttribute(397, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, MontagUebertragen));
+        builder.AddAttribute(397, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, MontagAufWerktage));
         builder.AddContent(398, Texte.KnopfKalbMontag);
         builder.CloseElement();
         builder.AddMarkupContent(399, "\r\n                    ");
@@ -179,14 +179,14 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
         builder.AddAttribute(401, "type", "button");
         builder.AddAttribute(402, "class", "epos-knopf epos-kalb-samstag");
         builder.AddMultipleAttributes(403, Sperre(Profilsperre ?? Handlungssperre(KonditionierungHandlung.TagKopieren)));
-        builder.AddAttribute(404, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, SamstagUebertragen));
+        builder.AddAttribute(404, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, SamstagAufSonntag));
         builder.AddContent(405, Texte.KnopfKalbSamstag);
         builder.CloseElement();
         builder.CloseElement();
         builder.AddMarkupContent(406, "\r\n                ");
 
         builder.OpenComponent<Formularraster>(407);
-        builder.AddAttribute(408, "KindInhalt", Kopierfelder);
+        builder.AddAttribute(408, "KindInhalt", Zuschnittfelder);
         builder.CloseComponent();
         builder.AddMarkupContent(427, "\r\n                ");
 
@@ -226,7 +226,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
         builder.OpenComponent<Textfeld>(454);
         builder.AddComponentParameter(455, "Bezeichnung", Texte.LabelKalbWocheName);
         builder.AddComponentParameter(456, "Wert", _wochenname);
-        builder.AddComponentParameter(457, "WertChanged", EventCallback.Factory.Create<string>(this, WochennameGeaendert));
+        builder.AddComponentParameter(457, "WertChanged", EventCallback.Factory.Create<string>(this, WochennameSetzen));
         builder.CloseComponent();
         builder.AddMarkupContent(458, "\r\n                    ");
         builder.OpenElement(459, "div");
@@ -237,7 +237,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
         // Creating a week depends only on the profile and action locks, while renaming and
         // deleting go through Wochensperre, which presumably also needs a selected week.
         builder.AddMultipleAttributes(464, Sperre(Profilsperre ?? Handlungssperre(KonditionierungHandlung.WocheAnlegen)));
-        builder.AddAttribute(465, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, WocheAnlegen));
+        builder.AddAttribute(465, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, WocheWaehlen));
         builder.AddContent(466, Texte.KnopfKalbWocheAnlegen);
         builder.CloseElement();
         builder.AddMarkupContent(467, "\r\n                        ");
@@ -303,7 +303,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
                 // lists the same assignments in accessible form.
                 builder.AddAttribute(501, "aria-hidden", "true");
                 builder.AddAttribute(502, "data-name", schluessel.Name);
-                builder.AddAttribute(503, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => AbschnittWaehlen(schluessel)));
+                builder.AddAttribute(503, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => ZeileWaehlen(schluessel)));
                 builder.CloseElement();
             }
             else
@@ -408,7 +408,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
                 builder.AddAttribute(566, "class", "epos-knopf epos-kalb-bearbeiten");
                 builder.AddAttribute(567, "aria-label", zeile.Schluessel.Name + " · " + Texte.KnopfKalbBearbeiten);
                 builder.AddMultipleAttributes(568, Sperre(Handlungssperre(KonditionierungHandlung.ZuordnungSetzen)));
-                builder.AddAttribute(569, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => ZeileBearbeiten(zeile)));
+                builder.AddAttribute(569, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => Bearbeiten(zeile)));
                 builder.AddContent(570, Texte.KnopfKalbBearbeiten);
                 builder.CloseElement();
                 builder.AddMarkupContent(571, "\r\n                                                ");
@@ -417,7 +417,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
                 builder.AddAttribute(574, "class", "epos-knopf epos-kalb-entfernen");
                 builder.AddAttribute(575, "aria-label", zeile.Schluessel.Name + " · " + Texte.KnopfKalbEntfernen);
                 builder.AddMultipleAttributes(576, Sperre(Handlungssperre(KonditionierungHandlung.ZuordnungLoeschen)));
-                builder.AddAttribute(577, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => ZeileEntfernen(zeile)));
+                builder.AddAttribute(577, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => Entfernen(zeile.Schluessel)));
                 builder.AddContent(578, Texte.KnopfKalbEntfernen);
                 builder.CloseElement();
             }
@@ -442,7 +442,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
         builder.AddAttribute(583, "type", "button");
         builder.AddAttribute(584, "class", "epos-knopf epos-kalb-zeile-neu");
         builder.AddMultipleAttributes(585, Sperre(Zuordnungssperre));
-        builder.AddAttribute(586, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ZeileNeu));
+        builder.AddAttribute(586, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, EinzeltagNeu));
         builder.AddContent(587, Texte.KnopfKalbZeileNeu);
         builder.CloseElement();
         builder.CloseElement();
@@ -483,8 +483,8 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
         // a re-render.
         builder.AddComponentParameter(622, "OffenChanged", EventCallback.Factory.Create<bool>(this,
             RuntimeHelpers.CreateInferredEventCallback<bool>(this, wert => _einzeltageOffen = wert, _einzeltageOffen)));
-        builder.AddAttribute(623, "Kopfhandlungen", EinzeltageKopfhandlungen);
-        builder.AddAttribute(638, "ChildContent", Einzeltageinhalt);
+        builder.AddAttribute(623, "Kopfhandlungen", Einzeltagknoepfe);
+        builder.AddAttribute(638, "ChildContent", Einzeltagtabelle(kalender));
         builder.CloseComponent();
     };
 }

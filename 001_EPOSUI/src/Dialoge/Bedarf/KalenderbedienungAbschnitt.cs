@@ -158,7 +158,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
                     EventCallback.Factory.Create<bool>(this, EinzelnOffenChanged));
                 b.AddComponentParameter(56, "ChildContent", (RenderFragment)(b2 =>
                 {
-                    b2.AddContent(57, Haupt(a));
+                    b2.AddContent(57, Hauptbereich(a));
                     b2.AddMarkupContent(58, "\r\n                ");
                     // Einzelheiten is only rendered inside the single-day group, so it is never
                     // shown outside range form.
@@ -168,7 +168,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
             }
             else
             {
-                b.AddContent(60, Haupt(a));
+                b.AddContent(60, Hauptbereich(a));
             }
         }
         b.CloseElement();

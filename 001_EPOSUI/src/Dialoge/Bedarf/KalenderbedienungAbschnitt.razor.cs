@@ -188,7 +188,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
                 builder.AddComponentParameter(92, "JahrHinweis", Texte.HinweisDatumJahr);
                 builder.AddComponentParameter(93, "Meldung", Texte.MeldungGemeinjahr);
                 builder.AddComponentParameter(94, "WertChanged",
-                    EventCallback.Factory.Create<int?>(this, t => FerienFeld(zeile, Kalendertage.Datum(t, Jahr), true)));
+                    EventCallback.Factory.Create<int?>(this, t => FeriendatumSetzen(zeile, true, Kalendertage.Datum(t, Jahr))));
                 builder.CloseComponent();
                 builder.OpenComponent<EPOS.UI.Bausteine.Gemeinjahrdatum>(95);
                 builder.AddComponentParameter(96, "Bezeichnung", Texte.LabelKalbBis);
@@ -198,7 +198,7 @@ public partial class KalenderbedienungAbschnitt : ComponentBase
                 builder.AddComponentParameter(100, "JahrHinweis", Texte.HinweisDatumJahr);
                 builder.AddComponentParameter(101, "Meldung", Texte.MeldungGemeinjahr);
                 builder.AddComponentParameter(102, "WertChanged",
-                    EventCallback.Factory.Create<int?>(this, t => FerienFeld(zeile, Kalendertage.Datum(t, Jahr), false)));
+                    EventCallback.Factory.Create<int?>(this, t => FeriendatumSetzen(zeile, false, Kalendertage.Datum(t, Jahr))));
                 builder.CloseComponent();
                 builder.OpenElement(103, "button");
                 builder.AddAttribute(104, "type", "button");

@@ -138,7 +138,7 @@ public sealed partial class KonditionierungBearbeitung
     // ---------------------------------------------------------------- Zellen
 
     /// <summary>Die bearbeitete Konditionierung; null, solange sie nicht angelegt ist.</summary>
-    private KonditionierungDaten? Daten => Zone is { } z ? z.Konditionierung : Arbeit.Stand.Konditionierung;
+    internal KonditionierungDaten? Daten => Zone is { } z ? z.Konditionierung : Arbeit.Stand.Konditionierung;
 
     /// <summary>Die bearbeitete Konditionierung, bei Bedarf angelegt.</summary>
     private KonditionierungDaten DatenAngelegt()

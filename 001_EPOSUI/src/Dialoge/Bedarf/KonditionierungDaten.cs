@@ -74,6 +74,8 @@ public sealed class KonditionierungKalender
     public IReadOnlyList<KonditionierungPeriode> Perioden { get; set; } = Array.Empty<KonditionierungPeriode>();
     /// <summary>Ein Vermerk zum Kalender, z. B. seine Herkunft.</summary>
     public string? Vermerk { get; set; }
+    /// <summary>Die benannten Wochen des Kalenders, auf die Perioden mit ihrer Nummer zeigen.</summary>
+    public IReadOnlyList<KalenderBenannteWoche> Wochen { get; set; } = Array.Empty<KalenderBenannteWoche>();
 
     /// <summary>Die eigenen Perioden ohne die Ferien, die getrennt gezählt werden.</summary>
     public int EigenePerioden => Perioden.Count(p => p.Art != KonditionierungPeriodenart.Ferien);

@@ -97,6 +97,8 @@ public sealed class KonditionierungPeriode
 
     /// <summary>Die eigene Woche bei der Angabe <see cref="KonditionierungAngabe.Woche"/> (7 × 24, Montag zuerst; NaN = aus).</summary>
     public double[]? Woche { get; set; }
+    /// <summary>Die benannte Woche des Kalenders, deren Werte die Periode nimmt; null ohne.</summary>
+    public long? IdWoche { get; set; }
 
     public KonditionierungPeriode Kopie()
     {

@@ -26,7 +26,7 @@ public sealed record KalenderZeilenschluessel(string Name, int Beginn, int Ende,
 ///   Sammelsatz.</description></item>
 /// </list>
 /// </summary>
-public enum KalenderWirkung { WieWochentag, Aus, WieSonntag, Wert, Profil }
+public enum KalenderWirkung { WieWochentag, Aus, WieSonntag, Wert, Wochenprofil }
 
 /// <summary>
 /// Eine Spalte des Spaltenkopfes. <c>Profil</c> gibt das Tagesprofil an. <c>Wochentag</c> wählt die
