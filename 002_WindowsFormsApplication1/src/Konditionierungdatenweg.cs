@@ -7,7 +7,7 @@ namespace WindowsFormsApplication1
     /// Der Datenweg der Konditionierung zu den Projektdaten: das Kalenderraster, in dem ein
     /// Projekt rechnet.
     /// </summary>
-    public static class Konditionierungdatenweg
+    public static partial class Konditionierungdatenweg
     {
         /// <summary>Das Bezugsjahr ohne Projekt oder ohne Bezugsjahr seiner Klimaregion.</summary>
         public const int BEZUGSJAHR_VORGABE = 2025;
