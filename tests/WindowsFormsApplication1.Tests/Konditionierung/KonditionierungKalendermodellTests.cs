@@ -74,6 +74,7 @@ public class KonditionierungKalendermodellTests
         Assert.True(zeile.IstGemeinsam);
         Assert.Equal(new[] { HEIZEN, KonditionierungGroesse.Kuehlen }, zeile.GiltFuer);
         Assert.Equal(JahreskalenderTagtyp.Aus, haus.Kalenderansicht(HEIZEN)!.Tagtypen[9].Art);
+        Assert.Contains(haus.Kalenderansicht(HEIZEN)!.Band, b => b.Schluessel == pause && (b.Beginn, b.Ende) == (3, 31));
 
         Assert.False(haus.MonatKopieren(1, 1));
         Assert.False(haus.MonatKopieren(0, 2));

@@ -50,20 +50,66 @@ public sealed partial class KonditionierungBearbeitung
             .ToList();
         var ferien = Ferienzeilen(k);
         var wochenende = MatrixWochenendtage;
+        string? land = string.IsNullOrWhiteSpace(Arbeit.Stand.Feiertagsland) ? null : Arbeit.Stand.Feiertagsland.Trim();
+        var landregeln = Landesfeiertage.Bekannt(land) ? Landesfeiertage.Regeln(land).Except(Feiertage.Regeln).ToList() : new List<string>();
         var tage = new List<JahreskalenderTag>(JAHRESTAGE);
+        var band = new List<KalenderBandabschnitt>();
         for (int tag = 1; tag <= JAHRESTAGE; tag++)
-            tage.Add(Tagtyp(k, tag, raster, wochenende));
+        {
+            var (typ, periode) = Tagtyp(k, tag, raster, wochenende);
+            tage.Add(typ);
+            var art = Bandart(periode, typ.Art == JahreskalenderTagtyp.Wochenendtag);
+            var schluessel = periode is { Art: not KonditionierungPeriodenart.Ferien } ? Schluessel(periode, raster) : null;
+            if (band.Count > 0 && band[^1] is var letzter && letzter.Art == art && letzter.Quelle == typ.Quelle && letzter.Schluessel == schluessel)
+                band[^1] = letzter with { Ende = tag };
+            else
+                band.Add(new KalenderBandabschnitt(tag, tag, art, typ.Quelle, schluessel!));
+        }
         return new KalenderAnsicht
         {
             Profile = profile,
             Zuordnungen = zuordnungen,
             Ferien = ferien,
-            Feiertagsland = string.IsNullOrWhiteSpace(Arbeit.Stand.Feiertagsland) ? null : Arbeit.Stand.Feiertagsland.Trim(),
+            Band = band,
+            Rangwarnungen = Rangwarnungen(g, zuordnungen),
+            Feiertagsland = land,
+            Feiertagslaender = Landesfeiertage.BUNDESLAENDER,
+            Landesregeln = landregeln.Select(Regelname).ToList(),
             Wochenendtage = wochenende,
-            Feiertage = Feiertagsregeln.Select(f => new KalenderFeiertag(f.Regel, f.Name, Feiertage.Jahrestag(f.Regel, raster), false)).ToList(),
+            Feiertage = Feiertagsregeln.Select(f => new KalenderFeiertag(f.Regel, f.Name, Feiertage.Jahrestag(f.Regel, raster), false))
+                .Concat(landregeln.Select(r => new KalenderFeiertag(r, Regelname(r), Feiertage.Jahrestag(r, raster), true)))
+                .ToList(),
             Tagtypen = tage,
             WochentagErsterJanuar = Weg.WochentagJan1 ?? raster.W0,
         };
+    }
+
+    /// <summary>Die Art eines Bandabschnitts: die der Periode, die ihn trägt, sonst Wochenende oder Grundwoche.</summary>
+    private static KalenderTagart Bandart(KonditionierungPeriode? p, bool wochenende) => p switch
+    {
+        null => wochenende ? KalenderTagart.Wochenende : KalenderTagart.Grundwoche,
+        { Art: KonditionierungPeriodenart.Ferien } => KalenderTagart.Ferien,
+        { Art: KonditionierungPeriodenart.Feiertag } => KalenderTagart.Feiertag,
+        { Von: int von, Bis: int bis } when von == bis => KalenderTagart.Einzeltag,
+        _ => KalenderTagart.Zeitraum,
+    };
+
+    /// <summary>
+    /// Die Warnungen über gemeinsame Zuordnungen, deren Rangfolge in einer anderen Größe umgekehrt
+    /// ist: die erste liegt in dieser Größe über der zweiten, in der anderen unter ihr.
+    /// </summary>
+    private static List<KalenderRangwarnung> Rangwarnungen(KonditionierungGroesse g, IReadOnlyList<KalenderZuordnungszeile> zeilen)
+    {
+        var warnungen = new List<KalenderRangwarnung>();
+        foreach (var a in zeilen)
+        {
+            foreach (var b in zeilen.Where(b => b != a && a.Raenge[g] > b.Raenge[g]))
+            {
+                foreach (var andere in a.GiltFuer.Where(x => x != g && b.Raenge.ContainsKey(x) && a.Raenge[x] < b.Raenge[x]))
+                    warnungen.Add(new KalenderRangwarnung(a.Schluessel.Name, b.Schluessel.Name, g, andere));
+            }
+        }
+        return warnungen;
     }
 
     /// <summary>Die Woche, in der jede Stunde aus ist.</summary>
@@ -121,10 +167,13 @@ public sealed partial class KonditionierungBearbeitung
 
     /// <summary>
     /// Die Art eines Tags (1–365): Werktag oder Wochenende nach dem Wochentag, darüber die Ferien
-    /// und die Perioden in der Folge ihres Rangs; ein Feiertag zählt als Feiertag.
+    /// und die Perioden in der Folge ihres Rangs; ein Feiertag zählt als Feiertag. Dazu die
+    /// Periode, die am Tag gilt; null ohne.
     /// </summary>
-    private static JahreskalenderTag Tagtyp(KonditionierungKalender k, int tag, Gemeinjahrkalender raster, IReadOnlyList<int> wochenende)
+    private static (JahreskalenderTag Tag, KonditionierungPeriode? Periode) Tagtyp(KonditionierungKalender k, int tag,
+        Gemeinjahrkalender raster, IReadOnlyList<int> wochenende)
     {
+        KonditionierungPeriode? traeger = null;
         int wochentag = (raster.W0 + tag - 1) % 7;
         var art = wochenende.Contains(wochentag) ? JahreskalenderTagtyp.Wochenendtag : JahreskalenderTagtyp.Werktag;
         string quelle = "";
@@ -133,6 +182,7 @@ public sealed partial class KonditionierungBearbeitung
             if (!Liegt(p, tag, raster))
                 continue;
             quelle = p.Name;
+            traeger = p;
             art = p.Art switch
             {
                 KonditionierungPeriodenart.Feiertag => JahreskalenderTagtyp.Feiertag,
@@ -146,7 +196,7 @@ public sealed partial class KonditionierungBearbeitung
                 },
             };
         }
-        return new JahreskalenderTag(tag, art, quelle);
+        return (new JahreskalenderTag(tag, art, quelle), traeger);
     }
 
     /// <summary>Ob eine Periode den Tag deckt: ein Feiertag seinen Tag, ein Zeitraum von–bis (über den Jahreswechsel, wo bis vor von liegt).</summary>
