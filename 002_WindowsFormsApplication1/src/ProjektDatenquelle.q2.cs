@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using EPOS.UI.Dialoge.Bedarf;
@@ -8,12 +9,187 @@ using WindowsFormsApplication1.MyResource;
 namespace WindowsFormsApplication1
 {
     /// <summary>
-    /// Die Gaben der Stammdatenmasken für Sonnenschutz, Sonneneintragsanteile und Betriebskalender:
+    /// Die Gaben der Stammdatenmasken für Baustoffe, Bauteilaufbauten, Sonnenschutz, Sonneneintragsanteile und Betriebskalender:
     /// je Maske ihre Parameter nach Namen, die Delegaten an die Steuerklassen des Kerns gebunden.
     /// Eine Dateiwahl gibt es im Wirt nicht; die Knöpfe für CSV-Import und Vorlage bleiben aus.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
+        /// <summary>
+        /// Der Baustoffkatalog (<see cref="BaustoffCtrl"/>): Liste, Satz, Anlegen, Duplizieren und die
+        /// Verwendung in den Katalogaufbauten. Der Kern legt Katalogbaustoffe nur an; das Ändern
+        /// eines gespeicherten Satzes meldet darum einen Fehler, und Löschen bietet die Maske nicht an.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? BaustoffKatalogGaben() => new Dictionary<string, object?>
+        {
+            ["Katalogzeilen"] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() => new BaustoffCtrl().LesenKatalog(null, null)
+                .Select(m => new Katalogfilterzeile(m.ID, m.Bezeichner) { Geschuetzt = m.ReadOnly }
+                    .MitText("BEZEICHNER", m.Bezeichner).MitText("HERSTELLER", m.Hersteller).MitText("GRUPPE", m.Gruppe)
+                    .MitZahl("LAMBDA", m.Lambda, 3).MitZahl("RHO", m.Rho, 0).MitZahl("CP", m.Cp, 0)).ToList()),
+            ["Lies"] = (Func<int, BaustoffDaten>)(id => Baustoffdaten(new BaustoffCtrl().LesenKatalogsatz(id)) ?? new BaustoffDaten()),
+            ["Speichern"] = (Func<BaustoffDaten, BaustoffSpeicherErgebnis>)(d => d.Id > 0
+                ? new BaustoffSpeicherErgebnis(false, string.Format(CultureInfo.CurrentCulture, Resource.BST_MSG_FEHLER, d.Bezeichner), d.Id)
+                : BaustoffAnlegen(d)),
+            ["Duplizieren"] = (Func<int, string, BaustoffSpeicherErgebnis>)((id, name) =>
+            {
+                BaustoffDaten? d = Baustoffdaten(new BaustoffCtrl().LesenKatalogsatz(id));
+                if (d == null) return new BaustoffSpeicherErgebnis(false, string.Format(CultureInfo.CurrentCulture, Resource.BST_MSG_FEHLER, id), 0);
+                d.Id = 0;
+                d.Bezeichner = name;
+                d.Herkunft = "";
+                return BaustoffAnlegen(d);
+            }),
+            ["Verwendung"] = (Func<IReadOnlyDictionary<int, int>>)(() => BaustoffCtrl.KatalogVerwendung() ?? new Dictionary<int, int>()),
+        };
+
+        private static BaustoffDaten? Baustoffdaten(BaustoffModel? m) => m == null ? null : new BaustoffDaten
+        {
+            Id = m.ID,
+            Bezeichner = m.Bezeichner ?? "",
+            Gruppe = m.Gruppe ?? "",
+            KlasseCode = m.KlasseCode ?? "",
+            Hersteller = m.Hersteller ?? "",
+            Lambda = m.Lambda,
+            Rho = m.Rho,
+            Cp = m.Cp,
+            Quelle = m.Zusatz.TryGetValue("Quelle", out object? q) ? Convert.ToString(q, CultureInfo.InvariantCulture) ?? "" : "",
+            Herkunft = m.Herkunft ?? "",
+            Quellkennung = m.Zusatz.TryGetValue("Quellkennung", out object? k) ? Convert.ToString(k, CultureInfo.InvariantCulture) ?? "" : "",
+            Import = m.Herkunft == "IMPORT",
+            Auslieferung = m.ReadOnly,
+        };
+
+        /// <summary>Legt den Baustoff der Maske als neuen Katalogbaustoff an (Quelle im Zusatz).</summary>
+        private static BaustoffSpeicherErgebnis BaustoffAnlegen(BaustoffDaten d)
+        {
+            var m = new BaustoffModel
+            {
+                Bezeichner = d.Bezeichner, Gruppe = d.Gruppe, KlasseCode = d.KlasseCode, Hersteller = d.Hersteller,
+                Lambda = d.Lambda, Rho = d.Rho, Cp = d.Cp, Herkunft = string.IsNullOrEmpty(d.Herkunft) ? null : d.Herkunft,
+            };
+            if (!string.IsNullOrWhiteSpace(d.Quelle)) m.Zusatz["Quelle"] = d.Quelle.Trim();
+            BaustoffCtrl.Ergebnis e = new BaustoffCtrl().KatalogAnlegen(m);
+            return new BaustoffSpeicherErgebnis(e.Ok, e.Meldung, e.Id);
+        }
+
+        /// <summary>
+        /// Der Katalog der Bauteilaufbauten (<see cref="BauteilaufbauCtrl"/>): Liste, Satz mit Schichten,
+        /// Kennwerte, Speichern und Duplizieren; die Schichten wählen aus dem Baustoffkatalog. Ein
+        /// gespeicherter Aufbau wird über seinen gelesenen Satz geschrieben, damit Abschnitte und
+        /// Zusatzwerte, die die Maske nicht führt, erhalten bleiben.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? BauteilaufbauKatalogGaben() => new Dictionary<string, object?>
+        {
+            ["Katalogzeilen"] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() => new BauteilaufbauCtrl().LesenKatalog()
+                .Select(m => new Katalogfilterzeile(m.ID, m.Bezeichner) { Geschuetzt = m.ReadOnly }
+                    .MitText("BEZEICHNER", m.Bezeichner).MitText("BAUTEILART", BauteilaufbauCtrl.BauteilartText(m.Bauteilart))
+                    .MitZahl("UWERT", BauteilaufbauCtrl.Kennwerte(m, false).U_WM2K, 3)).ToList()),
+            ["Lies"] = (Func<int, BauteilaufbauDaten>)(id => new BauteilaufbauCtrl().LesenKatalogsatz(id) is { } m ? Aufbaudaten(m) : new BauteilaufbauDaten()),
+            ["Baustoffe"] = (Func<IReadOnlyList<BaustoffWahl>>)(() => new BaustoffCtrl().LesenKatalog(null, null)
+                .Select(b => new BaustoffWahl(b.ID, b.Bezeichner ?? "", b.Lambda, b.Rho, b.Cp, b.Bezeichner ?? "", b.Gruppe ?? "", true)).ToList()),
+            ["Bauteilarten"] = (IReadOnlyList<(string Schluessel, string Bezeichnung)>)new[]
+                { "", "AUSSENWAND", "DACH", "BODENPLATTE", "FENSTER", "TUER", "INNENWAND", "DECKE", "VORHANGFASSADE", "SONSTIGES" }
+                .Select(a => (a, BauteilaufbauCtrl.BauteilartText(a))).ToList(),
+            ["Kennwerte"] = (Func<BauteilaufbauDaten, AufbauKennwerteDaten>)(d =>
+            {
+                BauteilaufbauKennwerte k = BauteilaufbauCtrl.Kennwerte(Aufbaumodell(d), false);
+                return new AufbauKennwerteDaten
+                {
+                    RSi_M2KW = k.RSi_M2KW, RSe_M2KW = k.RSe_M2KW, RJeSchicht_M2KW = k.RJeSchicht_M2KW, R_M2KW = k.R_M2KW,
+                    RT_M2KW = k.RT_M2KW, RT_Oben_M2KW = k.RT_Oben_M2KW, RT_Unten_M2KW = k.RT_Unten_M2KW,
+                    Fehlerschranke = k.Fehlerschranke, U_WM2K = k.U_WM2K, Kapazitaet_KJM2K = k.Kapazitaet_KJM2K,
+                    KapazitaetWirksam_KJM2K = k.KapazitaetWirksam_KJM2K, NeigungGrad = k.NeigungGrad, Grund = k.Grund ?? "",
+                };
+            }),
+            ["Speichern"] = (Func<BauteilaufbauDaten, BauteilaufbauSpeicherErgebnis>)(d =>
+            {
+                BauteilaufbauCtrl.Ergebnis e = new BauteilaufbauCtrl().KatalogSpeichern(Aufbaumodell(d));
+                return new BauteilaufbauSpeicherErgebnis(e.Ok, e.Meldung, e.Id);
+            }),
+            ["Duplizieren"] = (Func<int, string, BauteilaufbauSpeicherErgebnis>)((id, name) =>
+            {
+                BauteilaufbauModel? m = new BauteilaufbauCtrl().LesenKatalogsatz(id);
+                if (m == null) return new BauteilaufbauSpeicherErgebnis(false, string.Format(CultureInfo.CurrentCulture, Resource.BAUTEIL_MSG_AUFBAU_NICHT_GEFUNDEN, id), 0);
+                m.ID = 0;
+                m.Bezeichner = name;
+                m.ReadOnly = false;
+                BauteilaufbauCtrl.Ergebnis e = new BauteilaufbauCtrl().KatalogSpeichern(m);
+                return new BauteilaufbauSpeicherErgebnis(e.Ok, e.Meldung, e.Id);
+            }),
+        };
+
+        /// <summary>Der Katalogaufbau für die Maske; ein Katalogbaustoff steht dort mit seiner eigenen (positiven) ID.</summary>
+        private static BauteilaufbauDaten Aufbaudaten(BauteilaufbauModel m) => new BauteilaufbauDaten
+        {
+            Id = m.ID,
+            Auslieferung = m.ReadOnly,
+            UQuelle = BauteilaufbauCtrl.Kennwerte(m, false).UQuelle_WM2K,
+            Import = m.Herkunft == "IMPORT",
+            Bezeichner = m.Bezeichner ?? "",
+            Beschreibung = m.Beschreibung ?? "",
+            Bauteilart = m.Bauteilart ?? "",
+            Quelle = m.Quelle ?? "",
+            Herkunft = m.Herkunft ?? "",
+            Quellkennung = m.Quellkennung ?? "",
+            GruppeCode = m.GruppeCode ?? "",
+            KlasseCode = m.KlasseCode ?? "",
+            Randbedingung = m.Randbedingung ?? "",
+            Bauweise = m.Bauweise ?? "",
+            KlasseVon = m.KlasseVon ?? "",
+            KlasseBis = m.KlasseBis ?? "",
+            BaualterHerkunft = m.BaualterHerkunft ?? "",
+            Schichten = m.Schichten.Where(s => s != null).Select(s => new BauteilschichtDaten
+            {
+                Id = s.ID,
+                IdBaustoff = s.ID_Baustoff is int b && b != 0 ? Math.Abs(b) : null,
+                DickeMm = BauteilaufbauCtrl.DickeMm(s.Dicke),
+                IstLuftschicht = s.IstLuftschicht,
+                Lambda = s.Lambda,
+                Rho = s.Rho,
+                Cp = s.Cp,
+                Abschnitt = s.Abschnitt,
+                Flaechenanteil = m.Abschnitte.FirstOrDefault(a => a != null && a.Nummer == s.Abschnitt)?.Flaechenanteil,
+            }).ToList(),
+        };
+
+        /// <summary>
+        /// Der Aufbau der Maske als Katalogmodell: ein gespeicherter auf seinem gelesenen Satz, sonst
+        /// neu. Schichten tragen ihre Zusatzwerte nach der ID weiter.
+        /// </summary>
+        private static BauteilaufbauModel Aufbaumodell(BauteilaufbauDaten d)
+        {
+            BauteilaufbauModel m = (d.Id > 0 ? new BauteilaufbauCtrl().LesenKatalogsatz(d.Id) : null) ?? new BauteilaufbauModel { ID = d.Id };
+            m.Bezeichner = d.Bezeichner;
+            m.Beschreibung = d.Beschreibung;
+            m.Bauteilart = d.Bauteilart;
+            m.Quelle = d.Quelle;
+            m.Herkunft = string.IsNullOrEmpty(d.Herkunft) ? null : d.Herkunft;
+            m.Quellkennung = d.Quellkennung;
+            m.GruppeCode = d.GruppeCode;
+            m.KlasseCode = d.KlasseCode;
+            m.Randbedingung = d.Randbedingung;
+            m.Bauweise = d.Bauweise;
+            m.KlasseVon = d.KlasseVon;
+            m.KlasseBis = d.KlasseBis;
+            m.BaualterHerkunft = d.BaualterHerkunft;
+            var alt = m.Schichten.Where(s => s != null && s.ID > 0).ToDictionary(s => s.ID);
+            m.Schichten = d.Schichten.Select((s, i) => new BauteilschichtModel
+            {
+                ID = s.Id,
+                ID_Aufbau = m.ID,
+                ID_Baustoff = s.IdBaustoff is int b && b > 0 ? -b : null,
+                Reihenfolge = i + 1,
+                Dicke = BauteilaufbauCtrl.DickeM(s.DickeMm ?? 0),
+                Lambda = s.Lambda,
+                Rho = s.Rho,
+                Cp = s.Cp,
+                IstLuftschicht = s.IstLuftschicht,
+                Abschnitt = s.Abschnitt,
+                Zusatz = alt.TryGetValue(s.Id, out BauteilschichtModel? a) ? a.Zusatz : new Dictionary<string, object?>(),
+            }).ToList();
+            return m;
+        }
+
         /// <summary>Der Katalog der Sonnenschutzvorrichtungen (f_c-Werte, <see cref="SonnenschutzvorrichtungCtrl"/>).</summary>
         public IReadOnlyDictionary<string, object?>? SonnenschutzKatalogGaben() => new Dictionary<string, object?>
         {
