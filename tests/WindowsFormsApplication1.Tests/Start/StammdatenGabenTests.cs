@@ -14,9 +14,11 @@ namespace WindowsFormsApplication1.Tests;
 [Collection("Datenbank")]
 public class StammdatenGabenTests
 {
-    private static IRenderedComponent<IComponent> Maske<TMaske>(BunitContext ctx, IReadOnlyDictionary<string, object?> gaben)
+    /// <summary>Das Markup der Maske, gerendert aus genau den Gaben (wie AppWurzel.MaskeZeigen).</summary>
+    private static string Maske<TMaske>(IReadOnlyDictionary<string, object?> gaben)
         where TMaske : IComponent
     {
+        using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
         ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
         return ctx.Render(b =>
@@ -24,7 +26,7 @@ public class StammdatenGabenTests
             b.OpenComponent<TMaske>(0);
             b.AddMultipleAttributes(1, gaben!);
             b.CloseComponent();
-        });
+        }).Markup;
     }
 
     [Fact]
@@ -33,11 +35,10 @@ public class StammdatenGabenTests
         using var db = new TestDatenbank();
         SchemaMigration.Oeffnen();
         IProjektQuelle quelle = new ProjektDatenquelle();
-        using var ctx = new BunitContext();
 
         var ssv = quelle.SonnenschutzKatalogGaben()!;
         var vorrichtung = SonnenschutzvorrichtungCtrl.Lesen()[0];
-        Assert.Contains(SonnenschutzvorrichtungCtrl.VorrichtungText(vorrichtung.Kennung), Maske<SonnenschutzKatalogDialog>(ctx, ssv).Markup);
+        Assert.Contains(SonnenschutzvorrichtungCtrl.VorrichtungText(vorrichtung.Kennung), Maske<SonnenschutzKatalogDialog>(ssv));
         var weg = (SonnenschutzKatalogWeg)ssv["Weg"]!;
         Assert.True(weg.Speichern!(new[] { (vorrichtung.Id, (double?)0.35, (string?)"Messung") }).Ok);
         Assert.False(weg.Speichern!(new[] { (vorrichtung.Id, (double?)1.5, (string?)null) }).Ok);
@@ -45,7 +46,7 @@ public class StammdatenGabenTests
 
         var sea = quelle.SonneneintragsanteileGaben()!;
         var zeile = SonneneintragsanteileCtrl.Lesen()[0];
-        Assert.Contains("data-kennung=\"" + zeile.Kennung + "\"", Maske<SonneneintragsanteileDialog>(ctx, sea).Markup);
+        Assert.Contains("data-kennung=\"" + zeile.Kennung + "\"", Maske<SonneneintragsanteileDialog>(sea));
         var seaWeg = (SonneneintragsanteileWeg)sea["Weg"]!;
         var zahlen = new Dictionary<string, double?> { ["Wert"] = 0.05 };
         Assert.True(seaWeg.Speichern(new[] { new SonneneintragsanteilAenderung(zeile.Id, zahlen, new Dictionary<string, string>(), "Norm") }).Ok);
@@ -60,17 +61,17 @@ public class StammdatenGabenTests
         var gaben = new ProjektDatenquelle().BaustoffKatalogGaben()!;
         var speichern = (Func<BaustoffDaten, BaustoffSpeicherErgebnis>)gaben["Speichern"]!;
 
-        var neu = speichern(new BaustoffDaten { Bezeichner = "Lehmputz q2", Gruppe = "Putze", Lambda = 0.8, Quelle = "Datenblatt" });
+        var neu = speichern(new BaustoffDaten { Bezeichner = "0 Lehmputz q2", Gruppe = "Putze", Lambda = 0.8, Quelle = "Datenblatt" });
         Assert.True(neu.Ok, neu.Meldung);
-        Assert.False(speichern(new BaustoffDaten { Bezeichner = "Lehmputz q2" }).Ok);
-        var kopie = ((Func<int, string, BaustoffSpeicherErgebnis>)gaben["Duplizieren"]!)(neu.Id, "Lehmputz q2 (2)");
+        Assert.False(speichern(new BaustoffDaten { Bezeichner = "0 Lehmputz q2" }).Ok);
+        var kopie = ((Func<int, string, BaustoffSpeicherErgebnis>)gaben["Duplizieren"]!)(neu.Id, "0 Lehmputz q2 (2)");
         var gelesen = ((Func<int, BaustoffDaten>)gaben["Lies"]!)(kopie.Id);
-        Assert.Equal(("Lehmputz q2 (2)", 0.8, "Datenblatt"), (gelesen.Bezeichner, gelesen.Lambda, gelesen.Quelle));
+        Assert.Equal(("0 Lehmputz q2 (2)", 0.8, "Datenblatt"), (gelesen.Bezeichner, gelesen.Lambda, gelesen.Quelle));
         // Der Kern legt nur an: ein gespeicherter Satz wird nicht geändert.
         Assert.False(speichern(gelesen).Ok);
 
-        using var ctx = new BunitContext();
-        Assert.Contains("Lehmputz q2 (2)", Maske<BaustoffKatalogDialog>(ctx, gaben).Markup);
+        // Das Raster rendert seine Zeilen erst im Browser; das Stammblatt zeigt den ersten Satz.
+        Assert.Contains("epos-stammblatt-nametext\" title=\"0 Lehmputz q2\"", Maske<BaustoffKatalogDialog>(gaben));
     }
 
     [Fact]
@@ -93,8 +94,7 @@ public class StammdatenGabenTests
         Assert.Equal("geändert", new BauteilaufbauCtrl().LesenKatalogsatz(e.Id).Beschreibung);
         Assert.NotNull(((Func<BauteilaufbauDaten, AufbauKennwerteDaten>)gaben["Kennwerte"]!)(gelesen).U_WM2K);
 
-        using var ctx = new BunitContext();
-        Assert.Contains("Wand q2", Maske<BauteilaufbauDialog>(ctx, gaben).Markup);
+        Assert.Contains("Wand q2", Maske<BauteilaufbauDialog>(gaben));
     }
 
     [Fact]
@@ -113,8 +113,7 @@ public class StammdatenGabenTests
         var k = BetriebskalenderCtrl.Lies(neu.Id);
         Assert.Equal((0.4, "BY", 200, 240, 1), (k.Ferienfaktor, k.Bundesland, k.Ferien[0].Beginn, k.Ferien[0].Ende, k.Ferienliste.Count));
 
-        using var ctx = new BunitContext();
-        Assert.Contains("Schulkalender", Maske<BetriebskalenderDialog>(ctx, gaben).Markup);
+        Assert.Contains("Schulkalender", Maske<BetriebskalenderDialog>(gaben));
         var geladen = ((Func<IReadOnlyList<BetriebskalenderDaten>>)gaben["Laden"]!)().Single();
         Assert.Equal((40.0, 200, "Brücke"), (geladen.FerienfaktorProzent, geladen.Von[0], geladen.Liste[0].Name));
     }
