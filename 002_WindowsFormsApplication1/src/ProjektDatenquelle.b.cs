@@ -56,7 +56,7 @@ namespace WindowsFormsApplication1
                     if (ProjektWechseln(id)) offen = id;
                 }),
                 ["VarianteAnlegen"] = new Action(() => Dienste.Navigation.OeffneMaske(KiMaskenziele.PROJEKT_VARIANTE)),
-                ["Klimaregionen"] = new Func<IReadOnlyList<(int Id, string Name)>>(() => Klimaregionen(offen)),
+                ["Klimaregionen"] = new Func<IReadOnlyList<(int Id, string Name)>>(() => Startklimaregionen(offen)),
                 ["KlimaregionId"] = new Func<int>(() => KlimaregionDesProjekts(offen)),
                 ["KlimaSpeichern"] = new Func<int, (bool Fehler, string Text)>(region => KlimaregionSpeichern(offen, region)),
                 ["Bericht"] = new Func<Zusammenfassung?>(() => Bericht(offen)),
@@ -128,7 +128,7 @@ namespace WindowsFormsApplication1
         /// Die wählbaren Klimaregionen (<c>Tab_Klimaregion</c>): die des Projekts und die keinem
         /// Projekt zugeordneten, nach Bezeichner.
         /// </summary>
-        private static IReadOnlyList<(int Id, string Name)> Klimaregionen(int idProjekt)
+        private static IReadOnlyList<(int Id, string Name)> Startklimaregionen(int idProjekt)
         {
             var liste = new List<(int Id, string Name)>();
             if (!DataRepository.TabelleVorhanden("Tab_Klimaregion")) return liste;
