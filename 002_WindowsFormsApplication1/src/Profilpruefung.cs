@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1
     /// Plausibilität der Raumprofile: leitet aus Zonenname, Raumnamen und Gebäudeart die
     /// Nutzungsgruppe ab und prüft bzw. schlägt passende Profile aus dem Katalog vor.
     /// </summary>
-    public static class Profilplausibilitaet
+    public static partial class Profilplausibilitaet
     {
         /// <summary>
         /// Only the first and third parts of each synonym entry are used.
