@@ -245,7 +245,7 @@ public partial class GebaeudeAdminDialog : ComponentBase, IDisposable
     /// on.
     /// </summary>
     private Ganglinienexport? CsvNaht =>
-        CsvSpeichern is null ? null : _csvNaht ??= new Ganglinienexport(CsvSpeichern);
+        CsvSpeichern is null ? null : _csvNaht ??= new Ganglinienexport(CsvSpeichern, null);
 
     /// <summary>Die Zeilen der Satzdatei; ohne sie steht die Liste leer.</summary>
     [Parameter]
