@@ -9,7 +9,7 @@ public partial class KonditionierungReiter
 {
     /// <summary>Die Summe der Lastenklappe aus den Geräte- und den Personenwerten.</summary>
     private string LastenSumme => string.Format(System.Globalization.CultureInfo.CurrentCulture,
-        Bereichstexte.LastenSumme, rqu(KonditionierungGroesse.Geraete), rqu(KonditionierungGroesse.Personen));
+        Bereichstexte.LastenSumme, Nennwerttext(KonditionierungGroesse.Geraete), Nennwerttext(KonditionierungGroesse.Personen));
 
     /// <summary>Die Profilkarte, die Vorgabenkarte mit der Matrix und darunter die Klappgruppen, bei der Zone mit der Zonenregelung, sonst mit den Ferienzeiträumen.</summary>
     private RenderFragment Bereichsansicht => builder =>
