@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using EPOS.UI.Bausteine;
+using WindowsFormsApplication1.Zeichnung;
 using R = WindowsFormsApplication1.MyResource.Resource;
 
 namespace EPOS.UI.Dialoge.Bedarf;
@@ -198,5 +199,177 @@ public sealed partial class KonditionierungBearbeitung
         return Weg.ProfilDerGebaeudeart?.Invoke(Arbeit.Stand.Gebaeudeart ?? "") is long id
             ? profile.FirstOrDefault(p => p.Id == id)
             : null;
+    }
+
+    // ------------------------------------------------------------ Kalenderkarte
+
+    /// <summary>Ob die Vorlagen verwaltet werden können: der Weg gibt Vorlagen und einen ihrer Schreibwege.</summary>
+    public bool MitVerwaltung => MitVorlagen
+        && (Weg.VorlageUmbenennen != null || Weg.VorlageDuplizieren != null || Weg.VorlageLoeschen != null
+            || Weg.VorlageKopieren != null);
+
+    /// <summary>
+    /// Ob der Kalender nach dem Schließen des Verwaltungsfensters zu sehen bleibt; der Reiter setzt es vor
+    /// dem Öffnen, der Dialog liest es beim Schließen.
+    /// </summary>
+    public bool KalenderOffenHalten { get; set; }
+
+    /// <summary>
+    /// Das Bild der Woche, die für die Größe wirkt: die des Kalenders, ohne sie die aus der Matrix; null
+    /// ohne Vorschauweg oder ohne Woche.
+    /// </summary>
+    public Zeichenmodell? Vorschau(KonditionierungGroesse g) =>
+        Weg.WochenVorschau is { } bild && (Stundenwerte(Kalender(g)) ?? Matrixwoche(g)) is { } woche
+            ? bild(woche)
+            : null;
+
+    /// <summary>
+    /// Warum die Vorschau der Größe leer bleibt: in einer Zone, die den Kalender des Gebäudes übernimmt,
+    /// dieser Grund, sonst der Leertext; null, wenn es eine Woche gibt.
+    /// </summary>
+    public string? VorschauLeergrund(KonditionierungGroesse g)
+    {
+        if ((Stundenwerte(Kalender(g)) ?? Matrixwoche(g)) != null)
+            return null;
+        return VomGebaeude(g) ? Texte.GrundVomGebaeude : Texte.TextVorschauLeer;
+    }
+
+    /// <summary>Übernimmt die gewählte Vorlage der Größe erneut (von Hand Geändertes weicht ihr); ohne Wahl nichts.</summary>
+    public void VorlageUebernehmen(KonditionierungGroesse g)
+    {
+        if (GewaehlteVorlage(g) is { } v)
+            VorlageWaehlen(g, v.Id);
+    }
+
+    /// <summary>Die Nutzungen der Profile im Katalog als Vorschläge für die Nutzung einer neuen Vorlage, jede einmal.</summary>
+    public IReadOnlyList<string> Nutzungsvorschlaege() => MitProfilen
+        ? Profile().Select(p => p.Name).Where(n => !string.IsNullOrWhiteSpace(n)).Distinct(StringComparer.Ordinal).ToList()
+        : Array.Empty<string>();
+
+    /// <summary>
+    /// Die Gesamtleistung einer Größe in kW: bei Personen und Geräten ihr Nennwert (W); die Sollwerte und
+    /// die Lüftung tragen keine Leistung (null), ebenso ein fehlender oder ausgeschalteter Nennwert.
+    /// </summary>
+    public double? StardGesamt(KonditionierungGroesse g)
+    {
+        if (g is not (KonditionierungGroesse.Personen or KonditionierungGroesse.Geraete))
+            return null;
+        double? w = Wert(g, KonditionierungZeile.Nennwert);
+        if (w is null && IstZone)
+            w = Gebaeudespalte(g)?.Nennwert is { Aus: false, Wert: double erbe } ? erbe : null;
+        return w is double x && !double.IsNaN(x) ? x / 1000d : null;
+    }
+
+    // ------------------------------------------------------- Zone und Gebäude
+
+    /// <summary>Die Konditionierung des Gebäudes, die eine Zone erbt; beim Gebäude null.</summary>
+    public KonditionierungDaten? Erbe => IstZone ? Arbeit.Stand.Konditionierung : null;
+
+    /// <summary>
+    /// Die Zellen, die die Vorgaben des Gebäudes in einer Zone betreffen: jede Zelle, die die Zone selbst
+    /// angibt oder das Gebäude trägt. Beim Gebäude keine.
+    /// </summary>
+    public IReadOnlyList<(KonditionierungGroesse Groesse, KonditionierungZeile Zeile)> Vorgabenzellen()
+    {
+        var zellen = new List<(KonditionierungGroesse, KonditionierungZeile)>();
+        if (!IstZone)
+            return zellen;
+        foreach (var g in KonditionierungDaten.Alle)
+        {
+            foreach (var z in Zeilen)
+            {
+                if (Gibt(g, z) && (EigeneZelle(g, z) || Gebaeudespalte(g)?.Zelle(z) is { Leer: false }))
+                    zellen.Add((g, z));
+            }
+        }
+        return zellen;
+    }
+
+    /// <summary>
+    /// Übernimmt die Vorgaben: in einer Zone werden die eigenen Angaben der genannten Zellen geleert (sie
+    /// erben danach vom Gebäude), am Gebäude gelten die genannten Wochenendtage. True, wenn sich etwas
+    /// geändert hat.
+    /// </summary>
+    public bool KalendervorgabenUebernehmen(IReadOnlyList<(KonditionierungGroesse Groesse, KonditionierungZeile Zeile)> zellen,
+        IReadOnlyList<int>? wochenende)
+    {
+        bool geaendert = false;
+        if (IstZone)
+        {
+            foreach (var (g, z) in zellen ?? Array.Empty<(KonditionierungGroesse, KonditionierungZeile)>())
+            {
+                if (!EigeneZelle(g, z) || Spalte(g) is not { } s)
+                    continue;
+                if (!geaendert)
+                    Merken();
+                geaendert = true;
+                var zelle = s.Zelle(z);
+                zelle.Wert = null;
+                zelle.Aus = false;
+                zelle.Von = null;
+                zelle.Bis = null;
+                zelle.BedingtK = null;
+                zelle.HeizsollwertBedingung = null;
+                _vonHand.Remove(Anker(Pruefanker(g, z)));
+                if (z == KonditionierungZeile.Nacht)
+                    _vonHand.Remove(Anker(FensterPruefanker(g)));
+            }
+            if (geaendert)
+                Geaendert();
+        }
+        else if (wochenende != null)
+        {
+            geaendert = WochenendeSetzen(wochenende);
+        }
+        return geaendert;
+    }
+
+    /// <summary>
+    /// Die Quellen, aus denen eine Zone ihre Kalender kopieren kann: das Gebäude (ohne Platz) und die
+    /// übrigen Zonen mit ihrer Kennung. Beim Gebäude keine.
+    /// </summary>
+    public IReadOnlyList<(int? Platz, string Name)> Kopierquellen()
+    {
+        var quellen = new List<(int?, string)>();
+        if (Zone is not { } eigene)
+            return quellen;
+        quellen.Add((null, ""));
+        foreach (var z in Arbeit.Zonen)
+        {
+            if (!ReferenceEquals(z, eigene) && z.Id != eigene.Id)
+                quellen.Add((z.Id, z.Bezeichner));
+        }
+        return quellen;
+    }
+
+    /// <summary>
+    /// Kopiert in die Zone die angelegten Kalender der Quelle (ohne Platz das Gebäude, sonst die Zone mit
+    /// dieser Kennung): je Größe als eigener Kalender, nicht das Heizen in einer unbeheizten Zone und nicht
+    /// das Kühlen ohne Kühlung. Die Zellen bleiben. True, wenn ein Kalender kopiert wurde.
+    /// </summary>
+    public bool KalenderKopieren(int? platz)
+    {
+        if (Zone is not { } eigene || platz == eigene.Id)
+            return false;
+        KonditionierungDaten? quelle = platz is int id
+            ? Arbeit.Zonen.FirstOrDefault(z => z.Id == id)?.Konditionierung
+            : Arbeit.Stand.Konditionierung;
+        if (quelle == null)
+            return false;
+        bool kopiert = false;
+        foreach (var g in KonditionierungDaten.Alle)
+        {
+            if (quelle.Spalte(g)?.Kalender is not { Zustand: KonditionierungZustand.Angelegt } k
+                || g == KonditionierungGroesse.Heizen && !eigene.IstBeheizt
+                || g == KonditionierungGroesse.Kuehlen && !KuehlungAktivHier)
+                continue;
+            if (!kopiert)
+                Merken();
+            kopiert = true;
+            SpalteAngelegt(g).Kalender = k.Kopie();
+        }
+        if (kopiert)
+            Geaendert();
+        return kopiert;
     }
 }
