@@ -372,4 +372,8 @@ public sealed partial class KonditionierungBearbeitung
             Geaendert();
         return kopiert;
     }
+
+    /// <summary>Das gewählte Nutzungsprofil (<see cref="GewaehltesProfil"/>) aus den Profilen des Wegs; null ohne Wahl.</summary>
+    public KonditionierungProfilwahl? Profilwahl =>
+        GewaehltesProfil is long id ? Profile().FirstOrDefault(p => p.Id == id) : null;
 }
