@@ -376,4 +376,19 @@ public sealed partial class KonditionierungBearbeitung
     /// <summary>Das gewählte Nutzungsprofil (<see cref="GewaehltesProfil"/>) aus den Profilen des Wegs; null ohne Wahl.</summary>
     public KonditionierungProfilwahl? Profilwahl =>
         GewaehltesProfil is long id ? Profile().FirstOrDefault(p => p.Id == id) : null;
+
+    /// <summary>
+    /// Der Stand der Eingaben zum Rechnen der Lasten: die Konditionierung des Gebäudes und die der Zonen,
+    /// die eine tragen, nach ihrer Kennung.
+    /// </summary>
+    public KonditionierungStand Eingabestand()
+    {
+        var zonen = new Dictionary<long, KonditionierungDaten>();
+        foreach (var z in Arbeit.Zonen)
+        {
+            if (z.Konditionierung is { } k)
+                zonen[z.Id] = k;
+        }
+        return new KonditionierungStand(Arbeit.Stand.Konditionierung, zonen);
+    }
 }

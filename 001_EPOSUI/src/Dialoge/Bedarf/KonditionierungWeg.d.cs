@@ -9,4 +9,10 @@ public sealed partial class KonditionierungWeg
     /// Beschreibung; das Ergebnis trägt die Vorlage. Ohne Wert kein Speichern.
     /// </summary>
     public Func<KonditionierungGroesse, KonditionierungVorlageEingabe, KonditionierungSpalte, KonditionierungVorlageErgebnis>? VorlageSpeichern { get; init; }
+
+    /// <summary>
+    /// Die inneren Lasten zu einem Stand der Eingaben, für die Zone mit der Kennung, ohne Kennung für das
+    /// Gebäude; null, wenn sie nicht zu rechnen sind. Ohne Wert keine Lasten.
+    /// </summary>
+    public Func<KonditionierungStand, long?, KonditionierungLasten?>? Lasten { get; init; }
 }
