@@ -391,4 +391,27 @@ public sealed partial class KonditionierungBearbeitung
         }
         return new KonditionierungStand(Arbeit.Stand.Konditionierung, zonen);
     }
+
+    /// <summary>
+    /// Die Probe des Kopierens in die Zone (<see cref="KalenderKopieren"/>): je Größe, deren Kalender die
+    /// Quelle angelegt hat, die Zeile der Übertragung auf dieselbe Größe der Zone
+    /// (<see cref="UebertragungProbe"/>). Nicht in Ordnung beim Gebäude und ohne angelegten Kalender der Quelle.
+    /// </summary>
+    public KalenderUebertragungsergebnis KopierProbe(int? platz)
+    {
+        var texte = new KalenderUebertragenTexte();
+        if (Zone is not { } eigene)
+            return KalenderUebertragungsergebnis.Fehler(texte.SperreAbgelehnt);
+        var zeilen = new List<KalenderUebertragungszeile>();
+        foreach (var g in KonditionierungDaten.Alle)
+        {
+            var probe = UebertragungProbe(new KalenderUebertragungsanfrage(new KonditionierungOrt(g, platz),
+                new[] { new KonditionierungOrt(g, eigene.Id) }, KalenderUebertragungsteil.Kalender));
+            if (probe.Ok)
+                zeilen.AddRange(probe.Zeilen);
+        }
+        return zeilen.Count == 0
+            ? KalenderUebertragungsergebnis.Fehler(texte.SperreWerteFehlen)
+            : new KalenderUebertragungsergebnis(true, "", null, zeilen);
+    }
 }

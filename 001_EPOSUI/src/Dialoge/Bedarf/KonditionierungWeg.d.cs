@@ -15,4 +15,10 @@ public sealed partial class KonditionierungWeg
     /// Gebäude; null, wenn sie nicht zu rechnen sind. Ohne Wert keine Lasten.
     /// </summary>
     public Func<KonditionierungStand, long?, KonditionierungLasten?>? Lasten { get; init; }
+
+    /// <summary>
+    /// Speichert eine Konditionierung als neues Nutzungsprofil unter dem Namen: die Nummer des Profils,
+    /// ohne sie die Meldung, warum nicht. Ohne Wert kein Speichern.
+    /// </summary>
+    public Func<string, KonditionierungDaten, (long? Id, string? Meldung)>? ProfilSpeichern { get; init; }
 }
