@@ -34,6 +34,7 @@ public sealed partial class KonditionierungBearbeitung
         if (!probe.Aendert)
             return false;
         Merken();
+        _uebertragungsschritt = LetzteSchrittnummer;
         foreach (var (ort, kalender) in neu)
             KalenderAmOrtSetzen(ort, kalender);
         Geaendert();

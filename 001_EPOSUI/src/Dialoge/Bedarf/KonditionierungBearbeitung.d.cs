@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using EPOS.UI.Bausteine;
+using EPOS.UI.Standards;
+using WindowsFormsApplication1;
 using WindowsFormsApplication1.Zeichnung;
 using R = WindowsFormsApplication1.MyResource.Resource;
 
@@ -364,7 +366,10 @@ public sealed partial class KonditionierungBearbeitung
                 || g == KonditionierungGroesse.Kuehlen && !KuehlungAktivHier)
                 continue;
             if (!kopiert)
+            {
                 Merken();
+                _uebertragungsschritt = LetzteSchrittnummer;
+            }
             kopiert = true;
             SpalteAngelegt(g).Kalender = k.Kopie();
         }
@@ -413,5 +418,63 @@ public sealed partial class KonditionierungBearbeitung
         return zeilen.Count == 0
             ? KalenderUebertragungsergebnis.Fehler(texte.SperreWerteFehlen)
             : new KalenderUebertragungsergebnis(true, "", null, zeilen);
+    }
+
+    // ------------------------------------------------- Übertragung und Vorgaben
+
+    /// <summary>Die Nummer des Schritts der letzten Übertragung; -1 ohne.</summary>
+    private int _uebertragungsschritt = -1;
+
+    /// <summary>Ob der letzte zurückzunehmende Schritt eine Übertragung oder ein Kopieren von Kalendern ist.</summary>
+    public bool LetzterIstUebertragung => KannZuruecknehmen && LetzteSchrittnummer == _uebertragungsschritt;
+
+    /// <summary>
+    /// Übernimmt nach Rückfrage die Werte des Profils der Vorgaben (<see cref="Vorgabenprofil"/>) noch
+    /// einmal aus dem Katalog; „Nein“ ist vorgegeben, wenn Werte von Hand abweichen. Ohne Profil oder
+    /// Leseweg geht der Grund an den Rufer.
+    /// </summary>
+    public void KatalogErneut()
+    {
+        if (Vorgabenprofil() is not { } profil || Weg.ProfilLesen?.Invoke(profil.Id) is not { } werte)
+        {
+            Melden?.Invoke(Texte.GrundOhneTabellen, WarnStufe.Hinweis);
+            return;
+        }
+        Fragen(new Frage(Texte.KnopfKatalogErneut,
+                string.Format(CultureInfo.CurrentCulture, R.KOND_FRAGE_KATALOG_ERNEUT, profil.Anzeige), HerkunftVonHand > 0),
+            false,
+            antwort =>
+            {
+                if (antwort == true)
+                    Uebernehmen(profil, werte);
+            });
+    }
+
+    /// <summary>
+    /// Fragt, ob die Normwerte der DIN 4108-2 gelten sollen, und setzt sie bei Ja: den Heizsollwert am Tag
+    /// (Wohn- oder Nichtwohngebäude nach der Gebäudeart), den Grundluftwechsel außerhalb der Nutzung als
+    /// Nennwert der Lüftung und das Nachtfenster des Heizens (<see cref="Normlauf4108Eingang"/>).
+    /// </summary>
+    public void Normwerte4108Fragen(KonditionierungTexte t)
+    {
+        bool nichtwohnen = Profilplausibilitaet.Wohngebaeude(Arbeit.Stand.Gebaeudeart) == false;
+        double heiz = Normlauf4108Eingang.Heizsollwert(nichtwohnen);
+        double luft = Normlauf4108Eingang.GrundluftwechselAusserhalb(nichtwohnen);
+        var nacht = Normlauf4108Eingang.Nachtfenster(nichtwohnen);
+        var kultur = CultureInfo.CurrentCulture;
+        string text = string.Join(Environment.NewLine,
+            string.Format(kultur, nichtwohnen ? R.KOND_LBL_NORMWERTE_GRUND_NICHTWOHNEN : R.KOND_LBL_NORMWERTE_GRUND_WOHNEN,
+                Zahlen.Anzeigetext(heiz)),
+            string.Format(kultur, R.KOND_LBL_NORMWERTE_GRUNDLUFT, Zahlen.Anzeigetext(luft)),
+            string.Format(kultur, R.KOND_LBL_NORMWERTE_NACHT, nacht.Beginn, nacht.Ende));
+        Fragen(new Frage(R.KOND_LBL_NORMWERTE_TITEL, text, _vonHand.Count > 0), false,
+            antwort =>
+            {
+                if (antwort != true)
+                    return;
+                WertSetzen(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag, heiz);
+                WertSetzen(KonditionierungGroesse.Lueftung, KonditionierungZeile.Nennwert, luft);
+                ZeitenSetzen(KonditionierungGroesse.Heizen, KonditionierungZeile.Nacht, nacht.Beginn, nacht.Ende);
+            });
     }
 }
