@@ -126,4 +126,64 @@ public class KonditionierungReiterRegelnTests
         Assert.Null(GebaeudeRegelungSchema.IstOperativ(" "));
         Assert.Null(GebaeudeRegelungSchema.IstOperativ(null));
     }
+
+    [Fact]
+    public void Als_Profil_speichern_waehlt_das_neue_Profil_und_der_Namensvorschlag_ist_frei()
+    {
+        var profile = new System.Collections.Generic.List<KonditionierungProfilwahl>
+        {
+            new(1, "Büro", "1", "Büro", "B", false),
+        };
+        var weg = new KonditionierungWeg
+        {
+            Profile = () => profile,
+            ProfilSpeichern = (name, daten) =>
+            {
+                profile.Add(new KonditionierungProfilwahl(7, "Eigen", "", name, "", false));
+                return (7, null);
+            },
+        };
+        var kb = Haus(new GebaeudeArbeitsstand(), weg: weg);
+        Assert.Equal("Büro (2)", kb.ProfilnameVorschlag(" Büro "));
+        Assert.Equal("Labor", kb.ProfilnameVorschlag("Labor"));
+
+        Assert.False(kb.AlsProfilSpeichern(" ").Ok);
+        Assert.False(kb.AlsProfilSpeichern("Labor").Ok);           // ohne Konditionierung
+        kb.WertSetzen(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag, 21);
+        var stand = kb.AlsProfilSpeichern(" Labor ");
+        Assert.True(stand.Ok);
+        Assert.Equal(7, kb.GewaehltesProfil);
+        Assert.Equal("Eigen", kb.HerkunftKategorie);
+        Assert.Equal(0, kb.HerkunftVonHand);
+        Assert.False(Haus(new GebaeudeArbeitsstand()).AlsProfilSpeichern("Labor").Ok);   // ohne Weg
+    }
+
+    [Fact]
+    public void Normwerte_erst_nach_Ja_und_Kopieren_ist_als_Uebertragung_zurueckzunehmen()
+    {
+        var arbeit = new GebaeudeArbeitsstand();
+        var kb = Haus(arbeit);
+        kb.Normwerte4108Fragen(new KonditionierungTexte());
+        Assert.NotNull(kb.OffeneFrage);
+        Assert.Null(kb.Wert(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag));
+        kb.Beantworten(true);
+        Assert.Equal(20d, kb.Wert(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag));     // Wohngebäude ohne Angabe
+        Assert.Equal(0.5, kb.Wert(KonditionierungGroesse.Lueftung, KonditionierungZeile.Nennwert));
+        Assert.Equal((23, 6), kb.Zeiten(KonditionierungGroesse.Heizen, KonditionierungZeile.Nacht));
+
+        string? meldung = null;
+        kb.Melden = (m, _) => meldung = m;
+        kb.KatalogErneut();                                        // ohne Profil keine Frage
+        Assert.Null(kb.OffeneFrage);
+        Assert.NotNull(meldung);
+
+        kb.Anlegen(KonditionierungGroesse.Heizen);
+        var zone = new ZoneDaten { Id = 5 };
+        arbeit.Zonen.Add(zone);
+        var kz = Haus(arbeit, zone);
+        Assert.True(kz.KalenderKopieren(null));
+        Assert.True(kz.LetzterIstUebertragung);
+        kz.WertSetzen(KonditionierungGroesse.Heizen, KonditionierungZeile.Tag, 19);
+        Assert.False(kz.LetzterIstUebertragung);
+    }
 }
