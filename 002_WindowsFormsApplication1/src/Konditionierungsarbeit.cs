@@ -6,7 +6,7 @@ namespace WindowsFormsApplication1;
 /// Die Arbeitsschritte der Konditionierung und ihre Bilanz: was ein Schritt ersetzt, gesammelt
 /// zur <see cref="Konditionierungsbilanz"/> des Schritts.
 /// </summary>
-public static class Konditionierungsarbeit
+public static partial class Konditionierungsarbeit
 {
     /// <summary>Der Posten: so viele Einträge der Art ersetzt ein Schritt.</summary>
     public static Konditionierungsposten Ersetzt(Konditionierungspostenart art, int anzahl) => new(art, anzahl);

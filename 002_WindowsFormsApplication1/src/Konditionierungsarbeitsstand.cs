@@ -8,7 +8,7 @@ namespace WindowsFormsApplication1
     /// Der Arbeitsstand der Konditionierung eines Gebäudes: der Stand des Gebäudes, die Zonen mit
     /// ihren Ständen, die Wochenendtage und das Kalenderraster, in dem gerechnet wird.
     /// </summary>
-    public sealed class Konditionierungsarbeitsstand
+    public sealed partial class Konditionierungsarbeitsstand
     {
         /// <summary>Die Wochenendtage ohne eigene Angabe: Samstag und Sonntag (Montag = 0).</summary>
         public static readonly IReadOnlyList<int> WOCHENENDE_VORGABE = new[] { 5, 6 };

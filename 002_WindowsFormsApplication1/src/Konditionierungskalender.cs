@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1
     /// Nennwert (etwa die Leistung, mit der ein Anteilsverlauf gilt) und die Regeln, die an
     /// Zeiträumen und Feiertagen anderes angeben. Jeder Rang kommt nur einmal vor.
     /// </summary>
-    public sealed class Konditionierungskalender
+    public sealed partial class Konditionierungskalender
     {
         public Konditionierungskalender(Konditionierungsgroesse groesse, Kalenderangabe grundangabe,
             double? nennwert = null, IEnumerable<Kalenderregel> perioden = null)

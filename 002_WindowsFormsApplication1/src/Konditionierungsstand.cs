@@ -59,16 +59,11 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Dieser Stand mit dem Kalender einer Größe; <c>null</c> entfernt ihn. Die Größe des
-        /// Kalenders muss die genannte sein.
+        /// Kalenders muss die genannte sein; die Herkunft der Größe bleibt.
         /// </summary>
         public Konditionierungsstand MitKalender(Konditionierungsgroesse groesse, Konditionierungskalender kalender)
         {
-            if (kalender != null && kalender.Groesse != groesse)
-                throw new ArgumentException("Der Kalender gehört zu einer anderen Größe.", nameof(kalender));
-            var neu = _kalender.ToDictionary(e => e.Key, e => e.Value);
-            if (kalender == null) neu.Remove(groesse);
-            else neu[groesse] = kalender;
-            return new Konditionierungsstand(Eigentuemer, _vorgaben, neu, Ferienliste) { Wochen = Wochen };
+            return MitKalender(groesse, kalender, Herkunft(groesse));
         }
     }
 }

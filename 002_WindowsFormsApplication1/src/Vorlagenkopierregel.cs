@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1
     /// umgeformt (genutzte Stunden auf den Komfortsollwert, die übrigen auf den Absenksollwert oder
     /// abgeschaltet). Alle übrigen Richtungen kopieren keine Vorlage.
     /// </summary>
-    public static class Vorlagenkopierregel
+    public static partial class Vorlagenkopierregel
     {
         /// <summary>Der Kopierweg von der Quell- zur Zielgröße; null, wenn die Richtung nicht kopiert.</summary>
         public static Vorlagenkopierweg? Weg(Konditionierungsgroesse quelle, Konditionierungsgroesse ziel)
