@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Seiten.Assistent;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Gaben des Projektassistenten: die Projektliste, der Steckbrief des markierten Projekts,
+    /// das Öffnen über den Projektkontext und der Projektkopf, der aus <c>Tab_Projekt</c> gelesen
+    /// und beim Speichern dorthin geschrieben wird (bei der Neuanlage als neue Zeile). Die übrigen
+    /// Seiten des Assistenten bekommen keine Gaben und bleiben inaktiv.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Die Betriebsart des Assistenten, in der ein bestehendes Projekt gewählt wird.</summary>
+        private const int ASSISTENT_BEARBEITEN = 1;
+
+        /// <summary>Die Seite des Projektkopfs im Assistenten.</summary>
+        private const int ASSISTENT_PROJEKTKOPF = 1;
+
+        /// <summary>
+        /// Die Gaben des Assistenten in der Betriebsart (0 Neuanlage, 1 Bearbeiten) zum Projekt;
+        /// <c>null</c> ohne Datenbank oder ohne <c>Tab_Projekt</c>.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? AssistentGaben(int betriebsart, int idProjekt)
+        {
+            if (!DataRepository.DatenbankVorhanden() || !DataRepository.TabelleVorhanden(ProjektCtrl.TABLE)) return null;
+            var stand = new AssistentKopfstand();
+            if (betriebsart != 0 && idProjekt > 0) stand.Laden(idProjekt);
+            return new Dictionary<string, object?>
+            {
+                ["Betriebsart"] = betriebsart,
+                ["Projekte"] = Projektkoepfe(),
+                ["VorauswahlId"] = betriebsart == ASSISTENT_BEARBEITEN ? idProjekt : 0,
+                ["SteckbriefLaden"] = (Func<int, ProjektSteckbrief>)Steckbrief,
+                ["ProjektMarkiert"] = (Action<int, string>)((id, name) => stand.Laden(id)),
+                ["ProjektOeffnen"] = (Action<int, string>)((id, name) =>
+                    (Dienste.Projekt as ProjektKontextCtrl ?? new ProjektKontextCtrl()).Uebernehmen(id, name)),
+                ["SeiteGaben"] = (Func<int, IReadOnlyDictionary<string, object>>)(nr => nr == ASSISTENT_PROJEKTKOPF ? stand.Gaben() : null!),
+                // Die Komponentenseite bleibt in der Betriebsart Bearbeiten aktiv: über ihr steht die Projektliste.
+                ["SeiteAktiv"] = (Func<int, bool>)(nr => nr == ASSISTENT_PROJEKTKOPF || (nr == 0 && betriebsart == ASSISTENT_BEARBEITEN)),
+                ["HatAenderungen"] = (Func<bool>)stand.Geaendert,
+                ["Speichern"] = (Func<(string, string)?>)stand.Speichern,
+            };
+        }
+
+        /// <summary>Der Steckbrief des Projekts aus <c>Tab_Projekt</c>; <c>null</c>, wenn es nicht besteht.</summary>
+        internal static ProjektSteckbrief Steckbrief(int idProjekt)
+        {
+            ProjektKopfDaten? kopf = KopfLesen(idProjekt);
+            if (kopf == null) return null!;
+            DataTable dt = DataRepository.GetDataTable("SELECT \"Erstellt\", \"Geaendert\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?",
+                new DbParam("?", idProjekt));
+            return new ProjektSteckbrief
+            {
+                Name = kopf.Name,
+                Beschreibung = kopf.Beschreibung,
+                Bearbeiter = kopf.Bearbeiter,
+                Klimaregion = StartseiteCtrl.ProjektKlimazone(idProjekt),
+                Erstellt = Datum(dt.Rows[0][0]),
+                Geaendert = Datum(dt.Rows[0][1]),
+            };
+        }
+
+        /// <summary>Die Kopffelder des Projekts mit der Kennung; <c>null</c>, wenn es nicht besteht.</summary>
+        private static ProjektKopfDaten? KopfLesen(int idProjekt)
+        {
+            if (idProjekt <= 0) return null;
+            DataTable dt = DataRepository.GetDataTable(
+                "SELECT \"Projektname\", \"ID_Klimaregion\", \"Beschreibung\", \"Bearbeiter\", \"Erstellt\", \"Geaendert\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?",
+                new DbParam("?", idProjekt));
+            if (dt.Rows.Count == 0) return null;
+            DataRow r = dt.Rows[0];
+            var kopf = new ProjektKopfDaten
+            {
+                Name = Text(r[0]),
+                NameAenderbar = false,
+                IdKlimaregion = Ganz(r[1]),
+                Beschreibung = Text(r[2]),
+                Bearbeiter = Text(r[3]),
+            };
+            if (Datum(r[4]) is DateTime erstellt) kopf.Erstelldatum = erstellt;
+            if (Datum(r[5]) is DateTime geaendert) kopf.Aenderungsdatum = geaendert;
+            return kopf;
+        }
+
+        /// <summary>
+        /// Der Projektkopf, den der Assistent bearbeitet: die Kennung des Projekts (0, solange die
+        /// Neuanlage nicht gespeichert ist), seine Felder und ihr zuletzt gelesener oder
+        /// gespeicherter Stand.
+        /// </summary>
+        private sealed class AssistentKopfstand
+        {
+            private int _id;
+            private ProjektKopfDaten _kopf = new();
+            private string _gemerkt;
+
+            public AssistentKopfstand() => _gemerkt = Abdruck(_kopf);
+
+            /// <summary>Liest den Kopf des Projekts; ein unbekanntes Projekt ändert nichts.</summary>
+            public void Laden(int idProjekt)
+            {
+                ProjektKopfDaten? kopf = KopfLesen(idProjekt);
+                if (kopf == null) return;
+                _id = idProjekt;
+                _kopf = kopf;
+                _gemerkt = Abdruck(kopf);
+            }
+
+            /// <summary>Die Gaben der Seite des Projektkopfs.</summary>
+            public IReadOnlyDictionary<string, object> Gaben() => new Dictionary<string, object>
+            {
+                [nameof(ProjektKopfSeite.Daten)] = _kopf,
+                [nameof(ProjektKopfSeite.Klimaregionen)] = Klimaregionen().Select(k => (k.Id, k.Bezeichner)).ToList(),
+                [nameof(ProjektKopfSeite.VergebeneNamen)] = VergebeneNamen(),
+            };
+
+            public bool Geaendert() => Abdruck(_kopf) != _gemerkt;
+
+            /// <summary>
+            /// Prüft den Kopf wie die Seite und schreibt ihn: die erste Speicherung der Neuanlage
+            /// legt die Zeile an, jede weitere ändert sie. Liefert (Meldung, Titel) bei einem
+            /// Verstoß, sonst <c>null</c>.
+            /// </summary>
+            public (string, string)? Speichern()
+            {
+                var pruefung = new ProjektKopfSeite { Daten = _kopf, VergebeneNamen = VergebeneNamen() };
+                if (pruefung.Befund != ProjektKopfBefund.Ok) return (pruefung.Hinweis, pruefung.KopfText);
+                int klima = _kopf.IdKlimaregion > 0 ? _kopf.IdKlimaregion : KlimaregionStammCtrl.IdVonName(_kopf.Klimaname);
+                DateTime jetzt = DateTime.Now;
+                string zeit = jetzt.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                string name = _kopf.Name.Trim();
+                using (DbVorgang v = DataRepository.Vorgang())
+                {
+                    try
+                    {
+                        if (_id > 0)
+                        {
+                            v.Ausfuehren("UPDATE \"Tab_Projekt\" SET \"Projektname\" = ?, \"ID_Klimaregion\" = ?, \"Beschreibung\" = ?, \"Bearbeiter\" = ?, \"Geaendert\" = ? WHERE \"ID\" = ?",
+                                new DbParam("?", name), new DbParam("?", klima), new DbParam("?", _kopf.Beschreibung ?? ""),
+                                new DbParam("?", _kopf.Bearbeiter ?? ""), new DbParam("?", zeit), new DbParam("?", _id));
+                        }
+                        else
+                        {
+                            v.Ausfuehren("INSERT INTO \"Tab_Projekt\" (\"Projektname\", \"ID_Klimaregion\", \"Beschreibung\", \"Bearbeiter\", \"Erstellt\", \"Geaendert\") VALUES (?, ?, ?, ?, ?, ?)",
+                                new DbParam("?", name), new DbParam("?", klima), new DbParam("?", _kopf.Beschreibung ?? ""),
+                                new DbParam("?", _kopf.Bearbeiter ?? ""), new DbParam("?", zeit), new DbParam("?", zeit));
+                            _id = Ganz(v.Skalar("SELECT last_insert_rowid()"));
+                            _kopf.Erstelldatum = jetzt;
+                        }
+                        v.Commit();
+                    }
+                    catch
+                    {
+                        v.Rollback();
+                        throw;
+                    }
+                }
+                _kopf.Name = name;
+                _kopf.Aenderungsdatum = jetzt;
+                _gemerkt = Abdruck(_kopf);
+                return null;
+            }
+
+            /// <summary>Die Namen der anderen Projekte.</summary>
+            private IReadOnlyCollection<string> VergebeneNamen()
+            {
+                var namen = new List<string>();
+                foreach (DataRow r in DataRepository.GetDataTable("SELECT \"Projektname\" FROM \"Tab_Projekt\" WHERE \"ID\" <> ?",
+                             new DbParam("?", _id)).Rows)
+                    namen.Add(Text(r[0]));
+                return namen;
+            }
+
+            /// <summary>Die bearbeitbaren Felder in einer Zeile, zum Vergleich mit dem gemerkten Stand.</summary>
+            private static string Abdruck(ProjektKopfDaten k) =>
+                string.Join("\u001f", k.Name, k.IdKlimaregion, k.Klimaname, k.Kunde, k.Bearbeiter, k.Beschreibung, k.Inbetriebnahmejahr);
+        }
+    }
+}
