@@ -5,7 +5,7 @@ namespace EPOS.UI.Dialoge.Bedarf;
 /// der zugeordnete Aufbau (aus dem Projekt oder aus dem Katalog) und die Kennwerte mit ihrer
 /// Herkunft. Neue, noch nicht geschriebene Bauteile tragen eine Id kleiner oder gleich null.
 /// </summary>
-public sealed class BauteilDaten
+public sealed partial class BauteilDaten
 {
     public int Id { get; set; }
     /// <summary>Herkunft des Bauteils (z. B. MANUELL); null bei Import.</summary>

@@ -405,7 +405,7 @@ namespace EPOS.UI.Dialoge.Bedarf
                         _arbeit.Zonenstand(katalogSchreiben),
                         katalogSchreiben
                             ? string.IsNullOrEmpty(_stand.Name) ? null : _stand.Name
-                            : string.IsNullOrEmpty(Anlage.Name) ? null : Anlage.Name,
+                            : string.IsNullOrEmpty(Projektname) ? null : Projektname,
                         ImportPlanweg && _arbeit.Zonen.Any(z => z.Id == 0),
                         katalogSchreiben,
                         alleLuft,

@@ -65,7 +65,7 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
             {
                // Keyed by material id and catalogue together, so a second save of the same
                // material replaces the first note.
-               s.Baustoffe[(k.IdBaustoff, k.Katalog)] = k;
+               s.Baustoffe[(k.Id, k.Katalog)] = k;
                return Vorgemerkt(s);
             },
             SynonymHinzufuegen = bw.SynonymHinzufuegen,
@@ -83,7 +83,7 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
       });
       // Always unresolved: this dialog offers no saving for this component alone and answers with
       // a message that names the build-up.
-      haus["NurDiesesBauteil"] = (Func<BauteilaufbauDaten, string, BauteileditorErgebnisDaten>)((d, _) => FormularHuelle.Ungeloest(string.Format(System.Globalization.CultureInfo.CurrentCulture, MyResource.Resource.BTE_MSG_NUR_DIESES, d.Name)));
+      haus["NurDiesesBauteil"] = (Func<BauteilaufbauDaten, string, BauteileditorErgebnisDaten>)((d, _) => FormularHuelle.Ungeloest(string.Format(System.Globalization.CultureInfo.CurrentCulture, MyResource.Resource.BTE_MSG_NUR_DIESES, d.Bezeichner)));
       haus["Zuweisen"] = (Func<int, BauteileditorErgebnisDaten>)(id =>
       {
          // A build-up that the working state finds inconsistent with the draft component is

@@ -400,7 +400,7 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
 			var kennungen = nach.Item2.Select(t => ImportBauteilAnFlaeche(nach.Item1, t))
 				.OfType<string>().Distinct().ToArray();
 			if (kennungen.Length > 0)
-				HuelleBeheben(new("aufbau", kennungen, nach.Item3));
+				HuelleBeheben(new("aufbau", kennungen, nach.Item3, null));
 		}
 	}
 
