@@ -10,8 +10,8 @@ namespace EPOS.UI.Dialoge.Bedarf;
 /// </summary>
 public sealed partial class GebaeudeArbeitsstand
 {
-    /// <summary>Ein Stand vor einer Übernahme: die Zonen und die Vormerkungen.</summary>
-    private sealed record Entwurfsschritt(List<ZoneDaten> Zonen,
+    /// <summary>Ein Stand vor einer Übernahme: die Bauteile jeder Zone (als Kopien) und die Vormerkungen.</summary>
+    private sealed record Entwurfsschritt(List<(ZoneDaten Zone, List<BauteilDaten> Bauteile)> Bauteile,
         Dictionary<int, BauteilaufbauDaten> Aufbauten, Dictionary<int, BauteilaufbauDaten> NeueAufbauten,
         Dictionary<(int, bool), BaustoffkennwerteDaten> Baustoffe);
 
@@ -60,7 +60,7 @@ public sealed partial class GebaeudeArbeitsstand
             bisher = ZoneMitId(vorgang.IdZoneBisher);
             if (bisher is null || vorgang.Platz >= bisher.Bauteile.Count) return false;
         }
-        _entwurfsschritte.Push(new Entwurfsschritt(Zonen.Select(z => z.Kopie()).ToList(),
+        _entwurfsschritte.Push(new Entwurfsschritt(Zonen.Select(z => (z, z.Bauteile.Select(b => b.Kopie()).ToList())).ToList(),
             new(_entwurfAufbauten), new(_entwurfNeueAufbauten), new(_entwurfBaustoffe)));
         foreach (var a in vorgang.Aufbauten) _entwurfAufbauten[a.Id] = a;
         foreach (var a in vorgang.NeueAufbauten ?? []) _entwurfNeueAufbauten[a.Id] = a;
@@ -81,11 +81,14 @@ public sealed partial class GebaeudeArbeitsstand
         return true;
     }
 
-    /// <summary>Nimmt die letzte Übernahme zurück: Zonen und Vormerkungen wie davor; false ohne Übernahme.</summary>
+    /// <summary>
+    /// Nimmt die letzte Übernahme zurück: die Bauteile der Zonen und die Vormerkungen wie davor (die
+    /// Zonen selbst bleiben dieselben); false ohne Übernahme.
+    /// </summary>
     public bool BauteilentwurfZuruecknehmen()
     {
         if (!_entwurfsschritte.TryPop(out var schritt)) return false;
-        Zonen = schritt.Zonen;
+        foreach (var (zone, bauteile) in schritt.Bauteile) zone.Bauteile = bauteile;
         _entwurfAufbauten = schritt.Aufbauten;
         _entwurfNeueAufbauten = schritt.NeueAufbauten;
         _entwurfBaustoffe = schritt.Baustoffe;
