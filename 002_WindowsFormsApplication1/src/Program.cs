@@ -24,6 +24,7 @@ namespace WindowsFormsApplication1
             bauer.WebHost.UseStaticWebAssets();
             bauer.Services.AddRazorComponents().AddInteractiveServerComponents();
             bauer.Services.AddSingleton<EPOS.UI.Dienste.IProjektQuelle, ProjektDatenquelle>();
+            bauer.Services.AddSingleton<EPOS.UI.Dienste.IHilfeDienst, EPOS.UI.Dienste.KeineHilfe>();
 
             var programm = bauer.Build();
             programm.UseAntiforgery();
