@@ -1,0 +1,25 @@
+using EPOS.UI.Dialoge.Bedarf;
+
+namespace WindowsFormsApplication1
+{
+    public static partial class Konditionierungdatenweg
+    {
+        /// <summary>
+        /// Der Weg der Konditionierungsbearbeitung zu den Daten eines Projekts, mit den Gliedern,
+        /// für die der Kern die Arbeit hat: Bezugsjahr und Wochentag des 1. Januar aus dem
+        /// Kalenderraster des Projekts und das Nutzungsprofil einer Gebäudeart aus der Vorbelegung
+        /// der Raumnutzung (Katalog und Zuordnungen). Die übrigen Glieder bleiben ohne Wert.
+        /// </summary>
+        public static KonditionierungWeg Weg(int idProjekt)
+        {
+            int jahr = Bezugsjahr(idProjekt);
+            return new KonditionierungWeg
+            {
+                Bezugsjahr = jahr,
+                WochentagJan1 = Gemeinjahrkalender.AusJahr(jahr).W0,
+                ProfilDerGebaeudeart = art =>
+                    Zonenvorbesetzung.AusGebaeudeart(Raumnutzungsvorbelegung.Lesen(), art) is { NichtImKatalog: false } p ? p.Id : null,
+            };
+        }
+    }
+}
