@@ -18,6 +18,7 @@ namespace WindowsFormsApplication1
         {
             Entwicklermodus.Ermitteln(args);
             SchemaMigration.Oeffnen();
+            Dienste.Projekt = new ProjektKontextCtrl();
             var bauer = WebApplication.CreateBuilder(args);
             int port = bauer.Configuration.GetValue(EINSTELLUNG_PORT, 5080);
             bauer.WebHost.UseUrls("http://127.0.0.1:" + port);
