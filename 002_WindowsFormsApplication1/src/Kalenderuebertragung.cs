@@ -856,7 +856,7 @@ namespace WindowsFormsApplication1
 
             // A profile without the quantity generates no template and is reported as having no
             // calendar.
-            Raumnutzungsgroesse erzeugt = Raumnutzungsgenerator.Erzeugen(profil, groesse, null, null, null);
+            Raumnutzungsgroesse erzeugt = Raumnutzungsgenerator.Erzeugen(profil, groesse);
             if (erzeugt.Vorlage == null)
             {
                 meldung = ohneKalender;

@@ -18,13 +18,13 @@ namespace WindowsFormsApplication1
     }
 
     /// <summary>Eine Größe eines Raumnutzungsprofils mit dem Weg, auf dem das Profil sie bildet.</summary>
-    public sealed record Raumnutzungsgroesse(Konditionierungsgroesse Groesse, Raumnutzungsweg Weg);
+    public sealed partial record Raumnutzungsgroesse(Konditionierungsgroesse Groesse, Raumnutzungsweg Weg);
 
     /// <summary>
     /// Bildet aus einem Raumnutzungsprofil die Größen der Konditionierung: je Größe der Weg, auf dem
     /// das Profil sie trägt – Vorgabezeilen vor Stundenwerten vor Kennwerten.
     /// </summary>
-    public static class Raumnutzungsgenerator
+    public static partial class Raumnutzungsgenerator
     {
         /// <summary>Je Größe (in der Reihenfolge von <see cref="Konditionierungsgroessen.Alle"/>) ihr Weg.</summary>
         public static IReadOnlyList<Raumnutzungsgroesse> Erzeugen(Raumnutzungsprofil profil)

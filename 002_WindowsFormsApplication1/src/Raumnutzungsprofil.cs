@@ -8,7 +8,7 @@ namespace WindowsFormsApplication1
     /// Vorgabezeilen und Stundenwerte, die es der Konditionierung mitgibt. Ein leerer Wert ist
     /// nicht belegt.
     /// </summary>
-    public sealed class Raumnutzungsprofil
+    public sealed partial class Raumnutzungsprofil
     {
         public string Nummer { get; set; }
         public string Bezeichner { get; set; }

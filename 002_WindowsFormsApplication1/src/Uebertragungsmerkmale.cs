@@ -14,13 +14,15 @@ namespace WindowsFormsApplication1
     }
 
     /// <summary>Ein Teil eines Kalenders, der übertragen wird.</summary>
+    [System.Flags]
     public enum Uebertragungsteil
     {
-        Struktur,
-        Zeitfenster,
-        Werte,
-        Kalender,
-        Ferien,
+        Struktur = 1,
+        Zeitfenster = 2,
+        Werte = 4,
+        /// <summary>Der Kalender ohne die Ferien.</summary>
+        Kalender = Struktur | Zeitfenster | Werte,
+        Ferien = 8,
     }
 
     /// <summary>Was eine Übertragung am Ziel bewirkt hat.</summary>
@@ -54,5 +56,14 @@ namespace WindowsFormsApplication1
         WieHeizung,
         WieKuehlung,
         WieAnwesenheit,
+    }
+
+    /// <summary>Was eine Übertragung in ein Raumnutzungsprofil mit dem Profil macht.</summary>
+    public enum Profilwahl
+    {
+        /// <summary>Das Profil selbst wird geändert (nicht bei einem ausgelieferten Profil).</summary>
+        Ueberschreiben,
+        /// <summary>Eine Kopie mit eigener Nummer wird geändert; das Original bleibt.</summary>
+        Neu,
     }
 }

@@ -1206,7 +1206,7 @@ public partial class GebaeudeImportzustand : ComponentBase, IDisposable
                         __builder.CloseElement();
                         __builder.AddMarkupContent(647, "\r\n                                        ");
                         __builder.OpenElement(648, "td");
-                        __builder.OpenComponent<Profilwahl>(649);
+                        __builder.OpenComponent<EPOS.UI.Bausteine.Profilwahl>(649);
                         __builder.AddComponentParameter(650, "Klappbar", true);
                         __builder.AddComponentParameter(651, "Katalog", plan.Nutzungskatalog);
                         __builder.AddComponentParameter(652, "Wert", zone.Nutzung);

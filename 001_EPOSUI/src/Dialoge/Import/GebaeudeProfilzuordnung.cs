@@ -745,7 +745,7 @@ public class GebaeudeProfilzuordnung : ComponentBase
         builder.OpenElement(376, "div");
         builder.AddAttribute(377, "class", "epos-gebimport-pz-rollbereich");
         builder.AddAttribute(378, "data-rollbereich", "katalog");
-        builder.OpenComponent<Profilwahl>(379);
+        builder.OpenComponent<EPOS.UI.Bausteine.Profilwahl>(379);
         builder.AddComponentParameter(380, "Katalog", Daten.Katalog);
         builder.AddComponentParameter(381, "Wert", _profilwahl);
         builder.AddComponentParameter(382, "WertChanged", EventCallback.Factory.Create<string>(this, BeiProfil));
