@@ -40,9 +40,9 @@ namespace WindowsFormsApplication1
                 ["ProjektMarkiert"] = (Action<int, string>)((id, name) => stand.Laden(id)),
                 ["ProjektOeffnen"] = (Action<int, string>)((id, name) =>
                     (Dienste.Projekt as ProjektKontextCtrl ?? new ProjektKontextCtrl()).Uebernehmen(id, name)),
-                ["SeiteGaben"] = (Func<int, IReadOnlyDictionary<string, object>>)(nr => nr == ASSISTENT_PROJEKTKOPF ? stand.Gaben() : null!),
+                ["SeiteGaben"] = (Func<int, IReadOnlyDictionary<string, object>>)(nr => nr == ASSISTENT_PROJEKTKOPF ? stand.Gaben() : nr == ASSISTENT_GEBAEUDE ? GebaeudeSeiteGaben(idProjekt) : null!),
                 // Die Komponentenseite bleibt in der Betriebsart Bearbeiten aktiv: über ihr steht die Projektliste.
-                ["SeiteAktiv"] = (Func<int, bool>)(nr => nr == ASSISTENT_PROJEKTKOPF || (nr == 0 && betriebsart == ASSISTENT_BEARBEITEN)),
+                ["SeiteAktiv"] = (Func<int, bool>)(nr => nr == ASSISTENT_PROJEKTKOPF || (nr == ASSISTENT_GEBAEUDE && idProjekt > 0) || (nr == 0 && betriebsart == ASSISTENT_BEARBEITEN)),
                 ["HatAenderungen"] = (Func<bool>)stand.Geaendert,
                 ["Speichern"] = (Func<(string, string)?>)stand.Speichern,
             };
