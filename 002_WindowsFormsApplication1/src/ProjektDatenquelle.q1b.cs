@@ -87,10 +87,18 @@ namespace WindowsFormsApplication1
         internal static ProjektKopfDaten? Kopffelder(string projektname)
         {
             if (string.IsNullOrEmpty(projektname)) return null;
-            DataTable dt = DataRepository.GetDataTable(
+            return Kopf(DataRepository.GetDataTable(
                 "SELECT \"Projektname\", \"ID_Klimaregion\", \"Beschreibung\", \"Bearbeiter\", \"Erstellt\", \"Geaendert\" "
                 + "FROM \"Tab_Projekt\" WHERE \"Projektname\" = ? ORDER BY \"ID\" LIMIT 1",
-                new DbParam("?", projektname));
+                new DbParam("?", projektname)));
+        }
+
+        /// <summary>
+        /// Der Projektkopf aus der ersten Zeile (Name, Klimaregion, Beschreibung, Bearbeiter, Erstellt,
+        /// Geändert); ohne Zeile <c>null</c>.
+        /// </summary>
+        private static ProjektKopfDaten? Kopf(DataTable dt)
+        {
             if (dt.Rows.Count == 0) return null;
             DataRow r = dt.Rows[0];
             var kopf = new ProjektKopfDaten

@@ -70,22 +70,9 @@ namespace WindowsFormsApplication1
         private static ProjektKopfDaten? KopfLesen(int idProjekt)
         {
             if (idProjekt <= 0) return null;
-            DataTable dt = DataRepository.GetDataTable(
+            return Kopf(DataRepository.GetDataTable(
                 "SELECT \"Projektname\", \"ID_Klimaregion\", \"Beschreibung\", \"Bearbeiter\", \"Erstellt\", \"Geaendert\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?",
-                new DbParam("?", idProjekt));
-            if (dt.Rows.Count == 0) return null;
-            DataRow r = dt.Rows[0];
-            var kopf = new ProjektKopfDaten
-            {
-                Name = Text(r[0]),
-                NameAenderbar = false,
-                IdKlimaregion = Ganz(r[1]),
-                Beschreibung = Text(r[2]),
-                Bearbeiter = Text(r[3]),
-            };
-            if (Datum(r[4]) is DateTime erstellt) kopf.Erstelldatum = erstellt;
-            if (Datum(r[5]) is DateTime geaendert) kopf.Aenderungsdatum = geaendert;
-            return kopf;
+                new DbParam("?", idProjekt)));
         }
 
         /// <summary>

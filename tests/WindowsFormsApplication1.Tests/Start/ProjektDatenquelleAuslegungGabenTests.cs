@@ -14,19 +14,6 @@ namespace WindowsFormsApplication1.Tests;
 [Collection("Datenbank")]
 public class ProjektDatenquelleAuslegungGabenTests
 {
-    /// <summary>Baut die Maske wie <c>AppWurzel.MaskeZeigen</c>: die Gaben als Parameter.</summary>
-    private static IRenderedComponent<T> Zeigen<T>(BunitContext ctx, IReadOnlyDictionary<string, object?>? gaben) where T : IComponent
-    {
-        Assert.NotNull(gaben);
-        var wirt = ctx.Render(b =>
-        {
-            b.OpenComponent<T>(0);
-            b.AddMultipleAttributes(1, gaben!.Select(g => new KeyValuePair<string, object>(g.Key, g.Value!)));
-            b.CloseComponent();
-        });
-        return wirt.FindComponent<T>();
-    }
-
     [Fact]
     public void Pufferauslegung_zeigt_die_Puffer_des_Projekts_und_oeffnet_sie_mit_ihren_Daten()
     {
@@ -41,7 +28,7 @@ public class ProjektDatenquelleAuslegungGabenTests
         ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
 
         Assert.Null(quelle.PufferAuslegungGaben(0));
-        var seite = Zeigen<PufferAuslegungAnsicht>(ctx, quelle.PufferAuslegungGaben(5));
+        var seite = ProjektDatenquelleKatalogGabenTests.Zeigen<PufferAuslegungAnsicht>(ctx, quelle.PufferAuslegungGaben(5));
         Assert.True(seite.Instance.ZeigtUebersicht);
         Assert.Contains("Puffer Heizung", seite.Markup);
         Assert.DoesNotContain("Fremder Puffer", seite.Markup);

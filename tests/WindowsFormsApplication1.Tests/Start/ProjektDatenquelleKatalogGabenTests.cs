@@ -20,7 +20,7 @@ namespace WindowsFormsApplication1.Tests;
 public class ProjektDatenquelleKatalogGabenTests
 {
     /// <summary>Baut die Maske wie <c>AppWurzel.MaskeZeigen</c>: die Gaben als Parameter.</summary>
-    private static IRenderedComponent<T> Zeigen<T>(BunitContext ctx, IReadOnlyDictionary<string, object?>? gaben) where T : IComponent
+    internal static IRenderedComponent<T> Zeigen<T>(BunitContext ctx, IReadOnlyDictionary<string, object?>? gaben) where T : IComponent
     {
         Assert.NotNull(gaben);
         var wirt = ctx.Render(b =>

@@ -15,18 +15,6 @@ namespace WindowsFormsApplication1.Tests;
 [Collection("Datenbank")]
 public class ProjektDatenquelleProjektGabenTests
 {
-    private static IRenderedComponent<T> Zeigen<T>(BunitContext ctx, IReadOnlyDictionary<string, object?>? gaben) where T : IComponent
-    {
-        Assert.NotNull(gaben);
-        var wirt = ctx.Render(b =>
-        {
-            b.OpenComponent<T>(0);
-            b.AddMultipleAttributes(1, gaben!.Select(g => new KeyValuePair<string, object>(g.Key, g.Value!)));
-            b.CloseComponent();
-        });
-        return wirt.FindComponent<T>();
-    }
-
     [Fact]
     public void Variante_und_Kopie_zeigen_die_Projekte_und_pruefen_gegen_die_Datenbank()
     {
@@ -40,13 +28,13 @@ public class ProjektDatenquelleProjektGabenTests
         ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
 
         Assert.Null(quelle.ProjektVarianteGaben(9));
-        var variante = Zeigen<ProjektVarianteDialog>(ctx, quelle.ProjektVarianteGaben(1));
+        var variante = ProjektDatenquelleKatalogGabenTests.Zeigen<ProjektVarianteDialog>(ctx, quelle.ProjektVarianteGaben(1));
         Assert.Equal("Schule Nord", variante.Instance.StammName);
         Assert.Equal(new[] { "Bad Ost", "Schule Nord" }, variante.Instance.Zeilen.Select(z => z.Name));
         Assert.Equal((DateTime?)new DateTime(2025, 4, 2, 9, 30, 0), variante.Instance.Zeilen[1].Geaendert);
         Assert.Null(variante.Instance.Zeilen[0].Geaendert);
 
-        var kopie = Zeigen<ProjektKopieDialog>(ctx, quelle.ProjektKopieGaben());
+        var kopie = ProjektDatenquelleKatalogGabenTests.Zeigen<ProjektKopieDialog>(ctx, quelle.ProjektKopieGaben());
         Assert.Contains("Bad Ost", kopie.Markup);
         var pruefen = kopie.Instance.Pruefen!;
         Assert.Equal(DuplizierBefund.NamenLeer, pruefen("Schule Nord", "  "));
