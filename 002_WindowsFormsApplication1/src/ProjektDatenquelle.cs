@@ -185,5 +185,12 @@ namespace WindowsFormsApplication1
         private static double? Zahl(object w) => w == null || w is DBNull ? null : Convert.ToDouble(w, CultureInfo.InvariantCulture);
 
         private static string Text(object w) => w == null || w is DBNull ? "" : Convert.ToString(w, CultureInfo.InvariantCulture) ?? "";
+
+        /// <summary>
+        /// Setzt den Ergebnisschritt der Simulation in die Dienste der Simulationsansicht
+        /// (<c>Ergebnis</c>, <c>Ergebnisstand</c>, <c>ErgebnisVorhanden</c>); ohne Umsetzung bleibt
+        /// der Schritt aus.
+        /// </summary>
+        partial void SimulationErgebnisEinsetzen(int idProjekt, EPOS.UI.Seiten.Simulation.SimulationAnsichtDienste dienste);
     }
 }
