@@ -779,7 +779,9 @@ CREATE TABLE "Tab_ErgebnisEnergiebedarf" (
     "Waermebedarf_Brauchwasser" REAL,
     "Waermebedarf_Prozess" REAL,
     "Waermebedarf_Gesamt" REAL,
-    "Strombedarf" REAL
+    "Strombedarf" REAL,
+    "Waermelast_Max" REAL,
+    "Waermerestbedarf" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisGebaeude" (
@@ -795,7 +797,12 @@ CREATE TABLE "Tab_ErgebnisHeizkesselModul" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Ergebnis" INTEGER,
     "ID_Anlage" INTEGER,
-    "Brennstoffverbrauch" REAL
+    "Brennstoffverbrauch" REAL,
+    "Modul" TEXT,
+    "Brennstoff" TEXT,
+    "Verbrauch" REAL,
+    "Waermeproduktion" REAL,
+    "Jahresnutzungsgrad" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisKaeltemaschine" (
@@ -842,7 +849,10 @@ CREATE TABLE "Tab_ErgebnisWaermepumpeModul" (
     "ID_Ergebnis" INTEGER,
     "ID_Anlage" INTEGER,
     "Waermeproduktion" REAL,
-    "Strom" REAL
+    "Strom" REAL,
+    "Modul" TEXT,
+    "Stromverbrauch" REAL,
+    "Heizstab" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisWirtschaftlichkeit" (

@@ -1,0 +1,437 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using WindowsFormsApplication1.Classes.Simulation;
+
+namespace WindowsFormsApplication1
+{
+    public partial class SimulationControl
+    {
+        /// <summary>Die Stunden des Simulationsjahres.</summary>
+        private const int STUNDEN_JAHR = 8760;
+
+        /// <summary>Die Anlagenarten der Heizkessel und BHKW in <c>Tab_Energieanlagen.ID_Type</c>.</summary>
+        private const int ANLAGENART_KESSEL = 10, ANLAGENART_BHKW = 11;
+
+        /// <summary>Die Kanäle des Wärmebedarfs: Heizung, Brauchwasser, Prozess.</summary>
+        public const int KANAL_HEIZUNG = 0, KANAL_BRAUCHWASSER = 1, KANAL_PROZESS = 2;
+
+        /// <summary>
+        /// Rechnet die Wärmeseite des Projekts in den 8760 Stunden des Jahres: der stündliche
+        /// Wärmebedarf (Lastgänge, Gebäude, Brauchwasser, Prozesswärme) wird in der Folge von
+        /// <see cref="Deckungsfolge.Waerme"/> von den Wärmeerzeugern gedeckt, deren Art einen Platz
+        /// in der Kaskade hat (Wärmepumpe mit Heizstab, Heizkessel, BHKW); was bleibt, ist
+        /// ungedeckt. Das Ergebnis steht danach in <c>Tab_Ergebnis</c> mit seinen Kindtabellen.
+        /// Der Fortschritt kommt je Monat; ein Abbruch über <paramref name="abbruch"/> wirft
+        /// <see cref="OperationCanceledException"/> und schreibt nichts.
+        /// </summary>
+        /// <returns>Die Id des neuen Ergebnisses; 0 ohne gültiges Projekt.</returns>
+        public int Rechnen(int idProjekt, Action<double?, string> fortschritt, CancellationToken abbruch)
+        {
+            if (idProjekt <= 0) return 0;
+            abbruch.ThrowIfCancellationRequested();
+            fortschritt?.Invoke(null, MyResource.Resource.SIMERG_LAUF_LAEUFT);
+
+            var klima = GebaeudeBedarfCtrl.Klimastunden(KlimaregionLesen(idProjekt));
+            double[][] bedarf = WaermebedarfLesen(idProjekt, klima);
+            var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
+            List<Laufanlage> folge = Deckungsreihe(AnlagenLesen(idProjekt), kaskade);
+
+            var e = new Laufergebnis { Kaskade = kaskade, Anlagen = folge };
+            for (int k = 0; k < 3; k++) e.Bedarf[k] = bedarf[k];
+
+            int[] anfang = new int[12], ende = new int[12];
+            new Init().Monatswerte_berechnen(anfang, ende);
+            for (int m = 0; m < 12; m++)
+            {
+                abbruch.ThrowIfCancellationRequested();
+                fortschritt?.Invoke(m / 12.0, string.Format(CultureInfo.CurrentCulture, "{0} {1}/12",
+                    MyResource.Resource.SIMERG_LAUF_LAEUFT, m + 1));
+                for (int h = anfang[m]; h <= ende[m]; h++)
+                {
+                    double rest = bedarf[0][h] + bedarf[1][h] + bedarf[2][h];
+                    double aussen = h < klima.Count ? klima[h].Außen_Temp : double.NaN;
+                    foreach (Laufanlage a in folge)
+                    {
+                        if (!(rest > 0)) break;
+                        rest -= a.Decken(h, rest, aussen);
+                    }
+                    e.Ungedeckt[h] = rest > 0 ? rest : 0;
+                }
+            }
+            abbruch.ThrowIfCancellationRequested();
+            fortschritt?.Invoke(1.0, MyResource.Resource.SIMERG_LAUF_LAEUFT);
+            return ErgebnisSchreiben(idProjekt, e);
+        }
+
+        /// <summary>Die Stundenreihen eines Laufs [kWh je Stunde].</summary>
+        internal sealed class Laufergebnis
+        {
+            /// <summary>Der Bedarf je Kanal (<see cref="KANAL_HEIZUNG"/> …).</summary>
+            public double[][] Bedarf = new double[3][];
+            public double[] Ungedeckt = new double[STUNDEN_JAHR];
+            public IReadOnlyList<string> Kaskade = Array.Empty<string>();
+            /// <summary>Die Erzeuger in ihrer Deckungsfolge.</summary>
+            public List<Laufanlage> Anlagen = new List<Laufanlage>();
+        }
+
+        /// <summary>
+        /// Ein Erzeuger im Lauf: sein Schlüssel der Deckungsfolge, seine Grenzleistung und wie er
+        /// eine Stunde deckt; dazu die Stundenreihen seiner Wärme, seines Stroms und Brennstoffs
+        /// [kWh].
+        /// </summary>
+        internal sealed class Laufanlage
+        {
+            public int IdAnlage;
+            public string Bezeichner = "";
+            /// <summary>Der Schlüssel in <see cref="Deckungsfolge.Waerme"/> (etwa „WAERMEPUMPE“).</summary>
+            public string Schluessel = "";
+            /// <summary>Die Erzeugerart der Kaskade („Wärmepumpe“, „Heizkessel“, „BHKW“).</summary>
+            public string Art = "";
+            /// <summary>Die Heizleistung der Stunde [kW] bei der Außentemperatur; NaN ohne Angabe.</summary>
+            public Func<int, double, (double LeistungKw, double Cop)> Arbeitspunkt;
+            /// <summary>Der Nutzungsgrad als Faktor (Kessel, BHKW gesamt); 1 ohne Angabe.</summary>
+            public double Nutzungsgrad = 1;
+            /// <summary>Strom je Wärme des BHKW (Pel/Ptherm); 0 sonst.</summary>
+            public double Stromkennzahl;
+            /// <summary>Der Kessel heizt mit Strom (Elektrokessel).</summary>
+            public bool Elektro;
+            public string Brennstoff = "";
+            public double[] Waerme = new double[STUNDEN_JAHR];
+            public double[] Strom = new double[STUNDEN_JAHR];
+            public double[] Brennstoffeinsatz = new double[STUNDEN_JAHR];
+
+            /// <summary>
+            /// Deckt in Stunde <paramref name="h"/> von <paramref name="rest"/> [kWh] so viel, wie
+            /// die Leistung der Stunde hergibt, und gibt die gedeckte Wärme zurück. Die Wärmepumpe
+            /// braucht Wärme/COP Strom, der Heizstab und der Elektrokessel Wärme/Nutzungsgrad Strom,
+            /// Kessel und BHKW Wärme/Nutzungsgrad Brennstoff (das BHKW für Wärme und Strom).
+            /// </summary>
+            public double Decken(int h, double rest, double aussen)
+            {
+                var (p, cop) = Arbeitspunkt(h, aussen);
+                if (!(p > 0) || !(rest > 0)) return 0;
+                double q = Math.Min(rest, p);
+                Waerme[h] += q;
+                switch (Schluessel)
+                {
+                    case "WAERMEPUMPE":
+                        if (cop > 0) Strom[h] += q / cop;
+                        break;
+                    case "BHKW_WAERME":
+                        double el = q * Stromkennzahl;
+                        Strom[h] += el;
+                        Brennstoffeinsatz[h] += (q + el) / Nutzungsgrad;
+                        break;
+                    default:
+                        if (Schluessel == "HEIZSTAB" || Elektro) Strom[h] += q / Nutzungsgrad;
+                        else Brennstoffeinsatz[h] += q / Nutzungsgrad;
+                        break;
+                }
+                return q;
+            }
+        }
+
+        /// <summary>
+        /// Die Erzeuger in der Folge von <see cref="Deckungsfolge.Waerme"/>; nur die, deren Art
+        /// einen Platz in der Kaskade hat (ohne Platz deckt ein Erzeuger nichts), je Schlüssel nach
+        /// Anlagen-Id.
+        /// </summary>
+        internal static List<Laufanlage> Deckungsreihe(IEnumerable<Laufanlage> anlagen, IReadOnlyList<string> kaskade)
+        {
+            var plaetze = new HashSet<string>((kaskade ?? Array.Empty<string>()).Take(4).Select(k => k?.Trim() ?? ""));
+            var mitPlatz = anlagen.Where(a => plaetze.Contains(a.Art)).OrderBy(a => a.IdAnlage).ToList();
+            return Deckungsfolge.Ordnen(mitPlatz, a => a.Schluessel, Deckungsfolge.Waerme(kaskade));
+        }
+
+        /// <summary>Die Klimaregion des Projekts (<c>Tab_Projekt.ID_Klimaregion</c>); 0 ohne.</summary>
+        private static int KlimaregionLesen(int idProjekt)
+            => StilleDb.Zahl(StilleDb.Scalar("SELECT \"ID_Klimaregion\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?",
+                new DbParam("@p", idProjekt)));
+
+        // ------------------------------------------------------------------ Bedarf
+
+        /// <summary>
+        /// Der stündliche Wärmebedarf des Projekts je Kanal [kWh]: Heizung aus den Wärmelastgängen
+        /// (<c>Z_ProjektWaermebedarf</c> ohne Kälteart, Stundenwerte aus <c>Tab_WaermebedarfDaten</c>
+        /// mal Faktor) und dem Gebäudelauf jedes Gebäudes; Brauchwasser und Prozesswärme aus ihren
+        /// Jahressummen [MWh], nach Monats- und Wochenprofil verteilt.
+        /// </summary>
+        internal static double[][] WaermebedarfLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima)
+        {
+            var bedarf = new[] { new double[STUNDEN_JAHR], new double[STUNDEN_JAHR], new double[STUNDEN_JAHR] };
+            LastgaengeAddieren(idProjekt, bedarf[KANAL_HEIZUNG]);
+            GebaeudeAddieren(idProjekt, klima, bedarf[KANAL_HEIZUNG]);
+            ProfileAddieren(idProjekt, "Z_Projekt_Brauchwasser", "ID_Brauchwasser", Bedarfsprofilkopie.Brauchwasser, bedarf[KANAL_BRAUCHWASSER]);
+            ProfileAddieren(idProjekt, "Z_Projekt_Prozesswaerme", "ID_Prozesswaerme", Bedarfsprofilkopie.Prozesswaerme, bedarf[KANAL_PROZESS]);
+            return bedarf;
+        }
+
+        private static void LastgaengeAddieren(int idProjekt, double[] reihe)
+        {
+            if (!DataRepository.TabelleVorhanden("Z_ProjektWaermebedarf") || !DataRepository.TabelleVorhanden("Tab_WaermebedarfDaten")) return;
+            string ohneKaelte = DataRepository.SpalteVorhanden("Z_ProjektWaermebedarf", "Kaelte_Art")
+                ? " AND IFNULL(\"Kaelte_Art\", '') = ''" : "";
+            DataTable z = DataRepository.GetDataTable(
+                "SELECT \"ID_Z\", \"Faktor\" FROM \"Z_ProjektWaermebedarf\" WHERE \"ID_Projekt\" = ?" + ohneKaelte + " ORDER BY \"ID\"",
+                new DbParam("@p", idProjekt));
+            foreach (DataRow r in z.Rows)
+            {
+                double faktor = StilleDb.Kommazahl(r["Faktor"], 1.0);
+                DataTable d = DataRepository.GetDataTable(
+                    "SELECT \"Stunde\", \"Wert\" FROM \"Tab_WaermebedarfDaten\" WHERE \"ID_Ganglinie\" = ? ORDER BY \"Stunde\", \"ID\"",
+                    new DbParam("@g", StilleDb.Zahl(r["ID_Z"])));
+                // Stunde zählt ab 1 (GanglinienStamm).
+                foreach (DataRow w in d.Rows)
+                {
+                    int h = StilleDb.Zahl(w["Stunde"]) - 1;
+                    double wert = StilleDb.Kommazahl(w["Wert"]);
+                    if (h >= 0 && h < STUNDEN_JAHR && wert > 0) reihe[h] += wert * faktor;
+                }
+            }
+        }
+
+        private static void GebaeudeAddieren(int idProjekt, IReadOnlyList<SolardatenModel> klima, double[] reihe)
+        {
+            if (!DataRepository.TabelleVorhanden("Tab_Gebaeude") || klima == null || klima.Count < STUNDEN_JAHR) return;
+            var pg = new ProjektGebaeudeCtrl();
+            pg.ReadAll(idProjekt);
+            for (int i = 0; i < pg.rows; i++)
+            {
+                GebaeudeBedarfErgebnis g = GebaeudeBedarfCtrl.Rechnen(idProjekt, klima[0].ID_Klimaregion, pg.items[i], klima);
+                if (g == null || !g.Erfolgreich || g.Stundenwerte == null) continue;
+                for (int h = 0; h < STUNDEN_JAHR && h < g.Stundenwerte.Length; h++)
+                    if (g.Stundenwerte[h] > 0) reihe[h] += g.Stundenwerte[h];
+            }
+        }
+
+        private static void ProfileAddieren(int idProjekt, string zuordnung, string bezug, Bedarfsprofilkopie.Tabellen t, double[] reihe)
+        {
+            if (!DataRepository.TabelleVorhanden(zuordnung)) return;
+            DataTable z = DataRepository.GetDataTable(
+                "SELECT \"" + bezug + "\", \"Summe\" FROM \"" + zuordnung + "\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
+                new DbParam("@p", idProjekt));
+            foreach (DataRow r in z.Rows)
+            {
+                int idKopie = StilleDb.Zahl(r[bezug]);
+                double summeKwh = StilleDb.Kommazahl(r["Summe"]) * 1000.0;
+                Profilverteilen(summeKwh, Bedarfsprofilkopie.Monate(t, idKopie), Bedarfsprofilkopie.Woche(t, idKopie), reihe);
+            }
+        }
+
+        /// <summary>
+        /// Verteilt eine Jahressumme [kWh] auf die Stunden: je Monat nach seinem Anteil an der
+        /// Summe der zwölf Monatswerte, im Monat nach dem Wochenprofil (168 Werte, das Jahr beginnt
+        /// an einem Montag) im Verhältnis der Stundenwerte. Fehlen Monate oder Woche, gelten sie
+        /// gleich verteilt.
+        /// </summary>
+        internal static void Profilverteilen(double summeKwh, double[] monate, double[] woche, double[] reihe)
+        {
+            if (!(summeKwh > 0)) return;
+            if (monate == null || monate.Length != 12 || !(monate.Sum() > 0)) monate = Enumerable.Repeat(1.0, 12).ToArray();
+            if (woche == null || woche.Length != 168 || !(woche.Sum() > 0)) woche = Enumerable.Repeat(1.0, 168).ToArray();
+            double monatssumme = monate.Sum();
+            int[] anfang = new int[12], ende = new int[12];
+            new Init().Monatswerte_berechnen(anfang, ende);
+            for (int m = 0; m < 12; m++)
+            {
+                double gewichte = 0;
+                for (int h = anfang[m]; h <= ende[m]; h++) gewichte += Math.Max(0, woche[h % 168]);
+                if (!(gewichte > 0)) continue;
+                double monatKwh = summeKwh * Math.Max(0, monate[m]) / monatssumme;
+                for (int h = anfang[m]; h <= ende[m]; h++) reihe[h] += monatKwh * Math.Max(0, woche[h % 168]) / gewichte;
+            }
+        }
+
+        // ------------------------------------------------------------------ Erzeuger
+
+        /// <summary>
+        /// Die Wärmeerzeuger des Projekts aus <c>Tab_Energieanlagen</c> mit ihren Gerätetabellen:
+        /// je Wärmepumpe ihr Kennlinienbetrieb und, mit Heizstableistung, ihr Heizstab; je
+        /// Heizkessel und BHKW ihre Nennleistung mal Anzahl.
+        /// </summary>
+        private static List<Laufanlage> AnlagenLesen(int idProjekt)
+        {
+            var liste = new List<Laufanlage>();
+            DataTable t = DataRepository.GetDataTable(
+                "SELECT * FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_Type\" IN (?, ?, ?) ORDER BY \"ID\"",
+                new DbParam("@p", idProjekt), new DbParam("@wp", ANLAGENART_WP), new DbParam("@k", ANLAGENART_KESSEL),
+                new DbParam("@b", ANLAGENART_BHKW));
+            foreach (DataRow r in t.Rows)
+            {
+                int id = StilleDb.Zahl(r["ID"]);
+                string name = StilleDb.Text(r["Bezeichner"]) ?? "";
+                int anzahl = Math.Max(1, StilleDb.Zahl(r["Anzahl"], 1));
+                switch (StilleDb.Zahl(r["ID_Type"]))
+                {
+                    case ANLAGENART_WP: WaermepumpeLesen(r, id, name, anzahl, liste); break;
+                    case ANLAGENART_KESSEL: KesselLesen(r, id, name, anzahl, liste); break;
+                    case ANLAGENART_BHKW: BhkwLesen(r, id, name, anzahl, liste); break;
+                }
+            }
+            return liste;
+        }
+
+        private static DataRow Geraet(string tabelle, object id)
+        {
+            DataTable t = DataRepository.GetDataTable("SELECT * FROM \"" + tabelle + "\" WHERE \"ID\" = ?",
+                new DbParam("@id", StilleDb.Zahl(id)));
+            return t.Rows.Count > 0 ? t.Rows[0] : null;
+        }
+
+        /// <summary>
+        /// Die Wärmepumpe deckt je Stunde höchstens die Heizleistung ihrer Kennlinie beim Vorlauf
+        /// der Anlage und der Quellentemperatur (Luft: Außentemperatur der Stunde, Sole/Erdreich
+        /// und Wasser: der Normpunkt der Quelle), mal Anzahl, mit dem COP der Kennlinie. Ohne
+        /// Vorlauf oder passende Kennlinie deckt sie nichts. Ihr Heizstab (Leistung in
+        /// <c>Tab_WP.Heizstab</c>, abschaltbar über <c>Tab_Energieanlagen.Heizstab</c>, wo die
+        /// Spalten geführt werden) deckt mit Nutzungsgrad 1.
+        /// </summary>
+        private static void WaermepumpeLesen(DataRow r, int id, string name, int anzahl, List<Laufanlage> liste)
+        {
+            DataRow wp = Geraet("Tab_WP", r["ID_WP"]);
+            if (wp == null) return;
+            double vorlauf = StilleDb.Kommazahl(StilleDb.Feld(r, "Vorlauf"), double.NaN);
+            string typ = StilleDb.Text(StilleDb.Feld(wp, "Typ"));
+            var normpunkt = Kennlinienarbeitspunkt.Normpunkt(typ) ?? Kennlinienarbeitspunkt.Normpunkt(StilleDb.Text(StilleDb.Feld(wp, "Bauart")));
+            var wahl = SimulationWaermepumpe.KennlinienwahlLaden(StilleDb.Zahl(r["ID_WP"]), null);
+            var rechner = new SimulationWaermepumpe();
+            int iA = -1, iB = -1;
+            double q = 0;
+            bool geboten = vorlauf > 0 && normpunkt.HasValue
+                && wahl.Abfragen(vorlauf, false, out iA, out iB, out q) == SimulationWaermepumpe.WaehlAbruf.Geboten;
+            liste.Add(new Laufanlage
+            {
+                IdAnlage = id, Bezeichner = name, Schluessel = "WAERMEPUMPE", Art = "Wärmepumpe",
+                Arbeitspunkt = (h, aussen) =>
+                {
+                    if (!geboten) return (double.NaN, double.NaN);
+                    double quelle = normpunkt.Value.Kennung == 'A' ? aussen : normpunkt.Value.Quelle;
+                    double[] dat = iB >= 0
+                        ? rechner.KennlinieInterpoliertAuswerten(quelle, null, wahl.Kurven[iB], wahl.Kurven[iB + 1], q, h)
+                        : rechner.berechne_wptherm(quelle, null, wahl.Kurven[iA], h);
+                    return dat[0] == 0 ? (double.NaN, double.NaN) : (dat[2] * anzahl, dat[1]);
+                },
+            });
+            double stab = StilleDb.Kommazahl(StilleDb.Feld(wp, "Heizstab"));
+            bool stabAn = !r.Table.Columns.Contains("Heizstab") || StilleDb.Zahl(r["Heizstab"], 1) != 0;
+            if (stab > 0 && stabAn)
+                liste.Add(new Laufanlage
+                {
+                    IdAnlage = id, Bezeichner = name, Schluessel = "HEIZSTAB", Art = "Wärmepumpe",
+                    Arbeitspunkt = (h, aussen) => (stab * anzahl, double.NaN),
+                });
+        }
+
+        /// <summary>
+        /// Der Kessel deckt bis zu seiner Nennleistung mal Anzahl; sein Nutzungsgrad ist der
+        /// Nennwirkungsgrad zu seinem Brennstoff (<see cref="Kesselkennlinie.Nennwirkungsgrad"/>),
+        /// ohne Angabe 1. Ein Kessel mit dem Brennstoff Strom ist ein Elektrokessel.
+        /// </summary>
+        private static void KesselLesen(DataRow r, int id, string name, int anzahl, List<Laufanlage> liste)
+        {
+            DataRow k = Geraet("Tab_Heizkessel", r["ID_Kessel"]);
+            if (k == null) return;
+            double p = StilleDb.Kommazahl(StilleDb.Feld(k, "Ptherm")) * anzahl;
+            int brennstoff = StilleDb.Zahl(StilleDb.Feld(k, "Brennstoff"));
+            double eta = Kesselkennlinie.Nennwirkungsgrad(
+                Kesselkennlinie.WirkungsgradAlsFaktor(StilleDb.Kommazahl(StilleDb.Feld(k, "Wirkungsgrad_Gas"))),
+                Kesselkennlinie.WirkungsgradAlsFaktor(StilleDb.Kommazahl(StilleDb.Feld(k, "Wirkungsgrad_Öl"))), brennstoff);
+            liste.Add(new Laufanlage
+            {
+                IdAnlage = id, Bezeichner = name, Schluessel = "HEIZKESSEL", Art = "Heizkessel",
+                Nutzungsgrad = eta > 0 ? eta : 1,
+                Elektro = SimulationSPK.IstStromkesselBrennstoff(brennstoff),
+                Brennstoff = StilleDb.Text(StilleDb.Feld(k, "Brennstoff")) ?? "",
+                Arbeitspunkt = (h, aussen) => (p, double.NaN),
+            });
+        }
+
+        /// <summary>
+        /// Das BHKW läuft wärmegeführt bis zu seiner thermischen Leistung mal Anzahl; sein Strom
+        /// folgt der Wärme im Verhältnis Pel/Ptherm, sein Brennstoff ist Wärme plus Strom durch
+        /// den Wirkungsgrad. Ohne thermische Leistung deckt es nichts.
+        /// </summary>
+        private static void BhkwLesen(DataRow r, int id, string name, int anzahl, List<Laufanlage> liste)
+        {
+            DataRow b = Geraet("Tab_BHKW", r["ID_BHKW"]);
+            if (b == null) return;
+            double pth = StilleDb.Kommazahl(StilleDb.Feld(b, "Ptherm"));
+            double pel = StilleDb.Kommazahl(StilleDb.Feld(b, "Pel"));
+            double eta = Kesselkennlinie.WirkungsgradAlsFaktor(StilleDb.Kommazahl(StilleDb.Feld(b, "Wirkungsgrad")));
+            liste.Add(new Laufanlage
+            {
+                IdAnlage = id, Bezeichner = name, Schluessel = "BHKW_WAERME", Art = "BHKW",
+                Nutzungsgrad = eta > 0 ? eta : 1,
+                Stromkennzahl = pth > 0 && pel > 0 ? pel / pth : 0,
+                Brennstoff = StilleDb.Text(StilleDb.Feld(b, "Brennstoff")) ?? "",
+                Arbeitspunkt = (h, aussen) => (pth * anzahl, double.NaN),
+            });
+        }
+
+        // ------------------------------------------------------------------ Schreiben
+
+        private static double Mwh(double[] kwh) => kwh.Sum() / 1000.0;
+
+        /// <summary>
+        /// Schreibt den Lauf in einem Vorgang: den Kopf in <c>Tab_Ergebnis</c>, den Bedarf je Kanal
+        /// mit Spitzenlast und Rest in <c>Tab_ErgebnisEnergiebedarf</c>, je Wärmepumpe ihre Wärme,
+        /// ihren Strom und ihren Heizstab, je Kessel Wärme und Brennstoff, je BHKW Wärme und Strom.
+        /// </summary>
+        private static int ErgebnisSchreiben(int idProjekt, Laufergebnis e)
+        {
+            using DbVorgang v = DataRepository.Vorgang();
+            int id = v.EinfuegenUndId(
+                "INSERT INTO \"Tab_Ergebnis\" (\"ID_Projekt\", \"Zeitstempel\", \"Bezeichner\") VALUES (?, ?, ?)",
+                new DbParam("@p", idProjekt), new DbParam("@z", DateTime.Now.ToString("s", CultureInfo.InvariantCulture)),
+                new DbParam("@b", MyResource.Resource.SIM_ERGEBNIS));
+            double[] gesamt = new double[STUNDEN_JAHR];
+            for (int h = 0; h < STUNDEN_JAHR; h++) gesamt[h] = e.Bedarf[0][h] + e.Bedarf[1][h] + e.Bedarf[2][h];
+            v.Ausfuehren(
+                "INSERT INTO \"Tab_ErgebnisEnergiebedarf\" (\"ID_Ergebnis\", \"Waermebedarf_Heizung\", \"Waermebedarf_Brauchwasser\", "
+                + "\"Waermebedarf_Prozess\", \"Waermebedarf_Gesamt\", \"Waermelast_Max\", \"Waermerestbedarf\") VALUES (?, ?, ?, ?, ?, ?, ?)",
+                new DbParam("@e", id), new DbParam("@h", Mwh(e.Bedarf[0])), new DbParam("@b", Mwh(e.Bedarf[1])),
+                new DbParam("@pr", Mwh(e.Bedarf[2])), new DbParam("@g", Mwh(gesamt)), new DbParam("@max", gesamt.Max()),
+                new DbParam("@r", Mwh(e.Ungedeckt)));
+
+            foreach (var wp in e.Anlagen.Where(a => a.Schluessel == "WAERMEPUMPE"))
+            {
+                Laufanlage stab = e.Anlagen.FirstOrDefault(a => a.Schluessel == "HEIZSTAB" && a.IdAnlage == wp.IdAnlage);
+                v.Ausfuehren(
+                    "INSERT INTO \"Tab_ErgebnisWaermepumpeModul\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Modul\", \"Waermeproduktion\", "
+                    + "\"Strom\", \"Stromverbrauch\", \"Heizstab\") VALUES (?, ?, ?, ?, ?, ?, ?)",
+                    new DbParam("@e", id), new DbParam("@a", wp.IdAnlage), new DbParam("@m", wp.Bezeichner),
+                    new DbParam("@w", Mwh(wp.Waerme)), new DbParam("@s", Mwh(wp.Strom)), new DbParam("@sv", Mwh(wp.Strom)),
+                    new DbParam("@hs", stab == null ? 0.0 : Mwh(stab.Strom)));
+            }
+            foreach (var k in e.Anlagen.Where(a => a.Schluessel == "HEIZKESSEL"))
+            {
+                double einsatz = Mwh(k.Elektro ? k.Strom : k.Brennstoffeinsatz);
+                double waerme = Mwh(k.Waerme);
+                v.Ausfuehren(
+                    "INSERT INTO \"Tab_ErgebnisHeizkesselModul\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Modul\", \"Brennstoff\", "
+                    + "\"Brennstoffverbrauch\", \"Verbrauch\", \"Waermeproduktion\", \"Jahresnutzungsgrad\") VALUES (?, ?, ?, ?, ?, ?, ?, ?)",
+                    new DbParam("@e", id), new DbParam("@a", k.IdAnlage), new DbParam("@m", k.Bezeichner),
+                    new DbParam("@b", k.Brennstoff), new DbParam("@bv", einsatz), new DbParam("@v", einsatz),
+                    new DbParam("@w", waerme), new DbParam("@n", einsatz > 0 ? waerme / einsatz : k.Nutzungsgrad));
+            }
+            var bhkw = e.Anlagen.Where(a => a.Schluessel == "BHKW_WAERME").ToList();
+            if (bhkw.Count > 0)
+            {
+                v.Ausfuehren(
+                    "INSERT INTO \"Tab_ErgebnisBHKW\" (\"ID_Ergebnis\", \"Waermeproduktion\", \"Stromproduktion\", \"Gasverbrauch\") VALUES (?, ?, ?, ?)",
+                    new DbParam("@e", id), new DbParam("@w", bhkw.Sum(b => Mwh(b.Waerme))),
+                    new DbParam("@s", bhkw.Sum(b => Mwh(b.Strom))), new DbParam("@g", bhkw.Sum(b => Mwh(b.Brennstoffeinsatz))));
+                foreach (var b in bhkw)
+                    v.Ausfuehren(
+                        "INSERT INTO \"Tab_ErgebnisBHKWModul\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Waermeproduktion\", \"Stromproduktion\") VALUES (?, ?, ?, ?)",
+                        new DbParam("@e", id), new DbParam("@a", b.IdAnlage), new DbParam("@w", Mwh(b.Waerme)), new DbParam("@s", Mwh(b.Strom)));
+            }
+            v.Commit();
+            return id;
+        }
+    }
+}
