@@ -1052,7 +1052,25 @@ CREATE TABLE "Tab_Kaeltemaschine" (
     "Nennkaelteleistung_kW" REAL,
     "Kaeltemittel" TEXT,
     "Beschreibung" TEXT,
-    "Modulkosten" REAL
+    "Modulkosten" REAL,
+    "Nenn_EER" REAL,
+    "Kaeltemittel_GWP" REAL,
+    "Kaeltemittel_Fuellmenge_kg" REAL,
+    "Rueckkuehlart" TEXT,
+    "Mindestteillast_Prozent" REAL,
+    "Hilfsstrom_Rueckkuehlung_kW" REAL,
+    "Kaltwasser_Vorlauf_Min" REAL,
+    "Kuehl_Vorlauf" REAL,
+    "Teillast_Weg" TEXT,
+    "Teillastkurve_a" REAL,
+    "Teillastkurve_b" REAL,
+    "Teillastkurve_c" REAL,
+    "Teillastkurve_Lastgrad_Min" REAL,
+    "Taktverlustfaktor_Cd" REAL,
+    "Verdichterregelung" TEXT,
+    "Kennfeld_Randweg" TEXT,
+    "Saisonkennzahl_Art" TEXT,
+    "Saisonkennzahl" REAL
 );
 
 CREATE TABLE "Tab_Kaeltemaschine_STAMM" (

@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using EPOS.UI.Dialoge.Erzeuger;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Gaben der Kältemaschinen-Anlage eines Projekts (<see cref="KaeltemaschineAnlageDialog"/>):
+    /// die Anlagen aus <c>Tab_Energieanlagen</c> (<see cref="KaeltemaschineAnlageCtrl"/>) mit ihrer
+    /// Projekt-Kältemaschine (<see cref="KaeltemaschineCtrl"/>), der Katalog
+    /// (<see cref="KaeltemaschineStammCtrl"/>), Prüfen, Speichern, Übernahme aus dem Katalog,
+    /// Löschen, die Stromträger, die Kältefolge und das Inbetriebnahmejahr. Wärmepumpen im
+    /// Kühlbetrieb, Rückkühlung, Kopplung, Sorption, Kosten, Bilder und Typkennfelder bleiben ohne
+    /// Gabe; die Maske blendet sie dann aus.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Die Anlagenart, nach der <see cref="EnergietraegerZulaessigkeit"/> die Träger wählt.</summary>
+        private const string ANLAGENART_KAELTEMASCHINE = "Kältemaschine";
+
+        /// <summary>Die Gaben der Kältemaschinen-Anlage des Projekts; <c>null</c> ohne Projekt.</summary>
+        public IReadOnlyDictionary<string, object?>? KaeltemaschineAnlageGaben(int idProjekt)
+        {
+            if (idProjekt <= 0) return null;
+            IReadOnlyList<(int, string)> stromtraeger = Energietraeger()
+                .Where(t => EnergietraegerZulaessigkeit.Zulaessig(ANLAGENART_KAELTEMASCHINE, t.Id))
+                .Select(t => (t.Id, t.Name)).ToList();
+            int projektStrom = EnergietraegerZulaessigkeit.Vorauswahl(ANLAGENART_KAELTEMASCHINE, 0, idProjekt);
+            var gaben = new Dictionary<string, object?>
+            {
+                [nameof(KaeltemaschineAnlageDialog.Anlagen)] = (Func<IReadOnlyList<KaeltemaschineAnlageDaten>>)(() =>
+                    KaeltemaschineAnlageCtrl.Liste(idProjekt).Select(KaeltemaschineAnlageDatenAus).ToList()),
+                [nameof(KaeltemaschineAnlageDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)KaeltemaschineStammCtrl.Katalogfilterzeilen,
+                [nameof(KaeltemaschineAnlageDialog.Katalogwerte)] = (Func<int, KaeltemaschineGeraetwerte>)(id =>
+                    KaeltemaschineStammCtrl.Laden(id) is { } m ? Geraetwerte(m) : null!),
+                [nameof(KaeltemaschineAnlageDialog.Stromtraeger)] = stromtraeger,
+                [nameof(KaeltemaschineAnlageDialog.ProjektStromtraeger)] = projektStrom,
+                [nameof(KaeltemaschineAnlageDialog.KuehltraegerVorauswahl)] = projektStrom > 0 ? projektStrom : null,
+                [nameof(KaeltemaschineAnlageDialog.Pruefen)] = (Func<KaeltemaschineAnlageDaten, string>)(d => KaeltemaschineAnlagePruefen(d)!),
+                [nameof(KaeltemaschineAnlageDialog.Anlegen)] = (Func<int, string, int>)((stamm, name) =>
+                    KaeltemaschineAnlageAnlegen(idProjekt, stamm, name, projektStrom)),
+                [nameof(KaeltemaschineAnlageDialog.Speichern)] = (Func<KaeltemaschineAnlageDaten, string>)(d =>
+                    KaeltemaschineAnlageSpeichern(idProjekt, d)!),
+                [nameof(KaeltemaschineAnlageDialog.Loeschen)] = (Action<int>)(id => KaeltemaschineAnlageLoeschen(idProjekt, id)),
+                [nameof(KaeltemaschineAnlageDialog.KaelteRaenge)] = (Func<IReadOnlyDictionary<int, int>>)(() => Kaeltefolge.RaengeLesen(idProjekt)),
+                [nameof(KaeltemaschineAnlageDialog.KatalogGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() =>
+                    (IReadOnlyDictionary<string, object>)KaeltemaschineKatalogGaben()!),
+            };
+            // Without the column of step K1 the project has no commissioning year and the mask no field for it.
+            if (DataRepository.SpalteVorhanden("Tab_Projekt", KaeltemittelSchema.SPALTE_INBETRIEBNAHMEJAHR))
+            {
+                gaben[nameof(KaeltemaschineAnlageDialog.Inbetriebnahmejahr)] = (Func<int?>)(() => KaeltemittelProjektpruefung.Inbetriebnahmejahr(idProjekt));
+                gaben[nameof(KaeltemaschineAnlageDialog.InbetriebnahmejahrSetzen)] = (Func<int?, string>)(jahr =>
+                {
+                    DataRepository.ExecuteNonQuery("UPDATE \"Tab_Projekt\" SET \"Inbetriebnahmejahr\" = ? WHERE \"ID\" = ?",
+                        new DbParam("?", (object?)jahr ?? DBNull.Value), new DbParam("?", idProjekt));
+                    return null!;
+                });
+            }
+            return gaben;
+        }
+
+        /// <summary>Die Anlage als Satz der Maske, mit den Gerätewerten ihrer Projekt-Kältemaschine.</summary>
+        private static KaeltemaschineAnlageDaten KaeltemaschineAnlageDatenAus(KaeltemaschineAnlageModel a)
+        {
+            KaeltemaschineModel? km = a.IdKaeltemaschine is int idKm ? KaeltemaschineCtrl.Laden(idKm) : null;
+            int stamm = km == null ? 0 : Ganz(DataRepository.ExecuteScalar(
+                "SELECT \"ID_Stamm\" FROM \"Tab_Kaeltemaschine\" WHERE \"ID\" = ?", new DbParam("?", km.Id)));
+            return new KaeltemaschineAnlageDaten
+            {
+                AnlagenId = a.AnlagenId,
+                StammId = stamm,
+                GeraetId = a.IdKaeltemaschine,
+                Geraet = km == null ? null : Geraetwerte(km),
+                Bezeichner = a.Bezeichner,
+                Anzahl = a.Anzahl,
+                KuehlCarrierId = a.KuehlIdCarrier,
+                KuehlEigenerZaehler = a.KuehlEigenerZaehler ?? false,
+                KuehlVorlauf = a.KuehlVorlauf,
+                KuehlHilfsstromanteil = a.KuehlHilfsstromanteil,
+                RueckkuehlwerkWahl = a.IdRueckkuehlwerk,
+                KopplungAktiv = a.KopplungAktiv,
+                KopplungFuehrung = a.KopplungFuehrung ?? "",
+                KopplungKondVorlaufMax = a.KopplungKondVorlaufMax,
+                KopplungGraedigkeitK = a.KopplungGraedigkeitK,
+                KopplungWaermeUeberschuss = a.KopplungWaermeUeberschuss ?? "",
+                KopplungGrenzleistungszahl = a.KopplungGrenzleistungszahl,
+                KopplungHochdruckMaxBar = a.KopplungHochdruckMaxBar,
+                KopplungWrgLeistungMaxKw = a.KopplungWrgLeistungMaxKw,
+                KreisprozessR744 = a.KreisprozessR744,
+                R744HochdruckMaxBar = a.R744HochdruckMaxBar,
+            };
+        }
+
+        /// <summary>
+        /// Die Gerätewerte einer Kältemaschine (Katalog oder Projektkopie): die Rückkühlart als
+        /// Text, luftgekühlt ohne Wasserrückkühlung, Sorption bei der Geräteart Absorption, das
+        /// GWP aus dem Kältemittelkatalog, wenn der Satz keines trägt.
+        /// </summary>
+        private static KaeltemaschineGeraetwerte Geraetwerte(KaeltemaschineModel m)
+        {
+            string rueckkuehlart = (m.Rueckkuehlart ?? "").Trim().ToUpperInvariant();
+            return new KaeltemaschineGeraetwerte
+            {
+                Bezeichner = m.Bezeichner ?? "",
+                Firma = m.Firma ?? "",
+                Typ = m.Typ ?? "",
+                Nennkaelteleistung = m.Nennkaelteleistung_kW,
+                NennEer = m.Nenn_EER,
+                Rueckkuehlart = KaeltemaschineStammCtrl.RueckkuehlartText(m.Rueckkuehlart) ?? "",
+                Luftgekuehlt = rueckkuehlart is not ("WASSER" or "NASSKUEHLER" or "TROCKENKUEHLER"),
+                Mindestteillast = m.Mindestteillast_Prozent,
+                TeillastWeg = m.Teillast_Weg ?? "",
+                TeillastGesetzt = !string.IsNullOrWhiteSpace(m.Teillast_Weg),
+                Verdichterregelung = m.Verdichterregelung ?? "",
+                Kaltwasserstuetzstellen = m.Kennlinie.Where(p => p != null && !double.IsNaN(p.Kaltwassertemperatur))
+                    .Select(p => p.Kaltwassertemperatur).Distinct().OrderBy(t => t).ToList(),
+                KaltwasserMin = m.Kaltwasser_Vorlauf_Min,
+                Taktverlustfaktor = m.Taktverlustfaktor_Cd?.ToString(CultureInfo.CurrentCulture) ?? "",
+                Kennfeldrand = m.Kennfeld_Randweg ?? "",
+                Saisonkennzahl = m.Saisonkennzahl,
+                SaisonkennzahlArt = m.Saisonkennzahl_Art ?? "",
+                Geraeteart = m.Geraeteart ?? "",
+                Sorption = KaelteKatalogfelderSchema.GeraeteartWirksam(m.Geraeteart, m.Rueckkuehlart) == "ABSORPTION",
+                Kaeltemittel = m.Kaeltemittel ?? "",
+                Gwp = m.Kaeltemittel_GWP ?? KaeltemittelCtrl.LadenZumCode(m.Kaeltemittel)?.GWP,
+                FreikuehlungWirksam = m.Freikuehlung_Leistung_kW > 0,
+                FkLeistung = m.Freikuehlung_Leistung_kW,
+                FkAussen = m.Freikuehlung_Aussen_C,
+                FkRuecklauf = m.Freikuehlung_Ruecklauf_C,
+            };
+        }
+
+        /// <summary>
+        /// Prüft die Eingaben einer Anlage: Name, Anzahl ab eins, Hilfsstromanteil zwischen 0 und 1,
+        /// Kühlvorlauf nicht unter dem kleinsten Kaltwasservorlauf des Geräts. <c>null</c> = in Ordnung.
+        /// </summary>
+        internal static string? KaeltemaschineAnlagePruefen(KaeltemaschineAnlageDaten d)
+        {
+            if (string.IsNullOrWhiteSpace(d.Bezeichner)) return MyResource.Resource.KM_ANLAGE_NAME_LEER;
+            if (d.Anzahl is not int n || n < 1) return MyResource.Resource.KM_ANLAGE_ANZAHL_UNGUELTIG;
+            if (d.KuehlHilfsstromanteil is double h && !(h >= 0 && h <= 1)) return MyResource.Resource.KM_ANLAGE_HILFSSTROM_UNGUELTIG;
+            if (d.KuehlVorlauf is double v && (!double.IsFinite(v) || d.Geraet?.KaltwasserMin is double min && v < min))
+                return MyResource.Resource.KM_ANLAGE_VORLAUF_UNGUELTIG;
+            return null;
+        }
+
+        /// <summary>
+        /// Nimmt den Katalogsatz <paramref name="stammId"/> ins Projekt: Kopf, Kennlinie und R744-Blatt
+        /// als Projekt-Kältemaschine mit Verweis auf den Satz, dazu die Anlage mit dem Namen, einer
+        /// Maschine und dem Stromträger des Projekts. Gibt die ID der Anlage; 0, wenn es den Satz nicht gibt.
+        /// </summary>
+        private static int KaeltemaschineAnlageAnlegen(int idProjekt, int stammId, string name, int stromtraeger)
+        {
+            KaeltemaschineModel? m = KaeltemaschineStammCtrl.Laden(stammId);
+            if (m == null) return 0;
+            m.IdProjekt = idProjekt;
+            m.ID_Kaeltemittel ??= KaeltemittelCtrl.IdZumCode(m.Kaeltemittel);
+            using DbVorgang v = DataRepository.Vorgang();
+            int km = KaeltemaschineStammCtrl.KopfSchreiben(v, KaeltemaschineCtrl.TABLE, m, false);
+            v.Ausfuehren("UPDATE \"Tab_Kaeltemaschine\" SET \"ID_Stamm\" = ? WHERE \"ID\" = ?", new DbParam("?", stammId), new DbParam("?", km));
+            KaeltemaschineStammCtrl.KennlinieSchreiben(v, "Tab_Kenndaten_Kaeltemaschine", km, m.Kennlinie);
+            KaeltemaschineR744Ctrl.ModellSchreiben(v, false, km, m, idProjekt);
+            int anlage = v.EinfuegenUndId(
+                "INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Kaeltemaschine\", \"Kuehl_CarrierId\") VALUES (?, ?, ?, 1, ?, ?)",
+                new DbParam("?", idProjekt), new DbParam("?", KaeltemaschineAnlageCtrl.ANLAGENART),
+                new DbParam("?", string.IsNullOrWhiteSpace(name) ? m.Bezeichner ?? "" : name.Trim()), new DbParam("?", km),
+                new DbParam("?", stromtraeger > 0 ? stromtraeger : DBNull.Value));
+            v.Commit();
+            return anlage;
+        }
+
+        /// <summary>
+        /// Schreibt die Eingaben der Anlage in ihre Zeile des Projekts: geprüft, dann Name, Anzahl,
+        /// Stromträger, Zähler, Kühlvorlauf und Hilfsstromanteil. <c>null</c> bei Erfolg, sonst die Meldung.
+        /// </summary>
+        private static string? KaeltemaschineAnlageSpeichern(int idProjekt, KaeltemaschineAnlageDaten d)
+        {
+            string? fehler = KaeltemaschineAnlagePruefen(d);
+            if (fehler != null) return fehler;
+            int n = DataRepository.ExecuteNonQuery(
+                "UPDATE \"Tab_Energieanlagen\" SET \"Bezeichner\" = ?, \"Anzahl\" = ?, \"Kuehl_CarrierId\" = ?, \"Kuehl_EigenerZaehler\" = ?, "
+                + "\"Kuehl_Vorlauf\" = ?, \"Kuehl_Hilfsstromanteil\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ? AND \"ID_Type\" = ?",
+                new DbParam("?", d.Bezeichner.Trim()), new DbParam("?", d.Anzahl!.Value),
+                new DbParam("?", d.KuehlCarrierId is int c && c > 0 ? c : DBNull.Value), new DbParam("?", d.KuehlEigenerZaehler ? 1 : 0),
+                new DbParam("?", (object?)d.KuehlVorlauf ?? DBNull.Value), new DbParam("?", (object?)d.KuehlHilfsstromanteil ?? DBNull.Value),
+                new DbParam("?", d.AnlagenId), new DbParam("?", idProjekt), new DbParam("?", KaeltemaschineAnlageCtrl.ANLAGENART));
+            return n > 0 ? null : MyResource.Resource.KM_ANLAGE_FEHLT;
+        }
+
+        /// <summary>
+        /// Löscht die Anlage des Projekts samt ihrer Projekt-Kältemaschine (Kopf, Kennlinie,
+        /// R744-Blatt); eine Anlage eines anderen Projekts bleibt.
+        /// </summary>
+        private static void KaeltemaschineAnlageLoeschen(int idProjekt, int anlagenId)
+        {
+            KaeltemaschineAnlageModel? a = KaeltemaschineAnlageCtrl.Laden(anlagenId);
+            if (a == null || a.IdProjekt != idProjekt) return;
+            using DbVorgang v = DataRepository.Vorgang();
+            v.Ausfuehren("DELETE FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ?", new DbParam("?", anlagenId));
+            if (a.IdKaeltemaschine is int km)
+            {
+                v.Ausfuehren("DELETE FROM \"Tab_Kenndaten_Kaeltemaschine\" WHERE \"ID_Kaeltemaschine\" = ?", new DbParam("?", km));
+                if (KaeltemaschineR744Ctrl.SchemaVorhanden())
+                    v.Ausfuehren("DELETE FROM \"Tab_Kaeltemaschine_R744\" WHERE \"ID_Kaeltemaschine\" = ?", new DbParam("?", km));
+                v.Ausfuehren("DELETE FROM \"Tab_Kaeltemaschine\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", km), new DbParam("?", idProjekt));
+            }
+            v.Commit();
+        }
+    }
+}
