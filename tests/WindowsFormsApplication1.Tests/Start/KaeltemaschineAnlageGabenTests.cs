@@ -1,0 +1,104 @@
+using Bunit;
+using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dienste;
+using Microsoft.Extensions.DependencyInjection;
+using WindowsFormsApplication1.MyResource;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Gaben der Kältemaschinen-Anlage aus der Projektquelle (Teil ka): auf einer neuen Datenbank
+/// ein Katalogsatz ins Projekt genommen, die Maske aus genau diesen Gaben gerendert, Speichern,
+/// Prüfen und Löschen gegen die Datenbank.
+/// </summary>
+[Collection("Datenbank")]
+public class KaeltemaschineAnlageGabenTests
+{
+    private static double Skalar(string sql) => Convert.ToDouble(DataRepository.ExecuteScalar(sql));
+
+    /// <summary>Eine neue Datenbank mit Projekt 7, einem Strom- und einem Gasträger im Projekt und einem Katalogsatz; gibt dessen ID.</summary>
+    private static int Einrichten()
+    {
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Klinik')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\", \"pricing_model\") VALUES (903, 'Erdgas', 'GAS'), (904, 'Netzstrom', 'ELECTRICITY')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") VALUES (7, 903), (7, 904)");
+        var stamm = KaeltemaschineStammCtrl.Speichern(new KaeltemaschineModel
+        {
+            Bezeichner = "KWS 80", Nennkaelteleistung_kW = 80, Nenn_EER = 3.2, Rueckkuehlart = "WASSER", Kaltwasser_Vorlauf_Min = 6,
+            Kennlinie = { new KaeltemaschineKenndatenModel { Rueckkuehltemperatur = 27, Kaltwassertemperatur = 7, EER = 4.1, Kaelteleistung_kW = 80 } },
+        });
+        Assert.True(stamm.Ok, stamm.Meldung);
+        return stamm.Id;
+    }
+
+    [Fact]
+    public void Uebernahme_aus_dem_Katalog_erscheint_in_der_Maske_und_Speichern_kommt_in_der_Datenbank_an()
+    {
+        using var db = new TestDatenbank();
+        int stamm = Einrichten();
+        var gaben = new ProjektDatenquelle().KaeltemaschineAnlageGaben(7)!;
+
+        // Taking over copies head, curve and catalogue reference; the plant gets the project's electricity carrier.
+        int id = ((Func<int, string, int>)gaben["Anlegen"]!)(stamm, "Kälte Nord");
+        Assert.True(id > 0);
+        Assert.Equal((stamm, 3.2), ((int)Skalar("SELECT \"ID_Stamm\" FROM \"Tab_Kaeltemaschine\""), Skalar("SELECT \"Nenn_EER\" FROM \"Tab_Kaeltemaschine\"")));
+        Assert.Equal(1, Skalar("SELECT COUNT(*) FROM \"Tab_Kenndaten_Kaeltemaschine\""));
+        Assert.Equal(904, Skalar("SELECT \"Kuehl_CarrierId\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = " + id));
+        var strom = (IReadOnlyList<(int, string)>)gaben["Stromtraeger"]!;
+        Assert.Contains((904, "Netzstrom"), strom);
+        Assert.DoesNotContain((903, "Erdgas"), strom);
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var maske = ProjektDatenquelleKatalogGabenTests.Zeigen<KaeltemaschineAnlageDialog>(ctx, gaben);
+        Assert.Contains("Kälte Nord", maske.Markup);
+        KaeltemaschineAnlageDaten d = maske.Instance.Arbeitsstand;
+        Assert.Equal((stamm, false, 6.0), (d.StammId, d.Geraet!.Luftgekuehlt, d.Geraet.KaltwasserMin));
+
+        d.Anzahl = 2;
+        d.KuehlVorlauf = 8;
+        d.KuehlHilfsstromanteil = 0.1;
+        Assert.Null(((Func<KaeltemaschineAnlageDaten, string>)gaben["Speichern"]!)(d));
+        Assert.Equal((2.0, 8.0, 0.1), (Skalar("SELECT \"Anzahl\" FROM \"Tab_Energieanlagen\""),
+            Skalar("SELECT \"Kuehl_Vorlauf\" FROM \"Tab_Energieanlagen\""), Skalar("SELECT \"Kuehl_Hilfsstromanteil\" FROM \"Tab_Energieanlagen\"")));
+
+        ((Func<int?, string>)gaben["InbetriebnahmejahrSetzen"]!)(2027);
+        Assert.Equal(2027, ((Func<int?>)gaben["Inbetriebnahmejahr"]!)());
+    }
+
+    [Fact]
+    public void Pruefen_Speichern_und_Loeschen_weisen_Ungueltiges_und_fremde_Anlagen_ab()
+    {
+        using var db = new TestDatenbank();
+        int stamm = Einrichten();
+        var quelle = new ProjektDatenquelle();
+        Assert.Null(quelle.KaeltemaschineAnlageGaben(0));
+        var gaben = quelle.KaeltemaschineAnlageGaben(7)!;
+        var pruefen = (Func<KaeltemaschineAnlageDaten, string>)gaben["Pruefen"]!;
+        var geraet = new KaeltemaschineGeraetwerte { KaltwasserMin = 6 };
+
+        Assert.Equal(Resource.KM_ANLAGE_NAME_LEER, pruefen(new KaeltemaschineAnlageDaten { Bezeichner = " " }));
+        Assert.Equal(Resource.KM_ANLAGE_ANZAHL_UNGUELTIG, pruefen(new KaeltemaschineAnlageDaten { Bezeichner = "A", Anzahl = 0 }));
+        Assert.Equal(Resource.KM_ANLAGE_HILFSSTROM_UNGUELTIG, pruefen(new KaeltemaschineAnlageDaten { Bezeichner = "A", KuehlHilfsstromanteil = 1.5 }));
+        Assert.Equal(Resource.KM_ANLAGE_VORLAUF_UNGUELTIG, pruefen(new KaeltemaschineAnlageDaten { Bezeichner = "A", KuehlVorlauf = 5, Geraet = geraet }));
+        Assert.Null(pruefen(new KaeltemaschineAnlageDaten { Bezeichner = "A", KuehlVorlauf = 6, KuehlHilfsstromanteil = 1, Geraet = geraet }));
+
+        // An unknown catalogue set creates nothing; a plant of another project is neither saved nor deleted.
+        Assert.Equal(0, ((Func<int, string, int>)gaben["Anlegen"]!)(999, "X"));
+        int fremd = ((Func<int, string, int>)quelle.KaeltemaschineAnlageGaben(8)!["Anlegen"]!)(stamm, "Fremd");
+        Assert.Equal(Resource.KM_ANLAGE_FEHLT, ((Func<KaeltemaschineAnlageDaten, string>)gaben["Speichern"]!)(
+            new KaeltemaschineAnlageDaten { AnlagenId = fremd, Bezeichner = "Übernommen" }));
+        var loeschen = (Action<int>)gaben["Loeschen"]!;
+        loeschen(fremd);
+        Assert.Equal(1, Skalar("SELECT COUNT(*) FROM \"Tab_Energieanlagen\""));
+
+        // Deleting an own plant takes its project machine and curve with it.
+        int eigen = ((Func<int, string, int>)gaben["Anlegen"]!)(stamm, "Eigen");
+        loeschen(eigen);
+        Assert.Equal((1.0, 1.0, 1.0), (Skalar("SELECT COUNT(*) FROM \"Tab_Energieanlagen\""),
+            Skalar("SELECT COUNT(*) FROM \"Tab_Kaeltemaschine\""), Skalar("SELECT COUNT(*) FROM \"Tab_Kenndaten_Kaeltemaschine\"")));
+    }
+}
