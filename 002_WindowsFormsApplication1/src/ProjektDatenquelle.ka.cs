@@ -11,9 +11,10 @@ namespace WindowsFormsApplication1
     /// die Anlagen aus <c>Tab_Energieanlagen</c> (<see cref="KaeltemaschineAnlageCtrl"/>) mit ihrer
     /// Projekt-Kältemaschine (<see cref="KaeltemaschineCtrl"/>), der Katalog
     /// (<see cref="KaeltemaschineStammCtrl"/>), Prüfen, Speichern, Übernahme aus dem Katalog,
-    /// Löschen, die Stromträger, die Kältefolge und das Inbetriebnahmejahr. Wärmepumpen im
-    /// Kühlbetrieb, Rückkühlung, Kopplung, Sorption, Kosten, Bilder und Typkennfelder bleiben ohne
-    /// Gabe; die Maske blendet sie dann aus.
+    /// Löschen, die Stromträger, die Kältefolge, die Wahl des Rückkühlwerks aus seinem Katalog
+    /// (<see cref="RueckkuehlwerkStammCtrl"/>) und das Inbetriebnahmejahr. Wärmepumpen im
+    /// Kühlbetrieb, Kopplung, Sorption, Kosten, Bilder und Typkennfelder bleiben ohne Gabe; die
+    /// Maske blendet sie dann aus.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -48,6 +49,13 @@ namespace WindowsFormsApplication1
                 [nameof(KaeltemaschineAnlageDialog.KatalogGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() =>
                     (IReadOnlyDictionary<string, object>)KaeltemaschineKatalogGaben()!),
             };
+            // The recooler choice needs the plant columns of its schema step.
+            if (RueckkuehlwerkSchema.AnlagenspaltenVorhanden())
+            {
+                gaben[nameof(KaeltemaschineAnlageDialog.Rueckkuehlung)] = (Func<RueckkuehlungGaben>)(() => Rueckkuehlungsgaben(idProjekt));
+                gaben[nameof(KaeltemaschineAnlageDialog.RueckkuehlwerkGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() =>
+                    (IReadOnlyDictionary<string, object>)RueckkuehlwerkGaben()!);
+            }
             // Without the column of step K1 the project has no commissioning year and the mask no field for it.
             if (DataRepository.SpalteVorhanden("Tab_Projekt", KaeltemittelSchema.SPALTE_INBETRIEBNAHMEJAHR))
             {
@@ -81,6 +89,7 @@ namespace WindowsFormsApplication1
                 KuehlVorlauf = a.KuehlVorlauf,
                 KuehlHilfsstromanteil = a.KuehlHilfsstromanteil,
                 RueckkuehlwerkWahl = a.IdRueckkuehlwerk,
+                Rueckkuehlwerk = a.IdRueckkuehlwerk is int rkw && RueckkuehlwerkStammCtrl.Laden(rkw) is { } werk ? Rueckkuehlwerklesung(werk) : null,
                 KopplungAktiv = a.KopplungAktiv,
                 KopplungFuehrung = a.KopplungFuehrung ?? "",
                 KopplungKondVorlaufMax = a.KopplungKondVorlaufMax,
@@ -134,6 +143,53 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Die Rückkühlwerke des Katalogs nach Bezeichner, jedes mit seiner Lesung, und ob die
+        /// Stunden der Klimaregion des Projekts die Luftfeuchte tragen.
+        /// </summary>
+        private static RueckkuehlungGaben Rueckkuehlungsgaben(int idProjekt)
+        {
+            var katalog = new List<RueckkuehlwerkEintrag>();
+            foreach (System.Data.DataRow r in DataRepository.GetDataTable(
+                         "SELECT \"ID\" FROM \"Tab_Rueckkuehlwerk_STAMM\" ORDER BY \"Bezeichner\", \"ID\"").Rows)
+                if (RueckkuehlwerkStammCtrl.Laden(Ganz(r[0])) is { } m)
+                    katalog.Add(new RueckkuehlwerkEintrag(m.Id, m.Bezeichner, Rueckkuehlwerklesung(m)));
+            bool feuchte = DataRepository.TabelleVorhanden("Tab_Solar_STAMM") && Ganz(DataRepository.ExecuteScalar(
+                "SELECT COUNT(*) FROM \"Tab_Solar_STAMM\" WHERE \"Luftfeuchte\" IS NOT NULL AND \"ID_Klimaregion\" = "
+                + "(SELECT \"ID_Klimaregion\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?)", new DbParam("?", idProjekt))) > 0;
+            return new RueckkuehlungGaben { Katalog = katalog, KlimaMitFeuchte = feuchte };
+        }
+
+        /// <summary>
+        /// Die Lesung eines Rückkühlwerks: Bauart, Nennleistung, Annäherung und Ventilator als
+        /// Zeilen; Kühltürme sind nass, adiabatische und hybride Kühler befeuchtend, beide
+        /// Verdunstungskühlanlagen.
+        /// </summary>
+        private static RueckkuehlwerkLesung Rueckkuehlwerklesung(RueckkuehlwerkModel m)
+        {
+            string bauart = (m.Bauart ?? "").Trim();
+            bool nass = bauart.StartsWith("KUEHLTURM_", StringComparison.Ordinal);
+            bool befeuchtend = bauart is "ADIABAT" or "HYBRID";
+            string Wert(double? w, string einheit) => w is double x ? x.ToString("0.##", CultureInfo.CurrentCulture) + " " + einheit : "";
+            return new RueckkuehlwerkLesung
+            {
+                Bezeichner = m.Bezeichner,
+                StammId = m.Id,
+                Nass = nass,
+                Befeuchtend = befeuchtend,
+                Verdunstungskuehlanlage = nass || befeuchtend,
+                VentilatorKw = m.Ventilator_Nenn_kW,
+                AnnaeherungK = m.Annaeherung_Nenn_K ?? 0,
+                Zeilen = new[]
+                {
+                    (MyResource.Resource.RKW_LBL_BAUART, RueckkuehlwerkBerichtszeile.BauartText(m.Bauart)),
+                    (MyResource.Resource.RKW_LBL_NENNLEISTUNG, Wert(m.Nennleistung_kW, "kW")),
+                    (MyResource.Resource.RKW_GRUPPE_ANNAEHERUNG, Wert(m.Annaeherung_Nenn_K, "K")),
+                    (MyResource.Resource.RKW_LBL_VENTILATOR_NENN, Wert(m.Ventilator_Nenn_kW, "kW")),
+                },
+            };
+        }
+
+        /// <summary>
         /// Prüft die Eingaben einer Anlage: Name, Anzahl ab eins, Hilfsstromanteil zwischen 0 und 1,
         /// Kühlvorlauf nicht unter dem kleinsten Kaltwasservorlauf des Geräts. <c>null</c> = in Ordnung.
         /// </summary>
@@ -174,7 +230,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Schreibt die Eingaben der Anlage in ihre Zeile des Projekts: geprüft, dann Name, Anzahl,
-        /// Stromträger, Zähler, Kühlvorlauf und Hilfsstromanteil. <c>null</c> bei Erfolg, sonst die Meldung.
+        /// Stromträger, Zähler, Kühlvorlauf, Hilfsstromanteil und, mit seiner Spalte, das gewählte
+        /// Rückkühlwerk. <c>null</c> bei Erfolg, sonst die Meldung.
         /// </summary>
         private static string? KaeltemaschineAnlageSpeichern(int idProjekt, KaeltemaschineAnlageDaten d)
         {
@@ -187,7 +244,13 @@ namespace WindowsFormsApplication1
                 new DbParam("?", d.KuehlCarrierId is int c && c > 0 ? c : DBNull.Value), new DbParam("?", d.KuehlEigenerZaehler ? 1 : 0),
                 new DbParam("?", (object?)d.KuehlVorlauf ?? DBNull.Value), new DbParam("?", (object?)d.KuehlHilfsstromanteil ?? DBNull.Value),
                 new DbParam("?", d.AnlagenId), new DbParam("?", idProjekt), new DbParam("?", KaeltemaschineAnlageCtrl.ANLAGENART));
-            return n > 0 ? null : MyResource.Resource.KM_ANLAGE_FEHLT;
+            if (n == 0) return MyResource.Resource.KM_ANLAGE_FEHLT;
+            // The choice "copy" (-1) stands for the recooler the plant already names.
+            int? werk = d.RueckkuehlwerkWahl == KaeltemaschineAnlageDaten.RUECKKUEHLWERK_PROJEKTKOPIE ? d.Rueckkuehlwerk?.StammId : d.RueckkuehlwerkWahl;
+            if (RueckkuehlwerkSchema.AnlagenspaltenVorhanden())
+                DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Rueckkuehlwerk\" = ? WHERE \"ID\" = ?",
+                    new DbParam("?", werk is int w && w > 0 ? w : DBNull.Value), new DbParam("?", d.AnlagenId));
+            return null;
         }
 
         /// <summary>

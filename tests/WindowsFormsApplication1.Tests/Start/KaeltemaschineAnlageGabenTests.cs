@@ -50,6 +50,9 @@ public class KaeltemaschineAnlageGabenTests
         Assert.Contains((904, "Netzstrom"), strom);
         Assert.DoesNotContain((903, "Erdgas"), strom);
 
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Rueckkuehlwerk_STAMM\" (\"Bezeichner\", \"Bauart\", \"Nennleistung_kW\", \"ReadOnly\") VALUES ('Adiabat Dach', 'ADIABAT', 250, 0)");
+        int werk = (int)Skalar("SELECT \"ID\" FROM \"Tab_Rueckkuehlwerk_STAMM\" WHERE \"Bezeichner\" = 'Adiabat Dach'");
+
         using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
         ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
@@ -58,12 +61,19 @@ public class KaeltemaschineAnlageGabenTests
         KaeltemaschineAnlageDaten d = maske.Instance.Arbeitsstand;
         Assert.Equal((stamm, false, 6.0), (d.StammId, d.Geraet!.Luftgekuehlt, d.Geraet.KaltwasserMin));
 
+        // The recooler choice offers the catalogue; the chosen one is written with the plant.
+        Assert.Contains(((Func<RueckkuehlungGaben>)gaben["Rueckkuehlung"]!)().Katalog, e => e.Text == "Adiabat Dach");
+        d.RueckkuehlwerkWahl = werk;
         d.Anzahl = 2;
         d.KuehlVorlauf = 8;
         d.KuehlHilfsstromanteil = 0.1;
         Assert.Null(((Func<KaeltemaschineAnlageDaten, string>)gaben["Speichern"]!)(d));
         Assert.Equal((2.0, 8.0, 0.1), (Skalar("SELECT \"Anzahl\" FROM \"Tab_Energieanlagen\""),
             Skalar("SELECT \"Kuehl_Vorlauf\" FROM \"Tab_Energieanlagen\""), Skalar("SELECT \"Kuehl_Hilfsstromanteil\" FROM \"Tab_Energieanlagen\"")));
+
+        var gelesen = ((Func<IReadOnlyList<KaeltemaschineAnlageDaten>>)gaben["Anlagen"]!)().Single();
+        Assert.Equal((werk, werk, true, true), (gelesen.RueckkuehlwerkWahl, gelesen.Rueckkuehlwerk!.StammId,
+            gelesen.Rueckkuehlwerk.Befeuchtend, gelesen.Rueckkuehlwerk.Verdunstungskuehlanlage));
 
         ((Func<int?, string>)gaben["InbetriebnahmejahrSetzen"]!)(2027);
         Assert.Equal(2027, ((Func<int?>)gaben["Inbetriebnahmejahr"]!)());
@@ -85,6 +95,13 @@ public class KaeltemaschineAnlageGabenTests
         Assert.Equal(Resource.KM_ANLAGE_HILFSSTROM_UNGUELTIG, pruefen(new KaeltemaschineAnlageDaten { Bezeichner = "A", KuehlHilfsstromanteil = 1.5 }));
         Assert.Equal(Resource.KM_ANLAGE_VORLAUF_UNGUELTIG, pruefen(new KaeltemaschineAnlageDaten { Bezeichner = "A", KuehlVorlauf = 5, Geraet = geraet }));
         Assert.Null(pruefen(new KaeltemaschineAnlageDaten { Bezeichner = "A", KuehlVorlauf = 6, KuehlHilfsstromanteil = 1, Geraet = geraet }));
+
+        // The climate carries humidity once an hour of the project's region has it.
+        var rueckkuehlung = (Func<RueckkuehlungGaben>)gaben["Rueckkuehlung"]!;
+        Assert.False(rueckkuehlung().KlimaMitFeuchte);
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Projekt\" SET \"ID_Klimaregion\" = 5 WHERE \"ID\" = 7");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solar_STAMM\" (\"ID_Klimaregion\", \"Temperatur\", \"Luftfeuchte\") VALUES (5, 20, NULL), (5, 21, 60)");
+        Assert.True(rueckkuehlung().KlimaMitFeuchte);
 
         // An unknown catalogue set creates nothing; a plant of another project is neither saved nor deleted.
         Assert.Equal(0, ((Func<int, string, int>)gaben["Anlegen"]!)(999, "X"));
