@@ -912,6 +912,8 @@ CREATE TABLE "Tab_Gebaeude_STAMM" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "Gebaeudename" TEXT,
     "Beschreibung" TEXT,
+    "Gebaeudeart" TEXT,
+    "Flaeche" REAL,
     "Gebaeude_Modell" INTEGER,
     "Feiertagsland" TEXT,
     "Raumsolltemperatur_Tag" REAL,

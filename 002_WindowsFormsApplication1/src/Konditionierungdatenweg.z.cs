@@ -8,7 +8,8 @@ namespace WindowsFormsApplication1
         /// Der Weg der Konditionierungsbearbeitung zu den Daten eines Projekts, mit den Gliedern,
         /// für die der Kern die Arbeit hat: Bezugsjahr und Wochentag des 1. Januar aus dem
         /// Kalenderraster des Projekts und das Nutzungsprofil einer Gebäudeart aus der Vorbelegung
-        /// der Raumnutzung (Katalog und Zuordnungen). Die übrigen Glieder bleiben ohne Wert.
+        /// der Raumnutzung (Katalog und Zuordnungen), dazu die Nutzungsprofile (Liste, Lesen und
+        /// Speichern als neues Profil). Die übrigen Glieder bleiben ohne Wert.
         /// </summary>
         public static KonditionierungWeg Weg(int idProjekt)
         {
@@ -19,6 +20,9 @@ namespace WindowsFormsApplication1
                 WochentagJan1 = Gemeinjahrkalender.AusJahr(jahr).W0,
                 ProfilDerGebaeudeart = art =>
                     Zonenvorbesetzung.AusGebaeudeart(Raumnutzungsvorbelegung.Lesen(), art) is { NichtImKatalog: false } p ? p.Id : null,
+                Profile = Profile,
+                ProfilLesen = ProfilLesen,
+                ProfilSpeichern = (name, daten) => ProfilSpeichern(name, daten),
             };
         }
     }

@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using EPOS.UI.Dialoge.Bedarf;
+using WindowsFormsApplication1.MyResource;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Gaben des Gebäudedialogs, die die Gebäudeseite aus den Kernklassen bekommt: die
+    /// Stammangaben eines Katalogsatzes, der Satz eines Gebäudes (Projektkopie aus <c>Tab_Gebaeude</c>,
+    /// Katalogsatz aus <c>Tab_Gebaeude_STAMM</c>) mit seinem Schreibweg, die Zonen der Projektkopie
+    /// über <see cref="GebaeudeZonenCtrl"/> und das Bedarfsblatt aus dem Lauf von <see cref="GebaeudeBedarfCtrl"/>.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Eine Spalte der Gebäudetabellen und das Feld des Satzes, das sie trägt.</summary>
+        private sealed record Gebaeudespalte(string Spalte, Func<GebaeudeKatalogDaten, object?> Wert, Action<GebaeudeKatalogDaten, object> Setzen);
+
+        private static Gebaeudespalte SpalteZahl(string s, Func<GebaeudeKatalogDaten, double?> w, Action<GebaeudeKatalogDaten, double?> z) =>
+            new(s, d => w(d), (d, v) => z(d, Convert.ToDouble(v, CultureInfo.InvariantCulture)));
+        private static Gebaeudespalte SpalteGanz(string s, Func<GebaeudeKatalogDaten, int?> w, Action<GebaeudeKatalogDaten, int?> z) =>
+            new(s, d => w(d), (d, v) => z(d, Convert.ToInt32(v, CultureInfo.InvariantCulture)));
+        private static Gebaeudespalte SpalteText(string s, Func<GebaeudeKatalogDaten, string?> w, Action<GebaeudeKatalogDaten, string> z) =>
+            new(s, d => w(d), (d, v) => z(d, Text(v)));
+        private static Gebaeudespalte SpalteWahr(string s, Func<GebaeudeKatalogDaten, bool> w, Action<GebaeudeKatalogDaten, bool> z) =>
+            new(s, d => w(d) ? 1 : 0, (d, v) => z(d, StilleDb.Zahl(v) != 0));
+
+        /// <summary>
+        /// Die Spalten der Gebäudetabellen mit ihrem Feld. Gelesen und geschrieben wird nur, was die
+        /// Tabelle trägt; das Sollwertprofil bleibt unberührt (seine Textform nennt der Code nirgends).
+        /// </summary>
+        private static readonly Gebaeudespalte[] GEBAEUDESPALTEN =
+        {
+            SpalteText("Gebaeudename", d => d.Name, (d, v) => d.Name = v),
+            SpalteText("Beschreibung", d => d.Beschreibung, (d, v) => d.Beschreibung = v),
+            SpalteText("Gebaeudeart", d => d.Gebaeudeart, (d, v) => d.Gebaeudeart = v),
+            SpalteZahl("Flaeche", d => d.WohnflaecheGesamt, (d, v) => d.WohnflaecheGesamt = v),
+            SpalteText("Gebaeude_Modell", d => d.Rechenweg, (d, v) => d.Rechenweg = v),
+            SpalteText("Feiertagsland", d => d.Feiertagsland, (d, v) => d.Feiertagsland = v),
+            SpalteZahl("Raumsolltemperatur_Tag", d => d.SollTag, (d, v) => d.SollTag = v),
+            SpalteZahl("Raumsolltemperatur_Nacht", d => d.Nachtabsenkung, (d, v) => d.Nachtabsenkung = v),
+            SpalteGanz("Bauweise", d => d.Bauweise, (d, v) => d.Bauweise = v ?? 0),
+            SpalteWahr("Heizkreis_Aktiv", d => d.HeizkreisAktiv, (d, v) => d.HeizkreisAktiv = v),
+            SpalteText("Uebergabe_Art", d => d.UebergabeArt, (d, v) => d.UebergabeArt = v),
+            SpalteZahl("Uebergabe_Exponent", d => d.UebergabeExponent, (d, v) => d.UebergabeExponent = v),
+            SpalteZahl("Uebergabe_Leistung_Nenn", d => d.UebergabeLeistungNennKw, (d, v) => d.UebergabeLeistungNennKw = v),
+            SpalteZahl("Auslegung_Vorlauf", d => d.AuslegungVorlauf, (d, v) => d.AuslegungVorlauf = v),
+            SpalteZahl("Auslegung_Ruecklauf", d => d.AuslegungRuecklauf, (d, v) => d.AuslegungRuecklauf = v),
+            SpalteZahl("Auslegung_Raumtemperatur", d => d.AuslegungRaumtemperatur, (d, v) => d.AuslegungRaumtemperatur = v),
+            SpalteZahl("Auslegung_Aussentemperatur", d => d.AuslegungAussentemperatur, (d, v) => d.AuslegungAussentemperatur = v),
+            SpalteWahr("Heizkurve_Aktiv", d => d.HeizkurveAktiv, (d, v) => d.HeizkurveAktiv = v),
+            SpalteZahl("Heizkurve_Niveau", d => d.HeizkurveNiveau, (d, v) => d.HeizkurveNiveau = v),
+            SpalteZahl("Heizkurve_Steilheit", d => d.HeizkurveSteilheit, (d, v) => d.HeizkurveSteilheit = v),
+            SpalteZahl("Heizkurve_Raumeinfluss", d => d.HeizkurveRaumeinfluss, (d, v) => d.HeizkurveRaumeinfluss = v),
+            SpalteZahl("Regler_Proportionalband", d => d.ReglerProportionalband, (d, v) => d.ReglerProportionalband = v),
+            SpalteZahl("Heizleistung_Max", d => d.HeizleistungMax, (d, v) => d.HeizleistungMax = v),
+            SpalteWahr("Kuehlung_Aktiv", d => d.KuehlungAktiv, (d, v) => d.KuehlungAktiv = v),
+            SpalteZahl("Kuehl_Sollwert", d => d.KuehlSollwert, (d, v) => d.KuehlSollwert = v),
+            SpalteZahl("Kuehlleistung_Max", d => d.KuehlleistungMax, (d, v) => d.KuehlleistungMax = v),
+            SpalteWahr("Kuehluebergabe_Aktiv", d => d.KuehluebergabeAktiv, (d, v) => d.KuehluebergabeAktiv = v),
+            SpalteText("Kuehl_Uebergabe_Art", d => d.KuehlUebergabeArt, (d, v) => d.KuehlUebergabeArt = v),
+            SpalteZahl("Kuehl_Uebergabe_Exponent", d => d.KuehlUebergabeExponent, (d, v) => d.KuehlUebergabeExponent = v),
+            SpalteZahl("Kuehl_Uebergabe_Leistung_Nenn", d => d.KuehlUebergabeLeistungNennKw, (d, v) => d.KuehlUebergabeLeistungNennKw = v),
+            SpalteZahl("Kuehl_Auslegung_Vorlauf", d => d.KuehlAuslegungVorlauf, (d, v) => d.KuehlAuslegungVorlauf = v),
+            SpalteZahl("Kuehl_Auslegung_Ruecklauf", d => d.KuehlAuslegungRuecklauf, (d, v) => d.KuehlAuslegungRuecklauf = v),
+            SpalteZahl("Kuehl_Auslegung_Raumtemperatur", d => d.KuehlAuslegungRaumtemperatur, (d, v) => d.KuehlAuslegungRaumtemperatur = v),
+            SpalteZahl("Kuehl_Vorlaufgrenze", d => d.KuehlVorlaufgrenze, (d, v) => d.KuehlVorlaufgrenze = v),
+            new("Kuehlkurve_Aktiv", d => d.KuehlkurveAktiv is bool b ? (b ? 1 : 0) : null, (d, v) => d.KuehlkurveAktiv = StilleDb.Zahl(v) != 0),
+            SpalteZahl("Kuehlkurve_Fusspunkt", d => d.KuehlkurveFusspunkt, (d, v) => d.KuehlkurveFusspunkt = v),
+            SpalteZahl("Kuehlkurve_Raumeinfluss", d => d.KuehlkurveRaumeinfluss, (d, v) => d.KuehlkurveRaumeinfluss = v),
+            SpalteGanz("Kuehlkurve_Auslegung_Weg", d => d.KuehlkurveAuslegungWeg, (d, v) => d.KuehlkurveAuslegungWeg = v),
+            SpalteZahl("Kuehlkurve_Auslegung_Aussen", d => d.KuehlkurveAuslegungAussen, (d, v) => d.KuehlkurveAuslegungAussen = v),
+            SpalteZahl("Luftwechselrate", d => d.Luftwechselrate, (d, v) => d.Luftwechselrate = v),
+            SpalteZahl("Luftwechsel_Infiltration", d => d.LuftwechselInfiltration, (d, v) => d.LuftwechselInfiltration = v),
+            SpalteZahl("Luftwechsel_Nutzer", d => d.LuftwechselNutzer, (d, v) => d.LuftwechselNutzer = v),
+            SpalteZahl("Waermerueckgewinnung", d => d.Waermerueckgewinnung, (d, v) => d.Waermerueckgewinnung = v),
+        };
+
+        /// <summary>
+        /// Die Stammangaben des Katalogsatzes mit dem Namen aus <c>Tab_Gebaeude_STAMM</c> für die
+        /// Detailansicht: Art, Beschreibung, Fläche als Text wie die Katalogspalte (ohne Nachkommastellen),
+        /// der wirksame Rechenweg und die Zahl seiner Zonen (<c>Tab_Zone_STAMM</c>). Einen Leitwert und
+        /// U-Werte führt der Katalog nicht. <c>null</c> ohne Satz.
+        /// </summary>
+        public static GebaeudeStammDetail? StammDetailLesen(string name)
+        {
+            if (string.IsNullOrEmpty(name) || !DataRepository.TabelleVorhanden(GebaeudeStammCtrl.TABLE)) return null;
+            DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_Gebaeude_STAMM\" WHERE \"Gebaeudename\" = ? ORDER BY \"ID\"",
+                new DbParam("?", name));
+            if (t.Rows.Count == 0) return null;
+            DataRow r = t.Rows[0];
+            object? flaeche = StilleDb.Feld(r, "Flaeche");
+            int zonen = DataRepository.TabelleVorhanden("Tab_Zone_STAMM")
+                ? Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Zone_STAMM\" WHERE \"ID_Gebaeude\" = ?", new DbParam("?", Ganz(r["ID"]))))
+                : 0;
+            return new GebaeudeStammDetail
+            {
+                Name = Text(r["Gebaeudename"]),
+                Art = Text(StilleDb.Feld(r, "Gebaeudeart")),
+                Beschreibung = Text(StilleDb.Feld(r, "Beschreibung")),
+                Wohnflaeche = flaeche == null ? "" : StilleDb.Kommazahl(flaeche).ToString("N0", CultureInfo.CurrentCulture),
+                Rechenweg = Gebaeuderechenweg.Wirksam(StilleDb.Text(StilleDb.Feld(r, "Gebaeude_Modell"))),
+                Zonenzahl = zonen,
+            };
+        }
+
+        /// <summary>
+        /// Der Satz des Gebäudes <paramref name="id"/> aus der Tabelle (Projektkopie oder Katalog) mit
+        /// allen Feldern, die die Tabelle trägt; ein leerer Satz mit der Nummer, wenn es die Zeile nicht gibt.
+        /// </summary>
+        public static GebaeudeKatalogDaten GebaeudeSatz(string tabelle, int id)
+        {
+            var satz = new GebaeudeKatalogDaten { Id = id };
+            if (id <= 0 || !DataRepository.TabelleVorhanden(tabelle)) return satz;
+            DataTable t = DataRepository.GetDataTable("SELECT * FROM \"" + tabelle + "\" WHERE \"ID\" = ?", new DbParam("?", id));
+            if (t.Rows.Count == 0) return satz;
+            foreach (Gebaeudespalte s in GEBAEUDESPALTEN)
+                if (StilleDb.Feld(t.Rows[0], s.Spalte) is { } wert) s.Setzen(satz, wert);
+            return satz;
+        }
+
+        /// <summary>
+        /// Der Schreibweg des Gebäudekatalogdialogs. Mit einer Projektkopie (<paramref name="idGebaeude"/>)
+        /// schreibt Ändern in ihre Zeile von <c>Tab_Gebaeude</c>; sonst, und bei „Speichern unter“
+        /// (neu), geht der Satz in den Katalog <c>Tab_Gebaeude_STAMM</c>: neu unter einem freien Namen,
+        /// geändert in die Zeile mit dem Ursprungsnamen (eine ausgelieferte bleibt stehen), ohne sie neu.
+        /// </summary>
+        public static Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis> GebaeudeSpeichernWeg(int idProjekt, int idGebaeude) =>
+            (daten, istNeu, ursprung) =>
+            {
+                if (idGebaeude > 0 && !istNeu)
+                {
+                    var (spalten, werte) = Gebaeudewerte(daten, GebaeudeStammCtrl.TABLE_PROJ);
+                    werte.Add(new DbParam("?", idGebaeude));
+                    werte.Add(new DbParam("?", idProjekt));
+                    int n = DataRepository.ExecuteNonQuery("UPDATE \"Tab_Gebaeude\" SET " + string.Join(", ", spalten.Select(s => "\"" + s + "\" = ?"))
+                        + " WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", werte.ToArray());
+                    return new GebaeudeKatalogErgebnis(n == 1, n == 1 ? "" : Resource.GEBK_MSG_FEHLER);
+                }
+                string name = (daten.Name ?? "").Trim();
+                if (name.Length == 0) return new GebaeudeKatalogErgebnis(false, Resource.GEBK_MSG_NAME_LEER);
+                daten.Name = name;
+                using DbVorgang v = DataRepository.Vorgang();
+                DataTable alt = v.Lese("SELECT \"ID\", \"ReadOnly\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"Gebaeudename\" = ? ORDER BY \"ID\"",
+                    new DbParam("?", istNeu ? "" : ursprung ?? ""));
+                int id = istNeu || alt.Rows.Count == 0 ? 0 : Ganz(alt.Rows[0]["ID"]);
+                if (id > 0 && Ganz(alt.Rows[0]["ReadOnly"]) != 0) return new GebaeudeKatalogErgebnis(false, Resource.GEBK_MSG_READONLY);
+                if (Ganz(v.Skalar("SELECT COUNT(*) FROM \"Tab_Gebaeude_STAMM\" WHERE \"Gebaeudename\" = ? COLLATE NOCASE AND \"ID\" <> ?",
+                        new DbParam("?", name), new DbParam("?", id))) > 0)
+                    return new GebaeudeKatalogErgebnis(false, Resource.GEBK_MSG_NAME_VERGEBEN);
+                var (stamm, stammwerte) = Gebaeudewerte(daten, GebaeudeStammCtrl.TABLE);
+                if (id > 0)
+                {
+                    stammwerte.Add(new DbParam("?", id));
+                    v.Ausfuehren("UPDATE \"Tab_Gebaeude_STAMM\" SET " + string.Join(", ", stamm.Select(s => "\"" + s + "\" = ?"))
+                        + " WHERE \"ID\" = ?", stammwerte.ToArray());
+                }
+                else
+                {
+                    stamm.Add("ReadOnly");
+                    stammwerte.Add(new DbParam("?", 0));
+                    id = v.EinfuegenUndId("INSERT INTO \"Tab_Gebaeude_STAMM\" (" + string.Join(", ", stamm.Select(s => "\"" + s + "\""))
+                        + ") VALUES (" + string.Join(", ", stamm.Select(_ => "?")) + ")", stammwerte.ToArray());
+                }
+                v.Commit();
+                if (idGebaeude <= 0) daten.Id = id;
+                return new GebaeudeKatalogErgebnis(true, "");
+            };
+
+        /// <summary>Die Spalten der Tabelle, die der Satz trägt, mit ihren Werten.</summary>
+        private static (List<string> Spalten, List<DbParam> Werte) Gebaeudewerte(GebaeudeKatalogDaten daten, string tabelle)
+        {
+            var vorhanden = new HashSet<string>(DataRepository.SpaltenVonTabelle(tabelle), StringComparer.OrdinalIgnoreCase);
+            var spalten = new List<string>();
+            var werte = new List<DbParam>();
+            foreach (Gebaeudespalte s in GEBAEUDESPALTEN.Where(s => vorhanden.Contains(s.Spalte)))
+            {
+                spalten.Add(s.Spalte);
+                werte.Add(new DbParam("?", s.Wert(daten) ?? DBNull.Value));
+            }
+            return (spalten, werte);
+        }
+    }
+}
