@@ -4,6 +4,7 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Seiten.Assistent;
 using WindowsFormsApplication1.MyResource;
 
 namespace WindowsFormsApplication1
@@ -108,14 +109,13 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Der Satz des Gebäudes <paramref name="id"/> aus der Tabelle (Projektkopie oder Katalog) mit
-        /// allen Feldern, die die Tabelle trägt; ein leerer Satz mit der Nummer, wenn es die Zeile nicht gibt.
+        /// Der Satz <paramref name="satz"/> (nach seiner Nummer) ergänzt um alle Felder, die seine Zeile der
+        /// Tabelle (Projektkopie oder Katalog) trägt; ohne Zeile bleibt er, wie er ist.
         /// </summary>
-        public static GebaeudeKatalogDaten GebaeudeSatz(string tabelle, int id)
+        public static GebaeudeKatalogDaten GebaeudeSatz(string tabelle, GebaeudeKatalogDaten satz)
         {
-            var satz = new GebaeudeKatalogDaten { Id = id };
-            if (id <= 0 || !DataRepository.TabelleVorhanden(tabelle)) return satz;
-            DataTable t = DataRepository.GetDataTable("SELECT * FROM \"" + tabelle + "\" WHERE \"ID\" = ?", new DbParam("?", id));
+            if (satz.Id <= 0 || !DataRepository.TabelleVorhanden(tabelle)) return satz;
+            DataTable t = DataRepository.GetDataTable("SELECT * FROM \"" + tabelle + "\" WHERE \"ID\" = ?", new DbParam("?", satz.Id));
             if (t.Rows.Count == 0) return satz;
             foreach (Gebaeudespalte s in GEBAEUDESPALTEN)
                 if (StilleDb.Feld(t.Rows[0], s.Spalte) is { } wert) s.Setzen(satz, wert);
@@ -182,6 +182,164 @@ namespace WindowsFormsApplication1
                 werte.Add(new DbParam("?", s.Wert(daten) ?? DBNull.Value));
             }
             return (spalten, werte);
+        }
+
+        /// <summary>
+        /// Die Zonen der Projektkopie für die Zonenliste des Gebäudekatalogdialogs: Zonen und Bauteile
+        /// nach <see cref="GebaeudeZonenCtrl.LesenJeGebaeude"/>, ein Bauteil mit Aufbau mit dessen
+        /// Bezeichner und U-Wert aus <c>Tab_Bauteilaufbau</c>, dazu die Luftströme zwischen den Zonen.
+        /// </summary>
+        public static GebaeudeZonenweg GebaeudeZonenweg(int idGebaeude)
+        {
+            if (idGebaeude <= 0 || !DataRepository.TabelleVorhanden("Tab_Zone")) return new GebaeudeZonenweg();
+            var ctrl = new GebaeudeZonenCtrl();
+            List<ZoneModel> zonen = ctrl.LesenJeGebaeude(idGebaeude);
+            var aufbauten = new Dictionary<int, (string Name, double? U)>();
+            var ids = zonen.SelectMany(z => z.Bauteile).Where(b => b.ID_Aufbau is > 0).Select(b => b.ID_Aufbau!.Value).Distinct().ToList();
+            if (ids.Count > 0 && DataRepository.TabelleVorhanden("Tab_Bauteilaufbau"))
+                foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"U_Wert\" FROM \"Tab_Bauteilaufbau\" WHERE \"ID\" IN ("
+                             + string.Join(", ", ids.Select(_ => "?")) + ")", ids.Select(i => new DbParam("?", i)).ToArray()).Rows)
+                    aufbauten[Ganz(r[0])] = (Text(r[1]), r[2] is DBNull ? null : Convert.ToDouble(r[2], CultureInfo.InvariantCulture));
+            return new GebaeudeZonenweg
+            {
+                Zonen = zonen.Select(z => Zonensatz(z, aufbauten)).ToList(),
+                Luftstroeme = ctrl.LuftstroemeJeGebaeude(idGebaeude)
+                    .Select(l => new ZonenluftstromDaten { IdZoneA = l.ID_ZoneA, IdZoneB = l.ID_ZoneB, Volumenstrom = l.Volumenstrom }).ToList(),
+            };
+        }
+
+        private static ZoneDaten Zonensatz(ZoneModel z, IReadOnlyDictionary<int, (string Name, double? U)> aufbauten) => new()
+        {
+            Id = z.ID,
+            Bezeichner = z.Bezeichner ?? "",
+            Nutzflaeche = z.Nutzflaeche, NutzflaecheHerkunft = z.Nutzflaeche_Herkunft,
+            Raumhoehe = z.Raumhoehe, RaumhoeheHerkunft = z.Raumhoehe_Herkunft,
+            Volumen = z.Volumen, VolumenHerkunft = z.Volumen_Herkunft,
+            IstBeheizt = z.IstBeheizt, IstBeheiztHerkunft = z.IstBeheizt_Herkunft,
+            Bewohner = z.Bewohner, BewohnerHerkunft = z.Bewohner_Herkunft,
+            SollTag = z.Raumsolltemperatur_Tag, SollNacht = z.Raumsolltemperatur_Nachtabsenkung,
+            SollWochenende = z.Raumsolltemperatur_Wochenende, SollFerien = z.Raumsolltemperatur_Ferien,
+            Maximaleraumtemperatur = z.Maximaleraumtemperatur,
+            LuftwechselInfiltration = z.Luftwechsel_Infiltration, LuftwechselNutzer = z.Luftwechsel_Nutzer,
+            InterneWaermegewinne = z.Interne_Waermegewinne,
+            HeizungStrahlungsanteil = z.Heizung_Strahlungsanteil, HeizleistungMaxKw = z.Heizleistung_Max,
+            KuehlungAktiv = z.Kuehlung_Aktiv, KuehlSollwert = z.Kuehl_Sollwert, KuehlSollwertNacht = z.Kuehl_Sollwert_Nacht,
+            KuehlleistungMaxKw = z.Kuehlleistung_Max,
+            UebergabeArt = z.Uebergabe_Art, UebergabeExponent = z.Uebergabe_Exponent, UebergabeLeistungNennKw = z.Uebergabe_Leistung_Nenn,
+            AuslegungVorlauf = z.Auslegung_Vorlauf, AuslegungRuecklauf = z.Auslegung_Ruecklauf,
+            AuslegungRaumtemperatur = z.Auslegung_Raumtemperatur, ReglerProportionalband = z.Regler_Proportionalband,
+            KuehlUebergabeArt = z.Kuehl_Uebergabe_Art, KuehlUebergabeExponent = z.Kuehl_Uebergabe_Exponent,
+            KuehlUebergabeLeistungNennKw = z.Kuehl_Uebergabe_Leistung_Nenn,
+            VorheizzeitH = z.Vorheizzeit_H, Waermerueckgewinnung = z.Waermerueckgewinnung,
+            Nachtlueftung = z.Nachtlueftung, Nutzungsprofil = z.Nutzungsprofil,
+            Bauteile = (z.Bauteile ?? new List<BauteilModel>()).Select(b => Bauteilsatz(b, aufbauten)).ToList(),
+        };
+
+        private static BauteilDaten Bauteilsatz(BauteilModel b, IReadOnlyDictionary<int, (string Name, double? U)> aufbauten)
+        {
+            (string Name, double? U)? aufbau = b.ID_Aufbau is int a && aufbauten.TryGetValue(a, out var x) ? x : null;
+            return new BauteilDaten
+            {
+                Id = b.ID, Herkunft = b.Herkunft, Quellkennung = b.Quellkennung,
+                Bezeichner = b.Bezeichner, Bauteilart = b.Bauteilart, Randbedingung = b.Randbedingung,
+                IdNachbarzone = b.ID_Nachbarzone, TrennflaecheZuordnung = b.Trennflaeche_Zuordnung,
+                Flaeche = b.Flaeche, Neigung = b.Neigung, Azimut = b.Azimut,
+                IdAufbau = b.ID_Aufbau, AufbauText = aufbau?.Name, UAufbau = aufbau?.U,
+                UWert = b.U_Wert, UHerkunft = b.U_Herkunft, PsiL = b.Psi_L,
+                Temperaturfaktor = b.Temperaturfaktor, TemperaturfaktorHerkunft = b.Temperaturfaktor_Herkunft,
+                UnbeheiztArt = b.Unbeheizt_Art, KellerPerimeterdaemmung = b.Keller_Perimeterdaemmung,
+                SonnenschutzFcDirekt = b.Sonnenschutz_Fc_Direkt, SonnenschutzFcDiffus = b.Sonnenschutz_Fc_Diffus,
+                SonnenschutzSteuerung = b.Sonnenschutz_Steuerung, SonnenschutzSchwelle = b.Sonnenschutz_Schwelle_Wm2,
+                SonnenschutzHerkunft = b.Sonnenschutz_Herkunft, SonnenschutzAutomatik = b.Sonnenschutz_Automatik,
+                SonnenschutzHeiztagOffen = b.Sonnenschutz_Heiztag_Offen,
+                GWert = b.g_Wert, Rahmenanteil = b.Rahmenanteil, Verschattung = b.Verschattungsfaktor,
+                AbsorptionsgradSolar = b.Absorptionsgrad_Solar, Emissionsgrad = b.Emissionsgrad,
+            };
+        }
+        /// <summary>Die Stunden der Monate eines Gemeinjahrs, Januar zuerst.</summary>
+        private static readonly int[] MONATSSTUNDEN = { 744, 672, 744, 720, 744, 720, 744, 744, 720, 744, 720, 744 };
+
+        /// <summary>
+        /// Die Gaben des Bedarfsblatts (<see cref="GebaeudeSimulationInhalt"/>) zu einem Gebäude des
+        /// Projekts: der Lauf von <see cref="GebaeudeBedarfCtrl.Rechnen"/> über seine Projektkopie mit dem
+        /// Klima der Region des Projekts, als Kennzahlen (<c>Daten</c>) und Zeitreihen. <c>null</c> ohne
+        /// Projektkopie und wenn der Lauf nicht rechnet (etwa ohne vollständiges Klimajahr).
+        /// </summary>
+        public static IReadOnlyDictionary<string, object>? GebaeudeBedarfGaben(int idProjekt, GebaeudeProjektZeile zeile)
+        {
+            ProjektGebaeudeModel? g = zeile == null ? null : GebaeudeStammCtrl.LiesProjektkopie(zeile.IdZ);
+            if (g == null || g.ID_Projekt != idProjekt) return null;
+            ProjektKopfDaten? kopf = KopfLesen(idProjekt);
+            GebaeudeBedarfErgebnis e = GebaeudeBedarfCtrl.Rechnen(idProjekt, kopf?.IdKlimaregion ?? 0, g, null);
+            if (e is not { Erfolgreich: true }) return null;
+            double flaeche = e.Zonen.Sum(z => z.NutzflaecheM2);
+            double[] last = e.Stundenwerte ?? Array.Empty<double>();
+            int spitze = last.Length == 0 ? -1 : Array.IndexOf(last, last.Max());
+            double[]? kaelte = e.KuehlbedarfKwh;
+            var daten = new GebaeudeBedarfDaten
+            {
+                Name = e.Name ?? "",
+                Modelltext = Gebaeuderechenweg.Wirksam(g.Gebaeude_Modell),
+                IstVdi6007 = Gebaeuderechenweg.IstVdi6007(g.Gebaeude_Modell),
+                NutzflaecheM2 = flaeche > 0 ? flaeche : null,
+                HeizwaermeMwh = last.Sum() / 1000.0,
+                MonatswerteMwh = Monatssummen(last).Select(k => k / 1000.0).ToList(),
+                MaxLastKw = spitze < 0 ? 0 : last[spitze],
+                MaxLastStundeH = spitze < 0 ? null : spitze + 1,
+                MaxLastAussenC = spitze >= 0 && e.AussentemperaturC is { } aussen && spitze < aussen.Length ? aussen[spitze] : null,
+                BetriebsstundenHeizungH = e.BetriebsstundenHeizungH,
+                MittlereRaumtemperaturC = e.RaumtemperaturC is { Length: > 0 } raum ? raum.Average() : null,
+                RaumtemperaturMonatC = e.RaumtemperaturC is { Length: > 0 } r ? Monatsmittel(r) : Array.Empty<double>(),
+                KaelteAbschnitt = kaelte != null,
+                KuehlenergieMwh = kaelte?.Sum() / 1000.0,
+                KuehlMonatswerteMwh = kaelte == null ? Array.Empty<double>() : Monatssummen(kaelte).Select(k => k / 1000.0).ToList(),
+                KaeltelastMaxKw = kaelte is { Length: > 0 } ? kaelte.Max() : null,
+                KuehlstundenH = kaelte?.Count(w => w > 0),
+                KomfortProzent = e.KomfortProzent,
+                Zonen = e.Zonen.Select(z => new GebaeudeBedarfZoneDaten
+                {
+                    Name = z.Name ?? "",
+                    IstBeheizt = true,
+                    NutzflaecheM2 = z.NutzflaecheM2,
+                    HeizwaermeMwh = z.HeizlastKw?.Sum() / 1000.0,
+                    MaxLastKw = z.HeizlastKw is { Length: > 0 } zl ? zl.Max() : null,
+                    MittlereRaumtemperaturC = z.RaumtemperaturC is { Length: > 0 } zr ? zr.Average() : null,
+                }).ToList(),
+            };
+            var gaben = new Dictionary<string, object> { [nameof(GebaeudeSimulationInhalt.Daten)] = daten };
+            if (GebaeudeZeitreihenCtrl.Satz(e, kopf?.Name ?? "", "", flaeche) is { } reihen)
+            {
+                gaben[nameof(GebaeudeSimulationInhalt.Zeitreihen)] = reihen;
+                gaben[nameof(GebaeudeSimulationInhalt.Reihensatz)] = (Func<GebaeudeReihensatz>)(() => GebaeudeZeitreihenCtrl.Reihensatz(e, flaeche));
+            }
+            return gaben;
+        }
+
+        /// <summary>Die Summe der Stundenwerte je Monat (ein kürzeres Jahr füllt nur seine Monate).</summary>
+        private static List<double> Monatssummen(double[] stunden)
+        {
+            var summen = new List<double>();
+            int beginn = 0;
+            foreach (int n in MONATSSTUNDEN)
+            {
+                summen.Add(stunden.Skip(beginn).Take(n).Sum());
+                beginn += n;
+            }
+            return summen;
+        }
+
+        /// <summary>Das Mittel der Stundenwerte je Monat; ein Monat ohne Stunden fehlt.</summary>
+        private static List<double> Monatsmittel(double[] stunden)
+        {
+            var mittel = new List<double>();
+            int beginn = 0;
+            foreach (int n in MONATSSTUNDEN)
+            {
+                double[] monat = stunden.Skip(beginn).Take(n).ToArray();
+                if (monat.Length > 0) mittel.Add(monat.Average());
+                beginn += n;
+            }
+            return mittel;
         }
     }
 }

@@ -33,16 +33,21 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Modus)] = GebaeudeKatalogModus.Projekt,
                     [nameof(GebaeudeKatalogDialog.IdProjekt)] = idProjekt,
                     [nameof(GebaeudeKatalogDialog.IdGebaeude)] = z.IdZ,
-                    [nameof(GebaeudeKatalogDialog.Daten)] = new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name, Beschreibung = z.Beschreibung },
+                    [nameof(GebaeudeKatalogDialog.Daten)] = GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name, Beschreibung = z.Beschreibung }),
                     [nameof(GebaeudeKatalogDialog.Konditionierung)] = Konditionierungdatenweg.Weg(idProjekt),
+                    [nameof(GebaeudeKatalogDialog.Speichern)] = GebaeudeSpeichernWeg(idProjekt, z.IdZ),
+                    [nameof(GebaeudeKatalogDialog.Zonen)] = GebaeudeZonenweg(z.IdZ),
                 }),
                 [nameof(GebaeudeDialog.KatalogGaben)] = (Func<string, IReadOnlyDictionary<string, object>?>)(name => new Dictionary<string, object>
                 {
                     [nameof(GebaeudeKatalogDialog.Modus)] = string.IsNullOrEmpty(name) ? GebaeudeKatalogModus.Neu : GebaeudeKatalogModus.Katalog,
                     [nameof(GebaeudeKatalogDialog.IdProjekt)] = idProjekt,
-                    [nameof(GebaeudeKatalogDialog.Daten)] = Katalogsatz(name),
+                    [nameof(GebaeudeKatalogDialog.Daten)] = GebaeudeSatz(GebaeudeStammCtrl.TABLE, Katalogsatz(name)),
                     [nameof(GebaeudeKatalogDialog.Konditionierung)] = Konditionierungdatenweg.Weg(idProjekt),
+                    [nameof(GebaeudeKatalogDialog.Speichern)] = GebaeudeSpeichernWeg(idProjekt, 0),
                 }),
+                [nameof(GebaeudeDialog.StammDetail)] = (Func<string, GebaeudeStammDetail?>)StammDetailLesen,
+                [nameof(GebaeudeDialog.BedarfGaben)] = (Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)(z => GebaeudeBedarfGaben(idProjekt, z)),
             };
         }
 

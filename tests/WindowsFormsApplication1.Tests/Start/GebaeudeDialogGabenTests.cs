@@ -1,0 +1,167 @@
+using Bunit;
+using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dienste;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Gaben des Gebäudedialogs aus der Projektquelle: Katalog- und Projektsatz mit Schreibweg und
+/// Zonen, die Stammangaben, das Bedarfsblatt und die Nutzungsprofile des Konditionierungswegs.
+/// </summary>
+[Collection("Datenbank")]
+public class GebaeudeDialogGabenTests
+{
+    private static BunitContext Kontext()
+    {
+        var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        return ctx;
+    }
+
+    private static object? Skalar(string sql) => DataRepository.ExecuteScalar(sql);
+
+    /// <summary>Projekt 7 mit Klimaregion 3 und die Gaben seiner Gebäudeseite.</summary>
+    private static IReadOnlyDictionary<string, object> Seite()
+    {
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Schule Nord', 3)");
+        return new ProjektDatenquelle().GebaeudeSeiteGaben(7);
+    }
+
+    [Fact]
+    public void Projektsatz_zeigt_Gebaeude_und_Zonen_und_schreibt_in_Projektkopie_oder_Katalog()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        var seite = Seite();
+        int idG = Convert.ToInt32(Skalar("INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\", \"Raumsolltemperatur_Tag\", \"Heizkreis_Aktiv\") "
+            + "VALUES (7, 'Turnhalle Ost', 21.5, 1) RETURNING \"ID\""));
+        int idZ = Convert.ToInt32(Skalar($"INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\") VALUES ({idG}, 'Halle', 400) RETURNING \"ID\""));
+        int idA = Convert.ToInt32(Skalar("INSERT INTO \"Tab_Bauteilaufbau\" (\"Bezeichner\", \"U_Wert\") VALUES ('Wand 36', 0.28) RETURNING \"ID\""));
+        DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"ID_Aufbau\", \"Bezeichner\", \"Flaeche\") VALUES ({idZ}, {idA}, 'Nordwand', 120)");
+
+        var zeile = new GebaeudeProjektZeile { IdZ = idG, Name = "Turnhalle Ost", HatProjektkopie = true };
+        var gaben = ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(zeile)!;
+        var daten = (GebaeudeKatalogDaten)gaben[nameof(GebaeudeKatalogDialog.Daten)];
+        Assert.Equal((21.5, true), (daten.SollTag, daten.HeizkreisAktiv));
+        var zone = ((GebaeudeZonenweg)gaben[nameof(GebaeudeKatalogDialog.Zonen)]).Zonen.Single();
+        // A component on a construction carries its name and U-value.
+        Assert.Equal(("Halle", 400.0, "Wand 36", 0.28), (zone.Bezeichner, zone.Nutzflaeche!.Value, zone.Bauteile.Single().AufbauText, zone.Bauteile[0].UWirksam!.Value));
+        // The catalogue dialog has no render tree of its own yet (and focuses a root it never captures), so
+        // its gaben are checked as they are handed over.
+
+        // Changing writes the project copy; save-as goes into the catalogue under a free name only.
+        var speichern = (Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)gaben[nameof(GebaeudeKatalogDialog.Speichern)];
+        daten.SollTag = 20;
+        Assert.True(speichern(daten, false, "Turnhalle Ost").Erfolg);
+        Assert.Equal(20.0, Convert.ToDouble(Skalar($"SELECT \"Raumsolltemperatur_Tag\" FROM \"Tab_Gebaeude\" WHERE \"ID\" = {idG}")));
+        daten.Name = "Halle Vorlage";
+        Assert.True(speichern(daten, true, "Turnhalle Ost").Erfolg);
+        Assert.Equal(20.0, Convert.ToDouble(Skalar("SELECT \"Raumsolltemperatur_Tag\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"Gebaeudename\" = 'Halle Vorlage'")));
+        Assert.False(speichern(daten, true, "Turnhalle Ost").Erfolg);
+        daten.Name = " ";
+        Assert.False(speichern(daten, true, "").Erfolg);
+    }
+
+    [Fact]
+    public void Katalogsatz_liefert_Stammangaben_und_bleibt_ausgeliefert_stehen()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        var seite = Seite();
+        int id = Convert.ToInt32(Skalar("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"Beschreibung\", \"Gebaeudeart\", \"Flaeche\", \"Gebaeude_Modell\", \"Raumsolltemperatur_Tag\", \"ReadOnly\") "
+            + "VALUES ('Schule 1970', 'Altbau', 'Schule', 2500, 'TAGESBILANZ', 20, 0) RETURNING \"ID\""));
+        DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_Zone_STAMM\" (\"ID_Gebaeude\", \"Bezeichner\") VALUES ({id}, 'A'), ({id}, 'B')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"ReadOnly\") VALUES ('Ausgeliefert', 1)");
+
+        var detail = (Func<string, GebaeudeStammDetail?>)seite[nameof(GebaeudeDialog.StammDetail)];
+        var d = detail("Schule 1970")!;
+        Assert.Equal(("Schule", 2500.0.ToString("N0"), "TAGESBILANZ", 2), (d.Art, d.Wohnflaeche, d.Rechenweg, d.Zonenzahl));
+        Assert.Null(detail("Unbekannt"));
+        // Choosing the catalogue row in the dialog puts its master data into the summary.
+        using var ctx = Kontext();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeDialog>(ctx, seite.ToDictionary(g => g.Key, g => (object?)g.Value));
+        var liste = dialog.FindComponent<EPOS.UI.Bausteine.Katalogliste>();
+        dialog.InvokeAsync(() => liste.Instance.GewaehltChanged.InvokeAsync(GebaeudeStammCtrl.Katalogfilterzeilen().First(z => z.Bezeichner == "Schule 1970").Schluessel));
+        var angaben = dialog.Instance.Zusammenfassung().Select(a => a.Wert).ToList();
+        Assert.Contains("TAGESBILANZ", angaben);
+        Assert.Contains("2", angaben);
+
+        var katalog = ((Func<string, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.KatalogGaben)])("Schule 1970")!;
+        var satz = (GebaeudeKatalogDaten)katalog[nameof(GebaeudeKatalogDialog.Daten)];
+        Assert.Equal(("Schule", 2500.0, "TAGESBILANZ"), (satz.Gebaeudeart, satz.WohnflaecheGesamt!.Value, satz.Rechenweg));
+        var speichern = (Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)katalog[nameof(GebaeudeKatalogDialog.Speichern)];
+        satz.Name = "Schule 1975";
+        Assert.True(speichern(satz, false, "Schule 1970").Erfolg);
+        Assert.Equal("Schule 1975", Skalar($"SELECT \"Gebaeudename\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"ID\" = {id}"));
+        // Neither a shipped record nor a taken name is overwritten.
+        satz.Name = "Ausgeliefert";
+        Assert.False(speichern(satz, false, "Schule 1975").Erfolg);
+        Assert.False(speichern(satz, false, "Ausgeliefert").Erfolg);
+    }
+
+    [Fact]
+    public void Bedarfsblatt_rechnet_mit_dem_Klima_der_Region_und_fehlt_ohne()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        var seite = Seite();
+        int idG = Convert.ToInt32(Skalar("INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\", \"Raumsolltemperatur_Tag\") VALUES (7, 'Haus', 20) RETURNING \"ID\""));
+        int idZ = Convert.ToInt32(Skalar($"INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\", \"Raumhoehe\", \"IstBeheizt\") VALUES ({idG}, 'Wohnen', 100, 2.5, 1) RETURNING \"ID\""));
+        DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\", \"U_Wert\") VALUES ({idZ}, 'AUSSENWAND', 'AUSSENLUFT', 120, 0.3)");
+        var bedarf = (Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.BedarfGaben)];
+        var zeile = new GebaeudeProjektZeile { IdZ = idG, Name = "Haus", HatProjektkopie = true };
+        Assert.Null(bedarf(zeile));
+
+        // Winter −5 °C in the first quarter, otherwise 15 °C.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "
+            + "WITH RECURSIVE h(n) AS (SELECT 0 UNION ALL SELECT n + 1 FROM h WHERE n < 8759) SELECT 3, CASE WHEN n < 2160 THEN -5 ELSE 15 END FROM h");
+        var gaben = bedarf(zeile)!;
+        var daten = (GebaeudeBedarfDaten)gaben[nameof(GebaeudeSimulationInhalt.Daten)];
+        Assert.Equal(("Haus", 100.0, 12), (daten.Name, daten.NutzflaecheM2!.Value, daten.MonatswerteMwh.Count));
+        Assert.True(daten.HeizwaermeMwh > 0);
+        Assert.Equal(daten.HeizwaermeMwh, daten.MonatswerteMwh.Sum(), 6);
+        Assert.True(daten.MonatswerteMwh[0] > daten.MonatswerteMwh[6]);
+        Assert.True(daten.MaxLastStundeH <= 2160);
+
+        using var ctx = Kontext();
+        var blatt = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeBedarfDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        Assert.Contains("Haus", blatt.Markup);
+    }
+
+    [Fact]
+    public void Nutzungsprofile_werden_gelesen_als_Konditionierung_und_neu_gespeichert()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Raumnutzungskatalog\" (\"ID\", \"Bezeichner\") VALUES (4, 'Schulen')");
+        long id = Convert.ToInt64(Skalar("INSERT INTO \"Tab_Raumnutzungsprofil\" (\"ID_Katalog\", \"Nummer\", \"Bezeichner\", \"Betrieb_Von\", \"Betrieb_Bis\", "
+            + "\"Nutzungstage_Woche\", \"Heiz_Soll\", \"Heiz_Soll_Ausserhalb\", \"Kuehl_Soll\", \"Kuehl_Aus_Ausserhalb\", \"Aussenluft\", \"Aussenluft_Einheit\", \"Personen_Anteil\") "
+            + "VALUES (4, '8', 'Klassenzimmer', 7, 18, '1111100', 21, 17, 26, 1, 10, 'm3/hm2', 0.5) RETURNING \"ID\""));
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Raumnutzungsprofil\" (\"Bezeichner\", \"ReadOnly\") VALUES ('Leer', 1)");
+        var weg = Konditionierungdatenweg.Weg(7);
+
+        var profile = weg.Profile!();
+        Assert.Equal(new[] { ("", "Leer", true, true), ("Schulen", "Klassenzimmer", false, false) },
+            profile.Select(p => (p.Kategorie, p.Name, p.OhneWerte, p.Ausgeliefert)));
+        var d = weg.ProfilLesen!(id)!;
+        var heizen = d.Spalte(KonditionierungGroesse.Heizen)!;
+        Assert.Equal((21.0, 17.0, 18, 7), (heizen.Tag.Wert!.Value, heizen.Nacht.Wert!.Value, heizen.Nacht.Von!.Value, heizen.Nacht.Bis!.Value));
+        Assert.Equal((true, 50.0), (d.Spalte(KonditionierungGroesse.Kuehlen)!.Nacht.Aus, d.Spalte(KonditionierungGroesse.Personen)!.Tag.Wert!.Value));
+        // Outside air per floor area is no air change rate and stays out.
+        Assert.Null(d.Spalte(KonditionierungGroesse.Lueftung));
+        Assert.Equal(new[] { 5, 6 }, d.Wochenendtage!);
+        Assert.Null(weg.ProfilLesen(id + 100));
+
+        // Saving writes a new profile that reads back the same; a taken name is refused.
+        var (neu, meldung) = weg.ProfilSpeichern!("Eigene Klasse", d);
+        Assert.Null(meldung);
+        var zurueck = weg.ProfilLesen(neu!.Value)!;
+        Assert.Equal((21.0, 17.0, true), (zurueck.Spalte(KonditionierungGroesse.Heizen)!.Tag.Wert!.Value,
+            zurueck.Spalte(KonditionierungGroesse.Heizen)!.Nacht.Wert!.Value, zurueck.Spalte(KonditionierungGroesse.Kuehlen)!.Nacht.Aus));
+        Assert.Equal("1111100", Skalar($"SELECT \"Nutzungstage_Woche\" FROM \"Tab_Raumnutzungsprofil\" WHERE \"ID\" = {neu}"));
+        Assert.Null(weg.ProfilSpeichern("eigene klasse", d).Id);
+    }
+}
