@@ -12,7 +12,7 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Die Gaben des Gebäudedialogs, die die Gebäudeseite aus den Kernklassen bekommt: die
     /// Stammangaben eines Katalogsatzes, der Satz eines Gebäudes (Projektkopie aus <c>Tab_Gebaeude</c>,
-    /// Katalogsatz aus <c>Tab_Gebaeude_STAMM</c>) mit seinem Schreibweg, die Zonen der Projektkopie
+    /// Katalogsatz aus <c>Tab_Gebaeude_STAMM</c>) mit seinem Schreibweg, die Gebäudearten, die Zonen der Projektkopie
     /// über <see cref="GebaeudeZonenCtrl"/> und das Bedarfsblatt aus dem Lauf von <see cref="GebaeudeBedarfCtrl"/>.
     /// </summary>
     public sealed partial class ProjektDatenquelle
@@ -106,6 +106,19 @@ namespace WindowsFormsApplication1
                 Rechenweg = Gebaeuderechenweg.Wirksam(StilleDb.Text(StilleDb.Feld(r, "Gebaeude_Modell"))),
                 Zonenzahl = zonen,
             };
+        }
+
+        /// <summary>
+        /// Die wählbaren Gebäudearten: die, zu denen die Vorbelegung der Zonen ein Nutzungsprofil kennt
+        /// (<see cref="Zonenvorbesetzung.KENNUNG_JE_GEBAEUDEART"/>), und die übrigen des Gebäudekatalogs, nach Namen.
+        /// </summary>
+        public static IReadOnlyList<string> Gebaeudearten()
+        {
+            var arten = new SortedSet<string>(Zonenvorbesetzung.KENNUNG_JE_GEBAEUDEART.Keys, StringComparer.CurrentCultureIgnoreCase);
+            if (DataRepository.SpalteVorhanden(GebaeudeStammCtrl.TABLE, "Gebaeudeart"))
+                foreach (DataRow r in DataRepository.GetDataTable("SELECT DISTINCT \"Gebaeudeart\" FROM \"Tab_Gebaeude_STAMM\" WHERE TRIM(\"Gebaeudeart\") <> ''").Rows)
+                    arten.Add(Text(r[0]).Trim());
+            return arten.ToList();
         }
 
         /// <summary>

@@ -37,6 +37,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Konditionierung)] = Konditionierungdatenweg.Weg(idProjekt),
                     [nameof(GebaeudeKatalogDialog.Speichern)] = GebaeudeSpeichernWeg(idProjekt, z.IdZ),
                     [nameof(GebaeudeKatalogDialog.Zonen)] = GebaeudeZonenweg(z.IdZ),
+                    [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 }),
                 [nameof(GebaeudeDialog.KatalogGaben)] = (Func<string, IReadOnlyDictionary<string, object>?>)(name => new Dictionary<string, object>
                 {
@@ -45,6 +46,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Daten)] = GebaeudeSatz(GebaeudeStammCtrl.TABLE, Katalogsatz(name)),
                     [nameof(GebaeudeKatalogDialog.Konditionierung)] = Konditionierungdatenweg.Weg(idProjekt),
                     [nameof(GebaeudeKatalogDialog.Speichern)] = GebaeudeSpeichernWeg(idProjekt, 0),
+                    [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 }),
                 [nameof(GebaeudeDialog.StammDetail)] = (Func<string, GebaeudeStammDetail?>)StammDetailLesen,
                 [nameof(GebaeudeDialog.BedarfGaben)] = (Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)(z => GebaeudeBedarfGaben(idProjekt, z)),

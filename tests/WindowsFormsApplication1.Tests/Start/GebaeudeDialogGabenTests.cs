@@ -92,6 +92,11 @@ public class GebaeudeDialogGabenTests
         var katalog = ((Func<string, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.KatalogGaben)])("Schule 1970")!;
         var satz = (GebaeudeKatalogDaten)katalog[nameof(GebaeudeKatalogDialog.Daten)];
         Assert.Equal(("Schule", 2500.0, "TAGESBILANZ"), (satz.Gebaeudeart, satz.WohnflaecheGesamt!.Value, satz.Rechenweg));
+        // The building types are those the zone presets know and those of the catalogue, each once.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"Gebaeudeart\") VALUES ('Lager', 'Halle')");
+        var arten = ((Func<IReadOnlyList<string>>)katalog[nameof(GebaeudeKatalogDialog.Gebaeudearten)])();
+        Assert.Equal((1, 1), (arten.Count(a => a == "Schule"), arten.Count(a => a == "Halle")));
+        Assert.Contains("Einfamilienhaus", arten);
         var speichern = (Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)katalog[nameof(GebaeudeKatalogDialog.Speichern)];
         satz.Name = "Schule 1975";
         Assert.True(speichern(satz, false, "Schule 1970").Erfolg);
