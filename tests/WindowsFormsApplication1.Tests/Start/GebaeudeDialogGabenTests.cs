@@ -31,7 +31,7 @@ public class GebaeudeDialogGabenTests
     }
 
     [Fact]
-    public void Projektsatz_zeigt_Gebaeude_und_Zonen_und_schreibt_in_Projektkopie_oder_Katalog()
+    public void Projektsatz_traegt_Gebaeude_und_Zonen_und_schreibt_in_Projektkopie_oder_Katalog()
     {
         using var db = new TestDatenbank();
         SchemaMigration.BasisschemaAnlegen();
