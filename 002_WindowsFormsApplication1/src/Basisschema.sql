@@ -1676,7 +1676,10 @@ CREATE TABLE "Tab_ProjektWirtschaftlichkeit" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Projekt" INTEGER,
     "Betrachtungszeitraum" INTEGER,
-    "Zinssatz" REAL
+    "Zinssatz" REAL,
+    "Preissteigerung_Energie" REAL,
+    "Preissteigerung_Betrieb" REAL,
+    "Preissteigerung_Investition" REAL
 );
 
 CREATE TABLE "Tab_Prozesstyp" (

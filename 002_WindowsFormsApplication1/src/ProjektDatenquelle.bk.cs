@@ -1,0 +1,406 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using EPOS.UI.Seiten.Berichte;
+using Resource = WindowsFormsApplication1.MyResource.Resource;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Gaben des Reiters „Berichte und Kosten“ (<see cref="BerichteKostenSeite"/>): je Seite
+    /// die Lesewege aus der Datenbank des Programms. Die Kostenseite liest die Kostenpositionen
+    /// des Projekts (<c>Tab_ProjektWerte</c>) je Anlage (<c>Tab_Energieanlagen</c>) und löscht
+    /// Positionen, deren Anlage es nicht mehr gibt; die Wirtschaftlichkeit liest und speichert die
+    /// Parameter des Projekts (<c>Tab_ProjektWirtschaftlichkeit</c>); der Bericht bietet die
+    /// Bausteine zur Wahl. Der Kern kennt keine Varianten (<c>Tab_Projekt</c> trägt keinen Stamm):
+    /// jede Seite führt das Projekt allein als Stamm. Rechen- und Erstellläufe kennt er hier nicht;
+    /// diese Wege fehlen, die Seiten lassen ihre Knöpfe dann aus.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Die Kostenkategorie der Investitionen in <c>Tab_ProjektWerte</c>.</summary>
+        private const int KATEGORIE_INVESTITION = 1;
+
+        /// <summary>Die Kostenkategorie der Betriebskosten in <c>Tab_ProjektWerte</c>.</summary>
+        private const int KATEGORIE_BETRIEB = 2;
+
+        /// <summary>Der Schlüssel der Zeile mit den Positionen ohne Anlage des Projekts.</summary>
+        private const int ZEILE_OHNE_ZUORDNUNG = 0;
+
+        /// <summary>Der Schlüssel der Summenzeile.</summary>
+        private const int ZEILE_SUMME = int.MinValue;
+
+        /// <summary>Die Berichtsbausteine in ihrer Reihenfolge im Bericht, mit ihrer Lage in Excel.</summary>
+        private static readonly (string Schluessel, Func<string> Titel, bool InExcel)[] BAUSTEINE =
+        {
+            ("DECKBLATT", () => Resource.BK_BER_BAUSTEIN_DECKBLATT, false),
+            ("INHALTSVERZEICHNIS", () => Resource.BK_BER_BAUSTEIN_INHALTSVERZEICHNIS, false),
+            ("PROJEKTBESCHREIBUNG", () => Resource.BK_BER_BAUSTEIN_PROJEKTBESCHREIBUNG, false),
+            ("KOMPONENTEN", () => Resource.BK_BER_BAUSTEIN_KOMPONENTEN, true),
+            ("ERGEBNISSE", () => Resource.BK_BER_BAUSTEIN_ERGEBNISSE, true),
+            ("VERGLEICH", () => Resource.BK_BER_BAUSTEIN_VERGLEICH, true),
+            (BAUSTEIN_WIRTSCHAFT, () => Resource.BK_BER_BAUSTEIN_WIRTSCHAFTLICHKEIT, true),
+            ("ANHANG", () => Resource.BK_BER_BAUSTEIN_ANHANG, false),
+        };
+
+        /// <summary>Der Baustein der Wirtschaftlichkeit; die Wirtschaftlichkeitsseite belegt ihn vor.</summary>
+        private const string BAUSTEIN_WIRTSCHAFT = "WIRTSCHAFTLICHKEIT";
+
+        /// <summary>
+        /// Die Gaben des Reiters zum Projekt: die Gaben je Seite und der Name des Stammprojekts.
+        /// Ohne Projekt (Id 0) oder für ein unbekanntes liefern die Seitengaben <c>null</c>; der
+        /// Reiter zeigt dann seinen Hinweis, dass ein Stammprojekt fehlt. Ohne Datenbank <c>null</c>.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? BerichteKostenGaben(int idProjekt)
+        {
+            if (!DataRepository.DatenbankVorhanden()) return null;
+            return new Dictionary<string, object?>
+            {
+                [nameof(BerichteKostenSeite.SeitenGaben)] = (Func<string, IReadOnlyDictionary<string, object>>)(seite => SeitenGaben(idProjekt, seite)),
+                [nameof(BerichteKostenSeite.Stamm)] = (Func<string>)(() => idProjekt > 0 ? Projektbenennung(idProjekt) : ""),
+            };
+        }
+
+        /// <summary>Die Gaben einer Seite des Reiters; <c>null</c> ohne bestehendes Projekt.</summary>
+        private IReadOnlyDictionary<string, object> SeitenGaben(int idProjekt, string seite)
+        {
+            if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(ProjektCtrl.TABLE)
+                || Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idProjekt))) == 0)
+                return null!;
+            switch (seite)
+            {
+                case BerichteKostenSeite.SEITE_KOSTEN:
+                    return new Dictionary<string, object>
+                    {
+                        [nameof(KostenSeite.Laden)] = (Func<KostenStand>)(() => KostenLaden(idProjekt)),
+                        [nameof(KostenSeite.LoeschFrage)] = (Func<KostenZeile, string>)(z => LosePositionenFrage(idProjekt)),
+                        [nameof(KostenSeite.LoeschNichts)] = (Func<KostenZeile, string>)(z => Resource.BK_KOSTEN_LOSE_KEINE),
+                        [nameof(KostenSeite.Loeschen)] = (Func<KostenZeile, string>)(z => LosePositionenLoeschen(idProjekt)),
+                        [nameof(KostenSeite.VerwaltungGaben)] = (Func<KostenZeile, IReadOnlyDictionary<string, object>>)(z =>
+                            KostenverwaltungGaben() is { } g ? g.ToDictionary(e => e.Key, e => e.Value!) : null!),
+                    };
+                case BerichteKostenSeite.SEITE_WIRTSCHAFT:
+                    return new Dictionary<string, object>
+                    {
+                        [nameof(WirtschaftlichkeitSeite.Laden)] = (Func<WirtschaftlichkeitStand>)(() => WirtschaftlichkeitLaden(idProjekt)),
+                        [nameof(WirtschaftlichkeitSeite.Gaben)] = (Func<WirtschaftlichkeitSeite.Unterdialog, IReadOnlyDictionary<string, object>>)(art => WirtschaftUnterdialog(idProjekt, art)),
+                    };
+                case BerichteKostenSeite.SEITE_BERICHT:
+                    return new Dictionary<string, object>
+                    {
+                        [nameof(BerichtSeite.Laden)] = (Func<BerichtStand>)(() => BerichtLaden(idProjekt)),
+                        [nameof(BerichtSeite.BausteinWirtschaft)] = BAUSTEIN_WIRTSCHAFT,
+                    };
+                default:
+                    return new Dictionary<string, object>();
+            }
+        }
+
+        /// <summary>Das Projekt als Stamm der Versionswahl.</summary>
+        private static VarianteZeile Stammzeile(int idProjekt)
+        {
+            string name = Projektbenennung(idProjekt);
+            return new VarianteZeile
+            {
+                IdProjekt = idProjekt,
+                IstStamm = true,
+                Art = Resource.BK_ART_STAMMPROJEKT,
+                Bezeichner = name,
+                Projektname = name,
+            };
+        }
+
+        /// <summary>Die Szenarien der Wirtschaftlichkeit (Erwartet, Best, Worst) mit ihrem Anzeigenamen.</summary>
+        private static IReadOnlyList<(int Id, string Name)> Szenarien() =>
+            WirtschaftlichkeitSzenario.Alle.Select((s, i) => (i, WirtschaftlichkeitSzenario.Name(s, CultureInfo.CurrentUICulture))).ToList();
+
+        private static string Euro(double wert) => wert.ToString("N0", CultureInfo.CurrentCulture) + " €";
+
+        // ---- Kosten ----------------------------------------------------------------------
+
+        /// <summary>Eine Kostenposition des Projekts mit ihrem wirksamen Betrag.</summary>
+        private sealed record Kostenposten(int IdKomponente, int Kategorie, int IdAnlage, double Betrag, bool Zuschuss);
+
+        /// <summary>
+        /// Die Positionen des Projekts aus <c>Tab_ProjektWerte</c>; der Betrag folgt der Bemessung
+        /// (<see cref="BetriebskostenCtrl.Betrag(string, double, double?, double?, bool)"/>), ein Erlös mindert.
+        /// </summary>
+        private static List<Kostenposten> KostenpostenLesen(int idProjekt)
+        {
+            var liste = new List<Kostenposten>();
+            if (!DataRepository.TabelleVorhanden(KostenPositionCtrl.TABLE)) return liste;
+            foreach (DataRow r in DataRepository.GetDataTable(
+                         "SELECT \"KomponentenID\", \"KategorieID\", \"ID_Anlage\", \"EingegebenerWert\", \"Bemessung\", \"Menge\", \"Einheitpreis\", \"IstErloes\", \"Kostenart\" "
+                         + "FROM \"Tab_ProjektWerte\" WHERE \"ProjektID\" = ? ORDER BY \"ID\"", new DbParam("?", idProjekt)).Rows)
+            {
+                double betrag = BetriebskostenCtrl.Betrag(Text(r[4]), Zahl(r[3]) ?? 0, Zahl(r[5]), Zahl(r[6]), Ganz(r[7]) != 0);
+                liste.Add(new Kostenposten(Ganz(r[0]), Ganz(r[1]), Ganz(r[2]), betrag,
+                    string.Equals(Text(r[8]), "ZUSCHUSS", StringComparison.Ordinal)));
+            }
+            return liste;
+        }
+
+        /// <summary>Die Anlagen des Projekts (<c>Tab_Energieanlagen</c>) nach Id.</summary>
+        private static List<(int Id, string Name, int IdTraeger)> Kostenanlagen(int idProjekt)
+        {
+            var liste = new List<(int, string, int)>();
+            if (!DataRepository.TabelleVorhanden("Tab_Energieanlagen")) return liste;
+            foreach (DataRow r in DataRepository.GetDataTable(
+                         "SELECT \"ID\", \"Bezeichner\", \"ID_Carrier\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
+                         new DbParam("?", idProjekt)).Rows)
+                liste.Add((Ganz(r[0]), Text(r[1]), Ganz(r[2])));
+            return liste;
+        }
+
+        /// <summary>Investition (ohne Zuschüsse) und Betrieb je Jahr einer Gruppe von Positionen.</summary>
+        private static (double Invest, double Betrieb) Summen(IEnumerable<Kostenposten> posten) =>
+            (posten.Where(p => p.Kategorie == KATEGORIE_INVESTITION && !p.Zuschuss).Sum(p => p.Betrag),
+             posten.Where(p => p.Kategorie == KATEGORIE_BETRIEB).Sum(p => p.Betrag));
+
+        /// <summary>
+        /// Der Stand der Kostenseite: je Anlage des Projekts ihre Investition und ihre Betriebskosten
+        /// (ohne Position als solche gekennzeichnet), dann die Positionen ohne Anlage je Komponente,
+        /// die Positionen an Anlagen, die es nicht mehr gibt (löschbar), und die Summe ohne diese;
+        /// dazu die Kennzahlkacheln und die Energieträger des Projekts.
+        /// </summary>
+        internal static KostenStand KostenLaden(int idProjekt)
+        {
+            List<Kostenposten> posten = KostenpostenLesen(idProjekt);
+            var anlagen = Kostenanlagen(idProjekt);
+            var anlagenIds = new HashSet<int>(anlagen.Select(a => a.Id));
+            var zeilen = new List<KostenZeile>();
+            var gezaehlt = new List<Kostenposten>();
+
+            foreach (var a in anlagen)
+            {
+                var eigene = posten.Where(p => p.IdAnlage == a.Id).ToList();
+                gezaehlt.AddRange(eigene);
+                var (invest, betrieb) = Summen(eigene);
+                zeilen.Add(new KostenZeile
+                {
+                    Schluessel = a.Id,
+                    Art = eigene.Count > 0 ? ZeilenArt.Normal : ZeilenArt.OhnePosition,
+                    Anzeige = a.Name,
+                    Summe = eigene.Count > 0 ? Euro(invest) : "",
+                    Betrieb = eigene.Count > 0 ? Euro(betrieb) : "",
+                    Kurztext = eigene.Count > 0 ? "" : Resource.BK_KOSTEN_OHNE_POSITION_HINT,
+                    TraegerId = a.IdTraeger,
+                });
+            }
+
+            // Positions without a plant belong to their component as a whole; a negative key keeps
+            // them apart from the plant ids.
+            var komponenten = Kostenkomponenten();
+            foreach (var gruppe in posten.Where(p => p.IdAnlage <= 0).GroupBy(p => p.IdKomponente).OrderBy(g => g.Key))
+            {
+                gezaehlt.AddRange(gruppe);
+                var (invest, betrieb) = Summen(gruppe);
+                zeilen.Add(new KostenZeile
+                {
+                    Schluessel = -(gruppe.Key + 2),
+                    Art = ZeilenArt.Normal,
+                    Anzeige = komponenten.TryGetValue(gruppe.Key, out string? name) ? name : Resource.BK_KOSTEN_PROJEKT,
+                    Summe = Euro(invest),
+                    Betrieb = Euro(betrieb),
+                });
+            }
+
+            var lose = posten.Where(p => p.IdAnlage > 0 && !anlagenIds.Contains(p.IdAnlage)).ToList();
+            if (lose.Count > 0)
+            {
+                var (invest, betrieb) = Summen(lose);
+                zeilen.Add(new KostenZeile
+                {
+                    Schluessel = ZEILE_OHNE_ZUORDNUNG,
+                    Art = ZeilenArt.OhneZuordnung,
+                    Anzeige = Resource.BK_KOSTEN_NICHT_VERBAUT,
+                    Summe = Euro(invest),
+                    Betrieb = Euro(betrieb),
+                    Kurztext = Resource.BK_KOSTEN_NICHT_VERBAUT_HINT,
+                    Loeschbar = true,
+                });
+            }
+
+            var (investGesamt, betriebGesamt) = Summen(gezaehlt);
+            zeilen.Add(new KostenZeile
+            {
+                Schluessel = ZEILE_SUMME,
+                Art = ZeilenArt.Summe,
+                Anzeige = Resource.BK_KOSTEN_SUMME,
+                Summe = Euro(investGesamt),
+                Betrieb = Euro(betriebGesamt),
+            });
+
+            var (spalten, traeger) = Kostentraeger(idProjekt, anlagen.Select(a => a.IdTraeger));
+            return new KostenStand
+            {
+                Projektzeile = Projektbenennung(idProjekt),
+                Bedienbar = true,
+                Versionen = new[] { Stammzeile(idProjekt) },
+                GewaehlteVarianten = new[] { idProjekt },
+                Kacheln = new[]
+                {
+                    new Berichtskachel(Resource.BK_KOSTEN_INVEST, Euro(investGesamt)),
+                    new Berichtskachel(Resource.BK_KOSTEN_BETRIEB, Euro(betriebGesamt)),
+                },
+                Komponenten = zeilen,
+                TraegerSpalten = spalten,
+                Traeger = traeger,
+            };
+        }
+
+        /// <summary>Die Namen der Kostenkomponenten (<c>Tab_KostenKomponente</c>).</summary>
+        private static Dictionary<int, string> Kostenkomponenten()
+        {
+            var namen = new Dictionary<int, string>();
+            if (!DataRepository.TabelleVorhanden("Tab_KostenKomponente")) return namen;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Komponente\" FROM \"Tab_KostenKomponente\"").Rows)
+                namen[Ganz(r[0])] = Text(r[1]);
+            return namen;
+        }
+
+        /// <summary>
+        /// Die Energieträger des Projekts (seine Einstellungen in <c>energy_project_settings</c> und
+        /// die Träger seiner Anlagen) mit ihren Preisen aus <c>energy_carrier</c>, nach Namen.
+        /// </summary>
+        private static (IReadOnlyList<string> Spalten, IReadOnlyList<TraegerZeile> Zeilen) Kostentraeger(int idProjekt, IEnumerable<int> anlagentraeger)
+        {
+            var spalten = new[] { Resource.BK_KOSTEN_SP_TRAEGER, Resource.BK_KOSTEN_SP_ARBEITSPREIS, Resource.BK_KOSTEN_SP_GRUNDPREIS, Resource.BK_KOSTEN_SP_LEISTUNGSPREIS };
+            var zeilen = new List<TraegerZeile>();
+            if (!DataRepository.TabelleVorhanden("energy_carrier")) return (spalten, zeilen);
+            var ids = new HashSet<int>(anlagentraeger.Where(id => id > 0));
+            if (DataRepository.TabelleVorhanden("energy_project_settings"))
+                foreach (DataRow r in DataRepository.GetDataTable(
+                             "SELECT \"ID_Energieträger\" FROM \"energy_project_settings\" WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt)).Rows)
+                    if (Ganz(r[0]) > 0) ids.Add(Ganz(r[0]));
+            var kultur = CultureInfo.CurrentCulture;
+            string Preis(object w) => Zahl(w) is double d ? d.ToString("N4", kultur) : "";
+            foreach (DataRow r in DataRepository.GetDataTable(
+                         "SELECT \"id\", \"name\", \"einheit\", \"price_work\", \"price_base\", \"price_power\" FROM \"energy_carrier\" ORDER BY \"name\", \"id\"").Rows)
+            {
+                int id = Ganz(r[0]);
+                if (!ids.Contains(id)) continue;
+                string einheit = Text(r[2]);
+                zeilen.Add(new TraegerZeile
+                {
+                    TraegerId = id,
+                    Art = ZeilenArt.Normal,
+                    Zellen = new[] { Text(r[1]), Preis(r[3]) + (einheit.Length > 0 && r[3] is not DBNull ? " €/" + einheit : ""), Preis(r[4]), Preis(r[5]) },
+                });
+            }
+            return (spalten, zeilen);
+        }
+
+        /// <summary>Die Bedingung der Positionen, deren Anlage nicht (mehr) zum Projekt gehört.</summary>
+        private const string LOSE_POSITIONEN = "\"ProjektID\" = ? AND \"ID_Anlage\" > 0 AND \"ID_Anlage\" NOT IN "
+            + "(SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ?)";
+
+        /// <summary>Die Rückfrage vor dem Löschen der Positionen ohne Anlage; leer, wenn es keine gibt.</summary>
+        private static string LosePositionenFrage(int idProjekt)
+        {
+            if (!DataRepository.TabelleVorhanden(KostenPositionCtrl.TABLE) || !DataRepository.TabelleVorhanden("Tab_Energieanlagen")) return "";
+            int anzahl = Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_ProjektWerte\" WHERE " + LOSE_POSITIONEN,
+                new DbParam("?", idProjekt), new DbParam("?", idProjekt)));
+            return anzahl == 0 ? "" : string.Format(CultureInfo.CurrentCulture, Resource.BK_KOSTEN_LOSE_LOESCHEN_SUMME, anzahl);
+        }
+
+        /// <summary>Löscht die Positionen des Projekts ohne bestehende Anlage; die Meldung nennt ihre Zahl.</summary>
+        private static string LosePositionenLoeschen(int idProjekt)
+        {
+            if (!DataRepository.TabelleVorhanden(KostenPositionCtrl.TABLE) || !DataRepository.TabelleVorhanden("Tab_Energieanlagen"))
+                return Resource.BK_KOSTEN_LOSE_KEINE;
+            int n = DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_ProjektWerte\" WHERE " + LOSE_POSITIONEN,
+                new DbParam("?", idProjekt), new DbParam("?", idProjekt));
+            return n == 0 ? Resource.BK_KOSTEN_LOSE_KEINE : string.Format(CultureInfo.CurrentCulture, Resource.BK_KOSTEN_LOSE_GELOESCHT, n);
+        }
+
+        // ---- Wirtschaftlichkeit ----------------------------------------------------------
+
+        /// <summary>
+        /// Der Stand der Wirtschaftlichkeitsseite: das Projekt als Referenz, die Szenarien (Erwartet
+        /// zuerst) und die Parameter als Herleitungszeile.
+        /// </summary>
+        internal static WirtschaftlichkeitStand WirtschaftlichkeitLaden(int idProjekt)
+        {
+            return new WirtschaftlichkeitStand
+            {
+                Varianten = new[] { Stammzeile(idProjekt) },
+                GewaehlteVarianten = new[] { idProjekt },
+                Szenarien = Szenarien(),
+                Parameterzeile = WirtParameter(idProjekt).Nachweis(CultureInfo.CurrentCulture),
+            };
+        }
+
+        /// <summary>
+        /// Die Gaben eines Unterdialogs der Wirtschaftlichkeit: nur die Parameter des Projekts;
+        /// die Photovoltaik-, BHKW- und Tarifwege kennt der Kern hier nicht (<c>null</c>).
+        /// </summary>
+        private static IReadOnlyDictionary<string, object> WirtschaftUnterdialog(int idProjekt, WirtschaftlichkeitSeite.Unterdialog art)
+        {
+            if (art != WirtschaftlichkeitSeite.Unterdialog.Parameter) return null!;
+            WirtschaftlichkeitParameter p = WirtParameter(idProjekt);
+            bool bhkw = DataRepository.TabelleVorhanden("Tab_BHKW") && Ganz(DataRepository.ExecuteScalar(
+                "SELECT COUNT(*) FROM \"Tab_BHKW\" WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt))) > 0;
+            return new Dictionary<string, object>
+            {
+                ["Parameter"] = p,
+                ["Speichern"] = (Func<bool>)(() => WirtParameterSpeichern(p)),
+                ["Katalog"] = (Func<string, int, GesetzParameter>)new GesetzKatalog().Fuer,
+                ["HatBhkw"] = bhkw,
+                ["HatBrennstoff"] = bhkw || HatHeizkessel(idProjekt),
+            };
+        }
+
+        /// <summary>Die Preissteigerungen der Parameter in <c>Tab_ProjektWirtschaftlichkeit</c>.</summary>
+        private static readonly string[] PREISSTEIGERUNGEN = { "Preissteigerung_Energie", "Preissteigerung_Betrieb", "Preissteigerung_Investition" };
+
+        /// <summary>
+        /// Die Parameter des Projekts: Zins und Zeitraum (<see cref="Parameter"/>) und die
+        /// Preissteigerungen; eine leere Steigerung der Investition folgt dem Betrieb.
+        /// </summary>
+        internal static WirtschaftlichkeitParameter WirtParameter(int idProjekt)
+        {
+            WirtschaftlichkeitParameter p = Parameter(idProjekt);
+            if (!PREISSTEIGERUNGEN.All(s => DataRepository.SpalteVorhanden("Tab_ProjektWirtschaftlichkeit", s))) return p;
+            DataTable dt = DataRepository.GetDataTable(
+                "SELECT \"Preissteigerung_Energie\", \"Preissteigerung_Betrieb\", \"Preissteigerung_Investition\" FROM \"Tab_ProjektWirtschaftlichkeit\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1",
+                new DbParam("?", idProjekt));
+            if (dt.Rows.Count == 0) return p;
+            p.PreissteigerungEnergie = Zahl(dt.Rows[0][0]) ?? p.PreissteigerungEnergie;
+            p.PreissteigerungBetrieb = Zahl(dt.Rows[0][1]) ?? p.PreissteigerungBetrieb;
+            p.PreissteigerungInvestition = Zahl(dt.Rows[0][2]);
+            return p;
+        }
+
+        /// <summary>Schreibt Zins, Zeitraum (<see cref="SpeichereVorgaben"/>) und die Preissteigerungen des Projekts.</summary>
+        internal static bool WirtParameterSpeichern(WirtschaftlichkeitParameter p)
+        {
+            if (!SpeichereVorgaben(p)) return false;
+            if (!PREISSTEIGERUNGEN.All(s => DataRepository.SpalteVorhanden("Tab_ProjektWirtschaftlichkeit", s))) return true;
+            return DataRepository.ExecuteNonQuery(
+                "UPDATE \"Tab_ProjektWirtschaftlichkeit\" SET \"Preissteigerung_Energie\" = ?, \"Preissteigerung_Betrieb\" = ?, \"Preissteigerung_Investition\" = ? WHERE \"ID_Projekt\" = ?",
+                new DbParam("?", p.PreissteigerungEnergie), new DbParam("?", p.PreissteigerungBetrieb),
+                new DbParam("?", (object?)p.PreissteigerungInvestition ?? DBNull.Value), new DbParam("?", p.IdStamm)) > 0;
+        }
+
+        // ---- Bericht ---------------------------------------------------------------------
+
+        /// <summary>
+        /// Die Berichtsauswahl: Word, das erwartete Szenario, das Projekt als Stamm und alle
+        /// Bausteine gewählt.
+        /// </summary>
+        internal static BerichtStand BerichtLaden(int idProjekt)
+        {
+            return new BerichtStand
+            {
+                Varianten = new[] { Stammzeile(idProjekt) },
+                GewaehlteVarianten = new[] { idProjekt },
+                Bausteine = BAUSTEINE.Select(b => new BausteinZeile { Schluessel = b.Schluessel, Titel = b.Titel(), InExcel = b.InExcel }).ToList(),
+                AktiveBausteine = BAUSTEINE.Select(b => b.Schluessel).ToList(),
+                Szenarien = Szenarien(),
+            };
+        }
+    }
+}

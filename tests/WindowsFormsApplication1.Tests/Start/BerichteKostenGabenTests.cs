@@ -1,0 +1,124 @@
+using System.Globalization;
+using Bunit;
+using EPOS.UI.Dienste;
+using EPOS.UI.Seiten.Berichte;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Gaben des Reiters „Berichte und Kosten“ aus der Projektquelle: der Reiter wird wie in der
+/// Wurzel aus genau seinen Gaben gebaut, zeigt die Kosten des Projekts, und seine Schreibwege
+/// kommen in der Datenbank an.
+/// </summary>
+[Collection("Datenbank")]
+public class BerichteKostenGabenTests
+{
+    private static BunitContext Kontext()
+    {
+        var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        return ctx;
+    }
+
+    private static IReadOnlyDictionary<string, object> Seite(ProjektDatenquelle quelle, int idProjekt, string seite) =>
+        ((Func<string, IReadOnlyDictionary<string, object>>)quelle.BerichteKostenGaben(idProjekt)!["SeitenGaben"]!)(seite);
+
+    private static string Euro(double wert) => wert.ToString("N0", CultureInfo.CurrentCulture) + " €";
+
+    private static void Projekt()
+    {
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd'), (6, 'Fremd')");
+    }
+
+    [Fact]
+    public void Kosten_zeigen_die_Positionen_je_Anlage_und_loeschen_die_ohne_bestehende_Anlage()
+    {
+        using var db = new TestDatenbank();
+        Projekt();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\", \"einheit\", \"price_work\") VALUES (1, 'Erdgas', 'kWh', 0.1), (2, 'Holz', 't', 90)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"ID_Carrier\") VALUES (1, 5, 'Kessel Nord', 1), (2, 5, 'Wärmepumpe', NULL)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_KostenKomponente\" (\"ID\", \"Komponente\") VALUES (9, 'Planung')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ProjektWerte\" (\"ProjektID\", \"KategorieID\", \"KomponentenID\", \"ID_Anlage\", \"EingegebenerWert\", \"Bemessung\", \"Menge\", \"Einheitpreis\", \"Kostenart\") VALUES "
+            + "(5, 1, 2, 1, 10000, 'BETRAG', NULL, NULL, NULL), "
+            + "(5, 2, 2, 1, 0, 'PROZENT_INVESTITION', 10000, 2, NULL), "
+            + "(5, 1, 2, 1, 3000, 'BETRAG', NULL, NULL, 'ZUSCHUSS'), "
+            + "(5, 1, 9, NULL, 1500, 'BETRAG', NULL, NULL, NULL), "
+            + "(5, 1, 2, 99, 500, 'BETRAG', NULL, NULL, NULL), "
+            + "(6, 1, 2, 99, 777, 'BETRAG', NULL, NULL, NULL)");
+        var quelle = new ProjektDatenquelle();
+        using var ctx = Kontext();
+
+        var reiter = ProjektDatenquelleKatalogGabenTests.Zeigen<BerichteKostenSeite>(ctx, quelle.BerichteKostenGaben(5));
+        reiter.InvokeAsync(() => reiter.Instance.Zeige(BerichteKostenSeite.SEITE_KOSTEN));
+        Assert.Contains("Kessel Nord", reiter.Markup);
+        Assert.Contains("Erdgas", reiter.Markup);
+        Assert.DoesNotContain("Holz", reiter.Markup);
+
+        // Per plant: investment without grants, operation by its assessment (2 % of 10 000); a
+        // plant without positions is marked; positions without a plant stand under their
+        // component; positions of a vanished plant are deletable and stay out of the total.
+        var gaben = Seite(quelle, 5, BerichteKostenSeite.SEITE_KOSTEN);
+        var stand = ((Func<KostenStand>)gaben["Laden"])();
+        Assert.Equal(new[] { "Kessel Nord", "Wärmepumpe", "Planung", MyResource.Resource.BK_KOSTEN_NICHT_VERBAUT, MyResource.Resource.BK_KOSTEN_SUMME },
+            stand.Komponenten.Select(z => z.Anzeige));
+        Assert.Equal((Euro(10000), Euro(200), 1), (stand.Komponenten[0].Summe, stand.Komponenten[0].Betrieb, stand.Komponenten[0].TraegerId));
+        Assert.Equal(new[] { ZeilenArt.Normal, ZeilenArt.OhnePosition, ZeilenArt.Normal, ZeilenArt.OhneZuordnung, ZeilenArt.Summe }, stand.Komponenten.Select(z => z.Art));
+        Assert.Equal(new[] { false, false, false, true, false }, stand.Komponenten.Select(z => z.Loeschbar));
+        Assert.Equal((Euro(11500), Euro(200)), (stand.Komponenten[4].Summe, stand.Komponenten[4].Betrieb));
+
+        // Deleting takes only this project's positions of vanished plants; afterwards there is
+        // nothing left to ask about.
+        var zeile = stand.Komponenten[3];
+        Assert.NotEqual("", ((Func<KostenZeile, string>)gaben["LoeschFrage"])(zeile));
+        ((Func<KostenZeile, string>)gaben["Loeschen"])(zeile);
+        Assert.Equal(1L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_ProjektWerte\" WHERE \"ID_Anlage\" = 99"));
+        Assert.Equal("", ((Func<KostenZeile, string>)gaben["LoeschFrage"])(zeile));
+        Assert.DoesNotContain(((Func<KostenStand>)gaben["Laden"])().Komponenten, z => z.Art == ZeilenArt.OhneZuordnung);
+
+        // Without a project, or for an unknown one, the pages get no Gaben and the tab shows its notice.
+        Assert.Null(Seite(quelle, 0, BerichteKostenSeite.SEITE_KOSTEN));
+        Assert.Null(Seite(quelle, 42, BerichteKostenSeite.SEITE_KOSTEN));
+        var ohne = ProjektDatenquelleKatalogGabenTests.Zeigen<BerichteKostenSeite>(ctx, quelle.BerichteKostenGaben(0));
+        Assert.Contains(ohne.Instance.KeinStammText, ohne.Markup);
+    }
+
+    [Fact]
+    public void Wirtschaftlichkeitsparameter_werden_gelesen_und_gespeichert_und_der_Bericht_bietet_seine_Bausteine()
+    {
+        using var db = new TestDatenbank();
+        Projekt();
+        var quelle = new ProjektDatenquelle();
+        using var ctx = Kontext();
+
+        var reiter = ProjektDatenquelleKatalogGabenTests.Zeigen<BerichteKostenSeite>(ctx, quelle.BerichteKostenGaben(5));
+        reiter.InvokeAsync(() => reiter.Instance.Zeige(BerichteKostenSeite.SEITE_WIRTSCHAFT));
+        Assert.Contains("Schule Süd", reiter.Markup);
+
+        // Without a saved row the defaults; saving writes one row and a second save updates it.
+        var unter = (Func<WirtschaftlichkeitSeite.Unterdialog, IReadOnlyDictionary<string, object>>)Seite(quelle, 5, BerichteKostenSeite.SEITE_WIRTSCHAFT)["Gaben"];
+        Assert.Null(unter(WirtschaftlichkeitSeite.Unterdialog.Photovoltaik));
+        var gaben = unter(WirtschaftlichkeitSeite.Unterdialog.Parameter);
+        var p = (WirtschaftlichkeitParameter)gaben["Parameter"];
+        Assert.Equal((3.0, 20), (p.Zinssatz, p.Betrachtungszeitraum));
+        p.Zinssatz = 4.5;
+        p.PreissteigerungEnergie = 2;
+        Assert.True(((Func<bool>)gaben["Speichern"])());
+        gaben = unter(WirtschaftlichkeitSeite.Unterdialog.Parameter);
+        p = (WirtschaftlichkeitParameter)gaben["Parameter"];
+        Assert.Equal((4.5, 2.0, (double?)null), (p.Zinssatz, p.PreissteigerungEnergie, p.PreissteigerungInvestition));
+        p.PreissteigerungInvestition = 1.5;
+        Assert.True(((Func<bool>)gaben["Speichern"])());
+        Assert.Equal(1L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_ProjektWirtschaftlichkeit\" WHERE \"ID_Projekt\" = 5"));
+        Assert.Equal(1.5, ((WirtschaftlichkeitParameter)unter(WirtschaftlichkeitSeite.Unterdialog.Parameter)["Parameter"]).PreissteigerungInvestition);
+
+        // The report offers every block, all chosen, with the project as the fixed root.
+        var bericht = ((Func<BerichtStand>)Seite(quelle, 5, BerichteKostenSeite.SEITE_BERICHT)["Laden"])();
+        Assert.Equal(8, bericht.Bausteine.Count);
+        Assert.Equal(bericht.Bausteine.Select(b => b.Schluessel), bericht.AktiveBausteine);
+        Assert.Equal((5, true), (bericht.Varianten.Single().IdProjekt, bericht.Varianten.Single().IstStamm));
+    }
+}
