@@ -14,7 +14,9 @@ namespace WindowsFormsApplication1
     /// des Projekts (<c>Tab_ProjektWerte</c>) je Anlage (<c>Tab_Energieanlagen</c>) und löscht
     /// Positionen, deren Anlage es nicht mehr gibt; die Wirtschaftlichkeit liest und speichert die
     /// Parameter des Projekts (<c>Tab_ProjektWirtschaftlichkeit</c>); der Bericht bietet die
-    /// Bausteine zur Wahl. Der Kern kennt keine Varianten (<c>Tab_Projekt</c> trägt keinen Stamm):
+    /// Bausteine zur Wahl. Übersicht, Energie und die Kennzahlen der Wirtschaftlichkeit lesen das
+    /// zuletzt gespeicherte Ergebnis (<see cref="ErgebnisCtrl"/>); ohne es zeigen die Seiten ihren
+    /// Stand „nicht simuliert“. Der Kern kennt keine Varianten (<c>Tab_Projekt</c> trägt keinen Stamm):
     /// jede Seite führt das Projekt allein als Stamm. Rechen- und Erstellläufe kennt er hier nicht;
     /// diese Wege fehlen, die Seiten lassen ihre Knöpfe dann aus.
     /// </summary>
@@ -85,6 +87,7 @@ namespace WindowsFormsApplication1
                     return new Dictionary<string, object>
                     {
                         [nameof(WirtschaftlichkeitSeite.Laden)] = (Func<WirtschaftlichkeitStand>)(() => WirtschaftlichkeitLaden(idProjekt)),
+                        [nameof(WirtschaftlichkeitSeite.Anzeigen)] = (Func<int, ErgebnisAnsicht>)(szenario => WirtAnsicht(idProjekt, szenario)),
                         [nameof(WirtschaftlichkeitSeite.Gaben)] = (Func<WirtschaftlichkeitSeite.Unterdialog, IReadOnlyDictionary<string, object>>)(art => WirtschaftUnterdialog(idProjekt, art)),
                     };
                 case BerichteKostenSeite.SEITE_BERICHT:
@@ -93,15 +96,34 @@ namespace WindowsFormsApplication1
                         [nameof(BerichtSeite.Laden)] = (Func<BerichtStand>)(() => BerichtLaden(idProjekt)),
                         [nameof(BerichtSeite.BausteinWirtschaft)] = BAUSTEIN_WIRTSCHAFT,
                     };
+                case BerichteKostenSeite.SEITE_UEBERSICHT:
+                    return new Dictionary<string, object>
+                    {
+                        [nameof(UebersichtSeite.Laden)] = (Func<UebersichtStand>)(() => UebersichtLaden(idProjekt)),
+                    };
+                case BerichteKostenSeite.SEITE_ENERGIE:
+                    return new Dictionary<string, object>
+                    {
+                        [nameof(EnergieSeite.Laden)] = (Func<UebersichtStand>)(() => UebersichtLaden(idProjekt)),
+                        [nameof(EnergieSeite.ZusammenfassungLaden)] = (Func<UebersichtStand, EnergieZusammenfassung>)(stand => EnergieLaden(idProjekt)),
+                        [nameof(EnergieSeite.ErgebnisGaben)] = new Dictionary<string, object>
+                        {
+                            [nameof(UebersichtErgebnisse.Laden)] = (Func<UebersichtStand, UebersichtErgebnisStand>)(stand => ErgebnisvergleichLaden(idProjekt)),
+                        },
+                    };
                 default:
                     return new Dictionary<string, object>();
             }
         }
 
-        /// <summary>Das Projekt als Stamm der Versionswahl.</summary>
+        /// <summary>
+        /// Das Projekt als Stamm der Versionswahl, mit dem Zeitpunkt seines letzten gespeicherten
+        /// Ergebnisses; ohne Ergebnis sagt der Stand, dass nicht simuliert ist.
+        /// </summary>
         private static VarianteZeile Stammzeile(int idProjekt)
         {
             string name = Projektbenennung(idProjekt);
+            string zeitpunkt = Simulationszeitpunkt(idProjekt);
             return new VarianteZeile
             {
                 IdProjekt = idProjekt,
@@ -109,7 +131,22 @@ namespace WindowsFormsApplication1
                 Art = Resource.BK_ART_STAMMPROJEKT,
                 Bezeichner = name,
                 Projektname = name,
+                SimStand = zeitpunkt ?? Resource.BK_ERG_KEINE_SIMULATION,
+                SimZeitpunkt = zeitpunkt ?? "",
             };
+        }
+
+        /// <summary>
+        /// Der Zeitpunkt des letzten gespeicherten Ergebnisses (<see cref="ErgebnisCtrl.LetzteErgebnisId"/>);
+        /// leer, wenn es keinen trägt; <c>null</c> ohne Ergebnis.
+        /// </summary>
+        private static string? Simulationszeitpunkt(int idProjekt)
+        {
+            int id = ErgebnisCtrl.LetzteErgebnisId(idProjekt);
+            if (id <= 0) return null;
+            string roh = Text(DataRepository.ExecuteScalar("SELECT \"Zeitstempel\" FROM \"Tab_Ergebnis\" WHERE \"ID\" = ?", new DbParam("?", id)));
+            return DateTime.TryParse(roh, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out DateTime t)
+                ? t.ToString("g", CultureInfo.CurrentCulture) : roh;
         }
 
         /// <summary>Die Szenarien der Wirtschaftlichkeit (Erwartet, Best, Worst) mit ihrem Anzeigenamen.</summary>
@@ -330,6 +367,8 @@ namespace WindowsFormsApplication1
                 GewaehlteVarianten = new[] { idProjekt },
                 Szenarien = Szenarien(),
                 Parameterzeile = WirtParameter(idProjekt).Nachweis(CultureInfo.CurrentCulture),
+                Ansicht = WirtAnsicht(idProjekt, 0),
+                HatErgebnisse = WirtErgebnis(idProjekt) != null,
             };
         }
 
@@ -383,6 +422,137 @@ namespace WindowsFormsApplication1
                 "UPDATE \"Tab_ProjektWirtschaftlichkeit\" SET \"Preissteigerung_Energie\" = ?, \"Preissteigerung_Betrieb\" = ?, \"Preissteigerung_Investition\" = ? WHERE \"ID_Projekt\" = ?",
                 new DbParam("?", p.PreissteigerungEnergie), new DbParam("?", p.PreissteigerungBetrieb),
                 new DbParam("?", (object?)p.PreissteigerungInvestition ?? DBNull.Value), new DbParam("?", p.IdStamm)) > 0;
+        }
+
+        /// <summary>
+        /// Barwert und Annuität des letzten gespeicherten Ergebnisses (<c>Tab_ErgebnisWirtschaftlichkeit</c>);
+        /// <c>null</c>, solange keines gerechnet ist.
+        /// </summary>
+        private static (double? Barwert, double? Annuitaet)? WirtErgebnis(int idProjekt)
+        {
+            int id = ErgebnisCtrl.LetzteErgebnisId(idProjekt);
+            if (id <= 0 || !DataRepository.TabelleVorhanden(ErgebnisWirtschaftlichkeitSpaltenSchema.TABELLE)) return null;
+            DataTable dt = DataRepository.GetDataTable(
+                "SELECT \"Barwert\", \"Annuitaet\" FROM \"Tab_ErgebnisWirtschaftlichkeit\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\" LIMIT 1",
+                new DbParam("?", id));
+            if (dt.Rows.Count == 0) return null;
+            return (Zahl(dt.Rows[0][0]), Zahl(dt.Rows[0][1]));
+        }
+
+        /// <summary>
+        /// Die Ergebnisansicht eines Szenarios: das gespeicherte Ergebnis gilt dem erwarteten
+        /// Szenario (0) als Kennzahltafel und Kacheln; für die anderen Szenarien und ohne Ergebnis
+        /// bleibt die Ansicht leer, wie vor dem ersten Rechnen.
+        /// </summary>
+        internal static ErgebnisAnsicht WirtAnsicht(int idProjekt, int szenario)
+        {
+            if (szenario != 0 || WirtErgebnis(idProjekt) is not { } ergebnis) return new ErgebnisAnsicht();
+            var (barwert, annuitaet) = ergebnis;
+            string Wert(double? w) => w is double d ? Euro(d) : "";
+            return new ErgebnisAnsicht
+            {
+                Kennzahltafel = new ErgebnisMatrix
+                {
+                    Spalten = new[] { "", Projektbenennung(idProjekt) },
+                    Zeilen = new[]
+                    {
+                        new MatrixZeile { Schluessel = "barwert", Titel = Resource.WIRT_ZEILE_NETTOBARWERT, Zellen = new[] { Wert(barwert) } },
+                        new MatrixZeile { Schluessel = "annuitaet", Titel = Resource.WIRT_ZEILE_ANNUITAET, Zellen = new[] { Wert(annuitaet) } },
+                    },
+                },
+                Kacheln = new[]
+                {
+                    new Berichtskachel(Resource.WIRT_KACHEL_KW, Wert(barwert)),
+                    new Berichtskachel(Resource.WIRT_KACHEL_ANNUITAET, Wert(annuitaet)),
+                },
+            };
+        }
+
+        // ---- Übersicht und Energie -------------------------------------------------------
+
+        /// <summary>Der Vergleichsstand: die Projekte zur Wahl und das Projekt als einzige Version.</summary>
+        internal UebersichtStand UebersichtLaden(int idProjekt)
+        {
+            VarianteZeile stamm = Stammzeile(idProjekt);
+            return new UebersichtStand
+            {
+                Staemme = Projekte().Select(p => (p.Id, p.Name)).ToList(),
+                StammId = idProjekt,
+                Zeilen = new[] { stamm },
+                MarkierteId = idProjekt,
+                GewaehlteVarianten = new[] { idProjekt },
+                Versionsspalten = new[] { new VersionsSpalte(stamm.Projektname, stamm.SimStand) },
+            };
+        }
+
+        /// <summary>
+        /// Die Energiekennzahlen (<see cref="KennzahlenKatalog"/>, Gruppe „Energie“) des letzten
+        /// gespeicherten Ergebnisses (<see cref="ErgebnisCtrl.Load"/>), je mit Wert; leer ohne Ergebnis.
+        /// </summary>
+        private static List<(Kennzahl Kennzahl, double Wert)> Energiekennzahlen(int idProjekt)
+        {
+            var liste = new List<(Kennzahl, double)>();
+            ErgebnisModel ergebnis = new ErgebnisCtrl().Load(idProjekt);
+            if (ergebnis == null) return liste;
+            var v = new VariantenDaten { IdProjekt = idProjekt, IstStamm = true, Ergebnis = ergebnis };
+            foreach (Kennzahl k in KennzahlenKatalog.Alle())
+                if (k.Gruppe == "Energie" && k.Wert(v) is double w) liste.Add((k, w));
+            return liste;
+        }
+
+        private static ErgebnisVergleichZelle Zelle(Kennzahl k, double wert) =>
+            new ErgebnisVergleichZelle { Wert = wert, Text = wert.ToString(k.Format, CultureInfo.CurrentCulture) + " " + k.Einheit };
+
+        /// <summary>Die Energiematrix des Projekts; ohne Ergebnis ohne Zeilen (die Seite zeigt dann keine Matrix).</summary>
+        internal static EnergieZusammenfassung EnergieLaden(int idProjekt)
+        {
+            var kennzahlen = Energiekennzahlen(idProjekt);
+            if (kennzahlen.Count == 0) return new EnergieZusammenfassung();
+            VarianteZeile stamm = Stammzeile(idProjekt);
+            return new EnergieZusammenfassung
+            {
+                Versionsspalten = new[] { new VersionsSpalte(stamm.Projektname, stamm.SimStand) },
+                Zeilen = kennzahlen.Select(e => new EnergieMatrixZeile
+                {
+                    Schluessel = e.Kennzahl.Schluessel,
+                    Titel = e.Kennzahl.LabelDe,
+                    Zellen = new[] { Zelle(e.Kennzahl, e.Wert) },
+                }).ToList(),
+            };
+        }
+
+        /// <summary>
+        /// Der Ergebnisvergleich unter der Energiematrix: ohne gespeichertes Ergebnis
+        /// <see cref="UebersichtErgebnisStand.KeineSimulation"/>, sonst eine Gruppe der Energiekennzahlen.
+        /// </summary>
+        internal static UebersichtErgebnisStand ErgebnisvergleichLaden(int idProjekt)
+        {
+            var kennzahlen = Energiekennzahlen(idProjekt);
+            VarianteZeile stamm = Stammzeile(idProjekt);
+            var spalten = new[] { new VersionsSpalte(stamm.Projektname, stamm.SimStand) };
+            // The comparison renders only with its version column, also to say that nothing is simulated.
+            if (kennzahlen.Count == 0) return new UebersichtErgebnisStand { KeineSimulation = true, Versionsspalten = spalten, Simuliert = new[] { false } };
+            return new UebersichtErgebnisStand
+            {
+                Versionsspalten = spalten,
+                Simuliert = new[] { true },
+                Gruppen = new[]
+                {
+                    new ErgebnisVergleichGruppe
+                    {
+                        Schluessel = "Energie",
+                        Titel = kennzahlen[0].Kennzahl.Gruppe,
+                        Zeilen = kennzahlen.Select(e => new ErgebnisVergleichZeile
+                        {
+                            Schluessel = e.Kennzahl.Schluessel,
+                            Bezeichnung = e.Kennzahl.LabelDe,
+                            Kennzahl = e.Kennzahl.LabelDe,
+                            Einheit = e.Kennzahl.Einheit,
+                            Zellen = new[] { Zelle(e.Kennzahl, e.Wert) },
+                        }).ToList(),
+                    },
+                },
+            };
         }
 
         // ---- Bericht ---------------------------------------------------------------------

@@ -121,4 +121,47 @@ public class BerichteKostenGabenTests
         Assert.Equal(bericht.Bausteine.Select(b => b.Schluessel), bericht.AktiveBausteine);
         Assert.Equal((5, true), (bericht.Varianten.Single().IdProjekt, bericht.Varianten.Single().IstStamm));
     }
+
+    [Fact]
+    public void Energie_und_Wirtschaftlichkeit_lesen_das_gespeicherte_Ergebnis_und_sagen_ohne_es_dass_nicht_simuliert_ist()
+    {
+        using var db = new TestDatenbank();
+        Projekt();
+        var quelle = new ProjektDatenquelle();
+        using var ctx = Kontext();
+
+        // Without a stored result: no energy matrix, the result comparison reports no simulation,
+        // the root row says so, and the economics view stays empty.
+        var energie = Seite(quelle, 5, BerichteKostenSeite.SEITE_ENERGIE);
+        var ergebnisse = (Func<UebersichtStand, UebersichtErgebnisStand>)((IReadOnlyDictionary<string, object>)energie["ErgebnisGaben"])["Laden"];
+        var stand = ((Func<UebersichtStand>)energie["Laden"])();
+        Assert.Equal(MyResource.Resource.BK_ERG_KEINE_SIMULATION, stand.Zeilen.Single().SimStand);
+        Assert.False(((Func<UebersichtStand, EnergieZusammenfassung>)energie["ZusammenfassungLaden"])(stand).HatMatrix);
+        Assert.True(ergebnisse(stand).KeineSimulation);
+        var wirtschaft = Seite(quelle, 5, BerichteKostenSeite.SEITE_WIRTSCHAFT);
+        var wstand = ((Func<WirtschaftlichkeitStand>)wirtschaft["Laden"])();
+        Assert.False(wstand.HatErgebnisse);
+        Assert.Empty(wstand.Ansicht.Kennzahltafel.Zeilen);
+        var reiter = ProjektDatenquelleKatalogGabenTests.Zeigen<BerichteKostenSeite>(ctx, quelle.BerichteKostenGaben(5));
+        reiter.InvokeAsync(() => reiter.Instance.Zeige(BerichteKostenSeite.SEITE_ENERGIE));
+        Assert.Contains(new UebersichtErgebnisse().KeineSimulationText, reiter.Markup);
+
+        // The latest stored result feeds the energy figures and, for the expected scenario only,
+        // the economic figures.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Ergebnis\" (\"ID\", \"ID_Projekt\", \"Zeitstempel\") VALUES (1, 5, '2026-03-01T10:00:00')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ErgebnisEnergiebedarf\" (\"ID_Ergebnis\", \"Waermebedarf_Gesamt\") VALUES (1, 120)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ErgebnisPhotovoltaik\" (\"ID_Ergebnis\", \"Stromproduktion\") VALUES (1, 30)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ErgebnisWirtschaftlichkeit\" (\"ID_Ergebnis\", \"Barwert\", \"Annuitaet\") VALUES (1, -50000, -3000)");
+        stand = ((Func<UebersichtStand>)energie["Laden"])();
+        var matrix = ((Func<UebersichtStand, EnergieZusammenfassung>)energie["ZusammenfassungLaden"])(stand);
+        Assert.Equal(120.0, matrix.Zeilen.Single(z => z.Schluessel == "energie.waermebedarf").Zellen.Single().Wert);
+        Assert.Equal(30.0, matrix.Zeilen.Single(z => z.Schluessel == "energie.pv_strom").Zellen.Single().Wert);
+        Assert.False(ergebnisse(stand).KeineSimulation);
+        wstand = ((Func<WirtschaftlichkeitStand>)wirtschaft["Laden"])();
+        Assert.True(wstand.HatErgebnisse);
+        Assert.Equal(new[] { Euro(-50000) }, wstand.Ansicht.Kennzahltafel.Zeilen[0].Zellen);
+        Assert.Empty(((Func<int, ErgebnisAnsicht>)wirtschaft["Anzeigen"])(1).Kennzahltafel.Zeilen);
+        reiter.InvokeAsync(() => reiter.Instance.Zeige(BerichteKostenSeite.SEITE_ENERGIE));
+        Assert.Contains("Wärmebedarf", reiter.Markup);
+    }
 }
