@@ -779,7 +779,7 @@ CREATE TABLE "Tab_ErgebnisEnergiebedarf" (
     "Waermebedarf_Brauchwasser" REAL,
     "Waermebedarf_Prozess" REAL,
     "Waermebedarf_Gesamt" REAL,
-    "Strombedarf" REAL,
+    "Strombedarf_Gesamt" REAL,
     "Waermelast_Max" REAL,
     "Waermerestbedarf" REAL
 );
