@@ -2381,6 +2381,13 @@ CREATE TABLE "Tab_Stromspeicher" (
     "Verschleisskosten" REAL
 );
 
+CREATE TABLE "Tab_StromspeicherAuslegung" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Projekt" INTEGER,
+    "Name" TEXT,
+    "Eingaben" TEXT
+);
+
 CREATE TABLE "Tab_Stromspeicher_STAMM" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "Bezeichner" TEXT,

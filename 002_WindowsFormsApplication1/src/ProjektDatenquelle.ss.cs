@@ -1,0 +1,394 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
+using EPOS.UI.Seiten.Simulation;
+using EPOS.UI.Seiten.Strom;
+using SpeicherEngine;
+using WindowsFormsApplication1.MyResource;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Gaben der Stromspeicherauslegung (<see cref="StromspeicherAuslegungSeite"/>): die
+    /// Stromspeicher des Projekts (<c>Tab_Energieanlagen</c> mit <c>Tab_Stromspeicher</c>) und des
+    /// Katalogs (<c>Tab_Stromspeicher_STAMM</c>) als Flotteneinheiten, der Leistungspreis des
+    /// Stromträgers (<see cref="KostenEmissionRechner"/>), die Flottenrechnung des Kerns
+    /// (<see cref="FlottenWirtschaftlichkeit"/>, <see cref="FlottenOptimierer"/>) über dem
+    /// Strombedarf des Projekts (<c>Tab_Stromganglinie</c>), die Übernahme in die Anlagen und die
+    /// Ablage der Eingaben (<c>Tab_StromspeicherAuslegung</c>).
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>
+        /// Die Stromspeicherauslegung des Projekts: Projekttext und Dienste. Ohne Projekt <c>null</c>.
+        /// Vorprüfung, Peakziel, Projektflotte, Simulationslauf, Dateiwahl und CSV bleiben aus: der
+        /// Kern trägt sie nicht.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? StromspeicherAuslegungGaben(int idProjekt)
+        {
+            if (idProjekt <= 0 || !DataRepository.DatenbankVorhanden()) return null;
+            CancellationTokenSource? lauf = null;
+            var dienste = new StromspeicherAuslegungDienste
+            {
+                Vorgaben = () => SpeicherVorgaben(idProjekt),
+                EinstellungenSpeichern = e => Task.FromResult(EingabenAblegen(idProjekt, "", e)),
+                ProfilSpeichern = (e, name) =>
+                {
+                    string fehler = string.IsNullOrWhiteSpace(name) ? Resource.FLOTTE_DLG_MSG_KEINE_PROFILABLAGE : EingabenAblegen(idProjekt, name.Trim(), e);
+                    if (fehler.Length > 0) throw new InvalidOperationException(fehler);
+                    return Task.FromResult(SpeicherVorgaben(idProjekt));
+                },
+                FlotteRechnen = (e, melden) =>
+                {
+                    var quelle = new CancellationTokenSource();
+                    lauf = quelle;
+                    return Task.Run(() => FlotteRechnen(idProjekt, e, melden, quelle.Token));
+                },
+                Abbrechen = () => lauf?.Cancel(),
+                Projektanlagen = () => Speicheranlagen(idProjekt).Select(a => a.Kandidat).ToList(),
+                EinheitAusProjektanlage = anlage => Speicheranlagen(idProjekt).FirstOrDefault(a => a.Kandidat.AnlageId == anlage).Einheit!,
+                Katalogzeilen = Speicherkatalog,
+                Katalogprofil = Katalogfilterprofil.Finde(Anlagenart.Stromspeicher, s => Resource.ResourceManager.GetString(s) ?? s),
+                EinheitAusKatalog = EinheitAusStamm,
+                EinheitenUebernehmen = (einheiten, stueck) => EinheitenUebernehmen(idProjekt, einheiten, stueck),
+                AuslegungUebernehmen = (kwh, kw) => AuslegungUebernehmen(idProjekt, kwh, kw),
+            };
+            return new Dictionary<string, object?>
+            {
+                ["Dienste"] = dienste,
+                ["ProjektText"] = Projektbenennung(idProjekt),
+            };
+        }
+
+        /// <summary>Die Tabelle der abgelegten Eingaben: je Projekt die Einstellung (Name leer) und benannte Profile.</summary>
+        private const string AUSLEGUNG_TABELLE = "Tab_StromspeicherAuslegung";
+
+        private static readonly JsonSerializerOptions AuslegungJson = new() { IncludeFields = true };
+
+        /// <summary>
+        /// Die Vorgaben: die abgelegte Einstellung des Projekts, sonst Standardeingaben mit dem
+        /// Leistungspreis des Stromträgers; die benannten Profile und der Leistungspreis als Quelle.
+        /// </summary>
+        private static SpeicherOptimierungVorgaben SpeicherVorgaben(int idProjekt)
+        {
+            var quellen = Leistungspreisquellen(idProjekt);
+            var abgelegt = AbgelegteEingaben(idProjekt);
+            var eingaben = abgelegt.FirstOrDefault(p => p.Name.Length == 0)?.Eingaben
+                           ?? new SpeicherOptimierungEingaben { LeistungspreisEurProKwA = quellen.Count > 0 ? quellen[0].WertEurProKwA : 0 };
+            return new SpeicherOptimierungVorgaben
+            {
+                Eingaben = eingaben,
+                Auslegungsprofile = abgelegt.Where(p => p.Name.Length > 0).ToList(),
+                Leistungspreisquellen = quellen,
+            };
+        }
+
+        /// <summary>Der Leistungspreis des Stromträgers des Projekts (Projektpreis vor Katalogpreis); leer ohne Träger oder Preis.</summary>
+        private static IReadOnlyList<SpeicherOptimierungLeistungspreisQuelle> Leistungspreisquellen(int idProjekt)
+        {
+            int traeger = KostenEmissionRechner.StromTraegerId(idProjekt);
+            if (traeger <= 0) return Array.Empty<SpeicherOptimierungLeistungspreisQuelle>();
+            KostenEmissionRechner.PreisSatz(idProjekt, traeger, "Erwartet", out _, out _, out double? leistungspreis);
+            if (leistungspreis is not double wert) return Array.Empty<SpeicherOptimierungLeistungspreisQuelle>();
+            string name = Text(DataRepository.ExecuteScalar("SELECT \"name\" FROM \"energy_carrier\" WHERE \"id\" = ?", new DbParam("?", traeger)));
+            return new[] { new SpeicherOptimierungLeistungspreisQuelle(name, wert) };
+        }
+
+        /// <summary>Die abgelegten Eingaben des Projekts nach Namen; eine unlesbare Ablage fällt weg.</summary>
+        private static List<SpeicherAuslegungProfil> AbgelegteEingaben(int idProjekt)
+        {
+            var liste = new List<SpeicherAuslegungProfil>();
+            if (!DataRepository.TabelleVorhanden(AUSLEGUNG_TABELLE)) return liste;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"Name\", \"Eingaben\" FROM \"Tab_StromspeicherAuslegung\" WHERE \"ID_Projekt\" = ? ORDER BY \"Name\", \"ID\"",
+                         new DbParam("?", idProjekt)).Rows)
+            {
+                SpeicherOptimierungEingaben? e;
+                try { e = JsonSerializer.Deserialize<SpeicherOptimierungEingaben>(Text(r[1]), AuslegungJson); }
+                catch (JsonException) { continue; }
+                if (e != null) liste.Add(new SpeicherAuslegungProfil { Name = Text(r[0]), Eingaben = e });
+            }
+            return liste;
+        }
+
+        /// <summary>Legt die Eingaben unter dem Namen ab (eine vorhandene Ablage wird ersetzt); leer bei Erfolg, sonst der Fehler.</summary>
+        private static string EingabenAblegen(int idProjekt, string name, SpeicherOptimierungEingaben eingaben)
+        {
+            if (eingaben == null) return Resource.FLOTTE_DLG_MSG_KEINE_ABLAGE;
+            string json = JsonSerializer.Serialize(eingaben, AuslegungJson);
+            try
+            {
+                int n = DataRepository.ExecuteNonQuery("UPDATE \"Tab_StromspeicherAuslegung\" SET \"Eingaben\" = ? WHERE \"ID_Projekt\" = ? AND \"Name\" = ?",
+                    new DbParam("?", json), new DbParam("?", idProjekt), new DbParam("?", name));
+                if (n == 0)
+                    DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_StromspeicherAuslegung\" (\"ID_Projekt\", \"Name\", \"Eingaben\") VALUES (?, ?, ?)",
+                        new DbParam("?", idProjekt), new DbParam("?", name), new DbParam("?", json));
+                return "";
+            }
+            catch (Exception ausnahme)
+            {
+                return ausnahme.Message;
+            }
+        }
+
+        /// <summary>Eine Stromspeicheranlage des Projekts als Kandidat und als Flotteneinheit.</summary>
+        private readonly record struct Speicheranlage(SpeicherFlottenStudieCtrl.FlottenAnlagenkandidat Kandidat, FlottenEinheit Einheit);
+
+        /// <summary>
+        /// Die Stromspeicheranlagen des Projekts: die Energieanlagen der Art Stromspeicher mit ihrer
+        /// Projektkopie (<c>ID_SP</c>); Wirkungsgrad und Bereitschaftsverbrauch aus dem Katalogsatz der Kopie.
+        /// </summary>
+        private static List<Speicheranlage> Speicheranlagen(int idProjekt)
+        {
+            var liste = new List<Speicheranlage>();
+            var plan = KomponentenUebernahmeCtrl.Leseplan("Stromspeicher");
+            if (!DataRepository.TabelleVorhanden("Tab_Energieanlagen") || !DataRepository.TabelleVorhanden("Tab_Stromspeicher")) return liste;
+            DataTable dt = DataRepository.GetDataTable(
+                "SELECT a.\"ID\", a.\"Bezeichner\", s.\"Bezeichner\" AS \"Speicher\", s.\"Firma\", s.\"Energie\", s.\"Leistung\", s.\"Modulkosten\", s.\"Leistungskosten\", "
+                + "s.\"Investition_Fix\", s.\"Verschleisskosten\", st.\"Wirkungsgrad_RT\", st.\"Standby_Verbrauch\" FROM \"Tab_Energieanlagen\" a "
+                + "JOIN \"Tab_Stromspeicher\" s ON s.\"ID\" = a.\"" + plan.AnlagenFk + "\" LEFT JOIN \"Tab_Stromspeicher_STAMM\" st ON st.\"ID\" = s.\"ID_Stamm\" "
+                + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
+                new DbParam("?", idProjekt), new DbParam("?", plan.AnlagenTypen[0]));
+            foreach (DataRow r in dt.Rows)
+            {
+                string id = Ganz(r["ID"]).ToString(CultureInfo.InvariantCulture);
+                string name = Text(r["Bezeichner"]).Length > 0 ? Text(r["Bezeichner"]) : Text(r["Speicher"]);
+                FlottenEinheit e = Einheit(r, name);
+                e.AnlageId = id;
+                liste.Add(new Speicheranlage(new SpeicherFlottenStudieCtrl.FlottenAnlagenkandidat(id, name, e.KapazitaetKWh, e.EntladeleistungKw), e));
+            }
+            return liste;
+        }
+
+        /// <summary>Die Sätze des Stromspeicherkatalogs als Katalogzeilen.</summary>
+        private static IReadOnlyList<Katalogfilterzeile> Speicherkatalog()
+        {
+            var liste = new List<Katalogfilterzeile>();
+            if (!DataRepository.TabelleVorhanden(StromspeicherStammCtrl.TABLE)) return liste;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Firma\", \"Typ\", \"Energie\", \"Leistung\", \"ReadOnly\" "
+                         + "FROM \"Tab_Stromspeicher_STAMM\" ORDER BY \"Bezeichner\", \"ID\"").Rows)
+            {
+                string name = Text(r[1]);
+                liste.Add(new Katalogfilterzeile(Ganz(r[0]), name) { Schluessel = name, Geschuetzt = Ganz(r[6]) != 0 }
+                    .MitText("BEZEICHNER", name)
+                    .MitText("HERSTELLER", Text(r[2]))
+                    .MitText("TYP", Text(r[3]))
+                    .MitZahl("KAPAZITAET", Zahl(r[4]), 1)
+                    .MitZahl("LEISTUNG", Zahl(r[5]), 1));
+            }
+            return liste;
+        }
+
+        /// <summary>Die Einheit aus dem Katalogsatz; <c>null</c>, wenn es ihn nicht gibt.</summary>
+        private static FlottenEinheit EinheitAusStamm(int id)
+        {
+            DataTable dt = DataRepository.GetDataTable("SELECT \"Bezeichner\", \"Energie\", \"Leistung\", \"Modulkosten\", \"Leistungskosten\", \"Investition_Fix\", "
+                + "\"Verschleisskosten\", \"Wirkungsgrad_RT\", \"Standby_Verbrauch\" FROM \"Tab_Stromspeicher_STAMM\" WHERE \"ID\" = ?", new DbParam("?", id));
+            return dt.Rows.Count == 0 ? null! : Einheit(dt.Rows[0], Text(dt.Rows[0]["Bezeichner"]));
+        }
+
+        /// <summary>
+        /// Eine Flotteneinheit aus einem Speichersatz: Energie als Kapazität, Leistung für Laden und
+        /// Entladen, der Round-Trip-Wirkungsgrad je zur Hälfte (Wurzel) auf Laden und Entladen,
+        /// Bereitschaftsverbrauch W als Hilfsverbrauch kW. Modul-, Leistungs-, Fix- und
+        /// Verschleißkosten gelten als eigene Kosten, sobald eine davon über 0 liegt.
+        /// </summary>
+        private static FlottenEinheit Einheit(DataRow r, string name)
+        {
+            double leistung = Zahl(r["Leistung"]) ?? 0;
+            var e = new FlottenEinheit
+            {
+                Name = name,
+                KapazitaetKWh = Zahl(r["Energie"]) ?? 0,
+                LadeleistungKw = leistung,
+                EntladeleistungKw = leistung,
+                HilfsverbrauchKw = (Zahl(r["Standby_Verbrauch"]) ?? 0) / 1000.0,
+                InvestitionEuroProKWh = Zahl(r["Modulkosten"]) ?? 0,
+                InvestitionEuroProKw = Zahl(r["Leistungskosten"]) ?? 0,
+                InvestitionEuro = Zahl(r["Investition_Fix"]) ?? 0,
+                DurchsatzkostenEuroProKWhEntladung = Zahl(r["Verschleisskosten"]) ?? 0,
+            };
+            if (Zahl(r["Wirkungsgrad_RT"]) is double rt && rt > 0 && rt <= 1)
+                e.Ladewirkungsgrad = e.Entladewirkungsgrad = Math.Sqrt(rt);
+            e.EigeneKosten = e.InvestitionEuroProKWh > 0 || e.InvestitionEuroProKw > 0 || e.InvestitionEuro > 0 || e.DurchsatzkostenEuroProKWhEntladung > 0;
+            return e;
+        }
+
+        /// <summary>
+        /// Übernimmt die Einheiten als Stromspeicheranlagen des Projekts nach der Vorschau von
+        /// <see cref="SpeicherFlottenStudieCtrl"/>: eine Einheit aus einer Anlage des Projekts
+        /// ändert deren Speicher (Energie, Leistung) und Stückzahl, jede andere legt Speicher und
+        /// Energieanlage an. Alles oder nichts; eine fremde Anlage bricht die Übernahme ab.
+        /// </summary>
+        private static FlottenUebernahmeErgebnis EinheitenUebernehmen(int idProjekt, IReadOnlyList<FlottenEinheit> einheiten, IReadOnlyList<int> stueckzahlen)
+        {
+            FlottenUebernahmeErgebnis plan = SpeicherFlottenStudieCtrl.Vorschau(einheiten, stueckzahlen);
+            if (!plan.Erfolg)
+                return new FlottenUebernahmeErgebnis { Meldung = Resource.FLOTTE_UEBERNAHME_KEINE_EINHEIT, Hinweise = plan.Hinweise };
+            var typ = KomponentenUebernahmeCtrl.Leseplan("Stromspeicher");
+            var angelegt = new List<FlottenUebernommeneAnlage>();
+            using (DbVorgang v = DataRepository.Vorgang())
+            {
+                try
+                {
+                    foreach (FlottenUebernommeneAnlage a in plan.Anlagen)
+                    {
+                        FlottenEinheit e = einheiten.First(x => x != null && (x.Id ?? "") == a.EinheitId);
+                        double leistung = Math.Max(e.LadeleistungKw, e.EntladeleistungKw);
+                        if (a.AnlageId > 0)
+                        {
+                            int sp = Ganz(v.Skalar("SELECT \"" + typ.AnlagenFk + "\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                                new DbParam("?", a.AnlageId), new DbParam("?", idProjekt)));
+                            if (sp <= 0)
+                            {
+                                v.Rollback();
+                                return new FlottenUebernahmeErgebnis { Meldung = Resource.FLOTTE_UEBERNAHME_FEHLER };
+                            }
+                            v.Ausfuehren("UPDATE \"Tab_Stromspeicher\" SET \"Energie\" = ?, \"Leistung\" = ? WHERE \"ID\" = ?",
+                                new DbParam("?", e.KapazitaetKWh), new DbParam("?", leistung), new DbParam("?", sp));
+                            v.Ausfuehren("UPDATE \"Tab_Energieanlagen\" SET \"Anzahl\" = ? WHERE \"ID\" = ?", new DbParam("?", a.Stueck), new DbParam("?", a.AnlageId));
+                            angelegt.Add(a);
+                            continue;
+                        }
+                        string name = string.IsNullOrWhiteSpace(e.Name) ? e.Id ?? "" : e.Name;
+                        int speicher = v.EinfuegenUndId("INSERT INTO \"Tab_Stromspeicher\" (\"ID_Projekt\", \"Bezeichner\", \"Energie\", \"Leistung\", \"Modulkosten\", "
+                            + "\"Leistungskosten\", \"Investition_Fix\", \"Verschleisskosten\") VALUES (?, ?, ?, ?, ?, ?, ?, ?)",
+                            new DbParam("?", idProjekt), new DbParam("?", name), new DbParam("?", e.KapazitaetKWh), new DbParam("?", leistung),
+                            new DbParam("?", e.EigeneKosten ? e.InvestitionEuroProKWh : 0), new DbParam("?", e.EigeneKosten ? e.InvestitionEuroProKw : 0),
+                            new DbParam("?", e.EigeneKosten ? e.InvestitionEuro : 0), new DbParam("?", e.EigeneKosten ? e.DurchsatzkostenEuroProKWhEntladung : 0));
+                        int anlage = v.EinfuegenUndId("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"" + typ.AnlagenFk + "\") "
+                            + "VALUES (?, ?, ?, ?, ?)", new DbParam("?", idProjekt), new DbParam("?", typ.AnlagenTypen[0]), new DbParam("?", name),
+                            new DbParam("?", a.Stueck), new DbParam("?", speicher));
+                        angelegt.Add(a with { AnlageId = anlage });
+                    }
+                    v.Commit();
+                }
+                catch (Exception ausnahme)
+                {
+                    v.Rollback();
+                    return new FlottenUebernahmeErgebnis { Meldung = Resource.FLOTTE_UEBERNAHME_FEHLER + " " + ausnahme.Message };
+                }
+            }
+            return new FlottenUebernahmeErgebnis
+            {
+                Erfolg = true, Angelegt = plan.Angelegt, Geaendert = plan.Geaendert, Hinweise = plan.Hinweise, Anlagen = angelegt,
+            };
+        }
+
+        /// <summary>
+        /// Schreibt Kapazität und Leistung in den Speicher der einen Stromspeicheranlage des
+        /// Projekts; keine oder mehrere Anlagen, eine Kapazität nicht über 0 oder eine negative
+        /// Leistung schreiben nichts.
+        /// </summary>
+        private static Rueckmeldung AuslegungUebernehmen(int idProjekt, double kapazitaetKWh, double leistungKw)
+        {
+            if (!(kapazitaetKWh > 0) || !(leistungKw >= 0) || double.IsInfinity(kapazitaetKWh) || double.IsInfinity(leistungKw))
+                return new Rueckmeldung(false, Resource.OPT_MSG_UEBERNAHME_FEHLER);
+            var anlagen = Speicheranlagen(idProjekt);
+            if (anlagen.Count == 0) return new Rueckmeldung(false, Resource.OPT_MSG_UEBERNAHME_FEHLER);
+            if (anlagen.Count > 1) return new Rueckmeldung(false, Resource.OPT_MSG_MEHRERE_ANLAGEN);
+            var typ = KomponentenUebernahmeCtrl.Leseplan("Stromspeicher");
+            int n = DataRepository.ExecuteNonQuery("UPDATE \"Tab_Stromspeicher\" SET \"Energie\" = ?, \"Leistung\" = ? WHERE \"ID\" = "
+                + "(SELECT \"" + typ.AnlagenFk + "\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ?)",
+                new DbParam("?", kapazitaetKWh), new DbParam("?", leistungKw), new DbParam("?", int.Parse(anlagen[0].Kandidat.AnlageId, CultureInfo.InvariantCulture)));
+            return n > 0 ? new Rueckmeldung(true, Resource.OPT_MSG_UEBERNOMMEN) : new Rueckmeldung(false, Resource.OPT_MSG_UEBERNAHME_FEHLER);
+        }
+
+        /// <summary>
+        /// Rechnet die Flotte der Eingaben über die Projektjahre: mit Größensuche
+        /// (<see cref="SpeicherAuslegungKonfiguration.FlottenGroessenOptimieren"/>) erst die
+        /// Auslegung, dann die Studie der besten Flotte; sonst die Studie der eingestellten Flotte.
+        /// Der Leistungspreis der Eingaben gilt im Tarif. Ohne Lastreihe oder ohne Einheit
+        /// (ohne Suche) ein Fehlschlag mit Meldung; ein Abbruch meldet sich als abgebrochen.
+        /// </summary>
+        internal static SpeicherFlottenErgebnis FlotteRechnen(int idProjekt, SpeicherOptimierungEingaben eingaben, Action<double?, string>? melden, CancellationToken abbruch)
+        {
+            var auslegung = eingaben?.Auslegung ?? new SpeicherAuslegungKonfiguration();
+            FlottenStudieKonfiguration k = auslegung.Flotte == null ? new FlottenStudieKonfiguration() : SpeicherAuslegungKopie.Von(auslegung.Flotte);
+            k.Einheiten ??= new List<FlottenEinheit>();
+            k.Tarif ??= new FlottenTarif();
+            k.Auslegung ??= new FlottenAuslegungEingang();
+            k.Tarif.LeistungspreisEuroProKw = eingaben?.LeistungspreisEurProKwA ?? 0;
+            bool suchen = auslegung.FlottenGroessenOptimieren;
+            if (suchen && k.Auslegung.Suchmethode == FlottenSuchmethode.Keine) k.Auslegung.Suchmethode = FlottenSuchmethode.HookeJeeves;
+            var jahre = Projektjahre(idProjekt, auslegung);
+            if (jahre.Count == 0 || jahre.All(j => j.Intervalle == 0))
+                return new SpeicherFlottenErgebnis { Meldung = Resource.FLOTTE_MSG_PROJEKT_UNVOLLSTAENDIG, Konfiguration = k };
+            if (!suchen && k.Einheiten.Count == 0)
+                return new SpeicherFlottenErgebnis { Meldung = Resource.FLOTTE_MSG_KEINE_EINHEITEN, Konfiguration = k };
+            var prognosen = auslegung.FlottenPrognosen;
+            try
+            {
+                melden?.Invoke(null, Resource.FLOTTE_DLG_MSG_LAEUFT);
+                FlottenAuslegungErgebnis? gesucht = null;
+                FlottenStudieKonfiguration gerechnet = k;
+                if (suchen)
+                {
+                    gesucht = FlottenOptimierer.Auslegen(k, jahre, prognosen, abbruch);
+                    gerechnet = gesucht.BesteKonfiguration ?? k;
+                }
+                abbruch.ThrowIfCancellationRequested();
+                FlottenStudienErgebnis studie = FlottenWirtschaftlichkeit.Rechnen(gerechnet, jahre, prognosen);
+                melden?.Invoke(1, "");
+                return new SpeicherFlottenErgebnis { Erfolg = true, Konfiguration = gerechnet, Studie = studie, Auslegung = gesucht };
+            }
+            catch (OperationCanceledException)
+            {
+                return new SpeicherFlottenErgebnis { Abgebrochen = true, Meldung = Resource.FLOTTE_DLG_MSG_ABGEBROCHEN, Konfiguration = k };
+            }
+        }
+
+        /// <summary>
+        /// Die Projektjahre der Rechnung: die eingelesenen Jahre, wenn es welche gibt; sonst ein
+        /// Jahr aus Last, PV und Bezugspreis nach ihren Quellen. Die Last des Projekts ist die
+        /// Summe seiner Stromganglinien je Stunde, der Preis der Arbeitspreis seines Stromträgers
+        /// (auch für die Quelle Profil: der Kern führt keine Strompreisprofile). Eine PV-Reihe des
+        /// Projekts führt der Kern nicht: PV nur aus einer Datei.
+        /// </summary>
+        internal static List<FlottenProjektjahr> Projektjahre(int idProjekt, SpeicherAuslegungKonfiguration a)
+        {
+            if (a.FlottenProjektjahre is { Count: > 0 } eingelesen) return eingelesen;
+            double[] last;
+            double stunden = 1;
+            DateTimeOffset[] zeiten = Array.Empty<DateTimeOffset>();
+            if (a.Lastquelle == SpeicherAuslegungQuelle.Datei)
+            {
+                last = a.LastDatei?.Werte ?? Array.Empty<double>();
+                zeiten = a.LastDatei?.ZeitstempelUtc ?? zeiten;
+                stunden = SpeicherZeitreihenImport.Intervall(zeiten).TotalHours;
+            }
+            else last = Projektlast(idProjekt);
+            if (last.Length == 0) return new List<FlottenProjektjahr>();
+            double[] pv = a.PvQuelle == SpeicherAuslegungQuelle.Datei ? a.PvDatei?.Werte ?? Array.Empty<double>() : Array.Empty<double>();
+            double[] preis;
+            if (a.Preisquelle == SpeicherAuslegungQuelle.Datei) preis = a.PreisDatei?.Werte ?? Array.Empty<double>();
+            else
+            {
+                int traeger = KostenEmissionRechner.StromTraegerId(idProjekt);
+                double arbeitspreis = traeger > 0 ? KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, traeger) ?? 0 : 0;
+                preis = Enumerable.Repeat(arbeitspreis, last.Length).ToArray();
+            }
+            return new List<FlottenProjektjahr>
+            {
+                new FlottenProjektjahr
+                {
+                    Jahr = zeiten.Length > 0 ? zeiten[0].Year : 1, ZeitstempelUtc = zeiten, IntervallStunden = stunden,
+                    LastKw = last, PvKw = pv, BezugspreisEuroProKWh = preis,
+                },
+            };
+        }
+
+        /// <summary>Der Strombedarf des Projekts in kW je Stunde: die Summe seiner Stromganglinien.</summary>
+        private static double[] Projektlast(int idProjekt)
+        {
+            if (!DataRepository.TabelleVorhanden("Tab_Stromganglinie") || !DataRepository.TabelleVorhanden("Tab_StromganglinieDaten")) return Array.Empty<double>();
+            return DataRepository.GetDataTable("SELECT SUM(d.\"Wert\") FROM \"Tab_StromganglinieDaten\" d JOIN \"Tab_Stromganglinie\" g ON g.\"ID\" = d.\"ID_Ganglinie\" "
+                    + "WHERE g.\"ID_Projekt\" = ? GROUP BY d.\"Stunde\" ORDER BY d.\"Stunde\"", new DbParam("?", idProjekt))
+                .Rows.Cast<DataRow>().Select(r => Zahl(r[0]) ?? 0.0).ToArray();
+        }
+    }
+}
