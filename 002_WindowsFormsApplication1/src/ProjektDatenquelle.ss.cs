@@ -26,8 +26,8 @@ namespace WindowsFormsApplication1
     {
         /// <summary>
         /// Die Stromspeicherauslegung des Projekts: Projekttext und Dienste. Ohne Projekt <c>null</c>.
-        /// Vorprüfung, Peakziel, Projektflotte, Simulationslauf, Dateiwahl und CSV bleiben aus: der
-        /// Kern trägt sie nicht.
+        /// Vorprüfung, Peakziel, Projektflotte, Simulationslauf, Reihenvorschau, Leistungspreis- und
+        /// CSV-Rückschrieb, Einspeisegrenze, Schreibschutz und Farben bleiben aus: der Kern trägt sie nicht.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? StromspeicherAuslegungGaben(int idProjekt)
         {
@@ -57,12 +57,21 @@ namespace WindowsFormsApplication1
                 EinheitAusKatalog = EinheitAusStamm,
                 EinheitenUebernehmen = (einheiten, stueck) => EinheitenUebernehmen(idProjekt, einheiten, stueck),
                 AuslegungUebernehmen = (kwh, kw) => AuslegungUebernehmen(idProjekt, kwh, kw),
+                DateiWaehlen = () => Task.FromResult(SpeicherCsvWaehlen()),
+                GeraetebestandAuffrischen = _ => Geraetebestand(idProjekt),
             };
             return new Dictionary<string, object?>
             {
                 ["Dienste"] = dienste,
                 ["ProjektText"] = Projektbenennung(idProjekt),
             };
+        }
+
+        /// <summary>Die CSV-Datei der Zeitreihen über die Dateiwahl des Programms; <c>null</c> ohne Wahl.</summary>
+        private static SpeicherImportDatei SpeicherCsvWaehlen()
+        {
+            string? pfad = Dienste.Datei.DateiOeffnen(Resource.FLOTTE_DLG_DATEI_TITEL, "CSV (*.csv)|*.csv", "");
+            return string.IsNullOrEmpty(pfad) ? null! : new SpeicherImportDatei { Dateiname = System.IO.Path.GetFileName(pfad), Inhalt = System.IO.File.ReadAllBytes(pfad) };
         }
 
         /// <summary>Die Tabelle der abgelegten Eingaben: je Projekt die Einstellung (Name leer) und benannte Profile.</summary>
@@ -162,6 +171,17 @@ namespace WindowsFormsApplication1
                 liste.Add(new Speicheranlage(new SpeicherFlottenStudieCtrl.FlottenAnlagenkandidat(id, name, e.KapazitaetKWh, e.EntladeleistungKw), e));
             }
             return liste;
+        }
+
+        /// <summary>
+        /// Setzt die Gerätequelle der Größensuche (<see cref="FlottenGeraetewahl.Katalog"/>): die
+        /// Stromspeicheranlagen des Projekts und die Sätze des Katalogs, gelesen zum Zeitpunkt des Auffrischens.
+        /// </summary>
+        private static void Geraetebestand(int idProjekt)
+        {
+            IReadOnlyList<FlottenEinheit> projekt = Speicheranlagen(idProjekt).Select(a => a.Einheit).ToList();
+            IReadOnlyList<FlottenEinheit> stamm = Speicherkatalog().Select(z => EinheitAusStamm(z.Id)).Where(e => e != null).ToList();
+            FlottenGeraetewahl.Katalog = quelle => quelle == FlottenKandidatenquelle.Projekt ? projekt : stamm;
         }
 
         /// <summary>Die Sätze des Stromspeicherkatalogs als Katalogzeilen.</summary>
