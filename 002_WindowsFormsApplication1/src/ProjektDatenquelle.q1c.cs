@@ -11,8 +11,8 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Die Gaben des Projektassistenten: die Projektliste, der Steckbrief des markierten Projekts,
     /// das Öffnen über den Projektkontext und der Projektkopf, der aus <c>Tab_Projekt</c> gelesen
-    /// und beim Speichern dorthin geschrieben wird (bei der Neuanlage als neue Zeile). Die übrigen
-    /// Seiten des Assistenten bekommen keine Gaben und bleiben inaktiv.
+    /// und beim Speichern dorthin geschrieben wird (bei der Neuanlage als neue Zeile). Die Seiten
+    /// nach dem Gebäude füttert <see cref="AssistentKomponenten"/>.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -30,6 +30,7 @@ namespace WindowsFormsApplication1
         {
             if (!DataRepository.DatenbankVorhanden() || !DataRepository.TabelleVorhanden(ProjektCtrl.TABLE)) return null;
             var stand = new AssistentKopfstand();
+            var komponenten = new AssistentKomponenten(betriebsart == ASSISTENT_BEARBEITEN);
             if (betriebsart != 0 && idProjekt > 0) stand.Laden(idProjekt);
             return new Dictionary<string, object?>
             {
@@ -40,11 +41,11 @@ namespace WindowsFormsApplication1
                 ["ProjektMarkiert"] = (Action<int, string>)((id, name) => stand.Laden(id)),
                 ["ProjektOeffnen"] = (Action<int, string>)((id, name) =>
                     (Dienste.Projekt as ProjektKontextCtrl ?? new ProjektKontextCtrl()).Uebernehmen(id, name)),
-                ["SeiteGaben"] = (Func<int, IReadOnlyDictionary<string, object>>)(nr => nr == ASSISTENT_PROJEKTKOPF ? stand.Gaben() : nr == ASSISTENT_GEBAEUDE ? GebaeudeSeiteGaben(idProjekt) : null!),
+                ["SeiteGaben"] = (Func<int, IReadOnlyDictionary<string, object>>)(nr => nr == ASSISTENT_PROJEKTKOPF ? stand.Gaben() : nr == ASSISTENT_GEBAEUDE ? GebaeudeSeiteGaben(stand.Id) : komponenten.SeiteGaben(nr, stand.Id)),
                 // Die Komponentenseite bleibt in der Betriebsart Bearbeiten aktiv: über ihr steht die Projektliste.
-                ["SeiteAktiv"] = (Func<int, bool>)(nr => nr == ASSISTENT_PROJEKTKOPF || (nr == ASSISTENT_GEBAEUDE && idProjekt > 0) || (nr == 0 && betriebsart == ASSISTENT_BEARBEITEN)),
-                ["HatAenderungen"] = (Func<bool>)stand.Geaendert,
-                ["Speichern"] = (Func<(string, string)?>)stand.Speichern,
+                ["SeiteAktiv"] = (Func<int, bool>)(nr => nr == ASSISTENT_PROJEKTKOPF || (nr == ASSISTENT_GEBAEUDE && stand.Id > 0) || (nr == 0 && betriebsart == ASSISTENT_BEARBEITEN) || komponenten.SeiteAktiv(nr, stand.Id)),
+                ["HatAenderungen"] = (Func<bool>)(() => stand.Geaendert() || komponenten.Geaendert()),
+                ["Speichern"] = (Func<(string, string)?>)(() => stand.Speichern() ?? komponenten.Speichern(stand.Id)),
             };
         }
 
@@ -83,6 +84,9 @@ namespace WindowsFormsApplication1
         private sealed class AssistentKopfstand
         {
             private int _id;
+
+            /// <summary>Die Kennung des Projekts; nach dem ersten Speichern der Neuanlage die der neuen Zeile.</summary>
+            public int Id => _id;
             private ProjektKopfDaten _kopf = new();
             private string _gemerkt;
 
