@@ -6,7 +6,7 @@ namespace WindowsFormsApplication1.Tests;
 /// <summary>
 /// Die Gaben des Projektassistenten: die Neuanlage schreibt den Projektkopf als neue Zeile in
 /// Tab_Projekt, ein weiteres Speichern ändert dieselbe Zeile; ein Verstoß gegen die Kopfregeln
-/// kommt als Meldung zurück und schreibt nichts.
+/// kommt als Meldung zurück und schreibt nichts. Nach der Neuanlage ist die Gebäudeseite offen.
 /// </summary>
 [Collection("Datenbank")]
 public class ProjektDatenquelleAssistentGabenTests
@@ -42,6 +42,9 @@ public class ProjektDatenquelleAssistentGabenTests
         Assert.False(geaendert());
         var zeile = Assert.Single(new ProjektDatenquelle().Projekte());
         Assert.Equal("Schule Nord", zeile.Name);
+        // Die neue Id gilt sofort: die Gebäudeseite ist offen und hat Gaben.
+        Assert.True(((Func<int, bool>)gaben["SeiteAktiv"]!)(2));
+        Assert.NotNull(seiteGaben(2));
 
         // Das zweite Speichern ändert dieselbe Zeile; der eigene Name gilt nicht als vergeben.
         daten = (ProjektKopfDaten)seiteGaben(1)["Daten"];

@@ -1,0 +1,70 @@
+using Bunit;
+using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Waermepumpe;
+using EPOS.UI.Dienste;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Seiten des Projektassistenten nach dem Gebäude: jede gefütterte Seite wird aus genau ihren
+/// Gaben (<c>SeiteGaben(nr)</c>) auf einer neuen Datenbank gebaut und zeigt die Daten des Projekts;
+/// die Komponentenauswahl schaltet die Seiten, und ihre Schreibwege kommen in der Datenbank an.
+/// </summary>
+[Collection("Datenbank")]
+public class AssistentFolgeseitenGabenTests
+{
+    private static IRenderedComponent<T> Seite<T>(BunitContext ctx, Func<int, IReadOnlyDictionary<string, object>> seiteGaben, int nr)
+        where T : Microsoft.AspNetCore.Components.IComponent
+        => ProjektDatenquelleKatalogGabenTests.Zeigen<T>(ctx, seiteGaben(nr)?.ToDictionary(g => g.Key, g => (object?)g.Value));
+
+    private static int Zahl(string sql) => Convert.ToInt32(DataRepository.ExecuteScalar(sql));
+
+    [Fact]
+    public void Komponentenauswahl_und_Waermepumpen_zeigen_das_Projekt_und_schreiben_zurueck()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion_STAMM\" (\"ID_Klimaregion\", \"Name\") VALUES (3, 'Potsdam')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Schule Nord', 3)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP_STAMM\" (\"Bezeichner\", \"Firma\", \"Nennleistung\") VALUES ('Alpha 8', 'Nordwerk', 8)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Firma\", \"Nennleistung\") VALUES (4, 7, 'Sole 12', 'Erdwerk', 12)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_WP\") VALUES (7, 1, 'WP Halle', 4)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_WP\") VALUES (8, 1, 'Fremd', 4)");
+
+        var gaben = new ProjektDatenquelle().AssistentGaben(1, 7)!;
+        var seiteGaben = (Func<int, IReadOnlyDictionary<string, object>>)gaben["SeiteGaben"]!;
+        var aktiv = (Func<int, bool>)gaben["SeiteAktiv"]!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+
+        // Seite 0: die Wärmepumpe ist mit ihrer einen Anlage im Projekt, die Anlage des fremden Projekts zählt nicht.
+        var auswahl = Seite<KomponentenauswahlDialog>(ctx, seiteGaben, 0);
+        Assert.Contains("1 im Projekt", auswahl.Markup);
+        Assert.True(aktiv(7));
+
+        // Seite 7 zeigt die Wärmepumpe des Projekts; Anlegen kopiert den Stammsatz, Übernehmen trägt ihn als Anlage ein.
+        var wp = Seite<WaermepumpenDialog>(ctx, seiteGaben, 7);
+        Assert.Contains("Sole 12", wp.Markup);
+        var seite7 = seiteGaben(7);
+        var neu = ((Func<string, WaermepumpeAnlageDaten?>)seite7["Anlegen"])("Alpha 8")!;
+        Assert.Equal(("Alpha 8", "Nordwerk", (int?)8), (neu.Bezeichner, neu.Firma, neu.Nennleistung));
+        ((Action<WaermepumpeAnlageDaten>)seite7["Uebernehmen"])(neu);
+        Assert.Equal(2, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7 AND \"ID_Type\" = 1"));
+        Assert.Throws<InvalidOperationException>(() => ((Func<string, WaermepumpeAnlageDaten?>)seite7["Anlegen"])("Unbekannt"));
+
+        // Abgeschaltet schließt die Seite; erst Speichern nimmt die Anlagen samt ihren Projektkopien aus dem Projekt.
+        var auswahlGaben = seiteGaben(0);
+        ((Action<int, bool>)auswahlGaben["Geschaltet"])(7, false);
+        Assert.False(aktiv(7));
+        Assert.Null(seiteGaben(7));
+        Assert.True(((Func<bool>)gaben["HatAenderungen"]!)());
+        Assert.Null(((Func<(string, string)?>)gaben["Speichern"]!)());
+        Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7"));
+        Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_WP\" WHERE \"ID_Projekt\" = 7"));
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 8"));
+        Assert.False(((Func<bool>)gaben["HatAenderungen"]!)());
+    }
+}
