@@ -11,13 +11,22 @@ namespace WindowsFormsApplication1
     /// Die Gaben der Seiten des Projektassistenten nach dem Gebäude, soweit der Kern ihre Daten
     /// trägt: die Komponentenauswahl (Seite 0) aus den Energieanlagen des Projekts
     /// (<see cref="KomponentenUebernahmeCtrl"/>, <see cref="WizardCtrl"/>) und die Wärmepumpen
-    /// (Seite 7) aus <c>Tab_WP</c> mit dem Stamm <see cref="WPStammCtrl"/>. Eine Komponente, die
-    /// auf Seite 0 abgeschaltet ist, hat keine aktive Seite; ihre Anlagen gehen beim Speichern.
+    /// (Seite 7) aus <c>Tab_WP</c> mit dem Stamm <see cref="WPStammCtrl"/>, die Bedarfe Prozesswärme
+    /// (Seite 4) und Stromlastprofil (Seite 5) aus ihren Zuordnungen (<see cref="BedarfStammCtrl"/>,
+    /// <see cref="ProzesswaermeStammCtrl"/>). Eine Komponente, die auf Seite 0 abgeschaltet ist,
+    /// hat keine aktive Seite; ihre Anlagen gehen beim Speichern.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
         /// <summary>Die Seite der Wärmepumpen im Assistenten.</summary>
         private const int ASSISTENT_WAERMEPUMPE = 7;
+
+        /// <summary>Die Bedarfsseiten des Assistenten (Prozesswärme, Stromlastprofil) mit ihrer Bedarfsart.</summary>
+        private static readonly (int Seite, BedarfsArt Art)[] BEDARFSSEITEN =
+        {
+            (4, BedarfsArt.Prozesswaerme),
+            (5, BedarfsArt.Stromverbraucher),
+        };
 
         /// <summary>Die Gewerke der Komponentenauswahl (Namen des Leseplans) mit ihrer Seite im Assistenten.</summary>
         private static readonly (string Gewerk, int Seite)[] KOMPONENTEN =
@@ -141,6 +150,101 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Die Bedarfe der Art im Projekt: eine Zeile je Zuordnung (<see cref="BedarfStammCtrl.ProjektTabellen"/>)
+        /// mit Summe, Kalender und dem Namen ihrer Projektkopie, die Prozesswärme mit deren Temperaturen.
+        /// </summary>
+        private static List<BedarfsProfilZeile> Bedarfszeilen(BedarfsArt art, int idProjekt, int nurZuordnung = 0)
+        {
+            var (kopie, _, zuordnung, bezug) = BedarfStammCtrl.ProjektTabellen(art);
+            var zeilen = new List<BedarfsProfilZeile>();
+            if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(zuordnung) || !DataRepository.TabelleVorhanden(kopie)) return zeilen;
+            var werte = new List<DbParam> { new DbParam("?", idProjekt) };
+            if (nurZuordnung > 0) werte.Add(new DbParam("?", nurZuordnung));
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT z.\"ID\", z.\"" + bezug + "\", z.\"Summe\", z.\"ID_Betriebskalender\", k.\"Bezeichner\" FROM \""
+                         + zuordnung + "\" z LEFT JOIN \"" + kopie + "\" k ON k.\"ID\" = z.\"" + bezug + "\" WHERE z.\"ID_Projekt\" = ?"
+                         + (nurZuordnung > 0 ? " AND z.\"ID\" = ?" : "") + " ORDER BY z.\"ID\"", werte.ToArray()).Rows)
+            {
+                var z = new BedarfsProfilZeile
+                {
+                    IdZ = Ganz(r[0]),
+                    IdStamm = Ganz(r[1]),
+                    Summe = r[2] is DBNull ? 0 : Convert.ToDouble(r[2], System.Globalization.CultureInfo.InvariantCulture),
+                    KalenderId = r[3] is DBNull ? null : Ganz(r[3]),
+                    Name = Text(r[4]),
+                };
+                if (art == BedarfsArt.Prozesswaerme) (z.Vorlauf, z.Ruecklauf) = ProzesswaermeStammCtrl.ProjektTemperaturpaar(z.IdStamm);
+                zeilen.Add(z);
+            }
+            return zeilen;
+        }
+
+        /// <summary>
+        /// Die Seite eines Bedarfs: die Zuordnungen des Projekts, der Katalog der Art, bei der
+        /// Prozesswärme das Aufnehmen aus dem Katalog (Projektkopie und Zuordnung) und das
+        /// Speichern der Liste; <c>null</c> ohne gespeichertes Projekt.
+        /// </summary>
+        private static IReadOnlyDictionary<string, object> BedarfsseiteGaben(BedarfsArt art, int idProjekt, List<BedarfsProfilZeile> zeilen, Action geaendert)
+        {
+            if (idProjekt <= 0) return null!;
+            var gaben = new Dictionary<string, object>
+            {
+                [nameof(BedarfsProfileDialog.Art)] = art,
+                [nameof(BedarfsProfileDialog.Wizard)] = true,
+                [nameof(BedarfsProfileDialog.Zeilen)] = zeilen,
+                [nameof(BedarfsProfileDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() =>
+                {
+                    string stamm = BedarfStammCtrl.KopfTabelle(art);
+                    if (!DataRepository.TabelleVorhanden(stamm)) return new List<Katalogfilterzeile>();
+                    return DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\" FROM \"" + stamm + "\" ORDER BY \"Bezeichner\", \"ID\"").Rows
+                        .Cast<DataRow>().Select(r => new Katalogfilterzeile(Ganz(r[0]), Text(r[1])).MitText("BEZEICHNER", Text(r[1]))).ToList();
+                }),
+                [nameof(BedarfsProfileDialog.Speichern)] = (Func<string>)(() => BedarfeSchreiben(art, idProjekt, zeilen)),
+                [nameof(BedarfsProfileDialog.Geaendert)] = geaendert,
+            };
+            if (art == BedarfsArt.Prozesswaerme)
+                gaben[nameof(BedarfsProfileDialog.Aufnehmen)] = (Func<string, BedarfsProfilZeile>)(name =>
+                {
+                    int idKopie = ProzesswaermeStammCtrl.CopyFromStamm(name, idProjekt);
+                    if (idKopie <= 0) throw new InvalidOperationException(name);
+                    using DbVorgang v = DataRepository.Vorgang();
+                    int id = v.EinfuegenUndId("INSERT INTO \"Z_Projekt_Prozesswaerme\" (\"ID_Projekt\", \"ID_Prozesswaerme\", \"Summe\") VALUES (?, ?, 0)",
+                        new DbParam("?", idProjekt), new DbParam("?", idKopie));
+                    v.Commit();
+                    return Bedarfszeilen(art, idProjekt, id).First();
+                });
+            return gaben;
+        }
+
+        /// <summary>
+        /// Schreibt die Liste der Seite: Zuordnungen, die nicht mehr in der Liste stehen, gehen (ihre
+        /// Projektkopie mit, wenn keine andere Zuordnung sie nutzt); die übrigen bekommen Summe und
+        /// Kalender, die Prozesswärme ihre geänderten Temperaturen. Leer bei Erfolg.
+        /// </summary>
+        private static string BedarfeSchreiben(BedarfsArt art, int idProjekt, List<BedarfsProfilZeile> zeilen)
+        {
+            var (_, _, zuordnung, bezug) = BedarfStammCtrl.ProjektTabellen(art);
+            var bleiben = new HashSet<int>(zeilen.Select(z => z.IdZ));
+            var alt = Bedarfszeilen(art, idProjekt);
+            using (DbVorgang v = DataRepository.Vorgang())
+            {
+                foreach (BedarfsProfilZeile z in alt.Where(a => !bleiben.Contains(a.IdZ)))
+                {
+                    v.Ausfuehren("DELETE FROM \"" + zuordnung + "\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", z.IdZ), new DbParam("?", idProjekt));
+                    if (Ganz(v.Skalar("SELECT COUNT(*) FROM \"" + zuordnung + "\" WHERE \"" + bezug + "\" = ? AND \"ID_Projekt\" = ?",
+                            new DbParam("?", z.IdStamm), new DbParam("?", idProjekt))) == 0)
+                        BedarfStammCtrl.KopieLoeschen(v, art, z.IdStamm, idProjekt);
+                }
+                foreach (BedarfsProfilZeile z in zeilen)
+                    v.Ausfuehren("UPDATE \"" + zuordnung + "\" SET \"Summe\" = ?, \"ID_Betriebskalender\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                        new DbParam("?", z.Summe), new DbParam("?", (object?)z.KalenderId ?? DBNull.Value), new DbParam("?", z.IdZ), new DbParam("?", idProjekt));
+                v.Commit();
+            }
+            foreach (BedarfsProfilZeile z in zeilen.Where(z => art == BedarfsArt.Prozesswaerme && z.TemperaturGeaendert))
+                if (ProzesswaermeStammCtrl.ProjektTemperaturSetzen(z.IdStamm, z.Vorlauf, z.Ruecklauf)) z.TemperaturGeaendert = false;
+            return "";
+        }
+
+        /// <summary>
         /// Die Komponenten eines Assistentenlaufs: je Gewerk, ob es im Projekt ist (zuerst: ob es
         /// Anlagen hat), wie die Komponentenauswahl es geschaltet hat und welche Seiten danach offen
         /// sind. Der Stand gilt dem Projekt, zu dem er zuletzt gelesen wurde; ein anderes Projekt
@@ -153,12 +257,18 @@ namespace WindowsFormsApplication1
             private readonly Dictionary<string, bool> _an = new();
             private readonly Dictionary<string, bool> _gemerkt = new();
 
+            /// <summary>Die Listen der Bedarfsseiten, die die Dialoge bearbeiten; das Speichern des Assistenten schreibt sie.</summary>
+            private readonly Dictionary<BedarfsArt, List<BedarfsProfilZeile>> _bedarfe = new();
+            private bool _bedarfGeaendert;
+
             public AssistentKomponenten(bool bearbeiten) => _bearbeiten = bearbeiten;
 
             private void Lesen(int idProjekt)
             {
                 if (_idProjekt == idProjekt) return;
                 _idProjekt = idProjekt;
+                _bedarfe.Clear();
+                _bedarfGeaendert = false;
                 foreach (var (gewerk, _) in KOMPONENTEN)
                     _an[gewerk] = _gemerkt[gewerk] = Anlagen(idProjekt, gewerk).Count > 0;
             }
@@ -167,15 +277,22 @@ namespace WindowsFormsApplication1
             public IReadOnlyDictionary<string, object> SeiteGaben(int nr, int idProjekt)
             {
                 if (nr == 0) return Auswahl(idProjekt);
+                foreach (var (seite, art) in BEDARFSSEITEN)
+                {
+                    if (seite != nr || idProjekt <= 0) continue;
+                    Lesen(idProjekt);
+                    if (!_bedarfe.TryGetValue(art, out var zeilen)) _bedarfe[art] = zeilen = Bedarfszeilen(art, idProjekt);
+                    return BedarfsseiteGaben(art, idProjekt, zeilen, () => _bedarfGeaendert = true);
+                }
                 return nr == ASSISTENT_WAERMEPUMPE && SeiteAktiv(nr, idProjekt) ? WaermepumpenSeiteGaben(idProjekt) : null!;
             }
 
-            /// <summary>Offen ist die Seite einer Komponente, die im gespeicherten Projekt eingeschaltet ist.</summary>
+            /// <summary>Offen sind im gespeicherten Projekt die Bedarfsseiten und die Seiten eingeschalteter Komponenten.</summary>
             public bool SeiteAktiv(int nr, int idProjekt)
             {
                 if (idProjekt <= 0) return false;
                 Lesen(idProjekt);
-                return KOMPONENTEN.Any(k => k.Seite == nr && nr != KomponentenZeile.OHNE_SEITE && _an[k.Gewerk]);
+                return BEDARFSSEITEN.Any(b => b.Seite == nr) || KOMPONENTEN.Any(k => k.Seite == nr && nr != KomponentenZeile.OHNE_SEITE && _an[k.Gewerk]);
             }
 
             private IReadOnlyDictionary<string, object> Auswahl(int idProjekt)
@@ -207,10 +324,11 @@ namespace WindowsFormsApplication1
                 };
             }
 
-            public bool Geaendert() => _an.Any(a => _gemerkt.TryGetValue(a.Key, out bool g) && g != a.Value);
+            public bool Geaendert() => _bedarfGeaendert || _an.Any(a => _gemerkt.TryGetValue(a.Key, out bool g) && g != a.Value);
 
             /// <summary>
-            /// Nimmt die Anlagen der abgeschalteten Komponenten aus dem Projekt und merkt den Stand;
+            /// Nimmt die Anlagen der abgeschalteten Komponenten aus dem Projekt, schreibt die Listen
+            /// der Bedarfsseiten und merkt den Stand;
             /// (Name der Anlage, Titel), wenn eine Anlage nicht entfernt werden konnte, sonst <c>null</c>.
             /// </summary>
             public (string, string)? Speichern(int idProjekt)
@@ -223,7 +341,9 @@ namespace WindowsFormsApplication1
                         if (!AnlageEntfernen(idProjekt, id))
                             return (name, MyResource.Resource.WIZP_ENTFERNEN_TITEL);
                 }
+                foreach (var b in _bedarfe) BedarfeSchreiben(b.Key, idProjekt, b.Value);
                 foreach (var a in _an) _gemerkt[a.Key] = a.Value;
+                _bedarfGeaendert = false;
                 return null;
             }
         }

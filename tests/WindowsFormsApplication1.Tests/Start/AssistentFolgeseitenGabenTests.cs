@@ -67,4 +67,44 @@ public class AssistentFolgeseitenGabenTests
         Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 8"));
         Assert.False(((Func<bool>)gaben["HatAenderungen"]!)());
     }
+
+    [Fact]
+    public void Bedarfsseiten_zeigen_die_Zuordnungen_und_das_Speichern_des_Assistenten_schreibt_die_Liste()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion_STAMM\" (\"ID_Klimaregion\", \"Name\") VALUES (3, 'Potsdam')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Schule Nord', 3)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Prozesswaerme_STAMM\" (\"Bezeichner\", \"Vorlauf\", \"Ruecklauf\") VALUES ('Trockner', 80, 60)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Prozesswaerme\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (2, 7, 'Waschanlage')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_Projekt_Prozesswaerme\" (\"ID_Projekt\", \"ID_Prozesswaerme\", \"Summe\") VALUES (7, 2, 1200)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromverbraucher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (5, 7, 'Kantine')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_Projekt_Stromverbraucher\" (\"ID_Projekt\", \"ID_Stromverbraucher\", \"Summe\") VALUES (7, 5, 300)");
+
+        var gaben = new ProjektDatenquelle().AssistentGaben(1, 7)!;
+        var seiteGaben = (Func<int, IReadOnlyDictionary<string, object>>)gaben["SeiteGaben"]!;
+        Assert.True(((Func<int, bool>)gaben["SeiteAktiv"]!)(4));
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        Assert.Contains("Waschanlage", Seite<BedarfsProfileDialog>(ctx, seiteGaben, 4).Markup);
+        Assert.Contains("Kantine", Seite<BedarfsProfileDialog>(ctx, seiteGaben, 5).Markup);
+
+        // Aufnehmen legt Projektkopie und Zuordnung an; die Temperaturen kommen aus dem Katalog.
+        var seite4 = seiteGaben(4);
+        var zeilen = (List<BedarfsProfilZeile>)seite4["Zeilen"];
+        var neu = ((Func<string, BedarfsProfilZeile>)seite4["Aufnehmen"])("Trockner");
+        Assert.Equal(("Trockner", (double?)80, (double?)60), (neu.Name, neu.Vorlauf, neu.Ruecklauf));
+        zeilen.Add(neu);
+
+        // Die Waschanlage geht aus der Liste, der Trockner bekommt eine Summe; das Speichern des Assistenten schreibt beides.
+        zeilen.RemoveAll(z => z.Name == "Waschanlage");
+        neu.Summe = 500;
+        ((Action)seite4["Geaendert"])();
+        Assert.True(((Func<bool>)gaben["HatAenderungen"]!)());
+        Assert.Null(((Func<(string, string)?>)gaben["Speichern"]!)());
+        Assert.Equal(500, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Summe\" FROM \"Z_Projekt_Prozesswaerme\" WHERE \"ID_Projekt\" = 7")));
+        Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_Prozesswaerme\" WHERE \"ID\" = 2"));
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Z_Projekt_Stromverbraucher\""));
+    }
 }
