@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Threading.Tasks;
 using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Strom;
 using EPOS.UI.Dialoge.Waermepumpe;
 
 namespace WindowsFormsApplication1
@@ -10,16 +12,20 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Die Gaben der Seiten des Projektassistenten nach dem Gebäude, soweit der Kern ihre Daten
     /// trägt: die Komponentenauswahl (Seite 0) aus den Energieanlagen des Projekts
-    /// (<see cref="KomponentenUebernahmeCtrl"/>, <see cref="WizardCtrl"/>) und die Wärmepumpen
+    /// (<see cref="KomponentenUebernahmeCtrl"/>, <see cref="WizardCtrl"/>), die Wärmepumpen
     /// (Seite 7) aus <c>Tab_WP</c> mit dem Stamm <see cref="WPStammCtrl"/>, die Bedarfe Prozesswärme
     /// (Seite 4) und Stromlastprofil (Seite 5) aus ihren Zuordnungen (<see cref="BedarfStammCtrl"/>,
-    /// <see cref="ProzesswaermeStammCtrl"/>). Eine Komponente, die auf Seite 0 abgeschaltet ist,
-    /// hat keine aktive Seite; ihre Anlagen gehen beim Speichern.
+    /// <see cref="ProzesswaermeStammCtrl"/>) und der Stromlastgang (Seite 6) aus den Stromganglinien
+    /// des Projekts mit dem Stamm <see cref="StromganglinieStammCtrl"/>. Eine Komponente, die auf
+    /// Seite 0 abgeschaltet ist, hat keine aktive Seite; ihre Anlagen gehen beim Speichern.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
         /// <summary>Die Seite der Wärmepumpen im Assistenten.</summary>
         private const int ASSISTENT_WAERMEPUMPE = 7;
+
+        /// <summary>Die Seite des Stromlastgangs (Stromganglinien des Projekts) im Assistenten.</summary>
+        private const int ASSISTENT_STROMLASTGANG = 6;
 
         /// <summary>Die Bedarfsseiten des Assistenten (Prozesswärme, Stromlastprofil) mit ihrer Bedarfsart.</summary>
         private static readonly (int Seite, BedarfsArt Art)[] BEDARFSSEITEN =
@@ -69,6 +75,10 @@ namespace WindowsFormsApplication1
                     new DbParam("?", idWp))), idProjekt);
             return true;
         }
+
+        /// <summary>Ein Wert auf eine ganze Zahl gerundet (Temperaturen, Leistungen); <c>null</c> ohne Wert.</summary>
+        private static int? Gerundet(object w) => w == null || w is DBNull
+            ? null : (int)Math.Round(Convert.ToDouble(w, System.Globalization.CultureInfo.InvariantCulture), MidpointRounding.AwayFromZero);
 
         /// <summary>
         /// Die Wärmepumpenseite: die Wärmepumpen-Anlagen des Projekts mit ihrem Gerät, der Stamm als
@@ -140,11 +150,11 @@ namespace WindowsFormsApplication1
                     Aufstellung = Text(r[5]),
                     Beschreibung = Text(r[6]),
                     Baujahr = r[7] is DBNull ? null : Ganz(r[7]),
-                    Nennleistung = r[8] is DBNull ? null : (int)Math.Round(Convert.ToDouble(r[8], System.Globalization.CultureInfo.InvariantCulture), MidpointRounding.AwayFromZero),
+                    Nennleistung = Gerundet(r[8]),
                     Kuehlleistung = r[9] is DBNull ? null : Convert.ToDouble(r[9], System.Globalization.CultureInfo.InvariantCulture),
                     CarrierId = Ganz(r[11]),
-                    Vorlauf = r[12] is DBNull ? null : (int)Math.Round(Convert.ToDouble(r[12], System.Globalization.CultureInfo.InvariantCulture), MidpointRounding.AwayFromZero),
-                    Ruecklauf = r[13] is DBNull ? null : (int)Math.Round(Convert.ToDouble(r[13], System.Globalization.CultureInfo.InvariantCulture), MidpointRounding.AwayFromZero),
+                    Vorlauf = Gerundet(r[12]),
+                    Ruecklauf = Gerundet(r[13]),
                 });
             return zeilen;
         }
@@ -244,6 +254,55 @@ namespace WindowsFormsApplication1
             return "";
         }
 
+        /// <summary>Die Stromganglinien des Projekts (<c>Tab_Stromganglinie</c>) nach Id; die Id ist der Schlüssel der Zeile.</summary>
+        private static List<GanglinienProjektZeile> Stromganglinienzeilen(int idProjekt)
+        {
+            var zeilen = new List<GanglinienProjektZeile>();
+            if (idProjekt <= 0 || !DataRepository.TabelleVorhanden("Tab_Stromganglinie")) return zeilen;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\" FROM \"Tab_Stromganglinie\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
+                         new DbParam("?", idProjekt)).Rows)
+                zeilen.Add(new GanglinienProjektZeile(Ganz(r[0]), Ganz(r[0]), Text(r[1])));
+            return zeilen;
+        }
+
+        /// <summary>Die Seite des Stromlastgangs: die Ganglinien des Projekts und der Stamm als Katalog.</summary>
+        private static IReadOnlyDictionary<string, object> StromlastgangGaben(List<GanglinienProjektZeile> zeilen, Action geaendert) => new Dictionary<string, object>
+        {
+            [nameof(StromganglinieDialog.Wizard)] = true,
+            [nameof(StromganglinieDialog.Zeilen)] = zeilen,
+            [nameof(StromganglinieDialog.Katalogzeilen)] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(Stromganglinienkatalog())),
+            [nameof(StromganglinieDialog.Geaendert)] = geaendert,
+        };
+
+        /// <summary>
+        /// Schreibt die Liste des Stromlastgangs: Ganglinien des Projekts, die nicht mehr in der Liste
+        /// stehen, gehen mit ihren Werten; eine neue Zeile (Ganglinie 0) wird als Kopie der
+        /// gleichnamigen Stammganglinie mit ihren Werten angelegt und trägt danach deren Id.
+        /// </summary>
+        private static void StromganglinienSchreiben(int idProjekt, List<GanglinienProjektZeile> zeilen)
+        {
+            var bleiben = new HashSet<int>(zeilen.Select(z => z.GanglinieId));
+            using DbVorgang v = DataRepository.Vorgang();
+            foreach (GanglinienProjektZeile alt in Stromganglinienzeilen(idProjekt).Where(a => !bleiben.Contains(a.GanglinieId)))
+            {
+                v.Ausfuehren("DELETE FROM \"Tab_StromganglinieDaten\" WHERE \"ID_Ganglinie\" = ?", new DbParam("?", alt.GanglinieId));
+                v.Ausfuehren("DELETE FROM \"Tab_Stromganglinie\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", alt.GanglinieId), new DbParam("?", idProjekt));
+            }
+            for (int i = 0; i < zeilen.Count; i++)
+            {
+                if (zeilen[i].GanglinieId > 0) continue;
+                int idStamm = StromganglinieStammCtrl.STAMM.StammId(zeilen[i].Bezeichner);
+                if (idStamm <= 0) continue;
+                int id = v.EinfuegenUndId("INSERT INTO \"Tab_Stromganglinie\" (\"ID_Projekt\", \"Bezeichner\", \"Zeitinterval\") "
+                    + "SELECT ?, \"Bezeichner\", \"Zeitinterval\" FROM \"Tab_Stromganglinie_STAMM\" WHERE \"ID\" = ?", new DbParam("?", idProjekt), new DbParam("?", idStamm));
+                v.Ausfuehren("INSERT INTO \"Tab_StromganglinieDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") "
+                    + "SELECT ?, \"Stunde\", \"Wert\" FROM \"Tab_StromganglinieDaten_STAMM\" WHERE \"ID_Ganglinie\" = ? ORDER BY \"Stunde\"",
+                    new DbParam("?", id), new DbParam("?", idStamm));
+                zeilen[i] = zeilen[i] with { GanglinieId = id };
+            }
+            v.Commit();
+        }
+
         /// <summary>
         /// Die Komponenten eines Assistentenlaufs: je Gewerk, ob es im Projekt ist (zuerst: ob es
         /// Anlagen hat), wie die Komponentenauswahl es geschaltet hat und welche Seiten danach offen
@@ -260,6 +319,7 @@ namespace WindowsFormsApplication1
             /// <summary>Die Listen der Bedarfsseiten, die die Dialoge bearbeiten; das Speichern des Assistenten schreibt sie.</summary>
             private readonly Dictionary<BedarfsArt, List<BedarfsProfilZeile>> _bedarfe = new();
             private bool _bedarfGeaendert;
+            private List<GanglinienProjektZeile>? _stromganglinien;
 
             public AssistentKomponenten(bool bearbeiten) => _bearbeiten = bearbeiten;
 
@@ -268,6 +328,7 @@ namespace WindowsFormsApplication1
                 if (_idProjekt == idProjekt) return;
                 _idProjekt = idProjekt;
                 _bedarfe.Clear();
+                _stromganglinien = null;
                 _bedarfGeaendert = false;
                 foreach (var (gewerk, _) in KOMPONENTEN)
                     _an[gewerk] = _gemerkt[gewerk] = Anlagen(idProjekt, gewerk).Count > 0;
@@ -277,6 +338,11 @@ namespace WindowsFormsApplication1
             public IReadOnlyDictionary<string, object> SeiteGaben(int nr, int idProjekt)
             {
                 if (nr == 0) return Auswahl(idProjekt);
+                if (nr == ASSISTENT_STROMLASTGANG && idProjekt > 0)
+                {
+                    Lesen(idProjekt);
+                    return StromlastgangGaben(_stromganglinien ??= Stromganglinienzeilen(idProjekt), () => _bedarfGeaendert = true);
+                }
                 foreach (var (seite, art) in BEDARFSSEITEN)
                 {
                     if (seite != nr || idProjekt <= 0) continue;
@@ -287,12 +353,12 @@ namespace WindowsFormsApplication1
                 return nr == ASSISTENT_WAERMEPUMPE && SeiteAktiv(nr, idProjekt) ? WaermepumpenSeiteGaben(idProjekt) : null!;
             }
 
-            /// <summary>Offen sind im gespeicherten Projekt die Bedarfsseiten und die Seiten eingeschalteter Komponenten.</summary>
+            /// <summary>Offen sind im gespeicherten Projekt die Bedarfsseiten, der Stromlastgang und die Seiten eingeschalteter Komponenten.</summary>
             public bool SeiteAktiv(int nr, int idProjekt)
             {
                 if (idProjekt <= 0) return false;
                 Lesen(idProjekt);
-                return BEDARFSSEITEN.Any(b => b.Seite == nr) || KOMPONENTEN.Any(k => k.Seite == nr && nr != KomponentenZeile.OHNE_SEITE && _an[k.Gewerk]);
+                return nr == ASSISTENT_STROMLASTGANG || BEDARFSSEITEN.Any(b => b.Seite == nr) || KOMPONENTEN.Any(k => k.Seite == nr && nr != KomponentenZeile.OHNE_SEITE && _an[k.Gewerk]);
             }
 
             private IReadOnlyDictionary<string, object> Auswahl(int idProjekt)
@@ -328,7 +394,7 @@ namespace WindowsFormsApplication1
 
             /// <summary>
             /// Nimmt die Anlagen der abgeschalteten Komponenten aus dem Projekt, schreibt die Listen
-            /// der Bedarfsseiten und merkt den Stand;
+            /// der Bedarfsseiten und des Stromlastgangs und merkt den Stand;
             /// (Name der Anlage, Titel), wenn eine Anlage nicht entfernt werden konnte, sonst <c>null</c>.
             /// </summary>
             public (string, string)? Speichern(int idProjekt)
@@ -342,6 +408,7 @@ namespace WindowsFormsApplication1
                             return (name, MyResource.Resource.WIZP_ENTFERNEN_TITEL);
                 }
                 foreach (var b in _bedarfe) BedarfeSchreiben(b.Key, idProjekt, b.Value);
+                if (_stromganglinien != null) StromganglinienSchreiben(idProjekt, _stromganglinien);
                 foreach (var a in _an) _gemerkt[a.Key] = a.Value;
                 _bedarfGeaendert = false;
                 return null;

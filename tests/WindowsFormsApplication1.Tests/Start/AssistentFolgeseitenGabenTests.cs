@@ -1,5 +1,6 @@
 using Bunit;
 using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Strom;
 using EPOS.UI.Dialoge.Waermepumpe;
 using EPOS.UI.Dienste;
 using Microsoft.Extensions.DependencyInjection;
@@ -62,14 +63,14 @@ public class AssistentFolgeseitenGabenTests
         Assert.Null(seiteGaben(7));
         Assert.True(((Func<bool>)gaben["HatAenderungen"]!)());
         Assert.Null(((Func<(string, string)?>)gaben["Speichern"]!)());
-        Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7"));
+        Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7 AND \"ID_Type\" = 1"));
         Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_WP\" WHERE \"ID_Projekt\" = 7"));
         Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 8"));
         Assert.False(((Func<bool>)gaben["HatAenderungen"]!)());
     }
 
     [Fact]
-    public void Bedarfsseiten_zeigen_die_Zuordnungen_und_das_Speichern_des_Assistenten_schreibt_die_Liste()
+    public void Bedarfsseiten_zeigen_die_Zuordnungen_und_das_Speichern_des_Assistenten_schreibt_die_Listen()
     {
         using var db = new TestDatenbank();
         SchemaMigration.BasisschemaAnlegen();
@@ -80,6 +81,9 @@ public class AssistentFolgeseitenGabenTests
         DataRepository.ExecuteNonQuery("INSERT INTO \"Z_Projekt_Prozesswaerme\" (\"ID_Projekt\", \"ID_Prozesswaerme\", \"Summe\") VALUES (7, 2, 1200)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromverbraucher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (5, 7, 'Kantine')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Z_Projekt_Stromverbraucher\" (\"ID_Projekt\", \"ID_Stromverbraucher\", \"Summe\") VALUES (7, 5, 300)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromganglinie\" (\"ID_Projekt\", \"Bezeichner\") VALUES (7, 'Lastgang Halle')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromganglinie_STAMM\" (\"ID\", \"Bezeichner\", \"Zeitinterval\") VALUES (9, 'Büro 2020', 60)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_StromganglinieDaten_STAMM\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (9, 1, 4.5), (9, 2, 5.5)");
 
         var gaben = new ProjektDatenquelle().AssistentGaben(1, 7)!;
         var seiteGaben = (Func<int, IReadOnlyDictionary<string, object>>)gaben["SeiteGaben"]!;
@@ -89,6 +93,7 @@ public class AssistentFolgeseitenGabenTests
         ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
         Assert.Contains("Waschanlage", Seite<BedarfsProfileDialog>(ctx, seiteGaben, 4).Markup);
         Assert.Contains("Kantine", Seite<BedarfsProfileDialog>(ctx, seiteGaben, 5).Markup);
+        Assert.Contains("Lastgang Halle", Seite<StromganglinieDialog>(ctx, seiteGaben, 6).Markup);
 
         // Aufnehmen legt Projektkopie und Zuordnung an; die Temperaturen kommen aus dem Katalog.
         var seite4 = seiteGaben(4);
@@ -101,10 +106,17 @@ public class AssistentFolgeseitenGabenTests
         zeilen.RemoveAll(z => z.Name == "Waschanlage");
         neu.Summe = 500;
         ((Action)seite4["Geaendert"])();
+        // Auf Seite 6 tritt eine Stammganglinie an die Stelle der Projektganglinie.
+        var ganglinien = (List<GanglinienProjektZeile>)seiteGaben(6)["Zeilen"];
+        ganglinien.Clear();
+        ganglinien.Add(new GanglinienProjektZeile(100000, 0, "Büro 2020"));
         Assert.True(((Func<bool>)gaben["HatAenderungen"]!)());
         Assert.Null(((Func<(string, string)?>)gaben["Speichern"]!)());
         Assert.Equal(500, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Summe\" FROM \"Z_Projekt_Prozesswaerme\" WHERE \"ID_Projekt\" = 7")));
         Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_Prozesswaerme\" WHERE \"ID\" = 2"));
         Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Z_Projekt_Stromverbraucher\""));
+        Assert.Equal("Büro 2020", DataRepository.ExecuteScalar("SELECT \"Bezeichner\" FROM \"Tab_Stromganglinie\" WHERE \"ID_Projekt\" = 7"));
+        Assert.Equal(10.0, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT SUM(\"Wert\") FROM \"Tab_StromganglinieDaten\" WHERE \"ID_Ganglinie\" = ?",
+            new DbParam("?", ganglinien.Single().GanglinieId))));
     }
 }
