@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using EPOS.UI.Dialoge.Bedarf;
 using EPOS.UI.Dialoge.Strom;
 using EPOS.UI.Dialoge.Waermepumpe;
+using EPOS.UI.Seiten.Assistent;
 
 namespace WindowsFormsApplication1
 {
@@ -16,13 +17,17 @@ namespace WindowsFormsApplication1
     /// (Seite 7) aus <c>Tab_WP</c> mit dem Stamm <see cref="WPStammCtrl"/>, die Bedarfe Prozesswärme
     /// (Seite 4) und Stromlastprofil (Seite 5) aus ihren Zuordnungen (<see cref="BedarfStammCtrl"/>,
     /// <see cref="ProzesswaermeStammCtrl"/>) und der Stromlastgang (Seite 6) aus den Stromganglinien
-    /// des Projekts mit dem Stamm <see cref="StromganglinieStammCtrl"/>. Eine Komponente, die auf
-    /// Seite 0 abgeschaltet ist, hat keine aktive Seite; ihre Anlagen gehen beim Speichern.
+    /// des Projekts mit dem Stamm <see cref="StromganglinieStammCtrl"/>, die Puffer mit ihren Ladern
+    /// (Seite 13) aus einem Lauf von <see cref="AssistentCtrl"/>. Eine Komponente, die auf Seite 0
+    /// abgeschaltet ist, hat keine aktive Seite; ihre Anlagen gehen beim Speichern.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
         /// <summary>Die Seite der Wärmepumpen im Assistenten.</summary>
         private const int ASSISTENT_WAERMEPUMPE = 7;
+
+        /// <summary>Die Seite der Pufferspeicher und ihrer Lader im Assistenten.</summary>
+        private const int ASSISTENT_PUFFER = 13;
 
         /// <summary>Die Seite des Stromlastgangs (Stromganglinien des Projekts) im Assistenten.</summary>
         private const int ASSISTENT_STROMLASTGANG = 6;
@@ -42,7 +47,7 @@ namespace WindowsFormsApplication1
             ("Stromspeicher", KomponentenZeile.OHNE_SEITE),
             ("Spitzenkessel", KomponentenZeile.OHNE_SEITE),
             ("BHKW", KomponentenZeile.OHNE_SEITE),
-            ("Pufferspeicher", KomponentenZeile.OHNE_SEITE),
+            ("Pufferspeicher", ASSISTENT_PUFFER),
             ("Kältemaschine", KomponentenZeile.OHNE_SEITE),
         };
 
@@ -304,6 +309,64 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Die Energieerzeuger des Projekts (<c>Tab_Energieanlagen</c>) in ihrer Reihenfolge; ohne
+        /// eigenen Bezeichner tragen sie den ihrer Wärmepumpe oder ihres Puffers.
+        /// </summary>
+        private static List<WErzeugerModel> Erzeugerliste(int idProjekt)
+        {
+            var liste = new List<WErzeugerModel>();
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT a.\"ID\", a.\"ID_Type\", COALESCE(NULLIF(a.\"Bezeichner\", ''), w.\"Bezeichner\", p.\"Bezeichner\"), "
+                         + "a.\"ID_WP\", a.\"ID_PUFFER\", a.\"ID_Carrier\", a.\"WQ_Typ\", a.\"WQ_ID_Puffer\" FROM \"Tab_Energieanlagen\" a "
+                         + "LEFT JOIN \"Tab_WP\" w ON w.\"ID\" = a.\"ID_WP\" LEFT JOIN \"Tab_Pufferspeicher\" p ON p.\"ID\" = a.\"ID_PUFFER\" "
+                         + "WHERE a.\"ID_Projekt\" = ? ORDER BY a.\"ID\"", new DbParam("?", idProjekt)).Rows)
+                liste.Add(new WErzeugerModel
+                {
+                    ID = Ganz(r[0]), ID_Projekt = idProjekt, ID_Type = Ganz(r[1]), Bezeichner = Text(r[2]), ID_WP = Ganz(r[3]),
+                    ID_PUFFER = Ganz(r[4]), ID_Carrier = Ganz(r[5]), WQ_Typ = Text(r[6]), WQ_ID_Puffer = Ganz(r[7]),
+                });
+            return liste;
+        }
+
+        /// <summary>
+        /// Die Pufferwege eines Assistentenlaufs (<see cref="AssistentCtrl"/>): die Puffer des Laufs,
+        /// als Lader die Erzeuger, die sie nach ihrem Kanal-Set laden können, die Kanäle des Sets,
+        /// Verbinden nach der Prüfung von <see cref="AssistentPufferzuordnung.Pruefen"/> und Trennen.
+        /// </summary>
+        private static AssistentPufferwege Pufferwege(AssistentCtrl lauf) => new AssistentPufferwege
+        {
+            Puffer = () => lauf.Erzeuger.Where(e => e.ID_Type == (int)WErzeugerTypCtrl.WS.Pufferspeicher).ToList(),
+            Lader = p => lauf.Erzeuger.Where(e => e.ID_Type != (int)WErzeugerTypCtrl.WS.Pufferspeicher
+                && (AssistentPufferzuordnung.KlassenSet(lauf, p).Kaelte ? AssistentPufferzuordnung.IstKaeltespeicherLader(lauf, e) : AssistentPufferzuordnung.IstWaermeerzeuger(e))).ToList(),
+            Kanaele = p => AssistentPufferzuordnung.Ziele(AssistentPufferzuordnung.KlassenSet(lauf, p))
+                .Select(z => new Pufferkanal(z, MyResource.Resource.ResourceManager.GetString("WIZP_KANAL_" + z.Replace("Puffer", "").ToUpperInvariant(), MyResource.Resource.Culture) ?? z)).ToList(),
+            Ziel = (e, p) => lauf.Pufferwahl.FirstOrDefault(w => ReferenceEquals(w.Erzeuger, e) && ReferenceEquals(w.Puffer, p))?.Ziel,
+            Verbinden = (e, p, ziel) =>
+            {
+                ziel ??= AssistentPufferzuordnung.Vorbelegung(AssistentPufferzuordnung.KlassenSet(lauf, p));
+                if (AssistentPufferzuordnung.Pruefen(lauf, e, p, ziel) is PufferwahlBefund befund) return Pufferwahlgrund(befund);
+                lauf.Pufferwahl.RemoveAll(w => ReferenceEquals(w.Erzeuger, e) && ReferenceEquals(w.Puffer, p));
+                lauf.Pufferwahl.Add(new AssistentPufferwahl(e, p, ziel));
+                return null;
+            },
+            Trennen = (e, p) => lauf.Pufferwahl.RemoveAll(w => ReferenceEquals(w.Erzeuger, e) && ReferenceEquals(w.Puffer, p)),
+            IstNeu = p => !lauf.IstGespeichert(p),
+            GeladenVonText = p => lauf.Pufferwahl.Where(w => ReferenceEquals(w.Puffer, p)).Select(w => w.Erzeuger.Bezeichner).ToList() is { Count: > 0 } namen
+                ? string.Join(", ", namen) : MyResource.Resource.WIZP_NIEMAND,
+        };
+
+        /// <summary>Der Grund, aus dem eine Pufferwahl abgelehnt wird.</summary>
+        private static string Pufferwahlgrund(PufferwahlBefund befund) => befund switch
+        {
+            PufferwahlBefund.ErzeugerFehlt => MyResource.Resource.WIZP_GRUND_ERZEUGER_FEHLT,
+            PufferwahlBefund.PufferFehlt => MyResource.Resource.WIZP_GRUND_PUFFER_FEHLT,
+            PufferwahlBefund.KanalNichtImSet => MyResource.Resource.WIZP_GRUND_KANAL,
+            PufferwahlBefund.Quellspeicher => MyResource.Resource.WIZP_GRUND_QUELLSPEICHER,
+            PufferwahlBefund.KeinKaelteerzeuger => MyResource.Resource.WIZP_GRUND_KEIN_KAELTEERZEUGER,
+            PufferwahlBefund.KeinWaermeerzeuger => MyResource.Resource.WIZP_GRUND_KEIN_WAERMEERZEUGER,
+            _ => MyResource.Resource.WIZP_GRUND_ZU_VIELE,
+        };
+
+        /// <summary>
         /// Die Komponenten eines Assistentenlaufs: je Gewerk, ob es im Projekt ist (zuerst: ob es
         /// Anlagen hat), wie die Komponentenauswahl es geschaltet hat und welche Seiten danach offen
         /// sind. Der Stand gilt dem Projekt, zu dem er zuletzt gelesen wurde; ein anderes Projekt
@@ -320,6 +383,8 @@ namespace WindowsFormsApplication1
             private readonly Dictionary<BedarfsArt, List<BedarfsProfilZeile>> _bedarfe = new();
             private bool _bedarfGeaendert;
             private List<GanglinienProjektZeile>? _stromganglinien;
+            private AssistentCtrl? _lauf;
+            private string _laufAbdruck = "";
 
             public AssistentKomponenten(bool bearbeiten) => _bearbeiten = bearbeiten;
 
@@ -329,6 +394,7 @@ namespace WindowsFormsApplication1
                 _idProjekt = idProjekt;
                 _bedarfe.Clear();
                 _stromganglinien = null;
+                _lauf = null;
                 _bedarfGeaendert = false;
                 foreach (var (gewerk, _) in KOMPONENTEN)
                     _an[gewerk] = _gemerkt[gewerk] = Anlagen(idProjekt, gewerk).Count > 0;
@@ -350,7 +416,15 @@ namespace WindowsFormsApplication1
                     if (!_bedarfe.TryGetValue(art, out var zeilen)) _bedarfe[art] = zeilen = Bedarfszeilen(art, idProjekt);
                     return BedarfsseiteGaben(art, idProjekt, zeilen, () => _bedarfGeaendert = true);
                 }
-                return nr == ASSISTENT_WAERMEPUMPE && SeiteAktiv(nr, idProjekt) ? WaermepumpenSeiteGaben(idProjekt) : null!;
+                if (!SeiteAktiv(nr, idProjekt)) return null!;
+                if (nr == ASSISTENT_WAERMEPUMPE) return WaermepumpenSeiteGaben(idProjekt);
+                if (nr != ASSISTENT_PUFFER) return null!;
+                if (_lauf == null)
+                {
+                    _lauf = new AssistentCtrl(Erzeugerliste(idProjekt));
+                    _laufAbdruck = AssistentPufferzuordnung.Abdruck(_lauf);
+                }
+                return new Dictionary<string, object> { [nameof(AssistentPufferSeite.Wege)] = Pufferwege(_lauf) };
             }
 
             /// <summary>Offen sind im gespeicherten Projekt die Bedarfsseiten, der Stromlastgang und die Seiten eingeschalteter Komponenten.</summary>
@@ -390,16 +464,18 @@ namespace WindowsFormsApplication1
                 };
             }
 
-            public bool Geaendert() => _bedarfGeaendert || _an.Any(a => _gemerkt.TryGetValue(a.Key, out bool g) && g != a.Value);
+            public bool Geaendert() => _bedarfGeaendert || (_lauf != null && AssistentPufferzuordnung.Abdruck(_lauf) != _laufAbdruck) || _an.Any(a => _gemerkt.TryGetValue(a.Key, out bool g) && g != a.Value);
 
             /// <summary>
             /// Nimmt die Anlagen der abgeschalteten Komponenten aus dem Projekt, schreibt die Listen
-            /// der Bedarfsseiten und des Stromlastgangs und merkt den Stand;
+            /// der Bedarfsseiten und des Stromlastgangs, die Pufferwahl des Laufs und merkt den Stand;
             /// (Name der Anlage, Titel), wenn eine Anlage nicht entfernt werden konnte, sonst <c>null</c>.
             /// </summary>
             public (string, string)? Speichern(int idProjekt)
             {
                 if (idProjekt <= 0 || idProjekt != _idProjekt) return null;
+                if (_lauf != null && !AssistentPufferzuordnung.Anwenden(_lauf, idProjekt, false))
+                    return (_lauf.PufferzuordnungFehler, MyResource.Resource.WIZP_SCHRITT_TITEL);
                 foreach (var (gewerk, _) in KOMPONENTEN)
                 {
                     if (_an[gewerk]) continue;
@@ -409,6 +485,8 @@ namespace WindowsFormsApplication1
                 }
                 foreach (var b in _bedarfe) BedarfeSchreiben(b.Key, idProjekt, b.Value);
                 if (_stromganglinien != null) StromganglinienSchreiben(idProjekt, _stromganglinien);
+                // Der Lauf wird nach dem Speichern neu gelesen: entfernte Anlagen fallen heraus.
+                _lauf = null;
                 foreach (var a in _an) _gemerkt[a.Key] = a.Value;
                 _bedarfGeaendert = false;
                 return null;

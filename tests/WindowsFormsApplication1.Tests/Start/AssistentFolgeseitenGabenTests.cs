@@ -23,7 +23,7 @@ public class AssistentFolgeseitenGabenTests
     private static int Zahl(string sql) => Convert.ToInt32(DataRepository.ExecuteScalar(sql));
 
     [Fact]
-    public void Komponentenauswahl_und_Waermepumpen_zeigen_das_Projekt_und_schreiben_zurueck()
+    public void Komponentenauswahl_Waermepumpen_und_Puffer_zeigen_das_Projekt_und_schreiben_zurueck()
     {
         using var db = new TestDatenbank();
         SchemaMigration.BasisschemaAnlegen();
@@ -33,6 +33,8 @@ public class AssistentFolgeseitenGabenTests
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Firma\", \"Nennleistung\") VALUES (4, 7, 'Sole 12', 'Erdwerk', 12)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_WP\") VALUES (7, 1, 'WP Halle', 4)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_WP\") VALUES (8, 1, 'Fremd', 4)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Nutzung_Heizung\") VALUES (6, 7, 'Puffer 800', 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"ID_PUFFER\") VALUES (7, 12, 6)");
 
         var gaben = new ProjektDatenquelle().AssistentGaben(1, 7)!;
         var seiteGaben = (Func<int, IReadOnlyDictionary<string, object>>)gaben["SeiteGaben"]!;
@@ -55,6 +57,18 @@ public class AssistentFolgeseitenGabenTests
         ((Action<WaermepumpeAnlageDaten>)seite7["Uebernehmen"])(neu);
         Assert.Equal(2, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7 AND \"ID_Type\" = 1"));
         Assert.Throws<InvalidOperationException>(() => ((Func<string, WaermepumpeAnlageDaten?>)seite7["Anlegen"])("Unbekannt"));
+
+        // Seite 13 zeigt den Puffer mit der Wärmepumpe als Lader; die Verbindung schreibt das Speichern des Assistenten.
+        var puffer = Seite<EPOS.UI.Seiten.Assistent.AssistentPufferSeite>(ctx, seiteGaben, 13);
+        Assert.Contains("Puffer 800", puffer.Markup);
+        Assert.Contains("WP Halle", puffer.Markup);
+        var wege = puffer.Instance.Wege;
+        var p800 = wege.Puffer().Single();
+        Assert.Null(wege.Verbinden(wege.Lader(p800).First(e => e.Bezeichner == "WP Halle"), p800, null));
+        Assert.Equal("WP Halle", wege.GeladenVonText(p800));
+        Assert.True(((Func<bool>)gaben["HatAenderungen"]!)());
+        Assert.Null(((Func<(string, string)?>)gaben["Speichern"]!)());
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Z_AnlageSenke\" WHERE \"ID_Puffer\" = 6"));
 
         // Abgeschaltet schließt die Seite; erst Speichern nimmt die Anlagen samt ihren Projektkopien aus dem Projekt.
         var auswahlGaben = seiteGaben(0);
