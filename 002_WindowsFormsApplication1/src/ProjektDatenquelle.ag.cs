@@ -23,14 +23,14 @@ namespace WindowsFormsApplication1
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
+        /// <summary>Die Seite des Stromlastgangs (Stromganglinien des Projekts) im Assistenten.</summary>
+        private const int ASSISTENT_STROMLASTGANG = 6;
+
         /// <summary>Die Seite der Wärmepumpen im Assistenten.</summary>
         private const int ASSISTENT_WAERMEPUMPE = 7;
 
         /// <summary>Die Seite der Pufferspeicher und ihrer Lader im Assistenten.</summary>
         private const int ASSISTENT_PUFFER = 13;
-
-        /// <summary>Die Seite des Stromlastgangs (Stromganglinien des Projekts) im Assistenten.</summary>
-        private const int ASSISTENT_STROMLASTGANG = 6;
 
         /// <summary>Die Bedarfsseiten des Assistenten (Prozesswärme, Stromlastprofil) mit ihrer Bedarfsart.</summary>
         private static readonly (int Seite, BedarfsArt Art)[] BEDARFSSEITEN =
