@@ -1,0 +1,496 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Threading.Tasks;
+using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Strom;
+using EPOS.UI.Dialoge.Waermepumpe;
+using EPOS.UI.Seiten.Assistent;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Gaben der Seiten des Projektassistenten nach dem Gebäude, soweit der Kern ihre Daten
+    /// trägt: die Komponentenauswahl (Seite 0) aus den Energieanlagen des Projekts
+    /// (<see cref="KomponentenUebernahmeCtrl"/>, <see cref="WizardCtrl"/>), die Wärmepumpen
+    /// (Seite 7) aus <c>Tab_WP</c> mit dem Stamm <see cref="WPStammCtrl"/>, die Bedarfe Prozesswärme
+    /// (Seite 4) und Stromlastprofil (Seite 5) aus ihren Zuordnungen (<see cref="BedarfStammCtrl"/>,
+    /// <see cref="ProzesswaermeStammCtrl"/>) und der Stromlastgang (Seite 6) aus den Stromganglinien
+    /// des Projekts mit dem Stamm <see cref="StromganglinieStammCtrl"/>, die Puffer mit ihren Ladern
+    /// (Seite 13) aus einem Lauf von <see cref="AssistentCtrl"/>. Eine Komponente, die auf Seite 0
+    /// abgeschaltet ist, hat keine aktive Seite; ihre Anlagen gehen beim Speichern.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Die Seite des Stromlastgangs (Stromganglinien des Projekts) im Assistenten.</summary>
+        private const int ASSISTENT_STROMLASTGANG = 6;
+
+        /// <summary>Die Seite der Wärmepumpen im Assistenten.</summary>
+        private const int ASSISTENT_WAERMEPUMPE = 7;
+
+        /// <summary>Die Seite der Pufferspeicher und ihrer Lader im Assistenten.</summary>
+        private const int ASSISTENT_PUFFER = 13;
+
+        /// <summary>Die Bedarfsseiten des Assistenten (Prozesswärme, Stromlastprofil) mit ihrer Bedarfsart.</summary>
+        private static readonly (int Seite, BedarfsArt Art)[] BEDARFSSEITEN =
+        {
+            (4, BedarfsArt.Prozesswaerme),
+            (5, BedarfsArt.Stromverbraucher),
+        };
+
+        /// <summary>Die Gewerke der Komponentenauswahl (Namen des Leseplans) mit ihrer Seite im Assistenten.</summary>
+        private static readonly (string Gewerk, int Seite)[] KOMPONENTEN =
+        {
+            ("Wärmepumpe", ASSISTENT_WAERMEPUMPE),
+            ("Photovoltaik", KomponentenZeile.OHNE_SEITE),
+            ("Stromspeicher", KomponentenZeile.OHNE_SEITE),
+            ("Spitzenkessel", KomponentenZeile.OHNE_SEITE),
+            ("BHKW", KomponentenZeile.OHNE_SEITE),
+            ("Pufferspeicher", ASSISTENT_PUFFER),
+            ("Kältemaschine", KomponentenZeile.OHNE_SEITE),
+        };
+
+        /// <summary>Die Anlagen (Id, Bezeichner) des Gewerks im Projekt, nach Id.</summary>
+        private static List<(int Id, string Bezeichner)> Anlagen(int idProjekt, string gewerk)
+        {
+            var anlagen = new List<(int, string)>();
+            KomponentenUebernahmeCtrl.Plan plan = KomponentenUebernahmeCtrl.Leseplan(gewerk);
+            if (idProjekt <= 0 || plan == null || !DataRepository.TabelleVorhanden("Tab_Energieanlagen")) return anlagen;
+            var werte = new List<DbParam> { new DbParam("?", idProjekt) };
+            werte.AddRange(plan.AnlagenTypen.Select(t => new DbParam("?", t)));
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_Type\" IN ("
+                         + string.Join(", ", plan.AnlagenTypen.Select(_ => "?")) + ") ORDER BY \"ID\"", werte.ToArray()).Rows)
+                anlagen.Add((Ganz(r[0]), Text(r[1])));
+            return anlagen;
+        }
+
+        /// <summary>
+        /// Nimmt die Anlage aus dem Projekt (<see cref="WizardCtrl.Del_Projekt_ID_Waermeerzeuger"/>);
+        /// eine Wärmepumpenkopie in <c>Tab_WP</c>, auf die danach keine Anlage mehr zeigt, geht mit.
+        /// </summary>
+        private static bool AnlageEntfernen(int idProjekt, int idAnlage)
+        {
+            int idWp = Ganz(DataRepository.ExecuteScalar("SELECT \"ID_WP\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                new DbParam("?", idAnlage), new DbParam("?", idProjekt)));
+            if (!new WizardCtrl().Del_Projekt_ID_Waermeerzeuger(idProjekt, idAnlage)) return false;
+            if (idWp > 0 && Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_WP\" = ?",
+                    new DbParam("?", idProjekt), new DbParam("?", idWp))) == 0)
+                new WPCtrl().DeleteFromProjekt(Text(DataRepository.ExecuteScalar("SELECT \"Bezeichner\" FROM \"Tab_WP\" WHERE \"ID\" = ?",
+                    new DbParam("?", idWp))), idProjekt);
+            return true;
+        }
+
+        /// <summary>Ein Wert auf eine ganze Zahl gerundet (Temperaturen, Leistungen); <c>null</c> ohne Wert.</summary>
+        private static int? Gerundet(object w) => w == null || w is DBNull
+            ? null : (int)Math.Round(Convert.ToDouble(w, System.Globalization.CultureInfo.InvariantCulture), MidpointRounding.AwayFromZero);
+
+        /// <summary>
+        /// Die Wärmepumpenseite: die Wärmepumpen-Anlagen des Projekts mit ihrem Gerät, der Stamm als
+        /// Katalog, das Anlegen einer Projektkopie aus dem Stamm, ihr Eintrag als Anlage und das
+        /// Entfernen; <c>null</c> ohne gespeichertes Projekt oder ohne <c>Tab_WP</c>.
+        /// </summary>
+        private static IReadOnlyDictionary<string, object> WaermepumpenSeiteGaben(int idProjekt)
+        {
+            if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(WPCtrl.TABLE)) return null!;
+            return new Dictionary<string, object>
+            {
+                [nameof(WaermepumpenDialog.Wizard)] = true,
+                [nameof(WaermepumpenDialog.Zeilen)] = Waermepumpenzeilen(idProjekt),
+                [nameof(WaermepumpenDialog.Katalog)] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() =>
+                {
+                    var stamm = new WPStammCtrl();
+                    stamm.ReadAll("");
+                    return stamm.items.Select(m => new Katalogfilterzeile(m.ID, m.Bezeichner)
+                        .MitText("FIRMA", m.Firma).MitText("TYP", m.Typ).MitZahl("NENNLEISTUNG", m.Nennleistung, 1)).ToList();
+                }),
+                [nameof(WaermepumpenDialog.Anlegen)] = (Func<string, WaermepumpeAnlageDaten?>)(name =>
+                {
+                    int idStamm = Ganz(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1",
+                        new DbParam("?", name ?? "")));
+                    int idWp = new WPCtrl().CopyFromStamm(idStamm, idProjekt);
+                    if (idWp <= 0) throw new InvalidOperationException(MyResource.Resource.KMA_MSG_WP_FEHLER);
+                    return Waermepumpenzeilen(idProjekt, idWp).FirstOrDefault();
+                }),
+                [nameof(WaermepumpenDialog.Uebernehmen)] = (Action<WaermepumpeAnlageDaten>)(z =>
+                {
+                    var anlage = new WErzeugerModel
+                    {
+                        ID_Type = (int)WErzeugerTypCtrl.WS.Waermepumpe, Bezeichner = z.Bezeichner, ID_WP = z.IdWp, ID_Carrier = z.CarrierId,
+                    };
+                    if (!new WizardCtrl().Add_WP_Waermeerzeuger(idProjekt, new List<WErzeugerModel> { anlage }))
+                        throw new InvalidOperationException(MyResource.Resource.KMA_MSG_WP_FEHLER);
+                }),
+                [nameof(WaermepumpenDialog.Entfernen)] = (Action<WaermepumpeAnlageDaten>)(z =>
+                {
+                    foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_WP\" = ?",
+                                 new DbParam("?", idProjekt), new DbParam("?", z.IdWp)).Rows)
+                        AnlageEntfernen(idProjekt, Ganz(r[0]));
+                }),
+            };
+        }
+
+        /// <summary>
+        /// Die Wärmepumpen des Projekts: eine Zeile je Anlage des Typs Wärmepumpe mit den Werten ihrer
+        /// Projektkopie; mit <paramref name="nurKopie"/> statt dessen die noch nicht eingetragene Kopie.
+        /// </summary>
+        private static List<WaermepumpeAnlageDaten> Waermepumpenzeilen(int idProjekt, int nurKopie = 0)
+        {
+            const string FELDER = "w.\"ID\", w.\"Bezeichner\", w.\"Firma\", w.\"Typ\", w.\"Regelung\", w.\"Aufstellung\", w.\"Beschreibung\", w.\"Baujahr\", w.\"Nennleistung\", w.\"Kuehlleistung\"";
+            DataTable t = nurKopie > 0
+                ? DataRepository.GetDataTable("SELECT " + FELDER + ", NULL, NULL, NULL, NULL FROM \"Tab_WP\" w WHERE w.\"ID\" = ? AND w.\"ID_Projekt\" = ?",
+                    new DbParam("?", nurKopie), new DbParam("?", idProjekt))
+                : DataRepository.GetDataTable("SELECT " + FELDER + ", a.\"Bezeichner\", a.\"ID_Carrier\", a.\"Vorlauf\", a.\"Ruecklauf\" FROM \"Tab_Energieanlagen\" a "
+                    + "JOIN \"Tab_WP\" w ON w.\"ID\" = a.\"ID_WP\" WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
+                    new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe));
+            var zeilen = new List<WaermepumpeAnlageDaten>();
+            foreach (DataRow r in t.Rows)
+                zeilen.Add(new WaermepumpeAnlageDaten
+                {
+                    IdWp = Ganz(r[0]),
+                    Bezeichner = Text(r[1]).Length > 0 ? Text(r[1]) : Text(r[10]),
+                    Firma = Text(r[2]),
+                    Typ = Text(r[3]),
+                    Regelung = Text(r[4]),
+                    Aufstellung = Text(r[5]),
+                    Beschreibung = Text(r[6]),
+                    Baujahr = r[7] is DBNull ? null : Ganz(r[7]),
+                    Nennleistung = Gerundet(r[8]),
+                    Kuehlleistung = r[9] is DBNull ? null : Convert.ToDouble(r[9], System.Globalization.CultureInfo.InvariantCulture),
+                    CarrierId = Ganz(r[11]),
+                    Vorlauf = Gerundet(r[12]),
+                    Ruecklauf = Gerundet(r[13]),
+                });
+            return zeilen;
+        }
+
+        /// <summary>
+        /// Die Bedarfe der Art im Projekt: eine Zeile je Zuordnung (<see cref="BedarfStammCtrl.ProjektTabellen"/>)
+        /// mit Summe, Kalender und dem Namen ihrer Projektkopie, die Prozesswärme mit deren Temperaturen.
+        /// </summary>
+        private static List<BedarfsProfilZeile> Bedarfszeilen(BedarfsArt art, int idProjekt, int nurZuordnung = 0)
+        {
+            var (kopie, _, zuordnung, bezug) = BedarfStammCtrl.ProjektTabellen(art);
+            var zeilen = new List<BedarfsProfilZeile>();
+            if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(zuordnung) || !DataRepository.TabelleVorhanden(kopie)) return zeilen;
+            var werte = new List<DbParam> { new DbParam("?", idProjekt) };
+            if (nurZuordnung > 0) werte.Add(new DbParam("?", nurZuordnung));
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT z.\"ID\", z.\"" + bezug + "\", z.\"Summe\", z.\"ID_Betriebskalender\", k.\"Bezeichner\" FROM \""
+                         + zuordnung + "\" z LEFT JOIN \"" + kopie + "\" k ON k.\"ID\" = z.\"" + bezug + "\" WHERE z.\"ID_Projekt\" = ?"
+                         + (nurZuordnung > 0 ? " AND z.\"ID\" = ?" : "") + " ORDER BY z.\"ID\"", werte.ToArray()).Rows)
+            {
+                var z = new BedarfsProfilZeile
+                {
+                    IdZ = Ganz(r[0]),
+                    IdStamm = Ganz(r[1]),
+                    Summe = r[2] is DBNull ? 0 : Convert.ToDouble(r[2], System.Globalization.CultureInfo.InvariantCulture),
+                    KalenderId = r[3] is DBNull ? null : Ganz(r[3]),
+                    Name = Text(r[4]),
+                };
+                if (art == BedarfsArt.Prozesswaerme) (z.Vorlauf, z.Ruecklauf) = ProzesswaermeStammCtrl.ProjektTemperaturpaar(z.IdStamm);
+                zeilen.Add(z);
+            }
+            return zeilen;
+        }
+
+        /// <summary>
+        /// Die Seite eines Bedarfs: die Zuordnungen des Projekts, der Katalog der Art, bei der
+        /// Prozesswärme das Aufnehmen aus dem Katalog (Projektkopie und Zuordnung) und das
+        /// Speichern der Liste; <c>null</c> ohne gespeichertes Projekt.
+        /// </summary>
+        private static IReadOnlyDictionary<string, object> BedarfsseiteGaben(BedarfsArt art, int idProjekt, List<BedarfsProfilZeile> zeilen, Action geaendert)
+        {
+            if (idProjekt <= 0) return null!;
+            var gaben = new Dictionary<string, object>
+            {
+                [nameof(BedarfsProfileDialog.Art)] = art,
+                [nameof(BedarfsProfileDialog.Wizard)] = true,
+                [nameof(BedarfsProfileDialog.Zeilen)] = zeilen,
+                [nameof(BedarfsProfileDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() =>
+                {
+                    string stamm = BedarfStammCtrl.KopfTabelle(art);
+                    if (!DataRepository.TabelleVorhanden(stamm)) return new List<Katalogfilterzeile>();
+                    return DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\" FROM \"" + stamm + "\" ORDER BY \"Bezeichner\", \"ID\"").Rows
+                        .Cast<DataRow>().Select(r => new Katalogfilterzeile(Ganz(r[0]), Text(r[1])).MitText("BEZEICHNER", Text(r[1]))).ToList();
+                }),
+                [nameof(BedarfsProfileDialog.Speichern)] = (Func<string>)(() => BedarfeSchreiben(art, idProjekt, zeilen)),
+                [nameof(BedarfsProfileDialog.Geaendert)] = geaendert,
+            };
+            if (art == BedarfsArt.Prozesswaerme)
+                gaben[nameof(BedarfsProfileDialog.Aufnehmen)] = (Func<string, BedarfsProfilZeile>)(name =>
+                {
+                    int idKopie = ProzesswaermeStammCtrl.CopyFromStamm(name, idProjekt);
+                    if (idKopie <= 0) throw new InvalidOperationException(name);
+                    using DbVorgang v = DataRepository.Vorgang();
+                    int id = v.EinfuegenUndId("INSERT INTO \"Z_Projekt_Prozesswaerme\" (\"ID_Projekt\", \"ID_Prozesswaerme\", \"Summe\") VALUES (?, ?, 0)",
+                        new DbParam("?", idProjekt), new DbParam("?", idKopie));
+                    v.Commit();
+                    return Bedarfszeilen(art, idProjekt, id).First();
+                });
+            return gaben;
+        }
+
+        /// <summary>
+        /// Schreibt die Liste der Seite: Zuordnungen, die nicht mehr in der Liste stehen, gehen (ihre
+        /// Projektkopie mit, wenn keine andere Zuordnung sie nutzt); die übrigen bekommen Summe und
+        /// Kalender, die Prozesswärme ihre geänderten Temperaturen. Leer bei Erfolg.
+        /// </summary>
+        private static string BedarfeSchreiben(BedarfsArt art, int idProjekt, List<BedarfsProfilZeile> zeilen)
+        {
+            var (_, _, zuordnung, bezug) = BedarfStammCtrl.ProjektTabellen(art);
+            var bleiben = new HashSet<int>(zeilen.Select(z => z.IdZ));
+            var alt = Bedarfszeilen(art, idProjekt);
+            using (DbVorgang v = DataRepository.Vorgang())
+            {
+                foreach (BedarfsProfilZeile z in alt.Where(a => !bleiben.Contains(a.IdZ)))
+                {
+                    v.Ausfuehren("DELETE FROM \"" + zuordnung + "\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", z.IdZ), new DbParam("?", idProjekt));
+                    if (Ganz(v.Skalar("SELECT COUNT(*) FROM \"" + zuordnung + "\" WHERE \"" + bezug + "\" = ? AND \"ID_Projekt\" = ?",
+                            new DbParam("?", z.IdStamm), new DbParam("?", idProjekt))) == 0)
+                        BedarfStammCtrl.KopieLoeschen(v, art, z.IdStamm, idProjekt);
+                }
+                foreach (BedarfsProfilZeile z in zeilen)
+                    v.Ausfuehren("UPDATE \"" + zuordnung + "\" SET \"Summe\" = ?, \"ID_Betriebskalender\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                        new DbParam("?", z.Summe), new DbParam("?", (object?)z.KalenderId ?? DBNull.Value), new DbParam("?", z.IdZ), new DbParam("?", idProjekt));
+                v.Commit();
+            }
+            foreach (BedarfsProfilZeile z in zeilen.Where(z => art == BedarfsArt.Prozesswaerme && z.TemperaturGeaendert))
+                if (ProzesswaermeStammCtrl.ProjektTemperaturSetzen(z.IdStamm, z.Vorlauf, z.Ruecklauf)) z.TemperaturGeaendert = false;
+            return "";
+        }
+
+        /// <summary>Die Stromganglinien des Projekts (<c>Tab_Stromganglinie</c>) nach Id; die Id ist der Schlüssel der Zeile.</summary>
+        private static List<GanglinienProjektZeile> Stromganglinienzeilen(int idProjekt)
+        {
+            var zeilen = new List<GanglinienProjektZeile>();
+            if (idProjekt <= 0 || !DataRepository.TabelleVorhanden("Tab_Stromganglinie")) return zeilen;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\" FROM \"Tab_Stromganglinie\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
+                         new DbParam("?", idProjekt)).Rows)
+                zeilen.Add(new GanglinienProjektZeile(Ganz(r[0]), Ganz(r[0]), Text(r[1])));
+            return zeilen;
+        }
+
+        /// <summary>Die Seite des Stromlastgangs: die Ganglinien des Projekts und der Stamm als Katalog.</summary>
+        private static IReadOnlyDictionary<string, object> StromlastgangGaben(List<GanglinienProjektZeile> zeilen, Action geaendert) => new Dictionary<string, object>
+        {
+            [nameof(StromganglinieDialog.Wizard)] = true,
+            [nameof(StromganglinieDialog.Zeilen)] = zeilen,
+            [nameof(StromganglinieDialog.Katalogzeilen)] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(Stromganglinienkatalog())),
+            [nameof(StromganglinieDialog.Geaendert)] = geaendert,
+        };
+
+        /// <summary>
+        /// Schreibt die Liste des Stromlastgangs: Ganglinien des Projekts, die nicht mehr in der Liste
+        /// stehen, gehen mit ihren Werten; eine neue Zeile (Ganglinie 0) wird als Kopie der
+        /// gleichnamigen Stammganglinie mit ihren Werten angelegt und trägt danach deren Id.
+        /// </summary>
+        private static void StromganglinienSchreiben(int idProjekt, List<GanglinienProjektZeile> zeilen)
+        {
+            var bleiben = new HashSet<int>(zeilen.Select(z => z.GanglinieId));
+            using DbVorgang v = DataRepository.Vorgang();
+            foreach (GanglinienProjektZeile alt in Stromganglinienzeilen(idProjekt).Where(a => !bleiben.Contains(a.GanglinieId)))
+            {
+                v.Ausfuehren("DELETE FROM \"Tab_StromganglinieDaten\" WHERE \"ID_Ganglinie\" = ?", new DbParam("?", alt.GanglinieId));
+                v.Ausfuehren("DELETE FROM \"Tab_Stromganglinie\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", alt.GanglinieId), new DbParam("?", idProjekt));
+            }
+            for (int i = 0; i < zeilen.Count; i++)
+            {
+                if (zeilen[i].GanglinieId > 0) continue;
+                int idStamm = StromganglinieStammCtrl.STAMM.StammId(zeilen[i].Bezeichner);
+                if (idStamm <= 0) continue;
+                int id = v.EinfuegenUndId("INSERT INTO \"Tab_Stromganglinie\" (\"ID_Projekt\", \"Bezeichner\", \"Zeitinterval\") "
+                    + "SELECT ?, \"Bezeichner\", \"Zeitinterval\" FROM \"Tab_Stromganglinie_STAMM\" WHERE \"ID\" = ?", new DbParam("?", idProjekt), new DbParam("?", idStamm));
+                v.Ausfuehren("INSERT INTO \"Tab_StromganglinieDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") "
+                    + "SELECT ?, \"Stunde\", \"Wert\" FROM \"Tab_StromganglinieDaten_STAMM\" WHERE \"ID_Ganglinie\" = ? ORDER BY \"Stunde\"",
+                    new DbParam("?", id), new DbParam("?", idStamm));
+                zeilen[i] = zeilen[i] with { GanglinieId = id };
+            }
+            v.Commit();
+        }
+
+        /// <summary>
+        /// Die Energieerzeuger des Projekts (<c>Tab_Energieanlagen</c>) in ihrer Reihenfolge; ohne
+        /// eigenen Bezeichner tragen sie den ihrer Wärmepumpe oder ihres Puffers.
+        /// </summary>
+        private static List<WErzeugerModel> Erzeugerliste(int idProjekt)
+        {
+            var liste = new List<WErzeugerModel>();
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT a.\"ID\", a.\"ID_Type\", COALESCE(NULLIF(a.\"Bezeichner\", ''), w.\"Bezeichner\", p.\"Bezeichner\"), "
+                         + "a.\"ID_WP\", a.\"ID_PUFFER\", a.\"ID_Carrier\", a.\"WQ_Typ\", a.\"WQ_ID_Puffer\" FROM \"Tab_Energieanlagen\" a "
+                         + "LEFT JOIN \"Tab_WP\" w ON w.\"ID\" = a.\"ID_WP\" LEFT JOIN \"Tab_Pufferspeicher\" p ON p.\"ID\" = a.\"ID_PUFFER\" "
+                         + "WHERE a.\"ID_Projekt\" = ? ORDER BY a.\"ID\"", new DbParam("?", idProjekt)).Rows)
+                liste.Add(new WErzeugerModel
+                {
+                    ID = Ganz(r[0]), ID_Projekt = idProjekt, ID_Type = Ganz(r[1]), Bezeichner = Text(r[2]), ID_WP = Ganz(r[3]),
+                    ID_PUFFER = Ganz(r[4]), ID_Carrier = Ganz(r[5]), WQ_Typ = Text(r[6]), WQ_ID_Puffer = Ganz(r[7]),
+                });
+            return liste;
+        }
+
+        /// <summary>
+        /// Die Pufferwege eines Assistentenlaufs (<see cref="AssistentCtrl"/>): die Puffer des Laufs,
+        /// als Lader die Erzeuger, die sie nach ihrem Kanal-Set laden können, die Kanäle des Sets,
+        /// Verbinden nach der Prüfung von <see cref="AssistentPufferzuordnung.Pruefen"/> und Trennen.
+        /// </summary>
+        private static AssistentPufferwege Pufferwege(AssistentCtrl lauf) => new AssistentPufferwege
+        {
+            Puffer = () => lauf.Erzeuger.Where(e => e.ID_Type == (int)WErzeugerTypCtrl.WS.Pufferspeicher).ToList(),
+            Lader = p => lauf.Erzeuger.Where(e => e.ID_Type != (int)WErzeugerTypCtrl.WS.Pufferspeicher
+                && (AssistentPufferzuordnung.KlassenSet(lauf, p).Kaelte ? AssistentPufferzuordnung.IstKaeltespeicherLader(lauf, e) : AssistentPufferzuordnung.IstWaermeerzeuger(e))).ToList(),
+            Kanaele = p => AssistentPufferzuordnung.Ziele(AssistentPufferzuordnung.KlassenSet(lauf, p))
+                .Select(z => new Pufferkanal(z, MyResource.Resource.ResourceManager.GetString("WIZP_KANAL_" + z.Replace("Puffer", "").ToUpperInvariant(), MyResource.Resource.Culture) ?? z)).ToList(),
+            Ziel = (e, p) => lauf.Pufferwahl.FirstOrDefault(w => ReferenceEquals(w.Erzeuger, e) && ReferenceEquals(w.Puffer, p))?.Ziel,
+            Verbinden = (e, p, ziel) =>
+            {
+                ziel ??= AssistentPufferzuordnung.Vorbelegung(AssistentPufferzuordnung.KlassenSet(lauf, p));
+                if (AssistentPufferzuordnung.Pruefen(lauf, e, p, ziel) is PufferwahlBefund befund) return Pufferwahlgrund(befund);
+                lauf.Pufferwahl.RemoveAll(w => ReferenceEquals(w.Erzeuger, e) && ReferenceEquals(w.Puffer, p));
+                lauf.Pufferwahl.Add(new AssistentPufferwahl(e, p, ziel));
+                return null;
+            },
+            Trennen = (e, p) => lauf.Pufferwahl.RemoveAll(w => ReferenceEquals(w.Erzeuger, e) && ReferenceEquals(w.Puffer, p)),
+            IstNeu = p => !lauf.IstGespeichert(p),
+            GeladenVonText = p => lauf.Pufferwahl.Where(w => ReferenceEquals(w.Puffer, p)).Select(w => w.Erzeuger.Bezeichner).ToList() is { Count: > 0 } namen
+                ? string.Join(", ", namen) : MyResource.Resource.WIZP_NIEMAND,
+        };
+
+        /// <summary>Der Grund, aus dem eine Pufferwahl abgelehnt wird.</summary>
+        private static string Pufferwahlgrund(PufferwahlBefund befund) => befund switch
+        {
+            PufferwahlBefund.ErzeugerFehlt => MyResource.Resource.WIZP_GRUND_ERZEUGER_FEHLT,
+            PufferwahlBefund.PufferFehlt => MyResource.Resource.WIZP_GRUND_PUFFER_FEHLT,
+            PufferwahlBefund.KanalNichtImSet => MyResource.Resource.WIZP_GRUND_KANAL,
+            PufferwahlBefund.Quellspeicher => MyResource.Resource.WIZP_GRUND_QUELLSPEICHER,
+            PufferwahlBefund.KeinKaelteerzeuger => MyResource.Resource.WIZP_GRUND_KEIN_KAELTEERZEUGER,
+            PufferwahlBefund.KeinWaermeerzeuger => MyResource.Resource.WIZP_GRUND_KEIN_WAERMEERZEUGER,
+            _ => MyResource.Resource.WIZP_GRUND_ZU_VIELE,
+        };
+
+        /// <summary>
+        /// Die Komponenten eines Assistentenlaufs: je Gewerk, ob es im Projekt ist (zuerst: ob es
+        /// Anlagen hat), wie die Komponentenauswahl es geschaltet hat und welche Seiten danach offen
+        /// sind. Der Stand gilt dem Projekt, zu dem er zuletzt gelesen wurde; ein anderes Projekt
+        /// liest ihn neu.
+        /// </summary>
+        private sealed class AssistentKomponenten
+        {
+            private readonly bool _bearbeiten;
+            private int _idProjekt = -1;
+            private readonly Dictionary<string, bool> _an = new();
+            private readonly Dictionary<string, bool> _gemerkt = new();
+
+            /// <summary>Die Listen der Bedarfsseiten, die die Dialoge bearbeiten; das Speichern des Assistenten schreibt sie.</summary>
+            private readonly Dictionary<BedarfsArt, List<BedarfsProfilZeile>> _bedarfe = new();
+            private bool _bedarfGeaendert;
+            private List<GanglinienProjektZeile>? _stromganglinien;
+            private AssistentCtrl? _lauf;
+            private string _laufAbdruck = "";
+
+            public AssistentKomponenten(bool bearbeiten) => _bearbeiten = bearbeiten;
+
+            private void Lesen(int idProjekt)
+            {
+                if (_idProjekt == idProjekt) return;
+                _idProjekt = idProjekt;
+                _bedarfe.Clear();
+                _stromganglinien = null;
+                _lauf = null;
+                _bedarfGeaendert = false;
+                foreach (var (gewerk, _) in KOMPONENTEN)
+                    _an[gewerk] = _gemerkt[gewerk] = Anlagen(idProjekt, gewerk).Count > 0;
+            }
+
+            /// <summary>Die Gaben der Seite: Seite 0 die Komponentenauswahl, die Seiten eingeschalteter Komponenten ihre Dialoge.</summary>
+            public IReadOnlyDictionary<string, object> SeiteGaben(int nr, int idProjekt)
+            {
+                if (nr == 0) return Auswahl(idProjekt);
+                if (nr == ASSISTENT_STROMLASTGANG && idProjekt > 0)
+                {
+                    Lesen(idProjekt);
+                    return StromlastgangGaben(_stromganglinien ??= Stromganglinienzeilen(idProjekt), () => _bedarfGeaendert = true);
+                }
+                foreach (var (seite, art) in BEDARFSSEITEN)
+                {
+                    if (seite != nr || idProjekt <= 0) continue;
+                    Lesen(idProjekt);
+                    if (!_bedarfe.TryGetValue(art, out var zeilen)) _bedarfe[art] = zeilen = Bedarfszeilen(art, idProjekt);
+                    return BedarfsseiteGaben(art, idProjekt, zeilen, () => _bedarfGeaendert = true);
+                }
+                if (!SeiteAktiv(nr, idProjekt)) return null!;
+                if (nr == ASSISTENT_WAERMEPUMPE) return WaermepumpenSeiteGaben(idProjekt);
+                if (nr != ASSISTENT_PUFFER) return null!;
+                if (_lauf == null)
+                {
+                    _lauf = new AssistentCtrl(Erzeugerliste(idProjekt));
+                    _laufAbdruck = AssistentPufferzuordnung.Abdruck(_lauf);
+                }
+                return new Dictionary<string, object> { [nameof(AssistentPufferSeite.Wege)] = Pufferwege(_lauf) };
+            }
+
+            /// <summary>Offen sind im gespeicherten Projekt die Bedarfsseiten, der Stromlastgang und die Seiten eingeschalteter Komponenten.</summary>
+            public bool SeiteAktiv(int nr, int idProjekt)
+            {
+                if (idProjekt <= 0) return false;
+                Lesen(idProjekt);
+                return nr == ASSISTENT_STROMLASTGANG || BEDARFSSEITEN.Any(b => b.Seite == nr) || KOMPONENTEN.Any(k => k.Seite == nr && nr != KomponentenZeile.OHNE_SEITE && _an[k.Gewerk]);
+            }
+
+            private IReadOnlyDictionary<string, object> Auswahl(int idProjekt)
+            {
+                Lesen(idProjekt);
+                var zeilen = new List<KomponentenZeile>();
+                foreach (var (gewerk, seite) in KOMPONENTEN)
+                {
+                    var anlagen = Anlagen(idProjekt, gewerk);
+                    zeilen.Add(new KomponentenZeile
+                    {
+                        Kennung = zeilen.Count + 1,
+                        Titel = gewerk,
+                        SeitenIndex = seite,
+                        Anzahl = anlagen.Count,
+                        Namen = anlagen.Select(a => a.Bezeichner).ToList(),
+                        An = _an[gewerk],
+                    });
+                }
+                return new Dictionary<string, object>
+                {
+                    [nameof(KomponentenauswahlDialog.Zeilen)] = zeilen,
+                    [nameof(KomponentenauswahlDialog.BearbeitenModus)] = _bearbeiten,
+                    [nameof(KomponentenauswahlDialog.Geschaltet)] = (Action<int, bool>)((seite, an) =>
+                    {
+                        foreach (var (gewerk, s) in KOMPONENTEN)
+                            if (s == seite) _an[gewerk] = an;
+                    }),
+                };
+            }
+
+            public bool Geaendert() => _bedarfGeaendert || (_lauf != null && AssistentPufferzuordnung.Abdruck(_lauf) != _laufAbdruck) || _an.Any(a => _gemerkt.TryGetValue(a.Key, out bool g) && g != a.Value);
+
+            /// <summary>
+            /// Nimmt die Anlagen der abgeschalteten Komponenten aus dem Projekt, schreibt die Listen
+            /// der Bedarfsseiten und des Stromlastgangs, die Pufferwahl des Laufs und merkt den Stand;
+            /// (Name der Anlage, Titel), wenn eine Anlage nicht entfernt werden konnte, sonst <c>null</c>.
+            /// </summary>
+            public (string, string)? Speichern(int idProjekt)
+            {
+                if (idProjekt <= 0 || idProjekt != _idProjekt) return null;
+                if (_lauf != null && !AssistentPufferzuordnung.Anwenden(_lauf, idProjekt, false))
+                    return (_lauf.PufferzuordnungFehler, MyResource.Resource.WIZP_SCHRITT_TITEL);
+                foreach (var (gewerk, _) in KOMPONENTEN)
+                {
+                    if (_an[gewerk]) continue;
+                    foreach (var (id, name) in Anlagen(idProjekt, gewerk))
+                        if (!AnlageEntfernen(idProjekt, id))
+                            return (name, MyResource.Resource.WIZP_ENTFERNEN_TITEL);
+                }
+                foreach (var b in _bedarfe) BedarfeSchreiben(b.Key, idProjekt, b.Value);
+                if (_stromganglinien != null) StromganglinienSchreiben(idProjekt, _stromganglinien);
+                // Der Lauf wird nach dem Speichern neu gelesen: entfernte Anlagen fallen heraus.
+                _lauf = null;
+                foreach (var a in _an) _gemerkt[a.Key] = a.Value;
+                _bedarfGeaendert = false;
+                return null;
+            }
+        }
+    }
+}
