@@ -761,7 +761,8 @@ CREATE TABLE "Tab_ErgebnisBHKW" (
     "ID_Ergebnis" INTEGER,
     "Waermeproduktion" REAL,
     "Stromproduktion" REAL,
-    "Gasverbrauch" REAL
+    "Gasverbrauch" REAL,
+    "StromeinspeisungMwh" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisBHKWModul" (
@@ -781,7 +782,11 @@ CREATE TABLE "Tab_ErgebnisEnergiebedarf" (
     "Waermebedarf_Gesamt" REAL,
     "Strombedarf" REAL,
     "Waermelast_Max" REAL,
-    "Waermerestbedarf" REAL
+    "Waermerestbedarf" REAL,
+    "Strombedarf_Max" REAL,
+    "Stromrestbedarf" REAL,
+    "Stromeinspeisung" REAL,
+    "Strombedarf_Verbraucher" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisGebaeude" (
@@ -819,7 +824,9 @@ CREATE TABLE "Tab_ErgebnisPhotovoltaik" (
     "ID_Anlage" INTEGER,
     "Stromproduktion" REAL,
     "Eigenverbrauch" REAL,
-    "Einspeisung" REAL
+    "Einspeisung" REAL,
+    "Modul" TEXT,
+    "Modulleistung" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisPufferspeicher" (
@@ -841,7 +848,9 @@ CREATE TABLE "Tab_ErgebnisStromspeicher" (
     "ID_Ergebnis" INTEGER,
     "ID_Anlage" INTEGER,
     "Ladung" REAL,
-    "Entladung" REAL
+    "Entladung" REAL,
+    "Verluste" REAL,
+    "Kapazitaet" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisWaermepumpeModul" (

@@ -63,6 +63,20 @@ namespace WindowsFormsApplication1
                 }
             }
             abbruch.ThrowIfCancellationRequested();
+            // Die Stromseite: die Verbraucher und der Strom der Wärmeerzeuger, gedeckt von BHKW,
+            // PV, Speicher und Netz.
+            e.Stromverbraucher = StrombedarfLesen(idProjekt);
+            double[] strom = (double[])e.Stromverbraucher.Clone(), bhkwStrom = new double[STUNDEN_JAHR];
+            foreach (Laufanlage a in folge)
+                for (int h = 0; h < STUNDEN_JAHR; h++)
+                    if (a.Schluessel == "BHKW_WAERME") bhkwStrom[h] += a.Strom[h];
+                    else strom[h] += a.Strom[h];
+            e.Pv = PvAnlagenLesen(idProjekt, klima);
+            double[] pv = new double[STUNDEN_JAHR];
+            foreach (PvAnlage a in e.Pv)
+                for (int h = 0; h < STUNDEN_JAHR; h++) pv[h] += a.Ertrag[h];
+            e.Strom = StromBilanzieren(strom, pv, bhkwStrom, SpeicherLesen(idProjekt));
+            abbruch.ThrowIfCancellationRequested();
             fortschritt?.Invoke(1.0, MyResource.Resource.SIMERG_LAUF_LAEUFT);
             return ErgebnisSchreiben(idProjekt, e);
         }
@@ -76,6 +90,10 @@ namespace WindowsFormsApplication1
             public IReadOnlyList<string> Kaskade = Array.Empty<string>();
             /// <summary>Die Erzeuger in ihrer Deckungsfolge.</summary>
             public List<Laufanlage> Anlagen = new List<Laufanlage>();
+            /// <summary>Der Strombedarf der Verbraucher ohne die Wärmeerzeuger.</summary>
+            public double[] Stromverbraucher = new double[STUNDEN_JAHR];
+            public List<PvAnlage> Pv = new List<PvAnlage>();
+            public Strombilanz Strom;
         }
 
         /// <summary>
@@ -430,6 +448,7 @@ namespace WindowsFormsApplication1
                         "INSERT INTO \"Tab_ErgebnisBHKWModul\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Waermeproduktion\", \"Stromproduktion\") VALUES (?, ?, ?, ?)",
                         new DbParam("@e", id), new DbParam("@a", b.IdAnlage), new DbParam("@w", Mwh(b.Waerme)), new DbParam("@s", Mwh(b.Strom)));
             }
+            if (e.Strom != null) StromErgebnisSchreiben(v, id, e.Strom, e.Stromverbraucher, e.Pv);
             v.Commit();
             return id;
         }

@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using SpeicherEngine;
+
+namespace WindowsFormsApplication1
+{
+    public partial class SimulationControl
+    {
+        /// <summary>Die Anlagenarten der Photovoltaik und der Stromspeicher in <c>Tab_Energieanlagen.ID_Type</c>.</summary>
+        private const int ANLAGENART_PV = 3, ANLAGENART_STROMSPEICHER = 4;
+
+        /// <summary>Die Stromverbraucher des Projekts: Kopf mit Monatswerten, Typ mit Wochenprofil.</summary>
+        private static readonly Bedarfsprofilkopie.Tabellen Stromverbraucher =
+            new Bedarfsprofilkopie.Tabellen("Tab_Stromverbraucher", "Tab_Stromverbrauchertyp", "ID_Stromverbraucher");
+
+        /// <summary>Eine PV-Anlage im Lauf: ihre Leistung [kWp] und ihr Ertrag je Stunde [kWh].</summary>
+        internal sealed class PvAnlage
+        {
+            public int IdAnlage;
+            public string Bezeichner = "";
+            public double LeistungKwp;
+            public double[] Ertrag = new double[STUNDEN_JAHR];
+        }
+
+        /// <summary>
+        /// Die Strombilanz je Stunde [kWh]: Bedarf, Erzeugung von BHKW und PV, der direkt genutzte
+        /// Teil der Erzeugung, Laden und Entladen der Speicher, Netzbezug und Einspeisung.
+        /// Es gilt je Stunde Erzeugung = Direkt + Ladung + Einspeisung und
+        /// Bedarf = Direkt + Entladung + Netzbezug.
+        /// </summary>
+        internal sealed class Strombilanz
+        {
+            public double[] Bedarf = new double[STUNDEN_JAHR];
+            public double[] Pv = new double[STUNDEN_JAHR];
+            public double[] Bhkw = new double[STUNDEN_JAHR];
+            public double[] PvDirekt = new double[STUNDEN_JAHR];
+            public double[] BhkwDirekt = new double[STUNDEN_JAHR];
+            public double[] Ladung = new double[STUNDEN_JAHR];
+            public double[] Entladung = new double[STUNDEN_JAHR];
+            public double[] Netzbezug = new double[STUNDEN_JAHR];
+            public double[] Einspeisung = new double[STUNDEN_JAHR];
+            public double[] PvEinspeisung = new double[STUNDEN_JAHR];
+            public double[] BhkwEinspeisung = new double[STUNDEN_JAHR];
+            /// <summary>Die Speicher mit ihrem Lauf (Laden, Entladen, Inhalt je Stunde).</summary>
+            public List<FlottenEinheit> Speicher = new List<FlottenEinheit>();
+            public FlottenLaufergebnis Speicherlauf;
+        }
+
+        /// <summary>
+        /// Deckt den Strombedarf je Stunde in der Folge von <see cref="Deckungsfolge.STROM"/>:
+        /// zuerst BHKW und PV (in der Reihenfolge der Folge) direkt, dann die Speicher, die aus
+        /// dem Überschuss laden und beim Fehlbetrag entladen (<see cref="FlottenSimulation"/> mit
+        /// ihrer Vorgabe: Überschuss sofort laden, Defizit sofort entladen), der Rest aus dem
+        /// Netz; was übrig bleibt, wird eingespeist.
+        /// </summary>
+        internal static Strombilanz StromBilanzieren(double[] bedarf, double[] pv, double[] bhkw, List<FlottenEinheit> speicher)
+        {
+            var b = new Strombilanz { Speicher = speicher ?? new List<FlottenEinheit>() };
+            for (int h = 0; h < STUNDEN_JAHR; h++)
+            {
+                b.Bedarf[h] = Math.Max(0, Wert(bedarf, h));
+                b.Pv[h] = Math.Max(0, Wert(pv, h));
+                b.Bhkw[h] = Math.Max(0, Wert(bhkw, h));
+            }
+            bool bhkwZuerst = Deckungsfolge.STROM.ToList().IndexOf("BHKW") < Deckungsfolge.STROM.ToList().IndexOf("PV");
+            var konfiguration = new FlottenStudieKonfiguration { Einheiten = b.Speicher };
+            konfiguration.Optionen.ErzeugerPrioritaet = bhkwZuerst ? FlottenErzeugerPrioritaet.BhkwVorPv : FlottenErzeugerPrioritaet.PvVorBhkw;
+            var lauf = FlottenSimulation.Rechnen(konfiguration, new FlottenProjektjahr
+            {
+                IntervallStunden = 1, LastKw = b.Bedarf, PvKw = b.Pv, BhkwKw = b.Bhkw,
+            });
+            b.Speicherlauf = lauf;
+            for (int h = 0; h < STUNDEN_JAHR; h++)
+            {
+                double erster = bhkwZuerst ? b.Bhkw[h] : b.Pv[h], zweiter = bhkwZuerst ? b.Pv[h] : b.Bhkw[h];
+                double d1 = Math.Min(b.Bedarf[h], erster), d2 = Math.Min(b.Bedarf[h] - d1, zweiter);
+                b.BhkwDirekt[h] = bhkwZuerst ? d1 : d2;
+                b.PvDirekt[h] = bhkwZuerst ? d2 : d1;
+                foreach (double[] r in lauf.LadungKw) b.Ladung[h] += r[h];
+                foreach (double[] r in lauf.EntladungKw) b.Entladung[h] += r[h];
+                b.Netzbezug[h] = lauf.NetzbezugKw[h];
+                b.Einspeisung[h] = lauf.NetzeinspeisungKw[h];
+                b.PvEinspeisung[h] = lauf.PvNetzeinspeisungKw[h];
+                b.BhkwEinspeisung[h] = lauf.BhkwNetzeinspeisungKw[h];
+            }
+            return b;
+        }
+
+        private static double Wert(double[] reihe, int h) => reihe != null && h < reihe.Length ? reihe[h] : 0;
+
+        // ------------------------------------------------------------------ Strombedarf
+
+        /// <summary>
+        /// Der Strombedarf der Verbraucher des Projekts je Stunde [kWh]: die Stromganglinien des
+        /// Projekts (<c>Tab_Stromganglinie</c>, Werte nach Stunde; feinere Intervalle werden zur
+        /// Stunde gemittelt) und die Stromverbraucher (<c>Z_Projekt_Stromverbraucher</c>,
+        /// Jahressumme [MWh] nach Monats- und Wochenprofil verteilt, auch die mit Ladeprofil).
+        /// </summary>
+        internal static double[] StrombedarfLesen(int idProjekt)
+        {
+            var reihe = new double[STUNDEN_JAHR];
+            if (DataRepository.TabelleVorhanden("Tab_Stromganglinie") && DataRepository.TabelleVorhanden("Tab_StromganglinieDaten"))
+            {
+                DataTable g = DataRepository.GetDataTable(
+                    "SELECT \"ID\" FROM \"Tab_Stromganglinie\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"", new DbParam("@p", idProjekt));
+                foreach (DataRow r in g.Rows)
+                {
+                    DataTable d = DataRepository.GetDataTable(
+                        "SELECT \"Wert\" FROM \"Tab_StromganglinieDaten\" WHERE \"ID_Ganglinie\" = ? ORDER BY \"Stunde\", \"ID\"",
+                        new DbParam("@g", StilleDb.Zahl(r["ID"])));
+                    int je = Math.Max(1, d.Rows.Count / STUNDEN_JAHR);
+                    for (int i = 0; i < d.Rows.Count && i / je < STUNDEN_JAHR; i++)
+                    {
+                        double wert = StilleDb.Kommazahl(d.Rows[i]["Wert"]);
+                        if (wert > 0) reihe[i / je] += wert / je;
+                    }
+                }
+            }
+            ProfileAddieren(idProjekt, "Z_Projekt_Stromverbraucher", "ID_Stromverbraucher", Stromverbraucher, reihe);
+            return reihe;
+        }
+
+        // ------------------------------------------------------------------ PV und Speicher
+
+        /// <summary>
+        /// Die PV-Anlagen des Projekts mit ihrem Ertrag je Stunde: die Leistung ist
+        /// <c>PV_Leistung</c> mal Modulleistung <c>Tab_PV.Leistung</c> [W] durch 1000 (wie im
+        /// Projektmerkmal „Photovoltaik“), der Ertrag der Stunde die Leistung bei der
+        /// Globalstrahlung der Stunde im Verhältnis zur Nennstrahlung 1000 W/m².
+        /// </summary>
+        internal static List<PvAnlage> PvAnlagenLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima)
+        {
+            var liste = new List<PvAnlage>();
+            if (!DataRepository.TabelleVorhanden("Tab_PV")) return liste;
+            DataTable t = DataRepository.GetDataTable(
+                "SELECT a.\"ID\", a.\"Bezeichner\", a.\"PV_Leistung\", p.\"Leistung\" FROM \"Tab_Energieanlagen\" a "
+                + "INNER JOIN \"Tab_PV\" p ON p.\"ID\" = a.\"ID_PV\" WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
+                new DbParam("@p", idProjekt), new DbParam("@t", ANLAGENART_PV));
+            foreach (DataRow r in t.Rows)
+            {
+                var a = new PvAnlage
+                {
+                    IdAnlage = StilleDb.Zahl(r["ID"]),
+                    Bezeichner = StilleDb.Text(r["Bezeichner"]) ?? "",
+                    LeistungKwp = StilleDb.Kommazahl(r["PV_Leistung"]) * StilleDb.Kommazahl(r["Leistung"]) / 1000.0,
+                };
+                for (int h = 0; h < STUNDEN_JAHR && klima != null && h < klima.Count; h++)
+                    if (a.LeistungKwp > 0 && klima[h].Globalstrahlung > 0) a.Ertrag[h] = a.LeistungKwp * klima[h].Globalstrahlung / 1000.0;
+                liste.Add(a);
+            }
+            return liste;
+        }
+
+        /// <summary>
+        /// Die Stromspeicher des Projekts als Einheiten des Speicherlaufs: Kapazität
+        /// <c>Energie</c> [kWh] und Lade-/Entladeleistung <c>Leistung</c> [kW] mal Anzahl; der
+        /// Rundwirkungsgrad <c>Wirkungsgrad_RT</c> des Katalogsatzes teilt sich gleich auf Laden
+        /// und Entladen (ohne Angabe gelten die Vorgaben der Einheit).
+        /// </summary>
+        internal static List<FlottenEinheit> SpeicherLesen(int idProjekt)
+        {
+            var liste = new List<FlottenEinheit>();
+            if (!DataRepository.TabelleVorhanden("Tab_Stromspeicher")) return liste;
+            DataTable t = DataRepository.GetDataTable(
+                "SELECT a.\"ID\", a.\"Bezeichner\", a.\"Anzahl\", s.\"Energie\", s.\"Leistung\", s.\"ID_Stamm\" FROM \"Tab_Energieanlagen\" a "
+                + "INNER JOIN \"Tab_Stromspeicher\" s ON s.\"ID\" = a.\"ID_SP\" WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
+                new DbParam("@p", idProjekt), new DbParam("@t", ANLAGENART_STROMSPEICHER));
+            foreach (DataRow r in t.Rows)
+            {
+                int anzahl = Math.Max(1, StilleDb.Zahl(r["Anzahl"], 1));
+                var e = new FlottenEinheit
+                {
+                    Id = StilleDb.Zahl(r["ID"]).ToString(System.Globalization.CultureInfo.InvariantCulture),
+                    AnlageId = StilleDb.Zahl(r["ID"]).ToString(System.Globalization.CultureInfo.InvariantCulture),
+                    Name = StilleDb.Text(r["Bezeichner"]) ?? "",
+                    KapazitaetKWh = StilleDb.Kommazahl(r["Energie"]) * anzahl,
+                    LadeleistungKw = StilleDb.Kommazahl(r["Leistung"]) * anzahl,
+                    EntladeleistungKw = StilleDb.Kommazahl(r["Leistung"]) * anzahl,
+                };
+                DataRow stamm = DataRepository.TabelleVorhanden("Tab_Stromspeicher_STAMM") ? Geraet("Tab_Stromspeicher_STAMM", r["ID_Stamm"]) : null;
+                double rt = Kesselkennlinie.WirkungsgradAlsFaktor(StilleDb.Kommazahl(stamm == null ? null : StilleDb.Feld(stamm, "Wirkungsgrad_RT")));
+                if (rt > 0 && rt <= 1) e.Ladewirkungsgrad = e.Entladewirkungsgrad = Math.Sqrt(rt);
+                liste.Add(e);
+            }
+            return liste;
+        }
+
+        // ------------------------------------------------------------------ Schreiben
+
+        /// <summary>
+        /// Schreibt die Strombilanz zum Ergebnis: Strombedarf, Spitze, Netzbezug, Einspeisung und
+        /// den Bedarf der Verbraucher in <c>Tab_ErgebnisEnergiebedarf</c>; je PV-Anlage ihren
+        /// Ertrag mit Eigenverbrauch und Einspeisung (die Bilanz der Stunde im Verhältnis der
+        /// Erträge); je Speicher Ladung, Entladung, Verluste und Kapazität; beim BHKW seine
+        /// Einspeisung.
+        /// </summary>
+        private static void StromErgebnisSchreiben(DbVorgang v, int id, Strombilanz s, double[] verbraucher, List<PvAnlage> pv)
+        {
+            v.Ausfuehren(
+                "UPDATE \"Tab_ErgebnisEnergiebedarf\" SET \"Strombedarf\" = ?, \"Strombedarf_Max\" = ?, \"Stromrestbedarf\" = ?, "
+                + "\"Stromeinspeisung\" = ?, \"Strombedarf_Verbraucher\" = ? WHERE \"ID_Ergebnis\" = ?",
+                new DbParam("@s", Mwh(s.Bedarf)), new DbParam("@m", s.Bedarf.Max()), new DbParam("@n", Mwh(s.Netzbezug)),
+                new DbParam("@e", Mwh(s.Einspeisung)), new DbParam("@v", Mwh(verbraucher)), new DbParam("@id", id));
+            foreach (PvAnlage a in pv)
+            {
+                double eigen = 0, einsp = 0;
+                for (int h = 0; h < STUNDEN_JAHR; h++)
+                {
+                    if (!(s.Pv[h] > 0)) continue;
+                    double anteil = a.Ertrag[h] / s.Pv[h];
+                    einsp += s.PvEinspeisung[h] * anteil;
+                    eigen += (s.Pv[h] - s.PvEinspeisung[h]) * anteil;
+                }
+                v.Ausfuehren(
+                    "INSERT INTO \"Tab_ErgebnisPhotovoltaik\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Modul\", \"Modulleistung\", "
+                    + "\"Stromproduktion\", \"Eigenverbrauch\", \"Einspeisung\") VALUES (?, ?, ?, ?, ?, ?, ?)",
+                    new DbParam("@e", id), new DbParam("@a", a.IdAnlage), new DbParam("@m", a.Bezeichner),
+                    new DbParam("@k", a.LeistungKwp), new DbParam("@s", Mwh(a.Ertrag)), new DbParam("@ev", eigen / 1000.0),
+                    new DbParam("@ei", einsp / 1000.0));
+            }
+            for (int u = 0; u < s.Speicher.Count; u++)
+            {
+                double laden = s.Speicherlauf.LadungKw[u].Sum(), entladen = s.Speicherlauf.EntladungKw[u].Sum();
+                double[] inhalt = s.Speicherlauf.EnergieKWh[u];
+                double verluste = laden - entladen - (inhalt[inhalt.Length - 1] - inhalt[0]);
+                v.Ausfuehren(
+                    "INSERT INTO \"Tab_ErgebnisStromspeicher\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Ladung\", \"Entladung\", \"Verluste\", \"Kapazitaet\") "
+                    + "VALUES (?, ?, ?, ?, ?, ?)",
+                    new DbParam("@e", id), new DbParam("@a", StilleDb.Zahl(s.Speicher[u].AnlageId)), new DbParam("@l", laden / 1000.0),
+                    new DbParam("@en", entladen / 1000.0), new DbParam("@v", verluste / 1000.0), new DbParam("@k", s.Speicher[u].KapazitaetKWh));
+            }
+            v.Ausfuehren("UPDATE \"Tab_ErgebnisBHKW\" SET \"StromeinspeisungMwh\" = ? WHERE \"ID_Ergebnis\" = ?",
+                new DbParam("@e", Mwh(s.BhkwEinspeisung)), new DbParam("@id", id));
+        }
+    }
+}
