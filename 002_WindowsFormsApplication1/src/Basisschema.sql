@@ -762,7 +762,7 @@ CREATE TABLE "Tab_ErgebnisBHKW" (
     "Waermeproduktion" REAL,
     "Stromproduktion" REAL,
     "Gasverbrauch" REAL,
-    "StromeinspeisungMwh" REAL
+    "Stromeinspeisung" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisBHKWModul" (
@@ -826,7 +826,8 @@ CREATE TABLE "Tab_ErgebnisPhotovoltaik" (
     "Eigenverbrauch" REAL,
     "Einspeisung" REAL,
     "Modul" TEXT,
-    "Modulleistung" REAL
+    "Modulleistung" REAL,
+    "Speicherladung_PV_MWh" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisPufferspeicher" (

@@ -61,7 +61,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Das zuletzt gespeicherte Ergebnis des Projekts, wie es die Ergebnisseite zeigt: Bedarf
         /// je Kanal, Übersicht und Kennzahlen, die Reiter der Wärmepumpe, des Heizkessels und des
-        /// BHKW. Die Stufeneingänge folgen der Deckungsfolge der Kaskade: eine Stufe sieht, was sie
+        /// BHKW, dazu die Stromseite (<see cref="StromDatenLaden"/>). Die Stufeneingänge folgen der Deckungsfolge der Kaskade: eine Stufe sieht, was sie
         /// und die Erzeuger hinter ihr decken, und den ungedeckten Rest. Ohne Ergebnis „nicht
         /// gerechnet“, nach einem abgebrochenen Lauf „abgebrochen“.
         /// </summary>
@@ -176,7 +176,132 @@ namespace WindowsFormsApplication1
                     WaermedeckungProzent = SimulationRunner.DeckungProzent(bhkwWaerme, eingang),
                 };
             }
+            StromDatenLaden(d, e.ID);
             return d;
+        }
+
+        /// <summary>
+        /// Die Stromseite des Ergebnisses <paramref name="idErgebnis"/>: Übersicht, Photovoltaik,
+        /// Stromspeicher, BHKW-Strom, Autarkie und die Reihen des Stromgangs, dazu die Reiter-
+        /// Schalter. Aus der Bilanz der Stunden gilt: Bedarf = direkt genutzte Erzeugung +
+        /// Speicherentladung + Netzbezug, also die direkt genutzte Erzeugung aus den Summen.
+        /// </summary>
+        private static void StromDatenLaden(SimulationErgebnisDaten d, int idErgebnis)
+        {
+            DataTable t = DataRepository.GetDataTable(
+                "SELECT \"Strombedarf\", \"Stromrestbedarf\", \"Stromeinspeisung\", \"Strombedarf_Verbraucher\" "
+                + "FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("@e", idErgebnis));
+            if (t.Rows.Count == 0) return;
+            double bedarf = StilleDb.Kommazahl(t.Rows[0][0]), netz = StilleDb.Kommazahl(t.Rows[0][1]);
+            double einspeisung = StilleDb.Kommazahl(t.Rows[0][2]), verbraucher = StilleDb.Kommazahl(t.Rows[0][3]);
+            DataTable pv = DataRepository.GetDataTable(
+                "SELECT \"Modul\", \"Modulleistung\", \"Stromproduktion\", \"Einspeisung\", \"Speicherladung_PV_MWh\" "
+                + "FROM \"Tab_ErgebnisPhotovoltaik\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@e", idErgebnis));
+            DataTable sp = DataRepository.GetDataTable(
+                "SELECT \"Ladung\", \"Entladung\", \"Verluste\", \"Kapazitaet\" FROM \"Tab_ErgebnisStromspeicher\" "
+                + "WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@e", idErgebnis));
+            double Summe(DataTable tab, int spalte) => tab.Rows.Cast<DataRow>().Sum(r => StilleDb.Kommazahl(r[spalte]));
+            double pvMwh = Summe(pv, 2), pvEinspeisung = Summe(pv, 3), pvSpeicher = Summe(pv, 4), pvDirekt = Math.Max(0, pvMwh - pvEinspeisung - pvSpeicher);
+            double laden = Summe(sp, 0), entladen = Summe(sp, 1), kapazitaet = Summe(sp, 3);
+            double bhkwStrom = d.Bhkw?.StromproduktionMwh ?? 0;
+            double bhkwEinspeisung = Math.Max(0, einspeisung - pvEinspeisung);
+            double direkt = Math.Max(0, bedarf - entladen - netz);
+            double erzeugung = pvMwh + bhkwStrom;
+            double? Quote(double teil, double ganzes) => ganzes > 0 ? teil / ganzes * 100.0 : (double?)null;
+
+            if (d.Kennzahlen != null)
+                d.Kennzahlen.KesselStromverbrauchMwh = Math.Max(0, bedarf - verbraucher - d.Kennzahlen.WpStromverbrauchMwh - d.Kennzahlen.HeizstabStromverbrauchMwh);
+            if (d.Uebersicht != null)
+            {
+                d.Uebersicht.StrombedarfMwh = bedarf;
+                d.Uebersicht.ReststromMwh = netz;
+                d.Uebersicht.StromdeckungProzent = SimulationRunner.DeckungProzent(bedarf - netz, bedarf);
+                d.Uebersicht.StrombedarfVorhanden = bedarf > 0;
+                d.Uebersicht.StromerzeugerVorhanden = erzeugung > 0;
+                d.Uebersicht.EigenerzeugungStromMwh = erzeugung;
+                d.Uebersicht.EinspeisungMwh = einspeisung;
+                d.Uebersicht.EigenverbrauchsquoteProzent = Quote(erzeugung - einspeisung, erzeugung);
+                d.Uebersicht.AutarkiequoteProzent = Quote(bedarf - netz, bedarf);
+            }
+            if (d.Bhkw != null)
+            {
+                d.Bhkw.StrombedarfMwh = bedarf;
+                d.Bhkw.EinspeisungMwh = bhkwEinspeisung;
+                d.Bhkw.StromdeckungProzent = SimulationRunner.DeckungProzent(bhkwStrom - bhkwEinspeisung, bedarf);
+                d.Bhkw.ReststrombedarfMwh = Math.Max(0, bedarf - (bhkwStrom - bhkwEinspeisung));
+            }
+
+            d.ReiterPhotovoltaik = pv.Rows.Count > 0;
+            if (d.ReiterPhotovoltaik)
+                d.Photovoltaik = new SimulationErgebnisCtrl.PhotovoltaikErgebnis
+                {
+                    StromproduktionMwh = pvMwh,
+                    GenutztMwh = pvDirekt,
+                    DeckungProzent = SimulationRunner.DeckungProzent(pvDirekt, bedarf),
+                    ModulleistungKwp = Summe(pv, 1),
+                    Ertragsteile = Simulationsbilder.PvErtragsteile.Aus(pvMwh, pvDirekt, 0, pvSpeicher),
+                    Bedarfsteile = Simulationsbilder.PvBedarfsteile.Aus(bedarf, pvDirekt, entladen, netz),
+                    Module = pv.Rows.Cast<DataRow>().Select(r => new SimulationErgebnisCtrl.PvModulZeile
+                    {
+                        Name = StilleDb.Text(r[0]) ?? "",
+                        StromproduktionMwh = StilleDb.Kommazahl(r[2]),
+                    }).ToList(),
+                };
+
+            d.ReiterStromspeicher = sp.Rows.Count > 0;
+            if (d.ReiterStromspeicher)
+                d.Speicher = new SpeicherErgebnisDaten
+                {
+                    LaufVorhanden = true,
+                    MitBilanz = true,
+                    KapazitaetKwh = kapazitaet,
+                    LadungMwh = laden,
+                    EntladungMwh = entladen,
+                    VerlusteMwh = Summe(sp, 2),
+                    Vollzyklen = kapazitaet > 0 ? entladen * 1000.0 / kapazitaet : 0,
+                    // Der Speicher entlädt nur in den Fehlbetrag: jede entladene kWh mindert den Netzbezug.
+                    NetzbezugsminderungMwh = entladen,
+                    AutarkiegewinnProzent = Quote(entladen, bedarf),
+                    EntladungBedarfsanteilProzent = Quote(entladen, bedarf),
+                    DeckungOhneSpeicherProzent = Quote(direkt, bedarf),
+                    DeckungMitSpeicherProzent = Quote(direkt + entladen, bedarf),
+                };
+
+            d.Autarkie = new AutarkieDaten
+            {
+                HatPv = d.ReiterPhotovoltaik,
+                HatSolarthermie = false,
+                DeckungStBekannt = false,
+                StrombedarfKwh = bedarf * 1000.0,
+                PvErzeugungKwh = pvMwh * 1000.0,
+                EigenDirektKwh = pvDirekt * 1000.0,
+                SpeichernutzenKwh = entladen * 1000.0,
+                SpeicherKwh = kapazitaet,
+                NetzbezugKwh = netz * 1000.0,
+                EinspeisungKwh = einspeisung * 1000.0,
+                AutarkiePvProzent = Quote(bedarf - netz, bedarf) ?? 0,
+                EigenverbrauchsquoteProzent = Quote(pvMwh - pvEinspeisung, pvMwh) ?? 0,
+            };
+
+            double wp = d.Kennzahlen?.WpStromverbrauchMwh ?? 0, stab = d.Kennzahlen?.HeizstabStromverbrauchMwh ?? 0;
+            double kessel = d.Kennzahlen?.KesselStromverbrauchMwh ?? 0;
+            var reihen = new List<Ganglinienreihe>
+            {
+                new Ganglinienreihe("GESAMT", MyResource.Resource.SIMERG_LBL_GESAMT_STROMBEDARF, bedarf > 0),
+                new Ganglinienreihe("BHKW_STROM", MyResource.Resource.SIMERG_GANG_BHKW_EIGEN, bhkwStrom > 0),
+                new Ganglinienreihe("PV", MyResource.Resource.SIMERG_GANG_PV_EIGEN, pvMwh > 0),
+                new Ganglinienreihe("STROMSPEICHER", MyResource.Resource.SIMERG_GANG_SPEICHER_ENTLADUNG, entladen > 0),
+                new Ganglinienreihe("NETZBEZUG", MyResource.Resource.SIMERG_REIHE_STROMBEZUG_GESAMT, netz > 0),
+                new Ganglinienreihe("UEBRIGE_VERBRAUCHER", MyResource.Resource.SIMERG_GANG_UEBRIGE_VERBRAUCHER, verbraucher > 0),
+                new Ganglinienreihe("WAERMEPUMPE", MyResource.Resource.SIMERG_REIHE_STROM_WP, wp > 0),
+                new Ganglinienreihe("HEIZSTAB", MyResource.Resource.SIMERG_REIHE_STROM_HEIZSTAB, stab > 0),
+                new Ganglinienreihe("ELEKTROKESSEL", MyResource.Resource.SIMERG_GANG_ELEKTROKESSEL, kessel > 0),
+            };
+            d.Stromgang = new StromgangDaten
+            {
+                Reihen = reihen,
+                Verbraucher = new[] { "UEBRIGE_VERBRAUCHER", "WAERMEPUMPE", "HEIZSTAB", "ELEKTROKESSEL" },
+            };
         }
     }
 }

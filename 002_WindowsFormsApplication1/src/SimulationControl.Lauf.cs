@@ -24,7 +24,9 @@ namespace WindowsFormsApplication1
         /// Wärmebedarf (Lastgänge, Gebäude, Brauchwasser, Prozesswärme) wird in der Folge von
         /// <see cref="Deckungsfolge.Waerme"/> von den Wärmeerzeugern gedeckt, deren Art einen Platz
         /// in der Kaskade hat (Wärmepumpe mit Heizstab, Heizkessel, BHKW); was bleibt, ist
-        /// ungedeckt. Das Ergebnis steht danach in <c>Tab_Ergebnis</c> mit seinen Kindtabellen.
+        /// ungedeckt. Danach die Stromseite: der Strom der Verbraucher und der Wärmeerzeuger wird
+        /// je Stunde von BHKW, PV, Speicher und Netz gedeckt (<see cref="StromBilanzieren"/>).
+        /// Das Ergebnis steht danach in <c>Tab_Ergebnis</c> mit seinen Kindtabellen.
         /// Der Fortschritt kommt je Monat; ein Abbruch über <paramref name="abbruch"/> wirft
         /// <see cref="OperationCanceledException"/> und schreibt nichts.
         /// </summary>

@@ -193,8 +193,8 @@ namespace WindowsFormsApplication1
         /// Schreibt die Strombilanz zum Ergebnis: Strombedarf, Spitze, Netzbezug, Einspeisung und
         /// den Bedarf der Verbraucher in <c>Tab_ErgebnisEnergiebedarf</c>; je PV-Anlage ihren
         /// Ertrag mit Eigenverbrauch und Einspeisung (die Bilanz der Stunde im Verhältnis der
-        /// Erträge); je Speicher Ladung, Entladung, Verluste und Kapazität; beim BHKW seine
-        /// Einspeisung.
+        /// Erträge, dazu ihr Teil der Speicherladung); je Speicher Ladung, Entladung, Verluste
+        /// und Kapazität; beim BHKW seine Einspeisung.
         /// </summary>
         private static void StromErgebnisSchreiben(DbVorgang v, int id, Strombilanz s, double[] verbraucher, List<PvAnlage> pv)
         {
@@ -205,20 +205,21 @@ namespace WindowsFormsApplication1
                 new DbParam("@e", Mwh(s.Einspeisung)), new DbParam("@v", Mwh(verbraucher)), new DbParam("@id", id));
             foreach (PvAnlage a in pv)
             {
-                double eigen = 0, einsp = 0;
+                double eigen = 0, einsp = 0, speicher = 0;
                 for (int h = 0; h < STUNDEN_JAHR; h++)
                 {
                     if (!(s.Pv[h] > 0)) continue;
                     double anteil = a.Ertrag[h] / s.Pv[h];
                     einsp += s.PvEinspeisung[h] * anteil;
                     eigen += (s.Pv[h] - s.PvEinspeisung[h]) * anteil;
+                    speicher += (s.Pv[h] - s.PvEinspeisung[h] - s.PvDirekt[h]) * anteil;
                 }
                 v.Ausfuehren(
                     "INSERT INTO \"Tab_ErgebnisPhotovoltaik\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Modul\", \"Modulleistung\", "
-                    + "\"Stromproduktion\", \"Eigenverbrauch\", \"Einspeisung\") VALUES (?, ?, ?, ?, ?, ?, ?)",
+                    + "\"Stromproduktion\", \"Eigenverbrauch\", \"Einspeisung\", \"Speicherladung_PV_MWh\") VALUES (?, ?, ?, ?, ?, ?, ?, ?)",
                     new DbParam("@e", id), new DbParam("@a", a.IdAnlage), new DbParam("@m", a.Bezeichner),
                     new DbParam("@k", a.LeistungKwp), new DbParam("@s", Mwh(a.Ertrag)), new DbParam("@ev", eigen / 1000.0),
-                    new DbParam("@ei", einsp / 1000.0));
+                    new DbParam("@ei", einsp / 1000.0), new DbParam("@sp", Math.Max(0, speicher) / 1000.0));
             }
             for (int u = 0; u < s.Speicher.Count; u++)
             {
@@ -231,7 +232,7 @@ namespace WindowsFormsApplication1
                     new DbParam("@e", id), new DbParam("@a", StilleDb.Zahl(s.Speicher[u].AnlageId)), new DbParam("@l", laden / 1000.0),
                     new DbParam("@en", entladen / 1000.0), new DbParam("@v", verluste / 1000.0), new DbParam("@k", s.Speicher[u].KapazitaetKWh));
             }
-            v.Ausfuehren("UPDATE \"Tab_ErgebnisBHKW\" SET \"StromeinspeisungMwh\" = ? WHERE \"ID_Ergebnis\" = ?",
+            v.Ausfuehren("UPDATE \"Tab_ErgebnisBHKW\" SET \"Stromeinspeisung\" = ? WHERE \"ID_Ergebnis\" = ?",
                 new DbParam("@e", Mwh(s.BhkwEinspeisung)), new DbParam("@id", id));
         }
     }
