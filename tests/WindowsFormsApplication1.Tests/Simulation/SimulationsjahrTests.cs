@@ -7,8 +7,9 @@ using Xunit;
 namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
-/// Der Jahreslauf der Wärmeseite (<see cref="SimulationControl.Rechnen"/>): Bedarf aus Lastgang
-/// und Brauchwasser, gedeckt in der Folge der Kaskade, geschrieben und zurückgelesen.
+/// Der Jahreslauf (<see cref="SimulationControl.Rechnen"/>): Wärmebedarf aus Lastgang und
+/// Brauchwasser, gedeckt in der Folge der Kaskade; die Strombilanz mit BHKW, PV, Speicher und Netz;
+/// geschrieben und zurückgelesen.
 /// </summary>
 [Collection("Datenbank")]
 public class SimulationsjahrTests
@@ -110,6 +111,75 @@ public class SimulationsjahrTests
         DataRepository.ExecuteNonQuery("UPDATE \"Tab_Einstellungen\" SET \"Kaskade_1\" = NULL, \"Kaskade_2\" = NULL");
         new SimulationControl().Rechnen(1, null, CancellationToken.None);
         Assert.Equal(183.96, ProjektDatenquelle.ErgebnisDatenLaden(1).Uebersicht.RestwaermeMwh, 6);
+    }
+
+    [Fact]
+    public void Strombilanz_schliesst_je_Stunde_und_der_Speicher_verschiebt_den_Ueberschuss()
+    {
+        // Bedarf 2 kWh je Stunde, PV 6 kWh von 10 bis 13 Uhr, BHKW 1 kWh; ein leerer Speicher 10 kWh/5 kW ohne Verluste.
+        double[] bedarf = Enumerable.Repeat(2.0, 8760).ToArray(), bhkw = Enumerable.Repeat(1.0, 8760).ToArray();
+        double[] pv = Enumerable.Range(0, 8760).Select(h => h % 24 >= 10 && h % 24 < 14 ? 6.0 : 0.0).ToArray();
+        var speicher = new SpeicherEngine.FlottenEinheit
+        {
+            AnlageId = "1", KapazitaetKWh = 10, LadeleistungKw = 5, EntladeleistungKw = 5,
+            Ladewirkungsgrad = 1, Entladewirkungsgrad = 1, SocMin = 0, SocMax = 1, SocStart = 0,
+        };
+        var s = SimulationControl.StromBilanzieren(bedarf, pv, bhkw, new() { speicher });
+        for (int h = 0; h < 8760; h++)
+        {
+            Assert.Equal(s.Pv[h] + s.Bhkw[h], s.PvDirekt[h] + s.BhkwDirekt[h] + s.Ladung[h] + s.Einspeisung[h], 9);
+            Assert.Equal(s.Bedarf[h], s.PvDirekt[h] + s.BhkwDirekt[h] + s.Entladung[h] + s.Netzbezug[h], 9);
+        }
+        // Das BHKW deckt zuerst (Deckungsfolge.STROM), die PV den Rest; vor dem ersten Überschuss entlädt nichts.
+        Assert.Equal(1.0, s.BhkwDirekt[10], 9);
+        Assert.Equal(1.0, s.PvDirekt[10], 9);
+        Assert.Equal(0.0, s.Entladung.Take(10).Sum());
+        // 10–11 Uhr laden je 5 kWh (voll), 12–13 Uhr wird eingespeist; danach 1 kWh je Stunde aus dem Speicher.
+        Assert.Equal(new[] { 5.0, 5.0, 0.0, 0.0 }, s.Ladung.Skip(10).Take(4).Select(x => Math.Round(x, 9)));
+        Assert.Equal(10.0, s.Einspeisung.Skip(10).Take(4).Sum(), 9);
+        Assert.Equal(new[] { 1.0, 1.0 }, s.Entladung.Skip(14).Take(2).Select(x => Math.Round(x, 9)));
+        Assert.Equal(0.0, s.Netzbezug[14], 9);
+        Assert.All(s.Speicherlauf.EnergieKWh[0], e => Assert.InRange(e, 0.0, 10.0 + 1e-9));
+
+        // Ohne PV und ohne Speicher: kein PV-Eigenverbrauch, das BHKW deckt, der Rest kommt aus dem Netz.
+        var ohne = SimulationControl.StromBilanzieren(bedarf, null, bhkw, null);
+        Assert.Equal(0.0, ohne.PvDirekt.Sum() + ohne.Ladung.Sum() + ohne.Einspeisung.Sum());
+        Assert.Equal(8760.0, ohne.Netzbezug.Sum(), 6);
+    }
+
+    [Fact]
+    public void Lauf_rechnet_die_Stromseite_und_Laden_fuellt_Photovoltaik_Speicher_und_Autarkie()
+    {
+        using var db = new TestDatenbank();
+        ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        void Sql(string sql, params object[] werte) =>
+            DataRepository.ExecuteNonQuery(sql, werte.Select((w, i) => new DbParam("@p" + i, w)).ToArray());
+        // 10 kWp (40 Module à 250 W) bei 1000 W/m² um 12 Uhr; Verbraucher 8,76 MWh (1 kWh je Stunde); Speicher 10 kWh/5 kW.
+        Sql("UPDATE \"Tab_Solar\" SET \"Globalstrahlung\" = CASE WHEN (\"ID\" - 1) % 24 = 12 THEN 1000 ELSE 0 END");
+        Sql("INSERT INTO \"Tab_PV\" (\"ID\", \"ID_Projekt\", \"Leistung\") VALUES (6, 1, 250)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PV\", \"PV_Leistung\") VALUES (12, 1, 3, 'PV', 6, 40)");
+        Sql("INSERT INTO \"Tab_Stromverbraucher\" (\"ID\", \"ID_Projekt\", \"Monat_1\", \"Monat_2\", \"Monat_3\", \"Monat_4\", \"Monat_5\", \"Monat_6\", "
+            + "\"Monat_7\", \"Monat_8\", \"Monat_9\", \"Monat_10\", \"Monat_11\", \"Monat_12\") VALUES (7, 1, 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31)");
+        Sql("INSERT INTO \"Z_Projekt_Stromverbraucher\" (\"ID_Projekt\", \"ID_Stromverbraucher\", \"Summe\") VALUES (1, 7, 8.76)");
+        Sql("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"Energie\", \"Leistung\") VALUES (8, 1, 10, 5)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_SP\") VALUES (13, 1, 4, 'Akku', 8)");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        var a = d.Autarkie;
+        // Strom: Verbraucher 8,76 + Wärmepumpe + Heizstab 8,76 MWh.
+        double bedarf = 8.76 + d.Waermepumpe.StromverbrauchMwh + 8.76;
+        Assert.Equal(bedarf * 1000, a.StrombedarfKwh, 3);
+        Assert.Equal(3650.0, a.PvErzeugungKwh, 3);
+        Assert.Equal(a.StrombedarfKwh, a.EigenDirektKwh + a.SpeichernutzenKwh + a.NetzbezugKwh, 3);
+        var pv = d.Photovoltaik;
+        Assert.True(d.ReiterPhotovoltaik && d.ReiterStromspeicher);
+        Assert.Equal(10.0, pv.ModulleistungKwp.Value, 9);
+        Assert.Equal(pv.StromproduktionMwh, pv.GenutztMwh + pv.Ertragsteile.InSpeicher + a.EinspeisungKwh / 1000, 6);
+        Assert.True(d.Speicher.LadungMwh > 0 && d.Speicher.EntladungMwh > 0 && d.Speicher.VerlusteMwh > 0);
+        Assert.Equal(10.0, d.Speicher.KapazitaetKwh.Value, 9);
+        Assert.Equal(d.Speicher.EntladungMwh * 100, d.Speicher.Vollzyklen, 6);
+        Assert.Equal(a.NetzbezugKwh / 1000, d.Uebersicht.ReststromMwh, 6);
     }
 
     [Fact]
