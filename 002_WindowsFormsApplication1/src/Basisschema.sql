@@ -203,7 +203,8 @@ CREATE TABLE "Tab_Bauteilschicht_STAMM" (
     "Lambda" REAL,
     "Rho" REAL,
     "IstLuftschicht" INTEGER,
-    "Anzahl" INTEGER
+    "Anzahl" INTEGER,
+    "cp" REAL
 );
 
 CREATE TABLE "Tab_Betriebskalender" (
