@@ -43,4 +43,46 @@ public class ProjektDatenquelleNutzungsartGabenTests
         Assert.NotEmpty(satz.AendernGrund);
         Assert.Null(((Func<int, TwwNutzungsartDetailDaten?>)gaben["Detail"]!)(99));
     }
+    [Fact]
+    public void Nutzungsart_speichern_aendern_und_loeschen_schreiben_nur_eigene_freie_Saetze()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwNutzungsart_STAMM\" (\"ID\", \"Bezeichner\", \"Bezug_Zapftemperatur\", \"Herkunftsart\", \"ReadOnly\") VALUES (1, 'Norm', 60.0, 'NORM', 1)");
+        var gaben = new ProjektDatenquelle().NutzungsartKatalogGaben()!;
+        var laden = (Func<int, TwwEditorModus, TwwNutzungsartEditorDaten?>)gaben["EditorLaden"]!;
+        var speichern = (Func<TwwEditorModus, TwwNutzungsartEntwurfDaten, TwwNutzungsartSpeicherErgebnis>)gaben["Speichern"]!;
+        var loeschen = (Func<int, TwwNutzungsartSpeicherErgebnis>)gaben["Loeschen"]!;
+        object Wert(string sql) => DataRepository.ExecuteScalar(sql);
+
+        // A delivered record cannot be changed, but "save as" copies it into an own record with all values.
+        Assert.False(laden(1, TwwEditorModus.Aendern)!.Verfuegbar);
+        Assert.False(speichern(TwwEditorModus.Aendern, laden(1, TwwEditorModus.Aendern)!.Entwurf!).Ok);
+        var entwurf = laden(1, TwwEditorModus.SpeichernUnter)!.Entwurf!;
+        entwurf.Bezeichner = "Eigenes Wohnen";
+        entwurf.Bedarf = new double?[] { 1.5, 2.0, 2.5 };
+        entwurf.Monatsfaktoren[0] = 1.2;
+        var kopie = speichern(TwwEditorModus.SpeichernUnter, entwurf);
+        Assert.True(kopie.Ok);
+        Assert.Equal(60.0, Wert("SELECT \"Bezug_Zapftemperatur\" FROM \"Tab_TwwNutzungsart_STAMM\" WHERE \"ID\" = " + kopie.Id));
+        Assert.Equal("EIGENKONSTRUKTION", Wert("SELECT \"Herkunftsart\" FROM \"Tab_TwwNutzungsart_STAMM\" WHERE \"ID\" = " + kopie.Id));
+
+        // Changing writes over the record the editor loaded; a draft without a name writes nothing.
+        var aendern = laden(kopie.Id, TwwEditorModus.Aendern)!;
+        Assert.True(aendern.Verfuegbar);
+        Assert.Equal(1.2, aendern.Entwurf!.Monatsfaktoren[0]);
+        aendern.Entwurf.Bedarf[1] = 3.0;
+        Assert.True(speichern(TwwEditorModus.Aendern, aendern.Entwurf).Ok);
+        Assert.Equal(3.0, Wert("SELECT \"Bedarf_2\" FROM \"Tab_TwwNutzungsart_STAMM\" WHERE \"ID\" = " + kopie.Id));
+        Assert.False(speichern(TwwEditorModus.Neu, new TwwNutzungsartEntwurfDaten()).Ok);
+        Assert.Equal(2L, Wert("SELECT COUNT(*) FROM \"Tab_TwwNutzungsart_STAMM\""));
+
+        // Deleting keeps delivered records and records a zone uses.
+        Assert.False(loeschen(1).Ok);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwZone\" (\"ID_Projekt\", \"ID_Nutzungsart\") VALUES (7, " + kopie.Id + ")");
+        Assert.False(loeschen(kopie.Id).Ok);
+        DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_TwwZone\"");
+        Assert.True(loeschen(kopie.Id).Ok);
+        Assert.Equal(1L, Wert("SELECT COUNT(*) FROM \"Tab_TwwNutzungsart_STAMM\""));
+    }
 }
