@@ -203,7 +203,8 @@ CREATE TABLE "Tab_Bauteilschicht_STAMM" (
     "Lambda" REAL,
     "Rho" REAL,
     "IstLuftschicht" INTEGER,
-    "Anzahl" INTEGER
+    "Anzahl" INTEGER,
+    "cp" REAL
 );
 
 CREATE TABLE "Tab_Betriebskalender" (
@@ -2879,7 +2880,35 @@ CREATE TABLE "Tab_TwwNutzungsart_STAMM" (
     "Bezeichner" TEXT,
     "Bezug_Zapftemperatur" REAL,
     "Herkunftsart" TEXT CHECK ("Herkunftsart" IN ('VERFAHREN','EIGENKONSTRUKTION','FREI','IMPORT','FIKTIV','NORM')),
-    "ReadOnly" INTEGER
+    "ReadOnly" INTEGER,
+    "Katalogversion" TEXT,
+    "Bezugsart" INTEGER,
+    "ID_Tagesgang" INTEGER,
+    "Bedarf_1" REAL,
+    "Bedarf_2" REAL,
+    "Bedarf_3" REAL,
+    "Bedarf_Min_1" REAL,
+    "Bedarf_Min_2" REAL,
+    "Bedarf_Min_3" REAL,
+    "Bedarf_Max_1" REAL,
+    "Bedarf_Max_2" REAL,
+    "Bedarf_Max_3" REAL,
+    "Kaltwasser" REAL,
+    "Bilanzgrenze" INTEGER,
+    "Kalenderart" INTEGER,
+    "Ferienfaktor" REAL,
+    "Monatsfaktor_1" REAL,
+    "Monatsfaktor_2" REAL,
+    "Monatsfaktor_3" REAL,
+    "Monatsfaktor_4" REAL,
+    "Monatsfaktor_5" REAL,
+    "Monatsfaktor_6" REAL,
+    "Monatsfaktor_7" REAL,
+    "Monatsfaktor_8" REAL,
+    "Monatsfaktor_9" REAL,
+    "Monatsfaktor_10" REAL,
+    "Monatsfaktor_11" REAL,
+    "Monatsfaktor_12" REAL
 ) STRICT;
 
 CREATE TABLE "Tab_TwwParameter_STAMM" (
