@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using EPOS.UI.Seiten.Pufferspeicher;
 
@@ -8,8 +9,12 @@ namespace WindowsFormsApplication1
 {
     /// <summary>
     /// Die Gaben der Pufferauslegung: die Pufferspeicher des Projekts (<c>Tab_Pufferspeicher</c>,
-    /// <see cref="PufferSpCtrl"/>) als Übersicht und je Puffer die Startdaten der Auslegung. Die
-    /// Rechen- und Schreibwege der Auslegung kennt der Kern nicht; die Seite lässt sie aus.
+    /// <see cref="PufferSpCtrl"/>) als Übersicht, je Puffer die Startdaten der Auslegung und die
+    /// Wege Rechnen, Speichern und Übernehmen. Gerechnet wird, was der Kern an Regeln trägt: die
+    /// Solarzone (<see cref="SolarzoneRechner"/>), die Bemessung, der Katalogvorschlag, die
+    /// Kennzahlen und die Prüfungen der Klasse. Die Heiz-, Warmwasser- und Prozesszone, Probelauf,
+    /// Nachbarstufen, Klassenwahl und Kälte-Ladefenster haben im Kern keine Rechenregel; die Seite
+    /// lässt sie aus.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -25,10 +30,172 @@ namespace WindowsFormsApplication1
             {
                 ["Uebersicht"] = Pufferuebersicht(idProjekt),
                 ["UebersichtDienste"] = new PufferUebersichtDienste(
-                    idPuffer => new PufferAuslegungAblauf(Pufferstart(idProjekt, idPuffer), new PufferAuslegungDienste()),
+                    idPuffer => Pufferablauf(idProjekt, idPuffer),
                     () => Pufferuebersicht(idProjekt)),
-                ["Dienste"] = new PufferAuslegungDienste(),
+                ["Dienste"] = Pufferdienste(idProjekt, null),
             };
+        }
+
+        /// <summary>Der Ablauf zum geöffneten Puffer: seine Startdaten und die Wege dazu.</summary>
+        private static PufferAuslegungAblauf Pufferablauf(int idProjekt, int? idPuffer)
+        {
+            PufferAuslegungStartDaten start = Pufferstart(idProjekt, idPuffer);
+            return new PufferAuslegungAblauf(start, Pufferdienste(idProjekt, start));
+        }
+
+        /// <summary>
+        /// Die Wege der Auslegung zu den Startdaten (ohne sie: ein neuer Puffer des Projekts).
+        /// Speichern schreibt die gewählte Größe in den geöffneten Puffer, Übernehmen in ihn oder
+        /// einen neuen; nach dem ersten neuen Puffer zielt Speichern auf ihn.
+        /// </summary>
+        private static PufferAuslegungDienste Pufferdienste(int idProjekt, PufferAuslegungStartDaten? start)
+        {
+            start ??= Pufferstart(idProjekt, null);
+            return new PufferAuslegungDienste
+            {
+                Rechnen = ein => Pufferrechnung(start, ein),
+                Speichern = ein =>
+                {
+                    if (start.IdPuffer is not int) return "Ohne gespeicherten Puffer gibt es nichts zu speichern; die Empfehlung wird übernommen.";
+                    var u = Pufferuebernahme(idProjekt, start, ein, new PufferUebernahmeDaten(false, "", IdStamm: start.IdStamm));
+                    return u.Erfolg ? null : u.Text;
+                },
+                Uebernehmen = (ein, wahl) => Pufferuebernahme(idProjekt, start, ein, wahl),
+            };
+        }
+
+        /// <summary>
+        /// Rechnet die Eingabe und schreibt die Empfehlung (oder den gewählten Katalogsatz) in den
+        /// geöffneten oder einen neuen Puffer; ohne gerechnete Empfehlung nichts.
+        /// </summary>
+        private static PufferUebernahmeErgebnis Pufferuebernahme(int idProjekt, PufferAuslegungStartDaten start, PufferAuslegungEingabeDaten ein, PufferUebernahmeDaten wahl)
+        {
+            PufferAuslegungErgebnisDaten e;
+            try { e = Pufferrechnung(start, ein); }
+            catch (Exception ex) { return new PufferUebernahmeErgebnis(false, ex.Message, 0); }
+            if (e.Zustand != PufferErgebnisZustand.Gerechnet || !(e.EmpfehlungL > 0))
+                return new PufferUebernahmeErgebnis(false, e.Grund.Length > 0 ? e.Grund : "Keine Empfehlung zum Übernehmen.", 0);
+            int? ziel = wahl.Neu ? null : start.IdPuffer;
+            int id = PufferSpCtrl.AuslegungSchreiben(idProjekt, ziel, wahl.Bezeichner, e.EmpfehlungL, wahl.IdStamm,
+                new PufferSpCtrl.KlassenSet(ein.KlasseHeizung, ein.KlasseBrauchwasser, ein.KlasseProzess));
+            if (id <= 0) return new PufferUebernahmeErgebnis(false, "Der Puffer ließ sich nicht schreiben (Bezeichner, Katalogsatz oder Projekt fehlt).", 0);
+            start.IdPuffer = id;
+            return new PufferUebernahmeErgebnis(true, string.Format(CultureInfo.CurrentCulture, "{0:N0} l übernommen.",
+                Zahl(DataRepository.ExecuteScalar("SELECT \"Gesamtvolumen\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ?", new DbParam("?", id))) ?? e.EmpfehlungL), id);
+        }
+
+        /// <summary>
+        /// Die Rechnung der Auslegung mit den Regeln des Kerns: die Rechengrößen aus Eingabe,
+        /// Startdaten und Parameterdatei (<see cref="PufferRechengroessen"/>), die Solarzone, die
+        /// Summe, als Empfehlung der kleinste zugelassene Katalogbehälter ab der Summe (ohne einen
+        /// die Summe, über dem Listenende markiert), die Kennzahlen (Kapazität, Nutzanteil,
+        /// Verlust nach der Grenze der Effizienzklasse C, Band der Heizung) und die Prüfungen der
+        /// Klasse und des Solar-Kombibands. Ohne rechenbare Zone ein Fehler mit Grund.
+        /// </summary>
+        private static PufferAuslegungErgebnisDaten Pufferrechnung(PufferAuslegungStartDaten start, PufferAuslegungEingabeDaten ein)
+        {
+            PufferAuslegungEingang e = Puffereingang(start, ein);
+            PufferRechengroessen g = PufferRechengroessen.Aus(e);
+            var zonen = new List<PufferZonenergebnis>();
+            if (SolarzoneRechner.Aktiv(e)) zonen.Add(SolarzoneRechner.Rechnen(g));
+            if (zonen.Count == 0)
+                return PufferAuslegungErgebnisDaten.MitFehler("Für die Zonen der Klasse " + PufferAuslegungsklasse.Kurzzeichen(e.Klasse!.Value)
+                    + " trägt der Kern keine Rechenregel; gerechnet wird allein die Solarzone (Solarladung mit Kollektorfläche).");
+            double summe = zonen.Sum(z => z.VolumenL);
+            var kandidaten = new List<PufferKatalogsatz>();
+            if (DataRepository.TabelleVorhanden("Tab_Pufferspeicher_STAMM"))
+                foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Speichertyp\", \"Gesamtvolumen\" FROM \"Tab_Pufferspeicher_STAMM\" "
+                             + "WHERE \"Gesamtvolumen\" >= ? ORDER BY \"Gesamtvolumen\", \"ID\"", new DbParam("?", summe)).Rows)
+                    if (PufferAuslegungsklasse.KatalogsatzZugelassen(e.Klasse!.Value, e.Solarladung, Text(r["Speichertyp"])))
+                        kandidaten.Add(new PufferKatalogsatz { Id = Ganz(r["ID"]), Bezeichner = Text(r["Bezeichner"]), VolumenL = Zahl(r["Gesamtvolumen"]) ?? 0, Bauform = Text(r["Speichertyp"]) });
+            PufferKatalogsatz? vorschlag = kandidaten.FirstOrDefault();
+            double empfehlung = vorschlag?.VolumenL ?? summe;
+            double verlustW = HeizzoneRechner.KlasseCGrenzeW(empfehlung);
+            double qAusl = ein.AuslegungsheizlastKw ?? 0;
+            (double MinL, double MaxL)? band = e.KlasseHeizung && qAusl > 0 ? HeizzoneRechner.Band(e.Uebergabeart, qAusl, g.P) : null;
+            PufferKlassenkriterien.Pruefen(g, empfehlung, vorschlag!, qAusl);
+            SolarzoneRechner.Pruefen(g, empfehlung);
+            var daten = new PufferAuslegungErgebnisDaten
+            {
+                Zustand = PufferErgebnisZustand.Gerechnet,
+                SummeL = summe,
+                EmpfehlungL = empfehlung,
+                UeberListenende = vorschlag == null,
+                AnPraxisgrenze = empfehlung >= g.PraxisgrenzeL,
+                Bemessend = zonen.OrderByDescending(z => z.VolumenL).First().Bemessend,
+                Katalogvorschlag = vorschlag?.Bezeichner ?? "",
+                Katalogkandidaten = kandidaten.Select(k => new PufferKatalogkandidatDaten(k.Id, k.Bezeichner, k.VolumenL, k.Bauform, null, k == vorschlag)).ToList(),
+                Zonen = zonen.Select(z => new PufferZoneDaten
+                {
+                    Zone = z.Zone.ToString(),
+                    Name = z.Zone.ToString(),
+                    Bemessend = z.Bemessend,
+                    BemessendName = z.Kriterien.FirstOrDefault(k => k.Kennung == z.Bemessend)?.Bezeichnung ?? "",
+                    KeinPuffer = z.KeinPuffer,
+                    VolumenL = z.VolumenL,
+                    Kriterien = z.Kriterien.Select(k => new PufferKriteriumDaten
+                    {
+                        Kennung = k.Kennung, Gueltig = k.Gueltig, VolumenL = k.VolumenL,
+                        Herkunft = k.HerkunftBaustein.Klartext, Rechenweg = k.RechenwegBaustein.Klartext,
+                    }).ToList(),
+                }).ToList(),
+                Kennzahlen = new PufferKennzahlDaten
+                {
+                    KapazitaetKwh = empfehlung * g.C * g.DeltaT / 1000,
+                    Nutzanteil = g.Eta,
+                    VerlustKwhJeTag = verlustW * 24 / 1000,
+                    VerlustWJeK = verlustW / PufferOptionen.PRUEF_DELTA_K,
+                    BandMinL = band?.MinL,
+                    BandMaxL = band is { } b && !double.IsPositiveInfinity(b.MaxL) ? b.MaxL : null,
+                },
+                Warnungen = g.Warnungen.Select(w => new PufferWarnungDaten
+                {
+                    Code = w.Code, Warnung = w.Stufe == PufferStufe.Warnung, Text = w.Text.Klartext, Herkunft = w.Herkunft.Klartext,
+                }).ToList(),
+            };
+            return daten;
+        }
+
+        /// <summary>
+        /// Der Eingang der Rechnung: Vorlage, Klasse und Ziele aus der Eingabe; Temperaturen,
+        /// Schwellen (0 heißt: aus der Parameterdatei), Lader, Zapfprofil und Solarladung aus den
+        /// Startdaten.
+        /// </summary>
+        private static PufferAuslegungEingang Puffereingang(PufferAuslegungStartDaten start, PufferAuslegungEingabeDaten ein) => new()
+        {
+            Vorlage = Enum.TryParse(ein.Vorlage, true, out PufferVorlage vorlage) ? vorlage : PufferVorlage.WP_MONO,
+            Klasse = PufferAuslegungsklasse.AusSet(ein.KlasseHeizung, ein.KlasseBrauchwasser, ein.KlasseProzess),
+            KlasseHeizung = ein.KlasseHeizung,
+            KlasseBrauchwasser = ein.KlasseBrauchwasser,
+            Uebergabeart = ein.Uebergabeart ?? "",
+            VorlaufC = start.VorlaufC,
+            RuecklaufC = start.RuecklaufC,
+            SchwelleEin = start.SchwelleEin > 0 ? start.SchwelleEin : null,
+            SchwelleAus = start.SchwelleAus > 0 ? start.SchwelleAus : null,
+            Deckungsziel = ein.DeckungszielProzent / 100,
+            StartzielJeTag = ein.StartzielJeTag,
+            ZapftemperaturC = start.ZapftemperaturC,
+            HaltetemperaturC = start.HaltetemperaturC,
+            LaderVorlaufC = start.LaderVorlaufC,
+            LaderLeistungKw = start.LaderLeistungKw,
+            LaderMitWaermepumpe = start.IstWaermepumpe,
+            Zapfprofil = start.ZapfVorhanden ? new PufferZapfprofil { Personen = start.ZapfPersonen } : null,
+            Solarladung = start.Solarladung,
+            SolarKollektorflaecheM2 = start.SolarKollektorflaecheM2,
+        };
+
+        /// <summary>
+        /// Die Kollektorfläche der Solaranlagen, die in den Puffer laden (<c>Z_AnlageSenke</c> zur
+        /// Anlage vom Typ 2): Aperturfläche des Kollektors (<c>Tab_Solarkollektoren</c> über
+        /// <c>ID_Solar</c>) mal Anzahl (ohne Anzahl eins).
+        /// </summary>
+        private static double Pufferkollektorflaeche(int idPuffer)
+        {
+            if (!DataRepository.TabelleVorhanden("Z_AnlageSenke") || !DataRepository.TabelleVorhanden("Tab_Solarkollektoren")) return 0;
+            return Zahl(DataRepository.ExecuteScalar(
+                "SELECT SUM(k.\"Aperturflaeche\" * COALESCE(a.\"Anzahl\", 1)) FROM \"Z_AnlageSenke\" s "
+                + "JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = s.\"ID_Anlage\" JOIN \"Tab_Solarkollektoren\" k ON k.\"ID\" = a.\"ID_Solar\" "
+                + "WHERE s.\"ID_Puffer\" = ? AND a.\"ID_Type\" = 2", new DbParam("?", idPuffer))) ?? 0;
         }
 
         /// <summary>Der Name des Projekts aus <c>Tab_Projekt</c>; leer, wenn es fehlt.</summary>
@@ -71,6 +238,8 @@ namespace WindowsFormsApplication1
             daten.Eingabe.KlasseHeizung = m.Nutzung_Heizung;
             daten.Eingabe.KlasseBrauchwasser = m.Nutzung_Brauchwasser;
             daten.Eingabe.KlasseProzess = m.Nutzung_Prozess;
+            daten.SolarKollektorflaecheM2 = Pufferkollektorflaeche(id);
+            daten.Solarladung = daten.SolarKollektorflaecheM2 > 0;
             return daten;
         }
     }

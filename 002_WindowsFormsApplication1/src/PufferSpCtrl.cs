@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1
     /// Nutzungen (Heizung, Brauchwasser, Prozess, Kälte), der Datensatz einer Projektkopie und die
     /// Bauform Trinkwasserspeicher.
     /// </summary>
-    public static class PufferSpCtrl
+    public static partial class PufferSpCtrl
     {
         public const string TABLE = "Tab_Pufferspeicher";
 
