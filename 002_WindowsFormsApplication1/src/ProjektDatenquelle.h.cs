@@ -56,7 +56,7 @@ namespace WindowsFormsApplication1
                 Rechnen = ein => Pufferrechnung(start, ein),
                 Speichern = ein =>
                 {
-                    if (start.IdPuffer is not int) return "Ohne gespeicherten Puffer gibt es nichts zu speichern; die Empfehlung wird übernommen.";
+                    if (start.IdPuffer is not int) return "Ohne gespeicherten Puffer gibt es nichts zu speichern; die Empfehlung lässt sich als neuer Puffer übernehmen.";
                     var u = Pufferuebernahme(idProjekt, start, ein, new PufferUebernahmeDaten(false, "", IdStamm: start.IdStamm));
                     return u.Erfolg ? null : u.Text;
                 },
@@ -79,9 +79,10 @@ namespace WindowsFormsApplication1
             int id = PufferSpCtrl.AuslegungSchreiben(idProjekt, ziel, wahl.Bezeichner, e.EmpfehlungL, wahl.IdStamm,
                 new PufferSpCtrl.KlassenSet(ein.KlasseHeizung, ein.KlasseBrauchwasser, ein.KlasseProzess));
             if (id <= 0) return new PufferUebernahmeErgebnis(false, "Der Puffer ließ sich nicht schreiben (Bezeichner, Katalogsatz oder Projekt fehlt).", 0);
+            DataRow r = DataRepository.GetDataTable("SELECT \"Gesamtvolumen\", \"ID_Stamm\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ?", new DbParam("?", id)).Rows[0];
             start.IdPuffer = id;
-            return new PufferUebernahmeErgebnis(true, string.Format(CultureInfo.CurrentCulture, "{0:N0} l übernommen.",
-                Zahl(DataRepository.ExecuteScalar("SELECT \"Gesamtvolumen\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ?", new DbParam("?", id))) ?? e.EmpfehlungL), id);
+            start.IdStamm = Ganz(r["ID_Stamm"]) is int stamm && stamm > 0 ? stamm : null;
+            return new PufferUebernahmeErgebnis(true, string.Format(CultureInfo.CurrentCulture, "{0:N0} l übernommen.", Zahl(r["Gesamtvolumen"]) ?? e.EmpfehlungL), id);
         }
 
         /// <summary>
