@@ -189,7 +189,7 @@ namespace WindowsFormsApplication1
         private static void StromDatenLaden(SimulationErgebnisDaten d, int idErgebnis)
         {
             DataTable t = DataRepository.GetDataTable(
-                "SELECT \"Strombedarf\", \"Stromrestbedarf\", \"Stromeinspeisung\", \"Strombedarf_Verbraucher\" "
+                "SELECT \"Strombedarf_Gesamt\", \"Stromrestbedarf\", \"Stromeinspeisung\", \"Strombedarf_Verbraucher\" "
                 + "FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("@e", idErgebnis));
             if (t.Rows.Count == 0) return;
             double bedarf = StilleDb.Kommazahl(t.Rows[0][0]), netz = StilleDb.Kommazahl(t.Rows[0][1]);

@@ -199,7 +199,7 @@ namespace WindowsFormsApplication1
         private static void StromErgebnisSchreiben(DbVorgang v, int id, Strombilanz s, double[] verbraucher, List<PvAnlage> pv)
         {
             v.Ausfuehren(
-                "UPDATE \"Tab_ErgebnisEnergiebedarf\" SET \"Strombedarf\" = ?, \"Strombedarf_Max\" = ?, \"Stromrestbedarf\" = ?, "
+                "UPDATE \"Tab_ErgebnisEnergiebedarf\" SET \"Strombedarf_Gesamt\" = ?, \"Strombedarf_Max\" = ?, \"Stromrestbedarf\" = ?, "
                 + "\"Stromeinspeisung\" = ?, \"Strombedarf_Verbraucher\" = ? WHERE \"ID_Ergebnis\" = ?",
                 new DbParam("@s", Mwh(s.Bedarf)), new DbParam("@m", s.Bedarf.Max()), new DbParam("@n", Mwh(s.Netzbezug)),
                 new DbParam("@e", Mwh(s.Einspeisung)), new DbParam("@v", Mwh(verbraucher)), new DbParam("@id", id));
