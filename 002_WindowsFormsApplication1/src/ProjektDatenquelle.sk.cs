@@ -1,0 +1,258 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Seiten.Simulation;
+using WindowsFormsApplication1.MyResource;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Gaben der Simulationsansicht (<see cref="SimulationSeite"/>): die Konfiguration mit den
+    /// Wärmeerzeugern des Projekts (<c>Tab_Energieanlagen</c>) und ihrer Kaskade
+    /// (<see cref="KonfigurationCtrl"/>, <c>Tab_Einstellungen.Kaskade_1…4</c>), die Pufferspeicher,
+    /// die Laufparameter des Einstellungssatzes und der Grund, aus dem kein Lauf starten kann.
+    /// Den Ergebnisschritt setzt <see cref="SimulationErgebnisEinsetzen"/> ein.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Die Erzeugerarten der Wärmekaskade je <c>ID_Type</c> der Anlagenzeile.</summary>
+        private static readonly IReadOnlyDictionary<int, string> KASKADENART = new Dictionary<int, string>
+        {
+            [KaeltemaschineWrgVorschlag.TYP_WAERMEPUMPE] = "Wärmepumpe",
+            [2] = "Solarthermie",
+            [KaeltemaschineWrgVorschlag.TYP_HEIZKESSEL] = "Heizkessel",
+            [KaeltemaschineWrgVorschlag.TYP_BHKW] = "BHKW",
+        };
+
+        /// <summary>
+        /// Die Simulationsansicht des Projekts; <c>null</c> ohne Projekt. Die Kaskade wird in der
+        /// Ansicht umgestellt und erst mit „Speichern“ in den Einstellungssatz geschrieben.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? SimulationGaben(int idProjekt)
+        {
+            if (idProjekt <= 0 || !DataRepository.DatenbankVorhanden() || !DataRepository.TabelleVorhanden(ProjektCtrl.TABLE)) return null;
+            if (Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idProjekt))) == 0)
+                return null;
+            var kaskade = new Kaskadenstand(KonfigurationCtrl.KaskadeLesen(idProjekt));
+            var konfiguration = new SimulationKonfigDienste
+            {
+                Laden = id => SimulationKonfigLaden(id, kaskade),
+                Speichern = () => KaskadeSpeichern(idProjekt, kaskade.Arten),
+                Aufnehmen = kaskade.Aufnehmen,
+                Entfernen = kaskade.Entfernen,
+                Verschieben = kaskade.Verschieben,
+            };
+            var dienste = new SimulationAnsichtDienste
+            {
+                Konfiguration = new Dictionary<string, object>
+                {
+                    ["Dienste"] = konfiguration,
+                    ["StartProjekt"] = idProjekt,
+                },
+                Parameter = SimulationParameter(idProjekt),
+                Sperrgrund = () => SimulationSperrgrund(idProjekt, kaskade.Arten),
+            };
+            SimulationErgebnisEinsetzen(idProjekt, dienste);
+            return new Dictionary<string, object?>
+            {
+                [SimulationAnsichtDienste.PARAMETER] = dienste,
+                ["ProjektText"] = Projektbenennung(idProjekt),
+            };
+        }
+
+        /// <summary>
+        /// Warum kein Lauf starten kann: ohne Klimaregion des Projekts, sonst ohne Erzeuger in der
+        /// Kaskade; leer, wenn nichts sperrt.
+        /// </summary>
+        internal static string SimulationSperrgrund(int idProjekt, IReadOnlyList<string> kaskade)
+        {
+            if (StartseiteCtrl.ProjektKlimazone(idProjekt).Length == 0) return Resource.SIMENG_KEINE_KLIMAREGION;
+            if (kaskade.Count == 0) return Resource.SIMENG_KEINE_KONFIGURATION;
+            return "";
+        }
+
+        /// <summary>
+        /// Die Konfiguration: je Wärmeerzeuger des Projekts eine Kachel, die der Kaskade nach ihrem
+        /// Platz vorn, die übrigen als verfügbar dahinter; eine Art der Kaskade ohne Anlage steht
+        /// mit ihrem Platz ohne Anlage da. Dazu die Pufferspeicher des Projekts.
+        /// </summary>
+        private static SimulationKonfigDaten SimulationKonfigLaden(int idProjekt, Kaskadenstand kaskade)
+        {
+            var arten = kaskade.Arten;
+            var zeilen = new List<ErzeugerZeile>();
+            if (DataRepository.TabelleVorhanden("Tab_Energieanlagen"))
+                foreach (DataRow r in DataRepository.GetDataTable(
+                             "SELECT \"ID\", \"ID_Type\", \"Bezeichner\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
+                             new DbParam("?", idProjekt)).Rows)
+                {
+                    int typ = Ganz(r[1]);
+                    if (!KASKADENART.TryGetValue(typ, out string? art)) continue;
+                    zeilen.Add(Erzeugerzeile(Ganz(r[0]), typ, art, Text(r[2]), arten));
+                }
+            foreach (string art in arten)
+                if (!zeilen.Any(z => z.DbWert == art))
+                    zeilen.Add(Erzeugerzeile(0, KASKADENART.FirstOrDefault(e => e.Value == art).Key, art, "", arten));
+            // Stable sort: places in cascade order, then the available plants in table order.
+            var geordnet = zeilen.OrderBy(z => z.Prioritaet > 0 ? z.Prioritaet : int.MaxValue).ToList();
+            return new SimulationKonfigDaten
+            {
+                IdProjekt = idProjekt,
+                Gruppen = new[]
+                {
+                    new KachelGruppe
+                    {
+                        Titel = Resource.SIM_KARTEN_KOPF_ERZEUGER,
+                        Zeilen = geordnet,
+                        LeerText = geordnet.Count == 0 ? Resource.SIM_KARTE_KEINE_ERZEUGER : "",
+                    },
+                },
+                Speicher = Konfigspeicher(idProjekt),
+                SpeicherLeerText = Resource.SIMQ_PUFFER_MSG_KEINE_SPEICHER,
+            };
+        }
+
+        /// <summary>Die Kachel eines Erzeugers; in der Kaskade mit Rang und den Pfeilen ihres Platzes.</summary>
+        private static ErzeugerZeile Erzeugerzeile(int idAnlage, int typ, string art, string bezeichner, IReadOnlyList<string> kaskade)
+        {
+            int platz = kaskade.ToList().IndexOf(art);
+            bool aufgenommen = platz >= 0;
+            return new ErzeugerZeile
+            {
+                IdAnlage = idAnlage,
+                IdType = typ,
+                Bezeichner = bezeichner.Length > 0 ? bezeichner : art,
+                DbWert = art,
+                Verfuegbar = !aufgenommen,
+                HatAnlage = idAnlage > 0,
+                IstWaermepumpe = typ == KaeltemaschineWrgVorschlag.TYP_WAERMEPUMPE,
+                Prioritaet = platz + 1,
+                Kachel = new ErzeugerKachelDaten
+                {
+                    Schluessel = idAnlage > 0 ? "ERZEUGER_" + idAnlage.ToString(CultureInfo.InvariantCulture) : "KASKADE_" + art,
+                    Rang = aufgenommen ? (platz + 1).ToString(CultureInfo.CurrentCulture) : "",
+                    Titel = bezeichner.Length > 0 ? bezeichner : art,
+                    Zustand = aufgenommen ? Kachelzustand.Aufgenommen : Kachelzustand.Verfuegbar,
+                    Reihenfolge = aufgenommen,
+                    AufMoeglich = platz > 0,
+                    AbMoeglich = aufgenommen && platz < kaskade.Count - 1,
+                    // Taking a kind in needs a free place of the four.
+                    Umschaltbar = aufgenommen || kaskade.Count < KonfigurationCtrl.SPALTEN_KASKADE.Count,
+                },
+            };
+        }
+
+        /// <summary>Die Pufferspeicher des Projekts (<c>Tab_Pufferspeicher</c>) nach Bezeichner.</summary>
+        private static IReadOnlyList<SpeicherKachelDaten> Konfigspeicher(int idProjekt)
+        {
+            var liste = new List<SpeicherKachelDaten>();
+            if (!DataRepository.TabelleVorhanden(PufferSpCtrl.TABLE)) return liste;
+            foreach (DataRow r in DataRepository.GetDataTable(
+                         "SELECT \"ID\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\" FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = ? ORDER BY \"Bezeichner\", \"ID\"",
+                         new DbParam("?", idProjekt)).Rows)
+            {
+                double? vorlauf = Zahl(r[4]), ruecklauf = Zahl(r[5]);
+                liste.Add(new SpeicherKachelDaten
+                {
+                    IdPuffer = Ganz(r[0]),
+                    Bezeichner = Text(r[1]),
+                    Verwendung = Text(r[2]),
+                    Volumen = Zahl(r[3]) is double l ? l.ToString("0", CultureInfo.CurrentCulture) + " l" : "",
+                    Temperaturpaar = vorlauf is double v && ruecklauf is double rl
+                        ? string.Format(CultureInfo.CurrentCulture, "{0:0}/{1:0} °C", v, rl) : "",
+                });
+            }
+            return liste;
+        }
+
+        /// <summary>
+        /// Schreibt die Kaskade in die vier Plätze des Einstellungssatzes (leere Plätze werden
+        /// geleert); legt den Satz an, wenn das Projekt keinen hat. <c>false</c>, wenn das nicht geht.
+        /// </summary>
+        internal static bool KaskadeSpeichern(int idProjekt, IReadOnlyList<string> kaskade)
+        {
+            if (!KonfigurationCtrl.EinstellungssatzSichern(idProjekt)) return false;
+            var spalten = KonfigurationCtrl.SPALTEN_KASKADE;
+            var werte = new List<DbParam>();
+            for (int i = 0; i < spalten.Count; i++)
+                werte.Add(new DbParam("?", i < kaskade.Count ? kaskade[i] : (object)DBNull.Value));
+            werte.Add(new DbParam("?", idProjekt));
+            string sql = "UPDATE \"Tab_Einstellungen\" SET " + string.Join(", ", spalten.Select(s => "\"" + s + "\" = ?"))
+                + " WHERE \"ID\" = (SELECT MIN(\"ID\") FROM \"Tab_Einstellungen\" WHERE \"ID_Projekt\" = ?)";
+            return DataRepository.ExecuteNonQuery(sql, werte.ToArray()) == 1;
+        }
+
+        /// <summary>
+        /// Die Laufparameter aus dem Einstellungssatz (<c>Tab_Einstellungen</c>): Kühlbetrieb, Stufe der
+        /// Anlagenkopplung und unterste Leistungsgrenze (ohne Wert die Vorgabe
+        /// <see cref="BhkwLeistungsgrenzeVorgabe.VORGABE_PROZENT"/>). Die übrigen Parameter führt der
+        /// Kern nicht; sie laden mit ihren Vorgaben und haben keinen Schreibweg.
+        /// </summary>
+        private static SimulationParameterDienste SimulationParameter(int idProjekt) => new()
+        {
+            Laden = () => SimulationParameterLaden(idProjekt),
+            LeistungsgrenzeSchreiben = prozent => EinstellungSchreiben(idProjekt, BhkwLeistungsgrenzeVorgabe.SPALTE, prozent),
+            KuehlbetriebSchreiben = an => EinstellungSchreiben(idProjekt, "Kuehlbetrieb", an ? 1 : 0),
+            AnlagenkopplungSchreiben = stufe => Waermeuebergabevorgaben.StufeGebaut(stufe)
+                && EinstellungSchreiben(idProjekt, KonfigurationCtrl.SPALTE_ANLAGENKOPPLUNG, string.IsNullOrEmpty(stufe) ? "AUS" : stufe),
+        };
+
+        private static ParameterDaten SimulationParameterLaden(int idProjekt)
+        {
+            var daten = new ParameterDaten { UntersteLeistungsgrenze = BhkwLeistungsgrenzeVorgabe.VORGABE_PROZENT };
+            if (!DataRepository.TabelleVorhanden(KonfigurationCtrl.TABLE)) return daten;
+            DataTable t = DataRepository.GetDataTable(
+                "SELECT \"Kuehlbetrieb\", \"Leistungsgrenze\" FROM \"Tab_Einstellungen\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1",
+                new DbParam("?", idProjekt));
+            if (t.Rows.Count == 0) return daten;
+            daten.Kuehlbetrieb = Ganz(t.Rows[0][0]) == 1;
+            if (Zahl(t.Rows[0][1]) is double grenze) daten.UntersteLeistungsgrenze = (int)Math.Round(grenze);
+            daten.Anlagenkopplung = KonfigurationCtrl.AnlagenkopplungLesen(idProjekt);
+            return daten;
+        }
+
+        /// <summary>Schreibt einen Wert in den Einstellungssatz des Projekts (legt ihn an, wenn er fehlt).</summary>
+        private static bool EinstellungSchreiben(int idProjekt, string spalte, object wert)
+        {
+            if (!KonfigurationCtrl.EinstellungssatzSichern(idProjekt)) return false;
+            return DataRepository.ExecuteNonQuery(
+                "UPDATE \"Tab_Einstellungen\" SET \"" + spalte + "\" = ? WHERE \"ID\" = (SELECT MIN(\"ID\") FROM \"Tab_Einstellungen\" WHERE \"ID_Projekt\" = ?)",
+                new DbParam("?", wert), new DbParam("?", idProjekt)) == 1;
+        }
+
+        /// <summary>
+        /// Die Kaskade, wie die Ansicht sie gerade führt: Arten ohne Doppel, höchstens vier Plätze.
+        /// </summary>
+        private sealed class Kaskadenstand
+        {
+            private readonly List<string> _arten = new();
+
+            public Kaskadenstand(IEnumerable<string> arten)
+            {
+                foreach (string art in arten) Aufnehmen(art);
+            }
+
+            public IReadOnlyList<string> Arten => _arten;
+
+            /// <summary>Hängt die Art hinten an, wenn sie fehlt und ein Platz frei ist.</summary>
+            public void Aufnehmen(string art)
+            {
+                if (string.IsNullOrWhiteSpace(art) || _arten.Contains(art) || _arten.Count >= KonfigurationCtrl.SPALTEN_KASKADE.Count) return;
+                _arten.Add(art);
+            }
+
+            public void Entfernen(string art) => _arten.Remove(art);
+
+            /// <summary>Tauscht die Art mit ihrem Nachbarn in der Richtung; am Rand bleibt sie stehen.</summary>
+            public void Verschieben(string art, int richtung)
+            {
+                int i = _arten.IndexOf(art);
+                int j = i + Math.Sign(richtung);
+                if (i < 0 || j < 0 || j >= _arten.Count || i == j) return;
+                (_arten[i], _arten[j]) = (_arten[j], _arten[i]);
+            }
+        }
+    }
+}
