@@ -1,0 +1,88 @@
+using Bunit;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dienste;
+using EPOS.UI.Seiten.Simulation;
+using Microsoft.Extensions.DependencyInjection;
+using WindowsFormsApplication1.MyResource;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Simulationsansicht aus den Gaben der Projektquelle: die Wärmeerzeuger des Projekts stehen in
+/// der Konfiguration, die Kaskade wird in der Ansicht umgestellt und mit „Speichern“ geschrieben, die
+/// Laufparameter lesen und schreiben den Einstellungssatz, und der Lauf ist ohne Klimaregion oder
+/// ohne Erzeuger in der Kaskade gesperrt.
+/// </summary>
+[Collection("Datenbank")]
+public class SimulationGabenTests
+{
+    private static string Kaskade() => string.Join(",", KonfigurationCtrl.KaskadeLesen(5));
+
+    [Fact]
+    public void Konfiguration_zeigt_die_Erzeuger_und_schreibt_die_umgestellte_Kaskade_beim_Speichern()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd'), (6, 'Fremd')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\") VALUES "
+            + "(1, 5, 1, 'Sole-WP Halle'), (2, 5, 10, 'Gaskessel'), (3, 5, 12, 'Puffer'), (4, 6, 11, 'Fremdes BHKW')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Einstellungen\" (\"ID_Projekt\", \"Kaskade_1\", \"Kaskade_2\") VALUES (5, 'Heizkessel', 'BHKW')");
+        var quelle = new ProjektDatenquelle();
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+
+        Assert.Null(quelle.SimulationGaben(99));
+        var gaben = quelle.SimulationGaben(5);
+        var seite = ProjektDatenquelleKatalogGabenTests.Zeigen<SimulationSeite>(ctx, gaben);
+        var konfig = seite.FindComponent<SimulationKonfigSeite>();
+        Assert.Contains("Sole-WP Halle", konfig.Markup);
+        Assert.DoesNotContain("Fremdes BHKW", konfig.Markup);
+        // Places first in cascade order (BHKW without a plant keeps its place), then the heat pump as available.
+        var zeilen = konfig.Instance.Stand.Gruppen.Single().Zeilen;
+        Assert.Equal(new[] { ("Heizkessel", 2, Kachelzustand.Aufgenommen), ("BHKW", 0, Kachelzustand.Aufgenommen), ("Wärmepumpe", 1, Kachelzustand.Verfuegbar) },
+            zeilen.Select(z => (z.DbWert, z.IdAnlage, z.Kachel.Zustand)));
+
+        // Taking in, moving and removing change the view only; saving writes the four places.
+        var dienste = konfig.Instance.Dienste;
+        dienste.Aufnehmen!("Wärmepumpe");
+        dienste.Verschieben!("Wärmepumpe", -1);
+        dienste.Entfernen!("BHKW");
+        Assert.Equal("Heizkessel,BHKW", Kaskade());
+        Assert.Equal(new[] { "Heizkessel", "Wärmepumpe" }, dienste.Laden!(5).Gruppen.Single().Zeilen.Where(z => !z.Verfuegbar).Select(z => z.DbWert));
+        dienste.Verschieben("Wärmepumpe", -1);
+        dienste.Verschieben("Wärmepumpe", -1);
+        Assert.True(dienste.Speichern!());
+        Assert.Equal("Wärmepumpe,Heizkessel", Kaskade());
+        Assert.Equal(DBNull.Value, DataRepository.ExecuteScalar("SELECT \"Kaskade_3\" FROM \"Tab_Einstellungen\" WHERE \"ID_Projekt\" = 5"));
+    }
+
+    [Fact]
+    public void Parameter_und_Sperrgrund_folgen_dem_Einstellungssatz_und_der_Klimaregion()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (1, 'Potsdam')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\") VALUES (5, 1, 'WP')");
+        var dienste = SimulationAnsichtDienste.Aus(new ProjektDatenquelle().SimulationGaben(5)!.ToDictionary(g => g.Key, g => g.Value!))!;
+        var konfig = (SimulationKonfigDienste)dienste.Konfiguration!["Dienste"];
+
+        // Without a settings row the defaults load; the writers create the row.
+        var parameter = dienste.Parameter!;
+        Assert.Equal((BhkwLeistungsgrenzeVorgabe.VORGABE_PROZENT, false, null), (parameter.Laden!().UntersteLeistungsgrenze, parameter.Laden().Kuehlbetrieb, parameter.Laden().Anlagenkopplung));
+        parameter.LeistungsgrenzeSchreiben!(45);
+        Assert.True(parameter.KuehlbetriebSchreiben!(true));
+        Assert.True(parameter.AnlagenkopplungSchreiben!("AK2"));
+        Assert.False(parameter.AnlagenkopplungSchreiben("AK9"));
+        Assert.Equal((45, true, "AK2"), (parameter.Laden().UntersteLeistungsgrenze, parameter.Laden().Kuehlbetrieb, parameter.Laden().Anlagenkopplung));
+
+        // First the climate region, then the empty cascade; nothing blocks once both are there.
+        Assert.Equal(Resource.SIMENG_KEINE_KLIMAREGION, dienste.Sperrgrund!());
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Projekt\" SET \"ID_Klimaregion\" = 1 WHERE \"ID\" = 5");
+        Assert.Equal(Resource.SIMENG_KEINE_KONFIGURATION, dienste.Sperrgrund());
+        konfig.Aufnehmen!("Wärmepumpe");
+        Assert.Equal("", dienste.Sperrgrund());
+    }
+}
