@@ -44,6 +44,9 @@ namespace WindowsFormsApplication1
                 Aufnehmen = kaskade.Aufnehmen,
                 Entfernen = kaskade.Entfernen,
                 Verschieben = kaskade.Verschieben,
+                KaelteVerschieben = (idAnlage, richtung) => KaelteVerschieben(idProjekt, idAnlage, richtung),
+                KaelteVorgabefolge = () => KaelteVorgabefolge(idProjekt),
+                KuehlbetriebWpSchreiben = (idWp, an) => KuehlerzeugerKatalogCtrl.KuehlbetriebSetzen(idProjekt, idWp, an),
             };
             var dienste = new SimulationAnsichtDienste
             {
@@ -111,6 +114,7 @@ namespace WindowsFormsApplication1
                 },
                 Speicher = Konfigspeicher(idProjekt),
                 SpeicherLeerText = Resource.SIMQ_PUFFER_MSG_KEINE_SPEICHER,
+                Kaeltebereich = Kaeltebereich(idProjekt, arten),
             };
         }
 
@@ -144,28 +148,89 @@ namespace WindowsFormsApplication1
             };
         }
 
-        /// <summary>Die Pufferspeicher des Projekts (<c>Tab_Pufferspeicher</c>) nach Bezeichner.</summary>
+        /// <summary>
+        /// Die Wärmespeicher des Projekts (<c>Tab_Pufferspeicher</c>, alle Verwendungen außer Kälte)
+        /// nach ID.
+        /// </summary>
         private static IReadOnlyList<SpeicherKachelDaten> Konfigspeicher(int idProjekt)
         {
             var liste = new List<SpeicherKachelDaten>();
             if (!DataRepository.TabelleVorhanden(PufferSpCtrl.TABLE)) return liste;
-            foreach (DataRow r in DataRepository.GetDataTable(
-                         "SELECT \"ID\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\" FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = ? ORDER BY \"Bezeichner\", \"ID\"",
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\" FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
                          new DbParam("?", idProjekt)).Rows)
-            {
-                double? vorlauf = Zahl(r[4]), ruecklauf = Zahl(r[5]);
-                liste.Add(new SpeicherKachelDaten
-                {
-                    IdPuffer = Ganz(r[0]),
-                    Bezeichner = Text(r[1]),
-                    Verwendung = Text(r[2]),
-                    Volumen = Zahl(r[3]) is double l ? l.ToString("0", CultureInfo.CurrentCulture) + " l" : "",
-                    Temperaturpaar = vorlauf is double v && ruecklauf is double rl
-                        ? string.Format(CultureInfo.CurrentCulture, "{0:0}/{1:0} °C", v, rl) : "",
-                });
-            }
+                if (WaermesenkeClass.PufferLesen(Ganz(r[0])) is { } p && !WaermesenkeClass.IstKaelteVerwendung(WaermesenkeClass.WirksameVerwendung(p)))
+                    liste.Add(Speicherkachel(p));
             return liste;
         }
+
+        private static SpeicherKachelDaten Speicherkachel(WaermesenkeClass.PufferInfo p) => new()
+        {
+            IdPuffer = p.ID,
+            Bezeichner = p.Bezeichner,
+            Verwendung = WaermesenkeClass.WirksameVerwendung(p),
+            Volumen = p.Gesamtvolumen > 0 ? p.Gesamtvolumen.ToString("0", CultureInfo.CurrentCulture) + " l" : "",
+            Temperaturpaar = p.Vorlauf != 0 || p.Ruecklauf != 0 ? string.Format(CultureInfo.CurrentCulture, "{0}/{1} °C", p.Vorlauf, p.Ruecklauf) : "",
+            SchwelleEin = p.SchwelleEin,
+            SchwelleAus = p.SchwelleAus,
+            SchwelleAusNachrang = p.SchwelleAus,
+        };
+
+        /// <summary>
+        /// Der Kältebereich aus der Kältefolge (<see cref="Kaeltefolge.Lesen"/>): Stufen, Erzeuger
+        /// nach ihrem Platz, Kältespeicher und freie Kühlungen.
+        /// </summary>
+        private static KaeltebereichDaten Kaeltebereich(int idProjekt, IReadOnlyList<string> kaskade)
+        {
+            KaeltefolgeStand stand = Kaeltefolge.Lesen(idProjekt);
+            int n = stand.Erzeuger.Count;
+            return new KaeltebereichDaten
+            {
+                Kuehlbetrieb = stand.Kuehlbetrieb,
+                Folge = stand.Stufen.Select(s => (KaelteStufe)(int)s).ToList(),
+                Erzeuger = stand.Erzeuger.Select(e => new KaelteerzeugerZeile
+                {
+                    Kachel = new ErzeugerKachelDaten
+                    {
+                        Schluessel = "KERZEUGER_" + e.AnlagenId.ToString(CultureInfo.InvariantCulture),
+                        Rang = e.Platz.ToString(CultureInfo.CurrentCulture),
+                        Titel = e.Bezeichner,
+                        Zustand = Kachelzustand.Aufgenommen,
+                    },
+                    IdAnlage = e.AnlagenId,
+                    IdGeraet = e.IdGeraet,
+                    Art = (KaelteStufe)(int)e.Art,
+                    NachVornMoeglich = e.Platz > 1,
+                    NachHintenMoeglich = e.Platz < n,
+                    InWaermekaskade = e.Art == KaeltefolgeStufe.Waermepumpe && kaskade.Contains("Wärmepumpe"),
+                    Kuehlbetrieb = e.Kuehlbetrieb,
+                    Sperrgrund = e.Sperrgrund ?? "",
+                    AnlagenJeKopie = e.AnlagenJeKopie,
+                }).ToList(),
+                Kaeltespeicher = stand.Kaeltespeicher.Select(Speicherkachel).ToList(),
+                FreieKuehlung = stand.FreieKuehlung.Select(f => new FreieKuehlungZeile((KaelteStufe)(int)f.Art, f.AnlagenId, f.Bezeichner, f.VorAllenErzeugern)).ToList(),
+                FolgeGepflegt = stand.Gepflegt,
+            };
+        }
+
+        /// <summary>
+        /// Rückt den Kälteerzeuger in der Kältefolge einen Platz in der Richtung: die Folge wird mit
+        /// den getauschten Plätzen neu gereiht (<see cref="KaeltefolgeCtrl"/>). <c>null</c> bei Erfolg
+        /// oder am Rand, sonst die Meldung.
+        /// </summary>
+        internal static string? KaelteVerschieben(int idProjekt, int idAnlage, int richtung)
+        {
+            var folge = Kaeltefolge.Lesen(idProjekt).Erzeuger.OrderBy(e => e.Platz).Select(e => e.AnlagenId).ToList();
+            int i = folge.IndexOf(idAnlage);
+            int j = i + Math.Sign(richtung);
+            if (i < 0) return Resource.KAELTEFOLGE_FEHLER_KEIN_KAELTEERZEUGER;
+            if (j < 0 || j >= folge.Count || i == j) return null;
+            (folge[i], folge[j]) = (folge[j], folge[i]);
+            return KaeltefolgeCtrl.RangEntfernen(idProjekt, folge) ?? KaeltefolgeCtrl.RangAnhaengen(idProjekt, folge);
+        }
+
+        /// <summary>Nimmt alle Ränge aus der Kältefolge: es gilt wieder die Vorgabefolge der Stufen.</summary>
+        internal static string? KaelteVorgabefolge(int idProjekt) =>
+            KaeltefolgeCtrl.RangEntfernen(idProjekt, Kaeltefolge.RaengeLesen(idProjekt).Keys);
 
         /// <summary>
         /// Schreibt die Kaskade in die vier Plätze des Einstellungssatzes (leere Plätze werden

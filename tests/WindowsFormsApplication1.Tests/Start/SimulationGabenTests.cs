@@ -26,7 +26,7 @@ public class SimulationGabenTests
         SchemaMigration.BasisschemaAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd'), (6, 'Fremd')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\") VALUES "
-            + "(1, 5, 1, 'Sole-WP Halle'), (2, 5, 10, 'Gaskessel'), (3, 5, 12, 'Puffer'), (4, 6, 11, 'Fremdes BHKW')");
+            + "(1, 5, 1, 'Sole-WP Halle'), (2, 5, 10, 'Gaskessel'), (3, 5, 12, 'Puffer'), (4, 6, 11, 'Fremdes BHKW'), (5, 5, 13, 'Kältemaschine Dach')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Einstellungen\" (\"ID_Projekt\", \"Kaskade_1\", \"Kaskade_2\") VALUES (5, 'Heizkessel', 'BHKW')");
         var quelle = new ProjektDatenquelle();
         using var ctx = new BunitContext();
@@ -56,6 +56,16 @@ public class SimulationGabenTests
         Assert.True(dienste.Speichern!());
         Assert.Equal("Wärmepumpe,Heizkessel", Kaskade());
         Assert.Equal(DBNull.Value, DataRepository.ExecuteScalar("SELECT \"Kaskade_3\" FROM \"Tab_Einstellungen\" WHERE \"ID_Projekt\" = 5"));
+
+        // The cooling sequence: moving swaps the places through the ranks, the default drops them again.
+        Assert.Equal(new[] { 1, 5 }, konfig.Instance.Stand.Kaeltebereich.Erzeuger.Select(e => e.IdAnlage));
+        Assert.Null(dienste.KaelteVerschieben!(5, -1));
+        Assert.Null(dienste.KaelteVerschieben(5, -1));
+        Assert.Equal(new[] { 5, 1 }, dienste.Laden(5).Kaeltebereich.Erzeuger.Select(e => e.IdAnlage));
+        Assert.Null(dienste.KaelteVorgabefolge!());
+        var kaelte = dienste.Laden(5).Kaeltebereich;
+        Assert.False(kaelte.FolgeGepflegt);
+        Assert.Equal(new[] { 1, 5 }, kaelte.Erzeuger.Select(e => e.IdAnlage));
     }
 
     [Fact]
