@@ -47,6 +47,9 @@ namespace WindowsFormsApplication1
                 KaelteVerschieben = (idAnlage, richtung) => KaelteVerschieben(idProjekt, idAnlage, richtung),
                 KaelteVorgabefolge = () => KaelteVorgabefolge(idProjekt),
                 KuehlbetriebWpSchreiben = (idWp, an) => KuehlerzeugerKatalogCtrl.KuehlbetriebSetzen(idProjekt, idWp, an),
+                // The climate region is chosen on the project tab of the start page; the tanks in the tank sizing.
+                KlimaregionOeffnen = () => Dienste.Navigation.OeffneMaske(KiMaskenziele.STARTSEITE, "PROJEKT"),
+                PufferAuslegungOeffnen = _ => Dienste.Navigation.OeffneMaske(KiMaskenziele.PUFFER_AUSLEGUNG),
             };
             var dienste = new SimulationAnsichtDienste
             {
@@ -115,6 +118,7 @@ namespace WindowsFormsApplication1
                 Speicher = Konfigspeicher(idProjekt),
                 SpeicherLeerText = Resource.SIMQ_PUFFER_MSG_KEINE_SPEICHER,
                 Kaeltebereich = Kaeltebereich(idProjekt, arten),
+                Klimazeile = StartseiteCtrl.ProjektKlimazone(idProjekt) is { Length: > 0 } klima ? klima : Resource.SIMKONF_KLIMA_KEINE,
             };
         }
 
