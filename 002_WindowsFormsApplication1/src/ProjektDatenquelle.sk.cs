@@ -50,6 +50,11 @@ namespace WindowsFormsApplication1
                 // The climate region is chosen on the project tab of the start page; the tanks in the tank sizing.
                 KlimaregionOeffnen = () => Dienste.Navigation.OeffneMaske(KiMaskenziele.STARTSEITE, "PROJEKT"),
                 PufferAuslegungOeffnen = _ => Dienste.Navigation.OeffneMaske(KiMaskenziele.PUFFER_AUSLEGUNG),
+                // The building dialog opens on the project copy, with the gaben of the building page.
+                GebaeudeDialogGaben = idZ => GebaeudeSeiteGaben(idProjekt) is { } seite
+                    && seite[nameof(EPOS.UI.Dialoge.Bedarf.GebaeudeDialog.ProjektGaben)] is Func<EPOS.UI.Dialoge.Bedarf.GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?> projekt
+                    && GebaeudeZeilen(idProjekt).FirstOrDefault(z => z.IdZ == idZ) is { } zeile
+                        ? projekt(zeile) : null,
             };
             var dienste = new SimulationAnsichtDienste
             {
@@ -118,6 +123,7 @@ namespace WindowsFormsApplication1
                 Speicher = Konfigspeicher(idProjekt),
                 SpeicherLeerText = Resource.SIMQ_PUFFER_MSG_KEINE_SPEICHER,
                 Kaeltebereich = Kaeltebereich(idProjekt, arten),
+                Gebaeude = Konfiggebaeude(idProjekt),
                 Klimazeile = StartseiteCtrl.ProjektKlimazone(idProjekt) is { Length: > 0 } klima ? klima : Resource.SIMKONF_KLIMA_KEINE,
             };
         }
@@ -178,6 +184,20 @@ namespace WindowsFormsApplication1
             SchwelleAus = p.SchwelleAus,
             SchwelleAusNachrang = p.SchwelleAus,
         };
+
+        /// <summary>Die Gebäude des Projekts (<c>Tab_Gebaeude</c>), je mit Namen, Kühlung und ihrer Projektkopie.</summary>
+        private static GebaeudeKonfigBlock Konfiggebaeude(int idProjekt)
+        {
+            if (!DataRepository.TabelleVorhanden(GebaeudeStammCtrl.TABLE_PROJ)) return new GebaeudeKonfigBlock();
+            var zeilen = GebaeudeZeilen(idProjekt).Select(z => new GebaeudeKonfigZeile
+            {
+                IdZ = z.IdZ,
+                Name = z.Name,
+                KuehlungAktiv = z.KuehlungAktiv,
+                HatProjektkopie = z.HatProjektkopie,
+            }).ToList();
+            return new GebaeudeKonfigBlock { Zeilen = zeilen, Zaehler = zeilen.Count.ToString(CultureInfo.CurrentCulture) };
+        }
 
         /// <summary>
         /// Der Kältebereich aus der Kältefolge (<see cref="Kaeltefolge.Lesen"/>): Stufen, Erzeuger

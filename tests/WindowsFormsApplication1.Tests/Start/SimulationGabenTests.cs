@@ -28,6 +28,7 @@ public class SimulationGabenTests
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\") VALUES "
             + "(1, 5, 1, 'Sole-WP Halle'), (2, 5, 10, 'Gaskessel'), (3, 5, 12, 'Puffer'), (4, 6, 11, 'Fremdes BHKW'), (5, 5, 13, 'Kältemaschine Dach')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Einstellungen\" (\"ID_Projekt\", \"Kaskade_1\", \"Kaskade_2\") VALUES (5, 'Heizkessel', 'BHKW')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\") VALUES (8, 5, 'Turnhalle')");
         var quelle = new ProjektDatenquelle();
         using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
@@ -39,6 +40,10 @@ public class SimulationGabenTests
         var konfig = seite.FindComponent<SimulationKonfigSeite>();
         Assert.Contains("Sole-WP Halle", konfig.Markup);
         Assert.DoesNotContain("Fremdes BHKW", konfig.Markup);
+        // The building row opens the building dialog on its project copy.
+        Assert.Equal("Turnhalle", konfig.Instance.Stand.Gebaeude.Zeilen.Single().Name);
+        Assert.Equal(8, konfig.Instance.Dienste.GebaeudeDialogGaben!(8)!["IdGebaeude"]);
+        Assert.Null(konfig.Instance.Dienste.GebaeudeDialogGaben(9));
         // Places first in cascade order (BHKW without a plant keeps its place), then the heat pump as available.
         var zeilen = konfig.Instance.Stand.Gruppen.Single().Zeilen;
         Assert.Equal(new[] { ("Heizkessel", 2, Kachelzustand.Aufgenommen), ("BHKW", 0, Kachelzustand.Aufgenommen), ("Wärmepumpe", 1, Kachelzustand.Verfuegbar) },
