@@ -286,7 +286,31 @@ namespace WindowsFormsApplication1
             KuehlbetriebSchreiben = an => EinstellungSchreiben(idProjekt, "Kuehlbetrieb", an ? 1 : 0),
             AnlagenkopplungSchreiben = stufe => Waermeuebergabevorgaben.StufeGebaut(stufe)
                 && EinstellungSchreiben(idProjekt, KonfigurationCtrl.SPALTE_ANLAGENKOPPLUNG, string.IsNullOrEmpty(stufe) ? "AUS" : stufe),
+            ErzeugerBetriebszeitenLaden = (idAnlage, _) => Betriebszeiten(idProjekt, idAnlage),
         };
+
+        /// <summary>
+        /// Die Betriebszeiten einer Anlage des Projekts aus ihrer Zeile in <c>Tab_Energieanlagen</c>
+        /// (Sperrung, Sperrzeit, Vorlauf); <c>null</c> ohne Zeile. Zeitprogramm und Sperrfenster führt
+        /// die Zeile nicht.
+        /// </summary>
+        private static EPOS.UI.Dialoge.Erzeuger.ErzeugerZeile? Betriebszeiten(int idProjekt, int idAnlage)
+        {
+            DataTable t = DataRepository.GetDataTable(
+                "SELECT \"Bezeichner\", \"Sperrung\", \"Sperrzeit_von\", \"Sperrzeit_bis\", \"Vorlauf\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                new DbParam("?", idAnlage), new DbParam("?", idProjekt));
+            if (t.Rows.Count == 0) return null;
+            DataRow r = t.Rows[0];
+            return new EPOS.UI.Dialoge.Erzeuger.ErzeugerZeile
+            {
+                Id = idAnlage,
+                Bezeichner = Text(r[0]),
+                Sperrung = Ganz(r[1]) != 0,
+                SperrzeitVon = r[2] is DBNull ? null : Ganz(r[2]),
+                SperrzeitBis = r[3] is DBNull ? null : Ganz(r[3]),
+                Vorlauf = Zahl(r[4]) is double v ? (int)Math.Round(v) : null,
+            };
+        }
 
         private static ParameterDaten SimulationParameterLaden(int idProjekt)
         {

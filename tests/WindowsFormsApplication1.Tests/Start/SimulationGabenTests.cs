@@ -91,6 +91,10 @@ public class SimulationGabenTests
         Assert.True(parameter.KuehlbetriebSchreiben!(true));
         Assert.True(parameter.AnlagenkopplungSchreiben!("AK2"));
         Assert.False(parameter.AnlagenkopplungSchreiben("AK9"));
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Sperrung\" = 1, \"Sperrzeit_von\" = 11, \"Sperrzeit_bis\" = 13 WHERE \"ID_Projekt\" = 5");
+        var zeiten = parameter.ErzeugerBetriebszeitenLaden!(1, "Wärmepumpe")!;
+        Assert.Equal((true, (int?)11, (int?)13), (zeiten.Sperrung, zeiten.SperrzeitVon, zeiten.SperrzeitBis));
+        Assert.Null(parameter.ErzeugerBetriebszeitenLaden(2, "Heizkessel"));
         Assert.Equal((45, true, "AK2"), (parameter.Laden().UntersteLeistungsgrenze, parameter.Laden().Kuehlbetrieb, parameter.Laden().Anlagenkopplung));
 
         // First the climate region, then the empty cascade; nothing blocks once both are there.
