@@ -858,6 +858,7 @@ CREATE TABLE "Tab_ErgebnisWaermepumpeModul" (
 CREATE TABLE "Tab_ErgebnisWirtschaftlichkeit" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Ergebnis" INTEGER,
+    "ID_Projekt" INTEGER,
     "Barwert" REAL,
     "Annuitaet" REAL
 );

@@ -5,7 +5,7 @@ using System.Linq;
 namespace WindowsFormsApplication1
 {
     /// <summary>Die Zahlungsreihen der Kapitalwertrechnung einer Variante.</summary>
-    public static class KapitalwertRechner
+    public static partial class KapitalwertRechner
     {
         /// <summary>
         /// Eine benannte Erlös- oder Kostenreihe je Jahr (Index = Jahr, 0 = Investitionsjahr);

@@ -62,6 +62,7 @@ namespace WindowsFormsApplication1
                 ["Bericht"] = new Func<Zusammenfassung?>(() => Bericht(offen)),
                 ["Kuehlung"] = new Func<KuehlungKachelDaten>(() => Kuehlung(offen)),
                 ["Gebaeudekuehlung"] = new Func<GebaeudekuehlungDaten>(() => Gebaeudekuehlung(offen)),
+                ["BerichteGaben"] = BerichteKostenGaben(offen),
             };
         }
 

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using EPOS.UI.Seiten.Berichte;
 using Resource = WindowsFormsApplication1.MyResource.Resource;
 
@@ -17,8 +19,10 @@ namespace WindowsFormsApplication1
     /// Bausteine zur Wahl. Übersicht, Energie und die Kennzahlen der Wirtschaftlichkeit lesen das
     /// zuletzt gespeicherte Ergebnis (<see cref="ErgebnisCtrl"/>); ohne es zeigen die Seiten ihren
     /// Stand „nicht simuliert“. Der Kern kennt keine Varianten (<c>Tab_Projekt</c> trägt keinen Stamm):
-    /// jede Seite führt das Projekt allein als Stamm. Rechen- und Erstellläufe kennt er hier nicht;
-    /// diese Wege fehlen, die Seiten lassen ihre Knöpfe dann aus.
+    /// jede Seite führt das Projekt allein als Stamm. Kosten- und Wirtschaftlichkeitsseite rechnen
+    /// Barwert und Annuität (<see cref="KapitalwertRechner"/>) und schreiben sie nach
+    /// <c>Tab_ErgebnisWirtschaftlichkeit</c>; Erstellläufe des Berichts kennt der Kern hier nicht,
+    /// die Seite lässt ihre Knöpfe dann aus.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -82,6 +86,8 @@ namespace WindowsFormsApplication1
                         [nameof(KostenSeite.Loeschen)] = (Func<KostenZeile, string>)(z => LosePositionenLoeschen(idProjekt)),
                         [nameof(KostenSeite.VerwaltungGaben)] = (Func<KostenZeile, IReadOnlyDictionary<string, object>>)(z =>
                             KostenverwaltungGaben() is { } g ? g.ToDictionary(e => e.Key, e => e.Value!) : null!),
+                        [nameof(KostenSeite.Berechnen)] = (Func<IReadOnlyList<int>, Action<Laufschritt>, Task<LaufErgebnis>>)((ids, melden) => WirtschaftlichkeitBerechnen(idProjekt, ids, melden)),
+                        [nameof(KostenSeite.Abbrechen)] = (Action)WirtschaftlichkeitAbbrechen,
                     };
                 case BerichteKostenSeite.SEITE_WIRTSCHAFT:
                     return new Dictionary<string, object>
@@ -89,6 +95,8 @@ namespace WindowsFormsApplication1
                         [nameof(WirtschaftlichkeitSeite.Laden)] = (Func<WirtschaftlichkeitStand>)(() => WirtschaftlichkeitLaden(idProjekt)),
                         [nameof(WirtschaftlichkeitSeite.Anzeigen)] = (Func<int, ErgebnisAnsicht>)(szenario => WirtAnsicht(idProjekt, szenario)),
                         [nameof(WirtschaftlichkeitSeite.Gaben)] = (Func<WirtschaftlichkeitSeite.Unterdialog, IReadOnlyDictionary<string, object>>)(art => WirtschaftUnterdialog(idProjekt, art)),
+                        [nameof(WirtschaftlichkeitSeite.Berechnen)] = (Func<IReadOnlyList<int>, Action<Laufschritt>, Task<LaufErgebnis>>)((ids, melden) => WirtschaftlichkeitBerechnen(idProjekt, ids, melden)),
+                        [nameof(WirtschaftlichkeitSeite.Abbrechen)] = (Action)WirtschaftlichkeitAbbrechen,
                     };
                 case BerichteKostenSeite.SEITE_BERICHT:
                     return new Dictionary<string, object>
@@ -158,7 +166,7 @@ namespace WindowsFormsApplication1
         // ---- Kosten ----------------------------------------------------------------------
 
         /// <summary>Eine Kostenposition des Projekts mit ihrem wirksamen Betrag.</summary>
-        private sealed record Kostenposten(int IdKomponente, int Kategorie, int IdAnlage, double Betrag, bool Zuschuss);
+        private sealed record Kostenposten(int IdKomponente, int Kategorie, int IdAnlage, double Betrag, bool Zuschuss, int StartJahr);
 
         /// <summary>
         /// Die Positionen des Projekts aus <c>Tab_ProjektWerte</c>; der Betrag folgt der Bemessung
@@ -169,12 +177,12 @@ namespace WindowsFormsApplication1
             var liste = new List<Kostenposten>();
             if (!DataRepository.TabelleVorhanden(KostenPositionCtrl.TABLE)) return liste;
             foreach (DataRow r in DataRepository.GetDataTable(
-                         "SELECT \"KomponentenID\", \"KategorieID\", \"ID_Anlage\", \"EingegebenerWert\", \"Bemessung\", \"Menge\", \"Einheitpreis\", \"IstErloes\", \"Kostenart\" "
+                         "SELECT \"KomponentenID\", \"KategorieID\", \"ID_Anlage\", \"EingegebenerWert\", \"Bemessung\", \"Menge\", \"Einheitpreis\", \"IstErloes\", \"Kostenart\", \"StartJahr\" "
                          + "FROM \"Tab_ProjektWerte\" WHERE \"ProjektID\" = ? ORDER BY \"ID\"", new DbParam("?", idProjekt)).Rows)
             {
                 double betrag = BetriebskostenCtrl.Betrag(Text(r[4]), Zahl(r[3]) ?? 0, Zahl(r[5]), Zahl(r[6]), Ganz(r[7]) != 0);
                 liste.Add(new Kostenposten(Ganz(r[0]), Ganz(r[1]), Ganz(r[2]), betrag,
-                    string.Equals(Text(r[8]), "ZUSCHUSS", StringComparison.Ordinal)));
+                    string.Equals(Text(r[8]), "ZUSCHUSS", StringComparison.Ordinal), Ganz(r[9])));
             }
             return liste;
         }
@@ -425,16 +433,18 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Barwert und Annuität des letzten gespeicherten Ergebnisses (<c>Tab_ErgebnisWirtschaftlichkeit</c>);
-        /// <c>null</c>, solange keines gerechnet ist.
+        /// Barwert und Annuität zum letzten gespeicherten Ergebnis (<c>Tab_ErgebnisWirtschaftlichkeit</c>);
+        /// ohne Simulationsergebnis die Rechnung des Projekts allein aus den Kosten (ohne
+        /// <c>ID_Ergebnis</c>). <c>null</c>, solange keine gerechnet ist.
         /// </summary>
         private static (double? Barwert, double? Annuitaet)? WirtErgebnis(int idProjekt)
         {
+            if (!DataRepository.TabelleVorhanden(ErgebnisWirtschaftlichkeitSpaltenSchema.TABELLE)) return null;
             int id = ErgebnisCtrl.LetzteErgebnisId(idProjekt);
-            if (id <= 0 || !DataRepository.TabelleVorhanden(ErgebnisWirtschaftlichkeitSpaltenSchema.TABELLE)) return null;
             DataTable dt = DataRepository.GetDataTable(
-                "SELECT \"Barwert\", \"Annuitaet\" FROM \"Tab_ErgebnisWirtschaftlichkeit\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\" LIMIT 1",
-                new DbParam("?", id));
+                "SELECT \"Barwert\", \"Annuitaet\" FROM \"Tab_ErgebnisWirtschaftlichkeit\" WHERE "
+                + WirtErgebnisBedingung(id) + " ORDER BY \"ID\" DESC LIMIT 1",
+                new DbParam("?", id > 0 ? id : idProjekt));
             if (dt.Rows.Count == 0) return null;
             return (Zahl(dt.Rows[0][0]), Zahl(dt.Rows[0][1]));
         }
@@ -466,6 +476,109 @@ namespace WindowsFormsApplication1
                     new Berichtskachel(Resource.WIRT_KACHEL_ANNUITAET, Wert(annuitaet)),
                 },
             };
+        }
+
+        // ---- Rechenlauf der Wirtschaftlichkeit ---------------------------------------------
+
+        /// <summary>Der laufende Rechenlauf; <c>null</c>, wenn keiner läuft.</summary>
+        private CancellationTokenSource? _wirtLauf;
+
+        /// <summary>
+        /// Die Zeilen von <c>Tab_ErgebnisWirtschaftlichkeit</c> zu einem Ergebnis (Parameter: seine Id)
+        /// oder, ohne Ergebnis, die des Projekts ohne Ergebnis (Parameter: die Projekt-Id).
+        /// </summary>
+        private static string WirtErgebnisBedingung(int idErgebnis) =>
+            idErgebnis > 0 ? "\"ID_Ergebnis\" = ?" : "\"ID_Ergebnis\" IS NULL AND \"ID_Projekt\" = ?";
+
+        /// <summary>
+        /// Der Rechenlauf der Kosten- und Wirtschaftlichkeitsseite: rechnet das Projekt und die
+        /// übergebenen Varianten nacheinander (<see cref="WirtschaftlichkeitRechnen"/>), meldet je
+        /// Projekt einen Schritt und gibt zwischen den Schritten die Bedienung frei, damit
+        /// <see cref="WirtschaftlichkeitAbbrechen"/> greift; ein abgebrochener Lauf schreibt keine
+        /// weiteren Ergebnisse.
+        /// </summary>
+        internal async Task<LaufErgebnis> WirtschaftlichkeitBerechnen(int idProjekt, IReadOnlyList<int> varianten, Action<Laufschritt> melden)
+        {
+            var ids = new[] { idProjekt }.Concat(varianten ?? Array.Empty<int>()).Where(id => id > 0).Distinct().ToList();
+            using var lauf = new CancellationTokenSource();
+            _wirtLauf = lauf;
+            try
+            {
+                for (int i = 0; i < ids.Count; i++)
+                {
+                    melden?.Invoke(new Laufschritt(i + 1, ids.Count, Projektbenennung(ids[i])));
+                    await Task.Yield();
+                    if (lauf.IsCancellationRequested) return new LaufErgebnis { Abgebrochen = true };
+                    WirtschaftlichkeitRechnen(ids[i]);
+                }
+                return new LaufErgebnis { Erfolg = true };
+            }
+            finally
+            {
+                _wirtLauf = null;
+            }
+        }
+
+        /// <summary>Bittet den laufenden Rechenlauf um Abbruch; ohne Lauf geschieht nichts.</summary>
+        private void WirtschaftlichkeitAbbrechen() => _wirtLauf?.Cancel();
+
+        /// <summary>
+        /// Rechnet Barwert und Annuität eines Projekts im erwarteten Szenario
+        /// (<see cref="WirtschaftlichkeitParameter.FuerSzenario"/>) aus seinen Kostenpositionen
+        /// (Investition ohne Zuschüsse, Zuschüsse, Betriebskosten ab ihrem Startjahr) und den
+        /// Energiekosten des letzten gespeicherten Ergebnisses (<see cref="Energiekosten"/>), und
+        /// schreibt sie an dieses Ergebnis (ohne Ergebnis an das Projekt); eine frühere Rechnung
+        /// desselben Ergebnisses wird ersetzt.
+        /// </summary>
+        internal static (double Barwert, double Annuitaet) WirtschaftlichkeitRechnen(int idProjekt)
+        {
+            WirtschaftlichkeitParameter p = WirtParameter(idProjekt).FuerSzenario(WirtschaftlichkeitSzenario.ERWARTET);
+            List<Kostenposten> posten = KostenpostenLesen(idProjekt);
+            double invest = posten.Where(k => k.Kategorie == KATEGORIE_INVESTITION && !k.Zuschuss).Sum(k => k.Betrag);
+            double zuschuss = posten.Where(k => k.Kategorie == KATEGORIE_INVESTITION && k.Zuschuss).Sum(k => k.Betrag);
+            var topfe = new WirtschaftlichkeitCtrl.BetriebsTopfe();
+            foreach (Kostenposten k in posten.Where(k => k.Kategorie == KATEGORIE_BETRIEB))
+            {
+                if (k.StartJahr > 1) topfe.BetriebAbJahr.Add(new KeyValuePair<double, int>(k.Betrag, k.StartJahr));
+                else topfe.BetriebSofort += k.Betrag;
+            }
+            int idErgebnis = ErgebnisCtrl.LetzteErgebnisId(idProjekt);
+            KapitalwertRechner.Zahlungsbild bild = KapitalwertRechner.Rechne(invest, zuschuss, topfe,
+                idErgebnis > 0 ? Energiekosten(idProjekt, idErgebnis) : 0.0, p);
+            double barwert = KapitalwertRechner.Kapitalwert(bild);
+            double annuitaet = barwert * KapitalwertRechner.Annuitaetsfaktor(p.Zinssatz, p.Betrachtungszeitraum);
+
+            using DbVorgang v = DataRepository.Vorgang();
+            v.Ausfuehren("DELETE FROM \"Tab_ErgebnisWirtschaftlichkeit\" WHERE " + WirtErgebnisBedingung(idErgebnis),
+                new DbParam("?", idErgebnis > 0 ? idErgebnis : idProjekt));
+            v.Ausfuehren("INSERT INTO \"Tab_ErgebnisWirtschaftlichkeit\" (\"ID_Ergebnis\", \"ID_Projekt\", \"Barwert\", \"Annuitaet\") VALUES (?, ?, ?, ?)",
+                new DbParam("?", idErgebnis > 0 ? (object)idErgebnis : DBNull.Value), new DbParam("?", idProjekt),
+                new DbParam("?", barwert), new DbParam("?", annuitaet));
+            v.Commit();
+            return (barwert, annuitaet);
+        }
+
+        /// <summary>
+        /// Die Energiekosten des ersten Jahres aus einem gespeicherten Ergebnis: der Einsatz je
+        /// Kessel (<c>Tab_ErgebnisHeizkesselModul.Verbrauch</c>) zum Arbeitspreis des Trägers seiner
+        /// Anlage, der Strom der Wärmepumpen und ihrer Heizstäbe zum Arbeitspreis des Stromträgers
+        /// des Projekts (<see cref="KostenEmissionRechner"/>); Mengen in MWh, Preise in €/kWh. Eine
+        /// Menge, deren Träger keinen Preis hat, kostet nichts.
+        /// </summary>
+        internal static double Energiekosten(int idProjekt, int idErgebnis)
+        {
+            double kosten = 0.0;
+            foreach (DataRow r in DataRepository.GetDataTable(
+                         "SELECT a.\"ID_Carrier\", SUM(k.\"Verbrauch\") FROM \"Tab_ErgebnisHeizkesselModul\" k "
+                         + "INNER JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = k.\"ID_Anlage\" WHERE k.\"ID_Ergebnis\" = ? GROUP BY a.\"ID_Carrier\"",
+                         new DbParam("?", idErgebnis)).Rows)
+                kosten += (Zahl(r[1]) ?? 0.0) * 1000.0 * (KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, Ganz(r[0])) ?? 0.0);
+            double strom = Zahl(DataRepository.ExecuteScalar(
+                "SELECT SUM(IFNULL(\"Stromverbrauch\", 0) + IFNULL(\"Heizstab\", 0)) FROM \"Tab_ErgebnisWaermepumpeModul\" WHERE \"ID_Ergebnis\" = ?",
+                new DbParam("?", idErgebnis))) ?? 0.0;
+            if (strom > 0.0)
+                kosten += strom * 1000.0 * (KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, KostenEmissionRechner.StromTraegerId(idProjekt)) ?? 0.0);
+            return kosten;
         }
 
         // ---- Übersicht und Energie -------------------------------------------------------

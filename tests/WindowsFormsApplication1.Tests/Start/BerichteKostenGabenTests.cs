@@ -2,6 +2,7 @@ using System.Globalization;
 using Bunit;
 using EPOS.UI.Dienste;
 using EPOS.UI.Seiten.Berichte;
+using EPOS.UI.Seiten.Start;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
@@ -57,6 +58,18 @@ public class BerichteKostenGabenTests
         Assert.Contains("Kessel Nord", reiter.Markup);
         Assert.Contains("Erdgas", reiter.Markup);
         Assert.DoesNotContain("Holz", reiter.Markup);
+
+        // The start page embeds the same tab from its own Gaben.
+        var start = ctx.Render(b =>
+        {
+            b.OpenComponent<Startseite>(0);
+            b.AddMultipleAttributes(1, quelle.StartseiteGaben(5)!.Select(g => new KeyValuePair<string, object>(g.Key, g.Value!)));
+            b.AddComponentParameter(2, "Reiterwunsch", "BERICHTE_KOSTEN");
+            b.CloseComponent();
+        });
+        var eingebettet = start.FindComponent<BerichteKostenSeite>();
+        eingebettet.InvokeAsync(() => eingebettet.Instance.Zeige(BerichteKostenSeite.SEITE_KOSTEN));
+        Assert.Contains("Kessel Nord", start.Markup);
 
         // Per plant: investment without grants, operation by its assessment (2 % of 10 000); a
         // plant without positions is marked; positions without a plant stand under their
@@ -163,5 +176,60 @@ public class BerichteKostenGabenTests
         Assert.Empty(((Func<int, ErgebnisAnsicht>)wirtschaft["Anzeigen"])(1).Kennzahltafel.Zeilen);
         reiter.InvokeAsync(() => reiter.Instance.Zeige(BerichteKostenSeite.SEITE_ENERGIE));
         Assert.Contains("Wärmebedarf", reiter.Markup);
+    }
+
+    [Fact]
+    public void Berechnen_schreibt_Barwert_und_Annuitaet_aus_Kosten_Parametern_und_Energie_des_Ergebnisses_und_Abbrechen_schreibt_nichts()
+    {
+        using var db = new TestDatenbank();
+        Projekt();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ProjektWirtschaftlichkeit\" (\"ID_Projekt\", \"Betrachtungszeitraum\", \"Zinssatz\", \"Preissteigerung_Energie\", \"Preissteigerung_Betrieb\") VALUES (5, 10, 5, 3, 2)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ProjektWerte\" (\"ProjektID\", \"KategorieID\", \"KomponentenID\", \"EingegebenerWert\", \"Bemessung\", \"Kostenart\", \"StartJahr\") VALUES "
+            + "(5, 1, 2, 10000, 'BETRAG', NULL, NULL), (5, 1, 2, 2000, 'BETRAG', 'ZUSCHUSS', NULL), "
+            + "(5, 2, 2, 500, 'BETRAG', NULL, 1), (5, 2, 2, 100, 'BETRAG', NULL, 6), (6, 1, 2, 99999, 'BETRAG', NULL, NULL)");
+        var quelle = new ProjektDatenquelle();
+        var gaben = Seite(quelle, 5, BerichteKostenSeite.SEITE_WIRTSCHAFT);
+        var berechnen = (Func<IReadOnlyList<int>, Action<Laufschritt>, Task<LaufErgebnis>>)gaben["Berechnen"];
+
+        // Year 0 the investment less grants; years 1..10 operation (the second item from year 6)
+        // raised by 2 %/a and energy by 3 %/a, discounted at 5 %; the annuity spreads the value
+        // over the period.
+        static double Erwartet(double energie) => -8000 + Enumerable.Range(1, 10).Sum(t =>
+            -((500 + (t >= 6 ? 100 : 0)) * Math.Pow(1.02, t) + energie * Math.Pow(1.03, t)) / Math.Pow(1.05, t));
+        double faktor = 0.05 * Math.Pow(1.05, 10) / (Math.Pow(1.05, 10) - 1);
+        Assert.Equal(0.1, KapitalwertRechner.Annuitaetsfaktor(0, 10), 12);
+        Assert.Equal(0.0, KapitalwertRechner.Annuitaetsfaktor(5, 0));
+
+        // A cancel during the run stops it before anything is written.
+        var abgebrochen = berechnen(Array.Empty<int>(), s => ((Action)gaben["Abbrechen"])()).Result;
+        Assert.True(abgebrochen.Abgebrochen);
+        Assert.Equal(0L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_ErgebnisWirtschaftlichkeit\""));
+
+        // Without a simulation the costs alone; the page shows the value afterwards.
+        var schritte = new List<Laufschritt>();
+        Assert.True(berechnen(Array.Empty<int>(), schritte.Add).Result.Erfolg);
+        Assert.Equal(new[] { (1, 1, "Schule Süd") }, schritte.Select(s => (s.Aktuell, s.Gesamt, s.Text)));
+        var zeilen = ((Func<WirtschaftlichkeitStand>)gaben["Laden"])().Ansicht.Kennzahltafel.Zeilen;
+        Assert.Equal((Euro(Erwartet(0)), Euro(Erwartet(0) * faktor)), (zeilen[0].Zellen[0], zeilen[1].Zellen[0]));
+        using var ctx = Kontext();
+        var reiter = ProjektDatenquelleKatalogGabenTests.Zeigen<BerichteKostenSeite>(ctx, quelle.BerichteKostenGaben(5));
+        reiter.InvokeAsync(() => reiter.Instance.Zeige(BerichteKostenSeite.SEITE_WIRTSCHAFT));
+        Assert.Contains(Euro(Erwartet(0)), reiter.Markup);
+
+        // With a stored result: the boiler's fuel at its carrier's price (20 MWh × 0.1 €/kWh) and
+        // the heat pump's power with its heating rod at the project's electricity price
+        // (6 MWh × 0.3 €/kWh); the value belongs to that result, a second run replaces it.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\", \"price_work\", \"pricing_model\") VALUES (1, 'Erdgas', 0.1, NULL), (2, 'Strom', 0.3, 'ELECTRICITY')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") VALUES (5, 2)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"ID_Carrier\") VALUES (1, 5, 'Kessel', 1), (2, 5, 'WP', NULL)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Ergebnis\" (\"ID\", \"ID_Projekt\") VALUES (1, 5)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ErgebnisHeizkesselModul\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Verbrauch\") VALUES (1, 1, 20)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ErgebnisWaermepumpeModul\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Stromverbrauch\", \"Heizstab\") VALUES (1, 2, 5, 1)");
+        Assert.False(((Func<WirtschaftlichkeitStand>)gaben["Laden"])().HatErgebnisse);
+        berechnen(Array.Empty<int>(), _ => { }).Wait();
+        ((Func<IReadOnlyList<int>, Action<Laufschritt>, Task<LaufErgebnis>>)Seite(quelle, 5, BerichteKostenSeite.SEITE_KOSTEN)["Berechnen"])(Array.Empty<int>(), _ => { }).Wait();
+        Assert.Equal(1L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_ErgebnisWirtschaftlichkeit\" WHERE \"ID_Ergebnis\" = 1"));
+        zeilen = ((Func<WirtschaftlichkeitStand>)gaben["Laden"])().Ansicht.Kennzahltafel.Zeilen;
+        Assert.Equal(Euro(Erwartet(3800)), zeilen[0].Zellen[0]);
     }
 }
