@@ -33,6 +33,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Modus)] = GebaeudeKatalogModus.Projekt,
                     [nameof(GebaeudeKatalogDialog.IdProjekt)] = idProjekt,
                     [nameof(GebaeudeKatalogDialog.IdGebaeude)] = z.IdZ,
+                    [nameof(GebaeudeKatalogDialog.Projektname)] = Projektbenennung(idProjekt),
                     [nameof(GebaeudeKatalogDialog.Daten)] = GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name, Beschreibung = z.Beschreibung }),
                     [nameof(GebaeudeKatalogDialog.Konditionierung)] = Konditionierungdatenweg.Weg(idProjekt),
                     [nameof(GebaeudeKatalogDialog.Speichern)] = GebaeudeSpeichernWeg(idProjekt, z.IdZ),

@@ -49,8 +49,22 @@ public class GebaeudeDialogGabenTests
         var zone = ((GebaeudeZonenweg)gaben[nameof(GebaeudeKatalogDialog.Zonen)]).Zonen.Single();
         // A component on a construction carries its name and U-value.
         Assert.Equal(("Halle", 400.0, "Wand 36", 0.28), (zone.Bezeichner, zone.Nutzflaeche!.Value, zone.Bauteile.Single().AufbauText, zone.Bauteile[0].UWirksam!.Value));
-        // The catalogue dialog has no render tree of its own yet (and focuses a root it never captures), so
-        // its gaben are checked as they are handed over.
+        // The dialog renders from exactly these gaben: the building in the title, its zone in the envelope,
+        // and OK writes a name changed in the dialog into the project copy.
+        using (var ctx = Kontext())
+        {
+            var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+            Assert.Contains("Turnhalle Ost", dialog.Find("h1").TextContent);
+            var name = dialog.FindComponents<EPOS.UI.Standards.Textfeld>().First(t => t.Instance.Pruefanker == "geometrie.gebaeude.name");
+            dialog.InvokeAsync(() => name.Instance.WertChanged.InvokeAsync("Turnhalle West"));
+            var leiste = dialog.FindComponent<EPOS.UI.Bausteine.Bereichsleiste>();
+            dialog.InvokeAsync(() => leiste.Instance.AktivChanged.InvokeAsync("huelle"));
+            Assert.Equal("huelle", dialog.Instance.AktiverBereich);
+            Assert.Contains("Halle", dialog.Find(".epos-gebg-inhalt").TextContent);
+            dialog.FindComponents<EPOS.UI.Bausteine.SpeichernLeiste>().Last().Find("button.epos-knopf--primaer").Click();
+            Assert.Equal("", dialog.Instance.Meldung);
+            Assert.Equal("Turnhalle West", Skalar($"SELECT \"Gebaeudename\" FROM \"Tab_Gebaeude\" WHERE \"ID\" = {idG}"));
+        }
 
         // Changing writes the project copy; save-as goes into the catalogue under a free name only.
         var speichern = (Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)gaben[nameof(GebaeudeKatalogDialog.Speichern)];

@@ -24,7 +24,7 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
         __builder.AddElementReferenceCapture(3, WurzelMerken);
         if (GeruestSichtbar)
         {
-            KopfZeichnen(__builder);
+            Region(__builder, 4, KopfZeichnen);
             __builder.OpenElement(10, "div");
             __builder.AddAttribute(11, "class", "epos-gebg-geruest");
             __builder.OpenComponent<Bereichsleiste>(12);
@@ -43,41 +43,51 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
             __builder.AddAttribute(23, "class", "epos-gebg-inhalt");
             __builder.AddAttribute(24, "data-bereich", _bereich);
             __builder.AddElementReferenceCapture(25, InhaltMerken);
-            BereichZeichnen(__builder);
-            ZonenwahlZeichnen(__builder);
-            BlattAZeichnen(__builder);
-            BlattBZeichnen(__builder);
-            BlattCZeichnen(__builder);
-            BlattDZeichnen(__builder);
-            VorgabenblattZeichnen(__builder);
-            LuftaustauschZeichnen(__builder);
-            BrauchwasserZeichnen(__builder);
-            AnteileZeichnen(__builder);
-            BaustoffzuordnungenZeichnen(__builder);
-            AufheizblattZeichnen(__builder);
-            NutzungsblattZeichnen(__builder);
-            SammelblattZeichnen(__builder);
+            Region(__builder, 26, BereichZeichnen);
+            Region(__builder, 27, ZonenwahlZeichnen);
+            Region(__builder, 28, BlattAZeichnen);
+            Region(__builder, 29, BlattBZeichnen);
+            Region(__builder, 30, BlattCZeichnen);
+            Region(__builder, 31, BlattDZeichnen);
+            Region(__builder, 32, VorgabenblattZeichnen);
+            Region(__builder, 33, LuftaustauschZeichnen);
+            Region(__builder, 34, BrauchwasserZeichnen);
+            Region(__builder, 35, AnteileZeichnen);
+            Region(__builder, 36, BaustoffzuordnungenZeichnen);
+            Region(__builder, 37, AufheizblattZeichnen);
+            Region(__builder, 38, NutzungsblattZeichnen);
+            Region(__builder, 39, SammelblattZeichnen);
             __builder.CloseElement();
             __builder.CloseElement();
-            __builder.OpenElement(30, "div");
-            __builder.AddAttribute(31, "class", "epos-gebg-fuss");
-            FusszeileZeichnen(__builder);
-            __builder.OpenComponent<SpeichernLeiste>(32);
-            __builder.AddComponentParameter(33, "OkText", OkText);
-            __builder.AddComponentParameter(34, "AbbrechenText", AbbrechenText);
-            __builder.AddComponentParameter(35, "OkErlaubt", !IstGesperrt);
-            __builder.AddComponentParameter(36, "OkSperrgrund", IstGesperrt ? SperrGrund : FehlerSperrgrund);
-            __builder.AddComponentParameter(37, "Ergebnis", EventCallback.Factory.Create<bool>(this, BeiErgebnis));
+            __builder.OpenElement(38, "div");
+            __builder.AddAttribute(39, "class", "epos-gebg-fuss");
+            Region(__builder, 40, FusszeileZeichnen);
+            __builder.OpenComponent<SpeichernLeiste>(41);
+            __builder.AddComponentParameter(42, "OkText", OkText);
+            __builder.AddComponentParameter(43, "AbbrechenText", AbbrechenText);
+            // Ein gesperrter Satz lässt den Klick durch (BeiErgebnis meldet den Sperrgrund); Fehler im
+            // Katalog sperren OK, da BeiErgebnis sie nicht selbst prüft.
+            __builder.AddComponentParameter(44, "OkErlaubt", FehlerSperrgrund == null);
+            __builder.AddComponentParameter(45, "OkSperrgrund", IstGesperrt ? SperrGrund : FehlerSperrgrund);
+            __builder.AddComponentParameter(46, "Ergebnis", EventCallback.Factory.Create<bool>(this, BeiErgebnis));
             __builder.CloseComponent();
             __builder.CloseElement();
         }
         else
         {
-            VorlagenverwaltungZeichnen(__builder);
-            MehrzonenImportZeichnen(__builder);
+            Region(__builder, 50, VorlagenverwaltungZeichnen);
+            Region(__builder, 51, MehrzonenImportZeichnen);
         }
-        RueckfragenZeichnen(__builder);
+        Region(__builder, 52, RueckfragenZeichnen);
         __builder.CloseElement();
+    }
+
+    /// <summary>Zeichnet einen Teil in eigener Region, damit sich seine Folgenummern nicht mit denen der Nachbarn treffen.</summary>
+    private static void Region(RenderTreeBuilder b, int folge, Action<RenderTreeBuilder> teil)
+    {
+        b.OpenRegion(folge);
+        teil(b);
+        b.CloseRegion();
     }
 
     /// <summary>Der Kopf: Titel mit Gebäudename, Hilfe, Schließkreuz und die Kopfzeile mit dem Rechenweg.</summary>
@@ -129,7 +139,7 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
                 b.AddComponentParameter(12, "DateiNeuLesen", NeuLesenRueckruf);
                 b.AddComponentParameter(13, "Importzustand", IstImportzustand);
                 b.CloseComponent();
-                EinordnungGruppe(b);
+                Region(b, 14, EinordnungGruppe);
                 break;
             case "huelle":
                 b.OpenComponent<BereichHuelle>(20);
