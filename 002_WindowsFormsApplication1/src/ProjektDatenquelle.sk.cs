@@ -6,6 +6,7 @@ using System.Linq;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Seiten.Simulation;
 using WindowsFormsApplication1.MyResource;
+using Km = EPOS.UI.Dialoge.Erzeuger;
 
 namespace WindowsFormsApplication1
 {
@@ -50,6 +51,12 @@ namespace WindowsFormsApplication1
                 // The climate region is chosen on the project tab of the start page; the tanks in the tank sizing.
                 KlimaregionOeffnen = () => Dienste.Navigation.OeffneMaske(KiMaskenziele.STARTSEITE, "PROJEKT"),
                 PufferAuslegungOeffnen = _ => Dienste.Navigation.OeffneMaske(KiMaskenziele.PUFFER_AUSLEGUNG),
+                AuslegungOeffnen = () => Dienste.Navigation.OeffneMaske(KiMaskenziele.STROMSPEICHER_AUSLEGUNG),
+                // The plants of the project are kept on the generator tab of the start page; leaving the page needs no follow-up.
+                AnlagenOeffnen = (_, _) => Dienste.Navigation.OeffneMaske(KiMaskenziele.STARTSEITE, KiMaskenziele.REITER_ERZEUGER)
+                    ? null : Resource.SIMKONF_ANL_OHNE_WEG,
+                KaeltemaschineKonfigurationLaden = idAnlage => KaeltemaschineKonfiguration(idProjekt, idAnlage),
+                KaeltemaschineKonfigurationSpeichern = d => KaeltemaschineAnlageSpeichern(idProjekt, d),
                 // The building dialog opens on the project copy, with the gaben of the building page.
                 GebaeudeDialogGaben = idZ => GebaeudeSeiteGaben(idProjekt) is { } seite
                     && seite[nameof(EPOS.UI.Dialoge.Bedarf.GebaeudeDialog.ProjektGaben)] is Func<EPOS.UI.Dialoge.Bedarf.GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?> projekt
@@ -108,23 +115,109 @@ namespace WindowsFormsApplication1
                     zeilen.Add(Erzeugerzeile(0, KASKADENART.FirstOrDefault(e => e.Value == art).Key, art, "", arten));
             // Stable sort: places in cascade order, then the available plants in table order.
             var geordnet = zeilen.OrderBy(z => z.Prioritaet > 0 ? z.Prioritaet : int.MaxValue).ToList();
+            var gruppen = new List<KachelGruppe>
+            {
+                new KachelGruppe
+                {
+                    Titel = Resource.SIM_KARTEN_KOPF_ERZEUGER,
+                    Zeilen = geordnet,
+                    LeerText = geordnet.Count == 0 ? Resource.SIM_KARTE_KEINE_ERZEUGER : "",
+                    Anlagen = KASKADENART.Values.Select(art => new AnlagenEinstieg(art, art)).ToList(),
+                },
+            };
+            var strom = Stromzeilen(idProjekt);
+            if (strom.Count > 0)
+                gruppen.Add(new KachelGruppe
+                {
+                    Titel = Resource.SIM_KARTE_GRUPPE_STROM,
+                    Zeilen = strom,
+                    Anlagen = STROMGEWERKE.Select(g => new AnlagenEinstieg(g.Gewerk, g.Gewerk)).ToList(),
+                });
             return new SimulationKonfigDaten
             {
                 IdProjekt = idProjekt,
-                Gruppen = new[]
-                {
-                    new KachelGruppe
-                    {
-                        Titel = Resource.SIM_KARTEN_KOPF_ERZEUGER,
-                        Zeilen = geordnet,
-                        LeerText = geordnet.Count == 0 ? Resource.SIM_KARTE_KEINE_ERZEUGER : "",
-                    },
-                },
+                Gruppen = gruppen,
+                PvGewaehlt = strom.Any(z => z.DbWert == "PV"),
+                Stromspeicherstand = new StromspeicherStand { Vorhanden = strom.Any(z => z.DbWert == "SPEICHER") },
                 Speicher = Konfigspeicher(idProjekt),
                 SpeicherLeerText = Resource.SIMQ_PUFFER_MSG_KEINE_SPEICHER,
                 Kaeltebereich = Kaeltebereich(idProjekt, arten),
                 Gebaeude = Konfiggebaeude(idProjekt),
                 Klimazeile = StartseiteCtrl.ProjektKlimazone(idProjekt) is { Length: > 0 } klima ? klima : Resource.SIMKONF_KLIMA_KEINE,
+            };
+        }
+
+        /// <summary>
+        /// Die Gewerke der Stromseite (Namen des <see cref="KomponentenUebernahmeCtrl.Leseplan"/>) mit
+        /// ihrem Platz in <see cref="Deckungsfolge.STROM"/> und der Tabelle ihrer Komponente.
+        /// </summary>
+        private static readonly (string Gewerk, string Platz, string Tabelle)[] STROMGEWERKE =
+        {
+            ("Photovoltaik", "PV", "Tab_PV"),
+            ("Stromspeicher", "SPEICHER", "Tab_Stromspeicher"),
+        };
+
+        /// <summary>
+        /// Die PV-Anlagen und Stromspeicher des Projekts, die der Lauf rechnet (Anlagenzeile mit
+        /// ihrer Komponente), je mit dem Rang ihres Platzes in der festen Stromfolge
+        /// <see cref="Deckungsfolge.STROM"/>. Die Folge hat keine Spalte: die Kacheln sind nicht
+        /// umstellbar.
+        /// </summary>
+        private static List<ErzeugerZeile> Stromzeilen(int idProjekt)
+        {
+            var zeilen = new List<ErzeugerZeile>();
+            if (!DataRepository.TabelleVorhanden("Tab_Energieanlagen")) return zeilen;
+            foreach (var (gewerk, platz, tabelle) in STROMGEWERKE)
+            {
+                if (!DataRepository.TabelleVorhanden(tabelle)) continue;
+                var plan = KomponentenUebernahmeCtrl.Leseplan(gewerk);
+                int rang = Deckungsfolge.STROM.ToList().IndexOf(platz) + 1;
+                foreach (DataRow r in DataRepository.GetDataTable(
+                             "SELECT a.\"ID\", a.\"Bezeichner\" FROM \"Tab_Energieanlagen\" a INNER JOIN \"" + tabelle + "\" k ON k.\"ID\" = a.\"" + plan.AnlagenFk
+                             + "\" WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
+                             new DbParam("?", idProjekt), new DbParam("?", plan.AnlagenTypen[0])).Rows)
+                {
+                    int id = Ganz(r[0]);
+                    string titel = Text(r[1]).Length > 0 ? Text(r[1]) : gewerk;
+                    zeilen.Add(new ErzeugerZeile
+                    {
+                        IdAnlage = id,
+                        IdType = plan.AnlagenTypen[0],
+                        Bezeichner = titel,
+                        DbWert = platz,
+                        IstStrom = true,
+                        StromPlatz = rang,
+                        HatAnlage = true,
+                        Prioritaet = rang,
+                        Kachel = new ErzeugerKachelDaten
+                        {
+                            Schluessel = "ERZEUGER_" + id.ToString(CultureInfo.InvariantCulture),
+                            Rang = rang.ToString(CultureInfo.CurrentCulture),
+                            Titel = titel,
+                            Zustand = Kachelzustand.Aufgenommen,
+                        },
+                    });
+                }
+            }
+            return zeilen;
+        }
+
+        /// <summary>
+        /// Die Konfiguration einer Kältemaschinen-Anlage des Projekts aus den Gaben der
+        /// Kältemaschinen-Anlage (<see cref="KaeltemaschineAnlageGaben"/>): ihr Satz, die
+        /// Stromträger und die Rückkühlung; Kopplung und Sorption tragen jene Gaben nicht.
+        /// <c>null</c>, wenn die Anlage nicht zum Projekt gehört.
+        /// </summary>
+        private Km.KaeltemaschineKonfigurationGaben? KaeltemaschineKonfiguration(int idProjekt, int idAnlage)
+        {
+            if (KaeltemaschineAnlageCtrl.Liste(idProjekt).FirstOrDefault(a => a.AnlagenId == idAnlage) is not { } anlage
+                || KaeltemaschineAnlageGaben(idProjekt) is not { } gaben) return null;
+            return new Km.KaeltemaschineKonfigurationGaben
+            {
+                Daten = KaeltemaschineAnlageDatenAus(anlage),
+                Stromtraeger = (IReadOnlyList<(int, string)>)gaben[nameof(Km.KaeltemaschineAnlageDialog.Stromtraeger)]!,
+                ProjektStromtraeger = (int)gaben[nameof(Km.KaeltemaschineAnlageDialog.ProjektStromtraeger)]!,
+                Rueckkuehlung = gaben.TryGetValue(nameof(Km.KaeltemaschineAnlageDialog.Rueckkuehlung), out object? r) && r is Func<Km.RueckkuehlungGaben> f ? f() : null,
             };
         }
 

@@ -12,7 +12,8 @@ namespace WindowsFormsApplication1.Tests;
 /// Die Simulationsansicht aus den Gaben der Projektquelle: die Wärmeerzeuger des Projekts stehen in
 /// der Konfiguration, die Kaskade wird in der Ansicht umgestellt und mit „Speichern“ geschrieben, die
 /// Laufparameter lesen und schreiben den Einstellungssatz, und der Lauf ist ohne Klimaregion oder
-/// ohne Erzeuger in der Kaskade gesperrt.
+/// ohne Erzeuger in der Kaskade gesperrt. PV und Stromspeicher stehen auf der Stromseite, die
+/// Kältemaschinen-Anlage lädt und speichert ihre Konfiguration.
 /// </summary>
 [Collection("Datenbank")]
 public class SimulationGabenTests
@@ -71,6 +72,38 @@ public class SimulationGabenTests
         var kaelte = dienste.Laden(5).Kaeltebereich;
         Assert.False(kaelte.FolgeGepflegt);
         Assert.Equal(new[] { 1, 5 }, kaelte.Erzeuger.Select(e => e.IdAnlage));
+    }
+
+    [Fact]
+    public void Strom_zeigt_PV_und_Speicher_mit_Komponente_und_Kaeltemaschine_laedt_und_speichert_ihre_Konfiguration()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd'), (6, 'Fremd')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_PV\" (\"ID\") VALUES (1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromspeicher\" (\"ID\") VALUES (1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_PV\", \"ID_SP\") VALUES "
+            + "(1, 5, 4, 'Batterie Keller', 1, NULL, 1), (2, 5, 3, 'PV Dach', 1, 1, NULL), (3, 5, 3, 'PV ohne Modul', 1, NULL, NULL), "
+            + "(4, 5, 13, 'Kältemaschine Dach', 1, NULL, NULL), (5, 6, 13, 'Fremde KM', 1, NULL, NULL)");
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var konfig = ProjektDatenquelleKatalogGabenTests.Zeigen<SimulationSeite>(ctx, new ProjektDatenquelle().SimulationGaben(5)).FindComponent<SimulationKonfigSeite>();
+
+        // Only plants with their component run; PV before the storage as in the fixed power order.
+        var stand = konfig.Instance.Stand;
+        Assert.Equal(new[] { ("PV", 2, 2), ("SPEICHER", 3, 1) }, stand.Gruppen[1].Zeilen.Select(z => (z.DbWert, z.StromPlatz, z.IdAnlage)));
+        Assert.True(stand.PvGewaehlt && stand.Stromspeicherstand.Vorhanden);
+        Assert.Contains("Batterie Keller", konfig.Markup);
+        Assert.Contains("epos-simkonfig-auslegung", konfig.Markup);
+
+        var dienste = konfig.Instance.Dienste;
+        Assert.Null(dienste.KaeltemaschineKonfigurationLaden!(5));
+        var km = dienste.KaeltemaschineKonfigurationLaden(4)!;
+        Assert.Equal("Kältemaschine Dach", km.Daten.Bezeichner);
+        km.Daten.Bezeichner = "Kälte Nord";
+        Assert.Null(dienste.KaeltemaschineKonfigurationSpeichern!(km.Daten));
+        Assert.Equal("Kälte Nord", DataRepository.ExecuteScalar("SELECT \"Bezeichner\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = 4"));
     }
 
     [Fact]
