@@ -45,7 +45,7 @@ namespace WindowsFormsApplication1
             ("Wärmepumpe", ASSISTENT_WAERMEPUMPE),
             ("Photovoltaik", KomponentenZeile.OHNE_SEITE),
             ("Stromspeicher", KomponentenZeile.OHNE_SEITE),
-            ("Spitzenkessel", KomponentenZeile.OHNE_SEITE),
+            ("Spitzenkessel", ASSISTENT_HEIZKESSEL),
             ("BHKW", KomponentenZeile.OHNE_SEITE),
             ("Pufferspeicher", ASSISTENT_PUFFER),
             ("Kältemaschine", KomponentenZeile.OHNE_SEITE),
@@ -418,6 +418,7 @@ namespace WindowsFormsApplication1
                 }
                 if (!SeiteAktiv(nr, idProjekt)) return null!;
                 if (nr == ASSISTENT_WAERMEPUMPE) return WaermepumpenSeiteGaben(idProjekt);
+                if (nr == ASSISTENT_HEIZKESSEL) return HeizkesselSeiteGaben(idProjekt)!;
                 if (nr != ASSISTENT_PUFFER) return null!;
                 if (_lauf == null)
                 {

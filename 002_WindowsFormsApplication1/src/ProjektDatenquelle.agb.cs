@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using EPOS.UI.Dialoge.Erzeuger;
+
+namespace WindowsFormsApplication1
+{
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Die Seite der Heizkessel (Spitzenkessel) im Assistenten.</summary>
+        private const int ASSISTENT_HEIZKESSEL = 11;
+
+        /// <summary>
+        /// Die Heizkesselseite: die Anlagen des Projekts vom Typ Spitzenkessel
+        /// (<see cref="KomponentenUebernahmeCtrl.Leseplan"/>) mit ihrer Kesselkopie aus
+        /// <c>Tab_Heizkessel</c>, der Stamm <c>Tab_Heizkessel_STAMM</c> als Katalog, das Übernehmen
+        /// von Energieträger und Temperaturen in die Anlage und das Entfernen
+        /// (<see cref="WizardCtrl.Del_Projekt_ID_Waermeerzeuger"/>); <c>null</c> ohne gespeichertes
+        /// Projekt oder ohne die Tabellen.
+        /// </summary>
+        internal static IReadOnlyDictionary<string, object>? HeizkesselSeiteGaben(int idProjekt)
+        {
+            if (idProjekt <= 0 || !DataRepository.TabelleVorhanden("Tab_Energieanlagen") || !DataRepository.TabelleVorhanden("Tab_Heizkessel")) return null;
+            return new Dictionary<string, object>
+            {
+                [nameof(HeizkesselDialog.Wizard)] = true,
+                [nameof(HeizkesselDialog.Zeilen)] = Heizkesselzeilen(idProjekt),
+                [nameof(HeizkesselDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() =>
+                {
+                    var liste = new List<Katalogfilterzeile>();
+                    if (!DataRepository.TabelleVorhanden("Tab_Heizkessel_STAMM")) return liste;
+                    foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Firma\", \"Ptherm\", \"Brennstoff\", \"ReadOnly\" FROM \"Tab_Heizkessel_STAMM\" ORDER BY \"Bezeichner\"").Rows)
+                        liste.Add(new Katalogfilterzeile(Ganz(r[0]), Text(r[1])) { Geschuetzt = Ganz(r[5]) != 0 }
+                            .MitText("FIRMA", Text(r[2])).MitZahl("PTHERM", r[3] is DBNull ? null : Convert.ToDouble(r[3], System.Globalization.CultureInfo.InvariantCulture), 1)
+                            .MitText("BRENNSTOFF", Text(r[4])));
+                    return liste;
+                }),
+                [nameof(HeizkesselDialog.Uebernehmen)] = (Action<ErzeugerZeile>)(z =>
+                    DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Carrier\" = ?, \"Vorlauf\" = ?, \"Ruecklauf\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                        new DbParam("?", z.CarrierId > 0 ? z.CarrierId : DBNull.Value), new DbParam("?", (object?)z.Vorlauf ?? DBNull.Value),
+                        new DbParam("?", (object?)z.Ruecklauf ?? DBNull.Value), new DbParam("?", z.Id), new DbParam("?", idProjekt))),
+                [nameof(HeizkesselDialog.TraegerWechseln)] = (Action<ErzeugerZeile, int>)((z, traeger) =>
+                    DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Carrier\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                        new DbParam("?", traeger), new DbParam("?", z.Id), new DbParam("?", idProjekt))),
+                [nameof(HeizkesselDialog.Entfernen)] = (Action<ErzeugerZeile>)(z =>
+                {
+                    if (!AnlageEntfernen(idProjekt, z.Id)) throw new InvalidOperationException(z.Bezeichner);
+                }),
+            };
+        }
+
+        /// <summary>
+        /// Die Heizkessel des Projekts: eine Zeile je Anlage des Leseplans „Spitzenkessel“ nach Id, mit
+        /// der Id ihrer Kesselkopie als Gerät; ohne eigenen Bezeichner trägt sie den des Kessels.
+        /// </summary>
+        private static List<ErzeugerZeile> Heizkesselzeilen(int idProjekt)
+        {
+            KomponentenUebernahmeCtrl.Plan plan = KomponentenUebernahmeCtrl.Leseplan("Spitzenkessel");
+            var werte = new List<DbParam> { new DbParam("?", idProjekt) };
+            werte.AddRange(plan.AnlagenTypen.Select(t => new DbParam("?", t)));
+            var zeilen = new List<ErzeugerZeile>();
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT a.\"ID\", a.\"ID_Kessel\", COALESCE(NULLIF(a.\"Bezeichner\", ''), k.\"Bezeichner\"), a.\"ID_Carrier\", a.\"Vorlauf\", a.\"Ruecklauf\" "
+                         + "FROM \"Tab_Energieanlagen\" a LEFT JOIN \"Tab_Heizkessel\" k ON k.\"ID\" = a.\"ID_Kessel\" WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" IN ("
+                         + string.Join(", ", plan.AnlagenTypen.Select(_ => "?")) + ") ORDER BY a.\"ID\"", werte.ToArray()).Rows)
+                zeilen.Add(new ErzeugerZeile
+                {
+                    Id = Ganz(r[0]),
+                    Schluessel = Ganz(r[0]),
+                    GeraetId = Ganz(r[1]),
+                    Bezeichner = Text(r[2]),
+                    CarrierId = Ganz(r[3]),
+                    Vorlauf = Gerundet(r[4]),
+                    Ruecklauf = Gerundet(r[5]),
+                });
+            return zeilen;
+        }
+    }
+}
