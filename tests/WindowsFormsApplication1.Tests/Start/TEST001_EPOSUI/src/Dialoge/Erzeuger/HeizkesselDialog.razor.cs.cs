@@ -1,0 +1,50 @@
+using Bunit;
+using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dienste;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Heizkesselseite des Assistenten (Seite 11): der Dialog wird aus genau den Gaben
+/// <see cref="ProjektDatenquelle.HeizkesselSeiteGaben"/> auf einer neuen Datenbank gebaut, zeigt die
+/// Kessel des Projekts und den Stamm, und seine Schreibwege kommen in der Datenbank an.
+/// </summary>
+[Collection("Datenbank")]
+public class HeizkesselDialogGabenTests
+{
+    private static int Zahl(string sql) => Convert.ToInt32(DataRepository.ExecuteScalar(sql));
+
+    [Fact]
+    public void Heizkessel_zeigen_das_Projekt_und_schreiben_zurueck()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Heizkessel_STAMM\" (\"Bezeichner\", \"Firma\", \"Ptherm\") VALUES ('Gaskessel 100', 'Kesselwerk', 100)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Heizkessel\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Ptherm\") VALUES (5, 7, 'Brennwert 60', 60)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"ID_Kessel\") VALUES (7, 10, 5)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_Kessel\") VALUES (8, 10, 'Fremdkessel', 5)");
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+
+        // The first render sets the focus on the captured root; the project's boiler and the catalogue show.
+        var gaben = ProjektDatenquelle.HeizkesselSeiteGaben(7)!;
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<HeizkesselDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        Assert.Contains("Brennwert 60", dialog.Markup);
+        Assert.Contains("Gaskessel 100", dialog.Markup);
+        Assert.DoesNotContain("Fremdkessel", dialog.Markup);
+
+        // Taking over writes the temperatures into the plant.
+        var zeile = dialog.Instance.Projektzeile!;
+        zeile.Vorlauf = 70;
+        ((Action<ErzeugerZeile>)gaben["Uebernehmen"])(zeile);
+        Assert.Equal(70, Zahl("SELECT \"Vorlauf\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7"));
+
+        // Removing the selected boiler takes only this project's plant.
+        dialog.FindAll("button").First(b => b.TextContent == dialog.Instance.LabelEntfernen).Click();
+        Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7"));
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 8"));
+    }
+}
