@@ -734,6 +734,8 @@ CREATE TABLE "Tab_Energieanlagen" (
     "ID_Carrier" INTEGER,
     "Antrieb_ID_Carrier" INTEGER,
     "PV_Leistung" REAL,
+    "PV_Neigung" REAL,
+    "PV_Azimut" REAL,
     "Kuehl_Frei" INTEGER,
     "Kuehl_CarrierId" INTEGER,
     "Kuehl_EigenerZaehler" INTEGER,

@@ -1,0 +1,181 @@
+using System.Globalization;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Web;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dialoge;
+using EPOS.UI.Standards;
+
+namespace EPOS.UI.Dialoge.Erzeuger;
+
+public partial class PhotovoltaikDialog
+{
+    /// <summary>
+    /// Die Ansicht des Dialogs in ihrer schlichten Form: Titel und Kopfband, die Module des Projekts
+    /// (Klick wählt) mit der Summe und dem Entfernen, die Module des Katalogs (Klick wählt) mit dem
+    /// Übernehmen, der gewählte Satz mit seinen Feldern, an einem Projektmodul Neigung, Azimut und
+    /// Anzahl (jede Änderung geht über die Änderungswege sofort in die Anlage), die Meldung und
+    /// OK/Abbrechen. Der Rahmen ist <see cref="_wurzel"/>; er nimmt den Fokus und die Tasten.
+    /// </summary>
+    protected override void BuildRenderTree(RenderTreeBuilder __builder)
+    {
+        __builder.OpenElement(0, "div");
+        __builder.AddAttribute(1, "class", "epos-pv");
+        __builder.AddAttribute(2, "tabindex", "-1");
+        __builder.AddAttribute(3, "onkeydown", EventCallback.Factory.Create<KeyboardEventArgs>(this, BeiTaste));
+        __builder.AddElementReferenceCapture(4, r => _wurzel = r);
+
+        __builder.OpenElement(5, "h3");
+        __builder.AddContent(6, TitelText);
+        __builder.CloseElement();
+        __builder.OpenElement(7, "p");
+        __builder.AddContent(8, KopfbandText);
+        __builder.CloseElement();
+
+        // Die Module des Projekts.
+        __builder.OpenElement(10, "section");
+        __builder.AddAttribute(11, "class", "epos-pv-projekt");
+        __builder.OpenElement(12, "h4");
+        __builder.AddContent(13, LabelProjektliste);
+        __builder.CloseElement();
+        __builder.OpenElement(14, "ul");
+        foreach (var zeile in Zeilen)
+        {
+            var z = zeile;
+            __builder.OpenElement(15, "li");
+            __builder.SetKey(z);
+            __builder.AddAttribute(16, "class", ProjektZeilenklasse(z));
+            __builder.AddAttribute(17, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => ProjektZeileKlick(z)));
+            __builder.AddContent(18, z.Bezeichner);
+            __builder.CloseElement();
+        }
+        __builder.CloseElement();
+        __builder.OpenElement(19, "p");
+        __builder.AddContent(20, LabelSumme);
+        __builder.AddContent(21, " ");
+        __builder.AddContent(22, _gesamtleistung);
+        __builder.CloseElement();
+        __builder.OpenElement(23, "button");
+        __builder.AddAttribute(24, "type", "button");
+        __builder.AddAttribute(25, "class", "epos-pv-entfernen");
+        __builder.AddAttribute(26, "disabled", _projektZeile is null && _projektWahl.Anzahl == 0);
+        __builder.AddAttribute(27, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, BeiEntfernen));
+        __builder.AddContent(28, LabelEntfernen);
+        __builder.CloseElement();
+        __builder.CloseElement();
+
+        // Die Module des Katalogs.
+        __builder.OpenElement(30, "section");
+        __builder.AddAttribute(31, "class", "epos-pv-katalog");
+        __builder.OpenElement(32, "h4");
+        __builder.AddContent(33, LabelKatalogliste);
+        __builder.CloseElement();
+        if (_listeFehler.Length > 0)
+        {
+            __builder.OpenElement(34, "p");
+            __builder.AddContent(35, _listeFehler);
+            __builder.CloseElement();
+        }
+        __builder.OpenElement(36, "ul");
+        foreach (var zeile in _katalog)
+        {
+            var k = zeile;
+            __builder.OpenElement(37, "li");
+            __builder.SetKey(k.Schluessel);
+            __builder.AddAttribute(38, "class", ReferenceEquals(k, _katalogZeile) ? "epos-zeile--gewaehlt" : null);
+            __builder.AddAttribute(39, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => KatalogZeileWaehlen(k.Bezeichner)));
+            __builder.AddContent(40, k.Bezeichner);
+            __builder.CloseElement();
+        }
+        __builder.CloseElement();
+        __builder.OpenElement(41, "button");
+        __builder.AddAttribute(42, "type", "button");
+        __builder.AddAttribute(43, "class", "epos-pv-hinzu");
+        __builder.AddAttribute(44, "disabled", Aufnehmen is null || (_katalogZeile is null && _katalogWahl.Anzahl == 0));
+        __builder.AddAttribute(45, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, BeiHinzu));
+        __builder.AddContent(46, LabelHinzu);
+        __builder.CloseElement();
+        __builder.CloseElement();
+
+        // Der gewählte Satz.
+        if (SatzArt != Satzmarke.Keiner)
+        {
+            __builder.OpenElement(50, "section");
+            __builder.AddAttribute(51, "class", "epos-pv-satz");
+            __builder.AddContent(52, SatzArt == Satzmarke.Projektsatz ? MarkeProjektsatz : MarkeKatalogsatz);
+            __builder.OpenElement(53, "h4");
+            __builder.AddContent(54, _detail.Bezeichner);
+            __builder.CloseElement();
+            if (_satzFehler.Length > 0)
+            {
+                __builder.OpenElement(55, "p");
+                __builder.AddContent(56, _satzFehler);
+                __builder.CloseElement();
+            }
+            __builder.OpenElement(57, "dl");
+            foreach (var (bezeichnung, wert) in _detail.Felder)
+            {
+                __builder.OpenElement(58, "dt");
+                __builder.AddContent(59, bezeichnung);
+                __builder.CloseElement();
+                __builder.OpenElement(60, "dd");
+                __builder.AddContent(61, wert);
+                __builder.CloseElement();
+            }
+            __builder.CloseElement();
+            if (_projektZeile is { } p)
+            {
+                Eingabe(__builder, 62, LabelNeigung, "epos-pv-neigung",
+                    EventCallback.Factory.CreateBinder<int?>(this, BeiNeigung, p.Neigung, CultureInfo.InvariantCulture),
+                    BindConverter.FormatValue(p.Neigung, CultureInfo.InvariantCulture));
+                Eingabe(__builder, 70, LabelAzimut, "epos-pv-azimut",
+                    EventCallback.Factory.CreateBinder<int?>(this, BeiAzimut, p.Azimut, CultureInfo.InvariantCulture),
+                    BindConverter.FormatValue(p.Azimut, CultureInfo.InvariantCulture));
+                Eingabe(__builder, 80, LabelAnzahl, "epos-pv-anzahl",
+                    EventCallback.Factory.CreateBinder<double?>(this, BeiAnzahl, p.AnzahlModule, CultureInfo.InvariantCulture),
+                    BindConverter.FormatValue(p.AnzahlModule, CultureInfo.InvariantCulture));
+            }
+            __builder.CloseElement();
+        }
+
+        if (_meldung.Length > 0)
+        {
+            __builder.OpenElement(90, "p");
+            __builder.AddAttribute(91, "class", _meldungStufe == WarnStufe.Fehler ? "epos-pv-meldung epos-pv-meldung--fehler" : "epos-pv-meldung");
+            __builder.AddContent(92, _meldung);
+            __builder.CloseElement();
+        }
+
+        __builder.OpenElement(93, "div");
+        __builder.AddAttribute(94, "class", "epos-pv-knoepfe");
+        __builder.OpenElement(95, "button");
+        __builder.AddAttribute(96, "type", "button");
+        __builder.AddAttribute(97, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => BeiErgebnis(true)));
+        __builder.AddContent(98, OkText);
+        __builder.CloseElement();
+        __builder.OpenElement(99, "button");
+        __builder.AddAttribute(100, "type", "button");
+        __builder.AddAttribute(101, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Abbrechen));
+        __builder.AddContent(102, AbbrechenText);
+        __builder.CloseElement();
+        __builder.CloseElement();
+
+        __builder.CloseElement();
+    }
+
+    /// <summary>Ein beschriftetes Eingabefeld, dessen Änderung über <paramref name="binder"/> geht.</summary>
+    private static void Eingabe(RenderTreeBuilder b, int seq, string label, string klasse, EventCallback<ChangeEventArgs> binder, string? wert)
+    {
+        b.OpenRegion(seq);
+        b.OpenElement(0, "label");
+        b.AddContent(1, label);
+        b.OpenElement(2, "input");
+        b.AddAttribute(3, "type", "number");
+        b.AddAttribute(4, "class", klasse);
+        b.AddAttribute(5, "value", wert);
+        b.AddAttribute(6, "onchange", binder);
+        b.CloseElement();
+        b.CloseElement();
+        b.CloseRegion();
+    }
+}
