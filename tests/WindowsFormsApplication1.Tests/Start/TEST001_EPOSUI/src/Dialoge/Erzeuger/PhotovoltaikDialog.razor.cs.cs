@@ -1,0 +1,52 @@
+using Bunit;
+using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dienste;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Photovoltaikseite des Projektassistenten (Seite 9): der <see cref="PhotovoltaikDialog"/> aus
+/// genau den Gaben von <c>PhotovoltaikSeiteGaben</c> auf einer neuen Datenbank zeigt die Anlagen des
+/// Projekts, und Übernehmen, Schreiben und Entfernen kommen in der Datenbank an.
+/// </summary>
+[Collection("Datenbank")]
+public class PhotovoltaikDialogGabenTests
+{
+    private static int Zahl(string sql) => Convert.ToInt32(DataRepository.ExecuteScalar(sql));
+
+    [Fact]
+    public void Seite_neun_zeigt_die_PV_Anlagen_des_Projekts_und_schreibt_zurueck()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_PV_STAMM\" (\"ID\", \"Bezeichner\", \"Firma\", \"Leistung\") VALUES (2, 'Sonnmodul 400', 'Lichtwerk', 400)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_PV\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Leistung\") VALUES (5, 7, 'Dachmodul 350', 350)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PV\", \"PV_Leistung\") VALUES (7, 3, 'PV Süddach', 5, 20)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PV\") VALUES (8, 3, 'PV Fremd', 5)");
+        var gaben = ProjektDatenquelle.PhotovoltaikSeiteGaben(7);
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+
+        var pv = ProjektDatenquelleKatalogGabenTests.Zeigen<PhotovoltaikDialog>(ctx, gaben?.ToDictionary(g => g.Key, g => (object?)g.Value));
+        Assert.Contains("PV Süddach", pv.Markup);
+        Assert.DoesNotContain("PV Fremd", pv.Markup);
+        Assert.Contains("Sonnmodul 400", pv.Markup);
+        Assert.Equal("7", pv.Instance.Summe);
+
+        // Die Modulzahl der gewählten Anlage geht über das Eingabefeld in PV_Leistung.
+        pv.Find("input.epos-pv-anzahl").Change("30");
+        Assert.Equal(30, Zahl("SELECT \"PV_Leistung\" FROM \"Tab_Energieanlagen\" WHERE \"Bezeichner\" = 'PV Süddach'"));
+
+        // Übernehmen kopiert das Katalogmodul ins Projekt und trägt es als Anlage ein; Entfernen nimmt beides wieder.
+        var neu = ((Func<int, AufnahmeErgebnis>)gaben!["Aufnehmen"])(2).Zeile;
+        Assert.Equal("Sonnmodul 400", neu.Bezeichner);
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_PV\" WHERE \"ID_Projekt\" = 7 AND \"ID_Stamm\" = 2"));
+        ((Action<ErzeugerZeile>)gaben["Entfernen"])(neu);
+        Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_PV\" WHERE \"ID_Projekt\" = 7 AND \"ID_Stamm\" = 2"));
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7 AND \"ID_Type\" = 3"));
+    }
+}
