@@ -29,6 +29,9 @@ namespace WindowsFormsApplication1
         /// <summary>Die Seite der Wärmepumpen im Assistenten.</summary>
         private const int ASSISTENT_WAERMEPUMPE = 7;
 
+        /// <summary>Die Seite der Photovoltaik im Assistenten.</summary>
+        private const int ASSISTENT_PHOTOVOLTAIK = 9;
+
         /// <summary>Die Seite der Pufferspeicher und ihrer Lader im Assistenten.</summary>
         private const int ASSISTENT_PUFFER = 13;
 
@@ -43,7 +46,7 @@ namespace WindowsFormsApplication1
         private static readonly (string Gewerk, int Seite)[] KOMPONENTEN =
         {
             ("Wärmepumpe", ASSISTENT_WAERMEPUMPE),
-            ("Photovoltaik", KomponentenZeile.OHNE_SEITE),
+            ("Photovoltaik", ASSISTENT_PHOTOVOLTAIK),
             ("Stromspeicher", KomponentenZeile.OHNE_SEITE),
             ("Spitzenkessel", ASSISTENT_HEIZKESSEL),
             ("BHKW", KomponentenZeile.OHNE_SEITE),
@@ -419,6 +422,7 @@ namespace WindowsFormsApplication1
                 if (!SeiteAktiv(nr, idProjekt)) return null!;
                 if (nr == ASSISTENT_WAERMEPUMPE) return WaermepumpenSeiteGaben(idProjekt);
                 if (nr == ASSISTENT_HEIZKESSEL) return HeizkesselSeiteGaben(idProjekt)!;
+                if (nr == ASSISTENT_PHOTOVOLTAIK) return PhotovoltaikSeiteGaben(idProjekt)!;
                 if (nr != ASSISTENT_PUFFER) return null!;
                 if (_lauf == null)
                 {
