@@ -32,6 +32,9 @@ namespace WindowsFormsApplication1
         /// <summary>Die Seite der Photovoltaik im Assistenten.</summary>
         private const int ASSISTENT_PHOTOVOLTAIK = 9;
 
+        /// <summary>Die Seite der Stromspeicher im Assistenten.</summary>
+        private const int ASSISTENT_STROMSPEICHER = 10;
+
         /// <summary>Die Seite der Pufferspeicher und ihrer Lader im Assistenten.</summary>
         private const int ASSISTENT_PUFFER = 13;
 
@@ -47,7 +50,7 @@ namespace WindowsFormsApplication1
         {
             ("Wärmepumpe", ASSISTENT_WAERMEPUMPE),
             ("Photovoltaik", ASSISTENT_PHOTOVOLTAIK),
-            ("Stromspeicher", KomponentenZeile.OHNE_SEITE),
+            ("Stromspeicher", ASSISTENT_STROMSPEICHER),
             ("Spitzenkessel", ASSISTENT_HEIZKESSEL),
             ("BHKW", KomponentenZeile.OHNE_SEITE),
             ("Pufferspeicher", ASSISTENT_PUFFER),
@@ -423,6 +426,7 @@ namespace WindowsFormsApplication1
                 if (nr == ASSISTENT_WAERMEPUMPE) return WaermepumpenSeiteGaben(idProjekt);
                 if (nr == ASSISTENT_HEIZKESSEL) return HeizkesselSeiteGaben(idProjekt)!;
                 if (nr == ASSISTENT_PHOTOVOLTAIK) return PhotovoltaikSeiteGaben(idProjekt)!;
+                if (nr == ASSISTENT_STROMSPEICHER) return StromspeicherSeiteGaben(idProjekt)!;
                 if (nr != ASSISTENT_PUFFER) return null!;
                 if (_lauf == null)
                 {
