@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using EPOS.UI.Dialoge.Projekt;
 using EPOS.UI.Dienste;
 using EPOS.UI.Seiten.Assistent;
 
@@ -10,9 +14,10 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Die Gaben der Projektmasken „Als Variante speichern“, „Speichern unter“ und „Projekte
     /// exportieren und importieren“: die Projektliste aus <c>Tab_Projekt</c> und die Lese- und
-    /// Prüfwege, die der Kern dafür hat. Der Kern kennt weder das Kopieren eines Projekts noch
-    /// Varianten (<c>Tab_Projekt</c> trägt keinen Stamm) noch Projektpakete: diese Wege fehlen im
-    /// Wörterbuch, die Maske lässt die Handlung dann aus.
+    /// Prüfwege, die der Kern dafür hat, und für „Speichern unter“ die tiefe Kopie eines Projekts
+    /// (<see cref="ProjektKopieren"/>). Varianten (<c>Tab_Projekt</c> trägt keinen Stamm) und
+    /// Projektpakete kennt der Kern nicht: diese Wege fehlen im Wörterbuch, die Maske lässt die
+    /// Handlung dann aus.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -45,6 +50,9 @@ namespace WindowsFormsApplication1
                 ["Zeilen"] = Projektkoepfe(),
                 ["Quellfelder"] = (Func<string, ProjektKopfDaten?>)Kopffelder,
                 ["Pruefen"] = (Func<string, string, DuplizierBefund>)KopiePruefen,
+                ["Duplizieren"] = (Func<string, string, IProgress<KopierStand>, CancellationToken, Task<int>>)((quelle, ziel, stand, abbruch) =>
+                    Task.Run(() => ProjektKopieren(quelle, ziel, stand, abbruch))),
+                ["Verwaltungsfelder"] = (Func<string, string, string, string, VerwaltungsfelderErgebnis>)Verwaltungsfelder,
             };
         }
 
@@ -131,6 +139,154 @@ namespace WindowsFormsApplication1
                     StartseiteCtrl.ProjektKlimazone(id), Ausstattung(id), 0, "", ""));
             }
             return zeilen;
+        }
+
+        /// <summary>
+        /// Verweisspalten, deren Name nicht der Tabelle folgt, mit der Tabelle, auf die sie zeigen
+        /// (so verbunden in den Abfragen der Anlagen, etwa <see cref="Projektmerkmal"/>).
+        /// </summary>
+        private static readonly Dictionary<string, string> VERWEISKUERZEL = new(StringComparer.OrdinalIgnoreCase)
+        {
+            ["ID_SP"] = "Tab_Stromspeicher",
+            ["ID_Kessel"] = "Tab_Heizkessel",
+            ["ID_PUFFER"] = "Tab_Pufferspeicher",
+            ["ID_Solar"] = "Tab_Solarkollektoren",
+        };
+
+        /// <summary>
+        /// Kopiert das Projekt <paramref name="quelle"/> unter dem Namen <paramref name="ziel"/> in
+        /// einem Vorgang (alles oder nichts): die Zeile in <c>Tab_Projekt</c> und die Zeilen jeder
+        /// Projekttabelle (Spalten <c>ID</c> und <c>ID_Projekt</c> oder ein Fremdschlüssel auf
+        /// <c>Tab_Projekt</c>, gelesen aus dem Schema) mit neuen Ids. Danach zeigen die Verweise der
+        /// neuen Zeilen auf die kopierten Zeilen (<see cref="Verweisziel"/>); Werte ohne kopierte
+        /// Zeile (Katalog, Stamm) bleiben. Meldet je Tabelle den Stand. Liefert die Id der Kopie,
+        /// 0, wenn die Prüfung (<see cref="KopiePruefen"/>) sie ablehnt.
+        /// </summary>
+        internal static int ProjektKopieren(string quelle, string ziel, IProgress<KopierStand>? stand, CancellationToken abbruch)
+        {
+            if (KopiePruefen(quelle, ziel) != DuplizierBefund.Ok) return 0;
+            using DbVorgang v = DataRepository.Vorgang();
+            int idAlt = Ganz(v.Skalar("SELECT \"ID\" FROM \"Tab_Projekt\" WHERE \"Projektname\" = ? ORDER BY \"ID\" LIMIT 1",
+                new DbParam("?", quelle.Trim())));
+            string kopf = string.Concat(Tabellenspalten(v, ProjektCtrl.TABLE)
+                .Where(sp => !Gleich(sp, "ID") && !Gleich(sp, "Projektname")).Select(sp => ", " + Kennung(sp)));
+            int idNeu = v.EinfuegenUndId("INSERT INTO \"Tab_Projekt\" (\"Projektname\"" + kopf + ") SELECT ?" + kopf
+                + " FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", ziel.Trim()), new DbParam("?", idAlt));
+
+            // Die Projekttabellen mit ihren Spalten, der Projektspalte und den Fremdschlüsseln.
+            var tabellen = new List<(string Name, List<string> Spalten, string Projektspalte, Dictionary<string, string> Fremd)>();
+            foreach (DataRow r in v.Lese("SELECT \"name\" FROM sqlite_master WHERE \"type\" = 'table' AND \"name\" NOT LIKE 'sqlite%' ORDER BY \"name\"").Rows)
+            {
+                string t = Text(r[0]);
+                if (Gleich(t, ProjektCtrl.TABLE)) continue;
+                List<string> spalten = Tabellenspalten(v, t);
+                var fremd = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                foreach (DataRow f in v.Lese("SELECT \"from\", \"table\", \"to\" FROM pragma_foreign_key_list(?)", new DbParam("?", t)).Rows)
+                    if (f[2] is DBNull || Gleich(Text(f[2]), "ID")) fremd[Text(f[0])] = Text(f[1]);
+                string? projektspalte = spalten.FirstOrDefault(sp => Gleich(sp, "ID_Projekt"))
+                    ?? fremd.Where(f => Gleich(f.Value, ProjektCtrl.TABLE)).Select(f => f.Key).FirstOrDefault();
+                if (projektspalte != null && spalten.Any(sp => Gleich(sp, "ID"))) tabellen.Add((t, spalten, projektspalte, fremd));
+            }
+
+            // Die Zeilen kopieren: die Projektspalte zeigt auf die Kopie, die Ids vergibt die Datenbank.
+            var neueIds = new Dictionary<string, Dictionary<long, long>>(StringComparer.OrdinalIgnoreCase);
+            for (int i = 0; i < tabellen.Count; i++)
+            {
+                abbruch.ThrowIfCancellationRequested();
+                var t = tabellen[i];
+                stand?.Report(new KopierStand(i, tabellen.Count, t.Name));
+                string rest = string.Concat(t.Spalten.Where(sp => !Gleich(sp, "ID") && !Gleich(sp, t.Projektspalte)).Select(sp => ", " + Kennung(sp)));
+                string einfuegen = "INSERT INTO " + Kennung(t.Name) + " (" + Kennung(t.Projektspalte) + rest + ") SELECT ?" + rest
+                    + " FROM " + Kennung(t.Name) + " WHERE \"ID\" = ?";
+                var ids = new Dictionary<long, long>();
+                foreach (DataRow r in v.Lese("SELECT \"ID\" FROM " + Kennung(t.Name) + " WHERE " + Kennung(t.Projektspalte) + " = ? ORDER BY \"ID\"",
+                    new DbParam("?", idAlt)).Rows)
+                {
+                    long alt = Convert.ToInt64(r[0], CultureInfo.InvariantCulture);
+                    ids[alt] = v.EinfuegenUndId(einfuegen, new DbParam("?", idNeu), new DbParam("?", alt));
+                }
+                neueIds[t.Name] = ids;
+            }
+
+            // Die Verweise der neuen Zeilen auf die Kopien umschreiben, Zeile für Zeile.
+            foreach (var t in tabellen)
+            {
+                var verweise = new List<(string Spalte, Dictionary<long, long> Ids)>();
+                foreach (string sp in t.Spalten)
+                    if (!Gleich(sp, t.Projektspalte) && Verweisziel(sp, t.Fremd, neueIds) is string z && neueIds[z].Count > 0)
+                        verweise.Add((sp, neueIds[z]));
+                if (verweise.Count == 0) continue;
+                string lesen = "SELECT " + string.Join(", ", verweise.Select(w => Kennung(w.Spalte))) + " FROM " + Kennung(t.Name) + " WHERE \"ID\" = ?";
+                foreach (long id in neueIds[t.Name].Values)
+                {
+                    abbruch.ThrowIfCancellationRequested();
+                    DataRow r = v.Lese(lesen, new DbParam("?", id)).Rows[0];
+                    var setzen = new List<string>();
+                    var werte = new List<DbParam>();
+                    for (int k = 0; k < verweise.Count; k++)
+                    {
+                        if (r[k] is long alt && verweise[k].Ids.TryGetValue(alt, out long neu))
+                        {
+                            setzen.Add(Kennung(verweise[k].Spalte) + " = ?");
+                            werte.Add(new DbParam("?", neu));
+                        }
+                    }
+                    if (setzen.Count == 0) continue;
+                    werte.Add(new DbParam("?", id));
+                    v.Ausfuehren("UPDATE " + Kennung(t.Name) + " SET " + string.Join(", ", setzen) + " WHERE \"ID\" = ?", werte.ToArray());
+                }
+            }
+            abbruch.ThrowIfCancellationRequested();
+            v.Commit();
+            stand?.Report(new KopierStand(tabellen.Count, tabellen.Count, ""));
+            return idNeu;
+        }
+
+        /// <summary>
+        /// Die kopierte Tabelle, auf die die Spalte zeigt: die ihres Fremdschlüssels, sonst zu
+        /// <c>ID_X</c> die Tabelle <c>Tab_X</c> oder <c>Z_X</c> oder die ihres Kürzels
+        /// (<see cref="VERWEISKUERZEL"/>); <c>null</c>, wenn keine kopierte Tabelle passt.
+        /// </summary>
+        private static string? Verweisziel(string spalte, Dictionary<string, string> fremd, Dictionary<string, Dictionary<long, long>> kopiert)
+        {
+            var namen = new List<string>();
+            if (fremd.TryGetValue(spalte, out string? f)) namen.Add(f);
+            else if (spalte.StartsWith("ID_", StringComparison.OrdinalIgnoreCase))
+            {
+                namen.Add("Tab_" + spalte.Substring(3));
+                namen.Add("Z_" + spalte.Substring(3));
+                if (VERWEISKUERZEL.TryGetValue(spalte, out string? k)) namen.Add(k);
+            }
+            return namen.FirstOrDefault(kopiert.ContainsKey);
+        }
+
+        /// <summary>Die Spalten der Tabelle in ihrer Reihenfolge.</summary>
+        private static List<string> Tabellenspalten(DbVorgang v, string tabelle) =>
+            v.Lese("SELECT \"name\" FROM pragma_table_info(?) ORDER BY \"cid\"", new DbParam("?", tabelle)).Rows
+                .Cast<DataRow>().Select(r => Text(r[0])).ToList();
+
+        /// <summary>Der Name als SQL-Bezeichner in Anführungszeichen.</summary>
+        private static string Kennung(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
+
+        /// <summary>Gleiche Namen ohne Rücksicht auf Groß- und Kleinschreibung, wie SQLite sie vergleicht.</summary>
+        private static bool Gleich(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+
+        /// <summary>
+        /// Schreibt Beschreibung und Bearbeiter zur Kopie mit dem Namen <paramref name="projektname"/>.
+        /// <c>Tab_Projekt</c> führt keinen Kunden: er bleibt ungeschrieben.
+        /// </summary>
+        internal static VerwaltungsfelderErgebnis Verwaltungsfelder(string projektname, string beschreibung, string kunde, string bearbeiter)
+        {
+            try
+            {
+                int n = DataRepository.ExecuteNonQuery("UPDATE \"Tab_Projekt\" SET \"Beschreibung\" = ?, \"Bearbeiter\" = ? WHERE \"Projektname\" = ?",
+                    new DbParam("?", beschreibung ?? ""), new DbParam("?", bearbeiter ?? ""), new DbParam("?", (projektname ?? "").Trim()));
+                return new VerwaltungsfelderErgebnis(n > 0 ? VerwaltungsfelderBefund.Geschrieben : VerwaltungsfelderBefund.ZielFehlt, "");
+            }
+            catch (Exception e)
+            {
+                return new VerwaltungsfelderErgebnis(VerwaltungsfelderBefund.SchreibenFehlgeschlagen, e.Message);
+            }
         }
 
         /// <summary>Ein Zeitpunkt, wie <see cref="MerkmalUebernahmeCtrl"/> ihn schreibt; leer oder unlesbar: <c>null</c>.</summary>
