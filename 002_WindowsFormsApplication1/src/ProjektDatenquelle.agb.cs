@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dialoge.Kosten;
 
 namespace WindowsFormsApplication1
 {
@@ -43,11 +44,57 @@ namespace WindowsFormsApplication1
                 [nameof(HeizkesselDialog.TraegerWechseln)] = (Action<ErzeugerZeile, int>)((z, traeger) =>
                     DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Carrier\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                         new DbParam("?", traeger), new DbParam("?", z.Id), new DbParam("?", idProjekt))),
+                [nameof(HeizkesselDialog.Aufnehmen)] = (Func<int, EnergietraegerVarianteErgebnis, AufnahmeErgebnis>)((idStamm, traeger) =>
+                {
+                    int idAnlage = KesselAusStammAufnehmen(idProjekt, idStamm, traeger.IdEnergietraeger);
+                    if (idAnlage <= 0) throw new InvalidOperationException(idStamm.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                    return new AufnahmeErgebnis(Heizkesselzeilen(idProjekt).First(z => z.Id == idAnlage));
+                }),
                 [nameof(HeizkesselDialog.Entfernen)] = (Action<ErzeugerZeile>)(z =>
                 {
                     if (!AnlageEntfernen(idProjekt, z.Id)) throw new InvalidOperationException(z.Bezeichner);
                 }),
             };
+        }
+
+        /// <summary>
+        /// Kopiert den Stammkessel <paramref name="idStamm"/> nach <c>Tab_Heizkessel</c> (die Spalten,
+        /// die beide Tabellen haben, mit <c>ID_Stamm</c> und <c>ID_Projekt</c>; die Kopie ist nie
+        /// schreibgeschützt) und trägt sie als Anlage des Leseplans „Spitzenkessel“ mit dem Energieträger
+        /// <paramref name="idCarrier"/> ein, in einem Vorgang. Liefert die Id der Anlage; 0 ohne den
+        /// Stammsatz oder wenn das Schreiben scheitert.
+        /// </summary>
+        private static int KesselAusStammAufnehmen(int idProjekt, int idStamm, int idCarrier)
+        {
+            DataTable stamm = DataRepository.GetDataTable("SELECT * FROM \"Tab_Heizkessel_STAMM\" WHERE \"ID\" = ?", new DbParam("?", idStamm));
+            if (idProjekt <= 0 || stamm.Rows.Count == 0) return 0;
+            KomponentenUebernahmeCtrl.Plan plan = KomponentenUebernahmeCtrl.Leseplan("Spitzenkessel");
+            using (DbVorgang v = DataRepository.Vorgang())
+            {
+                try
+                {
+                    var spalten = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                    foreach (DataRow r in v.Lese("SELECT \"name\" FROM pragma_table_info(?)", new DbParam("?", "Tab_Heizkessel")).Rows) spalten.Add(Text(r[0]));
+                    var werte = new List<(string Spalte, object Wert)> { ("ID_Projekt", idProjekt), ("ID_Stamm", idStamm) };
+                    foreach (DataColumn c in stamm.Columns)
+                        if (spalten.Contains(c.ColumnName) && !werte.Any(w => string.Equals(w.Spalte, c.ColumnName, StringComparison.OrdinalIgnoreCase))
+                            && !string.Equals(c.ColumnName, "ID", StringComparison.OrdinalIgnoreCase))
+                            werte.Add((c.ColumnName, string.Equals(c.ColumnName, "ReadOnly", StringComparison.OrdinalIgnoreCase) ? 0 : stamm.Rows[0][c]));
+                    int idKessel = v.EinfuegenUndId("INSERT INTO \"Tab_Heizkessel\" (" + string.Join(", ", werte.Select(w => "\"" + w.Spalte + "\""))
+                        + ") VALUES (" + string.Join(", ", werte.Select(_ => "?")) + ")", werte.Select(w => new DbParam("?", w.Wert)).ToArray());
+                    int idAnlage = v.EinfuegenUndId("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"" + plan.AnlagenFk + "\", \"ID_Carrier\") VALUES (?, ?, ?, ?)",
+                        new DbParam("?", idProjekt), new DbParam("?", plan.AnlagenTypen[0]), new DbParam("?", idKessel),
+                        new DbParam("?", idCarrier > 0 ? idCarrier : DBNull.Value));
+                    v.Commit();
+                    return idAnlage;
+                }
+                catch (Exception ausnahme)
+                {
+                    v.Rollback();
+                    Console.WriteLine("Der Heizkessel " + idStamm.ToString(System.Globalization.CultureInfo.InvariantCulture) + " ließ sich nicht ins Projekt übernehmen: " + ausnahme.Message);
+                    return 0;
+                }
+            }
         }
 
         /// <summary>

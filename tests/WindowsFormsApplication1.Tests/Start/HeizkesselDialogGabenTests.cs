@@ -1,5 +1,6 @@
 using Bunit;
 using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dialoge.Kosten;
 using EPOS.UI.Dienste;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -41,6 +42,14 @@ public class HeizkesselDialogGabenTests
         zeile.Vorlauf = 70;
         ((Action<ErzeugerZeile>)gaben["Uebernehmen"])(zeile);
         Assert.Equal(70, Zahl("SELECT \"Vorlauf\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7"));
+
+        // Adding from the catalogue copies the boiler into the project and enters it as a plant.
+        int idStamm = Zahl("SELECT \"ID\" FROM \"Tab_Heizkessel_STAMM\"");
+        var neu = ((Func<int, EnergietraegerVarianteErgebnis, AufnahmeErgebnis>)gaben["Aufnehmen"])(idStamm, new EnergietraegerVarianteErgebnis(3, "Erdgas", ""));
+        Assert.Equal("Gaskessel 100", neu.Zeile.Bezeichner);
+        Assert.Equal(100, Zahl("SELECT \"Ptherm\" FROM \"Tab_Heizkessel\" WHERE \"ID_Projekt\" = 7 AND \"ID_Stamm\" = " + idStamm));
+        Assert.Equal(3, Zahl("SELECT \"ID_Carrier\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = " + neu.Zeile.Id + " AND \"ID_Type\" = 10 AND \"ID_Kessel\" = " + neu.Zeile.GeraetId));
+        DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_Energieanlagen\" WHERE \"ID\" = " + neu.Zeile.Id);
 
         // Removing the selected boiler takes only this project's plant.
         dialog.FindAll("button").First(b => b.TextContent == dialog.Instance.LabelEntfernen).Click();
