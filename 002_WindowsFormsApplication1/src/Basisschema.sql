@@ -2949,7 +2949,8 @@ CREATE TABLE "Tab_TwwZone" (
     "ID_Nutzungsart" INTEGER,
     "Bezeichner" TEXT,
     "Zapftemperatur" REAL,
-    "Kaltwasser_Mittel" REAL
+    "Kaltwasser_Mittel" REAL,
+    "Bezugsmenge" REAL
 ) STRICT;
 
 CREATE TABLE "Tab_Waermebedarf" (

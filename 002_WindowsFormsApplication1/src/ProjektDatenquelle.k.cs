@@ -38,6 +38,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Konditionierung)] = Konditionierungdatenweg.Weg(idProjekt),
                     [nameof(GebaeudeKatalogDialog.Speichern)] = GebaeudeSpeichernWeg(idProjekt, z.IdZ),
                     [nameof(GebaeudeKatalogDialog.Zonen)] = GebaeudeZonenweg(z.IdZ),
+                    [nameof(GebaeudeKatalogDialog.ZapfprofilOeffnen)] = ZapfprofilOeffnenWeg(idProjekt),
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 }),
                 [nameof(GebaeudeDialog.KatalogGaben)] = (Func<string, IReadOnlyDictionary<string, object>?>)(name => new Dictionary<string, object>

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Gaben des Zapfprofildialogs (<see cref="ZapfprofilDialog"/>) für das Brauchwasser-Blatt
+    /// des Gebäudekatalogdialogs: die Trinkwarmwasser-Zonen des Projekts (<c>Tab_TwwZone</c>) mit
+    /// Nutzungsart und Bezugsmenge, der Katalog der Nutzungsarten (<c>Tab_TwwNutzungsart_STAMM</c>)
+    /// und das Übernehmen des Ergebnisses in die Zonen.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Das Öffnen des Zapfprofils zu einem Projekt; ohne gespeichertes Projekt mit Grund und ohne Gaben.</summary>
+        public static Func<string, ZapfprofilOeffnung> ZapfprofilOeffnenWeg(int idProjekt) => anker =>
+        {
+            if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(DataRepository.TAB_TWW_ZONE))
+                return new ZapfprofilOeffnung { Grund = MyResource.Resource.GBW_SPERRE_VERWALTEN };
+            return new ZapfprofilOeffnung
+            {
+                Gaben = new Dictionary<string, object>
+                {
+                    [nameof(ZapfprofilDialog.Daten)] = ZapfprofilSatz(idProjekt),
+                    [nameof(ZapfprofilDialog.StartAnker)] = anker ?? "",
+                },
+                Uebernehmen = e => ZapfprofilZonenSchreiben(idProjekt, e.Eingabe),
+            };
+        };
+
+        /// <summary>Die Zonen des Projekts in ihrer Reihenfolge und der Katalog der Nutzungsarten.</summary>
+        private static ZapfprofilDaten ZapfprofilSatz(int idProjekt)
+        {
+            var eingabe = new ZapfprofilEingabeDaten();
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"ID_Nutzungsart\", \"Bezugsmenge\" FROM \"Tab_TwwZone\" "
+                         + "WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"", new DbParam("?", idProjekt)).Rows)
+                eingabe.Zonen.Add(new ZapfprofilZoneDaten
+                {
+                    Id = Ganz(r[0]), Name = Text(r[1]), IdNutzungsart = Ganz(r[2]),
+                    Bezugsmenge = ZapfprofilCtrl.ZahlOderNull(r, "Bezugsmenge"),
+                    Angaben = new ZapfprofilZonenangabenDaten(),
+                });
+            var katalog = new List<ZapfprofilNutzungsartDaten>();
+            if (DataRepository.TabelleVorhanden(TAB_TWW_NUTZUNGSART))
+                foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Bezugsart\", \"Katalogversion\" FROM \"" + TAB_TWW_NUTZUNGSART
+                             + "\" ORDER BY \"Bezeichner\", \"ID\"").Rows)
+                    katalog.Add(new ZapfprofilNutzungsartDaten { Id = Ganz(r[0]), Name = Text(r[1]), Bezugsart = Ganz(r[2]), Katalogversion = Text(r[3]) });
+            return new ZapfprofilDaten
+            {
+                Eingabe = eingabe,
+                Katalog = katalog,
+                Kontext = new ZapfprofilKontextDaten { Projekt = Projektbenennung(idProjekt) },
+            };
+        }
+
+        /// <summary>
+        /// Schreibt die Zonen des Ergebnisses: Zonen des Projekts, die nicht mehr darin stehen, gehen;
+        /// vorhandene bekommen Name, Nutzungsart und Bezugsmenge; neue (Id 0) werden angelegt. Leer bei Erfolg.
+        /// </summary>
+        private static string ZapfprofilZonenSchreiben(int idProjekt, ZapfprofilEingabeDaten eingabe)
+        {
+            using DbVorgang v = DataRepository.Vorgang();
+            var bleiben = eingabe.Zonen.Where(z => z.Id > 0).Select(z => z.Id).ToHashSet();
+            foreach (DataRow r in v.Lese("SELECT \"ID\" FROM \"Tab_TwwZone\" WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt)).Rows)
+                if (!bleiben.Contains(Ganz(r[0])))
+                    v.Ausfuehren("DELETE FROM \"Tab_TwwZone\" WHERE \"ID\" = ?", new DbParam("?", Ganz(r[0])));
+            foreach (ZapfprofilZoneDaten z in eingabe.Zonen)
+            {
+                var werte = new[]
+                {
+                    new DbParam("?", z.Name ?? ""),
+                    new DbParam("?", z.IdNutzungsart > 0 ? (object)z.IdNutzungsart : DBNull.Value),
+                    new DbParam("?", z.Bezugsmenge is double m ? (object)m : DBNull.Value),
+                };
+                if (z.Id > 0)
+                    v.Ausfuehren("UPDATE \"Tab_TwwZone\" SET \"Bezeichner\" = ?, \"ID_Nutzungsart\" = ?, \"Bezugsmenge\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                        werte.Append(new DbParam("?", z.Id)).Append(new DbParam("?", idProjekt)).ToArray());
+                else
+                    v.Ausfuehren("INSERT INTO \"Tab_TwwZone\" (\"Bezeichner\", \"ID_Nutzungsart\", \"Bezugsmenge\", \"ID_Projekt\") VALUES (?, ?, ?, ?)",
+                        werte.Append(new DbParam("?", idProjekt)).ToArray());
+            }
+            v.Commit();
+            return "";
+        }
+    }
+}
