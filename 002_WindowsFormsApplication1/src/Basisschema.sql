@@ -2951,7 +2951,8 @@ CREATE TABLE "Tab_TwwZone" (
     "ID_Nutzungsart" INTEGER,
     "Bezeichner" TEXT,
     "Zapftemperatur" REAL,
-    "Kaltwasser_Mittel" REAL
+    "Kaltwasser_Mittel" REAL,
+    "Bezugsmenge" REAL
 ) STRICT;
 
 CREATE TABLE "Tab_Waermebedarf" (
