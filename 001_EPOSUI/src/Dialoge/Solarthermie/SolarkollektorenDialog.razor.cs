@@ -13,7 +13,7 @@ using WindowsFormsApplication1.MyResource;
 
 namespace EPOS.UI.Dialoge.Solarthermie;
 
-public class SolarkollektorenDialog : ComponentBase, IDisposable
+public partial class SolarkollektorenDialog : ComponentBase, IDisposable
 {
     [Parameter] public Katalogfilterprofil? Katalogprofil { get; set; }
     [Parameter] public Func<string, IReadOnlyList<Parameterwert>>? Vergleichsparameter { get; set; }
