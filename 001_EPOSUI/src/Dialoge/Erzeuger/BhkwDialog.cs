@@ -12,7 +12,7 @@ using WindowsFormsApplication1;
 
 namespace EPOS.UI.Dialoge.Erzeuger;
 
-public class BhkwDialog : ComponentBase, IDisposable
+public partial class BhkwDialog : ComponentBase, IDisposable
 {
     private ElementReference _wurzel;
     private ErzeugerZeile? _projektZeile;

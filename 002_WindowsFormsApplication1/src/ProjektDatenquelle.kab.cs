@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using EPOS.UI.Dialoge.Erzeuger;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Gaben der BHKW-Seite des Projektassistenten (<see cref="BhkwDialog"/>, Seite 12): die
+    /// BHKW-Anlagen des Projekts (Anlagentyp des Leseplans <c>BHKW</c> in <c>Tab_Energieanlagen</c>)
+    /// mit ihrem Modul aus <c>Tab_BHKW</c>, der Katalog aus <c>Tab_BHKW_STAMM</c>, die
+    /// Energieträger, das Übernehmen der Temperaturen, der Trägerwechsel, das Entfernen und die
+    /// Summe der thermischen Leistung. Das Aufnehmen aus dem Katalog (Trägerwahl), die Satz- und
+    /// Katalogbearbeitung, Kosten und Rückweg trägt der Kern hier nicht; sie bleiben ohne Gabe.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Der Name des Gewerks im Leseplan der Komponentenübernahme.</summary>
+        private const string GEWERK_BHKW = "BHKW";
+
+        /// <summary>Die Gaben der BHKW-Seite; <c>null</c> ohne gespeichertes Projekt oder ohne <c>Tab_BHKW</c>.</summary>
+        internal static IReadOnlyDictionary<string, object>? BhkwSeiteGaben(int idProjekt)
+        {
+            if (idProjekt <= 0 || !DataRepository.TabelleVorhanden("Tab_BHKW")
+                || !DataRepository.TabelleVorhanden("Tab_Energieanlagen")) return null;
+            int[] typen = KomponentenUebernahmeCtrl.Leseplan(GEWERK_BHKW).AnlagenTypen;
+            var zeilen = Bhkwzeilen(idProjekt, typen);
+            return new Dictionary<string, object>
+            {
+                [nameof(BhkwDialog.Wizard)] = true,
+                [nameof(BhkwDialog.Zeilen)] = zeilen,
+                [nameof(BhkwDialog.Katalogprofil)] = Katalogfilterprofil.Finde(Anlagenart.Bhkw, s => MyResource.Resource.ResourceManager.GetString(s) ?? s),
+                [nameof(BhkwDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() =>
+                {
+                    var katalog = new List<Katalogfilterzeile>();
+                    if (!DataRepository.TabelleVorhanden("Tab_BHKW_STAMM")) return katalog;
+                    foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Firma\", \"Brennstoff\", \"Pel\", \"Ptherm\", \"ReadOnly\" "
+                                 + "FROM \"Tab_BHKW_STAMM\" ORDER BY \"Bezeichner\", \"ID\"").Rows)
+                    {
+                        var zeile = new Katalogfilterzeile(Ganz(r[0]), Text(r[1]))
+                            .MitText("HERSTELLER", Text(r[2])).MitText("BRENNSTOFF", Text(r[3]))
+                            .MitZahl("LEISTUNG_EL", Zahl(r[4]), 1).MitZahl("LEISTUNG_TH", Zahl(r[5]), 1);
+                        zeile.Geschuetzt = Ganz(r[6]) != 0;
+                        katalog.Add(zeile);
+                    }
+                    return katalog;
+                }),
+                [nameof(BhkwDialog.Varianten)] = (Func<int, IReadOnlyList<(int, string)>>)(_ =>
+                    new ProjektDatenquelle().Energietraeger().Select(t => (t.Id, t.Name)).ToList()),
+                [nameof(BhkwDialog.Uebernehmen)] = (Action<ErzeugerZeile>)(z =>
+                    DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Vorlauf\" = ?, \"Ruecklauf\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                        new DbParam("?", (object?)z.Vorlauf ?? DBNull.Value), new DbParam("?", (object?)z.Ruecklauf ?? DBNull.Value),
+                        new DbParam("?", z.Id), new DbParam("?", idProjekt))),
+                [nameof(BhkwDialog.TraegerWechseln)] = (Action<ErzeugerZeile, int>)((z, traeger) =>
+                    DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Carrier\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                        new DbParam("?", traeger), new DbParam("?", z.Id), new DbParam("?", idProjekt))),
+                [nameof(BhkwDialog.Entfernen)] = (Action<ErzeugerZeile>)(z =>
+                {
+                    if (!AnlageEntfernen(idProjekt, z.Id)) return;
+                    // The project copy of the module goes once no plant of the project points to it.
+                    if (Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_BHKW\" = ?",
+                            new DbParam("?", idProjekt), new DbParam("?", z.GeraetId))) == 0)
+                        DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_BHKW\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                            new DbParam("?", z.GeraetId), new DbParam("?", idProjekt));
+                }),
+                [nameof(BhkwDialog.SummePtherm)] = (Func<string>)(() => Zahl(DataRepository.ExecuteScalar(
+                        "SELECT SUM(b.\"Ptherm\" * COALESCE(a.\"Anzahl\", 1)) FROM \"Tab_Energieanlagen\" a JOIN \"Tab_BHKW\" b ON b.\"ID\" = a.\"ID_BHKW\" "
+                        + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" IN (" + string.Join(", ", typen.Select(_ => "?")) + ")",
+                        Bhkwwerte(idProjekt, typen))).GetValueOrDefault().ToString("0.##", CultureInfo.CurrentCulture)),
+            };
+        }
+
+        /// <summary>Die BHKW-Anlagen des Projekts mit den Werten ihres Moduls, nach Id.</summary>
+        private static List<ErzeugerZeile> Bhkwzeilen(int idProjekt, int[] typen)
+        {
+            var zeilen = new List<ErzeugerZeile>();
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT a.\"ID\", a.\"ID_BHKW\", a.\"Bezeichner\", a.\"ID_Carrier\", a.\"Vorlauf\", a.\"Ruecklauf\", "
+                         + "b.\"Bezeichner\" FROM \"Tab_Energieanlagen\" a LEFT JOIN \"Tab_BHKW\" b ON b.\"ID\" = a.\"ID_BHKW\" "
+                         + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" IN (" + string.Join(", ", typen.Select(_ => "?")) + ") ORDER BY a.\"ID\"",
+                         Bhkwwerte(idProjekt, typen)).Rows)
+                zeilen.Add(new ErzeugerZeile
+                {
+                    Id = Ganz(r[0]), GeraetId = Ganz(r[1]), Schluessel = Ganz(r[0]),
+                    Bezeichner = Text(r[2]).Length > 0 ? Text(r[2]) : Text(r[6]),
+                    CarrierId = Ganz(r[3]), Vorlauf = Gerundet(r[4]), Ruecklauf = Gerundet(r[5]),
+                });
+            return zeilen;
+        }
+
+        /// <summary>Die Parameter der Abfragen: das Projekt, danach die Anlagentypen.</summary>
+        private static DbParam[] Bhkwwerte(int idProjekt, int[] typen)
+            => new[] { new DbParam("?", idProjekt) }.Concat(typen.Select(t => new DbParam("?", t))).ToArray();
+    }
+}
