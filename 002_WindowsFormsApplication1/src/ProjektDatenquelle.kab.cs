@@ -11,9 +11,9 @@ namespace WindowsFormsApplication1
     /// Die Gaben der BHKW-Seite des Projektassistenten (<see cref="BhkwDialog"/>, Seite 12): die
     /// BHKW-Anlagen des Projekts (Anlagentyp des Leseplans <c>BHKW</c> in <c>Tab_Energieanlagen</c>)
     /// mit ihrem Modul aus <c>Tab_BHKW</c>, der Katalog aus <c>Tab_BHKW_STAMM</c>, die
-    /// Energieträger, das Übernehmen der Temperaturen, der Trägerwechsel, das Entfernen und die
-    /// Summe der thermischen Leistung. Das Aufnehmen aus dem Katalog (Trägerwahl), die Satz- und
-    /// Katalogbearbeitung, Kosten und Rückweg trägt der Kern hier nicht; sie bleiben ohne Gabe.
+    /// Energieträger, das Aufnehmen aus dem Katalog mit der Trägerwahl, das Übernehmen der
+    /// Temperaturen, der Trägerwechsel, das Entfernen und die Summe der thermischen Leistung. Die
+    /// Satz- und Katalogbearbeitung, Kosten und Rückweg trägt der Kern hier nicht; sie bleiben ohne Gabe.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -49,6 +49,22 @@ namespace WindowsFormsApplication1
                 }),
                 [nameof(BhkwDialog.Varianten)] = (Func<int, IReadOnlyList<(int, string)>>)(_ =>
                     new ProjektDatenquelle().Energietraeger().Select(t => (t.Id, t.Name)).ToList()),
+                [nameof(BhkwDialog.Vorbereiten)] = (Func<int, TraegerVorbereitung>)(_ =>
+                {
+                    int vorwahl = EnergietraegerZulaessigkeit.Vorauswahl(GEWERK_BHKW, 0, idProjekt);
+                    return new TraegerVorbereitung(new ProjektDatenquelle().Energietraeger(), vorwahl > 0 ? vorwahl : null);
+                }),
+                [nameof(BhkwDialog.TraegerGaben)] = (Func<TraegerVorbereitung, IReadOnlyDictionary<string, object>>)(v => new Dictionary<string, object>
+                {
+                    [nameof(EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteDialog.Energietraeger)] = v.Energietraeger,
+                    [nameof(EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteDialog.VorwahlId)] = v.VorwahlId!,
+                }),
+                [nameof(BhkwDialog.Aufnehmen)] = (Func<int, EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteErgebnis, AufnahmeErgebnis>)((idStamm, traeger) =>
+                {
+                    var zeile = BhkwAufnehmen(idProjekt, idStamm, traeger, typen[0]);
+                    zeilen.Add(zeile);
+                    return new AufnahmeErgebnis(zeile);
+                }),
                 [nameof(BhkwDialog.Uebernehmen)] = (Action<ErzeugerZeile>)(z =>
                     DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Vorlauf\" = ?, \"Ruecklauf\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                         new DbParam("?", (object?)z.Vorlauf ?? DBNull.Value), new DbParam("?", (object?)z.Ruecklauf ?? DBNull.Value),
@@ -87,6 +103,41 @@ namespace WindowsFormsApplication1
                     CarrierId = Ganz(r[3]), Vorlauf = Gerundet(r[4]), Ruecklauf = Gerundet(r[5]),
                 });
             return zeilen;
+        }
+
+        /// <summary>
+        /// Nimmt das Katalogmodul ins Projekt: die Trägervariante wird angelegt
+        /// (<see cref="EnergietraegerUebernehmen"/>; ist ihr Name vergeben, gilt der gewählte Träger),
+        /// das Modul als Projektkopie in <c>Tab_BHKW</c> und eine Anlage in <c>Tab_Energieanlagen</c>.
+        /// </summary>
+        private static ErzeugerZeile BhkwAufnehmen(int idProjekt, int idStamm, EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteErgebnis traeger, int typ)
+        {
+            string? variante = new ProjektDatenquelle().EnergietraegerUebernehmen(idProjekt, traeger);
+            int carrier = variante == null ? traeger.IdEnergietraeger
+                : Ganz(DataRepository.ExecuteScalar("SELECT \"id\" FROM \"energy_carrier\" WHERE \"name\" = ?", new DbParam("?", variante)));
+            const string SPALTEN = "\"Bezeichner\", \"Firma\", \"Pel\", \"Ptherm\", \"Brennstoff\", \"Wirkungsgrad\", \"Investition_kwel\", \"Wartungskosten_kwhel\", "
+                + "\"Kosten_Modul\", \"Kosten_Montage\", \"Kosten_Lieferung\", \"Kosten_Schallschutzhaube\", \"Kosten_Abgasreinigung\"";
+            using (DbVorgang v = DataRepository.Vorgang())
+            {
+                try
+                {
+                    if (v.Ausfuehren("INSERT INTO \"Tab_BHKW\" (\"ID_Projekt\", \"ID_Stamm\", " + SPALTEN + ") SELECT ?, \"ID\", " + SPALTEN
+                            + " FROM \"Tab_BHKW_STAMM\" WHERE \"ID\" = ?", new DbParam("?", idProjekt), new DbParam("?", idStamm)) == 0)
+                        throw new InvalidOperationException("Tab_BHKW_STAMM: " + idStamm.ToString(CultureInfo.InvariantCulture));
+                    int idBhkw = Ganz(v.Skalar("SELECT last_insert_rowid()"));
+                    string name = Text(v.Skalar("SELECT \"Bezeichner\" FROM \"Tab_BHKW\" WHERE \"ID\" = ?", new DbParam("?", idBhkw)));
+                    v.Ausfuehren("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_BHKW\", \"ID_Carrier\") VALUES (?, ?, ?, 1, ?, ?)",
+                        new DbParam("?", idProjekt), new DbParam("?", typ), new DbParam("?", name), new DbParam("?", idBhkw), new DbParam("?", carrier));
+                    int idAnlage = Ganz(v.Skalar("SELECT last_insert_rowid()"));
+                    v.Commit();
+                    return new ErzeugerZeile { Id = idAnlage, GeraetId = idBhkw, Schluessel = idAnlage, Bezeichner = name, CarrierId = carrier };
+                }
+                catch
+                {
+                    v.Rollback();
+                    throw;
+                }
+            }
         }
 
         /// <summary>Die Parameter der Abfragen: das Projekt, danach die Anlagentypen.</summary>

@@ -49,5 +49,13 @@ public class BhkwSeiteGabenTests
         Assert.Equal(0L, Convert.ToInt64(Wert("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7")));
         Assert.Equal(0L, Convert.ToInt64(Wert("SELECT COUNT(*) FROM \"Tab_BHKW\" WHERE \"ID_Projekt\" = 7")));
         Assert.Equal(1L, Convert.ToInt64(Wert("SELECT COUNT(*) FROM \"Tab_BHKW\" WHERE \"ID_Projekt\" = 8")));
+
+        // Aufnehmen copies the catalogue module into the project and enters it as a plant with the chosen carrier.
+        int idStamm = Convert.ToInt32(Wert("SELECT \"ID\" FROM \"Tab_BHKW_STAMM\""));
+        var neu = ((Func<int, EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteErgebnis, AufnahmeErgebnis>)gaben["Aufnehmen"])(
+            idStamm, new EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteErgebnis(3, "Erdgas", "Erdgas BHKW")).Zeile;
+        Assert.Equal("Kraftwerk 50", neu.Bezeichner);
+        Assert.Equal(80.0, Convert.ToDouble(Wert("SELECT b.\"Ptherm\" FROM \"Tab_Energieanlagen\" a JOIN \"Tab_BHKW\" b ON b.\"ID\" = a.\"ID_BHKW\" "
+            + "WHERE a.\"ID_Projekt\" = 7 AND a.\"ID_Type\" = 11 AND a.\"ID_Carrier\" = 3 AND b.\"ID_Stamm\" = " + idStamm)));
     }
 }
