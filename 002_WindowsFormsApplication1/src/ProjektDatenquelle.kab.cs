@@ -26,11 +26,10 @@ namespace WindowsFormsApplication1
             if (idProjekt <= 0 || !DataRepository.TabelleVorhanden("Tab_BHKW")
                 || !DataRepository.TabelleVorhanden("Tab_Energieanlagen")) return null;
             int[] typen = KomponentenUebernahmeCtrl.Leseplan(GEWERK_BHKW).AnlagenTypen;
-            var zeilen = Bhkwzeilen(idProjekt, typen);
             return new Dictionary<string, object>
             {
                 [nameof(BhkwDialog.Wizard)] = true,
-                [nameof(BhkwDialog.Zeilen)] = zeilen,
+                [nameof(BhkwDialog.Zeilen)] = Bhkwzeilen(idProjekt, typen),
                 [nameof(BhkwDialog.Katalogprofil)] = Katalogfilterprofil.Finde(Anlagenart.Bhkw, s => MyResource.Resource.ResourceManager.GetString(s) ?? s),
                 [nameof(BhkwDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() =>
                 {
@@ -59,12 +58,9 @@ namespace WindowsFormsApplication1
                     [nameof(EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteDialog.Energietraeger)] = v.Energietraeger,
                     [nameof(EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteDialog.VorwahlId)] = v.VorwahlId!,
                 }),
+                // The dialog adds the new row to its list (Zeilen) itself.
                 [nameof(BhkwDialog.Aufnehmen)] = (Func<int, EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteErgebnis, AufnahmeErgebnis>)((idStamm, traeger) =>
-                {
-                    var zeile = BhkwAufnehmen(idProjekt, idStamm, traeger, typen[0]);
-                    zeilen.Add(zeile);
-                    return new AufnahmeErgebnis(zeile);
-                }),
+                    new AufnahmeErgebnis(BhkwAufnehmen(idProjekt, idStamm, traeger, typen[0]))),
                 [nameof(BhkwDialog.Uebernehmen)] = (Action<ErzeugerZeile>)(z =>
                     DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Vorlauf\" = ?, \"Ruecklauf\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                         new DbParam("?", (object?)z.Vorlauf ?? DBNull.Value), new DbParam("?", (object?)z.Ruecklauf ?? DBNull.Value),
