@@ -17,6 +17,7 @@ namespace WindowsFormsApplication1
         public static Plan Leseplan(string gewerk) => (gewerk ?? "").Trim() switch
         {
             "Wärmepumpe" => new Plan("ID_WP", new[] { 1 }),
+            "Solarthermie" => new Plan("ID_Solar", new[] { 2 }),
             "Photovoltaik" => new Plan("ID_PV", new[] { 3 }),
             "Stromspeicher" => new Plan("ID_SP", new[] { 4 }),
             "Spitzenkessel" => new Plan("ID_Kessel", new[] { 10 }),

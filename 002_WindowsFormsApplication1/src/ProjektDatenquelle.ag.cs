@@ -29,11 +29,17 @@ namespace WindowsFormsApplication1
         /// <summary>Die Seite der Wärmepumpen im Assistenten.</summary>
         private const int ASSISTENT_WAERMEPUMPE = 7;
 
+        /// <summary>Die Seite der Solarthermie im Assistenten.</summary>
+        private const int ASSISTENT_SOLARTHERMIE = 8;
+
         /// <summary>Die Seite der Photovoltaik im Assistenten.</summary>
         private const int ASSISTENT_PHOTOVOLTAIK = 9;
 
         /// <summary>Die Seite der Stromspeicher im Assistenten.</summary>
         private const int ASSISTENT_STROMSPEICHER = 10;
+
+        /// <summary>Die Seite der BHKW im Assistenten.</summary>
+        private const int ASSISTENT_BHKW = 12;
 
         /// <summary>Die Seite der Pufferspeicher und ihrer Lader im Assistenten.</summary>
         private const int ASSISTENT_PUFFER = 13;
@@ -49,10 +55,11 @@ namespace WindowsFormsApplication1
         private static readonly (string Gewerk, int Seite)[] KOMPONENTEN =
         {
             ("Wärmepumpe", ASSISTENT_WAERMEPUMPE),
+            ("Solarthermie", ASSISTENT_SOLARTHERMIE),
             ("Photovoltaik", ASSISTENT_PHOTOVOLTAIK),
             ("Stromspeicher", ASSISTENT_STROMSPEICHER),
             ("Spitzenkessel", ASSISTENT_HEIZKESSEL),
-            ("BHKW", KomponentenZeile.OHNE_SEITE),
+            ("BHKW", ASSISTENT_BHKW),
             ("Pufferspeicher", ASSISTENT_PUFFER),
             ("Kältemaschine", KomponentenZeile.OHNE_SEITE),
         };
@@ -427,6 +434,8 @@ namespace WindowsFormsApplication1
                 if (nr == ASSISTENT_HEIZKESSEL) return HeizkesselSeiteGaben(idProjekt)!;
                 if (nr == ASSISTENT_PHOTOVOLTAIK) return PhotovoltaikSeiteGaben(idProjekt)!;
                 if (nr == ASSISTENT_STROMSPEICHER) return StromspeicherSeiteGaben(idProjekt)!;
+                if (nr == ASSISTENT_SOLARTHERMIE) return SolarkollektorenSeiteGaben(idProjekt)!;
+                if (nr == ASSISTENT_BHKW) return BhkwSeiteGaben(idProjekt)!;
                 if (nr != ASSISTENT_PUFFER) return null!;
                 if (_lauf == null)
                 {
