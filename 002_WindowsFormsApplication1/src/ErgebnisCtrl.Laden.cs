@@ -37,6 +37,11 @@ namespace WindowsFormsApplication1
 
             e.BHKW = Zeilen<ErgebnisBHKWModel>("Tab_ErgebnisBHKW", id).FirstOrDefault();
             if (e.BHKW != null) e.BHKW.Module = Zeilen<ErgebnisBHKWModulModel>("Tab_ErgebnisBHKWModul", id);
+            // Die Einspeisung steht unter dem Spaltennamen des Schritts 239, das Modell führt sie als StromeinspeisungMwh.
+            if (e.BHKW != null && DataRepository.SpalteVorhanden("Tab_ErgebnisBHKW", ErgebnisreihenSchema.SPALTE_BHKW_STROMEINSPEISUNG)
+                && DataRepository.ExecuteScalar("SELECT \"Stromeinspeisung\" FROM \"Tab_ErgebnisBHKW\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\" LIMIT 1",
+                    new DbParam("@id", id)) is object einspeisung && einspeisung != DBNull.Value)
+                e.BHKW.StromeinspeisungMwh = Convert.ToDouble(einspeisung, CultureInfo.InvariantCulture);
 
             // Ohne eigene Kopfzeile steht eine Anlagenart für ihre Module; die Summen bleiben dann 0.
             var kessel = Zeilen<ErgebnisHeizkesselModulModel>("Tab_ErgebnisHeizkesselModul", id);

@@ -193,4 +193,15 @@ public class SimulationsjahrTests
         Assert.Equal(0, ErgebnisCtrl.LetzteErgebnisId(1));
         Assert.Equal(ErgebnisZustand.NichtGerechnet, ProjektDatenquelle.ErgebnisDatenLaden(1).Zustand);
     }
+
+    [Fact]
+    public void Laden_liest_die_Einspeisung_des_BHKW_aus_der_Spalte_des_Schritts_239()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Ergebnis\" (\"ID_Projekt\") VALUES (?)", new DbParam("@p", 1));
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ErgebnisBHKW\" (\"ID_Ergebnis\", \"Stromeinspeisung\") VALUES (?, ?)",
+            new DbParam("@e", ErgebnisCtrl.LetzteErgebnisId(1)), new DbParam("@s", 12.5));
+        Assert.Equal(12.5, new ErgebnisCtrl().Load(1).BHKW.StromeinspeisungMwh);
+    }
 }
