@@ -94,6 +94,15 @@ namespace WindowsFormsApplication1
             return true;
         }
 
+        /// <summary>
+        /// Löscht die Projektkopie <paramref name="idKopie"/> in <paramref name="tabelle"/>, wenn keine Anlage des
+        /// Projekts mehr über die Spalte <paramref name="verweis"/> von <c>Tab_Energieanlagen</c> auf sie zeigt.
+        /// </summary>
+        private static void KopieOhneAnlageLoeschen(int idProjekt, string tabelle, string verweis, int idKopie) =>
+            DataRepository.ExecuteNonQuery("DELETE FROM \"" + tabelle + "\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ? AND NOT EXISTS "
+                + "(SELECT 1 FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"" + verweis + "\" = ?)",
+                new DbParam("?", idKopie), new DbParam("?", idProjekt), new DbParam("?", idProjekt), new DbParam("?", idKopie));
+
         /// <summary>Ein Wert auf eine ganze Zahl gerundet (Temperaturen, Leistungen); <c>null</c> ohne Wert.</summary>
         private static int? Gerundet(object w) => w == null || w is DBNull
             ? null : (int)Math.Round(Convert.ToDouble(w, System.Globalization.CultureInfo.InvariantCulture), MidpointRounding.AwayFromZero);

@@ -72,10 +72,7 @@ namespace WindowsFormsApplication1
                 {
                     if (!AnlageEntfernen(idProjekt, z.Id)) return;
                     // The project copy of the module goes once no plant of the project points to it.
-                    if (Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_BHKW\" = ?",
-                            new DbParam("?", idProjekt), new DbParam("?", z.GeraetId))) == 0)
-                        DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_BHKW\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
-                            new DbParam("?", z.GeraetId), new DbParam("?", idProjekt));
+                    KopieOhneAnlageLoeschen(idProjekt, "Tab_BHKW", "ID_BHKW", z.GeraetId);
                 }),
                 [nameof(BhkwDialog.SummePtherm)] = (Func<string>)(() => Zahl(DataRepository.ExecuteScalar(
                         "SELECT SUM(b.\"Ptherm\" * COALESCE(a.\"Anzahl\", 1)) FROM \"Tab_Energieanlagen\" a JOIN \"Tab_BHKW\" b ON b.\"ID\" = a.\"ID_BHKW\" "

@@ -44,10 +44,7 @@ namespace WindowsFormsApplication1
                 [nameof(PhotovoltaikDialog.Entfernen)] = (Action<ErzeugerZeile>)(z =>
                 {
                     if (!AnlageEntfernen(idProjekt, z.Id)) return;
-                    if (Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_PV\" = ?",
-                            new DbParam("?", idProjekt), new DbParam("?", z.GeraetId))) == 0)
-                        DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_PV\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
-                            new DbParam("?", z.GeraetId), new DbParam("?", idProjekt));
+                    KopieOhneAnlageLoeschen(idProjekt, "Tab_PV", "ID_PV", z.GeraetId);
                 }),
                 [nameof(PhotovoltaikDialog.AnlagenKwp)] = (Func<ErzeugerZeile, double>)(z => PhotovoltaikKwp(idProjekt, typ, z.Id)),
                 [nameof(PhotovoltaikDialog.Gesamtleistung)] = (Func<string>)(() => PhotovoltaikKwp(idProjekt, typ, 0).ToString("0.##", CultureInfo.CurrentCulture)),

@@ -129,11 +129,8 @@ namespace WindowsFormsApplication1
         /// <summary>Nimmt die Anlage aus dem Projekt; ihre Projektkopie geht mit, wenn keine andere Anlage sie nutzt.</summary>
         private static void SpeicherEntfernen(int idProjekt, ErzeugerZeile z)
         {
-            if (!new WizardCtrl().Del_Projekt_ID_Waermeerzeuger(idProjekt, z.Id)) throw new InvalidOperationException(z.Bezeichner);
-            if (Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_SP\" = ?",
-                    new DbParam("?", idProjekt), new DbParam("?", z.GeraetId))) == 0)
-                DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_Stromspeicher\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
-                    new DbParam("?", z.GeraetId), new DbParam("?", idProjekt));
+            if (!AnlageEntfernen(idProjekt, z.Id)) throw new InvalidOperationException(z.Bezeichner);
+            KopieOhneAnlageLoeschen(idProjekt, "Tab_Stromspeicher", "ID_SP", z.GeraetId);
         }
 
         /// <summary>Die Felder der Projektkopie zum Bearbeiten; leer, wenn sie nicht zum Projekt gehört.</summary>

@@ -68,9 +68,7 @@ namespace WindowsFormsApplication1
                 {
                     AnlageEntfernen(idProjekt, z.Id);
                     // Die Projektkopie geht mit, wenn keine Anlage mehr auf sie zeigt.
-                    DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_Solarkollektoren\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ? AND NOT EXISTS "
-                        + "(SELECT 1 FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_Solar\" = ?)",
-                        new DbParam("?", z.GeraetId), new DbParam("?", idProjekt), new DbParam("?", idProjekt), new DbParam("?", z.GeraetId));
+                    KopieOhneAnlageLoeschen(idProjekt, "Tab_Solarkollektoren", "ID_Solar", z.GeraetId);
                 }),
             };
         }
