@@ -177,8 +177,16 @@ namespace WindowsFormsApplication1
                 };
             }
             StromDatenLaden(d, e.ID);
+            SolarErgebnisLaden(d, e);
+            KaelteErgebnisLaden(d, e);
+            GangErgebnisLaden(d, e);
             return d;
         }
+
+        /// <summary>Die Nahtstellen der Ergebnisseite je Teil: Solarthermie und Wärmespeicher, Kälte, Gänge.</summary>
+        static partial void SolarErgebnisLaden(SimulationErgebnisDaten d, ErgebnisModel e);
+        static partial void KaelteErgebnisLaden(SimulationErgebnisDaten d, ErgebnisModel e);
+        static partial void GangErgebnisLaden(SimulationErgebnisDaten d, ErgebnisModel e);
 
         /// <summary>
         /// Die Stromseite des Ergebnisses <paramref name="idErgebnis"/>: Übersicht, Photovoltaik,

@@ -44,6 +44,7 @@ namespace WindowsFormsApplication1
 
             var e = new Laufergebnis { Kaskade = kaskade, Anlagen = folge };
             for (int k = 0; k < 3; k++) e.Bedarf[k] = bedarf[k];
+            VorrangLesen(idProjekt, klima, e);
 
             int[] anfang = new int[12], ende = new int[12];
             new Init().Monatswerte_berechnen(anfang, ende);
@@ -56,15 +57,18 @@ namespace WindowsFormsApplication1
                 {
                     double rest = bedarf[0][h] + bedarf[1][h] + bedarf[2][h];
                     double aussen = h < klima.Count ? klima[h].Außen_Temp : double.NaN;
+                    VorrangDecken(e, h, aussen, ref rest);
                     foreach (Laufanlage a in folge)
                     {
                         if (!(rest > 0)) break;
                         rest -= a.Decken(h, rest, aussen);
                     }
+                    NachrangLaden(e, h, ref rest);
                     e.Ungedeckt[h] = rest > 0 ? rest : 0;
                 }
             }
             abbruch.ThrowIfCancellationRequested();
+            KaelteRechnen(idProjekt, klima, e);
             // Die Stromseite: die Verbraucher und der Strom der Wärmeerzeuger, gedeckt von BHKW,
             // PV, Speicher und Netz.
             e.Stromverbraucher = StrombedarfLesen(idProjekt);
@@ -73,6 +77,7 @@ namespace WindowsFormsApplication1
                 for (int h = 0; h < STUNDEN_JAHR; h++)
                     if (a.Schluessel == "BHKW_WAERME") bhkwStrom[h] += a.Strom[h];
                     else strom[h] += a.Strom[h];
+            StrombedarfErgaenzen(e, strom);
             e.Pv = PvAnlagenLesen(idProjekt, klima);
             double[] pv = new double[STUNDEN_JAHR];
             foreach (PvAnlage a in e.Pv)
@@ -83,8 +88,22 @@ namespace WindowsFormsApplication1
             return ErgebnisSchreiben(idProjekt, e);
         }
 
+        /// <summary>
+        /// Die Nahtstellen des Laufs, je Teil in seiner eigenen Datei: was vor der Kaskade deckt
+        /// (Solarthermie, Pufferentladung), was nach ihr den Überschuss aufnimmt, die Kälteseite,
+        /// der Strom weiterer Verbraucher und das Schreiben ihrer Ergebnisse und Stundenreihen.
+        /// </summary>
+        static partial void VorrangLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e);
+        static partial void VorrangDecken(Laufergebnis e, int h, double aussen, ref double rest);
+        static partial void NachrangLaden(Laufergebnis e, int h, ref double rest);
+        static partial void KaelteRechnen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e);
+        static partial void StrombedarfErgaenzen(Laufergebnis e, double[] strom);
+        static partial void VorrangErgebnisSchreiben(DbVorgang v, int id, Laufergebnis e);
+        static partial void KaelteErgebnisSchreiben(DbVorgang v, int id, Laufergebnis e);
+        static partial void ReihenSchreiben(DbVorgang v, int id, Laufergebnis e);
+
         /// <summary>Die Stundenreihen eines Laufs [kWh je Stunde].</summary>
-        internal sealed class Laufergebnis
+        internal sealed partial class Laufergebnis
         {
             /// <summary>Der Bedarf je Kanal (<see cref="KANAL_HEIZUNG"/> …).</summary>
             public double[][] Bedarf = new double[3][];
@@ -103,7 +122,7 @@ namespace WindowsFormsApplication1
         /// eine Stunde deckt; dazu die Stundenreihen seiner Wärme, seines Stroms und Brennstoffs
         /// [kWh].
         /// </summary>
-        internal sealed class Laufanlage
+        internal sealed partial class Laufanlage
         {
             public int IdAnlage;
             public string Bezeichner = "";
@@ -451,6 +470,9 @@ namespace WindowsFormsApplication1
                         new DbParam("@e", id), new DbParam("@a", b.IdAnlage), new DbParam("@w", Mwh(b.Waerme)), new DbParam("@s", Mwh(b.Strom)));
             }
             if (e.Strom != null) StromErgebnisSchreiben(v, id, e.Strom, e.Stromverbraucher, e.Pv);
+            VorrangErgebnisSchreiben(v, id, e);
+            KaelteErgebnisSchreiben(v, id, e);
+            ReihenSchreiben(v, id, e);
             v.Commit();
             return id;
         }
