@@ -723,6 +723,7 @@ CREATE TABLE "Tab_Energieanlagen" (
     "Bezeichner" TEXT,
     "Anzahl" INTEGER,
     "ID_WP" INTEGER,
+    "Betriebsmodus" TEXT,
     "ID_PV" INTEGER,
     "ID_SP" INTEGER,
     "ID_Kessel" INTEGER,

@@ -48,6 +48,9 @@ namespace WindowsFormsApplication1
                 KaelteVerschieben = (idAnlage, richtung) => KaelteVerschieben(idProjekt, idAnlage, richtung),
                 KaelteVorgabefolge = () => KaelteVorgabefolge(idProjekt),
                 KuehlbetriebWpSchreiben = (idWp, an) => KuehlerzeugerKatalogCtrl.KuehlbetriebSetzen(idProjekt, idWp, an),
+                BetriebsmodusGaben = idAnlage => BetriebsmodusGaben(idProjekt, idAnlage),
+                BetriebsmodusSchreiben = (idAnlage, modus) => BetriebsmodusSchreiben(idProjekt, idAnlage, modus),
+                PrioritaetSchreiben = (idAnlage, prioritaet) => PrioritaetSchreiben(idProjekt, kaskade, idAnlage, prioritaet),
                 // The climate region is chosen on the project tab of the start page; the tanks in the tank sizing.
                 KlimaregionOeffnen = () => Dienste.Navigation.OeffneMaske(KiMaskenziele.STARTSEITE, "PROJEKT"),
                 PufferAuslegungOeffnen = _ => Dienste.Navigation.OeffneMaske(KiMaskenziele.PUFFER_AUSLEGUNG),

@@ -151,6 +151,7 @@ namespace WindowsFormsApplication1
             /// </summary>
             public double Decken(int h, double rest, double aussen)
             {
+                if (Gesperrt(h)) return 0;
                 var (p, cop) = Arbeitspunkt(h, aussen);
                 if (!(p > 0) || !(rest > 0)) return 0;
                 double q = Math.Min(rest, p);
@@ -310,6 +311,7 @@ namespace WindowsFormsApplication1
                     case ANLAGENART_KESSEL: KesselLesen(r, id, name, anzahl, liste); break;
                     case ANLAGENART_BHKW: BhkwLesen(r, id, name, anzahl, liste); break;
                 }
+                SperreLesen(r, id, liste);
             }
             return liste;
         }

@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+namespace WindowsFormsApplication1
+{
+    public partial class SimulationControl
+    {
+        /// <summary>
+        /// Der Wochentag des 1. Januar für die Sperrfenster (0 = Montag): wie die Wochenprofile des
+        /// Laufs (Stunde <c>h % 168</c>) beginnt die Woche mit der ersten Stunde des Jahres.
+        /// </summary>
+        private const int WOCHENTAG_JAHRESBEGINN = 0;
+
+        internal sealed partial class Laufanlage
+        {
+            /// <summary>Die gesperrten Stunden des Jahres (<see cref="Sperrprofil"/>); <c>null</c> ohne Sperre.</summary>
+            public Sperrprofil? Sperre;
+
+            /// <summary>Der Erzeuger ist in Stunde <paramref name="h"/> gesperrt und deckt nichts.</summary>
+            public bool Gesperrt(int h) => Sperre?.Gesperrt(h) == true;
+        }
+
+        /// <summary>
+        /// Die Sperre der Erzeuger einer Anlagenzeile aus ihren Sperrfenstern (<c>Tab_Sperrfenster</c>)
+        /// oder, ohne Fenster, aus der einfachen Sperrzeit (<c>Sperrung</c>, täglich von
+        /// <c>Sperrzeit_von</c> bis vor <c>Sperrzeit_bis</c>), gebildet von <see cref="Sperrprofil.Bilden"/>.
+        /// Der Heizstab ist nur in den Fenstern mitgesperrt, die ihn sperren
+        /// (<see cref="Sperrfenster.HeizstabGesperrt"/>); die einfache Sperrzeit gilt wie ein Fenster
+        /// mit der Vorgabe, also auch für ihn.
+        /// </summary>
+        private static void SperreLesen(DataRow r, int id, List<Laufanlage> liste)
+        {
+            List<Sperrfenster> fenster = Sperrprofil.Lesen(id);
+            bool sperrung = StilleDb.Zahl(StilleDb.Feld(r, "Sperrung")) != 0
+                && StilleDb.Feld(r, "Sperrzeit_von") != null && StilleDb.Feld(r, "Sperrzeit_bis") != null;
+            if (!sperrung && fenster.Count == 0) return;
+            int von = StilleDb.Zahl(StilleDb.Feld(r, "Sperrzeit_von")), bis = StilleDb.Zahl(StilleDb.Feld(r, "Sperrzeit_bis"));
+            Sperrprofil erzeuger = Sperrprofil.Bilden(sperrung, von, bis, fenster, WOCHENTAG_JAHRESBEGINN);
+            Sperrprofil stab = fenster.Count == 0 ? erzeuger
+                : Sperrprofil.Bilden(false, von, bis, fenster.Where(f => f.HeizstabGesperrt).ToList(), WOCHENTAG_JAHRESBEGINN);
+            foreach (Laufanlage a in liste.Where(a => a.IdAnlage == id))
+                a.Sperre = a.Schluessel == "HEIZSTAB" ? stab : erzeuger;
+        }
+    }
+}
