@@ -748,6 +748,8 @@ CREATE TABLE "Tab_Energieanlagen" (
     "Kaelte_Rang" INTEGER,
     "WQ_Typ" TEXT,
     "WQ_ID_Puffer" INTEGER,
+    "WQ_Unbegrenzt" INTEGER,
+    "WQ_Regeneration" REAL,
     "Sperrung" INTEGER,
     "Sperrzeit_von" INTEGER,
     "Sperrzeit_bis" INTEGER,

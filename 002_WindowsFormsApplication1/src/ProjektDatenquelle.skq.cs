@@ -1,0 +1,390 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using EPOS.UI.Dialoge.Simulation;
+using EPOS.UI.Seiten.Simulation;
+using WindowsFormsApplication1.MyResource;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Wärmequelle und die Wärmesenken eines Erzeugers in der Simulationskonfiguration
+    /// (<see cref="SimulationKonfigDienste"/>). Die Quelle steht in den WQ-Spalten der Anlagenzeile
+    /// (<c>Tab_Energieanlagen.WQ_Typ</c>, <c>WQ_ID_Puffer</c>, <c>WQ_Unbegrenzt</c>,
+    /// <c>WQ_Regeneration</c>), die Quellprofile in <c>Tab_Quellprofil</c>
+    /// (<see cref="QuellprofilCtrl"/>), die Senken in <c>Z_AnlageSenke</c>
+    /// (<see cref="Z_AnlageSenkeCtrl"/>) und der Speicherverbund in <c>Z_AnlagePufferVerbund</c>.
+    /// Eine konstante Quelltemperatur, die Bindung eines Quellprofils und die Größen der Erdreichquelle
+    /// haben keine Spalte: geschrieben wird davon nur der Quellentyp.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Die Steuerwerte der Quellentypen, wie <c>WQ_Typ</c> sie führt.</summary>
+        private const string WQ_PUFFER = "Pufferspeicher", WQ_PROFIL = "Profil", WQ_CSV = "CSV", WQ_ERDREICH = "Erdreich", WQ_KONSTANT = "Konstant";
+
+        /// <summary>
+        /// Die wählbaren Quellentypen zur Anlagenart: die Wärmepumpe wählt unter Erdreich,
+        /// konstanter Temperatur, Quellprofil, CSV-Datei und Pufferspeicher, der Kessel schöpft nur
+        /// aus einem Pufferspeicher (Kaskade); andere Arten haben keine Quelle.
+        /// </summary>
+        internal static IReadOnlyList<Quellentyp> QuellentypenZu(int idType) => idType switch
+        {
+            KaeltemaschineWrgVorschlag.TYP_WAERMEPUMPE => new[]
+            {
+                new Quellentyp(WQ_ERDREICH, Resource.SIMQ_TYP_ERDREICH),
+                new Quellentyp(WQ_KONSTANT, Resource.SIMQ_TYP_KONSTANTE_TEMPERATUR),
+                new Quellentyp(WQ_PROFIL, Resource.SIMQ_TYP_QUELLPROFIL),
+                new Quellentyp(WQ_CSV, Resource.SIMQ_TYP_CSV_DATEI),
+                new Quellentyp(WQ_PUFFER, Resource.SIMQ_TYP_PUFFERSPEICHER),
+            },
+            KaeltemaschineWrgVorschlag.TYP_HEIZKESSEL => new[] { new Quellentyp(WQ_PUFFER, Resource.SIMQ_TYP_PUFFERSPEICHER) },
+            _ => Array.Empty<Quellentyp>(),
+        };
+
+        /// <summary>Die Anlagenzeile des Projekts; <c>null</c>, wenn die Anlage nicht zum Projekt gehört.</summary>
+        private static DataRow? WqAnlage(int idProjekt, int idAnlage)
+        {
+            if (idAnlage <= 0 || !DataRepository.TabelleVorhanden("Tab_Energieanlagen")) return null;
+            DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                new DbParam("?", idAnlage), new DbParam("?", idProjekt));
+            return t.Rows.Count > 0 ? t.Rows[0] : null;
+        }
+
+        /// <summary>Der gespeicherte Quellentyp der Anlage; leer ohne Anlage oder Typ.</summary>
+        internal static string WqTypLesen(int idProjekt, int idAnlage) =>
+            WqAnlage(idProjekt, idAnlage) is { } r ? (StilleDb.Text(StilleDb.Feld(r, "WQ_Typ")) ?? "").Trim() : "";
+
+        /// <summary>
+        /// Schreibt den Quellentyp der Anlage, wenn ihre Art ihn anbietet; ein anderer als
+        /// Pufferspeicher löst den Quellpuffer. <c>false</c>, wenn nichts geschrieben wurde.
+        /// </summary>
+        internal static bool WqTypSchreiben(int idProjekt, int idAnlage, string typ, int idPuffer = 0)
+        {
+            if (WqAnlage(idProjekt, idAnlage) is not { } r
+                || !QuellentypenZu(Ganz(r["ID_Type"])).Any(q => q.Wert == typ)) return false;
+            return DataRepository.ExecuteNonQuery(
+                "UPDATE \"Tab_Energieanlagen\" SET \"WQ_Typ\" = ?, \"WQ_ID_Puffer\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                new DbParam("?", typ), new DbParam("?", typ == WQ_PUFFER && idPuffer > 0 ? idPuffer : (object)DBNull.Value),
+                new DbParam("?", idAnlage), new DbParam("?", idProjekt)) == 1;
+        }
+
+        /// <summary>
+        /// Die Quelle aus einer CSV-Datei: die Dateiwahl des Programms liefert die Datei, ihre
+        /// Werte (einer je Zeile; 12 Monats-, 365 Tages- oder 8760 Stundenwerte) werden als
+        /// Quellprofil des Projekts mit dem Dateinamen gesichert und die Anlage auf die Quelle CSV
+        /// gestellt. Ohne gewählte Datei die stille Rückmeldung.
+        /// </summary>
+        internal static Rueckmeldung WqCsvWaehlen(int idProjekt, int idAnlage)
+        {
+            if (WqAnlage(idProjekt, idAnlage) is null) return Rueckmeldung.Still;
+            string? pfad = Dienste.Datei.DateiOeffnen(Resource.SIMQ_CSV_DATEIDIALOG_TITEL, "CSV (*.csv)|*.csv", "");
+            if (string.IsNullOrEmpty(pfad)) return Rueckmeldung.Still;
+            double[]? werte = WqCsvWerte(System.IO.File.ReadAllLines(pfad));
+            string art = werte == null ? "" : new[] { QuellprofilCtrl.BETRIEBSART_MONAT, QuellprofilCtrl.BETRIEBSART_TAG, QuellprofilCtrl.BETRIEBSART_STUNDE }
+                .FirstOrDefault(a => QuellprofilCtrl.WerteanzahlZu(a) == werte.Length) ?? "";
+            if (art.Length == 0) return new Rueckmeldung(false, Resource.SIMQ_CSV_FEHLER);
+            if (WqProfilSpeichern(idProjekt, new QuellprofilInhalt(System.IO.Path.GetFileNameWithoutExtension(pfad), System.IO.Path.GetFileName(pfad), art, werte)) <= 0
+                || !WqTypSchreiben(idProjekt, idAnlage, WQ_CSV))
+                return new Rueckmeldung(false, Resource.SIMQ_CSV_FEHLER);
+            return Rueckmeldung.Still;
+        }
+
+        /// <summary>Die Zahlen der Zeilen (Punkt oder Komma als Dezimalzeichen); <c>null</c>, wenn eine Zeile keine Zahl ist.</summary>
+        internal static double[]? WqCsvWerte(IEnumerable<string> zeilen)
+        {
+            var werte = new List<double>();
+            foreach (string zeile in zeilen)
+            {
+                string t = zeile.Trim().TrimEnd(';').Replace(',', '.');
+                if (t.Length == 0) continue;
+                if (!double.TryParse(t, NumberStyles.Float, CultureInfo.InvariantCulture, out double w)) return null;
+                werte.Add(w);
+            }
+            return werte.ToArray();
+        }
+
+        /// <summary>
+        /// Die Gaben der Quelle Pufferspeicher: der gespeicherte Satz der Anlage, die Speicher des
+        /// Projekts mit ihrer Prüfung als Quelle dieser Anlage und die Kapazität aus Liter und Spreizung.
+        /// </summary>
+        internal static IReadOnlyDictionary<string, object>? WqPufferGaben(int idProjekt, int idAnlage)
+        {
+            if (WqAnlage(idProjekt, idAnlage) is not { } r) return null;
+            int idPuffer = (StilleDb.Text(StilleDb.Feld(r, "WQ_Typ")) ?? "").Trim() == WQ_PUFFER ? StilleDb.Zahl(StilleDb.Feld(r, "WQ_ID_Puffer")) : 0;
+            var daten = new QuellePufferspeicherDaten
+            {
+                WPName = Text(r["Bezeichner"]),
+                IstKessel = Ganz(r["ID_Type"]) == KaeltemaschineWrgVorschlag.TYP_HEIZKESSEL,
+                IdPuffer = idPuffer,
+                Pufferspeicher = WaermesenkeClass.PufferName(idPuffer),
+                Unbegrenzt = StilleDb.Zahl(StilleDb.Feld(r, "WQ_Unbegrenzt")) != 0,
+                Regeneration = StilleDb.Kommazahl(StilleDb.Feld(r, "WQ_Regeneration")),
+            };
+            return new Dictionary<string, object>
+            {
+                [nameof(QuellePufferspeicherDialog.Daten)] = daten,
+                [nameof(QuellePufferspeicherDialog.Puffer)] = WqPufferzeilen(idProjekt, idAnlage),
+                [nameof(QuellePufferspeicherDialog.Neuladen)] = (Func<IReadOnlyList<QuellPufferzeile>>)(() => WqPufferzeilen(idProjekt, idAnlage)),
+                [nameof(QuellePufferspeicherDialog.Kapazitaet)] = (Func<double, double, double>)((liter, spreizung) => liter * 1.16 * spreizung / 1000.0),
+            };
+        }
+
+        /// <summary>
+        /// Die Speicher des Projekts als Quellen der Anlage: ein Kältespeicher mit der Prüfung der
+        /// Kältespeicherquelle, ein Wärmespeicher mit der Prüfung der Quellanbindung.
+        /// </summary>
+        private static IReadOnlyList<QuellPufferzeile> WqPufferzeilen(int idProjekt, int idAnlage)
+        {
+            var liste = new List<QuellPufferzeile>();
+            if (!DataRepository.TabelleVorhanden(PufferSpCtrl.TABLE)) return liste;
+            foreach (DataRow z in DataRepository.GetDataTable("SELECT \"ID\" FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
+                         new DbParam("?", idProjekt)).Rows)
+            {
+                if (WaermesenkeClass.PufferLesen(Ganz(z[0])) is not { } p) continue;
+                bool kaelte = WaermesenkeClass.IstKaelteVerwendung(WaermesenkeClass.WirksameVerwendung(p));
+                string pruefung = kaelte ? Kaeltespeicherquelle.Pruefen(idProjekt, idAnlage, p.ID) ?? ""
+                    : WaermesenkeClass.QuellePruefen(idProjekt, idAnlage, p.ID).Fehler ?? "";
+                liste.Add(new QuellPufferzeile
+                {
+                    Id = p.ID,
+                    Bezeichner = p.Bezeichner,
+                    Anzeige = p.Bezeichner,
+                    Gesamtvolumen = (int)Math.Round(p.Gesamtvolumen),
+                    Kaeltespeicher = kaelte,
+                    Pruefung = pruefung,
+                    Daten = Speicherkachel(p).Temperaturpaar,
+                });
+            }
+            return liste;
+        }
+
+        /// <summary>
+        /// Schreibt die Quelle Pufferspeicher, wenn der Speicher als Quelle der Anlage taugt:
+        /// Typ, Speicher und (wo die Spalten geführt werden) unbegrenzt und Regeneration.
+        /// Quelltemperatur, Spreizung, Temperaturbezug und Entnahmehöhe haben keine Spalte.
+        /// </summary>
+        internal static Rueckmeldung WqPufferSchreiben(int idProjekt, int idAnlage, QuellePufferspeicherDaten daten)
+        {
+            if (WqAnlage(idProjekt, idAnlage) is null || daten.IdPuffer <= 0) return new Rueckmeldung(false, Resource.SIMQ_PUFFER_MSG_AUSWAHL);
+            string? fehler = Kaeltespeicherquelle.IstKaeltespeicher(idProjekt, daten.IdPuffer)
+                ? Kaeltespeicherquelle.Pruefen(idProjekt, idAnlage, daten.IdPuffer)
+                : WaermesenkeClass.QuellePruefen(idProjekt, idAnlage, daten.IdPuffer).Fehler;
+            if (!string.IsNullOrEmpty(fehler)) return new Rueckmeldung(false, fehler);
+            if (!WqTypSchreiben(idProjekt, idAnlage, WQ_PUFFER, daten.IdPuffer)) return new Rueckmeldung(false, Resource.SIMQ_PUFFER_MSG_AUSWAHL);
+            foreach (var (spalte, wert) in new (string, object)[] { ("WQ_Unbegrenzt", daten.Unbegrenzt ? 1 : 0), ("WQ_Regeneration", daten.Regeneration) })
+                if (DataRepository.SpalteVorhanden("Tab_Energieanlagen", spalte))
+                    DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"" + spalte + "\" = ? WHERE \"ID\" = ?",
+                        new DbParam("?", wert), new DbParam("?", idAnlage));
+            return Rueckmeldung.Still;
+        }
+
+        /// <summary>
+        /// Die Gaben des Quellprofils: die Profile des Projekts, Lesen und Sichern eines Profils
+        /// und die Zahl der Werte je Betriebsart. Die Anlage führt kein gebundenes Profil: der
+        /// Dialog beginnt mit einem neuen.
+        /// </summary>
+        internal static IReadOnlyDictionary<string, object>? WqProfilGaben(int idProjekt, int idAnlage)
+        {
+            if (WqAnlage(idProjekt, idAnlage) is not { } r || !DataRepository.TabelleVorhanden(QuellprofilCtrl.TABLE)) return null;
+            var profile = DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\" FROM \"Tab_Quellprofil\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
+                    new DbParam("?", idProjekt)).Rows.Cast<DataRow>()
+                .Select(z => new QuellprofilZeile(Ganz(z[0]), Text(z[1]))).ToList();
+            return new Dictionary<string, object>
+            {
+                [nameof(QuellprofilDialog.Daten)] = new QuellprofilDaten { WPName = Text(r["Bezeichner"]) },
+                [nameof(QuellprofilDialog.Profile)] = profile,
+                [nameof(QuellprofilDialog.ProfilLesen)] = (Func<int, QuellprofilInhalt>)(id => WqProfilLesen(idProjekt, id)),
+                [nameof(QuellprofilDialog.Speichern)] = (Func<QuellprofilInhalt, int>)(inhalt => WqProfilSpeichern(idProjekt, inhalt)),
+                [nameof(QuellprofilDialog.Werteanzahl)] = (Func<string, int>)QuellprofilCtrl.WerteanzahlZu,
+            };
+        }
+
+        /// <summary>Ein Profil des Projekts; ohne Profil der leere Inhalt ohne Werte.</summary>
+        private static QuellprofilInhalt WqProfilLesen(int idProjekt, int id)
+        {
+            if (QuellprofilCtrl.Lesen(id) is not { } kopf || kopf.ID_Projekt != idProjekt)
+                return new QuellprofilInhalt("", "", QuellprofilCtrl.BETRIEBSART_MONAT, null);
+            double[] werte = QuellprofilCtrl.WerteLesen(id);
+            return new QuellprofilInhalt(kopf.Bezeichner, kopf.Beschreibung, kopf.Betriebsart, werte.Length > 0 ? werte : null);
+        }
+
+        /// <summary>
+        /// Sichert ein Profil im Projekt: ein Profil gleicher Bezeichnung wird überschrieben, sonst
+        /// angelegt. Die Id des Profils, 0 bei Fehler.
+        /// </summary>
+        internal static int WqProfilSpeichern(int idProjekt, QuellprofilInhalt inhalt)
+        {
+            if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(QuellprofilCtrl.TABLE) || string.IsNullOrWhiteSpace(inhalt.Bezeichner)) return 0;
+            string werte = string.Join(QuellprofilCtrl.TRENNER.ToString(), (inhalt.Werte ?? Array.Empty<double>()).Select(w => w.ToString("R", CultureInfo.InvariantCulture)));
+            int id = Ganz(DataRepository.ExecuteScalar("SELECT MIN(\"ID\") FROM \"Tab_Quellprofil\" WHERE \"ID_Projekt\" = ? AND \"Bezeichner\" = ?",
+                new DbParam("?", idProjekt), new DbParam("?", inhalt.Bezeichner)));
+            if (id > 0)
+                return DataRepository.ExecuteNonQuery("UPDATE \"Tab_Quellprofil\" SET \"Beschreibung\" = ?, \"Art\" = ?, \"Werte\" = ? WHERE \"ID\" = ?",
+                    new DbParam("?", inhalt.Beschreibung ?? ""), new DbParam("?", inhalt.Betriebsart), new DbParam("?", werte), new DbParam("?", id)) == 1 ? id : 0;
+            if (DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Quellprofil\" (\"ID_Projekt\", \"Bezeichner\", \"Beschreibung\", \"Art\", \"Einheit\", \"Werte\") VALUES (?, ?, ?, ?, '', ?)",
+                    new DbParam("?", idProjekt), new DbParam("?", inhalt.Bezeichner), new DbParam("?", inhalt.Beschreibung ?? ""),
+                    new DbParam("?", inhalt.Betriebsart), new DbParam("?", werte)) != 1) return 0;
+            return Ganz(DataRepository.ExecuteScalar("SELECT MAX(\"ID\") FROM \"Tab_Quellprofil\" WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt)));
+        }
+
+        /// <summary>
+        /// Die Gaben der Quelle Erdreich: Projekt, Name der Wärmepumpe und ihre Auslegungswerte für
+        /// die Vorprüfung nach VDI 4640 (<see cref="ErdreichVorpruefungCtrl"/>).
+        /// </summary>
+        internal static IReadOnlyDictionary<string, object>? WqErdreichGaben(int idProjekt, int idAnlage)
+        {
+            if (WqAnlage(idProjekt, idAnlage) is not { } r) return null;
+            return new Dictionary<string, object>
+            {
+                [nameof(QuelleErdreichDialog.Daten)] = new QuelleErdreichDaten
+                {
+                    IdProjekt = idProjekt,
+                    WPName = Text(r["Bezeichner"]),
+                    Auslegung = ErdreichVorpruefungCtrl.Auslegungswerte(idProjekt, idAnlage),
+                },
+            };
+        }
+
+        // ------------------------------------------------------------------ Wärmesenken
+
+        /// <summary>Die Ziele der Wärmesenken (Steuerwerte von <c>Z_AnlageSenke.Ziel</c>) mit ihrem Text; die Pufferziele mit der Verwendung ihrer Speicher.</summary>
+        private static readonly (string Ziel, string Text, string? Verwendung)[] SENKENZIELE =
+        {
+            ("Heizkreis", Resource.SIM_HEIZKREIS, null),
+            ("PufferHeizung", Resource.SIM_ZIEL_PUFFERSPEICHER_HEIZUNG, "Heizung"),
+            ("PufferBrauchwasser", Resource.SIM_ZIEL_PUFFERSPEICHER_BRAUCHWASSER, "Brauchwasser"),
+            ("PufferKombi", Resource.SIM_ZIEL_PUFFERSPEICHER_KOMBI, "Kombi"),
+            ("PufferProzess", Resource.SIM_ZIEL_PUFFERSPEICHER_PROZESS, "Prozess"),
+        };
+
+        /// <summary>Die Bedarfsarten des Heizkreises (<see cref="Senkenvorbelegung"/>) mit ihrem Text.</summary>
+        private static readonly (string Wert, string Text)[] SENKENBEDARFSARTEN =
+        {
+            ("Heizung", Resource.SIM_BEDARF_HEIZWAERME),
+            ("Warmwasser", Resource.SIM_BEDARF_WARMWASSER),
+            ("Beides", Resource.SIM_BEDARF_BEIDES),
+        };
+
+        /// <summary>
+        /// Die Gaben des Wärmesenkenblatts eines Wärmeerzeugers: seine Senken nach Rang, die
+        /// Wärmespeicher des Projekts, der Speicherverbund am Leitspeicher und das Schreiben.
+        /// </summary>
+        internal static IReadOnlyDictionary<string, object>? SenkenblattGaben(int idProjekt, int idAnlage)
+        {
+            if (WqAnlage(idProjekt, idAnlage) is not { } r || !Senkenvorbelegung.IstWaermeerzeuger(Ganz(r["ID_Type"])) || !Z_AnlageSenkeCtrl.SpalteVorhanden())
+                return null;
+            var verbund = SenkenVerbundLesen(idAnlage);
+            var dienste = new WaermesenkeDienste
+            {
+                Zeilen = () => SenkenzeilenLesen(idAnlage),
+                Puffer = () => SenkenPufferListe(idProjekt, null),
+                VerbundKandidaten = ziel => SenkenPufferListe(idProjekt, SENKENZIELE.FirstOrDefault(z => z.Ziel == ziel).Verwendung ?? ""),
+                VerbundKapazitaet = (leit, mitglieder) => new[] { leit }.Concat(mitglieder).Distinct()
+                    .Sum(id => WaermesenkeClass.PufferLesen(id) is { } p && p.ID_Projekt == idProjekt ? p.Q_max : 0),
+                Position = (_, unterRang1) => unterRang1 ? Resource.PSP_ROLLE_SENKENSPEICHER : Resource.PSP_ROLLE_HAUPTSENKE,
+                PufferName = id => WaermesenkeClass.PufferName(id) is { Length: > 0 } n ? n : null,
+                ZielAnzeige = ziel => SENKENZIELE.FirstOrDefault(z => z.Ziel == ziel).Text,
+                HarterBefund = (zeilen, mitglieder) => SenkenBefund(idProjekt, idAnlage, zeilen, mitglieder),
+                Pruefen = (zeilen, _) => zeilen.Count == 0
+                    ? new WaermesenkeDienste.Pruefung(false, Resource.SIMENG_SENKENLISTE_LEER)
+                    : new WaermesenkeDienste.Pruefung(true),
+                Schreiben = (zeilen, mitglieder) => SenkenSchreiben(idAnlage, zeilen, mitglieder),
+                WeicheBefunde = _ => Array.Empty<string>(),
+            };
+            return new Dictionary<string, object>
+            {
+                [nameof(WaermesenkeDialog.Daten)] = new WaermesenkeDaten { AnlagenName = Text(r["Bezeichner"]), VerbundMitglieder = verbund.Count > 0 ? verbund : null },
+                [nameof(WaermesenkeDialog.Dienste)] = dienste,
+                [nameof(WaermesenkeDialog.Ziele)] = SENKENZIELE.Select(z => z.Ziel).ToList(),
+                [nameof(WaermesenkeDialog.Zieltexte)] = SENKENZIELE.Select(z => z.Text).ToList(),
+                [nameof(WaermesenkeDialog.Pufferziele)] = SENKENZIELE.Where(z => z.Verwendung != null).Select(z => z.Ziel).ToList(),
+                [nameof(WaermesenkeDialog.Bedarfsarten)] = SENKENBEDARFSARTEN.Select(b => b.Wert).ToList(),
+                [nameof(WaermesenkeDialog.Bedarfsarttexte)] = SENKENBEDARFSARTEN.Select(b => b.Text).ToList(),
+            };
+        }
+
+        /// <summary>Die Wärmesenken der Anlage nach Rang, wie das Blatt sie führt.</summary>
+        private static IReadOnlyList<SenkenzeileDaten> SenkenzeilenLesen(int idAnlage) =>
+            new Z_AnlageSenkeCtrl().LesenBestandJeAnlage(idAnlage).Select(s => new SenkenzeileDaten
+            {
+                Ziel = (s.Ziel ?? "").Trim(),
+                IdPuffer = s.ID_Puffer,
+                IdZielanlage = s.ID_Zielanlage ?? 0,
+                Bedarfsart = (s.Bedarfsart ?? "").Trim(),
+            }).ToList();
+
+        /// <summary>Die Speicher im Verbund der Anlage (<c>Z_AnlagePufferVerbund</c>) nach ID.</summary>
+        private static List<int> SenkenVerbundLesen(int idAnlage) =>
+            !DataRepository.TabelleVorhanden("Z_AnlagePufferVerbund") ? new List<int>()
+                : DataRepository.GetDataTable("SELECT \"ID_Puffer\" FROM \"Z_AnlagePufferVerbund\" WHERE \"ID_Anlage\" = ? ORDER BY \"ID\"",
+                    new DbParam("?", idAnlage)).Rows.Cast<DataRow>().Select(z => Ganz(z[0])).ToList();
+
+        /// <summary>Die Wärmespeicher des Projekts, mit einer Verwendung nur die dieser Verwendung.</summary>
+        private static IReadOnlyList<SenkenPuffer> SenkenPufferListe(int idProjekt, string? verwendung) =>
+            Konfigspeicher(idProjekt)
+                .Where(s => verwendung == null || string.Equals(s.Verwendung, verwendung, StringComparison.OrdinalIgnoreCase))
+                .Select(s => new SenkenPuffer(s.IdPuffer, s.Bezeichner, 0, s.Verwendung)).ToList();
+
+        /// <summary>
+        /// Der Befund, der das Schreiben sperrt: der Quellpuffer der Anlage darf nicht zugleich ihre
+        /// Senke oder Mitglied ihres Verbunds sein (<see cref="WaermesenkeClass.QuellePruefen"/>).
+        /// </summary>
+        private static string? SenkenBefund(int idProjekt, int idAnlage, IReadOnlyList<SenkenzeileDaten> zeilen, IReadOnlyList<int> verbund)
+        {
+            int quelle = WaermesenkeClass.QuellPufferDerAnlage(idProjekt, idAnlage);
+            if (quelle <= 0) return null;
+            if (zeilen.Any(z => z.IdPuffer == quelle)) return Resource.SIM_QUELLE_GLEICH_EIGENE_SENKE;
+            if (verbund.Contains(quelle)) return Resource.SIM_QUELLE_IM_EIGENEN_VERBUND;
+            return null;
+        }
+
+        /// <summary>
+        /// Ersetzt die Senken der Anlage (Rang nach der Reihenfolge) und ihren Speicherverbund.
+        /// <c>true</c>, wenn sich der gespeicherte Stand geändert hat.
+        /// </summary>
+        private static bool SenkenSchreiben(int idAnlage, IReadOnlyList<SenkenzeileDaten> zeilen, IReadOnlyList<int> verbund)
+        {
+            var vorher = SenkenzeilenLesen(idAnlage);
+            var verbundVorher = SenkenVerbundLesen(idAnlage);
+            bool gleich = vorher.SequenceEqual(SenkenGespeichert(zeilen)) && verbundVorher.SequenceEqual(verbund);
+            if (gleich) return false;
+            bool ok = new Z_AnlageSenkeCtrl().SchreibenJeAnlage(idAnlage, zeilen.Select((z, i) => new Z_AnlageSenkeModel
+            {
+                Rang = i + 1,
+                Ziel = z.Ziel,
+                ID_Puffer = z.IdPuffer,
+                ID_Zielanlage = z.IdZielanlage > 0 ? z.IdZielanlage : null,
+                Bedarfsart = z.Bedarfsart,
+            }));
+            if (!ok) return false;
+            if (DataRepository.TabelleVorhanden("Z_AnlagePufferVerbund"))
+            {
+                DataRepository.ExecuteNonQuery("DELETE FROM \"Z_AnlagePufferVerbund\" WHERE \"ID_Anlage\" = ?", new DbParam("?", idAnlage));
+                foreach (int idPuffer in verbund.Where(p => p > 0).Distinct())
+                    DataRepository.ExecuteNonQuery("INSERT INTO \"Z_AnlagePufferVerbund\" (\"ID_Anlage\", \"ID_Puffer\") VALUES (?, ?)",
+                        new DbParam("?", idAnlage), new DbParam("?", idPuffer));
+            }
+            return true;
+        }
+
+        /// <summary>Die Zeilen, wie <c>Z_AnlageSenke</c> sie hält (ohne Ladevorgaben, die keine Spalte haben).</summary>
+        private static IEnumerable<SenkenzeileDaten> SenkenGespeichert(IEnumerable<SenkenzeileDaten> zeilen) =>
+            zeilen.Select(z => new SenkenzeileDaten { Ziel = (z.Ziel ?? "").Trim(), IdPuffer = z.IdPuffer, IdZielanlage = z.IdZielanlage, Bedarfsart = (z.Bedarfsart ?? "").Trim() });
+
+        /// <summary>
+        /// Das Ergebnis des Blatts: beim Abbruch still; sonst stimmt der gespeicherte Stand mit dem
+        /// Ergebnis überein, meldet es „gespeichert“ (oder nichts, wenn sich nichts änderte), sonst
+        /// den Fehler.
+        /// </summary>
+        internal static Rueckmeldung SenkenblattFertig(int idProjekt, int idAnlage, WaermesenkeErgebnis? ergebnis)
+        {
+            if (ergebnis == null || WqAnlage(idProjekt, idAnlage) is null) return Rueckmeldung.Still;
+            bool gespeichert = SenkenzeilenLesen(idAnlage).SequenceEqual(SenkenGespeichert(ergebnis.Senken))
+                && SenkenVerbundLesen(idAnlage).SequenceEqual(ergebnis.Verbund.Where(p => p > 0).Distinct());
+            if (!gespeichert) return new Rueckmeldung(false, Resource.SIM_STATUS_SENKE_FEHLER);
+            return ergebnis.Geaendert ? new Rueckmeldung(true, Resource.SIM_STATUS_SENKE_GESPEICHERT) : Rueckmeldung.Still;
+        }
+    }
+}
