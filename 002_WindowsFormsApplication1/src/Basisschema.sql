@@ -840,14 +840,30 @@ CREATE TABLE "Tab_ErgebnisPufferspeicher" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Ergebnis" INTEGER,
     "ID_Puffer" INTEGER,
-    "Verluste_MWh" REAL
+    "Verluste_MWh" REAL,
+    "ID_Pufferspeicher" INTEGER,
+    "Bezeichner" TEXT,
+    "Verwendung" TEXT,
+    "Kapazitaet" REAL,
+    "Ladung_gesamt" REAL,
+    "Entladung_gesamt" REAL,
+    "Verluste_gesamt" REAL,
+    "SOC_Ende" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisSolarthermie" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Ergebnis" INTEGER,
     "ID_Anlage" INTEGER,
-    "Waermeproduktion" REAL
+    "Waermeproduktion" REAL,
+    "Modul" TEXT,
+    "Aperturflaeche" REAL,
+    "Anzahl" INTEGER,
+    "Ueberschuss" REAL,
+    "Einstrahlung" REAL,
+    "Solar_Direkt_MWh" REAL,
+    "Solar_Pufferladung_MWh" REAL,
+    "Solar_AusPuffer_MWh" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisStromspeicher" (
@@ -2374,7 +2390,10 @@ CREATE TABLE "Tab_Solarkollektoren" (
     "Firma" TEXT,
     "Kollektortyp" TEXT,
     "Aperturflaeche" REAL,
-    "Investitionskosten" REAL
+    "Investitionskosten" REAL,
+    "h0" REAL,
+    "k1" REAL,
+    "k2" REAL
 );
 
 CREATE TABLE "Tab_Solarkollektoren_STAMM" (
