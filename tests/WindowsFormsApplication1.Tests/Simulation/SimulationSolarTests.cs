@@ -1,0 +1,96 @@
+using System;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Solarthermie im Jahreslauf: Ertrag aus Globalstrahlung und Kollektorkennlinie, Deckung
+/// vor der Kaskade, Überschuss in den Puffer, Entladung in späteren Stunden; geschrieben und auf
+/// der Ergebnisseite zurückgelesen.
+/// </summary>
+[Collection("Datenbank")]
+public class SimulationSolarTests
+{
+    /// <summary>
+    /// Das Projekt der Jahreslauftests dazu mit 10 Kollektoren à 4 m² (η0 80 %, a1 4, a2 0) und
+    /// 1000 W/m² von 11 bis 13 Uhr, und einem Heizungspuffer 500 l 60/40 °C (11,6 kWh) mit
+    /// 0,24 kWh Bereitschaftsverlust je Tag.
+    /// </summary>
+    private static void ProjektAnlegen()
+    {
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
+        Sql("UPDATE \"Tab_Solar\" SET \"Globalstrahlung\" = CASE WHEN (\"ID\" - 1) % 24 BETWEEN 11 AND 13 THEN 1000 ELSE 0 END");
+        Sql("INSERT INTO \"Tab_Solarkollektoren\" (\"ID\", \"ID_Projekt\", \"Aperturflaeche\", \"h0\", \"k1\", \"k2\") VALUES (7, 1, 4, 80, 4, 0)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Solar\") VALUES (20, 1, 2, 'Dach', 10, 7)");
+        Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", "
+            + "\"Nutzung_Heizung\", \"Bereitschaftsverluste\") VALUES (9, 1, 'Puffer', 500, 60, 40, 1, 0.24)");
+    }
+
+    [Fact]
+    public void Solar_und_Puffer_decken_vor_der_Kaskade_und_die_Bilanz_schliesst_je_Stunde()
+    {
+        using var db = new TestDatenbank();
+        ProjektAnlegen();
+        var klima = GebaeudeBedarfCtrl.Klimastunden(1);
+        double[][] bedarf = SimulationControl.WaermebedarfLesen(1, klima);
+        var s = SimulationControl.SolarLesen(1, klima);
+        var p = s.Puffer.Single();
+        Assert.Equal(11.6, p.Q_max, 9);
+        // Arbeitstemperatur 50 °C aus dem Puffer: η = 0,8 − 4·55/1000 bei −5 °C, 0,8 − 4·40/1000 bei 10 °C.
+        Assert.Equal(40 * 0.58, s.Ertrag[11], 9);
+        Assert.Equal(40 * 0.64, s.Ertrag[8760 - 24 + 12], 9);
+        var kessel = new SimulationControl.Laufanlage { Schluessel = "HEIZKESSEL", Arbeitspunkt = (h, a) => (8.0, double.NaN) };
+        for (int h = 0; h < 8760; h++)
+        {
+            double summe = bedarf[0][h] + bedarf[1][h] + bedarf[2][h], rest = summe;
+            rest -= s.Decken(h, new[] { bedarf[0][h], bedarf[1][h], bedarf[2][h] }, rest);
+            double kaskade = kessel.Decken(h, rest, klima[h].Außen_Temp);
+            rest -= kaskade;
+            Assert.Equal(summe, s.Direkt[h] + s.AusPuffer[h] + kaskade + rest, 9);
+            Assert.Equal(s.Ertrag[h], s.Direkt[h] + s.Pufferladung[h] + s.Ueberschuss[h], 9);
+            Assert.InRange(p.SOC_stuendlich[h], 0.0, p.Q_max + 1e-9);
+            if (h % 24 < 11 || h % 24 > 13) Assert.Equal(0.0, s.Ertrag[h]);
+        }
+        // 21 kWh Bedarf: um 11 Uhr lädt der Überschuss 2,2 kWh, um 14 Uhr entlädt der Puffer in die Heizung.
+        Assert.Equal(23.2 - 21, s.Pufferladung[11], 9);
+        Assert.True(s.AusPuffer[14] > 0 && s.AusPuffer.Take(11).Sum() == 0);
+        Assert.Equal(p.Ladung_gesamt, p.Entladung_gesamt + p.Verluste_gesamt + p.SOC_stuendlich[8759], 6);
+        Assert.True(p.Verluste_gesamt > 0);
+    }
+
+    [Fact]
+    public void Lauf_schreibt_Solarthermie_und_Puffer_und_Laden_fuellt_den_Reiter()
+    {
+        using var db = new TestDatenbank();
+        ProjektAnlegen();
+        double brutto = SimulationControl.SolarLesen(1, GebaeudeBedarfCtrl.Klimastunden(1)).Ertrag.Sum() / 1000;
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        var st = d.Solarthermie;
+        Assert.True(d.ReiterSolarthermie && st.MitPuffer);
+        Assert.Equal(brutto, st.WaermeproduktionMwh + st.UeberschussMwh, 6);
+        // Die Aufteilung steht auf zwei Stellen gerundet (Schritt 257).
+        static void Nahe(double a, double b) => Assert.InRange(a - b, -0.015, 0.015);
+        Nahe(st.WaermeproduktionMwh, st.DirektMwh + st.PufferladungMwh);
+        Assert.Equal(183.96, st.StufeneingangMwh, 6);
+        Assert.Equal(st.StufeneingangMwh - st.DirektMwh - st.AusPufferMwh, st.RestwaermeMwh, 9);
+        // Die Kaskade sieht nur, was die Solarthermie lässt; gedeckt + Rest ergibt den Bedarf.
+        Nahe(183.96, st.AnSenkenMwh + d.Waermepumpe.GedecktMwh + d.Heizkessel.GedecktMwh + d.Uebersicht.RestwaermeMwh);
+        Assert.Equal(40.0, st.KollektorflaecheM2!.Value);
+        var modul = Assert.Single(st.Module);
+        Assert.Equal(("Dach", 4.0, 10), (modul.Name, modul.FlaecheM2, modul.Anzahl));
+        Assert.Equal(st.WaermeproduktionMwh, modul.WaermeproduktionMwh, 6);
+        Assert.Equal(st.WaermeproduktionMwh / (40 * 3 * 365 / 1000.0) * 100, st.NutzungsgradProzent!.Value, 6);
+        Assert.Equal(st.AnSenkenMwh * 1000, d.Autarkie.SolarGesamtKwh, 3);
+
+        var puffer = Assert.Single(d.Waermepumpe.Puffer);
+        Assert.Equal(11.6, puffer.KapazitaetKwh, 9);
+        Nahe(st.PufferladungMwh, puffer.LadungKwh / 1000);
+        Nahe(st.AusPufferMwh, puffer.EntladungKwh / 1000);
+        Assert.Equal(puffer.LadungKwh, puffer.EntladungKwh + puffer.VerlusteKwh + puffer.FuellstandEndeProzent / 100 * 11.6, 6);
+    }
+}
