@@ -1,6 +1,10 @@
 using System;
 using System.Linq;
 using System.Threading;
+using Bunit;
+using EPOS.UI.Dienste;
+using EPOS.UI.Seiten.Simulation;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -86,6 +90,13 @@ public class SimulationSolarTests
         Assert.Equal(st.WaermeproduktionMwh, modul.WaermeproduktionMwh, 6);
         Assert.Equal(st.WaermeproduktionMwh / (40 * 3 * 365 / 1000.0) * 100, st.NutzungsgradProzent!.Value, 6);
         Assert.Equal(st.AnSenkenMwh * 1000, d.Autarkie.SolarGesamtKwh, 3);
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var reiter = ctx.Render<SolarthermieReiter>(ps => ps.Add(r => r.Daten, st));
+        Assert.True(reiter.Instance.AufteilungVorhanden);
+        Assert.Contains("Dach", reiter.Markup);
 
         var puffer = Assert.Single(d.Waermepumpe.Puffer);
         Assert.Equal(11.6, puffer.KapazitaetKwh, 9);
