@@ -789,6 +789,9 @@ CREATE TABLE "Tab_ErgebnisEnergiebedarf" (
     "Strombedarf_Gesamt" REAL,
     "Waermelast_Max" REAL,
     "Waermerestbedarf" REAL,
+    "Kaeltebedarf_Gesamt" REAL,
+    "Kaeltelast_Max" REAL,
+    "Kaelterestbedarf" REAL,
     "Strombedarf_Max" REAL,
     "Stromrestbedarf" REAL,
     "Stromeinspeisung" REAL,
@@ -821,7 +824,22 @@ CREATE TABLE "Tab_ErgebnisKaeltemaschine" (
     "ID_Ergebnis" INTEGER,
     "ID_Anlage" INTEGER,
     "Kaelte_MWh" REAL,
-    "Strom_MWh" REAL
+    "Strom_MWh" REAL,
+    "ID_Kaeltemaschine" INTEGER,
+    "Bezeichner" TEXT,
+    "Anzahl" INTEGER,
+    "Kaelteproduktion_MWh" REAL,
+    "Stromverbrauch_MWh" REAL,
+    "Hilfsstrom_MWh" REAL,
+    "Taktstrom_MWh" REAL,
+    "Unterdeckung_MWh" REAL,
+    "Stunden_Leistungsgrenze" INTEGER,
+    "Taktstunden" INTEGER,
+    "Starts" INTEGER,
+    "Teillaststunden" INTEGER,
+    "Lastgrad_Mittel" REAL,
+    "Stunden_Extrapoliert" INTEGER,
+    "Stromspitze_kW" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisPhotovoltaik" (

@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using EPOS.UI.Seiten.Simulation;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>Die Kälteseite der Ergebnisseite: der Reiter der Kälteanlage und die Kältedaten des Bedarfs.</summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>
+        /// Die Kälteseite des Ergebnisses: der Kältebedarf mit Spitze und ungedecktem Rest
+        /// (<c>Tab_ErgebnisEnergiebedarf</c>) und je Kältemaschinenanlage ihr Lauf
+        /// (<c>Tab_ErgebnisKaeltemaschine</c>). Der Reiter der Kälteanlage steht, sobald eine
+        /// Kältemaschine gerechnet ist; die Kältedaten des Bedarfs, sobald Kälte erhoben ist.
+        /// Die Nennleistung ist die der Anlagen, wie sie jetzt im Projekt stehen.
+        /// </summary>
+        static partial void KaelteErgebnisLaden(SimulationErgebnisDaten d, ErgebnisModel e)
+        {
+            var km = e.Kaeltemaschinen ?? new List<ErgebnisKaeltemaschineModel>();
+            ErgebnisEnergiebedarfModel eb = e.Energiebedarf;
+            if (!(eb?.KaelteErhoben ?? false) && km.Count == 0) return;
+
+            double bedarf = eb?.Kaeltebedarf_Gesamt ?? 0, rest = eb?.Kaelterestbedarf ?? 0, last = eb?.Kaeltelast_Max ?? 0;
+            double kaelte = km.Sum(m => m.Kaelteproduktion_MWh);
+            double strom = km.Sum(m => m.Stromverbrauch_MWh), hilfs = km.Sum(m => m.Hilfsstrom_MWh);
+            double takt = km.Sum(m => m.Taktstrom_MWh ?? 0);
+            double? Eer(double k, double s) => s > 0 ? k / s : (double?)null;
+            double? deckung = bedarf > 0 ? SimulationRunner.DeckungProzent(bedarf - rest, bedarf) : (double?)null;
+            var anlagen = Kaeltefolge.Lesen(d.IdProjekt).Erzeuger.Where(a => a.Art == KaeltefolgeStufe.Kaeltemaschine).ToList();
+            double Nenn(ErgebnisKaeltemaschineModel m) =>
+                (anlagen.FirstOrDefault(a => a.IdGeraet == m.ID_Kaeltemaschine)?.NennleistungKw ?? 0) * Math.Max(1, m.Anzahl);
+            int Vorlauf(ErgebnisKaeltemaschineModel m)
+            {
+                var a = anlagen.FirstOrDefault(x => x.IdGeraet == m.ID_Kaeltemaschine);
+                double? v = a?.KuehlVorlaufC ?? (m.ID_Kaeltemaschine is int id ? KaeltemaschineCtrl.LadenStill(id)?.Kuehl_Vorlauf : null);
+                return (int)Math.Round(v ?? Kaeltemaschine.KALTWASSER_VORGABE_C);
+            }
+
+            d.ReiterKaelteanlage = km.Count > 0;
+            if (d.ReiterKaelteanlage)
+            {
+                var posten = km.Select((m, i) => new SimulationErgebnisCtrl.KaelteanlagePosten
+                {
+                    Schluessel = "KAELTEMASCHINE",
+                    Reihe = "KAELTEMASCHINE_" + i,
+                    Bezeichner = m.Bezeichner ?? "",
+                    Folge = i,
+                    Mwh = m.Kaelteproduktion_MWh,
+                }).ToList();
+                if (rest > 0)
+                    posten.Add(new SimulationErgebnisCtrl.KaelteanlagePosten
+                    {
+                        Schluessel = Simulationsbilder.REIHE_UNGEDECKT,
+                        Reihe = Simulationsbilder.REIHE_UNGEDECKT,
+                        Mwh = rest,
+                    });
+                d.Kaelteanlage = new SimulationErgebnisCtrl.KaelteanlageErgebnis
+                {
+                    KaeltebedarfMwh = bedarf,
+                    KaelteerzeugungMwh = kaelte,
+                    UngedecktMwh = rest,
+                    DeckungsgradProzent = deckung,
+                    NennleistungKw = km.Sum(Nenn),
+                    KaeltelastMaxKw = last,
+                    KaeltestromMwh = strom + hilfs,
+                    VerdichterstromMwh = strom - takt,
+                    HilfsstromMwh = hilfs,
+                    TaktstromMwh = takt,
+                    EerJahreswert = Eer(kaelte, strom + hilfs),
+                    DeckungJeErzeuger = posten,
+                    Erzeuger = km.Select(m => new SimulationErgebnisCtrl.KaelteanlageErzeugerZeile
+                    {
+                        Bezeichner = m.Bezeichner ?? "",
+                        Kaeltemaschine = true,
+                        Vorlauf = Vorlauf(m),
+                        NennleistungKw = Nenn(m),
+                        KaelteMwh = m.Kaelteproduktion_MWh,
+                        StromMwh = m.Stromverbrauch_MWh + m.Hilfsstrom_MWh,
+                        Eer = Eer(m.Kaelteproduktion_MWh, m.Stromverbrauch_MWh + m.Hilfsstrom_MWh),
+                        Starts = m.Starts ?? 0,
+                        Taktstunden = m.Taktstunden,
+                        TaktstromKwh = (m.Taktstrom_MWh ?? 0) * 1000.0,
+                        Teillaststunden = m.Teillaststunden,
+                    }).ToList(),
+                };
+            }
+
+            if (d.Bedarf == null) return;
+            d.Bedarf.Kaelte = new KaelteDaten
+            {
+                KaeltebedarfMwh = bedarf,
+                KaeltelastMaxKw = last,
+                VollbenutzungsstundenH = last > 0 ? bedarf * 1000.0 / last : (double?)null,
+                KaelterestbedarfMwh = rest,
+                DeckungsgradProzent = deckung,
+                KaeltestromMwh = strom + hilfs,
+                EerJahreswert = Eer(kaelte, strom + hilfs),
+                MitKaelteerzeuger = km.Count > 0,
+                ProfilMwh = bedarf,
+                Herkunft = bedarf > 0
+                    ? new[] { new KaelteherkunftZeile(MyResource.Resource.CHART_LEGENDE_KAELTE_PROFIL, bedarf, false, "PROFIL") }
+                    : Array.Empty<KaelteherkunftZeile>(),
+                Teillast = km.Select(m => new KaeltemaschineTeillastKachel(
+                    m.Bezeichner ?? "",
+                    (m.Taktstrom_MWh ?? 0) * 1000.0,
+                    m.Starts,
+                    // The share of part-load hours needs the running hours, which the result does not carry.
+                    null,
+                    m.Lastgrad_Mittel,
+                    Eer(m.Kaelteproduktion_MWh, m.Stromverbrauch_MWh))).ToList(),
+            };
+        }
+    }
+}

@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+namespace WindowsFormsApplication1
+{
+    public partial class SimulationControl
+    {
+        /// <summary>Die Kälteseite eines Laufs [kWh je Stunde].</summary>
+        internal sealed partial class Laufergebnis
+        {
+            /// <summary>Der Kältebedarf des Projekts (<see cref="KaeltebedarfLesen"/>).</summary>
+            public double[] Kaeltebedarf = new double[STUNDEN_JAHR];
+            /// <summary>Der Kältebedarf, den keine Kältemaschine gedeckt hat.</summary>
+            public double[] KaelteUngedeckt = new double[STUNDEN_JAHR];
+            /// <summary>Die Kältemaschinen in der Kältefolge mit ihrem Lauf.</summary>
+            public List<Kaeltelauf> Kaeltemaschinen = new List<Kaeltelauf>();
+        }
+
+        /// <summary>
+        /// Eine Kältemaschinenanlage im Lauf: ihre Maschine (<see cref="Kaeltemaschine"/>), ihr
+        /// Kaltwasservorlauf und je Stunde die angebotene und die gedeckte Kälte, Verdichter-,
+        /// Takt- und Hilfsstrom [kWh]; dazu die Zähler der Stunden.
+        /// </summary>
+        internal sealed class Kaeltelauf
+        {
+            public int IdAnlage;
+            public string Bezeichner = "";
+            public Kaeltemaschine Maschine;
+            public double KaltwasserC;
+            public double[] Angebot = new double[STUNDEN_JAHR];
+            public double[] Kaelte = new double[STUNDEN_JAHR];
+            /// <summary>Verdichterstrom mit dem Taktverlust.</summary>
+            public double[] Strom = new double[STUNDEN_JAHR];
+            public double[] Hilfsstrom = new double[STUNDEN_JAHR];
+            public double Taktstrom;
+            public int Starts, Taktstunden, Teillaststunden, Laufstunden, StundenGrenze, StundenExtrapoliert;
+            public double Lastgradsumme;
+
+            /// <summary>
+            /// Deckt in Stunde <paramref name="h"/> von <paramref name="rest"/> [kWh], was die
+            /// Maschine im Kennfeldpunkt der Stunde hergibt (<see cref="Kaeltemaschine.Stunde"/>),
+            /// und gibt die gedeckte Kälte zurück. Reicht ihre Leistung nicht, zählt die Stunde an
+            /// der Leistungsgrenze.
+            /// </summary>
+            public double Decken(int h, double rest)
+            {
+                if (!(rest > 0)) return 0;
+                Angebot[h] = rest;
+                KaeltemaschinenStunde s = Maschine.Stunde(h, rest, KaltwasserC);
+                double q = Math.Max(0, Math.Min(rest, s.KaelteKwh));
+                Kaelte[h] = q;
+                Strom[h] = s.VerdichterKwh + s.MehrstromKwh;
+                Hilfsstrom[h] = s.HilfsstromKwh;
+                Taktstrom += s.MehrstromKwh;
+                Starts += s.Starts;
+                if (s.Takt) Taktstunden++;
+                if (s.Extrapoliert) StundenExtrapoliert++;
+                if (rest - q > 1e-9) StundenGrenze++;
+                if (q > 0)
+                {
+                    Laufstunden++;
+                    Lastgradsumme += s.Lastgrad;
+                    if (s.Lastgrad < 1 - 1e-9) Teillaststunden++;
+                }
+                return q;
+            }
+        }
+
+        /// <summary>
+        /// Die Kälteseite: der Kältebedarf des Projekts wird je Stunde von den Kältemaschinen in
+        /// der Kältefolge gedeckt, jede bis zu ihrer Leistung in der Stunde; der Rest bleibt
+        /// ungedeckt.
+        /// </summary>
+        static partial void KaelteRechnen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e)
+        {
+            e.Kaeltebedarf = KaeltebedarfLesen(idProjekt);
+            e.Kaeltemaschinen = KaeltemaschinenLesen(idProjekt, klima);
+            e.KaelteUngedeckt = KaelteDecken(e.Kaeltebedarf, e.Kaeltemaschinen);
+        }
+
+        /// <summary>Der Strom der Kältemaschinen (Verdichter, Takt, Hilfsstrom) geht in den Strombedarf.</summary>
+        static partial void StrombedarfErgaenzen(Laufergebnis e, double[] strom)
+        {
+            foreach (Kaeltelauf k in e.Kaeltemaschinen)
+                for (int h = 0; h < STUNDEN_JAHR; h++) strom[h] += k.Strom[h] + k.Hilfsstrom[h];
+        }
+
+        /// <summary>
+        /// Deckt den Bedarf je Stunde in der Folge der Maschinen; gibt den ungedeckten Rest je
+        /// Stunde zurück.
+        /// </summary>
+        internal static double[] KaelteDecken(double[] bedarf, IReadOnlyList<Kaeltelauf> folge)
+        {
+            var ungedeckt = new double[STUNDEN_JAHR];
+            for (int h = 0; h < STUNDEN_JAHR; h++)
+            {
+                double rest = h < bedarf.Length ? Math.Max(0, bedarf[h]) : 0;
+                foreach (Kaeltelauf k in folge)
+                {
+                    if (!(rest > 1e-12)) break;
+                    rest -= k.Decken(h, rest);
+                }
+                ungedeckt[h] = rest > 1e-12 ? rest : 0;
+            }
+            return ungedeckt;
+        }
+
+        /// <summary>
+        /// Der stündliche Kältebedarf des Projekts [kWh]: je Kältezeile (<c>Z_Projekt_Kaeltebedarf</c>
+        /// mit ihrer Projektkopie) ihr Stundenprofil, wie die Kältevorschau es rechnet
+        /// (<see cref="BedarfsVorschauCtrl.ProjektVorschau"/>); eine Zeile, deren Vorschau nicht
+        /// rechnet, bleibt draußen.
+        /// </summary>
+        internal static double[] KaeltebedarfLesen(int idProjekt)
+        {
+            var reihe = new double[STUNDEN_JAHR];
+            var (kopie, _, zuordnung, bezug) = BedarfStammCtrl.ProjektTabellen(BedarfsArt.Kaelte);
+            if (!DataRepository.TabelleVorhanden(zuordnung) || !DataRepository.TabelleVorhanden(kopie)) return reihe;
+            DataTable t = DataRepository.GetDataTable(
+                "SELECT k.\"Bezeichner\" FROM \"" + zuordnung + "\" z INNER JOIN \"" + kopie + "\" k ON k.\"ID\" = z.\"" + bezug + "\""
+                + " WHERE z.\"ID_Projekt\" = ? ORDER BY z.\"ID\"", new DbParam("@p", idProjekt));
+            var namen = t.Rows.Cast<DataRow>().Select(r => StilleDb.Text(r[0]) ?? "").Where(n => n.Length > 0).Distinct().ToList();
+            foreach (string name in namen)
+            {
+                var v = BedarfsVorschauCtrl.ProjektVorschau(BedarfsArt.Kaelte, idProjekt, new[] { name }, null, null, null);
+                if (!v.Erfolgreich || v.KaelteStunde == null) continue;
+                for (int h = 0; h < STUNDEN_JAHR && h < v.KaelteStunde.Length; h++)
+                    if (v.KaelteStunde[h] > 0) reihe[h] += v.KaelteStunde[h];
+            }
+            return reihe;
+        }
+
+        /// <summary>
+        /// Die Kältemaschinenanlagen des Projekts in der Kältefolge (<see cref="Kaeltefolge.Lesen"/>),
+        /// je mit ihrer Projekt-Kältemaschine, der Anzahl der Anlage und der Außentemperatur der
+        /// Stunden als Rückkühlseite. Der Kaltwasservorlauf ist der Kühlvorlauf der Anlage, sonst
+        /// der der Maschine. Ohne Kennlinie gilt die Nennkälteleistung mit dem Nenn-EER als
+        /// einziger Punkt.
+        /// </summary>
+        private static List<Kaeltelauf> KaeltemaschinenLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima)
+        {
+            var liste = new List<Kaeltelauf>();
+            double[] aussen = klima == null ? null : klima.Take(STUNDEN_JAHR).Select(k => k.Außen_Temp).ToArray();
+            foreach (KaelteerzeugerEintrag a in Kaeltefolge.Lesen(idProjekt).Erzeuger.Where(x => x.Art == KaeltefolgeStufe.Kaeltemaschine).OrderBy(x => x.Platz))
+            {
+                KaeltemaschineModel m = a.IdGeraet > 0 ? KaeltemaschineCtrl.LadenStill(a.IdGeraet) : null;
+                if (m == null) continue;
+                if (KaeltemaschinenKennlinie.Aus(m.Kennlinie).Leer && m.Nennkaelteleistung_kW > 0 && m.Nenn_EER > 0)
+                    m.Kennlinie.Add(new KaeltemaschineKenndatenModel
+                    {
+                        Kaltwassertemperatur = m.Kuehl_Vorlauf ?? Kaeltemaschine.KALTWASSER_VORGABE_C,
+                        Kaelteleistung_kW = m.Nennkaelteleistung_kW,
+                        EER = m.Nenn_EER,
+                    });
+                Kaeltemaschine km = Kaeltemaschine.AusModell(m, out _);
+                km.Anzahl = Math.Max(1, a.Anzahl);
+                km.AussenC = aussen;
+                liste.Add(new Kaeltelauf
+                {
+                    IdAnlage = a.AnlagenId,
+                    Bezeichner = a.Bezeichner,
+                    Maschine = km,
+                    KaltwasserC = a.KuehlVorlaufC ?? km.Kaltwassertemperatur,
+                });
+            }
+            return liste;
+        }
+
+        /// <summary>
+        /// Schreibt die Kälteseite: Kältebedarf, Spitze und ungedeckten Rest in
+        /// <c>Tab_ErgebnisEnergiebedarf</c>, je Kältemaschinenanlage ihre Kälte, ihren Strom
+        /// (Verdichter mit Taktverlust, Hilfsstrom), ihre Unterdeckung (was ihr angeboten war und
+        /// sie nicht gedeckt hat) und die Zähler der Stunden in <c>Tab_ErgebnisKaeltemaschine</c>.
+        /// </summary>
+        static partial void KaelteErgebnisSchreiben(DbVorgang v, int id, Laufergebnis e)
+        {
+            if (!(e.Kaeltebedarf.Sum() > 0) && e.Kaeltemaschinen.Count == 0) return;
+            v.Ausfuehren(
+                "UPDATE \"Tab_ErgebnisEnergiebedarf\" SET \"Kaeltebedarf_Gesamt\" = ?, \"Kaeltelast_Max\" = ?, \"Kaelterestbedarf\" = ? WHERE \"ID_Ergebnis\" = ?",
+                new DbParam("@b", Mwh(e.Kaeltebedarf)), new DbParam("@m", e.Kaeltebedarf.Max()),
+                new DbParam("@r", Mwh(e.KaelteUngedeckt)), new DbParam("@id", id));
+            foreach (Kaeltelauf k in e.Kaeltemaschinen)
+            {
+                double kaelte = Mwh(k.Kaelte), strom = Mwh(k.Strom), hilfs = Mwh(k.Hilfsstrom);
+                double spitze = Enumerable.Range(0, STUNDEN_JAHR).Max(h => k.Strom[h] + k.Hilfsstrom[h]);
+                v.Ausfuehren(
+                    "INSERT INTO \"Tab_ErgebnisKaeltemaschine\" (\"ID_Ergebnis\", \"ID_Anlage\", \"ID_Kaeltemaschine\", \"Bezeichner\", \"Anzahl\", "
+                    + "\"Kaelte_MWh\", \"Strom_MWh\", \"Kaelteproduktion_MWh\", \"Stromverbrauch_MWh\", \"Hilfsstrom_MWh\", \"Taktstrom_MWh\", "
+                    + "\"Unterdeckung_MWh\", \"Stunden_Leistungsgrenze\", \"Taktstunden\", \"Starts\", \"Teillaststunden\", \"Lastgrad_Mittel\", "
+                    + "\"Stunden_Extrapoliert\", \"Stromspitze_kW\") VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                    new DbParam("@e", id), new DbParam("@a", k.IdAnlage), new DbParam("@km", k.Maschine.Id),
+                    new DbParam("@b", k.Bezeichner), new DbParam("@n", k.Maschine.Anzahl),
+                    new DbParam("@k", kaelte), new DbParam("@s", strom + hilfs), new DbParam("@kp", kaelte),
+                    new DbParam("@sv", strom), new DbParam("@h", hilfs), new DbParam("@t", k.Taktstrom / 1000.0),
+                    new DbParam("@u", Math.Max(0, Mwh(k.Angebot) - kaelte)), new DbParam("@g", k.StundenGrenze),
+                    new DbParam("@ts", k.Taktstunden), new DbParam("@st", k.Starts), new DbParam("@tl", k.Teillaststunden),
+                    new DbParam("@lg", k.Laufstunden > 0 ? k.Lastgradsumme / k.Laufstunden : (object)DBNull.Value),
+                    new DbParam("@x", k.StundenExtrapoliert), new DbParam("@sp", spitze));
+            }
+        }
+    }
+}
