@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Bunit;
+using EPOS.UI.Dienste;
+using EPOS.UI.Seiten.Simulation;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Kälteseite des Jahreslaufs: die Kältemaschinen decken den Kältebedarf des Projekts in der
+/// Kältefolge, ihr Strom geht in die Strombilanz; die Ergebnisseite zeigt den Reiter der Kälteanlage.
+/// </summary>
+[Collection("Datenbank")]
+public class SimulationKaelteTests
+{
+    /// <summary>
+    /// Zum Projekt des Jahreslaufs (erste Jahreshälfte −5 °C, zweite 10 °C) ein Kältebedarf von
+    /// 43,8 MWh (je zur Hälfte im Januar und Juli) und zwei Kältemaschinen: „KM A“ mit Kennlinie (2 kW; EER 5 bei 0 °C und 3 bei
+    /// 20 °C Rückkühlung, also 5 bzw. 4 im Lauf) und „KM B“ ohne Kennlinie (3 kW, Nenn-EER 2,5).
+    /// In der Kältefolge steht B vor A.
+    /// </summary>
+    private static void KaelteAnlegen()
+    {
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        void Sql(string sql, params object[] werte) =>
+            DataRepository.ExecuteNonQuery(sql, werte.Select((w, i) => new DbParam("@p" + i, w)).ToArray());
+        Sql("INSERT INTO \"Tab_Kaeltebedarf\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Monat_1\", \"Monat_7\") VALUES (40, 1, 'Kühlung', 1, 1)");
+        Sql("INSERT INTO \"Z_Projekt_Kaeltebedarf\" (\"ID_Projekt\", \"ID_Kaeltebedarf\", \"Summe\") VALUES (1, 40, 43.8)");
+        Sql("INSERT INTO \"Tab_Kaeltemaschine\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Nennkaelteleistung_kW\") VALUES (30, 1, 'A', 2)");
+        Sql("INSERT INTO \"Tab_Kenndaten_Kaeltemaschine\" (\"ID_Kaeltemaschine\", \"Temperatur\", \"Vorlauf\", \"EER\", \"Pkaelte\") VALUES (30, 0, 6, 5, 2), (30, 20, 6, 3, 2)");
+        Sql("INSERT INTO \"Tab_Kaeltemaschine\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Nennkaelteleistung_kW\", \"Nenn_EER\") VALUES (31, 1, 'B', 3, 2.5)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_Kaeltemaschine\", \"Kaelte_Rang\") VALUES (20, 1, 13, 'KM A', 30, 2)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_Kaeltemaschine\", \"Kaelte_Rang\") VALUES (21, 1, 13, 'KM B', 31, 1)");
+    }
+
+    [Fact]
+    public void Kaeltemaschinen_decken_in_der_Kaeltefolge_und_ihr_Strom_geht_in_die_Strombilanz()
+    {
+        using var db = new TestDatenbank();
+        KaelteAnlegen();
+        double[] b = SimulationControl.KaeltebedarfLesen(1);
+        Assert.Equal(43.8, b.Sum() / 1000, 6);
+        int halb = 4380;
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        var k = d.Kaelteanlage;
+        Assert.True(d.ReiterKaelteanlage);
+        Assert.Equal(new[] { "KM B", "KM A" }, k.Erzeuger.Select(z => z.Bezeichner));
+        // B deckt zuerst bis 3 kW, A vom Rest bis 2 kW; was darüber liegt, bleibt ungedeckt.
+        double kb = b.Sum(x => Math.Min(x, 3)) / 1000;
+        double[] a = b.Select(x => Math.Min(Math.Max(x - 3, 0), 2)).ToArray();
+        double rest = b.Sum(x => Math.Max(x - 5, 0)) / 1000;
+        Assert.True(rest > 0);
+        Assert.Equal(kb, k.Erzeuger[0].KaelteMwh, 6);
+        Assert.Equal(a.Sum() / 1000, k.Erzeuger[1].KaelteMwh, 6);
+        Assert.Equal(rest, k.UngedecktMwh, 6);
+        Assert.Equal(k.KaeltebedarfMwh, k.KaelteerzeugungMwh + k.UngedecktMwh, 6);
+        // Strom = Kälte/EER: B mit Nenn-EER 2,5, A mit 5 bzw. 4 nach der Außentemperatur.
+        double stromA = (a.Take(halb).Sum() / 5 + a.Skip(halb).Sum() / 4) / 1000;
+        Assert.Equal(kb / 2.5, k.Erzeuger[0].StromMwh, 6);
+        Assert.Equal(stromA, k.Erzeuger[1].StromMwh, 6);
+        Assert.Equal(kb / 2.5 + stromA, k.KaeltestromMwh, 6);
+        Assert.Equal(d.Waermepumpe.StromverbrauchMwh + 8.76 + k.KaeltestromMwh, d.Uebersicht.StrombedarfMwh, 6);
+        Assert.True(Convert.ToInt32(DataRepository.ExecuteScalar(
+            "SELECT \"Stunden_Leistungsgrenze\" FROM \"Tab_ErgebnisKaeltemaschine\" WHERE \"ID_Anlage\" = 21")) > 0);
+        Assert.Equal(43.8, d.Bedarf.Kaelte.KaeltebedarfMwh, 6);
+        Assert.True(d.Bedarf.Kaelte.RechnetKaelte);
+
+        // Die umgestellte Folge: A deckt zuerst.
+        Assert.Null(ProjektDatenquelle.KaelteVerschieben(1, 20, -1));
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        k = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage;
+        Assert.Equal(new[] { "KM A", "KM B" }, k.Erzeuger.Select(z => z.Bezeichner));
+        Assert.Equal(b.Sum(x => Math.Min(x, 2)) / 1000, k.Erzeuger[0].KaelteMwh, 6);
+        Assert.Equal(rest, k.UngedecktMwh, 6);
+
+        // Der Reiter zeigt die Anlage aus den geladenen Daten.
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var reiter = ctx.Render<KaelteanlageReiter>(p => p.Add(r => r.Daten, k));
+        Assert.Contains("KM A", reiter.Markup);
+        Assert.Contains("KM B", reiter.Markup);
+    }
+}
