@@ -37,6 +37,17 @@ namespace WindowsFormsApplication1
                 return (int)Math.Round(v ?? Kaeltemaschine.KALTWASSER_VORGABE_C);
             }
 
+            // Die Stromseite rechnet den Strom der Kessel als Rest des Strombedarfs; der Kältestrom
+            // gehört zur Kältestufe.
+            if (d.Kennzahlen != null && strom + hilfs > 0)
+            {
+                d.Kennzahlen.KaeltestromStufeMwh = d.Kennzahlen.KaeltestromErzeugerStufeMwh = strom + hilfs;
+                double kessel = d.Kennzahlen.KesselStromverbrauchMwh - (strom + hilfs);
+                d.Kennzahlen.KesselStromverbrauchMwh = kessel > 1e-9 ? kessel : 0;
+                d.Stromgang.Reihen = d.Stromgang.Reihen
+                    .Select(r => r.Schluessel == "ELEKTROKESSEL" ? r with { Vorhanden = d.Kennzahlen.KesselStromverbrauchMwh > 0 } : r).ToList();
+            }
+
             d.ReiterKaelteanlage = km.Count > 0;
             if (d.ReiterKaelteanlage)
             {

@@ -66,6 +66,10 @@ public class SimulationKaelteTests
         Assert.Equal(stromA, k.Erzeuger[1].StromMwh, 6);
         Assert.Equal(kb / 2.5 + stromA, k.KaeltestromMwh, 6);
         Assert.Equal(d.Waermepumpe.StromverbrauchMwh + 8.76 + k.KaeltestromMwh, d.Uebersicht.StrombedarfMwh, 6);
+        // Der Kältestrom ist kein Kesselstrom.
+        Assert.Equal(k.KaeltestromMwh, d.Kennzahlen.KaeltestromStufeMwh, 9);
+        Assert.Equal(0.0, d.Kennzahlen.KesselStromverbrauchMwh);
+        Assert.False(d.Stromgang.Reihen.Single(r => r.Schluessel == "ELEKTROKESSEL").Vorhanden);
         Assert.True(Convert.ToInt32(DataRepository.ExecuteScalar(
             "SELECT \"Stunden_Leistungsgrenze\" FROM \"Tab_ErgebnisKaeltemaschine\" WHERE \"ID_Anlage\" = 21")) > 0);
         Assert.Equal(43.8, d.Bedarf.Kaelte.KaeltebedarfMwh, 6);
