@@ -51,6 +51,7 @@ public class SimulationKaelteTests
         var k = d.Kaelteanlage;
         Assert.True(d.ReiterKaelteanlage);
         Assert.Equal(new[] { "KM B", "KM A" }, k.Erzeuger.Select(z => z.Bezeichner));
+        Assert.Equal(5.0, k.NennleistungKw, 9);
         // B deckt zuerst bis 3 kW, A vom Rest bis 2 kW; was darüber liegt, bleibt ungedeckt.
         double kb = b.Sum(x => Math.Min(x, 3)) / 1000;
         double[] a = b.Select(x => Math.Min(Math.Max(x - 3, 0), 2)).ToArray();
