@@ -762,6 +762,14 @@ CREATE TABLE "Tab_Ergebnis" (
     "Bezeichner" TEXT
 );
 
+CREATE TABLE "Tab_ErgebnisReihe" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Ergebnis" INTEGER,
+    "Reihe" TEXT,
+    "Bezeichnung" TEXT,
+    "Werte" BLOB
+);
+
 CREATE TABLE "Tab_ErgebnisBHKW" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Ergebnis" INTEGER,

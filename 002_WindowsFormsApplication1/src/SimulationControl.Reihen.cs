@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+namespace WindowsFormsApplication1
+{
+    public partial class SimulationControl
+    {
+        /// <summary>Die Tabelle der Stundenreihen eines Ergebnisses.</summary>
+        internal const string TAB_REIHEN = "Tab_ErgebnisReihe";
+
+        /// <summary>
+        /// Die Namen der Stundenreihen in <see cref="TAB_REIHEN"/>. Der Bedarf je Kanal hängt den
+        /// Kanal an (<c>BEDARF:0</c>), ein Erzeuger seinen Schlüssel der Deckungsfolge und seine
+        /// Anlage (<c>ERZEUGER:WAERMEPUMPE:10</c>, sein Strom unter <c>ERZEUGERSTROM:</c>), der
+        /// Energiebezug der Wärmeerzeuger die Brennstoffart (<c>BEZUG:1</c>, Strom unter
+        /// <see cref="KesselBereitschaft.BRENNSTOFF_STROM"/>), ein Wärmespeicher seinen Schlüssel
+        /// (<c>SPEICHER:</c>).
+        /// </summary>
+        internal const string REIHE_BEDARF = "BEDARF:", REIHE_UNGEDECKT = "UNGEDECKT", REIHE_ERZEUGER = "ERZEUGER:",
+            REIHE_ERZEUGERSTROM = "ERZEUGERSTROM:", REIHE_BEZUG = "BEZUG:", REIHE_SPEICHER = "SPEICHER:",
+            REIHE_UEBERSCHUSS = "UEBERSCHUSS";
+
+        /// <summary>Die Reihen der Strombilanz (<see cref="Strombilanz"/>) und der Verbraucher.</summary>
+        internal const string REIHE_STROMBEDARF = "STROM:BEDARF", REIHE_STROMVERBRAUCHER = "STROM:VERBRAUCHER",
+            REIHE_PV = "STROM:PV", REIHE_PV_DIREKT = "STROM:PV_DIREKT", REIHE_BHKW = "STROM:BHKW",
+            REIHE_BHKW_DIREKT = "STROM:BHKW_DIREKT", REIHE_LADUNG = "STROM:LADUNG", REIHE_ENTLADUNG = "STROM:ENTLADUNG",
+            REIHE_NETZBEZUG = "STROM:NETZBEZUG", REIHE_EINSPEISUNG = "STROM:EINSPEISUNG";
+
+        /// <summary>Eine gespeicherte Stundenreihe [kWh je Stunde] mit ihrem Namen und ihrer Bezeichnung.</summary>
+        internal sealed record Ergebnisreihe(string Reihe, string Bezeichnung, double[] Werte);
+
+        /// <summary>
+        /// Schreibt die Stundenreihen des Laufs: den Wärmebedarf je Kanal, je Erzeuger seine Wärme
+        /// und seinen Strom, den ungedeckten Rest, den Energiebezug der Wärmeerzeuger je
+        /// Brennstoff (Brennstoff von Kessel und BHKW, Strom von Wärmepumpe, Heizstab und
+        /// Elektrokessel) und die Strombilanz.
+        /// </summary>
+        static partial void ReihenSchreiben(DbVorgang v, int id, Laufergebnis e)
+        {
+            for (int k = 0; k < 3; k++) ReiheSchreiben(v, id, REIHE_BEDARF + k, null, e.Bedarf[k]);
+            var bezug = new SortedDictionary<int, double[]>();
+            foreach (Laufanlage a in e.Anlagen)
+            {
+                string name = a.Schluessel == "HEIZSTAB"
+                    ? a.Bezeichner + " – " + Simulationsbilder.Erzeugername(a.Schluessel, Simulationsbildsprache.Anzeige)
+                    : a.Bezeichner;
+                string schluessel = a.Schluessel + ":" + a.IdAnlage;
+                ReiheSchreiben(v, id, REIHE_ERZEUGER + schluessel, name, a.Waerme);
+                if (a.Schluessel == "BHKW_WAERME") continue;
+                ReiheSchreiben(v, id, REIHE_ERZEUGERSTROM + schluessel, name, a.Strom);
+                Addieren(bezug, KesselBereitschaft.BRENNSTOFF_STROM, a.Strom);
+            }
+            foreach (Laufanlage a in e.Anlagen.Where(a => a.Brennstoffeinsatz.Any(x => x > 0)))
+                Addieren(bezug, StilleDb.Zahl(a.Brennstoff), a.Brennstoffeinsatz);
+            foreach (var b in bezug) ReiheSchreiben(v, id, REIHE_BEZUG + b.Key, null, b.Value);
+            ReiheSchreiben(v, id, REIHE_UNGEDECKT, null, e.Ungedeckt);
+
+            Strombilanz s = e.Strom;
+            if (s == null) return;
+            ReiheSchreiben(v, id, REIHE_STROMBEDARF, null, s.Bedarf);
+            ReiheSchreiben(v, id, REIHE_STROMVERBRAUCHER, null, e.Stromverbraucher);
+            ReiheSchreiben(v, id, REIHE_PV, null, s.Pv);
+            ReiheSchreiben(v, id, REIHE_PV_DIREKT, null, s.PvDirekt);
+            ReiheSchreiben(v, id, REIHE_BHKW, null, s.Bhkw);
+            ReiheSchreiben(v, id, REIHE_BHKW_DIREKT, null, s.BhkwDirekt);
+            ReiheSchreiben(v, id, REIHE_LADUNG, null, s.Ladung);
+            ReiheSchreiben(v, id, REIHE_ENTLADUNG, null, s.Entladung);
+            ReiheSchreiben(v, id, REIHE_NETZBEZUG, null, s.Netzbezug);
+            ReiheSchreiben(v, id, REIHE_EINSPEISUNG, null, s.Einspeisung);
+        }
+
+        private static void Addieren(SortedDictionary<int, double[]> summen, int schluessel, double[] werte)
+        {
+            if (!werte.Any(x => x != 0)) return;
+            if (!summen.TryGetValue(schluessel, out double[] summe)) summen[schluessel] = summe = new double[STUNDEN_JAHR];
+            for (int h = 0; h < STUNDEN_JAHR && h < werte.Length; h++) summe[h] += werte[h];
+        }
+
+        /// <summary>
+        /// Schreibt eine benannte Stundenreihe zum Ergebnis <paramref name="idErgebnis"/>: die
+        /// Werte je Stunde [kWh] als BLOB (8 Byte je Wert), die Bezeichnung für die Anzeige (leer:
+        /// die Ansicht nennt die Reihe nach ihrem Namen). Eine Reihe ohne einen Wert ungleich null
+        /// wird nicht geschrieben; gelesen gilt sie als null.
+        /// </summary>
+        internal static void ReiheSchreiben(DbVorgang v, int idErgebnis, string reihe, string bezeichnung, double[] werte)
+        {
+            if (werte == null || !werte.Any(x => x != 0)) return;
+            var bytes = new byte[werte.Length * sizeof(double)];
+            Buffer.BlockCopy(werte, 0, bytes, 0, bytes.Length);
+            v.Ausfuehren("INSERT INTO \"" + TAB_REIHEN + "\" (\"ID_Ergebnis\", \"Reihe\", \"Bezeichnung\", \"Werte\") VALUES (?, ?, ?, ?)",
+                new DbParam("@e", idErgebnis), new DbParam("@r", reihe), new DbParam("@b", bezeichnung ?? ""), new DbParam("@w", bytes));
+        }
+
+        /// <summary>Die Stundenreihen des Ergebnisses in der Folge ihres Schreibens; leer ohne Reihen.</summary>
+        internal static List<Ergebnisreihe> ReihenLesen(int idErgebnis)
+        {
+            var liste = new List<Ergebnisreihe>();
+            if (!DataRepository.TabelleVorhanden(TAB_REIHEN)) return liste;
+            DataTable t = DataRepository.GetDataTable(
+                "SELECT \"Reihe\", \"Bezeichnung\", \"Werte\" FROM \"" + TAB_REIHEN + "\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"",
+                new DbParam("@e", idErgebnis));
+            foreach (DataRow r in t.Rows)
+            {
+                if (!(r["Werte"] is byte[] bytes)) continue;
+                var werte = new double[bytes.Length / sizeof(double)];
+                Buffer.BlockCopy(bytes, 0, werte, 0, werte.Length * sizeof(double));
+                liste.Add(new Ergebnisreihe(StilleDb.Text(r["Reihe"]) ?? "", StilleDb.Text(r["Bezeichnung"]) ?? "", werte));
+            }
+            return liste;
+        }
+    }
+}
