@@ -18,13 +18,15 @@ namespace WindowsFormsApplication1
         private const string GANG_SOLARTHERMIE = "SOLARTHERMIE";
 
         /// <summary>
-        /// Füllt Wärmegang, Strombezug und Autarkie aus den Reihen des Ergebnisses; ein Ergebnis
-        /// ohne Reihen lässt sie, wie sie sind. Die Erzeuger des Wärmegangs stehen in der
-        /// Deckungsfolge der Kaskade, je Anlage eine Reihe, dahinter der ungedeckte Rest; die
-        /// Bedarfsarten sind die Kanäle mit Bedarf, vorn der gesamte Bedarf.
+        /// Füllt die CO₂-Ersparnis der Autarkie und aus den Reihen des Ergebnisses Wärmegang,
+        /// Strombezug und die Reihen der Autarkie; ein Ergebnis ohne Reihen lässt diese, wie sie
+        /// sind. Die Erzeuger des Wärmegangs stehen in der Deckungsfolge der Kaskade, je Anlage
+        /// eine Reihe, dahinter der ungedeckte Rest; die Bedarfsarten sind die Kanäle mit Bedarf,
+        /// vorn der gesamte Bedarf.
         /// </summary>
         static partial void GangErgebnisLaden(SimulationErgebnisDaten d, ErgebnisModel e)
         {
+            Co2Laden(d.IdProjekt, d.Autarkie);
             List<SimulationControl.Ergebnisreihe> reihen = SimulationControl.ReihenLesen(e.ID);
             if (reihen.Count == 0) return;
             var s = Simulationsbildsprache.Anzeige;
@@ -75,7 +77,7 @@ namespace WindowsFormsApplication1
             if (netz.Sum() > 0) d.Stromgang.Bezugsposten = new[] { MyResource.Resource.SIMAUT_LBL_NETZBEZUG };
 
             // Autarkie: die Reihen der Lastgänge, der Wärmebedarf, die Monatsdeckung der Solarthermie, CO₂.
-            AutarkieDaten a = d.Autarkie ?? (d.Autarkie = new AutarkieDaten());
+            AutarkieDaten a = d.Autarkie;
             double[] pvDirekt = Reihe(SimulationControl.REIHE_PV_DIREKT), entladung = Reihe(SimulationControl.REIHE_ENTLADUNG);
             a.StromLastgangReihen = new List<Ganglinienreihe>
             {
@@ -95,7 +97,6 @@ namespace WindowsFormsApplication1
                 .Concat(gang).Concat(speicher).ToList();
             var solar = erzeuger.Where(r => Schluessel(r, SimulationControl.REIHE_ERZEUGER) == GANG_SOLARTHERMIE).ToList();
             if (solar.Count > 0) a.DeckungMonatProzent = Monatsdeckung(solar.Select(r => r.Werte), waermebedarf);
-            Co2Laden(d.IdProjekt, a);
         }
 
         /// <summary>

@@ -1,6 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using Bunit;
+using EPOS.UI.Dienste;
+using EPOS.UI.Seiten.Simulation;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -51,6 +56,19 @@ public class SimulationReihenTests
         Assert.Equal(2, w.Bezugsposten.Count);
         Assert.NotEqual("", w.Bezugsname);
         Assert.Single(d.Stromgang.Bezugsposten);
+        // Der Wärmegang zeigt die Erzeuger zur Wahl, anfangs alle gewählt.
+        using (var ctx = new BunitContext())
+        {
+            ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+            ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+            var gang = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermegangReiter>(ctx, new Dictionary<string, object?>
+            {
+                [nameof(WaermegangReiter.Daten)] = w,
+                [nameof(WaermegangReiter.Gedaechtnis)] = new Ganglinienstand(),
+            });
+            Assert.Equal(w.Erzeuger.Select(r => r.Schluessel), gang.Instance.GewaehlteErzeuger);
+            Assert.Contains("WP", gang.Markup);
+        }
         // Ohne PV und Solarthermie: kein Eigenverbrauch, keine Monatsdeckung, keine CO₂-Ersparnis.
         var a = d.Autarkie;
         Assert.Equal(183960.0, a.WaermebedarfKwh, 3);
