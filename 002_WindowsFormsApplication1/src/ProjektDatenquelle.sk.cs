@@ -52,6 +52,10 @@ namespace WindowsFormsApplication1
                 KlimaregionOeffnen = () => Dienste.Navigation.OeffneMaske(KiMaskenziele.STARTSEITE, "PROJEKT"),
                 PufferAuslegungOeffnen = _ => Dienste.Navigation.OeffneMaske(KiMaskenziele.PUFFER_AUSLEGUNG),
                 AuslegungOeffnen = () => Dienste.Navigation.OeffneMaske(KiMaskenziele.STROMSPEICHER_AUSLEGUNG),
+                PufferVerwaltungGaben = idPuffer => PufferverwaltungGaben(idProjekt, idPuffer),
+                PufferAuslegungBrauchwasserOeffnen = () => PufferauslegungBrauchwasser(idProjekt),
+                BrauchwasserGaben = () => Brauchwasserblatt(idProjekt),
+                GebaeudeAuswahlOeffnen = _ => Gebaeudeauswahl(idProjekt),
                 // The plants of the project are kept on the generator tab of the start page; leaving the page needs no follow-up.
                 AnlagenOeffnen = (_, _) => Dienste.Navigation.OeffneMaske(KiMaskenziele.STARTSEITE, KiMaskenziele.REITER_ERZEUGER)
                     ? null : Resource.SIMKONF_ANL_OHNE_WEG,

@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Threading.Tasks;
+using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
+using EPOS.UI.Dialoge.Erzeuger;
+using WindowsFormsApplication1.MyResource;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Wege der Simulationskonfiguration zu den Pufferspeichern, zum Trinkwarmwasser und zur
+    /// Gebäudeauswahl: die Pufferverwaltung (<see cref="PufferspeicherDialog"/>) über die
+    /// Pufferspeicher des Projekts (<c>Tab_Pufferspeicher</c>) und den Katalog
+    /// (<c>Tab_Pufferspeicher_STAMM</c>), das Brauchwasserblatt aus den Brauchwasserprofilen des
+    /// Projekts (<c>Z_Projekt_Brauchwasser</c>) und dem Weg des Trinkwarmwassers
+    /// (<c>Tab_TwwProjekt</c>), die Pufferauslegung und die Gebäude der Startseite als Maskenziele.
+    /// Zirkulation und Desinfektion führt das Basisschema nicht: sie laden leer und haben keinen
+    /// Schreibweg.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>
+        /// Der Einstieg in die Pufferverwaltung, vorbelegt mit dem Puffer; <c>null</c> ohne
+        /// <c>Tab_Pufferspeicher</c>. Aufnehmen und Entfernen schreiben sofort; der Abschluss meldet
+        /// nach OK den gewählten Puffer, wenn er zum Projekt gehört, sonst 0.
+        /// </summary>
+        internal static PufferverwaltungEinstieg? PufferverwaltungGaben(int idProjekt, int idPuffer)
+        {
+            if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(PufferSpCtrl.TABLE)) return null;
+            var profil = Katalogfilterprofil.Finde(Anlagenart.Pufferspeicher, s => Resource.ResourceManager.GetString(s) ?? s);
+            var gaben = new Dictionary<string, object>
+            {
+                [nameof(PufferspeicherDialog.IdPuffer)] = idPuffer,
+                [nameof(PufferspeicherDialog.Zeilen)] = Pufferzeilen(idProjekt),
+                [nameof(PufferspeicherDialog.Katalogprofil)] = profil,
+                [nameof(PufferspeicherDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)Pufferkatalog,
+                [nameof(PufferspeicherDialog.KatalogDetail)] = (Func<int, ErzeugerDetail>)(id =>
+                    Pufferdetail(profil, "SELECT \"Bezeichner\", \"Hersteller\", \"Speichertyp\", \"Gesamtvolumen\" FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"ID\" = ?",
+                        new DbParam("?", id))),
+                [nameof(PufferspeicherDialog.ProjektDetail)] = (Func<int, ErzeugerDetail>)(id =>
+                    Pufferdetail(profil, "SELECT \"Bezeichner\", \"Hersteller\", \"Speichertyp\", \"Gesamtvolumen\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                        new DbParam("?", id), new DbParam("?", idProjekt))),
+                [nameof(PufferspeicherDialog.Aufnehmen)] = (Func<int, bool, AufnahmeErgebnis>)((idStamm, _) => PufferAufnehmen(idProjekt, idStamm)),
+                [nameof(PufferspeicherDialog.Entfernen)] = (Action<ErzeugerZeile>)(z => PufferEntfernen(idProjekt, z)),
+                [nameof(PufferspeicherDialog.SummeVolumen)] = (Func<string>)(() =>
+                    (Zahl(DataRepository.ExecuteScalar("SELECT SUM(\"Gesamtvolumen\") FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = ?",
+                        new DbParam("?", idProjekt))) ?? 0).ToString("0", CultureInfo.CurrentCulture)),
+                [nameof(PufferspeicherDialog.Projektangaben)] = (Func<ErzeugerZeile, Pufferangaben>)(z => Pufferanbindung(idProjekt, z.GeraetId)),
+                // The sizing is a mask of its own; the dialog waits for nothing.
+                [nameof(PufferspeicherDialog.AuslegenOeffnen)] = (Func<int, Task>)(_ =>
+                {
+                    Dienste.Navigation.OeffneMaske(KiMaskenziele.PUFFER_AUSLEGUNG);
+                    return Task.CompletedTask;
+                }),
+            };
+            return new PufferverwaltungEinstieg(gaben, (ok, gewaehlt) =>
+                ok && gewaehlt > 0 && PufferSpCtrl.Detail(gewaehlt, idProjekt) != null ? gewaehlt : 0);
+        }
+
+        /// <summary>Die Pufferspeicher des Projekts nach Id; Id, Gerät und Schlüssel sind die Id des Puffers.</summary>
+        private static List<ErzeugerZeile> Pufferzeilen(int idProjekt, int nurPuffer = 0)
+        {
+            var werte = new List<DbParam> { new DbParam("?", idProjekt) };
+            if (nurPuffer > 0) werte.Add(new DbParam("?", nurPuffer));
+            return DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Vorlauf\", \"Ruecklauf\" FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = ?"
+                    + (nurPuffer > 0 ? " AND \"ID\" = ?" : "") + " ORDER BY \"ID\"", werte.ToArray())
+                .Rows.Cast<DataRow>().Select(r => new ErzeugerZeile
+                {
+                    Id = Ganz(r[0]),
+                    GeraetId = Ganz(r[0]),
+                    Schluessel = Ganz(r[0]),
+                    Bezeichner = Text(r[1]),
+                    Vorlauf = Zahl(r[2]) is double v ? (int)Math.Round(v) : null,
+                    Ruecklauf = Zahl(r[3]) is double rl ? (int)Math.Round(rl) : null,
+                }).ToList();
+        }
+
+        /// <summary>Die Behälter des Katalogs mit Hersteller, Bauform und Volumen [l]; ausgelieferte Sätze sind geschützt.</summary>
+        private static IReadOnlyList<Katalogfilterzeile> Pufferkatalog()
+        {
+            if (!DataRepository.TabelleVorhanden(PufferSpStammCtrl.TABLE)) return new List<Katalogfilterzeile>();
+            return DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Hersteller\", \"Speichertyp\", \"Gesamtvolumen\", \"ReadOnly\" FROM \"Tab_Pufferspeicher_STAMM\" "
+                    + "ORDER BY \"Bezeichner\", \"ID\"").Rows
+                .Cast<DataRow>().Select(r => new Katalogfilterzeile(Ganz(r[0]), Text(r[1])) { Geschuetzt = Ganz(r[5]) != 0 }
+                    .MitText("BEZEICHNER", Text(r[1])).MitText("HERSTELLER", Text(r[2])).MitText("TYP", Text(r[3])).MitZahl("VOLUMEN", Zahl(r[4]), 0))
+                .ToList();
+        }
+
+        /// <summary>Die Detailseite eines Puffersatzes (Bezeichner, Hersteller, Bauform, Volumen); leer ohne Satz.</summary>
+        private static ErzeugerDetail Pufferdetail(Katalogfilterprofil profil, string sql, params DbParam[] werte)
+        {
+            DataTable t = DataRepository.GetDataTable(sql, werte);
+            if (t.Rows.Count == 0) return new ErzeugerDetail("", "", Array.Empty<(string, string)>());
+            DataRow r = t.Rows[0];
+            double? volumen = Zahl(r[3]);
+            var felder = new List<(string, string)>
+            {
+                (Spaltentitel(profil, "HERSTELLER"), Text(r[1])),
+                (Spaltentitel(profil, "TYP"), Text(r[2])),
+                (Spaltentitel(profil, "VOLUMEN"), volumen?.ToString("0", CultureInfo.CurrentCulture) ?? ""),
+            };
+            return new ErzeugerDetail(Text(r[0]), "", felder, null, new ErzeugerKennwerte { VolumenLiter = volumen });
+        }
+
+        /// <summary>
+        /// Nimmt den Katalogbehälter als neuen Puffer in das Projekt (<see cref="PufferSpCtrl.AuslegungSchreiben"/>:
+        /// Name, Hersteller, Bauform und Volumen des Satzes); ein Trinkwasserspeicher bekommt seine
+        /// Temperaturen vorbelegt (<see cref="TrinkwasserspeicherVorbelegung.Anwenden"/>). Ohne
+        /// Katalogsatz ein Fehler.
+        /// </summary>
+        private static AufnahmeErgebnis PufferAufnehmen(int idProjekt, int idStamm)
+        {
+            int id = PufferSpCtrl.AuslegungSchreiben(idProjekt, null, "", 0, idStamm, null);
+            if (id <= 0) throw new InvalidOperationException(Resource.FLOTTE_UEBERNAHME_FEHLER);
+            TrinkwasserspeicherVorbelegung.Anwenden(id, idProjekt);
+            return new AufnahmeErgebnis(Pufferzeilen(idProjekt, id).Single());
+        }
+
+        /// <summary>
+        /// Nimmt den Puffer aus dem Projekt, in einem Vorgang mit seinen Verbindungen: die
+        /// Senkenzeilen (<c>Z_AnlageSenke</c>) und der Speicherverbund (<c>Z_AnlagePufferVerbund</c>),
+        /// die auf ihn zeigen. Ein Puffer, der nicht zum Projekt gehört, ist ein Fehler.
+        /// </summary>
+        private static void PufferEntfernen(int idProjekt, ErzeugerZeile z)
+        {
+            using DbVorgang v = DataRepository.Vorgang();
+            if (v.Ausfuehren("DELETE FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", z.GeraetId), new DbParam("?", idProjekt)) == 0)
+                throw new InvalidOperationException(z.Bezeichner);
+            foreach (string verweis in new[] { "Z_AnlageSenke", "Z_AnlagePufferVerbund" })
+                if (DataRepository.TabelleVorhanden(verweis))
+                    v.Ausfuehren("DELETE FROM \"" + verweis + "\" WHERE \"ID_Puffer\" = ?", new DbParam("?", z.GeraetId));
+            v.Commit();
+        }
+
+        /// <summary>Die Anbindung des Puffers: Vor-/Rücklauf, Schaltschwellen und Verwendung; ohne Puffer leer.</summary>
+        private static Pufferangaben Pufferanbindung(int idProjekt, int idPuffer)
+        {
+            if (PufferSpCtrl.Detail(idPuffer, idProjekt) == null || WaermesenkeClass.PufferLesen(idPuffer) is not { } p)
+                return new Pufferangaben(null, null, null, null, "");
+            return new Pufferangaben(p.Vorlauf != 0 ? p.Vorlauf : null, p.Ruecklauf != 0 ? p.Ruecklauf : null,
+                p.SchwelleEin, p.SchwelleAus, WaermesenkeClass.WirksameVerwendung(p));
+        }
+
+        /// <summary>
+        /// Die Gaben des Brauchwasserblatts: der Stand (Profile und Weg des Projekts), die Verwaltung
+        /// der Profile (die Bedarfsseite der Art Brauchwasser) und der Zapfprofildialog. Zirkulation
+        /// und Desinfektion haben keine Spalte: ohne Schreibweg bleibt das Blatt gesperrt.
+        /// </summary>
+        internal static BrauchwasserBlattGaben? Brauchwasserblatt(int idProjekt)
+        {
+            if (idProjekt <= 0) return null;
+            return new BrauchwasserBlattGaben
+            {
+                StandLaden = () => Brauchwasserstand(idProjekt),
+                ProfileVerwalten = () => BedarfsseiteGaben(BedarfsArt.Brauchwasser, idProjekt, Bedarfszeilen(BedarfsArt.Brauchwasser, idProjekt), () => { }),
+                ZapfprofilOeffnen = ZapfprofilOeffnenWeg(idProjekt),
+            };
+        }
+
+        /// <summary>
+        /// Der Stand des Trinkwarmwassers: die Profile des Projekts mit Jahresbedarf [MWh] und
+        /// Eingabeart (ohne Spalte „jahr“), der Steckbrief mit dem Weg (<c>Tab_TwwProjekt.Weg</c>;
+        /// <c>GENERATOR</c> heißt Zapfprofil) und der Summe der Profile.
+        /// </summary>
+        private static BrauchwasserstandDaten Brauchwasserstand(int idProjekt)
+        {
+            var arten = BedarfsprofilEingabeartSchema.EingabeartenDerZuordnungen(BedarfsprofilEingabeartSchema.TAB_BRAUCHWASSER, idProjekt);
+            var profile = Bedarfszeilen(BedarfsArt.Brauchwasser, idProjekt).Select(z => new BrauchwasserProfilDaten
+            {
+                IdZ = z.IdZ,
+                Name = z.Name,
+                JahresMwh = z.Summe,
+                Eingabeart = arten.TryGetValue(z.IdZ, out string? art) ? art : BedarfsprofilEingabeartSchema.Eingabeart(null),
+            }).ToList();
+            string weg = DataRepository.TabelleVorhanden("Tab_TwwProjekt")
+                ? Text(DataRepository.ExecuteScalar("SELECT \"Weg\" FROM \"Tab_TwwProjekt\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", idProjekt)))
+                : "";
+            return new BrauchwasserstandDaten
+            {
+                Profile = profile,
+                Steckbrief = new BrauchwasserSteckbriefDaten
+                {
+                    Zapfprofil = string.Equals(weg, "GENERATOR", StringComparison.OrdinalIgnoreCase),
+                    Weg = weg,
+                    JahresMwh = profile.Count > 0 ? profile.Sum(p => p.JahresMwh) : null,
+                },
+            };
+        }
+
+        /// <summary>Öffnet die Pufferauslegung (dort wählt man den Puffer des Trinkwarmwassers); ohne Projekt nichts.</summary>
+        internal static void PufferauslegungBrauchwasser(int idProjekt)
+        {
+            if (idProjekt > 0) Dienste.Navigation.OeffneMaske(KiMaskenziele.PUFFER_AUSLEGUNG);
+        }
+
+        /// <summary>
+        /// Öffnet die Gebäude des Projekts auf dem Reiter Wärmebedarf der Startseite; die Seite wird
+        /// verlassen, der Nachzug bleibt ungerufen. Ohne Weg der Grund.
+        /// </summary>
+        internal static string? Gebaeudeauswahl(int idProjekt) =>
+            idProjekt > 0 && Dienste.Navigation.OeffneMaske(KiMaskenziele.STARTSEITE, KiMaskenziele.REITER_WAERMEBEDARF)
+                ? null : Resource.SIMKONF_ANL_OHNE_WEG;
+    }
+}
