@@ -1,0 +1,100 @@
+using Bunit;
+using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dienste;
+using EPOS.UI.Seiten.Simulation;
+using Microsoft.Extensions.DependencyInjection;
+using WindowsFormsApplication1.MyResource;
+using Xunit;
+using ErzeugerZeile = EPOS.UI.Dialoge.Erzeuger.ErzeugerZeile;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Wege der Simulationskonfiguration zu Pufferspeichern, Trinkwarmwasser und Gebäudeauswahl aus
+/// den Gaben der Projektquelle auf einer neuen Datenbank: die Pufferverwaltung zeigt die Puffer des
+/// Projekts und den Katalog, Aufnehmen und Entfernen kommen an, ein fremdes Projekt bleibt unberührt;
+/// die Brauchwasserkachel liest die Profile des Projekts.
+/// </summary>
+[Collection("Datenbank")]
+public class ProjektDatenquellePufferGabenTests
+{
+    private static double Zahl(string sql) => Convert.ToDouble(DataRepository.ExecuteScalar(sql));
+
+    private static BunitContext Kontext()
+    {
+        var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        return ctx;
+    }
+
+    [Fact]
+    public void Pufferverwaltung_zeigt_das_Projekt_nimmt_auf_und_entfernt_samt_Verbindungen()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd'), (6, 'Fremd')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher_STAMM\" (\"ID\", \"Bezeichner\", \"Hersteller\", \"Speichertyp\", \"Gesamtvolumen\", \"ReadOnly\") VALUES "
+            + "(3, 'Schichtspeicher 1000', 'Wärmewerk', 'Schichten', 1000, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\") VALUES "
+            + "(1, 5, 'Puffer Keller', 500, 55, 35), (2, 6, 'Fremdpuffer', 800, 60, 40)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_AnlagePufferVerbund\" (\"ID_Anlage\", \"ID_Puffer\") VALUES (7, 1), (8, 2)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\") VALUES (7, 'Puffer', 1), (8, 'Puffer', 2)");
+        using var ctx = Kontext();
+        var konfig = ProjektDatenquelleKatalogGabenTests.Zeigen<SimulationSeite>(ctx, new ProjektDatenquelle().SimulationGaben(5)).FindComponent<SimulationKonfigSeite>();
+        var dienste = konfig.Instance.Dienste;
+
+        var einstieg = dienste.PufferVerwaltungGaben!(1)!;
+        var dlg = ProjektDatenquelleKatalogGabenTests.Zeigen<PufferspeicherDialog>(ctx, einstieg.Gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        Assert.Contains("Puffer Keller", dlg.Markup);
+        Assert.DoesNotContain("Fremdpuffer", dlg.Markup);
+        Assert.Contains("Schichtspeicher 1000", dlg.Markup);
+        Assert.Equal(1, dlg.Instance.GewaehlterPuffer);
+        Assert.Equal("500", dlg.Instance.Summe);
+
+        // Taking the catalog tank in writes a new tank of the project with the catalog's data.
+        var aufnehmen = (Func<int, bool, AufnahmeErgebnis>)einstieg.Gaben[nameof(PufferspeicherDialog.Aufnehmen)];
+        int neu = aufnehmen(3, false).Zeile.GeraetId;
+        Assert.Equal(1, Zahl($"SELECT COUNT(*) FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = {neu} AND \"ID_Projekt\" = 5 AND \"ID_Stamm\" = 3 AND \"Gesamtvolumen\" = 1000 AND \"Hersteller\" = 'Wärmewerk'"));
+        Assert.Throws<InvalidOperationException>(() => aufnehmen(99, false));
+
+        // Removing takes the tank's links along; the other project's tank and links stay, and it cannot be removed from here.
+        var entfernen = (Action<ErzeugerZeile>)einstieg.Gaben[nameof(PufferspeicherDialog.Entfernen)];
+        entfernen(new ErzeugerZeile { GeraetId = 1, Bezeichner = "Puffer Keller" });
+        Assert.Throws<InvalidOperationException>(() => entfernen(new ErzeugerZeile { GeraetId = 2, Bezeichner = "Fremdpuffer" }));
+        Assert.Equal(new[] { 2.0, 1, 1, 1 }, new[]
+        {
+            Zahl("SELECT COUNT(*) FROM \"Tab_Pufferspeicher\""),
+            Zahl("SELECT COUNT(*) FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = 2"),
+            Zahl("SELECT COUNT(*) FROM \"Z_AnlagePufferVerbund\" WHERE \"ID_Puffer\" = 2"),
+            Zahl("SELECT COUNT(*) FROM \"Z_AnlageSenke\" WHERE \"ID_Puffer\" = 2"),
+        });
+        Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Z_AnlagePufferVerbund\" WHERE \"ID_Puffer\" = 1") + Zahl("SELECT COUNT(*) FROM \"Z_AnlageSenke\" WHERE \"ID_Puffer\" = 1"));
+
+        // The close reports the chosen tank after OK only when it belongs to the project.
+        Assert.Equal((neu, 0, 0), (einstieg.Abschliessen(true, neu), einstieg.Abschliessen(false, neu), einstieg.Abschliessen(true, 2)));
+    }
+
+    [Fact]
+    public void Brauchwasserkachel_liest_die_Profile_und_die_Gebaeudeauswahl_meldet_den_fehlenden_Weg()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd'), (6, 'Fremd')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Brauchwasser\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (1, 5, 'Duschen Halle'), (2, 6, 'Fremdprofil')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_Projekt_Brauchwasser\" (\"ID_Projekt\", \"ID_Brauchwasser\", \"Summe\") VALUES (5, 1, 12.5), (6, 2, 40)");
+        using var ctx = Kontext();
+        var konfig = ProjektDatenquelleKatalogGabenTests.Zeigen<SimulationSeite>(ctx, new ProjektDatenquelle().SimulationGaben(5)).FindComponent<SimulationKonfigSeite>();
+
+        var stand = konfig.Instance.Dienste.BrauchwasserGaben!()!.StandLaden();
+        Assert.Equal(("Duschen Halle", 12.5, "jahr"), (stand.Profile.Single().Name, stand.Profile.Single().JahresMwh, stand.Profile.Single().Eingabeart));
+        Assert.False(stand.Steckbrief.Zapfprofil);
+        // The card: the monthly way and the one profile.
+        Assert.Equal(2, konfig.Instance.Brauchwasserkarte!.Chips.Count);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwProjekt\" (\"ID_Projekt\", \"Weg\") VALUES (5, 'GENERATOR')");
+        Assert.True(konfig.Instance.Dienste.BrauchwasserGaben()!.StandLaden().Steckbrief.Zapfprofil);
+
+        // Without a navigation target the building selection names the reason.
+        Assert.Equal(Resource.SIMKONF_ANL_OHNE_WEG, konfig.Instance.Dienste.GebaeudeAuswahlOeffnen!(_ => { }));
+    }
+}
