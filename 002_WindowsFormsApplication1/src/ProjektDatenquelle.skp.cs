@@ -49,6 +49,11 @@ namespace WindowsFormsApplication1
                     (Zahl(DataRepository.ExecuteScalar("SELECT SUM(\"Gesamtvolumen\") FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = ?",
                         new DbParam("?", idProjekt))) ?? 0).ToString("0", CultureInfo.CurrentCulture)),
                 [nameof(PufferspeicherDialog.Projektangaben)] = (Func<ErzeugerZeile, Pufferangaben>)(z => Pufferanbindung(idProjekt, z.GeraetId)),
+                [nameof(PufferspeicherDialog.ProjektsatzWege)] = new Satzbearbeitungswege
+                {
+                    Lesen = id => Pufferfelder(idProjekt, id),
+                    Speichern = saetze => PufferfelderSchreiben(idProjekt, saetze),
+                },
                 // The sizing is a mask of its own; the dialog waits for nothing.
                 [nameof(PufferspeicherDialog.AuslegenOeffnen)] = (Func<int, Task>)(_ =>
                 {
@@ -133,6 +138,62 @@ namespace WindowsFormsApplication1
                 if (DataRepository.TabelleVorhanden(verweis))
                     v.Ausfuehren("DELETE FROM \"" + verweis + "\" WHERE \"ID_Puffer\" = ?", new DbParam("?", z.GeraetId));
             v.Commit();
+        }
+
+        /// <summary>Die Felder einer Projektkopie: Spalte in <c>Tab_Pufferspeicher</c>, Beschriftung (wie im Katalogsatz), Art, Einheit.</summary>
+        private static readonly (string Spalte, string Text, BrowserFeldArt Art, string Einheit)[] PUFFERFELDER =
+        {
+            ("Bezeichner", nameof(Resource.PSPK_LBL_NAME), BrowserFeldArt.Text, ""),
+            ("Hersteller", nameof(Resource.PSPK_LBL_HERSTELLER), BrowserFeldArt.Text, ""),
+            ("Speichertyp", nameof(Resource.PSPK_LBL_SPEICHERTYP), BrowserFeldArt.Text, ""),
+            ("Gesamtvolumen", nameof(Resource.PSPK_LBL_VOLUMEN), BrowserFeldArt.Zahl, "l"),
+        };
+
+        /// <summary>Die Felder der Projektkopie zum Bearbeiten; leer, wenn sie nicht zum Projekt gehört.</summary>
+        private static IReadOnlyList<BrowserFeldwert> Pufferfelder(int idProjekt, int idPuffer)
+        {
+            DataTable t = DataRepository.GetDataTable("SELECT " + string.Join(", ", PUFFERFELDER.Select(f => "\"" + f.Spalte + "\""))
+                + " FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", idPuffer), new DbParam("?", idProjekt));
+            if (t.Rows.Count == 0) return Array.Empty<BrowserFeldwert>();
+            DataRow r = t.Rows[0];
+            return PUFFERFELDER.Select((f, i) => new BrowserFeldwert
+            {
+                Schluessel = f.Spalte,
+                Bezeichnung = Resource.ResourceManager.GetString(f.Text, Resource.Culture) ?? f.Spalte,
+                Art = f.Art,
+                Einheit = f.Einheit,
+                Wert = f.Art == BrowserFeldArt.Zahl ? Zahl(r[i])?.ToString(CultureInfo.CurrentCulture) ?? "" : Text(r[i]),
+                Editierbar = true,
+            }).ToList();
+        }
+
+        /// <summary>
+        /// Schreibt die Felder der Projektkopien des Projekts in einem Vorgang; eine Zahl, die sich
+        /// nicht lesen lässt, schreibt nichts und nennt das Feld.
+        /// </summary>
+        private static KatalogSpeicherErgebnis PufferfelderSchreiben(int idProjekt, IReadOnlyList<(int Id, IReadOnlyList<BrowserFeldwert> Felder)> saetze)
+        {
+            using DbVorgang v = DataRepository.Vorgang();
+            string name = "";
+            foreach (var (id, felder) in saetze)
+            {
+                var werte = new List<DbParam>();
+                var spalten = new List<string>();
+                foreach (BrowserFeldwert f in felder.Where(f => PUFFERFELDER.Any(p => p.Spalte == f.Schluessel)))
+                {
+                    object? wert = BrowserFeldwertWandler.Lesen(f);
+                    if (f.Art == BrowserFeldArt.Zahl && wert is string) return new KatalogSpeicherErgebnis(false, f.Feldname, name);
+                    spalten.Add("\"" + f.Schluessel + "\" = ?");
+                    werte.Add(new DbParam("?", wert ?? DBNull.Value));
+                    if (f.Schluessel == "Bezeichner") name = f.Wert;
+                }
+                if (spalten.Count == 0) continue;
+                werte.Add(new DbParam("?", id));
+                werte.Add(new DbParam("?", idProjekt));
+                v.Ausfuehren("UPDATE \"Tab_Pufferspeicher\" SET " + string.Join(", ", spalten) + " WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", werte.ToArray());
+            }
+            v.Commit();
+            return new KatalogSpeicherErgebnis(true, "", name);
         }
 
         /// <summary>Die Anbindung des Puffers: Vor-/Rücklauf, Schaltschwellen und Verwendung; ohne Puffer leer.</summary>

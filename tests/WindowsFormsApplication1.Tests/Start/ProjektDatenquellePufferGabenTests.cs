@@ -58,6 +58,16 @@ public class ProjektDatenquellePufferGabenTests
         Assert.Equal(1, Zahl($"SELECT COUNT(*) FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = {neu} AND \"ID_Projekt\" = 5 AND \"ID_Stamm\" = 3 AND \"Gesamtvolumen\" = 1000 AND \"Hersteller\" = 'Wärmewerk'"));
         Assert.Throws<InvalidOperationException>(() => aufnehmen(99, false));
 
+        // The fields of the project copy: a number is written, an unreadable one writes nothing; another project's tank reads empty.
+        var wege = (Satzbearbeitungswege)einstieg.Gaben[nameof(PufferspeicherDialog.ProjektsatzWege)];
+        var felder = wege.Lesen(neu);
+        felder.Single(f => f.Schluessel == "Gesamtvolumen").Wert = "1200";
+        Assert.True(wege.Speichern!([(neu, felder)]).Ok);
+        felder.Single(f => f.Schluessel == "Gesamtvolumen").Wert = "viel";
+        Assert.False(wege.Speichern([(neu, felder)]).Ok);
+        Assert.Equal(1200, Zahl($"SELECT \"Gesamtvolumen\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = {neu}"));
+        Assert.Empty(wege.Lesen(2));
+
         // Removing takes the tank's links along; the other project's tank and links stay, and it cannot be removed from here.
         var entfernen = (Action<ErzeugerZeile>)einstieg.Gaben[nameof(PufferspeicherDialog.Entfernen)];
         entfernen(new ErzeugerZeile { GeraetId = 1, Bezeichner = "Puffer Keller" });
