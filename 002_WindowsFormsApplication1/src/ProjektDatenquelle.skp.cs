@@ -207,7 +207,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Gaben des Brauchwasserblatts: der Stand (Profile und Weg des Projekts), die Verwaltung
-        /// der Profile (die Bedarfsseite der Art Brauchwasser) und der Zapfprofildialog. Zirkulation
+        /// der Profile (die Bedarfsseite der Art Brauchwasser mit Speicherleiste) und der Zapfprofildialog. Zirkulation
         /// und Desinfektion haben keine Spalte: ohne Schreibweg bleibt das Blatt gesperrt.
         /// </summary>
         internal static BrauchwasserBlattGaben? Brauchwasserblatt(int idProjekt)
@@ -216,7 +216,11 @@ namespace WindowsFormsApplication1
             return new BrauchwasserBlattGaben
             {
                 StandLaden = () => Brauchwasserstand(idProjekt),
-                ProfileVerwalten = () => BedarfsseiteGaben(BedarfsArt.Brauchwasser, idProjekt, Bedarfszeilen(BedarfsArt.Brauchwasser, idProjekt), () => { }),
+                // The page of the assistant, but with its save bar: the sheet closes the dialog through it.
+                ProfileVerwalten = () => new Dictionary<string, object>(BedarfsseiteGaben(BedarfsArt.Brauchwasser, idProjekt, Bedarfszeilen(BedarfsArt.Brauchwasser, idProjekt), () => { }))
+                {
+                    [nameof(EPOS.UI.Dialoge.Bedarf.BedarfsProfileDialog.Wizard)] = false,
+                },
                 ZapfprofilOeffnen = ZapfprofilOeffnenWeg(idProjekt),
             };
         }
