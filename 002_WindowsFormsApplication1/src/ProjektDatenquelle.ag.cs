@@ -438,6 +438,7 @@ namespace WindowsFormsApplication1
                     if (!_bedarfe.TryGetValue(art, out var zeilen)) _bedarfe[art] = zeilen = Bedarfszeilen(art, idProjekt);
                     return BedarfsseiteGaben(art, idProjekt, zeilen, () => _bedarfGeaendert = true);
                 }
+                if (nr == ASSISTENT_WAERMEBEDARF && idProjekt > 0) return WaermebedarfSeiteGaben(idProjekt)!;
                 if (!SeiteAktiv(nr, idProjekt)) return null!;
                 if (nr == ASSISTENT_WAERMEPUMPE) return WaermepumpenSeiteGaben(idProjekt);
                 if (nr == ASSISTENT_HEIZKESSEL) return HeizkesselSeiteGaben(idProjekt)!;
@@ -459,6 +460,7 @@ namespace WindowsFormsApplication1
             {
                 if (idProjekt <= 0) return false;
                 Lesen(idProjekt);
+                if (nr == ASSISTENT_WAERMEBEDARF) return true;
                 return nr == ASSISTENT_STROMLASTGANG || BEDARFSSEITEN.Any(b => b.Seite == nr) || KOMPONENTEN.Any(k => k.Seite == nr && nr != KomponentenZeile.OHNE_SEITE && _an[k.Gewerk]);
             }
 

@@ -50,6 +50,8 @@ namespace WindowsFormsApplication1
                     if (idAnlage <= 0) throw new InvalidOperationException(idStamm.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     return new AufnahmeErgebnis(Heizkesselzeilen(idProjekt).First(z => z.Id == idAnlage));
                 }),
+                [nameof(HeizkesselDialog.Vorbereiten)] = (Func<int, TraegerVorbereitung>)(idStamm => HeizkesselVorbereiten(idProjekt, idStamm)),
+                [nameof(HeizkesselDialog.TraegerGaben)] = (Func<TraegerVorbereitung, IReadOnlyDictionary<string, object?>>)TraegerVarianteGaben,
                 [nameof(HeizkesselDialog.Entfernen)] = (Action<ErzeugerZeile>)(z =>
                 {
                     if (!AnlageEntfernen(idProjekt, z.Id)) throw new InvalidOperationException(z.Bezeichner);
