@@ -39,6 +39,11 @@ namespace WindowsFormsApplication1
                 [nameof(WaermebedarfExternDialog.Zeilen)] = zeilen,
                 [nameof(WaermebedarfExternDialog.Kanaele)] = kanaele,
                 [nameof(WaermebedarfExternDialog.Kaeltespeicher)] = Z_ProjektKaeltebedarfCtrl.WaehlbareKaeltespeicher(idProjekt).Select(k => (k.Id, k.Bezeichner)).ToList(),
+                [nameof(WaermebedarfExternDialog.Katalogprofil)] = Katalogfilterprofil.AusSpalten("ZEITREIHE_" + Zeitreihenart.Ganglinie, new[]
+                {
+                    new Katalogspalte("BEZEICHNER", MyResource.Resource.ResourceManager.GetString("KFLT_SP_BEZEICHNER", MyResource.Resource.Culture) ?? "BEZEICHNER", "",
+                        Katalogspaltenart.Text, true, true, Katalogspaltenrang.Immer),
+                }),
                 [nameof(WaermebedarfExternDialog.Katalogzeilen)] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(Waermebedarfkatalog())),
                 [nameof(WaermebedarfExternDialog.Aufnehmen)] = (Func<string, WaermebedarfExternZeile?>)(name => WaermebedarfAufnehmen(idProjekt, name)),
                 [nameof(WaermebedarfExternDialog.Kennzahlen)] = (Func<GanglinienWahl, Task<GanglinienKennzahlen?>>)(w => Task.FromResult(Waermebedarfkennzahlen(w))),
@@ -80,11 +85,11 @@ namespace WindowsFormsApplication1
             var katalog = new List<Katalogfilterzeile>();
             if (!DataRepository.TabelleVorhanden("Tab_Waermebedarf_STAMM")) return katalog;
             bool verwendung = LastgangVerwendungSchema.Lesbar();
-            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Beschreibung\", \"ReadOnly\", "
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"ReadOnly\", "
                          + (verwendung ? "\"" + LastgangVerwendungSchema.SPALTE + "\"" : "NULL") + " FROM \"Tab_Waermebedarf_STAMM\" ORDER BY \"Bezeichner\", \"ID\"").Rows)
             {
-                var zeile = new Katalogfilterzeile(Ganz(r[0]), Text(r[1])) { Geschuetzt = Ganz(r[3]) != 0 }.MitText("BESCHREIBUNG", Text(r[2]));
-                if (verwendung) zeile = zeile.MitText("LASTGANG_VERWENDUNG_WERT", Text(r[4]));
+                var zeile = new Katalogfilterzeile(Ganz(r[0]), Text(r[1])) { Geschuetzt = Ganz(r[2]) != 0 }.MitText("BEZEICHNER", Text(r[1]));
+                if (verwendung) zeile = zeile.MitText("LASTGANG_VERWENDUNG_WERT", Text(r[3]));
                 katalog.Add(zeile);
             }
             return katalog;

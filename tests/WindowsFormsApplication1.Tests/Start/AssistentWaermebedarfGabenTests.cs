@@ -1,0 +1,130 @@
+using Bunit;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dialoge.Kosten;
+using EPOS.UI.Dienste;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Teil F: die Wärmebedarfsseite des Assistenten (Seite 3) aus den Lastgängen des Projekts, die
+/// Trägerwahl beim Aufnehmen eines Heizkessels und der Zapfprofilknopf des Brauchwasser-Profildialogs;
+/// jede Ansicht wird aus genau ihren Gaben auf einer neuen Datenbank gebaut.
+/// </summary>
+[Collection("Datenbank")]
+public class AssistentWaermebedarfGabenTests
+{
+    private static int Zahl(string sql) => Convert.ToInt32(DataRepository.ExecuteScalar(sql));
+
+    private static BunitContext Kontext()
+    {
+        var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        return ctx;
+    }
+
+    [Fact]
+    public void Waermebedarf_zeigt_die_Lastgaenge_nimmt_auf_und_schreibt_Kanal_und_Entfernen()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Waermebedarf_STAMM\" (\"ID\", \"Bezeichner\") VALUES (2, 'Büro Lastgang')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WaermebedarfDaten_STAMM\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (2, 1, 100), (2, 2, 300), (2, 3, 200)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Waermebedarf\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (4, 7, 'Halle'), (5, 8, 'Fremdgang')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_ProjektWaermebedarf\" (\"ID_Projekt\", \"ID_Z\") VALUES (7, 4), (8, 5)");
+
+        var gaben = new ProjektDatenquelle().AssistentGaben(1, 7)!;
+        var seiteGaben = (Func<int, IReadOnlyDictionary<string, object>>)gaben["SeiteGaben"]!;
+        Assert.True(((Func<int, bool>)gaben["SeiteAktiv"]!)(3));
+        using var ctx = Kontext();
+        var seite3 = seiteGaben(3);
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermebedarfExternDialog>(ctx, seite3.ToDictionary(g => g.Key, g => (object?)g.Value));
+        Assert.Contains("Halle", dialog.Markup);
+        Assert.Contains("Büro Lastgang", dialog.Markup);
+        Assert.DoesNotContain("Fremdgang", dialog.Markup);
+
+        // Aufnehmen kopiert den Stammgang mit seinen Stundenwerten und ordnet ihn dem Projekt zu.
+        var zeilen = (List<WaermebedarfExternZeile>)seite3["Zeilen"];
+        var neu = ((Func<string, WaermebedarfExternZeile?>)seite3["Aufnehmen"])("Büro Lastgang")!;
+        Assert.Equal(("Büro Lastgang", "HEIZUNG"), (neu.Bezeichner, neu.Kanal));
+        Assert.Equal(3, Zahl("SELECT COUNT(*) FROM \"Tab_WaermebedarfDaten\" WHERE \"ID_Ganglinie\" = " + neu.IdGanglinie));
+        Assert.Null(((Func<string, WaermebedarfExternZeile?>)seite3["Aufnehmen"])("Unbekannt"));
+        var kennzahlen = ((Func<GanglinienWahl, Task<GanglinienKennzahlen?>>)seite3["Kennzahlen"])(new GanglinienWahl(false, neu.IdGanglinie, neu.Bezeichner)).Result!;
+        Assert.Equal((0.6, 300.0, 2.0), (kennzahlen.JahresarbeitMwh, kennzahlen.SpitzeKw, kennzahlen.VollbenutzungsstundenH!.Value), new KennzahlVergleich());
+
+        // Eine gemeldete Änderung schreibt die Liste: Kühlung setzt die Kälteart, die
+        // aufgenommene Zeile fehlt in der Liste und geht mit ihrer Kopie.
+        zeilen[0].Kanal = "KUEHLUNG";
+        ((Action)seite3["Geaendert"])();
+        Assert.Equal("RAUM", DataRepository.ExecuteScalar("SELECT \"Kaelte_Art\" FROM \"Z_ProjektWaermebedarf\" WHERE \"ID_Z\" = 4"));
+        Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Z_ProjektWaermebedarf\" WHERE \"ID\" = " + neu.IdZ));
+        Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_WaermebedarfDaten\" WHERE \"ID_Ganglinie\" = " + neu.IdGanglinie));
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Z_ProjektWaermebedarf\" WHERE \"ID_Projekt\" = 8 AND IFNULL(\"Kaelte_Art\", '') = ''"));
+        Assert.Equal("KUEHLUNG", ProjektDatenquelle.Waermebedarfzeilen(7).Single().Kanal);
+    }
+
+    [Fact]
+    public void Heizkessel_bereitet_die_Traegerwahl_nach_dem_Brennstoff_vor()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\") VALUES (3, 'Erdgas H'), (4, 'Heizöl EL'), (5, 'Flüssiggas')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") VALUES (7, 5), (7, 4)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Heizkessel_STAMM\" (\"ID\", \"Bezeichner\", \"Brennstoff\") VALUES (1, 'Gaskessel 100', 'Erdgas'), (2, 'Allesbrenner', '')");
+        var gaben = ProjektDatenquelle.HeizkesselSeiteGaben(7)!;
+        var vorbereiten = (Func<int, TraegerVorbereitung>)gaben["Vorbereiten"];
+
+        // Der Gaskessel bekommt die Gasträger, vorgewählt der erste, den das Projekt führt;
+        // ohne zuordenbaren Brennstoff stehen alle Träger zur Wahl.
+        var gas = vorbereiten(1);
+        Assert.Equal(new[] { 3, 5 }, gas.Energietraeger.Select(t => t.Id).OrderBy(i => i));
+        Assert.Equal(5, gas.VorwahlId);
+        Assert.Equal(3, vorbereiten(2).Energietraeger.Count);
+        Assert.Equal(4, vorbereiten(2).VorwahlId);
+
+        using var ctx = Kontext();
+        var traeger = ((Func<TraegerVorbereitung, IReadOnlyDictionary<string, object?>>)gaben["TraegerGaben"])(gas);
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<EnergietraegerVarianteDialog>(ctx, traeger);
+        Assert.Contains("Erdgas H", dialog.Markup);
+        Assert.DoesNotContain("Heizöl EL", dialog.Markup);
+        Assert.Equal(5, dialog.Instance.Auswahl);
+    }
+
+    [Fact]
+    public void Brauchwasser_Profildialog_oeffnet_das_Zapfprofil_des_Projekts()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwZone\" (\"ID_Projekt\", \"Bezeichner\", \"Bezugsmenge\") VALUES (7, 'Wohnteil', 12), (8, 'Fremd', 3)");
+        var gaben = new Dictionary<string, object> { [nameof(BedarfsProfileDialog.Art)] = BedarfsArt.Brauchwasser };
+        ProjektDatenquelle.ZapfprofilGabenSetzen(gaben, 7);
+
+        using var ctx = Kontext();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<BedarfsProfileDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.Find("button.epos-zapfprofil-knopf").Click();
+        var zapf = dialog.FindComponent<ZapfprofilDialog>();
+        Assert.Contains("Schule Nord", zapf.Find(".epos-kontextzeile").TextContent);
+        Assert.Single(zapf.FindAll(".epos-zapfprofil-zonen tbody tr"));
+
+        // Ohne gespeichertes Projekt bleibt der Knopf gesperrt, mit dem Grund des Zapfprofils.
+        var ohne = new Dictionary<string, object>();
+        ProjektDatenquelle.ZapfprofilGabenSetzen(ohne, 0);
+        Assert.Equal(MyResource.Resource.GBW_SPERRE_VERWALTEN, ohne[nameof(BedarfsProfileDialog.ZapfprofilSperrgrund)]);
+        Assert.False(ohne.ContainsKey(nameof(BedarfsProfileDialog.ZapfprofilGaben)));
+    }
+
+    /// <summary>Vergleicht die Kennzahlen auf sechs Stellen.</summary>
+    private sealed class KennzahlVergleich : IEqualityComparer<(double, double, double)>
+    {
+        public bool Equals((double, double, double) a, (double, double, double) b) =>
+            Math.Abs(a.Item1 - b.Item1) < 1e-6 && Math.Abs(a.Item2 - b.Item2) < 1e-6 && Math.Abs(a.Item3 - b.Item3) < 1e-6;
+
+        public int GetHashCode((double, double, double) w) => 0;
+    }
+}
