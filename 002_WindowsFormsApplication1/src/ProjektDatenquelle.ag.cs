@@ -249,6 +249,7 @@ namespace WindowsFormsApplication1
                     v.Commit();
                     return Bedarfszeilen(art, idProjekt, id).First();
                 });
+            if (art == BedarfsArt.Brauchwasser) ZapfprofilGabenSetzen(gaben, idProjekt);
             return gaben;
         }
 

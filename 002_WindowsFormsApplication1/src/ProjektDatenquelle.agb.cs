@@ -46,7 +46,7 @@ namespace WindowsFormsApplication1
                         new DbParam("?", traeger), new DbParam("?", z.Id), new DbParam("?", idProjekt))),
                 [nameof(HeizkesselDialog.Aufnehmen)] = (Func<int, EnergietraegerVarianteErgebnis, AufnahmeErgebnis>)((idStamm, traeger) =>
                 {
-                    int idAnlage = KesselAusStammAufnehmen(idProjekt, idStamm, traeger.IdEnergietraeger);
+                    int idAnlage = KesselAusStammAufnehmen(idProjekt, idStamm, TraegerDerVariante(idProjekt, traeger));
                     if (idAnlage <= 0) throw new InvalidOperationException(idStamm.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     return new AufnahmeErgebnis(Heizkesselzeilen(idProjekt).First(z => z.Id == idAnlage));
                 }),

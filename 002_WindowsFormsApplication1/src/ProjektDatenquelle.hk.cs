@@ -38,6 +38,17 @@ namespace WindowsFormsApplication1
             return new TraegerVorbereitung(liste.Select(t => (t.Id, t.Name)).ToList(), vorwahl);
         }
 
+        /// <summary>
+        /// Der Träger der Anlage nach der Antwort des Variantendialogs: die neu angelegte Variante
+        /// (<see cref="EnergietraegerUebernehmen"/>); ist ihr Name vergeben oder leer, der gewählte Träger.
+        /// </summary>
+        internal static int TraegerDerVariante(int idProjekt, EnergietraegerVarianteErgebnis traeger)
+        {
+            string? variante = new ProjektDatenquelle().EnergietraegerUebernehmen(idProjekt, traeger);
+            return variante == null ? traeger.IdEnergietraeger
+                : Ganz(DataRepository.ExecuteScalar("SELECT \"id\" FROM \"energy_carrier\" WHERE \"name\" = ?", new DbParam("?", variante)));
+        }
+
         /// <summary>Die Gaben des Variantendialogs zu einer Vorbereitung: die Träger und die Vorwahl.</summary>
         internal static IReadOnlyDictionary<string, object?> TraegerVarianteGaben(TraegerVorbereitung v) => new Dictionary<string, object?>
         {

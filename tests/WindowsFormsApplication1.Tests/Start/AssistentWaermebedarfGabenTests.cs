@@ -69,7 +69,7 @@ public class AssistentWaermebedarfGabenTests
     }
 
     [Fact]
-    public void Heizkessel_bereitet_die_Traegerwahl_nach_dem_Brennstoff_vor()
+    public void Heizkessel_bereitet_die_Traegerwahl_nach_dem_Brennstoff_vor_und_nimmt_die_Variante_auf()
     {
         using var db = new TestDatenbank();
         SchemaMigration.BasisschemaAnlegen();
@@ -93,6 +93,12 @@ public class AssistentWaermebedarfGabenTests
         Assert.Contains("Erdgas H", dialog.Markup);
         Assert.DoesNotContain("Heizöl EL", dialog.Markup);
         Assert.Equal(5, dialog.Instance.Auswahl);
+
+        // Die Antwort mit neuem Variantennamen legt die Variante an; die Anlage führt sie.
+        var neu = ((Func<int, EnergietraegerVarianteErgebnis, AufnahmeErgebnis>)gaben["Aufnehmen"])(1, new EnergietraegerVarianteErgebnis(5, "Flüssiggas", "Flüssiggas Schule"));
+        int variante = Zahl("SELECT \"id\" FROM \"energy_carrier\" WHERE \"name\" = 'Flüssiggas Schule'");
+        Assert.Equal(variante, neu.Zeile.CarrierId);
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"energy_project_settings\" WHERE \"ID_Projekt\" = 7 AND \"ID_Energieträger\" = " + variante));
     }
 
     [Fact]
