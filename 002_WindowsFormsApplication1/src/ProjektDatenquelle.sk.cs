@@ -250,6 +250,7 @@ namespace WindowsFormsApplication1
                     AbMoeglich = aufgenommen && platz < kaskade.Count - 1,
                     // Taking a kind in needs a free place of the four.
                     Umschaltbar = aufgenommen || kaskade.Count < KonfigurationCtrl.SPALTEN_KASKADE.Count,
+                    Chips = Betriebschips(idAnlage, typ, platz + 1),
                 },
             };
         }

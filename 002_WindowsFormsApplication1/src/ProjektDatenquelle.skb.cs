@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
+using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Simulation;
+using WindowsFormsApplication1.MyResource;
 
 namespace WindowsFormsApplication1
 {
@@ -47,6 +50,26 @@ namespace WindowsFormsApplication1
             DataRepository.ExecuteNonQuery(
                 "UPDATE \"Tab_Energieanlagen\" SET \"Betriebsmodus\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ? AND \"ID_Type\" = ?",
                 new DbParam("?", modus), new DbParam("?", idAnlage), new DbParam("?", idProjekt), new DbParam("?", KaeltemaschineWrgVorschlag.TYP_WAERMEPUMPE));
+        }
+
+        /// <summary>
+        /// Die Chips der Kachel einer Wärmepumpe des Projekts, die ihre Editoren öffnen: ihr
+        /// gespeicherter Betriebsmodus (ein unbekannter oder leerer gilt wie auf der Seite als
+        /// Laufzeit) und, wenn sie in der Kaskade steht, ihre Priorität. Andere Kacheln haben keine.
+        /// </summary>
+        private static IReadOnlyList<ChipDaten> Betriebschips(int idAnlage, int typ, int prioritaet)
+        {
+            var chips = new List<ChipDaten>();
+            if (idAnlage <= 0 || typ != KaeltemaschineWrgVorschlag.TYP_WAERMEPUMPE) return chips;
+            string modus = Text(DataRepository.ExecuteScalar("SELECT \"Betriebsmodus\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ?",
+                new DbParam("?", idAnlage)));
+            var vorgabe = new BetriebsmodusDialog();
+            string text = modus == vorgabe.SteuerwertLeistung ? Resource.SIM_MODUS_LEISTUNG
+                : modus == vorgabe.SteuerwertPv ? Resource.SIM_MODUS_PV : Resource.SIM_MODUS_LAUFZEIT;
+            chips.Add(new ChipDaten(text, Ziel: ChipZiel.Modus));
+            if (prioritaet > 0)
+                chips.Add(new ChipDaten(string.Format(CultureInfo.CurrentCulture, Resource.SIM_KARTE_WPPRIO, prioritaet), Ziel: ChipZiel.Prioritaet));
+            return chips;
         }
 
         /// <summary>

@@ -35,7 +35,6 @@ public class SimulationsjahrTests
         Sql("INSERT INTO \"Tab_Brauchwasser\" (\"ID\", \"ID_Projekt\", \"Monat_1\", \"Monat_2\", \"Monat_3\", \"Monat_4\", \"Monat_5\", \"Monat_6\", "
             + "\"Monat_7\", \"Monat_8\", \"Monat_9\", \"Monat_10\", \"Monat_11\", \"Monat_12\") VALUES (3, 1, 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31)");
         Sql("INSERT INTO \"Z_Projekt_Brauchwasser\" (\"ID_Projekt\", \"ID_Brauchwasser\", \"Summe\") VALUES (1, 3, 8.76)");
-        Sql("ALTER TABLE \"Tab_WP\" ADD COLUMN \"Heizstab\" REAL");
         Sql("INSERT INTO \"Tab_WP\" (\"ID\", \"ID_Projekt\", \"Typ\", \"Heizstab\") VALUES (2, 1, 'Luft-Wasser', 1)");
         Sql("INSERT INTO \"Tab_Kenndaten\" (\"ID_WP\", \"Vorlauf\", \"Temperatur\", \"COP\", \"Ptherm\") VALUES (2, 35, -10, 2, 10), (2, 35, 10, 4, 14)");
         Sql("INSERT INTO \"Tab_Heizkessel\" (\"ID\", \"ID_Projekt\", \"Ptherm\", \"Brennstoff\", \"Wirkungsgrad_Gas\") VALUES (4, 1, 8, '1', 90)");

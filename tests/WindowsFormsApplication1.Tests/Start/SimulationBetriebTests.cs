@@ -4,6 +4,7 @@ using EPOS.UI.Dialoge.Simulation;
 using EPOS.UI.Dienste;
 using EPOS.UI.Seiten.Simulation;
 using Microsoft.Extensions.DependencyInjection;
+using WindowsFormsApplication1.MyResource;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -48,6 +49,37 @@ public class SimulationBetriebTests
         Assert.Equal(new[] { "Wärmepumpe", "Heizkessel" }, KonfigurationCtrl.KaskadeLesen(5));
         Assert.Equal(1, dienste.Laden!(5).Gruppen.Single().Zeilen.Single(z => z.IdAnlage == 1).Prioritaet);
         dienste.PrioritaetSchreiben(1, 9);
+        Assert.Equal(new[] { "Heizkessel", "Wärmepumpe" }, KonfigurationCtrl.KaskadeLesen(5));
+    }
+
+    [Fact]
+    public void Kachel_der_Waermepumpe_traegt_Chips_fuer_Modus_und_Prioritaet_und_ihr_Doppelklick_erreicht_den_Dienst()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Betriebsmodus\") VALUES "
+            + "(1, 5, 1, 'Sole-WP Halle', 'Leistung'), (2, 5, 10, 'Gaskessel', NULL)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Einstellungen\" (\"ID_Projekt\", \"Kaskade_1\", \"Kaskade_2\") VALUES (5, 'Wärmepumpe', 'Heizkessel')");
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var konfig = ProjektDatenquelleKatalogGabenTests.Zeigen<SimulationSeite>(ctx, new ProjektDatenquelle().SimulationGaben(5))
+            .FindComponent<SimulationKonfigSeite>();
+
+        // Only the heat pump has chips that open an editor: its stored mode and its place 1.
+        var chips = konfig.FindAll("button.epos-chip--ziel").Select(c => c.TextContent).ToList();
+        Assert.Equal(new[] { Resource.SIM_MODUS_LEISTUNG, string.Format(Resource.SIM_KARTE_WPPRIO, 1) }, chips);
+
+        konfig.FindAll("button.epos-chip--ziel")[0].DoubleClick();
+        var dialog = konfig.FindComponent<BetriebsmodusDialog>();
+        Assert.Equal(BetriebsmodusDialog.LEISTUNG, dialog.Instance.Auswahl);
+        konfig.InvokeAsync(() => dialog.Instance.Geschlossen.InvokeAsync("PV"));
+        Assert.Equal("PV", DataRepository.ExecuteScalar("SELECT \"Betriebsmodus\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = 1"));
+
+        konfig.FindAll("button.epos-chip--ziel")[1].DoubleClick();
+        var frage = konfig.FindComponents<WertAbfrage>().Single(w => w.Instance.Offen);
+        konfig.InvokeAsync(() => frage.Instance.Beantwortet.InvokeAsync(2.0));
         Assert.Equal(new[] { "Heizkessel", "Wärmepumpe" }, KonfigurationCtrl.KaskadeLesen(5));
     }
 
