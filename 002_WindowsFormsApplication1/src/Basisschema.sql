@@ -749,6 +749,8 @@ CREATE TABLE "Tab_Energieanlagen" (
     "Kaelte_Rang" INTEGER,
     "WQ_Typ" TEXT,
     "WQ_ID_Puffer" INTEGER,
+    "WQ_Quelltemperatur" REAL,
+    "WQ_ID_Quellprofil" INTEGER,
     "WQ_Unbegrenzt" INTEGER,
     "WQ_Regeneration" REAL,
     "Sperrung" INTEGER,

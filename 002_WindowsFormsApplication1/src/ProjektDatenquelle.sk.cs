@@ -47,12 +47,13 @@ namespace WindowsFormsApplication1
                 Verschieben = kaskade.Verschieben,
                 Quellentypen = QuellentypenZu,
                 QuelleTyp = idAnlage => WqTypLesen(idProjekt, idAnlage),
-                QuelleEinfachSchreiben = (idAnlage, typ, _) => WqTypSchreiben(idProjekt, idAnlage, typ),
+                QuelleTemperatur = idAnlage => WqTemperaturLesen(idProjekt, idAnlage),
+                QuelleEinfachSchreiben = (idAnlage, typ, temperatur) => WqEinfachSchreiben(idProjekt, idAnlage, typ, temperatur),
                 QuelleCsvWaehlen = idAnlage => System.Threading.Tasks.Task.FromResult(WqCsvWaehlen(idProjekt, idAnlage)),
                 QuellePufferGaben = idAnlage => WqPufferGaben(idProjekt, idAnlage),
                 QuellePufferSchreiben = (idAnlage, daten) => WqPufferSchreiben(idProjekt, idAnlage, daten),
                 QuellprofilGaben = idAnlage => WqProfilGaben(idProjekt, idAnlage),
-                QuellprofilSchreiben = (idAnlage, _) => WqTypSchreiben(idProjekt, idAnlage, "Profil"),
+                QuellprofilSchreiben = (idAnlage, idProfil) => WqProfilBinden(idProjekt, idAnlage, WQ_PROFIL, idProfil),
                 QuelleErdreichGaben = idAnlage => WqErdreichGaben(idProjekt, idAnlage),
                 QuelleErdreichSchreiben = (idAnlage, _) => WqTypSchreiben(idProjekt, idAnlage, "Erdreich"),
                 WaermesenkeGaben = idAnlage => SenkenblattGaben(idProjekt, idAnlage),
@@ -263,6 +264,9 @@ namespace WindowsFormsApplication1
                     // Taking a kind in needs a free place of the four.
                     Umschaltbar = aufgenommen || kaskade.Count < KonfigurationCtrl.SPALTEN_KASKADE.Count,
                 },
+                QuellenwahlMoeglich = idAnlage > 0 && QuellentypenZu(typ).Count > 0,
+                WpTypAnzeige = WpBauart(idAnlage, typ),
+                BauartGebunden = WpBauartGebunden(WpBauart(idAnlage, typ)),
             };
         }
 

@@ -12,12 +12,11 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Die Wärmequelle und die Wärmesenken eines Erzeugers in der Simulationskonfiguration
     /// (<see cref="SimulationKonfigDienste"/>). Die Quelle steht in den WQ-Spalten der Anlagenzeile
-    /// (<c>Tab_Energieanlagen.WQ_Typ</c>, <c>WQ_ID_Puffer</c>, <c>WQ_Unbegrenzt</c>,
-    /// <c>WQ_Regeneration</c>), die Quellprofile in <c>Tab_Quellprofil</c>
+    /// (<c>Tab_Energieanlagen.WQ_Typ</c>, <c>WQ_ID_Puffer</c>, <c>WQ_Quelltemperatur</c>,
+    /// <c>WQ_ID_Quellprofil</c>, <c>WQ_Unbegrenzt</c>, <c>WQ_Regeneration</c>), die Quellprofile in <c>Tab_Quellprofil</c>
     /// (<see cref="QuellprofilCtrl"/>), die Senken in <c>Z_AnlageSenke</c>
     /// (<see cref="Z_AnlageSenkeCtrl"/>) und der Speicherverbund in <c>Z_AnlagePufferVerbund</c>.
-    /// Eine konstante Quelltemperatur, die Bindung eines Quellprofils und die Größen der Erdreichquelle
-    /// haben keine Spalte: geschrieben wird davon nur der Quellentyp.
+    /// Die Größen der Erdreichquelle haben keine Spalte: geschrieben wird davon nur der Quellentyp.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -42,6 +41,24 @@ namespace WindowsFormsApplication1
             KaeltemaschineWrgVorschlag.TYP_HEIZKESSEL => new[] { new Quellentyp(WQ_PUFFER, Resource.SIMQ_TYP_PUFFERSPEICHER) },
             _ => Array.Empty<Quellentyp>(),
         };
+
+        /// <summary>Die Quelltemperatur, die die Ansicht ohne gespeicherte Temperatur anbietet [°C].</summary>
+        private const double WQ_TEMPERATUR_VORGABE = 10.0;
+
+        /// <summary>
+        /// Die Bauart (<c>Tab_WP.Typ</c>) des Geräts einer Wärmepumpen-Anlage; leer für andere
+        /// Anlagen und ohne Gerät.
+        /// </summary>
+        internal static string WpBauart(int idAnlage, int idType) => idAnlage <= 0 || idType != KaeltemaschineWrgVorschlag.TYP_WAERMEPUMPE ? ""
+            : Text(DataRepository.ExecuteScalar("SELECT w.\"Typ\" FROM \"Tab_WP\" w INNER JOIN \"Tab_Energieanlagen\" a ON w.\"ID\" = a.\"ID_WP\" WHERE a.\"ID\" = ?",
+                new DbParam("?", idAnlage))).Trim();
+
+        /// <summary>
+        /// Die Bauart bindet die Quelle, wenn ihr Normpunkt die Luft ist
+        /// (<see cref="Kennlinienarbeitspunkt.Normpunkt"/>): der Lauf rechnet dann mit der
+        /// Außentemperatur.
+        /// </summary>
+        internal static bool WpBauartGebunden(string bauart) => Kennlinienarbeitspunkt.Normpunkt(bauart)?.Kennung == 'A';
 
         /// <summary>Die Anlagenzeile des Projekts; <c>null</c>, wenn die Anlage nicht zum Projekt gehört.</summary>
         private static DataRow? WqAnlage(int idProjekt, int idAnlage)
@@ -71,10 +88,36 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Schreibt einen einfachen Quellentyp; die konstante Quelle mit ihrer Temperatur
+        /// (<c>WQ_Quelltemperatur</c>).
+        /// </summary>
+        internal static bool WqEinfachSchreiben(int idProjekt, int idAnlage, string typ, double temperatur) =>
+            WqTypSchreiben(idProjekt, idAnlage, typ)
+            && (typ != WQ_KONSTANT || WqSpalteSchreiben(idProjekt, idAnlage, "WQ_Quelltemperatur", temperatur));
+
+        /// <summary>Die gespeicherte Quelltemperatur der Anlage; ohne Wert die Vorgabe der Ansicht.</summary>
+        internal static double WqTemperaturLesen(int idProjekt, int idAnlage) =>
+            StilleDb.Kommazahl(StilleDb.Feld(WqAnlage(idProjekt, idAnlage), "WQ_Quelltemperatur"), WQ_TEMPERATUR_VORGABE);
+
+        /// <summary>
+        /// Bindet ein Quellprofil des Projekts (<c>WQ_ID_Quellprofil</c>) mit dem Quellentyp
+        /// (Profil oder CSV) an die Anlage. <c>false</c> für ein fremdes Profil oder wenn nichts
+        /// geschrieben wurde.
+        /// </summary>
+        internal static bool WqProfilBinden(int idProjekt, int idAnlage, string typ, int idProfil) =>
+            QuellprofilCtrl.Lesen(idProfil) is { } kopf && kopf.ID_Projekt == idProjekt
+            && WqTypSchreiben(idProjekt, idAnlage, typ)
+            && WqSpalteSchreiben(idProjekt, idAnlage, "WQ_ID_Quellprofil", idProfil);
+
+        private static bool WqSpalteSchreiben(int idProjekt, int idAnlage, string spalte, object wert) =>
+            DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"" + spalte + "\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                new DbParam("?", wert), new DbParam("?", idAnlage), new DbParam("?", idProjekt)) == 1;
+
+        /// <summary>
         /// Die Quelle aus einer CSV-Datei: die Dateiwahl des Programms liefert die Datei, ihre
         /// Werte (einer je Zeile; 12 Monats-, 365 Tages- oder 8760 Stundenwerte) werden als
         /// Quellprofil des Projekts mit dem Dateinamen gesichert und die Anlage auf die Quelle CSV
-        /// gestellt. Ohne gewählte Datei die stille Rückmeldung.
+        /// gestellt und daran gebunden. Ohne gewählte Datei die stille Rückmeldung.
         /// </summary>
         internal static Rueckmeldung WqCsvWaehlen(int idProjekt, int idAnlage)
         {
@@ -85,8 +128,8 @@ namespace WindowsFormsApplication1
             string art = werte == null ? "" : new[] { QuellprofilCtrl.BETRIEBSART_MONAT, QuellprofilCtrl.BETRIEBSART_TAG, QuellprofilCtrl.BETRIEBSART_STUNDE }
                 .FirstOrDefault(a => QuellprofilCtrl.WerteanzahlZu(a) == werte.Length) ?? "";
             if (art.Length == 0) return new Rueckmeldung(false, Resource.SIMQ_CSV_FEHLER);
-            if (WqProfilSpeichern(idProjekt, new QuellprofilInhalt(System.IO.Path.GetFileNameWithoutExtension(pfad), System.IO.Path.GetFileName(pfad), art, werte)) <= 0
-                || !WqTypSchreiben(idProjekt, idAnlage, WQ_CSV))
+            int idProfil = WqProfilSpeichern(idProjekt, new QuellprofilInhalt(System.IO.Path.GetFileNameWithoutExtension(pfad), System.IO.Path.GetFileName(pfad), art, werte));
+            if (idProfil <= 0 || !WqProfilBinden(idProjekt, idAnlage, WQ_CSV, idProfil))
                 return new Rueckmeldung(false, Resource.SIMQ_CSV_FEHLER);
             return Rueckmeldung.Still;
         }
@@ -182,8 +225,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Gaben des Quellprofils: die Profile des Projekts, Lesen und Sichern eines Profils
-        /// und die Zahl der Werte je Betriebsart. Die Anlage führt kein gebundenes Profil: der
-        /// Dialog beginnt mit einem neuen.
+        /// und die Zahl der Werte je Betriebsart. Der Dialog beginnt mit dem gebundenen Profil der
+        /// Anlage, ohne eines mit einem neuen.
         /// </summary>
         internal static IReadOnlyDictionary<string, object>? WqProfilGaben(int idProjekt, int idAnlage)
         {
@@ -193,7 +236,7 @@ namespace WindowsFormsApplication1
                 .Select(z => new QuellprofilZeile(Ganz(z[0]), Text(z[1]))).ToList();
             return new Dictionary<string, object>
             {
-                [nameof(QuellprofilDialog.Daten)] = new QuellprofilDaten { WPName = Text(r["Bezeichner"]) },
+                [nameof(QuellprofilDialog.Daten)] = new QuellprofilDaten { WPName = Text(r["Bezeichner"]), IdQuellprofil = StilleDb.Zahl(StilleDb.Feld(r, "WQ_ID_Quellprofil")) },
                 [nameof(QuellprofilDialog.Profile)] = profile,
                 [nameof(QuellprofilDialog.ProfilLesen)] = (Func<int, QuellprofilInhalt>)(id => WqProfilLesen(idProjekt, id)),
                 [nameof(QuellprofilDialog.Speichern)] = (Func<QuellprofilInhalt, int>)(inhalt => WqProfilSpeichern(idProjekt, inhalt)),

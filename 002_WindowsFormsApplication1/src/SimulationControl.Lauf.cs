@@ -326,7 +326,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Wärmepumpe deckt je Stunde höchstens die Heizleistung ihrer Kennlinie beim Vorlauf
         /// der Anlage und der Quellentemperatur (Luft: Außentemperatur der Stunde, Sole/Erdreich
-        /// und Wasser: der Normpunkt der Quelle), mal Anzahl, mit dem COP der Kennlinie. Ohne
+        /// und Wasser: die gespeicherte Quelle nach <see cref="Quellreihe"/>, sonst der Normpunkt der Quelle), mal Anzahl, mit dem COP der Kennlinie. Ohne
         /// Vorlauf oder passende Kennlinie deckt sie nichts. Ihr Heizstab (Leistung in
         /// <c>Tab_WP.Heizstab</c>, abschaltbar über <c>Tab_Energieanlagen.Heizstab</c>, wo die
         /// Spalten geführt werden) deckt mit Nutzungsgrad 1.
@@ -338,6 +338,7 @@ namespace WindowsFormsApplication1
             double vorlauf = StilleDb.Kommazahl(StilleDb.Feld(r, "Vorlauf"), double.NaN);
             string typ = StilleDb.Text(StilleDb.Feld(wp, "Typ"));
             var normpunkt = Kennlinienarbeitspunkt.Normpunkt(typ) ?? Kennlinienarbeitspunkt.Normpunkt(StilleDb.Text(StilleDb.Feld(wp, "Bauart")));
+            double[]? quellreihe = normpunkt.HasValue ? Quellreihe(r, normpunkt.Value.Kennung) : null;
             var wahl = SimulationWaermepumpe.KennlinienwahlLaden(StilleDb.Zahl(r["ID_WP"]), null);
             var rechner = new SimulationWaermepumpe();
             int iA = -1, iB = -1;
@@ -350,7 +351,7 @@ namespace WindowsFormsApplication1
                 Arbeitspunkt = (h, aussen) =>
                 {
                     if (!geboten) return (double.NaN, double.NaN);
-                    double quelle = normpunkt.Value.Kennung == 'A' ? aussen : normpunkt.Value.Quelle;
+                    double quelle = quellreihe != null ? quellreihe[h] : normpunkt.Value.Kennung == 'A' ? aussen : normpunkt.Value.Quelle;
                     double[] dat = iB >= 0
                         ? rechner.KennlinieInterpoliertAuswerten(quelle, null, wahl.Kurven[iB], wahl.Kurven[iB + 1], q, h)
                         : rechner.berechne_wptherm(quelle, null, wahl.Kurven[iA], h);

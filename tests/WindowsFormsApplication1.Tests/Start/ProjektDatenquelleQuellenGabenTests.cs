@@ -64,6 +64,8 @@ public class ProjektDatenquelleQuellenGabenTests
         dienste.QuelleEinfachSchreiben(2, "Konstant", 12);
         dienste.QuelleEinfachSchreiben(4, "Konstant", 12);
         Assert.Equal("Konstant", dienste.QuelleTyp!(1));
+        Assert.Equal(12.0, dienste.QuelleTemperatur!(1));
+        Assert.Equal(10.0, dienste.QuelleTemperatur(2));
         Assert.Equal("", dienste.QuelleTyp(2));
         Assert.Equal(DBNull.Value, Wert("WQ_Typ", 4));
 
@@ -87,6 +89,7 @@ public class ProjektDatenquelleQuellenGabenTests
         Assert.Equal("CSV", dienste.QuelleTyp(1));
         int id = Convert.ToInt32(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_Quellprofil\" WHERE \"ID_Projekt\" = 5 AND \"Art\" = 'Monat'"));
         Assert.Equal(12.5, QuellprofilCtrl.Jahresprofil(id)![8759]);
+        Assert.Equal((long)id, Wert("WQ_ID_Quellprofil"));
     }
 
     [Fact]
@@ -107,6 +110,7 @@ public class ProjektDatenquelleQuellenGabenTests
         Assert.Null(dienste.QuellprofilGaben(4));
         dienste.QuellprofilSchreiben!(1, id);
         Assert.Equal("Profil", dienste.QuelleTyp!(1));
+        Assert.Equal(id, ((QuellprofilDaten)dienste.QuellprofilGaben(1)!["Daten"]).IdQuellprofil);
 
         // Soil source: the dialog gets the heat pump; confirming writes the type.
         Dialog<QuelleErdreichDialog>(ctx, dienste.QuelleErdreichGaben!(1));
@@ -160,5 +164,45 @@ public class ProjektDatenquelleQuellenGabenTests
         Assert.Equal(Resource.SIM_QUELLE_IM_EIGENEN_VERBUND, dienste.HarterBefund(zeilen, new[] { 8 }));
         Assert.Equal(Resource.SIM_QUELLE_GLEICH_EIGENE_SENKE, dienste.HarterBefund(new[] { new SenkenzeileDaten { Ziel = "PufferHeizung", IdPuffer = 8 } }, Array.Empty<int>()));
         Assert.Null(konfig.WaermesenkeGaben(4));
+    }
+
+    [Fact]
+    public void Kachel_traegt_die_Quellenwahl_und_die_Luft_Wasser_Bauart_bindet_die_Quelle()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        using var ctx = Kontext();
+        var dienste = Konfiguration(ctx);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP\" (\"ID\", \"ID_Projekt\", \"Typ\") VALUES (3, 5, 'Luft-Wasser')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_WP\") VALUES (3, 5, 1, 'Luft-WP', 3)");
+        var zeilen = dienste.Laden!(5).Gruppen.SelectMany(g => g.Zeilen).ToDictionary(z => z.IdAnlage);
+
+        Assert.Equal((true, false, ""), (zeilen[1].QuellenwahlMoeglich, zeilen[1].BauartGebunden, zeilen[1].WpTypAnzeige));
+        Assert.Equal((true, false), (zeilen[2].QuellenwahlMoeglich, zeilen[2].BauartGebunden));
+        Assert.Equal((true, true, "Luft-Wasser"), (zeilen[3].QuellenwahlMoeglich, zeilen[3].BauartGebunden, zeilen[3].WpTypAnzeige));
+    }
+
+    [Fact]
+    public void Lauf_rechnet_die_Sole_Waermepumpe_mit_konstanter_Quelle_und_Quellprofil()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_WP\" SET \"Typ\" = 'Sole-Wasser' WHERE \"ID\" = 2");
+        (double Waerme, double Strom) Lauf()
+        {
+            new SimulationControl().Rechnen(1, null, CancellationToken.None);
+            var wp = ProjektDatenquelle.ErgebnisDatenLaden(1).Waermepumpe;
+            return (Math.Round(wp.WaermeproduktionMwh, 6), Math.Round(wp.StromverbrauchMwh, 6));
+        }
+
+        // Without a stored source the norm point B0 applies: 12 kW at COP 3 in every hour.
+        Assert.Equal((105.12, 35.04), Lauf());
+        // Constant 10 °C: 14 kW at COP 4.
+        Assert.True(ProjektDatenquelle.WqEinfachSchreiben(1, 10, "Konstant", 10));
+        Assert.Equal((122.64, 30.66), Lauf());
+        // A monthly profile of -10 °C: 10 kW at COP 2.
+        int idProfil = ProjektDatenquelle.WqProfilSpeichern(1, new QuellprofilInhalt("Abwasser", "", "Monat", Enumerable.Repeat(-10.0, 12).ToArray()));
+        Assert.True(ProjektDatenquelle.WqProfilBinden(1, 10, "Profil", idProfil));
+        Assert.Equal((87.6, 43.8), Lauf());
     }
 }
