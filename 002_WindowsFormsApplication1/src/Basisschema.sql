@@ -2408,7 +2408,10 @@ CREATE TABLE "Tab_Solarkollektoren_STAMM" (
     "Investitionskosten" REAL,
     "ReadOnly" INTEGER,
     "Katalog_Schluessel" TEXT,
-    "Katalog_Pruefsumme" TEXT
+    "Katalog_Pruefsumme" TEXT,
+    "h0" REAL,
+    "k1" REAL,
+    "k2" REAL
 );
 
 CREATE TABLE "Tab_Stromganglinie" (

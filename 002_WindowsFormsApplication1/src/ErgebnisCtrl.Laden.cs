@@ -55,6 +55,12 @@ namespace WindowsFormsApplication1
             if (e.Waermepumpe != null) e.Waermepumpe.Module = wp;
 
             e.Solarthermie = Zeilen<ErgebnisSolarthermieModel>("Tab_ErgebnisSolarthermie", id).FirstOrDefault();
+            // Der Pufferweg steht unter den Spaltennamen des Schritts 257, das Modell führt ihn als DirektMwh/PufferladungMwh/AusPufferMwh.
+            if (e.Solarthermie != null && ErgebnisHerkunftPufferwegSchema.SolarVorhanden()
+                && DataRepository.GetDataTable("SELECT \"Solar_Direkt_MWh\", \"Solar_Pufferladung_MWh\", \"Solar_AusPuffer_MWh\" FROM \"Tab_ErgebnisSolarthermie\" "
+                    + "WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("@id", id)).Rows[0] is DataRow weg)
+                (e.Solarthermie.DirektMwh, e.Solarthermie.PufferladungMwh, e.Solarthermie.AusPufferMwh) = (Mwh(weg[0]), Mwh(weg[1]), Mwh(weg[2]));
+            static double? Mwh(object w) => w == DBNull.Value ? null : Convert.ToDouble(w, CultureInfo.InvariantCulture);
             e.Photovoltaik = Zeilen<ErgebnisPhotovoltaikModel>("Tab_ErgebnisPhotovoltaik", id).FirstOrDefault();
             e.Kaeltemaschinen = Zeilen<ErgebnisKaeltemaschineModel>("Tab_ErgebnisKaeltemaschine", id);
             e.KaelteDezentral = Zeilen<ErgebnisKaelteDezentralModel>(KaeltebedarfSplitAbrechnungSchema.TAB_ERGEBNIS, id);

@@ -33,10 +33,7 @@ namespace WindowsFormsApplication1
             var module = t.Rows.Cast<DataRow>().Skip(1).Where(r => StilleDb.Zahl(StilleDb.Feld(r, "ID_Anlage")) > 0).ToList();
 
             double genutzt = st.Waermeproduktion, ueberschuss = st.Ueberschuss;
-            double ladung = Wert(summe, ErgebnisHerkunftPufferwegSchema.SPALTE_SOLAR_PUFFERLADUNG);
-            double aus = Wert(summe, ErgebnisHerkunftPufferwegSchema.SPALTE_SOLAR_AUS_PUFFER);
-            double direkt = StilleDb.Feld(summe, ErgebnisHerkunftPufferwegSchema.SPALTE_SOLAR_DIREKT) == null
-                ? genutzt : Wert(summe, ErgebnisHerkunftPufferwegSchema.SPALTE_SOLAR_DIREKT);
+            double ladung = st.PufferladungMwh ?? 0, aus = st.AusPufferMwh ?? 0, direkt = st.DirektMwh ?? genutzt;
             double bedarf = e.Energiebedarf.Waermebedarf_Gesamt, anSenken = direkt + aus;
             double flaeche = module.Sum(r => Wert(r, "Aperturflaeche") * Math.Max(1, StilleDb.Zahl(StilleDb.Feld(r, "Anzahl"), 1)));
             double einstrahlung = Wert(summe, "Einstrahlung");

@@ -73,8 +73,12 @@ public class SimulationSolarTests
         double brutto = SimulationControl.SolarLesen(1, GebaeudeBedarfCtrl.Klimastunden(1)).Ertrag.Sum() / 1000;
         new SimulationControl().Rechnen(1, null, CancellationToken.None);
 
+        // Load liest den Pufferweg aus den Spalten des Schritts 257 in die Felder des Modells.
+        var m = new ErgebnisCtrl().Load(1).Solarthermie;
+        Assert.True(m.DirektMwh > 0 && m.PufferladungMwh > 0 && m.AusPufferMwh > 0);
         var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
         var st = d.Solarthermie;
+        Assert.Equal((m.DirektMwh!.Value, m.PufferladungMwh!.Value, m.AusPufferMwh!.Value), (st.DirektMwh, st.PufferladungMwh, st.AusPufferMwh));
         Assert.True(d.ReiterSolarthermie && st.MitPuffer);
         Assert.Equal(brutto, st.WaermeproduktionMwh + st.UeberschussMwh, 6);
         // Die Aufteilung steht auf zwei Stellen gerundet (Schritt 257).

@@ -22,7 +22,7 @@ public class SolarkollektorenSeiteGabenTests
     {
         using var db = new TestDatenbank();
         SchemaMigration.BasisschemaAnlegen();
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solarkollektoren_STAMM\" (\"ID\", \"Bezeichner\", \"Firma\", \"Aperturflaeche\", \"ReadOnly\") VALUES (5, 'Flach 2.3', 'Sonnwerk', 2.3, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solarkollektoren_STAMM\" (\"ID\", \"Bezeichner\", \"Firma\", \"Aperturflaeche\", \"ReadOnly\", \"h0\", \"k1\", \"k2\") VALUES (5, 'Flach 2.3', 'Sonnwerk', 2.3, 0, 79, 3.8, 0.01)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solarkollektoren\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Aperturflaeche\") VALUES (9, 7, 'Röhre 3', 3)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Solar\") VALUES (7, 2, 'Dach Süd', 4, 9)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Solar\") VALUES (8, 2, 'Fremd', 2, 9)");
@@ -41,6 +41,8 @@ public class SolarkollektorenSeiteGabenTests
         seite.FindAll("button").First(b => b.TextContent == seite.Instance.LabelHinzu).Click();
         Assert.Equal(2L, Wert("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7 AND \"ID_Type\" = 2"));
         Assert.Equal(5L, Wert("SELECT k.\"ID_Stamm\" FROM \"Tab_Energieanlagen\" a JOIN \"Tab_Solarkollektoren\" k ON k.\"ID\" = a.\"ID_Solar\" WHERE a.\"Bezeichner\" = 'Flach 2.3' AND k.\"ID_Projekt\" = 7"));
+        // Die Kennlinie des Kollektors geht mit in die Kopie, sonst liefert er im Lauf nichts.
+        Assert.Equal("79.0|3.8|0.01", Wert("SELECT \"h0\" || '|' || \"k1\" || '|' || \"k2\" FROM \"Tab_Solarkollektoren\" WHERE \"ID_Stamm\" = 5"));
         seite.FindAll("button").First(b => b.TextContent == seite.Instance.OkText).Click();
         Assert.Equal(0L, Wert("SELECT \"Neigung\" FROM \"Tab_Energieanlagen\" WHERE \"Bezeichner\" = 'Flach 2.3'"));
     }
