@@ -851,7 +851,10 @@ CREATE TABLE "Tab_ErgebnisPufferspeicher" (
     "Ladung_gesamt" REAL,
     "Entladung_gesamt" REAL,
     "Verluste_gesamt" REAL,
-    "SOC_Ende" REAL
+    "SOC_Ende" REAL,
+    "Tws_Sperrstunden" INTEGER,
+    "Tws_Sperrenergie_kWh" REAL,
+    "Ladegrenze_Stunden" INTEGER
 );
 
 CREATE TABLE "Tab_ErgebnisSolarthermie" (

@@ -81,7 +81,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Wärmespeicher des Ergebnisses als Pufferzeilen der Wärmepumpe: Kapazität, Ladung,
-        /// Entladung, Verluste [kWh], Vollzyklen (Ladung je Kapazität) und Füllstand am Jahresende.
+        /// Entladung, Verluste [kWh], Vollzyklen (Ladung je Kapazität), Füllstand am Jahresende, die
+        /// Stunden der Ladegrenze und die Sperre des Trinkwasserspeichers.
         /// </summary>
         private static void PufferzeilenLaden(SimulationErgebnisDaten d, ErgebnisModel e)
         {
@@ -105,6 +106,8 @@ namespace WindowsFormsApplication1
                     IstKombi = p.Verwendung == SimulationPufferspeicher.VERWENDUNG_KOMBI,
                     FuellstandEndeProzent = kapazitaet > 0 ? p.SOC_Ende / kapazitaet * 100.0 : 0,
                     LadegrenzeStunden = p.Ladegrenze_Stunden,
+                    TwsSperrstunden = p.Tws_Sperrstunden,
+                    TwsSperrenergieKwh = p.Tws_Sperrenergie_kWh,
                 });
             }
         }

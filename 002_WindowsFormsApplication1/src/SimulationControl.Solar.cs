@@ -49,8 +49,10 @@ namespace WindowsFormsApplication1
             /// Deckt in Stunde <paramref name="h"/> vom Rest [kWh] zuerst mit dem Solarertrag, lädt
             /// dessen Überschuss in die Puffer und entlädt die Puffer in den offenen Bedarf ihrer
             /// Kanäle (der Rest verteilt sich auf die Kanäle im Verhältnis ihres Bedarfs
-            /// <paramref name="kanalbedarf"/>); danach schließen die Puffer die Stunde (Verluste).
-            /// Gibt die gedeckte Wärme zurück.
+            /// <paramref name="kanalbedarf"/>); ein Trinkwasserspeicher, dessen oberste Schicht
+            /// unter der Sperrgrenze (<see cref="TrinkwasserspeicherFestwerte.Sperrgrenze"/>) liegt,
+            /// ist gesperrt und zählt die Stunde und den Bedarf, den er nicht gibt. Danach schließen
+            /// die Puffer die Stunde (Verluste). Gibt die gedeckte Wärme zurück.
             /// </summary>
             public double Decken(int h, double[] kanalbedarf, double rest)
             {
@@ -74,6 +76,12 @@ namespace WindowsFormsApplication1
                     for (int k = 0; k < kanal.Length; k++)
                     {
                         if (!(kanal[k] > 0) || !p.BedientKanal(k)) continue;
+                        // Der Trinkwasserspeicher gibt nichts ab, solange sein oberes Wasser unter der Sperrgrenze liegt.
+                        if (p.IstTrinkwasserspeicher && p.T_oben < TrinkwasserspeicherFestwerte.Sperrgrenze(p.VL_eff, p.TwsZapfC, p.RL_eff))
+                        {
+                            p.TwsSperreZaehlen(h, kanal[k]);
+                            continue;
+                        }
                         double aus = p.Entladen(kanal[k], h, k);
                         kanal[k] -= aus;
                         AusPuffer[h] += aus;
@@ -148,7 +156,10 @@ namespace WindowsFormsApplication1
         /// Projekts über <c>Z_AnlageSenke</c> liefert; ohne solche Zuordnung alle Puffer des
         /// Projekts außer Kälte- und Quellspeichern. Kapazität aus Gesamtvolumen und der Spreizung
         /// Vor-/Rücklauf (<see cref="SimulationPufferspeicher.Init"/>), Bereitschaftsverluste
-        /// [kWh/Tag], Ladeleistungsgrenze und die Nutzungen Heizung, Brauchwasser, Prozess.
+        /// [kWh/Tag], Ladeleistungsgrenze und die Nutzungen Heizung, Brauchwasser, Prozess. Ein
+        /// Trinkwasserspeicher (<c>Speichertyp</c>) dient ohne Angabe dem Brauchwasser und rechnet
+        /// mit den wirksamen Halte-, Kaltwasser- und Zapftemperaturen aus seiner Kopie (Vorlauf,
+        /// <c>T_Nutz_BW</c>) und dem Zapfprofil des Projekts, in der Mindestzahl der Schichten.
         /// </summary>
         private static List<SimulationPufferspeicher> SolarpufferLesen(int idProjekt)
         {
@@ -163,12 +174,14 @@ namespace WindowsFormsApplication1
                     zugeordnet.Add(StilleDb.Zahl(z[0]));
             DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
                 new DbParam("@p", idProjekt));
+            TrinkwasserspeicherVorbelegung.Temperaturen kette = null;
             foreach (DataRow r in t.Rows)
             {
                 int id = StilleDb.Zahl(r["ID"]);
                 PufferSpCtrl.KlassenSet set = PufferSpCtrl.KlassenSetAusZeile(r);
                 string verwendung = set?.Verwendung ?? (StilleDb.Text(StilleDb.Feld(r, "Verwendung")) ?? "").Trim();
-                if (verwendung == "") verwendung = SimulationPufferspeicher.VERWENDUNG_HEIZUNG;
+                bool tws = PufferSpCtrl.IstTrinkwasserspeicher(StilleDb.Text(StilleDb.Feld(r, "Speichertyp")));
+                if (verwendung == "") verwendung = tws ? SimulationPufferspeicher.VERWENDUNG_BRAUCHWASSER : SimulationPufferspeicher.VERWENDUNG_HEIZUNG;
                 if (zugeordnet.Count > 0 ? !zugeordnet.Contains(id)
                         : verwendung == SimulationPufferspeicher.VERWENDUNG_KAELTE || verwendung == SimulationPufferspeicher.VERWENDUNG_QUELLE)
                     continue;
@@ -183,6 +196,13 @@ namespace WindowsFormsApplication1
                     StilleDb.Kommazahl(StilleDb.Feld(r, "Bereitschaftsverluste")));
                 p.LadeleistungMax = StilleDb.Kommazahl(StilleDb.Feld(r, "Ladeleistung_Max"));
                 if (set != null) p.KlassenSetSetzen(set.Heizung, set.Brauchwasser, set.Prozess);
+                if (tws)
+                {
+                    kette ??= TrinkwasserspeicherVorbelegung.Ermitteln(idProjekt);
+                    p.SchichtenAnzahl = TrinkwasserspeicherFestwerte.Zonenzahl(p.SchichtenAnzahl);
+                    p.TrinkwasserspeicherEinrichten(TrinkwasserspeicherFestwerte.Wirksam(StilleDb.Kommazahl(r["Vorlauf"]),
+                        StilleDb.Feld(r, "T_Nutz_BW") is object zapf ? StilleDb.Kommazahl(zapf) : null, kette.SpeicherC, kette.KaltwasserC, kette.ZapfC));
+                }
                 liste.Add(p);
             }
             return liste;
@@ -194,7 +214,8 @@ namespace WindowsFormsApplication1
         /// die Aufteilung direkt/Pufferladung/aus dem Puffer), dann je Anlage ihre Kollektoren und
         /// ihren Teil nach ihrem Anteil am Ertrag der Stunde; je Puffer in
         /// <c>Tab_ErgebnisPufferspeicher</c> Ladung, Entladung, Verluste, Inhalt am Jahresende und
-        /// Kapazität [kWh].
+        /// Kapazität [kWh], dazu die Stunden der Ladegrenze und beim Trinkwasserspeicher seine
+        /// Sperrstunden und Sperrenergie.
         /// </summary>
         static partial void VorrangErgebnisSchreiben(DbVorgang v, int id, Laufergebnis e)
         {
@@ -236,9 +257,13 @@ namespace WindowsFormsApplication1
                     new DbParam("@b", p.Bezeichner), new DbParam("@v", p.Verwendung), new DbParam("@k", p.Q_max),
                     new DbParam("@l", p.Ladung_gesamt), new DbParam("@en", p.Entladung_gesamt), new DbParam("@vg", p.Verluste_gesamt),
                     new DbParam("@vm", p.Verluste_gesamt / 1000.0), new DbParam("@soc", p.SOC_stuendlich[STUNDEN_JAHR - 1]));
-                if (p.LadeleistungMax > 0)
-                    TrinkwasserspeicherSchema.PufferSchreiben(v, ladegrenzeVorhanden, idZeile,
-                        new ErgebnisPufferspeicherModel { Ladegrenze_Stunden = p.LadegrenzeStunden });
+                if (p.LadeleistungMax > 0 || p.IstTrinkwasserspeicher)
+                    TrinkwasserspeicherSchema.PufferSchreiben(v, ladegrenzeVorhanden, idZeile, new ErgebnisPufferspeicherModel
+                    {
+                        Ladegrenze_Stunden = p.LadeleistungMax > 0 ? p.LadegrenzeStunden : null,
+                        Tws_Sperrstunden = p.IstTrinkwasserspeicher ? p.TwsGesperrtStunden : null,
+                        Tws_Sperrenergie_kWh = p.IstTrinkwasserspeicher ? p.TwsGesperrtKwh : null,
+                    });
             }
         }
     }

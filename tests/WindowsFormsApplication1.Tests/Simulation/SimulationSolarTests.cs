@@ -108,4 +108,33 @@ public class SimulationSolarTests
         Nahe(st.AusPufferMwh, puffer.EntladungKwh / 1000);
         Assert.Equal(puffer.LadungKwh, puffer.EntladungKwh + puffer.VerlusteKwh + puffer.FuellstandEndeProzent / 100 * 11.6, 6);
     }
+
+    [Fact]
+    public void Trinkwasserspeicher_ist_unter_der_Sperrgrenze_gesperrt_und_die_Sperre_kommt_im_Ergebnis_an()
+    {
+        using var db = new TestDatenbank();
+        ProjektAnlegen();
+        // 300 l, Haltetemperatur 60 °C aus dem Vorlauf, Zapftemperatur 45 °C der Kopie, Kaltwasser 10 °C: Sperrgrenze 43 °C.
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Pufferspeicher\" SET \"Speichertyp\" = 'Trinkwasserspeicher', \"Gesamtvolumen\" = 300, "
+            + "\"Ruecklauf\" = NULL, \"Nutzung_Heizung\" = NULL, \"T_Nutz_BW\" = 45 WHERE \"ID\" = 9");
+        var klima = GebaeudeBedarfCtrl.Klimastunden(1);
+        double[][] bedarf = SimulationControl.WaermebedarfLesen(1, klima);
+        var s = SimulationControl.SolarLesen(1, klima);
+        var p = s.Puffer.Single();
+        Assert.True(p.IstTrinkwasserspeicher && p.BedientKanal(1) && !p.BedientKanal(0));
+        Assert.Equal((60.0, 10.0, 45.0, 300 * 1.16 * 50 / 1000), (p.VL_eff, p.RL_eff, p.TwsZapfC, p.Q_max));
+        double Decken(int h) => s.Decken(h, new[] { bedarf[0][h], bedarf[1][h], bedarf[2][h] }, bedarf[0][h] + bedarf[1][h] + bedarf[2][h]);
+        // Um Mitternacht ist er leer: gesperrt, die Kilowattstunde Brauchwasser bleibt der Kaskade.
+        Decken(0);
+        Assert.Equal((1, 1.0, 0.0), (p.TwsGesperrtStunden, p.TwsGesperrtKwh, s.AusPuffer[0]));
+        for (int h = 1; h < 8760; h++) Decken(h);
+        // Nach der Mittagsladung gibt er das Brauchwasser, danach nicht mehr gesperrt bis er leer ist.
+        Assert.Equal(1.0, s.AusPuffer[14], 9);
+        Assert.InRange(p.TwsGesperrtStunden, 2, 8759);
+
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var zeile = Assert.Single(ProjektDatenquelle.ErgebnisDatenLaden(1).Waermepumpe.Puffer);
+        Assert.Equal(p.TwsGesperrtStunden, zeile.TwsSperrstunden);
+        Assert.Equal(p.TwsGesperrtKwh, zeile.TwsSperrenergieKwh!.Value, 6);
+    }
 }
