@@ -879,7 +879,10 @@ CREATE TABLE "Tab_ErgebnisPufferspeicher" (
     "Ladung_gesamt" REAL,
     "Entladung_gesamt" REAL,
     "Verluste_gesamt" REAL,
-    "SOC_Ende" REAL
+    "SOC_Ende" REAL,
+    "Tws_Sperrstunden" INTEGER,
+    "Tws_Sperrenergie_kWh" REAL,
+    "Ladegrenze_Stunden" INTEGER
 );
 
 CREATE TABLE "Tab_ErgebnisSolarthermie" (
@@ -2436,7 +2439,10 @@ CREATE TABLE "Tab_Solarkollektoren_STAMM" (
     "Investitionskosten" REAL,
     "ReadOnly" INTEGER,
     "Katalog_Schluessel" TEXT,
-    "Katalog_Pruefsumme" TEXT
+    "Katalog_Pruefsumme" TEXT,
+    "h0" REAL,
+    "k1" REAL,
+    "k2" REAL
 );
 
 CREATE TABLE "Tab_Stromganglinie" (

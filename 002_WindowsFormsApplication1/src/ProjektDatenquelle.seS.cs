@@ -33,10 +33,7 @@ namespace WindowsFormsApplication1
             var module = t.Rows.Cast<DataRow>().Skip(1).Where(r => StilleDb.Zahl(StilleDb.Feld(r, "ID_Anlage")) > 0).ToList();
 
             double genutzt = st.Waermeproduktion, ueberschuss = st.Ueberschuss;
-            double ladung = Wert(summe, ErgebnisHerkunftPufferwegSchema.SPALTE_SOLAR_PUFFERLADUNG);
-            double aus = Wert(summe, ErgebnisHerkunftPufferwegSchema.SPALTE_SOLAR_AUS_PUFFER);
-            double direkt = StilleDb.Feld(summe, ErgebnisHerkunftPufferwegSchema.SPALTE_SOLAR_DIREKT) == null
-                ? genutzt : Wert(summe, ErgebnisHerkunftPufferwegSchema.SPALTE_SOLAR_DIREKT);
+            double ladung = st.PufferladungMwh ?? 0, aus = st.AusPufferMwh ?? 0, direkt = st.DirektMwh ?? genutzt;
             double bedarf = e.Energiebedarf.Waermebedarf_Gesamt, anSenken = direkt + aus;
             double flaeche = module.Sum(r => Wert(r, "Aperturflaeche") * Math.Max(1, StilleDb.Zahl(StilleDb.Feld(r, "Anzahl"), 1)));
             double einstrahlung = Wert(summe, "Einstrahlung");
@@ -84,7 +81,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Wärmespeicher des Ergebnisses als Pufferzeilen der Wärmepumpe: Kapazität, Ladung,
-        /// Entladung, Verluste [kWh], Vollzyklen (Ladung je Kapazität) und Füllstand am Jahresende.
+        /// Entladung, Verluste [kWh], Vollzyklen (Ladung je Kapazität), Füllstand am Jahresende, die
+        /// Stunden der Ladegrenze und die Sperre des Trinkwasserspeichers.
         /// </summary>
         private static void PufferzeilenLaden(SimulationErgebnisDaten d, ErgebnisModel e)
         {
@@ -108,6 +106,8 @@ namespace WindowsFormsApplication1
                     IstKombi = p.Verwendung == SimulationPufferspeicher.VERWENDUNG_KOMBI,
                     FuellstandEndeProzent = kapazitaet > 0 ? p.SOC_Ende / kapazitaet * 100.0 : 0,
                     LadegrenzeStunden = p.Ladegrenze_Stunden,
+                    TwsSperrstunden = p.Tws_Sperrstunden,
+                    TwsSperrenergieKwh = p.Tws_Sperrenergie_kWh,
                 });
             }
         }
