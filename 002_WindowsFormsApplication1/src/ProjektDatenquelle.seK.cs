@@ -8,6 +8,12 @@ namespace WindowsFormsApplication1
     /// <summary>Die Kälteseite der Ergebnisseite: der Reiter der Kälteanlage und die Kältedaten des Bedarfs.</summary>
     public sealed partial class ProjektDatenquelle
     {
+        /// <summary>Die Anlage einer Zeile von <c>Tab_ErgebnisKaeltemaschine</c>.</summary>
+        private sealed class ErgebnisAnlage
+        {
+            public int ID_Anlage;
+        }
+
         /// <summary>
         /// Die Kälteseite des Ergebnisses: der Kältebedarf mit Spitze und ungedecktem Rest
         /// (<c>Tab_ErgebnisEnergiebedarf</c>) und je Kältemaschinenanlage ihr Lauf
@@ -27,14 +33,22 @@ namespace WindowsFormsApplication1
             double takt = km.Sum(m => m.Taktstrom_MWh ?? 0);
             double? Eer(double k, double s) => s > 0 ? k / s : (double?)null;
             double? deckung = bedarf > 0 ? SimulationRunner.DeckungProzent(bedarf - rest, bedarf) : (double?)null;
-            var anlagen = Kaeltefolge.Lesen(d.IdProjekt).Erzeuger.Where(a => a.Art == KaeltefolgeStufe.Kaeltemaschine).ToList();
-            double Nenn(ErgebnisKaeltemaschineModel m) =>
-                (anlagen.FirstOrDefault(a => a.IdGeraet == m.ID_Kaeltemaschine)?.NennleistungKw ?? 0) * Math.Max(1, m.Anzahl);
+            // Eine Zeile ohne Kältemaschine ist eine Wärmepumpe im Kühlbetrieb; ihre Anlage steht in ID_Anlage.
+            var erzeuger = Kaeltefolge.Lesen(d.IdProjekt).Erzeuger;
+            var idAnlagen = ErgebnisCtrl.Zeilen<ErgebnisAnlage>("Tab_ErgebnisKaeltemaschine", e.ID).Select(z => z.ID_Anlage).ToList();
+            bool Wp(ErgebnisKaeltemaschineModel m) => m.ID_Kaeltemaschine == null;
+            KaelteerzeugerEintrag Anlage(ErgebnisKaeltemaschineModel m)
+            {
+                int i = km.IndexOf(m);
+                return erzeuger.FirstOrDefault(a => i < idAnlagen.Count && a.AnlagenId == idAnlagen[i])
+                    ?? erzeuger.FirstOrDefault(a => a.Art == KaeltefolgeStufe.Kaeltemaschine && a.IdGeraet == m.ID_Kaeltemaschine);
+            }
+            double Nenn(ErgebnisKaeltemaschineModel m) => (Anlage(m)?.NennleistungKw ?? 0) * Math.Max(1, m.Anzahl);
             int Vorlauf(ErgebnisKaeltemaschineModel m)
             {
-                var a = anlagen.FirstOrDefault(x => x.IdGeraet == m.ID_Kaeltemaschine);
+                var a = Anlage(m);
                 double? v = a?.KuehlVorlaufC ?? (m.ID_Kaeltemaschine is int id ? KaeltemaschineCtrl.LadenStill(id)?.Kuehl_Vorlauf : null);
-                return (int)Math.Round(v ?? Kaeltemaschine.KALTWASSER_VORGABE_C);
+                return (int)Math.Round(v ?? (Wp(m) ? KuehlerzeugerKatalogCtrl.BEZUG_KALTWASSER_C : Kaeltemaschine.KALTWASSER_VORGABE_C));
             }
 
             // Die Stromseite rechnet den Strom der Kessel als Rest des Strombedarfs; der Kältestrom
@@ -51,13 +65,18 @@ namespace WindowsFormsApplication1
             d.ReiterKaelteanlage = km.Count > 0;
             if (d.ReiterKaelteanlage)
             {
-                var posten = km.Select((m, i) => new SimulationErgebnisCtrl.KaelteanlagePosten
+                var posten = km.Select(m =>
                 {
-                    Schluessel = "KAELTEMASCHINE",
-                    Reihe = "KAELTEMASCHINE_" + i,
-                    Bezeichner = m.Bezeichner ?? "",
-                    Folge = i,
-                    Mwh = m.Kaelteproduktion_MWh,
+                    string schluessel = Wp(m) ? Kaelteanlagebilanz.WP_KUEHLBETRIEB : Kaelteanlagebilanz.KAELTEMASCHINE;
+                    int folge = km.Where(x => Wp(x) == Wp(m)).ToList().IndexOf(m);
+                    return new SimulationErgebnisCtrl.KaelteanlagePosten
+                    {
+                        Schluessel = schluessel,
+                        Reihe = schluessel + "_" + folge,
+                        Bezeichner = m.Bezeichner ?? "",
+                        Folge = folge,
+                        Mwh = m.Kaelteproduktion_MWh,
+                    };
                 }).ToList();
                 if (rest > 0)
                     posten.Add(new SimulationErgebnisCtrl.KaelteanlagePosten
@@ -83,7 +102,7 @@ namespace WindowsFormsApplication1
                     Erzeuger = km.Select(m => new SimulationErgebnisCtrl.KaelteanlageErzeugerZeile
                     {
                         Bezeichner = m.Bezeichner ?? "",
-                        Kaeltemaschine = true,
+                        Kaeltemaschine = !Wp(m),
                         Vorlauf = Vorlauf(m),
                         NennleistungKw = Nenn(m),
                         KaelteMwh = m.Kaelteproduktion_MWh,
@@ -93,6 +112,16 @@ namespace WindowsFormsApplication1
                         Taktstunden = m.Taktstunden,
                         TaktstromKwh = (m.Taktstrom_MWh ?? 0) * 1000.0,
                         Teillaststunden = m.Teillaststunden,
+                    }).ToList(),
+                    Kuehlbetrieb = km.Where(Wp).Select(m => new SimulationErgebnisCtrl.KaelteanlageKuehlbetriebZeile
+                    {
+                        Bezeichner = m.Bezeichner ?? "",
+                        Vorlauf = Vorlauf(m),
+                        KaelteMwh = m.Kaelteproduktion_MWh,
+                        StromMwh = m.Stromverbrauch_MWh + m.Hilfsstrom_MWh,
+                        Eer = Eer(m.Kaelteproduktion_MWh, m.Stromverbrauch_MWh + m.Hilfsstrom_MWh),
+                        Kuehltraeger = Anlage(m)?.KuehltraegerId ?? 0,
+                        EigenerZaehler = Anlage(m)?.EigenerZaehler ?? false,
                     }).ToList(),
                 };
             }
@@ -112,7 +141,7 @@ namespace WindowsFormsApplication1
                 Herkunft = bedarf > 0
                     ? new[] { new KaelteherkunftZeile(MyResource.Resource.CHART_LEGENDE_KAELTE_PROFIL, bedarf, false, "PROFIL") }
                     : Array.Empty<KaelteherkunftZeile>(),
-                Teillast = km.Select(m => new KaeltemaschineTeillastKachel(
+                Teillast = km.Where(m => !Wp(m)).Select(m => new KaeltemaschineTeillastKachel(
                     m.Bezeichner ?? "",
                     (m.Taktstrom_MWh ?? 0) * 1000.0,
                     m.Starts,

@@ -19,15 +19,27 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Eine Kältemaschinenanlage im Lauf: ihre Maschine (<see cref="Kaeltemaschine"/>), ihr
-        /// Kaltwasservorlauf und je Stunde die angebotene und die gedeckte Kälte, Verdichter-,
-        /// Takt- und Hilfsstrom [kWh]; dazu die Zähler der Stunden.
+        /// Ein Kälteerzeuger im Lauf: eine Kältemaschinenanlage mit ihrer Maschine
+        /// (<see cref="Kaeltemaschine"/>) oder eine Wärmepumpe im Kühlbetrieb mit ihrer
+        /// Kühlkennlinienschar; ihr Kaltwasservorlauf und je Stunde die angebotene und die gedeckte
+        /// Kälte, Verdichter-, Takt- und Hilfsstrom [kWh]; dazu die Zähler der Stunden.
         /// </summary>
         internal sealed class Kaeltelauf
         {
             public int IdAnlage;
             public string Bezeichner = "";
+            public int Anzahl = 1;
+            /// <summary>Die Kältemaschine; <c>null</c> bei einer Wärmepumpe im Kühlbetrieb.</summary>
             public Kaeltemaschine Maschine;
+            /// <summary>Die Kühlkennlinien der Wärmepumpe (<c>Tab_Kenndaten_Kuehlung</c>).</summary>
+            public KuehlkennlinienSchar Schar;
+            /// <summary>Die Temperatur der Kennlinie je Stunde (Außenluft oder der Bezugspunkt der Quelle).</summary>
+            public double[] QuelleC;
+            /// <summary>Der Teil der Stunde, den das Heizen der Wärmepumpe frei lässt; <c>null</c>: die ganze Stunde.</summary>
+            public double[] Restzeit;
+            /// <summary>Der Hilfsstrom als Anteil am Verdichterstrom (Wärmepumpe).</summary>
+            public double Hilfsanteil;
+            public bool Waermepumpe => Maschine == null;
             public double KaltwasserC;
             public double[] Angebot = new double[STUNDEN_JAHR];
             public double[] Kaelte = new double[STUNDEN_JAHR];
@@ -48,7 +60,7 @@ namespace WindowsFormsApplication1
             {
                 if (!(rest > 0)) return 0;
                 Angebot[h] = rest;
-                KaeltemaschinenStunde s = Maschine.Stunde(h, rest, KaltwasserC);
+                KaeltemaschinenStunde s = Waermepumpe ? KuehlStunde(h, rest) : Maschine.Stunde(h, rest, KaltwasserC);
                 double q = Math.Max(0, Math.Min(rest, s.KaelteKwh));
                 Kaelte[h] = q;
                 Strom[h] = s.VerdichterKwh + s.MehrstromKwh;
@@ -66,6 +78,24 @@ namespace WindowsFormsApplication1
                 }
                 return q;
             }
+
+            /// <summary>
+            /// Die Stunde der Wärmepumpe im Kühlbetrieb: ihre Kälteleistung und ihr EER aus der
+            /// Kennlinie beim Kaltwasservorlauf und der Temperatur der Stunde (außerhalb der
+            /// Stützstellen der Randwert), mal Anzahl und mal dem Teil der Stunde, den das Heizen
+            /// frei lässt; Strom = Kälte/EER, der Hilfsstrom sein Anteil daran.
+            /// </summary>
+            private KaeltemaschinenStunde KuehlStunde(int h, double rest)
+            {
+                double t = QuelleC != null && h < QuelleC.Length ? QuelleC[h] : double.NaN;
+                if (double.IsNaN(t) || Schar == null) return default;
+                KennlinienPunkt p = Schar.Auswerten(KaltwasserC, t, false);
+                double kapazitaet = p.Pkuehl * Anzahl * (Restzeit != null ? Restzeit[h] : 1);
+                if (!(kapazitaet > 0) || !(p.Eer > 0)) return default;
+                double q = Math.Min(rest, kapazitaet), strom = q / p.Eer;
+                return new KaeltemaschinenStunde(q, strom, strom * Hilfsanteil, kapazitaet, false, false, false,
+                    0, 0, q / kapazitaet, false, 1);
+            }
         }
 
         /// <summary>
@@ -76,7 +106,7 @@ namespace WindowsFormsApplication1
         static partial void KaelteRechnen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e)
         {
             e.Kaeltebedarf = KaeltebedarfLesen(idProjekt);
-            e.Kaeltemaschinen = KaeltemaschinenLesen(idProjekt, klima);
+            e.Kaeltemaschinen = KaeltemaschinenLesen(idProjekt, klima, e.Anlagen);
             e.KaelteUngedeckt = KaelteDecken(e.Kaeltebedarf, e.Kaeltemaschinen);
         }
 
@@ -133,18 +163,26 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Kältemaschinenanlagen des Projekts in der Kältefolge (<see cref="Kaeltefolge.Lesen"/>),
-        /// je mit ihrer Projekt-Kältemaschine, der Anzahl der Anlage und der Außentemperatur der
-        /// Stunden als Rückkühlseite. Der Kaltwasservorlauf ist der Kühlvorlauf der Anlage, sonst
-        /// der der Maschine. Ohne Kennlinie gilt die Nennkälteleistung mit dem Nenn-EER als
-        /// einziger Punkt.
+        /// Die Kälteerzeuger des Projekts in der Kältefolge (<see cref="Kaeltefolge.Lesen"/>): die
+        /// Kältemaschinenanlagen je mit ihrer Projekt-Kältemaschine, der Anzahl der Anlage und der
+        /// Außentemperatur der Stunden als Rückkühlseite. Der Kaltwasservorlauf ist der Kühlvorlauf
+        /// der Anlage, sonst der der Maschine. Ohne Kennlinie gilt die Nennkälteleistung mit dem
+        /// Nenn-EER als einziger Punkt. Dazu die Wärmepumpen im Kühlbetrieb
+        /// (<see cref="WaermepumpeKuehlLesen"/>).
         /// </summary>
-        private static List<Kaeltelauf> KaeltemaschinenLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima)
+        private static List<Kaeltelauf> KaeltemaschinenLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, IReadOnlyList<Laufanlage> waerme)
         {
             var liste = new List<Kaeltelauf>();
             double[] aussen = klima == null ? null : klima.Take(STUNDEN_JAHR).Select(k => k.Außen_Temp).ToArray();
-            foreach (KaelteerzeugerEintrag a in Kaeltefolge.Lesen(idProjekt).Erzeuger.Where(x => x.Art == KaeltefolgeStufe.Kaeltemaschine).OrderBy(x => x.Platz))
+            foreach (KaelteerzeugerEintrag a in Kaeltefolge.Lesen(idProjekt).Erzeuger.OrderBy(x => x.Platz))
             {
+                if (a.Art == KaeltefolgeStufe.Waermepumpe)
+                {
+                    Kaeltelauf wp = WaermepumpeKuehlLesen(a, aussen, waerme);
+                    if (wp != null) liste.Add(wp);
+                    continue;
+                }
+                if (a.Art != KaeltefolgeStufe.Kaeltemaschine) continue;
                 KaeltemaschineModel m = a.IdGeraet > 0 ? KaeltemaschineCtrl.LadenStill(a.IdGeraet) : null;
                 if (m == null) continue;
                 if (KaeltemaschinenKennlinie.Aus(m.Kennlinie).Leer && m.Nennkaelteleistung_kW > 0 && m.Nenn_EER > 0)
@@ -161,6 +199,7 @@ namespace WindowsFormsApplication1
                 {
                     IdAnlage = a.AnlagenId,
                     Bezeichner = a.Bezeichner,
+                    Anzahl = km.Anzahl,
                     Maschine = km,
                     KaltwasserC = a.KuehlVorlaufC ?? km.Kaltwassertemperatur,
                 });
@@ -169,10 +208,58 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Eine Wärmepumpe der Kältefolge im Kühlbetrieb ohne Sperrgrund, mit ihren Kühlkenndaten
+        /// (<see cref="KenndatenKuehlungCtrl.ZeilenProjekt"/>); ohne sie <c>null</c>. Die
+        /// Kennlinie gilt über der Außentemperatur bei einer Luft-Wasser-Wärmepumpe, sonst beim
+        /// Bezugspunkt der Quelle (<see cref="KuehlerzeugerKatalogCtrl.QuelleBezug"/>); der
+        /// Kaltwasservorlauf ist ihr Kühlvorlauf (sonst der Bezugsvorlauf), nicht unter dem
+        /// kleinsten der Kennlinien (<see cref="Kaelteerzeuger.VorlaufAmErzeuger"/>). Steht sie in
+        /// der Wärmekaskade, kühlt sie nur im Teil der Stunde, den ihr Heizen frei lässt
+        /// (<see cref="Kaelteerzeuger.Restzeitanteil_stuendlich"/>).
+        /// </summary>
+        private static Kaeltelauf WaermepumpeKuehlLesen(KaelteerzeugerEintrag a, double[] aussen, IReadOnlyList<Laufanlage> waerme)
+        {
+            if (!a.Kuehlbetrieb || !string.IsNullOrEmpty(a.Sperrgrund) || a.IdGeraet <= 0) return null;
+            var schar = new KuehlkennlinienSchar(KenndatenKuehlungCtrl.ZeilenProjekt(a.IdGeraet));
+            if (schar.Leer) return null;
+            string typ = StilleDb.Text(StilleDb.Scalar("SELECT \"Typ\" FROM \"Tab_WP\" WHERE \"ID\" = ?", new DbParam("@id", a.IdGeraet)));
+            double bezug = KuehlerzeugerKatalogCtrl.QuelleBezug(typ);
+            bool luft = bezug == KuehlerzeugerKatalogCtrl.BEZUG_QUELLE_LUFT_C;
+            var quelle = new double[STUNDEN_JAHR];
+            for (int h = 0; h < STUNDEN_JAHR; h++)
+                quelle[h] = !luft ? bezug : aussen != null && h < aussen.Length ? aussen[h] : double.NaN;
+            double[] restzeit = null;
+            foreach (Laufanlage w in (waerme ?? Array.Empty<Laufanlage>()).Where(x => x.IdAnlage == a.AnlagenId && x.Schluessel == "WAERMEPUMPE"))
+            {
+                restzeit = new double[STUNDEN_JAHR];
+                for (int h = 0; h < STUNDEN_JAHR; h++)
+                {
+                    if (!(w.Waerme[h] > 0)) { restzeit[h] = 1; continue; }
+                    double p = w.Arbeitspunkt(h, aussen != null && h < aussen.Length ? aussen[h] : double.NaN).LeistungKw;
+                    restzeit[h] = p > 0 ? Math.Clamp(1 - w.Waerme[h] / p, 0, 1) : 0;
+                }
+            }
+            double anteil = a.Hilfsstromanteil ?? 0;
+            return new Kaeltelauf
+            {
+                IdAnlage = a.AnlagenId,
+                Bezeichner = a.Bezeichner,
+                Anzahl = Math.Max(1, a.Anzahl),
+                Schar = schar,
+                QuelleC = quelle,
+                Restzeit = restzeit,
+                Hilfsanteil = anteil >= 0 && anteil < 1 ? anteil : 0,
+                KaltwasserC = new Kaelteerzeuger { Schar = schar }.VorlaufAmErzeuger(a.KuehlVorlaufC ?? KuehlerzeugerKatalogCtrl.BEZUG_KALTWASSER_C),
+            };
+        }
+
+        /// <summary>
         /// Schreibt die Kälteseite: Kältebedarf, Spitze und ungedeckten Rest in
         /// <c>Tab_ErgebnisEnergiebedarf</c>, je Kältemaschinenanlage ihre Kälte, ihren Strom
         /// (Verdichter mit Taktverlust, Hilfsstrom), ihre Unterdeckung (was ihr angeboten war und
-        /// sie nicht gedeckt hat) und die Zähler der Stunden in <c>Tab_ErgebnisKaeltemaschine</c>.
+        /// sie nicht gedeckt hat) und die Zähler der Stunden in <c>Tab_ErgebnisKaeltemaschine</c>;
+        /// eine Wärmepumpe im Kühlbetrieb ebenso, ohne Kältemaschine und ohne Takt, Starts und
+        /// Extrapolation, die ihr Lauf nicht zählt.
         /// </summary>
         static partial void KaelteErgebnisSchreiben(DbVorgang v, int id, Laufergebnis e)
         {
@@ -190,14 +277,15 @@ namespace WindowsFormsApplication1
                     + "\"Kaelte_MWh\", \"Strom_MWh\", \"Kaelteproduktion_MWh\", \"Stromverbrauch_MWh\", \"Hilfsstrom_MWh\", \"Taktstrom_MWh\", "
                     + "\"Unterdeckung_MWh\", \"Stunden_Leistungsgrenze\", \"Taktstunden\", \"Starts\", \"Teillaststunden\", \"Lastgrad_Mittel\", "
                     + "\"Stunden_Extrapoliert\", \"Stromspitze_kW\") VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
-                    new DbParam("@e", id), new DbParam("@a", k.IdAnlage), new DbParam("@km", k.Maschine.Id),
-                    new DbParam("@b", k.Bezeichner), new DbParam("@n", k.Maschine.Anzahl),
+                    new DbParam("@e", id), new DbParam("@a", k.IdAnlage), new DbParam("@km", k.Waermepumpe ? DBNull.Value : k.Maschine.Id),
+                    new DbParam("@b", k.Bezeichner), new DbParam("@n", k.Anzahl),
                     new DbParam("@k", kaelte), new DbParam("@s", strom + hilfs), new DbParam("@kp", kaelte),
-                    new DbParam("@sv", strom), new DbParam("@h", hilfs), new DbParam("@t", k.Taktstrom / 1000.0),
+                    new DbParam("@sv", strom), new DbParam("@h", hilfs), new DbParam("@t", k.Waermepumpe ? DBNull.Value : k.Taktstrom / 1000.0),
                     new DbParam("@u", Math.Max(0, Mwh(k.Angebot) - kaelte)), new DbParam("@g", k.StundenGrenze),
-                    new DbParam("@ts", k.Taktstunden), new DbParam("@st", k.Starts), new DbParam("@tl", k.Teillaststunden),
+                    new DbParam("@ts", k.Waermepumpe ? DBNull.Value : k.Taktstunden), new DbParam("@st", k.Waermepumpe ? DBNull.Value : k.Starts),
+                    new DbParam("@tl", k.Teillaststunden),
                     new DbParam("@lg", k.Laufstunden > 0 ? k.Lastgradsumme / k.Laufstunden : (object)DBNull.Value),
-                    new DbParam("@x", k.StundenExtrapoliert), new DbParam("@sp", spitze));
+                    new DbParam("@x", k.Waermepumpe ? DBNull.Value : k.StundenExtrapoliert), new DbParam("@sp", spitze));
             }
         }
     }
