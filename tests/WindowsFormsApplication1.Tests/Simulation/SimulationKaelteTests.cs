@@ -92,4 +92,52 @@ public class SimulationKaelteTests
         Assert.Contains("KM A", reiter.Markup);
         Assert.Contains("KM B", reiter.Markup);
     }
+
+    /// <summary>
+    /// Die Wärmepumpe „WP“ im Kühlbetrieb (Kühlkennlinie bei 7 °C: 4 kW, EER 6 bei −10 °C und 3 bei
+    /// 20 °C Außenluft, also 5,5 bzw. 4 im Lauf; Hilfsstrom 10 %) steht in der Kältefolge vor
+    /// beiden Kältemaschinen. Ohne Platz in der Wärmekaskade kühlt sie die ganze Stunde, mit
+    /// vollem Heizen keine.
+    /// </summary>
+    [Fact]
+    public void Waermepumpe_im_Kuehlbetrieb_deckt_nach_ihrer_Kuehlkennlinie_in_der_Zeit_die_das_Heizen_frei_laesst()
+    {
+        using var db = new TestDatenbank();
+        KaelteAnlegen();
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_WP\" SET \"Kuehlbetrieb\" = 1, \"Kuehl_Hilfsstromanteil\" = 0.1 WHERE \"ID\" = 2");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kenndaten_Kuehlung\" (\"ID_WP\", \"Vorlauf\", \"Temperatur\", \"EER\", \"Pkaelte\") VALUES (2, 7, -10, 6, 4), (2, 7, 20, 3, 4)");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Kaelte_Rang\" = 0, \"Kuehl_Vorlauf\" = 7 WHERE \"ID\" = 10");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Einstellungen\" SET \"Kaskade_1\" = 'Heizkessel', \"Kaskade_2\" = NULL");
+        double[] b = SimulationControl.KaeltebedarfLesen(1);
+        int halb = 4380;
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        var k = d.Kaelteanlage;
+        Assert.Equal(new[] { "WP", "KM B", "KM A" }, k.Erzeuger.Select(z => z.Bezeichner));
+        Assert.False(k.Erzeuger[0].Kaeltemaschine);
+        double[] wp = b.Select(x => Math.Min(x, 4)).ToArray();
+        var kb = k.Kuehlbetrieb.Single();
+        Assert.Equal(wp.Sum() / 1000, kb.KaelteMwh, 6);
+        Assert.Equal(7, kb.Vorlauf);
+        // Strom = Kälte/EER mit 10 % Hilfsstrom; er geht in die Strombilanz (ohne Wärmepumpe und Heizstab in der Kaskade).
+        double strom = (wp.Take(halb).Sum() / 5.5 + wp.Skip(halb).Sum() / 4) * 1.1 / 1000;
+        Assert.Equal(strom, kb.StromMwh, 6);
+        Assert.Equal(b.Sum(x => Math.Min(Math.Max(x - 4, 0), 3)) / 1000, k.Erzeuger[1].KaelteMwh, 6);
+        Assert.Equal(k.KaeltebedarfMwh, k.KaelteerzeugungMwh + k.UngedecktMwh, 6);
+        Assert.Equal(k.KaeltestromMwh, d.Uebersicht.StrombedarfMwh, 6);
+        Assert.Contains(k.DeckungJeErzeuger, p => p.Schluessel == "WP_KUEHLBETRIEB" && p.Bezeichner == "WP");
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        Assert.Contains("data-kachel=\"wp-kuehlbetrieb\"", ctx.Render<KaelteanlageReiter>(p => p.Add(r => r.Daten, k)).Markup);
+
+        // Heizt sie in der Kaskade die ganze Stunde, bleibt ihr keine Zeit zum Kühlen.
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Einstellungen\" SET \"Kaskade_1\" = 'Wärmepumpe', \"Kaskade_2\" = 'Heizkessel'");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        k = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage;
+        Assert.Equal(0.0, k.Kuehlbetrieb.Single().KaelteMwh);
+        Assert.Equal(b.Sum(x => Math.Min(x, 3)) / 1000, k.Erzeuger[1].KaelteMwh, 6);
+    }
 }
