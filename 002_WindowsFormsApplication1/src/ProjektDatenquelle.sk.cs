@@ -55,7 +55,7 @@ namespace WindowsFormsApplication1
                 QuellprofilGaben = idAnlage => WqProfilGaben(idProjekt, idAnlage),
                 QuellprofilSchreiben = (idAnlage, idProfil) => WqProfilBinden(idProjekt, idAnlage, WQ_PROFIL, idProfil),
                 QuelleErdreichGaben = idAnlage => WqErdreichGaben(idProjekt, idAnlage),
-                QuelleErdreichSchreiben = (idAnlage, _) => WqTypSchreiben(idProjekt, idAnlage, "Erdreich"),
+                QuelleErdreichSchreiben = (idAnlage, daten) => WqErdreichSchreiben(idProjekt, idAnlage, daten),
                 WaermesenkeGaben = idAnlage => SenkenblattGaben(idProjekt, idAnlage),
                 WaermesenkeFertig = (idAnlage, ergebnis) => SenkenblattFertig(idProjekt, idAnlage, ergebnis),
                 KaelteVerschieben = (idAnlage, richtung) => KaelteVerschieben(idProjekt, idAnlage, richtung),

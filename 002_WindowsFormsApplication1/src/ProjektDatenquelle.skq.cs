@@ -13,10 +13,12 @@ namespace WindowsFormsApplication1
     /// Die Wärmequelle und die Wärmesenken eines Erzeugers in der Simulationskonfiguration
     /// (<see cref="SimulationKonfigDienste"/>). Die Quelle steht in den WQ-Spalten der Anlagenzeile
     /// (<c>Tab_Energieanlagen.WQ_Typ</c>, <c>WQ_ID_Puffer</c>, <c>WQ_Quelltemperatur</c>,
-    /// <c>WQ_ID_Quellprofil</c>, <c>WQ_Unbegrenzt</c>, <c>WQ_Regeneration</c>), die Quellprofile in <c>Tab_Quellprofil</c>
+    /// <c>WQ_ID_Quellprofil</c>, <c>WQ_Unbegrenzt</c>, <c>WQ_Regeneration</c>, die Größen der
+    /// Pufferquelle und der Erdreichquelle nach den Namen von <see cref="QuelleErgebnis"/>), die Quellprofile in <c>Tab_Quellprofil</c>
     /// (<see cref="QuellprofilCtrl"/>), die Senken in <c>Z_AnlageSenke</c>
     /// (<see cref="Z_AnlageSenkeCtrl"/>) und der Speicherverbund in <c>Z_AnlagePufferVerbund</c>.
-    /// Die Größen der Erdreichquelle haben keine Spalte: geschrieben wird davon nur der Quellentyp.
+    /// Die Sondenfeldgrößen der Erdsonde (Abstand, Bohrloch, Kopfüberdeckung, Betrachtungsjahr,
+    /// Anordnung) haben keine Spalte: keine Rechnung des Programms liest sie.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -113,6 +115,16 @@ namespace WindowsFormsApplication1
             DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"" + spalte + "\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                 new DbParam("?", wert), new DbParam("?", idAnlage), new DbParam("?", idProjekt)) == 1;
 
+        /// <summary>Schreibt die Werte in ihre Spalten der Anlagenzeile, soweit die Datenbank die Spalten führt (<c>null</c> als NULL).</summary>
+        private static void WqSpaltenSchreiben(int idProjekt, int idAnlage, params (string Spalte, object? Wert)[] werte)
+        {
+            var da = werte.Where(w => DataRepository.SpalteVorhanden("Tab_Energieanlagen", w.Spalte)).ToList();
+            if (da.Count == 0) return;
+            DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET " + string.Join(", ", da.Select(w => "\"" + w.Spalte + "\" = ?"))
+                + " WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                da.Select(w => new DbParam("?", w.Wert ?? DBNull.Value)).Append(new DbParam("?", idAnlage)).Append(new DbParam("?", idProjekt)).ToArray());
+        }
+
         /// <summary>
         /// Die Quelle aus einer CSV-Datei: die Dateiwahl des Programms liefert die Datei, ihre
         /// Werte (einer je Zeile; 12 Monats-, 365 Tages- oder 8760 Stundenwerte) werden als
@@ -149,8 +161,9 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Gaben der Quelle Pufferspeicher: der gespeicherte Satz der Anlage, die Speicher des
-        /// Projekts mit ihrer Prüfung als Quelle dieser Anlage und die Kapazität aus Liter und Spreizung.
+        /// Die Gaben der Quelle Pufferspeicher: der gespeicherte Satz der Anlage (mit Vor- und
+        /// Rücklauf der Anlage für den festen Temperaturbezug), die Speicher des Projekts mit ihrer
+        /// Prüfung als Quelle dieser Anlage und die Kapazität aus Liter und Spreizung.
         /// </summary>
         internal static IReadOnlyDictionary<string, object>? WqPufferGaben(int idProjekt, int idAnlage)
         {
@@ -164,6 +177,12 @@ namespace WindowsFormsApplication1
                 Pufferspeicher = WaermesenkeClass.PufferName(idPuffer),
                 Unbegrenzt = StilleDb.Zahl(StilleDb.Feld(r, "WQ_Unbegrenzt")) != 0,
                 Regeneration = StilleDb.Kommazahl(StilleDb.Feld(r, "WQ_Regeneration")),
+                Quelltemperatur = StilleDb.Kommazahl(StilleDb.Feld(r, "WQ_Quelltemperatur"), WQ_TEMPERATUR_VORGABE),
+                Spreizung = StilleDb.Kommazahl(StilleDb.Feld(r, "WQ_Spreizung")),
+                Anschlusshoehe = StilleDb.Feld(r, "WQ_Anschlusshoehe") is { } hoehe ? StilleDb.Kommazahl(hoehe) : null,
+                TemperaturModus = (StilleDb.Text(StilleDb.Feld(r, "WQ_TemperaturModus")) ?? "").Trim(),
+                VorlaufAnlage = StilleDb.Zahl(StilleDb.Feld(r, "Vorlauf")),
+                RuecklaufAnlage = StilleDb.Zahl(StilleDb.Feld(r, "Ruecklauf")),
             };
             return new Dictionary<string, object>
             {
@@ -204,9 +223,9 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Schreibt die Quelle Pufferspeicher, wenn der Speicher als Quelle der Anlage taugt:
-        /// Typ, Speicher und (wo die Spalten geführt werden) unbegrenzt und Regeneration.
-        /// Quelltemperatur, Spreizung, Temperaturbezug und Entnahmehöhe haben keine Spalte.
+        /// Schreibt die Quelle Pufferspeicher, wenn der Speicher als Quelle der Anlage taugt: Typ,
+        /// Speicher und (wo die Spalten geführt werden) unbegrenzt, Regeneration, Quelltemperatur,
+        /// Spreizung, Entnahmehöhe und Temperaturbezug; beim festen Bezug Vor- und Rücklauf der Anlage.
         /// </summary>
         internal static Rueckmeldung WqPufferSchreiben(int idProjekt, int idAnlage, QuellePufferspeicherDaten daten)
         {
@@ -216,10 +235,11 @@ namespace WindowsFormsApplication1
                 : WaermesenkeClass.QuellePruefen(idProjekt, idAnlage, daten.IdPuffer).Fehler;
             if (!string.IsNullOrEmpty(fehler)) return new Rueckmeldung(false, fehler);
             if (!WqTypSchreiben(idProjekt, idAnlage, WQ_PUFFER, daten.IdPuffer)) return new Rueckmeldung(false, Resource.SIMQ_PUFFER_MSG_AUSWAHL);
-            foreach (var (spalte, wert) in new (string, object)[] { ("WQ_Unbegrenzt", daten.Unbegrenzt ? 1 : 0), ("WQ_Regeneration", daten.Regeneration) })
-                if (DataRepository.SpalteVorhanden("Tab_Energieanlagen", spalte))
-                    DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"" + spalte + "\" = ? WHERE \"ID\" = ?",
-                        new DbParam("?", wert), new DbParam("?", idAnlage));
+            WqSpaltenSchreiben(idProjekt, idAnlage, ("WQ_Unbegrenzt", daten.Unbegrenzt ? 1 : 0), ("WQ_Regeneration", daten.Regeneration),
+                ("WQ_Quelltemperatur", daten.Quelltemperatur), ("WQ_Spreizung", daten.Spreizung), ("WQ_Anschlusshoehe", daten.Anschlusshoehe),
+                ("WQ_TemperaturModus", daten.TemperaturModus));
+            if (daten.IstKessel && daten.RuecklaufAnlage > 0 && daten.VorlaufAnlage > daten.RuecklaufAnlage)
+                WqSpaltenSchreiben(idProjekt, idAnlage, ("Vorlauf", daten.VorlaufAnlage), ("Ruecklauf", daten.RuecklaufAnlage));
             return Rueckmeldung.Still;
         }
 
@@ -273,8 +293,9 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Gaben der Quelle Erdreich: Projekt, Name der Wärmepumpe und ihre Auslegungswerte für
-        /// die Vorprüfung nach VDI 4640 (<see cref="ErdreichVorpruefungCtrl"/>).
+        /// Die Gaben der Quelle Erdreich: Projekt, Name der Wärmepumpe, der gespeicherte Satz der
+        /// Quelle, die Außentemperatur der Klimaregion (<see cref="SimulationControl.Aussentemperatur"/>)
+        /// und die Auslegungswerte für die Vorprüfung nach VDI 4640 (<see cref="ErdreichVorpruefungCtrl"/>).
         /// </summary>
         internal static IReadOnlyDictionary<string, object>? WqErdreichGaben(int idProjekt, int idAnlage)
         {
@@ -285,9 +306,30 @@ namespace WindowsFormsApplication1
                 {
                     IdProjekt = idProjekt,
                     WPName = Text(r["Bezeichner"]),
+                    Quellsystem = StilleDb.Text(StilleDb.Feld(r, "WQ_Quellsystem")) ?? "Kollektor",
+                    Tiefe = StilleDb.Kommazahl(StilleDb.Feld(r, "WQ_Tiefe")),
+                    Flaeche = StilleDb.Kommazahl(StilleDb.Feld(r, "WQ_Flaeche")),
+                    Anzahl = StilleDb.Zahl(StilleDb.Feld(r, "WQ_Anzahl")),
+                    Spreizung = StilleDb.Kommazahl(StilleDb.Feld(r, "WQ_SpreizungErdreich")),
+                    Bodentyp = StilleDb.Text(StilleDb.Feld(r, "WQ_Bodentyp")) ?? "",
+                    Klimazone = StilleDb.Zahl(StilleDb.Feld(r, "WQ_Klimazone")),
+                    Aussentemperatur = SimulationControl.Aussentemperatur(idProjekt),
                     Auslegung = ErdreichVorpruefungCtrl.Auslegungswerte(idProjekt, idAnlage),
                 },
             };
+        }
+
+        /// <summary>
+        /// Schreibt die Quelle Erdreich: den Quellentyp und den Satz des Dialogs (Quellsystem,
+        /// Tiefe bzw. Sondenlänge, Fläche, Anzahl, Spreizung, Bodentyp, Klimazone).
+        /// <c>false</c>, wenn die Anlage die Quelle nicht anbietet.
+        /// </summary>
+        internal static bool WqErdreichSchreiben(int idProjekt, int idAnlage, QuelleErdreichDaten daten)
+        {
+            if (!WqTypSchreiben(idProjekt, idAnlage, WQ_ERDREICH)) return false;
+            WqSpaltenSchreiben(idProjekt, idAnlage, ("WQ_Quellsystem", daten.Quellsystem), ("WQ_Tiefe", daten.Tiefe), ("WQ_Flaeche", daten.Flaeche),
+                ("WQ_Anzahl", daten.Anzahl), ("WQ_SpreizungErdreich", daten.Spreizung), ("WQ_Bodentyp", daten.Bodentyp), ("WQ_Klimazone", daten.Klimazone));
+            return true;
         }
 
         // ------------------------------------------------------------------ Wärmesenken

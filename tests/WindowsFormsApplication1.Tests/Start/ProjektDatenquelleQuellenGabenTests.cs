@@ -112,10 +112,15 @@ public class ProjektDatenquelleQuellenGabenTests
         Assert.Equal("Profil", dienste.QuelleTyp!(1));
         Assert.Equal(id, ((QuellprofilDaten)dienste.QuellprofilGaben(1)!["Daten"]).IdQuellprofil);
 
-        // Soil source: the dialog gets the heat pump; confirming writes the type.
+        // Soil source: the dialog gets the heat pump; confirming writes the type and the record, which the dialog reopens with.
         Dialog<QuelleErdreichDialog>(ctx, dienste.QuelleErdreichGaben!(1));
-        dienste.QuelleErdreichSchreiben!(1, new QuelleErdreichDaten { Quellsystem = "Sonde" });
+        var erdreich = new QuelleErdreichDaten { IdProjekt = 5, WPName = "Sole-WP Halle", Quellsystem = "Sonde", Tiefe = 120, Anzahl = 3, Spreizung = 4, Bodentyp = "TON_NASS", Klimazone = 7 };
+        dienste.QuelleErdreichSchreiben!(1, erdreich);
         Assert.Equal("Erdreich", dienste.QuelleTyp(1));
+        var erdreichGaben = dienste.QuelleErdreichGaben(1)!;
+        Assert.Equal(erdreich, (QuelleErdreichDaten)erdreichGaben["Daten"] with { Aussentemperatur = null, Auslegung = null });
+        var wieder = Dialog<QuelleErdreichDialog>(ctx, erdreichGaben).Instance;
+        Assert.Equal((true, 120.0, 3, "TON_NASS"), (wieder.IstSonde, wieder.Zweigfelder.Laenge, wieder.Zweigfelder.Anzahl, wieder.Bodentyp));
 
         // Buffer source: a buffer the plant charges itself is refused; another is stored with its settings.
         DataRepository.ExecuteNonQuery("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (1, 'PufferHeizung', 7, 1)");
@@ -128,6 +133,13 @@ public class ProjektDatenquelleQuellenGabenTests
         Assert.True(dienste.QuellePufferSchreiben(1, new QuellePufferspeicherDaten { IdPuffer = 8, Unbegrenzt = true, Regeneration = 4.5 }).Erfolg);
         Assert.Equal(("Pufferspeicher", 8L, 1L, 4.5), ((string)Wert("WQ_Typ")!, (long)Wert("WQ_ID_Puffer")!, (long)Wert("WQ_Unbegrenzt")!, (double)Wert("WQ_Regeneration")!));
         Assert.True(((QuellePufferspeicherDaten)dienste.QuellePufferGaben(1)!["Daten"]).Unbegrenzt);
+        var quelle = new QuellePufferspeicherDaten { WPName = "Sole-WP Halle", IdPuffer = 8, Pufferspeicher = "Puffer Quelle", Quelltemperatur = 25, Spreizung = 5, Regeneration = 2, Anschlusshoehe = 0.5 };
+        Assert.True(dienste.QuellePufferSchreiben(1, quelle).Erfolg);
+        Assert.Equal(quelle, dienste.QuellePufferGaben(1)!["Daten"]);
+        // A boiler with the fixed reference stores the pair as flow and return of the plant.
+        Assert.True(dienste.QuellePufferSchreiben(2, new QuellePufferspeicherDaten { IstKessel = true, IdPuffer = 8, TemperaturModus = "fest", VorlaufAnlage = 70, RuecklaufAnlage = 50 }).Erfolg);
+        var kessel = (QuellePufferspeicherDaten)dienste.QuellePufferGaben(2)!["Daten"];
+        Assert.Equal(("fest", 70, 50), (kessel.TemperaturModus, kessel.VorlaufAnlage, kessel.RuecklaufAnlage));
         dienste.QuelleEinfachSchreiben!(1, "Konstant", 10);
         Assert.Equal(DBNull.Value, Wert("WQ_ID_Puffer"));
     }
@@ -183,7 +195,7 @@ public class ProjektDatenquelleQuellenGabenTests
     }
 
     [Fact]
-    public void Lauf_rechnet_die_Sole_Waermepumpe_mit_konstanter_Quelle_und_Quellprofil()
+    public void Lauf_rechnet_die_Sole_Waermepumpe_mit_konstanter_Quelle_Quellprofil_und_Erdreich()
     {
         using var db = new TestDatenbank();
         SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
@@ -204,5 +216,8 @@ public class ProjektDatenquelleQuellenGabenTests
         int idProfil = ProjektDatenquelle.WqProfilSpeichern(1, new QuellprofilInhalt("Abwasser", "", "Monat", Enumerable.Repeat(-10.0, 12).ToArray()));
         Assert.True(ProjektDatenquelle.WqProfilBinden(1, 10, "Profil", idProfil));
         Assert.Equal((87.6, 43.8), Lauf());
+        // A 100 m probe: mean outdoor temperature 2.5 °C plus 0.03 K/m over half its length gives 4 °C, 12.8 kW at COP 3.4.
+        Assert.True(ProjektDatenquelle.WqErdreichSchreiben(1, 10, new QuelleErdreichDaten { Quellsystem = "Sonde", Tiefe = 100, Anzahl = 1, Spreizung = 3 }));
+        Assert.Equal((112.128, Math.Round(12.8 / 3.4 * 8.76, 6)), Lauf());
     }
 }
