@@ -15,9 +15,8 @@ namespace WindowsFormsApplication1
     /// Die Gaben der Projektmasken „Als Variante speichern“, „Speichern unter“ und „Projekte
     /// exportieren und importieren“: die Projektliste aus <c>Tab_Projekt</c> und die Lese- und
     /// Prüfwege, die der Kern dafür hat, und für „Speichern unter“ die tiefe Kopie eines Projekts
-    /// (<see cref="ProjektKopieren"/>). Varianten (<c>Tab_Projekt</c> trägt keinen Stamm) und
-    /// Projektpakete kennt der Kern nicht: diese Wege fehlen im Wörterbuch, die Maske lässt die
-    /// Handlung dann aus.
+    /// (<see cref="ProjektKopieren"/>). Varianten (<c>Tab_Projekt</c> trägt keinen Stamm) kennt
+    /// der Kern nicht: diese Wege fehlen im Wörterbuch, die Maske lässt die Handlung dann aus.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -57,8 +56,8 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// „Projekte exportieren und importieren“: die Projekte und die Sicherung der Datenbank vor
-        /// dem Import (<see cref="Datenbanksicherung"/>).
+        /// „Projekte exportieren und importieren“: die Projekte, die Sicherung der Datenbank vor
+        /// dem Import (<see cref="Datenbanksicherung"/>) und die Wege der Projektpakete (.pp.cs).
         /// </summary>
         public ProjektTransferDaten? TransferDaten()
         {
@@ -67,6 +66,11 @@ namespace WindowsFormsApplication1
             {
                 Projekte = Projektkoepfe(),
                 SicherungAnlegen = () => Datenbanksicherung.KopieNebenDatenbank(DataRepository.GetDBPath(), TRANSFER_ZWECK),
+                PaketLesen = PaketZumLesen,
+                PaketSchreiben = PaketZumSchreiben,
+                Vorschau = Paketvorschau,
+                Exportieren = PaketExportieren,
+                Importieren = PaketImportieren,
             };
         }
 
@@ -173,20 +177,7 @@ namespace WindowsFormsApplication1
             int idNeu = v.EinfuegenUndId("INSERT INTO \"Tab_Projekt\" (\"Projektname\"" + kopf + ") SELECT ?" + kopf
                 + " FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", ziel.Trim()), new DbParam("?", idAlt));
 
-            // Die Projekttabellen mit ihren Spalten, der Projektspalte und den Fremdschlüsseln.
-            var tabellen = new List<(string Name, List<string> Spalten, string Projektspalte, Dictionary<string, string> Fremd)>();
-            foreach (DataRow r in v.Lese("SELECT \"name\" FROM sqlite_master WHERE \"type\" = 'table' AND \"name\" NOT LIKE 'sqlite%' ORDER BY \"name\"").Rows)
-            {
-                string t = Text(r[0]);
-                if (Gleich(t, ProjektCtrl.TABLE)) continue;
-                List<string> spalten = Tabellenspalten(v, t);
-                var fremd = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                foreach (DataRow f in v.Lese("SELECT \"from\", \"table\", \"to\" FROM pragma_foreign_key_list(?)", new DbParam("?", t)).Rows)
-                    if (f[2] is DBNull || Gleich(Text(f[2]), "ID")) fremd[Text(f[0])] = Text(f[1]);
-                string? projektspalte = spalten.FirstOrDefault(sp => Gleich(sp, "ID_Projekt"))
-                    ?? fremd.Where(f => Gleich(f.Value, ProjektCtrl.TABLE)).Select(f => f.Key).FirstOrDefault();
-                if (projektspalte != null && spalten.Any(sp => Gleich(sp, "ID"))) tabellen.Add((t, spalten, projektspalte, fremd));
-            }
+            List<Projekttabelle> tabellen = Projekttabellen(v);
 
             // Die Zeilen kopieren: die Projektspalte zeigt auf die Kopie, die Ids vergibt die Datenbank.
             var neueIds = new Dictionary<string, Dictionary<long, long>>(StringComparer.OrdinalIgnoreCase);
@@ -240,6 +231,31 @@ namespace WindowsFormsApplication1
             v.Commit();
             stand?.Report(new KopierStand(tabellen.Count, tabellen.Count, ""));
             return idNeu;
+        }
+
+        /// <summary>Eine Projekttabelle mit ihren Spalten, der Projektspalte und den Fremdschlüsseln.</summary>
+        private sealed record Projekttabelle(string Name, List<string> Spalten, string Projektspalte, Dictionary<string, string> Fremd);
+
+        /// <summary>
+        /// Die Projekttabellen außer <c>Tab_Projekt</c> nach Namen: Spalten <c>ID</c> und
+        /// <c>ID_Projekt</c> oder ein Fremdschlüssel auf <c>Tab_Projekt</c>, gelesen aus dem Schema.
+        /// </summary>
+        private static List<Projekttabelle> Projekttabellen(DbVorgang v)
+        {
+            var tabellen = new List<Projekttabelle>();
+            foreach (DataRow r in v.Lese("SELECT \"name\" FROM sqlite_master WHERE \"type\" = 'table' AND \"name\" NOT LIKE 'sqlite%' ORDER BY \"name\"").Rows)
+            {
+                string t = Text(r[0]);
+                if (Gleich(t, ProjektCtrl.TABLE)) continue;
+                List<string> spalten = Tabellenspalten(v, t);
+                var fremd = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                foreach (DataRow f in v.Lese("SELECT \"from\", \"table\", \"to\" FROM pragma_foreign_key_list(?)", new DbParam("?", t)).Rows)
+                    if (f[2] is DBNull || Gleich(Text(f[2]), "ID")) fremd[Text(f[0])] = Text(f[1]);
+                string? projektspalte = spalten.FirstOrDefault(sp => Gleich(sp, "ID_Projekt"))
+                    ?? fremd.Where(f => Gleich(f.Value, ProjektCtrl.TABLE)).Select(f => f.Key).FirstOrDefault();
+                if (projektspalte != null && spalten.Any(sp => Gleich(sp, "ID"))) tabellen.Add(new Projekttabelle(t, spalten, projektspalte, fremd));
+            }
+            return tabellen;
         }
 
         /// <summary>

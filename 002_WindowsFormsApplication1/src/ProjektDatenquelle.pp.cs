@@ -1,0 +1,333 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using EPOS.UI.Dienste;
+using WindowsFormsApplication1.MyResource;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Projektpakete des Projekttransfers (.wpx). Der erste Stand nennt nur Endung, Kopf
+    /// (<see cref="Paketkopf"/>) und Schemastand, kein Format: ein Paket ist hier ein ZIP mit dem
+    /// Kopf <see cref="PAKET_KOPF"/> (Quellprojekt, Id in der Quelle, Exportdatum, Schemastand,
+    /// Varianten, Stamm, Tabellen) und je Tabelle einer JSON-Datei <c>&lt;Tabelle&gt;.json</c>
+    /// mit Spalten und Zeilen: <c>Tab_Projekt</c> mit der Zeile des Projekts und jede Projekttabelle
+    /// (<see cref="Projekttabellen"/>) mit seinen Zeilen. Varianten trägt <c>Tab_Projekt</c> nicht:
+    /// ein Paket führt keine.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Der Kopf im Paket.</summary>
+        internal const string PAKET_KOPF = "paket.json";
+
+        /// <summary>Der Dateifilter der Paketwahl (wie der Dialog ihn zeigt).</summary>
+        private const string PAKET_FILTER = "WP-Projekt (*.wpx)|*.wpx";
+
+        /// <summary>Ein Paket zum Einlesen aus der Dateiwahl des Programms; leer ohne Wahl.</summary>
+        private static string PaketZumLesen() => Dienste.Datei.DateiOeffnen(Resource.PTR_MSG_IMPORT_TITEL, PAKET_FILTER, "") ?? "";
+
+        /// <summary>
+        /// Der Speicherort eines Pakets aus der Dateiwahl des Programms (sie kennt nur das Wählen
+        /// einer Datei, keinen Vorschlag); leer ohne Wahl.
+        /// </summary>
+        private static string PaketZumSchreiben(string vorschlag) => Dienste.Datei.DateiOeffnen(Resource.PTR_MSG_EXPORT_TITEL, PAKET_FILTER, "") ?? "";
+
+        /// <summary>Der Kopf des Pakets als Vorschau; ein unlesbares Paket mit seinem Grund.</summary>
+        internal static PaketVorschau Paketvorschau(string pfad)
+        {
+            try
+            {
+                using ZipArchive zip = ZipFile.OpenRead(pfad);
+                Paketkopf k = Kopf(zip, pfad, out _);
+                return new PaketVorschau(k.Quellprojekt, k.Exportdatum, k.Schemastand, k.Varianten, k.StammQuelle);
+            }
+            catch (Exception e) when (Lesefehler(e))
+            {
+                return PaketVorschau.Unlesbar(string.Format(Resource.TRANSFER_PAKET_UNLESBAR_GRUND, e.Message));
+            }
+        }
+
+        /// <summary>
+        /// Schreibt das Projekt <paramref name="projekt"/> als Paket nach <paramref name="pfad"/>
+        /// und meldet je Tabelle den Stand. <c>false</c>, wenn das Projekt fehlt oder das Schreiben
+        /// scheitert (das Paket entsteht im Speicher, die Datei wird in einem Zug geschrieben). Varianten kennt der Kern nicht
+        /// (<see cref="Projektkoepfe"/>): es kommen keine.
+        /// </summary>
+        internal static bool PaketExportieren(string projekt, IReadOnlyList<string> varianten, string pfad, IProgress<string> melder)
+        {
+            if (string.IsNullOrEmpty(pfad)) return false;
+            using DbVorgang v = DataRepository.Vorgang();
+            DataTable kopf = v.Lese("SELECT * FROM \"Tab_Projekt\" WHERE \"Projektname\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", (projekt ?? "").Trim()));
+            if (kopf.Rows.Count == 0) return false;
+            int id = Ganz(kopf.Rows[0]["ID"]);
+            using var puffer = new MemoryStream();
+            using (var zip = new ZipArchive(puffer, ZipArchiveMode.Create, true))
+            {
+                var tabellen = new List<string> { ProjektCtrl.TABLE };
+                TabelleSchreiben(zip, ProjektCtrl.TABLE, kopf);
+                foreach (Projekttabelle t in Projekttabellen(v))
+                {
+                    melder?.Report(string.Format(Resource.PTR_STATUS_TABELLE, t.Name));
+                    DataTable zeilen = v.Lese("SELECT * FROM " + Kennung(t.Name) + " WHERE " + Kennung(t.Projektspalte) + " = ? ORDER BY \"ID\"", new DbParam("?", id));
+                    if (zeilen.Rows.Count == 0) continue;
+                    TabelleSchreiben(zip, t.Name, zeilen);
+                    tabellen.Add(t.Name);
+                }
+                var kopfJson = new JsonObject
+                {
+                    ["Quellprojekt"] = Text(kopf.Rows[0]["Projektname"]),
+                    ["QuellId"] = id,
+                    ["Exportdatum"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture),
+                    ["Schemastand"] = Paketanhebung.SCHEMAVERSION,
+                    ["Varianten"] = new JsonArray(),
+                    ["StammQuelle"] = "",
+                    ["Tabellen"] = new JsonArray(tabellen.Select(t => (JsonNode?)JsonValue.Create(t)).ToArray()),
+                };
+                using Stream s = zip.CreateEntry(PAKET_KOPF).Open();
+                using var w = new Utf8JsonWriter(s, new JsonWriterOptions { Indented = true });
+                kopfJson.WriteTo(w);
+            }
+            try
+            {
+                File.WriteAllBytes(pfad, puffer.ToArray());
+                return true;
+            }
+            catch (Exception e) when (e is IOException or UnauthorizedAccessException or ArgumentException or NotSupportedException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Liest das Paket <paramref name="pfad"/> als neues Projekt ein, in einem Vorgang (alles
+        /// oder nichts): die Zeile in <c>Tab_Projekt</c> unter <paramref name="name"/> (leer: das
+        /// Quellprojekt) und die Zeilen der Projekttabellen mit neuen Ids; danach zeigen die Verweise
+        /// auf die eingelesenen Zeilen (<see cref="Verweisziel"/>), Werte ohne eingelesene Zeile
+        /// (Katalog) bleiben. Ist der Name vergeben, je nach <paramref name="modus"/> ein freier
+        /// Name „Name (n)“, das vorhandene Projekt ersetzt oder kein Import. Ein Paket aus einem
+        /// neueren Schemastand, ein unlesbares oder eines mit einer Tabelle, die hier keine
+        /// Projekttabelle ist, schreibt nichts.
+        /// </summary>
+        internal static ImportErgebnis PaketImportieren(string pfad, string name, ProjektExportImportCtrl.BeiVorhandenem modus, IProgress<string> melder)
+        {
+            Paketkopf kopf;
+            List<string> tabellenImPaket;
+            var inhalt = new Dictionary<string, (List<string> Spalten, List<object[]> Zeilen)>(StringComparer.OrdinalIgnoreCase);
+            try
+            {
+                using ZipArchive zip = ZipFile.OpenRead(pfad);
+                kopf = Kopf(zip, pfad, out tabellenImPaket);
+                foreach (string t in tabellenImPaket)
+                    inhalt[t] = TabelleLesen(zip, t);
+            }
+            catch (Exception e) when (Lesefehler(e))
+            {
+                return ImportErgebnis.Gescheitert(string.Format(Resource.TRANSFER_PAKET_UNLESBAR_GRUND, e.Message));
+            }
+            if (kopf.Schemastand > Paketanhebung.SCHEMAVERSION)
+                return ImportErgebnis.Gescheitert(string.Format(Resource.TRANSFER_PAKET_SCHEMA, kopf.Schemastand, Paketanhebung.SCHEMAVERSION));
+            if (!inhalt.TryGetValue(ProjektCtrl.TABLE, out var projektzeile) || projektzeile.Zeilen.Count != 1)
+                return ImportErgebnis.Gescheitert(Resource.TRANSFER_PAKET_UNGUELTIG);
+
+            string ziel = string.IsNullOrWhiteSpace(name) ? kopf.Quellprojekt.Trim() : name.Trim();
+            if (ziel.Length == 0) return ImportErgebnis.Gescheitert(Resource.TRANSFER_PAKET_UNGUELTIG);
+            try
+            {
+                using DbVorgang v = DataRepository.Vorgang();
+                var tabellen = Projekttabellen(v).ToDictionary(t => t.Name, StringComparer.OrdinalIgnoreCase);
+                if (inhalt.Keys.Any(t => !Gleich(t, ProjektCtrl.TABLE) && !tabellen.ContainsKey(t)))
+                    return ImportErgebnis.Gescheitert(Resource.TRANSFER_PAKET_UNGUELTIG);
+
+                var bericht = new List<string>();
+                object vorhanden = v.Skalar("SELECT \"ID\" FROM \"Tab_Projekt\" WHERE \"Projektname\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", ziel));
+                if (vorhanden is not null and not DBNull)
+                {
+                    if (modus == ProjektExportImportCtrl.BeiVorhandenem.Abbrechen)
+                        return ImportErgebnis.Gescheitert(string.Format(Resource.TRANSFER_PROJEKT_VORHANDEN, ziel));
+                    if (modus == ProjektExportImportCtrl.BeiVorhandenem.Ueberschreiben)
+                    {
+                        // Das vorhandene Projekt mit den Zeilen seiner Projekttabellen entfernen.
+                        foreach (Projekttabelle t in tabellen.Values)
+                            v.Ausfuehren("DELETE FROM " + Kennung(t.Name) + " WHERE " + Kennung(t.Projektspalte) + " = ?", new DbParam("?", vorhanden));
+                        v.Ausfuehren("DELETE FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", vorhanden));
+                        bericht.Add(string.Format(Resource.TRANSFER_SCHRITT_PROJEKT_ENTFERNEN, ziel));
+                    }
+                    else
+                    {
+                        string basis = ziel;
+                        for (int n = 2; Ganz(v.Skalar("SELECT COUNT(*) FROM \"Tab_Projekt\" WHERE \"Projektname\" = ?", new DbParam("?", ziel))) > 0; n++)
+                            ziel = basis + " (" + n.ToString(CultureInfo.InvariantCulture) + ")";
+                    }
+                }
+
+                int idNeu = (int)ZeileEinfuegen(v, ProjektCtrl.TABLE, projektzeile.Spalten, projektzeile.Zeilen[0], "Projektname", ziel);
+
+                // Die Zeilen einlesen: die Projektspalte zeigt auf das neue Projekt, die Ids vergibt die Datenbank.
+                var neueIds = new Dictionary<string, Dictionary<long, long>>(StringComparer.OrdinalIgnoreCase);
+                foreach (var (tabelle, daten) in inhalt)
+                {
+                    if (Gleich(tabelle, ProjektCtrl.TABLE)) continue;
+                    Projekttabelle t = tabellen[tabelle];
+                    melder?.Report(string.Format(Resource.PTR_STATUS_TABELLE, t.Name));
+                    int idSpalte = daten.Spalten.FindIndex(sp => Gleich(sp, "ID"));
+                    if (idSpalte < 0) return ImportErgebnis.Gescheitert(Resource.TRANSFER_PAKET_UNGUELTIG);
+                    var ids = new Dictionary<long, long>();
+                    foreach (object[] zeile in daten.Zeilen)
+                    {
+                        if (zeile[idSpalte] is not long alt) return ImportErgebnis.Gescheitert(Resource.TRANSFER_PAKET_UNGUELTIG);
+                        ids[alt] = ZeileEinfuegen(v, t.Name, daten.Spalten, zeile, t.Projektspalte, idNeu);
+                    }
+                    neueIds[t.Name] = ids;
+                    bericht.Add(t.Name + ": " + ids.Count.ToString(CultureInfo.InvariantCulture));
+                }
+
+                // Die Verweise der neuen Zeilen auf die eingelesenen Zeilen umschreiben.
+                foreach (var (tabelle, ids) in neueIds)
+                {
+                    Projekttabelle t = tabellen[tabelle];
+                    var daten = inhalt[tabelle];
+                    int idSpalte = daten.Spalten.FindIndex(sp => Gleich(sp, "ID"));
+                    var verweise = new List<(int Stelle, string Spalte, Dictionary<long, long> Ids)>();
+                    for (int k = 0; k < daten.Spalten.Count; k++)
+                        if (!Gleich(daten.Spalten[k], t.Projektspalte) && k != idSpalte
+                            && Verweisziel(daten.Spalten[k], t.Fremd, neueIds) is string z && neueIds[z].Count > 0)
+                            verweise.Add((k, daten.Spalten[k], neueIds[z]));
+                    if (verweise.Count == 0) continue;
+                    foreach (object[] zeile in daten.Zeilen)
+                    {
+                        var setzen = new List<string>();
+                        var werte = new List<DbParam>();
+                        foreach (var w in verweise)
+                        {
+                            if (zeile[w.Stelle] is long alt && w.Ids.TryGetValue(alt, out long neu))
+                            {
+                                setzen.Add(Kennung(w.Spalte) + " = ?");
+                                werte.Add(new DbParam("?", neu));
+                            }
+                        }
+                        if (setzen.Count == 0 || zeile[idSpalte] is not long altId) continue;
+                        werte.Add(new DbParam("?", ids[altId]));
+                        v.Ausfuehren("UPDATE " + Kennung(t.Name) + " SET " + string.Join(", ", setzen) + " WHERE \"ID\" = ?", werte.ToArray());
+                    }
+                }
+                v.Commit();
+                bericht.Insert(0, string.Format(Resource.TRANSFER_PROJEKT_IMPORTIERT, ziel));
+                return new ImportErgebnis(idNeu, "", bericht);
+            }
+            catch (Exception e) when (e is Microsoft.Data.Sqlite.SqliteException or InvalidCastException or FormatException)
+            {
+                return ImportErgebnis.Gescheitert(string.Format(Resource.TRANSFER_PAKET_UNLESBAR_GRUND, e.Message));
+            }
+        }
+
+        /// <summary>
+        /// Fügt eine Zeile des Pakets ohne ihre Id ein, die Spalte <paramref name="setzeSpalte"/>
+        /// mit <paramref name="setzeWert"/>, und gibt die neue Id.
+        /// </summary>
+        private static long ZeileEinfuegen(DbVorgang v, string tabelle, List<string> spalten, object[] zeile, string setzeSpalte, object setzeWert)
+        {
+            var namen = new List<string> { Kennung(setzeSpalte) };
+            var werte = new List<DbParam> { new DbParam("?", setzeWert) };
+            for (int k = 0; k < spalten.Count; k++)
+            {
+                if (Gleich(spalten[k], "ID") || Gleich(spalten[k], setzeSpalte)) continue;
+                namen.Add(Kennung(spalten[k]));
+                werte.Add(new DbParam("?", zeile[k]));
+            }
+            v.Ausfuehren("INSERT INTO " + Kennung(tabelle) + " (" + string.Join(", ", namen) + ") VALUES ("
+                + string.Join(", ", namen.Select(_ => "?")) + ")", werte.ToArray());
+            return Convert.ToInt64(v.Skalar("SELECT last_insert_rowid()"), CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Der Kopf des Pakets und seine Tabellen; ein Lesefehler wirft.</summary>
+        private static Paketkopf Kopf(ZipArchive zip, string pfad, out List<string> tabellen)
+        {
+            ZipArchiveEntry eintrag = zip.GetEntry(PAKET_KOPF) ?? throw new InvalidDataException(Resource.PTR_MSG_KEIN_PAKET);
+            using Stream s = eintrag.Open();
+            JsonNode k = JsonNode.Parse(s) ?? throw new InvalidDataException(Resource.PTR_MSG_KEIN_PAKET);
+            List<string> Liste(string feld) => (k[feld] as JsonArray ?? new JsonArray()).Select(n => n?.GetValue<string>() ?? "").ToList();
+            tabellen = Liste("Tabellen");
+            return new Paketkopf(pfad, k["Quellprojekt"]?.GetValue<string>() ?? "", k["Exportdatum"]?.GetValue<string>() ?? "",
+                k["Schemastand"]?.GetValue<int>() ?? 0, k["QuellId"]?.GetValue<int>() ?? 0, Liste("Varianten"),
+                k["StammQuelle"]?.GetValue<string>() ?? "", "");
+        }
+
+        /// <summary>Ob der Fehler vom Lesen eines Pakets kommt (Datei, ZIP, JSON, Werte).</summary>
+        private static bool Lesefehler(Exception e) => e is IOException or InvalidDataException or JsonException or UnauthorizedAccessException
+            or ArgumentException or FormatException or InvalidOperationException or KeyNotFoundException;
+
+        /// <summary>
+        /// Schreibt die Tabelle als <c>{"Spalten": [...], "Zeilen": [[...], ...]}</c>: Zahlen als
+        /// Zahlen (Gleitkommazahlen immer mit Punkt oder Exponent), Texte als Texte, Bytes als
+        /// <c>{"Bytes": "Base64"}</c>.
+        /// </summary>
+        private static void TabelleSchreiben(ZipArchive zip, string tabelle, DataTable dt)
+        {
+            using Stream s = zip.CreateEntry(tabelle + ".json").Open();
+            using var w = new Utf8JsonWriter(s);
+            w.WriteStartObject();
+            w.WriteStartArray("Spalten");
+            foreach (DataColumn c in dt.Columns) w.WriteStringValue(c.ColumnName);
+            w.WriteEndArray();
+            w.WriteStartArray("Zeilen");
+            foreach (DataRow r in dt.Rows)
+            {
+                w.WriteStartArray();
+                foreach (object wert in r.ItemArray)
+                {
+                    switch (wert)
+                    {
+                        case null or DBNull: w.WriteNullValue(); break;
+                        case long l: w.WriteNumberValue(l); break;
+                        case double d:
+                            string zahl = d.ToString("R", CultureInfo.InvariantCulture);
+                            w.WriteRawValue(zahl.IndexOfAny(new[] { '.', 'E', 'e' }) < 0 ? zahl + ".0" : zahl);
+                            break;
+                        case byte[] b:
+                            w.WriteStartObject();
+                            w.WriteBase64String("Bytes", b);
+                            w.WriteEndObject();
+                            break;
+                        default: w.WriteStringValue(Convert.ToString(wert, CultureInfo.InvariantCulture)); break;
+                    }
+                }
+                w.WriteEndArray();
+            }
+            w.WriteEndArray();
+            w.WriteEndObject();
+        }
+
+        /// <summary>Liest eine Tabelle des Pakets (<see cref="TabelleSchreiben"/>); ein fehlender oder fehlerhafter Eintrag wirft.</summary>
+        private static (List<string> Spalten, List<object[]> Zeilen) TabelleLesen(ZipArchive zip, string tabelle)
+        {
+            ZipArchiveEntry eintrag = zip.GetEntry(tabelle + ".json") ?? throw new InvalidDataException(tabelle);
+            using Stream s = eintrag.Open();
+            using JsonDocument doc = JsonDocument.Parse(s);
+            List<string> spalten = doc.RootElement.GetProperty("Spalten").EnumerateArray().Select(e => e.GetString() ?? "").ToList();
+            var zeilen = new List<object[]>();
+            foreach (JsonElement zeile in doc.RootElement.GetProperty("Zeilen").EnumerateArray())
+            {
+                object[] werte = zeile.EnumerateArray().Select(Wert).ToArray();
+                if (werte.Length != spalten.Count) throw new InvalidDataException(tabelle);
+                zeilen.Add(werte);
+            }
+            return (spalten, zeilen);
+        }
+
+        /// <summary>Ein Wert des Pakets: null, Text, ganze Zahl, Gleitkommazahl oder Bytes.</summary>
+        private static object Wert(JsonElement e) => e.ValueKind switch
+        {
+            JsonValueKind.Null => DBNull.Value,
+            JsonValueKind.String => e.GetString()!,
+            JsonValueKind.Number => e.GetRawText().IndexOfAny(new[] { '.', 'E', 'e' }) < 0 ? e.GetInt64() : e.GetDouble(),
+            JsonValueKind.Object => e.GetProperty("Bytes").GetBytesFromBase64(),
+            _ => throw new InvalidDataException(e.GetRawText()),
+        };
+    }
+}

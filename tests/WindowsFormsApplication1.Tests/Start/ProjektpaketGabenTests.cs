@@ -1,0 +1,120 @@
+using System.IO.Compression;
+using Bunit;
+using EPOS.UI.Dialoge.Projekt;
+using EPOS.UI.Dienste;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Projektpakete des Projekttransfers: die Ausfuhr eines Projekts und seine Einfuhr ergeben
+/// ein gleiches Projekt mit neuen Ids und umgeschriebenen Verweisen; ein kaputtes Paket schreibt nichts.
+/// </summary>
+[Collection("Datenbank")]
+public class ProjektpaketGabenTests
+{
+    private sealed class Dateiwahl(string? pfad) : IDateidienst
+    {
+        public string DateiOeffnen(string titel, string filter, string startordner) => pfad!;
+    }
+
+    private static readonly Progress<string> Melder = new();
+
+    private static long Zahl(string sql, params object[] werte) =>
+        Convert.ToInt64(DataRepository.ExecuteScalar(sql, werte.Select(w => new DbParam("?", w)).ToArray()));
+
+    private static ProjektTransferDaten Anlegen()
+    {
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"Beschreibung\", \"Bearbeiter\") VALUES (1, 'Schule Nord', 'Sanierung', 'Meier')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"ID_ProjektGebaeude\", \"ID_Stamm\", \"Gebaeudename\") VALUES (5, 1, 7, 99, 'Haus A')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_ProjektGebaeude\" (\"ID\", \"ID_Projekt\", \"ID_Gebaeude\", \"Anzahl\") VALUES (7, 1, 5, 2)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP\" (\"ID\", \"ID_Projekt\", \"Nennleistung\") VALUES (3, 1, 12.0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_WP\") VALUES (4, 1, 8, 'WP 1', 3)");
+        return new ProjektDatenquelle().TransferDaten()!;
+    }
+
+    [Fact]
+    public void Ausfuhr_und_Einfuhr_ergeben_ein_gleiches_Projekt_mit_neuen_Ids()
+    {
+        using var db = new TestDatenbank();
+        ProjektTransferDaten daten = Anlegen();
+        string pfad = Path.Combine(Path.GetTempPath(), "paket-" + Guid.NewGuid().ToString("N") + ".wpx");
+        var vorher = Dienste.Datei;
+        try
+        {
+            // Ohne Dateiwahl (Browser-Wirt) bleibt der Pfad leer und der Dialog tut nichts.
+            Assert.Equal("", daten.PaketSchreiben!("Schule Nord.wpx"));
+            Dienste.Datei = new Dateiwahl(pfad);
+            Assert.True(daten.Exportieren("Schule Nord", Array.Empty<string>(), daten.PaketSchreiben!("Schule Nord.wpx"), Melder));
+            Assert.False(daten.Exportieren("Schule Süd", Array.Empty<string>(), pfad + ".x", Melder));
+            PaketVorschau vorschau = daten.Vorschau(daten.PaketLesen!());
+            Assert.Equal(("Schule Nord", Paketanhebung.SCHEMAVERSION, ""), (vorschau.Quellprojekt, vorschau.Schemastand, vorschau.Fehler));
+
+            using var ctx = new BunitContext();
+            ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+            ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+            Assert.Contains("Schule Nord", ctx.Render<ProjektTransferDialog>(p => p.Add(d => d.Daten, daten)).Markup);
+
+            // Der Name ist vergeben: Abbrechen schreibt nichts, ein neuer Name wird frei gezählt.
+            Assert.Equal(0, daten.Importieren(pfad, "", ProjektExportImportCtrl.BeiVorhandenem.Abbrechen, Melder).Id);
+            ImportErgebnis ein = daten.Importieren(pfad, "", ProjektExportImportCtrl.BeiVorhandenem.NeuerName, Melder);
+            Assert.True(ein.Id > 1, ein.Fehler);
+            Assert.Equal(("Schule Nord (2)", "Sanierung"), ((string)DataRepository.ExecuteScalar("SELECT \"Projektname\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", ein.Id)),
+                (string)DataRepository.ExecuteScalar("SELECT \"Beschreibung\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", ein.Id))));
+            long geb = Zahl("SELECT \"ID\" FROM \"Tab_Gebaeude\" WHERE \"ID_Projekt\" = ?", ein.Id);
+            long zu = Zahl("SELECT \"ID\" FROM \"Z_ProjektGebaeude\" WHERE \"ID_Projekt\" = ?", ein.Id);
+            long wp = Zahl("SELECT \"ID\" FROM \"Tab_WP\" WHERE \"ID_Projekt\" = ?", ein.Id);
+            Assert.NotEqual((5L, 7L, 3L), (geb, zu, wp));
+            Assert.Equal((zu, 99L), (Zahl("SELECT \"ID_ProjektGebaeude\" FROM \"Tab_Gebaeude\" WHERE \"ID\" = ?", geb), Zahl("SELECT \"ID_Stamm\" FROM \"Tab_Gebaeude\" WHERE \"ID\" = ?", geb)));
+            Assert.Equal((geb, 2L), (Zahl("SELECT \"ID_Gebaeude\" FROM \"Z_ProjektGebaeude\" WHERE \"ID\" = ?", zu), Zahl("SELECT \"Anzahl\" FROM \"Z_ProjektGebaeude\" WHERE \"ID\" = ?", zu)));
+            Assert.Equal((wp, 8L), (Zahl("SELECT \"ID_WP\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ?", ein.Id), Zahl("SELECT \"ID_Type\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ?", ein.Id)));
+            Assert.Equal(12.0, DataRepository.ExecuteScalar("SELECT \"Nennleistung\" FROM \"Tab_WP\" WHERE \"ID\" = ?", new DbParam("?", wp)));
+            Assert.Equal(5L, Zahl("SELECT \"ID_Gebaeude\" FROM \"Z_ProjektGebaeude\" WHERE \"ID\" = 7"));
+
+            // Überschreiben ersetzt das vorhandene Projekt samt seinen Zeilen.
+            ImportErgebnis ersetzt = daten.Importieren(pfad, "Schule Nord (2)", ProjektExportImportCtrl.BeiVorhandenem.Ueberschreiben, Melder);
+            Assert.True(ersetzt.Id > ein.Id, ersetzt.Fehler);
+            Assert.Equal((2L, 2L, 2L), (Zahl("SELECT COUNT(*) FROM \"Tab_Projekt\""), Zahl("SELECT COUNT(*) FROM \"Tab_Gebaeude\""), Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\"")));
+        }
+        finally
+        {
+            Dienste.Datei = vorher;
+            File.Delete(pfad);
+        }
+    }
+
+    [Fact]
+    public void Ein_kaputtes_Paket_schreibt_nichts()
+    {
+        using var db = new TestDatenbank();
+        ProjektTransferDaten daten = Anlegen();
+        string pfad = Path.Combine(Path.GetTempPath(), "paket-" + Guid.NewGuid().ToString("N") + ".wpx");
+        try
+        {
+            File.WriteAllText(pfad, "kein ZIP");
+            Assert.NotEqual("", daten.Vorschau(pfad).Fehler);
+            Assert.Equal(0, daten.Importieren(pfad, "Neu", ProjektExportImportCtrl.BeiVorhandenem.NeuerName, Melder).Id);
+
+            // Ein Paket, dessen Wärmepumpe eine Spalte trägt, die es hier nicht gibt: der Fehler
+            // kommt nach den ersten Tabellen, der Vorgang nimmt alles zurück.
+            File.Delete(pfad);
+            Assert.True(daten.Exportieren("Schule Nord", Array.Empty<string>(), pfad, Melder));
+            using (ZipArchive zip = ZipFile.Open(pfad, ZipArchiveMode.Update))
+            {
+                zip.GetEntry("Tab_WP.json")!.Delete();
+                using var w = new StreamWriter(zip.CreateEntry("Tab_WP.json").Open());
+                w.Write("{\"Spalten\":[\"ID\",\"ID_Projekt\",\"Gibtsnicht\"],\"Zeilen\":[[3,1,5]]}");
+            }
+            ImportErgebnis ein = daten.Importieren(pfad, "Neu", ProjektExportImportCtrl.BeiVorhandenem.NeuerName, Melder);
+            Assert.Equal(0, ein.Id);
+            Assert.NotEqual("", ein.Fehler);
+            Assert.Equal((1L, 1L, 1L), (Zahl("SELECT COUNT(*) FROM \"Tab_Projekt\""), Zahl("SELECT COUNT(*) FROM \"Tab_Gebaeude\""), Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\"")));
+        }
+        finally
+        {
+            File.Delete(pfad);
+        }
+    }
+}
