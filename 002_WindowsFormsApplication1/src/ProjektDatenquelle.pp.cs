@@ -325,7 +325,7 @@ namespace WindowsFormsApplication1
         {
             JsonValueKind.Null => DBNull.Value,
             JsonValueKind.String => e.GetString()!,
-            JsonValueKind.Number => e.GetRawText().IndexOfAny(new[] { '.', 'E', 'e' }) < 0 ? e.GetInt64() : e.GetDouble(),
+            JsonValueKind.Number => e.GetRawText().IndexOfAny(new[] { '.', 'E', 'e' }) < 0 ? (object)e.GetInt64() : e.GetDouble(),
             JsonValueKind.Object => e.GetProperty("Bytes").GetBytesFromBase64(),
             _ => throw new InvalidDataException(e.GetRawText()),
         };
