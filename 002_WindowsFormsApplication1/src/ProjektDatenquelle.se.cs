@@ -47,6 +47,8 @@ namespace WindowsFormsApplication1
                     }
                 },
                 Abbrechen = () => lauf?.Cancel(),
+                Modell = Ergebnisbilder(idProjekt),
+                AutarkieRechnen = kwh => AutarkieMitSpeicher(idProjekt, kwh),
             };
             dienste.Ergebnis = new Dictionary<string, object>
             {

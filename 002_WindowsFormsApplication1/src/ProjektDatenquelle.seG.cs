@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using EPOS.UI.Seiten.Simulation;
+using SpeicherEngine;
 using WindowsFormsApplication1.Classes.Simulation;
+using static WindowsFormsApplication1.Simulationsbilder;
 
 namespace WindowsFormsApplication1
 {
@@ -95,8 +97,41 @@ namespace WindowsFormsApplication1
             a.WaermebedarfKwh = waermebedarf.Sum();
             a.WaermeLastgangReihen = new[] { new Ganglinienreihe("WAERMEBEDARF", MyResource.Resource.SIMAUT_LBL_WAERMEBEDARF, a.WaermebedarfKwh > 0) }
                 .Concat(gang).Concat(speicher).ToList();
+            // Die Puffer laden nur aus dem Solarüberschuss: ihre Entladung zählt zur solaren Deckung.
             var solar = erzeuger.Where(r => Schluessel(r, SimulationControl.REIHE_ERZEUGER) == GANG_SOLARTHERMIE).ToList();
-            if (solar.Count > 0) a.DeckungMonatProzent = Monatsdeckung(solar.Select(r => r.Werte), waermebedarf);
+            if (solar.Count > 0)
+                a.DeckungMonatProzent = Monatsdeckung(solar.Concat(Mit(SimulationControl.REIHE_SPEICHER)).Select(r => r.Werte), waermebedarf);
+
+            KaeltegangLaden(d, Reihe, s);
+        }
+
+        /// <summary>
+        /// Die Kälteseite aus den Reihen: je Deckungsposten der Kälteanlage seine Stunden (die
+        /// Kältemaschinen nach ihrer Folge, der ungedeckte Rest), je Kältemaschine ihr Strom als
+        /// Posten des Strombezugs, die Stunden mit Kühlbedarf und die Posten des Kältegangs.
+        /// </summary>
+        private static void KaeltegangLaden(SimulationErgebnisDaten d, Func<string, double[]> reihe, Simulationsbildsprache s)
+        {
+            SimulationErgebnisCtrl.KaelteanlageErgebnis k = d.Kaelteanlage;
+            double[] bedarf = reihe(SimulationControl.REIHE_KAELTEBEDARF);
+            if (d.Bedarf?.Kaelte != null) d.Bedarf.Kaelte.StundenMitKuehlbedarf = bedarf.Count(x => x > 0);
+            if (k == null) return;
+            int maschine = 0;
+            foreach (SimulationErgebnisCtrl.KaelteanlagePosten p in k.DeckungJeErzeuger)
+            {
+                if (p.Schluessel == Simulationsbilder.REIHE_UNGEDECKT) p.Kwh = reihe(SimulationControl.REIHE_KAELTE_UNGEDECKT);
+                else if (p.Schluessel == "KAELTEMASCHINE")
+                {
+                    p.Kwh = reihe(SimulationControl.REIHE_KAELTEMASCHINE + maschine);
+                    double[] strom = reihe(SimulationControl.REIHE_KAELTESTROM + maschine++);
+                    if (strom.Length > 0)
+                        k.Strombezug.Add(new SimulationErgebnisCtrl.KaelteanlageStromPosten { Schluessel = p.Schluessel, Bezeichner = p.Bezeichner, Kwh = strom });
+                }
+            }
+            var deckung = k.DeckungJeErzeuger.Where(p => p.Kwh.Length > 0).ToList();
+            d.KaeltegangDeckungsposten = deckung.Select(p => p.Reihe).ToList();
+            d.KaeltegangDeckungsnamen = deckung.Select(p => Simulationsbilder.KaelteanlagePostenName(s, p)).ToList();
+            d.KaeltegangBezugsposten = k.Strombezug.Select(p => Simulationsbilder.KaeltestromPostenName(s, p)).ToList();
         }
 
         /// <summary>
@@ -148,6 +183,291 @@ namespace WindowsFormsApplication1
             if (strom > 0) a.Co2Strom = Zeile(h.Strom);
             if (waerme > 0) a.Co2Waerme = Zeile(h.Waerme);
             a.Co2ErsparnisKg = (a.Co2Strom?.Kg ?? 0) + (a.Co2Waerme?.Kg ?? 0);
+        }
+
+        // ------------------------------------------------------------------ Bilder
+
+        /// <summary>Die Daten der Bilder eines Ergebnisses: die Ergebnisseite und die Stundenreihen.</summary>
+        private sealed record Bilddaten(int IdErgebnis, SimulationErgebnisDaten Daten, List<SimulationControl.Ergebnisreihe> Reihen)
+        {
+            public double[] Reihe(string name) => Reihen.FirstOrDefault(r => r.Reihe == name)?.Werte;
+
+            public IEnumerable<SimulationControl.Ergebnisreihe> Mit(string vorsatz) =>
+                Reihen.Where(r => r.Reihe.StartsWith(vorsatz, StringComparison.Ordinal));
+
+            /// <summary>Die Summe je Stunde der Reihen mit dem Vorsatz; null ohne Reihe.</summary>
+            public double[] Summe(string vorsatz) => Stundensumme(Mit(vorsatz).Select(r => r.Werte));
+        }
+
+        /// <summary>Die Summe je Stunde; null ohne Reihe.</summary>
+        private static double[] Stundensumme(IEnumerable<double[]> reihen)
+        {
+            double[] summe = null;
+            foreach (double[] r in reihen)
+            {
+                if (r == null) continue;
+                summe ??= new double[r.Length];
+                for (int h = 0; h < r.Length && h < summe.Length; h++) summe[h] += r[h];
+            }
+            return summe;
+        }
+
+        /// <summary>
+        /// Die Zeichenfunktion der Ergebnisseite: zeichnet ein Bild des zuletzt gespeicherten
+        /// Ergebnisses des Projekts (<see cref="Ergebnisbild"/>); die Daten werden je Ergebnis
+        /// einmal geladen.
+        /// </summary>
+        private static Func<Bildauftrag, Zeichnung.Zeichenmodell> Ergebnisbilder(int idProjekt)
+        {
+            Bilddaten daten = null;
+            return auftrag =>
+            {
+                int id = ErgebnisCtrl.LetzteErgebnisId(idProjekt);
+                if (id <= 0) return null;
+                if (daten?.IdErgebnis != id)
+                    daten = new Bilddaten(id, ErgebnisDatenLaden(idProjekt), SimulationControl.ReihenLesen(id));
+                return Ergebnisbild(daten, auftrag);
+            };
+        }
+
+        /// <summary>
+        /// Ein Bild des Ergebnisses nach seinem Schlüssel: die Gänge (Wärme, Strom, Kälte; im
+        /// Jahr oder je Monat, Deckung, Verbraucher oder Energiebezug), die Übersicht, der Bedarf
+        /// je Kanal, die Reiter von Wärmepumpe, Photovoltaik, Stromspeicher, Solarthermie, BHKW
+        /// und Kälteanlage. Ein Bild, zu dem das Ergebnis nichts trägt, bleibt null.
+        /// </summary>
+        private static Zeichnung.Zeichenmodell Ergebnisbild(Bilddaten b, Bildauftrag a)
+        {
+            SimulationErgebnisDaten d = b.Daten;
+            var s = Simulationsbildsprache.Anzeige;
+            var zusatz = new Jahreszusatz(a.Reihen);
+            double[] waermebedarf = b.Summe(SimulationControl.REIHE_BEDARF);
+            double[] strombedarf = b.Reihe(SimulationControl.REIHE_STROMBEDARF);
+            double[] kaeltebedarf = b.Reihe(SimulationControl.REIHE_KAELTEBEDARF);
+            var kaelte = d.Kaelteanlage?.DeckungJeErzeuger ?? new List<SimulationErgebnisCtrl.KaelteanlagePosten>();
+            bool bezug = a.Groesse == Bildauftrag.GROESSE_BEZUG;
+            switch (a.Bild)
+            {
+                case "WAERMEGANG":
+                    return Waermegangbild(b, a, s, true);
+                case "WAERMEGANG_MONATE" when bezug:
+                    return Bezugsbild(Simulationsbilder.EnergiebezugPosten(Energiebezug(b, s)), a, s, true);
+                case "WAERMEGANG_MONATE":
+                    return Waermegangbild(b, a, s, false);
+                case "STROMGANG":
+                case "STROMGANG_MONATE" when !bezug:
+                    return Stromgangbild(b, a, s);
+                case "STROMGANG_MONATE":
+                    double[] netz = b.Reihe(SimulationControl.REIHE_NETZBEZUG);
+                    return Bezugsbild(netz == null ? new List<Jahresreihe>()
+                        : new List<Jahresreihe> { new Jahresreihe(MyResource.Resource.SIMAUT_LBL_NETZBEZUG, netz, Zeichnung.Farbrolle.STROM) }, a, s, false);
+                case "KAELTEGANG":
+                    return KaelteanlageJahr(s, kaelte, kaeltebedarf, a.Sortiert, zusatz);
+                case "KAELTEGANG_MONATE" when bezug:
+                    return Bezugsbild(KaeltestromPosten(s, d.Kaelteanlage?.Strombezug), a, s, false);
+                case "KAELTEGANG_MONATE":
+                    return KaelteanlageMonate(s, kaelte.Where(p => zusatz.Steht(p.Reihe)), zusatz.Steht(REIHE_SUMME) ? kaeltebedarf : null);
+                case "KAELTEANLAGE_MONATE":
+                    return a.Jahr ? KaelteanlageJahr(s, kaelte, kaeltebedarf, a.Sortiert, zusatz) : KaelteanlageMonate(s, kaelte, kaeltebedarf);
+                case "KAELTEANLAGE_BILANZ":
+                    return KaelteanlageBilanz(s, kaelte);
+                case "UEB_KAELTE_BILANZ":
+                    return UebersichtKaelteBilanz(s, kaelte);
+                case "KAELTEANLAGE_PRODUKTION" when d.Kaelteanlage != null:
+                    var k = d.Kaelteanlage;
+                    return KaelteanlageProduktion(s, k.KaelteerzeugungMwh, k.VerdichterstromMwh, k.HilfsstromMwh, k.TaktstromMwh);
+                case "UEB_KAELTE_MONATE":
+                    return a.Jahr ? UebersichtJahr(s, UebersichtKaeltePosten(s, kaelte), s.T("CHART_LEGENDE_KAELTEBEDARF"), kaeltebedarf, a.Sortiert, zusatz)
+                        : UebersichtMonate(s, UebersichtKaeltePosten(s, kaelte), s.T("CHART_LEGENDE_KAELTEBEDARF"), kaeltebedarf);
+                case "UEB_WAERME_MONATE":
+                    var erzeuger = Erzeugerreihen(b);
+                    return a.Jahr ? UebersichtWaermeJahr(s, erzeuger, waermebedarf, a.Sortiert) : UebersichtWaermeMonate(s, erzeuger, waermebedarf);
+                case "UEB_STROM_MONATE":
+                    var strom = UebersichtStromPosten(s, b.Reihe(SimulationControl.REIHE_PV_DIREKT), b.Reihe(SimulationControl.REIHE_BHKW_DIREKT),
+                        b.Reihe(SimulationControl.REIHE_ENTLADUNG), b.Reihe(SimulationControl.REIHE_NETZBEZUG));
+                    string strombedarfName = MyResource.Resource.SIMAUT_LBL_STROMBEDARF;
+                    return a.Jahr ? UebersichtJahr(s, strom, strombedarfName, strombedarf, a.Sortiert, zusatz) : UebersichtMonate(s, strom, strombedarfName, strombedarf);
+                case "UEB_STROM_BILANZ":
+                    double? Mwh(string reihe) => b.Reihe(reihe) is double[] r ? r.Sum() / 1000.0 : null;
+                    return UebersichtStromBilanz(s, Mwh(SimulationControl.REIHE_PV_DIREKT), Mwh(SimulationControl.REIHE_BHKW_DIREKT),
+                        Mwh(SimulationControl.REIHE_ENTLADUNG), Mwh(SimulationControl.REIHE_NETZBEZUG) ?? 0);
+                case "BEDARF_KANAL_BILANZ" when d.Bedarf != null:
+                    return BedarfKanalBilanz(s, d.Bedarf.KanalMwh, d.Bedarf.Kanalnamen);
+                case "BEDARF_KANAL_MONATE" when d.Bedarf != null:
+                    return BedarfKanalMonate(s, kanal => b.Reihe(SimulationControl.REIHE_BEDARF + kanal), d.Bedarf.Kanalnamen, waermebedarf);
+                case "WP_BILANZ" when d.Waermepumpe != null:
+                    return WpBilanz(s, d.Waermepumpe.GedecktMwh, d.Waermepumpe.RestwaermeMwh);
+                case "WP_PRODUKTION_BILANZ" when d.Waermepumpe != null:
+                    return WpProduktionBilanz(s, d.Waermepumpe.WaermeproduktionMwh, d.Waermepumpe.StromverbrauchMwh);
+                case "WP_MONATE" when d.Waermepumpe != null:
+                    double[] wp = b.Summe(SimulationControl.REIHE_ERZEUGER + WAERMEPUMPE + ":"), stab = b.Summe(SimulationControl.REIHE_ERZEUGER + HEIZSTAB + ":");
+                    return a.Jahr ? WpJahr(s, waermebedarf, wp, stab, a.Sortiert, zusatz) : WpMonate(s, waermebedarf, wp, stab);
+                case "PV_BEDARF_BILANZ" when d.Photovoltaik != null:
+                    return PvBedarfBilanz(s, d.Photovoltaik.Bedarfsteile);
+                case "PV_ERTRAG_BILANZ" when d.Photovoltaik != null:
+                    return PvErtragBilanz(s, d.Photovoltaik.Ertragsteile);
+                case "PV_HERLEITUNG" when d.Photovoltaik != null:
+                    return PvHerleitung(s, d.Photovoltaik.Ertragsteile);
+                case "PV_MONATE" when d.Photovoltaik != null:
+                    double[] pvDirekt = b.Reihe(SimulationControl.REIHE_PV_DIREKT), netzbezug = b.Reihe(SimulationControl.REIHE_NETZBEZUG);
+                    double[] entladung = b.Reihe(SimulationControl.REIHE_ENTLADUNG);
+                    return a.Jahr ? PvJahr(s, strombedarf, pvDirekt, netzbezug, a.Sortiert, zusatz, entladung) : PvMonate(s, strombedarf, pvDirekt, netzbezug, entladung);
+                case "SPEICHER_MONATE" when d.ReiterStromspeicher:
+                    double[] ladung = b.Reihe(SimulationControl.REIHE_LADUNG), aus = b.Reihe(SimulationControl.REIHE_ENTLADUNG);
+                    return a.Jahr ? SpeicherJahr(s, ladung, aus, a.Sortiert, zusatz) : SpeicherMonate(s, ladung, aus);
+                case "SOLAR_ERTRAG_BILANZ" when d.Solarthermie != null:
+                    return SolarErtragBilanz(s, d.Solarthermie.DirektMwh, d.Solarthermie.PufferladungMwh, d.Solarthermie.UeberschussMwh);
+                case "BHKW_STROM_BILANZ" when d.Bhkw != null:
+                    return BhkwStromBilanz(s, d.Bhkw.StromproduktionMwh, d.Bhkw.EinspeisungMwh);
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>Die Wärmeerzeuger der Reihen je Schlüssel (alle Anlagen eines Schlüssels summiert).</summary>
+        private static List<Erzeugerreihe> Erzeugerreihen(Bilddaten b) =>
+            b.Mit(SimulationControl.REIHE_ERZEUGER)
+                .GroupBy(r => r.Reihe.Substring(SimulationControl.REIHE_ERZEUGER.Length).Split(':')[0])
+                .Select(g => new Erzeugerreihe(g.Key, null, Stundensumme(g.Select(r => r.Werte)))).ToList();
+
+        /// <summary>Der Energiebezug der Wärmeerzeuger je Brennstoff aus den Reihen <c>BEZUG:</c>.</summary>
+        private static List<SimulationErgebnisCtrl.EnergiebezugPosten> Energiebezug(Bilddaten b, Simulationsbildsprache s) =>
+            b.Mit(SimulationControl.REIHE_BEZUG).Select(r =>
+            {
+                int art = StilleDb.Zahl(r.Reihe.Substring(SimulationControl.REIHE_BEZUG.Length));
+                return new SimulationErgebnisCtrl.EnergiebezugPosten
+                {
+                    Name = BrennstoffName(s, art),
+                    Strom = art == KesselBereitschaft.BRENNSTOFF_STROM,
+                    Brennstoffart = art,
+                    Kwh = r.Werte,
+                };
+            }).ToList();
+
+        /// <summary>
+        /// Ein Bild des Energiebezugs: je Posten eine Reihe (gewählt als <c>POSTEN:i</c>), ab zwei
+        /// Posten die Summe; im Jahr oder je Monat.
+        /// </summary>
+        private static Zeichnung.Zeichenmodell Bezugsbild(IReadOnlyList<Jahresreihe> posten, Bildauftrag a, Simulationsbildsprache s, bool energie)
+        {
+            if (posten.Count == 0) return null;
+            if (!a.Jahr) return energie ? EnergiebezugMonate(s, posten) : StrombezugMonate(s, posten);
+            var zusatz = new Jahreszusatz(a.Reihen);
+            return energie ? EnergiebezugJahr(s, posten, a.Sortiert, zusatz) : StrombezugJahr(s, posten, a.Sortiert, zusatz);
+        }
+
+        /// <summary>
+        /// Der Wärmegang: die Erzeuger je Anlage in Deckungsfolge, die Wärmespeicher und der
+        /// ungedeckte Rest als Stapel, der Wärmebedarf als Linie, der Solarüberschuss darüber;
+        /// jede Reihe nur, wenn gewählt. Für eine Bedarfsart (Kanal) zählt je Stunde der Anteil
+        /// des Kanals am Bedarf der Stunde.
+        /// </summary>
+        private static Zeichnung.Zeichenmodell Waermegangbild(Bilddaten b, Bildauftrag a, Simulationsbildsprache s, bool jahr)
+        {
+            WaermegangDaten w = b.Daten.Waermegang;
+            if (w == null) return null;
+            var zusatz = new Jahreszusatz(a.Reihen);
+            double[] gesamt = b.Summe(SimulationControl.REIHE_BEDARF) ?? new double[0];
+            double[] bedarf = a.Kanal >= 0 ? b.Reihe(SimulationControl.REIHE_BEDARF + a.Kanal) ?? new double[gesamt.Length] : gesamt;
+            double[] Anteil(double[] werte)
+            {
+                if (a.Kanal < 0 || werte == null) return werte;
+                var teil = new double[werte.Length];
+                for (int h = 0; h < teil.Length && h < gesamt.Length; h++)
+                    if (gesamt[h] > 0) teil[h] = werte[h] * bedarf[h] / gesamt[h];
+                return teil;
+            }
+            int speicher = 0;
+            Zeichnung.Farbrolle Rolle(string reihe)
+            {
+                if (reihe == SimulationControl.REIHE_UNGEDECKT) return Zeichnung.Farbrolle.UNGEDECKT;
+                if (reihe.StartsWith(SimulationControl.REIHE_SPEICHER, StringComparison.Ordinal))
+                    return new[] { Zeichnung.Farbrolle.SPEICHER_1, Zeichnung.Farbrolle.SPEICHER_2, Zeichnung.Farbrolle.SPEICHER_3 }[speicher++ % 3];
+                string schluessel = reihe.Substring(SimulationControl.REIHE_ERZEUGER.Length).Split(':')[0];
+                return ROLLEN_WAERMEERZEUGER.TryGetValue(schluessel, out var rolle) ? rolle : Zeichnung.Farbrolle.REST;
+            }
+            var stapel = w.Erzeuger.Concat(w.Speicher)
+                .Where(r => zusatz.Steht(r.Schluessel) && b.Reihe(r.Schluessel) != null)
+                .Select(r => new Jahresreihe(r.Text, Anteil(b.Reihe(r.Schluessel)), Rolle(r.Schluessel)) { Schluessel = r.Schluessel })
+                .ToList();
+            var linie = zusatz.Steht("WAERMEBEDARF")
+                ? new Jahresreihe(s.T("CHART_LEGENDE_WAERMEBEDARF_GESAMT"), bedarf, Zeichnung.Farbrolle.BEDARF) { Schluessel = "WAERMEBEDARF" } : null;
+            double[] ueberschuss = w.MitUeberschuss && zusatz.Steht("UEBERSCHUSS") ? b.Reihe(SimulationControl.REIHE_UEBERSCHUSS) : null;
+            var ueber = ueberschuss == null ? null
+                : new[] { new Jahresreihe(s.T("CHART_LEGENDE_UEBERSCHUSS"), Anteil(ueberschuss), Zeichnung.Farbrolle.UEBERSCHUSS, true) { Schluessel = "UEBERSCHUSS" } };
+            if (!jahr) return GangMonate(s, null, stapel, linie, ueber);
+            return Jahresbild(s, stapel, linie, null, a.Sortiert, zusatz with { Linien = ueber });
+        }
+
+        /// <summary>
+        /// Der Stromgang: die Deckung (BHKW und PV direkt, Speicherentladung, Netzbezug) oder die
+        /// Verbraucher (übrige Verbraucher, Wärmepumpe, Heizstab, Elektrokessel) als Stapel, der
+        /// Strombedarf als Linie; jede Reihe nur, wenn gewählt.
+        /// </summary>
+        private static Zeichnung.Zeichenmodell Stromgangbild(Bilddaten b, Bildauftrag a, Simulationsbildsprache s)
+        {
+            StromgangDaten g = b.Daten.Stromgang;
+            if (g == null) return null;
+            var zusatz = new Jahreszusatz(a.Reihen);
+            bool verbraucher = a.Groesse == Bildauftrag.GROESSE_VERBRAUCHER;
+            var quellen = new Dictionary<string, (double[] Werte, Zeichnung.Farbrolle Rolle)>
+            {
+                ["BHKW_STROM"] = (b.Reihe(SimulationControl.REIHE_BHKW_DIREKT), Zeichnung.Farbrolle.STROM_BHKW),
+                ["PV"] = (b.Reihe(SimulationControl.REIHE_PV_DIREKT), Zeichnung.Farbrolle.STROM_PV),
+                ["STROMSPEICHER"] = (b.Reihe(SimulationControl.REIHE_ENTLADUNG), Zeichnung.Farbrolle.STROM_SPEICHER),
+                ["NETZBEZUG"] = (b.Reihe(SimulationControl.REIHE_NETZBEZUG), Zeichnung.Farbrolle.REST),
+                ["UEBRIGE_VERBRAUCHER"] = (b.Reihe(SimulationControl.REIHE_STROMVERBRAUCHER), Zeichnung.Farbrolle.SERIE_1),
+                ["WAERMEPUMPE"] = (b.Summe(SimulationControl.REIHE_ERZEUGERSTROM + WAERMEPUMPE + ":"), Zeichnung.Farbrolle.WAERME_WP),
+                ["HEIZSTAB"] = (b.Summe(SimulationControl.REIHE_ERZEUGERSTROM + HEIZSTAB + ":"), Zeichnung.Farbrolle.HEIZSTAB),
+                ["ELEKTROKESSEL"] = (b.Summe(SimulationControl.REIHE_ERZEUGERSTROM + HEIZKESSEL + ":"), Zeichnung.Farbrolle.WAERME_KESSEL),
+            };
+            var stapel = g.Reihen
+                .Where(r => g.Verbraucher.Contains(r.Schluessel) == verbraucher && quellen.ContainsKey(r.Schluessel) && zusatz.Steht(r.Schluessel))
+                .Where(r => quellen[r.Schluessel].Werte != null)
+                .Select(r => new Jahresreihe(r.Text, quellen[r.Schluessel].Werte, quellen[r.Schluessel].Rolle) { Schluessel = r.Schluessel })
+                .ToList();
+            Ganglinienreihe summe = g.Reihen.FirstOrDefault(r => r.Schluessel == "GESAMT");
+            double[] bedarf = b.Reihe(SimulationControl.REIHE_STROMBEDARF);
+            var linie = summe != null && bedarf != null && zusatz.Steht(summe.Schluessel)
+                ? new Jahresreihe(summe.Text, bedarf, Zeichnung.Farbrolle.BEDARF) { Schluessel = summe.Schluessel } : null;
+            return a.Bild == "STROMGANG" ? Jahresbild(s, stapel, linie, null, a.Sortiert, zusatz) : GangMonate(s, null, stapel, linie);
+        }
+
+        // ------------------------------------------------------------------ Autarkie je Speicherkapazität
+
+        /// <summary>
+        /// Die Autarkie des zuletzt gespeicherten Ergebnisses mit einer anderen Kapazität der
+        /// Stromspeicher [kWh]: die Strombilanz der Stunden (<see cref="SimulationControl.StromBilanzieren"/>)
+        /// aus den gespeicherten Reihen von Bedarf, PV und BHKW, die Speicher des Projekts mit
+        /// ihrer Kapazität im Verhältnis auf <paramref name="kwh"/> gebracht (Leistung und
+        /// Wirkungsgrad bleiben), danach Netzbezug, Einspeisung, Eigenverbrauch und CO₂ neu.
+        /// Ohne Reihen oder ohne Stromspeicher im Projekt null (die Anzeige bleibt).
+        /// </summary>
+        internal static AutarkieDaten AutarkieMitSpeicher(int idProjekt, double kwh)
+        {
+            int id = ErgebnisCtrl.LetzteErgebnisId(idProjekt);
+            if (id <= 0) return null;
+            var reihen = SimulationControl.ReihenLesen(id);
+            double[] Reihe(string name) => reihen.FirstOrDefault(r => r.Reihe == name)?.Werte;
+            double[] bedarf = Reihe(SimulationControl.REIHE_STROMBEDARF);
+            List<FlottenEinheit> speicher = SimulationControl.SpeicherLesen(idProjekt);
+            double kapazitaet = speicher.Sum(e => e.KapazitaetKWh);
+            if (bedarf == null || !(kapazitaet > 0)) return null;
+            foreach (FlottenEinheit e in speicher) e.KapazitaetKWh = Math.Max(0, kwh) * e.KapazitaetKWh / kapazitaet;
+            double[] pv = Reihe(SimulationControl.REIHE_PV);
+            var bilanz = SimulationControl.StromBilanzieren(bedarf, pv, Reihe(SimulationControl.REIHE_BHKW), speicher);
+
+            AutarkieDaten a = ErgebnisDatenLaden(idProjekt).Autarkie;
+            double summeBedarf = bilanz.Bedarf.Sum(), netz = bilanz.Netzbezug.Sum(), pvKwh = bilanz.Pv.Sum();
+            a.SpeicherKwh = Math.Max(0, kwh);
+            a.SpeichernutzenKwh = bilanz.Entladung.Sum();
+            a.EigenDirektKwh = bilanz.PvDirekt.Sum();
+            a.NetzbezugKwh = netz;
+            a.EinspeisungKwh = bilanz.Einspeisung.Sum();
+            a.AutarkiePvProzent = summeBedarf > 0 ? (summeBedarf - netz) / summeBedarf * 100.0 : 0;
+            a.EigenverbrauchsquoteProzent = pvKwh > 0 ? (pvKwh - bilanz.PvEinspeisung.Sum()) / pvKwh * 100.0 : 0;
+            Co2Laden(idProjekt, a);
+            return a;
         }
     }
 }

@@ -22,6 +22,14 @@ namespace WindowsFormsApplication1
             REIHE_ERZEUGERSTROM = "ERZEUGERSTROM:", REIHE_BEZUG = "BEZUG:", REIHE_SPEICHER = "SPEICHER:",
             REIHE_UEBERSCHUSS = "UEBERSCHUSS";
 
+        /// <summary>
+        /// Die Reihen der Kälteseite: Bedarf, ungedeckter Rest und je Kältemaschine (nach ihrer
+        /// Folge im Ergebnis, <c>KAELTE:MASCHINE:0</c>) ihre Kälte und ihr Strom (Verdichter mit
+        /// Takt und Hilfsstrom).
+        /// </summary>
+        internal const string REIHE_KAELTEBEDARF = "KAELTE:BEDARF", REIHE_KAELTE_UNGEDECKT = "KAELTE:UNGEDECKT",
+            REIHE_KAELTEMASCHINE = "KAELTE:MASCHINE:", REIHE_KAELTESTROM = "KAELTE:STROM:";
+
         /// <summary>Die Reihen der Strombilanz (<see cref="Strombilanz"/>) und der Verbraucher.</summary>
         internal const string REIHE_STROMBEDARF = "STROM:BEDARF", REIHE_STROMVERBRAUCHER = "STROM:VERBRAUCHER",
             REIHE_PV = "STROM:PV", REIHE_PV_DIREKT = "STROM:PV_DIREKT", REIHE_BHKW = "STROM:BHKW",
@@ -35,7 +43,8 @@ namespace WindowsFormsApplication1
         /// Schreibt die Stundenreihen des Laufs: den Wärmebedarf je Kanal, je Erzeuger seine Wärme
         /// und seinen Strom, den ungedeckten Rest, den Energiebezug der Wärmeerzeuger je
         /// Brennstoff (Brennstoff von Kessel und BHKW, Strom von Wärmepumpe, Heizstab und
-        /// Elektrokessel) und die Strombilanz.
+        /// Elektrokessel), die Solarthermie mit ihren Puffern (<see cref="SolarReihenSchreiben"/>),
+        /// die Kälteseite (<see cref="KaelteReihenSchreiben"/>) und die Strombilanz.
         /// </summary>
         static partial void ReihenSchreiben(DbVorgang v, int id, Laufergebnis e)
         {
@@ -56,6 +65,8 @@ namespace WindowsFormsApplication1
                 Addieren(bezug, StilleDb.Zahl(a.Brennstoff), a.Brennstoffeinsatz);
             foreach (var b in bezug) ReiheSchreiben(v, id, REIHE_BEZUG + b.Key, null, b.Value);
             ReiheSchreiben(v, id, REIHE_UNGEDECKT, null, e.Ungedeckt);
+            SolarReihenSchreiben(v, id, e.Solar);
+            KaelteReihenSchreiben(v, id, e);
 
             Strombilanz s = e.Strom;
             if (s == null) return;
@@ -69,6 +80,40 @@ namespace WindowsFormsApplication1
             ReiheSchreiben(v, id, REIHE_ENTLADUNG, null, s.Entladung);
             ReiheSchreiben(v, id, REIHE_NETZBEZUG, null, s.Netzbezug);
             ReiheSchreiben(v, id, REIHE_EINSPEISUNG, null, s.Einspeisung);
+        }
+
+        /// <summary>
+        /// Die Reihen der Solarthermie: je Anlage ihr Teil an der direkten Deckung (nach ihrem
+        /// Anteil am Ertrag der Stunde), je Puffer seine Entladung in den Bedarf, dazu der
+        /// Überschuss. Mit dem ungedeckten Rest und den Erzeugern der Kaskade ergeben sie den
+        /// Wärmebedarf der Stunde.
+        /// </summary>
+        private static void SolarReihenSchreiben(DbVorgang v, int id, Solarlauf s)
+        {
+            if (s == null) return;
+            foreach (Solaranlage a in s.Anlagen)
+            {
+                var direkt = new double[STUNDEN_JAHR];
+                for (int h = 0; h < STUNDEN_JAHR; h++)
+                    if (s.Ertrag[h] > 0) direkt[h] = s.Direkt[h] * a.Ertrag[h] / s.Ertrag[h];
+                ReiheSchreiben(v, id, REIHE_ERZEUGER + "SOLARTHERMIE:" + a.IdAnlage, a.Bezeichner, direkt);
+            }
+            foreach (SimulationPufferspeicher p in s.Puffer)
+                ReiheSchreiben(v, id, REIHE_SPEICHER + p.ID_Pufferspeicher, p.Bezeichner, p.Entladung_stuendlich);
+            ReiheSchreiben(v, id, REIHE_UEBERSCHUSS, null, s.Ueberschuss);
+        }
+
+        /// <summary>Die Reihen der Kälteseite (<see cref="REIHE_KAELTEBEDARF"/>).</summary>
+        private static void KaelteReihenSchreiben(DbVorgang v, int id, Laufergebnis e)
+        {
+            ReiheSchreiben(v, id, REIHE_KAELTEBEDARF, null, e.Kaeltebedarf);
+            for (int i = 0; i < e.Kaeltemaschinen.Count; i++)
+            {
+                Kaeltelauf k = e.Kaeltemaschinen[i];
+                ReiheSchreiben(v, id, REIHE_KAELTEMASCHINE + i, k.Bezeichner, k.Kaelte);
+                ReiheSchreiben(v, id, REIHE_KAELTESTROM + i, k.Bezeichner, k.Strom.Zip(k.Hilfsstrom, (a, b) => a + b).ToArray());
+            }
+            ReiheSchreiben(v, id, REIHE_KAELTE_UNGEDECKT, null, e.KaelteUngedeckt);
         }
 
         private static void Addieren(SortedDictionary<int, double[]> summen, int schluessel, double[] werte)
