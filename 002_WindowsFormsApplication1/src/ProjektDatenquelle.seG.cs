@@ -217,7 +217,7 @@ namespace WindowsFormsApplication1
         /// Ergebnisses des Projekts (<see cref="Ergebnisbild"/>); die Daten werden je Ergebnis
         /// einmal geladen.
         /// </summary>
-        private static Func<Bildauftrag, Zeichnung.Zeichenmodell> Ergebnisbilder(int idProjekt)
+        internal static Func<Bildauftrag, Zeichnung.Zeichenmodell> Ergebnisbilder(int idProjekt)
         {
             Bilddaten daten = null;
             return auftrag =>
@@ -234,7 +234,8 @@ namespace WindowsFormsApplication1
         /// Ein Bild des Ergebnisses nach seinem Schlüssel: die Gänge (Wärme, Strom, Kälte; im
         /// Jahr oder je Monat, Deckung, Verbraucher oder Energiebezug), die Übersicht, der Bedarf
         /// je Kanal, die Reiter von Wärmepumpe, Photovoltaik, Stromspeicher, Solarthermie, BHKW
-        /// und Kälteanlage. Ein Bild, zu dem das Ergebnis nichts trägt, bleibt null.
+        /// und Kälteanlage. Ein Bild, zu dem das Ergebnis nichts trägt (etwa die Kältebilder ohne
+        /// Kältemaschine), bleibt null.
         /// </summary>
         private static Zeichnung.Zeichenmodell Ergebnisbild(Bilddaten b, Bildauftrag a)
         {
@@ -261,22 +262,22 @@ namespace WindowsFormsApplication1
                     double[] netz = b.Reihe(SimulationControl.REIHE_NETZBEZUG);
                     return Bezugsbild(netz == null ? new List<Jahresreihe>()
                         : new List<Jahresreihe> { new Jahresreihe(MyResource.Resource.SIMAUT_LBL_NETZBEZUG, netz, Zeichnung.Farbrolle.STROM) }, a, s, false);
-                case "KAELTEGANG":
+                case "KAELTEGANG" when kaelte.Count > 0:
                     return KaelteanlageJahr(s, kaelte, kaeltebedarf, a.Sortiert, zusatz);
-                case "KAELTEGANG_MONATE" when bezug:
+                case "KAELTEGANG_MONATE" when bezug && kaelte.Count > 0:
                     return Bezugsbild(KaeltestromPosten(s, d.Kaelteanlage?.Strombezug), a, s, false);
-                case "KAELTEGANG_MONATE":
+                case "KAELTEGANG_MONATE" when kaelte.Count > 0:
                     return KaelteanlageMonate(s, kaelte.Where(p => zusatz.Steht(p.Reihe)), zusatz.Steht(REIHE_SUMME) ? kaeltebedarf : null);
-                case "KAELTEANLAGE_MONATE":
+                case "KAELTEANLAGE_MONATE" when kaelte.Count > 0:
                     return a.Jahr ? KaelteanlageJahr(s, kaelte, kaeltebedarf, a.Sortiert, zusatz) : KaelteanlageMonate(s, kaelte, kaeltebedarf);
-                case "KAELTEANLAGE_BILANZ":
+                case "KAELTEANLAGE_BILANZ" when kaelte.Count > 0:
                     return KaelteanlageBilanz(s, kaelte);
-                case "UEB_KAELTE_BILANZ":
+                case "UEB_KAELTE_BILANZ" when kaelte.Count > 0:
                     return UebersichtKaelteBilanz(s, kaelte);
                 case "KAELTEANLAGE_PRODUKTION" when d.Kaelteanlage != null:
                     var k = d.Kaelteanlage;
                     return KaelteanlageProduktion(s, k.KaelteerzeugungMwh, k.VerdichterstromMwh, k.HilfsstromMwh, k.TaktstromMwh);
-                case "UEB_KAELTE_MONATE":
+                case "UEB_KAELTE_MONATE" when kaelte.Count > 0:
                     return a.Jahr ? UebersichtJahr(s, UebersichtKaeltePosten(s, kaelte), s.T("CHART_LEGENDE_KAELTEBEDARF"), kaeltebedarf, a.Sortiert, zusatz)
                         : UebersichtMonate(s, UebersichtKaeltePosten(s, kaelte), s.T("CHART_LEGENDE_KAELTEBEDARF"), kaeltebedarf);
                 case "UEB_WAERME_MONATE":

@@ -23,7 +23,7 @@ public class SimulationKaelteTests
     /// 20 °C Rückkühlung, also 5 bzw. 4 im Lauf) und „KM B“ ohne Kennlinie (3 kW, Nenn-EER 2,5).
     /// In der Kältefolge steht B vor A.
     /// </summary>
-    private static void KaelteAnlegen()
+    internal static void KaelteAnlegen()
     {
         SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
         void Sql(string sql, params object[] werte) =>

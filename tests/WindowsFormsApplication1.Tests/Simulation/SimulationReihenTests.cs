@@ -96,6 +96,18 @@ public class SimulationReihenTests
         Assert.Equal((a.EigenverbrauchKwh, 435.0, Emissionsquelle.EBENE_VORGABE), (a.Co2Strom.MengeKwh, a.Co2Strom.FaktorGKwh, a.Co2Strom.Herkunft));
         Assert.Equal(a.EigenverbrauchKwh * 0.435, a.Co2ErsparnisKg, 6);
 
+        // Die Autarkie mit anderer Speicherkapazität braucht einen Stromspeicher im Projekt; er
+        // nimmt aus dem Netzbezug, was er entlädt, die direkte Nutzung bleibt.
+        Assert.Null(ProjektDatenquelle.AutarkieMitSpeicher(1, 10));
+        Sql("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"Energie\", \"Leistung\") VALUES (8, 1, 10, 5)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_SP\") VALUES (13, 1, 4, 'Akku', 8)");
+        Assert.Equal(a.NetzbezugKwh, ProjektDatenquelle.AutarkieMitSpeicher(1, 0).NetzbezugKwh, 6);
+        var mit = ProjektDatenquelle.AutarkieMitSpeicher(1, 20);
+        Assert.Equal(20.0, mit.SpeicherKwh);
+        Assert.True(mit.SpeichernutzenKwh > 0 && mit.AutarkiePvProzent > a.AutarkiePvProzent);
+        Assert.Equal(a.NetzbezugKwh, mit.NetzbezugKwh + mit.SpeichernutzenKwh, 6);
+        Assert.Equal(mit.EigenverbrauchKwh * 0.435, mit.Co2ErsparnisKg, 6);
+
         // Der Stromträger des Projekts mit gepflegtem CO₂-Wert 300 g/kWh.
         Sql("INSERT INTO \"energy_carrier\" (\"id\", \"name\", \"pricing_model\") VALUES (1, 'Netzstrom', 'ELECTRICITY')");
         Sql("INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") VALUES (1, 1)");
@@ -104,5 +116,73 @@ public class SimulationReihenTests
         a = ProjektDatenquelle.ErgebnisDatenLaden(1).Autarkie;
         Assert.Equal((300.0, "Netzstrom", ""), (a.Co2Strom.FaktorGKwh, a.Co2Strom.Herkunft, a.Co2Strom.Rueckfall));
         Assert.Equal(a.EigenverbrauchKwh * 0.3, a.Co2ErsparnisKg, 6);
+    }
+
+    [Fact]
+    public void Reihen_der_Solarthermie_mit_den_Jahreswerten_schliessen_den_Waermegang_und_er_wird_gezeichnet()
+    {
+        using var db = new TestDatenbank();
+        SimulationSolarTests.ProjektAnlegen();
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var reihen = SimulationControl.ReihenLesen(id).ToDictionary(r => r.Reihe, r => r.Werte);
+        double Mwh(string reihe) => reihen[reihe].Sum() / 1000.0;
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        // Die Aufteilung der Solarthermie steht auf zwei Stellen gerundet (Schritt 257).
+        Assert.InRange(Mwh("ERZEUGER:SOLARTHERMIE:20") - d.Solarthermie.DirektMwh, -0.006, 0.006);
+        Assert.Equal(d.Solarthermie.UeberschussMwh, Mwh("UEBERSCHUSS"), 6);
+        Assert.Equal(d.Waermepumpe.Puffer.Single().EntladungKwh / 1000, Mwh("SPEICHER:9"), 6);
+        // Je Stunde: Solar direkt + Puffer + Kaskade + Rest = Bedarf.
+        var deckung = reihen.Where(r => r.Key.StartsWith("ERZEUGER:") || r.Key.StartsWith("SPEICHER:") || r.Key == "UNGEDECKT").Select(r => r.Value).ToList();
+        var bedarf = reihen.Where(r => r.Key.StartsWith("BEDARF:")).Select(r => r.Value).ToList();
+        for (int h = 0; h < 8760; h++) Assert.Equal(bedarf.Sum(b => b[h]), deckung.Sum(x => x[h]), 6);
+
+        var w = d.Waermegang;
+        Assert.Contains(w.Erzeuger, r => r.Schluessel == "ERZEUGER:SOLARTHERMIE:20" && r.Text == "Dach");
+        Assert.Equal("Puffer", Assert.Single(w.Speicher).Text);
+        Assert.True(w.MitUeberschuss);
+        Assert.Contains(d.Autarkie.DeckungMonatProzent, p => p > 0);
+
+        var bild = ProjektDatenquelle.Ergebnisbilder(1);
+        var jahr = bild(new Bildauftrag("WAERMEGANG", false, -1, new[] { "ERZEUGER:SOLARTHERMIE:20", "SPEICHER:9", "WAERMEBEDARF" }));
+        Assert.Contains(jahr.Reihen, r => r.Name == "Dach");
+        Assert.Contains(jahr.Reihen, r => r.Name == "Puffer");
+        Assert.DoesNotContain(jahr.Reihen, r => r.Name == "WP");
+        Assert.NotNull(bild(new Bildauftrag("WAERMEGANG_MONATE", false, 0, null, 0, false, Bildauftrag.GROESSE_DECKUNG)));
+        Assert.Null(bild(new Bildauftrag("KAELTEGANG")));
+    }
+
+    [Fact]
+    public void Reihen_der_Kaelte_mit_den_Jahreswerten_fuellen_den_Kaeltegang_und_er_wird_gezeichnet()
+    {
+        using var db = new TestDatenbank();
+        SimulationKaelteTests.KaelteAnlegen();
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var reihen = SimulationControl.ReihenLesen(id).ToDictionary(r => r.Reihe, r => r.Werte);
+        double Mwh(string reihe) => reihen[reihe].Sum() / 1000.0;
+        Assert.Equal(Spalte("Tab_ErgebnisEnergiebedarf", "Kaeltebedarf_Gesamt", id), Mwh("KAELTE:BEDARF"), 6);
+        Assert.Equal(Spalte("Tab_ErgebnisEnergiebedarf", "Kaelterestbedarf", id), Mwh("KAELTE:UNGEDECKT"), 6);
+        var k = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage;
+        // Die Maschinen in der Kältefolge: B, dann A.
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.Equal(k.Erzeuger[i].KaelteMwh, Mwh("KAELTE:MASCHINE:" + i), 6);
+            Assert.Equal(k.Erzeuger[i].StromMwh, Mwh("KAELTE:STROM:" + i), 6);
+            Assert.Equal(k.DeckungJeErzeuger[i].Mwh, k.DeckungJeErzeuger[i].Kwh.Sum() / 1000, 6);
+        }
+
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        Assert.Equal(new[] { "KAELTEMASCHINE_0", "KAELTEMASCHINE_1", "UNGEDECKT" }, d.KaeltegangDeckungsposten);
+        Assert.Equal(new[] { "KM B", "KM A" }, d.KaeltegangDeckungsnamen.Take(2));
+        Assert.Equal(new[] { "KM B", "KM A" }, d.KaeltegangBezugsposten);
+        Assert.Equal(d.Kaelteanlage.KaeltestromMwh, d.Kaelteanlage.Strombezug.Sum(p => p.Kwh.Sum()) / 1000, 6);
+        Assert.Equal(reihen["KAELTE:BEDARF"].Count(x => x > 0), d.Bedarf.Kaelte.StundenMitKuehlbedarf);
+
+        var bild = ProjektDatenquelle.Ergebnisbilder(1);
+        var jahr = bild(new Bildauftrag("KAELTEGANG", false, -1, new[] { "KAELTEMASCHINE_1", Simulationsbilder.REIHE_SUMME }));
+        Assert.Contains(jahr.Reihen, r => r.Name == "KM A");
+        Assert.DoesNotContain(jahr.Reihen, r => r.Name == "KM B");
+        Assert.NotNull(bild(new Bildauftrag("KAELTEGANG_MONATE", true, -1, null, 0, true, Bildauftrag.GROESSE_BEZUG)));
     }
 }

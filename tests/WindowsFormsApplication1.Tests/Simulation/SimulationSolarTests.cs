@@ -22,7 +22,7 @@ public class SimulationSolarTests
     /// 1000 W/m² von 11 bis 13 Uhr, und einem Heizungspuffer 500 l 60/40 °C (11,6 kWh) mit
     /// 0,24 kWh Bereitschaftsverlust je Tag.
     /// </summary>
-    private static void ProjektAnlegen()
+    internal static void ProjektAnlegen()
     {
         SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
         void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
