@@ -247,6 +247,7 @@ namespace WindowsFormsApplication1
             double[] kaeltebedarf = b.Reihe(SimulationControl.REIHE_KAELTEBEDARF);
             var kaelte = d.Kaelteanlage?.DeckungJeErzeuger ?? new List<SimulationErgebnisCtrl.KaelteanlagePosten>();
             bool bezug = a.Groesse == Bildauftrag.GROESSE_BEZUG;
+            bool deckung = string.IsNullOrEmpty(a.Groesse) || a.Groesse == Bildauftrag.GROESSE_DECKUNG;
             switch (a.Bild)
             {
                 case "WAERMEGANG":
@@ -320,6 +321,38 @@ namespace WindowsFormsApplication1
                     return SolarErtragBilanz(s, d.Solarthermie.DirektMwh, d.Solarthermie.PufferladungMwh, d.Solarthermie.UeberschussMwh);
                 case "BHKW_STROM_BILANZ" when d.Bhkw != null:
                     return BhkwStromBilanz(s, d.Bhkw.StromproduktionMwh, d.Bhkw.EinspeisungMwh);
+                case "UEB_WAERME_BILANZ" when waermebedarf != null:
+                    return UebersichtWaermeBilanz(s, Anteile(b));
+                case "SOLAR_BILANZ" when d.Solarthermie != null:
+                    return SolarBilanz(s, Anteile(b), d.Solarthermie.AusPufferMwh);
+                case "BHKW_BILANZ" when d.Bhkw != null:
+                    return BhkwBilanz(s, Anteile(b));
+                case "SOLAR_MONATE" when deckung && d.Solarthermie != null:
+                case "BHKW_MONATE" when deckung && d.Bhkw != null:
+                    string eigen = a.Bild == "SOLAR_MONATE" ? SOLARTHERMIE : BHKW_WAERME;
+                    // Die Puffer laden nur aus dem Solarüberschuss: ihre Entladung ist solare Wärme.
+                    var teile = Erzeugerreihen(b).Select(e => e.Schluessel == SOLARTHERMIE
+                        ? e with { Stunden = Stundensumme(new[] { e.Stunden, b.Summe(SimulationControl.REIHE_SPEICHER) }) } : e).ToList();
+                    double[] eigenKwh = teile.FirstOrDefault(e => e.Schluessel == eigen)?.Stunden, andere = Andere(teile, eigen);
+                    return a.Jahr ? ErzeugerJahr(s, eigen, eigenKwh, andere, waermebedarf, sortiert: a.Sortiert, zusatz: zusatz)
+                        : ErzeugerMonate(s, eigen, eigenKwh, andere, waermebedarf);
+                case "KESSEL_MONATE" when deckung && d.Heizkessel != null:
+                    double[] kessel = b.Summe(SimulationControl.REIHE_ERZEUGER + HEIZKESSEL + ":");
+                    double[] uebrige = Stundensumme(b.Mit(SimulationControl.REIHE_ERZEUGER).Concat(b.Mit(SimulationControl.REIHE_SPEICHER))
+                        .Where(r => !r.Reihe.StartsWith(SimulationControl.REIHE_ERZEUGER + HEIZKESSEL + ":", StringComparison.Ordinal)).Select(r => r.Werte));
+                    double[] ungedeckt = b.Reihe(SimulationControl.REIHE_UNGEDECKT);
+                    return a.Jahr ? KesselJahr(s, kessel, uebrige, ungedeckt, waermebedarf, a.Sortiert, zusatz) : KesselMonate(s, kessel, uebrige, ungedeckt, waermebedarf);
+                case "KESSEL_BILANZ" when d.Heizkessel != null && d.Uebersicht != null:
+                    var hk = d.Heizkessel;
+                    return KesselBilanz(s, hk.GedecktMwh, hk.RestwaermeMwh - d.Uebersicht.RestwaermeMwh, d.Uebersicht.RestwaermeMwh,
+                        Math.Abs(hk.StufeneingangMwh - d.Uebersicht.WaermebedarfMwh) < 1e-9);
+                case "WP_HERLEITUNG" when d.Waermepumpe != null:
+                    var w = d.Waermepumpe;
+                    return WpHerleitung(s, w.WaermeproduktionMwh, w.MitKaskade, w.QuellwaermeKaskadeMwh, w.HeizstabWaermeproduktionMwh, w.SpeicherverlusteMwh, w.GedecktMwh);
+                case "SPEICHER_BEDARF_BILANZ" when d.ReiterStromspeicher && d.Speicher != null && d.Uebersicht != null:
+                    return SpeicherBedarfBilanz(s, d.Uebersicht.StrombedarfMwh, d.Uebersicht.ReststromMwh, d.Speicher.EntladungMwh);
+                case "SPEICHER_HERLEITUNG" when d.ReiterStromspeicher && d.Speicher != null:
+                    return SpeicherHerleitung(s, d.Speicher.LadungMwh, d.Speicher.VerlusteMwh, d.Speicher.EntladungMwh);
                 default:
                     return null;
             }
@@ -330,6 +363,27 @@ namespace WindowsFormsApplication1
             b.Mit(SimulationControl.REIHE_ERZEUGER)
                 .GroupBy(r => r.Reihe.Substring(SimulationControl.REIHE_ERZEUGER.Length).Split(':')[0])
                 .Select(g => new Erzeugerreihe(g.Key, null, Stundensumme(g.Select(r => r.Werte)))).ToList();
+
+        /// <summary>
+        /// Die Anteile am Wärmebedarf aus den Reihen [MWh]: je Erzeuger seine Wärme (die
+        /// Solarthermie mit der Entladung der Puffer, die nur aus ihr laden), der ungedeckte Rest,
+        /// die Kaskade des Projekts für die Folge.
+        /// </summary>
+        private static Waermeanteile Anteile(Bilddaten b)
+        {
+            double Mwh(string schluessel) => (b.Summe(SimulationControl.REIHE_ERZEUGER + schluessel + ":")?.Sum() ?? 0) / 1000.0;
+            double solar = Mwh(SOLARTHERMIE) + (b.Summe(SimulationControl.REIHE_SPEICHER)?.Sum() ?? 0) / 1000.0;
+            return new Waermeanteile
+            {
+                Waermepumpe = Mwh(WAERMEPUMPE), MitWaermepumpe = Mwh(WAERMEPUMPE) > 0,
+                Heizstab = Mwh(HEIZSTAB), MitHeizstab = Mwh(HEIZSTAB) > 0,
+                Heizkessel = Mwh(HEIZKESSEL), MitHeizkessel = Mwh(HEIZKESSEL) > 0,
+                Bhkw = Mwh(BHKW_WAERME), MitBhkw = Mwh(BHKW_WAERME) > 0,
+                Solarthermie = solar, MitSolarthermie = solar > 0,
+                Rest = (b.Reihe(SimulationControl.REIHE_UNGEDECKT)?.Sum() ?? 0) / 1000.0,
+                Kaskade = KonfigurationCtrl.KaskadeLesen(b.Daten.IdProjekt),
+            };
+        }
 
         /// <summary>Der Energiebezug der Wärmeerzeuger je Brennstoff aus den Reihen <c>BEZUG:</c>.</summary>
         private static List<SimulationErgebnisCtrl.EnergiebezugPosten> Energiebezug(Bilddaten b, Simulationsbildsprache s) =>

@@ -149,6 +149,7 @@ public class SimulationReihenTests
         Assert.Contains(jahr.Reihen, r => r.Name == "Puffer");
         Assert.DoesNotContain(jahr.Reihen, r => r.Name == "WP");
         Assert.NotNull(bild(new Bildauftrag("WAERMEGANG_MONATE", false, 0, null, 0, false, Bildauftrag.GROESSE_DECKUNG)));
+        Assert.NotNull(bild(new Bildauftrag("SOLAR_MONATE")));
         Assert.Null(bild(new Bildauftrag("KAELTEGANG")));
     }
 
