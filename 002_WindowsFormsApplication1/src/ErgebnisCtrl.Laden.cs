@@ -34,6 +34,11 @@ namespace WindowsFormsApplication1
             e.Energiebedarf = Zeilen<ErgebnisEnergiebedarfModel>("Tab_ErgebnisEnergiebedarf", id).FirstOrDefault()
                               ?? new ErgebnisEnergiebedarfModel();
             e.Gebaeude = Zeilen<ErgebnisGebaeudeModel>("Tab_ErgebnisGebaeude", id);
+            // Der Kältebedarf nach Herkunft steht unter den Spaltennamen des Schritts 257, das Modell führt ihn als KaeltebedarfGebaeudeMwh/KaeltebedarfLastgangMwh.
+            if (ErgebnisHerkunftPufferwegSchema.EnergieVorhanden()
+                && DataRepository.GetDataTable("SELECT \"Kaeltebedarf_Gebaeude_MWh\", \"Kaeltebedarf_Lastgang_MWh\" FROM \"Tab_ErgebnisEnergiebedarf\" "
+                    + "WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("@id", id)).Rows.Cast<DataRow>().FirstOrDefault() is DataRow kaelte)
+                (e.Energiebedarf.KaeltebedarfGebaeudeMwh, e.Energiebedarf.KaeltebedarfLastgangMwh) = (Mwh(kaelte[0]), Mwh(kaelte[1]));
 
             e.BHKW = Zeilen<ErgebnisBHKWModel>("Tab_ErgebnisBHKW", id).FirstOrDefault();
             if (e.BHKW != null) e.BHKW.Module = Zeilen<ErgebnisBHKWModulModel>("Tab_ErgebnisBHKWModul", id);

@@ -137,4 +137,22 @@ public class SimulationSolarTests
         Assert.Equal(p.TwsGesperrtStunden, zeile.TwsSperrstunden);
         Assert.Equal(p.TwsGesperrtKwh, zeile.TwsSperrenergieKwh!.Value, 6);
     }
+
+    [Fact]
+    public void Laden_liest_den_Kaeltebedarf_nach_Herkunft_aus_den_Spalten_des_Schritts_257()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        ErgebnisHerkunftPufferwegSchema.Ausfuehren(null);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Ergebnis\" (\"ID\", \"ID_Projekt\") VALUES (3, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ErgebnisEnergiebedarf\" (\"ID\", \"ID_Ergebnis\", \"Kaeltebedarf_Gesamt\") VALUES (4, 3, 5)");
+        using (var v = DataRepository.Vorgang())
+        {
+            ErgebnisHerkunftPufferwegSchema.EnergieSchreiben(v, true, 4,
+                new ErgebnisEnergiebedarfModel { KaeltebedarfGebaeudeMwh = 3.25, KaeltebedarfLastgangMwh = null });
+            v.Commit();
+        }
+        var e = new ErgebnisCtrl().Load(1).Energiebedarf;
+        Assert.Equal((5.0, 3.25, (double?)null), (e.Kaeltebedarf_Gesamt!.Value, e.KaeltebedarfGebaeudeMwh!.Value, e.KaeltebedarfLastgangMwh));
+    }
 }
