@@ -2442,7 +2442,12 @@ CREATE TABLE "Tab_Solarkollektoren_STAMM" (
     "Katalog_Pruefsumme" TEXT,
     "h0" REAL,
     "k1" REAL,
-    "k2" REAL
+    "k2" REAL,
+    "Beschreibung" TEXT,
+    "Modulflaeche" REAL,
+    "Bezugsflaeche" TEXT,
+    "Kdir" REAL,
+    "Kdfu" REAL
 );
 
 CREATE TABLE "Tab_Stromganglinie" (

@@ -21,7 +21,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Gaben der Seite 8; <c>null</c> ohne gespeichertes Projekt oder ohne die Tabellen der
-        /// Solarkollektoren. Wege, die der Kern nicht trägt (Datenbrowser, Kosten, Katalogbearbeitung),
+        /// Solarkollektoren. Wege, die der Kern nicht trägt (Datenbrowser, Kosten, Sammelbearbeitung),
         /// bleiben leer.
         /// </summary>
         internal static IReadOnlyDictionary<string, object>? SolarkollektorenSeiteGaben(int idProjekt)
@@ -64,6 +64,8 @@ namespace WindowsFormsApplication1
                         new DbParam("?", (object?)(z.AnzahlModule is { } n ? (int)Math.Round(n) : null) ?? DBNull.Value),
                         new DbParam("?", (object?)z.Neigung ?? DBNull.Value), new DbParam("?", (object?)z.Azimut ?? DBNull.Value),
                         new DbParam("?", (object?)z.Albedo ?? DBNull.Value), new DbParam("?", z.Id), new DbParam("?", idProjekt))),
+                [nameof(SolarkollektorenDialog.EditorGaben)] = (Func<string, bool, IReadOnlyDictionary<string, object?>>)SolarkollektorKatalogGaben,
+                [nameof(SolarkollektorenDialog.KatalogLoeschen)] = (Func<int, string>)SolarkollektorKatalogLoeschen,
                 [nameof(SolarkollektorenDialog.Entfernen)] = (Action<ErzeugerZeile>)(z =>
                 {
                     AnlageEntfernen(idProjekt, z.Id);

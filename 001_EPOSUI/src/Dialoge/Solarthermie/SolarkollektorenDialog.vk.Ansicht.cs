@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using System.Globalization;
+using EPOS.UI.Bausteine;
 
 namespace EPOS.UI.Dialoge.Solarthermie;
 
@@ -10,7 +11,7 @@ public partial class SolarkollektorenDialog
     /// <summary>
     /// Die Ansicht des Dialogs aus dem, was er trägt: Kopfband und Meldung, die Kollektoren des
     /// Projekts (Auswahl, Summe der Module, Entfernen), der Katalog (Auswahl, Übernehmen in das
-    /// Projekt), die Eingaben des gewählten Projektkollektors (<see cref="Projektblock"/>) und die
+    /// Projekt, Satz ändern/neu im Editor, Löschen), die Eingaben des gewählten Projektkollektors (<see cref="Projektblock"/>) und die
     /// Knöpfe OK (übernimmt die Eingaben und schließt) und Abbrechen. Die Wurzel nimmt den Fokus
     /// und die Tasten (<see cref="BeiTaste"/>).
     /// </summary>
@@ -95,6 +96,25 @@ public partial class SolarkollektorenDialog
         __builder.AddAttribute(42, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, BeiHinzu));
         __builder.AddContent(43, LabelHinzu);
         __builder.CloseElement();
+        // Der Katalogsatz im Editor: ändern, neu unter einem Namen, löschen.
+        __builder.OpenElement(55, "button");
+        __builder.AddAttribute(56, "type", "button");
+        __builder.AddAttribute(57, "disabled", EditorGaben is null || KatalogZiele().Count == 0);
+        __builder.AddAttribute(58, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, BeiKatalogBearbeiten));
+        __builder.AddContent(59, BtnKatalogAendernText);
+        __builder.CloseElement();
+        __builder.OpenElement(60, "button");
+        __builder.AddAttribute(61, "type", "button");
+        __builder.AddAttribute(62, "disabled", EditorGaben is null);
+        __builder.AddAttribute(63, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => _namensfrage = true));
+        __builder.AddContent(64, BtnKatalogNeuText);
+        __builder.CloseElement();
+        __builder.OpenElement(65, "button");
+        __builder.AddAttribute(66, "type", "button");
+        __builder.AddAttribute(67, "disabled", KatalogLoeschen is null || KatalogZiele().Count == 0);
+        __builder.AddAttribute(68, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, BeiLoeschenGefragt));
+        __builder.AddContent(69, BtnLoeschenText);
+        __builder.CloseElement();
 
         // Die Eingaben des gewählten Projektkollektors.
         __builder.AddContent(44, Projektblock);
@@ -112,6 +132,32 @@ public partial class SolarkollektorenDialog
         __builder.AddContent(54, AbbrechenText);
         __builder.CloseElement();
         __builder.CloseElement();
+
+        // Die Namensfrage eines neuen Katalogsatzes, sein Editor und die Löschfrage.
+        if (_namensfrage)
+        {
+            __builder.OpenComponent<Allgemein.NamensDialog>(70);
+            __builder.AddComponentParameter(71, nameof(Allgemein.NamensDialog.FrageText), LabelName);
+            __builder.AddComponentParameter(72, nameof(Allgemein.NamensDialog.OkText), OkText);
+            __builder.AddComponentParameter(73, nameof(Allgemein.NamensDialog.AbbrechenText), AbbrechenText);
+            __builder.AddComponentParameter(74, nameof(Allgemein.NamensDialog.Geschlossen), EventCallback.Factory.Create<string?>(this, NameFertig));
+            __builder.CloseComponent();
+        }
+        if (_editorGaben is not null)
+        {
+            __builder.OpenComponent<SolarkollektorKatalogDialog>(75);
+            __builder.AddMultipleAttributes(76, _editorGaben!);
+            __builder.AddComponentParameter(77, nameof(SolarkollektorKatalogDialog.Geschlossen), EventCallback.Factory.Create<string?>(this, EditorFertig));
+            __builder.CloseComponent();
+        }
+        __builder.OpenComponent<Rueckfrage>(78);
+        __builder.AddComponentParameter(79, nameof(Rueckfrage.Offen), _loeschfrage);
+        __builder.AddComponentParameter(80, nameof(Rueckfrage.TitelText), TitelLoeschen);
+        __builder.AddComponentParameter(81, nameof(Rueckfrage.Frage), _loeschfrage ? LoeschfrageText : "");
+        __builder.AddComponentParameter(82, nameof(Rueckfrage.JaText), JaText);
+        __builder.AddComponentParameter(83, nameof(Rueckfrage.NeinText), NeinText);
+        __builder.AddComponentParameter(84, nameof(Rueckfrage.Beantwortet), EventCallback.Factory.Create<bool?>(this, BeiLoeschfrage));
+        __builder.CloseComponent();
 
         __builder.CloseElement();
     }
