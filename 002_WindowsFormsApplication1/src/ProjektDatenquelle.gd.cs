@@ -218,6 +218,7 @@ namespace WindowsFormsApplication1
                 Zonen = zonen.Select(z => Zonensatz(z, aufbauten)).ToList(),
                 Luftstroeme = ctrl.LuftstroemeJeGebaeude(idGebaeude)
                     .Select(l => new ZonenluftstromDaten { IdZoneA = l.ID_ZoneA, IdZoneB = l.ID_ZoneB, Volumenstrom = l.Volumenstrom }).ToList(),
+                Speichern = ProjektzonenSpeichern(idGebaeude), Neulesen = ProjektzonenNeulesen(idGebaeude),
             };
         }
 

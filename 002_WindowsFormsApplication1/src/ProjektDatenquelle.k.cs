@@ -48,6 +48,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Daten)] = GebaeudeSatz(GebaeudeStammCtrl.TABLE, Katalogsatz(name)),
                     [nameof(GebaeudeKatalogDialog.Konditionierung)] = Konditionierungdatenweg.Weg(idProjekt),
                     [nameof(GebaeudeKatalogDialog.Speichern)] = GebaeudeSpeichernWeg(idProjekt, 0),
+                    [nameof(GebaeudeKatalogDialog.Zonen)] = KatalogZonenweg(name),
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 }),
                 [nameof(GebaeudeDialog.StammDetail)] = (Func<string, GebaeudeStammDetail?>)StammDetailLesen,
