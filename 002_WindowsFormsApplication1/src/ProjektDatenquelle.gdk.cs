@@ -52,6 +52,59 @@ namespace WindowsFormsApplication1
                 new DbParam("?", geoeffnet))) > 0 ? geoeffnet : 0;
         }
 
+        /// <summary>
+        /// Das Hinzufügen eines Katalogsatzes zum Projekt: die Projektkopie in <c>Tab_Gebaeude</c> mit
+        /// dem Katalogbezug und allen Werten des Satzes (<see cref="GebaeudeStammCtrl.ProjektkopieUeberschreiben"/>)
+        /// und seine Zonen aus <c>Tab_Zone_STAMM</c> in <c>Tab_Zone</c>. <c>null</c> ohne Satz des Namens.
+        /// </summary>
+        private static Func<string, GebaeudeProjektZeile?> KatalogsatzHinzufuegen(int idProjekt) => name =>
+        {
+            DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_Gebaeude_STAMM\" WHERE \"Gebaeudename\" = ? ORDER BY \"ID\"", new DbParam("?", name ?? ""));
+            if (t.Rows.Count == 0) return null;
+            DataRow r = t.Rows[0];
+            var zeile = new GebaeudeProjektZeile { IdKatalog = Ganz(r["ID"]), Name = Text(r["Gebaeudename"]), Beschreibung = Text(StilleDb.Feld(r, "Beschreibung")) };
+            using (DbVorgang v = DataRepository.Vorgang())
+            {
+                zeile.IdZ = v.EinfuegenUndId("INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"ID_Stamm\", \"Gebaeudename\") VALUES (?, ?, ?)",
+                    new DbParam("?", idProjekt), new DbParam("?", zeile.IdKatalog), new DbParam("?", zeile.Name));
+                if (DataRepository.TabelleVorhanden(TAB_ZONE_STAMM))
+                    foreach (ZoneModel z in Zonenmodelle(v.Lese(Zonenabfrage(TAB_ZONE_STAMM), new DbParam("?", zeile.IdKatalog))))
+                    {
+                        z.ID_Gebaeude = zeile.IdZ;
+                        z.ID = v.EinfuegenUndId("INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\") VALUES (?)", new DbParam("?", zeile.IdZ));
+                        Zonenzeile(v, "Tab_Zone", z, ++zeile.Zonenzahl);
+                    }
+                v.Commit();
+            }
+            ProjektGebaeudeModel g = ProjektGebaeudeCtrl.AusZeile(r);
+            GebaeudeStammCtrl.ProjektkopieUeberschreiben(zeile.IdZ, idProjekt, g);
+            zeile.KuehlungAktiv = g.Kuehlung_Aktiv;
+            zeile.HatProjektkopie = true;
+            return zeile;
+        };
+
+        /// <summary>Der Grund, der das Löschen des Katalogsatzes sperrt: ein ausgelieferter Satz; sonst leer.</summary>
+        private static string GebaeudeKatalogLoeschsperre(string name) =>
+            Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Gebaeude_STAMM\" WHERE \"Gebaeudename\" = ? AND \"ReadOnly\" <> 0",
+                new DbParam("?", name ?? ""))) > 0 ? Resource.GEBK_MSG_READONLY : "";
+
+        /// <summary>
+        /// Löscht den Katalogsatz mit dem Namen samt seinen Zonen; Projektkopien verlieren ihren
+        /// Katalogbezug. Falsch ohne Satz und bei einem ausgelieferten.
+        /// </summary>
+        private static bool GebaeudeKatalogLoeschen(string name)
+        {
+            DataTable t = DataRepository.GetDataTable("SELECT \"ID\", \"ReadOnly\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"Gebaeudename\" = ? ORDER BY \"ID\"", new DbParam("?", name ?? ""));
+            if (t.Rows.Count == 0 || Ganz(t.Rows[0]["ReadOnly"]) != 0) return false;
+            var id = new DbParam("?", Ganz(t.Rows[0]["ID"]));
+            using DbVorgang v = DataRepository.Vorgang();
+            if (DataRepository.TabelleVorhanden(TAB_ZONE_STAMM)) v.Ausfuehren("DELETE FROM \"Tab_Zone_STAMM\" WHERE \"ID_Gebaeude\" = ?", id);
+            v.Ausfuehren("UPDATE \"Tab_Gebaeude\" SET \"ID_Stamm\" = NULL WHERE \"ID_Stamm\" = ?", id);
+            v.Ausfuehren("DELETE FROM \"Tab_Gebaeude_STAMM\" WHERE \"ID\" = ?", id);
+            v.Commit();
+            return true;
+        }
+
         /// <summary>Das Sichern der Zonen einer Projektkopie nach <c>Tab_Zone</c>, mit Bauteilen und Luftströmen.</summary>
         private static Func<ZonenstandDaten, string?, bool, bool, bool, string, ZonenSchreibergebnis> ProjektzonenSpeichern(int idGebaeude) =>
             (stand, _, _, vollstaendig, _, _) => ZonenSchreiben("Tab_Zone", idGebaeude, stand, vollstaendig);

@@ -52,6 +52,9 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 }),
                 [nameof(GebaeudeDialog.StammDetail)] = (Func<string, GebaeudeStammDetail?>)StammDetailLesen,
+                [nameof(GebaeudeDialog.StammSatz)] = KatalogsatzHinzufuegen(idProjekt),
+                [nameof(GebaeudeDialog.KatalogLoeschen)] = (Func<string, bool>)GebaeudeKatalogLoeschen,
+                [nameof(GebaeudeDialog.KatalogLoeschsperre)] = (Func<string, string>)GebaeudeKatalogLoeschsperre,
                 [nameof(GebaeudeDialog.BedarfGaben)] = (Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)(z => GebaeudeBedarfGaben(idProjekt, z)),
             };
         }

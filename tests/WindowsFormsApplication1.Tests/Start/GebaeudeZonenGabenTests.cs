@@ -115,4 +115,34 @@ public class GebaeudeZonenGabenTests
         Assert.Equal(("Fremd", 40.0), ((string)Skalar($"SELECT \"Bezeichner\" FROM \"Tab_Zone\" WHERE \"ID\" = {idF}")!,
             Convert.ToDouble(Skalar($"SELECT \"Nutzflaeche\" FROM \"Tab_Zone\" WHERE \"ID\" = {idF}"))));
     }
+
+    [Fact]
+    public void Katalogsatz_kommt_mit_Werten_und_Zonen_ins_Projekt_und_wird_ohne_Ausgelieferte_geloescht()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        var seite = Seite();
+        int idS = Id("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"Raumsolltemperatur_Tag\", \"ReadOnly\") VALUES ('Schule 1970', 21, 0) RETURNING \"ID\"");
+        DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_Zone_STAMM\" (\"ID_Gebaeude\", \"Bezeichner\", \"Rang\", \"Nutzflaeche\") VALUES ({idS}, 'Flur', 2, 90), ({idS}, 'Klassen', 1, 800)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"ReadOnly\") VALUES ('Ausgeliefert', 1)");
+
+        var zeile = ((Func<string, GebaeudeProjektZeile?>)seite[nameof(GebaeudeDialog.StammSatz)])("Schule 1970")!;
+        Assert.Equal((true, idS, 2), (zeile.HatProjektkopie, zeile.IdKatalog!.Value, zeile.Zonenzahl));
+        Assert.Equal(21.0, Convert.ToDouble(Skalar($"SELECT \"Raumsolltemperatur_Tag\" FROM \"Tab_Gebaeude\" WHERE \"ID\" = {zeile.IdZ} AND \"ID_Projekt\" = 7")));
+        Assert.Equal(new[] { "Klassen", "Flur" }, GebaeudeZonenweg(zeile.IdZ).Zonen.Select(z => z.Bezeichner));
+        Assert.Null(((Func<string, GebaeudeProjektZeile?>)seite[nameof(GebaeudeDialog.StammSatz)])("Unbekannt"));
+
+        var sperre = (Func<string, string>)seite[nameof(GebaeudeDialog.KatalogLoeschsperre)];
+        var loeschen = (Func<string, bool>)seite[nameof(GebaeudeDialog.KatalogLoeschen)];
+        Assert.NotEqual("", sperre("Ausgeliefert"));
+        Assert.False(loeschen("Ausgeliefert"));
+        Assert.Equal("", sperre("Schule 1970"));
+        Assert.True(loeschen("Schule 1970"));
+        Assert.Equal(0L, Skalar($"SELECT COUNT(*) FROM \"Tab_Zone_STAMM\" WHERE \"ID_Gebaeude\" = {idS}"));
+        Assert.True(Skalar($"SELECT \"ID_Stamm\" FROM \"Tab_Gebaeude\" WHERE \"ID\" = {zeile.IdZ}") is null or DBNull);
+        Assert.Equal(2L, Skalar($"SELECT COUNT(*) FROM \"Tab_Zone\" WHERE \"ID_Gebaeude\" = {zeile.IdZ}"));
+        Assert.Equal(1L, Skalar("SELECT COUNT(*) FROM \"Tab_Gebaeude_STAMM\""));
+    }
+
+    private static GebaeudeZonenweg GebaeudeZonenweg(int idGebaeude) => ProjektDatenquelle.GebaeudeZonenweg(idGebaeude);
 }
