@@ -48,9 +48,13 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Daten)] = GebaeudeSatz(GebaeudeStammCtrl.TABLE, Katalogsatz(name)),
                     [nameof(GebaeudeKatalogDialog.Konditionierung)] = Konditionierungdatenweg.Weg(idProjekt),
                     [nameof(GebaeudeKatalogDialog.Speichern)] = GebaeudeSpeichernWeg(idProjekt, 0),
+                    [nameof(GebaeudeKatalogDialog.Zonen)] = KatalogZonenweg(name),
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 }),
                 [nameof(GebaeudeDialog.StammDetail)] = (Func<string, GebaeudeStammDetail?>)StammDetailLesen,
+                [nameof(GebaeudeDialog.StammSatz)] = KatalogsatzHinzufuegen(idProjekt),
+                [nameof(GebaeudeDialog.KatalogLoeschen)] = (Func<string, bool>)GebaeudeKatalogLoeschen,
+                [nameof(GebaeudeDialog.KatalogLoeschsperre)] = (Func<string, string>)GebaeudeKatalogLoeschsperre,
                 [nameof(GebaeudeDialog.BedarfGaben)] = (Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)(z => GebaeudeBedarfGaben(idProjekt, z)),
             };
         }
