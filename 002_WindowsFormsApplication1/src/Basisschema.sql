@@ -2200,6 +2200,7 @@ CREATE TABLE "Tab_Pufferspeicher_STAMM" (
     "Hersteller" TEXT,
     "Speichertyp" TEXT,
     "Gesamtvolumen" REAL,
+    "Betriebsbereitschaftverlust" REAL,
     "Vorlauf" REAL,
     "Ruecklauf" REAL,
     "Investitionskosten" REAL,

@@ -44,6 +44,8 @@ namespace WindowsFormsApplication1
                     Pufferdetail(profil, "SELECT \"Bezeichner\", \"Hersteller\", \"Speichertyp\", \"Gesamtvolumen\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                         new DbParam("?", id), new DbParam("?", idProjekt))),
                 [nameof(PufferspeicherDialog.Aufnehmen)] = (Func<int, bool, AufnahmeErgebnis>)((idStamm, _) => PufferAufnehmen(idProjekt, idStamm)),
+                [nameof(PufferspeicherDialog.EditorGaben)] = (Func<string, IReadOnlyDictionary<string, object>>)Puffereditor,
+                [nameof(PufferspeicherDialog.KatalogLoeschen)] = (Func<int, string>)PufferkatalogLoeschen,
                 [nameof(PufferspeicherDialog.Entfernen)] = (Action<ErzeugerZeile>)(z => PufferEntfernen(idProjekt, z)),
                 [nameof(PufferspeicherDialog.SummeVolumen)] = (Func<string>)(() =>
                     (Zahl(DataRepository.ExecuteScalar("SELECT SUM(\"Gesamtvolumen\") FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = ?",
@@ -138,6 +140,125 @@ namespace WindowsFormsApplication1
                 if (DataRepository.TabelleVorhanden(verweis))
                     v.Ausfuehren("DELETE FROM \"" + verweis + "\" WHERE \"ID_Puffer\" = ?", new DbParam("?", z.GeraetId));
             v.Commit();
+        }
+
+        /// <summary>
+        /// Die Bauformen des Katalogs in der Reihenfolge ihres Aufdrucks (<see cref="Speicherart.Anzeige"/>):
+        /// der Index ist die Stelle im Auswahlfeld des Katalogdialogs (Trinkwasserspeicher an Stelle 3).
+        /// </summary>
+        private static readonly (string Typ, string Text)[] PUFFERBAUFORMEN =
+        {
+            ("Solarspeicher", nameof(Resource.PSPK_TYP_SOLAR)),
+            ("Pufferspeicher", nameof(Resource.PSPK_TYP_PUFFER)),
+            ("Kombispeicher", nameof(Resource.PSPK_TYP_KOMBI)),
+            ("Trinkwasserspeicher", nameof(Resource.PSPK_TYP_TRINKWASSER)),
+            ("Prozesswaermespeicher", nameof(Resource.PSPK_TYP_PROZESS)),
+        };
+
+        /// <summary>
+        /// Der Katalogdialog zu einem Katalogsatz (nach Bezeichner): Überschreiben schreibt den
+        /// Satz, Speichern unter legt einen neuen an. Einen ausgelieferten Satz öffnet der
+        /// Dialog nicht zum Bearbeiten; er wird auch hier nicht überschrieben.
+        /// </summary>
+        private static IReadOnlyDictionary<string, object> Puffereditor(string bezeichner) => new Dictionary<string, object>
+        {
+            [nameof(PufferSpKatalogDialog.Modus)] = KatalogModus.Bearbeiten,
+            [nameof(PufferSpKatalogDialog.Daten)] = Pufferkatalogdaten(bezeichner),
+            [nameof(PufferSpKatalogDialog.Speichertypen)] = (IReadOnlyList<(int Index, string Bezeichnung)>)PUFFERBAUFORMEN
+                .Select((b, i) => (i, Resource.ResourceManager.GetString(b.Text, Resource.Culture) ?? b.Typ)).ToList(),
+            [nameof(PufferSpKatalogDialog.Ueberschreiben)] = (Func<PufferSpKatalogDaten, KatalogSpeicherErgebnis>)PufferkatalogUeberschreiben,
+            [nameof(PufferSpKatalogDialog.Anlegen)] = (Func<PufferSpKatalogDaten, string, KatalogSpeicherErgebnis>)PufferkatalogAnlegen,
+        };
+
+        /// <summary>Der Katalogsatz mit dem Bezeichner als Felder des Dialogs; ohne Satz nur der Name.</summary>
+        private static PufferSpKatalogDaten Pufferkatalogdaten(string bezeichner)
+        {
+            var daten = new PufferSpKatalogDaten { Name = bezeichner ?? "" };
+            DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1",
+                new DbParam("?", daten.Name));
+            if (t.Rows.Count == 0) return daten;
+            DataRow r = t.Rows[0];
+            int id = Ganz(r["ID"]);
+            string typ = Text(r["Speichertyp"]).Trim();
+            int index = Array.FindIndex(PUFFERBAUFORMEN, b => string.Equals(b.Typ, typ, StringComparison.OrdinalIgnoreCase));
+            Waermetauscherpunkt? punkt = WaermetauscherWerte.AusZeile(r);
+            daten.Firma = Text(r["Hersteller"]);
+            daten.SpeichertypIndex = index >= 0 ? index : null;
+            daten.Gesamtvolumen = Zahl(r["Gesamtvolumen"]) is double v ? (int)Math.Round(v) : null;
+            daten.Bereitschaftsverluste = Zahl(StilleDb.Feld(r, "Betriebsbereitschaftverlust"));
+            daten.Beschreibung = PufferspeicherBeschreibungWerte.AusZeile(r) ?? "";
+            daten.WaermetauscherLeistung = punkt?.LeistungKw;
+            daten.WaermetauscherVorlauf = punkt?.VorlaufC;
+            daten.WaermetauscherWarmwasser = punkt?.WarmwasserC;
+            daten.NurLesen = Ganz(r["ReadOnly"]) != 0;
+            return daten;
+        }
+
+        /// <summary>Die Felder des Dialogs als Satz des Stammkatalogs; eine Bauform außerhalb der Liste bleibt leer.</summary>
+        private static PufferSpStammCtrl Pufferkatalogsatz(PufferSpKatalogDaten d, string name)
+        {
+            var punkt = new Waermetauscherpunkt(d.WaermetauscherLeistung, d.WaermetauscherVorlauf, d.WaermetauscherWarmwasser);
+            return new PufferSpStammCtrl
+            {
+                Name = name ?? "",
+                Firma = d.Firma ?? "",
+                Speichertyp = d.SpeichertypIndex is int i && i >= 0 && i < PUFFERBAUFORMEN.Length ? PUFFERBAUFORMEN[i].Typ : "",
+                Gesamtvolumen = d.Gesamtvolumen ?? 0,
+                Betriebsbereitschaftverlust = d.Bereitschaftsverluste ?? 0,
+                Beschreibung = d.Beschreibung ?? "",
+                Waermetauscher = punkt.Leer ? null : punkt,
+            };
+        }
+
+        /// <summary>
+        /// Überschreibt den Katalogsatz mit dem Namen der Daten; ein ausgelieferter Satz, eine zu
+        /// lange Beschreibung oder ein fehlender Satz schreiben nichts und nennen den Grund.
+        /// </summary>
+        private static KatalogSpeicherErgebnis PufferkatalogUeberschreiben(PufferSpKatalogDaten d)
+        {
+            string name = d.Name ?? "";
+            string grund = PufferSpStammCtrl.BeschreibungPruefung(d.Beschreibung ?? "");
+            if (grund.Length > 0) return new KatalogSpeicherErgebnis(false, grund, name);
+            DataTable t = DataRepository.GetDataTable("SELECT \"ID\", \"ReadOnly\" FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1",
+                new DbParam("?", name));
+            if (t.Rows.Count == 0) return new KatalogSpeicherErgebnis(false, Resource.PSPD_MSG_NICHT_GEFUNDEN, name);
+            if (Ganz(t.Rows[0][1]) != 0) return new KatalogSpeicherErgebnis(false, Resource.PSPK_MSG_SCHUTZ, name);
+            bool ok = Pufferkatalogsatz(d, name).UpdateImport(Ganz(t.Rows[0][0]));
+            return new KatalogSpeicherErgebnis(ok, ok ? string.Format(CultureInfo.CurrentCulture, Resource.KAT_MSG_KATALOGSATZ_GESPEICHERT, name)
+                : Resource.FLOTTE_UEBERNAHME_FEHLER, name);
+        }
+
+        /// <summary>
+        /// Legt die Daten unter dem Namen als neuen (nicht ausgelieferten) Katalogsatz an; ein
+        /// leerer oder schon belegter Name und eine zu lange Beschreibung schreiben nichts.
+        /// </summary>
+        private static KatalogSpeicherErgebnis PufferkatalogAnlegen(PufferSpKatalogDaten d, string name)
+        {
+            name = (name ?? "").Trim();
+            if (name.Length == 0) return new KatalogSpeicherErgebnis(false, Resource.PSP_FEHLER_BEZEICHNER_FEHLT, name);
+            string grund = PufferSpStammCtrl.BeschreibungPruefung(d.Beschreibung ?? "");
+            if (grund.Length > 0) return new KatalogSpeicherErgebnis(false, grund, name);
+            return new PufferSpStammCtrl().ImportUebernehmen(Pufferkatalogsatz(d, name), "") switch
+            {
+                VdiUebernahmeErgebnis.Gespeichert => new KatalogSpeicherErgebnis(true,
+                    string.Format(CultureInfo.CurrentCulture, Resource.KAT_MSG_KATALOGSATZ_GESPEICHERT, name), name),
+                VdiUebernahmeErgebnis.Duplikat => new KatalogSpeicherErgebnis(false,
+                    string.Format(CultureInfo.CurrentCulture, Resource.IMPORT_MSG_BEREITS_VORHANDEN, name), name),
+                _ => new KatalogSpeicherErgebnis(false, Resource.FLOTTE_UEBERNAHME_FEHLER, name),
+            };
+        }
+
+        /// <summary>
+        /// Löscht einen Katalogsatz für alle Projekte; ein ausgelieferter (<c>ReadOnly</c>) bleibt
+        /// und nennt den Schutz. Leer, wenn gelöscht. Die Projektkopien behalten ihre Werte.
+        /// </summary>
+        private static string PufferkatalogLoeschen(int id)
+        {
+            object ro = DataRepository.ExecuteScalar("SELECT \"ReadOnly\" FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"ID\" = ?", new DbParam("?", id));
+            if (ro == null) return Resource.PSPD_MSG_NICHT_GEFUNDEN;
+            if (Ganz(ro) != 0) return Resource.PSPK_MSG_SCHUTZ_LOESCHEN;
+            return DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"ID\" = ? AND COALESCE(\"ReadOnly\", 0) = 0",
+                new DbParam("?", id)) > 0 ? "" : Resource.PSPD_MSG_NICHT_GEFUNDEN;
         }
 
         /// <summary>Die Felder einer Projektkopie: Spalte in <c>Tab_Pufferspeicher</c>, Beschriftung (wie im Katalogsatz), Art, Einheit.</summary>

@@ -12,7 +12,8 @@ namespace WindowsFormsApplication1
         /// Id, Hersteller, Speichertyp und Volumen (der gewählte Behälter gilt dann vor
         /// <paramref name="volumenL"/>); ein neuer Puffer ohne Bezeichner heißt wie der Katalogsatz.
         /// Liefert die Id des Puffers; 0, wenn der Puffer nicht zum Projekt gehört, der Katalogsatz
-        /// fehlt oder ein neuer Puffer ohne Bezeichner bliebe.
+        /// fehlt oder ein neuer Puffer ohne Bezeichner bliebe. Ein neuer Puffer aus dem Katalog übernimmt
+        /// dazu dessen Vor-/Rücklauf und Investitionskosten (die Kostenspalte der Projektkopie).
         /// </summary>
         public static int AuslegungSchreiben(int idProjekt, int? idPuffer, string bezeichner, double volumenL, int? idStamm, KlassenSet nutzung)
         {
@@ -20,10 +21,11 @@ namespace WindowsFormsApplication1
             if (idPuffer is int alt && Detail(alt, idProjekt) == null) return 0;
             string name = (bezeichner ?? "").Trim();
             string hersteller = null, typ = null;
+            object vorlauf = DBNull.Value, ruecklauf = DBNull.Value, kosten = DBNull.Value;
             if (idStamm is int stamm)
             {
                 DataTable satz = DataRepository.GetDataTable(
-                    "SELECT \"Bezeichner\", \"Hersteller\", \"Speichertyp\", \"Gesamtvolumen\" FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"ID\" = ?",
+                    "SELECT \"Bezeichner\", \"Hersteller\", \"Speichertyp\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Investitionskosten\" FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"ID\" = ?",
                     new DbParam("?", stamm));
                 if (satz.Rows.Count == 0) return 0;
                 DataRow s = satz.Rows[0];
@@ -31,6 +33,9 @@ namespace WindowsFormsApplication1
                 hersteller = StilleDb.Text(s["Hersteller"]);
                 typ = StilleDb.Text(s["Speichertyp"]);
                 if (StilleDb.Kommazahl(s["Gesamtvolumen"]) > 0) volumenL = StilleDb.Kommazahl(s["Gesamtvolumen"]);
+                vorlauf = s["Vorlauf"];
+                ruecklauf = s["Ruecklauf"];
+                kosten = s["Investitionskosten"];
             }
             nutzung ??= new KlassenSet(true, false, false);
             object[] werte =
@@ -50,8 +55,9 @@ namespace WindowsFormsApplication1
             using (DbVorgang v = DataRepository.Vorgang())
             {
                 int neu = v.EinfuegenUndId("INSERT INTO \"Tab_Pufferspeicher\" (\"Gesamtvolumen\", \"ID_Stamm\", \"Nutzung_Heizung\", \"Nutzung_Brauchwasser\", "
-                    + "\"Nutzung_Prozess\", \"Verwendung\", \"Hersteller\", \"Speichertyp\", \"ID_Projekt\", \"Bezeichner\") VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
-                    Parameter(werte, (object)hersteller ?? DBNull.Value, (object)typ ?? DBNull.Value, idProjekt, name));
+                    + "\"Nutzung_Prozess\", \"Verwendung\", \"Hersteller\", \"Speichertyp\", \"ID_Projekt\", \"Bezeichner\", \"Vorlauf\", \"Ruecklauf\", \"Investitionskosten\") "
+                    + "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                    Parameter(werte, (object)hersteller ?? DBNull.Value, (object)typ ?? DBNull.Value, idProjekt, name, vorlauf, ruecklauf, kosten));
                 v.Commit();
                 return neu;
             }

@@ -34,8 +34,8 @@ public class ProjektDatenquellePufferGabenTests
         using var db = new TestDatenbank();
         SchemaMigration.BasisschemaAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd'), (6, 'Fremd')");
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher_STAMM\" (\"ID\", \"Bezeichner\", \"Hersteller\", \"Speichertyp\", \"Gesamtvolumen\", \"ReadOnly\") VALUES "
-            + "(3, 'Schichtspeicher 1000', 'Wärmewerk', 'Schichten', 1000, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher_STAMM\" (\"ID\", \"Bezeichner\", \"Hersteller\", \"Speichertyp\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Investitionskosten\", \"ReadOnly\") VALUES "
+            + "(3, 'Schichtspeicher 1000', 'Wärmewerk', 'Schichten', 1000, 70, 40, 2500, 0)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\") VALUES "
             + "(1, 5, 'Puffer Keller', 500, 55, 35), (2, 6, 'Fremdpuffer', 800, 60, 40)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Z_AnlagePufferVerbund\" (\"ID_Anlage\", \"ID_Puffer\") VALUES (7, 1), (8, 2)");
@@ -55,7 +55,8 @@ public class ProjektDatenquellePufferGabenTests
         // Taking the catalog tank in writes a new tank of the project with the catalog's data.
         var aufnehmen = (Func<int, bool, AufnahmeErgebnis>)einstieg.Gaben[nameof(PufferspeicherDialog.Aufnehmen)];
         int neu = aufnehmen(3, false).Zeile.GeraetId;
-        Assert.Equal(1, Zahl($"SELECT COUNT(*) FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = {neu} AND \"ID_Projekt\" = 5 AND \"ID_Stamm\" = 3 AND \"Gesamtvolumen\" = 1000 AND \"Hersteller\" = 'Wärmewerk'"));
+        Assert.Equal(1, Zahl($"SELECT COUNT(*) FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = {neu} AND \"ID_Projekt\" = 5 AND \"ID_Stamm\" = 3 AND \"Gesamtvolumen\" = 1000 AND \"Hersteller\" = 'Wärmewerk' "
+            + "AND \"Vorlauf\" = 70 AND \"Ruecklauf\" = 40 AND \"Investitionskosten\" = 2500"));
         Assert.Throws<InvalidOperationException>(() => aufnehmen(99, false));
 
         // The fields of the project copy: a number is written, an unreadable one writes nothing; another project's tank reads empty.
@@ -83,6 +84,48 @@ public class ProjektDatenquellePufferGabenTests
 
         // The close reports the chosen tank after OK only when it belongs to the project.
         Assert.Equal((neu, 0, 0), (einstieg.Abschliessen(true, neu), einstieg.Abschliessen(false, neu), einstieg.Abschliessen(true, 2)));
+    }
+
+    [Fact]
+    public void Katalogsaetze_werden_angelegt_geaendert_und_geloescht_ein_ausgelieferter_bleibt()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher_STAMM\" (\"ID\", \"Bezeichner\", \"Hersteller\", \"Speichertyp\", \"Gesamtvolumen\", \"ReadOnly\") VALUES "
+            + "(3, 'Schichtspeicher 1000', 'Wärmewerk', 'Trinkwasserspeicher', 1000, 0), (4, 'Werksspeicher 800', 'Werk', 'Pufferspeicher', 800, 1)");
+        using var ctx = Kontext();
+        var gaben = ProjektDatenquelle.PufferverwaltungGaben(5, 0)!.Gaben;
+        var editor = (Func<string, IReadOnlyDictionary<string, object>>)gaben[nameof(PufferspeicherDialog.EditorGaben)];
+        var loeschen = (Func<int, string>)gaben[nameof(PufferspeicherDialog.KatalogLoeschen)];
+
+        // The editor shows the catalog tank; the drinking-water type sits at index 3 of the type list.
+        var dlg = ProjektDatenquelleKatalogGabenTests.Zeigen<PufferSpKatalogDialog>(ctx, editor("Schichtspeicher 1000").ToDictionary(g => g.Key, g => (object?)g.Value));
+        Assert.True(dlg.Instance.IstTrinkwasserspeicher);
+        Assert.Contains("Wärmewerk", dlg.Markup);
+
+        // Overwrite changes the tank, save-as adds a new one, a taken name adds nothing.
+        var daten = (PufferSpKatalogDaten)editor("Schichtspeicher 1000")[nameof(PufferSpKatalogDialog.Daten)];
+        daten.Gesamtvolumen = 1500;
+        daten.Bereitschaftsverluste = 2.1;
+        var ueberschreiben = (Func<PufferSpKatalogDaten, KatalogSpeicherErgebnis>)editor("Schichtspeicher 1000")[nameof(PufferSpKatalogDialog.Ueberschreiben)];
+        var anlegen = (Func<PufferSpKatalogDaten, string, KatalogSpeicherErgebnis>)editor("Schichtspeicher 1000")[nameof(PufferSpKatalogDialog.Anlegen)];
+        Assert.True(ueberschreiben(daten).Ok);
+        Assert.True(anlegen(daten, "Schichtspeicher 1500").Ok);
+        Assert.False(anlegen(daten, "Werksspeicher 800").Ok);
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"ID\" = 3 AND \"Gesamtvolumen\" = 1500 AND \"Betriebsbereitschaftverlust\" = 2.1"));
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"Bezeichner\" = 'Schichtspeicher 1500' AND \"Speichertyp\" = 'Trinkwasserspeicher' AND \"ReadOnly\" = 0"));
+
+        // A delivered tank is neither overwritten nor deleted; an own one is deleted.
+        var werk = (PufferSpKatalogDaten)editor("Werksspeicher 800")[nameof(PufferSpKatalogDialog.Daten)];
+        werk.Gesamtvolumen = 1;
+        Assert.Equal((false, Resource.PSPK_MSG_SCHUTZ), (ueberschreiben(werk).Ok, ueberschreiben(werk).Meldung));
+        Assert.Equal((Resource.PSPK_MSG_SCHUTZ_LOESCHEN, ""), (loeschen(4), loeschen(3)));
+        Assert.Equal(new[] { 800.0, 0 }, new[]
+        {
+            Zahl("SELECT \"Gesamtvolumen\" FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"ID\" = 4"),
+            Zahl("SELECT COUNT(*) FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"ID\" = 3"),
+        });
     }
 
     [Fact]
