@@ -54,7 +54,7 @@ namespace WindowsFormsApplication1
                 [nameof(PufferspeicherDialog.ProjektsatzWege)] = new Satzbearbeitungswege
                 {
                     Lesen = id => Pufferfelder(idProjekt, id),
-                    Speichern = saetze => PufferfelderSchreiben(idProjekt, saetze),
+                    Speichern = saetze => ProjektfelderSchreiben("Tab_Pufferspeicher", PUFFERFELDER.Select(f => f.Spalte).ToList(), idProjekt, saetze),
                 },
                 // The sizing is a mask of its own; the dialog waits for nothing.
                 [nameof(PufferspeicherDialog.AuslegenOeffnen)] = (Func<int, Task>)(_ =>
@@ -286,35 +286,6 @@ namespace WindowsFormsApplication1
                 Wert = f.Art == BrowserFeldArt.Zahl ? Zahl(r[i])?.ToString(CultureInfo.CurrentCulture) ?? "" : Text(r[i]),
                 Editierbar = true,
             }).ToList();
-        }
-
-        /// <summary>
-        /// Schreibt die Felder der Projektkopien des Projekts in einem Vorgang; eine Zahl, die sich
-        /// nicht lesen lässt, schreibt nichts und nennt das Feld.
-        /// </summary>
-        private static KatalogSpeicherErgebnis PufferfelderSchreiben(int idProjekt, IReadOnlyList<(int Id, IReadOnlyList<BrowserFeldwert> Felder)> saetze)
-        {
-            using DbVorgang v = DataRepository.Vorgang();
-            string name = "";
-            foreach (var (id, felder) in saetze)
-            {
-                var werte = new List<DbParam>();
-                var spalten = new List<string>();
-                foreach (BrowserFeldwert f in felder.Where(f => PUFFERFELDER.Any(p => p.Spalte == f.Schluessel)))
-                {
-                    object? wert = BrowserFeldwertWandler.Lesen(f);
-                    if (f.Art == BrowserFeldArt.Zahl && wert is string) return new KatalogSpeicherErgebnis(false, f.Feldname, name);
-                    spalten.Add("\"" + f.Schluessel + "\" = ?");
-                    werte.Add(new DbParam("?", wert ?? DBNull.Value));
-                    if (f.Schluessel == "Bezeichner") name = f.Wert;
-                }
-                if (spalten.Count == 0) continue;
-                werte.Add(new DbParam("?", id));
-                werte.Add(new DbParam("?", idProjekt));
-                v.Ausfuehren("UPDATE \"Tab_Pufferspeicher\" SET " + string.Join(", ", spalten) + " WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", werte.ToArray());
-            }
-            v.Commit();
-            return new KatalogSpeicherErgebnis(true, "", name);
         }
 
         /// <summary>Die Anbindung des Puffers: Vor-/Rücklauf, Schaltschwellen und Verwendung; ohne Puffer leer.</summary>

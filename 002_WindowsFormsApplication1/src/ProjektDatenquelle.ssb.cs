@@ -56,7 +56,7 @@ namespace WindowsFormsApplication1
                 [nameof(StromspeicherDialog.ProjektsatzWege)] = new Satzbearbeitungswege
                 {
                     Lesen = id => Speicherfelder(profil, idProjekt, id),
-                    Speichern = saetze => SpeicherfelderSchreiben(idProjekt, saetze),
+                    Speichern = saetze => ProjektfelderSchreiben("Tab_Stromspeicher", SPEICHERFELDER.Select(f => f.Spalte).ToList(), idProjekt, saetze),
                 },
             };
         }
@@ -152,29 +152,29 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Schreibt die Felder der Projektkopien des Projekts in einem Vorgang; eine Zahl, die sich
+        /// Schreibt die Felder <paramref name="spalten"/> der Projektkopien des Projekts in <paramref name="tabelle"/> in einem Vorgang; eine Zahl, die sich
         /// nicht lesen lässt, schreibt nichts und nennt das Feld.
         /// </summary>
-        private static KatalogSpeicherErgebnis SpeicherfelderSchreiben(int idProjekt, IReadOnlyList<(int Id, IReadOnlyList<BrowserFeldwert> Felder)> saetze)
+        private static KatalogSpeicherErgebnis ProjektfelderSchreiben(string tabelle, IReadOnlyCollection<string> spalten, int idProjekt, IReadOnlyList<(int Id, IReadOnlyList<BrowserFeldwert> Felder)> saetze)
         {
             using DbVorgang v = DataRepository.Vorgang();
             string name = "";
             foreach (var (id, felder) in saetze)
             {
                 var werte = new List<DbParam>();
-                var spalten = new List<string>();
-                foreach (BrowserFeldwert f in felder.Where(f => SPEICHERFELDER.Any(s => s.Spalte == f.Schluessel)))
+                var zuweisungen = new List<string>();
+                foreach (BrowserFeldwert f in felder.Where(f => spalten.Contains(f.Schluessel)))
                 {
                     object? wert = BrowserFeldwertWandler.Lesen(f);
                     if (f.Art == BrowserFeldArt.Zahl && wert is string) return new KatalogSpeicherErgebnis(false, f.Feldname, name);
-                    spalten.Add("\"" + f.Schluessel + "\" = ?");
+                    zuweisungen.Add("\"" + f.Schluessel + "\" = ?");
                     werte.Add(new DbParam("?", wert ?? DBNull.Value));
                     if (f.Schluessel == "Bezeichner") name = f.Wert;
                 }
-                if (spalten.Count == 0) continue;
+                if (zuweisungen.Count == 0) continue;
                 werte.Add(new DbParam("?", id));
                 werte.Add(new DbParam("?", idProjekt));
-                v.Ausfuehren("UPDATE \"Tab_Stromspeicher\" SET " + string.Join(", ", spalten) + " WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", werte.ToArray());
+                v.Ausfuehren("UPDATE \"" + tabelle + "\" SET " + string.Join(", ", zuweisungen) + " WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", werte.ToArray());
             }
             v.Commit();
             return new KatalogSpeicherErgebnis(true, "", name);
