@@ -1749,6 +1749,12 @@ CREATE TABLE "Tab_Projekt" (
     "Emissionsmodus" TEXT
 );
 
+CREATE TABLE "Tab_Projektvariante" (
+    "ID_Projekt" INTEGER PRIMARY KEY,
+    "ID_Stamm" INTEGER,
+    "Bezeichner" TEXT
+);
+
 CREATE TABLE "Tab_ProjektWerte" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ProjektID" INTEGER,

@@ -18,8 +18,8 @@ namespace WindowsFormsApplication1
     /// Parameter des Projekts (<c>Tab_ProjektWirtschaftlichkeit</c>); der Bericht bietet die
     /// Bausteine zur Wahl. Übersicht, Energie und die Kennzahlen der Wirtschaftlichkeit lesen das
     /// zuletzt gespeicherte Ergebnis (<see cref="ErgebnisCtrl"/>); ohne es zeigen die Seiten ihren
-    /// Stand „nicht simuliert“. Der Kern kennt keine Varianten (<c>Tab_Projekt</c> trägt keinen Stamm):
-    /// jede Seite führt das Projekt allein als Stamm. Kosten- und Wirtschaftlichkeitsseite rechnen
+    /// Stand „nicht simuliert“. Die Übersicht führt Stamm und Varianten als Versionen
+    /// (ProjektDatenquelle.var.cs); die übrigen Seiten führen das Projekt allein als Stamm. Kosten- und Wirtschaftlichkeitsseite rechnen
     /// Barwert und Annuität (<see cref="KapitalwertRechner"/>) und schreiben sie nach
     /// <c>Tab_ErgebnisWirtschaftlichkeit</c>; Erstellläufe des Berichts kennt der Kern hier nicht,
     /// die Seite lässt ihre Knöpfe dann aus.
@@ -583,15 +583,16 @@ namespace WindowsFormsApplication1
 
         // ---- Übersicht und Energie -------------------------------------------------------
 
-        /// <summary>Der Vergleichsstand: die Projekte zur Wahl und das Projekt als einzige Version.</summary>
+        /// <summary>Der Vergleichsstand: die Stammprojekte zur Wahl, Stamm und Varianten als Versionen (<see cref="Versionszeilen"/>), das Projekt gewählt.</summary>
         internal UebersichtStand UebersichtLaden(int idProjekt)
         {
             VarianteZeile stamm = Stammzeile(idProjekt);
+            var bindungen = Variantenbindungen();
             return new UebersichtStand
             {
-                Staemme = Projekte().Select(p => (p.Id, p.Name)).ToList(),
-                StammId = idProjekt,
-                Zeilen = new[] { stamm },
+                Staemme = Projekte().Where(p => !bindungen.ContainsKey(p.Id)).Select(p => (p.Id, p.Name)).ToList(),
+                StammId = VariantenStamm(idProjekt)?.Id ?? idProjekt,
+                Zeilen = Versionszeilen(idProjekt),
                 MarkierteId = idProjekt,
                 GewaehlteVarianten = new[] { idProjekt },
                 Versionsspalten = new[] { new VersionsSpalte(stamm.Projektname, stamm.SimStand) },

@@ -15,15 +15,16 @@ namespace WindowsFormsApplication1
     /// Die Gaben der Projektmasken „Als Variante speichern“, „Speichern unter“ und „Projekte
     /// exportieren und importieren“: die Projektliste aus <c>Tab_Projekt</c> und die Lese- und
     /// Prüfwege, die der Kern dafür hat, und für „Speichern unter“ die tiefe Kopie eines Projekts
-    /// (<see cref="ProjektKopieren"/>). Varianten (<c>Tab_Projekt</c> trägt keinen Stamm) und
+    /// (<see cref="ProjektKopieren"/>), die auch „Als Variante speichern“ kopiert (ProjektDatenquelle.var.cs).
     /// Projektpakete kennt der Kern nicht: diese Wege fehlen im Wörterbuch, die Maske lässt die
     /// Handlung dann aus.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
         /// <summary>
-        /// „Als Variante speichern“ zum Projekt <paramref name="idProjekt"/>: sein Name als Stamm und
-        /// die Projekte als Quellen; <c>null</c>, wenn das Projekt nicht besteht.
+        /// „Als Variante speichern“ zum Projekt <paramref name="idProjekt"/>: sein Stammprojekt
+        /// (<see cref="VariantenStamm"/>), die Projekte als Quellen und der Name der Variante;
+        /// <c>null</c>, wenn das Projekt nicht besteht.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? ProjektVarianteGaben(int idProjekt)
         {
@@ -33,7 +34,8 @@ namespace WindowsFormsApplication1
             if (stamm.rows == 0) return null;
             return new Dictionary<string, object?>
             {
-                ["StammName"] = stamm.m_szProjektname,
+                ["StammName"] = VariantenStamm(idProjekt)?.Name ?? stamm.m_szProjektname,
+                ["Zielname"] = (Func<string, string>)(b => Variantenname(VariantenStamm(idProjekt)?.Name ?? stamm.m_szProjektname, b)),
                 ["Zeilen"] = Projektkoepfe(),
             };
         }
@@ -124,19 +126,21 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Projekte als Kopfzeilen nach Namen, mit Beschreibung, letzter Änderung, Klimazone und
-        /// Ausstattung. Kunde und Stamm führt <c>Tab_Projekt</c> nicht: sie bleiben leer, jedes
-        /// Projekt gilt als Stamm.
+        /// Ausstattung, bei einer Variante mit Stamm und Bezeichner (<see cref="Variantenbindungen"/>).
+        /// Den Kunden führt <c>Tab_Projekt</c> nicht: er bleibt leer.
         /// </summary>
         internal static IReadOnlyList<ProjektKopfZeile> Projektkoepfe()
         {
             var zeilen = new List<ProjektKopfZeile>();
+            var bindungen = Variantenbindungen();
             DataTable dt = DataRepository.GetDataTable(
                 "SELECT \"ID\", \"Projektname\", \"Beschreibung\", \"Geaendert\" FROM \"Tab_Projekt\" ORDER BY \"Projektname\", \"ID\"");
             foreach (DataRow r in dt.Rows)
             {
                 int id = Ganz(r[0]);
+                var b = bindungen.GetValueOrDefault(id);
                 zeilen.Add(new ProjektKopfZeile(id, Text(r[1]), "", Text(r[2]), Datum(r[3]),
-                    StartseiteCtrl.ProjektKlimazone(id), Ausstattung(id), 0, "", ""));
+                    StartseiteCtrl.ProjektKlimazone(id), Ausstattung(id), b.StammId, b.StammName ?? "", b.Bezeichner ?? ""));
             }
             return zeilen;
         }

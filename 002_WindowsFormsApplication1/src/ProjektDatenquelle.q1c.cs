@@ -64,6 +64,8 @@ namespace WindowsFormsApplication1
                 Klimaregion = StartseiteCtrl.ProjektKlimazone(idProjekt),
                 Erstellt = Datum(dt.Rows[0][0]),
                 Geaendert = Datum(dt.Rows[0][1]),
+                StammName = Variantenbindungen().GetValueOrDefault(idProjekt).StammName ?? "",
+                Varianten = Variantenzahl(idProjekt),
             };
         }
 
