@@ -108,6 +108,8 @@ namespace WindowsFormsApplication1
                     return new Dictionary<string, object>
                     {
                         [nameof(UebersichtSeite.Laden)] = (Func<UebersichtStand>)(() => UebersichtLaden(idProjekt)),
+                        [nameof(UebersichtSeite.VarianteAnlegen)] = (Func<int, string, VariantenAktionErgebnis>)UebersichtVarianteAnlegen,
+                        [nameof(UebersichtSeite.Zielname)] = (Func<int, string, string>)((id, b) => UebersichtZielname(idProjekt, id, b)),
                     };
                 case BerichteKostenSeite.SEITE_ENERGIE:
                     return new Dictionary<string, object>
@@ -595,6 +597,7 @@ namespace WindowsFormsApplication1
                 Zeilen = Versionszeilen(idProjekt),
                 MarkierteId = idProjekt,
                 GewaehlteVarianten = new[] { idProjekt },
+                AnlegenMoeglich = DataRepository.TabelleVorhanden(TAB_PROJEKTVARIANTE),
                 Versionsspalten = new[] { new VersionsSpalte(stamm.Projektname, stamm.SimStand) },
             };
         }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using EPOS.UI.Dialoge.Projekt;
@@ -76,6 +77,25 @@ namespace WindowsFormsApplication1
                 zeilen.Add(z);
             }
             return zeilen.Take(1).Concat(zeilen.Skip(1).OrderBy(z => z.Projektname, System.StringComparer.CurrentCultureIgnoreCase)).ToList();
+        }
+
+        /// <summary>
+        /// Der künftige Name einer Variante in der Übersicht der Berichte: zum Projekt
+        /// <paramref name="id"/> (0 beim Anlegen: das geöffnete Projekt) „Stammprojekt - Bezeichner“.
+        /// </summary>
+        internal static string UebersichtZielname(int idProjekt, int id, string bezeichner) =>
+            Variantenname(VariantenStamm(id > 0 ? id : idProjekt)?.Name ?? "", bezeichner);
+
+        /// <summary>
+        /// Anlegen aus der Übersicht der Berichte: eine Variante aus der Quelle
+        /// (<see cref="ProjektVarianteUebernehmen"/>) mit Meldung.
+        /// </summary>
+        internal VariantenAktionErgebnis UebersichtVarianteAnlegen(int idQuelle, string bezeichner)
+        {
+            string name = ProjektVarianteUebernehmen(idQuelle, new ProjektVarianteWahl(bezeichner, 0));
+            return name.Length > 0
+                ? new VariantenAktionErgebnis(true, string.Format(CultureInfo.CurrentCulture, Resource.BK_MSG_VARIANTE_ANGELEGT, name))
+                : new VariantenAktionErgebnis(false, Resource.BK_MSG_ANLEGEN_FEHLGESCHLAGEN);
         }
 
         /// <summary>

@@ -67,5 +67,14 @@ public class ProjektDatenquelleVariantenGabenTests
         Assert.Equal(1, stand.StammId);
         Assert.Equal(new[] { (1, true, "Schule Nord"), (dach, false, "Dach"), (pv, false, "PV") },
             stand.Zeilen.Select(z => (z.IdProjekt, z.IstStamm, z.Bezeichner)));
+        var reiter = ProjektDatenquelleKatalogGabenTests.Zeigen<BerichteKostenSeite>(ctx, quelle.BerichteKostenGaben(dach));
+        reiter.InvokeAsync(() => reiter.Instance.Zeige(BerichteKostenSeite.SEITE_UEBERSICHT));
+        Assert.Contains("Schule Nord - PV", reiter.Markup);
+        // Anlegen aus der Übersicht: derselbe Weg, mit Meldung.
+        Assert.Equal("Schule Nord - Keller", ((Func<int, string, string>)seite["Zielname"])(0, "Keller"));
+        var anlegen = (Func<int, string, VariantenAktionErgebnis>)seite["VarianteAnlegen"];
+        Assert.True(anlegen(pv, "Keller").Gelungen);
+        Assert.False(anlegen(pv, "Keller").Gelungen);
+        Assert.Equal(3, ProjektDatenquelle.Variantenzahl(1));
     }
 }
