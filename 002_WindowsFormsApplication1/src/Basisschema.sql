@@ -751,6 +751,16 @@ CREATE TABLE "Tab_Energieanlagen" (
     "WQ_ID_Puffer" INTEGER,
     "WQ_Quelltemperatur" REAL,
     "WQ_ID_Quellprofil" INTEGER,
+    "WQ_Spreizung" REAL,
+    "WQ_Anschlusshoehe" REAL,
+    "WQ_TemperaturModus" TEXT,
+    "WQ_Quellsystem" TEXT,
+    "WQ_Bodentyp" TEXT,
+    "WQ_Tiefe" REAL,
+    "WQ_Flaeche" REAL,
+    "WQ_Anzahl" INTEGER,
+    "WQ_SpreizungErdreich" REAL,
+    "WQ_Klimazone" INTEGER,
     "WQ_Unbegrenzt" INTEGER,
     "WQ_Regeneration" REAL,
     "Sperrung" INTEGER,
@@ -879,7 +889,10 @@ CREATE TABLE "Tab_ErgebnisPufferspeicher" (
     "Ladung_gesamt" REAL,
     "Entladung_gesamt" REAL,
     "Verluste_gesamt" REAL,
-    "SOC_Ende" REAL
+    "SOC_Ende" REAL,
+    "Tws_Sperrstunden" INTEGER,
+    "Tws_Sperrenergie_kWh" REAL,
+    "Ladegrenze_Stunden" INTEGER
 );
 
 CREATE TABLE "Tab_ErgebnisSolarthermie" (
@@ -2442,7 +2455,10 @@ CREATE TABLE "Tab_Solarkollektoren_STAMM" (
     "Investitionskosten" REAL,
     "ReadOnly" INTEGER,
     "Katalog_Schluessel" TEXT,
-    "Katalog_Pruefsumme" TEXT
+    "Katalog_Pruefsumme" TEXT,
+    "h0" REAL,
+    "k1" REAL,
+    "k2" REAL
 );
 
 CREATE TABLE "Tab_Stromganglinie" (

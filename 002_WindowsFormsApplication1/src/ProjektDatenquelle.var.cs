@@ -32,7 +32,7 @@ namespace WindowsFormsApplication1
             if (!DataRepository.TabelleVorhanden(TAB_PROJEKTVARIANTE)) return bindungen;
             foreach (DataRow r in DataRepository.GetDataTable(
                          "SELECT v.\"ID_Projekt\", v.\"ID_Stamm\", s.\"Projektname\", v.\"Bezeichner\" FROM \"Tab_Projektvariante\" v "
-                         + "INNER JOIN \"Tab_Projekt\" s ON s.\"ID\" = v.\"ID_Stamm\"").Rows)
+                         + "INNER JOIN \"Tab_Projekt\" s ON s.\"ID\" = v.\"ID_Stamm\" INNER JOIN \"Tab_Projekt\" p ON p.\"ID\" = v.\"ID_Projekt\"").Rows)
                 bindungen[Ganz(r[0])] = (Ganz(r[1]), Text(r[2]), Text(r[3]));
             return bindungen;
         }
