@@ -19,12 +19,15 @@ namespace WindowsFormsApplication1
         /// <summary>Der Schlüssel der Solarthermie in der Deckungsfolge.</summary>
         private const string GANG_SOLARTHERMIE = "SOLARTHERMIE";
 
+        /// <summary>Der Schlüssel des Kältestroms (Kältemaschinen) unter den Verbrauchern des Stromgangs.</summary>
+        private const string GANG_KAELTE_ZENTRAL = "KAELTE_ZENTRAL";
+
         /// <summary>
         /// Füllt die CO₂-Ersparnis der Autarkie und aus den Reihen des Ergebnisses Wärmegang,
-        /// Strombezug und die Reihen der Autarkie; ein Ergebnis ohne Reihen lässt diese, wie sie
-        /// sind. Die Erzeuger des Wärmegangs stehen in der Deckungsfolge der Kaskade, je Anlage
-        /// eine Reihe, dahinter der ungedeckte Rest; die Bedarfsarten sind die Kanäle mit Bedarf,
-        /// vorn der gesamte Bedarf.
+        /// Strombezug, den Kältestrom unter den Verbrauchern des Stromgangs und die Reihen der
+        /// Autarkie; ein Ergebnis ohne Reihen lässt diese, wie sie sind. Die Erzeuger des
+        /// Wärmegangs stehen in der Deckungsfolge der Kaskade, je Anlage eine Reihe, dahinter der
+        /// ungedeckte Rest; die Bedarfsarten sind die Kanäle mit Bedarf, vorn der gesamte Bedarf.
         /// </summary>
         static partial void GangErgebnisLaden(SimulationErgebnisDaten d, ErgebnisModel e)
         {
@@ -77,6 +80,13 @@ namespace WindowsFormsApplication1
             // Strombezug: der Netzbezug ist der einzige Posten.
             double[] netz = Reihe(SimulationControl.REIHE_NETZBEZUG);
             if (netz.Sum() > 0) d.Stromgang.Bezugsposten = new[] { MyResource.Resource.SIMAUT_LBL_NETZBEZUG };
+            // Der Strom der Kältemaschinen ist ein Verbraucher des Stromgangs (ohne Stromseite ist keiner gesetzt).
+            if (d.Stromgang.Verbraucher.Count > 0)
+            {
+                d.Stromgang.Reihen = d.Stromgang.Reihen.Append(new Ganglinienreihe(GANG_KAELTE_ZENTRAL, MyResource.Resource.SIMERG_GANG_KAELTE_ZENTRAL,
+                    Mit(SimulationControl.REIHE_KAELTESTROM).Any(r => r.Werte.Sum() > 0))).ToList();
+                d.Stromgang.Verbraucher = d.Stromgang.Verbraucher.Append(GANG_KAELTE_ZENTRAL).ToList();
+            }
 
             // Autarkie: die Reihen der Lastgänge, der Wärmebedarf, die Monatsdeckung der Solarthermie, CO₂.
             AutarkieDaten a = d.Autarkie;
@@ -456,7 +466,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Der Stromgang: die Deckung (BHKW und PV direkt, Speicherentladung, Netzbezug) oder die
-        /// Verbraucher (übrige Verbraucher, Wärmepumpe, Heizstab, Elektrokessel) als Stapel, der
+        /// Verbraucher (übrige Verbraucher, Wärmepumpe, Heizstab, Elektrokessel, Kältemaschinen) als Stapel, der
         /// Strombedarf als Linie; jede Reihe nur, wenn gewählt.
         /// </summary>
         private static Zeichnung.Zeichenmodell Stromgangbild(Bilddaten b, Bildauftrag a, Simulationsbildsprache s)
@@ -475,6 +485,7 @@ namespace WindowsFormsApplication1
                 ["WAERMEPUMPE"] = (b.Summe(SimulationControl.REIHE_ERZEUGERSTROM + WAERMEPUMPE + ":"), Zeichnung.Farbrolle.WAERME_WP),
                 ["HEIZSTAB"] = (b.Summe(SimulationControl.REIHE_ERZEUGERSTROM + HEIZSTAB + ":"), Zeichnung.Farbrolle.HEIZSTAB),
                 ["ELEKTROKESSEL"] = (b.Summe(SimulationControl.REIHE_ERZEUGERSTROM + HEIZKESSEL + ":"), Zeichnung.Farbrolle.WAERME_KESSEL),
+                [GANG_KAELTE_ZENTRAL] = (b.Summe(SimulationControl.REIHE_KAELTESTROM), Zeichnung.Farbrolle.KAELTE),
             };
             var stapel = g.Reihen
                 .Where(r => g.Verbraucher.Contains(r.Schluessel) == verbraucher && quellen.ContainsKey(r.Schluessel) && zusatz.Steht(r.Schluessel))

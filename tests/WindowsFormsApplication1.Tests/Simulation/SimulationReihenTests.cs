@@ -185,5 +185,10 @@ public class SimulationReihenTests
         Assert.Contains(jahr.Reihen, r => r.Name == "KM A");
         Assert.DoesNotContain(jahr.Reihen, r => r.Name == "KM B");
         Assert.NotNull(bild(new Bildauftrag("KAELTEGANG_MONATE", true, -1, null, 0, true, Bildauftrag.GROESSE_BEZUG)));
+        // Die Verbraucher des Stromgangs mit dem Kältestrom erreichen den Strombedarf in jeder Stunde.
+        Assert.True(d.Stromgang.Reihen.Single(r => r.Schluessel == "KAELTE_ZENTRAL").Vorhanden);
+        var strom = bild(new Bildauftrag("STROMGANG", false, -1, null, 0, false, Bildauftrag.GROESSE_VERBRAUCHER));
+        double[] stapel = strom.Reihen.Last(r => r.Art == Zeichnung.Reihenart.Stapeln).Werte;
+        Assert.All(Enumerable.Range(0, 8760), h => Assert.Equal(reihen["STROM:BEDARF"][h], stapel[h], 9));
     }
 }
