@@ -757,7 +757,8 @@ CREATE TABLE "Tab_Energieanlagen" (
     "Sperrzeit_von" INTEGER,
     "Sperrzeit_bis" INTEGER,
     "Vorlauf" REAL,
-    "Ruecklauf" REAL
+    "Ruecklauf" REAL,
+    "Heizstab" INTEGER
 );
 
 CREATE TABLE "Tab_Ergebnis" (

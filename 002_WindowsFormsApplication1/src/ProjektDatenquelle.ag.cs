@@ -112,13 +112,13 @@ namespace WindowsFormsApplication1
         /// Katalog, das Anlegen einer Projektkopie aus dem Stamm, ihr Eintrag als Anlage und das
         /// Entfernen; <c>null</c> ohne gespeichertes Projekt oder ohne <c>Tab_WP</c>.
         /// </summary>
-        private static IReadOnlyDictionary<string, object> WaermepumpenSeiteGaben(int idProjekt)
+        private static IReadOnlyDictionary<string, object> WaermepumpenSeiteGaben(int idProjekt, List<WaermepumpeAnlageDaten>? zeilen = null)
         {
             if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(WPCtrl.TABLE)) return null!;
             return new Dictionary<string, object>
             {
                 [nameof(WaermepumpenDialog.Wizard)] = true,
-                [nameof(WaermepumpenDialog.Zeilen)] = Waermepumpenzeilen(idProjekt),
+                [nameof(WaermepumpenDialog.Zeilen)] = zeilen ?? Waermepumpenzeilen(idProjekt),
                 [nameof(WaermepumpenDialog.Katalog)] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() =>
                 {
                     var stamm = new WPStammCtrl();
@@ -160,9 +160,10 @@ namespace WindowsFormsApplication1
         {
             const string FELDER = "w.\"ID\", w.\"Bezeichner\", w.\"Firma\", w.\"Typ\", w.\"Regelung\", w.\"Aufstellung\", w.\"Beschreibung\", w.\"Baujahr\", w.\"Nennleistung\", w.\"Kuehlleistung\"";
             DataTable t = nurKopie > 0
-                ? DataRepository.GetDataTable("SELECT " + FELDER + ", NULL, NULL, NULL, NULL FROM \"Tab_WP\" w WHERE w.\"ID\" = ? AND w.\"ID_Projekt\" = ?",
+                ? DataRepository.GetDataTable("SELECT " + FELDER + ", NULL, NULL, NULL, NULL, w.\"Heizstab\", NULL, NULL, NULL, NULL FROM \"Tab_WP\" w WHERE w.\"ID\" = ? AND w.\"ID_Projekt\" = ?",
                     new DbParam("?", nurKopie), new DbParam("?", idProjekt))
-                : DataRepository.GetDataTable("SELECT " + FELDER + ", a.\"Bezeichner\", a.\"ID_Carrier\", a.\"Vorlauf\", a.\"Ruecklauf\" FROM \"Tab_Energieanlagen\" a "
+                : DataRepository.GetDataTable("SELECT " + FELDER + ", a.\"Bezeichner\", a.\"ID_Carrier\", a.\"Vorlauf\", a.\"Ruecklauf\", w.\"Heizstab\", a.\"Heizstab\", "
+                    + "a.\"Sperrung\", a.\"Sperrzeit_von\", a.\"Sperrzeit_bis\" FROM \"Tab_Energieanlagen\" a "
                     + "JOIN \"Tab_WP\" w ON w.\"ID\" = a.\"ID_WP\" WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
                     new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe));
             var zeilen = new List<WaermepumpeAnlageDaten>();
@@ -182,6 +183,11 @@ namespace WindowsFormsApplication1
                     CarrierId = Ganz(r[11]),
                     Vorlauf = Gerundet(r[12]),
                     Ruecklauf = Gerundet(r[13]),
+                    HeizstabLeistung = Gerundet(r[14]),
+                    Heizstab = r[15] is DBNull || Ganz(r[15]) != 0,
+                    Sperrung = !(r[16] is DBNull) && Ganz(r[16]) != 0,
+                    SperrzeitVon = r[17] is DBNull ? null : Ganz(r[17]),
+                    SperrzeitBis = r[18] is DBNull ? null : Ganz(r[18]),
                 });
             return zeilen;
         }
@@ -406,6 +412,7 @@ namespace WindowsFormsApplication1
             private readonly Dictionary<BedarfsArt, List<BedarfsProfilZeile>> _bedarfe = new();
             private bool _bedarfGeaendert;
             private List<GanglinienProjektZeile>? _stromganglinien;
+            private List<WaermepumpeAnlageDaten>? _waermepumpen;
             private AssistentCtrl? _lauf;
             private string _laufAbdruck = "";
 
@@ -417,6 +424,7 @@ namespace WindowsFormsApplication1
                 _idProjekt = idProjekt;
                 _bedarfe.Clear();
                 _stromganglinien = null;
+                _waermepumpen = null;
                 _lauf = null;
                 _bedarfGeaendert = false;
                 foreach (var (gewerk, _) in KOMPONENTEN)
@@ -441,7 +449,7 @@ namespace WindowsFormsApplication1
                 }
                 if (nr == ASSISTENT_WAERMEBEDARF && idProjekt > 0) return WaermebedarfSeiteGaben(idProjekt)!;
                 if (!SeiteAktiv(nr, idProjekt)) return null!;
-                if (nr == ASSISTENT_WAERMEPUMPE) return WaermepumpenSeiteGaben(idProjekt);
+                if (nr == ASSISTENT_WAERMEPUMPE) return WaermepumpenKonfigGaben(WaermepumpenSeiteGaben(idProjekt, _waermepumpen), idProjekt, ref _waermepumpen);
                 if (nr == ASSISTENT_HEIZKESSEL) return HeizkesselSeiteGaben(idProjekt)!;
                 if (nr == ASSISTENT_PHOTOVOLTAIK) return PhotovoltaikSeiteGaben(idProjekt)!;
                 if (nr == ASSISTENT_STROMSPEICHER) return StromspeicherSeiteGaben(idProjekt)!;
@@ -494,7 +502,7 @@ namespace WindowsFormsApplication1
                 };
             }
 
-            public bool Geaendert() => _bedarfGeaendert || (_lauf != null && AssistentPufferzuordnung.Abdruck(_lauf) != _laufAbdruck) || _an.Any(a => _gemerkt.TryGetValue(a.Key, out bool g) && g != a.Value);
+            public bool Geaendert() => _bedarfGeaendert || (_waermepumpen != null && WaermepumpenGeaendert(_idProjekt, _waermepumpen)) || (_lauf != null && AssistentPufferzuordnung.Abdruck(_lauf) != _laufAbdruck) || _an.Any(a => _gemerkt.TryGetValue(a.Key, out bool g) && g != a.Value);
 
             /// <summary>
             /// Nimmt die Anlagen der abgeschalteten Komponenten aus dem Projekt, schreibt die Listen
@@ -515,6 +523,7 @@ namespace WindowsFormsApplication1
                 }
                 foreach (var b in _bedarfe) BedarfeSchreiben(b.Key, idProjekt, b.Value);
                 if (_stromganglinien != null) StromganglinienSchreiben(idProjekt, _stromganglinien);
+                if (_waermepumpen != null) WaermepumpenSchreiben(idProjekt, _waermepumpen);
                 // Der Lauf wird nach dem Speichern neu gelesen: entfernte Anlagen fallen heraus.
                 _lauf = null;
                 foreach (var a in _an) _gemerkt[a.Key] = a.Value;

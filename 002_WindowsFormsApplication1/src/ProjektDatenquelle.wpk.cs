@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dialoge.Waermepumpe;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Konfiguration der Wärmepumpen im Assistenten, soweit der erste Stand ihre Daten führt:
+    /// die Anlagenfelder einer Zeile (<see cref="WaermepumpenDialog.AnlageGaben"/>), der Satz der
+    /// Projektkopie (<c>Tab_WP</c>) und des Katalogs (<c>Tab_WP_STAMM</c>), das Speichern eines
+    /// Katalogsatzes und das Schreiben der bearbeiteten Zeilen beim Speichern des Assistenten
+    /// (Heizstableistung der Kopie; Heizstab, Vor-/Rücklauf, Energieträger und Sperrzeit der Anlage).
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Die Spalten eines Wärmepumpensatzes, die Projektkopie und Katalog gleich führen.</summary>
+        private const string WP_SATZFELDER = "\"ID\", \"Bezeichner\", \"Firma\", \"Beschreibung\", \"Typ\", \"Regelung\", \"Aufstellung\", \"Baujahr\", "
+            + "\"Nennleistung\", \"Heizstab\", \"Kuehlleistung\", \"Mindestleistung_kW\", \"Taktverlustfaktor_Cd\", \"Kaeltemittel\"";
+
+        /// <summary>
+        /// Ergänzt die Gaben der Wärmepumpenseite um die Wege der Konfiguration und merkt die Zeilen
+        /// der Seite in <paramref name="zeilen"/> (das Speichern des Assistenten schreibt sie);
+        /// <c>null</c> ohne Gaben.
+        /// </summary>
+        private static IReadOnlyDictionary<string, object> WaermepumpenKonfigGaben(IReadOnlyDictionary<string, object> gaben, int idProjekt,
+            ref List<WaermepumpeAnlageDaten>? zeilen)
+        {
+            if (gaben == null) return null!;
+            zeilen = (List<WaermepumpeAnlageDaten>)gaben[nameof(WaermepumpenDialog.Zeilen)];
+            return new Dictionary<string, object>(gaben)
+            {
+                [nameof(WaermepumpenDialog.AnlageGaben)] = (Func<WaermepumpeAnlageDaten, IReadOnlyDictionary<string, object>?>)(z => new Dictionary<string, object>
+                {
+                    [nameof(WaermepumpeAnlageFelder.Daten)] = z,
+                    [nameof(WaermepumpeAnlageFelder.ProjektkopieVorhanden)] = (Func<int, bool>)(id => WaermepumpenSatz(WPCtrl.TABLE, id, idProjekt) != null),
+                }),
+                [nameof(WaermepumpenDialog.ProjektSatz)] = (Func<WaermepumpeAnlageDaten, WaermepumpeStammDaten?>)(z => WaermepumpenSatz(WPCtrl.TABLE, z.IdWp, idProjekt)),
+                [nameof(WaermepumpenDialog.KatalogSatz)] = (Func<int, WaermepumpeStammDaten?>)(id => WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0)),
+                [nameof(WaermepumpenDialog.KatalogSpeichern)] = (Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis>)((satz, _) => WaermepumpenKatalogSpeichern(satz)),
+            };
+        }
+
+        /// <summary>
+        /// Der Satz <paramref name="id"/> aus <c>Tab_WP</c> (nur die Kopie des Projekts
+        /// <paramref name="idProjekt"/>) oder <c>Tab_WP_STAMM</c> (mit seinem Schreibschutz);
+        /// <c>null</c>, wenn es ihn nicht gibt.
+        /// </summary>
+        private static WaermepumpeStammDaten? WaermepumpenSatz(string tabelle, int id, int idProjekt)
+        {
+            bool stamm = tabelle == WPCtrl.TABLE_STAMM;
+            if (id <= 0 || !DataRepository.TabelleVorhanden(tabelle)) return null;
+            DataTable t = stamm
+                ? DataRepository.GetDataTable("SELECT " + WP_SATZFELDER + ", \"ReadOnly\" FROM \"Tab_WP_STAMM\" WHERE \"ID\" = ?", new DbParam("?", id))
+                : DataRepository.GetDataTable("SELECT " + WP_SATZFELDER + ", 0 FROM \"Tab_WP\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                    new DbParam("?", id), new DbParam("?", idProjekt));
+            if (t.Rows.Count == 0) return null;
+            DataRow r = t.Rows[0];
+            return new WaermepumpeStammDaten
+            {
+                Id = Ganz(r[0]),
+                Name = Text(r[1]),
+                Firma = Text(r[2]),
+                Beschreibung = Text(r[3]),
+                Typ = Text(r[4]),
+                Regelung = Text(r[5]),
+                Aufstellung = Text(r[6]),
+                Baujahr = r[7] is DBNull ? null : Ganz(r[7]),
+                Nennleistung = Gerundet(r[8]),
+                Heizstab = Gerundet(r[9]),
+                Kuehlleistung = Zahl(r[10]) ?? 0,
+                MindestleistungKw = Zahl(r[11]),
+                TaktverlustfaktorCd = Zahl(r[12]),
+                Kaeltemittel = Text(r[13]),
+                NurLesen = Ganz(r[14]) != 0,
+            };
+        }
+
+        /// <summary>
+        /// Schreibt einen Katalogsatz nach <c>Tab_WP_STAMM</c>: ein vorhandener Satz (Id) wird
+        /// geändert, sonst neu angelegt. Ohne Namen, mit dem Namen eines anderen Satzes oder auf
+        /// einen schreibgeschützten Satz wird nichts geschrieben.
+        /// </summary>
+        private static KatalogSpeicherErgebnis WaermepumpenKatalogSpeichern(WaermepumpeStammDaten satz)
+        {
+            string name = (satz.Name ?? "").Trim();
+            if (name.Length == 0) return new KatalogSpeicherErgebnis(false, MyResource.Resource.WPS_MSG_NAME_FEHLT, name);
+            if (Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = ? AND \"ID\" <> ?",
+                    new DbParam("?", name), new DbParam("?", satz.Id))) > 0)
+                return new KatalogSpeicherErgebnis(false, MyResource.Resource.WPS_MSG_NAME_BELEGT, name);
+            if (satz.Id > 0 && Ganz(DataRepository.ExecuteScalar("SELECT \"ReadOnly\" FROM \"Tab_WP_STAMM\" WHERE \"ID\" = ?", new DbParam("?", satz.Id))) != 0)
+                return new KatalogSpeicherErgebnis(false, MyResource.Resource.WPS_MSG_STAMM_READONLY_SPEICHERN, name);
+            object Wert(object? w) => w ?? DBNull.Value;
+            var werte = new List<DbParam>
+            {
+                new("?", name), new("?", satz.Firma ?? ""), new("?", satz.Beschreibung ?? ""), new("?", satz.Typ ?? ""),
+                new("?", satz.Regelung ?? ""), new("?", satz.Aufstellung ?? ""), new("?", Wert(satz.Baujahr)), new("?", Wert(satz.Nennleistung)),
+                new("?", Wert(satz.Heizstab)), new("?", satz.Kuehlleistung), new("?", Wert(satz.MindestleistungKw)),
+                new("?", Wert(satz.TaktverlustfaktorCd)), new("?", satz.Kaeltemittel ?? ""),
+            };
+            const string SPALTEN = "\"Bezeichner\", \"Firma\", \"Beschreibung\", \"Typ\", \"Regelung\", \"Aufstellung\", \"Baujahr\", \"Nennleistung\", "
+                + "\"Heizstab\", \"Kuehlleistung\", \"Mindestleistung_kW\", \"Taktverlustfaktor_Cd\", \"Kaeltemittel\"";
+            using DbVorgang v = DataRepository.Vorgang();
+            if (satz.Id > 0)
+            {
+                werte.Add(new DbParam("?", satz.Id));
+                if (v.Ausfuehren("UPDATE \"Tab_WP_STAMM\" SET " + string.Join(", ", SPALTEN.Split(", ").Select(s => s + " = ?")) + " WHERE \"ID\" = ?", werte.ToArray()) == 0)
+                    return new KatalogSpeicherErgebnis(false, MyResource.Resource.WPS_MSG_FEHLER, name);
+            }
+            else
+                satz.Id = v.EinfuegenUndId("INSERT INTO \"Tab_WP_STAMM\" (" + SPALTEN + ") VALUES (" + string.Join(", ", werte.Select(_ => "?")) + ")", werte.ToArray());
+            v.Commit();
+            return new KatalogSpeicherErgebnis(true, "", name);
+        }
+
+        /// <summary>Die Werte einer Zeile, die das Projekt führt (Kopie und Anlage).</summary>
+        private static (int?, bool, int?, int?, int, bool, int?, int?) WaermepumpenWerte(WaermepumpeAnlageDaten z) =>
+            (z.HeizstabLeistung, z.Heizstab, z.Vorlauf, z.Ruecklauf, z.CarrierId, z.Sperrung, z.SperrzeitVon, z.SperrzeitBis);
+
+        /// <summary>Weicht eine Zeile in den Werten, die das Projekt führt, vom gespeicherten Stand ab?</summary>
+        private static bool WaermepumpenGeaendert(int idProjekt, List<WaermepumpeAnlageDaten> zeilen)
+        {
+            var gespeichert = Waermepumpenzeilen(idProjekt).ToDictionary(z => z.IdWp, WaermepumpenWerte);
+            return zeilen.Any(z => gespeichert.TryGetValue(z.IdWp, out var alt) && !alt.Equals(WaermepumpenWerte(z)));
+        }
+
+        /// <summary>
+        /// Schreibt die Zeilen der Wärmepumpenseite: die Heizstableistung in die Projektkopie
+        /// (<c>Tab_WP.Heizstab</c>), Heizstab an/aus, Vor- und Rücklauf, Energieträger und Sperrzeit
+        /// in die Anlagen des Projekts mit dieser Kopie.
+        /// </summary>
+        private static void WaermepumpenSchreiben(int idProjekt, List<WaermepumpeAnlageDaten> zeilen)
+        {
+            object Wert(int? w) => w.HasValue ? w.Value : DBNull.Value;
+            using DbVorgang v = DataRepository.Vorgang();
+            foreach (WaermepumpeAnlageDaten z in zeilen.Where(z => z.IdWp > 0))
+            {
+                v.Ausfuehren("UPDATE \"Tab_WP\" SET \"Heizstab\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                    new DbParam("?", Wert(z.HeizstabLeistung)), new DbParam("?", z.IdWp), new DbParam("?", idProjekt));
+                v.Ausfuehren("UPDATE \"Tab_Energieanlagen\" SET \"Heizstab\" = ?, \"Vorlauf\" = ?, \"Ruecklauf\" = ?, \"ID_Carrier\" = ?, \"Sperrung\" = ?, "
+                    + "\"Sperrzeit_von\" = ?, \"Sperrzeit_bis\" = ? WHERE \"ID_Projekt\" = ? AND \"ID_WP\" = ? AND \"ID_Type\" = ?",
+                    new DbParam("?", z.Heizstab ? 1 : 0), new DbParam("?", Wert(z.Vorlauf)), new DbParam("?", Wert(z.Ruecklauf)),
+                    new DbParam("?", z.CarrierId > 0 ? z.CarrierId : DBNull.Value), new DbParam("?", z.Sperrung ? 1 : 0),
+                    new DbParam("?", Wert(z.SperrzeitVon)), new DbParam("?", Wert(z.SperrzeitBis)),
+                    new DbParam("?", idProjekt), new DbParam("?", z.IdWp), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe));
+            }
+            v.Commit();
+        }
+    }
+}
