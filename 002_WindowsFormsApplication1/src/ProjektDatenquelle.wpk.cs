@@ -20,6 +20,12 @@ namespace WindowsFormsApplication1
         private const string WP_SATZFELDER = "\"ID\", \"Bezeichner\", \"Firma\", \"Beschreibung\", \"Typ\", \"Regelung\", \"Aufstellung\", \"Baujahr\", "
             + "\"Nennleistung\", \"Heizstab\", \"Kuehlleistung\", \"Mindestleistung_kW\", \"Taktverlustfaktor_Cd\", \"Kaeltemittel\"";
 
+        /// <summary>Die Kennlinien (Wärme) der Projektkopien.</summary>
+        private const string KENNLINIEN_PROJEKT = "Tab_Kenndaten";
+
+        /// <summary>Die Kennlinien (Wärme) der Katalogsätze.</summary>
+        private const string KENNLINIEN_STAMM = "Tab_Kenndaten_STAMM";
+
         /// <summary>
         /// Ergänzt die Gaben der Wärmepumpenseite um die Wege der Konfiguration und merkt die Zeilen
         /// der Seite in <paramref name="zeilen"/> (das Speichern des Assistenten schreibt sie);
@@ -36,10 +42,18 @@ namespace WindowsFormsApplication1
                 {
                     [nameof(WaermepumpeAnlageFelder.Daten)] = z,
                     [nameof(WaermepumpeAnlageFelder.ProjektkopieVorhanden)] = (Func<int, bool>)(id => WaermepumpenSatz(WPCtrl.TABLE, id, idProjekt) != null),
+                    [nameof(WaermepumpeAnlageFelder.Vorlaeufe)] = (Func<int, IReadOnlyList<int>>)(id =>
+                        WaermepumpenKennlinien(KENNLINIEN_PROJEKT, id, idProjekt).Select(k => k.Vorlauf).Distinct().OrderBy(v => v).ToList()),
+                    [nameof(WaermepumpeAnlageFelder.Kennlinien)] = (Func<int, IReadOnlyList<KennlinienZeile>>)(id => WaermepumpenKennlinien(KENNLINIEN_PROJEKT, id, idProjekt)),
+                    [nameof(WaermepumpeAnlageFelder.KennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
+                        WaermepumpenKennlinienAbgleichen(KENNLINIEN_PROJEKT, id, idProjekt, stand)),
                 }),
                 [nameof(WaermepumpenDialog.ProjektSatz)] = (Func<WaermepumpeAnlageDaten, WaermepumpeStammDaten?>)(z => WaermepumpenSatz(WPCtrl.TABLE, z.IdWp, idProjekt)),
                 [nameof(WaermepumpenDialog.KatalogSatz)] = (Func<int, WaermepumpeStammDaten?>)(id => WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0)),
                 [nameof(WaermepumpenDialog.KatalogSpeichern)] = (Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis>)((satz, _) => WaermepumpenKatalogSpeichern(satz)),
+                [nameof(WaermepumpenDialog.KatalogKennlinien)] = (Func<int, IReadOnlyList<KennlinienZeile>?>)(id => WaermepumpenKennlinien(KENNLINIEN_STAMM, id, 0)),
+                [nameof(WaermepumpenDialog.KatalogKennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
+                    WaermepumpenKennlinienAbgleichen(KENNLINIEN_STAMM, id, 0, stand)),
             };
         }
 
@@ -113,6 +127,56 @@ namespace WindowsFormsApplication1
                 satz.Id = v.EinfuegenUndId("INSERT INTO \"Tab_WP_STAMM\" (" + SPALTEN + ") VALUES (" + string.Join(", ", werte.Select(_ => "?")) + ")", werte.ToArray());
             v.Commit();
             return new KatalogSpeicherErgebnis(true, "", name);
+        }
+
+        /// <summary>
+        /// Die Punkte der Wärmekennlinie der Wärmepumpe <paramref name="idWp"/> (im Projekt nur die der
+        /// Kopie des Projekts), nach Vorlauf und Quellentemperatur; Vorlauf und Temperatur gerundet.
+        /// </summary>
+        private static List<KennlinienZeile> WaermepumpenKennlinien(string tabelle, int idWp, int idProjekt)
+        {
+            var zeilen = new List<KennlinienZeile>();
+            if (idWp <= 0 || !DataRepository.TabelleVorhanden(tabelle)) return zeilen;
+            bool projekt = tabelle == KENNLINIEN_PROJEKT;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Vorlauf\", \"Temperatur\", \"COP\", \"Ptherm\" FROM \"" + tabelle + "\" WHERE \"ID_WP\" = ?"
+                         + (projekt ? " AND \"ID_Projekt\" = ?" : "") + " ORDER BY \"Vorlauf\", \"Temperatur\", \"ID\"",
+                         projekt ? new[] { new DbParam("?", idWp), new DbParam("?", idProjekt) } : new[] { new DbParam("?", idWp) }).Rows)
+                zeilen.Add(new KennlinienZeile { Id = Ganz(r[0]), Vorlauf = Gerundet(r[1]) ?? 0, Temperatur = Gerundet(r[2]), Cop = Zahl(r[3]), Ptherm = Zahl(r[4]) });
+            return zeilen;
+        }
+
+        /// <summary>
+        /// Bringt die Kennlinie der Wärmepumpe auf den Stand <paramref name="stand"/>: Punkte, die nicht
+        /// mehr darin stehen, gehen, vorhandene (Id) bekommen ihre Werte, neue (Id 0) werden angelegt.
+        /// Eine schreibgeschützte Kennlinie des Katalogs bleibt (<c>false</c>).
+        /// </summary>
+        private static bool WaermepumpenKennlinienAbgleichen(string tabelle, int idWp, int idProjekt, IReadOnlyList<KennlinienZeile> stand)
+        {
+            if (idWp <= 0 || stand == null || !DataRepository.TabelleVorhanden(tabelle)) return false;
+            bool projekt = tabelle == KENNLINIEN_PROJEKT;
+            if (!projekt && (WaermepumpenSatz(WPCtrl.TABLE_STAMM, idWp, 0) is not { NurLesen: false }
+                    || Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"" + tabelle + "\" WHERE \"ID_WP\" = ? AND \"ReadOnly\" <> 0", new DbParam("?", idWp))) > 0))
+                return false;
+            if (projekt && WaermepumpenSatz(WPCtrl.TABLE, idWp, idProjekt) == null) return false;
+            var bleiben = new HashSet<int>(stand.Where(z => z.Id > 0).Select(z => z.Id));
+            object Wert(object? w) => w ?? DBNull.Value;
+            using DbVorgang v = DataRepository.Vorgang();
+            foreach (KennlinienZeile alt in WaermepumpenKennlinien(tabelle, idWp, idProjekt).Where(a => !bleiben.Contains(a.Id)))
+                v.Ausfuehren("DELETE FROM \"" + tabelle + "\" WHERE \"ID\" = ?", new DbParam("?", alt.Id));
+            foreach (KennlinienZeile z in stand)
+            {
+                var werte = new List<DbParam> { new("?", z.Vorlauf), new("?", Wert(z.Temperatur)), new("?", Wert(z.Cop)), new("?", Wert(z.Ptherm)) };
+                // Ein Punkt, den es nicht mehr gibt (ein zurückgesetzter Stand), wird neu angelegt.
+                if (z.Id > 0 && v.Ausfuehren("UPDATE \"" + tabelle + "\" SET \"Vorlauf\" = ?, \"Temperatur\" = ?, \"COP\" = ?, \"Ptherm\" = ? WHERE \"ID\" = ? AND \"ID_WP\" = ?",
+                        werte.Concat(new[] { new DbParam("?", z.Id), new DbParam("?", idWp) }).ToArray()) > 0)
+                    continue;
+                werte.Add(new DbParam("?", idWp));
+                if (projekt) werte.Add(new DbParam("?", idProjekt));
+                z.Id = v.EinfuegenUndId("INSERT INTO \"" + tabelle + "\" (\"Vorlauf\", \"Temperatur\", \"COP\", \"Ptherm\", \"ID_WP\"" + (projekt ? ", \"ID_Projekt\"" : "")
+                    + ") VALUES (?, ?, ?, ?, ?" + (projekt ? ", ?" : "") + ")", werte.ToArray());
+            }
+            v.Commit();
+            return true;
         }
 
         /// <summary>Die Werte einer Zeile, die das Projekt führt (Kopie und Anlage).</summary>

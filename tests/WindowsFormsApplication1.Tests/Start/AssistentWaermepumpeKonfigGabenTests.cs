@@ -1,0 +1,111 @@
+using Bunit;
+using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dialoge.Waermepumpe;
+using EPOS.UI.Dienste;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Teil F: die Konfiguration der Wärmepumpen im Assistenten (Seite 7): die Anlagenfelder einer
+/// Zeile aus genau ihren Gaben, das Schreiben der bearbeiteten Zeile und der Kennlinie beim
+/// Speichern, und die Katalogwege (Satz lesen und speichern, Kennlinie des Katalogs abgleichen).
+/// </summary>
+[Collection("Datenbank")]
+public class AssistentWaermepumpeKonfigGabenTests
+{
+    private static int Zahl(string sql) => Convert.ToInt32(DataRepository.ExecuteScalar(sql));
+
+    private static Func<int, IReadOnlyDictionary<string, object>> Projekt(out IReadOnlyDictionary<string, object?> gaben)
+    {
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion_STAMM\" (\"ID_Klimaregion\", \"Name\") VALUES (3, 'Potsdam')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Schule Nord', 3)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP_STAMM\" (\"ID\", \"Bezeichner\", \"Firma\", \"Nennleistung\", \"Heizstab\", \"ReadOnly\") "
+            + "VALUES (1, 'Alpha 8', 'Nordwerk', 8, 3, 0), (2, 'Werk 10', 'Südwerk', 10, 0, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kenndaten_STAMM\" (\"ID_WP\", \"Vorlauf\", \"Temperatur\", \"COP\", \"Ptherm\", \"ReadOnly\") "
+            + "VALUES (1, 35, 0, 4, 8, 0), (2, 35, 0, 3.5, 10, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Nennleistung\", \"Heizstab\") VALUES (4, 7, 'Sole 12', 12, 6)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kenndaten\" (\"ID_Projekt\", \"ID_WP\", \"Vorlauf\", \"Temperatur\", \"COP\", \"Ptherm\") "
+            + "VALUES (7, 4, 35, 0, 4.5, 12), (7, 4, 35, 10, 5.5, 14), (7, 4, 55, 0, 3, 11)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_WP\", \"Vorlauf\", \"Sperrzeit_von\", \"Sperrzeit_bis\") "
+            + "VALUES (7, 1, 'WP Halle', 4, 35, 11, 13)");
+        gaben = new ProjektDatenquelle().AssistentGaben(1, 7)!;
+        return (Func<int, IReadOnlyDictionary<string, object>>)gaben["SeiteGaben"]!;
+    }
+
+    [Fact]
+    public void Anlagenfelder_zeigen_Heizstab_und_Vorlaeufe_und_das_Speichern_schreibt_Zeile_und_Kennlinie()
+    {
+        using var db = new TestDatenbank();
+        var seiteGaben = Projekt(out var gaben);
+        var seite = seiteGaben(7);
+        var z = ((List<WaermepumpeAnlageDaten>)seite["Zeilen"]).Single();
+        Assert.Equal(((int?)6, true, (int?)11, (int?)13), (z.HeizstabLeistung, z.Heizstab, z.SperrzeitVon, z.SperrzeitBis));
+
+        var anlage = ((Func<WaermepumpeAnlageDaten, IReadOnlyDictionary<string, object>?>)seite["AnlageGaben"])(z)!;
+        using (var ctx = new BunitContext())
+        {
+            ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+            ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+            var felder = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermepumpeAnlageFelder>(ctx, anlage.ToDictionary(g => g.Key, g => (object?)g.Value));
+            Assert.Contains("Sole 12", felder.Markup);
+            Assert.True(string.IsNullOrEmpty(felder.Instance.Pruefen()));
+        }
+        Assert.Equal(new[] { 35, 55 }, ((Func<int, IReadOnlyList<int>>)anlage["Vorlaeufe"])(4));
+        Assert.False(((Func<int, bool>)anlage["ProjektkopieVorhanden"])(99));
+
+        // Die Kennlinie: ein Punkt geht, einer kommt, einer ändert sich; schreibt sofort.
+        var kennlinie = ((Func<int, IReadOnlyList<KennlinienZeile>>)anlage["Kennlinien"])(4).ToList();
+        kennlinie.RemoveAt(2);
+        kennlinie[1].Cop = 6;
+        kennlinie.Add(new KennlinienZeile { Vorlauf = 45, Temperatur = 0, Cop = 3.8, Ptherm = 11.5 });
+        Assert.True(((Func<int, IReadOnlyList<KennlinienZeile>, bool>)anlage["KennlinienAbgleichen"])(4, kennlinie));
+        Assert.Equal(new[] { 35, 45 }, ((Func<int, IReadOnlyList<int>>)anlage["Vorlaeufe"])(4));
+        Assert.Equal(6, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"COP\" FROM \"Tab_Kenndaten\" WHERE \"ID_WP\" = 4 AND \"Temperatur\" = 10")));
+
+        // Die Zeile wird bearbeitet: erst das Speichern des Assistenten schreibt Kopie und Anlage.
+        Assert.False(((Func<bool>)gaben["HatAenderungen"]!)());
+        (z.HeizstabLeistung, z.Heizstab, z.Vorlauf, z.SperrzeitBis) = (9, false, 45, 14);
+        Assert.Same(z, ((List<WaermepumpeAnlageDaten>)seiteGaben(7)["Zeilen"]).Single());
+        Assert.True(((Func<bool>)gaben["HatAenderungen"]!)());
+        Assert.Null(((Func<(string, string)?>)gaben["Speichern"]!)());
+        Assert.Equal(9, Zahl("SELECT \"Heizstab\" FROM \"Tab_WP\" WHERE \"ID\" = 4"));
+        Assert.Equal((0, 45, 14), (Zahl("SELECT \"Heizstab\" FROM \"Tab_Energieanlagen\" WHERE \"ID_WP\" = 4"),
+            Zahl("SELECT \"Vorlauf\" FROM \"Tab_Energieanlagen\" WHERE \"ID_WP\" = 4"), Zahl("SELECT \"Sperrzeit_bis\" FROM \"Tab_Energieanlagen\" WHERE \"ID_WP\" = 4")));
+        Assert.False(((Func<bool>)gaben["HatAenderungen"]!)());
+    }
+
+    [Fact]
+    public void Katalogsatz_wird_gelesen_gespeichert_und_geschuetzte_Saetze_bleiben()
+    {
+        using var db = new TestDatenbank();
+        var seite = Projekt(out _)(7);
+        var satz = ((Func<int, WaermepumpeStammDaten?>)seite["KatalogSatz"])(1)!;
+        Assert.Equal(("Alpha 8", "Nordwerk", (int?)8, (int?)3, false), (satz.Name, satz.Firma, satz.Nennleistung, satz.Heizstab, satz.NurLesen));
+        Assert.Equal((int?)6, ((Func<WaermepumpeAnlageDaten, WaermepumpeStammDaten?>)seite["ProjektSatz"])(new WaermepumpeAnlageDaten { IdWp = 4 })!.Heizstab);
+        var speichern = (Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis>)seite["KatalogSpeichern"];
+
+        // Ändern, Name eines anderen Satzes, geschützter Satz, neuer Satz.
+        satz.Heizstab = 5;
+        Assert.True(speichern(satz, false).Ok);
+        Assert.Equal(5, Zahl("SELECT \"Heizstab\" FROM \"Tab_WP_STAMM\" WHERE \"ID\" = 1"));
+        satz.Name = "Werk 10";
+        Assert.False(speichern(satz, false).Ok);
+        var geschuetzt = ((Func<int, WaermepumpeStammDaten?>)seite["KatalogSatz"])(2)!;
+        Assert.True(geschuetzt.NurLesen);
+        geschuetzt.Heizstab = 4;
+        Assert.False(speichern(geschuetzt, false).Ok);
+        Assert.True(speichern(new WaermepumpeStammDaten { Name = "Beta 6", Nennleistung = 6 }, false).Ok);
+        Assert.Equal(3, Zahl("SELECT COUNT(*) FROM \"Tab_WP_STAMM\""));
+
+        // Die Kennlinie des Katalogs: die des freien Satzes wird abgeglichen, die geschützte bleibt.
+        var abgleichen = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)seite["KatalogKennlinienAbgleichen"];
+        var frei = ((Func<int, IReadOnlyList<KennlinienZeile>?>)seite["KatalogKennlinien"])(1)!.ToList();
+        frei.Add(new KennlinienZeile { Vorlauf = 35, Temperatur = 10, Cop = 5, Ptherm = 9 });
+        Assert.True(abgleichen(1, frei));
+        Assert.False(abgleichen(2, new List<KennlinienZeile>()));
+        Assert.Equal((2, 1), (Zahl("SELECT COUNT(*) FROM \"Tab_Kenndaten_STAMM\" WHERE \"ID_WP\" = 1"), Zahl("SELECT COUNT(*) FROM \"Tab_Kenndaten_STAMM\" WHERE \"ID_WP\" = 2")));
+    }
+}
