@@ -10,8 +10,9 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Die Konfiguration der Wärmepumpen im Assistenten, soweit der erste Stand ihre Daten führt:
     /// die Anlagenfelder einer Zeile (<see cref="WaermepumpenDialog.AnlageGaben"/>), der Satz der
-    /// Projektkopie (<c>Tab_WP</c>) und des Katalogs (<c>Tab_WP_STAMM</c>), das Speichern eines
-    /// Katalogsatzes und das Schreiben der bearbeiteten Zeilen beim Speichern des Assistenten
+    /// Projektkopie (<c>Tab_WP</c>) und des Katalogs (<c>Tab_WP_STAMM</c>), das Speichern und Löschen
+    /// eines Katalogsatzes, „In Stamm übernehmen“, die Kennlinien (<c>Tab_Kenndaten</c>, Katalog
+    /// <c>Tab_Kenndaten_STAMM</c>) und das Schreiben der bearbeiteten Zeilen beim Speichern des Assistenten
     /// (Heizstableistung der Kopie; Heizstab, Vor-/Rücklauf, Energieträger und Sperrzeit der Anlage).
     /// </summary>
     public sealed partial class ProjektDatenquelle
@@ -25,6 +26,9 @@ namespace WindowsFormsApplication1
 
         /// <summary>Die Kennlinien (Wärme) der Katalogsätze.</summary>
         private const string KENNLINIEN_STAMM = "Tab_Kenndaten_STAMM";
+
+        /// <summary>Die Kühlkennlinien der Projektkopien und der Katalogsätze.</summary>
+        private const string KENNLINIEN_KUEHLUNG = "Tab_Kenndaten_Kuehlung", KENNLINIEN_KUEHLUNG_STAMM = "Tab_Kenndaten_Kuehlung_STAMM";
 
         /// <summary>
         /// Ergänzt die Gaben der Wärmepumpenseite um die Wege der Konfiguration und merkt die Zeilen
@@ -47,10 +51,14 @@ namespace WindowsFormsApplication1
                     [nameof(WaermepumpeAnlageFelder.Kennlinien)] = (Func<int, IReadOnlyList<KennlinienZeile>>)(id => WaermepumpenKennlinien(KENNLINIEN_PROJEKT, id, idProjekt)),
                     [nameof(WaermepumpeAnlageFelder.KennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
                         WaermepumpenKennlinienAbgleichen(KENNLINIEN_PROJEKT, id, idProjekt, stand)),
+                    [nameof(WaermepumpeAnlageFelder.UebernahmeVorschau)] = (Func<int, WaermepumpeUebernahmeVorschau>)(id => WaermepumpenUebernahmeVorschau(idProjekt, id)),
+                    [nameof(WaermepumpeAnlageFelder.InStammUebernehmen)] = (Func<int, bool, KatalogSpeicherErgebnis>)((id, mitKennlinien) =>
+                        WaermepumpenInStammUebernehmen(idProjekt, id, mitKennlinien)),
                 }),
                 [nameof(WaermepumpenDialog.ProjektSatz)] = (Func<WaermepumpeAnlageDaten, WaermepumpeStammDaten?>)(z => WaermepumpenSatz(WPCtrl.TABLE, z.IdWp, idProjekt)),
                 [nameof(WaermepumpenDialog.KatalogSatz)] = (Func<int, WaermepumpeStammDaten?>)(id => WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0)),
                 [nameof(WaermepumpenDialog.KatalogSpeichern)] = (Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis>)((satz, _) => WaermepumpenKatalogSpeichern(satz)),
+                [nameof(WaermepumpenDialog.KatalogLoeschen)] = (Func<int, string>)WaermepumpenKatalogLoeschen,
                 [nameof(WaermepumpenDialog.KatalogKennlinien)] = (Func<int, IReadOnlyList<KennlinienZeile>?>)(id => WaermepumpenKennlinien(KENNLINIEN_STAMM, id, 0)),
                 [nameof(WaermepumpenDialog.KatalogKennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
                     WaermepumpenKennlinienAbgleichen(KENNLINIEN_STAMM, id, 0, stand)),
@@ -127,6 +135,76 @@ namespace WindowsFormsApplication1
                 satz.Id = v.EinfuegenUndId("INSERT INTO \"Tab_WP_STAMM\" (" + SPALTEN + ") VALUES (" + string.Join(", ", werte.Select(_ => "?")) + ")", werte.ToArray());
             v.Commit();
             return new KatalogSpeicherErgebnis(true, "", name);
+        }
+
+        /// <summary>
+        /// Löscht den Katalogsatz <paramref name="id"/> mit seinen Kennlinien; die Kopien in den
+        /// Projekten bleiben. Leer bei Erfolg, sonst die Meldung (ein schreibgeschützter Satz bleibt).
+        /// </summary>
+        private static string WaermepumpenKatalogLoeschen(int id)
+        {
+            WaermepumpeStammDaten? satz = WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0);
+            if (satz == null) return MyResource.Resource.WPS_MSG_FEHLER;
+            if (satz.NurLesen) return MyResource.Resource.WPS_MSG_STAMM_READONLY_LOESCHEN;
+            using DbVorgang v = DataRepository.Vorgang();
+            foreach (string tabelle in new[] { KENNLINIEN_STAMM, KENNLINIEN_KUEHLUNG_STAMM }.Where(DataRepository.TabelleVorhanden))
+                v.Ausfuehren("DELETE FROM \"" + tabelle + "\" WHERE \"ID_WP\" = ?", new DbParam("?", id));
+            v.Ausfuehren("DELETE FROM \"Tab_WP_STAMM\" WHERE \"ID\" = ?", new DbParam("?", id));
+            v.Commit();
+            return "";
+        }
+
+        /// <summary>Der Katalogsatz einer Projektkopie: der, aus dem sie stammt, sonst der gleichen Namens; 0 ohne.</summary>
+        private static int WaermepumpenStammDerKopie(int idProjekt, int idWp, string name)
+        {
+            int idStamm = Ganz(DataRepository.ExecuteScalar("SELECT s.\"ID\" FROM \"Tab_WP\" w JOIN \"Tab_WP_STAMM\" s ON s.\"ID\" = w.\"ID_Stamm\" "
+                + "WHERE w.\"ID\" = ? AND w.\"ID_Projekt\" = ?", new DbParam("?", idWp), new DbParam("?", idProjekt)));
+            return idStamm > 0 ? idStamm
+                : Ganz(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", name)));
+        }
+
+        /// <summary>
+        /// Was „In Stamm übernehmen“ mit der Projektkopie <paramref name="idWp"/> tut: ihr Name, ob es
+        /// ihren Katalogsatz gibt (<see cref="WaermepumpenStammDerKopie"/>), ob er geschützt ist, wie
+        /// viele andere Projekte eine Kopie von ihm führen und sein Name; ohne Kopie ohne Namen.
+        /// </summary>
+        private static WaermepumpeUebernahmeVorschau WaermepumpenUebernahmeVorschau(int idProjekt, int idWp)
+        {
+            WaermepumpeStammDaten? kopie = WaermepumpenSatz(WPCtrl.TABLE, idWp, idProjekt);
+            if (kopie == null) return new WaermepumpeUebernahmeVorschau("", false, false, 0);
+            WaermepumpeStammDaten? stamm = WaermepumpenSatz(WPCtrl.TABLE_STAMM, WaermepumpenStammDerKopie(idProjekt, idWp, kopie.Name), 0);
+            if (stamm == null) return new WaermepumpeUebernahmeVorschau(kopie.Name, false, false, 0);
+            int andere = Ganz(DataRepository.ExecuteScalar("SELECT COUNT(DISTINCT \"ID_Projekt\") FROM \"Tab_WP\" WHERE \"ID_Stamm\" = ? AND \"ID_Projekt\" <> ?",
+                new DbParam("?", stamm.Id), new DbParam("?", idProjekt)));
+            return new WaermepumpeUebernahmeVorschau(kopie.Name, true, stamm.NurLesen, andere, stamm.Name);
+        }
+
+        /// <summary>
+        /// Schreibt die Werte der Projektkopie in ihren Katalogsatz (ohne ihn: als neuen Satz, mit dem
+        /// die Kopie danach verbunden ist); mit <paramref name="mitKennlinien"/> ersetzen ihre Wärme-
+        /// und Kühlkennlinien die des Satzes.
+        /// </summary>
+        private static KatalogSpeicherErgebnis WaermepumpenInStammUebernehmen(int idProjekt, int idWp, bool mitKennlinien)
+        {
+            WaermepumpeStammDaten? satz = WaermepumpenSatz(WPCtrl.TABLE, idWp, idProjekt);
+            if (satz == null) return new KatalogSpeicherErgebnis(false, MyResource.Resource.WPS_MSG_FEHLER, "");
+            satz.Id = WaermepumpenStammDerKopie(idProjekt, idWp, satz.Name);
+            KatalogSpeicherErgebnis e = WaermepumpenKatalogSpeichern(satz);
+            if (!e.Ok) return e;
+            using DbVorgang v = DataRepository.Vorgang();
+            v.Ausfuehren("UPDATE \"Tab_WP\" SET \"ID_Stamm\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", satz.Id), new DbParam("?", idWp), new DbParam("?", idProjekt));
+            if (mitKennlinien)
+                foreach (var (projekt, stamm, werte) in new[] { (KENNLINIEN_PROJEKT, KENNLINIEN_STAMM, "\"COP\", \"Ptherm\""),
+                             (KENNLINIEN_KUEHLUNG, KENNLINIEN_KUEHLUNG_STAMM, "\"EER\", \"Pkaelte\"") })
+                {
+                    if (!DataRepository.TabelleVorhanden(projekt) || !DataRepository.TabelleVorhanden(stamm)) continue;
+                    v.Ausfuehren("DELETE FROM \"" + stamm + "\" WHERE \"ID_WP\" = ?", new DbParam("?", satz.Id));
+                    v.Ausfuehren("INSERT INTO \"" + stamm + "\" (\"ID_WP\", \"Vorlauf\", \"Temperatur\", " + werte + ", \"ReadOnly\") SELECT ?, \"Vorlauf\", \"Temperatur\", "
+                        + werte + ", 0 FROM \"" + projekt + "\" WHERE \"ID_WP\" = ? AND \"ID_Projekt\" = ? ORDER BY \"ID\"",
+                        new DbParam("?", satz.Id), new DbParam("?", idWp), new DbParam("?", idProjekt));
+                }
+            v.Commit();
+            return e;
         }
 
         /// <summary>

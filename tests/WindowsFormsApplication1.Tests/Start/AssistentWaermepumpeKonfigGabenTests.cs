@@ -10,7 +10,8 @@ namespace WindowsFormsApplication1.Tests;
 /// <summary>
 /// Teil F: die Konfiguration der Wärmepumpen im Assistenten (Seite 7): die Anlagenfelder einer
 /// Zeile aus genau ihren Gaben, das Schreiben der bearbeiteten Zeile und der Kennlinie beim
-/// Speichern, und die Katalogwege (Satz lesen und speichern, Kennlinie des Katalogs abgleichen).
+/// Speichern, und die Katalogwege (Satz lesen, speichern, aus dem Projekt übernehmen und löschen,
+/// Kennlinie des Katalogs abgleichen).
 /// </summary>
 [Collection("Datenbank")]
 public class AssistentWaermepumpeKonfigGabenTests
@@ -78,7 +79,7 @@ public class AssistentWaermepumpeKonfigGabenTests
     }
 
     [Fact]
-    public void Katalogsatz_wird_gelesen_gespeichert_und_geschuetzte_Saetze_bleiben()
+    public void Katalogsatz_wird_gelesen_gespeichert_uebernommen_geloescht_und_geschuetzte_Saetze_bleiben()
     {
         using var db = new TestDatenbank();
         var seite = Projekt(out _)(7);
@@ -107,5 +108,21 @@ public class AssistentWaermepumpeKonfigGabenTests
         Assert.True(abgleichen(1, frei));
         Assert.False(abgleichen(2, new List<KennlinienZeile>()));
         Assert.Equal((2, 1), (Zahl("SELECT COUNT(*) FROM \"Tab_Kenndaten_STAMM\" WHERE \"ID_WP\" = 1"), Zahl("SELECT COUNT(*) FROM \"Tab_Kenndaten_STAMM\" WHERE \"ID_WP\" = 2")));
+
+        // In Stamm übernehmen: die Kopie ohne Katalogsatz legt einen an und bringt ihre Kennlinie mit.
+        var z = ((List<WaermepumpeAnlageDaten>)seite["Zeilen"]).Single();
+        var anlage = ((Func<WaermepumpeAnlageDaten, IReadOnlyDictionary<string, object>?>)seite["AnlageGaben"])(z)!;
+        var vorschau = (Func<int, WaermepumpeUebernahmeVorschau>)anlage["UebernahmeVorschau"];
+        Assert.Equal(new WaermepumpeUebernahmeVorschau("Sole 12", false, false, 0), vorschau(4));
+        Assert.True(((Func<int, bool, KatalogSpeicherErgebnis>)anlage["InStammUebernehmen"])(4, true).Ok);
+        int idNeu = Zahl("SELECT \"ID\" FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = 'Sole 12'");
+        Assert.Equal(new WaermepumpeUebernahmeVorschau("Sole 12", true, false, 0, "Sole 12"), vorschau(4));
+        Assert.Equal(3, Zahl("SELECT COUNT(*) FROM \"Tab_Kenndaten_STAMM\" WHERE \"ID_WP\" = " + idNeu));
+
+        // Löschen: der geschützte Satz bleibt, der freie geht mit seiner Kennlinie.
+        var loeschen = (Func<int, string>)seite["KatalogLoeschen"];
+        Assert.NotEqual("", loeschen(2));
+        Assert.Equal("", loeschen(idNeu));
+        Assert.Equal((0, 0), (Zahl("SELECT COUNT(*) FROM \"Tab_WP_STAMM\" WHERE \"ID\" = " + idNeu), Zahl("SELECT COUNT(*) FROM \"Tab_Kenndaten_STAMM\" WHERE \"ID_WP\" = " + idNeu)));
     }
 }
