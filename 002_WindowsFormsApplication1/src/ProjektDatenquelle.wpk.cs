@@ -59,6 +59,22 @@ namespace WindowsFormsApplication1
                 [nameof(WaermepumpenDialog.KatalogSatz)] = (Func<int, WaermepumpeStammDaten?>)(id => WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0)),
                 [nameof(WaermepumpenDialog.KatalogSpeichern)] = (Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis>)((satz, _) => WaermepumpenKatalogSpeichern(satz)),
                 [nameof(WaermepumpenDialog.KatalogLoeschen)] = (Func<int, string>)WaermepumpenKatalogLoeschen,
+                [nameof(WaermepumpenDialog.NeuGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() => new Dictionary<string, object>
+                {
+                    [nameof(WaermepumpeStammDialog.NeuBeimStart)] = true,
+                    [nameof(WaermepumpeStammDialog.Liste)] = gaben[nameof(WaermepumpenDialog.Katalog)],
+                    [nameof(WaermepumpeStammDialog.Satz)] = (Func<int, WaermepumpeStammDaten>)(id => WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0)!),
+                    [nameof(WaermepumpeStammDialog.Speichern)] = (Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis>)((satz, neu) =>
+                    {
+                        if (neu) satz.Id = 0;
+                        return WaermepumpenKatalogSpeichern(satz);
+                    }),
+                    [nameof(WaermepumpeStammDialog.Loeschen)] = (Func<string, bool>)(name => WaermepumpenKatalogLoeschen(Ganz(DataRepository.ExecuteScalar(
+                        "SELECT \"ID\" FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", name ?? "")))).Length == 0),
+                    [nameof(WaermepumpeStammDialog.Kennlinien)] = (Func<int, IReadOnlyList<KennlinienZeile>>)(id => WaermepumpenKennlinien(KENNLINIEN_STAMM, id, 0)),
+                    [nameof(WaermepumpeStammDialog.KennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
+                        WaermepumpenKennlinienAbgleichen(KENNLINIEN_STAMM, id, 0, stand)),
+                }),
                 [nameof(WaermepumpenDialog.KatalogKennlinien)] = (Func<int, IReadOnlyList<KennlinienZeile>?>)(id => WaermepumpenKennlinien(KENNLINIEN_STAMM, id, 0)),
                 [nameof(WaermepumpenDialog.KatalogKennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
                     WaermepumpenKennlinienAbgleichen(KENNLINIEN_STAMM, id, 0, stand)),

@@ -101,6 +101,18 @@ public class AssistentWaermepumpeKonfigGabenTests
         Assert.True(speichern(new WaermepumpeStammDaten { Name = "Beta 6", Nennleistung = 6 }, false).Ok);
         Assert.Equal(3, Zahl("SELECT COUNT(*) FROM \"Tab_WP_STAMM\""));
 
+        // Der Stammdialog für einen neuen Satz zeigt den Katalog; sein Speichern legt den Satz an.
+        var neuGaben = ((Func<IReadOnlyDictionary<string, object>>)seite["NeuGaben"])();
+        using (var ctx = new BunitContext())
+        {
+            ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+            ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+            var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermepumpeStammDialog>(ctx, neuGaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+            Assert.Contains("Beta 6", dialog.Markup);
+        }
+        Assert.True(((Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis>)neuGaben["Speichern"])(new WaermepumpeStammDaten { Id = 1, Name = "Gamma 4" }, true).Ok);
+        Assert.Equal(4, Zahl("SELECT COUNT(*) FROM \"Tab_WP_STAMM\""));
+
         // Die Kennlinie des Katalogs: die des freien Satzes wird abgeglichen, die geschützte bleibt.
         var abgleichen = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)seite["KatalogKennlinienAbgleichen"];
         var frei = ((Func<int, IReadOnlyList<KennlinienZeile>?>)seite["KatalogKennlinien"])(1)!.ToList();
