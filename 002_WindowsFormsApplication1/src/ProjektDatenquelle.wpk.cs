@@ -59,6 +59,7 @@ namespace WindowsFormsApplication1
                 [nameof(WaermepumpenDialog.KatalogSatz)] = (Func<int, WaermepumpeStammDaten?>)(id => WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0)),
                 [nameof(WaermepumpenDialog.KatalogSpeichern)] = (Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis>)((satz, _) => WaermepumpenKatalogSpeichern(satz)),
                 [nameof(WaermepumpenDialog.KatalogLoeschen)] = (Func<int, string>)WaermepumpenKatalogLoeschen,
+                [nameof(WaermepumpenDialog.Umstellen)] = (Func<WaermepumpeAnlageDaten, int, bool>)((z, idStamm) => WaermepumpeUmstellen(idProjekt, z, idStamm)),
                 [nameof(WaermepumpenDialog.NeuGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() => new Dictionary<string, object>
                 {
                     [nameof(WaermepumpeStammDialog.NeuBeimStart)] = true,
@@ -71,6 +72,8 @@ namespace WindowsFormsApplication1
                     }),
                     [nameof(WaermepumpeStammDialog.Loeschen)] = (Func<string, bool>)(name => WaermepumpenKatalogLoeschen(Ganz(DataRepository.ExecuteScalar(
                         "SELECT \"ID\" FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", name ?? "")))).Length == 0),
+                    [nameof(WaermepumpeStammDialog.HatKuehlung)] = (Func<int, bool>)(id => DataRepository.TabelleVorhanden(KENNLINIEN_KUEHLUNG_STAMM)
+                        && Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"" + KENNLINIEN_KUEHLUNG_STAMM + "\" WHERE \"ID_WP\" = ?", new DbParam("?", id))) > 0),
                     [nameof(WaermepumpeStammDialog.Kennlinien)] = (Func<int, IReadOnlyList<KennlinienZeile>>)(id => WaermepumpenKennlinien(KENNLINIEN_STAMM, id, 0)),
                     [nameof(WaermepumpeStammDialog.KennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
                         WaermepumpenKennlinienAbgleichen(KENNLINIEN_STAMM, id, 0, stand)),
@@ -151,6 +154,34 @@ namespace WindowsFormsApplication1
                 satz.Id = v.EinfuegenUndId("INSERT INTO \"Tab_WP_STAMM\" (" + SPALTEN + ") VALUES (" + string.Join(", ", werte.Select(_ => "?")) + ")", werte.ToArray());
             v.Commit();
             return new KatalogSpeicherErgebnis(true, "", name);
+        }
+
+        /// <summary>
+        /// Stellt die Anlagen der Zeile auf eine Kopie des Katalogsatzes <paramref name="idStamm"/> um
+        /// (<see cref="WPCtrl.CopyFromStamm"/>); die bisherige Kopie geht mit ihren Kennlinien, wenn
+        /// keine Anlage mehr auf sie zeigt. Die Zeile bekommt die Gerätewerte der neuen Kopie, ihre
+        /// Betriebsdaten bleiben. <c>false</c>, wenn sich keine Kopie anlegen lässt.
+        /// </summary>
+        private static bool WaermepumpeUmstellen(int idProjekt, WaermepumpeAnlageDaten z, int idStamm)
+        {
+            int alt = z.IdWp, neu = new WPCtrl().CopyFromStamm(idStamm, idProjekt);
+            if (neu <= 0) return false;
+            if (neu == alt) return true;
+            DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_WP\" = ? WHERE \"ID_Projekt\" = ? AND \"ID_WP\" = ? AND \"ID_Type\" = ?",
+                new DbParam("?", neu), new DbParam("?", idProjekt), new DbParam("?", alt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe));
+            if (Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_WP\" = ?",
+                    new DbParam("?", idProjekt), new DbParam("?", alt))) == 0)
+            {
+                using DbVorgang v = DataRepository.Vorgang();
+                foreach (string tabelle in new[] { KENNLINIEN_PROJEKT, KENNLINIEN_KUEHLUNG }.Where(DataRepository.TabelleVorhanden))
+                    v.Ausfuehren("DELETE FROM \"" + tabelle + "\" WHERE \"ID_WP\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", alt), new DbParam("?", idProjekt));
+                v.Ausfuehren("DELETE FROM \"Tab_WP\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", alt), new DbParam("?", idProjekt));
+                v.Commit();
+            }
+            WaermepumpeAnlageDaten g = Waermepumpenzeilen(idProjekt, neu).First();
+            (z.IdWp, z.Bezeichner, z.Firma, z.Typ, z.Regelung, z.Aufstellung, z.Beschreibung) = (g.IdWp, g.Bezeichner, g.Firma, g.Typ, g.Regelung, g.Aufstellung, g.Beschreibung);
+            (z.Baujahr, z.Nennleistung, z.Kuehlleistung, z.HeizstabLeistung) = (g.Baujahr, g.Nennleistung, g.Kuehlleistung, g.HeizstabLeistung);
+            return true;
         }
 
         /// <summary>

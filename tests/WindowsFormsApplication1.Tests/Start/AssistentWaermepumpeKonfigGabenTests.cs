@@ -76,6 +76,12 @@ public class AssistentWaermepumpeKonfigGabenTests
         Assert.Equal((0, 45, 14), (Zahl("SELECT \"Heizstab\" FROM \"Tab_Energieanlagen\" WHERE \"ID_WP\" = 4"),
             Zahl("SELECT \"Vorlauf\" FROM \"Tab_Energieanlagen\" WHERE \"ID_WP\" = 4"), Zahl("SELECT \"Sperrzeit_bis\" FROM \"Tab_Energieanlagen\" WHERE \"ID_WP\" = 4")));
         Assert.False(((Func<bool>)gaben["HatAenderungen"]!)());
+
+        // Umstellen auf den Katalogsatz: die Anlage zeigt auf die neue Kopie, die alte geht mit ihrer Kennlinie, die Betriebsdaten bleiben.
+        Assert.True(((Func<WaermepumpeAnlageDaten, int, bool>)seite["Umstellen"])(z, 1));
+        Assert.Equal(("Alpha 8", (int?)3, (int?)45), (z.Bezeichner, z.HeizstabLeistung, z.Vorlauf));
+        Assert.Equal(z.IdWp, Zahl("SELECT \"ID_WP\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7"));
+        Assert.Equal((0, 0), (Zahl("SELECT COUNT(*) FROM \"Tab_WP\" WHERE \"ID\" = 4"), Zahl("SELECT COUNT(*) FROM \"Tab_Kenndaten\" WHERE \"ID_WP\" = 4")));
     }
 
     [Fact]
