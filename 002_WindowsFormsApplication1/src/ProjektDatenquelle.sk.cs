@@ -404,6 +404,9 @@ namespace WindowsFormsApplication1
             AnlagenkopplungSchreiben = stufe => Waermeuebergabevorgaben.StufeGebaut(stufe)
                 && EinstellungSchreiben(idProjekt, KonfigurationCtrl.SPALTE_ANLAGENKOPPLUNG, string.IsNullOrEmpty(stufe) ? "AUS" : stufe),
             ErzeugerBetriebszeitenLaden = (idAnlage, _) => Betriebszeiten(idProjekt, idAnlage),
+            WaermepumpeKonfigurationLaden = idAnlage => WaermepumpeKonfigurationLesen(idProjekt, idAnlage)!,
+            WaermepumpeKonfigurationSpeichern = (idAnlage, d) => WaermepumpeKonfigurationSchreiben(idProjekt, idAnlage, d),
+            WaermepumpeTraegerkatalog = WaermepumpeTraegerkatalog,
         };
 
         /// <summary>

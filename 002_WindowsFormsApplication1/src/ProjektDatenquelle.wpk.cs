@@ -13,7 +13,8 @@ namespace WindowsFormsApplication1
     /// Projektkopie (<c>Tab_WP</c>) und des Katalogs (<c>Tab_WP_STAMM</c>), das Speichern und Löschen
     /// eines Katalogsatzes, „In Stamm übernehmen“, die Kennlinien (<c>Tab_Kenndaten</c>, Katalog
     /// <c>Tab_Kenndaten_STAMM</c>) und das Schreiben der bearbeiteten Zeilen beim Speichern des Assistenten
-    /// (Heizstableistung der Kopie; Heizstab, Vor-/Rücklauf, Energieträger und Sperrzeit der Anlage).
+    /// (Heizstableistung der Kopie; Heizstab, Vor-/Rücklauf, Energieträger und Sperrzeit der Anlage);
+    /// dieselben Werte lädt und schreibt die Simulationsseite je Anlage (<see cref="SimulationParameter"/>).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -316,26 +317,70 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Schreibt die Zeilen der Wärmepumpenseite: die Heizstableistung in die Projektkopie
-        /// (<c>Tab_WP.Heizstab</c>), Heizstab an/aus, Vor- und Rücklauf, Energieträger und Sperrzeit
-        /// in die Anlagen des Projekts mit dieser Kopie.
+        /// Schreibt die Zeilen der Wärmepumpenseite: je Zeile <see cref="WaermepumpeZeileSchreiben"/>
+        /// in die Anlagen des Projekts mit ihrer Kopie.
         /// </summary>
         private static void WaermepumpenSchreiben(int idProjekt, List<WaermepumpeAnlageDaten> zeilen)
         {
-            object Wert(int? w) => w.HasValue ? w.Value : DBNull.Value;
             using DbVorgang v = DataRepository.Vorgang();
-            foreach (WaermepumpeAnlageDaten z in zeilen.Where(z => z.IdWp > 0))
-            {
-                v.Ausfuehren("UPDATE \"Tab_WP\" SET \"Heizstab\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
-                    new DbParam("?", Wert(z.HeizstabLeistung)), new DbParam("?", z.IdWp), new DbParam("?", idProjekt));
-                v.Ausfuehren("UPDATE \"Tab_Energieanlagen\" SET \"Heizstab\" = ?, \"Vorlauf\" = ?, \"Ruecklauf\" = ?, \"ID_Carrier\" = ?, \"Sperrung\" = ?, "
-                    + "\"Sperrzeit_von\" = ?, \"Sperrzeit_bis\" = ? WHERE \"ID_Projekt\" = ? AND \"ID_WP\" = ? AND \"ID_Type\" = ?",
-                    new DbParam("?", z.Heizstab ? 1 : 0), new DbParam("?", Wert(z.Vorlauf)), new DbParam("?", Wert(z.Ruecklauf)),
-                    new DbParam("?", z.CarrierId > 0 ? z.CarrierId : DBNull.Value), new DbParam("?", z.Sperrung ? 1 : 0),
-                    new DbParam("?", Wert(z.SperrzeitVon)), new DbParam("?", Wert(z.SperrzeitBis)),
-                    new DbParam("?", idProjekt), new DbParam("?", z.IdWp), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe));
-            }
+            foreach (WaermepumpeAnlageDaten z in zeilen.Where(z => z.IdWp > 0)) WaermepumpeZeileSchreiben(v, idProjekt, z, 0);
             v.Commit();
         }
+
+        /// <summary>
+        /// Schreibt eine Zeile: die Heizstableistung in die Projektkopie (<c>Tab_WP.Heizstab</c>),
+        /// Heizstab an/aus, Vor- und Rücklauf, Energieträger und Sperrzeit in die Anlage
+        /// <paramref name="idAnlage"/> (0: in alle Anlagen des Projekts mit der Kopie). Die Zahl
+        /// der geschriebenen Anlagen.
+        /// </summary>
+        private static int WaermepumpeZeileSchreiben(DbVorgang v, int idProjekt, WaermepumpeAnlageDaten z, int idAnlage)
+        {
+            object Wert(int? w) => w.HasValue ? w.Value : DBNull.Value;
+            v.Ausfuehren("UPDATE \"Tab_WP\" SET \"Heizstab\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                new DbParam("?", Wert(z.HeizstabLeistung)), new DbParam("?", z.IdWp), new DbParam("?", idProjekt));
+            return v.Ausfuehren("UPDATE \"Tab_Energieanlagen\" SET \"Heizstab\" = ?, \"Vorlauf\" = ?, \"Ruecklauf\" = ?, \"ID_Carrier\" = ?, \"Sperrung\" = ?, "
+                + "\"Sperrzeit_von\" = ?, \"Sperrzeit_bis\" = ? WHERE \"ID_Projekt\" = ? AND \"ID_Type\" = ? AND " + (idAnlage > 0 ? "\"ID\"" : "\"ID_WP\"") + " = ?",
+                new DbParam("?", z.Heizstab ? 1 : 0), new DbParam("?", Wert(z.Vorlauf)), new DbParam("?", Wert(z.Ruecklauf)),
+                new DbParam("?", z.CarrierId > 0 ? z.CarrierId : DBNull.Value), new DbParam("?", z.Sperrung ? 1 : 0),
+                new DbParam("?", Wert(z.SperrzeitVon)), new DbParam("?", Wert(z.SperrzeitBis)),
+                new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp));
+        }
+
+        /// <summary>
+        /// Die Konfiguration der Wärmepumpen-Anlage <paramref name="idAnlage"/> für die Simulationsseite:
+        /// die Werte ihrer Projektkopie mit denen ihrer Zeile in <c>Tab_Energieanlagen</c>; <c>null</c>
+        /// ohne Anlage oder Kopie.
+        /// </summary>
+        private static WaermepumpeAnlageDaten? WaermepumpeKonfigurationLesen(int idProjekt, int idAnlage)
+        {
+            DataTable t = DataRepository.GetDataTable("SELECT \"ID_WP\", \"Bezeichner\", \"ID_Carrier\", \"Vorlauf\", \"Ruecklauf\", \"Heizstab\", \"Sperrung\", "
+                + "\"Sperrzeit_von\", \"Sperrzeit_bis\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ? AND \"ID_Type\" = ?",
+                new DbParam("?", idAnlage), new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe));
+            if (t.Rows.Count == 0) return null;
+            DataRow r = t.Rows[0];
+            WaermepumpeAnlageDaten? z = Waermepumpenzeilen(idProjekt, Ganz(r[0])).FirstOrDefault();
+            if (z == null) return null;
+            if (z.Bezeichner.Length == 0) z.Bezeichner = Text(r[1]);
+            z.CarrierId = Ganz(r[2]);
+            (z.Vorlauf, z.Ruecklauf) = (Gerundet(r[3]), Gerundet(r[4]));
+            z.Heizstab = r[5] is DBNull || Ganz(r[5]) != 0;
+            z.Sperrung = !(r[6] is DBNull) && Ganz(r[6]) != 0;
+            (z.SperrzeitVon, z.SperrzeitBis) = (r[7] is DBNull ? null : Ganz(r[7]), r[8] is DBNull ? null : Ganz(r[8]));
+            return z;
+        }
+
+        /// <summary>Schreibt die Konfiguration der Simulationsseite in die Anlage (<see cref="WaermepumpeZeileSchreiben"/>).</summary>
+        private static EPOS.UI.Seiten.Simulation.AnlagenkonfigErgebnis WaermepumpeKonfigurationSchreiben(int idProjekt, int idAnlage, WaermepumpeAnlageDaten d)
+        {
+            using DbVorgang v = DataRepository.Vorgang();
+            if (d == null || d.IdWp <= 0 || WaermepumpeZeileSchreiben(v, idProjekt, d, idAnlage) == 0)
+                return new EPOS.UI.Seiten.Simulation.AnlagenkonfigErgebnis(false, MyResource.Resource.KMA_MSG_WP_FEHLER);
+            v.Commit();
+            return new EPOS.UI.Seiten.Simulation.AnlagenkonfigErgebnis(true, "");
+        }
+
+        /// <summary>Die Energieträger des Katalogs zur Wahl, gruppiert nach ihrer Kategorie (<see cref="EnergietraegerRueckfall.Kategorie"/>).</summary>
+        private static IReadOnlyList<EPOS.UI.Bausteine.EnergietraegerWahl.Eintrag> WaermepumpeTraegerkatalog() =>
+            new ProjektDatenquelle().Energietraeger().Select(t => new EPOS.UI.Bausteine.EnergietraegerWahl.Eintrag(t.Id, EnergietraegerRueckfall.Kategorie(t.Id), t.Name)).ToList();
     }
 }

@@ -85,6 +85,26 @@ public class AssistentWaermepumpeKonfigGabenTests
     }
 
     [Fact]
+    public void Simulationsseite_laedt_und_schreibt_die_Konfiguration_der_Anlage()
+    {
+        using var db = new TestDatenbank();
+        Projekt(out _);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\") VALUES (2, 'Strom Wärmepumpentarif')");
+        int idAnlage = Zahl("SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_WP\" = 4");
+        var dienste = (EPOS.UI.Seiten.Simulation.SimulationAnsichtDienste)new ProjektDatenquelle().SimulationGaben(7)![EPOS.UI.Seiten.Simulation.SimulationAnsichtDienste.PARAMETER]!;
+        var p = dienste.Parameter!;
+        var d = p.WaermepumpeKonfigurationLaden!(idAnlage);
+        Assert.Equal(("Sole 12", (int?)6, true, (int?)35), (d.Bezeichner, d.HeizstabLeistung, d.Heizstab, d.Vorlauf));
+        Assert.Null(p.WaermepumpeKonfigurationLaden(idAnlage + 1));
+        Assert.Contains(p.WaermepumpeTraegerkatalog!(), e => e.Id == 2 && e.Name == "Strom Wärmepumpentarif");
+
+        (d.Heizstab, d.CarrierId, d.Ruecklauf) = (false, 2, 28);
+        Assert.True(p.WaermepumpeKonfigurationSpeichern!(idAnlage, d).Ok);
+        Assert.Equal((false, 2, (int?)28), (p.WaermepumpeKonfigurationLaden(idAnlage).Heizstab, p.WaermepumpeKonfigurationLaden(idAnlage).CarrierId, p.WaermepumpeKonfigurationLaden(idAnlage).Ruecklauf));
+        Assert.False(p.WaermepumpeKonfigurationSpeichern(idAnlage + 1, d).Ok);
+    }
+
+    [Fact]
     public void Katalogsatz_wird_gelesen_gespeichert_uebernommen_geloescht_und_geschuetzte_Saetze_bleiben()
     {
         using var db = new TestDatenbank();
