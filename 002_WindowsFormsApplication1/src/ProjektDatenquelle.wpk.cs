@@ -46,6 +46,7 @@ namespace WindowsFormsApplication1
                 [nameof(WaermepumpenDialog.AnlageGaben)] = (Func<WaermepumpeAnlageDaten, IReadOnlyDictionary<string, object>?>)(z => new Dictionary<string, object>
                 {
                     [nameof(WaermepumpeAnlageFelder.Daten)] = z,
+                    [nameof(WaermepumpeAnlageFelder.Traegerkatalog)] = WaermepumpeTraegerkatalog(),
                     [nameof(WaermepumpeAnlageFelder.ProjektkopieVorhanden)] = (Func<int, bool>)(id => WaermepumpenSatz(WPCtrl.TABLE, id, idProjekt) != null),
                     [nameof(WaermepumpeAnlageFelder.Vorlaeufe)] = (Func<int, IReadOnlyList<int>>)(id =>
                         WaermepumpenKennlinien(KENNLINIEN_PROJEKT, id, idProjekt).Select(k => k.Vorlauf).Distinct().OrderBy(v => v).ToList()),
