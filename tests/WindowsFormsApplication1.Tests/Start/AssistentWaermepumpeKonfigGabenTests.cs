@@ -10,8 +10,9 @@ namespace WindowsFormsApplication1.Tests;
 /// <summary>
 /// Teil F: die Konfiguration der Wärmepumpen im Assistenten (Seite 7): die Anlagenfelder einer
 /// Zeile aus genau ihren Gaben, das Schreiben der bearbeiteten Zeile und der Kennlinie beim
-/// Speichern, und die Katalogwege (Satz lesen, speichern, aus dem Projekt übernehmen und löschen,
-/// Kennlinie des Katalogs abgleichen).
+/// Speichern, die Konfiguration der Anlage auf der Simulationsseite, der abgeschaltete Heizstab im
+/// Lauf und die Katalogwege (Satz lesen, speichern, aus dem Projekt übernehmen, löschen und
+/// umstellen, Kennlinie des Katalogs abgleichen).
 /// </summary>
 [Collection("Datenbank")]
 public class AssistentWaermepumpeKonfigGabenTests
@@ -102,6 +103,18 @@ public class AssistentWaermepumpeKonfigGabenTests
         Assert.True(p.WaermepumpeKonfigurationSpeichern!(idAnlage, d).Ok);
         Assert.Equal((false, 2, (int?)28), (p.WaermepumpeKonfigurationLaden(idAnlage).Heizstab, p.WaermepumpeKonfigurationLaden(idAnlage).CarrierId, p.WaermepumpeKonfigurationLaden(idAnlage).Ruecklauf));
         Assert.False(p.WaermepumpeKonfigurationSpeichern(idAnlage + 1, d).Ok);
+    }
+
+    [Fact]
+    public void Ausgeschalteter_Heizstab_der_Anlage_deckt_im_Lauf_nichts()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Heizstab\" = 0 WHERE \"ID\" = 10");
+        new SimulationControl().Rechnen(1, (_, _) => { }, CancellationToken.None);
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        Assert.Equal(0.0, d.Waermepumpe.HeizstabWaermeproduktionMwh, 6);
+        Assert.Equal(109.5, d.Waermepumpe.WaermeproduktionMwh, 6);
     }
 
     [Fact]
