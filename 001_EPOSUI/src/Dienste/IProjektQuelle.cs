@@ -104,5 +104,8 @@ public interface IProjektQuelle
 
     IReadOnlyDictionary<string, object?>? NutzungsartKatalogGaben() => null;
 
+    /// <summary>Die Gaben des Katalogbrowsers einer Erzeugerverwaltung des Menübands (etwa Form_BHKWAdmin).</summary>
+    IReadOnlyDictionary<string, object?>? ErzeugerKatalogGaben(string maske) => null;
+
     LizenzLage? Lizenzlage() => null;
 }

@@ -49,6 +49,7 @@ namespace EPOS.UI.Seiten
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _bauteilkatalogImport;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _sonnenschutzKatalog;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _sonneneintragsanteile;
+        private System.Collections.Generic.IReadOnlyDictionary<string, object>? _erzeugerKatalog;
         private EPOS.UI.Dienste.ProjektZeile? _projekt;
         private EPOS.UI.Seiten.Assistent.AssistentSeite? _assistentSeite;
         private bool _assistentGeklaert;
@@ -350,6 +351,11 @@ namespace EPOS.UI.Seiten
             if (_ansicht=="Form_Brauchwasser_Nutzungsarten" && _nutzungsartKatalog!=null)
             {
                 MaskeZeigen<EPOS.UI.Dialoge.Bedarf.TwwNutzungsartAdminDialog>(baum, 80, _nutzungsartKatalog, EventCallback.Factory.Create<bool>(this, BeiNutzungsartKatalogFertig));
+                return;
+            }
+            if (IstErzeugerKatalog(_ansicht) && _erzeugerKatalog!=null)
+            {
+                MaskeZeigen<EPOS.UI.Dialoge.Erzeuger.KatalogBrowserDialog>(baum, 128, _erzeugerKatalog, EventCallback.Factory.Create<EPOS.UI.Dialoge.Erzeuger.BrowserErgebnis>(this, _ => ZurueckZurListe()));
                 return;
             }
             if (_ansicht=="BHKW_WIRTSCHAFTLICHKEIT" && _bhkw!=null)
@@ -1183,6 +1189,17 @@ namespace EPOS.UI.Seiten
                 _ansicht = maske;
                 return true;
             }
+            if (IstErzeugerKatalog(maske))
+            {
+                // Without gaben the rejection falls back to the general "not led here" text.
+                _erzeugerKatalog = Quelle.ErzeugerKatalogGaben(maske);
+                if (_erzeugerKatalog==null)
+                {
+                    return false;
+                }
+                _ansicht = maske;
+                return true;
+            }
             if (maske=="BHKW_WIRTSCHAFTLICHKEIT")
             {
                 _bhkw = Quelle.BhkwDaten(_projekt?.Id ?? 0);
@@ -1345,6 +1362,7 @@ namespace EPOS.UI.Seiten
             _sonnenschutzKatalog = null;
             _sonneneintragsanteile = null;
             _nutzungsartKatalog = null;
+            _erzeugerKatalog = null;
             // Same reason as the flags above. With this flag still false, an open storage design
             // page would block the return to the start view.
             _auslegungGeklaert = true;
@@ -1788,8 +1806,13 @@ namespace EPOS.UI.Seiten
                 || maske=="KAELTEMASCHINE_ANLAGE" || maske=="BETRIEBSKALENDER" || maske=="BAUTEILKATALOG_IMPORT"
                 || maske=="SONNENSCHUTZ_KATALOG" || maske=="SONNENEINTRAGSANTEILE"
                 || maske=="Form_Brauchwasser_Nutzungsarten"
-                || maske=="Form_Projektgebaeude";
+                || maske=="Form_Projektgebaeude"
+                || IstErzeugerKatalog(maske);
         }
+
+        /// <summary>Die Katalogverwaltungen der Erzeuger, die der Katalogbrowser zeigt.</summary>
+        private static bool IstErzeugerKatalog(string maske) =>
+            maske=="Form_Heizkessel_Admin" || maske=="Form_BHKWAdmin" || maske=="Form_SolarKollektorenAdmin" || maske=="Form_PufferSp_Admin";
 
         private int OffenesProjekt()
         {
