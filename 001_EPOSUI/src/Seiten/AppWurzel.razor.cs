@@ -355,7 +355,12 @@ namespace EPOS.UI.Seiten
             }
             if (IstErzeugerKatalog(_ansicht) && _erzeugerKatalog!=null)
             {
-                MaskeZeigen<EPOS.UI.Dialoge.Erzeuger.KatalogBrowserDialog>(baum, 128, _erzeugerKatalog, EventCallback.Factory.Create<EPOS.UI.Dialoge.Erzeuger.BrowserErgebnis>(this, _ => ZurueckZurListe()));
+                // The key gives each catalogue its own browser; the browser loads its list only once.
+                baum.OpenComponent<EPOS.UI.Dialoge.Erzeuger.KatalogBrowserDialog>(128);
+                baum.SetKey(_ansicht);
+                baum.AddMultipleAttributes(129, _erzeugerKatalog);
+                baum.AddComponentParameter(130, "Geschlossen", EventCallback.Factory.Create<EPOS.UI.Dialoge.Erzeuger.BrowserErgebnis>(this, _ => ZurueckZurListe()));
+                baum.CloseComponent();
                 return;
             }
             if (_ansicht=="BHKW_WIRTSCHAFTLICHKEIT" && _bhkw!=null)

@@ -51,7 +51,7 @@ public class ProjektDatenquelleMenuezielGabenTests
         var puffer = wurzel.FindComponent<KatalogBrowserDialog>().Instance;
         Assert.Equal(("Tankbau", "800"), (puffer.Wege.Detail("Puffer 800").Single(f => f.Schluessel == "FIRMA").Wert, puffer.Wege.Detail("Puffer 800").Single(f => f.Schluessel == "VOLUMEN").Wert));
         var editor = ctx.Render(puffer.EditorInhalt(puffer.EditorGaben("Puffer 800", false, _ => { })));
-        Assert.Equal("Tankbau", editor.FindComponent<PufferSpKatalogDialog>().Instance.Daten.Hersteller);
+        Assert.Equal("Tankbau", editor.FindComponent<PufferSpKatalogDialog>().Instance.Daten.Firma);
 
         // Speichern schreibt die Felder des eigenen BHKW-Satzes; der ausgelieferte wird weder geschrieben noch gelöscht.
         wurzel.InvokeAsync(() => wurzel.Instance.OeffneMaske("Form_BHKWAdmin"));
