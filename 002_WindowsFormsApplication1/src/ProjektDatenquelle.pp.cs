@@ -18,8 +18,10 @@ namespace WindowsFormsApplication1
     /// Kopf <see cref="PAKET_KOPF"/> (Quellprojekt, Id in der Quelle, Exportdatum, Schemastand,
     /// Varianten, Stamm, Tabellen) und je Tabelle einer JSON-Datei <c>&lt;Tabelle&gt;.json</c>
     /// mit Spalten und Zeilen: <c>Tab_Projekt</c> mit der Zeile des Projekts und jede Projekttabelle
-    /// (<see cref="Projekttabellen"/>) mit seinen Zeilen. Varianten trägt <c>Tab_Projekt</c> nicht:
-    /// ein Paket führt keine.
+    /// (<see cref="Projekttabellen"/>) mit seinen Zeilen. Ist das Projekt eine Variante
+    /// (<c>Tab_Projektvariante</c>), nennt der Kopf ihren Stamm (<c>StammQuelle</c>) und ihren
+    /// <c>Bezeichner</c>; die Einfuhr bindet sie an den Stamm, wenn er in der Ziel-Datenbank steht.
+    /// Andere Projekte führt ein Paket nicht mit: seine Liste <c>Varianten</c> bleibt leer.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -44,7 +46,7 @@ namespace WindowsFormsApplication1
             try
             {
                 using ZipArchive zip = ZipFile.OpenRead(pfad);
-                Paketkopf k = Kopf(zip, pfad, out _);
+                Paketkopf k = Kopf(zip, pfad, out _, out _);
                 return new PaketVorschau(k.Quellprojekt, k.Exportdatum, k.Schemastand, k.Varianten, k.StammQuelle);
             }
             catch (Exception e) when (Lesefehler(e))
@@ -56,8 +58,9 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt das Projekt <paramref name="projekt"/> als Paket nach <paramref name="pfad"/>
         /// und meldet je Tabelle den Stand. <c>false</c>, wenn das Projekt fehlt oder das Schreiben
-        /// scheitert (das Paket entsteht im Speicher, die Datei wird in einem Zug geschrieben). Varianten kennt der Kern nicht
-        /// (<see cref="Projektkoepfe"/>): es kommen keine.
+        /// scheitert (das Paket entsteht im Speicher, die Datei wird in einem Zug geschrieben). Das
+        /// Paket trägt nur das Projekt selbst, nicht die Varianten <paramref name="varianten"/>; bei
+        /// einer Variante nennt der Kopf Stamm und Bezeichner (<see cref="Bindung"/>).
         /// </summary>
         internal static bool PaketExportieren(string projekt, IReadOnlyList<string> varianten, string pfad, IProgress<string> melder)
         {
@@ -66,6 +69,7 @@ namespace WindowsFormsApplication1
             DataTable kopf = v.Lese("SELECT * FROM \"Tab_Projekt\" WHERE \"Projektname\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", (projekt ?? "").Trim()));
             if (kopf.Rows.Count == 0) return false;
             int id = Ganz(kopf.Rows[0]["ID"]);
+            var (stammQuelle, bezeichner) = Bindung(v, id);
             using var puffer = new MemoryStream();
             using (var zip = new ZipArchive(puffer, ZipArchiveMode.Create, true))
             {
@@ -86,7 +90,8 @@ namespace WindowsFormsApplication1
                     ["Exportdatum"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture),
                     ["Schemastand"] = Paketanhebung.SCHEMAVERSION,
                     ["Varianten"] = new JsonArray(),
-                    ["StammQuelle"] = "",
+                    ["StammQuelle"] = stammQuelle,
+                    ["Bezeichner"] = bezeichner,
                     ["Tabellen"] = new JsonArray(tabellen.Select(t => (JsonNode?)JsonValue.Create(t)).ToArray()),
                 };
                 using Stream s = zip.CreateEntry(PAKET_KOPF).Open();
@@ -112,17 +117,20 @@ namespace WindowsFormsApplication1
         /// (Katalog) bleiben. Ist der Name vergeben, je nach <paramref name="modus"/> ein freier
         /// Name „Name (n)“, das vorhandene Projekt ersetzt oder kein Import. Ein Paket aus einem
         /// neueren Schemastand, ein unlesbares oder eines mit einer Tabelle, die hier keine
-        /// Projekttabelle ist, schreibt nichts.
+        /// Projekttabelle ist, schreibt nichts. Nennt der Kopf einen Stamm (eine Variante) und steht
+        /// ein Projekt dieses Namens in der Ziel-Datenbank, wird das neue Projekt als Variante mit
+        /// dem Bezeichner des Kopfs an ihn gebunden, sonst ist es ein Stamm.
         /// </summary>
         internal static ImportErgebnis PaketImportieren(string pfad, string name, ProjektExportImportCtrl.BeiVorhandenem modus, IProgress<string> melder)
         {
             Paketkopf kopf;
             List<string> tabellenImPaket;
+            string bezeichner;
             var inhalt = new Dictionary<string, (List<string> Spalten, List<object[]> Zeilen)>(StringComparer.OrdinalIgnoreCase);
             try
             {
                 using ZipArchive zip = ZipFile.OpenRead(pfad);
-                kopf = Kopf(zip, pfad, out tabellenImPaket);
+                kopf = Kopf(zip, pfad, out tabellenImPaket, out bezeichner);
                 foreach (string t in tabellenImPaket)
                     inhalt[t] = TabelleLesen(zip, t);
             }
@@ -156,6 +164,8 @@ namespace WindowsFormsApplication1
                         foreach (Projekttabelle t in tabellen.Values)
                             v.Ausfuehren("DELETE FROM " + Kennung(t.Name) + " WHERE " + Kennung(t.Projektspalte) + " = ?", new DbParam("?", vorhanden));
                         v.Ausfuehren("DELETE FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", vorhanden));
+                        if (Bindungstabelle(v))
+                            v.Ausfuehren("DELETE FROM \"Tab_Projektvariante\" WHERE \"ID_Projekt\" = ?", new DbParam("?", vorhanden));
                         bericht.Add(string.Format(Resource.TRANSFER_SCHRITT_PROJEKT_ENTFERNEN, ziel));
                     }
                     else
@@ -167,6 +177,11 @@ namespace WindowsFormsApplication1
                 }
 
                 int idNeu = (int)ZeileEinfuegen(v, ProjektCtrl.TABLE, projektzeile.Spalten, projektzeile.Zeilen[0], "Projektname", ziel);
+                if (kopf.StammQuelle.Length > 0 && Bindungstabelle(v)
+                    && v.Skalar("SELECT \"ID\" FROM \"Tab_Projekt\" WHERE \"Projektname\" = ? AND \"ID\" <> ? ORDER BY \"ID\" LIMIT 1",
+                        new DbParam("?", kopf.StammQuelle.Trim()), new DbParam("?", idNeu)) is object stamm and not DBNull)
+                    v.Ausfuehren("INSERT INTO \"Tab_Projektvariante\" (\"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\") VALUES (?, ?, ?)",
+                        new DbParam("?", idNeu), new DbParam("?", stamm), new DbParam("?", bezeichner));
 
                 // Die Zeilen einlesen: die Projektspalte zeigt auf das neue Projekt, die Ids vergibt die Datenbank.
                 var neueIds = new Dictionary<string, Dictionary<long, long>>(StringComparer.OrdinalIgnoreCase);
@@ -245,14 +260,31 @@ namespace WindowsFormsApplication1
             return Convert.ToInt64(v.Skalar("SELECT last_insert_rowid()"), CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Der Kopf des Pakets und seine Tabellen; ein Lesefehler wirft.</summary>
-        private static Paketkopf Kopf(ZipArchive zip, string pfad, out List<string> tabellen)
+        /// <summary>
+        /// Stamm und Bezeichner, wenn das Projekt eine Variante ist (<c>Tab_Projektvariante</c>),
+        /// sonst leer.
+        /// </summary>
+        private static (string Stamm, string Bezeichner) Bindung(DbVorgang v, int idProjekt)
+        {
+            if (!Bindungstabelle(v)) return ("", "");
+            DataTable b = v.Lese("SELECT s.\"Projektname\", b.\"Bezeichner\" FROM \"Tab_Projektvariante\" b "
+                + "INNER JOIN \"Tab_Projekt\" s ON s.\"ID\" = b.\"ID_Stamm\" WHERE b.\"ID_Projekt\" = ?", new DbParam("?", idProjekt));
+            return b.Rows.Count == 0 ? ("", "") : (Text(b.Rows[0][0]), Text(b.Rows[0][1]));
+        }
+
+        /// <summary>Ob die Datenbank die Bindungen der Varianten führt (ältere nicht).</summary>
+        private static bool Bindungstabelle(DbVorgang v) =>
+            Ganz(v.Skalar("SELECT COUNT(*) FROM sqlite_master WHERE \"type\" = 'table' AND \"name\" = ?", new DbParam("?", TAB_PROJEKTVARIANTE))) > 0;
+
+        /// <summary>Der Kopf des Pakets, seine Tabellen und der Bezeichner einer Variante; ein Lesefehler wirft.</summary>
+        private static Paketkopf Kopf(ZipArchive zip, string pfad, out List<string> tabellen, out string bezeichner)
         {
             ZipArchiveEntry eintrag = zip.GetEntry(PAKET_KOPF) ?? throw new InvalidDataException(Resource.PTR_MSG_KEIN_PAKET);
             using Stream s = eintrag.Open();
             JsonNode k = JsonNode.Parse(s) ?? throw new InvalidDataException(Resource.PTR_MSG_KEIN_PAKET);
             List<string> Liste(string feld) => (k[feld] as JsonArray ?? new JsonArray()).Select(n => n?.GetValue<string>() ?? "").ToList();
             tabellen = Liste("Tabellen");
+            bezeichner = k["Bezeichner"]?.GetValue<string>() ?? "";
             return new Paketkopf(pfad, k["Quellprojekt"]?.GetValue<string>() ?? "", k["Exportdatum"]?.GetValue<string>() ?? "",
                 k["Schemastand"]?.GetValue<int>() ?? 0, k["QuellId"]?.GetValue<int>() ?? 0, Liste("Varianten"),
                 k["StammQuelle"]?.GetValue<string>() ?? "", "");

@@ -77,6 +77,16 @@ public class ProjektpaketGabenTests
             ImportErgebnis ersetzt = daten.Importieren(pfad, "Schule Nord (2)", ProjektExportImportCtrl.BeiVorhandenem.Ueberschreiben, Melder);
             Assert.True(ersetzt.Id > ein.Id, ersetzt.Fehler);
             Assert.Equal((2L, 2L, 2L), (Zahl("SELECT COUNT(*) FROM \"Tab_Projekt\""), Zahl("SELECT COUNT(*) FROM \"Tab_Gebaeude\""), Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\"")));
+
+            // Eine Variante nennt ihren Stamm im Kopf; eingeführt wird sie an den Stamm gebunden, der hier steht.
+            DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (50, 'Schule Nord - Dämmung')");
+            DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projektvariante\" (\"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\") VALUES (50, 1, 'Dämmung')");
+            Assert.True(daten.Exportieren("Schule Nord - Dämmung", Array.Empty<string>(), pfad, Melder));
+            Assert.Equal("Schule Nord", daten.Vorschau(pfad).StammQuelle);
+            ImportErgebnis variante = daten.Importieren(pfad, "", ProjektExportImportCtrl.BeiVorhandenem.NeuerName, Melder);
+            Assert.Equal((1, "Dämmung"), ProjektDatenquelle.Variantenbindungen()[variante.Id] is var b ? (b.StammId, b.Bezeichner) : default);
+            DataRepository.ExecuteNonQuery("UPDATE \"Tab_Projekt\" SET \"Projektname\" = 'Schule Alt' WHERE \"ID\" = 1");
+            Assert.False(ProjektDatenquelle.Variantenbindungen().ContainsKey(daten.Importieren(pfad, "", ProjektExportImportCtrl.BeiVorhandenem.NeuerName, Melder).Id));
         }
         finally
         {
