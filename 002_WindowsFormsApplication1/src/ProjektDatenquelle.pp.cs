@@ -21,7 +21,8 @@ namespace WindowsFormsApplication1
     /// (<see cref="Projekttabellen"/>) mit seinen Zeilen. Ist das Projekt eine Variante
     /// (<c>Tab_Projektvariante</c>), nennt der Kopf ihren Stamm (<c>StammQuelle</c>) und ihren
     /// <c>Bezeichner</c>; die Einfuhr bindet sie an den Stamm, wenn er in der Ziel-Datenbank steht.
-    /// Andere Projekte führt ein Paket nicht mit: seine Liste <c>Varianten</c> bleibt leer.
+    /// Die mitgeführten Varianten eines Stammes (<c>Varianten</c>: ihre Namen; <c>Variantenteile</c>:
+    /// je Bezeichner und Tabellen) liegen in <c>Varianten/&lt;n&gt;/&lt;Tabelle&gt;.json</c>.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -46,7 +47,7 @@ namespace WindowsFormsApplication1
             try
             {
                 using ZipArchive zip = ZipFile.OpenRead(pfad);
-                Paketkopf k = Kopf(zip, pfad, out _, out _);
+                Paketkopf k = Kopf(zip, pfad, out _, out _, out _);
                 return new PaketVorschau(k.Quellprojekt, k.Exportdatum, k.Schemastand, k.Varianten, k.StammQuelle);
             }
             catch (Exception e) when (Lesefehler(e))
@@ -58,9 +59,10 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt das Projekt <paramref name="projekt"/> als Paket nach <paramref name="pfad"/>
         /// und meldet je Tabelle den Stand. <c>false</c>, wenn das Projekt fehlt oder das Schreiben
-        /// scheitert (das Paket entsteht im Speicher, die Datei wird in einem Zug geschrieben). Das
-        /// Paket trägt nur das Projekt selbst, nicht die Varianten <paramref name="varianten"/>; bei
-        /// einer Variante nennt der Kopf Stamm und Bezeichner (<see cref="Bindung"/>).
+        /// scheitert (das Paket entsteht im Speicher, die Datei wird in einem Zug geschrieben). Von
+        /// den <paramref name="varianten"/> gehen die mit, die an das Projekt als Stamm gebunden
+        /// sind, je im Ordner <c>Varianten/&lt;n&gt;/</c>; bei einer Variante nennt der Kopf Stamm
+        /// und Bezeichner (<see cref="Bindung"/>).
         /// </summary>
         internal static bool PaketExportieren(string projekt, IReadOnlyList<string> varianten, string pfad, IProgress<string> melder)
         {
@@ -73,15 +75,21 @@ namespace WindowsFormsApplication1
             using var puffer = new MemoryStream();
             using (var zip = new ZipArchive(puffer, ZipArchiveMode.Create, true))
             {
-                var tabellen = new List<string> { ProjektCtrl.TABLE };
-                TabelleSchreiben(zip, ProjektCtrl.TABLE, kopf);
-                foreach (Projekttabelle t in Projekttabellen(v))
+                List<string> tabellen = ProjektSchreiben(v, zip, "", kopf, melder);
+                var namen = new JsonArray();
+                var teile = new JsonArray();
+                foreach (string variante in Bindungstabelle(v) ? varianten ?? Array.Empty<string>() : Array.Empty<string>())
                 {
-                    melder?.Report(string.Format(Resource.PTR_STATUS_TABELLE, t.Name));
-                    DataTable zeilen = v.Lese("SELECT * FROM " + Kennung(t.Name) + " WHERE " + Kennung(t.Projektspalte) + " = ? ORDER BY \"ID\"", new DbParam("?", id));
-                    if (zeilen.Rows.Count == 0) continue;
-                    TabelleSchreiben(zip, t.Name, zeilen);
-                    tabellen.Add(t.Name);
+                    DataTable vk = v.Lese("SELECT p.* FROM \"Tab_Projekt\" p INNER JOIN \"Tab_Projektvariante\" b ON b.\"ID_Projekt\" = p.\"ID\" "
+                        + "WHERE p.\"Projektname\" = ? AND b.\"ID_Stamm\" = ? ORDER BY p.\"ID\" LIMIT 1", new DbParam("?", (variante ?? "").Trim()), new DbParam("?", id));
+                    if (vk.Rows.Count == 0) continue;
+                    List<string> vt = ProjektSchreiben(v, zip, Variantenordner(teile.Count), vk, melder);
+                    teile.Add(new JsonObject
+                    {
+                        ["Bezeichner"] = Bindung(v, Ganz(vk.Rows[0]["ID"])).Bezeichner,
+                        ["Tabellen"] = new JsonArray(vt.Select(t => (JsonNode?)JsonValue.Create(t)).ToArray()),
+                    });
+                    namen.Add(Text(vk.Rows[0]["Projektname"]));
                 }
                 var kopfJson = new JsonObject
                 {
@@ -89,10 +97,11 @@ namespace WindowsFormsApplication1
                     ["QuellId"] = id,
                     ["Exportdatum"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture),
                     ["Schemastand"] = Paketanhebung.SCHEMAVERSION,
-                    ["Varianten"] = new JsonArray(),
+                    ["Varianten"] = namen,
                     ["StammQuelle"] = stammQuelle,
                     ["Bezeichner"] = bezeichner,
                     ["Tabellen"] = new JsonArray(tabellen.Select(t => (JsonNode?)JsonValue.Create(t)).ToArray()),
+                    ["Variantenteile"] = teile,
                 };
                 using Stream s = zip.CreateEntry(PAKET_KOPF).Open();
                 using var w = new Utf8JsonWriter(s, new JsonWriterOptions { Indented = true });
@@ -109,6 +118,29 @@ namespace WindowsFormsApplication1
             }
         }
 
+        /// <summary>Der Ordner der <paramref name="n"/>-ten mitgeführten Variante im Paket.</summary>
+        private static string Variantenordner(int n) => "Varianten/" + n.ToString(CultureInfo.InvariantCulture) + "/";
+
+        /// <summary>
+        /// Schreibt ein Projekt ins Paket unter <paramref name="ordner"/>: seine Zeile
+        /// <paramref name="kopf"/> und die Zeilen seiner Projekttabellen; gibt die geschriebenen Tabellen.
+        /// </summary>
+        private static List<string> ProjektSchreiben(DbVorgang v, ZipArchive zip, string ordner, DataTable kopf, IProgress<string> melder)
+        {
+            int id = Ganz(kopf.Rows[0]["ID"]);
+            var tabellen = new List<string> { ProjektCtrl.TABLE };
+            TabelleSchreiben(zip, ordner + ProjektCtrl.TABLE, kopf);
+            foreach (Projekttabelle t in Projekttabellen(v))
+            {
+                melder?.Report(string.Format(Resource.PTR_STATUS_TABELLE, t.Name));
+                DataTable zeilen = v.Lese("SELECT * FROM " + Kennung(t.Name) + " WHERE " + Kennung(t.Projektspalte) + " = ? ORDER BY \"ID\"", new DbParam("?", id));
+                if (zeilen.Rows.Count == 0) continue;
+                TabelleSchreiben(zip, ordner + t.Name, zeilen);
+                tabellen.Add(t.Name);
+            }
+            return tabellen;
+        }
+
         /// <summary>
         /// Liest das Paket <paramref name="pfad"/> als neues Projekt ein, in einem Vorgang (alles
         /// oder nichts): die Zeile in <c>Tab_Projekt</c> unter <paramref name="name"/> (leer: das
@@ -119,20 +151,28 @@ namespace WindowsFormsApplication1
         /// neueren Schemastand, ein unlesbares oder eines mit einer Tabelle, die hier keine
         /// Projekttabelle ist, schreibt nichts. Nennt der Kopf einen Stamm (eine Variante) und steht
         /// ein Projekt dieses Namens in der Ziel-Datenbank, wird das neue Projekt als Variante mit
-        /// dem Bezeichner des Kopfs an ihn gebunden, sonst ist es ein Stamm.
+        /// dem Bezeichner des Kopfs an ihn gebunden, sonst ist es ein Stamm. Mitgeführte Varianten
+        /// kommen als „Name - Bezeichner“ (vergeben: mit freier Nummer) an das neue Projekt gebunden.
         /// </summary>
         internal static ImportErgebnis PaketImportieren(string pfad, string name, ProjektExportImportCtrl.BeiVorhandenem modus, IProgress<string> melder)
         {
             Paketkopf kopf;
-            List<string> tabellenImPaket;
             string bezeichner;
             var inhalt = new Dictionary<string, (List<string> Spalten, List<object[]> Zeilen)>(StringComparer.OrdinalIgnoreCase);
+            var teile = new List<(string Bezeichner, Dictionary<string, (List<string> Spalten, List<object[]> Zeilen)> Inhalt)>();
             try
             {
                 using ZipArchive zip = ZipFile.OpenRead(pfad);
-                kopf = Kopf(zip, pfad, out tabellenImPaket, out bezeichner);
+                kopf = Kopf(zip, pfad, out List<string> tabellenImPaket, out bezeichner, out var variantenteile);
                 foreach (string t in tabellenImPaket)
                     inhalt[t] = TabelleLesen(zip, t);
+                for (int n = 0; n < variantenteile.Count; n++)
+                {
+                    var d = new Dictionary<string, (List<string> Spalten, List<object[]> Zeilen)>(StringComparer.OrdinalIgnoreCase);
+                    foreach (string t in variantenteile[n].Tabellen)
+                        d[t] = TabelleLesen(zip, Variantenordner(n) + t);
+                    teile.Add((variantenteile[n].Bezeichner, d));
+                }
             }
             catch (Exception e) when (Lesefehler(e))
             {
@@ -140,7 +180,8 @@ namespace WindowsFormsApplication1
             }
             if (kopf.Schemastand > Paketanhebung.SCHEMAVERSION)
                 return ImportErgebnis.Gescheitert(string.Format(Resource.TRANSFER_PAKET_SCHEMA, kopf.Schemastand, Paketanhebung.SCHEMAVERSION));
-            if (!inhalt.TryGetValue(ProjektCtrl.TABLE, out var projektzeile) || projektzeile.Zeilen.Count != 1)
+            if (teile.Select(t => t.Inhalt).Prepend(inhalt).Any(d => !d.TryGetValue(ProjektCtrl.TABLE, out var z) || z.Zeilen.Count != 1)
+                || teile.Any(t => t.Bezeichner.Trim().Length == 0))
                 return ImportErgebnis.Gescheitert(Resource.TRANSFER_PAKET_UNGUELTIG);
 
             string ziel = string.IsNullOrWhiteSpace(name) ? kopf.Quellprojekt.Trim() : name.Trim();
@@ -149,7 +190,7 @@ namespace WindowsFormsApplication1
             {
                 using DbVorgang v = DataRepository.Vorgang();
                 var tabellen = Projekttabellen(v).ToDictionary(t => t.Name, StringComparer.OrdinalIgnoreCase);
-                if (inhalt.Keys.Any(t => !Gleich(t, ProjektCtrl.TABLE) && !tabellen.ContainsKey(t)))
+                if (teile.Select(t => t.Inhalt).Prepend(inhalt).SelectMany(d => d.Keys).Any(t => !Gleich(t, ProjektCtrl.TABLE) && !tabellen.ContainsKey(t)))
                     return ImportErgebnis.Gescheitert(Resource.TRANSFER_PAKET_UNGUELTIG);
 
                 var bericht = new List<string>();
@@ -168,77 +209,104 @@ namespace WindowsFormsApplication1
                             v.Ausfuehren("DELETE FROM \"Tab_Projektvariante\" WHERE \"ID_Projekt\" = ?", new DbParam("?", vorhanden));
                         bericht.Add(string.Format(Resource.TRANSFER_SCHRITT_PROJEKT_ENTFERNEN, ziel));
                     }
-                    else
-                    {
-                        string basis = ziel;
-                        for (int n = 2; Ganz(v.Skalar("SELECT COUNT(*) FROM \"Tab_Projekt\" WHERE \"Projektname\" = ?", new DbParam("?", ziel))) > 0; n++)
-                            ziel = basis + " (" + n.ToString(CultureInfo.InvariantCulture) + ")";
-                    }
+                    else ziel = FreierName(v, ziel);
                 }
 
-                int idNeu = (int)ZeileEinfuegen(v, ProjektCtrl.TABLE, projektzeile.Spalten, projektzeile.Zeilen[0], "Projektname", ziel);
+                int idNeu = ProjektEinlesen(v, inhalt, ziel, tabellen, melder, bericht);
                 if (kopf.StammQuelle.Length > 0 && Bindungstabelle(v)
                     && v.Skalar("SELECT \"ID\" FROM \"Tab_Projekt\" WHERE \"Projektname\" = ? AND \"ID\" <> ? ORDER BY \"ID\" LIMIT 1",
                         new DbParam("?", kopf.StammQuelle.Trim()), new DbParam("?", idNeu)) is object stamm and not DBNull)
                     v.Ausfuehren("INSERT INTO \"Tab_Projektvariante\" (\"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\") VALUES (?, ?, ?)",
                         new DbParam("?", idNeu), new DbParam("?", stamm), new DbParam("?", bezeichner));
 
-                // Die Zeilen einlesen: die Projektspalte zeigt auf das neue Projekt, die Ids vergibt die Datenbank.
-                var neueIds = new Dictionary<string, Dictionary<long, long>>(StringComparer.OrdinalIgnoreCase);
-                foreach (var (tabelle, daten) in inhalt)
+                // Die mitgeführten Varianten als eigene Projekte, gebunden an das neue Projekt.
+                foreach (var teil in teile)
                 {
-                    if (Gleich(tabelle, ProjektCtrl.TABLE)) continue;
-                    Projekttabelle t = tabellen[tabelle];
-                    melder?.Report(string.Format(Resource.PTR_STATUS_TABELLE, t.Name));
-                    int idSpalte = daten.Spalten.FindIndex(sp => Gleich(sp, "ID"));
-                    if (idSpalte < 0) return ImportErgebnis.Gescheitert(Resource.TRANSFER_PAKET_UNGUELTIG);
-                    var ids = new Dictionary<long, long>();
-                    foreach (object[] zeile in daten.Zeilen)
-                    {
-                        if (zeile[idSpalte] is not long alt) return ImportErgebnis.Gescheitert(Resource.TRANSFER_PAKET_UNGUELTIG);
-                        ids[alt] = ZeileEinfuegen(v, t.Name, daten.Spalten, zeile, t.Projektspalte, idNeu);
-                    }
-                    neueIds[t.Name] = ids;
-                    bericht.Add(t.Name + ": " + ids.Count.ToString(CultureInfo.InvariantCulture));
-                }
-
-                // Die Verweise der neuen Zeilen auf die eingelesenen Zeilen umschreiben.
-                foreach (var (tabelle, ids) in neueIds)
-                {
-                    Projekttabelle t = tabellen[tabelle];
-                    var daten = inhalt[tabelle];
-                    int idSpalte = daten.Spalten.FindIndex(sp => Gleich(sp, "ID"));
-                    var verweise = new List<(int Stelle, string Spalte, Dictionary<long, long> Ids)>();
-                    for (int k = 0; k < daten.Spalten.Count; k++)
-                        if (!Gleich(daten.Spalten[k], t.Projektspalte) && k != idSpalte
-                            && Verweisziel(daten.Spalten[k], t.Fremd, neueIds) is string z && neueIds[z].Count > 0)
-                            verweise.Add((k, daten.Spalten[k], neueIds[z]));
-                    if (verweise.Count == 0) continue;
-                    foreach (object[] zeile in daten.Zeilen)
-                    {
-                        var setzen = new List<string>();
-                        var werte = new List<DbParam>();
-                        foreach (var w in verweise)
-                        {
-                            if (zeile[w.Stelle] is long alt && w.Ids.TryGetValue(alt, out long neu))
-                            {
-                                setzen.Add(Kennung(w.Spalte) + " = ?");
-                                werte.Add(new DbParam("?", neu));
-                            }
-                        }
-                        if (setzen.Count == 0 || zeile[idSpalte] is not long altId) continue;
-                        werte.Add(new DbParam("?", ids[altId]));
-                        v.Ausfuehren("UPDATE " + Kennung(t.Name) + " SET " + string.Join(", ", setzen) + " WHERE \"ID\" = ?", werte.ToArray());
-                    }
+                    if (!Bindungstabelle(v)) return ImportErgebnis.Gescheitert(Resource.TRANSFER_PAKET_UNGUELTIG);
+                    int idVariante = ProjektEinlesen(v, teil.Inhalt, FreierName(v, Variantenname(ziel, teil.Bezeichner)), tabellen, melder, bericht);
+                    v.Ausfuehren("INSERT INTO \"Tab_Projektvariante\" (\"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\") VALUES (?, ?, ?)",
+                        new DbParam("?", idVariante), new DbParam("?", idNeu), new DbParam("?", teil.Bezeichner.Trim()));
                 }
                 v.Commit();
                 bericht.Insert(0, string.Format(Resource.TRANSFER_PROJEKT_IMPORTIERT, ziel));
                 return new ImportErgebnis(idNeu, "", bericht);
             }
-            catch (Exception e) when (e is Microsoft.Data.Sqlite.SqliteException or InvalidCastException or FormatException)
+            catch (Exception e) when (e is Microsoft.Data.Sqlite.SqliteException or InvalidCastException or FormatException or InvalidDataException)
             {
                 return ImportErgebnis.Gescheitert(string.Format(Resource.TRANSFER_PAKET_UNLESBAR_GRUND, e.Message));
             }
+        }
+
+        /// <summary>Der Name, wenn er frei ist, sonst der erste freie „Name (n)“ ab n = 2.</summary>
+        private static string FreierName(DbVorgang v, string basis)
+        {
+            string ziel = basis;
+            for (int n = 2; Ganz(v.Skalar("SELECT COUNT(*) FROM \"Tab_Projekt\" WHERE \"Projektname\" = ?", new DbParam("?", ziel))) > 0; n++)
+                ziel = basis + " (" + n.ToString(CultureInfo.InvariantCulture) + ")";
+            return ziel;
+        }
+
+        /// <summary>
+        /// Legt ein Projekt des Pakets unter dem Namen <paramref name="ziel"/> an: die Zeile in
+        /// <c>Tab_Projekt</c> und die Zeilen der Projekttabellen mit neuen Ids, danach die Verweise
+        /// auf die eingelesenen Zeilen umgeschrieben. Gibt die neue Id; eine Zeile ohne ganze
+        /// <c>ID</c> wirft.
+        /// </summary>
+        private static int ProjektEinlesen(DbVorgang v, Dictionary<string, (List<string> Spalten, List<object[]> Zeilen)> inhalt, string ziel,
+            Dictionary<string, Projekttabelle> tabellen, IProgress<string> melder, List<string> bericht)
+        {
+            var projektzeile = inhalt[ProjektCtrl.TABLE];
+            int idNeu = (int)ZeileEinfuegen(v, ProjektCtrl.TABLE, projektzeile.Spalten, projektzeile.Zeilen[0], "Projektname", ziel);
+
+            // Die Zeilen einlesen: die Projektspalte zeigt auf das neue Projekt, die Ids vergibt die Datenbank.
+            var neueIds = new Dictionary<string, Dictionary<long, long>>(StringComparer.OrdinalIgnoreCase);
+            foreach (var (tabelle, daten) in inhalt)
+            {
+                if (Gleich(tabelle, ProjektCtrl.TABLE)) continue;
+                Projekttabelle t = tabellen[tabelle];
+                melder?.Report(string.Format(Resource.PTR_STATUS_TABELLE, t.Name));
+                int idSpalte = daten.Spalten.FindIndex(sp => Gleich(sp, "ID"));
+                if (idSpalte < 0) throw new InvalidDataException(Resource.TRANSFER_PAKET_UNGUELTIG);
+                var ids = new Dictionary<long, long>();
+                foreach (object[] zeile in daten.Zeilen)
+                {
+                    if (zeile[idSpalte] is not long alt) throw new InvalidDataException(Resource.TRANSFER_PAKET_UNGUELTIG);
+                    ids[alt] = ZeileEinfuegen(v, t.Name, daten.Spalten, zeile, t.Projektspalte, idNeu);
+                }
+                neueIds[t.Name] = ids;
+                bericht.Add(t.Name + ": " + ids.Count.ToString(CultureInfo.InvariantCulture));
+            }
+
+            // Die Verweise der neuen Zeilen auf die eingelesenen Zeilen umschreiben.
+            foreach (var (tabelle, ids) in neueIds)
+            {
+                Projekttabelle t = tabellen[tabelle];
+                var daten = inhalt[tabelle];
+                int idSpalte = daten.Spalten.FindIndex(sp => Gleich(sp, "ID"));
+                var verweise = new List<(int Stelle, string Spalte, Dictionary<long, long> Ids)>();
+                for (int k = 0; k < daten.Spalten.Count; k++)
+                    if (!Gleich(daten.Spalten[k], t.Projektspalte) && k != idSpalte
+                        && Verweisziel(daten.Spalten[k], t.Fremd, neueIds) is string z && neueIds[z].Count > 0)
+                        verweise.Add((k, daten.Spalten[k], neueIds[z]));
+                if (verweise.Count == 0) continue;
+                foreach (object[] zeile in daten.Zeilen)
+                {
+                    var setzen = new List<string>();
+                    var werte = new List<DbParam>();
+                    foreach (var w in verweise)
+                    {
+                        if (zeile[w.Stelle] is long alt && w.Ids.TryGetValue(alt, out long neu))
+                        {
+                            setzen.Add(Kennung(w.Spalte) + " = ?");
+                            werte.Add(new DbParam("?", neu));
+                        }
+                    }
+                    if (setzen.Count == 0 || zeile[idSpalte] is not long altId) continue;
+                    werte.Add(new DbParam("?", ids[altId]));
+                    v.Ausfuehren("UPDATE " + Kennung(t.Name) + " SET " + string.Join(", ", setzen) + " WHERE \"ID\" = ?", werte.ToArray());
+                }
+            }
+            return idNeu;
         }
 
         /// <summary>
@@ -276,17 +344,23 @@ namespace WindowsFormsApplication1
         private static bool Bindungstabelle(DbVorgang v) =>
             Ganz(v.Skalar("SELECT COUNT(*) FROM sqlite_master WHERE \"type\" = 'table' AND \"name\" = ?", new DbParam("?", TAB_PROJEKTVARIANTE))) > 0;
 
-        /// <summary>Der Kopf des Pakets, seine Tabellen und der Bezeichner einer Variante; ein Lesefehler wirft.</summary>
-        private static Paketkopf Kopf(ZipArchive zip, string pfad, out List<string> tabellen, out string bezeichner)
+        /// <summary>
+        /// Der Kopf des Pakets, seine Tabellen, der Bezeichner einer Variante und die mitgeführten
+        /// Varianten (Bezeichner, Tabellen); ein Lesefehler wirft.
+        /// </summary>
+        private static Paketkopf Kopf(ZipArchive zip, string pfad, out List<string> tabellen, out string bezeichner,
+            out List<(string Bezeichner, List<string> Tabellen)> variantenteile)
         {
             ZipArchiveEntry eintrag = zip.GetEntry(PAKET_KOPF) ?? throw new InvalidDataException(Resource.PTR_MSG_KEIN_PAKET);
             using Stream s = eintrag.Open();
             JsonNode k = JsonNode.Parse(s) ?? throw new InvalidDataException(Resource.PTR_MSG_KEIN_PAKET);
-            List<string> Liste(string feld) => (k[feld] as JsonArray ?? new JsonArray()).Select(n => n?.GetValue<string>() ?? "").ToList();
-            tabellen = Liste("Tabellen");
+            List<string> Liste(JsonNode? knoten, string feld) => (knoten?[feld] as JsonArray ?? new JsonArray()).Select(n => n?.GetValue<string>() ?? "").ToList();
+            tabellen = Liste(k, "Tabellen");
+            variantenteile = (k["Variantenteile"] as JsonArray ?? new JsonArray())
+                .Select(t => (t?["Bezeichner"]?.GetValue<string>() ?? "", Liste(t, "Tabellen"))).ToList();
             bezeichner = k["Bezeichner"]?.GetValue<string>() ?? "";
             return new Paketkopf(pfad, k["Quellprojekt"]?.GetValue<string>() ?? "", k["Exportdatum"]?.GetValue<string>() ?? "",
-                k["Schemastand"]?.GetValue<int>() ?? 0, k["QuellId"]?.GetValue<int>() ?? 0, Liste("Varianten"),
+                k["Schemastand"]?.GetValue<int>() ?? 0, k["QuellId"]?.GetValue<int>() ?? 0, Liste(k, "Varianten"),
                 k["StammQuelle"]?.GetValue<string>() ?? "", "");
         }
 

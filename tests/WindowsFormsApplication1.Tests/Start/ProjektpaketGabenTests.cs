@@ -85,6 +85,14 @@ public class ProjektpaketGabenTests
             Assert.Equal("Schule Nord", daten.Vorschau(pfad).StammQuelle);
             ImportErgebnis variante = daten.Importieren(pfad, "", ProjektExportImportCtrl.BeiVorhandenem.NeuerName, Melder);
             Assert.Equal((1, "Dämmung"), ProjektDatenquelle.Variantenbindungen()[variante.Id] is var b ? (b.StammId, b.Bezeichner) : default);
+
+            // Ein Stamm führt seine gewählten Varianten mit; sie kommen an den neuen Stamm gebunden an.
+            Assert.True(daten.Exportieren("Schule Nord", new[] { "Schule Nord - Dämmung" }, pfad, Melder));
+            Assert.Equal(new[] { "Schule Nord - Dämmung" }, daten.Vorschau(pfad).Varianten);
+            ImportErgebnis ost = daten.Importieren(pfad, "Schule Ost", ProjektExportImportCtrl.BeiVorhandenem.NeuerName, Melder);
+            long ostVariante = Zahl("SELECT \"ID\" FROM \"Tab_Projekt\" WHERE \"Projektname\" = 'Schule Ost - Dämmung'");
+            Assert.Equal((ost.Id, "Dämmung"), ProjektDatenquelle.Variantenbindungen()[(int)ostVariante] is var o ? (o.StammId, o.Bezeichner) : default);
+
             DataRepository.ExecuteNonQuery("UPDATE \"Tab_Projekt\" SET \"Projektname\" = 'Schule Alt' WHERE \"ID\" = 1");
             Assert.False(ProjektDatenquelle.Variantenbindungen().ContainsKey(daten.Importieren(pfad, "", ProjektExportImportCtrl.BeiVorhandenem.NeuerName, Melder).Id));
         }
