@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Solarthermie;
+using EPOS.UI.Dialoge.Waermepumpe;
 using Microsoft.AspNetCore.Components;
 using WindowsFormsApplication1.MyResource;
 
@@ -12,7 +13,8 @@ namespace WindowsFormsApplication1
 {
     /// <summary>
     /// Die Gaben der Katalogverwaltungen der Erzeuger aus dem Menüband (Form_Heizkessel_Admin,
-    /// Form_BHKWAdmin, Form_SolarKollektorenAdmin, Form_PufferSp_Admin): der Katalogbrowser
+    /// Form_BHKWAdmin, Form_SolarKollektorenAdmin, Form_PufferSp_Admin; Form_WP: der Stammdialog
+    /// der Wärmepumpe): der Katalogbrowser
     /// (<see cref="KatalogBrowserDialog"/>) über der Stammtabelle des <see cref="Geraeteprofil"/>.
     /// Die Detailfelder des <see cref="KatalogBrowserProfil"/> stehen, soweit die Stammtabelle eine
     /// Spalte dafür hat; ein ausgelieferter Satz (<c>ReadOnly</c>) wird weder geschrieben noch
@@ -74,6 +76,31 @@ namespace WindowsFormsApplication1
                 baum.CloseComponent();
             });
             return gaben;
+        }
+
+        /// <summary>
+        /// Die Gaben der Wärmepumpen-Stammdaten (Form_WP): der Stammdialog über <c>Tab_WP_STAMM</c> mit
+        /// den Katalogwegen, die die Wärmepumpenseite des Assistenten für „Neu“ gibt
+        /// (<see cref="WaermepumpenKonfigGaben"/>), hier ohne Projekt und ohne sofortigen Neusatz;
+        /// <c>null</c> ohne die Stammtabelle.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? WaermepumpeStammGaben()
+        {
+            if (!DataRepository.TabelleVorhanden(WPCtrl.TABLE_STAMM)) return null;
+            var katalog = new Dictionary<string, object>
+            {
+                [nameof(WaermepumpenDialog.Zeilen)] = new List<WaermepumpeAnlageDaten>(),
+                [nameof(WaermepumpenDialog.Katalog)] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() =>
+                {
+                    var stamm = new WPStammCtrl();
+                    stamm.ReadAll("");
+                    return stamm.items.Select(m => new Katalogfilterzeile(m.ID, m.Bezeichner)
+                        .MitText("FIRMA", m.Firma).MitText("TYP", m.Typ).MitZahl("NENNLEISTUNG", m.Nennleistung, 1)).ToList();
+                }),
+            };
+            List<WaermepumpeAnlageDaten>? zeilen = null;
+            var neu = ((Func<IReadOnlyDictionary<string, object>>)WaermepumpenKonfigGaben(katalog, 0, ref zeilen)[nameof(WaermepumpenDialog.NeuGaben)])();
+            return neu.Where(g => g.Key != nameof(WaermepumpeStammDialog.NeuBeimStart)).ToDictionary(g => g.Key, g => (object?)g.Value);
         }
 
         /// <summary>Die Sätze der Stammtabelle mit Hersteller und den Spalten des Filterprofils der Art.</summary>

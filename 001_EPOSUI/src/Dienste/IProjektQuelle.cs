@@ -107,5 +107,8 @@ public interface IProjektQuelle
     /// <summary>Die Gaben des Katalogbrowsers einer Erzeugerverwaltung des Menübands (etwa Form_BHKWAdmin).</summary>
     IReadOnlyDictionary<string, object?>? ErzeugerKatalogGaben(string maske) => null;
 
+    /// <summary>Die Gaben der Wärmepumpen-Stammdaten des Menübands (Form_WP).</summary>
+    IReadOnlyDictionary<string, object?>? WaermepumpeStammGaben() => null;
+
     LizenzLage? Lizenzlage() => null;
 }

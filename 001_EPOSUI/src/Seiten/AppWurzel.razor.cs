@@ -50,6 +50,8 @@ namespace EPOS.UI.Seiten
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _sonnenschutzKatalog;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _sonneneintragsanteile;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _erzeugerKatalog;
+        private System.Collections.Generic.IReadOnlyDictionary<string, object>? _waermepumpeStamm;
+        private EPOS.UI.Dienste.ProjektTransferDaten? _projektTransfer;
         private EPOS.UI.Dienste.ProjektZeile? _projekt;
         private EPOS.UI.Seiten.Assistent.AssistentSeite? _assistentSeite;
         private bool _assistentGeklaert;
@@ -360,6 +362,19 @@ namespace EPOS.UI.Seiten
                 baum.SetKey(_ansicht);
                 baum.AddMultipleAttributes(129, _erzeugerKatalog);
                 baum.AddComponentParameter(130, "Geschlossen", EventCallback.Factory.Create<EPOS.UI.Dialoge.Erzeuger.BrowserErgebnis>(this, _ => ZurueckZurListe()));
+                baum.CloseComponent();
+                return;
+            }
+            if (_ansicht=="Form_WP" && _waermepumpeStamm!=null)
+            {
+                MaskeZeigen<EPOS.UI.Dialoge.Waermepumpe.WaermepumpeStammDialog>(baum, 150, _waermepumpeStamm, EventCallback.Factory.Create<bool>(this, _ => ZurueckZurListe()));
+                return;
+            }
+            if (_ansicht=="PROJEKT_TRANSFER" && _projektTransfer!=null)
+            {
+                baum.OpenComponent<EPOS.UI.Dialoge.Projekt.ProjektTransferDialog>(153);
+                baum.AddComponentParameter(154, "Daten", _projektTransfer);
+                baum.AddComponentParameter(155, "Geschlossen", EventCallback.Factory.Create<bool>(this, _ => ZurueckZurListe()));
                 baum.CloseComponent();
                 return;
             }
@@ -1205,6 +1220,26 @@ namespace EPOS.UI.Seiten
                 _ansicht = maske;
                 return true;
             }
+            if (maske=="Form_WP")
+            {
+                _waermepumpeStamm = Quelle.WaermepumpeStammGaben();
+                if (_waermepumpeStamm==null)
+                {
+                    return false;
+                }
+                _ansicht = maske;
+                return true;
+            }
+            if (maske=="PROJEKT_TRANSFER")
+            {
+                _projektTransfer = Quelle.TransferDaten();
+                if (_projektTransfer==null)
+                {
+                    return false;
+                }
+                _ansicht = maske;
+                return true;
+            }
             if (maske=="BHKW_WIRTSCHAFTLICHKEIT")
             {
                 _bhkw = Quelle.BhkwDaten(_projekt?.Id ?? 0);
@@ -1368,6 +1403,8 @@ namespace EPOS.UI.Seiten
             _sonneneintragsanteile = null;
             _nutzungsartKatalog = null;
             _erzeugerKatalog = null;
+            _waermepumpeStamm = null;
+            _projektTransfer = null;
             // Same reason as the flags above. With this flag still false, an open storage design
             // page would block the return to the start view.
             _auslegungGeklaert = true;
@@ -1812,7 +1849,8 @@ namespace EPOS.UI.Seiten
                 || maske=="SONNENSCHUTZ_KATALOG" || maske=="SONNENEINTRAGSANTEILE"
                 || maske=="Form_Brauchwasser_Nutzungsarten"
                 || maske=="Form_Projektgebaeude"
-                || IstErzeugerKatalog(maske);
+                || IstErzeugerKatalog(maske)
+                || maske=="Form_WP" || maske=="PROJEKT_TRANSFER";
         }
 
         /// <summary>Die Katalogverwaltungen der Erzeuger, die der Katalogbrowser zeigt.</summary>

@@ -1,7 +1,9 @@
 using Bunit;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dialoge.Projekt;
 using EPOS.UI.Dialoge.Solarthermie;
+using EPOS.UI.Dialoge.Waermepumpe;
 using EPOS.UI.Dienste;
 using EPOS.UI.Seiten;
 using Microsoft.Extensions.DependencyInjection;
@@ -26,6 +28,7 @@ public class ProjektDatenquelleMenuezielGabenTests
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW_STAMM\" (\"Bezeichner\", \"Firma\", \"Pel\", \"Ptherm\", \"ReadOnly\") VALUES ('Modul 50', 'Motor', 50, 80, 0), ('Geliefert 20', 'Werk', 20, 40, 1)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solarkollektoren_STAMM\" (\"Bezeichner\", \"Firma\", \"Aperturflaeche\", \"h0\", \"ReadOnly\") VALUES ('Flach 2.3', 'Sonnwerk', 2.3, 79, 0)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher_STAMM\" (\"Bezeichner\", \"Hersteller\", \"Gesamtvolumen\", \"ReadOnly\") VALUES ('Puffer 800', 'Tankbau', 800, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP_STAMM\" (\"Bezeichner\", \"Firma\", \"Typ\", \"Nennleistung\", \"ReadOnly\") VALUES ('Sole 12', 'Erdwärme', 'Sole-Wasser', 12, 0)");
         using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
         ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
@@ -65,5 +68,12 @@ public class ProjektDatenquelleMenuezielGabenTests
         Assert.False(wege.Loeschen!("Geliefert 20").Ok);
         Assert.True(wege.Loeschen("Modul 50").Ok);
         Assert.Equal("Geliefert 20", DataRepository.ExecuteScalar("SELECT GROUP_CONCAT(\"Bezeichner\") FROM \"Tab_BHKW_STAMM\""));
+
+        // Form_WP zeigt den Stammdialog der Wärmepumpe über Tab_WP_STAMM, PROJEKT_TRANSFER den Projekttransfer.
+        wurzel.InvokeAsync(() => Assert.True(wurzel.Instance.OeffneMaske("Form_WP")));
+        wurzel.WaitForAssertion(() => Assert.False(wurzel.FindComponent<WaermepumpeStammDialog>().Instance.NeuBeimStart));
+        Assert.Contains("Sole 12", wurzel.Markup);
+        wurzel.InvokeAsync(() => Assert.True(wurzel.Instance.OeffneMaske("PROJEKT_TRANSFER")));
+        wurzel.WaitForAssertion(() => Assert.NotNull(wurzel.FindComponent<ProjektTransferDialog>().Instance.Daten));
     }
 }
