@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
+using System.Threading.Tasks;
+using EPOS.UI.Dialoge.Admin;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Solarthermie;
 using EPOS.UI.Dialoge.Waermepumpe;
@@ -101,6 +103,30 @@ namespace WindowsFormsApplication1
             List<WaermepumpeAnlageDaten>? zeilen = null;
             var neu = ((Func<IReadOnlyDictionary<string, object>>)WaermepumpenKonfigGaben(katalog, 0, ref zeilen)[nameof(WaermepumpenDialog.NeuGaben)])();
             return neu.Where(g => g.Key != nameof(WaermepumpeStammDialog.NeuBeimStart)).ToDictionary(g => g.Key, g => (object?)g.Value);
+        }
+
+        /// <summary>
+        /// Die Gaben der Programmeinstellungen (EINSTELLUNGEN), soweit der Kern sie führt: der Ort der
+        /// geöffneten Datenbank (die Pfade liegen fest) und „Aufbauwahl: immer den nächsten Aufbau“
+        /// (<see cref="EinstellungenCtrl"/>), den Speichern in die Einstellungen schreibt.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? EinstellungenGaben()
+        {
+            string db = DataRepository.GetDBPath();
+            return new Dictionary<string, object?>
+            {
+                [nameof(EinstellungenDialog.Satz)] = new Einstellungensatz
+                {
+                    DbPfad = System.IO.Path.GetDirectoryName(db) ?? "",
+                    DbName = System.IO.Path.GetFileName(db),
+                    AufbauwahlImmerNaechster = EinstellungenCtrl.AufbauwahlImmerNaechsterLesen(),
+                },
+                [nameof(EinstellungenDialog.Speichern)] = (Func<Einstellungensatz, bool, Task<SpeicherBefund>>)((satz, _) =>
+                {
+                    Dienste.Einstellungen.SchreibZahl(EinstellungenCtrl.SCHLUESSEL_AUFBAUWAHL_IMMER_NAECHSTER, satz.AufbauwahlImmerNaechster ? 1 : 0);
+                    return Task.FromResult(new SpeicherBefund(true, ""));
+                }),
+            };
         }
 
         /// <summary>Die Sätze der Stammtabelle mit Hersteller und den Spalten des Filterprofils der Art.</summary>

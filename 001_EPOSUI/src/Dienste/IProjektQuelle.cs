@@ -110,5 +110,8 @@ public interface IProjektQuelle
     /// <summary>Die Gaben der Wärmepumpen-Stammdaten des Menübands (Form_WP).</summary>
     IReadOnlyDictionary<string, object?>? WaermepumpeStammGaben() => null;
 
+    /// <summary>Die Gaben der Programmeinstellungen (EINSTELLUNGEN).</summary>
+    IReadOnlyDictionary<string, object?>? EinstellungenGaben() => null;
+
     LizenzLage? Lizenzlage() => null;
 }

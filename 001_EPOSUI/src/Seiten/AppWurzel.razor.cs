@@ -52,6 +52,7 @@ namespace EPOS.UI.Seiten
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _erzeugerKatalog;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _waermepumpeStamm;
         private EPOS.UI.Dienste.ProjektTransferDaten? _projektTransfer;
+        private System.Collections.Generic.IReadOnlyDictionary<string, object>? _einstellungen;
         private EPOS.UI.Dienste.ProjektZeile? _projekt;
         private EPOS.UI.Seiten.Assistent.AssistentSeite? _assistentSeite;
         private bool _assistentGeklaert;
@@ -376,6 +377,11 @@ namespace EPOS.UI.Seiten
                 baum.AddComponentParameter(154, "Daten", _projektTransfer);
                 baum.AddComponentParameter(155, "Geschlossen", EventCallback.Factory.Create<bool>(this, _ => ZurueckZurListe()));
                 baum.CloseComponent();
+                return;
+            }
+            if (_ansicht=="EINSTELLUNGEN" && _einstellungen!=null)
+            {
+                MaskeZeigen<EPOS.UI.Dialoge.Admin.EinstellungenDialog>(baum, 156, _einstellungen, EventCallback.Factory.Create<bool>(this, _ => ZurueckZurListe()));
                 return;
             }
             if (_ansicht=="BHKW_WIRTSCHAFTLICHKEIT" && _bhkw!=null)
@@ -1240,6 +1246,16 @@ namespace EPOS.UI.Seiten
                 _ansicht = maske;
                 return true;
             }
+            if (maske=="EINSTELLUNGEN")
+            {
+                _einstellungen = Quelle.EinstellungenGaben();
+                if (_einstellungen==null)
+                {
+                    return false;
+                }
+                _ansicht = maske;
+                return true;
+            }
             if (maske=="BHKW_WIRTSCHAFTLICHKEIT")
             {
                 _bhkw = Quelle.BhkwDaten(_projekt?.Id ?? 0);
@@ -1405,6 +1421,7 @@ namespace EPOS.UI.Seiten
             _erzeugerKatalog = null;
             _waermepumpeStamm = null;
             _projektTransfer = null;
+            _einstellungen = null;
             // Same reason as the flags above. With this flag still false, an open storage design
             // page would block the return to the start view.
             _auslegungGeklaert = true;
@@ -1850,7 +1867,7 @@ namespace EPOS.UI.Seiten
                 || maske=="Form_Brauchwasser_Nutzungsarten"
                 || maske=="Form_Projektgebaeude"
                 || IstErzeugerKatalog(maske)
-                || maske=="Form_WP" || maske=="PROJEKT_TRANSFER";
+                || maske=="Form_WP" || maske=="PROJEKT_TRANSFER" || maske=="EINSTELLUNGEN";
         }
 
         /// <summary>Die Katalogverwaltungen der Erzeuger, die der Katalogbrowser zeigt.</summary>

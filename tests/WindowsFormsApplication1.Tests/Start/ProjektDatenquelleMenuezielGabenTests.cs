@@ -1,5 +1,6 @@
 using Bunit;
 using EPOS.UI.Bausteine;
+using EPOS.UI.Dialoge.Admin;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Projekt;
 using EPOS.UI.Dialoge.Solarthermie;
@@ -75,5 +76,18 @@ public class ProjektDatenquelleMenuezielGabenTests
         Assert.Contains("Sole 12", wurzel.Markup);
         wurzel.InvokeAsync(() => Assert.True(wurzel.Instance.OeffneMaske("PROJEKT_TRANSFER")));
         wurzel.WaitForAssertion(() => Assert.NotNull(wurzel.FindComponent<ProjektTransferDialog>().Instance.Daten));
+
+        // EINSTELLUNGEN zeigt die geöffnete Datenbank; Speichern schreibt die Aufbauwahl in die Einstellungen.
+        var vorher = Dienste.Einstellungen;
+        try
+        {
+            Dienste.Einstellungen = new Einstellungsdatei(Path.Combine(db.Ordner, "einstellungen.json"));
+            wurzel.InvokeAsync(() => Assert.True(wurzel.Instance.OeffneMaske("EINSTELLUNGEN")));
+            var einstellungen = wurzel.WaitForComponent<EinstellungenDialog>().Instance;
+            Assert.Equal(Path.GetFileName(DataRepository.GetDBPath()), einstellungen.Satz.DbName);
+            Assert.True(einstellungen.Speichern(new Einstellungensatz { AufbauwahlImmerNaechster = true }, false).Result.Ok);
+            Assert.Equal(1, Dienste.Einstellungen.LiesZahl("AufbauwahlImmerNaechster", 0));
+        }
+        finally { Dienste.Einstellungen = vorher; }
     }
 }
