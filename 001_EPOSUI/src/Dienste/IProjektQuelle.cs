@@ -107,5 +107,11 @@ public interface IProjektQuelle
     /// <summary>Die Gaben des Katalogbrowsers einer Erzeugerverwaltung des Menübands (etwa Form_BHKWAdmin).</summary>
     IReadOnlyDictionary<string, object?>? ErzeugerKatalogGaben(string maske) => null;
 
+    /// <summary>Die Gaben der Wärmepumpen-Stammdaten des Menübands (Form_WP).</summary>
+    IReadOnlyDictionary<string, object?>? WaermepumpeStammGaben() => null;
+
+    /// <summary>Die Gaben der Programmeinstellungen (EINSTELLUNGEN).</summary>
+    IReadOnlyDictionary<string, object?>? EinstellungenGaben() => null;
+
     LizenzLage? Lizenzlage() => null;
 }
