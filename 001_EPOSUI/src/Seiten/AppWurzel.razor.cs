@@ -49,6 +49,7 @@ namespace EPOS.UI.Seiten
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _bauteilkatalogImport;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _sonnenschutzKatalog;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _sonneneintragsanteile;
+        private System.Collections.Generic.IReadOnlyDictionary<string, object>? _modulKatalog;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _erzeugerKatalog;
         private EPOS.UI.Dienste.ProjektZeile? _projekt;
         private EPOS.UI.Seiten.Assistent.AssistentSeite? _assistentSeite;
@@ -351,6 +352,11 @@ namespace EPOS.UI.Seiten
             if (_ansicht=="Form_Brauchwasser_Nutzungsarten" && _nutzungsartKatalog!=null)
             {
                 MaskeZeigen<EPOS.UI.Dialoge.Bedarf.TwwNutzungsartAdminDialog>(baum, 80, _nutzungsartKatalog, EventCallback.Factory.Create<bool>(this, BeiNutzungsartKatalogFertig));
+                return;
+            }
+            if (IstModulKatalog(_ansicht) && _modulKatalog!=null)
+            {
+                MaskeZeigen<EPOS.UI.Dialoge.Erzeuger.ModulKatalogDialog>(baum, 160, _modulKatalog, EventCallback.Factory.Create<EPOS.UI.Dialoge.Erzeuger.ModulErgebnis>(this, _ => ZurueckZurListe()));
                 return;
             }
             if (IstErzeugerKatalog(_ansicht) && _erzeugerKatalog!=null)
@@ -1194,6 +1200,16 @@ namespace EPOS.UI.Seiten
                 _ansicht = maske;
                 return true;
             }
+            if (IstModulKatalog(maske))
+            {
+                _modulKatalog = Quelle.ModulKatalogGaben(maske);
+                if (_modulKatalog==null)
+                {
+                    return false;
+                }
+                _ansicht = maske;
+                return true;
+            }
             if (IstErzeugerKatalog(maske))
             {
                 // Without gaben the rejection falls back to the general "not led here" text.
@@ -1367,6 +1383,7 @@ namespace EPOS.UI.Seiten
             _sonnenschutzKatalog = null;
             _sonneneintragsanteile = null;
             _nutzungsartKatalog = null;
+            _modulKatalog = null;
             _erzeugerKatalog = null;
             // Same reason as the flags above. With this flag still false, an open storage design
             // page would block the return to the start view.
@@ -1812,8 +1829,13 @@ namespace EPOS.UI.Seiten
                 || maske=="SONNENSCHUTZ_KATALOG" || maske=="SONNENEINTRAGSANTEILE"
                 || maske=="Form_Brauchwasser_Nutzungsarten"
                 || maske=="Form_Projektgebaeude"
+                || IstModulKatalog(maske)
                 || IstErzeugerKatalog(maske);
         }
+
+        /// <summary>Die Modulkataloge (PV-Module, Wechselrichter, Stromspeicher) des Menübands.</summary>
+        private static bool IstModulKatalog(string maske) =>
+            maske=="Form_AdminPV" || maske=="Form_AdminWechselrichter" || maske=="Form_AdminStromspeicher";
 
         /// <summary>Die Katalogverwaltungen der Erzeuger, die der Katalogbrowser zeigt.</summary>
         private static bool IstErzeugerKatalog(string maske) =>
