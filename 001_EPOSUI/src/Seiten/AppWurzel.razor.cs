@@ -356,7 +356,12 @@ namespace EPOS.UI.Seiten
             }
             if (IstModulKatalog(_ansicht) && _modulKatalog!=null)
             {
-                MaskeZeigen<EPOS.UI.Dialoge.Erzeuger.ModulKatalogDialog>(baum, 160, _modulKatalog, EventCallback.Factory.Create<EPOS.UI.Dialoge.Erzeuger.ModulErgebnis>(this, _ => ZurueckZurListe()));
+                // Each catalogue gets its own dialog through the key; the dialog reads its list only once.
+                baum.OpenComponent<EPOS.UI.Dialoge.Erzeuger.ModulKatalogDialog>(160);
+                baum.SetKey(_ansicht);
+                baum.AddMultipleAttributes(161, _modulKatalog);
+                baum.AddComponentParameter(162, "Geschlossen", EventCallback.Factory.Create<EPOS.UI.Dialoge.Erzeuger.ModulErgebnis>(this, _ => ZurueckZurListe()));
+                baum.CloseComponent();
                 return;
             }
             if (IstErzeugerKatalog(_ansicht) && _erzeugerKatalog!=null)
