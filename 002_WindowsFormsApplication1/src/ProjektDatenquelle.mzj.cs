@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dialoge.Bedarf;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Standards;
 using WindowsFormsApplication1.MyResource;
@@ -14,7 +16,8 @@ namespace WindowsFormsApplication1
     /// Form_AdminStromspeicher): der <see cref="ModulKatalogDialog"/> über der Stammtabelle. Ein
     /// Feld des <see cref="ModulKatalogProfil"/> steht, wenn die Stammtabelle eine Spalte dafür hat
     /// (über <see cref="Geraeteprofil.Feldschluessel"/> oder gleichnamig); ein ausgelieferter Satz
-    /// (<c>ReadOnly</c>) wird weder geschrieben noch gelöscht.
+    /// (<c>ReadOnly</c>) wird weder geschrieben noch gelöscht. Dazu die Gebäudeverwaltung
+    /// (Form_Gebaeude_Admin, <see cref="GebaeudeAdminDialog"/>) über <c>Tab_Gebaeude_STAMM</c>.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -144,6 +147,45 @@ namespace WindowsFormsApplication1
             int n = DataRepository.ExecuteNonQuery($"INSERT INTO \"{tabelle}\" (\"Bezeichner\", \"ReadOnly\"{liste}) SELECT ?, 0{liste} FROM \"{tabelle}\" WHERE \"ID\" = ?",
                 new DbParam("@name", name), new DbParam("@id", id));
             return n > 0 ? new KatalogSpeicherErgebnis(true, "", name) : new KatalogSpeicherErgebnis(false, Resource.FLOTTE_UEBERNAHME_FEHLER, name);
+        }
+
+        /// <summary>
+        /// Die Gaben der Gebäudeverwaltung über dem Gebäudekatalog: Liste, Stammblatt (Kenndaten und
+        /// Feldsatz der Katalogzeile), Speichern, Löschen (nicht ausgeliefert), Namensprüfung,
+        /// Gebäudearten und Konditionierung. <c>null</c> ohne <c>Tab_Gebaeude_STAMM</c>.
+        /// </summary>
+        public IReadOnlyDictionary<string, object?>? GebaeudeAdminGaben()
+        {
+            if (!DataRepository.TabelleVorhanden(GebaeudeStammCtrl.TABLE)) return null;
+            return new Dictionary<string, object?>
+            {
+                [nameof(GebaeudeAdminDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)GebaeudeStammCtrl.Katalogfilterzeilen,
+                [nameof(GebaeudeAdminDialog.Satz)] = (Func<string, GebaeudeStammblattDaten?>)Gebaeudestammblatt,
+                [nameof(GebaeudeAdminDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
+                [nameof(GebaeudeAdminDialog.Speichern)] = GebaeudeSpeichernWeg(0, 0),
+                [nameof(GebaeudeAdminDialog.Loeschen)] = (Func<string, bool>)GebaeudeKatalogLoeschen,
+                [nameof(GebaeudeAdminDialog.Loeschsperre)] = (Func<string, string?>)(name => GebaeudeKatalogLoeschsperre(name) is { Length: > 0 } g ? g : null),
+                [nameof(GebaeudeAdminDialog.Exists)] = (Func<string, bool>)(name => Ganz(DataRepository.ExecuteScalar(
+                    "SELECT COUNT(*) FROM \"Tab_Gebaeude_STAMM\" WHERE \"Gebaeudename\" = ? COLLATE NOCASE", new DbParam("?", name ?? ""))) > 0),
+                [nameof(GebaeudeAdminDialog.Konditionierung)] = Konditionierungdatenweg.Weg(0),
+            };
+        }
+
+        /// <summary>Das Stammblatt des Katalogsatzes mit dem Namen; <c>null</c> ohne Satz.</summary>
+        private static GebaeudeStammblattDaten? Gebaeudestammblatt(string name)
+        {
+            GebaeudeKatalogDaten satz = Katalogsatz(name);
+            if (satz.Id <= 0) return null;
+            satz = GebaeudeSatz(GebaeudeStammCtrl.TABLE, satz);
+            return new GebaeudeStammblattDaten
+            {
+                Gebaeudeart = satz.Gebaeudeart ?? "",
+                Beschreibung = satz.Beschreibung ?? "",
+                Wohnflaeche = satz.WohnflaecheGesamt,
+                Rechenweg = satz.Rechenweg ?? "",
+                Auslieferung = Ganz(DataRepository.ExecuteScalar("SELECT \"ReadOnly\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"ID\" = ?", new DbParam("?", satz.Id))) != 0,
+                Feldsatz = satz,
+            };
         }
     }
 }

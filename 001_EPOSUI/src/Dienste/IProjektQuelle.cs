@@ -107,6 +107,9 @@ public interface IProjektQuelle
     /// <summary>Die Gaben des Modulkatalogs des Menübands (Form_AdminPV, Form_AdminWechselrichter, Form_AdminStromspeicher).</summary>
     IReadOnlyDictionary<string, object?>? ModulKatalogGaben(string maske) => null;
 
+    /// <summary>Die Gaben der Gebäudeverwaltung des Menübands (Form_Gebaeude_Admin).</summary>
+    IReadOnlyDictionary<string, object?>? GebaeudeAdminGaben() => null;
+
     /// <summary>Die Gaben des Katalogbrowsers einer Erzeugerverwaltung des Menübands (etwa Form_BHKWAdmin).</summary>
     IReadOnlyDictionary<string, object?>? ErzeugerKatalogGaben(string maske) => null;
 

@@ -50,6 +50,7 @@ namespace EPOS.UI.Seiten
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _sonnenschutzKatalog;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _sonneneintragsanteile;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _modulKatalog;
+        private System.Collections.Generic.IReadOnlyDictionary<string, object>? _gebaeudeAdmin;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _erzeugerKatalog;
         private EPOS.UI.Dienste.ProjektZeile? _projekt;
         private EPOS.UI.Seiten.Assistent.AssistentSeite? _assistentSeite;
@@ -352,6 +353,11 @@ namespace EPOS.UI.Seiten
             if (_ansicht=="Form_Brauchwasser_Nutzungsarten" && _nutzungsartKatalog!=null)
             {
                 MaskeZeigen<EPOS.UI.Dialoge.Bedarf.TwwNutzungsartAdminDialog>(baum, 80, _nutzungsartKatalog, EventCallback.Factory.Create<bool>(this, BeiNutzungsartKatalogFertig));
+                return;
+            }
+            if (_ansicht=="Form_Gebaeude_Admin" && _gebaeudeAdmin!=null)
+            {
+                MaskeZeigen<EPOS.UI.Dialoge.Bedarf.GebaeudeAdminDialog>(baum, 163, _gebaeudeAdmin, EventCallback.Factory.Create<bool>(this, _ => ZurueckZurListe()));
                 return;
             }
             if (IstModulKatalog(_ansicht) && _modulKatalog!=null)
@@ -1205,6 +1211,16 @@ namespace EPOS.UI.Seiten
                 _ansicht = maske;
                 return true;
             }
+            if (maske=="Form_Gebaeude_Admin")
+            {
+                _gebaeudeAdmin = Quelle.GebaeudeAdminGaben();
+                if (_gebaeudeAdmin==null)
+                {
+                    return false;
+                }
+                _ansicht = maske;
+                return true;
+            }
             if (IstModulKatalog(maske))
             {
                 _modulKatalog = Quelle.ModulKatalogGaben(maske);
@@ -1389,6 +1405,7 @@ namespace EPOS.UI.Seiten
             _sonneneintragsanteile = null;
             _nutzungsartKatalog = null;
             _modulKatalog = null;
+            _gebaeudeAdmin = null;
             _erzeugerKatalog = null;
             // Same reason as the flags above. With this flag still false, an open storage design
             // page would block the return to the start view.
@@ -1834,6 +1851,7 @@ namespace EPOS.UI.Seiten
                 || maske=="SONNENSCHUTZ_KATALOG" || maske=="SONNENEINTRAGSANTEILE"
                 || maske=="Form_Brauchwasser_Nutzungsarten"
                 || maske=="Form_Projektgebaeude"
+                || maske=="Form_Gebaeude_Admin"
                 || IstModulKatalog(maske)
                 || IstErzeugerKatalog(maske);
         }

@@ -1,5 +1,6 @@
 using Bunit;
 using EPOS.UI.Bausteine;
+using EPOS.UI.Dialoge.Bedarf;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dienste;
 using EPOS.UI.Seiten;
@@ -61,5 +62,37 @@ public class ProjektDatenquelleMenuezielJTests
         Assert.False(wege.Loeschen("Geliefert 5").Ok);
         Assert.True(wege.Loeschen("Kopie 5").Ok);
         Assert.Equal("Akku 12,Geliefert 5", DataRepository.ExecuteScalar("SELECT GROUP_CONCAT(\"Bezeichner\") FROM (SELECT \"Bezeichner\" FROM \"Tab_Stromspeicher_STAMM\" ORDER BY \"Bezeichner\")"));
+    }
+
+    [Fact]
+    public void Gebaeudeverwaltung_zeigt_den_Katalog_und_schuetzt_ausgelieferte_Saetze()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"Gebaeudeart\", \"Flaeche\", \"ReadOnly\") VALUES ('Schule Nord', 'Schule', 1200, 0), ('Muster EFH', 'Wohnen', 150, 1)");
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        ctx.Services.AddSingleton<IProjektQuelle>(new ProjektDatenquelle());
+        var wurzel = ctx.Render<AppWurzel>(p => p.Add(w => w.Startansicht, "PROJEKTLISTE"));
+
+        Assert.Contains(Menuetabelle.Alle, p => p.Ziel == "Form_Gebaeude_Admin");
+        wurzel.InvokeAsync(() => Assert.True(wurzel.Instance.OeffneMaske("Form_Gebaeude_Admin")));
+        wurzel.WaitForAssertion(() => Assert.Contains("Schule Nord", wurzel.Markup));
+
+        // Das Stammblatt liest die Zeile; Speichern schreibt den eigenen Satz, den ausgelieferten nicht, Löschen ebenso.
+        var dialog = wurzel.FindComponent<GebaeudeAdminDialog>().Instance;
+        var blatt = dialog.Satz!("Schule Nord")!;
+        Assert.Equal((1200.0, false), (blatt.Wohnflaeche!.Value, blatt.Auslieferung));
+        var daten = blatt.FeldsatzOderKenndaten();
+        daten.WohnflaecheGesamt = 1300;
+        Assert.True(dialog.Speichern!(daten, false, "Schule Nord").Ok);
+        Assert.Equal(1300.0, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Flaeche\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"Gebaeudename\" = 'Schule Nord'")));
+        Assert.True(dialog.Satz("Muster EFH")!.Auslieferung);
+        Assert.False(dialog.Speichern(dialog.Satz("Muster EFH")!.FeldsatzOderKenndaten(), false, "Muster EFH").Ok);
+        Assert.NotNull(dialog.Loeschsperre!("Muster EFH"));
+        Assert.True(dialog.Loeschen!("Schule Nord"));
+        Assert.False(dialog.Exists!("Schule Nord"));
+    }
     }
 }
