@@ -159,7 +159,10 @@ namespace WindowsFormsApplication1
             if (!DataRepository.TabelleVorhanden(GebaeudeStammCtrl.TABLE)) return null;
             return new Dictionary<string, object?>
             {
-                [nameof(GebaeudeAdminDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)GebaeudeStammCtrl.Katalogfilterzeilen,
+                // Die Verwaltung führt die Wahl über den Gebäudenamen (wie der Schreibweg).
+                [nameof(GebaeudeAdminDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() =>
+                    GebaeudeStammCtrl.Katalogfilterzeilen().Select(z => { z.Schluessel = z.Bezeichner; return z; }).ToList()),
+                [nameof(GebaeudeAdminDialog.Katalogprofil)] = Katalogfilterprofil.FuerGebaeude(s => Resource.ResourceManager.GetString(s) ?? s),
                 [nameof(GebaeudeAdminDialog.Satz)] = (Func<string, GebaeudeStammblattDaten?>)Gebaeudestammblatt,
                 [nameof(GebaeudeAdminDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 [nameof(GebaeudeAdminDialog.Speichern)] = GebaeudeSpeichernWeg(0, 0),

@@ -86,13 +86,12 @@ public class ProjektDatenquelleMenuezielJTests
         Assert.Equal((1200.0, false), (blatt.Wohnflaeche!.Value, blatt.Auslieferung));
         var daten = blatt.FeldsatzOderKenndaten();
         daten.WohnflaecheGesamt = 1300;
-        Assert.True(dialog.Speichern!(daten, false, "Schule Nord").Ok);
+        Assert.True(dialog.Speichern!(daten, false, "Schule Nord").Erfolg);
         Assert.Equal(1300.0, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Flaeche\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"Gebaeudename\" = 'Schule Nord'")));
         Assert.True(dialog.Satz("Muster EFH")!.Auslieferung);
-        Assert.False(dialog.Speichern(dialog.Satz("Muster EFH")!.FeldsatzOderKenndaten(), false, "Muster EFH").Ok);
+        Assert.False(dialog.Speichern(dialog.Satz("Muster EFH")!.FeldsatzOderKenndaten(), false, "Muster EFH").Erfolg);
         Assert.NotNull(dialog.Loeschsperre!("Muster EFH"));
         Assert.True(dialog.Loeschen!("Schule Nord"));
         Assert.False(dialog.Exists!("Schule Nord"));
-    }
     }
 }
