@@ -1850,9 +1850,9 @@ namespace EPOS.UI.Seiten
                 || maske=="KAELTEMASCHINE_ANLAGE" || maske=="BETRIEBSKALENDER" || maske=="BAUTEILKATALOG_IMPORT"
                 || maske=="SONNENSCHUTZ_KATALOG" || maske=="SONNENEINTRAGSANTEILE"
                 || maske=="Form_Brauchwasser_Nutzungsarten"
-                || maske=="Form_Projektgebaeude"
                 || maske=="Form_Gebaeude_Admin"
                 || IstModulKatalog(maske)
+                || maske=="Form_Projektgebaeude"
                 || IstErzeugerKatalog(maske);
         }
 
