@@ -49,6 +49,8 @@ namespace EPOS.UI.Seiten
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _bauteilkatalogImport;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _sonnenschutzKatalog;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _sonneneintragsanteile;
+        private System.Collections.Generic.IReadOnlyDictionary<string, object>? _modulKatalog;
+        private System.Collections.Generic.IReadOnlyDictionary<string, object>? _gebaeudeAdmin;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _erzeugerKatalog;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _waermepumpeStamm;
         private EPOS.UI.Dienste.ProjektTransferDaten? _projektTransfer;
@@ -354,6 +356,21 @@ namespace EPOS.UI.Seiten
             if (_ansicht=="Form_Brauchwasser_Nutzungsarten" && _nutzungsartKatalog!=null)
             {
                 MaskeZeigen<EPOS.UI.Dialoge.Bedarf.TwwNutzungsartAdminDialog>(baum, 80, _nutzungsartKatalog, EventCallback.Factory.Create<bool>(this, BeiNutzungsartKatalogFertig));
+                return;
+            }
+            if (_ansicht=="Form_Gebaeude_Admin" && _gebaeudeAdmin!=null)
+            {
+                MaskeZeigen<EPOS.UI.Dialoge.Bedarf.GebaeudeAdminDialog>(baum, 163, _gebaeudeAdmin, EventCallback.Factory.Create<bool>(this, _ => ZurueckZurListe()));
+                return;
+            }
+            if (IstModulKatalog(_ansicht) && _modulKatalog!=null)
+            {
+                // Each catalogue gets its own dialog through the key; the dialog reads its list only once.
+                baum.OpenComponent<EPOS.UI.Dialoge.Erzeuger.ModulKatalogDialog>(160);
+                baum.SetKey(_ansicht);
+                baum.AddMultipleAttributes(161, _modulKatalog);
+                baum.AddComponentParameter(162, "Geschlossen", EventCallback.Factory.Create<EPOS.UI.Dialoge.Erzeuger.ModulErgebnis>(this, _ => ZurueckZurListe()));
+                baum.CloseComponent();
                 return;
             }
             if (IstErzeugerKatalog(_ansicht) && _erzeugerKatalog!=null)
@@ -1215,6 +1232,26 @@ namespace EPOS.UI.Seiten
                 _ansicht = maske;
                 return true;
             }
+            if (maske=="Form_Gebaeude_Admin")
+            {
+                _gebaeudeAdmin = Quelle.GebaeudeAdminGaben();
+                if (_gebaeudeAdmin==null)
+                {
+                    return false;
+                }
+                _ansicht = maske;
+                return true;
+            }
+            if (IstModulKatalog(maske))
+            {
+                _modulKatalog = Quelle.ModulKatalogGaben(maske);
+                if (_modulKatalog==null)
+                {
+                    return false;
+                }
+                _ansicht = maske;
+                return true;
+            }
             if (IstErzeugerKatalog(maske))
             {
                 // Without gaben the rejection falls back to the general "not led here" text.
@@ -1418,6 +1455,8 @@ namespace EPOS.UI.Seiten
             _sonnenschutzKatalog = null;
             _sonneneintragsanteile = null;
             _nutzungsartKatalog = null;
+            _modulKatalog = null;
+            _gebaeudeAdmin = null;
             _erzeugerKatalog = null;
             _waermepumpeStamm = null;
             _projektTransfer = null;
@@ -1865,10 +1904,16 @@ namespace EPOS.UI.Seiten
                 || maske=="KAELTEMASCHINE_ANLAGE" || maske=="BETRIEBSKALENDER" || maske=="BAUTEILKATALOG_IMPORT"
                 || maske=="SONNENSCHUTZ_KATALOG" || maske=="SONNENEINTRAGSANTEILE"
                 || maske=="Form_Brauchwasser_Nutzungsarten"
+                || maske=="Form_Gebaeude_Admin"
+                || IstModulKatalog(maske)
                 || maske=="Form_Projektgebaeude"
                 || IstErzeugerKatalog(maske)
                 || maske=="Form_WP" || maske=="PROJEKT_TRANSFER" || maske=="EINSTELLUNGEN";
         }
+
+        /// <summary>Die Modulkataloge (PV-Module, Wechselrichter, Stromspeicher) des Menübands.</summary>
+        private static bool IstModulKatalog(string maske) =>
+            maske=="Form_AdminPV" || maske=="Form_AdminWechselrichter" || maske=="Form_AdminStromspeicher";
 
         /// <summary>Die Katalogverwaltungen der Erzeuger, die der Katalogbrowser zeigt.</summary>
         private static bool IstErzeugerKatalog(string maske) =>
