@@ -119,13 +119,7 @@ namespace WindowsFormsApplication1
             {
                 [nameof(WaermepumpenDialog.Wizard)] = true,
                 [nameof(WaermepumpenDialog.Zeilen)] = zeilen ?? Waermepumpenzeilen(idProjekt),
-                [nameof(WaermepumpenDialog.Katalog)] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() =>
-                {
-                    var stamm = new WPStammCtrl();
-                    stamm.ReadAll("");
-                    return stamm.items.Select(m => new Katalogfilterzeile(m.ID, m.Bezeichner)
-                        .MitText("FIRMA", m.Firma).MitText("TYP", m.Typ).MitZahl("NENNLEISTUNG", m.Nennleistung, 1)).ToList();
-                }),
+                [nameof(WaermepumpenDialog.Katalog)] = (Func<IReadOnlyList<Katalogfilterzeile>>)WaermepumpenKatalog,
                 [nameof(WaermepumpenDialog.Anlegen)] = (Func<string, WaermepumpeAnlageDaten?>)(name =>
                 {
                     int idStamm = Ganz(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1",
@@ -150,6 +144,15 @@ namespace WindowsFormsApplication1
                         AnlageEntfernen(idProjekt, Ganz(r[0]));
                 }),
             };
+        }
+
+        /// <summary>Der Wärmepumpenkatalog (<c>Tab_WP_STAMM</c>) als Filterzeilen mit Firma, Typ und Nennleistung.</summary>
+        private static IReadOnlyList<Katalogfilterzeile> WaermepumpenKatalog()
+        {
+            var stamm = new WPStammCtrl();
+            stamm.ReadAll("");
+            return stamm.items.Select(m => new Katalogfilterzeile(m.ID, m.Bezeichner)
+                .MitText("FIRMA", m.Firma).MitText("TYP", m.Typ).MitZahl("NENNLEISTUNG", m.Nennleistung, 1)).ToList();
         }
 
         /// <summary>

@@ -92,13 +92,7 @@ namespace WindowsFormsApplication1
             var katalog = new Dictionary<string, object>
             {
                 [nameof(WaermepumpenDialog.Zeilen)] = new List<WaermepumpeAnlageDaten>(),
-                [nameof(WaermepumpenDialog.Katalog)] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() =>
-                {
-                    var stamm = new WPStammCtrl();
-                    stamm.ReadAll("");
-                    return stamm.items.Select(m => new Katalogfilterzeile(m.ID, m.Bezeichner)
-                        .MitText("FIRMA", m.Firma).MitText("TYP", m.Typ).MitZahl("NENNLEISTUNG", m.Nennleistung, 1)).ToList();
-                }),
+                [nameof(WaermepumpenDialog.Katalog)] = (Func<IReadOnlyList<Katalogfilterzeile>>)WaermepumpenKatalog,
             };
             List<WaermepumpeAnlageDaten>? zeilen = null;
             var neu = ((Func<IReadOnlyDictionary<string, object>>)WaermepumpenKonfigGaben(katalog, 0, ref zeilen)[nameof(WaermepumpenDialog.NeuGaben)])();
