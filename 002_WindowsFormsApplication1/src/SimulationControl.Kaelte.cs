@@ -16,6 +16,10 @@ namespace WindowsFormsApplication1
             public double[] KaelteUngedeckt = new double[STUNDEN_JAHR];
             /// <summary>Die Kältemaschinen in der Kältefolge mit ihrem Lauf.</summary>
             public List<Kaeltelauf> Kaeltemaschinen = new List<Kaeltelauf>();
+            /// <summary>Der Teil des Kältebedarfs aus dem Kühlbedarf der Gebäudeläufe.</summary>
+            public double[] KaelteGebaeude = new double[STUNDEN_JAHR];
+            /// <summary>Der Teil des Kältebedarfs aus den Kühllastgängen.</summary>
+            public double[] KaelteLastgang = new double[STUNDEN_JAHR];
         }
 
         /// <summary>
@@ -105,7 +109,7 @@ namespace WindowsFormsApplication1
         /// </summary>
         static partial void KaelteRechnen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e)
         {
-            e.Kaeltebedarf = KaeltebedarfLesen(idProjekt);
+            e.Kaeltebedarf = KaeltebedarfLesen(idProjekt, klima, e);
             e.Kaeltemaschinen = KaeltemaschinenLesen(idProjekt, klima, e.Anlagen);
             e.KaelteUngedeckt = KaelteDecken(e.Kaeltebedarf, e.Kaeltemaschinen);
         }
@@ -141,11 +145,17 @@ namespace WindowsFormsApplication1
         /// Der stündliche Kältebedarf des Projekts [kWh]: je Kältezeile (<c>Z_Projekt_Kaeltebedarf</c>
         /// mit ihrer Projektkopie) ihr Stundenprofil, wie die Kältevorschau es rechnet
         /// (<see cref="BedarfsVorschauCtrl.ProjektVorschau"/>); eine Zeile, deren Vorschau nicht
-        /// rechnet, bleibt draußen.
+        /// rechnet, bleibt draußen. Dazu die Kühllastgänge (<see cref="KuehllastgaengeAddieren"/>)
+        /// und mit dem Klima der Kühlbedarf der Gebäudeläufe (<see cref="GebaeudeKuehlungAddieren"/>);
+        /// beide Teile stehen, mit <paramref name="e"/>, auch einzeln im Laufergebnis.
         /// </summary>
-        internal static double[] KaeltebedarfLesen(int idProjekt)
+        internal static double[] KaeltebedarfLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima = null, Laufergebnis e = null)
         {
             var reihe = new double[STUNDEN_JAHR];
+            double[] lastgang = e?.KaelteLastgang ?? new double[STUNDEN_JAHR], gebaeude = e?.KaelteGebaeude ?? new double[STUNDEN_JAHR];
+            KuehllastgaengeAddieren(idProjekt, lastgang);
+            GebaeudeKuehlungAddieren(idProjekt, klima, gebaeude);
+            for (int h = 0; h < STUNDEN_JAHR; h++) reihe[h] += lastgang[h] + gebaeude[h];
             var (kopie, _, zuordnung, bezug) = BedarfStammCtrl.ProjektTabellen(BedarfsArt.Kaelte);
             if (!DataRepository.TabelleVorhanden(zuordnung) || !DataRepository.TabelleVorhanden(kopie)) return reihe;
             DataTable t = DataRepository.GetDataTable(
@@ -160,6 +170,52 @@ namespace WindowsFormsApplication1
                     if (v.KaelteStunde[h] > 0) reihe[h] += v.KaelteStunde[h];
             }
             return reihe;
+        }
+
+        /// <summary>
+        /// Die Lastgänge des Projekts mit Kühlung (<c>Z_ProjektWaermebedarf</c> mit gesetzter
+        /// Kälteart): ihre Stundenwerte aus <c>Tab_WaermebedarfDaten</c> mal Faktor, wie die
+        /// Wärmeseite ihre Heizlastgänge liest (<see cref="LastgaengeAddieren"/>).
+        /// </summary>
+        private static void KuehllastgaengeAddieren(int idProjekt, double[] reihe)
+        {
+            if (!DataRepository.TabelleVorhanden("Z_ProjektWaermebedarf") || !DataRepository.TabelleVorhanden("Tab_WaermebedarfDaten")
+                || !DataRepository.SpalteVorhanden("Z_ProjektWaermebedarf", "Kaelte_Art")) return;
+            DataTable z = DataRepository.GetDataTable(
+                "SELECT \"ID_Z\", \"Faktor\" FROM \"Z_ProjektWaermebedarf\" WHERE \"ID_Projekt\" = ? AND IFNULL(\"Kaelte_Art\", '') <> '' ORDER BY \"ID\"",
+                new DbParam("@p", idProjekt));
+            foreach (DataRow r in z.Rows)
+            {
+                double faktor = StilleDb.Kommazahl(r["Faktor"], 1.0);
+                DataTable d = DataRepository.GetDataTable(
+                    "SELECT \"Stunde\", \"Wert\" FROM \"Tab_WaermebedarfDaten\" WHERE \"ID_Ganglinie\" = ? ORDER BY \"Stunde\", \"ID\"",
+                    new DbParam("@g", StilleDb.Zahl(r["ID_Z"])));
+                foreach (DataRow w in d.Rows)
+                {
+                    int h = StilleDb.Zahl(w["Stunde"]) - 1;
+                    double wert = StilleDb.Kommazahl(w["Wert"]);
+                    if (h >= 0 && h < STUNDEN_JAHR && wert > 0) reihe[h] += wert * faktor;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Der Kühlbedarf der Gebäudeläufe (<see cref="GebaeudeBedarfErgebnis.KuehlbedarfKwh"/>)
+        /// jedes Gebäudes des Projekts, wie die Wärmeseite ihre Heizleistung liest
+        /// (<see cref="GebaeudeAddieren"/>); ohne Klima des ganzen Jahres nichts.
+        /// </summary>
+        private static void GebaeudeKuehlungAddieren(int idProjekt, IReadOnlyList<SolardatenModel> klima, double[] reihe)
+        {
+            if (!DataRepository.TabelleVorhanden("Tab_Gebaeude") || klima == null || klima.Count < STUNDEN_JAHR) return;
+            var pg = new ProjektGebaeudeCtrl();
+            pg.ReadAll(idProjekt);
+            for (int i = 0; i < pg.rows; i++)
+            {
+                GebaeudeBedarfErgebnis g = GebaeudeBedarfCtrl.Rechnen(idProjekt, klima[0].ID_Klimaregion, pg.items[i], klima);
+                if (g == null || !g.Erfolgreich || g.KuehlbedarfKwh == null) continue;
+                for (int h = 0; h < STUNDEN_JAHR && h < g.KuehlbedarfKwh.Length; h++)
+                    if (g.KuehlbedarfKwh[h] > 0) reihe[h] += g.KuehlbedarfKwh[h];
+            }
         }
 
         /// <summary>
@@ -268,6 +324,10 @@ namespace WindowsFormsApplication1
                 "UPDATE \"Tab_ErgebnisEnergiebedarf\" SET \"Kaeltebedarf_Gesamt\" = ?, \"Kaeltelast_Max\" = ?, \"Kaelterestbedarf\" = ? WHERE \"ID_Ergebnis\" = ?",
                 new DbParam("@b", Mwh(e.Kaeltebedarf)), new DbParam("@m", e.Kaeltebedarf.Max()),
                 new DbParam("@r", Mwh(e.KaelteUngedeckt)), new DbParam("@id", id));
+            object zeile = v.Skalar("SELECT \"ID\" FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("@id", id));
+            if (zeile != null && zeile != DBNull.Value)
+                ErgebnisHerkunftPufferwegSchema.EnergieSchreiben(v, ErgebnisHerkunftPufferwegSchema.EnergieVorhanden(), Convert.ToInt32(zeile),
+                    new ErgebnisEnergiebedarfModel { KaeltebedarfGebaeudeMwh = Mwh(e.KaelteGebaeude), KaeltebedarfLastgangMwh = Mwh(e.KaelteLastgang) });
             foreach (Kaeltelauf k in e.Kaeltemaschinen)
             {
                 double kaelte = Mwh(k.Kaelte), strom = Mwh(k.Strom), hilfs = Mwh(k.Hilfsstrom);

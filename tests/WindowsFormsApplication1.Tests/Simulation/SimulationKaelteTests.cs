@@ -140,4 +140,25 @@ public class SimulationKaelteTests
         Assert.Equal(0.0, k.Kuehlbetrieb.Single().KaelteMwh);
         Assert.Equal(b.Sum(x => Math.Min(x, 3)) / 1000, k.Erzeuger[1].KaelteMwh, 6);
     }
+    /// <summary>
+    /// Ein Lastgang mit Kälteart (10 Stunden zu 2 kWh, Faktor 1,5) geht in den Kältebedarf, nicht
+    /// in die Heizung, und steht im Ergebnis als Kältebedarf aus Lastgängen (Schritt 257).
+    /// </summary>
+    [Fact]
+    public void Kuehllastgang_geht_in_den_Kaeltebedarf_und_seine_Herkunft_ins_Ergebnis()
+    {
+        using var db = new TestDatenbank();
+        KaelteAnlegen();
+        ErgebnisHerkunftPufferwegSchema.Ausfuehren(null);
+        double heizung = SimulationControl.WaermebedarfLesen(1, null)[0].Sum();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_ProjektWaermebedarf\" (\"ID_Projekt\", \"ID_Z\", \"Faktor\", \"Kaelte_Art\") VALUES (1, 60, 1.5, 'RAUM')");
+        for (int h = 1; h <= 10; h++)
+            DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WaermebedarfDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (60, ?, 2)", new DbParam("@h", h));
+        Assert.Equal(heizung, SimulationControl.WaermebedarfLesen(1, null)[0].Sum(), 9);
+        Assert.Equal(43.83, SimulationControl.KaeltebedarfLesen(1).Sum() / 1000, 6);
+
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var e = new ErgebnisCtrl().Load(1).Energiebedarf;
+        Assert.Equal((43.83, 0.0, 0.03), (Math.Round(e.Kaeltebedarf_Gesamt!.Value, 6), e.KaeltebedarfGebaeudeMwh!.Value, e.KaeltebedarfLastgangMwh!.Value));
+    }
 }
