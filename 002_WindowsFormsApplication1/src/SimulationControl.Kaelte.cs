@@ -146,7 +146,8 @@ namespace WindowsFormsApplication1
         /// mit ihrer Projektkopie) ihr Stundenprofil, wie die Kältevorschau es rechnet
         /// (<see cref="BedarfsVorschauCtrl.ProjektVorschau"/>); eine Zeile, deren Vorschau nicht
         /// rechnet, bleibt draußen. Dazu die Kühllastgänge (<see cref="KuehllastgaengeAddieren"/>)
-        /// und mit dem Klima der Kühlbedarf der Gebäudeläufe (<see cref="GebaeudeKuehlungAddieren"/>);
+        /// und mit dem Klima der Kühlbedarf der Gebäudeläufe (<see cref="GebaeudeBedarfErgebnis.KuehlbedarfKwh"/>;
+        /// die Läufe aus <paramref name="e"/>, wenn der Lauf sie schon gerechnet hat);
         /// beide Teile stehen, mit <paramref name="e"/>, auch einzeln im Laufergebnis.
         /// </summary>
         internal static double[] KaeltebedarfLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima = null, Laufergebnis e = null)
@@ -154,7 +155,7 @@ namespace WindowsFormsApplication1
             var reihe = new double[STUNDEN_JAHR];
             double[] lastgang = e?.KaelteLastgang ?? new double[STUNDEN_JAHR], gebaeude = e?.KaelteGebaeude ?? new double[STUNDEN_JAHR];
             KuehllastgaengeAddieren(idProjekt, lastgang);
-            GebaeudeKuehlungAddieren(idProjekt, klima, gebaeude);
+            GebaeudeAddieren(e?.Gebaeudelaeufe ?? Gebaeudelaeufe(idProjekt, klima), g => g.KuehlbedarfKwh, gebaeude);
             for (int h = 0; h < STUNDEN_JAHR; h++) reihe[h] += lastgang[h] + gebaeude[h];
             var (kopie, _, zuordnung, bezug) = BedarfStammCtrl.ProjektTabellen(BedarfsArt.Kaelte);
             if (!DataRepository.TabelleVorhanden(zuordnung) || !DataRepository.TabelleVorhanden(kopie)) return reihe;
@@ -196,25 +197,6 @@ namespace WindowsFormsApplication1
                     double wert = StilleDb.Kommazahl(w["Wert"]);
                     if (h >= 0 && h < STUNDEN_JAHR && wert > 0) reihe[h] += wert * faktor;
                 }
-            }
-        }
-
-        /// <summary>
-        /// Der Kühlbedarf der Gebäudeläufe (<see cref="GebaeudeBedarfErgebnis.KuehlbedarfKwh"/>)
-        /// jedes Gebäudes des Projekts, wie die Wärmeseite ihre Heizleistung liest
-        /// (<see cref="GebaeudeAddieren"/>); ohne Klima des ganzen Jahres nichts.
-        /// </summary>
-        private static void GebaeudeKuehlungAddieren(int idProjekt, IReadOnlyList<SolardatenModel> klima, double[] reihe)
-        {
-            if (!DataRepository.TabelleVorhanden("Tab_Gebaeude") || klima == null || klima.Count < STUNDEN_JAHR) return;
-            var pg = new ProjektGebaeudeCtrl();
-            pg.ReadAll(idProjekt);
-            for (int i = 0; i < pg.rows; i++)
-            {
-                GebaeudeBedarfErgebnis g = GebaeudeBedarfCtrl.Rechnen(idProjekt, klima[0].ID_Klimaregion, pg.items[i], klima);
-                if (g == null || !g.Erfolgreich || g.KuehlbedarfKwh == null) continue;
-                for (int h = 0; h < STUNDEN_JAHR && h < g.KuehlbedarfKwh.Length; h++)
-                    if (g.KuehlbedarfKwh[h] > 0) reihe[h] += g.KuehlbedarfKwh[h];
             }
         }
 

@@ -38,11 +38,12 @@ namespace WindowsFormsApplication1
             fortschritt?.Invoke(null, MyResource.Resource.SIMERG_LAUF_LAEUFT);
 
             var klima = GebaeudeBedarfCtrl.Klimastunden(KlimaregionLesen(idProjekt));
-            double[][] bedarf = WaermebedarfLesen(idProjekt, klima);
+            List<GebaeudeBedarfErgebnis> gebaeude = Gebaeudelaeufe(idProjekt, klima);
+            double[][] bedarf = WaermebedarfLesen(idProjekt, klima, gebaeude);
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
             List<Laufanlage> folge = Deckungsreihe(AnlagenLesen(idProjekt), kaskade);
 
-            var e = new Laufergebnis { Kaskade = kaskade, Anlagen = folge };
+            var e = new Laufergebnis { Kaskade = kaskade, Anlagen = folge, Gebaeudelaeufe = gebaeude };
             for (int k = 0; k < 3; k++) e.Bedarf[k] = bedarf[k];
             VorrangLesen(idProjekt, klima, e);
 
@@ -109,6 +110,8 @@ namespace WindowsFormsApplication1
             public double[][] Bedarf = new double[3][];
             public double[] Ungedeckt = new double[STUNDEN_JAHR];
             public IReadOnlyList<string> Kaskade = Array.Empty<string>();
+            /// <summary>Die Gebäudeläufe des Projekts; Wärme- und Kälteseite lesen ihre Reihen daraus.</summary>
+            public List<GebaeudeBedarfErgebnis> Gebaeudelaeufe;
             /// <summary>Die Erzeuger in ihrer Deckungsfolge.</summary>
             public List<Laufanlage> Anlagen = new List<Laufanlage>();
             /// <summary>Der Strombedarf der Verbraucher ohne die Wärmeerzeuger.</summary>
@@ -198,13 +201,14 @@ namespace WindowsFormsApplication1
         /// Der stündliche Wärmebedarf des Projekts je Kanal [kWh]: Heizung aus den Wärmelastgängen
         /// (<c>Z_ProjektWaermebedarf</c> ohne Kälteart, Stundenwerte aus <c>Tab_WaermebedarfDaten</c>
         /// mal Faktor) und dem Gebäudelauf jedes Gebäudes; Brauchwasser und Prozesswärme aus ihren
-        /// Jahressummen [MWh], nach Monats- und Wochenprofil verteilt.
+        /// Jahressummen [MWh], nach Monats- und Wochenprofil verteilt. Ohne <paramref name="gebaeude"/>
+        /// rechnet es die Gebäudeläufe selbst.
         /// </summary>
-        internal static double[][] WaermebedarfLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima)
+        internal static double[][] WaermebedarfLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, List<GebaeudeBedarfErgebnis> gebaeude = null)
         {
             var bedarf = new[] { new double[STUNDEN_JAHR], new double[STUNDEN_JAHR], new double[STUNDEN_JAHR] };
             LastgaengeAddieren(idProjekt, bedarf[KANAL_HEIZUNG]);
-            GebaeudeAddieren(idProjekt, klima, bedarf[KANAL_HEIZUNG]);
+            GebaeudeAddieren(gebaeude ?? Gebaeudelaeufe(idProjekt, klima), g => g.Stundenwerte, bedarf[KANAL_HEIZUNG]);
             ProfileAddieren(idProjekt, "Z_Projekt_Brauchwasser", "ID_Brauchwasser", Bedarfsprofilkopie.Brauchwasser, bedarf[KANAL_BRAUCHWASSER]);
             ProfileAddieren(idProjekt, "Z_Projekt_Prozesswaerme", "ID_Prozesswaerme", Bedarfsprofilkopie.Prozesswaerme, bedarf[KANAL_PROZESS]);
             return bedarf;
@@ -234,17 +238,33 @@ namespace WindowsFormsApplication1
             }
         }
 
-        private static void GebaeudeAddieren(int idProjekt, IReadOnlyList<SolardatenModel> klima, double[] reihe)
+        /// <summary>
+        /// Die gelungenen Gebäudeläufe (<see cref="GebaeudeBedarfCtrl.Rechnen"/>) jedes Gebäudes des
+        /// Projekts; ohne Klima des ganzen Jahres keine.
+        /// </summary>
+        internal static List<GebaeudeBedarfErgebnis> Gebaeudelaeufe(int idProjekt, IReadOnlyList<SolardatenModel> klima)
         {
-            if (!DataRepository.TabelleVorhanden("Tab_Gebaeude") || klima == null || klima.Count < STUNDEN_JAHR) return;
+            var laeufe = new List<GebaeudeBedarfErgebnis>();
+            if (!DataRepository.TabelleVorhanden("Tab_Gebaeude") || klima == null || klima.Count < STUNDEN_JAHR) return laeufe;
             var pg = new ProjektGebaeudeCtrl();
             pg.ReadAll(idProjekt);
             for (int i = 0; i < pg.rows; i++)
             {
                 GebaeudeBedarfErgebnis g = GebaeudeBedarfCtrl.Rechnen(idProjekt, klima[0].ID_Klimaregion, pg.items[i], klima);
-                if (g == null || !g.Erfolgreich || g.Stundenwerte == null) continue;
-                for (int h = 0; h < STUNDEN_JAHR && h < g.Stundenwerte.Length; h++)
-                    if (g.Stundenwerte[h] > 0) reihe[h] += g.Stundenwerte[h];
+                if (g != null && g.Erfolgreich) laeufe.Add(g);
+            }
+            return laeufe;
+        }
+
+        /// <summary>Addiert die positiven Stundenwerte der Reihe <paramref name="wert"/> jedes Gebäudelaufs.</summary>
+        private static void GebaeudeAddieren(List<GebaeudeBedarfErgebnis> laeufe, Func<GebaeudeBedarfErgebnis, double[]> wert, double[] reihe)
+        {
+            foreach (GebaeudeBedarfErgebnis g in laeufe)
+            {
+                double[] werte = wert(g);
+                if (werte == null) continue;
+                for (int h = 0; h < STUNDEN_JAHR && h < werte.Length; h++)
+                    if (werte[h] > 0) reihe[h] += werte[h];
             }
         }
 
