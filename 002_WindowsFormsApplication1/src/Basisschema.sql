@@ -840,7 +840,12 @@ CREATE TABLE "Tab_ErgebnisHeizkesselModul" (
     "Brennstoff" TEXT,
     "Verbrauch" REAL,
     "Waermeproduktion" REAL,
-    "Jahresnutzungsgrad" REAL
+    "Jahresnutzungsgrad" REAL,
+    "Waerme_Gas" REAL,
+    "Waerme_Oel" REAL,
+    "Leistung" REAL,
+    "Laufstunden" INTEGER,
+    "Starts" INTEGER
 );
 
 CREATE TABLE "Tab_ErgebnisKaeltemaschine" (
@@ -875,7 +880,8 @@ CREATE TABLE "Tab_ErgebnisPhotovoltaik" (
     "Einspeisung" REAL,
     "Modul" TEXT,
     "Modulleistung" REAL,
-    "Speicherladung_PV_MWh" REAL
+    "Speicherladung_PV_MWh" REAL,
+    "Anzahl" INTEGER
 );
 
 CREATE TABLE "Tab_ErgebnisPufferspeicher" (
@@ -929,7 +935,9 @@ CREATE TABLE "Tab_ErgebnisWaermepumpeModul" (
     "Strom" REAL,
     "Modul" TEXT,
     "Stromverbrauch" REAL,
-    "Heizstab" REAL
+    "Heizstab" REAL,
+    "Leistung" REAL,
+    "Laufstunden" INTEGER
 );
 
 CREATE TABLE "Tab_ErgebnisWirtschaftlichkeit" (
@@ -1760,7 +1768,8 @@ CREATE TABLE "Tab_Projekt" (
     "Bearbeiter" TEXT,
     "Erstellt" TEXT,
     "Geaendert" TEXT,
-    "Emissionsmodus" TEXT
+    "Emissionsmodus" TEXT,
+    "Kunde" TEXT
 );
 
 CREATE TABLE "Tab_Projektvariante" (

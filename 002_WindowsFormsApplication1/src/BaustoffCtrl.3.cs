@@ -41,6 +41,27 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Die Spaltenwerte eines Katalogbaustoffs: Name, Gruppe, Klasse, Hersteller, λ, ρ, cp, die
+        /// weiteren Werte und die Zusatzwerte (ohne Katalogschlüssel), nur Spalten, die der Katalog führt.
+        /// </summary>
+        private static List<(string Spalte, object Wert)> Spaltenwerte(BaustoffModel s, string name, params (string Spalte, object Wert)[] weitere)
+        {
+            var ziel = new HashSet<string>(DataRepository.SpaltenVonTabelle(TABLE), StringComparer.OrdinalIgnoreCase);
+            var werte = new List<(string Spalte, object Wert)>
+            {
+                ("Bezeichner", name), ("Gruppe", Leer(s.Gruppe)), ("Gruppe_Code", Leer(s.GruppeCode)),
+                ("Klasse_Code", Leer(s.KlasseCode)), ("Hersteller", Leer(s.Hersteller)),
+                ("Lambda", (object)s.Lambda ?? DBNull.Value), ("Rho", (object)s.Rho ?? DBNull.Value),
+                ("cp", (object)s.Cp ?? DBNull.Value),
+            };
+            werte.AddRange(weitere);
+            foreach (KeyValuePair<string, object> z in s.Zusatz ?? new Dictionary<string, object>())
+                if (!FELDER.Contains(z.Key) && !z.Key.StartsWith("Katalog_", StringComparison.OrdinalIgnoreCase))
+                    werte.Add((z.Key, z.Value ?? DBNull.Value));
+            return werte.Where(w => ziel.Contains(w.Spalte)).ToList();
+        }
+
+        /// <summary>
         /// Legt den Baustoff als neuen, ungesperrten Katalogbaustoff an. Der Name muss gesetzt und
         /// im Katalog frei sein; Zusatzwerte werden nur in Spalten geschrieben, die der Katalog führt.
         /// </summary>
@@ -53,18 +74,7 @@ namespace WindowsFormsApplication1
                 new DbParam("@n", name));
             if (StilleDb.Zahl(belegt) > 0)
                 return Ergebnis.Fehler(string.Format(CultureInfo.CurrentCulture, Resource.BST_MSG_NAME_BELEGT, name));
-            var ziel = new HashSet<string>(DataRepository.SpaltenVonTabelle(TABLE), StringComparer.OrdinalIgnoreCase);
-            var werte = new List<(string Spalte, object Wert)>
-            {
-                ("Bezeichner", name), ("Gruppe", Leer(s.Gruppe)), ("Gruppe_Code", Leer(s.GruppeCode)),
-                ("Klasse_Code", Leer(s.KlasseCode)), ("Hersteller", Leer(s.Hersteller)),
-                ("Lambda", (object)s.Lambda ?? DBNull.Value), ("Rho", (object)s.Rho ?? DBNull.Value),
-                ("cp", (object)s.Cp ?? DBNull.Value), ("Herkunft", Leer(s.Herkunft)), ("ReadOnly", 0)
-            };
-            foreach (KeyValuePair<string, object> z in s.Zusatz ?? new Dictionary<string, object>())
-                if (!FELDER.Contains(z.Key) && !z.Key.StartsWith("Katalog_", StringComparison.OrdinalIgnoreCase))
-                    werte.Add((z.Key, z.Value ?? DBNull.Value));
-            werte = werte.Where(w => ziel.Contains(w.Spalte)).ToList();
+            var werte = Spaltenwerte(s, name, ("Herkunft", Leer(s.Herkunft)), ("ReadOnly", 0));
             try
             {
                 using (DbVorgang v = DataRepository.Vorgang())

@@ -10,7 +10,7 @@ namespace WindowsFormsApplication1
     /// Die Betriebskalender (<c>Tab_Betriebskalender</c>) und ihre Verwendung durch die
     /// Bedarfszuordnungen eines Projekts.
     /// </summary>
-    public static class BetriebskalenderCtrl
+    public static partial class BetriebskalenderCtrl
     {
         public const string TABLE = "Tab_Betriebskalender";
 

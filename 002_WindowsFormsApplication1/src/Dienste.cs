@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 
 namespace WindowsFormsApplication1
 {
@@ -98,6 +99,15 @@ namespace WindowsFormsApplication1
     {
         /// <summary>Der Pfad der gewählten Datei; <c>null</c>, wenn keine gewählt wurde.</summary>
         string DateiOeffnen(string titel, string filter, string startordner);
+
+        /// <summary>Der Pfad einer bestehenden Datei, die der Anwender zum Öffnen wählt; <c>null</c> bei Abbruch.</summary>
+        Task<string> Oeffnen(string titel, string filter);
+
+        /// <summary>Der Pfad, unter dem der Anwender speichern will; <c>null</c> bei Abbruch.</summary>
+        Task<string> Speichern(string titel, string filter, string vorschlag);
+
+        /// <summary>Ein bestehender Ordner, den der Anwender wählt; <c>null</c> bei Abbruch.</summary>
+        Task<string> OrdnerWaehlen(string titel);
     }
 
     /// <summary>
@@ -164,5 +174,11 @@ namespace WindowsFormsApplication1
     internal sealed class OhneDateiwahl : IDateidienst
     {
         public string DateiOeffnen(string titel, string filter, string startordner) => null;
+
+        public Task<string> Oeffnen(string titel, string filter) => Task.FromResult<string>(null);
+
+        public Task<string> Speichern(string titel, string filter, string vorschlag) => Task.FromResult<string>(null);
+
+        public Task<string> OrdnerWaehlen(string titel) => Task.FromResult<string>(null);
     }
 }

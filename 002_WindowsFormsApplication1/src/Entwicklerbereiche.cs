@@ -200,10 +200,18 @@ public static class Entwicklerbereiche
         /// </summary>
         private static void Setzen(Entwicklermodusquelle quelle)
         {
+            bool anders = Quelle != quelle;
             Quelle = quelle;
             Stufe = quelle == Entwicklermodusquelle.Keine
                 ? Freigabestufe.Anwender : Freigabestufe.Entwickler;
+            if (anders) { Gewechselt?.Invoke(); }
         }
+
+        /// <summary>
+        /// Meldet, dass Stufe und Herkunft gewechselt haben (Einschalten, Ausschalten, Ermitteln);
+        /// das Hauptfenster stellt daraufhin Menü und Entwicklermarke um, ohne Neustart.
+        /// </summary>
+        public static event System.Action Gewechselt;
 
         private static bool SperreGesetzt()
         {

@@ -48,15 +48,16 @@ namespace WindowsFormsApplication1
                     new DbParam("@id", id)) is object einspeisung && einspeisung != DBNull.Value)
                 e.BHKW.StromeinspeisungMwh = Convert.ToDouble(einspeisung, CultureInfo.InvariantCulture);
 
-            // Ohne eigene Kopfzeile steht eine Anlagenart für ihre Module; die Summen bleiben dann 0.
+            // Ohne eigene Kopfzeile (der Lauf schreibt nur Module) steht eine Anlagenart für ihre
+            // Module; die Summen des Kopfes kommen dann aus ihnen (KopfAusModulen).
             var kessel = Zeilen<ErgebnisHeizkesselModulModel>("Tab_ErgebnisHeizkesselModul", id);
             e.Heizkessel = Zeilen<ErgebnisHeizkesselModel>("Tab_ErgebnisHeizkessel", id).FirstOrDefault()
-                           ?? (kessel.Count > 0 ? new ErgebnisHeizkesselModel() : null);
+                           ?? (kessel.Count > 0 ? KopfAusModulen(kessel) : null);
             if (e.Heizkessel != null) e.Heizkessel.Module = kessel;
 
             var wp = Zeilen<ErgebnisWaermepumpeModulModel>("Tab_ErgebnisWaermepumpeModul", id);
             e.Waermepumpe = Zeilen<ErgebnisWaermepumpeModel>("Tab_ErgebnisWaermepumpe", id).FirstOrDefault()
-                            ?? (wp.Count > 0 ? new ErgebnisWaermepumpeModel() : null);
+                            ?? (wp.Count > 0 ? KopfAusModulen(wp, e.Energiebedarf) : null);
             if (e.Waermepumpe != null) e.Waermepumpe.Module = wp;
 
             e.Solarthermie = Zeilen<ErgebnisSolarthermieModel>("Tab_ErgebnisSolarthermie", id).FirstOrDefault();
@@ -67,12 +68,62 @@ namespace WindowsFormsApplication1
                 (e.Solarthermie.DirektMwh, e.Solarthermie.PufferladungMwh, e.Solarthermie.AusPufferMwh) = (Mwh(weg[0]), Mwh(weg[1]), Mwh(weg[2]));
             static double? Mwh(object w) => w == DBNull.Value ? null : Convert.ToDouble(w, CultureInfo.InvariantCulture);
             e.Photovoltaik = Zeilen<ErgebnisPhotovoltaikModel>("Tab_ErgebnisPhotovoltaik", id).FirstOrDefault();
+            if (e.Photovoltaik != null) PhotovoltaikSumme(e.Photovoltaik, id, e.Energiebedarf);
             e.Kaeltemaschinen = Zeilen<ErgebnisKaeltemaschineModel>("Tab_ErgebnisKaeltemaschine", id);
             e.KaelteDezentral = Zeilen<ErgebnisKaelteDezentralModel>(KaeltebedarfSplitAbrechnungSchema.TAB_ERGEBNIS, id);
             e.Kaeltelieferung = Zeilen<ErgebnisKaeltelieferungModel>(KaeltelieferungSchema.TAB_ERGEBNIS, id);
             e.Pufferspeicher = Zeilen<ErgebnisPufferspeicherModel>("Tab_ErgebnisPufferspeicher", id);
             e.Stromspeicher = Zeilen<ErgebnisStromspeicherModel>("Tab_ErgebnisStromspeicher", id);
             return e;
+        }
+
+        /// <summary>
+        /// Der Kopf der Heizkessel aus ihren Modulen: die Wärme aller Kessel und der Strom der
+        /// Elektrokessel (Brennstoff Strom, ihr Verbrauch).
+        /// </summary>
+        private static ErgebnisHeizkesselModel KopfAusModulen(List<ErgebnisHeizkesselModulModel> module) => new ErgebnisHeizkesselModel
+        {
+            Waermeproduktion = module.Sum(m => m.Waermeproduktion),
+            Stromverbrauch = module.Where(m => SimulationSPK.IstStromkesselBrennstoff(StilleDb.Zahl(m.Brennstoff))).Sum(m => m.Verbrauch),
+        };
+
+        /// <summary>
+        /// Der Kopf der Wärmepumpen aus ihren Modulen: Wärme, Strom und Heizstab (sein Strom ist
+        /// seine Wärme) aller Module, der Wärmebedarf des Ergebnisses mit dem Anteil, den
+        /// Wärmepumpen und Heizstäbe decken [%], und die Vollbenutzungsstunden (Wärme durch die
+        /// Summe der Leistungen).
+        /// </summary>
+        private static ErgebnisWaermepumpeModel KopfAusModulen(List<ErgebnisWaermepumpeModulModel> module, ErgebnisEnergiebedarfModel bedarf)
+        {
+            double waerme = module.Sum(m => m.Waermeproduktion), stab = module.Sum(m => m.Heizstab), leistung = module.Sum(m => m.Leistung);
+            return new ErgebnisWaermepumpeModel
+            {
+                Waermebedarf = bedarf.Waermebedarf_Gesamt,
+                Waermeproduktion_WP = waerme,
+                Stromverbrauch_WP = module.Sum(m => m.Stromverbrauch),
+                Stromverbrauch_Heizstab = stab,
+                Waermebedarfsdeckung = SimulationRunner.DeckungProzent(waerme + stab, bedarf.Waermebedarf_Gesamt),
+                Vollbenutzungsstunden = leistung > 0 ? waerme * 1000.0 / leistung : 0,
+            };
+        }
+
+        /// <summary>
+        /// Die Photovoltaik steht je Anlage in einer Zeile; das Modell führt die Summe: den Ertrag,
+        /// als Überschuss die Einspeisung und als Deckung den direkt genutzten Strom (Ertrag ohne
+        /// Einspeisung und Speicherladung) im Verhältnis zum Strombedarf des Ergebnisses.
+        /// </summary>
+        private static void PhotovoltaikSumme(ErgebnisPhotovoltaikModel pv, int idErgebnis, ErgebnisEnergiebedarfModel bedarf)
+        {
+            DataTable t = DataRepository.GetDataTable(
+                "SELECT * FROM \"Tab_ErgebnisPhotovoltaik\" WHERE \"ID_Ergebnis\" = ?", new DbParam("@id", idErgebnis));
+            double Summe(string spalte) => t.Columns.Contains(spalte)
+                ? t.Rows.Cast<DataRow>().Sum(r => r[spalte] == DBNull.Value ? 0 : Convert.ToDouble(r[spalte], CultureInfo.InvariantCulture)) : 0;
+            if (!t.Columns.Contains("Einspeisung")) return;
+            pv.Stromproduktion = Summe("Stromproduktion");
+            pv.Ueberschuss = Summe("Einspeisung");
+            pv.Strombedarf = bedarf.Strombedarf_Gesamt;
+            double direkt = Math.Max(0, pv.Stromproduktion - pv.Ueberschuss - Summe("Speicherladung_PV_MWh"));
+            pv.Strombedarfsdeckung = SimulationRunner.DeckungProzent(direkt, pv.Strombedarf);
         }
 
         /// <summary>

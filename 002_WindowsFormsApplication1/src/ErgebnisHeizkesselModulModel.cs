@@ -19,6 +19,10 @@ namespace WindowsFormsApplication1
         public double Waerme_Oel;
         /// <summary>Jahresnutzungsgrad des Kessels.</summary>
         public double Jahresnutzungsgrad;
+        /// <summary>Die größte Wärmeleistung des Kessels im Lauf [kW].</summary>
+        public double Leistung;
+        /// <summary>Betriebsstunden [h] und Starts im Jahr.</summary>
+        public int Laufstunden, Starts;
         /// <summary>Anteil des Kesselstroms aus PV [MWh] (Elektrokessel).</summary>
         public double? Strom_PV_MWh;
     }

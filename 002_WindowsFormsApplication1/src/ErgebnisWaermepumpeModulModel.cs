@@ -14,6 +14,10 @@ namespace WindowsFormsApplication1
         public double Stromverbrauch;
         /// <summary>Strom des Heizstabs [MWh].</summary>
         public double Heizstab;
+        /// <summary>Die größte Heizleistung der Wärmepumpe im Lauf [kW].</summary>
+        public double Leistung;
+        /// <summary>Betriebsstunden [h].</summary>
+        public int Laufstunden;
         /// <summary>Anteil des Wärmepumpenstroms aus PV [MWh].</summary>
         public double? Heizstrom_PV_MWh;
         /// <summary>Anteil des Heizstabstroms aus PV [MWh].</summary>

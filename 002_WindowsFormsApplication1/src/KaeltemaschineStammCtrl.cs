@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1
     /// Der Katalog der Kältemaschinen (<c>Tab_Kaeltemaschine_STAMM</c>) und die Lesehilfen, mit
     /// denen die Kältemaschinen-Klassen Datenbankwerte wandeln.
     /// </summary>
-    public static class KaeltemaschineStammCtrl
+    public static partial class KaeltemaschineStammCtrl
     {
         public const string TABLE = "Tab_Kaeltemaschine_STAMM";
 

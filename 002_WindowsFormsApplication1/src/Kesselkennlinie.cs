@@ -37,9 +37,12 @@ namespace WindowsFormsApplication1
         /// </summary>
         public static double Nennwirkungsgrad(double gas, double oel, int brennstoff)
         {
-            bool istOel = brennstoff >= 6 && brennstoff <= 9 || brennstoff >= 18 && brennstoff <= 22;
+            bool istOel = IstOel(brennstoff);
             double erst = istOel ? oel : gas, sonst = istOel ? gas : oel;
             return erst > 0 ? erst : sonst;
         }
+
+        /// <summary>Die Brennstoffart ist Öl (6 bis 9 und 18 bis 22).</summary>
+        public static bool IstOel(int brennstoff) => brennstoff >= 6 && brennstoff <= 9 || brennstoff >= 18 && brennstoff <= 22;
     }
 }

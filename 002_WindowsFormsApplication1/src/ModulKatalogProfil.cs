@@ -41,6 +41,14 @@ namespace WindowsFormsApplication1
         public static bool IstKostenfeld(string schluessel) =>
             string.Equals(schluessel, KOSTENSATZ, StringComparison.OrdinalIgnoreCase);
 
+        /// <summary>Dasselbe Profil mit nur den Feldern, die <paramref name="behalten"/> zulässt.</summary>
+        public ModulKatalogProfil MitFeldern(Func<ModulKatalogFeld, bool> behalten)
+        {
+            var p = (ModulKatalogProfil)MemberwiseClone();
+            p.Felder = new List<ModulKatalogFeld>(System.Linq.Enumerable.Where(Felder, behalten)).AsReadOnly();
+            return p;
+        }
+
         /// <summary>Das Profil des Modulkatalogs der Art.</summary>
         public static ModulKatalogProfil Finde(ModulKatalogArt art, Func<string, string> text)
         {

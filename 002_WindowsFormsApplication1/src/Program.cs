@@ -14,18 +14,31 @@ namespace WindowsFormsApplication1
         /// <summary>Einstellung (appsettings.json, Umgebung oder Startargument `--Port`) für den Port.</summary>
         public const string EINSTELLUNG_PORT = "Port";
 
+        /// <summary>Die Kultur des ganzen Programms: die Oberfläche ist deutsch, Zahlen und Daten gelten deutsch („2,3“).</summary>
+        public static readonly System.Globalization.CultureInfo KULTUR = System.Globalization.CultureInfo.GetCultureInfo("de-DE");
+
         public static void Main(string[] args)
         {
+            // Gleich welche Kultur die Maschine hat: jeder Faden des Programms rechnet und zeigt in KULTUR.
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = KULTUR;
+            System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = KULTUR;
+            System.Globalization.CultureInfo.CurrentCulture = KULTUR;
+            System.Globalization.CultureInfo.CurrentUICulture = KULTUR;
             Entwicklermodus.Ermitteln(args);
+            Sprache.Nummer = Dienste.Einstellungen.LiesZahl(Wirtsrahmen.EINSTELLUNG_SPRACHE, 0);
+            EinstellungenCtrl.DiagrammfarbenAnwenden();
             SchemaMigration.Oeffnen();
             Dienste.Projekt = new ProjektKontextCtrl();
+            var seitendialoge = new EPOS.UI.Dienste.Seitendialogdienst();
+            Dienste.Datei = seitendialoge;
+            Dienste.Dialog = seitendialoge;
             var bauer = WebApplication.CreateBuilder(args);
             int port = bauer.Configuration.GetValue(EINSTELLUNG_PORT, 5080);
             bauer.WebHost.UseUrls("http://127.0.0.1:" + port);
             bauer.WebHost.UseStaticWebAssets();
             bauer.Services.AddRazorComponents().AddInteractiveServerComponents();
             bauer.Services.AddSingleton<EPOS.UI.Dienste.IProjektQuelle, ProjektDatenquelle>();
-            bauer.Services.AddSingleton<EPOS.UI.Dienste.IHilfeDienst, EPOS.UI.Dienste.KeineHilfe>();
+            bauer.Services.AddScoped<EPOS.UI.Dienste.IHilfeDienst, EPOS.UI.Dienste.WikiHilfe>();
 
             var programm = bauer.Build();
             programm.UseAntiforgery();

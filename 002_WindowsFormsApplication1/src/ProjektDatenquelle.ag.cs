@@ -120,6 +120,7 @@ namespace WindowsFormsApplication1
                 [nameof(WaermepumpenDialog.Wizard)] = true,
                 [nameof(WaermepumpenDialog.Zeilen)] = zeilen ?? Waermepumpenzeilen(idProjekt),
                 [nameof(WaermepumpenDialog.Katalog)] = (Func<IReadOnlyList<Katalogfilterzeile>>)WaermepumpenKatalog,
+                [nameof(WaermepumpenDialog.Katalogprofil)] = Katalogfilterprofil.Finde(Anlagenart.Waermepumpe, s => MyResource.Resource.ResourceManager.GetString(s) ?? s),
                 [nameof(WaermepumpenDialog.Anlegen)] = (Func<string, WaermepumpeAnlageDaten?>)(name =>
                 {
                     int idStamm = Ganz(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1",
@@ -146,13 +147,17 @@ namespace WindowsFormsApplication1
             };
         }
 
-        /// <summary>Der Wärmepumpenkatalog (<c>Tab_WP_STAMM</c>) als Filterzeilen mit Firma, Typ und Nennleistung.</summary>
+        /// <summary>
+        /// Der Wärmepumpenkatalog (<c>Tab_WP_STAMM</c>) als Filterzeilen mit Firma, Typ und Nennleistung,
+        /// Firma und Nennleistung auch unter den Spalten des Profils (Hersteller, Heizleistung).
+        /// </summary>
         private static IReadOnlyList<Katalogfilterzeile> WaermepumpenKatalog()
         {
             var stamm = new WPStammCtrl();
             stamm.ReadAll("");
             return stamm.items.Select(m => new Katalogfilterzeile(m.ID, m.Bezeichner)
-                .MitText("FIRMA", m.Firma).MitText("TYP", m.Typ).MitZahl("NENNLEISTUNG", m.Nennleistung, 1)).ToList();
+                .MitText("FIRMA", m.Firma).MitText("TYP", m.Typ).MitZahl("NENNLEISTUNG", m.Nennleistung, 1)
+                .MitText("HERSTELLER", m.Firma).MitZahl("HEIZLEISTUNG", m.Nennleistung, 1)).ToList();
         }
 
         /// <summary>
@@ -246,6 +251,7 @@ namespace WindowsFormsApplication1
                 }),
                 [nameof(BedarfsProfileDialog.Speichern)] = (Func<string>)(() => BedarfeSchreiben(art, idProjekt, zeilen)),
                 [nameof(BedarfsProfileDialog.Geaendert)] = geaendert,
+                [nameof(BedarfsProfileDialog.CsvSpeichern)] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
             };
             if (art == BedarfsArt.Prozesswaerme)
                 gaben[nameof(BedarfsProfileDialog.Aufnehmen)] = (Func<string, BedarfsProfilZeile>)(name =>
@@ -259,6 +265,7 @@ namespace WindowsFormsApplication1
                     return Bedarfszeilen(art, idProjekt, id).First();
                 });
             if (art == BedarfsArt.Brauchwasser) ZapfprofilGabenSetzen(gaben, idProjekt);
+            BedarfsseiteErgaenzen(art, idProjekt, gaben);
             return gaben;
         }
 

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Bedarf;
+using R = WindowsFormsApplication1.MyResource.Resource;
 
 namespace WindowsFormsApplication1
 {
@@ -12,7 +13,8 @@ namespace WindowsFormsApplication1
     /// Die Wärmebedarfsseite des Projektassistenten (Seite 3, <see cref="WaermebedarfExternDialog"/>):
     /// die Wärmelastgänge des Projekts (<c>Z_ProjektWaermebedarf</c> mit ihrer Projektkopie in
     /// <c>Tab_Waermebedarf</c>), der Stamm <c>Tab_Waermebedarf_STAMM</c> als Katalog, das Aufnehmen
-    /// als Kopie des Stammgangs mit seinen Stundenwerten und das Schreiben der Liste, sobald der
+    /// als Kopie des Stammgangs mit seinen Stundenwerten, das Einlesen einer Datei in den Stamm
+    /// (ProjektDatenquelle.gli.cs) und das Schreiben der Liste, sobald der
     /// Dialog eine Änderung meldet. Der Kern trägt je Zeile nur, ob sie gekühlt wird (<c>Kaelte_Art</c>
     /// gesetzt, sonst Heizung, wie die Simulation sie liest); die Kanäle sind daher Heizung und Kühlung.
     /// </summary>
@@ -46,6 +48,11 @@ namespace WindowsFormsApplication1
                 }),
                 [nameof(WaermebedarfExternDialog.Katalogzeilen)] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(Waermebedarfkatalog())),
                 [nameof(WaermebedarfExternDialog.Aufnehmen)] = (Func<string, WaermebedarfExternZeile?>)(name => WaermebedarfAufnehmen(idProjekt, name)),
+                [nameof(WaermebedarfExternDialog.DateiWaehlen)] = (Func<string, Task<string?>>)(async filter => await Dienste.Datei.Oeffnen(R.WBAD_GRP_EINLESEN, filter)),
+                [nameof(WaermebedarfExternDialog.Einlesen)] = (Func<string, SpeicherEngine.GanglinienRaster, GanglinienImportRueckrufe, Task<GanglinienImportErgebnis>>)((pfad, raster, rueck) =>
+                    GanglinieEinlesen(GanglinienZiel.Waermebedarf, pfad, raster, rueck)),
+                [nameof(WaermebedarfExternDialog.Vorschau)] = (Func<string, GanglinienImportOptionen, Task<GanglinienVorschau>>)((pfad, o) =>
+                    Task.Run(() => GanglinienDatei.Vorschau(pfad, o, GanglinienImportFormat.Ganglinie))),
                 [nameof(WaermebedarfExternDialog.Kennzahlen)] = (Func<GanglinienWahl, Task<GanglinienKennzahlen?>>)(w => Task.FromResult(Waermebedarfkennzahlen(w))),
                 [nameof(WaermebedarfExternDialog.Geaendert)] = (Action)(() => WaermebedarfeSchreiben(idProjekt, zeilen)),
             };

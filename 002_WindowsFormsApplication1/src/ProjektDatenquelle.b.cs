@@ -62,7 +62,7 @@ namespace WindowsFormsApplication1
                 ["Bericht"] = new Func<Zusammenfassung?>(() => Bericht(offen)),
                 ["Kuehlung"] = new Func<KuehlungKachelDaten>(() => Kuehlung(offen)),
                 ["Gebaeudekuehlung"] = new Func<GebaeudekuehlungDaten>(() => Gebaeudekuehlung(offen)),
-                ["BerichteGaben"] = BerichteKostenGaben(offen),
+                ["BerichteGaben"] = BerichteKostenGaben(() => offen),
             };
         }
 
@@ -99,6 +99,7 @@ namespace WindowsFormsApplication1
                 K(Reiterschluessel.Projekt, "Form_ProjektSpeichernUnter", Resource.START_K_SPEICHERNUNTER_T, Resource.START_K_SPEICHERNUNTER_B),
                 K(Reiterschluessel.Waermebedarf, "Form_Projektgebaeude", Resource.START_K_GEBAEUDE_T, Resource.START_K_GEBAEUDE_B, "gebaeude_anzahl"),
                 K(Reiterschluessel.Waermebedarf, "Form_Brauchwasser_Nutzungsarten", Resource.START_K_BRAUCHWASSER_T, Resource.START_K_BRAUCHWASSER_B, "brauchwasserprofile_anzahl"),
+                K(Reiterschluessel.Kaeltebedarf, "Form_Kaeltebedarf", Resource.START_K_KBPROFIL_T, Resource.START_K_KBPROFIL_B, "kaeltebedarfsprofile_anzahl"),
                 K(Reiterschluessel.Kaeltebedarf, "GEBAEUDEKUEHLUNG", Resource.START_K_GEBKUEHL_T, Resource.START_K_GEBKUEHL_B, "kuehlbetrieb"),
                 K(Reiterschluessel.Strombedarf, "Form_Stromganglinie_Admin", Resource.START_K_MESSDATEN_T, Resource.START_K_MESSDATEN_B),
                 K(Reiterschluessel.Erzeuger, "HEIZKESSEL", Resource.START_K_HEIZKESSEL_T, Resource.START_K_HEIZKESSEL_B, "kessel_anzahl"),
@@ -116,7 +117,7 @@ namespace WindowsFormsApplication1
         /// Öffnet das Projekt im Projektkontext des Programms; <c>false</c>, wenn es unbekannt ist.
         /// Ohne Kontext (nur die Oberfläche) gilt die Wahl, sofern das Projekt besteht.
         /// </summary>
-        private static bool ProjektWechseln(int idProjekt)
+        internal static bool ProjektWechseln(int idProjekt)
         {
             if (idProjekt <= 0) return false;
             if (Dienste.Projekt is ProjektKontextCtrl kontext) return kontext.Uebernehmen(idProjekt, "");
@@ -166,15 +167,21 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Zusammenfassung vor der Simulation; <c>null</c> ohne Projekt oder ohne Klimaregion
-        /// (die Seite lehnt die Simulation dann ab). Die Datenbank führt keine Bedarfssummen je
-        /// Projekt: Wärme- und Strombedarf bleiben leer.
+        /// (die Seite lehnt die Simulation dann ab). Wärme- und Strombedarf sind die Jahressummen
+        /// [MWh] der Stundenreihen, die die Simulation liest (<see cref="SimulationControl.WaermebedarfLesen"/>
+        /// mit den Gebäudeläufen im Klima der Region, <see cref="SimulationControl.StrombedarfLesen"/>).
         /// </summary>
         private static Zusammenfassung? Bericht(int idProjekt)
         {
             if (idProjekt <= 0 || StartseiteCtrl.ProjektKlimazone(idProjekt).Length == 0) return null;
             var p = new ProjektCtrl();
             p.ReadSingle(idProjekt);
-            return new Zusammenfassung(p.m_szProjektname, "", "", Ausstattung(idProjekt));
+            var klima = GebaeudeBedarfCtrl.Klimastunden(Ganz(DataRepository.ExecuteScalar(
+                "SELECT \"ID_Klimaregion\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idProjekt))));
+            double waerme = SimulationControl.WaermebedarfLesen(idProjekt, klima).Sum(reihe => reihe.Sum()) / 1000.0;
+            double strom = SimulationControl.StrombedarfLesen(idProjekt).Sum() / 1000.0;
+            string Mwh(double w) => w.ToString("N1", System.Globalization.CultureInfo.CurrentCulture) + " MWh";
+            return new Zusammenfassung(p.m_szProjektname, Mwh(waerme), Mwh(strom), Ausstattung(idProjekt));
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace WindowsFormsApplication1
 {
     /// <summary>
     /// Die Gaben des Kältemaschinenkatalogs (<see cref="KaeltemaschineStammCtrl"/>): Liste, Satz,
-    /// Prüfen, Speichern, Duplizieren und die Kältemittel. Die Auswahlfelder der Maske tragen den
+    /// Prüfen, Speichern, Löschen, Duplizieren, die Kennlinienbilder und die Kältemittel. Die Auswahlfelder der Maske tragen den
     /// Platz in ihrer Textliste (<see cref="KaeltemaschineKatalogTexte"/>); der Kern den Code, nach
     /// dem die Texte heißen (<c>KM_RUECKKUEHLART_LUFT</c> ↔ <c>LUFT</c>). R744- und Sorptionswerte
     /// führt diese Zuordnung nicht: ein gespeicherter Satz behält die seinen.
@@ -132,6 +132,8 @@ namespace WindowsFormsApplication1
                     m.ID_Kaeltemittel = KaeltemittelCtrl.IdZumCode(m.Kaeltemittel);
                     return KaeltemaschineStammCtrl.Speichern(m);
                 }),
+                ["Loeschen"] = (Func<int, KaeltemaschineSpeicherErgebnis>)KaeltemaschineStammCtrl.Loeschen,
+                ["Kennlinienbilder"] = (Func<KaeltemaschineDaten, KaeltemaschineKennlinienbilder?>)(d => Kaeltemaschinenbilder(Modell(d, null))),
                 ["Duplizieren"] = (Func<int, string, KaeltemaschineSpeicherErgebnis>)((id, name) =>
                 {
                     KaeltemaschineModel? m = KaeltemaschineStammCtrl.Laden(id);
@@ -141,6 +143,25 @@ namespace WindowsFormsApplication1
                     return KaeltemaschineStammCtrl.Speichern(m);
                 }),
             };
+        }
+
+        /// <summary>
+        /// Die Kennlinienbilder des offenen Satzes wie die eines Typkennfelds
+        /// (<see cref="KaeltemaschineTypkennfeldKenndaten.Kennfeldbilder"/>): EER und Kälteleistung je
+        /// Kaltwassertemperatur über der Rückkühl- oder, bei Luftrückkühlung, der Außentemperatur.
+        /// </summary>
+        private static KaeltemaschineKennlinienbilder Kaeltemaschinenbilder(KaeltemaschineModel m)
+        {
+            bool luft = m.Rueckkuehlart == "LUFT";
+            var beschriftung = new KaeltemaschineTypkennfeldKenndaten.Beschriftung(
+                MyResource.Resource.KM_KL_TITEL_EER, MyResource.Resource.KM_KL_ACHSE_EER, MyResource.Resource.KM_KL_REITER_EER,
+                MyResource.Resource.KM_KL_TITEL_LEISTUNG, MyResource.Resource.KM_KL_ACHSE_LEISTUNG, MyResource.Resource.KM_KL_REITER_LEISTUNG,
+                luft ? MyResource.Resource.KM_KL_ACHSE_AUSSEN : MyResource.Resource.KM_KL_ACHSE_RUECKKUEHL);
+            var (eer, leistung) = KaeltemaschineTypkennfeldKenndaten.Kennfeldbilder(m.Kennlinie
+                .Where(p => p != null && p.EER is not null && p.Kaelteleistung_kW is not null)
+                .Select(p => new KaeltemaschineTypkennfeldKenndaten.Punkt(p.Rueckkuehltemperatur, p.Kaltwassertemperatur, p.EER!.Value, p.Kaelteleistung_kW!.Value))
+                .ToList(), beschriftung);
+            return new KaeltemaschineKennlinienbilder(eer, leistung);
         }
     }
 }

@@ -21,8 +21,8 @@ namespace WindowsFormsApplication1
     /// Stand „nicht simuliert“. Die Übersicht führt Stamm und Varianten als Versionen
     /// (ProjektDatenquelle.var.cs); die übrigen Seiten führen das Projekt allein als Stamm. Kosten- und Wirtschaftlichkeitsseite rechnen
     /// Barwert und Annuität (<see cref="KapitalwertRechner"/>) und schreiben sie nach
-    /// <c>Tab_ErgebnisWirtschaftlichkeit</c>; Erstellläufe des Berichts kennt der Kern hier nicht,
-    /// die Seite lässt ihre Knöpfe dann aus.
+    /// <c>Tab_ErgebnisWirtschaftlichkeit</c>; der Bericht schreibt Word und Excel
+    /// (ProjektDatenquelle.bkr.cs).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -85,7 +85,8 @@ namespace WindowsFormsApplication1
                         [nameof(KostenSeite.LoeschNichts)] = (Func<KostenZeile, string>)(z => Resource.BK_KOSTEN_LOSE_KEINE),
                         [nameof(KostenSeite.Loeschen)] = (Func<KostenZeile, string>)(z => LosePositionenLoeschen(idProjekt)),
                         [nameof(KostenSeite.VerwaltungGaben)] = (Func<KostenZeile, IReadOnlyDictionary<string, object>>)(z =>
-                            KostenverwaltungGaben() is { } g ? g.ToDictionary(e => e.Key, e => e.Value!) : null!),
+                            KostenverwaltungProjektGaben(idProjekt, z?.Schluessel > 0 ? z.Schluessel : null)),
+                        [nameof(KostenSeite.TraegerGaben)] = (Func<KostenZeile, IReadOnlyDictionary<string, object>>)(z => EnergietraegerGaben(idProjekt)),
                         [nameof(KostenSeite.Berechnen)] = (Func<IReadOnlyList<int>, Action<Laufschritt>, Task<LaufErgebnis>>)((ids, melden) => WirtschaftlichkeitBerechnen(idProjekt, ids, melden)),
                         [nameof(KostenSeite.Abbrechen)] = (Action)WirtschaftlichkeitAbbrechen,
                     };
@@ -97,12 +98,16 @@ namespace WindowsFormsApplication1
                         [nameof(WirtschaftlichkeitSeite.Gaben)] = (Func<WirtschaftlichkeitSeite.Unterdialog, IReadOnlyDictionary<string, object>>)(art => WirtschaftUnterdialog(idProjekt, art)),
                         [nameof(WirtschaftlichkeitSeite.Berechnen)] = (Func<IReadOnlyList<int>, Action<Laufschritt>, Task<LaufErgebnis>>)((ids, melden) => WirtschaftlichkeitBerechnen(idProjekt, ids, melden)),
                         [nameof(WirtschaftlichkeitSeite.Abbrechen)] = (Action)WirtschaftlichkeitAbbrechen,
+                        [nameof(WirtschaftlichkeitSeite.CsvSpeichern)] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
+                        [nameof(WirtschaftlichkeitSeite.Verlauf)] = WirtVerlauf(idProjekt),
                     };
                 case BerichteKostenSeite.SEITE_BERICHT:
                     return new Dictionary<string, object>
                     {
                         [nameof(BerichtSeite.Laden)] = (Func<BerichtStand>)(() => BerichtLaden(idProjekt)),
                         [nameof(BerichtSeite.BausteinWirtschaft)] = BAUSTEIN_WIRTSCHAFT,
+                        [nameof(BerichtSeite.Erstellen)] = (Func<BerichtAuftrag, Action<Laufschritt>, Task<LaufErgebnis>>)((auftrag, melden) => BerichtErstellen(idProjekt, auftrag, melden)),
+                        [nameof(BerichtSeite.OrdnerWaehler)] = (Func<string, Task<string>>)(titel => Dienste.Datei.OrdnerWaehlen(titel)),
                     };
                 case BerichteKostenSeite.SEITE_UEBERSICHT:
                     return new Dictionary<string, object>
@@ -310,7 +315,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Energieträger des Projekts (seine Einstellungen in <c>energy_project_settings</c> und
-        /// die Träger seiner Anlagen) mit ihren Preisen aus <c>energy_carrier</c>, nach Namen.
+        /// die Träger seiner Anlagen) mit ihren Preisen im Projekt (<see cref="KostenEmissionRechner.PreisSatz"/>:
+        /// der eigene Preisstand, sonst der Katalog), nach Namen.
         /// </summary>
         private static (IReadOnlyList<string> Spalten, IReadOnlyList<TraegerZeile> Zeilen) Kostentraeger(int idProjekt, IEnumerable<int> anlagentraeger)
         {
@@ -323,18 +329,20 @@ namespace WindowsFormsApplication1
                              "SELECT \"ID_Energieträger\" FROM \"energy_project_settings\" WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt)).Rows)
                     if (Ganz(r[0]) > 0) ids.Add(Ganz(r[0]));
             var kultur = CultureInfo.CurrentCulture;
-            string Preis(object w) => Zahl(w) is double d ? d.ToString("N4", kultur) : "";
+            string Preis(double? w) => w is double d ? d.ToString("N4", kultur) : "";
             foreach (DataRow r in DataRepository.GetDataTable(
                          "SELECT \"id\", \"name\", \"einheit\", \"price_work\", \"price_base\", \"price_power\" FROM \"energy_carrier\" ORDER BY \"name\", \"id\"").Rows)
             {
                 int id = Ganz(r[0]);
                 if (!ids.Contains(id)) continue;
                 string einheit = Text(r[2]);
+                // The project's own price stands before the catalogue price, as the economics read it.
+                KostenEmissionRechner.PreisSatz(idProjekt, id, WirtschaftlichkeitSzenario.ERWARTET, out double? arbeit, out double? grund, out double? leistung);
                 zeilen.Add(new TraegerZeile
                 {
                     TraegerId = id,
                     Art = ZeilenArt.Normal,
-                    Zellen = new[] { Text(r[1]), Preis(r[3]) + (einheit.Length > 0 && r[3] is not DBNull ? " €/" + einheit : ""), Preis(r[4]), Preis(r[5]) },
+                    Zellen = new[] { Text(r[1]), Preis(arbeit) + (einheit.Length > 0 && arbeit != null ? " €/" + einheit : ""), Preis(grund), Preis(leistung) },
                 });
             }
             return (spalten, zeilen);
@@ -412,6 +420,7 @@ namespace WindowsFormsApplication1
         internal static WirtschaftlichkeitParameter WirtParameter(int idProjekt)
         {
             WirtschaftlichkeitParameter p = Parameter(idProjekt);
+            WirtVorgabenLesen(p, idProjekt);
             if (!PREISSTEIGERUNGEN.All(s => DataRepository.SpalteVorhanden("Tab_ProjektWirtschaftlichkeit", s))) return p;
             DataTable dt = DataRepository.GetDataTable(
                 "SELECT \"Preissteigerung_Energie\", \"Preissteigerung_Betrieb\", \"Preissteigerung_Investition\" FROM \"Tab_ProjektWirtschaftlichkeit\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1",
@@ -423,10 +432,10 @@ namespace WindowsFormsApplication1
             return p;
         }
 
-        /// <summary>Schreibt Zins, Zeitraum (<see cref="SpeichereVorgaben"/>) und die Preissteigerungen des Projekts.</summary>
+        /// <summary>Schreibt Zins, Zeitraum (<see cref="SpeichereVorgaben"/>), Einspeisevergütungen, Szenariosätze und die Preissteigerungen des Projekts.</summary>
         internal static bool WirtParameterSpeichern(WirtschaftlichkeitParameter p)
         {
-            if (!SpeichereVorgaben(p)) return false;
+            if (!SpeichereVorgaben(p) || !WirtVorgabenSchreiben(p)) return false;
             if (!PREISSTEIGERUNGEN.All(s => DataRepository.SpalteVorhanden("Tab_ProjektWirtschaftlichkeit", s))) return true;
             return DataRepository.ExecuteNonQuery(
                 "UPDATE \"Tab_ProjektWirtschaftlichkeit\" SET \"Preissteigerung_Energie\" = ?, \"Preissteigerung_Betrieb\" = ?, \"Preissteigerung_Investition\" = ? WHERE \"ID_Projekt\" = ?",
@@ -449,35 +458,6 @@ namespace WindowsFormsApplication1
                 new DbParam("?", id > 0 ? id : idProjekt));
             if (dt.Rows.Count == 0) return null;
             return (Zahl(dt.Rows[0][0]), Zahl(dt.Rows[0][1]));
-        }
-
-        /// <summary>
-        /// Die Ergebnisansicht eines Szenarios: das gespeicherte Ergebnis gilt dem erwarteten
-        /// Szenario (0) als Kennzahltafel und Kacheln; für die anderen Szenarien und ohne Ergebnis
-        /// bleibt die Ansicht leer, wie vor dem ersten Rechnen.
-        /// </summary>
-        internal static ErgebnisAnsicht WirtAnsicht(int idProjekt, int szenario)
-        {
-            if (szenario != 0 || WirtErgebnis(idProjekt) is not { } ergebnis) return new ErgebnisAnsicht();
-            var (barwert, annuitaet) = ergebnis;
-            string Wert(double? w) => w is double d ? Euro(d) : "";
-            return new ErgebnisAnsicht
-            {
-                Kennzahltafel = new ErgebnisMatrix
-                {
-                    Spalten = new[] { "", Projektbenennung(idProjekt) },
-                    Zeilen = new[]
-                    {
-                        new MatrixZeile { Schluessel = "barwert", Titel = Resource.WIRT_ZEILE_NETTOBARWERT, Zellen = new[] { Wert(barwert) } },
-                        new MatrixZeile { Schluessel = "annuitaet", Titel = Resource.WIRT_ZEILE_ANNUITAET, Zellen = new[] { Wert(annuitaet) } },
-                    },
-                },
-                Kacheln = new[]
-                {
-                    new Berichtskachel(Resource.WIRT_KACHEL_KW, Wert(barwert)),
-                    new Berichtskachel(Resource.WIRT_KACHEL_ANNUITAET, Wert(annuitaet)),
-                },
-            };
         }
 
         // ---- Rechenlauf der Wirtschaftlichkeit ---------------------------------------------
@@ -526,29 +506,16 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Rechnet Barwert und Annuität eines Projekts im erwarteten Szenario
-        /// (<see cref="WirtschaftlichkeitParameter.FuerSzenario"/>) aus seinen Kostenpositionen
-        /// (Investition ohne Zuschüsse, Zuschüsse, Betriebskosten ab ihrem Startjahr) und den
-        /// Energiekosten des letzten gespeicherten Ergebnisses (<see cref="Energiekosten"/>), und
-        /// schreibt sie an dieses Ergebnis (ohne Ergebnis an das Projekt); eine frühere Rechnung
-        /// desselben Ergebnisses wird ersetzt.
+        /// (<see cref="Zahlungsrechnung"/>: Kostenpositionen, Energiekosten und Einspeiseerlös
+        /// des letzten gespeicherten Ergebnisses) und schreibt sie an dieses Ergebnis (ohne
+        /// Ergebnis an das Projekt); eine frühere Rechnung desselben Ergebnisses wird ersetzt.
         /// </summary>
         internal static (double Barwert, double Annuitaet) WirtschaftlichkeitRechnen(int idProjekt)
         {
-            WirtschaftlichkeitParameter p = WirtParameter(idProjekt).FuerSzenario(WirtschaftlichkeitSzenario.ERWARTET);
-            List<Kostenposten> posten = KostenpostenLesen(idProjekt);
-            double invest = posten.Where(k => k.Kategorie == KATEGORIE_INVESTITION && !k.Zuschuss).Sum(k => k.Betrag);
-            double zuschuss = posten.Where(k => k.Kategorie == KATEGORIE_INVESTITION && k.Zuschuss).Sum(k => k.Betrag);
-            var topfe = new WirtschaftlichkeitCtrl.BetriebsTopfe();
-            foreach (Kostenposten k in posten.Where(k => k.Kategorie == KATEGORIE_BETRIEB))
-            {
-                if (k.StartJahr > 1) topfe.BetriebAbJahr.Add(new KeyValuePair<double, int>(k.Betrag, k.StartJahr));
-                else topfe.BetriebSofort += k.Betrag;
-            }
             int idErgebnis = ErgebnisCtrl.LetzteErgebnisId(idProjekt);
-            KapitalwertRechner.Zahlungsbild bild = KapitalwertRechner.Rechne(invest, zuschuss, topfe,
-                idErgebnis > 0 ? Energiekosten(idProjekt, idErgebnis) : 0.0, p);
-            double barwert = KapitalwertRechner.Kapitalwert(bild);
-            double annuitaet = barwert * KapitalwertRechner.Annuitaetsfaktor(p.Zinssatz, p.Betrachtungszeitraum);
+            WirtschaftlichkeitErgebnis e = Zahlungsrechnung(idProjekt, WirtschaftlichkeitSzenario.ERWARTET).Ergebnis;
+            double barwert = e.Kapitalwert ?? 0.0;
+            double annuitaet = e.AnnuitaetKW ?? 0.0;
 
             using DbVorgang v = DataRepository.Vorgang();
             v.Ausfuehren("DELETE FROM \"Tab_ErgebnisWirtschaftlichkeit\" WHERE " + WirtErgebnisBedingung(idErgebnis),
@@ -558,29 +525,6 @@ namespace WindowsFormsApplication1
                 new DbParam("?", barwert), new DbParam("?", annuitaet));
             v.Commit();
             return (barwert, annuitaet);
-        }
-
-        /// <summary>
-        /// Die Energiekosten des ersten Jahres aus einem gespeicherten Ergebnis: der Einsatz je
-        /// Kessel (<c>Tab_ErgebnisHeizkesselModul.Verbrauch</c>) zum Arbeitspreis des Trägers seiner
-        /// Anlage, der Strom der Wärmepumpen und ihrer Heizstäbe zum Arbeitspreis des Stromträgers
-        /// des Projekts (<see cref="KostenEmissionRechner"/>); Mengen in MWh, Preise in €/kWh. Eine
-        /// Menge, deren Träger keinen Preis hat, kostet nichts.
-        /// </summary>
-        internal static double Energiekosten(int idProjekt, int idErgebnis)
-        {
-            double kosten = 0.0;
-            foreach (DataRow r in DataRepository.GetDataTable(
-                         "SELECT a.\"ID_Carrier\", SUM(k.\"Verbrauch\") FROM \"Tab_ErgebnisHeizkesselModul\" k "
-                         + "INNER JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = k.\"ID_Anlage\" WHERE k.\"ID_Ergebnis\" = ? GROUP BY a.\"ID_Carrier\"",
-                         new DbParam("?", idErgebnis)).Rows)
-                kosten += (Zahl(r[1]) ?? 0.0) * 1000.0 * (KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, Ganz(r[0])) ?? 0.0);
-            double strom = Zahl(DataRepository.ExecuteScalar(
-                "SELECT SUM(IFNULL(\"Stromverbrauch\", 0) + IFNULL(\"Heizstab\", 0)) FROM \"Tab_ErgebnisWaermepumpeModul\" WHERE \"ID_Ergebnis\" = ?",
-                new DbParam("?", idErgebnis))) ?? 0.0;
-            if (strom > 0.0)
-                kosten += strom * 1000.0 * (KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, KostenEmissionRechner.StromTraegerId(idProjekt)) ?? 0.0);
-            return kosten;
         }
 
         // ---- Übersicht und Energie -------------------------------------------------------
@@ -675,8 +619,8 @@ namespace WindowsFormsApplication1
         // ---- Bericht ---------------------------------------------------------------------
 
         /// <summary>
-        /// Die Berichtsauswahl: Word, das erwartete Szenario, das Projekt als Stamm und alle
-        /// Bausteine gewählt.
+        /// Die Berichtsauswahl: Word, das erwartete Szenario, das Projekt als Stamm, alle
+        /// Bausteine gewählt und als Zielordner <c>Berichte</c> in der Ablage des Anwenders.
         /// </summary>
         internal static BerichtStand BerichtLaden(int idProjekt)
         {
@@ -687,6 +631,7 @@ namespace WindowsFormsApplication1
                 Bausteine = BAUSTEINE.Select(b => new BausteinZeile { Schluessel = b.Schluessel, Titel = b.Titel(), InExcel = b.InExcel }).ToList(),
                 AktiveBausteine = BAUSTEINE.Select(b => b.Schluessel).ToList(),
                 Szenarien = Szenarien(),
+                Zielordner = Berichtsordner(),
             };
         }
     }

@@ -85,9 +85,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die BHKW-Vergleichsgruppe des Projekts: seine BHKW (Tab_BHKW) und die Wirtschaftlichkeits-
         /// vorgaben (Tab_ProjektWirtschaftlichkeit); <c>null</c>, wenn das Projekt kein BHKW hat.
-        /// Der Katalog liest den Gesetzeskatalog (<see cref="GesetzKatalog"/>). Die Datenbank kennt
-        /// weder gespeicherte Wirtschaftlichkeitsergebnisse noch KWKG-Angaben je Anlage: die
-        /// Ergebnisliste bleibt leer und das Schreiben einer Anlage meldet <c>false</c>.
+        /// Der Katalog liest den Gesetzeskatalog (<see cref="GesetzKatalog"/>); die KWKG-Angaben je
+        /// Anlage, die Vorgaben und die Ergebnisse führt ProjektDatenquelle.bhw.cs.
         /// </summary>
         public BhkwDialogDaten? BhkwDaten(int idProjekt)
         {
@@ -116,17 +115,18 @@ namespace WindowsFormsApplication1
                               || brennstoff.IndexOf("oel", StringComparison.OrdinalIgnoreCase) >= 0,
                 });
             }
+            KwkgAngabenLesen(anlagen);
             return new BhkwDialogDaten(
                 idProjekt,
                 stammName,
                 anlagen,
-                Parameter(idProjekt),
+                WirtParameter(idProjekt),
                 HatHeizkessel(idProjekt),
                 Array.Empty<KohaerenzHinweis>(),
                 new GesetzKatalog().Fuer,
-                projekte => Array.Empty<WirtschaftlichkeitErgebnis>(),
-                anlage => false,
-                SpeichereVorgaben);
+                BhkwErgebnisse,
+                KwkgAngabeSpeichern,
+                WirtParameterSpeichern);
         }
 
         /// <summary>Die Vorgaben des Projekts; ohne gespeicherte Zeile die Voreinstellungen.</summary>

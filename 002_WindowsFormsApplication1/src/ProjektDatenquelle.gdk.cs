@@ -55,7 +55,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Das Hinzufügen eines Katalogsatzes zum Projekt: die Projektkopie in <c>Tab_Gebaeude</c> mit
         /// dem Katalogbezug und allen Werten des Satzes (<see cref="GebaeudeStammCtrl.ProjektkopieUeberschreiben"/>)
-        /// und seine Zonen aus <c>Tab_Zone_STAMM</c> in <c>Tab_Zone</c>. <c>null</c> ohne Satz des Namens.
+        /// und seine Zonen aus <c>Tab_Zone_STAMM</c> in <c>Tab_Zone</c>, alles in einem Vorgang. <c>null</c> ohne
+        /// Satz des Namens.
         /// </summary>
         private static Func<string, GebaeudeProjektZeile?> KatalogsatzHinzufuegen(int idProjekt) => name =>
         {
@@ -63,6 +64,7 @@ namespace WindowsFormsApplication1
             if (t.Rows.Count == 0) return null;
             DataRow r = t.Rows[0];
             var zeile = new GebaeudeProjektZeile { IdKatalog = Ganz(r["ID"]), Name = Text(r["Gebaeudename"]), Beschreibung = Text(StilleDb.Feld(r, "Beschreibung")) };
+            ProjektGebaeudeModel g = ProjektGebaeudeCtrl.AusZeile(r);
             using (DbVorgang v = DataRepository.Vorgang())
             {
                 zeile.IdZ = v.EinfuegenUndId("INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"ID_Stamm\", \"Gebaeudename\") VALUES (?, ?, ?)",
@@ -74,10 +76,11 @@ namespace WindowsFormsApplication1
                         z.ID = v.EinfuegenUndId("INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\") VALUES (?)", new DbParam("?", zeile.IdZ));
                         Zonenzeile(v, "Tab_Zone", z, ++zeile.Zonenzahl);
                     }
+                // Die Werte des Satzes im selben Vorgang: schlägt das Schreiben fehl, bleibt keine halbe Kopie stehen.
+                using (Vorgangsklammer.Setzen(v))
+                    if (!GebaeudeStammCtrl.ProjektkopieUeberschreiben(zeile.IdZ, idProjekt, g)) return null;
                 v.Commit();
             }
-            ProjektGebaeudeModel g = ProjektGebaeudeCtrl.AusZeile(r);
-            GebaeudeStammCtrl.ProjektkopieUeberschreiben(zeile.IdZ, idProjekt, g);
             zeile.KuehlungAktiv = g.Kuehlung_Aktiv;
             zeile.HatProjektkopie = true;
             return zeile;

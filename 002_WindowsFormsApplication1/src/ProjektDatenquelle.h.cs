@@ -12,9 +12,10 @@ namespace WindowsFormsApplication1
     /// <see cref="PufferSpCtrl"/>) als Übersicht, je Puffer die Startdaten der Auslegung und die
     /// Wege Rechnen, Speichern und Übernehmen. Gerechnet wird, was der Kern an Regeln trägt: die
     /// Solarzone (<see cref="SolarzoneRechner"/>), die Bemessung, der Katalogvorschlag, die
-    /// Kennzahlen und die Prüfungen der Klasse. Die Heiz-, Warmwasser- und Prozesszone, Probelauf,
-    /// Nachbarstufen, Klassenwahl und Kälte-Ladefenster haben im Kern keine Rechenregel; die Seite
-    /// lässt sie aus.
+    /// Kennzahlen und die Prüfungen der Klasse; für einen Kältespeicher die Kältezone
+    /// (<see cref="KaeltezoneRechner"/>, Teildatei <c>.hkz</c>). Die Heiz-, Warmwasser- und
+    /// Prozesszone, Probelauf, Klassenwahl und Kälte-Ladefenster haben im Kern keine Rechenregel;
+    /// die Seite lässt sie aus.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -70,6 +71,7 @@ namespace WindowsFormsApplication1
         /// </summary>
         private static PufferUebernahmeErgebnis Pufferuebernahme(int idProjekt, PufferAuslegungStartDaten start, PufferAuslegungEingabeDaten ein, PufferUebernahmeDaten wahl)
         {
+            if (start.Kaelte != null) return Kaelteuebernahme(idProjekt, start);
             PufferAuslegungErgebnisDaten e;
             try { e = Pufferrechnung(start, ein); }
             catch (Exception ex) { return new PufferUebernahmeErgebnis(false, ex.Message, 0); }
@@ -158,9 +160,9 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Der Eingang der Rechnung: Vorlage, Klasse und Ziele aus der Eingabe; Temperaturen,
-        /// Schwellen (0 heißt: aus der Parameterdatei), Lader, Zapfprofil und Solarladung aus den
-        /// Startdaten.
+        /// Der Eingang der Rechnung: Vorlage, Klasse, Ziele und eingetragene Schwellen (Prozent) aus
+        /// der Eingabe; Temperaturen, die Schwellen des Puffers (0 heißt: aus der Parameterdatei),
+        /// Lader, Zapfprofil und Solarladung aus den Startdaten.
         /// </summary>
         private static PufferAuslegungEingang Puffereingang(PufferAuslegungStartDaten start, PufferAuslegungEingabeDaten ein) => new()
         {
@@ -171,8 +173,8 @@ namespace WindowsFormsApplication1
             Uebergabeart = ein.Uebergabeart ?? "",
             VorlaufC = start.VorlaufC,
             RuecklaufC = start.RuecklaufC,
-            SchwelleEin = start.SchwelleEin > 0 ? start.SchwelleEin : null,
-            SchwelleAus = start.SchwelleAus > 0 ? start.SchwelleAus : null,
+            SchwelleEin = ein.SchwelleEinProzent is double sEin ? sEin / 100 : start.SchwelleEin > 0 ? start.SchwelleEin : null,
+            SchwelleAus = ein.SchwelleAusProzent is double sAus ? sAus / 100 : start.SchwelleAus > 0 ? start.SchwelleAus : null,
             Deckungsziel = ein.DeckungszielProzent / 100,
             StartzielJeTag = ein.StartzielJeTag,
             ZapftemperaturC = start.ZapftemperaturC,
@@ -234,13 +236,19 @@ namespace WindowsFormsApplication1
             daten.IdStamm = Ganz(r["ID_Stamm"]) is int stamm && stamm > 0 ? stamm : null;
             daten.VorlaufC = Zahl(r["Vorlauf"]) ?? 0;
             daten.RuecklaufC = Zahl(r["Ruecklauf"]) ?? 0;
-            daten.SchwelleEin = Zahl(r["Schwelle_Ein"]) ?? 0;
-            daten.SchwelleAus = Zahl(r["Schwelle_Aus"]) ?? 0;
+            // Die Tabelle führt die Schwellen in Prozent der Kapazität, die Auslegung als Anteil.
+            daten.SchwelleEin = (Zahl(r["Schwelle_Ein"]) ?? 0) / 100;
+            daten.SchwelleAus = (Zahl(r["Schwelle_Aus"]) ?? 0) / 100;
             daten.Eingabe.KlasseHeizung = m.Nutzung_Heizung;
             daten.Eingabe.KlasseBrauchwasser = m.Nutzung_Brauchwasser;
             daten.Eingabe.KlasseProzess = m.Nutzung_Prozess;
             daten.SolarKollektorflaecheM2 = Pufferkollektorflaeche(id);
             daten.Solarladung = daten.SolarKollektorflaecheM2 > 0;
+            if (PufferSpCtrl.KlassenSetAusZeile(r)?.Kaelte == true)
+            {
+                daten.Kaelte = Pufferkaelte(idProjekt, r, daten.SchwelleEin);
+                daten.KaelteVolumenL = daten.Kaelte.VolumenL;
+            }
             return daten;
         }
     }

@@ -114,15 +114,18 @@ namespace WindowsFormsApplication1
         {
             var eintraege = new List<(int Id, string Bezeichnung)>();
             foreach (Katalogfilterzeile k in Klimaregionen()) eintraege.Add((k.Id, k.Bezeichner));
-            int gewaehlt = KopfLesen(idProjekt)?.IdKlimaregion ?? 0;
+            // Gewählt wird im Katalog; das Projekt führt die Region als seine Zeile in Tab_Klimaregion.
+            int gewaehlt = KlimaregionStamm(KopfLesen(idProjekt)?.IdKlimaregion ?? 0);
             return new GebaeudeKlimaregionWeg
             {
                 Eintraege = eintraege,
                 Gewaehlt = gewaehlt > 0 ? gewaehlt : null,
                 Speichern = id =>
                 {
-                    DataRepository.ExecuteNonQuery("UPDATE \"Tab_Projekt\" SET \"ID_Klimaregion\" = ? WHERE \"ID\" = ?",
-                        new DbParam("?", id), new DbParam("?", idProjekt));
+                    using DbVorgang v = DataRepository.Vorgang();
+                    v.Ausfuehren("UPDATE \"Tab_Projekt\" SET \"ID_Klimaregion\" = ? WHERE \"ID\" = ?",
+                        new DbParam("?", KlimaregionInsProjekt(v, id, idProjekt)), new DbParam("?", idProjekt));
+                    v.Commit();
                     return null;
                 },
                 Herkunftszeile = id => Text(DataRepository.ExecuteScalar(

@@ -20,7 +20,7 @@ namespace WindowsFormsApplication1
     /// (<see cref="KatalogBrowserDialog"/>) über der Stammtabelle des <see cref="Geraeteprofil"/>.
     /// Die Detailfelder des <see cref="KatalogBrowserProfil"/> stehen, soweit die Stammtabelle eine
     /// Spalte dafür hat; ein ausgelieferter Satz (<c>ReadOnly</c>) wird weder geschrieben noch
-    /// gelöscht. Solarkollektoren und Pufferspeicher bringen ihren Katalogeditor mit.
+    /// gelöscht. Jede Art bringt ihren Katalogeditor mit (Heizkessel und BHKW in <c>mzk</c>).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -56,15 +56,23 @@ namespace WindowsFormsApplication1
                         string.Format(CultureInfo.CurrentCulture, Resource.KAT_MSG_KATALOGSATZ_GESPEICHERT, name)),
                 },
             };
-            // Den Katalogeditor gibt es für Solarkollektoren (Form_SolarDB) und Pufferspeicher.
+            // Jede Art bringt ihren Katalogeditor mit („Neu…“ und Bearbeiten).
             Func<string, bool, IReadOnlyDictionary<string, object?>>? editor = k.Art switch
             {
                 KatalogBrowserArt.Solarkollektoren => SolarkollektorKatalogGaben,
-                KatalogBrowserArt.Pufferspeicher => (name, _) => Puffereditor(name).ToDictionary(g => g.Key, g => (object?)g.Value),
+                KatalogBrowserArt.Pufferspeicher => (name, neu) => Puffereditor(name, neu).ToDictionary(g => g.Key, g => (object?)g.Value),
+                KatalogBrowserArt.Heizkessel => Heizkesseleditor,
+                KatalogBrowserArt.Bhkw => Bhkweditor,
                 _ => null,
             };
             if (editor == null) return gaben;
-            Type dialog = k.Art == KatalogBrowserArt.Solarkollektoren ? typeof(SolarkollektorKatalogDialog) : typeof(PufferSpKatalogDialog);
+            Type dialog = k.Art switch
+            {
+                KatalogBrowserArt.Solarkollektoren => typeof(SolarkollektorKatalogDialog),
+                KatalogBrowserArt.Heizkessel => typeof(HeizkesselKatalogDialog),
+                KatalogBrowserArt.Bhkw => typeof(BhkwKatalogDialog),
+                _ => typeof(PufferSpKatalogDialog),
+            };
             gaben[nameof(KatalogBrowserDialog.EditorGaben)] = (Func<string, bool, Action<string>, IReadOnlyDictionary<string, object>>)((name, neu, fertig) =>
             {
                 var e = editor(name, neu).ToDictionary(g => g.Key, g => g.Value!);
@@ -100,26 +108,23 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Gaben der Programmeinstellungen (EINSTELLUNGEN), soweit der Kern sie führt: der Ort der
-        /// geöffneten Datenbank (die Pfade liegen fest) und „Aufbauwahl: immer den nächsten Aufbau“
-        /// (<see cref="EinstellungenCtrl"/>), den Speichern in die Einstellungen schreibt.
+        /// Die Gaben der Programmeinstellungen (EINSTELLUNGEN): der Satz aus den Einstellungen
+        /// (<see cref="EinstellungenLesen"/>) mit den Farbrollen der Diagramme und dem KI-Schalter;
+        /// die Ordner wählt die Dateiwahl des Programms. Speichern schreibt jeden Wert in die
+        /// Einstellungen (<see cref="EinstellungenSchreiben"/>), Standardwerte gibt
+        /// <see cref="EinstellungenVorgabe"/>.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? EinstellungenGaben()
         {
-            string db = DataRepository.GetDBPath();
             return new Dictionary<string, object?>
             {
-                [nameof(EinstellungenDialog.Satz)] = new Einstellungensatz
-                {
-                    DbPfad = System.IO.Path.GetDirectoryName(db) ?? "",
-                    DbName = System.IO.Path.GetFileName(db),
-                    AufbauwahlImmerNaechster = EinstellungenCtrl.AufbauwahlImmerNaechsterLesen(),
-                },
-                [nameof(EinstellungenDialog.Speichern)] = (Func<Einstellungensatz, bool, Task<SpeicherBefund>>)((satz, _) =>
-                {
-                    Dienste.Einstellungen.SchreibZahl(EinstellungenCtrl.SCHLUESSEL_AUFBAUWAHL_IMMER_NAECHSTER, satz.AufbauwahlImmerNaechster ? 1 : 0);
-                    return Task.FromResult(new SpeicherBefund(true, ""));
-                }),
+                [nameof(EinstellungenDialog.Satz)] = EinstellungenLesen(),
+                [nameof(EinstellungenDialog.Farbrollen)] = Farbrollen(),
+                [nameof(EinstellungenDialog.KiAbgeschaltet)] = Dienste.Einstellungen.LiesZahl(EinstellungenCtrl.SCHLUESSEL_KI_ABGESCHALTET, 0) == 1,
+                [nameof(EinstellungenDialog.OrdnerWaehler)] = (Func<string, Task<string>>)(titel => Dienste.Datei.OrdnerWaehlen(titel)),
+                [nameof(EinstellungenDialog.Speichern)] = (Func<Einstellungensatz, bool, Task<SpeicherBefund>>)((satz, kiAus) =>
+                    Task.FromResult(EinstellungenSchreiben(satz, kiAus))),
+                [nameof(EinstellungenDialog.Zuruecksetzen)] = (Func<Task<Einstellungensatz>>)(() => Task.FromResult(EinstellungenVorgabe())),
             };
         }
 

@@ -17,7 +17,8 @@ namespace WindowsFormsApplication1
     /// Feld des <see cref="ModulKatalogProfil"/> steht, wenn die Stammtabelle eine Spalte dafür hat
     /// (über <see cref="Geraeteprofil.Feldschluessel"/> oder gleichnamig); ein ausgelieferter Satz
     /// (<c>ReadOnly</c>) wird weder geschrieben noch gelöscht. Dazu die Gebäudeverwaltung
-    /// (Form_Gebaeude_Admin, <see cref="GebaeudeAdminDialog"/>) über <c>Tab_Gebaeude_STAMM</c>.
+    /// (Form_Gebaeude_Admin, <see cref="GebaeudeAdminDialog"/>) über <c>Tab_Gebaeude_STAMM</c>, mit
+    /// dem Katalogeditor zum Anlegen und für die Zonen eines Satzes.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -38,6 +39,8 @@ namespace WindowsFormsApplication1
             return new Dictionary<string, object?>
             {
                 [nameof(ModulKatalogDialog.Art)] = k.Art,
+                // Das Blatt bietet nur die Felder an, für die die Stammtabelle eine Spalte hat; ein Wert ohne Spalte ginge verloren.
+                [nameof(ModulKatalogDialog.ProfilVorgabe)] = Modulprofil(k.Art, tabelle, k.Profil),
                 [nameof(ModulKatalogDialog.Wege)] = new ModulKatalogWege
                 {
                     Katalogzeilen = () => Modulzeilen(k.Art, tabelle),
@@ -48,6 +51,13 @@ namespace WindowsFormsApplication1
                     Duplizieren = (id, name) => ModulDuplizieren(tabelle, id, name),
                 },
             };
+        }
+
+        /// <summary>Das Profil der Art mit den Feldern, denen die Stammtabelle eine Spalte gibt.</summary>
+        private static ModulKatalogProfil Modulprofil(ModulKatalogArt art, string tabelle, Geraeteprofil? profil)
+        {
+            DataTable t = DataRepository.GetDataTable($"SELECT * FROM \"{tabelle}\" LIMIT 0");
+            return ModulKatalogProfil.Finde(art, null).MitFeldern(f => Modulspalte(t, profil, f.Schluessel) != null);
         }
 
         /// <summary>Die Sätze der Stammtabelle mit Hersteller und den Spalten des Filterprofils der Art.</summary>
@@ -151,7 +161,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Gaben der Gebäudeverwaltung über dem Gebäudekatalog: Liste, Stammblatt (Kenndaten und
-        /// Feldsatz der Katalogzeile), Speichern, Löschen (nicht ausgeliefert), Namensprüfung,
+        /// Feldsatz der Katalogzeile), Speichern, Löschen (nicht ausgeliefert), Duplizieren, Namensprüfung,
         /// Gebäudearten und Konditionierung. <c>null</c> ohne <c>Tab_Gebaeude_STAMM</c>.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? GebaeudeAdminGaben()
@@ -167,12 +177,31 @@ namespace WindowsFormsApplication1
                 [nameof(GebaeudeAdminDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 [nameof(GebaeudeAdminDialog.Speichern)] = GebaeudeSpeichernWeg(0, 0),
                 [nameof(GebaeudeAdminDialog.Loeschen)] = (Func<string, bool>)GebaeudeKatalogLoeschen,
+                [nameof(GebaeudeAdminDialog.Duplizieren)] = (Func<int, string, KatalogSpeicherErgebnis>)GebaeudeDuplizieren,
                 [nameof(GebaeudeAdminDialog.Loeschsperre)] = (Func<string, string?>)(name => GebaeudeKatalogLoeschsperre(name) is { Length: > 0 } g ? g : null),
                 [nameof(GebaeudeAdminDialog.Exists)] = (Func<string, bool>)(name => Ganz(DataRepository.ExecuteScalar(
                     "SELECT COUNT(*) FROM \"Tab_Gebaeude_STAMM\" WHERE \"Gebaeudename\" = ? COLLATE NOCASE", new DbParam("?", name ?? ""))) > 0),
                 [nameof(GebaeudeAdminDialog.Konditionierung)] = Konditionierungdatenweg.Weg(0),
+                // Neu und Zonen öffnen den Katalogeditor wie die Gebäudeseite des Assistenten, ohne Projekt.
+                [nameof(GebaeudeAdminDialog.KatalogGaben)] = (Func<IReadOnlyDictionary<string, object?>>)(() => GebaeudeKatalogeditor("")),
+                [nameof(GebaeudeAdminDialog.ZonenGaben)] = (Func<string, IReadOnlyDictionary<string, object?>>)GebaeudeKatalogeditor,
             };
         }
+
+        /// <summary>
+        /// Die Gaben des Katalogeditors (<see cref="GebaeudeKatalogDialog"/>) zum Katalogsatz mit dem
+        /// Namen, ohne Namen zum Anlegen eines neuen.
+        /// </summary>
+        private static IReadOnlyDictionary<string, object?> GebaeudeKatalogeditor(string name) => new Dictionary<string, object?>
+        {
+            [nameof(GebaeudeKatalogDialog.Modus)] = string.IsNullOrEmpty(name) ? GebaeudeKatalogModus.Neu : GebaeudeKatalogModus.Katalog,
+            [nameof(GebaeudeKatalogDialog.IdProjekt)] = 0,
+            [nameof(GebaeudeKatalogDialog.Daten)] = GebaeudeSatz(GebaeudeStammCtrl.TABLE, Katalogsatz(name)),
+            [nameof(GebaeudeKatalogDialog.Konditionierung)] = Konditionierungdatenweg.Weg(0),
+            [nameof(GebaeudeKatalogDialog.Speichern)] = GebaeudeSpeichernWeg(0, 0),
+            [nameof(GebaeudeKatalogDialog.Zonen)] = KatalogZonenweg(name),
+            [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
+        };
 
         /// <summary>Das Stammblatt des Katalogsatzes mit dem Namen; <c>null</c> ohne Satz.</summary>
         private static GebaeudeStammblattDaten? Gebaeudestammblatt(string name)

@@ -7,6 +7,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using System.Threading.Tasks;
 using EPOS.UI.Dienste;
 using WindowsFormsApplication1.MyResource;
 
@@ -33,13 +34,10 @@ namespace WindowsFormsApplication1
         private const string PAKET_FILTER = "WP-Projekt (*.wpx)|*.wpx";
 
         /// <summary>Ein Paket zum Einlesen aus der Dateiwahl des Programms; leer ohne Wahl.</summary>
-        private static string PaketZumLesen() => Dienste.Datei.DateiOeffnen(Resource.PTR_MSG_IMPORT_TITEL, PAKET_FILTER, "") ?? "";
+        private static async Task<string> PaketZumLesen() => await Dienste.Datei.Oeffnen(Resource.PTR_MSG_IMPORT_TITEL, PAKET_FILTER) ?? "";
 
-        /// <summary>
-        /// Der Speicherort eines Pakets aus der Dateiwahl des Programms (sie kennt nur das Wählen
-        /// einer Datei, keinen Vorschlag); leer ohne Wahl.
-        /// </summary>
-        private static string PaketZumSchreiben(string vorschlag) => Dienste.Datei.DateiOeffnen(Resource.PTR_MSG_EXPORT_TITEL, PAKET_FILTER, "") ?? "";
+        /// <summary>Der Speicherort eines Pakets aus der Dateiwahl des Programms, mit dem vorgeschlagenen Dateinamen; leer ohne Wahl.</summary>
+        private static async Task<string> PaketZumSchreiben(string vorschlag) => await Dienste.Datei.Speichern(Resource.PTR_MSG_EXPORT_TITEL, PAKET_FILTER, vorschlag) ?? "";
 
         /// <summary>Der Kopf des Pakets als Vorschau; ein unlesbares Paket mit seinem Grund.</summary>
         internal static PaketVorschau Paketvorschau(string pfad)

@@ -141,17 +141,26 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Lastspitzenkappung: die Stromganglinien des Projekts (<c>Tab_Stromganglinie</c>) und des
-        /// Stamms (<c>Tab_Stromganglinie_STAMM</c>) zur Wahl und ihre Werte. Die Datenbank kennt keinen
-        /// Ort für die Eingaben der Kappung: ein Schreibweg fehlt, die Maske rechnet nur.
+        /// Stamms (<c>Tab_Stromganglinie_STAMM</c>) zur Wahl und ihre Werte; Leistungs- und
+        /// Arbeitspreis aus dem Stromträger des Projekts (<see cref="KostenEmissionRechner"/>). Die
+        /// Datenbank kennt keinen Ort für die Eingaben der Kappung: ein Schreibweg fehlt, die Maske rechnet nur.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? PeakShavingGaben(int idProjekt)
         {
             var ganglinien = new List<GanglinienEintrag>();
             if (idProjekt > 0) ganglinien.AddRange(Stromganglinien("Tab_Stromganglinie", idProjekt));
             ganglinien.AddRange(Stromganglinien("Tab_Stromganglinie_STAMM", null));
+            var vorbelegung = new PeakShavingVorbelegung { AusProjekt = idProjekt > 0 };
+            int traeger = idProjekt > 0 ? KostenEmissionRechner.StromTraegerId(idProjekt) : 0;
+            if (traeger > 0)
+            {
+                KostenEmissionRechner.PreisSatz(idProjekt, traeger, "Erwartet", out double? arbeitspreis, out _, out double? leistungspreis);
+                if (leistungspreis is double lp) vorbelegung.LeistungspreisEurProKwA = lp;
+                if (arbeitspreis is double ap) vorbelegung.BezugspreisMittelCtKwh = ap * 100;
+            }
             return new Dictionary<string, object?>
             {
-                ["Vorbelegung"] = new PeakShavingVorbelegung { AusProjekt = idProjekt > 0 },
+                ["Vorbelegung"] = vorbelegung,
                 ["Ganglinien"] = ganglinien,
                 ["WerteLaden"] = (Func<GanglinienEintrag, double[]?>)Stromganglinienwerte,
             };
@@ -212,10 +221,15 @@ namespace WindowsFormsApplication1
                 }),
                 ["Loeschen"] = (Func<int, RueckkuehlwerkSpeicherErgebnis>)RueckkuehlwerkLoeschen,
                 ["Verwendung"] = (Func<IReadOnlyDictionary<int, int>>)Rueckkuehlwerkverwendung,
-                ["CsvWaehlen"] = (Func<Task<RueckkuehlwerkCsvDatei>>)(() =>
+                ["CsvWaehlen"] = (Func<Task<RueckkuehlwerkCsvDatei>>)(async () =>
                 {
-                    string? pfad = Dienste.Datei.DateiOeffnen(R.RKW_TITEL_IMPORT, "CSV (*.csv)|*.csv", "");
-                    return Task.FromResult(string.IsNullOrEmpty(pfad) ? null! : new RueckkuehlwerkCsvDatei(System.IO.Path.GetFileName(pfad), System.IO.File.ReadAllBytes(pfad)));
+                    string? pfad = await Dienste.Datei.Oeffnen(R.RKW_TITEL_IMPORT, "CSV (*.csv)|*.csv");
+                    return string.IsNullOrEmpty(pfad) ? null! : new RueckkuehlwerkCsvDatei(System.IO.Path.GetFileName(pfad), System.IO.File.ReadAllBytes(pfad));
+                }),
+                ["VorlageSpeichern"] = (Func<Task<RueckkuehlwerkSpeicherErgebnis>>)(async () =>
+                {
+                    var e = await VorlageSpeichern(R.RKW_TITEL_IMPORT, RueckkuehlwerkCsvCtrl.VORLAGE_DATEINAME, RueckkuehlwerkCsvCtrl.Vorlage());
+                    return new RueckkuehlwerkSpeicherErgebnis(e.Ok, e.Meldung, 0);
                 }),
                 ["CsvPruefen"] = (Func<RueckkuehlwerkCsvDatei, RueckkuehlwerkCsvVorschau>)(datei =>
                 {
@@ -329,9 +343,9 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Klimadaten: die Regionen des Katalogs (<c>Tab_Klimaregion_STAMM</c>, Schlüssel ist der
-        /// Name), ihre Exportdaten (<see cref="KlimaExportCtrl"/>), der Sommerklimatyp
-        /// (<see cref="SommerklimaregionCtrl"/>) und die Dateiwahl des Programms. Ansicht, Import und
-        /// Löschen kennt der Kern nicht als Weg; die Maske lässt sie aus.
+        /// Name), ihre Ansicht (ProjektDatenquelle.klia.cs), ihre Exportdaten (<see cref="KlimaExportCtrl"/>), der Sommerklimatyp
+        /// (<see cref="SommerklimaregionCtrl"/>, von der Karte gewählt: Herkunft MANUELL), die Dateiwahl
+        /// des Programms, das Einlesen einer Datei und das Löschen (ProjektDatenquelle.kli.cs).
         /// </summary>
         public IReadOnlyDictionary<string, object?>? KlimadatenGaben()
         {
@@ -339,12 +353,17 @@ namespace WindowsFormsApplication1
             {
                 ["Regionen"] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(Klimaregionen())),
                 ["ExportLesen"] = (Func<string, Task<KlimaExportDaten?>>)(name => Task.FromResult<KlimaExportDaten?>(KlimaExportCtrl.Lesen(name))),
+                ["Ansicht"] = (Func<string, Task<EPOS.UI.Dialoge.Klimadaten.KlimadatenDialog.Regionsansicht>>)(name => Task.FromResult(Klimaregionsansicht(name)!)),
                 ["SommerklimaSetzen"] = (Func<string, string, Task<SommerklimaSetzergebnis>>)((name, region) =>
                 {
                     int id = KlimaregionStammCtrl.IdVonName(name);
-                    return Task.FromResult(id > 0 ? SommerklimaregionCtrl.KatalogSetzen(id, region, R.SKR_KARTE) : SommerklimaSetzergebnis.NichtGefunden);
+                    return Task.FromResult(id > 0 ? SommerklimaregionCtrl.KatalogSetzen(id, region, GebaeudeZonenCtrl.HERKUNFT_MANUELL) : SommerklimaSetzergebnis.NichtGefunden);
                 }),
-                ["DateiWaehlen"] = (Func<string, Task<string?>>)(filter => Task.FromResult<string?>(Dienste.Datei.DateiOeffnen(R.KLIMA_IMPORT_TITEL, filter, ""))),
+                ["DateiWaehlen"] = (Func<string, Task<string?>>)(async filter => await Dienste.Datei.Oeffnen(R.KLIMA_IMPORT_TITEL, filter)),
+                ["Importieren"] = (Func<KlimaImportAuftrag, IProgress<ImportFortschritt>, Task<KlimaImportErgebnis>>)KlimaImportieren,
+                ["Loeschen"] = (Func<string, Task<bool>>)(name => Task.FromResult(KlimaregionLoeschen(name))),
+                ["ExportSpeichern"] = (Func<string, string, Task<EPOS.UI.Dialoge.Export.KlimaExportErgebnis>>)ExporttextSpeichern,
+                ["CsvSpeichern"] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
             };
         }
 
@@ -423,8 +442,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Verwaltung der Stromganglinien (<see cref="StromganglinieStammCtrl"/>): der Stamm als
         /// Katalog mit Bezeichner und Zeitinterval, die Projekte, die eine Ganglinie unter ihrem
-        /// Bezeichner führen, und das Löschen nicht ausgelieferter Ganglinien. Ansicht und Einlesen
-        /// kennt der Kern nicht als Weg; die Maske lässt sie aus.
+        /// Bezeichner führen, das Löschen nicht ausgelieferter Ganglinien und das Einlesen einer Datei
+        /// über die Dateiwahl (ProjektDatenquelle.gli.cs). Die Ansicht kennt der Kern nicht als Weg.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? StromganglinieAdminGaben()
         {
@@ -441,6 +460,12 @@ namespace WindowsFormsApplication1
                 ["Verwendung"] = (Func<Task<IReadOnlyDictionary<string, IReadOnlyList<string>>>>)(() => Task.FromResult(Stromganglinienverwendung())),
                 ["HatProjektzuordnung"] = (Func<string, Task<bool>>)(name => Task.FromResult(Stromganglinienverwendung().ContainsKey(name ?? ""))),
                 ["Loeschen"] = (Func<string, Task<bool>>)(name => Task.FromResult(StromganglinieLoeschen(name))),
+                ["DateiWaehlen"] = (Func<string, Task<string>>)(filter => Dienste.Datei.Oeffnen(R.IMPORT_GRP_EINLESEN, filter)),
+                ["Einlesen"] = (Func<string, SpeicherEngine.GanglinienRaster, GanglinienImportRueckrufe, Task<GanglinienImportErgebnis>>)((pfad, raster, rueck) =>
+                    GanglinieEinlesen(GanglinienZiel.Strom, pfad, raster, rueck)),
+                ["Vorschau"] = (Func<string, GanglinienImportOptionen, Task<GanglinienVorschau>>)((pfad, o) =>
+                    Task.Run(() => GanglinienDatei.Vorschau(pfad, o, GanglinienImportFormat.Ganglinie))),
+                ["CsvSpeichern"] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
             };
         }
 
@@ -497,10 +522,11 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Kostenverwaltung zum Ansehen: die Komponenten (<c>Tab_KostenKomponente</c>), je Komponente
+        /// Die Kostenverwaltung der Vorlagen: die Komponenten (<c>Tab_KostenKomponente</c>), je Komponente
         /// und Kategorie (Investition 1, Betrieb 2) die Vorlagen als Varianten und die Positionen der
-        /// gewählten Vorlage (<see cref="KostenVorlagenCtrl.Positionen"/>). Schreibwege kennt der Kern
-        /// für die Vorlagen nicht; die Maske bietet dann kein Speichern an.
+        /// gewählten Vorlage (<c>Tab_KostenVorlagePosition</c>). Bemessung und Satz einer Position
+        /// werden gespeichert, Positionen angelegt (ohne Vorlage mit einer neuen Standardvorlage der
+        /// Komponente) und gelöscht; eine ausgelieferte Vorlage bleibt nur lesbar.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? KostenverwaltungGaben()
         {
@@ -508,43 +534,87 @@ namespace WindowsFormsApplication1
             if (DataRepository.DatenbankVorhanden() && DataRepository.TabelleVorhanden("Tab_KostenKomponente"))
                 foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Komponente\" FROM \"Tab_KostenKomponente\" ORDER BY \"Komponente\", \"ID\"").Rows)
                     komponenten.Add((Ganz(r[0]), Text(r[1])));
+            var geladen = new List<KostenPositionZeile>();
+            KostenKomponenteKontext? kontext = null;
+            int vorlage = 0;
+            bool gesperrt = false;
+            KostenKomponenteStand Laden(KostenKomponenteKontext k)
+            {
+                kontext = k;
+                KostenKomponenteStand stand = Kostenstand(k);
+                vorlage = stand.VarianteId ?? 0;
+                gesperrt = stand.NurLesen;
+                geladen.Clear();
+                geladen.AddRange(stand.Zeilen);
+                return stand;
+            }
             return new Dictionary<string, object?>
             {
                 ["Eintraege"] = komponenten,
-                ["Laden"] = (Func<KostenKomponenteKontext, KostenKomponenteStand>)Kostenstand,
+                ["Laden"] = (Func<KostenKomponenteKontext, KostenKomponenteStand>)Laden,
+                ["Speichern"] = (Func<bool>)(() => gesperrt || geladen.All(z => DataRepository.ExecuteNonQuery(
+                    "UPDATE \"Tab_KostenVorlagePosition\" SET \"Bemessung\" = ?, \"Satz\" = ? WHERE \"ID\" = ? AND \"VorlageID\" = ?",
+                    new DbParam("?", KvBemessung(z)), new DbParam("?", (object?)z.Satz ?? DBNull.Value), new DbParam("?", z.Id), new DbParam("?", vorlage)) > 0)),
+                ["PositionNeu"] = (Func<string, int>)(name =>
+                {
+                    if (gesperrt || kontext?.EintragId is not int komponente || string.IsNullOrWhiteSpace(name)) return 0;
+                    int kategorie = kontext.Invest ? KATEGORIE_INVESTITION : KATEGORIE_BETRIEB;
+                    using DbVorgang v = DataRepository.Vorgang();
+                    if (vorlage <= 0)
+                        vorlage = v.EinfuegenUndId("INSERT INTO \"Tab_KostenVorlage\" (\"KomponentenID\", \"KategorieID\", \"Name\", \"IstStandard\", \"ReadOnly\") VALUES (?, ?, ?, 1, 0)",
+                            new DbParam("?", komponente), new DbParam("?", kategorie), new DbParam("?", komponenten.FirstOrDefault(e => e.Id == komponente).Name ?? ""));
+                    int id = v.EinfuegenUndId("INSERT INTO \"Tab_KostenVorlagePosition\" (\"VorlageID\", \"Bezeichnung\", \"Bemessung\", \"IstErloes\", \"Kostenart\") VALUES (?, ?, 'BETRAG', 0, ?)",
+                        new DbParam("?", vorlage), new DbParam("?", name.Trim()), new DbParam("?", kontext.Invest ? "KAPITALGEBUNDEN" : "BETRIEBSGEBUNDEN"));
+                    v.Commit();
+                    return id;
+                }),
+                ["PositionLoeschen"] = (Func<KostenPositionZeile, bool>)(z => !gesperrt && z != null && DataRepository.ExecuteNonQuery(
+                    "DELETE FROM \"Tab_KostenVorlagePosition\" WHERE \"ID\" = ? AND \"VorlageID\" = ?", new DbParam("?", z.Id), new DbParam("?", vorlage)) > 0),
             };
         }
 
         /// <summary>
         /// Der Stand einer Komponente: ihre Vorlagen der Kategorie als Varianten (die gewünschte, sonst
-        /// die Standardvorlage, sonst die erste) und deren Positionen; eine ausgelieferte Vorlage nur lesend.
+        /// die Standardvorlage, sonst die erste) und deren Positionen mit Bemessung und Satz; eine
+        /// ausgelieferte Vorlage nur lesend. Ohne Vorlage leer, mit der Möglichkeit, eine Position anzulegen.
         /// </summary>
         private static KostenKomponenteStand Kostenstand(KostenKomponenteKontext k)
         {
+            var bemessungen = KV_BEMESSUNGEN.Select((b, i) => (i + 1, b + " (" + (BemessungKatalog.Finde(b)?.Einheit ?? "") + ")")).ToList();
             if (k?.EintragId is not int komponente || !DataRepository.TabelleVorhanden(KostenVorlagenCtrl.TABLE)) return new KostenKomponenteStand();
             DataTable dt = DataRepository.GetDataTable("SELECT \"ID\", \"Name\", \"IstStandard\", \"ReadOnly\" FROM \"Tab_KostenVorlage\" "
                 + "WHERE \"KomponentenID\" = ? AND \"KategorieID\" = ? ORDER BY \"IstStandard\" DESC, \"Name\", \"ID\"",
                 new DbParam("?", komponente), new DbParam("?", k.Invest ? 1 : 2));
             var vorlagen = dt.Rows.Cast<DataRow>().Select(r => (Id: Ganz(r[0]), Name: Text(r[1]), Standard: Ganz(r[2]) != 0, Gesperrt: Ganz(r[3]) != 0)).ToList();
-            if (vorlagen.Count == 0) return new KostenKomponenteStand();
+            if (vorlagen.Count == 0) return new KostenKomponenteStand { Bemessungen = bemessungen, PositionNeuMoeglich = true };
             var gewaehlt = vorlagen.FirstOrDefault(v => v.Id == k.VarianteId);
             if (gewaehlt.Id == 0) gewaehlt = vorlagen[0];
-            // The core reads the positions without their ids; the place in the template stands in for them.
-            var zeilen = KostenVorlagenCtrl.Positionen(gewaehlt.Id).Select((p, i) => new KostenPositionZeile
-            {
-                Id = i + 1,
-                Bezeichnung = p.Bezeichnung ?? "",
-                Satz = p.Satz,
-                BetragText = p.BetragNetto is double betrag ? betrag.ToString("N2", CultureInfo.CurrentCulture) : "",
-                Schreibbar = false,
-            }).ToList();
+            var zeilen = DataRepository.GetDataTable(
+                    "SELECT \"ID\", \"Bezeichnung\", \"Bemessung\", \"Satz\", \"BetragNetto\" FROM \"Tab_KostenVorlagePosition\" WHERE \"VorlageID\" = ? ORDER BY IFNULL(\"Sortierung\", 0), \"ID\"",
+                    new DbParam("?", gewaehlt.Id)).Rows.Cast<DataRow>()
+                .Select(r =>
+                {
+                    int stelle = Array.IndexOf(KV_BEMESSUNGEN, Text(r[2]).Length > 0 ? Text(r[2]) : "BETRAG");
+                    return new KostenPositionZeile
+                    {
+                        Id = Ganz(r[0]),
+                        Bezeichnung = Text(r[1]),
+                        BemessungId = stelle >= 0 ? stelle + 1 : null,
+                        Satz = Zahl(r[3]),
+                        Einheit = BemessungKatalog.Finde(Text(r[2]))?.Einheit ?? "€",
+                        BetragText = Zahl(r[4]) is double betrag ? betrag.ToString("N2", CultureInfo.CurrentCulture) : "",
+                        Schreibbar = !gewaehlt.Gesperrt,
+                    };
+                }).ToList();
             return new KostenKomponenteStand
             {
                 Titel = gewaehlt.Name,
                 Zeilen = zeilen,
+                Bemessungen = bemessungen,
                 Varianten = vorlagen.Select(v => (v.Id, v.Name)).ToList(),
                 VarianteId = gewaehlt.Id,
                 NurLesen = gewaehlt.Gesperrt,
+                PositionNeuMoeglich = !gewaehlt.Gesperrt,
             };
         }
 

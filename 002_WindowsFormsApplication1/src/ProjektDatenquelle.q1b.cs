@@ -69,6 +69,8 @@ namespace WindowsFormsApplication1
                 SicherungAnlegen = () => Datenbanksicherung.KopieNebenDatenbank(DataRepository.GetDBPath(), TRANSFER_ZWECK),
                 PaketLesen = PaketZumLesen,
                 PaketSchreiben = PaketZumSchreiben,
+                ZielordnerWaehlen = PaketordnerWaehlen,
+                ExportierenMehrere = PaketeExportieren,
                 Vorschau = Paketvorschau,
                 Exportieren = PaketExportieren,
                 Importieren = PaketImportieren,
@@ -94,21 +96,24 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Kopffelder des Projekts mit dem Namen: Beschreibung, Bearbeiter, Klimaregion und die
-        /// Daten; <c>null</c>, wenn es nicht besteht. <c>Tab_Projekt</c> führt keinen Kunden.
+        /// Die Kopffelder des Projekts mit dem Namen: Beschreibung, Kunde, Bearbeiter, Klimaregion (die
+        /// des Katalogs) und die Daten; <c>null</c>, wenn es nicht besteht.
         /// </summary>
         internal static ProjektKopfDaten? Kopffelder(string projektname)
         {
             if (string.IsNullOrEmpty(projektname)) return null;
-            return Kopf(DataRepository.GetDataTable(
-                "SELECT \"Projektname\", \"ID_Klimaregion\", \"Beschreibung\", \"Bearbeiter\", \"Erstellt\", \"Geaendert\" "
+            ProjektKopfDaten? kopf = Kopf(DataRepository.GetDataTable(
+                "SELECT \"Projektname\", \"ID_Klimaregion\", \"Beschreibung\", \"Bearbeiter\", \"Erstellt\", \"Geaendert\"" + KundeSpalte + " "
                 + "FROM \"Tab_Projekt\" WHERE \"Projektname\" = ? ORDER BY \"ID\" LIMIT 1",
                 new DbParam("?", projektname)));
+            // Die Kopffelder wählen die Region aus dem Katalog: die Zeile des Projekts nennt ihren Katalogsatz.
+            if (kopf != null) kopf.IdKlimaregion = KlimaregionStamm(kopf.IdKlimaregion);
+            return kopf;
         }
 
         /// <summary>
         /// Der Projektkopf aus der ersten Zeile (Name, Klimaregion, Beschreibung, Bearbeiter, Erstellt,
-        /// Geändert); ohne Zeile <c>null</c>.
+        /// Geändert, Kunde, wo gelesen); ohne Zeile <c>null</c>.
         /// </summary>
         private static ProjektKopfDaten? Kopf(DataTable dt)
         {
@@ -121,6 +126,7 @@ namespace WindowsFormsApplication1
                 IdKlimaregion = Ganz(r[1]),
                 Beschreibung = Text(r[2]),
                 Bearbeiter = Text(r[3]),
+                Kunde = dt.Columns.Count > 6 ? Text(r[6]) : "",
             };
             if (Datum(r[4]) is DateTime erstellt) kopf.Erstelldatum = erstellt;
             if (Datum(r[5]) is DateTime geaendert) kopf.Aenderungsdatum = geaendert;
@@ -129,20 +135,19 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Projekte als Kopfzeilen nach Namen, mit Beschreibung, letzter Änderung, Klimazone und
-        /// Ausstattung, bei einer Variante mit Stamm und Bezeichner (<see cref="Variantenbindungen"/>).
-        /// Den Kunden führt <c>Tab_Projekt</c> nicht: er bleibt leer.
+        /// Ausstattung und Kunde, bei einer Variante mit Stamm und Bezeichner (<see cref="Variantenbindungen"/>).
         /// </summary>
         internal static IReadOnlyList<ProjektKopfZeile> Projektkoepfe()
         {
             var zeilen = new List<ProjektKopfZeile>();
             var bindungen = Variantenbindungen();
             DataTable dt = DataRepository.GetDataTable(
-                "SELECT \"ID\", \"Projektname\", \"Beschreibung\", \"Geaendert\" FROM \"Tab_Projekt\" ORDER BY \"Projektname\", \"ID\"");
+                "SELECT \"ID\", \"Projektname\", \"Beschreibung\", \"Geaendert\"" + KundeSpalte + " FROM \"Tab_Projekt\" ORDER BY \"Projektname\", \"ID\"");
             foreach (DataRow r in dt.Rows)
             {
                 int id = Ganz(r[0]);
                 var b = bindungen.GetValueOrDefault(id);
-                zeilen.Add(new ProjektKopfZeile(id, Text(r[1]), "", Text(r[2]), Datum(r[3]),
+                zeilen.Add(new ProjektKopfZeile(id, Text(r[1]), dt.Columns.Count > 4 ? Text(r[4]) : "", Text(r[2]), Datum(r[3]),
                     StartseiteCtrl.ProjektKlimazone(id), Ausstattung(id), b.StammId, b.StammName ?? "", b.Bezeichner ?? ""));
             }
             return zeilen;
@@ -179,6 +184,10 @@ namespace WindowsFormsApplication1
                 .Where(sp => !Gleich(sp, "ID") && !Gleich(sp, "Projektname")).Select(sp => ", " + Kennung(sp)));
             int idNeu = v.EinfuegenUndId("INSERT INTO \"Tab_Projekt\" (\"Projektname\"" + kopf + ") SELECT ?" + kopf
                 + " FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", ziel.Trim()), new DbParam("?", idAlt));
+            // Die Kopie ist ein neues Projekt: angelegt und geändert jetzt.
+            string jetzt = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            v.Ausfuehren("UPDATE \"Tab_Projekt\" SET \"Erstellt\" = ?, \"Geaendert\" = ? WHERE \"ID\" = ?",
+                new DbParam("?", jetzt), new DbParam("?", jetzt), new DbParam("?", idNeu));
 
             List<Projekttabelle> tabellen = Projekttabellen(v);
 
@@ -230,6 +239,15 @@ namespace WindowsFormsApplication1
                     v.Ausfuehren("UPDATE " + Kennung(t.Name) + " SET " + string.Join(", ", setzen) + " WHERE \"ID\" = ?", werte.ToArray());
                 }
             }
+            // Die Klimaregion der Kopie ist ihre kopierte Zeile, mit den Stunden der Region.
+            if (neueIds.TryGetValue("Tab_Klimaregion", out var regionen) && regionen.Count > 0)
+            {
+                long regionAlt = Convert.ToInt64(v.Skalar("SELECT IFNULL(\"ID_Klimaregion\", 0) FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idNeu)), CultureInfo.InvariantCulture);
+                if (regionen.TryGetValue(regionAlt, out long regionNeu))
+                    v.Ausfuehren("UPDATE \"Tab_Projekt\" SET \"ID_Klimaregion\" = ? WHERE \"ID\" = ?", new DbParam("?", regionNeu), new DbParam("?", idNeu));
+                foreach (var (alt, neu) in regionen)
+                    SolarstundenKopieren(v, "Tab_Solar", (int)alt, (int)neu);
+            }
             abbruch.ThrowIfCancellationRequested();
             v.Commit();
             stand?.Report(new KopierStand(tabellen.Count, tabellen.Count, ""));
@@ -242,6 +260,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Projekttabellen außer <c>Tab_Projekt</c> nach Namen: Spalten <c>ID</c> und
         /// <c>ID_Projekt</c> oder ein Fremdschlüssel auf <c>Tab_Projekt</c>, gelesen aus dem Schema.
+        /// <c>Tab_Applikation</c> merkt nur das zuletzt geöffnete Projekt und gehört keinem.
         /// </summary>
         private static List<Projekttabelle> Projekttabellen(DbVorgang v)
         {
@@ -249,7 +268,7 @@ namespace WindowsFormsApplication1
             foreach (DataRow r in v.Lese("SELECT \"name\" FROM sqlite_master WHERE \"type\" = 'table' AND \"name\" NOT LIKE 'sqlite%' ORDER BY \"name\"").Rows)
             {
                 string t = Text(r[0]);
-                if (Gleich(t, ProjektCtrl.TABLE)) continue;
+                if (Gleich(t, ProjektCtrl.TABLE) || Gleich(t, ApplikationCtrl.TABLE)) continue;
                 List<string> spalten = Tabellenspalten(v, t);
                 var fremd = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
                 foreach (DataRow f in v.Lese("SELECT \"from\", \"table\", \"to\" FROM pragma_foreign_key_list(?)", new DbParam("?", t)).Rows)
@@ -291,8 +310,7 @@ namespace WindowsFormsApplication1
         private static bool Gleich(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
 
         /// <summary>
-        /// Schreibt Beschreibung und Bearbeiter zur Kopie mit dem Namen <paramref name="projektname"/>.
-        /// <c>Tab_Projekt</c> führt keinen Kunden: er bleibt ungeschrieben.
+        /// Schreibt Beschreibung, Kunde und Bearbeiter zur Kopie mit dem Namen <paramref name="projektname"/>.
         /// </summary>
         internal static VerwaltungsfelderErgebnis Verwaltungsfelder(string projektname, string beschreibung, string kunde, string bearbeiter)
         {
@@ -300,6 +318,9 @@ namespace WindowsFormsApplication1
             {
                 int n = DataRepository.ExecuteNonQuery("UPDATE \"Tab_Projekt\" SET \"Beschreibung\" = ?, \"Bearbeiter\" = ? WHERE \"Projektname\" = ?",
                     new DbParam("?", beschreibung ?? ""), new DbParam("?", bearbeiter ?? ""), new DbParam("?", (projektname ?? "").Trim()));
+                if (n > 0 && KundeSpalte.Length > 0)
+                    DataRepository.ExecuteNonQuery("UPDATE \"Tab_Projekt\" SET \"Kunde\" = ? WHERE \"Projektname\" = ?",
+                        new DbParam("?", kunde ?? ""), new DbParam("?", (projektname ?? "").Trim()));
                 return new VerwaltungsfelderErgebnis(n > 0 ? VerwaltungsfelderBefund.Geschrieben : VerwaltungsfelderBefund.ZielFehlt, "");
             }
             catch (Exception e)

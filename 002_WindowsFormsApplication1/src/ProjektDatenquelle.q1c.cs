@@ -45,7 +45,13 @@ namespace WindowsFormsApplication1
                 // Die Komponentenseite bleibt in der Betriebsart Bearbeiten aktiv: über ihr steht die Projektliste.
                 ["SeiteAktiv"] = (Func<int, bool>)(nr => nr == ASSISTENT_PROJEKTKOPF || (nr == ASSISTENT_GEBAEUDE && stand.Id > 0) || (nr == 0 && betriebsart == ASSISTENT_BEARBEITEN) || komponenten.SeiteAktiv(nr, stand.Id)),
                 ["HatAenderungen"] = (Func<bool>)(() => stand.Geaendert() || komponenten.Geaendert()),
-                ["Speichern"] = (Func<(string, string)?>)(() => stand.Speichern() ?? komponenten.Speichern(stand.Id)),
+                ["Speichern"] = (Func<(string, string)?>)(() =>
+                {
+                    var befund = stand.Speichern() ?? komponenten.Speichern(stand.Id);
+                    // Die gespeicherte Neuanlage ist danach das offene Projekt.
+                    if (befund == null && betriebsart == 0 && stand.Id > 0) ProjektWechseln(stand.Id);
+                    return befund;
+                }),
             };
         }
 
@@ -61,6 +67,7 @@ namespace WindowsFormsApplication1
                 Name = kopf.Name,
                 Beschreibung = kopf.Beschreibung,
                 Bearbeiter = kopf.Bearbeiter,
+                Kunde = kopf.Kunde,
                 Klimaregion = StartseiteCtrl.ProjektKlimazone(idProjekt),
                 Erstellt = Datum(dt.Rows[0][0]),
                 Geaendert = Datum(dt.Rows[0][1]),
@@ -74,7 +81,7 @@ namespace WindowsFormsApplication1
         {
             if (idProjekt <= 0) return null;
             return Kopf(DataRepository.GetDataTable(
-                "SELECT \"Projektname\", \"ID_Klimaregion\", \"Beschreibung\", \"Bearbeiter\", \"Erstellt\", \"Geaendert\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?",
+                "SELECT \"Projektname\", \"ID_Klimaregion\", \"Beschreibung\", \"Bearbeiter\", \"Erstellt\", \"Geaendert\"" + KundeSpalte + " FROM \"Tab_Projekt\" WHERE \"ID\" = ?",
                 new DbParam("?", idProjekt)));
         }
 
@@ -92,6 +99,9 @@ namespace WindowsFormsApplication1
             private ProjektKopfDaten _kopf = new();
             private string _gemerkt;
 
+            /// <summary>Die Klimaregion des Projekts (<c>Tab_Klimaregion</c>) und ihr Katalogsatz, wie gelesen.</summary>
+            private int _klimaGelesen, _stammGelesen;
+
             public AssistentKopfstand() => _gemerkt = Abdruck(_kopf);
 
             /// <summary>Liest den Kopf des Projekts; ein unbekanntes Projekt ändert nichts.</summary>
@@ -100,6 +110,9 @@ namespace WindowsFormsApplication1
                 ProjektKopfDaten? kopf = KopfLesen(idProjekt);
                 if (kopf == null) return;
                 _id = idProjekt;
+                // Die Seite wählt aus dem Katalog: die Zeile des Projekts zeigt sie als ihren Katalogsatz.
+                _klimaGelesen = kopf.IdKlimaregion;
+                _stammGelesen = kopf.IdKlimaregion = KlimaregionStamm(_klimaGelesen);
                 _kopf = kopf;
                 _gemerkt = Abdruck(kopf);
             }
@@ -123,7 +136,7 @@ namespace WindowsFormsApplication1
             {
                 var pruefung = new ProjektKopfSeite { Daten = _kopf, VergebeneNamen = VergebeneNamen() };
                 if (pruefung.Befund != ProjektKopfBefund.Ok) return (pruefung.Hinweis, pruefung.KopfText);
-                int klima = _kopf.IdKlimaregion > 0 ? _kopf.IdKlimaregion : KlimaregionStammCtrl.IdVonName(_kopf.Klimaname);
+                int stammKlima = _kopf.IdKlimaregion > 0 ? _kopf.IdKlimaregion : KlimaregionStammCtrl.IdVonName(_kopf.Klimaname);
                 DateTime jetzt = DateTime.Now;
                 string zeit = jetzt.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
                 string name = _kopf.Name.Trim();
@@ -131,20 +144,25 @@ namespace WindowsFormsApplication1
                 {
                     try
                     {
-                        if (_id > 0)
+                        if (_id <= 0)
                         {
-                            v.Ausfuehren("UPDATE \"Tab_Projekt\" SET \"Projektname\" = ?, \"ID_Klimaregion\" = ?, \"Beschreibung\" = ?, \"Bearbeiter\" = ?, \"Geaendert\" = ? WHERE \"ID\" = ?",
-                                new DbParam("?", name), new DbParam("?", klima), new DbParam("?", _kopf.Beschreibung ?? ""),
-                                new DbParam("?", _kopf.Bearbeiter ?? ""), new DbParam("?", zeit), new DbParam("?", _id));
-                        }
-                        else
-                        {
-                            v.Ausfuehren("INSERT INTO \"Tab_Projekt\" (\"Projektname\", \"ID_Klimaregion\", \"Beschreibung\", \"Bearbeiter\", \"Erstellt\", \"Geaendert\") VALUES (?, ?, ?, ?, ?, ?)",
-                                new DbParam("?", name), new DbParam("?", klima), new DbParam("?", _kopf.Beschreibung ?? ""),
-                                new DbParam("?", _kopf.Bearbeiter ?? ""), new DbParam("?", zeit), new DbParam("?", zeit));
+                            v.Ausfuehren("INSERT INTO \"Tab_Projekt\" (\"Projektname\", \"Erstellt\") VALUES (?, ?)",
+                                new DbParam("?", name), new DbParam("?", zeit));
                             _id = Ganz(v.Skalar("SELECT last_insert_rowid()"));
                             _kopf.Erstelldatum = jetzt;
                         }
+                        // Die Region des Katalogs wird eine Zeile des Projekts in Tab_Klimaregion, gegen die
+                        // Startseite, Projektliste und Simulation lesen; unverändert bleibt die gelesene.
+                        int klima = stammKlima > 0 && stammKlima == _stammGelesen ? _klimaGelesen
+                            : stammKlima > 0 ? KlimaregionInsProjekt(v, stammKlima, _id) : 0;
+                        v.Ausfuehren("UPDATE \"Tab_Projekt\" SET \"Projektname\" = ?, \"ID_Klimaregion\" = ?, \"Beschreibung\" = ?, \"Bearbeiter\" = ?, \"Geaendert\" = ? WHERE \"ID\" = ?",
+                            new DbParam("?", name), new DbParam("?", klima), new DbParam("?", _kopf.Beschreibung ?? ""),
+                            new DbParam("?", _kopf.Bearbeiter ?? ""), new DbParam("?", zeit), new DbParam("?", _id));
+                        if (DataRepository.SpalteVorhanden(ProjektCtrl.TABLE, SPALTE_KUNDE))
+                            v.Ausfuehren("UPDATE \"Tab_Projekt\" SET \"Kunde\" = ? WHERE \"ID\" = ?",
+                                new DbParam("?", _kopf.Kunde ?? ""), new DbParam("?", _id));
+                        _klimaGelesen = klima;
+                        _stammGelesen = stammKlima;
                         v.Commit();
                     }
                     catch

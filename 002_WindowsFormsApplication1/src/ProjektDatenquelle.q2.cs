@@ -11,14 +11,15 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Die Gaben der Stammdatenmasken für Baustoffe, Bauteilaufbauten, Sonnenschutz, Sonneneintragsanteile und Betriebskalender:
     /// je Maske ihre Parameter nach Namen, die Delegaten an die Steuerklassen des Kerns gebunden.
-    /// Eine Dateiwahl gibt es im Wirt nicht; die Knöpfe für CSV-Import und Vorlage bleiben aus.
+    /// CSV-Datei und Vorlage von Sonnenschutz und Sonneneintragsanteilen gehen über die Dateiwahl des
+    /// Programms (ProjektDatenquelle.csv.cs).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
         /// <summary>
         /// Der Baustoffkatalog (<see cref="BaustoffCtrl"/>): Liste, Satz, Anlegen, Duplizieren und die
-        /// Verwendung in den Katalogaufbauten. Der Kern legt Katalogbaustoffe nur an; das Ändern
-        /// eines gespeicherten Satzes meldet darum einen Fehler, und Löschen bietet die Maske nicht an.
+        /// Verwendung in den Katalogaufbauten; Ändern, Löschen und Prüfen über den Kern (gesperrte
+        /// und verwendete Sätze bleiben).
         /// </summary>
         public IReadOnlyDictionary<string, object?>? BaustoffKatalogGaben() => new Dictionary<string, object?>
         {
@@ -27,9 +28,13 @@ namespace WindowsFormsApplication1
                     .MitText("BEZEICHNER", m.Bezeichner).MitText("HERSTELLER", m.Hersteller).MitText("GRUPPE", m.Gruppe)
                     .MitZahl("LAMBDA", m.Lambda, 3).MitZahl("RHO", m.Rho, 0).MitZahl("CP", m.Cp, 0)).ToList()),
             ["Lies"] = (Func<int, BaustoffDaten>)(id => Baustoffdaten(new BaustoffCtrl().LesenKatalogsatz(id)) ?? new BaustoffDaten()),
-            ["Speichern"] = (Func<BaustoffDaten, BaustoffSpeicherErgebnis>)(d => d.Id > 0
-                ? new BaustoffSpeicherErgebnis(false, string.Format(CultureInfo.CurrentCulture, Resource.BST_MSG_FEHLER, d.Bezeichner), d.Id)
-                : BaustoffAnlegen(d)),
+            ["Pruefen"] = (Func<BaustoffDaten, string>)(d => BaustoffCtrl.KatalogPruefen(d.Bezeichner, d.Lambda, d.Rho, d.Cp) ?? ""),
+            ["Speichern"] = (Func<BaustoffDaten, BaustoffSpeicherErgebnis>)(d => d.Id > 0 ? BaustoffAendern(d) : BaustoffAnlegen(d)),
+            ["Loeschen"] = (Func<int, BaustoffSpeicherErgebnis>)(id =>
+            {
+                BaustoffCtrl.Ergebnis e = new BaustoffCtrl().KatalogLoeschen(id);
+                return new BaustoffSpeicherErgebnis(e.Ok, e.Meldung, e.Id);
+            }),
             ["Duplizieren"] = (Func<int, string, BaustoffSpeicherErgebnis>)((id, name) =>
             {
                 BaustoffDaten? d = Baustoffdaten(new BaustoffCtrl().LesenKatalogsatz(id));
@@ -72,9 +77,22 @@ namespace WindowsFormsApplication1
             return new BaustoffSpeicherErgebnis(e.Ok, e.Meldung, e.Id);
         }
 
+        /// <summary>Schreibt die Werte der Maske auf den gespeicherten Katalogbaustoff; die Quelle steht im Zusatz.</summary>
+        private static BaustoffSpeicherErgebnis BaustoffAendern(BaustoffDaten d)
+        {
+            var m = new BaustoffModel
+            {
+                ID = d.Id, Bezeichner = d.Bezeichner, Gruppe = d.Gruppe, KlasseCode = d.KlasseCode, Hersteller = d.Hersteller,
+                Lambda = d.Lambda, Rho = d.Rho, Cp = d.Cp,
+            };
+            if (!d.Import) m.Zusatz["Quelle"] = string.IsNullOrWhiteSpace(d.Quelle) ? null : d.Quelle.Trim();
+            BaustoffCtrl.Ergebnis e = new BaustoffCtrl().KatalogAendern(m);
+            return new BaustoffSpeicherErgebnis(e.Ok, e.Meldung, e.Id);
+        }
+
         /// <summary>
         /// Der Katalog der Bauteilaufbauten (<see cref="BauteilaufbauCtrl"/>): Liste, Satz mit Schichten,
-        /// Kennwerte, Speichern und Duplizieren; die Schichten wählen aus dem Baustoffkatalog. Ein
+        /// Kennwerte, Prüfen, Speichern, Löschen und Duplizieren; die Schichten wählen aus dem Baustoffkatalog. Ein
         /// gespeicherter Aufbau wird über seinen gelesenen Satz geschrieben, damit Abschnitte und
         /// Zusatzwerte, die die Maske nicht führt, erhalten bleiben.
         /// </summary>
@@ -100,6 +118,12 @@ namespace WindowsFormsApplication1
                     Fehlerschranke = k.Fehlerschranke, U_WM2K = k.U_WM2K, Kapazitaet_KJM2K = k.Kapazitaet_KJM2K,
                     KapazitaetWirksam_KJM2K = k.KapazitaetWirksam_KJM2K, NeigungGrad = k.NeigungGrad, Grund = k.Grund ?? "",
                 };
+            }),
+            ["Pruefen"] = (Func<BauteilaufbauDaten, string?>)(d => BauteilaufbauCtrl.Pruefen(Aufbaumodell(d))),
+            ["Loeschen"] = (Func<int, BauteilaufbauSpeicherErgebnis>)(id =>
+            {
+                BauteilaufbauCtrl.Ergebnis e = new BauteilaufbauCtrl().KatalogLoeschen(id);
+                return new BauteilaufbauSpeicherErgebnis(e.Ok, e.Meldung, e.Id);
             }),
             ["Speichern"] = (Func<BauteilaufbauDaten, BauteilaufbauSpeicherErgebnis>)(d =>
             {
@@ -217,6 +241,8 @@ namespace WindowsFormsApplication1
                         SonnenschutzvorrichtungCtrl.AusCsv(Encoding.UTF8.GetBytes(datei.Inhalt ?? ""), datei.Name), ueberschreiben);
                     return new SonnenschutzErgebnis(e.Ok, e.Meldung);
                 },
+                CsvWaehlen = () => SonnenCsvWaehlen(Resource.SSV_TITEL_IMPORT),
+                VorlageSpeichern = () => VorlageSpeichern(Resource.SSV_TITEL, Resource.SSV_VORLAGE_DATEINAME, SonnenschutzvorrichtungCtrl.Vorlage()),
             },
         };
 
@@ -247,7 +273,7 @@ namespace WindowsFormsApplication1
                         var e = SonneneintragsanteileCtrl.WerteSetzen(aenderungen.Select(a => (a.Id, Werte(a))));
                         return new SonnenschutzErgebnis(e.Ok, e.Meldung);
                     },
-                    CsvWaehlen = null!,
+                    CsvWaehlen = async () => (await SonnenCsvWaehlen(Resource.SEA_TITEL))!,
                     CsvPruefen = datei =>
                     {
                         var v = SonneneintragsanteileCtrl.AusCsv(Encoding.UTF8.GetBytes(datei.Inhalt ?? ""), datei.Name);
@@ -260,7 +286,7 @@ namespace WindowsFormsApplication1
                             SonneneintragsanteileCtrl.AusCsv(Encoding.UTF8.GetBytes(datei.Inhalt ?? ""), datei.Name), ueberschreiben);
                         return new SonnenschutzErgebnis(e.Ok, e.Meldung);
                     },
-                    VorlageSpeichern = null!,
+                    VorlageSpeichern = () => VorlageSpeichern(Resource.SEA_TITEL, Resource.SEA_VORLAGE_DATEINAME, SonneneintragsanteileCtrl.Vorlage()),
                 },
             };
         }
@@ -279,11 +305,14 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Betriebskalender (<see cref="BetriebskalenderCtrl"/>) mit den Bundesländern der
         /// Feiertage (<see cref="Landesfeiertage"/>). Der Ferienfaktor steht im Kern als Anteil,
-        /// in der Maske in Prozent.
+        /// in der Maske in Prozent. Löschen löst die Zuordnungen, die den Kalender wählen.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? BetriebskalenderGaben() => new Dictionary<string, object?>
         {
             ["Laden"] = (Func<IReadOnlyList<BetriebskalenderDaten>>)(() => BetriebskalenderCtrl.Liste().Select(Kalenderdaten).ToList()),
+            ["Pruefen"] = (Func<BetriebskalenderDaten, string>)(d => BetriebskalenderCtrl.Pruefen(Kalender(d)) ?? ""),
+            ["Loeschen"] = (Func<int, string>)BetriebskalenderCtrl.Loeschen,
+            ["Verwendungen"] = (Func<int, int>)BetriebskalenderCtrl.Verwendungen,
             ["Speichern"] = (Func<BetriebskalenderDaten, string>)(d =>
             {
                 int id = BetriebskalenderCtrl.Speichern(Kalender(d));

@@ -39,6 +39,7 @@ namespace WindowsFormsApplication1
                 ["Speichern"] = (Func<TwwEditorModus, TwwNutzungsartEntwurfDaten, TwwNutzungsartSpeicherErgebnis>)((modus, e) =>
                     NutzungsartSpeichern(modus == TwwEditorModus.Aendern ? geladen : 0, e)),
                 ["Loeschen"] = (Func<int, TwwNutzungsartSpeicherErgebnis>)NutzungsartLoeschen,
+                ["CsvSpeichern"] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
             };
         }
 
@@ -125,7 +126,10 @@ namespace WindowsFormsApplication1
         /// Der Editor zu einem Satz: ändern nur bei einem eigenen Satz, speichern unter als Kopie mit
         /// demselben Namen, neu als Kopie des gewählten Satzes ohne Namen oder, ohne Wahl, als leerer
         /// Entwurf mit Monatsfaktoren 1. Die Wahllisten sind die Bezugsarten und die Tagesgangsätze des
-        /// Katalogs; Bilanzgrenzen und Kalenderarten führt der Kern nicht.
+        /// Katalogs, die Bilanzgrenzen die des Jahresmesswerts im Zapfprofil
+        /// (<see cref="ZapfprofilBilanzgrenze"/>, 1–3). Tagesgangsätze legt keine Zeile an
+        /// (<c>Tab_TwwTagesgang_STAMM</c> bleibt leer), und eine Liste der Kalenderarten mit Nummern
+        /// führt der Kern nicht.
         /// </summary>
         private static TwwNutzungsartEditorDaten? NutzungsartEditor(int id, TwwEditorModus modus)
         {
@@ -140,6 +144,12 @@ namespace WindowsFormsApplication1
                     ? DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\" FROM \"Tab_TwwTagesgang_STAMM\" ORDER BY \"Bezeichner\", \"ID\"").Rows
                         .Cast<DataRow>().Select(r => (Ganz(r["ID"]), Text(r["Bezeichner"]))).ToList()
                     : new List<(int, string)>(),
+                Bilanzgrenzen = new List<(int, string)>
+                {
+                    ((int)ZapfprofilBilanzgrenze.Zapfstelle, Resource.ZPG_GRENZE_ZAPFSTELLE),
+                    ((int)ZapfprofilBilanzgrenze.Verteilung, Resource.ZPG_GRENZE_VERTEILUNG),
+                    ((int)ZapfprofilBilanzgrenze.MitSpeicher, Resource.ZPG_GRENZE_SPEICHER),
+                },
                 Monatsnamen = Enumerable.Range(1, 12)
                     .Select(m => Resource.ResourceManager.GetString("ALLG_MONAT_" + m.ToString(CultureInfo.InvariantCulture), CultureInfo.CurrentUICulture) ?? m.ToString(CultureInfo.CurrentCulture))
                     .ToList(),

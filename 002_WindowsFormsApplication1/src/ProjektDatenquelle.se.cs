@@ -138,9 +138,12 @@ namespace WindowsFormsApplication1
                     HeizstabStromverbrauchMwh = stab,
                     JazWaermepumpe = Jahresarbeitszahl.Waermepumpe(wpWaerme, wpStrom),
                     JazMitHeizstab = Jahresarbeitszahl.MitHeizstab(wpWaerme, wpStrom, stab),
+                    Vollbenutzungsstunden = e.Waermepumpe.Vollbenutzungsstunden,
                     Module = wp.Select(m => new SimulationErgebnisCtrl.WpModulZeile
                     {
                         Name = m.Modul ?? "",
+                        GrenzleistungKw = m.Leistung,
+                        LaufzeitStunden = m.Laufstunden,
                         WaermeproduktionMwh = m.Waermeproduktion,
                         StrombedarfMwh = m.Stromverbrauch,
                         HeizstabMwh = m.Heizstab,
@@ -159,12 +162,21 @@ namespace WindowsFormsApplication1
                     WaermeproduktionMwh = kesselWaerme,
                     RestwaermeMwh = eingang - kesselWaerme,
                     DeckungProzent = SimulationRunner.DeckungProzent(kesselWaerme, eingang),
+                    MaxKesselleistungKw = kessel.Sum(m => m.Leistung),
                     Module = kessel.Select(m => new SimulationErgebnisCtrl.KesselModulZeile
                     {
                         Name = m.Modul ?? "",
+                        GasMwh = m.Waerme_Gas,
+                        OelMwh = m.Waerme_Oel,
+                        Starts = m.Starts,
                         JahresnutzungsgradProzent = m.Jahresnutzungsgrad * 100.0,
                     }).ToList(),
                 };
+                // Je Brennstoff der Kessel sein Einsatz; definiert ist ein Brennstoff, wenn ein Kessel einen hat.
+                d.KesselBrennstoffe = kessel.Where(m => StilleDb.Zahl(m.Brennstoff) > 0).GroupBy(m => StilleDb.Zahl(m.Brennstoff)).OrderBy(g => g.Key)
+                    .Select(g => new Brennstoffzeile(Simulationsbilder.BrennstoffName(Simulationsbildsprache.Anzeige, g.Key), g.Sum(m => m.Verbrauch), g.Sum(m => m.Verbrauch) > 0))
+                    .ToList();
+                d.KesselBrennstoffDefiniert = d.KesselBrennstoffe.Count > 0;
             }
             if (e.BHKW != null)
             {
@@ -199,14 +211,16 @@ namespace WindowsFormsApplication1
         private static void StromDatenLaden(SimulationErgebnisDaten d, int idErgebnis)
         {
             DataTable t = DataRepository.GetDataTable(
-                "SELECT \"Strombedarf_Gesamt\", \"Stromrestbedarf\", \"Stromeinspeisung\", \"Strombedarf_Verbraucher\" "
+                "SELECT \"Strombedarf_Gesamt\", \"Stromrestbedarf\", \"Stromeinspeisung\", \"Strombedarf_Verbraucher\", \"Strombedarf_Max\" "
                 + "FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("@e", idErgebnis));
             if (t.Rows.Count == 0) return;
             double bedarf = StilleDb.Kommazahl(t.Rows[0][0]), netz = StilleDb.Kommazahl(t.Rows[0][1]);
             double einspeisung = StilleDb.Kommazahl(t.Rows[0][2]), verbraucher = StilleDb.Kommazahl(t.Rows[0][3]);
+            if (d.Bedarf != null)
+                (d.Bedarf.StrombedarfGesamtMwh, d.Bedarf.StrombedarfMaxKw) = (bedarf, StilleDb.Kommazahl(t.Rows[0][4]));
             DataTable pv = DataRepository.GetDataTable(
-                "SELECT \"Modul\", \"Modulleistung\", \"Stromproduktion\", \"Einspeisung\", \"Speicherladung_PV_MWh\" "
-                + "FROM \"Tab_ErgebnisPhotovoltaik\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@e", idErgebnis));
+                "SELECT \"Modul\", \"Modulleistung\", \"Stromproduktion\", \"Einspeisung\", \"Speicherladung_PV_MWh\", "
+                + (DataRepository.SpalteVorhanden("Tab_ErgebnisPhotovoltaik", "Anzahl") ? "\"Anzahl\" " : "0 ") + "FROM \"Tab_ErgebnisPhotovoltaik\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@e", idErgebnis));
             DataTable sp = DataRepository.GetDataTable(
                 "SELECT \"Ladung\", \"Entladung\", \"Verluste\", \"Kapazitaet\" FROM \"Tab_ErgebnisStromspeicher\" "
                 + "WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@e", idErgebnis));
@@ -254,6 +268,7 @@ namespace WindowsFormsApplication1
                     Module = pv.Rows.Cast<DataRow>().Select(r => new SimulationErgebnisCtrl.PvModulZeile
                     {
                         Name = StilleDb.Text(r[0]) ?? "",
+                        Anzahl = StilleDb.Zahl(r[5]),
                         StromproduktionMwh = StilleDb.Kommazahl(r[2]),
                     }).ToList(),
                 };

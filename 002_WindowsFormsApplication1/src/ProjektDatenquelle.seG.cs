@@ -52,6 +52,37 @@ namespace WindowsFormsApplication1
             var speicher = Mit(SimulationControl.REIHE_SPEICHER).Select(r => new Ganglinienreihe(r.Reihe,
                 r.Bezeichnung.Length > 0 ? r.Bezeichnung : r.Reihe.Substring(SimulationControl.REIHE_SPEICHER.Length), r.Werte.Sum() > 0)).ToList();
             double[][] kanal = Enumerable.Range(0, 3).Select(k => Reihe(SimulationControl.REIHE_BEDARF + k)).ToArray();
+            // Die Stufen der Wärmepumpe (mit Heizstab) und der Kessel: die Wärme ihrer Anlagen je
+            // Stunde, geteilt auf die Kanäle nach deren Anteil am Bedarf der Stunde; beim Kessel
+            // dazu Betriebsstunden und Starts der Stufe.
+            double[] Stufe(params string[] schluessel)
+            {
+                var summe = new double[0];
+                foreach (var r in erzeuger.Where(r => schluessel.Contains(Schluessel(r, SimulationControl.REIHE_ERZEUGER))))
+                {
+                    if (summe.Length < r.Werte.Length) Array.Resize(ref summe, r.Werte.Length);
+                    for (int h = 0; h < r.Werte.Length; h++) summe[h] += r.Werte[h];
+                }
+                return summe;
+            }
+            double[] Kanaele(double[] waerme)
+            {
+                var mwh = new double[3];
+                for (int h = 0; h < waerme.Length; h++)
+                {
+                    double Anteil(int k) => h < kanal[k].Length ? kanal[k][h] : 0;
+                    double summe = Anteil(0) + Anteil(1) + Anteil(2);
+                    if (summe > 0) for (int k = 0; k < 3; k++) mwh[k] += waerme[h] * Anteil(k) / summe / 1000.0;
+                }
+                return mwh;
+            }
+            if (d.Waermepumpe != null) d.Waermepumpe.GedecktKanalMwh = Kanaele(Stufe("WAERMEPUMPE", "HEIZSTAB"));
+            if (d.Heizkessel != null)
+            {
+                double[] kessel = Stufe("HEIZKESSEL");
+                d.Heizkessel.GedecktKanalMwh = Kanaele(kessel);
+                (d.Heizkessel.Laufstunden, d.Heizkessel.Starts) = SimulationControl.Betrieb(kessel);
+            }
             var bedarfsarten = new List<(int, string)>();
             if (kanal.Any(k => k.Sum() > 0)) bedarfsarten.Add((-1, MyResource.Resource.SIMERG_LBL_GESAMT_WAERMEBEDARF));
             for (int k = 0; k < 3; k++)

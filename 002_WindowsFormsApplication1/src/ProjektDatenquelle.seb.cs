@@ -85,13 +85,14 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Kopiert das Katalogmodul als Projektmodul (<c>Tab_PV</c>) und trägt es als Anlage ein; die Id
-        /// der neuen Anlage. Alles oder nichts.
+        /// der neuen Anlage. Alles oder nichts. Die Kosten trägt seit Schritt 228 die Satzvorlage; die
+        /// Kopie findet die des Katalogs über <c>ID_Stamm</c>.
         /// </summary>
         private static int PhotovoltaikAufnehmen(int idProjekt, int typ, int idStamm)
         {
             using DbVorgang v = DataRepository.Vorgang();
-            int idPv = v.EinfuegenUndId("INSERT INTO \"Tab_PV\" (\"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\", \"Firma\", \"Leistung\", \"Flaeche\", \"Wirkungsgrad\", \"Modulkosten\") "
-                + "SELECT ?, \"ID\", \"Bezeichner\", \"Firma\", \"Leistung\", \"Flaeche\", \"Wirkungsgrad\", \"Modulkosten\" FROM \"Tab_PV_STAMM\" WHERE \"ID\" = ?",
+            int idPv = v.EinfuegenUndId("INSERT INTO \"Tab_PV\" (\"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\", \"Firma\", \"Leistung\", \"Flaeche\", \"Wirkungsgrad\") "
+                + "SELECT ?, \"ID\", \"Bezeichner\", \"Firma\", \"Leistung\", \"Flaeche\", \"Wirkungsgrad\" FROM \"Tab_PV_STAMM\" WHERE \"ID\" = ?",
                 new DbParam("?", idProjekt), new DbParam("?", idStamm));
             int idAnlage = v.EinfuegenUndId("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PV\") "
                 + "SELECT ?, ?, \"Bezeichner\", \"ID\" FROM \"Tab_PV\" WHERE \"ID\" = ?",

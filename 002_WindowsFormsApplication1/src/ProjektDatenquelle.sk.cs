@@ -49,7 +49,7 @@ namespace WindowsFormsApplication1
                 QuelleTyp = idAnlage => WqTypLesen(idProjekt, idAnlage),
                 QuelleTemperatur = idAnlage => WqTemperaturLesen(idProjekt, idAnlage),
                 QuelleEinfachSchreiben = (idAnlage, typ, temperatur) => WqEinfachSchreiben(idProjekt, idAnlage, typ, temperatur),
-                QuelleCsvWaehlen = idAnlage => System.Threading.Tasks.Task.FromResult(WqCsvWaehlen(idProjekt, idAnlage)),
+                QuelleCsvWaehlen = idAnlage => WqCsvWaehlen(idProjekt, idAnlage),
                 QuellePufferGaben = idAnlage => WqPufferGaben(idProjekt, idAnlage),
                 QuellePufferSchreiben = (idAnlage, daten) => WqPufferSchreiben(idProjekt, idAnlage, daten),
                 QuellprofilGaben = idAnlage => WqProfilGaben(idProjekt, idAnlage),
@@ -102,14 +102,18 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Warum kein Lauf starten kann: ohne Klimaregion des Projekts, sonst ohne Erzeuger in der
-        /// Kaskade; leer, wenn nichts sperrt.
+        /// Warum kein Lauf starten kann: ohne Klimaregion des Projekts, ohne Kaskade oder ohne eine
+        /// Anlage des Projekts, deren Art einen Platz in der Kaskade hat (ohne Erzeuger); leer,
+        /// wenn nichts sperrt.
         /// </summary>
         internal static string SimulationSperrgrund(int idProjekt, IReadOnlyList<string> kaskade)
         {
             if (StartseiteCtrl.ProjektKlimazone(idProjekt).Length == 0) return Resource.SIMENG_KEINE_KLIMAREGION;
             if (kaskade.Count == 0) return Resource.SIMENG_KEINE_KONFIGURATION;
-            return "";
+            bool erzeuger = DataRepository.TabelleVorhanden("Tab_Energieanlagen") && DataRepository.GetDataTable(
+                    "SELECT \"ID_Type\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt)).Rows.Cast<DataRow>()
+                .Any(r => KASKADENART.TryGetValue(Ganz(r[0]), out string? art) && kaskade.Contains(art));
+            return erzeuger ? "" : Resource.SIM_KARTE_KEINE_ERZEUGER;
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace WindowsFormsApplication1
                     Pufferdetail(profil, "SELECT \"Bezeichner\", \"Hersteller\", \"Speichertyp\", \"Gesamtvolumen\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                         new DbParam("?", id), new DbParam("?", idProjekt))),
                 [nameof(PufferspeicherDialog.Aufnehmen)] = (Func<int, bool, AufnahmeErgebnis>)((idStamm, _) => PufferAufnehmen(idProjekt, idStamm)),
-                [nameof(PufferspeicherDialog.EditorGaben)] = (Func<string, IReadOnlyDictionary<string, object>>)Puffereditor,
+                [nameof(PufferspeicherDialog.EditorGaben)] = (Func<string, IReadOnlyDictionary<string, object>>)(name => Puffereditor(name, false)),
                 [nameof(PufferspeicherDialog.KatalogLoeschen)] = (Func<int, string>)PufferkatalogLoeschen,
                 [nameof(PufferspeicherDialog.Entfernen)] = (Action<ErzeugerZeile>)(z => PufferEntfernen(idProjekt, z)),
                 [nameof(PufferspeicherDialog.SummeVolumen)] = (Func<string>)(() =>
@@ -157,12 +157,13 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Der Katalogdialog zu einem Katalogsatz (nach Bezeichner): Überschreiben schreibt den
-        /// Satz, Speichern unter legt einen neuen an. Einen ausgelieferten Satz öffnet der
+        /// Satz, Speichern unter legt einen neuen an; mit <paramref name="neu"/> ist der Name
+        /// noch frei und der Dialog legt an. Einen ausgelieferten Satz öffnet der
         /// Dialog nicht zum Bearbeiten; er wird auch hier nicht überschrieben.
         /// </summary>
-        private static IReadOnlyDictionary<string, object> Puffereditor(string bezeichner) => new Dictionary<string, object>
+        private static IReadOnlyDictionary<string, object> Puffereditor(string bezeichner, bool neu) => new Dictionary<string, object>
         {
-            [nameof(PufferSpKatalogDialog.Modus)] = KatalogModus.Bearbeiten,
+            [nameof(PufferSpKatalogDialog.Modus)] = neu ? KatalogModus.Neu : KatalogModus.Bearbeiten,
             [nameof(PufferSpKatalogDialog.Daten)] = Pufferkatalogdaten(bezeichner),
             [nameof(PufferSpKatalogDialog.Speichertypen)] = (IReadOnlyList<(int Index, string Bezeichnung)>)PUFFERBAUFORMEN
                 .Select((b, i) => (i, Resource.ResourceManager.GetString(b.Text, Resource.Culture) ?? b.Typ)).ToList(),

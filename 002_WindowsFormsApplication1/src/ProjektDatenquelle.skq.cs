@@ -131,10 +131,10 @@ namespace WindowsFormsApplication1
         /// Quellprofil des Projekts mit dem Dateinamen gesichert und die Anlage auf die Quelle CSV
         /// gestellt und daran gebunden. Ohne gewählte Datei die stille Rückmeldung.
         /// </summary>
-        internal static Rueckmeldung WqCsvWaehlen(int idProjekt, int idAnlage)
+        internal static async System.Threading.Tasks.Task<Rueckmeldung> WqCsvWaehlen(int idProjekt, int idAnlage)
         {
             if (WqAnlage(idProjekt, idAnlage) is null) return Rueckmeldung.Still;
-            string? pfad = Dienste.Datei.DateiOeffnen(Resource.SIMQ_CSV_DATEIDIALOG_TITEL, "CSV (*.csv)|*.csv", "");
+            string? pfad = await Dienste.Datei.Oeffnen(Resource.SIMQ_CSV_DATEIDIALOG_TITEL, "CSV (*.csv)|*.csv");
             if (string.IsNullOrEmpty(pfad)) return Rueckmeldung.Still;
             double[]? werte = WqCsvWerte(System.IO.File.ReadAllLines(pfad));
             string art = werte == null ? "" : new[] { QuellprofilCtrl.BETRIEBSART_MONAT, QuellprofilCtrl.BETRIEBSART_TAG, QuellprofilCtrl.BETRIEBSART_STUNDE }
@@ -261,6 +261,7 @@ namespace WindowsFormsApplication1
                 [nameof(QuellprofilDialog.ProfilLesen)] = (Func<int, QuellprofilInhalt>)(id => WqProfilLesen(idProjekt, id)),
                 [nameof(QuellprofilDialog.Speichern)] = (Func<QuellprofilInhalt, int>)(inhalt => WqProfilSpeichern(idProjekt, inhalt)),
                 [nameof(QuellprofilDialog.Werteanzahl)] = (Func<string, int>)QuellprofilCtrl.WerteanzahlZu,
+                [nameof(QuellprofilDialog.CsvSpeichern)] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
             };
         }
 
@@ -316,6 +317,7 @@ namespace WindowsFormsApplication1
                     Aussentemperatur = SimulationControl.Aussentemperatur(idProjekt),
                     Auslegung = ErdreichVorpruefungCtrl.Auslegungswerte(idProjekt, idAnlage),
                 },
+                [nameof(QuelleErdreichDialog.CsvSpeichern)] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
             };
         }
 

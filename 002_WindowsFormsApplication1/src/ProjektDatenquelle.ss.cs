@@ -57,7 +57,8 @@ namespace WindowsFormsApplication1
                 EinheitAusKatalog = EinheitAusStamm,
                 EinheitenUebernehmen = (einheiten, stueck) => EinheitenUebernehmen(idProjekt, einheiten, stueck),
                 AuslegungUebernehmen = (kwh, kw) => AuslegungUebernehmen(idProjekt, kwh, kw),
-                DateiWaehlen = () => Task.FromResult(SpeicherCsvWaehlen()),
+                DateiWaehlen = SpeicherCsvWaehlen,
+                CsvSpeichern = GanglinienCsvSpeichern,
                 GeraetebestandAuffrischen = _ => Geraetebestand(idProjekt),
             };
             return new Dictionary<string, object?>
@@ -68,9 +69,9 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Die CSV-Datei der Zeitreihen über die Dateiwahl des Programms; <c>null</c> ohne Wahl.</summary>
-        private static SpeicherImportDatei SpeicherCsvWaehlen()
+        private static async Task<SpeicherImportDatei> SpeicherCsvWaehlen()
         {
-            string? pfad = Dienste.Datei.DateiOeffnen(Resource.FLOTTE_DLG_DATEI_TITEL, "CSV (*.csv)|*.csv", "");
+            string? pfad = await Dienste.Datei.Oeffnen(Resource.FLOTTE_DLG_DATEI_TITEL, "CSV (*.csv)|*.csv");
             return string.IsNullOrEmpty(pfad) ? null! : new SpeicherImportDatei { Dateiname = System.IO.Path.GetFileName(pfad), Inhalt = System.IO.File.ReadAllBytes(pfad) };
         }
 
@@ -157,8 +158,8 @@ namespace WindowsFormsApplication1
             var plan = KomponentenUebernahmeCtrl.Leseplan("Stromspeicher");
             if (!DataRepository.TabelleVorhanden("Tab_Energieanlagen") || !DataRepository.TabelleVorhanden("Tab_Stromspeicher")) return liste;
             DataTable dt = DataRepository.GetDataTable(
-                "SELECT a.\"ID\", a.\"Bezeichner\", s.\"Bezeichner\" AS \"Speicher\", s.\"Firma\", s.\"Energie\", s.\"Leistung\", s.\"Modulkosten\", s.\"Leistungskosten\", "
-                + "s.\"Investition_Fix\", s.\"Verschleisskosten\", st.\"Wirkungsgrad_RT\", st.\"Standby_Verbrauch\" FROM \"Tab_Energieanlagen\" a "
+                "SELECT a.\"ID\", a.\"Bezeichner\", s.\"Bezeichner\" AS \"Speicher\", s.\"Firma\", s.\"Energie\", s.\"Leistung\", s.\"ID\" AS \"ID_Kopie\", "
+                + "st.\"Wirkungsgrad_RT\", st.\"Standby_Verbrauch\" FROM \"Tab_Energieanlagen\" a "
                 + "JOIN \"Tab_Stromspeicher\" s ON s.\"ID\" = a.\"" + plan.AnlagenFk + "\" LEFT JOIN \"Tab_Stromspeicher_STAMM\" st ON st.\"ID\" = s.\"ID_Stamm\" "
                 + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
                 new DbParam("?", idProjekt), new DbParam("?", plan.AnlagenTypen[0]));
@@ -166,7 +167,7 @@ namespace WindowsFormsApplication1
             {
                 string id = Ganz(r["ID"]).ToString(CultureInfo.InvariantCulture);
                 string name = Text(r["Bezeichner"]).Length > 0 ? Text(r["Bezeichner"]) : Text(r["Speicher"]);
-                FlottenEinheit e = Einheit(r, name);
+                FlottenEinheit e = Einheit(r, name, KatalogkostensatzCtrl.Stromspeicher("Tab_Stromspeicher", Ganz(r["ID_Kopie"]), Ganz(r["ID"])));
                 e.AnlageId = id;
                 liste.Add(new Speicheranlage(new SpeicherFlottenStudieCtrl.FlottenAnlagenkandidat(id, name, e.KapazitaetKWh, e.EntladeleistungKw), e));
             }
@@ -206,18 +207,19 @@ namespace WindowsFormsApplication1
         /// <summary>Die Einheit aus dem Katalogsatz; <c>null</c>, wenn es ihn nicht gibt.</summary>
         private static FlottenEinheit EinheitAusStamm(int id)
         {
-            DataTable dt = DataRepository.GetDataTable("SELECT \"Bezeichner\", \"Energie\", \"Leistung\", \"Modulkosten\", \"Leistungskosten\", \"Investition_Fix\", "
-                + "\"Verschleisskosten\", \"Wirkungsgrad_RT\", \"Standby_Verbrauch\" FROM \"Tab_Stromspeicher_STAMM\" WHERE \"ID\" = ?", new DbParam("?", id));
-            return dt.Rows.Count == 0 ? null! : Einheit(dt.Rows[0], Text(dt.Rows[0]["Bezeichner"]));
+            DataTable dt = DataRepository.GetDataTable("SELECT \"Bezeichner\", \"Energie\", \"Leistung\", \"Wirkungsgrad_RT\", \"Standby_Verbrauch\" "
+                + "FROM \"Tab_Stromspeicher_STAMM\" WHERE \"ID\" = ?", new DbParam("?", id));
+            return dt.Rows.Count == 0 ? null! : Einheit(dt.Rows[0], Text(dt.Rows[0]["Bezeichner"]), KatalogkostensatzCtrl.Stromspeicher(StromspeicherStammCtrl.TABLE, id));
         }
 
         /// <summary>
         /// Eine Flotteneinheit aus einem Speichersatz: Energie als Kapazität, Leistung für Laden und
         /// Entladen, der Round-Trip-Wirkungsgrad je zur Hälfte (Wurzel) auf Laden und Entladen,
-        /// Bereitschaftsverbrauch W als Hilfsverbrauch kW. Modul-, Leistungs-, Fix- und
-        /// Verschleißkosten gelten als eigene Kosten, sobald eine davon über 0 liegt.
+        /// Bereitschaftsverbrauch W als Hilfsverbrauch kW. Kapazitäts-, Leistungs-, Fix- und
+        /// Verschleißkosten kommen seit Schritt 229 aus den Satzvorlagen (<paramref name="saetze"/>)
+        /// und gelten als eigene Kosten, sobald einer davon über 0 liegt.
         /// </summary>
-        private static FlottenEinheit Einheit(DataRow r, string name)
+        private static FlottenEinheit Einheit(DataRow r, string name, KatalogkostensatzCtrl.Stromspeichersaetze saetze)
         {
             double leistung = Zahl(r["Leistung"]) ?? 0;
             var e = new FlottenEinheit
@@ -227,10 +229,10 @@ namespace WindowsFormsApplication1
                 LadeleistungKw = leistung,
                 EntladeleistungKw = leistung,
                 HilfsverbrauchKw = (Zahl(r["Standby_Verbrauch"]) ?? 0) / 1000.0,
-                InvestitionEuroProKWh = Zahl(r["Modulkosten"]) ?? 0,
-                InvestitionEuroProKw = Zahl(r["Leistungskosten"]) ?? 0,
-                InvestitionEuro = Zahl(r["Investition_Fix"]) ?? 0,
-                DurchsatzkostenEuroProKWhEntladung = Zahl(r["Verschleisskosten"]) ?? 0,
+                InvestitionEuroProKWh = saetze.CCapEurProKwh ?? 0,
+                InvestitionEuroProKw = saetze.CPowEurProKw ?? 0,
+                InvestitionEuro = saetze.IFixEur ?? 0,
+                DurchsatzkostenEuroProKWhEntladung = saetze.CVerEurProKwh ?? 0,
             };
             if (Zahl(r["Wirkungsgrad_RT"]) is double rt && rt > 0 && rt <= 1)
                 e.Ladewirkungsgrad = e.Entladewirkungsgrad = Math.Sqrt(rt);
@@ -275,11 +277,8 @@ namespace WindowsFormsApplication1
                             continue;
                         }
                         string name = string.IsNullOrWhiteSpace(e.Name) ? e.Id ?? "" : e.Name;
-                        int speicher = v.EinfuegenUndId("INSERT INTO \"Tab_Stromspeicher\" (\"ID_Projekt\", \"Bezeichner\", \"Energie\", \"Leistung\", \"Modulkosten\", "
-                            + "\"Leistungskosten\", \"Investition_Fix\", \"Verschleisskosten\") VALUES (?, ?, ?, ?, ?, ?, ?, ?)",
-                            new DbParam("?", idProjekt), new DbParam("?", name), new DbParam("?", e.KapazitaetKWh), new DbParam("?", leistung),
-                            new DbParam("?", e.EigeneKosten ? e.InvestitionEuroProKWh : 0), new DbParam("?", e.EigeneKosten ? e.InvestitionEuroProKw : 0),
-                            new DbParam("?", e.EigeneKosten ? e.InvestitionEuro : 0), new DbParam("?", e.EigeneKosten ? e.DurchsatzkostenEuroProKWhEntladung : 0));
+                        int speicher = v.EinfuegenUndId("INSERT INTO \"Tab_Stromspeicher\" (\"ID_Projekt\", \"Bezeichner\", \"Energie\", \"Leistung\") VALUES (?, ?, ?, ?)",
+                            new DbParam("?", idProjekt), new DbParam("?", name), new DbParam("?", e.KapazitaetKWh), new DbParam("?", leistung));
                         int anlage = v.EinfuegenUndId("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"" + typ.AnlagenFk + "\") "
                             + "VALUES (?, ?, ?, ?, ?)", new DbParam("?", idProjekt), new DbParam("?", typ.AnlagenTypen[0]), new DbParam("?", name),
                             new DbParam("?", a.Stueck), new DbParam("?", speicher));
@@ -322,8 +321,10 @@ namespace WindowsFormsApplication1
         /// Rechnet die Flotte der Eingaben über die Projektjahre: mit Größensuche
         /// (<see cref="SpeicherAuslegungKonfiguration.FlottenGroessenOptimieren"/>) erst die
         /// Auslegung, dann die Studie der besten Flotte; sonst die Studie der eingestellten Flotte.
-        /// Der Leistungspreis der Eingaben gilt im Tarif. Ohne Lastreihe oder ohne Einheit
-        /// (ohne Suche) ein Fehlschlag mit Meldung; ein Abbruch meldet sich als abgebrochen.
+        /// Der Leistungspreis der Eingaben gilt im Tarif, die Kostensätze des Schritts Quellen und
+        /// Kosten (<see cref="SpeicherAuslegungKonfiguration.DirekteKosten"/>) für jede Einheit ohne
+        /// eigene Kosten. Ohne Lastreihe oder ohne Einheit (ohne Suche) ein Fehlschlag mit Meldung;
+        /// ein Abbruch meldet sich als abgebrochen.
         /// </summary>
         internal static SpeicherFlottenErgebnis FlotteRechnen(int idProjekt, SpeicherOptimierungEingaben eingaben, Action<double?, string>? melden, CancellationToken abbruch)
         {
@@ -348,9 +349,11 @@ namespace WindowsFormsApplication1
                 FlottenStudieKonfiguration gerechnet = k;
                 if (suchen)
                 {
+                    DirekteKostenSetzen(k, auslegung);
                     gesucht = FlottenOptimierer.Auslegen(k, jahre, prognosen, abbruch);
                     gerechnet = gesucht.BesteKonfiguration ?? k;
                 }
+                DirekteKostenSetzen(gerechnet, auslegung);
                 abbruch.ThrowIfCancellationRequested();
                 FlottenStudienErgebnis studie = FlottenWirtschaftlichkeit.Rechnen(gerechnet, jahre, prognosen);
                 melden?.Invoke(1, "");
@@ -363,11 +366,41 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Die im Dialog eingetragenen Kostensätze (Quelle Dialog, eingetragen) als Kosten jeder
+        /// Einheit, die keine eigenen trägt: Investition je kW und kWh, Betrieb je kW und kWh im
+        /// Jahr und je entladene kWh. Einheiten mit eigenen Kosten behalten sie.
+        /// </summary>
+        internal static void DirekteKostenSetzen(FlottenStudieKonfiguration k, SpeicherAuslegungKonfiguration a)
+        {
+            SpeicherKostensaetze? s = a.DirekteKosten;
+            if (s == null) return;
+            bool invest = a.Investitionsquelle == SpeicherKostenQuelle.Direkt && s.InvestVorhanden;
+            bool betrieb = a.Betriebsquelle == SpeicherKostenQuelle.Direkt && s.BetriebVorhanden;
+            if (!invest && !betrieb) return;
+            foreach (FlottenEinheit e in k.Einheiten ?? new List<FlottenEinheit>())
+            {
+                if (e == null || e.EigeneKosten) continue;
+                e.EigeneKosten = true;
+                if (invest)
+                {
+                    e.InvestitionEuroProKw = s.InvestEurProKw;
+                    e.InvestitionEuroProKWh = s.InvestEurProKwh;
+                }
+                if (betrieb)
+                {
+                    e.JaehrlicheOpexEuroProKw = s.BetriebEurProKwJahr;
+                    e.JaehrlicheOpexEuroProKWhKapazitaet = s.BetriebEurProKwhJahr;
+                    e.DurchsatzkostenEuroProKWhEntladung = s.BetriebEurProKwhEntladen;
+                }
+            }
+        }
+
+        /// <summary>
         /// Die Projektjahre der Rechnung: die eingelesenen Jahre, wenn es welche gibt; sonst ein
         /// Jahr aus Last, PV und Bezugspreis nach ihren Quellen. Die Last des Projekts ist die
-        /// Summe seiner Stromganglinien je Stunde, der Preis der Arbeitspreis seines Stromträgers
-        /// (auch für die Quelle Profil: der Kern führt keine Strompreisprofile). Eine PV-Reihe des
-        /// Projekts führt der Kern nicht: PV nur aus einer Datei.
+        /// Summe seiner Stromganglinien je Stunde, der Preis der Arbeitspreis seines Stromträgers;
+        /// mit der Quelle Profil je Stunde mal dem Monats- und Wochentagsfaktor des bearbeiteten
+        /// Strompreisprofils. Eine PV-Reihe des Projekts führt der Kern nicht: PV nur aus einer Datei.
         /// </summary>
         internal static List<FlottenProjektjahr> Projektjahre(int idProjekt, SpeicherAuslegungKonfiguration a)
         {
@@ -390,7 +423,9 @@ namespace WindowsFormsApplication1
             {
                 int traeger = KostenEmissionRechner.StromTraegerId(idProjekt);
                 double arbeitspreis = traeger > 0 ? KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, traeger) ?? 0 : 0;
-                preis = Enumerable.Repeat(arbeitspreis, last.Length).ToArray();
+                preis = a.Preisquelle == SpeicherAuslegungQuelle.Profil && a.Strompreisprofil != null
+                    ? Profilpreise(a.Strompreisprofil, arbeitspreis, last.Length, stunden, zeiten)
+                    : Enumerable.Repeat(arbeitspreis, last.Length).ToArray();
             }
             return new List<FlottenProjektjahr>
             {
@@ -400,6 +435,27 @@ namespace WindowsFormsApplication1
                     LastKw = last, PvKw = pv, BezugspreisEuroProKWh = preis,
                 },
             };
+        }
+
+        /// <summary>
+        /// Der Preis je Intervall aus dem Strompreisprofil: der Arbeitspreis mal dem Faktor des
+        /// Monats und des Wochentags (Montag zuerst); ein fehlender Faktor ist 1. Ohne Zeitachse
+        /// beginnt die Reihe am 1. Januar eines Jahres, das mit einem Montag beginnt.
+        /// </summary>
+        internal static double[] Profilpreise(KostenprofilModel profil, double arbeitspreis, int anzahl, double stunden, DateTimeOffset[] zeiten)
+        {
+            double[] Faktoren(string text) => (text ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries)
+                .Select(x => double.TryParse(x, NumberStyles.Float, CultureInfo.InvariantCulture, out double v) ? v : 1).ToArray();
+            double[] monate = Faktoren(profil.Monatswerte), woche = Faktoren(profil.Wochenwerte);
+            var beginn = new DateTime(1, 1, 1);
+            var preis = new double[anzahl];
+            for (int i = 0; i < anzahl; i++)
+            {
+                DateTime t = i < zeiten.Length ? zeiten[i].UtcDateTime : beginn.AddHours(i * stunden);
+                int tag = ((int)t.DayOfWeek + 6) % 7;
+                preis[i] = arbeitspreis * (t.Month - 1 < monate.Length ? monate[t.Month - 1] : 1) * (tag < woche.Length ? woche[tag] : 1);
+            }
+            return preis;
         }
 
         /// <summary>Der Strombedarf des Projekts in kW je Stunde: die Summe seiner Stromganglinien.</summary>

@@ -104,21 +104,21 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Nimmt den Katalogsatz in das Projekt: seine Kopie in <c>Tab_Stromspeicher</c> und eine
-        /// Anlage darauf, in einem Vorgang. Ohne Katalogsatz ein Fehler.
+        /// Anlage darauf, in einem Vorgang. Ohne Katalogsatz ein Fehler. Die Kosten stehen seit Schritt 229
+        /// in der Satzvorlage; die Kopie findet die des Katalogs über <c>ID_Stamm</c>.
         /// </summary>
         private static AufnahmeErgebnis SpeicherAufnehmen(int idProjekt, int idStamm)
         {
-            DataTable t = DataRepository.GetDataTable("SELECT \"Bezeichner\", \"Firma\", \"Energie\", \"Leistung\", \"Modulkosten\", \"Leistungskosten\", \"Investition_Fix\", "
-                + "\"Verschleisskosten\" FROM \"Tab_Stromspeicher_STAMM\" WHERE \"ID\" = ?", new DbParam("?", idStamm));
+            DataTable t = DataRepository.GetDataTable("SELECT \"Bezeichner\", \"Firma\", \"Energie\", \"Leistung\" FROM \"Tab_Stromspeicher_STAMM\" WHERE \"ID\" = ?", new DbParam("?", idStamm));
             if (t.Rows.Count == 0) throw new InvalidOperationException(Resource.FLOTTE_UEBERNAHME_FEHLER);
             DataRow r = t.Rows[0];
             int anlage;
             using (DbVorgang v = DataRepository.Vorgang())
             {
-                int speicher = v.EinfuegenUndId("INSERT INTO \"Tab_Stromspeicher\" (\"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\", \"Firma\", \"Energie\", \"Leistung\", \"Modulkosten\", "
-                    + "\"Leistungskosten\", \"Investition_Fix\", \"Verschleisskosten\") VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                int speicher = v.EinfuegenUndId("INSERT INTO \"Tab_Stromspeicher\" (\"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\", \"Firma\", \"Energie\", \"Leistung\") "
+                    + "VALUES (?, ?, ?, ?, ?, ?)",
                     new DbParam("?", idProjekt), new DbParam("?", idStamm), new DbParam("?", r[0]), new DbParam("?", r[1]), new DbParam("?", r[2]),
-                    new DbParam("?", r[3]), new DbParam("?", r[4]), new DbParam("?", r[5]), new DbParam("?", r[6]), new DbParam("?", r[7]));
+                    new DbParam("?", r[3]));
                 anlage = v.EinfuegenUndId("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_SP\") VALUES (?, ?, ?, 1, ?)",
                     new DbParam("?", idProjekt), new DbParam("?", SpeicherTyp()), new DbParam("?", r[0]), new DbParam("?", speicher));
                 v.Commit();

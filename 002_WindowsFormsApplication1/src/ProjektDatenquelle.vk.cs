@@ -23,7 +23,7 @@ namespace WindowsFormsApplication1
             if (!DataRepository.DatenbankVorhanden()) return null;
             return new Dictionary<string, object?>
             {
-                ["Waehlen"] = (Func<string, Task<string?>>)(filter => Task.FromResult<string?>(Dienste.Datei.DateiOeffnen(R.BKI_TITEL, filter, ""))),
+                ["Waehlen"] = (Func<string, Task<string?>>)(async filter => await Dienste.Datei.Oeffnen(R.BKI_TITEL, filter)),
                 ["Vorschau"] = (Func<string, BauteilkatalogVorschauDaten>)(pfad => Bauteilkatalogvorschau(BauteilkatalogImport.Vorschau(pfad))),
                 ["Uebernehmen"] = (Func<string, BauteilkatalogImportErgebnis>)(pfad => Bauteilkatalogergebnis(BauteilkatalogImport.Uebernehmen(pfad))),
                 ["NachtragVorschau"] = (Func<BauteilkatalogImportErgebnis>)(() => Nachtragsergebnis(BauteilkatalogNachtrag.Vorschau())),

@@ -49,8 +49,8 @@ namespace WindowsFormsApplication1
                     int idAnlage;
                     using (DbVorgang v = DataRepository.Vorgang())
                     {
-                        int idKopie = v.EinfuegenUndId("INSERT INTO \"Tab_Solarkollektoren\" (\"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\", \"Firma\", \"Kollektortyp\", \"Aperturflaeche\", \"Investitionskosten\", \"h0\", \"k1\", \"k2\") "
-                            + "SELECT ?, \"ID\", \"Bezeichner\", \"Firma\", \"Kollektortyp\", \"Aperturflaeche\", \"Investitionskosten\", \"h0\", \"k1\", \"k2\" FROM \"Tab_Solarkollektoren_STAMM\" WHERE \"ID\" = ?",
+                        int idKopie = v.EinfuegenUndId("INSERT INTO \"Tab_Solarkollektoren\" (\"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\", \"Firma\", \"Kollektortyp\", \"Aperturflaeche\", \"h0\", \"k1\", \"k2\") "
+                            + "SELECT ?, \"ID\", \"Bezeichner\", \"Firma\", \"Kollektortyp\", \"Aperturflaeche\", \"h0\", \"k1\", \"k2\" FROM \"Tab_Solarkollektoren_STAMM\" WHERE \"ID\" = ?",
                             new DbParam("?", idProjekt), new DbParam("?", idStamm));
                         idAnlage = v.EinfuegenUndId("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Solar\") "
                             + "SELECT ?, ?, \"Bezeichner\", 1, \"ID\" FROM \"Tab_Solarkollektoren\" WHERE \"ID\" = ?",

@@ -77,6 +77,7 @@ namespace WindowsFormsApplication1
                     [nameof(WaermepumpeStammDialog.HatKuehlung)] = (Func<int, bool>)(id => DataRepository.TabelleVorhanden(KENNLINIEN_KUEHLUNG_STAMM)
                         && Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"" + KENNLINIEN_KUEHLUNG_STAMM + "\" WHERE \"ID_WP\" = ?", new DbParam("?", id))) > 0),
                     [nameof(WaermepumpeStammDialog.Kennlinien)] = (Func<int, IReadOnlyList<KennlinienZeile>>)(id => WaermepumpenKennlinien(KENNLINIEN_STAMM, id, 0)),
+                    [nameof(WaermepumpeStammDialog.Bilder)] = (Func<int, bool, KennlinienBilder>)WaermepumpenBilder,
                     [nameof(WaermepumpeStammDialog.KennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
                         WaermepumpenKennlinienAbgleichen(KENNLINIEN_STAMM, id, 0, stand)),
                 }),
@@ -331,8 +332,10 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt eine Zeile: die Heizstableistung in die Projektkopie (<c>Tab_WP.Heizstab</c>),
         /// Heizstab an/aus, Vor- und Rücklauf, Energieträger und Sperrzeit in die Anlage
-        /// <paramref name="idAnlage"/> (0: in alle Anlagen des Projekts mit der Kopie). Die Zahl
-        /// der geschriebenen Anlagen.
+        /// <paramref name="idAnlage"/> (0: in alle Anlagen des Projekts mit der Kopie). Der Vorlauf
+        /// ist der eingetragene Höchstvorlauf (<see cref="WaermepumpeAnlageDaten.VorlaufMax"/>, das
+        /// Feld der Simulationsseite), ohne ihn der Vorlauf der Zeile. Die Zahl der geschriebenen
+        /// Anlagen.
         /// </summary>
         private static int WaermepumpeZeileSchreiben(DbVorgang v, int idProjekt, WaermepumpeAnlageDaten z, int idAnlage)
         {
@@ -341,7 +344,7 @@ namespace WindowsFormsApplication1
                 new DbParam("?", Wert(z.HeizstabLeistung)), new DbParam("?", z.IdWp), new DbParam("?", idProjekt));
             return v.Ausfuehren("UPDATE \"Tab_Energieanlagen\" SET \"Heizstab\" = ?, \"Vorlauf\" = ?, \"Ruecklauf\" = ?, \"ID_Carrier\" = ?, \"Sperrung\" = ?, "
                 + "\"Sperrzeit_von\" = ?, \"Sperrzeit_bis\" = ? WHERE \"ID_Projekt\" = ? AND \"ID_Type\" = ? AND " + (idAnlage > 0 ? "\"ID\"" : "\"ID_WP\"") + " = ?",
-                new DbParam("?", z.Heizstab ? 1 : 0), new DbParam("?", Wert(z.Vorlauf)), new DbParam("?", Wert(z.Ruecklauf)),
+                new DbParam("?", z.Heizstab ? 1 : 0), new DbParam("?", z.VorlaufMax ?? (object?)z.Vorlauf ?? DBNull.Value), new DbParam("?", Wert(z.Ruecklauf)),
                 new DbParam("?", z.CarrierId > 0 ? z.CarrierId : DBNull.Value), new DbParam("?", z.Sperrung ? 1 : 0),
                 new DbParam("?", Wert(z.SperrzeitVon)), new DbParam("?", Wert(z.SperrzeitBis)),
                 new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp));

@@ -43,7 +43,8 @@ namespace WindowsFormsApplication1
         public bool Heizkurve_Aktiv { get; set; }
 
         public bool Sommerlueftung { get; set; }
-        public double Sommerlueftung_Luftwechsel { get; set; }
+        /// <summary>Der Luftwechsel der Sommerlüftung [1/h]; ohne Wert im Satz die Vorgabe des Schritts (die Spalte lässt nur &gt; 0 oder leer zu).</summary>
+        public double Sommerlueftung_Luftwechsel { get; set; } = GebaeudeSommerlueftungSchema.LUFTWECHSEL_VORGABE_H;
         public double Sommerlueftung_Abstand_K { get; set; }
         public bool Sonnenschutz_Heiztag_Offen { get; set; }
 

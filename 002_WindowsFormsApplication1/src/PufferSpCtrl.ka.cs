@@ -13,7 +13,8 @@ namespace WindowsFormsApplication1
         /// <paramref name="volumenL"/>); ein neuer Puffer ohne Bezeichner heißt wie der Katalogsatz.
         /// Liefert die Id des Puffers; 0, wenn der Puffer nicht zum Projekt gehört, der Katalogsatz
         /// fehlt oder ein neuer Puffer ohne Bezeichner bliebe. Ein neuer Puffer aus dem Katalog übernimmt
-        /// dazu dessen Vor-/Rücklauf und Investitionskosten (die Kostenspalte der Projektkopie).
+        /// dazu dessen Vor-/Rücklauf; seine Kosten findet er über <c>ID_Stamm</c> in der Satzvorlage
+        /// des Katalogs (die Kostenspalten entfallen mit Schritt 228).
         /// </summary>
         public static int AuslegungSchreiben(int idProjekt, int? idPuffer, string bezeichner, double volumenL, int? idStamm, KlassenSet nutzung)
         {
@@ -21,11 +22,11 @@ namespace WindowsFormsApplication1
             if (idPuffer is int alt && Detail(alt, idProjekt) == null) return 0;
             string name = (bezeichner ?? "").Trim();
             string hersteller = null, typ = null;
-            object vorlauf = DBNull.Value, ruecklauf = DBNull.Value, kosten = DBNull.Value;
+            object vorlauf = DBNull.Value, ruecklauf = DBNull.Value;
             if (idStamm is int stamm)
             {
                 DataTable satz = DataRepository.GetDataTable(
-                    "SELECT \"Bezeichner\", \"Hersteller\", \"Speichertyp\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Investitionskosten\" FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"ID\" = ?",
+                    "SELECT \"Bezeichner\", \"Hersteller\", \"Speichertyp\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\" FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"ID\" = ?",
                     new DbParam("?", stamm));
                 if (satz.Rows.Count == 0) return 0;
                 DataRow s = satz.Rows[0];
@@ -35,7 +36,6 @@ namespace WindowsFormsApplication1
                 if (StilleDb.Kommazahl(s["Gesamtvolumen"]) > 0) volumenL = StilleDb.Kommazahl(s["Gesamtvolumen"]);
                 vorlauf = s["Vorlauf"];
                 ruecklauf = s["Ruecklauf"];
-                kosten = s["Investitionskosten"];
             }
             nutzung ??= new KlassenSet(true, false, false);
             object[] werte =
@@ -55,9 +55,9 @@ namespace WindowsFormsApplication1
             using (DbVorgang v = DataRepository.Vorgang())
             {
                 int neu = v.EinfuegenUndId("INSERT INTO \"Tab_Pufferspeicher\" (\"Gesamtvolumen\", \"ID_Stamm\", \"Nutzung_Heizung\", \"Nutzung_Brauchwasser\", "
-                    + "\"Nutzung_Prozess\", \"Verwendung\", \"Hersteller\", \"Speichertyp\", \"ID_Projekt\", \"Bezeichner\", \"Vorlauf\", \"Ruecklauf\", \"Investitionskosten\") "
-                    + "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
-                    Parameter(werte, (object)hersteller ?? DBNull.Value, (object)typ ?? DBNull.Value, idProjekt, name, vorlauf, ruecklauf, kosten));
+                    + "\"Nutzung_Prozess\", \"Verwendung\", \"Hersteller\", \"Speichertyp\", \"ID_Projekt\", \"Bezeichner\", \"Vorlauf\", \"Ruecklauf\") "
+                    + "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                    Parameter(werte, (object)hersteller ?? DBNull.Value, (object)typ ?? DBNull.Value, idProjekt, name, vorlauf, ruecklauf));
                 v.Commit();
                 return neu;
             }

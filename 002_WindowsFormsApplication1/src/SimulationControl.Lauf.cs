@@ -69,6 +69,15 @@ namespace WindowsFormsApplication1
                 }
             }
             abbruch.ThrowIfCancellationRequested();
+            // Die Leistung jedes Erzeugers: die größte, die sein Arbeitspunkt in einer Stunde mit
+            // Wärmebedarf hergibt, ob die Kaskade ihn erreichte oder nicht.
+            foreach (Laufanlage a in folge)
+                for (int h = 0; h < STUNDEN_JAHR; h++)
+                {
+                    if (!(bedarf[0][h] + bedarf[1][h] + bedarf[2][h] > 0)) continue;
+                    double p = a.Arbeitspunkt(h, h < klima.Count ? klima[h].Außen_Temp : double.NaN).LeistungKw;
+                    if (p > a.LeistungKw) a.LeistungKw = p;
+                }
             KaelteRechnen(idProjekt, klima, e);
             // Die Stromseite: die Verbraucher und der Strom der Wärmeerzeuger, gedeckt von BHKW,
             // PV, Speicher und Netz.
@@ -145,6 +154,8 @@ namespace WindowsFormsApplication1
             public double[] Waerme = new double[STUNDEN_JAHR];
             public double[] Strom = new double[STUNDEN_JAHR];
             public double[] Brennstoffeinsatz = new double[STUNDEN_JAHR];
+            /// <summary>Die größte Leistung, die der Erzeuger in einer Stunde mit Wärmebedarf anbot [kW].</summary>
+            public double LeistungKw;
 
             /// <summary>
             /// Deckt in Stunde <paramref name="h"/> von <paramref name="rest"/> [kWh] so viel, wie
@@ -439,9 +450,27 @@ namespace WindowsFormsApplication1
         private static double Mwh(double[] kwh) => kwh.Sum() / 1000.0;
 
         /// <summary>
+        /// Die Betriebsstunden einer Stundenreihe (Stunden mit Wärme) und ihre Starts (Stunden mit
+        /// Wärme nach einer ohne, die erste Stunde des Jahres mit Wärme zählt als Start).
+        /// </summary>
+        internal static (int Stunden, int Starts) Betrieb(double[] waerme)
+        {
+            int stunden = 0, starts = 0;
+            for (int h = 0; h < waerme.Length; h++)
+            {
+                if (!(waerme[h] > 0)) continue;
+                stunden++;
+                if (h == 0 || !(waerme[h - 1] > 0)) starts++;
+            }
+            return (stunden, starts);
+        }
+
+        /// <summary>
         /// Schreibt den Lauf in einem Vorgang: den Kopf in <c>Tab_Ergebnis</c>, den Bedarf je Kanal
         /// mit Spitzenlast und Rest in <c>Tab_ErgebnisEnergiebedarf</c>, je Wärmepumpe ihre Wärme,
-        /// ihren Strom und ihren Heizstab, je Kessel Wärme und Brennstoff, je BHKW Wärme und Strom.
+        /// ihren Strom und ihren Heizstab, je Kessel Wärme (als Wärme aus Gas bzw. Öl nach seinem
+        /// Brennstoff) und Brennstoff, dazu je Wärmepumpe und Kessel Leistung, Betriebsstunden und
+        /// beim Kessel die Starts (<see cref="Betrieb"/>), je BHKW Wärme und Strom.
         /// </summary>
         private static int ErgebnisSchreiben(int idProjekt, Laufergebnis e)
         {
@@ -464,21 +493,27 @@ namespace WindowsFormsApplication1
                 Laufanlage stab = e.Anlagen.FirstOrDefault(a => a.Schluessel == "HEIZSTAB" && a.IdAnlage == wp.IdAnlage);
                 v.Ausfuehren(
                     "INSERT INTO \"Tab_ErgebnisWaermepumpeModul\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Modul\", \"Waermeproduktion\", "
-                    + "\"Strom\", \"Stromverbrauch\", \"Heizstab\") VALUES (?, ?, ?, ?, ?, ?, ?)",
+                    + "\"Strom\", \"Stromverbrauch\", \"Heizstab\", \"Leistung\", \"Laufstunden\") VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?)",
                     new DbParam("@e", id), new DbParam("@a", wp.IdAnlage), new DbParam("@m", wp.Bezeichner),
                     new DbParam("@w", Mwh(wp.Waerme)), new DbParam("@s", Mwh(wp.Strom)), new DbParam("@sv", Mwh(wp.Strom)),
-                    new DbParam("@hs", stab == null ? 0.0 : Mwh(stab.Strom)));
+                    new DbParam("@hs", stab == null ? 0.0 : Mwh(stab.Strom)), new DbParam("@l", wp.LeistungKw),
+                    new DbParam("@lh", Betrieb(wp.Waerme).Stunden));
             }
             foreach (var k in e.Anlagen.Where(a => a.Schluessel == "HEIZKESSEL"))
             {
                 double einsatz = Mwh(k.Elektro ? k.Strom : k.Brennstoffeinsatz);
                 double waerme = Mwh(k.Waerme);
+                bool oel = Kesselkennlinie.IstOel(StilleDb.Zahl(k.Brennstoff));
+                var (stunden, starts) = Betrieb(k.Waerme);
                 v.Ausfuehren(
                     "INSERT INTO \"Tab_ErgebnisHeizkesselModul\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Modul\", \"Brennstoff\", "
-                    + "\"Brennstoffverbrauch\", \"Verbrauch\", \"Waermeproduktion\", \"Jahresnutzungsgrad\") VALUES (?, ?, ?, ?, ?, ?, ?, ?)",
+                    + "\"Brennstoffverbrauch\", \"Verbrauch\", \"Waermeproduktion\", \"Jahresnutzungsgrad\", \"Waerme_Gas\", \"Waerme_Oel\", "
+                    + "\"Leistung\", \"Laufstunden\", \"Starts\") VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
                     new DbParam("@e", id), new DbParam("@a", k.IdAnlage), new DbParam("@m", k.Bezeichner),
                     new DbParam("@b", k.Brennstoff), new DbParam("@bv", einsatz), new DbParam("@v", einsatz),
-                    new DbParam("@w", waerme), new DbParam("@n", einsatz > 0 ? waerme / einsatz : k.Nutzungsgrad));
+                    new DbParam("@w", waerme), new DbParam("@n", einsatz > 0 ? waerme / einsatz : k.Nutzungsgrad),
+                    new DbParam("@g", oel ? 0.0 : waerme), new DbParam("@o", oel ? waerme : 0.0), new DbParam("@l", k.LeistungKw),
+                    new DbParam("@lh", stunden), new DbParam("@st", starts));
             }
             var bhkw = e.Anlagen.Where(a => a.Schluessel == "BHKW_WAERME").ToList();
             if (bhkw.Count > 0)

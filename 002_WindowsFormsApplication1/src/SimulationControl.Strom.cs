@@ -15,11 +15,12 @@ namespace WindowsFormsApplication1
         private static readonly Bedarfsprofilkopie.Tabellen Stromverbraucher =
             new Bedarfsprofilkopie.Tabellen("Tab_Stromverbraucher", "Tab_Stromverbrauchertyp", "ID_Stromverbraucher");
 
-        /// <summary>Eine PV-Anlage im Lauf: ihre Leistung [kWp] und ihr Ertrag je Stunde [kWh].</summary>
+        /// <summary>Eine PV-Anlage im Lauf: die Zahl ihrer Module, ihre Leistung [kWp] und ihr Ertrag je Stunde [kWh].</summary>
         internal sealed class PvAnlage
         {
             public int IdAnlage;
             public string Bezeichner = "";
+            public int Anzahl;
             public double LeistungKwp;
             public double[] Ertrag = new double[STUNDEN_JAHR];
         }
@@ -144,6 +145,7 @@ namespace WindowsFormsApplication1
                 {
                     IdAnlage = StilleDb.Zahl(r["ID"]),
                     Bezeichner = StilleDb.Text(r["Bezeichner"]) ?? "",
+                    Anzahl = (int)Math.Round(StilleDb.Kommazahl(r["PV_Leistung"])),
                     LeistungKwp = StilleDb.Kommazahl(r["PV_Leistung"]) * StilleDb.Kommazahl(r["Leistung"]) / 1000.0,
                 };
                 for (int h = 0; h < STUNDEN_JAHR && klima != null && h < klima.Count; h++)
@@ -191,8 +193,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Schreibt die Strombilanz zum Ergebnis: Strombedarf, Spitze, Netzbezug, Einspeisung und
-        /// den Bedarf der Verbraucher in <c>Tab_ErgebnisEnergiebedarf</c>; je PV-Anlage ihren
-        /// Ertrag mit Eigenverbrauch und Einspeisung (die Bilanz der Stunde im Verhältnis der
+        /// den Bedarf der Verbraucher in <c>Tab_ErgebnisEnergiebedarf</c>; je PV-Anlage ihre
+        /// Modulzahl und ihren Ertrag mit Eigenverbrauch und Einspeisung (die Bilanz der Stunde im Verhältnis der
         /// Erträge, dazu ihr Teil der Speicherladung); je Speicher Ladung, Entladung, Verluste
         /// und Kapazität; beim BHKW seine Einspeisung.
         /// </summary>
@@ -216,10 +218,10 @@ namespace WindowsFormsApplication1
                 }
                 v.Ausfuehren(
                     "INSERT INTO \"Tab_ErgebnisPhotovoltaik\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Modul\", \"Modulleistung\", "
-                    + "\"Stromproduktion\", \"Eigenverbrauch\", \"Einspeisung\", \"Speicherladung_PV_MWh\") VALUES (?, ?, ?, ?, ?, ?, ?, ?)",
+                    + "\"Stromproduktion\", \"Eigenverbrauch\", \"Einspeisung\", \"Speicherladung_PV_MWh\", \"Anzahl\") VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?)",
                     new DbParam("@e", id), new DbParam("@a", a.IdAnlage), new DbParam("@m", a.Bezeichner),
                     new DbParam("@k", a.LeistungKwp), new DbParam("@s", Mwh(a.Ertrag)), new DbParam("@ev", eigen / 1000.0),
-                    new DbParam("@ei", einsp / 1000.0), new DbParam("@sp", Math.Max(0, speicher) / 1000.0));
+                    new DbParam("@ei", einsp / 1000.0), new DbParam("@sp", Math.Max(0, speicher) / 1000.0), new DbParam("@n", a.Anzahl));
             }
             for (int u = 0; u < s.Speicher.Count; u++)
             {

@@ -72,9 +72,20 @@ public interface IProjektQuelle
 
     IReadOnlyDictionary<string, object?>? ProjektKopieGaben() => null;
 
+    /// <summary>Die Gaben der Projektwahl zum Löschen (PROJEKT_LOESCHEN): die Projekte als Zeilen.</summary>
+    IReadOnlyDictionary<string, object?>? ProjektLoeschenGaben() => null;
+
+    /// <summary>
+    /// Löscht die Projekte mit jeder Zeile, die an ihnen hängt, in einem Vorgang, auf Wunsch nach
+    /// einer Sicherung der Datenbank; leer bei Erfolg, sonst die Meldung.
+    /// </summary>
+    string ProjekteLoeschen(IReadOnlyList<int> projekte, bool sicherung) => "";
+
     IReadOnlyDictionary<string, object?>? PeakShavingGaben(int idProjekt) => null;
 
     IReadOnlyDictionary<string, object?>? StromganglinieAdminGaben() => null;
+
+    IReadOnlyDictionary<string, object?>? WaermebedarfAdminGaben() => null;
 
     IReadOnlyDictionary<string, object?>? KostenverwaltungGaben() => null;
 
@@ -110,6 +121,12 @@ public interface IProjektQuelle
     /// <summary>Die Gaben der Gebäudeverwaltung des Menübands (Form_Gebaeude_Admin).</summary>
     IReadOnlyDictionary<string, object?>? GebaeudeAdminGaben() => null;
 
+    /// <summary>Die Gaben des Gebäudedialogs zum Projekt (Kachel Form_Projektgebaeude der Startseite).</summary>
+    IReadOnlyDictionary<string, object>? GebaeudeSeiteGaben(int idProjekt) => null;
+
+    /// <summary>Die Gaben des Kältebedarfsdialogs zum Projekt (Kachel Form_Kaeltebedarf der Startseite).</summary>
+    IReadOnlyDictionary<string, object>? KaeltebedarfGaben(int idProjekt) => null;
+
     /// <summary>Die Gaben des Katalogbrowsers einer Erzeugerverwaltung des Menübands (etwa Form_BHKWAdmin).</summary>
     IReadOnlyDictionary<string, object?>? ErzeugerKatalogGaben(string maske) => null;
 
@@ -118,6 +135,13 @@ public interface IProjektQuelle
 
     /// <summary>Die Gaben der Programmeinstellungen (EINSTELLUNGEN).</summary>
     IReadOnlyDictionary<string, object?>? EinstellungenGaben() => null;
+
+    /// <summary>
+    /// Die Gaben der Ansicht eines Menüziels aus Hilfe und Entwicklung (<see cref="EPOS.UI.Seiten.Menueansichten"/>:
+    /// VERSION, FERNWARTUNG, LIZENZ, LIZENZ_VERWALTUNG, ENTWICKLER_DIAGNOSE, ENTWICKLER_AUSNAHMEN,
+    /// AUSLIEFERUNGSSPERREN, KATALOGABGLEICH).
+    /// </summary>
+    IReadOnlyDictionary<string, object?>? MenueansichtGaben(string ziel) => null;
 
     LizenzLage? Lizenzlage() => null;
 }

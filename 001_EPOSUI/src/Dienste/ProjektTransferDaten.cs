@@ -19,13 +19,13 @@ public sealed class ProjektTransferDaten
     public Func<Task<string?>>? ZielordnerWaehlen { get; init; }
 
     /// <summary>Fragt ein Paket zum Einlesen; leer bei Abbruch.</summary>
-    public Func<string>? PaketLesen { get; init; }
+    public Func<Task<string>>? PaketLesen { get; init; }
 
     /// <summary>Fragt mehrere Pakete zum Einlesen.</summary>
     public Func<Task<IReadOnlyList<string>>>? PaketeLesen { get; init; }
 
     /// <summary>Fragt den Speicherort eines Pakets zum vorgeschlagenen Dateinamen; leer bei Abbruch.</summary>
-    public Func<string, string>? PaketSchreiben { get; init; }
+    public Func<string, Task<string>>? PaketSchreiben { get; init; }
 
     /// <summary>Liest den Kopf eines Pakets.</summary>
     public Func<string, PaketVorschau> Vorschau { get; init; } = _ => PaketVorschau.Unlesbar("");

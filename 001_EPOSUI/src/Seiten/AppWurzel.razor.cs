@@ -33,8 +33,12 @@ namespace EPOS.UI.Seiten
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _klimadaten;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _projektVariante;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _projektKopie;
+        private System.Collections.Generic.IReadOnlyDictionary<string, object>? _projektLoeschen;
+        private string _loeschmeldung = "";
+        private bool _loeschFehler;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _peakShaving;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _stromganglinien;
+        private System.Collections.Generic.IReadOnlyDictionary<string, object>? _waermebedarfe;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _kostenverwaltung;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _nutzungsdauern;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _kaeltemittel;
@@ -51,11 +55,15 @@ namespace EPOS.UI.Seiten
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _sonneneintragsanteile;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _modulKatalog;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _gebaeudeAdmin;
+        private System.Collections.Generic.IReadOnlyDictionary<string, object>? _projektgebaeude;
+        private System.Collections.Generic.IReadOnlyDictionary<string, object>? _kaeltebedarf;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _erzeugerKatalog;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _waermepumpeStamm;
         private EPOS.UI.Dienste.ProjektTransferDaten? _projektTransfer;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _einstellungen;
+        private System.Collections.Generic.IReadOnlyDictionary<string, object>? _menueansicht;
         private EPOS.UI.Dienste.ProjektZeile? _projekt;
+        private WindowsFormsApplication1.IProjektKontext? _kontext;
         private EPOS.UI.Seiten.Assistent.AssistentSeite? _assistentSeite;
         private bool _assistentGeklaert;
         private string _simulationMarke = "";
@@ -65,6 +73,8 @@ namespace EPOS.UI.Seiten
         private string _berichteKostenBlatt = "";
         private string _blattwunschOffen = "";
         private string _statuszeile = "";
+        private string _startmeldung = "";
+        private bool _startmeldungWarnung;
         private string _ansichtFehler = "";
         private WindowsFormsApplication1.LizenzLage? _lizenz;
         private string _lizenzbanner = "";
@@ -131,10 +141,28 @@ namespace EPOS.UI.Seiten
         public string KeineProjektkopieText { get; set; } = "„Speichern unter“ steht auf diesem Gerät noch nicht zur Verfügung.";
 
         [Parameter]
+        public string KeinZuletztText { get; set; } = "Es wurde noch kein Projekt geöffnet, das noch besteht.";
+
+        [Parameter]
+        public string KeinProjektLoeschenText { get; set; } = "„Projekt löschen“ steht auf diesem Gerät noch nicht zur Verfügung.";
+
+        [Parameter]
+        public string LoeschenTitelText { get; set; } = "Projekte löschen";
+
+        [Parameter]
+        public string MeldungGeloescht { get; set; } = "{0} Projekt(e) gelöscht.";
+
+        [Parameter]
+        public string MeldungNichtGeloescht { get; set; } = "Die Projekte wurden nicht gelöscht: {0}";
+
+        [Parameter]
         public string KeinPeakShavingText { get; set; } = "Die Lastspitzenkappung steht auf diesem Gerät noch nicht zur Verfügung.";
 
         [Parameter]
         public string KeineStromganglinienText { get; set; } = "Die Stromganglinien-Verwaltung steht auf diesem Gerät noch nicht zur Verfügung.";
+
+        [Parameter]
+        public string KeineWaermebedarfeText { get; set; } = "Die Verwaltung der Wärmelastgänge steht auf diesem Gerät noch nicht zur Verfügung.";
 
         [Parameter]
         public string KeineKostenverwaltungText { get; set; } = "Die Kostenverwaltung steht auf diesem Gerät noch nicht zur Verfügung.";
@@ -234,6 +262,14 @@ namespace EPOS.UI.Seiten
                     baum.AddComponentParameter(11, "Text", _ansichtFehler);
                     baum.CloseComponent();
                 }
+                // Die Meldung des Vorgangs, der hier endet (Speichern, Kopie, Variante).
+                if (!string.IsNullOrEmpty(_startmeldung))
+                {
+                    baum.OpenComponent<EPOS.UI.Bausteine.Warnbanner>(180);
+                    baum.AddComponentParameter(181, "Stufe", _startmeldungWarnung ? EPOS.UI.Bausteine.WarnStufe.Warnung : EPOS.UI.Bausteine.WarnStufe.Erfolg);
+                    baum.AddComponentParameter(182, "Text", _startmeldung);
+                    baum.CloseComponent();
+                }
                 baum.OpenComponent<EPOS.UI.Seiten.Start.Startseite>(12);
                 baum.AddMultipleAttributes(13, _startseite);
                 // The start page shows its own header band only when the tool passes no
@@ -273,6 +309,19 @@ namespace EPOS.UI.Seiten
                 MaskeZeigen<EPOS.UI.Dialoge.Projekt.ProjektVarianteDialog>(baum, 29, _projektVariante, EventCallback.Factory.Create<EPOS.UI.Dialoge.Projekt.ProjektVarianteWahl?>(this, BeiProjektVarianteFertig));
                 return;
             }
+            if (_ansicht=="PROJEKT_LOESCHEN" && _projektLoeschen!=null)
+            {
+                baum.OpenComponent<EPOS.UI.Dialoge.Projekt.ProjektWahlDialog>(185);
+                baum.AddMultipleAttributes(186, _projektLoeschen);
+                baum.AddComponentParameter(187, "Zweck", EPOS.UI.Dialoge.Projekt.ProjektWahlDialog.ProjektZweck.Loeschen);
+                baum.AddComponentParameter(188, "Mehrfach", true);
+                baum.AddComponentParameter(189, "SicherungAngeboten", true);
+                baum.AddComponentParameter(190, "TitelText", LoeschenTitelText);
+                baum.AddComponentParameter(191, "LoeschauftragErteilt", EventCallback.Factory.Create<EPOS.UI.Dialoge.Projekt.ProjektLoeschauftrag>(this, BeiLoeschauftrag));
+                baum.AddComponentParameter(192, "Geschlossen", EventCallback.Factory.Create<WindowsFormsApplication1.ProjektKopfZeile?>(this, BeiProjektLoeschenFertig));
+                baum.CloseComponent();
+                return;
+            }
             if (_ansicht=="Form_ProjektSpeichernUnter" && _projektKopie!=null)
             {
                 MaskeZeigen<EPOS.UI.Dialoge.Projekt.ProjektKopieDialog>(baum, 32, _projektKopie, EventCallback.Factory.Create<bool>(this, BeiProjektKopieFertig));
@@ -286,6 +335,11 @@ namespace EPOS.UI.Seiten
             if (_ansicht=="Form_Stromganglinie_Admin" && _stromganglinien!=null)
             {
                 MaskeZeigen<EPOS.UI.Dialoge.Strom.StromganglinieAdminDialog>(baum, 38, _stromganglinien, EventCallback.Factory.Create<bool>(this, BeiStromganglinienFertig));
+                return;
+            }
+            if (_ansicht=="Form_AdminWaermeeinlesen" && _waermebedarfe!=null)
+            {
+                MaskeZeigen<EPOS.UI.Dialoge.Bedarf.WaermebedarfAdminDialog>(baum, 38, _waermebedarfe, EventCallback.Factory.Create<bool>(this, BeiStromganglinienFertig));
                 return;
             }
             if (_ansicht=="KOSTENVERWALTUNG" && _kostenverwaltung!=null)
@@ -361,6 +415,16 @@ namespace EPOS.UI.Seiten
             if (_ansicht=="Form_Gebaeude_Admin" && _gebaeudeAdmin!=null)
             {
                 MaskeZeigen<EPOS.UI.Dialoge.Bedarf.GebaeudeAdminDialog>(baum, 163, _gebaeudeAdmin, EventCallback.Factory.Create<bool>(this, _ => ZurueckZurListe()));
+                return;
+            }
+            if (_ansicht=="Form_Kaeltebedarf" && _kaeltebedarf!=null)
+            {
+                MaskeZeigen<EPOS.UI.Dialoge.Bedarf.BedarfsProfileDialog>(baum, 193, _kaeltebedarf, EventCallback.Factory.Create<bool>(this, _ => ZurueckZurListe()));
+                return;
+            }
+            if (_ansicht=="Form_Projektgebaeude" && _projektgebaeude!=null)
+            {
+                MaskeZeigen<EPOS.UI.Dialoge.Bedarf.GebaeudeDialog>(baum, 190, _projektgebaeude, EventCallback.Factory.Create<bool>(this, _ => ZurueckZurListe()));
                 return;
             }
             if (IstModulKatalog(_ansicht) && _modulKatalog!=null)
@@ -457,6 +521,16 @@ namespace EPOS.UI.Seiten
             if (_ansicht=="KI_ASSISTENT" && _kiAssistent!=null)
             {
                 MaskeZeigen<EPOS.UI.Dialoge.Hilfe.KiChatDialog>(baum, 114, _kiAssistent, EventCallback.Factory.Create(this, (Action)ZurueckVomAssistenten));
+                return;
+            }
+            if (_menueansicht!=null && Menueansichten.Maske(_ansicht) is System.Type menuemaske)
+            {
+                // Version, licence and developer views share one branch; the key keeps each target's own dialog.
+                baum.OpenComponent(190, menuemaske);
+                baum.SetKey(_ansicht);
+                baum.AddMultipleAttributes(191, _menueansicht);
+                baum.AddComponentParameter(192, "Geschlossen", Menueansichten.Geschlossen(menuemaske, this, ZurueckZurListe));
+                baum.CloseComponent();
                 return;
             }
             // The hint only appears above the project list. Every mask branch returns before this
@@ -645,6 +719,12 @@ namespace EPOS.UI.Seiten
                 // keeps the component alive and reloads it after disposal.
                 Zustand.Geaendert += BeiZustand;
             }
+            // Der Projektkontext des Programms öffnet Projekte auch außerhalb der Wurzel (Startkachel, Assistent).
+            _kontext = WindowsFormsApplication1.Dienste.Projekt;
+            if (_kontext!=null)
+            {
+                _kontext.Gewechselt += BeiKontextwechsel;
+            }
             LizenzlageUebernehmen();
             // If the configured start view fails, the project list is shown without an error
             // notice.
@@ -687,6 +767,10 @@ namespace EPOS.UI.Seiten
                 Zustand.Geaendert -= BeiZustand;
             }
             WindowsFormsApplication1.KiChatKontext.AufrufGeaendert -= BeiAufrufwechsel;
+            if (_kontext!=null)
+            {
+                _kontext.Gewechselt -= BeiKontextwechsel;
+            }
             // The reference comparison protects an instance that has since registered from being
             // overwritten with null.
             if (ReferenceEquals(EPOS.UI.Dienste.Navigationsziel.Aktuell, this))
@@ -702,6 +786,12 @@ namespace EPOS.UI.Seiten
             _ = InvokeAsync(() =>
             {
                 Laden();
+                // Ein Projekt, das eine Seite über den Zustand öffnet, wird das offene aller Masken.
+                var gemeldet = Zustand?.ProjektId ?? 0;
+                if (gemeldet>0 && gemeldet!=(_projekt?.Id ?? 0))
+                {
+                    ProjektSetzen(gemeldet);
+                }
                 StateHasChanged();
             });
         }
@@ -733,7 +823,7 @@ namespace EPOS.UI.Seiten
         /// Die Gaben des Simulations-Dialogs: an der Datenquelle, vom Werkzeug ersetzt (H-16a-1-a).
         /// </summary>
         private System.Collections.Generic.IReadOnlyDictionary<string, object> SimulationGabenHolen() =>
-            SimulationGaben?.Invoke() ?? Quelle.SimulationGaben(_projekt?.Id ?? 0);
+            SimulationGaben?.Invoke() ?? Quelle.SimulationGaben(OffenesProjekt());
 
         /// <summary>
         /// Merkt die gerade gezeigte Maske mitsamt ihrem Schritt auf dem Rückweg; nur einen
@@ -912,9 +1002,13 @@ namespace EPOS.UI.Seiten
         /// </summary>
         private void BeiOeffnen((EPOS.UI.Dienste.ProjektZeile Zeile, string Ziel) wahl)
         {
-            _projekt = wahl.Zeile;
             _statuszeile = "";
-            // The project is set before Zeige, because every branch reads its Id from _projekt.
+            // The project is set before Zeige, because every branch reads its Id from OffenesProjekt.
+            ProjektSetzen(wahl.Zeile?.Id ?? 0);
+            if (wahl.Zeile!=null)
+            {
+                _projekt = wahl.Zeile;
+            }
             Zeige(wahl.Ziel);
         }
 
@@ -972,7 +1066,7 @@ namespace EPOS.UI.Seiten
             {
                 // Gaben passed in as a parameter take precedence over the source. Without an open
                 // project, Id 0 is requested.
-                _startseite = MitZustand(StartseiteGaben ?? Quelle.StartseiteGaben(_projekt?.Id ?? 0));
+                _startseite = MitZustand(MitProjektwahl(StartseiteGaben ?? Quelle.StartseiteGaben(OffenesProjekt())));
                 if (_startseite==null)
                 {
                     _statuszeile = KeineStartseiteText;
@@ -988,7 +1082,7 @@ namespace EPOS.UI.Seiten
             }
             if (maske=="BERICHTE_KOSTEN")
             {
-                _berichteKosten = MitZustand(BerichteKostenGaben ?? Quelle.BerichteKostenGaben(_projekt?.Id ?? 0));
+                _berichteKosten = MitZustand(BerichteKostenGaben ?? Quelle.BerichteKostenGaben(OffenesProjekt()));
                 if (_berichteKosten==null)
                 {
                     _statuszeile = KeineBerichteText;
@@ -1020,7 +1114,7 @@ namespace EPOS.UI.Seiten
             }
             if (maske=="PROJEKT_ALS_VARIANTE")
             {
-                _projektVariante = Quelle.ProjektVarianteGaben(_projekt?.Id ?? 0);
+                _projektVariante = Quelle.ProjektVarianteGaben(OffenesProjekt());
                 if (_projektVariante==null)
                 {
                     _statuszeile = KeineProjektvarianteText;
@@ -1037,19 +1131,64 @@ namespace EPOS.UI.Seiten
                     _statuszeile = KeineProjektkopieText;
                     return false;
                 }
+                // Das offene Projekt ist die vorgewählte Quelle der Kopie.
+                if (!_projektKopie.ContainsKey("AktivesProjekt"))
+                {
+                    _projektKopie = new Dictionary<string, object>(_projektKopie, StringComparer.Ordinal) { ["AktivesProjekt"] = OffenesProjekt() };
+                }
+                _ansicht = maske;
+                return true;
+            }
+            if (maske=="PROJEKT_ZULETZT")
+            {
+                // Wie die Startkachel: das zuletzt geöffnete Projekt wird das offene, die Startseite zeigt es.
+                var (_, zuletzt) = WindowsFormsApplication1.ProjektKontextCtrl.ZuletztGeoeffnet();
+                if (zuletzt<=0 || !WindowsFormsApplication1.ProjektDatenquelle.ProjektWechseln(zuletzt))
+                {
+                    _statuszeile = KeinZuletztText;
+                    return false;
+                }
+                ProjektSetzen(zuletzt);
+                return Zeige("STARTSEITE", merken: merken);
+            }
+            if (maske=="PROJEKT_LOESCHEN")
+            {
+                _projektLoeschen = Quelle.ProjektLoeschenGaben();
+                if (_projektLoeschen==null)
+                {
+                    _statuszeile = KeinProjektLoeschenText;
+                    return false;
+                }
+                _ansicht = maske;
+                return true;
+            }
+            if (maske=="Form_Kaeltebedarf")
+            {
+                // Die Kältebedarfe des offenen Projekts; ohne gespeichertes Projekt bleibt die Ansicht.
+                _kaeltebedarf = Quelle.KaeltebedarfGaben(OffenesProjekt());
+                if (_kaeltebedarf==null)
+                {
+                    return false;
+                }
                 _ansicht = maske;
                 return true;
             }
             if (maske=="Form_Projektgebaeude")
             {
-                // This target is led but always rejected with a fixed text. The current view
-                // stays.
-                _statuszeile = WindowsFormsApplication1.MyResource.Resource.WURZEL_PROJEKTGEBAEUDE_NICHT;
-                return false;
+                // Die Gebäude des offenen Projekts im Gebäudedialog; ohne gespeichertes Projekt bleibt
+                // die Ansicht, und die Statuszeile nennt den Grund.
+                _projektgebaeude = Quelle.GebaeudeSeiteGaben(OffenesProjekt());
+                if (_projektgebaeude==null)
+                {
+                    _statuszeile = WindowsFormsApplication1.MyResource.Resource.WURZEL_PROJEKTGEBAEUDE_NICHT;
+                    return false;
+                }
+                _ansicht = maske;
+                return true;
             }
             if (maske=="Form_PeakShaving")
             {
-                _peakShaving = Quelle.PeakShavingGaben(_projekt?.Id ?? 0);
+                _peakShaving = Quelle.PeakShavingGaben(OffenesProjekt());
                 if (_peakShaving==null)
                 {
                     _statuszeile = KeinPeakShavingText;
@@ -1064,6 +1203,17 @@ namespace EPOS.UI.Seiten
                 if (_stromganglinien==null)
                 {
                     _statuszeile = KeineStromganglinienText;
+                    return false;
+                }
+                _ansicht = maske;
+                return true;
+            }
+            if (maske=="Form_AdminWaermeeinlesen")
+            {
+                _waermebedarfe = Quelle.WaermebedarfAdminGaben();
+                if (_waermebedarfe==null)
+                {
+                    _statuszeile = KeineWaermebedarfeText;
                     return false;
                 }
                 _ansicht = maske;
@@ -1293,9 +1443,19 @@ namespace EPOS.UI.Seiten
                 _ansicht = maske;
                 return true;
             }
+            if (Menueansichten.Maske(maske)!=null)
+            {
+                _menueansicht = Quelle.MenueansichtGaben(maske);
+                if (_menueansicht==null)
+                {
+                    return false;
+                }
+                _ansicht = maske;
+                return true;
+            }
             if (maske=="BHKW_WIRTSCHAFTLICHKEIT")
             {
-                _bhkw = Quelle.BhkwDaten(_projekt?.Id ?? 0);
+                _bhkw = Quelle.BhkwDaten(OffenesProjekt());
                 if (_bhkw==null)
                 {
                     _statuszeile = KeinBhkwText;
@@ -1347,8 +1507,8 @@ namespace EPOS.UI.Seiten
                 // Example: ASSISTENT with project Id 12 gives 1, which means the Bestand entry.
                 var b = betriebsart ?? (maske=="PROJEKT_NEU"
                     ? 0
-                    : maske=="PROJEKT_BEARBEITEN" ? 1 : ((_projekt?.Id ?? 0) > 0 ? 1 : 0));
-                _assistent = AssistentGaben?.Invoke(b) ?? Quelle.AssistentGaben(b, _projekt?.Id ?? 0);
+                    : maske=="PROJEKT_BEARBEITEN" ? 1 : (OffenesProjekt() > 0 ? 1 : 0));
+                _assistent = AssistentGaben?.Invoke(b) ?? Quelle.AssistentGaben(b, OffenesProjekt());
                 if (_assistent==null)
                 {
                     _statuszeile = KeinProjektassistentText;
@@ -1363,7 +1523,7 @@ namespace EPOS.UI.Seiten
             }
             if (maske=="STROMSPEICHER_AUSLEGUNG")
             {
-                _auslegung = StromspeicherAuslegungGaben?.Invoke() ?? Quelle.StromspeicherAuslegungGaben(_projekt?.Id ?? 0);
+                _auslegung = StromspeicherAuslegungGaben?.Invoke() ?? Quelle.StromspeicherAuslegungGaben(OffenesProjekt());
                 if (_auslegung==null)
                 {
                     _statuszeile = KeineAuslegungText;
@@ -1379,7 +1539,7 @@ namespace EPOS.UI.Seiten
             }
             if (maske=="PUFFER_AUSLEGUNG")
             {
-                var puffer = _projekt?.Id ?? 0;
+                var puffer = OffenesProjekt();
                 _pufferAuslegung = PufferAuslegungGaben?.Invoke(puffer) ?? Quelle.PufferAuslegungGaben(puffer);
                 if (_pufferAuslegung==null)
                 {
@@ -1395,7 +1555,7 @@ namespace EPOS.UI.Seiten
             }
             if (maske=="KI_ASSISTENT")
             {
-                var ki = Quelle.KiAssistentGaben(_projekt?.Id ?? 0);
+                var ki = Quelle.KiAssistentGaben(OffenesProjekt());
                 if (ki==null)
                 {
                     _statuszeile = KeinAssistentText;
@@ -1440,8 +1600,10 @@ namespace EPOS.UI.Seiten
             _klimadaten = null;
             _projektVariante = null;
             _projektKopie = null;
+            _projektLoeschen = null;
             _peakShaving = null;
             _stromganglinien = null;
+            _waermebedarfe = null;
             _kostenverwaltung = null;
             _nutzungsdauern = null;
             _kaeltemittel = null;
@@ -1457,10 +1619,13 @@ namespace EPOS.UI.Seiten
             _nutzungsartKatalog = null;
             _modulKatalog = null;
             _gebaeudeAdmin = null;
+            _projektgebaeude = null;
+            _kaeltebedarf = null;
             _erzeugerKatalog = null;
             _waermepumpeStamm = null;
             _projektTransfer = null;
             _einstellungen = null;
+            _menueansicht = null;
             // Same reason as the flags above. With this flag still false, an open storage design
             // page would block the return to the start view.
             _auslegungGeklaert = true;
@@ -1478,10 +1643,11 @@ namespace EPOS.UI.Seiten
         {
             if (ergebnis!=null)
             {
-                var neu = Quelle.EnergietraegerUebernehmen(_projekt?.Id ?? 0, ergebnis);
+                var neu = Quelle.EnergietraegerUebernehmen(OffenesProjekt(), ergebnis);
                 // An empty or null result counts as "nothing created". Otherwise the new name is
                 // inserted as {0} in MeldungAngelegt.
-                _statuszeile = string.IsNullOrEmpty(neu) ? MeldungNichtAngelegt : string.Format(MeldungAngelegt, neu);
+                MitMeldungZurueck(string.IsNullOrEmpty(neu) ? MeldungNichtAngelegt : string.Format(MeldungAngelegt, neu), string.IsNullOrEmpty(neu));
+                return;
             }
             ZurueckZurListe();
         }
@@ -1496,8 +1662,42 @@ namespace EPOS.UI.Seiten
         private void BeiProjektKopieFertig(bool dupliziert)
         {
             // Without duplication the status line is emptied, so no older message remains.
-            _statuszeile = dupliziert ? MeldungGespeichert : "";
-            ZurueckZurListe();
+            MitMeldungZurueck(dupliziert ? MeldungGespeichert : "");
+        }
+
+        /// <summary>
+        /// Der Löschauftrag der Projektwahl: die Projekte samt allem, was an ihnen hängt, in einem
+        /// Vorgang gelöscht; war das offene dabei, ist keines mehr offen.
+        /// </summary>
+        private void BeiLoeschauftrag(EPOS.UI.Dialoge.Projekt.ProjektLoeschauftrag auftrag)
+        {
+            var ids = auftrag.Projekte.Select(p => p.Id).Where(id => id>0).Distinct().ToList();
+            if (ids.Count==0)
+            {
+                _loeschmeldung = "";
+                return;
+            }
+            var fehler = Quelle.ProjekteLoeschen(ids, auftrag.Sicherung);
+            _loeschFehler = !string.IsNullOrEmpty(fehler);
+            if (_loeschFehler)
+            {
+                _loeschmeldung = string.Format(System.Globalization.CultureInfo.CurrentCulture, MeldungNichtGeloescht, fehler);
+                return;
+            }
+            _loeschmeldung = string.Format(System.Globalization.CultureInfo.CurrentCulture, MeldungGeloescht, ids.Count);
+            if (ids.Contains(OffenesProjekt()))
+            {
+                ProjektSetzen(0);
+            }
+            Laden();
+        }
+
+        /// <summary>Die Projektwahl zum Löschen schließt: Liste und Startseite neu geladen, die Meldung des Auftrags dort.</summary>
+        private void BeiProjektLoeschenFertig(WindowsFormsApplication1.ProjektKopfZeile? zeile)
+        {
+            var (meldung, warnung) = (_loeschmeldung, _loeschFehler);
+            (_loeschmeldung, _loeschFehler) = ("", false);
+            MitMeldungZurueck(meldung, warnung);
         }
 
         /// <summary>Die Grenze ist gespeichert oder verworfen; der Aufrufer zeigt seinen Fortschritt.</summary>
@@ -1600,8 +1800,9 @@ namespace EPOS.UI.Seiten
         {
             if (wahl!=null)
             {
-                var neu = Quelle.ProjektVarianteUebernehmen(_projekt?.Id ?? 0, wahl.Value);
-                _statuszeile = string.IsNullOrEmpty(neu) ? MeldungNichtAngelegt : string.Format(MeldungAngelegt, neu);
+                var neu = Quelle.ProjektVarianteUebernehmen(OffenesProjekt(), wahl.Value);
+                MitMeldungZurueck(string.IsNullOrEmpty(neu) ? MeldungNichtAngelegt : string.Format(MeldungAngelegt, neu), string.IsNullOrEmpty(neu));
+                return;
             }
             ZurueckZurListe();
         }
@@ -1611,8 +1812,21 @@ namespace EPOS.UI.Seiten
         /// </summary>
         private void BeiAssistentFertig(bool gespeichert)
         {
-            _statuszeile = gespeichert ? MeldungGespeichert : "";
+            // Ein im Assistenten geöffnetes oder angelegtes Projekt ist danach das offene.
+            KontextUebernehmen();
+            MitMeldungZurueck(gespeichert ? MeldungGespeichert : "");
+        }
+
+        /// <summary>
+        /// Beendet einen Vorgang mit seiner Meldung: über der Projektliste und, wenn der Vorgang auf
+        /// der Startseite endet, dort.
+        /// </summary>
+        private void MitMeldungZurueck(string meldung, bool warnung = false)
+        {
+            _statuszeile = meldung;
             ZurueckZurListe();
+            _startmeldung = _ansicht=="STARTSEITE" ? meldung : "";
+            _startmeldungWarnung = warnung;
         }
 
         private void BeiProjektAngelegt(string ziel)
@@ -1895,8 +2109,9 @@ namespace EPOS.UI.Seiten
                 || maske=="PROJEKTLISTE"
                 || maske=="KLIMADATEN"
                 || maske=="PROJEKT_ALS_VARIANTE" || maske=="Form_ProjektSpeichernUnter"
+                || maske=="PROJEKT_ZULETZT" || maske=="PROJEKT_LOESCHEN"
                 || maske=="Form_PeakShaving"
-                || maske=="Form_Stromganglinie_Admin"
+                || maske=="Form_Stromganglinie_Admin" || maske=="Form_AdminWaermeeinlesen"
                 || maske=="KOSTENVERWALTUNG" || maske=="NUTZUNGSDAUER_VERWALTUNG"
                 || maske=="KAELTEMITTEL" || maske=="RUECKKUEHLWERK" || maske=="GESETZESKATALOG"
                 || maske=="BAUSTOFF_KATALOG"
@@ -1906,9 +2121,10 @@ namespace EPOS.UI.Seiten
                 || maske=="Form_Brauchwasser_Nutzungsarten"
                 || maske=="Form_Gebaeude_Admin"
                 || IstModulKatalog(maske)
-                || maske=="Form_Projektgebaeude"
+                || maske=="Form_Projektgebaeude" || maske=="Form_Kaeltebedarf"
                 || IstErzeugerKatalog(maske)
-                || maske=="Form_WP" || maske=="PROJEKT_TRANSFER" || maske=="EINSTELLUNGEN";
+                || maske=="Form_WP" || maske=="PROJEKT_TRANSFER" || maske=="EINSTELLUNGEN"
+                || Menueansichten.Maske(maske)!=null;
         }
 
         /// <summary>Die Modulkataloge (PV-Module, Wechselrichter, Stromspeicher) des Menübands.</summary>
@@ -1919,16 +2135,101 @@ namespace EPOS.UI.Seiten
         private static bool IstErzeugerKatalog(string maske) =>
             maske=="Form_Heizkessel_Admin" || maske=="Form_BHKWAdmin" || maske=="Form_SolarKollektorenAdmin" || maske=="Form_PufferSp_Admin";
 
+        /// <summary>
+        /// Das offene Projekt, aus dem jede Maske ihre Gaben holt: das zuletzt gewählte
+        /// (<see cref="ProjektSetzen"/> – aus der Liste, im Feld „Projekt:“ der Startseite, vom
+        /// Assistenten oder über den Projektkontext); ohne Wahl das des Seitenzustands, dann das des
+        /// Projektkontexts; sonst 0.
+        /// </summary>
         private int OffenesProjekt()
         {
-            // The open project in the list wins. Only without one is the global project context
-            // asked, and missing or non-existent gives 0.
             if ((_projekt?.Id ?? 0) > 0)
             {
                 return _projekt!.Id;
             }
+            if ((Zustand?.ProjektId ?? 0) > 0)
+            {
+                return Zustand!.ProjektId!.Value;
+            }
             var kontext = WindowsFormsApplication1.Dienste.Projekt;
             return (kontext!=null && kontext.Vorhanden) ? kontext.Id : 0;
+        }
+
+        /// <summary>
+        /// Macht das Projekt zum offenen Projekt aller Masken (0: keines): die Wurzel merkt es, der
+        /// Projektkontext des Programms übernimmt es (und merkt es als zuletzt geöffnet), der
+        /// Seitenzustand meldet es den Seiten.
+        /// </summary>
+        private void ProjektSetzen(int id)
+        {
+            _projekt = id<=0
+                ? null
+                : _projekte.FirstOrDefault(p => p.Id==id) ?? new EPOS.UI.Dienste.ProjektZeile(id, "", "", "");
+            if (WindowsFormsApplication1.Dienste.Projekt is WindowsFormsApplication1.ProjektKontextCtrl kontext && kontext.Id!=id)
+            {
+                if (id>0)
+                {
+                    kontext.Uebernehmen(id, "");
+                }
+                else
+                {
+                    kontext.Leeren();
+                }
+            }
+            if (Zustand!=null && (Zustand.ProjektId ?? 0)!=Math.Max(id, 0))
+            {
+                Zustand.Melden(Math.Max(id, 0));
+            }
+        }
+
+        /// <summary>Übernimmt ein Projekt, das der Projektkontext des Programms geöffnet hat (Startkachel, Assistent).</summary>
+        private void KontextUebernehmen()
+        {
+            var kontext = WindowsFormsApplication1.Dienste.Projekt;
+            if (kontext!=null && kontext.Vorhanden && kontext.Id>0 && kontext.Id!=(_projekt?.Id ?? 0))
+            {
+                ProjektSetzen(kontext.Id);
+            }
+        }
+
+        private void BeiKontextwechsel()
+        {
+            // The context is global and may switch from another circuit's thread.
+            _ = InvokeAsync(() =>
+            {
+                KontextUebernehmen();
+                StateHasChanged();
+            });
+        }
+
+        /// <summary>
+        /// Die Gaben der Startseite, deren Projektwahl (Feld „Projekt:“ und die Kachel „Zuletzt
+        /// geöffnet“) das offene Projekt aller Masken setzt.
+        /// </summary>
+        private IReadOnlyDictionary<string, object>? MitProjektwahl(IReadOnlyDictionary<string, object>? gaben)
+        {
+            if (gaben==null || gaben.GetValueOrDefault("ProjektId") is not Func<int> projektId)
+            {
+                return gaben;
+            }
+            var neu = new Dictionary<string, object>(gaben, StringComparer.Ordinal);
+            void Folgen()
+            {
+                var id = projektId();
+                if (id>0 && id!=OffenesProjekt())
+                {
+                    ProjektSetzen(id);
+                }
+            }
+            if (gaben.GetValueOrDefault("VarianteGewaehlt") is Action<int> gewaehlt)
+            {
+                neu["VarianteGewaehlt"] = new Action<int>(id => { gewaehlt(id); Folgen(); });
+            }
+            if (gaben.GetValueOrDefault("Geklickt") is Action<string> geklickt)
+            {
+                neu["Geklickt"] = new Action<string>(schluessel => { geklickt(schluessel); Folgen(); });
+            }
+            return neu;
         }
 
         private IReadOnlyDictionary<string, object>? GabenSicher(string maske, Func<IReadOnlyDictionary<string, object>> bau, out string? fehler)
@@ -2017,8 +2318,9 @@ namespace EPOS.UI.Seiten
                     _blattwunschOffen = platz;
                 }
                 // Every new open clears an old error. One that remains therefore always belongs to
-                // this open.
+                // this open. The message of a finished flow is cleared with it.
                 _ansichtFehler = "";
+                _startmeldung = "";
                 bool fehlgeschlagen;
                 try
                 {

@@ -140,6 +140,45 @@ public partial class Hauptfenster : ComponentBase
         _wurzel?.OeffneMaske(punkt.Ziel, punkt.Argument);
     }
 
+    /// <summary>
+    /// Die Tastenkürzel, die neben den Menüzeilen stehen (Strg+N, Strg+O, F1), durch Leerzeichen
+    /// getrennt; die Wirtsseite hält den Browser bei ihnen zurück.
+    /// </summary>
+    public string KuerzelListe => string.Join(" ", Zeilen(_eintraegeNeu ?? Eintraege).Select(p => p.Kuerzel).Where(k => k.Length > 0).Distinct());
+
+    /// <summary>
+    /// Ein Tastendruck, der das Kürzel einer Menüzeile trifft, wählt die Zeile wie ein Klick;
+    /// eine gesperrte Zeile bleibt ohne Wirkung.
+    /// </summary>
+    public async Task Taste(KeyboardEventArgs e)
+    {
+        string kuerzel = Kuerzel(e);
+        if (kuerzel.Length == 0)
+        {
+            return;
+        }
+        var punkt = Zeilen(_eintraegeNeu ?? Eintraege).FirstOrDefault(p => p.Kuerzel == kuerzel);
+        if (punkt != null && !punkt.Gesperrt)
+        {
+            await Springe(punkt);
+        }
+    }
+
+    /// <summary>Das Kürzel des Tastendrucks in der Schreibweise der Menütafel, etwa „Strg+O“ oder „F1“.</summary>
+    internal static string Kuerzel(KeyboardEventArgs e)
+    {
+        if (string.IsNullOrEmpty(e?.Key))
+        {
+            return "";
+        }
+        string taste = e.Key.Length == 1 ? e.Key.ToUpperInvariant() : e.Key;
+        return (e.CtrlKey ? "Strg+" : "") + (e.AltKey ? "Alt+" : "") + (e.ShiftKey ? "Umschalt+" : "") + taste;
+    }
+
+    /// <summary>Alle Zeilen des Menüs, jede Ebene, ohne Trennstriche.</summary>
+    private static IEnumerable<Menuepunkt> Zeilen(IEnumerable<Menuepunkt> punkte)
+        => punkte.Where(p => !p.Trenner).SelectMany(p => new[] { p }.Concat(Zeilen(p.Untereintraege)));
+
     public bool Zeige(string schluessel)
     {
         // Returns false when the root is not yet rendered or it does not open the screen.

@@ -73,6 +73,15 @@ public class Ganzzahlfeld : ComponentBase
         }
 
         builder.CloseElement();
+        // Eine abgewiesene Eingabe sagt, warum sie nicht gilt.
+        if (Fehlerhaft)
+        {
+            builder.OpenElement(21, "span");
+            builder.AddAttribute(22, "class", "epos-feld-meldung");
+            builder.AddAttribute(23, "role", "alert");
+            builder.AddContent(24, Zahlen.Abweisung(_text, Min, Max, true));
+            builder.CloseElement();
+        }
         builder.CloseElement();
     }
 

@@ -56,6 +56,23 @@ public static class Zahlen
                 || int.TryParse(t, NumberStyles.Integer, CultureInfo.InvariantCulture, out zahl));
     }
 
+    /// <summary>
+    /// Die Meldung zu einer abgewiesenen Eingabe eines Zahlenfelds: der Text ist keine (ganze)
+    /// Zahl oder liegt außerhalb der Grenzen, die das Feld nennt.
+    /// </summary>
+    public static string Abweisung(string? text, double? min, double? max, bool ganzzahlig)
+    {
+        var art = ganzzahlig ? "ganze Zahl" : "Zahl";
+        var grenzen = (min, max) switch
+        {
+            (double a, double b) => " von " + Anzeigetext(a) + " bis " + Anzeigetext(b),
+            (double a, null) => " ab " + Anzeigetext(a),
+            (null, double b) => " bis " + Anzeigetext(b),
+            _ => ""
+        };
+        return "„" + (text ?? "").Trim() + "“ gilt nicht: bitte eine " + art + grenzen + " eingeben.";
+    }
+
     /// <summary>Eine Leistung in ganzen Watt mit Einheit; „–“ ohne Wert.</summary>
     public static string Watt(double? wert)
         => wert is double w && double.IsFinite(w)

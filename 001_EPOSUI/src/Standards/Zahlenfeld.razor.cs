@@ -116,6 +116,15 @@ public class Zahlenfeld : ComponentBase
             builder.CloseElement();
         }
         builder.CloseElement();
+        // Eine abgewiesene Eingabe sagt, warum sie nicht gilt.
+        if (Fehlerhaft)
+        {
+            builder.OpenElement(30, "span");
+            builder.AddAttribute(31, "class", "epos-feld-meldung");
+            builder.AddAttribute(32, "role", "alert");
+            builder.AddContent(33, Zahlen.Abweisung(_text, Min, Max, false));
+            builder.CloseElement();
+        }
         builder.CloseElement();
     }
 

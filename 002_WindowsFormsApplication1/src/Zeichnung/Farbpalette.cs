@@ -16,6 +16,25 @@ public sealed class Farbpalette
     /// <summary>Die geltende Palette; ohne eigene Farben die Vorgabe.</summary>
     public static Farbpalette Aktuell { get; set; } = Vorgabe;
 
+    /// <summary>
+    /// Die Palette aus den gespeicherten Diagrammfarben der Einstellungen („NAME=#RRGGBB;…“,
+    /// <see cref="Diagrammfarben.Werte"/>): je genannte Rolle ihre Farbe mit der Deckung der Vorgabe,
+    /// sonst die Vorgabe; ohne eine gültige eigene Farbe die Vorgabe selbst.
+    /// </summary>
+    public static Farbpalette AusText(string? text)
+    {
+        var farben = Eingebaut();
+        bool eigen = false;
+        foreach (var eintrag in Diagrammfarben.Werte(text))
+        {
+            Farbrolle? rolle = Diagrammfarben.Rolle(eintrag.Key);
+            if (rolle == null || !Diagrammfarben.Lies(eintrag.Value, rolle.Vorgabe.A, out var farbe)) continue;
+            farben[rolle] = farbe;
+            eigen = true;
+        }
+        return eigen ? new Farbpalette(farben) : Vorgabe;
+    }
+
     /// <summary>Die Farbe der Rolle; eine unbekannte Rolle (oder keine) malt in der Farbe von UNBENANNT.</summary>
     public Farbe this[Farbrolle? rolle] =>
         rolle != null && _farben.TryGetValue(rolle, out var farbe) ? farbe : _farben[Farbrolle.UNBENANNT];

@@ -159,8 +159,8 @@ public class BerichteKostenGabenTests
         reiter.InvokeAsync(() => reiter.Instance.Zeige(BerichteKostenSeite.SEITE_ENERGIE));
         Assert.Contains(new UebersichtErgebnisse().KeineSimulationText, reiter.Markup);
 
-        // The latest stored result feeds the energy figures and, for the expected scenario only,
-        // the economic figures.
+        // The latest stored result feeds the energy figures and the economic figures (the
+        // expected scenario as stored by the last run, the others computed).
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Ergebnis\" (\"ID\", \"ID_Projekt\", \"Zeitstempel\") VALUES (1, 5, '2026-03-01T10:00:00')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ErgebnisEnergiebedarf\" (\"ID_Ergebnis\", \"Waermebedarf_Gesamt\") VALUES (1, 120)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ErgebnisPhotovoltaik\" (\"ID_Ergebnis\", \"Stromproduktion\") VALUES (1, 30)");
@@ -173,7 +173,7 @@ public class BerichteKostenGabenTests
         wstand = ((Func<WirtschaftlichkeitStand>)wirtschaft["Laden"])();
         Assert.True(wstand.HatErgebnisse);
         Assert.Equal(new[] { Euro(-50000) }, wstand.Ansicht.Kennzahltafel.Zeilen[0].Zellen);
-        Assert.Empty(((Func<int, ErgebnisAnsicht>)wirtschaft["Anzeigen"])(1).Kennzahltafel.Zeilen);
+        Assert.NotEmpty(((Func<int, ErgebnisAnsicht>)wirtschaft["Anzeigen"])(1).Kennzahltafel.Zeilen);
         reiter.InvokeAsync(() => reiter.Instance.Zeige(BerichteKostenSeite.SEITE_ENERGIE));
         Assert.Contains("Wärmebedarf", reiter.Markup);
     }

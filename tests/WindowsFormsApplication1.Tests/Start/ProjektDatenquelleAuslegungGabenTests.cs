@@ -48,12 +48,13 @@ public class ProjektDatenquelleAuslegungGabenTests
         using var db = new TestDatenbank();
         SchemaMigration.BasisschemaAnlegen();
         string parameter = Path.Combine(Dienste.Pfade.Produktdaten, PufferAuslegungParameter.DATEI);
+        string? ausgeliefert = File.Exists(parameter) ? File.ReadAllText(parameter) : null;
         File.WriteAllText(parameter, "Deckung.Praxisgrenze_l = 900\nDeckung.Ziel = 0.9\nTakt.Startziel_je_Tag = 3\n");
         try
         {
             DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd')");
             DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Schwelle_Ein\", \"Schwelle_Aus\", \"Nutzung_Heizung\") VALUES "
-                + "(7, 5, 'Solarpuffer', 300, 60, 40, 0.2, 0.8, 1), (8, 5, 'Großer Solarpuffer', 300, 60, 40, 0.2, 0.8, 1), (9, 5, 'Heizpuffer', 300, 60, 40, 0.2, 0.8, 1)");
+                + "(7, 5, 'Solarpuffer', 300, 60, 40, 20, 80, 1), (8, 5, 'Großer Solarpuffer', 300, 60, 40, 20, 80, 1), (9, 5, 'Heizpuffer', 300, 60, 40, 20, 80, 1)");
             // Collectors of 2.5 m²: four load tank 7 (10 m² → K10 500 l), eight load tank 8 (20 m² → 1000 l).
             DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solarkollektoren\" (\"ID\", \"ID_Projekt\", \"Kollektortyp\", \"Aperturflaeche\") VALUES (30, 5, 'Flach', 2.5)");
             DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Anzahl\", \"ID_Solar\") VALUES (20, 5, 2, 4, 30), (21, 5, 2, 8, 30)");
@@ -104,7 +105,8 @@ public class ProjektDatenquelleAuslegungGabenTests
         }
         finally
         {
-            File.Delete(parameter);
+            if (ausgeliefert != null) File.WriteAllText(parameter, ausgeliefert);
+            else File.Delete(parameter);
         }
     }
 }

@@ -22,6 +22,7 @@ public class ProjektDatenquelleProjektGabenTests
         SchemaMigration.BasisschemaAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\", \"Beschreibung\", \"Bearbeiter\", \"Erstellt\", \"Geaendert\") VALUES "
             + "(1, 'Schule Nord', 4, 'Sanierung', 'Meier', '2025-03-01 08:00:00', '2025-04-02 09:30:00'), (2, 'Bad Ost', 0, '', '', NULL, 'kein Datum')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\") VALUES (4, 1, 4, 'Potsdam')");
         var quelle = new ProjektDatenquelle();
         using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;

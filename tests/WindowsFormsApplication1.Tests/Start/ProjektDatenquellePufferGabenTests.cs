@@ -52,11 +52,12 @@ public class ProjektDatenquellePufferGabenTests
         Assert.Equal(1, dlg.Instance.GewaehlterPuffer);
         Assert.Equal("500", dlg.Instance.Summe);
 
-        // Taking the catalog tank in writes a new tank of the project with the catalog's data.
+        // Taking the catalog tank in writes a new tank of the project with the catalog's data (its cost
+        // comes through ID_Stamm from the catalog's template: step 228 drops the cost columns).
         var aufnehmen = (Func<int, bool, AufnahmeErgebnis>)einstieg.Gaben[nameof(PufferspeicherDialog.Aufnehmen)];
         int neu = aufnehmen(3, false).Zeile.GeraetId;
         Assert.Equal(1, Zahl($"SELECT COUNT(*) FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = {neu} AND \"ID_Projekt\" = 5 AND \"ID_Stamm\" = 3 AND \"Gesamtvolumen\" = 1000 AND \"Hersteller\" = 'Wärmewerk' "
-            + "AND \"Vorlauf\" = 70 AND \"Ruecklauf\" = 40 AND \"Investitionskosten\" = 2500"));
+            + "AND \"Vorlauf\" = 70 AND \"Ruecklauf\" = 40"));
         Assert.Throws<InvalidOperationException>(() => aufnehmen(99, false));
 
         // The fields of the project copy: a number is written, an unreadable one writes nothing; another project's tank reads empty.

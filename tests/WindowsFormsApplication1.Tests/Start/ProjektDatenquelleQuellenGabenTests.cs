@@ -20,6 +20,9 @@ public class ProjektDatenquelleQuellenGabenTests
     private sealed class Dateiwahl(string? pfad) : IDateidienst
     {
         public string DateiOeffnen(string titel, string filter, string startordner) => pfad!;
+        public Task<string> Oeffnen(string titel, string filter) => Task.FromResult(pfad!);
+        public Task<string> Speichern(string titel, string filter, string vorschlag) => Task.FromResult(pfad!);
+        public Task<string> OrdnerWaehlen(string titel) => Task.FromResult(pfad!);
     }
 
     private static BunitContext Kontext()

@@ -17,6 +17,9 @@ public class ProjektpaketGabenTests
     private sealed class Dateiwahl(string? pfad) : IDateidienst
     {
         public string DateiOeffnen(string titel, string filter, string startordner) => pfad!;
+        public Task<string> Oeffnen(string titel, string filter) => Task.FromResult(pfad!);
+        public Task<string> Speichern(string titel, string filter, string vorschlag) => Task.FromResult(pfad!);
+        public Task<string> OrdnerWaehlen(string titel) => Task.FromResult(pfad!);
     }
 
     private static readonly Progress<string> Melder = new();
@@ -36,7 +39,7 @@ public class ProjektpaketGabenTests
     }
 
     [Fact]
-    public void Ausfuhr_und_Einfuhr_ergeben_ein_gleiches_Projekt_mit_neuen_Ids()
+    public async Task Ausfuhr_und_Einfuhr_ergeben_ein_gleiches_Projekt_mit_neuen_Ids()
     {
         using var db = new TestDatenbank();
         ProjektTransferDaten daten = Anlegen();
@@ -45,11 +48,11 @@ public class ProjektpaketGabenTests
         try
         {
             // Ohne Dateiwahl (Browser-Wirt) bleibt der Pfad leer und der Dialog tut nichts.
-            Assert.Equal("", daten.PaketSchreiben!("Schule Nord.wpx"));
+            Assert.Equal("", await daten.PaketSchreiben!("Schule Nord.wpx"));
             Dienste.Datei = new Dateiwahl(pfad);
-            Assert.True(daten.Exportieren("Schule Nord", Array.Empty<string>(), daten.PaketSchreiben!("Schule Nord.wpx"), Melder));
+            Assert.True(daten.Exportieren("Schule Nord", Array.Empty<string>(), await daten.PaketSchreiben!("Schule Nord.wpx"), Melder));
             Assert.False(daten.Exportieren("Schule Süd", Array.Empty<string>(), pfad + ".x", Melder));
-            PaketVorschau vorschau = daten.Vorschau(daten.PaketLesen!());
+            PaketVorschau vorschau = daten.Vorschau(await daten.PaketLesen!());
             Assert.Equal(("Schule Nord", Paketanhebung.SCHEMAVERSION, ""), (vorschau.Quellprojekt, vorschau.Schemastand, vorschau.Fehler));
 
             using var ctx = new BunitContext();

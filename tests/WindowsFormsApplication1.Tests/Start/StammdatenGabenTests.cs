@@ -67,8 +67,8 @@ public class StammdatenGabenTests
         var kopie = ((Func<int, string, BaustoffSpeicherErgebnis>)gaben["Duplizieren"]!)(neu.Id, "0 Lehmputz q2 (2)");
         var gelesen = ((Func<int, BaustoffDaten>)gaben["Lies"]!)(kopie.Id);
         Assert.Equal(("0 Lehmputz q2 (2)", 0.8, "Datenblatt"), (gelesen.Bezeichner, gelesen.Lambda, gelesen.Quelle));
-        // Der Kern legt nur an: ein gespeicherter Satz wird nicht geändert.
-        Assert.False(speichern(gelesen).Ok);
+        // Ein gespeicherter Satz wird geändert, nicht neu angelegt.
+        Assert.Equal(kopie.Id, speichern(gelesen).Id);
 
         // Das Raster rendert seine Zeilen erst im Browser; das Stammblatt zeigt den ersten Satz.
         Assert.Contains("epos-stammblatt-nametext\" title=\"0 Lehmputz q2\"", Maske<BaustoffKatalogDialog>(gaben));

@@ -45,6 +45,8 @@ public class BetriebskalenderDialog : ComponentBase, IDisposable
     private string _meldung = "";
     private WarnStufe _meldungStufe;
     private string _frage = "";
+    /// <summary>Die Datumsfelder, die gerade eine ungültige Eingabe zeigen (ihr Wert ist dann nicht übernommen).</summary>
+    private readonly HashSet<string> _fehlfelder = new();
     private IReadOnlyList<BetriebskalenderGebaeude> _gebaeude = Array.Empty<BetriebskalenderGebaeude>();
     private bool _gebaeudewahlOffen;
     private int _gebaeudeIndex = -1;
@@ -225,6 +227,7 @@ public class BetriebskalenderDialog : ComponentBase, IDisposable
                 inhalt.AddComponentParameter(81, "Platzhalter", MyResource.Resource.KOND_TXT_PLATZHALTER_DATUM_BEGINN);
                 inhalt.AddComponentParameter(82, "Wert", _satz.Von[ii]);
                 inhalt.AddComponentParameter(83, "WertChanged", EventCallback.Factory.Create<int?>(this, w => Feld(() => _satz.Von[ii] = w)));
+                inhalt.AddComponentParameter(84, "FehlerZustand", EventCallback.Factory.Create<(string, bool)>(this, FehlerZustand));
                 inhalt.CloseComponent();
 
                 inhalt.OpenComponent<Gemeinjahrdatum>(85);
@@ -236,6 +239,7 @@ public class BetriebskalenderDialog : ComponentBase, IDisposable
                 inhalt.AddComponentParameter(91, "Platzhalter", MyResource.Resource.KOND_TXT_PLATZHALTER_DATUM_ENDE);
                 inhalt.AddComponentParameter(92, "Wert", _satz.Bis[ii]);
                 inhalt.AddComponentParameter(93, "WertChanged", EventCallback.Factory.Create<int?>(this, w => Feld(() => _satz.Bis[ii] = w)));
+                inhalt.AddComponentParameter(94, "FehlerZustand", EventCallback.Factory.Create<(string, bool)>(this, FehlerZustand));
                 inhalt.CloseComponent();
             }
         }));
@@ -285,6 +289,7 @@ public class BetriebskalenderDialog : ComponentBase, IDisposable
             builder.AddComponentParameter(119, "Platzhalter", MyResource.Resource.KOND_TXT_PLATZHALTER_DATUM_BEGINN);
             builder.AddComponentParameter(120, "Wert", z.Von);
             builder.AddComponentParameter(121, "WertChanged", EventCallback.Factory.Create<int?>(this, w => Feld(() => z.Von = w)));
+            builder.AddComponentParameter(122, "FehlerZustand", EventCallback.Factory.Create<(string, bool)>(this, FehlerZustand));
             builder.CloseComponent();
 
             builder.OpenComponent<Gemeinjahrdatum>(123);
@@ -296,6 +301,7 @@ public class BetriebskalenderDialog : ComponentBase, IDisposable
             builder.AddComponentParameter(129, "Platzhalter", MyResource.Resource.KOND_TXT_PLATZHALTER_DATUM_ENDE);
             builder.AddComponentParameter(130, "Wert", z.Bis);
             builder.AddComponentParameter(131, "WertChanged", EventCallback.Factory.Create<int?>(this, w => Feld(() => z.Bis = w)));
+            builder.AddComponentParameter(132, "FehlerZustand", EventCallback.Factory.Create<(string, bool)>(this, FehlerZustand));
             builder.CloseComponent();
 
             builder.OpenElement(133, "button");
@@ -566,8 +572,17 @@ public class BetriebskalenderDialog : ComponentBase, IDisposable
         _leiste?.Leeren();
     }
 
+    /// <summary>Merkt sich, welches Datumsfeld eine ungültige Eingabe zeigt.</summary>
+    private void FehlerZustand((string Feldname, bool Fehlerhaft) meldung)
+    {
+        if (meldung.Fehlerhaft) _fehlfelder.Add(meldung.Feldname);
+        else _fehlfelder.Remove(meldung.Feldname);
+    }
+
+    /// <summary>Ob ein Zeitraum nur ein Ende hat oder ein Datumsfeld eine ungültige Eingabe zeigt.</summary>
     private bool HalberZeitraum()
     {
+        if (_fehlfelder.Count > 0) return true;
         for (var i = 0; i < FERIEN; i++)
             if ((_satz.Von[i] == null) != (_satz.Bis[i] == null)) return true;
         return _satz.Liste.Any(z => (z.Von == null) != (z.Bis == null));
@@ -602,8 +617,8 @@ public class BetriebskalenderDialog : ComponentBase, IDisposable
     private bool SpeichernKlick()
     {
         if (Speichern == null) return false;
-        // A period with only one end set is rejected before any callback runs. Empty periods (both
-        // ends null) are allowed.
+        // A period with only one end set, or a date field showing an invalid entry, is rejected
+        // before any callback runs. Empty periods (both ends null) are allowed.
         if (HalberZeitraum())
         {
             Melden(MyResource.Resource.BKAL_MSG_FERIEN_DATUM, WarnStufe.Warnung);
@@ -614,7 +629,8 @@ public class BetriebskalenderDialog : ComponentBase, IDisposable
         // Validation and saving get a copy, so a callback that changes the record cannot alter
         // what is shown when it fails.
         var satz = _satz.Kopie();
-        var fehler = Pruefen?.Invoke(satz) ?? Speichern(satz);
+        var fehler = Pruefen?.Invoke(satz);
+        if (string.IsNullOrEmpty(fehler)) fehler = Speichern(satz);
         if (!string.IsNullOrEmpty(fehler)) { Melden(fehler, WarnStufe.Warnung); _leiste?.Fehler(); return false; }
 
         _geschrieben = true;

@@ -138,6 +138,7 @@ public class TypStammDialog : ComponentBase, IDisposable
     private WarnStufe _meldungStufe = WarnStufe.Warnung;
     private IReadOnlyList<string> _typliste = Array.Empty<string>();
     private string _ursprungsname = "";
+    private readonly HashSet<int> _fehlmonate = new();
 
     /// <summary><c>true</c>, solange die Namensfrage offen ist.</summary>
     public bool Namensfrage => _namensfrage;
@@ -321,6 +322,11 @@ public class TypStammDialog : ComponentBase, IDisposable
                     raster.AddComponentParameter(47, "Nachkommastellen", 4);
                     raster.AddComponentParameter(48, "Wert", Daten.Monat[monat]);
                     raster.AddComponentParameter(49, "WertChanged", EventCallback.Factory.Create<double?>(this, w => { Daten.Monat[monat] = w; }));
+                    // A field with text that is no number keeps the last value; the month counts as missing until it is mended.
+                    raster.AddComponentParameter(50, "FehlerZustand", EventCallback.Factory.Create<(string Feldname, bool Fehlerhaft)>(this, z =>
+                    {
+                        if (z.Fehlerhaft) _fehlmonate.Add(monat); else _fehlmonate.Remove(monat);
+                    }));
                     raster.CloseComponent();
                 }
             }));
@@ -466,9 +472,10 @@ public class TypStammDialog : ComponentBase, IDisposable
     {
         for (int m = 0; m < 12; m++)
         {
-            // The first empty month stops the check, so only that month is named. Example: empty
-            // March and May report only March. A zero counts as a value.
-            if (Daten.Monat[m] is null)
+            // The first empty month, or one whose field holds no number, stops the check, so only
+            // that month is named. Example: empty March and May report only March. A zero counts
+            // as a value.
+            if (Daten.Monat[m] is null || _fehlmonate.Contains(m))
             {
                 // Uses string.Format, so any braces in the message other than {0} must be escaped.
                 _meldung = string.Format(MeldungZahlFehlt, Feldname(m));

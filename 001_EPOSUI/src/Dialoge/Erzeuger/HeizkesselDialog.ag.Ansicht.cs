@@ -15,7 +15,8 @@ namespace EPOS.UI.Dialoge.Erzeuger
         /// Kessel des Projekts (Wahl einer Zeile, Entfernen), rechts der Katalog (Wahl, Übernehmen ins
         /// Projekt), darunter der gewählte Satz mit seinen Angaben, für eine Projektzeile die
         /// Energieträgervariante und die Auslegungsfelder, auf Wunsch alle Daten zum Speichern; am Ende
-        /// die Leiste mit Speichern, OK und Abbrechen. Die Wurzel nimmt den Fokus und die Tasten.
+        /// die Leiste mit Speichern, OK und Abbrechen, darüber bei der Aufnahme die Wahl der
+        /// Energieträgervariante. Die Wurzel nimmt den Fokus und die Tasten.
         /// </summary>
         protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
@@ -148,6 +149,24 @@ namespace EPOS.UI.Dialoge.Erzeuger
             __builder.AddComponentParameter(96, nameof(SpeichernLeiste.Gespeichertwerden), EventCallback.Factory.Create(this, FelderSpeichern));
             __builder.AddComponentParameter(97, nameof(SpeichernLeiste.Ergebnis), EventCallback.Factory.Create<bool>(this, BeiErgebnis));
             __builder.CloseComponent();
+
+            // Die Wahl der Energieträgervariante, die „In das Projekt übernehmen“ vor jeder Aufnahme verlangt.
+            __builder.OpenRegion(98);
+            __builder.OpenComponent<Ueberlagerung>(0);
+            __builder.AddComponentParameter(1, nameof(Ueberlagerung.Offen), _traegerGaben != null);
+            __builder.AddComponentParameter(2, nameof(Ueberlagerung.Titel), TraegerTitel);
+            __builder.AddComponentParameter(3, nameof(Ueberlagerung.Geschlossen), EventCallback.Factory.Create(this, () => TraegerFertig(null)));
+            __builder.AddComponentParameter(4, nameof(Ueberlagerung.KindInhalt), (RenderFragment)(b =>
+            {
+                if (_traegerGaben == null) return;
+                b.OpenComponent<EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteDialog>(0);
+                b.AddMultipleAttributes(1, _traegerGaben!);
+                b.AddComponentParameter(2, "TitelText", "");
+                b.AddComponentParameter(3, "Geschlossen", EventCallback.Factory.Create<EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteErgebnis?>(this, TraegerFertig));
+                b.CloseComponent();
+            }));
+            __builder.CloseComponent();
+            __builder.CloseRegion();
 
             __builder.CloseElement();
         }

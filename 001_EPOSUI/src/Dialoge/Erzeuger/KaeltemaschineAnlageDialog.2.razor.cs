@@ -121,7 +121,8 @@ public partial class KaeltemaschineAnlageDialog : ComponentBase, IDisposable
             if (Inbetriebnahmejahr != null)
             {
                 builder.OpenElement(28, "div");
-                builder.AddAttribute(29, "class", "epos-kaeltemaschine-jahr");
+                // Ein ungültiges Jahr ist am Feld markiert (die Meldung steht im Banner oben).
+                builder.AddAttribute(29, "class", "epos-kaeltemaschine-jahr" + (JahrBefund() != null ? " epos-fehleingabe" : ""));
                 builder.OpenComponent<Textfeld>(30);
                 builder.AddComponentParameter(31, "Bezeichnung", Texte.LabelInbetriebnahmejahr);
                 builder.AddComponentParameter(32, "Wert", _jahrText);

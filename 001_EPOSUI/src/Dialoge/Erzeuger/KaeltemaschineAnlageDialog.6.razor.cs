@@ -360,7 +360,18 @@ public partial class KaeltemaschineAnlageDialog : ComponentBase, IDisposable
         }
         catch (Exception ex) { fehler.Add(string.Format(CultureInfo.CurrentCulture, Texte.LadenFehler, ex.Message)); }
     }
-    private void JahrGeaendert(string? text) => _jahrText = text ?? "";
+    /// <summary>
+    /// Ein geändertes Jahr: ein ungültiges wird gleich gemeldet (nicht erst beim OK), ein
+    /// gültiges nimmt die Meldung des Jahres wieder weg.
+    /// </summary>
+    private void JahrGeaendert(string? text)
+    {
+        string? alt = JahrBefund();
+        _jahrText = text ?? "";
+        string? befund = JahrBefund();
+        if (befund != null) Melden(befund, true);
+        else if (alt != null && _meldung == alt) _meldung = "";
+    }
     private static bool JahrAusText(string? text, out int? jahr)
     {
         string t = (text ?? "").Trim();

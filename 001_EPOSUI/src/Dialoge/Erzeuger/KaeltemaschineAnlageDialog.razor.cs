@@ -37,10 +37,11 @@ public partial class KaeltemaschineAnlageDialog : ComponentBase, IDisposable
     private (double Leistung, double SpezKosten)? _kosten;
 
     /// <summary>
-    /// Heat-pump, recooler, coupling and sorption inputs start from their Leer values rather than
-    /// null, so rendering can read them before any data is loaded.
+    /// Die Gaben der geöffneten Wärmepumpen-Überlagerung; <c>null</c>, solange keine geöffnet ist
+    /// (die Überlagerung ist offen, sobald sie gesetzt sind). Rückkühlung, Kopplung und Sorption
+    /// beginnen mit ihren Leer-Werten, damit die Darstellung sie vor dem Laden lesen kann.
     /// </summary>
-    private WaermepumpeAnlagegaben _wpGaben = WaermepumpeAnlagegaben.Leer;
+    private WaermepumpeAnlagegaben? _wpGaben;
 
     private Katalogfilterzeile? _wpBlattZeile;
     private int _wpBlattStammId;

@@ -19,6 +19,10 @@ public class KostenKnoepfeLeiste : ComponentBase
     [Parameter] public string EnergieSperrgrund { get; set; } = "";
     /// <summary>Erhält den Sperrgrund, wenn der gesperrte Energieknopf gedrückt wird.</summary>
     [Parameter] public EventCallback<string> EnergieAbgelehnt { get; set; }
+    /// <summary>Das Kurzwort des F8-Knopfs (Tastenhinweis); leer zeigt keinen.</summary>
+    [Parameter] public string Fk8Kurz { get; set; } = "";
+    /// <summary>Der Hinweis zum F8-Knopf, als Titel des Kurzworts.</summary>
+    [Parameter] public string Fk8Hinweis { get; set; } = "";
     [Parameter] public string InvestText { get; set; } = "Investitionskosten…";
     [Parameter] public string BetriebText { get; set; } = "Betriebskosten…";
     [Parameter] public string EnergieText { get; set; } = "Energiekosten…";
@@ -40,6 +44,14 @@ public class KostenKnoepfeLeiste : ComponentBase
         }
         if (EnergiekostenOeffnen is not null || EnergieGesperrt)
             Knopf(b, 4, EnergieText, EnergieGesperrt ? EnergieSperrgrund : null, BeiEnergie);
+        if (Fk8Kurz.Length > 0)
+        {
+            b.OpenElement(5, "span");
+            b.AddAttribute(6, "class", "epos-kostenknoepfe-taste");
+            if (Fk8Hinweis.Length > 0) b.AddAttribute(7, "title", Fk8Hinweis);
+            b.AddContent(8, Fk8Kurz);
+            b.CloseElement();
+        }
         b.CloseElement();
     }
 

@@ -390,7 +390,7 @@ public class ProjektTransferDialog : ComponentBase, IDisposable
     /// </summary>
     private Func<string, Task<string>>? PaketWaehlen => Daten?.PaketLesen is null
         ? null
-        : _ => Task.FromResult(Daten.PaketLesen());
+        : _ => Daten.PaketLesen();
 
     /// <summary>
     /// Datei gewählt: Vorschau lesen.
@@ -434,7 +434,7 @@ public class ProjektTransferDialog : ComponentBase, IDisposable
         if (Daten.PaketSchreiben is null) return;
         // The file name suggested to the save dialog is the parent project's name with the package
         // extension.
-        string pfad = Daten.PaketSchreiben($"{gruppe.Stamm}.wpx");
+        string pfad = await Daten.PaketSchreiben($"{gruppe.Stamm}.wpx");
         if (string.IsNullOrEmpty(pfad)) return;
 
         string projekt = gruppe.Stamm;

@@ -136,6 +136,8 @@ public class WaermepumpeStammDialog : Farbwahlwirt, IDisposable
     [Parameter] public string MeldungDupliziert { get; set; } = MyResource.Resource.ADM_MSG_DUPLIZIERT;
     [Parameter] public string MeldungNameBelegt { get; set; } = MyResource.Resource.PSP_MELDUNG_NAME_EXISTIERT;
     [Parameter] public string MeldungNameFehlt { get; set; } = MyResource.Resource.PSP_MELDUNG_BEZEICHNER_UNGUELTIG;
+    /// <summary>Die Ablehnung eines Zahlenfelds, dessen Text keine Zahl ist; {0} ist der Feldname.</summary>
+    [Parameter] public string MeldungZahlFehlt { get; set; } = "Bitte {0} als Zahl eingeben.";
     [Parameter] public string OkText { get; set; } = MyResource.Resource.ALLG_BTN_OK;
     [Parameter] public string AbbrechenText { get; set; } = MyResource.Resource.ALLG_BTN_ABBRECHEN;
     [Parameter] public string JaText { get; set; } = "Ja";
@@ -389,6 +391,10 @@ public class WaermepumpeStammDialog : Farbwahlwirt, IDisposable
                 kenndaten.AddComponentParameter(147, "Baujahre", Baujahre);
                 kenndaten.AddComponentParameter(148, "Aktiv", !NurLesbar);
                 kenndaten.AddComponentParameter(149, "Geaendert", EventCallback.Factory.Create(this, BeiFeldAenderung));
+                kenndaten.AddComponentParameter(150, "FehlerZustand", EventCallback.Factory.Create<(string Feld, bool Fehlerhaft)>(this, z =>
+                {
+                    if (z.Fehlerhaft) _fehlfelder.Add(z.Feld); else _fehlfelder.Remove(z.Feld);
+                }));
                 kenndaten.CloseComponent();
             }));
             blatt.AddAttribute(150, "AlleDaten", (RenderFragment)(alle =>
@@ -765,6 +771,9 @@ public class WaermepumpeStammDialog : Farbwahlwirt, IDisposable
     [Parameter] public Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis> Speichern { get; set; } = default!;
     [Parameter] public Func<string, string?> GesperrtDurch { get; set; } = default!;
 
+    /// <summary>Die Zahlenfelder der Kenndaten, deren Text keine gültige Zahl ist.</summary>
+    private readonly HashSet<string> _fehlfelder = new(StringComparer.Ordinal);
+
     private void SpeichernAbgelehnt(string grund)
     {
         Warnen(grund);
@@ -802,6 +811,12 @@ public class WaermepumpeStammDialog : Farbwahlwirt, IDisposable
         if (NurLesbar)
         {
             SpeichernAbgelehnt(MeldungSpeichernGesperrt);
+            return;
+        }
+        // A number field holding text that is no number keeps its last value; saving would write that value.
+        if (_fehlfelder.Count > 0)
+        {
+            SpeichernAbgelehnt(string.Format(System.Globalization.CultureInfo.CurrentCulture, MeldungZahlFehlt, _fehlfelder.First()));
             return;
         }
         var ergebnis = Katalogladung.Schreiben(() => Speichern(Daten, _neu), _gewaehlt,

@@ -55,6 +55,10 @@ public class WaermepumpeStammFelder : ComponentBase
     [Parameter]
     public WaermepumpeStammDaten Daten { get; set; } = new();
 
+    /// <summary>Meldet je Zahlenfeld (Feldname), ob sein Text keine gültige Zahl ist; das Feld behält dann den letzten Wert.</summary>
+    [Parameter]
+    public EventCallback<(string Feld, bool Fehlerhaft)> FehlerZustand { get; set; }
+
     [Parameter]
     public WaermepumpeStammFelderTexte Texte { get; set; } = new();
 
@@ -408,6 +412,7 @@ public class WaermepumpeStammFelder : ComponentBase
                 feld.AddComponentParameter(82, "Wert", Daten.Nennleistung);
                 feld.AddComponentParameter(83, "WertChanged", EventCallback.Factory.Create<int?>(this, BeiNennleistung));
                 feld.AddComponentParameter(84, "Aktiv", Aktiv);
+                feld.AddComponentParameter(85, "FehlerZustand", FehlerZustand);
                 feld.CloseComponent();
             });
             Rahmen(raster, 86, "Heizung", feld =>
@@ -419,6 +424,7 @@ public class WaermepumpeStammFelder : ComponentBase
                 feld.AddComponentParameter(94, "Wert", Daten.Heizstab);
                 feld.AddComponentParameter(95, "WertChanged", EventCallback.Factory.Create<int?>(this, BeiHeizstab));
                 feld.AddComponentParameter(96, "Aktiv", Aktiv);
+                feld.AddComponentParameter(97, "FehlerZustand", FehlerZustand);
                 feld.CloseComponent();
             });
             Rahmen(raster, 98, "Kuehlleistung", feld =>
@@ -431,6 +437,7 @@ public class WaermepumpeStammFelder : ComponentBase
                 feld.AddComponentParameter(106, "Wert", (double?)Daten.Kuehlleistung);
                 feld.AddComponentParameter(107, "WertChanged", EventCallback.Factory.Create<double?>(this, BeiKuehlleistung));
                 feld.AddComponentParameter(108, "Aktiv", Aktiv && KuehlleistungAenderbar);
+                feld.AddComponentParameter(109, "FehlerZustand", FehlerZustand);
                 feld.CloseComponent();
             });
 
@@ -447,6 +454,7 @@ public class WaermepumpeStammFelder : ComponentBase
                 feld.AddComponentParameter(121, "Max", (double?)1000d);
                 feld.AddComponentParameter(122, "WertChanged", EventCallback.Factory.Create<double?>(this, BeiMindestleistung));
                 feld.AddComponentParameter(123, "Aktiv", Aktiv && TeillastAenderbar);
+                feld.AddComponentParameter(124, "FehlerZustand", FehlerZustand);
                 feld.CloseComponent();
             });
             Rahmen(raster, 125, "Taktverlustfaktor_Cd", feld =>
@@ -462,6 +470,7 @@ public class WaermepumpeStammFelder : ComponentBase
                 feld.AddComponentParameter(136, "Max", (double?)1d);
                 feld.AddComponentParameter(137, "WertChanged", EventCallback.Factory.Create<double?>(this, BeiTaktverlustCd));
                 feld.AddComponentParameter(138, "Aktiv", Aktiv && TeillastAenderbar);
+                feld.AddComponentParameter(139, "FehlerZustand", FehlerZustand);
                 feld.CloseComponent();
             });
             Rahmen(raster, 140, "Mehrleitergeraet", feld =>

@@ -21,9 +21,10 @@ public partial class BhkwWirtschaftlichkeitDialog : ComponentBase, IDisposable
     private bool _vorgabenGeschrieben;
     private bool _vorgabenFehlversuch;
     /// <summary>
-    /// Starts empty rather than null, so reading the cached results never needs a null check.
+    /// Starts null: the results are not loaded yet, and <c>Ergebnisse</c> fills it on first use
+    /// (a successful write sets it back to null).
     /// </summary>
-    private List<WindowsFormsApplication1.WirtschaftlichkeitErgebnis> _ergebnisCache = new();
+    private List<WindowsFormsApplication1.WirtschaftlichkeitErgebnis>? _ergebnisCache;
 
     private bool _uebOffen;
     /// <summary>

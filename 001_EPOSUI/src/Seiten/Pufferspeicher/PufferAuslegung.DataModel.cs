@@ -50,6 +50,12 @@ public sealed class PufferAuslegungEingabeDaten
     public double? AuslegungsheizlastKw { get; set; }
     public double? AnlagenvolumenL { get; set; }
     /// <summary>
+    /// Ein- und Ausschaltschwelle in Prozent der Kapazität; leer gelten die des Puffers, ohne sie
+    /// die der Parameterdatei.
+    /// </summary>
+    public double? SchwelleEinProzent { get; set; }
+    public double? SchwelleAusProzent { get; set; }
+    /// <summary>
     /// A new input starts with no blocking profile selected.
     /// </summary>
     public string Sperrprofil { get; set; } = PufferSperrprofilWert.Keine;

@@ -279,13 +279,14 @@ public partial class PufferAuslegungSeite
                 // The thresholds are fractions shown as percent, and the usable share is their
                 // difference. For example, 0.2 and 0.9 give "20 % / 90 % → 70". A switch-off value
                 // below the switch-on value gives a negative share.
-                temperatur.AddContent(18, Z(D.SchwelleEin * 100d, "N0") + " % / " + Z(D.SchwelleAus * 100d, "N0") + " % → "
-                    + Format(Texte.NutzanteilText, Z((D.SchwelleAus - D.SchwelleEin) * 100d, "N0")));
+                temperatur.AddContent(18, Z(SchwelleEinProzent, "N0") + " % / " + Z(SchwelleAusProzent, "N0") + " % → "
+                    + Format(Texte.NutzanteilText, Z(SchwelleAusProzent - SchwelleEinProzent, "N0")));
                 temperatur.CloseElement();
                 temperatur.AddMarkupContent(19, "\n");
                 temperatur.AddContent(20, Marke("SchwelleEin", null));
                 temperatur.CloseElement();
                 temperatur.AddMarkupContent(21, "\n");
+                temperatur.AddContent(25, SchwellenFelder);
 
                 temperatur.OpenElement(22, "p");
                 temperatur.AddAttribute(23, "class", "epos-leisezeile");

@@ -430,6 +430,14 @@ public partial class PufferAuslegungSeite : ComponentBase, IDisposable
     /// <summary>Zum Ergebnis wird neu gerechnet, wenn es noch nicht da ist oder schon veraltet.</summary>
     private void SchrittGewaehlt(string schritt)
     {
+        // Ohne Klasse führt kein Weg über die Anlage hinaus: die Meldung sagt, was fehlt.
+        if (!IstKaelte && !KlasseGewaehlt && schritt != "ANLAGE")
+        {
+            _meldung = Texte.KlasseLeer;
+            _meldungErfolg = false;
+            _schritt = "ANLAGE";
+            return;
+        }
         // The heating result is recalculated only when it is missing or stale. The cooling path
         // never recalculates here.
         if (!IstKaelte && schritt == "ERGEBNIS"
@@ -465,6 +473,11 @@ public partial class PufferAuslegungSeite : ComponentBase, IDisposable
     {
         // Unlike a click on the step bar, the calculate button always recalculates, even when the
         // result is current.
+        if (!IstKaelte && !KlasseGewaehlt)
+        {
+            SchrittGewaehlt("ERGEBNIS");
+            return;
+        }
         if (!IstKaelte) NeuRechnen();
         _schritt = "ERGEBNIS";
     }
@@ -561,6 +574,7 @@ public partial class PufferAuslegungSeite : ComponentBase, IDisposable
             "TPufferObenC" => o.TPufferObenC != n.TPufferObenC,
             "ZirkulationWeg" => (o.ZirkulationWeg ?? "") != (n.ZirkulationWeg ?? "")
                                 || o.Wohneinheiten != n.Wohneinheiten,
+            "SchwelleEin" => o.SchwelleEinProzent != n.SchwelleEinProzent || o.SchwelleAusProzent != n.SchwelleAusProzent,
             _ => false
         };
         return anders;

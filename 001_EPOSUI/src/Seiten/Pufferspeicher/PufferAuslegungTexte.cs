@@ -253,6 +253,9 @@ public sealed class PufferAuslegungTexte
     public string GruppeTemperatur { get; set; } = Resource.PAUS_GRUPPE_TEMPERATUR;
     public string Temperaturpaar { get; set; } = Resource.PAUS_TEMPERATURPAAR;
     public string Schwellen { get; set; } = Resource.PAUS_SCHWELLEN;
+    /// <summary>Die Felder der Ein- und Ausschaltschwelle (Prozent der Kapazität).</summary>
+    public string SchwelleEin { get; set; } = "Einschaltschwelle";
+    public string SchwelleAus { get; set; } = "Ausschaltschwelle";
     public string NutzanteilText { get; set; } = Resource.PAUS_NUTZANTEIL_TEXT;
     public string TemperaturBleibt { get; set; } = Resource.PAUS_TEMPERATUR_BLEIBT;
     public string AlleSpeicher { get; set; } = Resource.PAUS_UEB_ALLE;

@@ -96,6 +96,9 @@ public class Startseite : ComponentBase, IDisposable
 
     // Die Kopfzeilen und Texte der Blätter.
     [Parameter] public string ReiterBerichteText { get; set; } = "Berichte & Kosten";
+    /// <summary>Die Köpfe der Bedarfssummen in der Zusammenfassung des Simulationsreiters.</summary>
+    [Parameter] public string ZusammenfassungWaermeText { get; set; } = "Wärmebedarf";
+    [Parameter] public string ZusammenfassungStromText { get; set; } = "Strombedarf";
     [Parameter] public string ProjektKopfText { get; set; } = "Projekt einrichten";
     [Parameter] public string ProjektText { get; set; } = "Erstellen Sie ein neues Projekt oder öffnen Sie ein bestehendes.";
     [Parameter] public string WaermeKopfText { get; set; } = "Wärmebedarf definieren";
@@ -494,6 +497,7 @@ public class Startseite : ComponentBase, IDisposable
                 inhalt.AddComponentParameter(174, "KonfigText", SimulationKonfigText);
                 inhalt.AddComponentReferenceCapture(175, wert => _simulationReiter = (SimulationReiter)wert);
                 inhalt.CloseComponent();
+                Zusammenfassungszeile(inhalt, 176);
             }));
             blaetter.CloseComponent();
 
@@ -776,6 +780,24 @@ public class Startseite : ComponentBase, IDisposable
         Melden(KeineKlimaregionText, WarnStufe.Warnung, null);
     }
 
+    /// <summary>
+    /// Die Zusammenfassung vor der Simulation (<see cref="Bericht"/>) als Zeile unter dem Reiter:
+    /// Wärme- und Strombedarf des Projekts; ohne Zusammenfassung keine.
+    /// </summary>
+    private void Zusammenfassungszeile(RenderTreeBuilder b, int folge)
+    {
+        b.OpenRegion(folge);
+        if (_bericht is { } z)
+        {
+            b.OpenElement(0, "p");
+            b.AddAttribute(1, "class", "epos-leisezeile epos-start-zusammenfassung");
+            b.AddAttribute(2, "role", "status");
+            b.AddContent(3, ZusammenfassungWaermeText + ": " + z.Waermebedarf + " · " + ZusammenfassungStromText + ": " + z.Strombedarf);
+            b.CloseElement();
+        }
+        b.CloseRegion();
+    }
+
     private void SimulationDiensteHolen()
     {
         // Null gaben are passed on as they are. Aus decides what that yields.
@@ -803,6 +825,8 @@ public class Startseite : ComponentBase, IDisposable
 
     protected override void OnParametersSet()
     {
+        // Ein Projekt, das das Programm geöffnet hat (Menü, Löschen), bringt neue Gaben: neu lesen.
+        if ((ProjektId?.Invoke() ?? 0) != _varianteGewaehlt) Laden();
         // The tab wish is applied first and the mark second, so when both change together the
         // mark's switch to SIMULATION wins.
         ReiterwunschAnwenden();

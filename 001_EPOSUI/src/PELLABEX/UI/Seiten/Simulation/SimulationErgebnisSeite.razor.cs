@@ -659,10 +659,13 @@ namespace EPOS.UI.Seiten.Simulation
             _fortschrittText = string.IsNullOrEmpty(text)
                 ? MyResource.Resource.SIMERG_LAUF_LAEUFT
                 : text;
-            // Called from the run's thread, so the re-render is passed to the dispatcher rather
-            // than called directly.
-            _ = InvokeAsync(StateHasChanged);
-            Melden();
+            // Called from the run's thread, so the re-render and the report to the host page are
+            // passed to the dispatcher rather than called directly.
+            _ = InvokeAsync(() =>
+            {
+                StateHasChanged();
+                Melden();
+            });
         }
 
         private void Abbrechen()

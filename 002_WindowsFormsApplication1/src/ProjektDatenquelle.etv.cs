@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using EPOS.UI.Dialoge.Kosten;
+using EnergietraegerListe = EPOS.UI.Dialoge.Kosten.EnergietraegerDialog.EnergietraegerListe;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Gaben des Energieträgerdialogs (<see cref="EnergietraegerDialog"/>) mit den Preisen, wie
+    /// die Wirtschaftlichkeit sie liest (<see cref="KostenEmissionRechner.PreisSatz"/>): im Katalog
+    /// (Menüziel ENERGIETRAEGER_VERWALTUNG) Name und Preise eines Trägers in <c>energy_carrier</c>
+    /// (Arbeitspreis €/kWh, Grundpreis €/a, Leistungspreis €/kW); im Projekt (Kostenseite) die
+    /// Träger des Projekts (<c>energy_project_settings</c>) mit eigenen Preisständen in
+    /// <c>energy_price</c> (gültig ab dem Tag des Speicherns, leer heißt wie der Katalog).
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Die Gaben der Energieträgerverwaltung des Katalogs; ohne Datenbank <c>null</c>.</summary>
+        public IReadOnlyDictionary<string, object>? EnergietraegerVerwaltungGaben() =>
+            DataRepository.DatenbankVorhanden() && DataRepository.TabelleVorhanden("energy_carrier") ? EnergietraegerGaben(0) : null;
+
+        /// <summary>
+        /// Die Gaben des Dialogs: ohne Projekt (0) der Katalog, sonst die Träger des Projekts. Der
+        /// Dialog lädt einen Träger (<c>TraegerLaden</c>), die Karte schreibt in dessen Stand, und
+        /// <c>Speichern</c> schreibt den zuletzt geladenen Stand.
+        /// </summary>
+        internal static IReadOnlyDictionary<string, object> EnergietraegerGaben(int idProjekt)
+        {
+            bool katalog = idProjekt <= 0;
+            int aktuell = 0;
+            EnergietraegerAnsicht ansicht = new EnergietraegerAnsicht();
+            IReadOnlyList<EnergietraegerListe> Liste() => Traegerliste(idProjekt);
+            EnergietraegerAnsicht Laden(int id)
+            {
+                aktuell = id;
+                ansicht = Traegeransicht(idProjekt, id);
+                return ansicht;
+            }
+            var gaben = new Dictionary<string, object>
+            {
+                [nameof(EnergietraegerDialog.Liste)] = Liste(),
+                [nameof(EnergietraegerDialog.ListeNeuLaden)] = (Func<IReadOnlyList<EnergietraegerListe>>)Liste,
+                [nameof(EnergietraegerDialog.Katalogkontext)] = katalog,
+                [nameof(EnergietraegerDialog.TraegerLaden)] = (Func<int, EnergietraegerAnsicht>)Laden,
+                [nameof(EnergietraegerDialog.Nachrechnen)] = (Func<EnergietraegerAnsicht>)(() => ansicht),
+                [nameof(EnergietraegerDialog.Speichern)] = (Func<bool>)(() => aktuell > 0 && ansicht.Stand != null && PreiseSchreiben(idProjekt, aktuell, ansicht.Stand)),
+                [nameof(EnergietraegerDialog.SpeichernGrund)] = (Func<string>)(() => MyResource.Resource.ADM_TIP_SPEICHERN_UNVERAENDERT),
+            };
+            if (Liste().FirstOrDefault()?.Traeger is int erster) gaben[nameof(EnergietraegerDialog.TraegerVorwahl)] = (int?)erster;
+            if (katalog)
+            {
+                gaben[nameof(EnergietraegerDialog.StammSchreiben)] = (Func<string, int?, bool>)((name, gruppe) =>
+                    aktuell > 0 && !string.IsNullOrWhiteSpace(name) && DataRepository.ExecuteNonQuery(
+                        "UPDATE \"energy_carrier\" SET \"name\" = ? WHERE \"id\" = ?", new DbParam("?", name.Trim()), new DbParam("?", aktuell)) > 0);
+                // "Neu…" fragt zuerst den Namen; ein leerer oder schon vergebener wird abgewiesen.
+                gaben[nameof(EnergietraegerDialog.NamensGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() => new Dictionary<string, object>
+                {
+                    [nameof(EPOS.UI.Dialoge.Allgemein.NamensDialog.FrageText)] = MyResource.Resource.KDLG_ET_NEU_NAME,
+                    [nameof(EPOS.UI.Dialoge.Allgemein.NamensDialog.MeldungLeer)] = MyResource.Resource.KDLG_MSG_NEU_NAME,
+                    [nameof(EPOS.UI.Dialoge.Allgemein.NamensDialog.OkNurMitText)] = true,
+                    [nameof(EPOS.UI.Dialoge.Allgemein.NamensDialog.Pruefung)] = (Func<string, string?>)(name =>
+                        Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"energy_carrier\" WHERE \"name\" = ?", new DbParam("?", (name ?? "").Trim()))) > 0
+                            ? MyResource.Resource.KDLG_MSG_NAME_BELEGT : null),
+                });
+                gaben[nameof(EnergietraegerDialog.TraegerNeu)] = (Func<string, int>)(name =>
+                {
+                    if (string.IsNullOrWhiteSpace(name)) return 0;
+                    DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"name\") VALUES (?)", new DbParam("?", name.Trim()));
+                    return Ganz(DataRepository.ExecuteScalar("SELECT MAX(\"id\") FROM \"energy_carrier\""));
+                });
+            }
+            else
+            {
+                gaben[nameof(EnergietraegerDialog.FreieLaden)] = (Func<IReadOnlyList<(int Id, string Name)>>)(() => FreieTraeger(idProjekt));
+                gaben[nameof(EnergietraegerDialog.InsProjekt)] = (Func<IReadOnlyList<int>, int>)(ids =>
+                {
+                    foreach (int id in ids ?? Array.Empty<int>())
+                        DataRepository.ExecuteNonQuery(
+                            "INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") SELECT ?, ? "
+                            + "WHERE NOT EXISTS (SELECT 1 FROM \"energy_project_settings\" WHERE \"ID_Projekt\" = ? AND \"ID_Energieträger\" = ?)",
+                            new DbParam("?", idProjekt), new DbParam("?", id), new DbParam("?", idProjekt), new DbParam("?", id));
+                    return ids?.FirstOrDefault() ?? 0;
+                });
+            }
+            return gaben;
+        }
+
+        /// <summary>
+        /// Die Träger der Liste: im Katalog alle, im Projekt die des Projekts (seine Einstellungen
+        /// und die Träger seiner Anlagen), je nach Namen.
+        /// </summary>
+        private static IReadOnlyList<EnergietraegerListe> Traegerliste(int idProjekt)
+        {
+            var ids = idProjekt > 0 ? ProjektTraegerIds(idProjekt) : null;
+            var liste = new List<EnergietraegerListe>();
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"id\", \"name\", \"einheit\" FROM \"energy_carrier\" ORDER BY \"name\", \"id\"").Rows)
+            {
+                int id = Ganz(r[0]);
+                if (ids != null && !ids.Contains(id)) continue;
+                liste.Add(new EnergietraegerListe(id, Text(r[1]), Text(r[2])));
+            }
+            return liste;
+        }
+
+        private static HashSet<int> ProjektTraegerIds(int idProjekt)
+        {
+            var ids = new HashSet<int>(Kostenanlagen(idProjekt).Select(a => a.IdTraeger).Where(id => id > 0));
+            foreach (DataRow r in DataRepository.GetDataTable(
+                         "SELECT \"ID_Energieträger\" FROM \"energy_project_settings\" WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt)).Rows)
+                if (Ganz(r[0]) > 0) ids.Add(Ganz(r[0]));
+            return ids;
+        }
+
+        private static IReadOnlyList<(int Id, string Name)> FreieTraeger(int idProjekt)
+        {
+            var ids = ProjektTraegerIds(idProjekt);
+            return DataRepository.GetDataTable("SELECT \"id\", \"name\" FROM \"energy_carrier\" ORDER BY \"name\", \"id\"").Rows.Cast<DataRow>()
+                .Select(r => (Ganz(r[0]), Text(r[1]))).Where(t => !ids.Contains(t.Item1)).ToList();
+        }
+
+        /// <summary>
+        /// Die Karte eines Trägers: im Katalog seine Preise; im Projekt der jüngste Preisstand des
+        /// Projekts je Preis (leer: der Katalogpreis als Platzhalter) und die Preishistorie.
+        /// </summary>
+        private static EnergietraegerAnsicht Traegeransicht(int idProjekt, int id)
+        {
+            DataTable dt = DataRepository.GetDataTable(
+                "SELECT \"name\", \"einheit\", \"price_work\", \"price_base\", \"price_power\" FROM \"energy_carrier\" WHERE \"id\" = ?", new DbParam("?", id));
+            if (dt.Rows.Count == 0) return new EnergietraegerAnsicht();
+            DataRow k = dt.Rows[0];
+            var kultur = CultureInfo.CurrentCulture;
+            string Platz(object w) => Zahl(w) is double d ? d.ToString("N4", kultur) : "";
+            var stand = new EnergietraegerStand
+            {
+                TraegerName = Text(k[0]),
+                TraegerZeile = Text(k[0]),
+                EinheitArbeitspreis = "€/kWh",
+                MitGrundpreis = true,
+                EinheitGrundpreis = "€/a",
+                MitLeistungspreis = true,
+                EinheitLeistungspreis = "€/kW",
+                Basiseinheit = Text(k[1]),
+            };
+            if (idProjekt <= 0)
+            {
+                stand.Arbeitspreis = Zahl(k[2]);
+                stand.Grundpreis = Zahl(k[3]) ?? 0.0;
+                stand.Leistungspreis = Zahl(k[4]);
+            }
+            else
+            {
+                KostenEmissionRechner.PreisSatz(idProjekt, id, WirtschaftlichkeitSzenario.ERWARTET, out _, out double? grund, out _);
+                DataTable eigen = DataRepository.GetDataTable(
+                    "SELECT \"valid_from\", \"arbeitspreis\", \"grundpreis\", \"leistungspreis\" FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" = ? "
+                    + "ORDER BY \"valid_from\" DESC, \"ID\" DESC", new DbParam("?", id), new DbParam("?", idProjekt));
+                DataRow? juengst = eigen.Rows.Count > 0 ? eigen.Rows[0] : null;
+                stand.Arbeitspreis = juengst == null ? null : Zahl(juengst[1]);
+                stand.PlatzhalterArbeitspreis = Platz(k[2]);
+                stand.Grundpreis = grund ?? 0.0;
+                stand.Leistungspreis = juengst == null ? null : Zahl(juengst[3]);
+                stand.PlatzhalterLeistungspreis = Platz(k[4]);
+                stand.Historie = eigen.Rows.Cast<DataRow>().Select(r => new PreishistorieZeile(
+                    Text(r[0]), null, Text(k[1]), Zahl(r[1]), Zahl(r[2]), Zahl(r[3]))).ToList();
+            }
+            return new EnergietraegerAnsicht { Stand = stand, StammName = Text(k[0]) };
+        }
+
+        /// <summary>
+        /// Schreibt die Preise der Karte: im Katalog an den Träger; im Projekt als Preisstand ab
+        /// heute (ein Stand desselben Tages wird ersetzt).
+        /// </summary>
+        private static bool PreiseSchreiben(int idProjekt, int id, EnergietraegerStand stand)
+        {
+            object Db(double? w) => w is double d ? d : DBNull.Value;
+            if (idProjekt <= 0)
+                return DataRepository.ExecuteNonQuery(
+                    "UPDATE \"energy_carrier\" SET \"price_work\" = ?, \"price_base\" = ?, \"price_power\" = ? WHERE \"id\" = ?",
+                    new DbParam("?", Db(stand.Arbeitspreis)), new DbParam("?", stand.Grundpreis), new DbParam("?", Db(stand.Leistungspreis)),
+                    new DbParam("?", id)) > 0;
+            string heute = DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            using DbVorgang v = DataRepository.Vorgang();
+            v.Ausfuehren("DELETE FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" = ? AND \"valid_from\" = ?",
+                new DbParam("?", id), new DbParam("?", idProjekt), new DbParam("?", heute));
+            v.Ausfuehren("INSERT INTO \"energy_price\" (\"carrier_id\", \"ID_Projekt\", \"valid_from\", \"arbeitspreis\", \"grundpreis\", \"leistungspreis\") VALUES (?, ?, ?, ?, ?, ?)",
+                new DbParam("?", id), new DbParam("?", idProjekt), new DbParam("?", heute),
+                new DbParam("?", Db(stand.Arbeitspreis)), new DbParam("?", stand.Grundpreis), new DbParam("?", Db(stand.Leistungspreis)));
+            v.Commit();
+            return true;
+        }
+    }
+}

@@ -1,0 +1,387 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Text.Json;
+using EPOS.UI.Seiten.Berichte;
+using WindowsFormsApplication1.Zeichnung;
+using Resource = WindowsFormsApplication1.MyResource.Resource;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Rechnung der Wirtschaftlichkeit eines Projekts je Szenario: die Energiekosten aus dem
+    /// letzten gespeicherten Ergebnis (Brennstoff der Kessel, Strom der Wärmepumpen und Heizstäbe
+    /// abzüglich des selbst genutzten PV-Stroms, Grundpreise der genutzten Träger), der Erlös des
+    /// eingespeisten PV-Stroms, das Zahlungsbild (<see cref="KapitalwertRechner"/>) und daraus die
+    /// Ansicht der Seite mit Bestandteilen, Bandbreite der Szenarien und Kapitalwertverlauf.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Die Energiemengen und -kosten des ersten Jahres aus einem gespeicherten Ergebnis.</summary>
+        internal sealed class Energierechnung
+        {
+            /// <summary>Strom der Wärmepumpen und Heizstäbe in MWh.</summary>
+            public double WaermestromMWh;
+            /// <summary>Der Teil davon, den die PV-Anlagen vor Ort decken, in MWh.</summary>
+            public double PvEigenMWh;
+            /// <summary>Der Teil, den die BHKW vor Ort decken (nach der PV), in MWh.</summary>
+            public double BhkwEigenMWh;
+            /// <summary>Eingespeister PV-Strom in MWh.</summary>
+            public double PvEinspeisungMWh;
+            /// <summary>Arbeitspreis des Netzstroms in €/kWh; <c>null</c> ohne Preis.</summary>
+            public double? Strompreis;
+            /// <summary>Netzstrom zum Arbeitspreis und PV-Strom zum Einspeisepreis (entgangener Erlös), in €.</summary>
+            public double StromEur;
+            /// <summary>Brennstoffe der Kessel zu ihrem Arbeitspreis, in €.</summary>
+            public double BrennstoffEur;
+            /// <summary>Die Grundpreise der genutzten Träger je Jahr, in €.</summary>
+            public double GrundpreisEur;
+            /// <summary>Erlös des eingespeisten PV-Stroms zur Einspeisevergütung, in €.</summary>
+            public double EinspeiseerloesEur;
+
+            /// <summary>Die Energiekosten des ersten Jahres ohne Erlös.</summary>
+            public double KostenEur => StromEur + BrennstoffEur + GrundpreisEur;
+        }
+
+        /// <summary>
+        /// Die Energiekosten des ersten Jahres aus einem gespeicherten Ergebnis (Mengen in MWh,
+        /// Preise in €/kWh): je Kessel sein Einsatz (<c>Tab_ErgebnisHeizkesselModul.Verbrauch</c>)
+        /// zum Arbeitspreis des Trägers seiner Anlage, ebenso der Brennstoff der BHKW
+        /// (<c>Tab_ErgebnisBHKW.Gasverbrauch</c>) zum Preis ihres Trägers; der Strom der Wärmepumpen und Heizstäbe, von
+        /// dem der selbst genutzte PV-Strom im Verhältnis dieses Stroms zum ganzen Strombedarf
+        /// (höchstens der Strom selbst, <see cref="WaermegestehungPvStrom.Klemme"/>) zum
+        /// Einspeisepreis zählt, der selbst genutzte BHKW-Strom im selben Verhältnis nichts (sein
+        /// Brennstoff ist schon bezahlt) und der Rest zum Arbeitspreis des Stromträgers
+        /// (<see cref="KopplungKostenNachweis.KostenMitPvEur"/>); die Grundpreise der genutzten
+        /// Träger; der eingespeiste PV-Strom zur Einspeisevergütung als Erlös. Die Menge des
+        /// Szenarios (%) ändert alle Mengen, sein Ertrag (%) den Erlös. Ein Träger ohne Preis kostet nichts.
+        /// </summary>
+        internal static Energierechnung Energiekosten(int idProjekt, int idErgebnis, WirtschaftlichkeitParameter p, SzenarioSatz? satz = null)
+        {
+            var r = new Energierechnung();
+            if (idErgebnis <= 0) return r;
+            double menge = 1.0 + (satz?.Menge ?? 0.0) / 100.0;
+            var traeger = new HashSet<int>();
+            foreach (DataRow z in DataRepository.GetDataTable(
+                         "SELECT a.\"ID_Carrier\", SUM(k.\"Verbrauch\") FROM \"Tab_ErgebnisHeizkesselModul\" k "
+                         + "INNER JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = k.\"ID_Anlage\" WHERE k.\"ID_Ergebnis\" = ? GROUP BY a.\"ID_Carrier\"",
+                         new DbParam("?", idErgebnis)).Rows)
+            {
+                int id = Ganz(z[0]);
+                double mwh = (Zahl(z[1]) ?? 0.0) * menge;
+                if (id > 0 && mwh > 0) traeger.Add(id);
+                r.BrennstoffEur += mwh * 1000.0 * (KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, id) ?? 0.0);
+            }
+            // The CHP fuel is stored as one sum per result; it is priced at the carrier of the CHP plants.
+            double bhkwGas = (Zahl(DataRepository.ExecuteScalar(
+                "SELECT SUM(IFNULL(\"Gasverbrauch\", 0)) FROM \"Tab_ErgebnisBHKW\" WHERE \"ID_Ergebnis\" = ?", new DbParam("?", idErgebnis))) ?? 0.0) * menge;
+            int bhkwTraeger = Ganz(DataRepository.ExecuteScalar(
+                "SELECT MIN(\"ID_Carrier\") FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_BHKW\" > 0 AND \"ID_Carrier\" > 0", new DbParam("?", idProjekt)));
+            if (bhkwGas > 0 && bhkwTraeger > 0)
+            {
+                traeger.Add(bhkwTraeger);
+                r.BrennstoffEur += bhkwGas * 1000.0 * (KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, bhkwTraeger) ?? 0.0);
+            }
+
+            r.WaermestromMWh = (Zahl(DataRepository.ExecuteScalar(
+                "SELECT SUM(IFNULL(\"Stromverbrauch\", 0) + IFNULL(\"Heizstab\", 0)) FROM \"Tab_ErgebnisWaermepumpeModul\" WHERE \"ID_Ergebnis\" = ?",
+                new DbParam("?", idErgebnis))) ?? 0.0) * menge;
+            double pvEigen = 0.0;
+            if (DataRepository.TabelleVorhanden("Tab_ErgebnisPhotovoltaik"))
+            {
+                DataTable pv = DataRepository.GetDataTable(
+                    "SELECT SUM(IFNULL(\"Eigenverbrauch\", 0)), SUM(IFNULL(\"Einspeisung\", 0)) FROM \"Tab_ErgebnisPhotovoltaik\" WHERE \"ID_Ergebnis\" = ?",
+                    new DbParam("?", idErgebnis));
+                if (pv.Rows.Count > 0)
+                {
+                    pvEigen = (Zahl(pv.Rows[0][0]) ?? 0.0) * menge;
+                    r.PvEinspeisungMWh = (Zahl(pv.Rows[0][1]) ?? 0.0) * menge;
+                }
+            }
+            double strombedarf = (Zahl(DataRepository.ExecuteScalar(
+                "SELECT SUM(IFNULL(\"Strombedarf_Gesamt\", 0)) FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ?",
+                new DbParam("?", idErgebnis))) ?? 0.0) * menge;
+            double anteil = strombedarf > 0 ? Math.Min(1.0, r.WaermestromMWh / strombedarf) : 1.0;
+            r.PvEigenMWh = WaermegestehungPvStrom.Klemme(pvEigen * anteil, r.WaermestromMWh);
+            // The CHP power used on site covers its share in the same proportion; its fuel is
+            // already priced above, so this share costs nothing more.
+            DataTable kwk = DataRepository.GetDataTable(
+                "SELECT SUM(IFNULL(\"Stromproduktion\", 0)), SUM(IFNULL(\"Stromeinspeisung\", 0)) FROM \"Tab_ErgebnisBHKW\" WHERE \"ID_Ergebnis\" = ?",
+                new DbParam("?", idErgebnis));
+            double kwkEigen = kwk.Rows.Count > 0 ? Math.Max(0.0, (Zahl(kwk.Rows[0][0]) ?? 0.0) - (Zahl(kwk.Rows[0][1]) ?? 0.0)) * menge : 0.0;
+            r.BhkwEigenMWh = WaermegestehungPvStrom.Klemme(kwkEigen * anteil, r.WaermestromMWh - r.PvEigenMWh);
+
+            int strom = KostenEmissionRechner.StromTraegerId(idProjekt);
+            if (r.WaermestromMWh > 0.0 && strom > 0)
+            {
+                traeger.Add(strom);
+                var nachweis = new KopplungKostenNachweis
+                {
+                    StromMWh = r.WaermestromMWh - r.BhkwEigenMWh,
+                    PvMWh = r.PvEigenMWh,
+                    PreisJeKwh = KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, strom),
+                };
+                r.Strompreis = nachweis.PreisJeKwh;
+                r.StromEur = nachweis.KostenMitPvEur(p.Einspeiseverguetung) ?? r.PvEigenMWh * 1000.0 * p.Einspeiseverguetung;
+            }
+            foreach (int id in traeger)
+            {
+                KostenEmissionRechner.PreisSatz(idProjekt, id, satz?.Szenario ?? WirtschaftlichkeitSzenario.ERWARTET, out _, out double? grund, out _);
+                r.GrundpreisEur += grund ?? 0.0;
+            }
+            r.EinspeiseerloesEur = r.PvEinspeisungMWh * 1000.0 * p.Einspeiseverguetung * (1.0 + (satz?.ErtragAenderung ?? 0.0) / 100.0);
+            return r;
+        }
+
+        /// <summary>
+        /// Die Rechnung eines Szenarios (<see cref="WirtschaftlichkeitSzenario"/>): die Parameter des
+        /// Szenarios (<see cref="WirtschaftlichkeitParameter.FuerSzenario"/>), die Investition
+        /// (geändert um die Abweichung des Szenarios, %) abzüglich der Zuschüsse im Jahr 0, die
+        /// Betriebskosten ab ihrem Startjahr, die Energiekosten (<see cref="Energiekosten"/>) mit
+        /// der Preissteigerung Energie und der Einspeiseerlös in gleicher Höhe je Jahr; dazu
+        /// Kapitalwert, Annuität, die Beträge des ersten Jahres und die Barwerte der Ausgaben und
+        /// Einnahmen.
+        /// </summary>
+        internal static (WirtschaftlichkeitErgebnis Ergebnis, KapitalwertRechner.Zahlungsbild Bild, Energierechnung Energie) Zahlungsrechnung(int idProjekt, string szenario)
+        {
+            WirtschaftlichkeitParameter vorgaben = WirtParameter(idProjekt);
+            WirtschaftlichkeitParameter p = vorgaben.FuerSzenario(szenario);
+            SzenarioSatz? satz = vorgaben.SatzFuer(szenario);
+            List<Kostenposten> posten = KostenpostenLesen(idProjekt);
+            double invest = posten.Where(k => k.Kategorie == KATEGORIE_INVESTITION && !k.Zuschuss).Sum(k => k.Betrag)
+                            * (1.0 + (satz?.InvestWirksam ?? 0.0) / 100.0);
+            double zuschuss = posten.Where(k => k.Kategorie == KATEGORIE_INVESTITION && k.Zuschuss).Sum(k => k.Betrag);
+            var topfe = new WirtschaftlichkeitCtrl.BetriebsTopfe();
+            foreach (Kostenposten k in posten.Where(k => k.Kategorie == KATEGORIE_BETRIEB))
+            {
+                if (k.StartJahr > 1) topfe.BetriebAbJahr.Add(new KeyValuePair<double, int>(k.Betrag, k.StartJahr));
+                else topfe.BetriebSofort += k.Betrag;
+            }
+            int idErgebnis = ErgebnisCtrl.LetzteErgebnisId(idProjekt);
+            Energierechnung energie = Energiekosten(idProjekt, idErgebnis, p, satz);
+            KapitalwertRechner.Zahlungsbild bild = KapitalwertRechner.Rechne(invest, zuschuss, topfe, energie.KostenEur, p);
+            double q = 1.0 + p.Zinssatz / 100.0;
+            double barwertAusgaben = bild.Investition, barwertEinnahmen = 0.0;
+            for (int t = 1; t < bild.NominalReihe.Length; t++)
+            {
+                double abzins = Math.Pow(q, t);
+                bild.EinspeiseerloesJeJahr[t] = energie.EinspeiseerloesEur;
+                bild.NominalReihe[t] += energie.EinspeiseerloesEur;
+                bild.BarwertReihe[t] = bild.NominalReihe[t] / abzins;
+                barwertAusgaben += (bild.BetriebJeJahr[t] + bild.EnergieJeJahr[t]) / abzins;
+                barwertEinnahmen += energie.EinspeiseerloesEur / abzins;
+            }
+            double kapitalwert = KapitalwertRechner.Kapitalwert(bild);
+            var ergebnis = new WirtschaftlichkeitErgebnis
+            {
+                IdProjekt = idProjekt,
+                IdErgebnis = idErgebnis,
+                IstStamm = true,
+                Szenario = szenario,
+                Anzeige = Projektbenennung(idProjekt),
+                Investition = invest,
+                Zuschuss = zuschuss,
+                BetriebskostenJahr = topfe.BetriebSofort,
+                EnergiekostenJahr = energie.KostenEur,
+                EinspeiseerloesJahr = energie.EinspeiseerloesEur,
+                EinspeiseerloesPvJahr = energie.EinspeiseerloesEur,
+                BarwertAusgaben = barwertAusgaben,
+                BarwertEinnahmen = barwertEinnahmen,
+                Kapitalwert = kapitalwert,
+                AnnuitaetKW = kapitalwert * KapitalwertRechner.Annuitaetsfaktor(p.Zinssatz, p.Betrachtungszeitraum),
+                PvVermiedenerBezug = energie.Strompreis is double netz ? energie.PvEigenMWh * 1000.0 * netz : null,
+                Fehlgrund = idErgebnis > 0 ? null : Resource.BV_GRUND_KEIN_ERGEBNIS,
+            };
+            return (ergebnis, bild, energie);
+        }
+
+        /// <summary>Die Barwerte der Bestandteile eines Zahlungsbilds: Summe der Reihe je Jahr, abgezinst.</summary>
+        private static double Barwert(double[] reihe, double zinssatz)
+        {
+            double q = 1.0 + zinssatz / 100.0, summe = 0.0;
+            for (int t = 1; t < (reihe?.Length ?? 0); t++) summe += reihe![t] / Math.Pow(q, t);
+            return summe;
+        }
+
+        /// <summary>
+        /// Die Ansicht eines Szenarios (0 Erwartet, 1 Best, 2 Worst): ohne gerechnetes Ergebnis
+        /// leer, wie vor dem ersten Rechnen; sonst die Kennzahltafel und Kacheln des Szenarios
+        /// (Erwartet mit dem gespeicherten Barwert und der Annuität der letzten Rechnung), die
+        /// Bestandteile des Kapitalwerts (Investition, Zuschüsse, Betrieb, Energie mit Strom,
+        /// Brennstoff und Grundpreisen, Einspeiseerlös als Barwerte) und die Bandbreite über alle
+        /// Szenarien.
+        /// </summary>
+        internal static ErgebnisAnsicht WirtAnsicht(int idProjekt, int szenario)
+        {
+            if (WirtErgebnis(idProjekt) is not { } gespeichert) return new ErgebnisAnsicht();
+            string name = WirtschaftlichkeitSzenario.Alle[Math.Clamp(szenario, 0, WirtschaftlichkeitSzenario.Alle.Length - 1)];
+            var (e, bild, energie) = Zahlungsrechnung(idProjekt, name);
+            if (name == WirtschaftlichkeitSzenario.ERWARTET)
+            {
+                e.Kapitalwert = gespeichert.Barwert;
+                e.AnnuitaetKW = gespeichert.Annuitaet;
+            }
+            WirtschaftlichkeitParameter p = WirtParameter(idProjekt).FuerSzenario(name);
+            string projekt = Projektbenennung(idProjekt);
+            string Wert(double? w) => w is double d ? Euro(d) : "";
+            MatrixZeile Zeile(string schluessel, string titel, double? wert, bool summe = false) =>
+                new MatrixZeile { Schluessel = schluessel, Titel = titel, Zellen = new[] { Wert(wert) }, IstSumme = summe };
+
+            double energieBw = Barwert(bild.EnergieJeJahr, p.Zinssatz);
+            double anteil(double teil) => energie.KostenEur > 0 ? teil / energie.KostenEur : 0.0;
+            var bandbreite = WirtschaftlichkeitSzenario.Alle.Select(s => (s, Zahlungsrechnung(idProjekt, s).Ergebnis)).ToList();
+            return new ErgebnisAnsicht
+            {
+                Kennzahltafel = new ErgebnisMatrix
+                {
+                    Spalten = new[] { "", projekt },
+                    Zeilen = new[]
+                    {
+                        Zeile("barwert", Resource.WIRT_ZEILE_NETTOBARWERT, e.Kapitalwert),
+                        Zeile("annuitaet", Resource.WIRT_ZEILE_ANNUITAET, e.AnnuitaetKW),
+                    },
+                },
+                Kacheln = new[]
+                {
+                    new Berichtskachel(Resource.WIRT_KACHEL_KW, Wert(e.Kapitalwert)),
+                    new Berichtskachel(Resource.WIRT_KACHEL_ANNUITAET, Wert(e.AnnuitaetKW)),
+                    new Berichtskachel(Resource.BK_KOSTEN_ENERGIE, Wert(e.EnergiekostenJahr)),
+                    new Berichtskachel(Resource.WD_PARAM_EINSPEISEVERGUETUNG, Wert(e.EinspeiseerloesJahr)),
+                },
+                Szenariozeile = WirtschaftlichkeitSzenario.Name(name, CultureInfo.CurrentUICulture) + ": " + p.Nachweis(CultureInfo.CurrentCulture),
+                BestandteileTitel = Resource.WIRT_ZEILE_NETTOBARWERT,
+                Bestandteile = new ErgebnisMatrix
+                {
+                    Spalten = new[] { "", projekt },
+                    Zeilen = new[]
+                    {
+                        Zeile("investition", Resource.BK_KOSTEN_INVEST, -e.Investition),
+                        Zeile("zuschuss", Resource.BK_KOSTEN_ZUSCHUSS, e.Zuschuss),
+                        Zeile("betrieb", Resource.BK_KOSTEN_BETRIEB, -Barwert(bild.BetriebJeJahr, p.Zinssatz)),
+                        Zeile("strom", Resource.BK_KOSTEN_ENERGIE + " (Strom)", -energieBw * anteil(energie.StromEur)),
+                        Zeile("brennstoff", Resource.BK_KOSTEN_ENERGIE + " (Brennstoff)", -energieBw * anteil(energie.BrennstoffEur)),
+                        Zeile("grundpreis", Resource.BK_KOSTEN_SP_GRUNDPREIS, -energieBw * anteil(energie.GrundpreisEur)),
+                        Zeile("einspeisung", Resource.WD_PARAM_EINSPEISEVERGUETUNG, e.BarwertEinnahmen),
+                        Zeile("kapitalwert", Resource.WIRT_ZEILE_NETTOBARWERT, e.Kapitalwert, true),
+                    },
+                },
+                Bandbreite = new ErgebnisMatrix
+                {
+                    Spalten = new[] { "" }.Concat(bandbreite.Select(b => WirtschaftlichkeitSzenario.Name(b.s, CultureInfo.CurrentUICulture))).ToList(),
+                    Zeilen = new[]
+                    {
+                        new MatrixZeile { Schluessel = "barwert", Titel = Resource.WIRT_ZEILE_NETTOBARWERT, Zellen = bandbreite.Select(b => Wert(b.Ergebnis.Kapitalwert)).ToList() },
+                        new MatrixZeile { Schluessel = "annuitaet", Titel = Resource.WIRT_ZEILE_ANNUITAET, Zellen = bandbreite.Select(b => Wert(b.Ergebnis.AnnuitaetKW)).ToList() },
+                    },
+                },
+            };
+        }
+
+        /// <summary>
+        /// Der Kapitalwertverlauf der Seite: je gewähltem Szenario der kumulierte Barwert über die
+        /// Jahre (<see cref="KapitalwertRechner.Zahlungsbild.BarwertReihe"/>); das Jahr, in dem er
+        /// die Null kreuzt, steht in der Zeile darunter. Ohne gerechnetes Ergebnis kein Bild.
+        /// </summary>
+        internal static VerlaufDienste WirtVerlauf(int idProjekt)
+        {
+            VerlaufAnsicht? Zeichnen(VerlaufWahl wahl)
+            {
+                if (WirtErgebnis(idProjekt) == null) return null;
+                var szenarien = Szenarien();
+                var gewaehlt = (wahl?.Szenarien ?? szenarien.Select(s => s.Id).ToList()).Where(i => i >= 0 && i < szenarien.Count).ToList();
+                var farben = new[] { Farbrolle.SERIE_1, Farbrolle.SERIE_2, Farbrolle.SERIE_3 };
+                var reihen = new List<ChartRenderer.Reihe>();
+                string nulldurchgang = "";
+                int jahre = 0;
+                foreach (int i in gewaehlt)
+                {
+                    var bild = Zahlungsrechnung(idProjekt, WirtschaftlichkeitSzenario.Alle[i]).Bild;
+                    var kumuliert = new double[bild.BarwertReihe.Length];
+                    double summe = 0.0;
+                    for (int t = 0; t < kumuliert.Length; t++) kumuliert[t] = summe += bild.BarwertReihe[t];
+                    jahre = Math.Max(jahre, kumuliert.Length - 1);
+                    reihen.Add(new ChartRenderer.Reihe(szenarien[i].Name, kumuliert, farben[i % farben.Length]));
+                    int kreuz = Array.FindIndex(kumuliert, w => w >= 0);
+                    if (i == 0 && kreuz > 0) nulldurchgang = kreuz.ToString(CultureInfo.CurrentCulture) + " a";
+                }
+                double[] x = Enumerable.Range(0, jahre + 1).Select(t => (double)t).ToArray();
+                return new VerlaufAnsicht
+                {
+                    Modell = ChartRenderer.SummenlinieModell(Resource.WIRT_KACHEL_KW, reihen, x, Math.Max(1, jahre / 10), 1000, "a", "€"),
+                    Jahre = jahre,
+                    Staende = new[] { (idProjekt, Projektbenennung(idProjekt)) },
+                    GewaehlteStaende = new[] { idProjekt },
+                    Szenarien = szenarien.Select(s => (s.Id, s.Name)).ToList(),
+                    GewaehlteSzenarien = gewaehlt,
+                    Nulldurchgangszeile = nulldurchgang,
+                };
+            }
+            return new VerlaufDienste
+            {
+                JahreVorgabe = WirtParameter(idProjekt).Betrachtungszeitraum,
+                Zeichnen = Zeichnen,
+                Berechnen = (jahre, wahl, abbruch) => System.Threading.Tasks.Task.FromResult(Zeichnen(wahl) ?? new VerlaufAnsicht()),
+            };
+        }
+
+        // ---- Vorgaben über Zins und Zeitraum hinaus ----------------------------------------
+
+        private static readonly JsonSerializerOptions SATZ_JSON = new JsonSerializerOptions { IncludeFields = true };
+
+        /// <summary>
+        /// Liest die übrigen Vorgaben des Projekts (<see cref="WirtschaftlichkeitVorgabenSchema"/>):
+        /// Einspeisevergütungen, KWKG-Stichtag und -Inbetriebnahme und die Szenariosätze Best/Worst.
+        /// </summary>
+        private static void WirtVorgabenLesen(WirtschaftlichkeitParameter p, int idProjekt)
+        {
+            if (!WirtschaftlichkeitVorgabenSchema.SPALTEN.Where(s => s.Tabelle == WirtschaftlichkeitVorgabenSchema.PROJEKT)
+                    .All(s => DataRepository.SpalteVorhanden(s.Tabelle, s.Name))) return;
+            DataTable dt = DataRepository.GetDataTable(
+                "SELECT \"Einspeiseverguetung\", \"EinspeiseverguetungKWK\", \"KWKG_Stichtag\", \"KWKG_Inbetriebnahme\", \"Szenario_Best\", \"Szenario_Worst\" "
+                + "FROM \"Tab_ProjektWirtschaftlichkeit\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", idProjekt));
+            if (dt.Rows.Count == 0) return;
+            DataRow r = dt.Rows[0];
+            p.Einspeiseverguetung = Zahl(r[0]) ?? p.Einspeiseverguetung;
+            p.EinspeiseverguetungKWK = Zahl(r[1]);
+            p.KwkgStichtag = Datum(r[2]);
+            p.KwkgInbetriebnahme = Datum(r[3]);
+            p.SatzBest = Satz(r[4], WirtschaftlichkeitSzenario.BEST);
+            p.SatzWorst = Satz(r[5], WirtschaftlichkeitSzenario.WORST);
+        }
+
+        /// <summary>Schreibt die übrigen Vorgaben an die Zeile des Projekts (die <see cref="SpeichereVorgaben"/> angelegt hat).</summary>
+        private static bool WirtVorgabenSchreiben(WirtschaftlichkeitParameter p)
+        {
+            if (!WirtschaftlichkeitVorgabenSchema.SPALTEN.Where(s => s.Tabelle == WirtschaftlichkeitVorgabenSchema.PROJEKT)
+                    .All(s => DataRepository.SpalteVorhanden(s.Tabelle, s.Name))) return true;
+            object Db(object? w) => w ?? DBNull.Value;
+            return DataRepository.ExecuteNonQuery(
+                "UPDATE \"Tab_ProjektWirtschaftlichkeit\" SET \"Einspeiseverguetung\" = ?, \"EinspeiseverguetungKWK\" = ?, \"KWKG_Stichtag\" = ?, "
+                + "\"KWKG_Inbetriebnahme\" = ?, \"Szenario_Best\" = ?, \"Szenario_Worst\" = ? WHERE \"ID_Projekt\" = ?",
+                new DbParam("?", p.Einspeiseverguetung), new DbParam("?", Db(p.EinspeiseverguetungKWK)),
+                new DbParam("?", Db(p.KwkgStichtag?.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture))),
+                new DbParam("?", Db(p.KwkgInbetriebnahme?.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture))),
+                new DbParam("?", Db(p.SatzBest == null ? null : JsonSerializer.Serialize(p.SatzBest, SATZ_JSON))),
+                new DbParam("?", Db(p.SatzWorst == null ? null : JsonSerializer.Serialize(p.SatzWorst, SATZ_JSON))),
+                new DbParam("?", p.IdStamm)) > 0;
+        }
+
+        private static SzenarioSatz Satz(object w, string szenario)
+        {
+            string json = Text(w);
+            if (json.Length == 0) return SzenarioSatz.Vorgabe(szenario);
+            try
+            {
+                SzenarioSatz satz = JsonSerializer.Deserialize<SzenarioSatz>(json, SATZ_JSON) ?? SzenarioSatz.Vorgabe(szenario);
+                satz.Szenario = szenario;
+                return satz;
+            }
+            catch (JsonException)
+            {
+                return SzenarioSatz.Vorgabe(szenario);
+            }
+        }
+    }
+}

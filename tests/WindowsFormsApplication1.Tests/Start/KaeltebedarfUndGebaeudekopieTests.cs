@@ -1,0 +1,70 @@
+using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Standards;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Der Kältebedarf des Projekts über die Kachel des Reiters Kältebedarf und „Duplizieren“ der
+/// Gebäudeverwaltung, beide durch ihre Gaben auf neuer Datenbank.
+/// </summary>
+[Collection("Datenbank")]
+public class KaeltebedarfUndGebaeudekopieTests
+{
+    [Fact]
+    public void Kaeltebedarf_wird_aus_dem_Katalog_aufgenommen_gespeichert_und_von_der_Simulation_gelesen()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"Projektname\") VALUES ('Bürohaus Süd')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltebedarf_STAMM\" (\"Bezeichner\", \"Monat_1\", \"Monat_7\", \"ReadOnly\") VALUES ('Serverraum', 1, 1, 0)");
+        var quelle = new ProjektDatenquelle();
+
+        // Die Kachel des Reiters führt zum Dialog; ohne gespeichertes Projekt gibt es keine Gaben.
+        Assert.Contains(quelle.Startkacheln(1), k => k.Reiter == "KAELTEBEDARF" && k.Schluessel == "Form_Kaeltebedarf");
+        Assert.Null(quelle.KaeltebedarfGaben(0));
+
+        var gaben = quelle.KaeltebedarfGaben(1)!;
+        Assert.Equal(BedarfsArt.Kaelte, gaben["Art"]);
+        Assert.Equal(false, gaben["Wizard"]);
+        var zeilen = (List<BedarfsProfilZeile>)gaben["Zeilen"];
+        var zeile = ((Func<string, BedarfsProfilZeile>)gaben["Aufnehmen"])("Serverraum");
+        zeile.Summe = 43.8;
+        zeilen.Add(zeile);
+        Assert.Equal("", ((Func<string>)gaben["Speichern"])());
+
+        // Wieder geöffnet steht die Zeile mit ihrer Summe da, und die Simulation liest sie.
+        var wieder = (List<BedarfsProfilZeile>)quelle.KaeltebedarfGaben(1)!["Zeilen"];
+        Assert.Equal(("Serverraum", 43.8), (wieder.Single().Name, wieder.Single().Summe));
+        Assert.Equal(43.8, SimulationControl.KaeltebedarfLesen(1).Sum() / 1000, 6);
+    }
+
+    [Fact]
+    public void Gebaeude_wird_mit_seinen_Zonen_dupliziert_und_die_Kopie_ist_ein_eigener_Satz()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"Beschreibung\", \"ReadOnly\") VALUES ('Schule 1970', 'Altbau', 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Zone_STAMM\" (\"ID_Gebaeude\", \"Bezeichner\", \"Rang\") VALUES (1, 'Klassen', 1), (1, 'Flur', 2)");
+        var gaben = new ProjektDatenquelle().GebaeudeAdminGaben()!;
+        var duplizieren = (Func<int, string, KatalogSpeicherErgebnis>)gaben["Duplizieren"]!;
+
+        // Leerer und belegter Name werden abgewiesen, ohne etwas zu schreiben.
+        Assert.False(duplizieren(1, " ").Ok);
+        Assert.False(duplizieren(1, "schule 1970").Ok);
+        var ergebnis = duplizieren(1, "Schule 1970 saniert");
+        Assert.True(ergebnis.Ok, ergebnis.Meldung);
+
+        var kopie = DataRepository.GetDataTable("SELECT \"ID\", \"Beschreibung\", \"ReadOnly\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"Gebaeudename\" = 'Schule 1970 saniert'").Rows[0];
+        Assert.Equal(("Altbau", 0L), ((string)kopie["Beschreibung"], Convert.ToInt64(kopie["ReadOnly"])));
+        Assert.Equal(new[] { "Klassen", "Flur" }, DataRepository.GetDataTable("SELECT \"Bezeichner\" FROM \"Tab_Zone_STAMM\" WHERE \"ID_Gebaeude\" = ? ORDER BY \"Rang\"",
+            new DbParam("?", kopie["ID"])).Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0]));
+
+        // Der ausgelieferte Satz bleibt gesperrt, die Kopie lässt sich löschen, das Original behält seine Zonen.
+        var loeschen = (Func<string, bool>)gaben["Loeschen"]!;
+        Assert.False(loeschen("Schule 1970"));
+        Assert.True(loeschen("Schule 1970 saniert"));
+        Assert.Equal(2L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Zone_STAMM\" WHERE \"ID_Gebaeude\" = 1"));
+    }
+}
