@@ -3002,7 +3002,14 @@ CREATE TABLE "Tab_TwwNutzungsart_STAMM" (
     "Monatsfaktor_9" REAL,
     "Monatsfaktor_10" REAL,
     "Monatsfaktor_11" REAL,
-    "Monatsfaktor_12" REAL
+    "Monatsfaktor_12" REAL,
+    "Wochenfaktor_1" REAL,
+    "Wochenfaktor_2" REAL,
+    "Wochenfaktor_3" REAL,
+    "Wochenfaktor_4" REAL,
+    "Wochenfaktor_5" REAL,
+    "Wochenfaktor_6" REAL,
+    "Wochenfaktor_7" REAL
 ) STRICT;
 
 CREATE TABLE "Tab_TwwParameter_STAMM" (
@@ -3020,6 +3027,14 @@ CREATE TABLE "Tab_TwwProjekt" (
     "Speicher_C" REAL,
     "Kaltwasser_Auslegung_C" REAL,
     "Erzeugerart" INTEGER CHECK ("Erzeugerart" IN (1,2,3,4,5,6,7))
+) STRICT;
+
+CREATE TABLE "Tab_TwwTagesgangAnteil_STAMM" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Tagesgang" INTEGER,
+    "Tagtyp" INTEGER,
+    "Stunde" INTEGER,
+    "Anteil" REAL
 ) STRICT;
 
 CREATE TABLE "Tab_TwwTagesgang_STAMM" (

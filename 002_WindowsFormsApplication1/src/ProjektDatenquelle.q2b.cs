@@ -39,6 +39,7 @@ namespace WindowsFormsApplication1
                 ["Speichern"] = (Func<TwwEditorModus, TwwNutzungsartEntwurfDaten, TwwNutzungsartSpeicherErgebnis>)((modus, e) =>
                     NutzungsartSpeichern(modus == TwwEditorModus.Aendern ? geladen : 0, e)),
                 ["Loeschen"] = (Func<int, TwwNutzungsartSpeicherErgebnis>)NutzungsartLoeschen,
+                ["TagesgangGaben"] = (Func<int, IReadOnlyDictionary<string, object>>)TagesgangGaben,
                 ["CsvSpeichern"] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
             };
         }
@@ -126,10 +127,9 @@ namespace WindowsFormsApplication1
         /// Der Editor zu einem Satz: ändern nur bei einem eigenen Satz, speichern unter als Kopie mit
         /// demselben Namen, neu als Kopie des gewählten Satzes ohne Namen oder, ohne Wahl, als leerer
         /// Entwurf mit Monatsfaktoren 1. Die Wahllisten sind die Bezugsarten und die Tagesgangsätze des
-        /// Katalogs, die Bilanzgrenzen die des Jahresmesswerts im Zapfprofil
-        /// (<see cref="ZapfprofilBilanzgrenze"/>, 1–3). Tagesgangsätze legt keine Zeile an
-        /// (<c>Tab_TwwTagesgang_STAMM</c> bleibt leer), und eine Liste der Kalenderarten mit Nummern
-        /// führt der Kern nicht.
+        /// Katalogs (sie entstehen im Tagesgangeditor einer Nutzungsart, <see cref="TagesgangGaben"/>),
+        /// die Bilanzgrenzen die des Jahresmesswerts im Zapfprofil (<see cref="ZapfprofilBilanzgrenze"/>,
+        /// 1–3) und die Kalenderarten (<see cref="ZapfKalenderart"/>).
         /// </summary>
         private static TwwNutzungsartEditorDaten? NutzungsartEditor(int id, TwwEditorModus modus)
         {
@@ -150,6 +150,9 @@ namespace WindowsFormsApplication1
                     ((int)ZapfprofilBilanzgrenze.Verteilung, Resource.ZPG_GRENZE_VERTEILUNG),
                     ((int)ZapfprofilBilanzgrenze.MitSpeicher, Resource.ZPG_GRENZE_SPEICHER),
                 },
+                Kalenderarten = Enum.GetValues<ZapfKalenderart>()
+                    .Select(k => ((int)k, Resource.ResourceManager.GetString("ZPG_KALENDER_" + k.ToString().ToUpperInvariant(), CultureInfo.CurrentUICulture) ?? k.ToString()))
+                    .ToList(),
                 Monatsnamen = Enumerable.Range(1, 12)
                     .Select(m => Resource.ResourceManager.GetString("ALLG_MONAT_" + m.ToString(CultureInfo.InvariantCulture), CultureInfo.CurrentUICulture) ?? m.ToString(CultureInfo.CurrentCulture))
                     .ToList(),

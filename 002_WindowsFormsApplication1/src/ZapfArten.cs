@@ -13,6 +13,19 @@ namespace WindowsFormsApplication1
         Flaeche = 8,
     }
 
+    /// <summary>
+    /// Die Kalenderart einer Nutzungsart (Spalte <c>Kalenderart</c>), benannt mit den Texten
+    /// <c>ZPG_KALENDER_*</c>; die Nummern setzt diese Aufzählung in der Reihe der Texte.
+    /// </summary>
+    public enum ZapfKalenderart
+    {
+        Arbeitstage = 1,
+        Auslastungsgang = 2,
+        Betrieb = 3,
+        Schulferien = 4,
+        Wohnen = 5,
+    }
+
     /// <summary>Die Art des Wärmeerzeugers der Trinkwassererwärmung (Werte 1 bis 7 der Projekttabelle).</summary>
     public enum ZapfErzeugerart
     {

@@ -388,7 +388,9 @@ public class TwwNutzungsartEditor : ComponentBase, IDisposable
         if (string.IsNullOrWhiteSpace(_e.Bezeichner)) leer.Add(Texte.LabelBezeichner);
         if (string.IsNullOrWhiteSpace(_e.Katalogversion)) leer.Add(Texte.LabelKatalogversion);
         if (_e.Bezugsart <= 0) leer.Add(Texte.LabelBezugsart);
-        if (_e.IdTagesgangsatz <= 0) leer.Add(Texte.LabelTagesgangsatz);
+        // A daily-profile set is required once the catalogue offers one; the first one arises in
+        // the daily-profile editor of a saved usage type.
+        if (_e.IdTagesgangsatz <= 0 && Daten.Tagesgangsaetze.Count > 0) leer.Add(Texte.LabelTagesgangsatz);
         // Only the three demand values are required. Their lower and upper limits and the holiday
         // factor may stay empty.
         for (int i = 0; i < 3; i++)
