@@ -1015,7 +1015,8 @@ CREATE TABLE "Tab_Gebaeude_STAMM" (
     "Raumsolltemperatur_Tag" REAL,
     "Raumsolltemperatur_Nacht" REAL,
     "Bauweise" INTEGER,
-    "ReadOnly" INTEGER
+    "ReadOnly" INTEGER,
+    "Gebaeudetyp" TEXT
 );
 
 CREATE TABLE "Tab_GebaeudeMeldungBestaetigt" (
@@ -1024,6 +1025,15 @@ CREATE TABLE "Tab_GebaeudeMeldungBestaetigt" (
     "Kennung" TEXT,
     "Sachstand" TEXT,
     "Zeitpunkt" TEXT
+);
+
+CREATE TABLE "Tab_Gebaeudetyp_STAMM" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "Bezeichner" TEXT NOT NULL,
+    "Beschreibung" TEXT,
+    "Kurven" INTEGER NOT NULL DEFAULT 8,
+    "Werte" TEXT,
+    "ReadOnly" INTEGER NOT NULL DEFAULT 0
 );
 
 CREATE TABLE "Tab_Gesetzesparameter" (

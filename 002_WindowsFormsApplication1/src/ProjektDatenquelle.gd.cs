@@ -38,6 +38,7 @@ namespace WindowsFormsApplication1
             SpalteText("Gebaeudename", d => d.Name, (d, v) => d.Name = v),
             SpalteText("Beschreibung", d => d.Beschreibung, (d, v) => d.Beschreibung = v),
             SpalteText("Gebaeudeart", d => d.Gebaeudeart, (d, v) => d.Gebaeudeart = v),
+            SpalteText(GebaeudetypSchema.SPALTE_TYP, d => d.Typ, (d, v) => d.Typ = v),
             SpalteZahl("Flaeche", d => d.WohnflaecheGesamt, (d, v) => d.WohnflaecheGesamt = v),
             SpalteText("Gebaeude_Modell", d => d.Rechenweg, (d, v) => d.Rechenweg = v),
             SpalteText("Feiertagsland", d => d.Feiertagsland, (d, v) => d.Feiertagsland = v),

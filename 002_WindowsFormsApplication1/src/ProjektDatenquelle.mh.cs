@@ -35,6 +35,7 @@ namespace WindowsFormsApplication1
             "KATALOGABGLEICH" => KatalogabgleichGaben(),
             "Form_Brauchwasser_Admin" or "Form_Prozesswaerme_Admin" or "Form_Kaeltebedarf_Admin" or "Form_Stromverbraucher_Admin" => BedarfAdminGaben(ziel),
             "ENERGIETRAEGER_VERWALTUNG" => EnergietraegerVerwaltungGaben()?.ToDictionary(e => e.Key, e => (object?)e.Value),
+            "Form_EingGebTyp" => GebaeudetypGaben(),
             _ => null,
         };
 

@@ -162,7 +162,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Gaben der Gebäudeverwaltung über dem Gebäudekatalog: Liste, Stammblatt (Kenndaten und
         /// Feldsatz der Katalogzeile), Speichern, Löschen (nicht ausgeliefert), Duplizieren, Namensprüfung,
-        /// Gebäudearten und Konditionierung. <c>null</c> ohne <c>Tab_Gebaeude_STAMM</c>.
+        /// Gebäudearten, Gebäudetypen (<see cref="GebaeudetypGaben"/>) und Konditionierung. <c>null</c> ohne <c>Tab_Gebaeude_STAMM</c>.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? GebaeudeAdminGaben()
         {
@@ -175,6 +175,8 @@ namespace WindowsFormsApplication1
                 [nameof(GebaeudeAdminDialog.Katalogprofil)] = Katalogfilterprofil.FuerGebaeude(s => Resource.ResourceManager.GetString(s) ?? s),
                 [nameof(GebaeudeAdminDialog.Satz)] = (Func<string, GebaeudeStammblattDaten?>)Gebaeudestammblatt,
                 [nameof(GebaeudeAdminDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
+                [nameof(GebaeudeAdminDialog.Gebaeudetypen)] = (Func<IReadOnlyList<string>>)Gebaeudetypnamen,
+                [nameof(GebaeudeAdminDialog.GebaeudetypGaben)] = (Func<IReadOnlyDictionary<string, object?>>)(() => GebaeudetypGaben()!),
                 [nameof(GebaeudeAdminDialog.Speichern)] = GebaeudeSpeichernWeg(0, 0),
                 [nameof(GebaeudeAdminDialog.Loeschen)] = (Func<string, bool>)GebaeudeKatalogLoeschen,
                 [nameof(GebaeudeAdminDialog.Duplizieren)] = (Func<int, string, KatalogSpeicherErgebnis>)GebaeudeDuplizieren,
@@ -201,6 +203,7 @@ namespace WindowsFormsApplication1
             [nameof(GebaeudeKatalogDialog.Speichern)] = GebaeudeSpeichernWeg(0, 0),
             [nameof(GebaeudeKatalogDialog.Zonen)] = KatalogZonenweg(name),
             [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
+            [nameof(GebaeudeKatalogDialog.Gebaeudetypen)] = (Func<IReadOnlyList<string>>)Gebaeudetypnamen,
         };
 
         /// <summary>Das Stammblatt des Katalogsatzes mit dem Namen; <c>null</c> ohne Satz.</summary>
@@ -211,6 +214,7 @@ namespace WindowsFormsApplication1
             satz = GebaeudeSatz(GebaeudeStammCtrl.TABLE, satz);
             return new GebaeudeStammblattDaten
             {
+                Typ = satz.Typ ?? "",
                 Gebaeudeart = satz.Gebaeudeart ?? "",
                 Beschreibung = satz.Beschreibung ?? "",
                 Wohnflaeche = satz.WohnflaecheGesamt,

@@ -3,7 +3,7 @@ using Microsoft.AspNetCore.Components;
 namespace EPOS.UI.Seiten;
 
 /// <summary>
-/// Die Ansichten der Menüziele aus Hilfe, Entwicklung, den Bedarfskatalogen und den Energieträgern: je Ziel die Maske, die die Wurzel mit den
+/// Die Ansichten der Menüziele aus Hilfe, Entwicklung, den Bedarfskatalogen, den Energieträgern und den Gebäudetypen: je Ziel die Maske, die die Wurzel mit den
 /// Gaben der Projektquelle (<see cref="Dienste.IProjektQuelle.MenueansichtGaben"/>) zeigt.
 /// </summary>
 public static class Menueansichten
@@ -27,6 +27,8 @@ public static class Menueansichten
         ["Form_Stromverbraucher_Admin"] = typeof(Dialoge.Bedarf.BedarfAdminDialog),
         // Die Energieträger des Katalogs mit ihren Preisen.
         ["ENERGIETRAEGER_VERWALTUNG"] = typeof(Dialoge.Kosten.EnergietraegerDialog),
+        // Die Gebäudetypen mit ihren Tagesgängen.
+        ["Form_EingGebTyp"] = typeof(Dialoge.Bedarf.GebaeudetypDialog),
     };
 
     /// <summary>Die Maske des Ziels; <c>null</c>, wenn das Ziel keine Menüansicht ist.</summary>
