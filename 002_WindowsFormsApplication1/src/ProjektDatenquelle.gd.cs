@@ -276,7 +276,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Gaben des Bedarfsblatts (<see cref="GebaeudeSimulationInhalt"/>) zu einem Gebäude des
         /// Projekts: der Lauf von <see cref="GebaeudeBedarfCtrl.Rechnen"/> über seine Projektkopie mit dem
-        /// Klima der Region des Projekts, als Kennzahlen (<c>Daten</c>) und Zeitreihen. <c>null</c> ohne
+        /// Klima der Region des Projekts, als Kennzahlen (<c>Daten</c>) und Zeitreihen, deren Diagramme und
+        /// Wertmengen als CSV über die Dateiwahl gehen. <c>null</c> ohne
         /// Projektkopie und wenn der Lauf nicht rechnet (etwa ohne vollständiges Klimajahr).
         /// </summary>
         public static IReadOnlyDictionary<string, object>? GebaeudeBedarfGaben(int idProjekt, GebaeudeProjektZeile zeile)
@@ -320,7 +321,12 @@ namespace WindowsFormsApplication1
                     MittlereRaumtemperaturC = z.RaumtemperaturC is { Length: > 0 } zr ? zr.Average() : null,
                 }).ToList(),
             };
-            var gaben = new Dictionary<string, object> { [nameof(GebaeudeSimulationInhalt.Daten)] = daten };
+            var gaben = new Dictionary<string, object>
+            {
+                [nameof(GebaeudeSimulationInhalt.Daten)] = daten,
+                [nameof(GebaeudeSimulationInhalt.CsvSpeichern)] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
+                [nameof(GebaeudeSimulationInhalt.ExportSpeichern)] = (Func<string, string, Task<EPOS.UI.Dialoge.Export.KlimaExportErgebnis>>)ExporttextSpeichern,
+            };
             if (GebaeudeZeitreihenCtrl.Satz(e, kopf?.Name ?? "", "", flaeche) is { } reihen)
             {
                 gaben[nameof(GebaeudeSimulationInhalt.Zeitreihen)] = reihen;

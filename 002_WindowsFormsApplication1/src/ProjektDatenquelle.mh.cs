@@ -207,8 +207,10 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Der Katalogabgleich über den Katalogtabellen (<see cref="Katalogfassung.Alle"/>): Prüfen
-        /// nennt je Tabelle die ausgelieferten Sätze ohne Katalogschlüssel oder Prüfsumme, Abgleichen
-        /// setzt sie (<see cref="KatalogSchluesselSaat"/>); das Protokoll ist <see cref="Katalogabgleich"/>.
+        /// nennt je Tabelle die ausgelieferten Sätze ohne Katalogschlüssel oder Prüfsumme und die Sätze, die
+        /// vom Paket der Auslieferungsvorlage abweichen, Abgleichen setzt die Schlüssel
+        /// (<see cref="KatalogSchluesselSaat"/>), Wiederherstellen holt einen Satz aus dem Paket; das
+        /// Protokoll und der Vergleich sind <see cref="Katalogabgleich"/>. Ein unlesbares Paket meldet KABG_PAKET_FEHLER.
         /// </summary>
         private static IReadOnlyDictionary<string, object?> KatalogabgleichGaben() => new Dictionary<string, object?>
         {
@@ -222,7 +224,17 @@ namespace WindowsFormsApplication1
                     .Select(t => new KatalogabgleichZeile(t.Tabelle, t.Tabelle, "", t.Offen.ToString(CultureInfo.CurrentCulture),
                         Katalogfassung.SPALTE_SCHLUESSEL + " / " + Katalogfassung.SPALTE_PRUEFSUMME, "", false))
                     .ToList();
+                string paket = Dienste.Pfade.Auslieferungsvorlage;
+                if (!File.Exists(paket)) return Task.FromResult(new KatalogabgleichAntwort(true, Resource.KABG_KEIN_PAKET, zeilen, null, null));
+                try { zeilen.AddRange(Katalogabgleich.Abweichungen(paket).Select(a => new KatalogabgleichZeile(a.Tabelle, a.Tabelle, a.Schluessel, a.Name,
+                    Resource.KABG_AKTION_BEHALTEN, Resource.KABG_HINWEIS_BEHALTEN_GEAENDERT, true))); }
+                catch (Microsoft.Data.Sqlite.SqliteException) { return Task.FromResult(new KatalogabgleichAntwort(false, Resource.KABG_PAKET_FEHLER, zeilen, null, null)); }
                 return Task.FromResult(new KatalogabgleichAntwort(true, null, zeilen, null, null));
+            }),
+            [nameof(KatalogabgleichDialog.Wiederherstellen)] = (Func<string, string, Task<KatalogabgleichAntwort>>)((tabelle, schluessel) =>
+            {
+                bool ok = Katalogabgleich.Wiederherstellen(Dienste.Pfade.Auslieferungsvorlage, tabelle, schluessel, out string grund);
+                return Task.FromResult(new KatalogabgleichAntwort(ok, ok ? Resource.KABG_WIEDERHERGESTELLT : grund, null, null, Katalogstand()));
             }),
             [nameof(KatalogabgleichDialog.Abgleichen)] = (Func<Task<KatalogabgleichAntwort>>)(() =>
             {
@@ -239,8 +251,11 @@ namespace WindowsFormsApplication1
             var protokoll = Katalogabgleich.Protokoll(KATALOGABGLEICH_ANZEIGE)
                 .Select(z => string.Join("  ", new[] { z.Zeitpunkt, z.Tabelle, z.Schluessel, z.Aktion, z.Hinweis }.Where(t => !string.IsNullOrEmpty(t))))
                 .ToList();
-            return new KatalogabgleichStand(KatalogabgleichStand.Leer.FassungDatenbank, KatalogabgleichStand.Leer.FassungPaket,
-                paket, !string.IsNullOrEmpty(paket) && File.Exists(paket), protokoll);
+            bool vorhanden = !string.IsNullOrEmpty(paket) && File.Exists(paket);
+            string fassungPaket = KatalogabgleichStand.Leer.FassungPaket;
+            try { if (vorhanden) fassungPaket = Katalogabgleich.Fassung(paket).ToString(CultureInfo.CurrentCulture); }
+            catch (Microsoft.Data.Sqlite.SqliteException) { fassungPaket = Resource.KABG_PAKET_FEHLER; }
+            return new KatalogabgleichStand(Katalogabgleich.Fassung().ToString(CultureInfo.CurrentCulture), fassungPaket, paket, vorhanden, protokoll);
         }
     }
 }

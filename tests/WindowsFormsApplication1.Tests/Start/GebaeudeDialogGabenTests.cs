@@ -148,6 +148,24 @@ public class GebaeudeDialogGabenTests
         using var ctx = Kontext();
         var blatt = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeBedarfDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
         Assert.Contains("Haus", blatt.Markup);
+
+        // Die Wertmenge einer Reihengruppe geht als CSV in die Datei der Dateiwahl.
+        string csv = Path.Combine(db.Ordner, "reihen.csv");
+        var vorher = Dienste.Datei;
+        Dienste.Datei = new Dateiwahl(csv);
+        try { blatt.Find(".epos-gebzr-csv").Click(); }
+        finally { Dienste.Datei = vorher; }
+        blatt.WaitForAssertion(() => Assert.True(File.Exists(csv)));
+        Assert.Contains(";", File.ReadAllText(csv));
+    }
+
+    /// <summary>Eine Dateiwahl, die jede Frage mit demselben Pfad beantwortet.</summary>
+    private sealed class Dateiwahl(string pfad) : IDateidienst
+    {
+        public string DateiOeffnen(string titel, string filter, string startordner) => pfad;
+        public Task<string> Oeffnen(string titel, string filter) => Task.FromResult(pfad);
+        public Task<string> Speichern(string titel, string filter, string vorschlag) => Task.FromResult(pfad);
+        public Task<string> OrdnerWaehlen(string titel) => Task.FromResult(pfad);
     }
 
     [Fact]
