@@ -107,6 +107,35 @@ public class ProjektpaketGabenTests
     }
 
     [Fact]
+    public void Das_zweite_gewaehlte_Paket_kommt_unter_seinem_eigenen_Namen_herein()
+    {
+        using var db = new TestDatenbank();
+        ProjektTransferDaten daten = Anlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (2, 'Halle')");
+        string nord = Path.Combine(db.Ordner, "Nord.wpx"), halle = Path.Combine(db.Ordner, "Halle.wpx");
+        Assert.True(daten.Exportieren("Schule Nord", Array.Empty<string>(), nord, Melder) && daten.Exportieren("Halle", Array.Empty<string>(), halle, Melder));
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var dialog = ctx.Render<ProjektTransferDialog>(p => p.Add(d => d.Daten, daten));
+        dialog.FindAll(".epos-reiter-knopf").First(k => k.TextContent == "Importieren").Click();
+        var vorher = Dienste.Datei;
+        try
+        {
+            // Erst Nord, dann Halle gewählt: der von Nord vorbelegte Zielname weicht dem von Halle.
+            foreach (string pfad in new[] { nord, halle })
+            {
+                Dienste.Datei = new Dateiwahl(pfad);
+                dialog.FindAll("button").First(k => k.TextContent == "Datei wählen…").Click();
+            }
+        }
+        finally { Dienste.Datei = vorher; }
+        dialog.WaitForAssertion(() => Assert.Contains("Halle", dialog.FindAll(".epos-transfer-import").Count > 0 ? dialog.Markup : ""));
+        dialog.Find(".epos-transfer-import").Click();
+        dialog.WaitForAssertion(() => Assert.Equal(1L, Zahl("SELECT COUNT(*) FROM \"Tab_Projekt\" WHERE \"Projektname\" = ?", "Halle (2)")));
+    }
+
+    [Fact]
     public void Ein_kaputtes_Paket_schreibt_nichts()
     {
         using var db = new TestDatenbank();

@@ -394,20 +394,21 @@ public class ProjektTransferDialog : ComponentBase, IDisposable
 
     /// <summary>
     /// Datei gewählt: Vorschau lesen.
-    /// Der Zielname wird nur bei leerem Feld vorbelegt.
+    /// Der Zielname wird nur bei leerem oder noch vom vorigen Paket vorbelegtem Feld vorbelegt.
     /// </summary>
     private void PaketGewaehlt(string? pfad)
     {
         _paketpfad = pfad ?? "";
         _bericht.Clear();
+        string? vorbelegt = _vorschau?.Quellprojekt;
         // The old preview and report are dropped first, so a cleared or failed pick shows nothing
         // stale.
         _vorschau = null;
         if (string.IsNullOrEmpty(_paketpfad) || Daten is null) return;
         _vorschau = Daten.Vorschau(_paketpfad);
-        // The target name is prefilled only when the field is blank and the preview has no error,
-        // so a name the user typed is kept.
-        if (string.IsNullOrWhiteSpace(_zielname) && string.IsNullOrEmpty(_vorschau.Fehler))
+        // The target name is prefilled only when the field is blank or still holds the previous
+        // package's name and the preview has no error, so a name the user typed is kept.
+        if ((string.IsNullOrWhiteSpace(_zielname) || _zielname == vorbelegt) && string.IsNullOrEmpty(_vorschau.Fehler))
             _zielname = _vorschau.Quellprojekt ?? "";
     }
 
