@@ -1,6 +1,8 @@
 using System.Globalization;
 using System.Text;
 using System.Xml;
+using System.Xml.Linq;
+using PELLABEX.Kern;
 
 namespace WindowsFormsApplication1;
 
@@ -39,5 +41,38 @@ internal static class GbxmlSchreiber
     {
         string text = wert.ToString("0.######", CultureInfo.InvariantCulture);
         return text == "-0" ? "0" : text;
+    }
+    /// <summary>
+    /// Das Gebäude <paramref name="index"/> des Abbilds als gbXML-Dokument in SI-Einheiten, wie es
+    /// <see cref="GbxmlLeser"/> wieder liest: Campus mit Standort, das Gebäude mit Art
+    /// (<c>buildingTypeEnum</c>, sonst <c>Unknown</c>), Name und Beschreibung und je Raum ein
+    /// <c>Space</c> mit Name, Fläche und Volumen.
+    /// </summary>
+    internal static XDocument Gebaeude(GebaeudeAbbild abbild, int index)
+    {
+        XNamespace ns = "http://www.gbxml.org/schema";
+        AbbildGebaeude g = abbild.Gebaeude[index];
+        XElement ort = new(ns + "Location");
+        if (!string.IsNullOrWhiteSpace(abbild.Ort)) ort.Add(new XElement(ns + "Name", Klartext(abbild.Ort.Trim())));
+        if (!string.IsNullOrWhiteSpace(abbild.Plz)) ort.Add(new XElement(ns + "ZipcodeOrPostalCode", Klartext(abbild.Plz.Trim())));
+        if (abbild.BreiteGrad is double b) ort.Add(new XElement(ns + "Latitude", Zahl(b)));
+        if (abbild.LaengeGrad is double l) ort.Add(new XElement(ns + "Longitude", Zahl(l)));
+        XElement gebaeude = new(ns + "Building",
+            new XAttribute("id", string.IsNullOrEmpty(g.Kennung) ? "gebaeude-" + (index + 1) : g.Kennung),
+            new XAttribute("buildingType", GbxmlVokabular.Gebaeudearten.Contains(g.GebaeudeartDatei) ? g.GebaeudeartDatei : "Unknown"),
+            new XElement(ns + "Name", Klartext(g.Anzeigename)));
+        if (!string.IsNullOrWhiteSpace(g.Beschreibung)) gebaeude.Add(new XElement(ns + "Description", Klartext(g.Beschreibung)));
+        foreach (AbbildRaum r in g.Raeume)
+        {
+            XElement raum = new(ns + "Space", new XAttribute("id", r.Kennung), new XElement(ns + "Name", Klartext(r.Name)));
+            if (r.FlaecheM2 is double a) raum.Add(new XElement(ns + "Area", Zahl(a)));
+            if (r.VolumenM3 is double v) raum.Add(new XElement(ns + "Volume", Zahl(v)));
+            gebaeude.Add(raum);
+        }
+        return new XDocument(new XElement(ns + "gbXML",
+            new XAttribute("version", "6.01"), new XAttribute("useSIUnitsForResults", "true"),
+            new XAttribute("temperatureUnit", "C"), new XAttribute("lengthUnit", "Meters"),
+            new XAttribute("areaUnit", "SquareMeters"), new XAttribute("volumeUnit", "CubicMeters"),
+            new XElement(ns + "Campus", new XAttribute("id", abbild.CampusKennung ?? "campus-1"), ort, gebaeude)));
     }
 }

@@ -8,7 +8,8 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Die Gaben der Gebäudeseite des Projektassistenten: die Gebäude des Projekts aus
     /// <c>Tab_Gebaeude</c>, der Gebäudekatalog, das Anlegen der Projektkopie, die Wahl der
-    /// Klimaregion und die Gaben, mit denen der Gebäudeeditor ein Gebäude oder einen Katalogsatz öffnet.
+    /// Klimaregion, die Gaben, mit denen der Gebäudeeditor ein Gebäude oder einen Katalogsatz öffnet,
+    /// und die Einfuhr und Ausfuhr eines Gebäudes (<c>ProjektDatenquelle.gx.cs</c>).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -56,6 +57,8 @@ namespace WindowsFormsApplication1
                 [nameof(GebaeudeDialog.KatalogLoeschen)] = (Func<string, bool>)GebaeudeKatalogLoeschen,
                 [nameof(GebaeudeDialog.KatalogLoeschsperre)] = (Func<string, string>)GebaeudeKatalogLoeschsperre,
                 [nameof(GebaeudeDialog.BedarfGaben)] = (Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)(z => GebaeudeBedarfGaben(idProjekt, z)),
+                [nameof(GebaeudeDialog.ImportGaben)] = (Func<GebaeudeImportweg?>)(() => GebaeudeEinfuhr(idProjekt)),
+                [nameof(GebaeudeDialog.ExportGaben)] = (Func<GebaeudeProjektZeile, bool, IReadOnlyDictionary<string, object>?>)GebaeudeAusfuhr,
             };
         }
 

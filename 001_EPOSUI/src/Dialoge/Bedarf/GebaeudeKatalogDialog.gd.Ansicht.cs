@@ -116,10 +116,10 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
         b.CloseElement();
     }
 
-    /// <summary>Der Inhalt des gewählten Bereichs.</summary>
+    /// <summary>Der Inhalt des gewählten Bereichs; vor dem Lesen des Imports (<see cref="BereicheSichtbar"/>) der Importschritt.</summary>
     private void BereichZeichnen(RenderTreeBuilder b)
     {
-        switch (_bereich)
+        switch (BereicheSichtbar ? _bereich : BEREICH_IMPORT)
         {
             case BEREICH_IMPORT:
                 b.AddContent(0, Importschritt);

@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Xml;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Export;
+using EPOS.UI.Dialoge.Import;
+using EPOS.UI.Dienste;
+using PELLABEX.Kern;
+using R = WindowsFormsApplication1.MyResource.Resource;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Einfuhr und Ausfuhr eines Gebäudes auf der Gebäudeseite des Assistenten: die Importmaske
+    /// (<see cref="GebaeudeImportzustand"/>) liest eine gbXML-Datei aus der Dateiwahl über
+    /// <see cref="GbxmlLeser"/>, der Katalogeditor legt das gewählte Gebäude mit seinen Räumen als
+    /// Zonen im Katalog an, und die Seite nimmt es ins Projekt auf. Die Ausfuhr schreibt die
+    /// Projektkopie mit ihren Zonen über <see cref="GbxmlSchreiber.Gebaeude"/>. IFC und die
+    /// Projektdatei (.sqproj) liest der Kern nicht; sie werden mit ihrem Format abgewiesen.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        private const string GBXML_FILTER = "gbXML (*.xml;*.gbxml)|*.xml;*.gbxml";
+
+        /// <summary>Der Weg eines Gebäudeimports zum Projekt; das gelesene Abbild hält er bis zur Aufnahme.</summary>
+        private static GebaeudeImportweg GebaeudeEinfuhr(int idProjekt)
+        {
+            GebaeudeAbbild? abbild = null;
+            IReadOnlyDictionary<string, object>? vorbelegt = null;
+            string? gespeichert = null;
+            var speichern = GebaeudeSpeichernWeg(idProjekt, 0);
+            return new GebaeudeImportweg
+            {
+                Gaben = new Dictionary<string, object>
+                {
+                    [nameof(GebaeudeImportzustand.Profil)] = new GebaeudeImportProfilDaten { Dateifilter = GBXML_FILTER },
+                    [nameof(GebaeudeImportzustand.DateiWaehlen)] = (Func<string, Task<GebaeudeDateiwahl>>)(async filter =>
+                        await Dienste.Datei.Oeffnen(R.GIMP_DLG_DATEI_TITEL, filter) is { Length: > 0 } pfad ? new GebaeudeDateiwahl(pfad, Path.GetFileName(pfad)) : null!),
+                    [nameof(GebaeudeImportzustand.Lesen)] = (Func<string, IProgress<GebaeudeImportFortschritt>, CancellationToken, Task<GebaeudeLesestand>>)((pfad, _, _) =>
+                        Task.FromResult(Lesestand(pfad, out abbild))),
+                    [nameof(GebaeudeImportzustand.Zuordnen)] = (Func<GebaeudeZuordnungsanfrage, GebaeudeImportStand>)(a => Importstand(abbild!.Gebaeude[a.GebaeudeIndex])),
+                    [nameof(GebaeudeImportzustand.Uebernehmen)] = (Func<GebaeudeImportErgebnis, Task<string>>)(_ => Task.FromResult<string>(null!)),
+                },
+                Vorbelegen = e => vorbelegt = abbild?.Gebaeude.ElementAtOrDefault(e.GebaeudeIndex) is not { } g ? null : new Dictionary<string, object>
+                {
+                    [nameof(GebaeudeKatalogDialog.IdProjekt)] = idProjekt,
+                    [nameof(GebaeudeKatalogDialog.Daten)] = new GebaeudeKatalogDaten { Name = e.Name, Beschreibung = g.Beschreibung ?? "" },
+                    [nameof(GebaeudeKatalogDialog.Konditionierung)] = Konditionierungdatenweg.Weg(idProjekt),
+                    [nameof(GebaeudeKatalogDialog.Speichern)] = (Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)((d, neu, ursprung) =>
+                    {
+                        GebaeudeKatalogErgebnis r = speichern(d, neu, ursprung);
+                        if (r.Erfolg) gespeichert = d.Name;
+                        return r;
+                    }),
+                    [nameof(GebaeudeKatalogDialog.Zonen)] = new GebaeudeZonenweg
+                    {
+                        Zonen = g.Raeume.Select(r => Zonensatz(new ZoneModel
+                        {
+                            Bezeichner = r.Name, Nutzflaeche = r.FlaecheM2, Volumen = r.VolumenM3, Raumhoehe = r.RechenhoeheM,
+                        }, new Dictionary<int, (string, double?)>())).ToList(),
+                        Katalog = true,
+                        Speichern = KatalogZonenweg("").Speichern,
+                    },
+                    [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
+                },
+                EditorGaben = () => vorbelegt,
+                Aufnehmen = () => gespeichert == null ? null : KatalogsatzHinzufuegen(idProjekt)(gespeichert),
+            };
+        }
+
+        /// <summary>
+        /// Liest die Datei nach dem Format ihrer Endung; eine unlesbare Datei, ein fremdes Format
+        /// oder eine Datei ohne Gebäude gibt einen ungelesenen Stand mit dem Grund.
+        /// </summary>
+        private static GebaeudeLesestand Lesestand(string pfad, out GebaeudeAbbild? abbild)
+        {
+            abbild = null;
+            string format = GebaeudeImportProfil.FuerDatei(pfad)?.Format ?? Path.GetExtension(pfad);
+            var kopf = new GebaeudeImportKopf(Path.GetFileName(pfad), format, "", "", "");
+            string grund;
+            try
+            {
+                if (format == "GBXML")
+                {
+                    GbxmlAbbild gelesen = GbxmlLeser.Lesen(pfad);
+                    abbild = gelesen;
+                    if (gelesen.Gebaeude.Count > 0)
+                        return new GebaeudeLesestand(true, kopf with { Schema = gelesen.Version ?? "", Groesse = new FileInfo(pfad).Length.ToString("N0", CultureInfo.CurrentCulture) + " B" },
+                            gelesen.Gebaeude.Select(g => g.Anzeigename).ToList(), Array.Empty<GebaeudeImportMeldung>());
+                }
+                grund = R.GIMP_DLG_NICHT_GELESEN + " (" + format + ")";
+            }
+            catch (Exception ex) when (ex is XmlException or IOException or UnauthorizedAccessException)
+            {
+                grund = R.GIMP_DLG_NICHT_GELESEN + ": " + ex.Message;
+            }
+            return new GebaeudeLesestand(false, kopf, Array.Empty<string>(),
+                new[] { new GebaeudeImportMeldung(WarnStufe.Fehler, "", grund) });
+        }
+
+        /// <summary>Der Stand der Maske zum gewählten Gebäude: Name und Räume der Datei.</summary>
+        private static GebaeudeImportStand Importstand(AbbildGebaeude g) => new()
+        {
+            Kopftext = g.Anzeigename,
+            Vorschlagsname = g.Anzeigename,
+            NameDerDatei = g.Name ?? "",
+            Raeume = g.Raeume.Select(r => new GebaeudeRaumzeileDaten(r.Kennung, r.Name,
+                r.FlaecheM2?.ToString("N2", CultureInfo.CurrentCulture) ?? "", r.Beheizt, r.Beheizt, "")).ToList(),
+        };
+
+        /// <summary>
+        /// Die Gaben der Ausfuhr einer Projektkopie als gbXML: das Format, die Ablehnung, solange der
+        /// Export nicht freigegeben ist, und das Speichern an den Pfad der Dateiwahl.
+        /// </summary>
+        private static IReadOnlyDictionary<string, object>? GebaeudeAusfuhr(GebaeudeProjektZeile z, bool geaendert)
+        {
+            if (z.IdZ <= 0) return null;
+            return new Dictionary<string, object>
+            {
+                [nameof(GebaeudeExportDialog.Formate)] = new[] { new GebaeudeExportFormat("GBXML", R.GEXP_FORMAT_GBXML, R.GEXP_DATEITYP_GBXML) },
+                [nameof(GebaeudeExportDialog.GespeicherterStand)] = geaendert,
+                [nameof(GebaeudeExportDialog.Vorbereiten)] = (Func<GebaeudeExportEingabe, Task<GebaeudeExportAnsicht>>)(_ =>
+                    Task.FromResult(new GebaeudeExportAnsicht(Array.Empty<GebaeudeExportMeldung>(), GebaeudeExportRegeln.GbxmlExportFreigegeben ? null : R.GEXP_ABGELEHNT))),
+                [nameof(GebaeudeExportDialog.Speichern)] = (Func<GebaeudeExportEingabe, Task<GebaeudeExportErgebnis>>)(async e =>
+                {
+                    GebaeudeKatalogDaten satz = GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name ?? "" });
+                    string pfad = await Dienste.Datei.Speichern(R.GEXP_DATEIDIALOG_TITEL, GBXML_FILTER, satz.Name + ".xml");
+                    if (string.IsNullOrEmpty(pfad)) return GebaeudeExportErgebnis.Abbruch;
+                    var abbild = new GbxmlAbbild { Plz = e.Plz };
+                    var g = new AbbildGebaeude { Kennung = "gebaeude-" + z.IdZ, Name = satz.Name, Beschreibung = satz.Beschreibung, GebaeudeartDatei = satz.Gebaeudeart };
+                    foreach (ZoneDaten zone in GebaeudeZonenweg(z.IdZ).Zonen)
+                        g.Raeume.Add(new AbbildRaum { Kennung = "zone-" + zone.Id, Name = zone.Bezeichner, FlaecheM2 = zone.Nutzflaeche, VolumenM3 = zone.Volumen ?? zone.Nutzflaeche * zone.Raumhoehe });
+                    abbild.Gebaeude.Add(g);
+                    try { GbxmlSchreiber.Gebaeude(abbild, 0).Save(pfad); }
+                    catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
+                    {
+                        return new GebaeudeExportErgebnis(false, false, R.GEXP_MSG_FEHLER + ": " + ex.Message);
+                    }
+                    return new GebaeudeExportErgebnis(true, false, string.Format(CultureInfo.CurrentCulture, R.GEXP_MSG_GESPEICHERT, pfad));
+                }),
+            };
+        }
+    }
+}
