@@ -4,8 +4,8 @@ using System.Xml.Linq;
 namespace WindowsFormsApplication1;
 
 /// <summary>
-/// Liest ein gbXML-Modell in ein <see cref="GbxmlAbbild"/>: Fassung und Einheiten der Wurzel, den
-/// Standort des Campus und je <c>Building</c> ein Gebäude mit seinen Räumen (<c>Space</c>: Kennung,
+/// Liest ein gbXML-Modell in ein <see cref="GbxmlAbbild"/>: Fassung und Einheiten der Wurzel, die
+/// Postleitzahl des Campus und je <c>Building</c> ein Gebäude mit seinen Räumen (<c>Space</c>: Kennung,
 /// Name, Fläche, Volumen, Geschoss). Elemente werden, wie beim <see cref="GbxmlZeitplanleser"/>,
 /// nach ihrem lokalen Namen gefunden. Eine Datei, die kein XML ist, wirft; eine, deren Wurzel nicht
 /// <c>gbXML</c> heißt, gibt ein Abbild ohne Gebäude.
@@ -25,10 +25,7 @@ internal static class GbxmlLeser
         XElement? campus = Kind(wurzel, "Campus");
         abbild.CampusKennung = Attr(campus, "id");
         XElement? ort = Kind(campus, "Location");
-        abbild.Ort = Text(Kind(ort, "Name"));
         abbild.Plz = Text(Kind(ort, "ZipcodeOrPostalCode"));
-        abbild.BreiteGrad = Zahl(Kind(ort, "Latitude"));
-        abbild.LaengeGrad = Zahl(Kind(ort, "Longitude"));
         foreach (XElement b in Kinder(campus, "Building"))
         {
             var gebaeude = new AbbildGebaeude

@@ -44,7 +44,7 @@ internal static class GbxmlSchreiber
     }
     /// <summary>
     /// Das Gebäude <paramref name="index"/> des Abbilds als gbXML-Dokument in SI-Einheiten, wie es
-    /// <see cref="GbxmlLeser"/> wieder liest: Campus mit Standort, das Gebäude mit Art
+    /// <see cref="GbxmlLeser"/> wieder liest: Campus mit der Postleitzahl des Standorts, das Gebäude mit Art
     /// (<c>buildingTypeEnum</c>, sonst <c>Unknown</c>), Name und Beschreibung und je Raum ein
     /// <c>Space</c> mit Name, Fläche und Volumen.
     /// </summary>
@@ -53,10 +53,7 @@ internal static class GbxmlSchreiber
         XNamespace ns = "http://www.gbxml.org/schema";
         AbbildGebaeude g = abbild.Gebaeude[index];
         XElement ort = new(ns + "Location");
-        if (!string.IsNullOrWhiteSpace(abbild.Ort)) ort.Add(new XElement(ns + "Name", Klartext(abbild.Ort.Trim())));
         if (!string.IsNullOrWhiteSpace(abbild.Plz)) ort.Add(new XElement(ns + "ZipcodeOrPostalCode", Klartext(abbild.Plz.Trim())));
-        if (abbild.BreiteGrad is double b) ort.Add(new XElement(ns + "Latitude", Zahl(b)));
-        if (abbild.LaengeGrad is double l) ort.Add(new XElement(ns + "Longitude", Zahl(l)));
         XElement gebaeude = new(ns + "Building",
             new XAttribute("id", string.IsNullOrEmpty(g.Kennung) ? "gebaeude-" + (index + 1) : g.Kennung),
             new XAttribute("buildingType", GbxmlVokabular.Gebaeudearten.Contains(g.GebaeudeartDatei) ? g.GebaeudeartDatei : "Unknown"),

@@ -46,8 +46,9 @@ namespace WindowsFormsApplication1
         /// </summary>
         private static int Katalognummer(string? name, string? ursprung, int geoeffnet)
         {
+            // Der Schreibweg legt den Namen ohne Rand ab; der Dialog reicht ihn, wie er getippt ist.
             foreach (string? n in new[] { name, ursprung })
-                if (!string.IsNullOrEmpty(n) && Katalogsatz(n).Id is > 0 and var id) return id;
+                if (!string.IsNullOrWhiteSpace(n) && Katalogsatz(n.Trim()).Id is > 0 and var id) return id;
             return geoeffnet > 0 && Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Gebaeude_STAMM\" WHERE \"ID\" = ?",
                 new DbParam("?", geoeffnet))) > 0 ? geoeffnet : 0;
         }

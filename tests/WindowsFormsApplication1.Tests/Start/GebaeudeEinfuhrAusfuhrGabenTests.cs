@@ -60,12 +60,15 @@ public class GebaeudeEinfuhrAusfuhrGabenTests
         // The editor is prefilled with the rooms as zones; its save writes the catalogue, the take-over the project copy.
         var editor = weg.Vorbelegen(Ergebnis("Bürohaus"))!;
         var daten = (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)];
-        Assert.Equal(new[] { ("Büro", 24.5), ("Flur", 10.0) },
-            ((GebaeudeZonenweg)editor[nameof(GebaeudeKatalogDialog.Zonen)]).Zonen.Select(z => (z.Bezeichner, z.Nutzflaeche!.Value)));
+        var zonen = (GebaeudeZonenweg)editor[nameof(GebaeudeKatalogDialog.Zonen)];
+        Assert.Equal(new[] { ("Büro", 24.5), ("Flur", 10.0) }, zonen.Zonen.Select(z => (z.Bezeichner, z.Nutzflaeche!.Value)));
+        // A name typed with a margin is stored trimmed; the zones still find their record under the typed name.
+        daten.Name = " Bürohaus ";
         Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(daten, true, "").Erfolg);
+        Assert.True(zonen.Speichern!(new ZonenstandDaten(zonen.Zonen, []), null, true, false, false, " Bürohaus ").Ok);
         GebaeudeProjektZeile zeile = weg.Aufnehmen()!;
-        Assert.Equal("Bürohaus", DataRepository.ExecuteScalar($"SELECT \"Gebaeudename\" FROM \"Tab_Gebaeude\" WHERE \"ID\" = {zeile.IdZ} AND \"ID_Projekt\" = 7"));
-        DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\", \"Volumen\") VALUES ({zeile.IdZ}, 'Halle', 400, 2000)");
+        Assert.Equal("Büro, Flur", DataRepository.ExecuteScalar($"SELECT group_concat(z.\"Bezeichner\", ', ') FROM \"Tab_Zone\" z JOIN \"Tab_Gebaeude\" g ON g.\"ID\" = z.\"ID_Gebaeude\" WHERE g.\"ID\" = {zeile.IdZ} AND g.\"ID_Projekt\" = 7 AND g.\"Gebaeudename\" = 'Bürohaus'"));
+        DataRepository.ExecuteNonQuery($"UPDATE \"Tab_Zone\" SET \"Nutzflaeche\" = 400, \"Volumen\" = 2000 WHERE \"ID_Gebaeude\" = {zeile.IdZ} AND \"Bezeichner\" = 'Büro'");
 
         // Export of the project copy to the chosen path, and the written file reads back.
         string aus = Path.Combine(ordner, "aus.xml");
@@ -81,7 +84,7 @@ public class GebaeudeEinfuhrAusfuhrGabenTests
         var zurueck = ((Func<GebaeudeImportweg?>)seite[nameof(GebaeudeDialog.ImportGaben)])()!;
         Assert.Equal("Bürohaus", (await Lesen(zurueck, aus)).Gebaeude.Single());
         var wieder = (GebaeudeZonenweg)zurueck.Vorbelegen(Ergebnis("Bürohaus 2"))![nameof(GebaeudeKatalogDialog.Zonen)];
-        Assert.Equal(new[] { ("Halle", 400.0, 2000.0) }, wieder.Zonen.Select(z => (z.Bezeichner, z.Nutzflaeche!.Value, z.Volumen!.Value)));
+        Assert.Equal(new[] { ("Büro", 400.0, 2000.0), ("Flur", 10.0, 30.0) }, wieder.Zonen.Select(z => (z.Bezeichner, z.Nutzflaeche!.Value, z.Volumen!.Value)));
     }
 
     [Fact]
