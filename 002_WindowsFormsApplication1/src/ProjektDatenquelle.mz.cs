@@ -100,7 +100,9 @@ namespace WindowsFormsApplication1
             var katalog = new Dictionary<string, object>
             {
                 [nameof(WaermepumpenDialog.Zeilen)] = new List<WaermepumpeAnlageDaten>(),
-                [nameof(WaermepumpenDialog.Katalog)] = (Func<IReadOnlyList<Katalogfilterzeile>>)WaermepumpenKatalog,
+                // Der Stammdialog führt die Wahl über den Bezeichner, wie sein Löschen und Schutz.
+                [nameof(WaermepumpenDialog.Katalog)] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() =>
+                    WaermepumpenKatalog().Select(z => { z.Schluessel = z.Bezeichner; return z; }).ToList()),
             };
             List<WaermepumpeAnlageDaten>? zeilen = null;
             var neu = ((Func<IReadOnlyDictionary<string, object>>)WaermepumpenKonfigGaben(katalog, 0, ref zeilen)[nameof(WaermepumpenDialog.NeuGaben)])();

@@ -22,12 +22,26 @@ namespace WindowsFormsApplication1
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
+        /// <summary>
+        /// Die Spalten des Wechselrichterkatalogs: <c>Wirkungsgrad</c> hält η euro, einen Anteil wie die Felder des Blatts
+        /// (als einen Wirkungsgrad des Geräts kennt der Kern nur den gewichteten Mittelwert
+        /// <see cref="WechselrichterKennlinie.EuroWirkungsgrad"/>); für η max und die Teillastwerte hat die Tabelle keine Spalte.
+        /// </summary>
+        private static readonly Geraeteprofil WECHSELRICHTERSPALTEN = new()
+        {
+            Stammtabelle = "Tab_Wechselrichter_STAMM",
+            Feldschluessel = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+            {
+                ["Firma"] = "FIRMA", ["P_AC_Nenn"] = "P_AC_NENN", ["Wirkungsgrad"] = "ETA_EURO",
+            },
+        };
+
         /// <summary>Die Modulkataloge der Menüziele: Art, Stammtabelle und Spaltenkarte (oder keine).</summary>
         private static readonly IReadOnlyDictionary<string, (ModulKatalogArt Art, string Tabelle, Geraeteprofil? Profil)> MODULKATALOGE =
             new Dictionary<string, (ModulKatalogArt, string, Geraeteprofil?)>(StringComparer.Ordinal)
             {
                 ["Form_AdminPV"] = (ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik.Stammtabelle, Geraeteprofil.Photovoltaik),
-                ["Form_AdminWechselrichter"] = (ModulKatalogArt.Wechselrichter, "Tab_Wechselrichter_STAMM", null),
+                ["Form_AdminWechselrichter"] = (ModulKatalogArt.Wechselrichter, "Tab_Wechselrichter_STAMM", WECHSELRICHTERSPALTEN),
                 ["Form_AdminStromspeicher"] = (ModulKatalogArt.Stromspeicher, Geraeteprofil.Stromspeicher.Stammtabelle, Geraeteprofil.Stromspeicher),
             };
 

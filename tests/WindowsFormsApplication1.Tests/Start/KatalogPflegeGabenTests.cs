@@ -195,9 +195,8 @@ public class KatalogPflegeGabenTests
         using var db = new TestDatenbank();
         SchemaMigration.Oeffnen();
         var profil = (ModulKatalogProfil)new ProjektDatenquelle().ModulKatalogGaben("Form_AdminWechselrichter")![nameof(ModulKatalogDialog.ProfilVorgabe)]!;
-        var spalten = DataRepository.SpaltenVonTabelle("Tab_Wechselrichter_STAMM").Select(s => s.ToUpperInvariant()).ToHashSet();
-        Assert.Contains(profil.Felder, f => f.Schluessel == "P_AC_NENN");
-        Assert.All(profil.Felder, f => Assert.Contains(f.Schluessel == "BEZEICHNER" ? "BEZEICHNER" : f.Schluessel, spalten));
+        // η euro steht in Wirkungsgrad; η max und die Teillastwerte haben keine Spalte.
+        Assert.Equal(new[] { "BEZEICHNER", "FIRMA", "P_AC_NENN", "ETA_EURO" }, profil.Felder.Select(f => f.Schluessel));
     }
 
     [Fact]

@@ -420,12 +420,11 @@ public sealed partial class GebaeudeArbeitsstand
             Stand.FensterflaecheOstWest = SummeOstWest;
     }
 
-    /// <summary>Der Stand ist gesichert: die Zonen werden die Vergleichsbasis, die Einzonen-Rücknahme entfällt.</summary>
-    public void Geschrieben()
-    {
-        ZonenGeschrieben();
-        _einzonenRuecknahme = null;
-    }
+    /// <summary>
+    /// Der Stand ist gesichert: die Einzonen-Rücknahme entfällt. Die Zonen bleiben geändert, bis sie selbst
+    /// geschrieben sind (<see cref="ZonenGeschrieben"/>); der Dialog sichert sie nach dem Gebäude.
+    /// </summary>
+    public void Geschrieben() => _einzonenRuecknahme = null;
 
     /// <summary>Der Rechenweg des Gebäudes als Zeile.</summary>
     public string Rechenwegzeile(GebaeudeHuelleTexte texte) =>
