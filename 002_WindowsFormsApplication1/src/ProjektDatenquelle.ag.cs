@@ -315,6 +315,7 @@ namespace WindowsFormsApplication1
             [nameof(StromganglinieDialog.Wizard)] = true,
             [nameof(StromganglinieDialog.Zeilen)] = zeilen,
             [nameof(StromganglinieDialog.Katalogzeilen)] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(Stromganglinienkatalog())),
+            [nameof(StromganglinieDialog.Katalogprofil)] = Stromganglinienprofil(),
             [nameof(StromganglinieDialog.Geaendert)] = geaendert,
         };
 

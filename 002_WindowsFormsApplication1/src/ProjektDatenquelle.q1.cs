@@ -450,13 +450,7 @@ namespace WindowsFormsApplication1
             return new Dictionary<string, object?>
             {
                 ["Katalogzeilen"] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(Stromganglinienkatalog())),
-                ["Katalogprofil"] = Katalogfilterprofil.AusSpalten("ZEITREIHE_" + Zeitreihenart.Ganglinie, new[]
-                {
-                    new Katalogspalte("BEZEICHNER", R.ResourceManager.GetString("KFLT_SP_BEZEICHNER", R.Culture) ?? "BEZEICHNER", "",
-                        Katalogspaltenart.Text, true, true, Katalogspaltenrang.Immer),
-                    new Katalogspalte("ZEITINTERVAL", R.IMPORT_LBL_ZEITINTERVAL, "", Katalogspaltenart.Zahl, true, true,
-                        Katalogspaltenrang.Primaer),
-                }),
+                ["Katalogprofil"] = Stromganglinienprofil(),
                 ["Verwendung"] = (Func<Task<IReadOnlyDictionary<string, IReadOnlyList<string>>>>)(() => Task.FromResult(Stromganglinienverwendung())),
                 ["HatProjektzuordnung"] = (Func<string, Task<bool>>)(name => Task.FromResult(Stromganglinienverwendung().ContainsKey(name ?? ""))),
                 ["Loeschen"] = (Func<string, Task<bool>>)(name => Task.FromResult(StromganglinieLoeschen(name))),
@@ -468,6 +462,15 @@ namespace WindowsFormsApplication1
                 ["CsvSpeichern"] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
             };
         }
+
+        /// <summary>Die Spalten des Katalogs der Stromganglinien (Verwaltung und Seite des Stromlastgangs).</summary>
+        private static Katalogfilterprofil Stromganglinienprofil() => Katalogfilterprofil.AusSpalten("ZEITREIHE_" + Zeitreihenart.Ganglinie, new[]
+        {
+            new Katalogspalte("BEZEICHNER", R.ResourceManager.GetString("KFLT_SP_BEZEICHNER", R.Culture) ?? "BEZEICHNER", "",
+                Katalogspaltenart.Text, true, true, Katalogspaltenrang.Immer),
+            new Katalogspalte("ZEITINTERVAL", R.IMPORT_LBL_ZEITINTERVAL, "", Katalogspaltenart.Zahl, true, true,
+                Katalogspaltenrang.Primaer),
+        });
 
         /// <summary>Die Stromganglinien des Stamms nach Bezeichner; der Bezeichner ist der Schlüssel.</summary>
         private static IReadOnlyList<Katalogfilterzeile> Stromganglinienkatalog()

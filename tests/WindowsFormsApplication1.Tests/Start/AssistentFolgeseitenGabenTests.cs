@@ -135,4 +135,19 @@ public class AssistentFolgeseitenGabenTests
         Assert.Equal(10.0, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT SUM(\"Wert\") FROM \"Tab_StromganglinieDaten\" WHERE \"ID_Ganglinie\" = ?",
             new DbParam("?", ganglinien.Single().GanglinieId))));
     }
+
+    [Fact]
+    public void Stromlastgang_zeigt_die_Stammganglinien_im_Katalog()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromganglinie_STAMM\" (\"ID\", \"Bezeichner\", \"Zeitinterval\") VALUES (9, 'Büro 2020', 60)");
+
+        var seiteGaben = (Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, 7)!["SeiteGaben"]!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        Assert.Contains("Büro 2020", Seite<StromganglinieDialog>(ctx, seiteGaben, 6).Markup);
+    }
 }
