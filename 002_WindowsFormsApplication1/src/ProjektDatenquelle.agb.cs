@@ -50,6 +50,7 @@ namespace WindowsFormsApplication1
                     if (idAnlage <= 0) throw new InvalidOperationException(idStamm.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     return new AufnahmeErgebnis(Heizkesselzeilen(idProjekt).First(z => z.Id == idAnlage));
                 }),
+                [nameof(HeizkesselDialog.Varianten)] = (Func<int, IReadOnlyList<(int Id, string Name)>>)(_ => new ProjektDatenquelle().Energietraeger()),
                 [nameof(HeizkesselDialog.Vorbereiten)] = (Func<int, TraegerVorbereitung>)(idStamm => HeizkesselVorbereiten(idProjekt, idStamm)),
                 [nameof(HeizkesselDialog.TraegerGaben)] = (Func<TraegerVorbereitung, IReadOnlyDictionary<string, object?>>)TraegerVarianteGaben,
                 [nameof(HeizkesselDialog.Entfernen)] = (Action<ErzeugerZeile>)(z =>

@@ -56,4 +56,21 @@ public class HeizkesselDialogGabenTests
         Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7"));
         Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 8"));
     }
+
+    [Fact]
+    public void Der_Kessel_des_Projekts_zeigt_seinen_Energietraeger_zur_Wahl()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\") VALUES (3, 'Erdgas H')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Heizkessel\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (5, 7, 'Brennwert 60')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"ID_Kessel\", \"ID_Carrier\") VALUES (7, 10, 5, 3)");
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+
+        var gaben = ProjektDatenquelle.HeizkesselSeiteGaben(7)!;
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<HeizkesselDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        Assert.Contains("Erdgas H", dialog.Markup);
+    }
 }
