@@ -9,6 +9,7 @@ using EPOS.UI.Dialoge.Admin;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Kosten;
 using EPOS.UI.Dialoge.Wirtschaftlichkeit;
+using WindowsFormsApplication1.Zeichnung;
 using R = WindowsFormsApplication1.MyResource.Resource;
 
 namespace WindowsFormsApplication1
@@ -443,7 +444,7 @@ namespace WindowsFormsApplication1
         /// Die Verwaltung der Stromganglinien (<see cref="StromganglinieStammCtrl"/>): der Stamm als
         /// Katalog mit Bezeichner und Zeitinterval, die Projekte, die eine Ganglinie unter ihrem
         /// Bezeichner führen, das Löschen nicht ausgelieferter Ganglinien und das Einlesen einer Datei
-        /// über die Dateiwahl (ProjektDatenquelle.gli.cs). Die Ansicht kennt der Kern nicht als Weg.
+        /// über die Dateiwahl (ProjektDatenquelle.gli.cs), dazu die Ansicht einer Ganglinie.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? StromganglinieAdminGaben()
         {
@@ -451,6 +452,7 @@ namespace WindowsFormsApplication1
             {
                 ["Katalogzeilen"] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(Stromganglinienkatalog())),
                 ["Katalogprofil"] = Stromganglinienprofil(),
+                ["Ansicht"] = (Func<string, Task<Ganglinienansicht>>)(name => Task.FromResult(Stromganglinienansicht(name))),
                 ["Verwendung"] = (Func<Task<IReadOnlyDictionary<string, IReadOnlyList<string>>>>)(() => Task.FromResult(Stromganglinienverwendung())),
                 ["HatProjektzuordnung"] = (Func<string, Task<bool>>)(name => Task.FromResult(Stromganglinienverwendung().ContainsKey(name ?? ""))),
                 ["Loeschen"] = (Func<string, Task<bool>>)(name => Task.FromResult(StromganglinieLoeschen(name))),
@@ -461,6 +463,17 @@ namespace WindowsFormsApplication1
                     Task.Run(() => GanglinienDatei.Vorschau(pfad, o, GanglinienImportFormat.Ganglinie))),
                 ["CsvSpeichern"] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
             };
+        }
+
+        /// <summary>Der Jahresgang einer Stammganglinie [kW je Stunde] mit Jahresarbeit, Spitze und Vollbenutzungsstunden.</summary>
+        private static Ganglinienansicht Stromganglinienansicht(string name)
+        {
+            int id = StromganglinieStammCtrl.STAMM.StammId(name ?? "");
+            double[] werte = id <= 0 ? Array.Empty<double>() : Stromganglinienwerte(new GanglinienEintrag { Id = id, AusStamm = true }) ?? Array.Empty<double>();
+            if (werte.Length == 0) return new Ganglinienansicht(null, null);
+            var a = new GanglinienAuswertung { Bezeichner = name!, JahresarbeitMwh = werte.Sum() / 1000.0, SpitzeKw = werte.Max() };
+            return new Ganglinienansicht(ChartRenderer.JahresverlaufModell(name!, werte, "kW", Farbrolle.BEDARF),
+                new GanglinienKennzahlen(a.JahresarbeitMwh, a.SpitzeKw, a.VollbenutzungsstundenH));
         }
 
         /// <summary>Die Spalten des Katalogs der Stromganglinien (Verwaltung und Seite des Stromlastgangs).</summary>

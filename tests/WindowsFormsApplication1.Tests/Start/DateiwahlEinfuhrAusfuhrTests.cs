@@ -222,6 +222,11 @@ public class DateiwahlEinfuhrAusfuhrTests
             Assert.True(erg.Erfolgreich, erg.Meldung);
             Assert.Equal("Buero", erg.Bezeichner);
             Assert.Contains(await ((Func<Task<IReadOnlyList<Katalogfilterzeile>>>)gaben["Katalogzeilen"]!)(), z => z.Schluessel == "Buero");
+            // Das Stammblatt zeigt den eingelesenen Gang mit seinen Kennzahlen (365 × 300 kWh, Spitze 24 kW).
+            Ganglinienansicht ansicht = await ((Func<string, Task<Ganglinienansicht>>)gaben["Ansicht"]!)("Buero");
+            Assert.NotNull(ansicht.Modell);
+            Assert.Equal(109.5, ansicht.Kennzahlen!.JahresarbeitMwh, 6);
+            Assert.Equal(24, ansicht.Kennzahlen.SpitzeKw);
 
             // Derselbe Name ein zweites Mal und eine Datei ohne Zahlen schreiben nichts.
             Assert.False((await einlesen(pfad, GanglinienRaster.Stunde, new GanglinienImportRueckrufe())).Erfolgreich);
