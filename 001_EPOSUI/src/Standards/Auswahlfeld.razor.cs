@@ -84,17 +84,19 @@ public class Auswahlfeld : ComponentBase
         builder.AddAttribute(9, "data-pruefanker", string.IsNullOrEmpty(Pruefanker) ? null : Pruefanker);
         builder.AddAttribute(10, "class", "epos-eingabe");
         // The select's value is the Id as text. With no selection it is empty, which matches the
-        // placeholder option's value.
+        // placeholder option's value (without a placeholder: a hidden empty option, so the browser
+        // shows no choice instead of the first entry).
         builder.AddAttribute(11, "value", Auswahl?.ToString() ?? "");
         builder.AddAttribute(12, "aria-label", string.IsNullOrEmpty(Kurzname) ? null : Kurzname);
         // Blazor drops a false boolean attribute, so disabled appears only when Aktiv is false.
         builder.AddAttribute(13, "disabled", !Aktiv);
         builder.AddAttribute(14, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, BeiAuswahl));
-        if (Platzhalter is not null)
+        if (Platzhalter is not null || Auswahl is null)
         {
             builder.OpenElement(15, "option");
             builder.AddAttribute(16, "value", "");
             builder.AddAttribute(17, "selected", Auswahl is null);
+            builder.AddAttribute(30, "hidden", Platzhalter is null);
             // The key int.MinValue belongs to the placeholder. Entries are keyed by their Id, so
             // no entry Id may take that value.
             builder.SetKey(PLATZHALTERSCHLUESSEL);

@@ -235,6 +235,23 @@ public class KatalogPflegeGabenTests
     }
 
     [Fact]
+    public void Heizkessel_Neu_zeigt_keinen_Energietraeger_bis_zur_Wahl_und_speichert_den_gewaehlten()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        using var ctx = Kontext();
+        var gaben = new ProjektDatenquelle().ErzeugerKatalogGaben("Form_Heizkessel_Admin")!;
+        var e = ((Func<string, bool, Action<string>, IReadOnlyDictionary<string, object>>)gaben[nameof(KatalogBrowserDialog.EditorGaben)]!)("Kessel wahl", true, _ => { });
+        var dialog = ctx.Render(((RenderFragment<IReadOnlyDictionary<string, object>>)gaben[nameof(KatalogBrowserDialog.EditorInhalt)]!)(e)).FindComponent<HeizkesselKatalogDialog>();
+        var traeger = dialog.FindComponents<Auswahlfeld>().Single(a => a.Instance.Bezeichnung == dialog.Instance.LabelEnergietraeger);
+        Assert.Equal("", traeger.Find("option[selected]").GetAttribute("value"));
+        var kennung = dialog.Instance.Brennstoffe[1].Kennung;
+        traeger.Find("select").Change(kennung.ToString());
+        dialog.FindAll("button").Single(b => b.TextContent == dialog.Instance.BtnSpeichernText).Click();
+        Assert.Equal(kennung, Convert.ToInt32(DataRepository.ExecuteScalar("SELECT \"Brennstoff\" FROM \"Tab_Heizkessel_STAMM\" WHERE \"Bezeichner\" = 'Kessel wahl'")));
+    }
+
+    [Fact]
     public void Pufferspeicher_Neu_im_Katalogbrowser_oeffnet_den_Editor_zum_Anlegen()
     {
         using var db = new TestDatenbank();
