@@ -70,14 +70,25 @@ namespace WindowsFormsApplication1
                 ? (double?)null : Convert.ToDouble(katalog, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Der Stromträger des Projekts (bei mehreren die kleinste Id); 0, wenn das Projekt keinen führt.</summary>
+        /// <summary>
+        /// Der Stromträger des Projekts (bei mehreren die kleinste Id); ohne Preismodell im Katalog
+        /// ein Träger des Projekts (Einstellungen oder Anlagen) der Kategorie Strom
+        /// (<see cref="EnergietraegerRueckfall.Kategorie"/>); 0, wenn das Projekt keinen führt.
+        /// </summary>
         public static int StromTraegerId(int projektId)
         {
             if (projektId <= 0) return 0;
-            return Ganz(DataRepository.ExecuteScalar(
+            int id = Ganz(DataRepository.ExecuteScalar(
                 "SELECT MIN(ec.\"id\") FROM \"energy_project_settings\" s INNER JOIN \"energy_carrier\" ec "
                 + "ON s.\"ID_Energieträger\" = ec.\"id\" WHERE s.\"ID_Projekt\" = ? AND ec.\"pricing_model\" = ?",
                 new DbParam("@p", projektId), new DbParam("@m", PREISMODELL_STROM)));
+            if (id > 0) return id;
+            foreach (DataRow r in DataRepository.GetDataTable(
+                         "SELECT \"ID_Energieträger\" FROM \"energy_project_settings\" WHERE \"ID_Projekt\" = ? UNION "
+                         + "SELECT \"ID_Carrier\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? ORDER BY 1",
+                         new DbParam("@p", projektId), new DbParam("@p2", projektId)).Rows)
+                if (Ganz(r[0]) > 0 && EnergietraegerRueckfall.Kategorie(Ganz(r[0])) == PREISMODELL_STROM) return Ganz(r[0]);
+            return 0;
         }
 
         /// <summary>

@@ -108,8 +108,7 @@ namespace WindowsFormsApplication1
             string? variante = new ProjektDatenquelle().EnergietraegerUebernehmen(idProjekt, traeger);
             int carrier = variante == null ? traeger.IdEnergietraeger
                 : Ganz(DataRepository.ExecuteScalar("SELECT \"id\" FROM \"energy_carrier\" WHERE \"name\" = ?", new DbParam("?", variante)));
-            const string SPALTEN = "\"Bezeichner\", \"Firma\", \"Pel\", \"Ptherm\", \"Brennstoff\", \"Wirkungsgrad\", \"Investition_kwel\", \"Wartungskosten_kwhel\", "
-                + "\"Kosten_Modul\", \"Kosten_Montage\", \"Kosten_Lieferung\", \"Kosten_Schallschutzhaube\", \"Kosten_Abgasreinigung\"";
+            const string SPALTEN = "\"Bezeichner\", \"Firma\", \"Pel\", \"Ptherm\", \"Brennstoff\", \"Wirkungsgrad\"";
             using (DbVorgang v = DataRepository.Vorgang())
             {
                 try

@@ -21,7 +21,8 @@ public class BhkwSeiteGabenTests
     public void Bhkw_Seite_zeigt_die_Anlagen_des_Projekts_und_schreibt_zurueck()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.BasisschemaAnlegen();
+        // With every schema step, as the program opens a new database (the cost columns are gone).
+        SchemaMigration.Oeffnen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW_STAMM\" (\"Bezeichner\", \"Firma\", \"Pel\", \"Ptherm\") VALUES ('Kraftwerk 50', 'Motorbau', 50, 80)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Pel\", \"Ptherm\") VALUES (4, 7, 'Modul 20', 20, 40)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Pel\", \"Ptherm\") VALUES (5, 8, 'Fremdmodul', 9, 9)");

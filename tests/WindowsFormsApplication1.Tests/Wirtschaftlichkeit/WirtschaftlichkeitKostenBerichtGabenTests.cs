@@ -171,6 +171,22 @@ public class WirtschaftlichkeitKostenBerichtGabenTests
     }
 
     [Fact]
+    public void Waermepumpenstrom_kostet_den_Preis_des_Stromtraegers_ihrer_Anlage_ohne_Preismodell()
+    {
+        using var db = new TestDatenbank();
+        Projekt();
+        // The carrier management writes no pricing model; the plant's carrier "Strom" is the project's power carrier.
+        DataRepository.ExecuteNonQuery("UPDATE \"energy_carrier\" SET \"pricing_model\" = NULL");
+        DataRepository.ExecuteNonQuery("DELETE FROM \"energy_project_settings\"");
+        DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_ErgebnisPhotovoltaik\"");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Carrier\" = 2 WHERE \"ID\" = 2");
+
+        // 6 MWh of heat pump and rod at 0.30 €/kWh and the base price of 120 €/a.
+        var e = ProjektDatenquelle.Zahlungsrechnung(5, WirtschaftlichkeitSzenario.ERWARTET).Ergebnis;
+        Assert.Equal(1920.0, e.EnergiekostenJahr!.Value, 6);
+    }
+
+    [Fact]
     public void BHKW_Wirtschaftlichkeit_behaelt_alle_Eingaben_und_rechnet_den_KWKG_Zuschlag_bis_zum_Kontingent()
     {
         using var db = new TestDatenbank();
