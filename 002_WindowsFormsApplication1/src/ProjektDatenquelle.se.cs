@@ -181,8 +181,25 @@ namespace WindowsFormsApplication1
             if (e.BHKW != null)
             {
                 double eingang = Eingang("BHKW_WAERME");
+                // Je Modul des Laufs Wärme und Strom, seine Leistung die der Anlage (Nennleistung mal Anzahl, wie im Lauf);
+                // Vollbenutzungsstunden = Jahresenergie / Nennleistung.
+                var bhkwModule = DataRepository.GetDataTable(
+                    "SELECT a.\"Bezeichner\", m.\"Waermeproduktion\", m.\"Stromproduktion\", b.\"Ptherm\", b.\"Pel\", a.\"Anzahl\" FROM \"Tab_ErgebnisBHKWModul\" m "
+                    + "LEFT JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = m.\"ID_Anlage\" LEFT JOIN \"Tab_BHKW\" b ON b.\"ID\" = a.\"ID_BHKW\" "
+                    + "WHERE m.\"ID_Ergebnis\" = ? ORDER BY m.\"ID\"", new DbParam("@e", e.ID)).Rows.Cast<DataRow>()
+                    .Select(r => (Name: StilleDb.Text(r[0]) ?? "", Waerme: StilleDb.Kommazahl(r[1]), Strom: StilleDb.Kommazahl(r[2]),
+                        Pth: StilleDb.Kommazahl(r[3]) * Math.Max(1, StilleDb.Zahl(r[5], 1)), Pel: StilleDb.Kommazahl(r[4]) * Math.Max(1, StilleDb.Zahl(r[5], 1)))).ToList();
+                static double Vbh(double mwh, double kw) => kw > 0 ? mwh * 1000.0 / kw : 0;
+                double pth = bhkwModule.Sum(m => m.Pth), pel = bhkwModule.Sum(m => m.Pel);
                 d.Bhkw = new SimulationErgebnisCtrl.BhkwErgebnis
                 {
+                    LeistungThermischKw = pth > 0 ? pth : null,
+                    LeistungElektrischKw = pel > 0 ? pel : null,
+                    BetriebsstundenThermisch = bhkwModule.Sum(m => Vbh(m.Waerme, m.Pth)),
+                    BetriebsstundenDurchschnitt = bhkwModule.Count > 0 ? bhkwModule.Average(m => Vbh(m.Waerme, m.Pth)) : 0,
+                    VbhElektrischBekannt = pel > 0,
+                    VbhElektrisch = Vbh(e.BHKW.Stromproduktion, pel),
+                    Module = bhkwModule.Select(m => new SimulationErgebnisCtrl.BhkwModulZeile { Name = m.Name, WaermeMwh = m.Waerme, StromMwh = m.Strom }).ToList(),
                     StufeneingangMwh = eingang,
                     WaermeproduktionMwh = bhkwWaerme,
                     StromproduktionMwh = e.BHKW.Stromproduktion,

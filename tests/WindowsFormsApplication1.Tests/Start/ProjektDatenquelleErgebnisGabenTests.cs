@@ -51,4 +51,27 @@ public class ProjektDatenquelleErgebnisGabenTests
         Assert.Contains(seite.Instance.Blaetter, b => b.Schluessel == "HEIZKESSEL");
         Assert.Equal(183.96, dienste.Ergebnisstand()!.Bedarf.WaermebedarfGesamtMwh, 6);
     }
+
+    [Fact]
+    public void Bhkw_Reiter_zeigt_Leistung_und_Vollbenutzungsstunden_aus_den_Summen_des_Laufs()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("BHKW", "Heizkessel");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"Pel\", \"Ptherm\", \"Brennstoff\", \"Wirkungsgrad\") VALUES (6, 1, 10, 20, '1', 90)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_BHKW\") VALUES (12, 1, 11, 'BHKW', 2, 6)");
+        int id = new SimulationControl().Rechnen(1, null, System.Threading.CancellationToken.None);
+        double Summe(string spalte) => System.Convert.ToDouble(DataRepository.ExecuteScalar(
+            "SELECT \"" + spalte + "\" FROM \"Tab_ErgebnisBHKW\" WHERE \"ID_Ergebnis\" = ?", new DbParam("@e", id)));
+
+        var b = Einsetzen(1).Ergebnisstand!()!.Bhkw;
+        // Zwei Module zu 20 kW thermisch / 10 kW elektrisch decken die 21 kWh jeder Stunde.
+        Assert.Equal(183.96, Summe("Waermeproduktion"), 6);
+        Assert.Equal((40.0, 20.0), (b.LeistungThermischKw, b.LeistungElektrischKw));
+        Assert.Equal(Summe("Waermeproduktion") * 1000.0 / 40.0, b.BetriebsstundenDurchschnitt, 6);
+        Assert.Equal(Summe("Stromproduktion") * 1000.0 / 20.0, b.VbhElektrisch, 6);
+        Assert.Equal(("BHKW", Summe("Waermeproduktion"), Summe("Stromproduktion")), (b.Module.Single().Name, b.Module.Single().WaermeMwh, b.Module.Single().StromMwh));
+        var kacheln = new BhkwReiter { Daten = b }.Kacheln;
+        Assert.Equal(new[] { 40.0.ToString("N2"), 20.0.ToString("N2"), b.BetriebsstundenDurchschnitt.ToString("N0"), b.VbhElektrisch.ToString("N0") },
+            new[] { kacheln[0].Wert, kacheln[1].Wert, kacheln[4].Wert, kacheln[5].Wert });
+    }
 }
