@@ -91,7 +91,7 @@ namespace WindowsFormsApplication1
             if (!DataRepository.TabelleVorhanden(PufferSpStammCtrl.TABLE)) return new List<Katalogfilterzeile>();
             return DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Hersteller\", \"Speichertyp\", \"Gesamtvolumen\", \"ReadOnly\" FROM \"Tab_Pufferspeicher_STAMM\" "
                     + "ORDER BY \"Bezeichner\", \"ID\"").Rows
-                .Cast<DataRow>().Select(r => new Katalogfilterzeile(Ganz(r[0]), Text(r[1])) { Geschuetzt = Ganz(r[5]) != 0 }
+                .Cast<DataRow>().Select(r => new Katalogfilterzeile(Ganz(r[0]), Text(r[1])) { Schluessel = Text(r[1]), Geschuetzt = Ganz(r[5]) != 0 }
                     .MitText("BEZEICHNER", Text(r[1])).MitText("HERSTELLER", Text(r[2])).MitText("TYP", Text(r[3])).MitZahl("VOLUMEN", Zahl(r[4]), 0))
                 .ToList();
         }
