@@ -114,29 +114,33 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Nimmt den Katalogbehälter als neuen Puffer in das Projekt (<see cref="PufferSpCtrl.AuslegungSchreiben"/>:
-        /// Name, Hersteller, Bauform und Volumen des Satzes); ein Trinkwasserspeicher bekommt seine
-        /// Temperaturen vorbelegt (<see cref="TrinkwasserspeicherVorbelegung.Anwenden"/>). Ohne
-        /// Katalogsatz ein Fehler.
+        /// Name, Hersteller, Bauform und Volumen des Satzes) und als Anlage des Leseplans
+        /// „Pufferspeicher“ (<c>Tab_Energieanlagen</c>, über die der Assistent seine Puffer liest);
+        /// ein Trinkwasserspeicher bekommt seine Temperaturen vorbelegt
+        /// (<see cref="TrinkwasserspeicherVorbelegung.Anwenden"/>). Ohne Katalogsatz ein Fehler.
         /// </summary>
         private static AufnahmeErgebnis PufferAufnehmen(int idProjekt, int idStamm)
         {
             int id = PufferSpCtrl.AuslegungSchreiben(idProjekt, null, "", 0, idStamm, null);
             if (id <= 0) throw new InvalidOperationException(Resource.FLOTTE_UEBERNAHME_FEHLER);
+            if (DataRepository.TabelleVorhanden("Tab_Energieanlagen"))
+                DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"ID_PUFFER\") VALUES (?, ?, ?)",
+                    new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Pufferspeicher), new DbParam("?", id));
             TrinkwasserspeicherVorbelegung.Anwenden(id, idProjekt);
             return new AufnahmeErgebnis(Pufferzeilen(idProjekt, id).Single());
         }
 
         /// <summary>
         /// Nimmt den Puffer aus dem Projekt, in einem Vorgang mit seinen Verbindungen: die
-        /// Senkenzeilen (<c>Z_AnlageSenke</c>) und der Speicherverbund (<c>Z_AnlagePufferVerbund</c>),
-        /// die auf ihn zeigen. Ein Puffer, der nicht zum Projekt gehört, ist ein Fehler.
+        /// Senkenzeilen (<c>Z_AnlageSenke</c>), der Speicherverbund (<c>Z_AnlagePufferVerbund</c>)
+        /// und seine Anlage (<c>Tab_Energieanlagen.ID_PUFFER</c>), die auf ihn zeigen. Ein Puffer, der nicht zum Projekt gehört, ist ein Fehler.
         /// </summary>
         private static void PufferEntfernen(int idProjekt, ErzeugerZeile z)
         {
             using DbVorgang v = DataRepository.Vorgang();
             if (v.Ausfuehren("DELETE FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", z.GeraetId), new DbParam("?", idProjekt)) == 0)
                 throw new InvalidOperationException(z.Bezeichner);
-            foreach (string verweis in new[] { "Z_AnlageSenke", "Z_AnlagePufferVerbund" })
+            foreach (string verweis in new[] { "Z_AnlageSenke", "Z_AnlagePufferVerbund", "Tab_Energieanlagen" })
                 if (DataRepository.TabelleVorhanden(verweis))
                     v.Ausfuehren("DELETE FROM \"" + verweis + "\" WHERE \"ID_Puffer\" = ?", new DbParam("?", z.GeraetId));
             v.Commit();
