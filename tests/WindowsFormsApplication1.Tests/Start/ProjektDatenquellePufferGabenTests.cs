@@ -151,4 +151,55 @@ public class ProjektDatenquellePufferGabenTests
         // Without a navigation target the building selection names the reason.
         Assert.Equal(Resource.SIMKONF_ANL_OHNE_WEG, konfig.Instance.Dienste.GebaeudeAuswahlOeffnen!(_ => { }));
     }
+
+    /// <summary>Ein Projekt und ein Katalogpuffer; die Pufferverwaltung aus ihren Gaben.</summary>
+    private static IRenderedComponent<PufferspeicherDialog> Verwaltung(BunitContext ctx)
+    {
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Solarhaus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher_STAMM\" (\"ID\", \"Bezeichner\", \"Speichertyp\", \"Gesamtvolumen\") VALUES (3, 'Puffer 800', 'Solarspeicher', 800)");
+        return ProjektDatenquelleKatalogGabenTests.Zeigen<PufferspeicherDialog>(ctx, ProjektDatenquelle.PufferverwaltungGaben(5, 0)!.Gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+    }
+
+    [Fact]
+    public void Die_gewaehlte_Katalogzeile_nimmt_der_Knopf_Hinzu_ins_Projekt()
+    {
+        using var db = new TestDatenbank();
+        using var ctx = Kontext();
+        var dlg = Verwaltung(ctx);
+        dlg.FindAll(".epos-zeilenzelle--name").First(e => e.TextContent.Contains("Puffer 800")).Click();
+        dlg.FindAll("button").First(b => b.TextContent.Trim() == "<<").Click();
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = 5 AND \"ID_Stamm\" = 3"));
+    }
+
+    [Fact]
+    public void Uebernehmen_und_Entfernen_der_Zweispaltenauswahl_kommen_an()
+    {
+        using var db = new TestDatenbank();
+        using var ctx = Kontext();
+        var dlg = Verwaltung(ctx);
+        dlg.FindAll(".epos-katalogliste input[type=checkbox]").Last().Change(true);
+        dlg.Find(".epos-zweispalten-knopf--uebernehmen").Click();
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = 5"));
+        dlg.Find(".epos-projektzeile").Click();
+        dlg.Find(".epos-zweispalten-knopf--entfernen").Click();
+        Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_Pufferspeicher\""));
+    }
+
+    [Fact]
+    public void Ein_aufgenommener_Puffer_steht_auf_der_Pufferseite_des_Assistenten_mit_dem_Kollektor_als_Lader()
+    {
+        using var db = new TestDatenbank();
+        using var ctx = Kontext();
+        var dlg = Verwaltung(ctx);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solarkollektoren\" (\"ID\", \"ID_Projekt\", \"Kollektortyp\", \"Aperturflaeche\") VALUES (30, 5, 'Kollektor A', 2.3)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Solar\") VALUES (5, 2, 'Kollektor A', 10, 30)");
+        ((Func<int, bool, AufnahmeErgebnis>)ProjektDatenquelle.PufferverwaltungGaben(5, 0)!.Gaben[nameof(PufferspeicherDialog.Aufnehmen)])(3, false);
+
+        var seite = ProjektDatenquelleKatalogGabenTests.Zeigen<EPOS.UI.Seiten.Assistent.AssistentPufferSeite>(ctx,
+            ((Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, 5)!["SeiteGaben"]!)(13).ToDictionary(g => g.Key, g => (object?)g.Value));
+        Assert.DoesNotContain(Resource.WIZP_KEIN_PUFFER_IM_LAUF, seite.Markup);
+        Assert.Contains("Puffer 800", seite.Markup);
+        Assert.Contains("Kollektor A", seite.Markup);
+    }
 }
