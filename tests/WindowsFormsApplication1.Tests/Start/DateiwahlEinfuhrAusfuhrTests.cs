@@ -49,6 +49,9 @@ public class DateiwahlEinfuhrAusfuhrTests
     [Fact]
     public async Task Die_Dateiwahl_der_Seite_nimmt_nur_passende_Pfade_und_Abbrechen_gibt_null()
     {
+        // Ohne Seite wählt niemand: die Antwort ist null (vor dem Aufbau der Seite gefragt; deren
+        // Abbau läuft auf ihrem Dispatcher und ist nach ctx.Dispose() nicht sicher schon geschehen).
+        Assert.Null(await new Seitendialogdienst().Oeffnen("Wählen", ""));
         string ordner = Ordner();
         string datei = Path.Combine(ordner, "da.csv");
         File.WriteAllText(datei, "1");
@@ -102,8 +105,6 @@ public class DateiwahlEinfuhrAusfuhrTests
             ctx.Dispose();
             Directory.Delete(ordner, true);
         }
-        // Ohne Seite wählt niemand: die Antwort ist null.
-        Assert.Null(await new Seitendialogdienst().Oeffnen("Wählen", ""));
     }
 
     [Fact]
