@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Xml.Linq;
+using static WindowsFormsApplication1.GbxmlZeitplanleser;
 
 namespace WindowsFormsApplication1;
 
@@ -7,7 +8,7 @@ namespace WindowsFormsApplication1;
 /// Liest ein gbXML-Modell in ein <see cref="GbxmlAbbild"/>: Fassung und Einheiten der Wurzel, die
 /// Postleitzahl des Campus und je <c>Building</c> ein Gebäude mit seinen Räumen (<c>Space</c>: Kennung,
 /// Name, Fläche, Volumen, Geschoss). Elemente werden, wie beim <see cref="GbxmlZeitplanleser"/>,
-/// nach ihrem lokalen Namen gefunden. Eine Datei, die kein XML ist, wirft; eine, deren Wurzel nicht
+/// nach ihrem lokalen Namen gefunden (mit dessen Kind, Attr und Text). Eine Datei, die kein XML ist, wirft; eine, deren Wurzel nicht
 /// <c>gbXML</c> heißt, gibt ein Abbild ohne Gebäude.
 /// </summary>
 internal static class GbxmlLeser
@@ -49,16 +50,8 @@ internal static class GbxmlLeser
         return abbild;
     }
 
-    private static XElement? Kind(XElement? e, string name) =>
-        e?.Elements().FirstOrDefault(k => k.Name.LocalName == name);
-
     private static IEnumerable<XElement> Kinder(XElement? e, string name) =>
         e?.Elements().Where(k => k.Name.LocalName == name) ?? Enumerable.Empty<XElement>();
-
-    private static string? Attr(XElement? e, string name) =>
-        e?.Attributes().FirstOrDefault(a => a.Name.LocalName == name)?.Value is { } w && !string.IsNullOrWhiteSpace(w) ? w.Trim() : null;
-
-    private static string? Text(XElement? e) => e?.Value.Trim() is { Length: > 0 } w ? w : null;
 
     private static double? Zahl(XElement? e) =>
         double.TryParse(Text(e), NumberStyles.Float, CultureInfo.InvariantCulture, out double w) ? w : null;

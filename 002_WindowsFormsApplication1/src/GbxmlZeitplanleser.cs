@@ -239,10 +239,10 @@ internal static class GbxmlZeitplanleser
         return tag;
     }
 
-    private static XElement? Kind(XElement? e, string name) =>
+    internal static XElement? Kind(XElement? e, string name) =>
         e?.Elements().FirstOrDefault(k => k.Name.LocalName == name);
 
-    private static string? Attr(XElement? e, string name)
+    internal static string? Attr(XElement? e, string name)
     {
         // Names are compared by local name only, so namespace prefixes do not matter; blank values
         // count as absent.
@@ -250,7 +250,7 @@ internal static class GbxmlZeitplanleser
         return string.IsNullOrEmpty(wert) ? null : wert;
     }
 
-    private static string? Text(XElement? e)
+    internal static string? Text(XElement? e)
     {
         var wert = e?.Value.Trim();
         return string.IsNullOrEmpty(wert) ? null : wert;
