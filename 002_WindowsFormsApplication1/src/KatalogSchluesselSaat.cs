@@ -63,6 +63,14 @@ namespace WindowsFormsApplication1
             "(\"" + Katalogfassung.SPALTE_SCHLUESSEL + "\" IS NULL OR \"" + Katalogfassung.SPALTE_PRUEFSUMME + "\" IS NULL)";
 
         /// <summary>Die Bedingung der ausgelieferten Sätze; ohne Spalte ReadOnly gelten alle als ausgeliefert.</summary>
+        /// <summary>Schreibt eine Zeile des Abgleichprotokolls im Vorgang <paramref name="v"/>.</summary>
+        internal static void Protokollieren(DbVorgang v, Katalogtabelle t, string schluessel, string aktion, string hinweis) =>
+            v.Ausfuehren("INSERT INTO \"" + TAB_PROTOKOLL + "\" (\"Zeitpunkt\", \"Fassung\", \"Tabelle\", "
+                + "\"Schluessel\", \"Aktion\", \"Hinweis\") VALUES (?, ?, ?, ?, ?, ?)",
+                new DbParam("@z", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)),
+                new DbParam("@f", t.Stufe), new DbParam("@t", t.Tabelle), new DbParam("@s", schluessel),
+                new DbParam("@a", aktion), new DbParam("@h", hinweis));
+
         private static string Ausgeliefert(string tabelle) =>
             DataRepository.SpalteVorhanden(tabelle, "ReadOnly") ? " WHERE \"ReadOnly\" = 1" : "";
 
@@ -101,11 +109,7 @@ namespace WindowsFormsApplication1
                             + Katalogfassung.SPALTE_PRUEFSUMME + "\" = ? WHERE \"ID\" = ?",
                             new DbParam("@k", schluessel), new DbParam("@p", summe), new DbParam("@id", zeile["ID"]));
                         if (mitProtokoll)
-                            v.Ausfuehren("INSERT INTO \"" + TAB_PROTOKOLL + "\" (\"Zeitpunkt\", \"Fassung\", \"Tabelle\", "
-                                + "\"Schluessel\", \"Aktion\", \"Hinweis\") VALUES (?, ?, ?, ?, ?, ?)",
-                                new DbParam("@z", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)),
-                                new DbParam("@f", t.Stufe), new DbParam("@t", t.Tabelle), new DbParam("@s", schluessel),
-                                new DbParam("@a", "SCHLUESSEL_GESETZT"), new DbParam("@h", "ausgelieferter Satz ohne Katalogschluessel"));
+                            Protokollieren(v, t, schluessel, "SCHLUESSEL_GESETZT", "ausgelieferter Satz ohne Katalogschluessel");
                         n++;
                     }
                     v.Commit();

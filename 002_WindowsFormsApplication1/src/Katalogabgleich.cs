@@ -109,11 +109,7 @@ namespace WindowsFormsApplication1
                         spalten.Select(s => new DbParam("@" + s, r[s])).Prepend(new DbParam("@id", id)).ToArray());
             }
             if (DataRepository.TabelleVorhanden(KatalogSchluesselSaat.TAB_PROTOKOLL))
-                v.Ausfuehren("INSERT INTO \"" + KatalogSchluesselSaat.TAB_PROTOKOLL + "\" (\"Zeitpunkt\", \"Fassung\", \"Tabelle\", "
-                    + "\"Schluessel\", \"Aktion\", \"Hinweis\") VALUES (?, ?, ?, ?, ?, ?)",
-                    new DbParam("@z", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)),
-                    new DbParam("@f", t.Stufe), new DbParam("@t", t.Tabelle), new DbParam("@s", schluessel),
-                    new DbParam("@a", "WIEDERHERGESTELLT"), new DbParam("@h", "aus dem Paket " + Path.GetFileName(paket)));
+                KatalogSchluesselSaat.Protokollieren(v, t, schluessel, "WIEDERHERGESTELLT", "aus dem Paket " + Path.GetFileName(paket));
             v.Commit();
             grund = "";
             return true;
