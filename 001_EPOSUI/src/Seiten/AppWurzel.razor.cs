@@ -244,6 +244,40 @@ namespace EPOS.UI.Seiten
             // replaced. Children then do not subscribe to changes of the value.
             baum.AddComponentParameter(8, "ChildContent", (RenderFragment)Arbeitsbereich);
             baum.CloseComponent();
+            baum.OpenComponent<EPOS.UI.Bausteine.Rueckfrage>(193);
+            baum.AddComponentParameter(194, "Offen", _einwilligungsfrage!=null);
+            baum.AddComponentParameter(195, "TitelText", Resource.KI_DIALOGDATEN_FRAGE_TITEL);
+            baum.AddComponentParameter(196, "Frage", Resource.KI_DIALOGDATEN_FRAGE);
+            baum.AddComponentParameter(197, "JaText", Resource.KI_DIALOGDATEN_JA);
+            baum.AddComponentParameter(198, "NeinText", Resource.KI_DIALOGDATEN_NEIN);
+            baum.AddComponentParameter(199, "Beantwortet", EventCallback.Factory.Create<bool?>(this, EinwilligungBeantwortet));
+            baum.CloseComponent();
+        }
+
+        /// <summary>Die offene Frage nach der Einwilligung in die Übertragung der Feldwerte; null, solange keine gestellt ist.</summary>
+        private TaskCompletionSource<bool>? _einwilligungsfrage;
+
+        /// <summary>
+        /// Die <see cref="WindowsFormsApplication1.KiEinwilligung.Rueckfrage"/> dieser Oberfläche: zeigt die Rückfrage und
+        /// wartet auf ihre Antwort (nur Ja willigt ein).
+        /// </summary>
+        private async Task<bool> EinwilligungErfragen()
+        {
+            var frage = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            await InvokeAsync(() =>
+            {
+                _einwilligungsfrage?.TrySetResult(false);
+                _einwilligungsfrage = frage;
+                StateHasChanged();
+            });
+            return await frage.Task;
+        }
+
+        private void EinwilligungBeantwortet(bool? antwort)
+        {
+            var frage = _einwilligungsfrage;
+            _einwilligungsfrage = null;
+            frage?.TrySetResult(antwort==true);
         }
 
         /// <summary>
@@ -709,6 +743,7 @@ namespace EPOS.UI.Seiten
             // still points to this instance, so a newer instance keeps its registration.
             EPOS.UI.Dienste.Navigationsziel.Aktuell = this;
             KiAusfuehrungEinlegen();
+            WindowsFormsApplication1.KiEinwilligung.Rueckfrage = EinwilligungErfragen;
             // The reporter must exist before the first render, because BuildRenderTree passes it
             // as a fixed cascading value.
             _melder = new EPOS.UI.Dienste.Hilfekontextmelder(HilfekontextGemeldet);
@@ -767,6 +802,11 @@ namespace EPOS.UI.Seiten
                 Zustand.Geaendert -= BeiZustand;
             }
             WindowsFormsApplication1.KiChatKontext.AufrufGeaendert -= BeiAufrufwechsel;
+            if (WindowsFormsApplication1.KiEinwilligung.Rueckfrage?.Target==this)
+            {
+                WindowsFormsApplication1.KiEinwilligung.Rueckfrage = null;
+            }
+            _einwilligungsfrage?.TrySetResult(false);
             if (_kontext!=null)
             {
                 _kontext.Gewechselt -= BeiKontextwechsel;
@@ -922,9 +962,10 @@ namespace EPOS.UI.Seiten
                 return gaben;
             }
             var neu = new System.Collections.Generic.Dictionary<string, object>(gaben, System.StringComparer.Ordinal);
-            // The values are only fetched when the dialog calls the function, so they reflect the
-            // mask state at that moment.
-            neu["Feldwerte"] = new System.Func<WindowsFormsApplication1.KiDialogdaten?>(() => WindowsFormsApplication1.KiMaskenbruecke.Dialogdaten(null));
+            // Der Assistent tritt an die Stelle der Maske, die sich dabei abmeldet: ihre Feldwerte werden beim Öffnen
+            // gelesen; eine noch offene Maske liefert sie beim Aufruf der Funktion.
+            var beimOeffnen = WindowsFormsApplication1.KiMaskenbruecke.Dialogdaten(null);
+            neu["Feldwerte"] = new System.Func<WindowsFormsApplication1.KiDialogdaten?>(() => WindowsFormsApplication1.KiMaskenbruecke.Dialogdaten(null) ?? beimOeffnen);
             neu["FeldwerteEinwilligen"] = new System.Func<Task<bool>>(WindowsFormsApplication1.KiEinwilligung.SicherstellenDialogdatenAsync);
             // The lock is read once when the gaben are built. A consent given later does not
             // change this value.

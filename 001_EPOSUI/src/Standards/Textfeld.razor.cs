@@ -76,7 +76,8 @@ public class Textfeld : ComponentBase
             // When NurLesen is false, Blazor leaves the boolean attribute out.
             builder.AddAttribute(12, "readonly", NurLesen);
             builder.AddAttribute(13, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, BeiEingabe));
-            builder.AddContent(14, _anzeige);
+            // Als Wert, nicht als Inhalt: der Inhalt setzt nur den Anfangstext, ein geleertes Feld bliebe im Browser stehen.
+            builder.AddAttribute(14, "value", _anzeige);
             builder.CloseElement();
             builder.AddContent(16, Marke);
             builder.CloseElement();

@@ -11,6 +11,7 @@ using Xunit;
 namespace WindowsFormsApplication1.Tests;
 
 /// <summary>Die Wurzel: welche Ansicht sie zeigt, der Rückweg und die Regel der Lizenzmeldung.</summary>
+[Collection("Datenbank")]
 public class AppWurzelTests
 {
     /// <summary>Eine Quelle mit Klimadaten und Assistent, ohne Projekte.</summary>

@@ -4,6 +4,8 @@ using Xunit;
 namespace WindowsFormsApplication1.Tests;
 
 /// <summary>Die Einwilligung in die Übertragung der Feldwerte an den Hilfe-Assistenten.</summary>
+// In der Sammlung der Datenbank: die Einwilligung ist statisch, und jede Wurzel legt ihre Rückfrage ein.
+[Collection("Datenbank")]
 public class KiEinwilligungTests
 {
     [Fact]

@@ -208,9 +208,8 @@ public partial class KiChatDialog : ComponentBase, IDisposable
         return daten != null && daten.Belegt ? daten.Text : "";
     }
 
-    private async Task FeldwerteUmschalten(ChangeEventArgs e)
+    private async Task FeldwerteUmschalten(bool ein)
     {
-        bool ein = e.Value is bool b && b;
         // Switching on asks for consent right away, so a refusal shows before the first question.
         if (ein && FeldwerteEinwilligen != null && !await FeldwerteEinwilligen())
         {
