@@ -819,7 +819,8 @@ CREATE TABLE "Tab_ErgebnisEnergiebedarf" (
     "Strombedarf_Max" REAL,
     "Stromrestbedarf" REAL,
     "Stromeinspeisung" REAL,
-    "Strombedarf_Verbraucher" REAL
+    "Strombedarf_Verbraucher" REAL,
+    "Strombedarf_Bilanz" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisGebaeude" (

@@ -33,6 +33,10 @@ namespace WindowsFormsApplication1
 
             e.Energiebedarf = Zeilen<ErgebnisEnergiebedarfModel>("Tab_ErgebnisEnergiebedarf", id).FirstOrDefault()
                               ?? new ErgebnisEnergiebedarfModel();
+            // Der Wärmebedarf je Kanal steht in den Spalten der Kanäle, das Modell führt ihn als Waermebedarf_Kanal.
+            if (DataRepository.GetDataTable("SELECT \"Waermebedarf_Heizung\", \"Waermebedarf_Brauchwasser\", \"Waermebedarf_Prozess\" "
+                    + "FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("@id", id)).Rows.Cast<DataRow>().FirstOrDefault() is DataRow kanal)
+                for (int k = 0; k < 3; k++) e.Energiebedarf.Waermebedarf_Kanal[k] = Mwh(kanal[k]) ?? 0;
             e.Gebaeude = Zeilen<ErgebnisGebaeudeModel>("Tab_ErgebnisGebaeude", id);
             // Der Kältebedarf nach Herkunft steht unter den Spaltennamen des Schritts 257, das Modell führt ihn als KaeltebedarfGebaeudeMwh/KaeltebedarfLastgangMwh.
             if (ErgebnisHerkunftPufferwegSchema.EnergieVorhanden()
@@ -121,7 +125,7 @@ namespace WindowsFormsApplication1
             if (!t.Columns.Contains("Einspeisung")) return;
             pv.Stromproduktion = Summe("Stromproduktion");
             pv.Ueberschuss = Summe("Einspeisung");
-            pv.Strombedarf = bedarf.Strombedarf_Gesamt;
+            pv.Strombedarf = bedarf.Strombedarf_Bilanz;
             double direkt = Math.Max(0, pv.Stromproduktion - pv.Ueberschuss - Summe("Speicherladung_PV_MWh"));
             pv.Strombedarfsdeckung = SimulationRunner.DeckungProzent(direkt, pv.Strombedarf);
         }

@@ -151,6 +151,7 @@ namespace WindowsFormsApplication1
                 Waermelast_Max = 0,
                 Strombedarf_Gesamt = 0,
                 Strombedarf_Max = 0,
+                Strombedarf_Bilanz = 0,
                 Waermerestbedarf = 0,
                 Stromrestbedarf = 0;
         // Dezentraler Kältebedarf (Kühlgeräte): null ⇒ nicht erhoben.

@@ -228,7 +228,7 @@ namespace WindowsFormsApplication1
         private static void StromDatenLaden(SimulationErgebnisDaten d, int idErgebnis)
         {
             DataTable t = DataRepository.GetDataTable(
-                "SELECT \"Strombedarf_Gesamt\", \"Stromrestbedarf\", \"Stromeinspeisung\", \"Strombedarf_Verbraucher\", \"Strombedarf_Max\" "
+                "SELECT \"" + ErgebnisStrombilanzSchema.SPALTE + "\", \"Stromrestbedarf\", \"Stromeinspeisung\", \"Strombedarf_Verbraucher\", \"Strombedarf_Max\" "
                 + "FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("@e", idErgebnis));
             if (t.Rows.Count == 0) return;
             double bedarf = StilleDb.Kommazahl(t.Rows[0][0]), netz = StilleDb.Kommazahl(t.Rows[0][1]);

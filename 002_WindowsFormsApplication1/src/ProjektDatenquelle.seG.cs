@@ -108,6 +108,16 @@ namespace WindowsFormsApplication1
                 Bezugsposten = bezug.Select(p => p.Name).ToList(),
             };
 
+            // Die Brennstoffspitze der Kessel: die höchste Stunde des Bezugs ihrer Brennstoffe
+            // (ohne Strom) [kW]; die höchste Einstrahlung aus dem Ertrag der PV, der je Stunde
+            // Leistung [kWp] mal Globalstrahlung durch 1000 W/m² ist.
+            if (d.Heizkessel != null)
+                d.Heizkessel.GasspitzeKw = Stundensumme((e.Heizkessel?.Module ?? new List<ErgebnisHeizkesselModulModel>())
+                    .Select(m => StilleDb.Zahl(m.Brennstoff)).Where(art => art > 0 && art != KesselBereitschaft.BRENNSTOFF_STROM).Distinct()
+                    .Select(art => Reihe(SimulationControl.REIHE_BEZUG + art)))?.DefaultIfEmpty(0).Max() ?? 0;
+            if (d.Photovoltaik?.ModulleistungKwp > 0)
+                d.Photovoltaik.MaxEinstrahlungWm2 = Reihe(SimulationControl.REIHE_PV).DefaultIfEmpty(0).Max() / d.Photovoltaik.ModulleistungKwp.Value * 1000.0;
+
             // Strombezug: der Netzbezug ist der einzige Posten.
             double[] netz = Reihe(SimulationControl.REIHE_NETZBEZUG);
             if (netz.Sum() > 0) d.Stromgang.Bezugsposten = new[] { MyResource.Resource.SIMAUT_LBL_NETZBEZUG };
@@ -315,6 +325,7 @@ namespace WindowsFormsApplication1
                 case "KAELTEANLAGE_BILANZ" when kaelte.Count > 0:
                     return KaelteanlageBilanz(s, kaelte);
                 case "UEB_KAELTE_BILANZ" when kaelte.Count > 0:
+                case "RING_KAELTE" when kaelte.Count > 0:
                     return UebersichtKaelteBilanz(s, kaelte);
                 case "KAELTEANLAGE_PRODUKTION" when d.Kaelteanlage != null:
                     var k = d.Kaelteanlage;
@@ -331,6 +342,7 @@ namespace WindowsFormsApplication1
                     string strombedarfName = MyResource.Resource.SIMAUT_LBL_STROMBEDARF;
                     return a.Jahr ? UebersichtJahr(s, strom, strombedarfName, strombedarf, a.Sortiert, zusatz) : UebersichtMonate(s, strom, strombedarfName, strombedarf);
                 case "UEB_STROM_BILANZ":
+                case "RING_STROM":
                     double? Mwh(string reihe) => b.Reihe(reihe) is double[] r ? r.Sum() / 1000.0 : null;
                     return UebersichtStromBilanz(s, Mwh(SimulationControl.REIHE_PV_DIREKT), Mwh(SimulationControl.REIHE_BHKW_DIREKT),
                         Mwh(SimulationControl.REIHE_ENTLADUNG), Mwh(SimulationControl.REIHE_NETZBEZUG) ?? 0);
@@ -363,6 +375,7 @@ namespace WindowsFormsApplication1
                 case "BHKW_STROM_BILANZ" when d.Bhkw != null:
                     return BhkwStromBilanz(s, d.Bhkw.StromproduktionMwh, d.Bhkw.EinspeisungMwh);
                 case "UEB_WAERME_BILANZ" when waermebedarf != null:
+                case "RING_WAERME" when waermebedarf != null:
                     return UebersichtWaermeBilanz(s, Anteile(b));
                 case "SOLAR_BILANZ" when d.Solarthermie != null:
                     return SolarBilanz(s, Anteile(b), d.Solarthermie.AusPufferMwh);
@@ -394,9 +407,95 @@ namespace WindowsFormsApplication1
                     return SpeicherBedarfBilanz(s, d.Uebersicht.StrombedarfMwh, d.Uebersicht.ReststromMwh, d.Speicher.EntladungMwh);
                 case "SPEICHER_HERLEITUNG" when d.ReiterStromspeicher && d.Speicher != null:
                     return SpeicherHerleitung(s, d.Speicher.LadungMwh, d.Speicher.VerlusteMwh, d.Speicher.EntladungMwh);
+                case "KESSEL_BRENNSTOFF" when d.Heizkessel != null:
+                    return KesselBrennstoff(s, d.KesselBrennstoffe.Sum(z => z.Wert), d.Heizkessel.WaermeproduktionMwh);
+                case "KESSEL_HERLEITUNG" when d.Heizkessel != null:
+                    return KesselHerleitung(s, d.Heizkessel.WaermeproduktionMwh, d.Heizkessel.SpeicherverlusteMwh, d.Heizkessel.GedecktMwh);
+                case "BEDARF_STROM_MONATE" when strombedarf != null:
+                    return a.Jahr ? BedarfStromJahr(s, strombedarf, a.Sortiert, zusatz)
+                        : GangMonate(s, s.T("SIMERG_BILD_STROM_MONATE"), new[] { new Jahresreihe(s.T("SIMUEB_LBL_STROMBEDARF"), strombedarf, Zeichnung.Farbrolle.BEDARF) }, null);
+                case "AUTARKIE_MONATE" when strombedarf != null:
+                case "AUTARKIE_LASTGANG_STROM" when strombedarf != null:
+                    return Autarkiebild(b, a, s, strombedarf);
+                case "WAERME_AUTARKIE_MONATE" when waermebedarf != null && b.Summe(SimulationControl.REIHE_ERZEUGER + SOLARTHERMIE + ":") != null:
+                    double[] solarDirekt = b.Summe(SimulationControl.REIHE_ERZEUGER + SOLARTHERMIE + ":");
+                    double[] ausPuffer = b.Summe(SimulationControl.REIHE_SPEICHER) ?? new double[solarDirekt.Length];
+                    if (a.Jahr)
+                        return WaermeAutarkieJahr(s, new SolarWaermeMonate { BedarfStuendlichKwh = waermebedarf, DirektStuendlichKwh = solarDirekt, SpeicherStuendlichKwh = ausPuffer }, a.Sortiert);
+                    return GangMonate(s, null, new[] { new Jahresreihe(s.T("CHART_LEGENDE_SOLAR_DIREKT"), solarDirekt, Zeichnung.Farbrolle.WAERME_SOLAR),
+                        new Jahresreihe(s.T("CHART_LEGENDE_SOLAR_SPEICHER"), ausPuffer, Zeichnung.Farbrolle.SPEICHERLADUNG) },
+                        new Jahresreihe(s.T("CHART_LEGENDE_WAERMEBEDARF_GESAMT"), waermebedarf, Zeichnung.Farbrolle.BEDARF));
+                case "AUTARKIE_LASTGANG_WAERME":
+                    return Waermegangbild(b, a, s, true);
+                case "WP_BIVALENZ" when d.Waermepumpe != null && waermebedarf != null:
+                case "WP_LEISTUNG_TEMPERATUR" when d.Waermepumpe != null && waermebedarf != null:
+                    return Temperaturbild(b, a, s, waermebedarf);
                 default:
                     return null;
             }
+        }
+
+        /// <summary>
+        /// Die Stromautarkie aus den Reihen: im Monat (und im Jahr) der Strombedarf mit seiner
+        /// Deckung durch PV direkt, den Speicher und die Lücke; als Lastgang die gewählten Reihen
+        /// der Autarkie (<see cref="AutarkieDaten.StromLastgangReihen"/>) als Linien.
+        /// </summary>
+        private static Zeichnung.Zeichenmodell Autarkiebild(Bilddaten b, Bildauftrag a, Simulationsbildsprache s, double[] bedarf)
+        {
+            double[] Reihe(string name) => b.Reihe(name) ?? new double[bedarf.Length];
+            double[] direkt = Reihe(SimulationControl.REIHE_PV_DIREKT), entladung = Reihe(SimulationControl.REIHE_ENTLADUNG);
+            if (a.Bild == "AUTARKIE_MONATE")
+            {
+                if (!a.Jahr) return PvMonate(s, bedarf, direkt, Reihe(SimulationControl.REIHE_NETZBEZUG), entladung);
+                double[] luecke = bedarf.Select((x, h) => Math.Max(0, x - direkt[h] - entladung[h])).ToArray();
+                return AutarkieJahr(s, direkt, entladung, luecke, a.Sortiert);
+            }
+            var quellen = new Dictionary<string, (double[] Werte, Zeichnung.Farbrolle Rolle)>
+            {
+                ["STROMBEDARF"] = (bedarf, Zeichnung.Farbrolle.BEDARF),
+                ["PV"] = (Reihe(SimulationControl.REIHE_PV), Zeichnung.Farbrolle.STROM_PV),
+                ["EIGENVERBRAUCH"] = (Stundensumme(new[] { direkt, entladung }), Zeichnung.Farbrolle.SERIE_4),
+                ["LADUNG"] = (Reihe(SimulationControl.REIHE_LADUNG), Zeichnung.Farbrolle.SPEICHERLADUNG),
+                ["ENTLADUNG"] = (entladung, Zeichnung.Farbrolle.STROM_SPEICHER),
+                ["NETZBEZUG"] = (Reihe(SimulationControl.REIHE_NETZBEZUG), Zeichnung.Farbrolle.REST),
+                ["EINSPEISUNG"] = (Reihe(SimulationControl.REIHE_EINSPEISUNG), Zeichnung.Farbrolle.UEBERSCHUSS),
+            };
+            var zusatz = new Jahreszusatz(a.Reihen);
+            var linien = b.Daten.Autarkie.StromLastgangReihen
+                .Where(r => r.Vorhanden && zusatz.Steht(r.Schluessel) && quellen.ContainsKey(r.Schluessel))
+                .Select(r => new Zeichnung.ChartRenderer.Reihe(r.Text, quellen[r.Schluessel].Werte, quellen[r.Schluessel].Rolle)).ToList();
+            return Zeichnung.ChartRenderer.JahresgangModell(s.T("SIMERG_BILD_AUTARKIE_STROM_JAHR"), linien, s.T("CHART_ACHSE_MONAT"),
+                s.T("CHART_ACHSE_LEISTUNG"), true, "kW", null, null, null, null);
+        }
+
+        /// <summary>
+        /// Die Wärmeleistung über der Außentemperatur der Klimaregion: je ganzem Grad der Stunden
+        /// die Wärmelast und was Wärmepumpe und Heizstab in diesen Stunden leisten [kW]. Das
+        /// Bivalenzbild nimmt die höchste Stunde je Grad (wo die Last die Wärmepumpe übersteigt,
+        /// liegt der Bivalenzpunkt), das Bild der Leistung über der Außentemperatur das Mittel, mit
+        /// den gewählten Reihen (Wärmebedarf, Heizstab, Wärmeproduktion). Ohne Klimastunden null.
+        /// </summary>
+        private static Zeichnung.Zeichenmodell Temperaturbild(Bilddaten b, Bildauftrag a, Simulationsbildsprache s, double[] bedarf)
+        {
+            double[] aussen = SimulationControl.Aussentemperatur(b.Daten.IdProjekt);
+            if (aussen == null) return null;
+            double[] wp = b.Summe(SimulationControl.REIHE_ERZEUGER + WAERMEPUMPE + ":"), stab = b.Summe(SimulationControl.REIHE_ERZEUGER + HEIZSTAB + ":");
+            int n = Math.Min(aussen.Length, bedarf.Length);
+            var grade = Enumerable.Range(0, n).GroupBy(h => (int)Math.Floor(aussen[h])).OrderBy(g => g.Key).ToList();
+            bool bivalenz = a.Bild == "WP_BIVALENZ";
+            double[] JeGrad(double[] reihe) => grade.Select(g => reihe == null ? 0
+                : bivalenz ? g.Max(h => h < reihe.Length ? reihe[h] : 0) : g.Average(h => h < reihe.Length ? reihe[h] : 0)).ToArray();
+            double[] x = grade.Select(g => (double)g.Key).ToArray();
+            var zusatz = new Jahreszusatz(bivalenz ? null : a.Reihen);
+            var reihen = new List<Zeichnung.ChartRenderer.Reihe>();
+            if (zusatz.Steht("WAERMEBEDARF"))
+                reihen.Add(new Zeichnung.ChartRenderer.Reihe(s.T(bivalenz ? "BER_BILD_BIVALENZ_HEIZLAST" : "CHART_LEGENDE_WAERMEBEDARF"), JeGrad(bedarf), Zeichnung.Farbrolle.BEDARF));
+            if (zusatz.Steht("WAERMEPRODUKTION"))
+                reihen.Add(new Zeichnung.ChartRenderer.Reihe(s.T(bivalenz ? "BER_BILD_BIVALENZ_WAERMEPUMPE" : "CHART_LEGENDE_WAERMEPRODUKTION"), JeGrad(wp), Zeichnung.Farbrolle.WAERME_WP));
+            if (zusatz.Steht("HEIZSTAB") && stab != null)
+                reihen.Add(new Zeichnung.ChartRenderer.Reihe(s.T("CHART_SEGMENT_HEIZSTAB"), JeGrad(stab), Zeichnung.Farbrolle.HEIZSTAB));
+            return Zeichnung.ChartRenderer.SummenlinieModell(s.T(bivalenz ? "BER_BILD_BIVALENZ_TITEL" : "CHART_TITEL_LEISTUNG_UEBER_AUSSENTEMPERATUR"),
+                reihen, x, 5, 1, s.T(bivalenz ? "BER_BILD_BIVALENZ_ACHSE_X" : "CHART_ACHSE_TEMPERATUR"), s.T(bivalenz ? "BER_BILD_BIVALENZ_ACHSE_Y" : "CHART_ACHSE_LEISTUNG"));
         }
 
         /// <summary>Die Wärmeerzeuger der Reihen je Schlüssel (alle Anlagen eines Schlüssels summiert).</summary>

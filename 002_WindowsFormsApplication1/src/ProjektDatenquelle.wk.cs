@@ -101,7 +101,7 @@ namespace WindowsFormsApplication1
                 }
             }
             double strombedarf = (Zahl(DataRepository.ExecuteScalar(
-                "SELECT SUM(IFNULL(\"Strombedarf_Gesamt\", 0)) FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ?",
+                "SELECT SUM(IFNULL(\"" + ErgebnisStrombilanzSchema.SPALTE + "\", 0)) FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ?",
                 new DbParam("?", idErgebnis))) ?? 0.0) * menge;
             double anteil = strombedarf > 0 ? Math.Min(1.0, r.WaermestromMWh / strombedarf) : 1.0;
             r.PvEigenMWh = WaermegestehungPvStrom.Klemme(pvEigen * anteil, r.WaermestromMWh);

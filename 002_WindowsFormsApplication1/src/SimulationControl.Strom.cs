@@ -192,8 +192,9 @@ namespace WindowsFormsApplication1
         // ------------------------------------------------------------------ Schreiben
 
         /// <summary>
-        /// Schreibt die Strombilanz zum Ergebnis: Strombedarf, Spitze, Netzbezug, Einspeisung und
-        /// den Bedarf der Verbraucher in <c>Tab_ErgebnisEnergiebedarf</c>; je PV-Anlage ihre
+        /// Schreibt die Strombilanz zum Ergebnis: den Strombedarf der Verbraucher (als Gesamtbedarf,
+        /// zu dem die Kennzahlen den Strom der Erzeuger zählen), den der Bilanz samt Erzeugern mit
+        /// seiner Spitze, Netzbezug und Einspeisung in <c>Tab_ErgebnisEnergiebedarf</c>; je PV-Anlage ihre
         /// Modulzahl und ihren Ertrag mit Eigenverbrauch und Einspeisung (die Bilanz der Stunde im Verhältnis der
         /// Erträge, dazu ihr Teil der Speicherladung); je Speicher Ladung, Entladung, Verluste
         /// und Kapazität; beim BHKW seine Einspeisung.
@@ -202,9 +203,9 @@ namespace WindowsFormsApplication1
         {
             v.Ausfuehren(
                 "UPDATE \"Tab_ErgebnisEnergiebedarf\" SET \"Strombedarf_Gesamt\" = ?, \"Strombedarf_Max\" = ?, \"Stromrestbedarf\" = ?, "
-                + "\"Stromeinspeisung\" = ?, \"Strombedarf_Verbraucher\" = ? WHERE \"ID_Ergebnis\" = ?",
-                new DbParam("@s", Mwh(s.Bedarf)), new DbParam("@m", s.Bedarf.Max()), new DbParam("@n", Mwh(s.Netzbezug)),
-                new DbParam("@e", Mwh(s.Einspeisung)), new DbParam("@v", Mwh(verbraucher)), new DbParam("@id", id));
+                + "\"Stromeinspeisung\" = ?, \"Strombedarf_Verbraucher\" = ?, \"" + ErgebnisStrombilanzSchema.SPALTE + "\" = ? WHERE \"ID_Ergebnis\" = ?",
+                new DbParam("@s", Mwh(verbraucher)), new DbParam("@m", s.Bedarf.Max()), new DbParam("@n", Mwh(s.Netzbezug)),
+                new DbParam("@e", Mwh(s.Einspeisung)), new DbParam("@v", Mwh(verbraucher)), new DbParam("@b", Mwh(s.Bedarf)), new DbParam("@id", id));
             foreach (PvAnlage a in pv)
             {
                 double eigen = 0, einsp = 0, speicher = 0;

@@ -43,7 +43,7 @@ public class SimulationReihenTests
         // Energiebezug: Gas (Art 1) ist der Brennstoff des Kessels, Strom (Art 13) der von Wärmepumpe und Heizstab.
         Assert.Equal(Spalte("Tab_ErgebnisHeizkesselModul", "Brennstoffverbrauch", id), Mwh("BEZUG:1"), 6);
         Assert.Equal(Mwh("ERZEUGERSTROM:WAERMEPUMPE:10") + Mwh("ERZEUGERSTROM:HEIZSTAB:10"), Mwh("BEZUG:13"), 6);
-        Assert.Equal(Spalte("Tab_ErgebnisEnergiebedarf", "Strombedarf_Gesamt", id), Mwh("STROM:BEDARF"), 6);
+        Assert.Equal(Spalte("Tab_ErgebnisEnergiebedarf", "Strombedarf_Bilanz", id), Mwh("STROM:BEDARF"), 6);
         Assert.Equal(Spalte("Tab_ErgebnisEnergiebedarf", "Stromrestbedarf", id), Mwh("STROM:NETZBEZUG"), 6);
 
         var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
