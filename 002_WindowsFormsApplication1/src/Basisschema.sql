@@ -768,7 +768,12 @@ CREATE TABLE "Tab_Energieanlagen" (
     "Sperrzeit_bis" INTEGER,
     "Vorlauf" REAL,
     "Ruecklauf" REAL,
-    "Heizstab" INTEGER
+    "Heizstab" INTEGER,
+    "Bivalent" INTEGER,
+    "Betriebsart" TEXT,
+    "Abschaltpunkt" REAL,
+    "Vorwaermbetrieb" INTEGER,
+    "Einbindung" TEXT
 );
 
 CREATE TABLE "Tab_Ergebnis" (

@@ -143,7 +143,7 @@ public static class GanglinienDatei
         double[] bildreihe = format?.Bildreihe != null ? format.Bildreihe(reihe) : reihe;
         Zeichenmodell modell = format?.Bildzeichner != null
             ? format.Bildzeichner(bildreihe)
-            : ChartRenderer.JahresverlaufModell("", bildreihe, format?.Achsentitel ?? "", format?.Farbrolle ?? Farbrolle.BEDARF);
+            : ChartRenderer.JahresverlaufModell(Path.GetFileNameWithoutExtension(pfad ?? ""), bildreihe, format?.Einheit ?? "kW", format?.Farbrolle ?? Farbrolle.BEDARF);
         var ci = CultureInfo.CurrentCulture;
         string einheit = format?.Einheit ?? "kW";
         return new GanglinienProbe

@@ -168,10 +168,10 @@ namespace WindowsFormsApplication1
         {
             const string FELDER = "w.\"ID\", w.\"Bezeichner\", w.\"Firma\", w.\"Typ\", w.\"Regelung\", w.\"Aufstellung\", w.\"Beschreibung\", w.\"Baujahr\", w.\"Nennleistung\", w.\"Kuehlleistung\"";
             DataTable t = nurKopie > 0
-                ? DataRepository.GetDataTable("SELECT " + FELDER + ", NULL, NULL, NULL, NULL, w.\"Heizstab\", NULL, NULL, NULL, NULL FROM \"Tab_WP\" w WHERE w.\"ID\" = ? AND w.\"ID_Projekt\" = ?",
+                ? DataRepository.GetDataTable("SELECT " + FELDER + ", NULL, NULL, NULL, NULL, w.\"Heizstab\", NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL FROM \"Tab_WP\" w WHERE w.\"ID\" = ? AND w.\"ID_Projekt\" = ?",
                     new DbParam("?", nurKopie), new DbParam("?", idProjekt))
                 : DataRepository.GetDataTable("SELECT " + FELDER + ", a.\"Bezeichner\", a.\"ID_Carrier\", a.\"Vorlauf\", a.\"Ruecklauf\", w.\"Heizstab\", a.\"Heizstab\", "
-                    + "a.\"Sperrung\", a.\"Sperrzeit_von\", a.\"Sperrzeit_bis\" FROM \"Tab_Energieanlagen\" a "
+                    + "a.\"Sperrung\", a.\"Sperrzeit_von\", a.\"Sperrzeit_bis\", " + BIVALENZ_SPALTEN + " FROM \"Tab_Energieanlagen\" a "
                     + "JOIN \"Tab_WP\" w ON w.\"ID\" = a.\"ID_WP\" WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
                     new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe));
             var zeilen = new List<WaermepumpeAnlageDaten>();
@@ -197,6 +197,7 @@ namespace WindowsFormsApplication1
                     SperrzeitVon = r[17] is DBNull ? null : Ganz(r[17]),
                     SperrzeitBis = r[18] is DBNull ? null : Ganz(r[18]),
                 });
+            for (int i = 0; i < zeilen.Count; i++) BivalenzSetzen(zeilen[i], t.Rows[i], 19);
             return zeilen;
         }
 

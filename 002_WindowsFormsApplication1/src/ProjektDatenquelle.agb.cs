@@ -64,7 +64,7 @@ namespace WindowsFormsApplication1
         /// Kopiert den Stammkessel <paramref name="idStamm"/> nach <c>Tab_Heizkessel</c> (die Spalten,
         /// die beide Tabellen haben, mit <c>ID_Stamm</c> und <c>ID_Projekt</c>; die Kopie ist nie
         /// schreibgeschützt) und trägt sie als Anlage des Leseplans „Spitzenkessel“ mit dem Energieträger
-        /// <paramref name="idCarrier"/> ein, in einem Vorgang. Liefert die Id der Anlage; 0 ohne den
+        /// <paramref name="idCarrier"/> und dem Bezeichner des Kessels ein, in einem Vorgang. Liefert die Id der Anlage; 0 ohne den
         /// Stammsatz oder wenn das Schreiben scheitert.
         /// </summary>
         private static int KesselAusStammAufnehmen(int idProjekt, int idStamm, int idCarrier)
@@ -85,9 +85,9 @@ namespace WindowsFormsApplication1
                             werte.Add((c.ColumnName, string.Equals(c.ColumnName, "ReadOnly", StringComparison.OrdinalIgnoreCase) ? 0 : stamm.Rows[0][c]));
                     int idKessel = v.EinfuegenUndId("INSERT INTO \"Tab_Heizkessel\" (" + string.Join(", ", werte.Select(w => "\"" + w.Spalte + "\""))
                         + ") VALUES (" + string.Join(", ", werte.Select(_ => "?")) + ")", werte.Select(w => new DbParam("?", w.Wert)).ToArray());
-                    int idAnlage = v.EinfuegenUndId("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"" + plan.AnlagenFk + "\", \"ID_Carrier\") VALUES (?, ?, ?, ?)",
+                    int idAnlage = v.EinfuegenUndId("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"" + plan.AnlagenFk + "\", \"ID_Carrier\", \"Bezeichner\") VALUES (?, ?, ?, ?, ?)",
                         new DbParam("?", idProjekt), new DbParam("?", plan.AnlagenTypen[0]), new DbParam("?", idKessel),
-                        new DbParam("?", idCarrier > 0 ? idCarrier : DBNull.Value));
+                        new DbParam("?", idCarrier > 0 ? idCarrier : DBNull.Value), new DbParam("?", Text(stamm.Rows[0]["Bezeichner"])));
                     v.Commit();
                     return idAnlage;
                 }

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using EPOS.UI.Dialoge.Export;
+using EPOS.UI.Seiten.Simulation;
 using WindowsFormsApplication1.Zeichnung;
 using R = WindowsFormsApplication1.MyResource.Resource;
 
@@ -73,6 +74,54 @@ namespace WindowsFormsApplication1
             Zeitraster.Jahr => "Jahr",
             _ => n == 8760 ? "Stunde" : n == 365 ? "Tag" : n == 12 ? "Monat" : "Nr",
         };
+
+        /// <summary>
+        /// Die CSV-Ausgaben der Ergebnisseite, je aus dem zuletzt gespeicherten Ergebnis des
+        /// Projekts: der Bedarf (Wärme je Kanal, Summe, Strom) und der Kältebedarf aus den
+        /// Stundenreihen, Wärmepumpe, Heizkessel und Stromspeicher als ihr Jahresbild, Wärme- und
+        /// Stromgang mit den gewählten Reihen, dazu der Punktwertexport jedes Diagramms.
+        /// </summary>
+        private static void ErgebnisCsvEinsetzen(SimulationErgebnisDienste gaben, int idProjekt)
+        {
+            void Speichern(string titel, Func<Bilddaten, IEnumerable<ZeitreihenSpalte>> spalten) => _ = ErgebnisCsvSpeichern(idProjekt, titel, spalten);
+            IEnumerable<ZeitreihenSpalte> Jahr(Bilddaten b, string bild) => Bildspalten(b, new Bildauftrag(bild, Jahr: true));
+            gaben.CsvBedarf = () => Speichern(SimulationBlattnamen.Text("BEDARF"), b => Enumerable.Range(0, 3)
+                .Where(k => b.Daten.Bedarf?.KanalDa?[k] ?? false)
+                .Select(k => new ZeitreihenSpalte(b.Daten.Bedarf.Kanalnamen[k], "kW", b.Reihe(SimulationControl.REIHE_BEDARF + k)))
+                .Append(new ZeitreihenSpalte(R.CHART_LEGENDE_SUMME_WAERMEBEDARF, "kW", b.Summe(SimulationControl.REIHE_BEDARF)))
+                .Append(new ZeitreihenSpalte(R.SIMAUT_LBL_STROMBEDARF, "kW", b.Reihe(SimulationControl.REIHE_STROMBEDARF))));
+            gaben.CsvKaelte = () => Speichern(R.CHART_LEGENDE_KAELTEBEDARF,
+                b => new[] { new ZeitreihenSpalte(R.CHART_LEGENDE_KAELTEBEDARF, "kW", b.Reihe(SimulationControl.REIHE_KAELTEBEDARF)) });
+            gaben.CsvWaermepumpe = () => Speichern(SimulationBlattnamen.Text("WAERMEPUMPE"), b => Jahr(b, "WP_MONATE"));
+            gaben.CsvHeizkessel = () => Speichern(SimulationBlattnamen.Text("HEIZKESSEL"), b => Jahr(b, "KESSEL_MONATE"));
+            gaben.CsvSpeicher = () => Speichern(SimulationBlattnamen.Text("STROMSPEICHER"), b => Jahr(b, "SPEICHER_MONATE"));
+            gaben.CsvWaermegang = (kanal, erzeuger, speicher) => Speichern(R.SIM_NAV_WAERMEPRODUKTION_CHART,
+                b => Bildspalten(b, new Bildauftrag("WAERMEGANG", false, kanal, erzeuger.Concat(speicher).Append("WAERMEBEDARF").ToList())));
+            // Der Stromgang zeichnet Deckung und Verbraucher als zwei Bilder; die Datei trägt die gewählten Reihen beider.
+            gaben.CsvStromgang = reihen => Speichern(R.SIM_NAV_STROMPRODUKTION_CHART, b => Bildspalten(b,
+                new Bildauftrag("STROMGANG", Reihen: reihen), new Bildauftrag("STROMGANG", Reihen: reihen, Groesse: Bildauftrag.GROESSE_VERBRAUCHER)));
+            gaben.CsvGanglinie = (modell, titel) => SpaltenCsvSpeichern(titel, Ergebnisspalten(modell), Zeitraster.Vorgabe);
+        }
+
+        /// <summary>Die Spalten aus dem zuletzt gespeicherten Ergebnis unter dem Titel in die gewählte Datei; ohne Ergebnis nichts.</summary>
+        private static Task ErgebnisCsvSpeichern(int idProjekt, string titel, Func<Bilddaten, IEnumerable<ZeitreihenSpalte>> spalten)
+        {
+            int id = ErgebnisCtrl.LetzteErgebnisId(idProjekt);
+            if (id <= 0) return Task.CompletedTask;
+            var b = new Bilddaten(id, ErgebnisDatenLaden(idProjekt), SimulationControl.ReihenLesen(id));
+            return SpaltenCsvSpeichern(titel, spalten(b).Where(s => s.Werte != null).ToList(), Zeitraster.Vorgabe);
+        }
+
+        /// <summary>Die Spalten der Ergebnisbilder zu den Aufträgen; eine Reihe, die schon ein Bild davor trägt, nur einmal.</summary>
+        private static IEnumerable<ZeitreihenSpalte> Bildspalten(Bilddaten b, params Bildauftrag[] auftraege) =>
+            auftraege.SelectMany(a => Ergebnisspalten(Ergebnisbild(b, a))).GroupBy(s => s.Name).Select(g => g.First());
+
+        /// <summary>
+        /// Die Spalten eines Ergebnisbildes; eine Stundenreihe ohne eigene Einheit steht in kW
+        /// (die Jahresbilder zeigen die Energie je Stunde).
+        /// </summary>
+        private static IReadOnlyList<ZeitreihenSpalte> Ergebnisspalten(Zeichenmodell modell) =>
+            ZeitreihenCsv.AusModell(modell).Select(s => s.Einheit.Length == 0 && s.Werte.Length == 8760 ? s with { Einheit = "kW" } : s).ToList();
 
         /// <summary>
         /// Ein fertiger Exporttext (Klima- und Gebäudezeitreihen) unter dem vorgeschlagenen Namen in

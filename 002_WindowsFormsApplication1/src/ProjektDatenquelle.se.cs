@@ -50,6 +50,7 @@ namespace WindowsFormsApplication1
                 Modell = Ergebnisbilder(idProjekt),
                 AutarkieRechnen = kwh => AutarkieMitSpeicher(idProjekt, kwh),
             };
+            ErgebnisCsvEinsetzen(gaben, idProjekt);
             dienste.Ergebnis = new Dictionary<string, object>
             {
                 [nameof(SimulationErgebnisSeite.Dienste)] = gaben,

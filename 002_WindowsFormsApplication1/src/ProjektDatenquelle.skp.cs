@@ -115,7 +115,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Nimmt den Katalogbehälter als neuen Puffer in das Projekt (<see cref="PufferSpCtrl.AuslegungSchreiben"/>:
         /// Name, Hersteller, Bauform und Volumen des Satzes) und als Anlage des Leseplans
-        /// „Pufferspeicher“ (<c>Tab_Energieanlagen</c>, über die der Assistent seine Puffer liest);
+        /// „Pufferspeicher“ mit seinem Namen (<c>Tab_Energieanlagen</c>, über die der Assistent seine Puffer liest);
         /// ein Trinkwasserspeicher bekommt seine Temperaturen vorbelegt
         /// (<see cref="TrinkwasserspeicherVorbelegung.Anwenden"/>). Ohne Katalogsatz ein Fehler.
         /// </summary>
@@ -124,8 +124,8 @@ namespace WindowsFormsApplication1
             int id = PufferSpCtrl.AuslegungSchreiben(idProjekt, null, "", 0, idStamm, null);
             if (id <= 0) throw new InvalidOperationException(Resource.FLOTTE_UEBERNAHME_FEHLER);
             if (DataRepository.TabelleVorhanden("Tab_Energieanlagen"))
-                DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"ID_PUFFER\") VALUES (?, ?, ?)",
-                    new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Pufferspeicher), new DbParam("?", id));
+                DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"ID_PUFFER\", \"Bezeichner\") VALUES (?, ?, ?, ?)",
+                    new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Pufferspeicher), new DbParam("?", id), new DbParam("?", Pufferzeilen(idProjekt, id).Single().Bezeichner));
             TrinkwasserspeicherVorbelegung.Anwenden(id, idProjekt);
             return new AufnahmeErgebnis(Pufferzeilen(idProjekt, id).Single());
         }

@@ -308,8 +308,25 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Die Werte einer Zeile, die das Projekt führt (Kopie und Anlage).</summary>
-        private static (int?, bool, int?, int?, int, bool, int?, int?) WaermepumpenWerte(WaermepumpeAnlageDaten z) =>
-            (z.HeizstabLeistung, z.Heizstab, z.Vorlauf, z.Ruecklauf, z.CarrierId, z.Sperrung, z.SperrzeitVon, z.SperrzeitBis);
+        private static (int?, bool, int?, int?, int, bool, int?, int?, (bool, string, double?, bool, string?)) WaermepumpenWerte(WaermepumpeAnlageDaten z) =>
+            (z.HeizstabLeistung, z.Heizstab, z.Vorlauf, z.Ruecklauf, z.CarrierId, z.Sperrung, z.SperrzeitVon, z.SperrzeitBis,
+                (z.BivalenterBetrieb, z.Betriebsart, z.Abschaltpunkt, z.Vorwaermbetrieb, z.Einbindung));
+
+        /// <summary>Die Spalten der Bivalenz und Einbindung einer Anlage (<see cref="WaermepumpeBivalenzSchema"/>), in der Folge von <see cref="BivalenzSetzen"/>.</summary>
+        private const string BIVALENZ_SPALTEN = "\"Bivalent\", \"Betriebsart\", \"Abschaltpunkt\", \"Vorwaermbetrieb\", \"Einbindung\"";
+
+        /// <summary>
+        /// Bivalenz und Einbindung aus den <see cref="BIVALENZ_SPALTEN"/> ab der Spalte <paramref name="ab"/>;
+        /// ohne Betriebsart die Vorgabe, die auch die Maske einsetzt.
+        /// </summary>
+        private static void BivalenzSetzen(WaermepumpeAnlageDaten z, DataRow r, int ab)
+        {
+            z.BivalenterBetrieb = Ganz(r[ab]) != 0;
+            z.Betriebsart = DbWerte.BetriebsartOderDefault(Text(r[ab + 1]));
+            z.Abschaltpunkt = Zahl(r[ab + 2]);
+            z.Vorwaermbetrieb = Ganz(r[ab + 3]) != 0;
+            z.Einbindung = r[ab + 4] is DBNull ? null : Text(r[ab + 4]);
+        }
 
         /// <summary>Weicht eine Zeile in den Werten, die das Projekt führt, vom gespeicherten Stand ab?</summary>
         private static bool WaermepumpenGeaendert(int idProjekt, List<WaermepumpeAnlageDaten> zeilen)
@@ -331,7 +348,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Schreibt eine Zeile: die Heizstableistung in die Projektkopie (<c>Tab_WP.Heizstab</c>),
-        /// Heizstab an/aus, Vor- und Rücklauf, Energieträger und Sperrzeit in die Anlage
+        /// Heizstab an/aus, Vor- und Rücklauf, Energieträger, Sperrzeit, Bivalenz und Einbindung in die Anlage
         /// <paramref name="idAnlage"/> (0: in alle Anlagen des Projekts mit der Kopie). Der Vorlauf
         /// ist der eingetragene Höchstvorlauf (<see cref="WaermepumpeAnlageDaten.VorlaufMax"/>, das
         /// Feld der Simulationsseite), ohne ihn der Vorlauf der Zeile. Die Zahl der geschriebenen
@@ -343,10 +360,13 @@ namespace WindowsFormsApplication1
             v.Ausfuehren("UPDATE \"Tab_WP\" SET \"Heizstab\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                 new DbParam("?", Wert(z.HeizstabLeistung)), new DbParam("?", z.IdWp), new DbParam("?", idProjekt));
             return v.Ausfuehren("UPDATE \"Tab_Energieanlagen\" SET \"Heizstab\" = ?, \"Vorlauf\" = ?, \"Ruecklauf\" = ?, \"ID_Carrier\" = ?, \"Sperrung\" = ?, "
-                + "\"Sperrzeit_von\" = ?, \"Sperrzeit_bis\" = ? WHERE \"ID_Projekt\" = ? AND \"ID_Type\" = ? AND " + (idAnlage > 0 ? "\"ID\"" : "\"ID_WP\"") + " = ?",
+                + "\"Sperrzeit_von\" = ?, \"Sperrzeit_bis\" = ?, \"Bivalent\" = ?, \"Betriebsart\" = ?, \"Abschaltpunkt\" = ?, \"Vorwaermbetrieb\" = ?, \"Einbindung\" = ? "
+                + "WHERE \"ID_Projekt\" = ? AND \"ID_Type\" = ? AND " + (idAnlage > 0 ? "\"ID\"" : "\"ID_WP\"") + " = ?",
                 new DbParam("?", z.Heizstab ? 1 : 0), new DbParam("?", z.VorlaufMax ?? (object?)z.Vorlauf ?? DBNull.Value), new DbParam("?", Wert(z.Ruecklauf)),
                 new DbParam("?", z.CarrierId > 0 ? z.CarrierId : DBNull.Value), new DbParam("?", z.Sperrung ? 1 : 0),
                 new DbParam("?", Wert(z.SperrzeitVon)), new DbParam("?", Wert(z.SperrzeitBis)),
+                new DbParam("?", z.BivalenterBetrieb ? 1 : 0), new DbParam("?", z.Betriebsart ?? ""), new DbParam("?", z.Abschaltpunkt ?? (object)DBNull.Value),
+                new DbParam("?", z.Vorwaermbetrieb ? 1 : 0), new DbParam("?", z.Einbindung ?? (object)DBNull.Value),
                 new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp));
         }
 
@@ -358,7 +378,7 @@ namespace WindowsFormsApplication1
         private static WaermepumpeAnlageDaten? WaermepumpeKonfigurationLesen(int idProjekt, int idAnlage)
         {
             DataTable t = DataRepository.GetDataTable("SELECT \"ID_WP\", \"Bezeichner\", \"ID_Carrier\", \"Vorlauf\", \"Ruecklauf\", \"Heizstab\", \"Sperrung\", "
-                + "\"Sperrzeit_von\", \"Sperrzeit_bis\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ? AND \"ID_Type\" = ?",
+                + "\"Sperrzeit_von\", \"Sperrzeit_bis\", " + BIVALENZ_SPALTEN + " FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ? AND \"ID_Type\" = ?",
                 new DbParam("?", idAnlage), new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe));
             if (t.Rows.Count == 0) return null;
             DataRow r = t.Rows[0];
@@ -370,6 +390,7 @@ namespace WindowsFormsApplication1
             z.Heizstab = r[5] is DBNull || Ganz(r[5]) != 0;
             z.Sperrung = !(r[6] is DBNull) && Ganz(r[6]) != 0;
             (z.SperrzeitVon, z.SperrzeitBis) = (r[7] is DBNull ? null : Ganz(r[7]), r[8] is DBNull ? null : Ganz(r[8]));
+            BivalenzSetzen(z, r, 9);
             return z;
         }
 

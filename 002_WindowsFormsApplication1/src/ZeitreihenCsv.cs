@@ -52,13 +52,17 @@ namespace WindowsFormsApplication1
             return stamm.Length == 0 ? STAMM_LEER : stamm;
         }
 
-        /// <summary>Die Spalten eines Diagramms: je Reihe mit Werten eine Spalte, in der Reihenfolge des Modells.</summary>
+        /// <summary>
+        /// Die Spalten eines Diagramms: je Reihe mit Werten eine Spalte, in der Reihenfolge des Modells;
+        /// eine gestapelte Reihe mit ihrem eigenen Beitrag (Oberkante weniger Unterkante), nicht der Höhe des Stapels.
+        /// </summary>
         public static IReadOnlyList<ZeitreihenSpalte> AusModell(Zeichenmodell modell)
         {
             if (modell == null) return Array.Empty<ZeitreihenSpalte>();
             return modell.Reihen
                 .Where(r => r?.Werte != null && r.Werte.Length > 0)
-                .Select(r => new ZeitreihenSpalte(r.Name ?? "", r.Einheit ?? "", r.Werte))
+                .Select(r => new ZeitreihenSpalte(r.Name ?? "", r.Einheit ?? "",
+                    r.Unten == null ? r.Werte : r.Werte.Select((w, i) => i < r.Unten.Length ? w - r.Unten[i] : w).ToArray()))
                 .ToList();
         }
     }

@@ -44,11 +44,12 @@ public static partial class ChartRenderer
 
     /// <summary>
     /// Die Jahresganglinie einer Reihe an der Zeitachse, der Wertebereich aus den Werten mit der Null.
+    /// Die Reihe heißt nach dem Titel und trägt die Achse als Einheit; ohne Titel heißt sie nach der Achse.
     /// </summary>
     public static Zeichenmodell JahresverlaufModell(string titel, double[] werte, string yTitel, Farbrolle rolle)
     {
-        var v = new Verlauf { Titel = titel, YTitel = yTitel };
-        v.Links.Add(new Reihe(string.IsNullOrEmpty(yTitel) ? titel ?? "" : yTitel, werte ?? Array.Empty<double>(), rolle ?? Farbrolle.SERIE_1));
+        var v = new Verlauf { Titel = titel, YTitel = yTitel, Einheit = string.IsNullOrEmpty(titel) ? null : yTitel };
+        v.Links.Add(new Reihe(string.IsNullOrEmpty(titel) ? yTitel ?? "" : titel, werte ?? Array.Empty<double>(), rolle ?? Farbrolle.SERIE_1));
         return Verlaufsbild(v);
     }
 

@@ -107,6 +107,32 @@ public class AssistentWaermepumpeKonfigGabenTests
     }
 
     [Fact]
+    public void Bivalenz_und_Einbindung_bleiben_nach_dem_Wiederoeffnen_auf_beiden_Seiten()
+    {
+        using var db = new TestDatenbank();
+        var seiteGaben = Projekt(out var gaben);
+        int idAnlage = Zahl("SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_WP\" = 4");
+        var p = ((EPOS.UI.Seiten.Simulation.SimulationAnsichtDienste)new ProjektDatenquelle().SimulationGaben(7)![EPOS.UI.Seiten.Simulation.SimulationAnsichtDienste.PARAMETER]!).Parameter!;
+        var d = p.WaermepumpeKonfigurationLaden!(idAnlage);
+        Assert.Equal((false, (string?)null), (d.BivalenterBetrieb, d.Einbindung));
+
+        // Die Simulationsseite schreibt die Bivalenz und die Einbindung; neu geöffnet stehen sie wieder da.
+        (d.BivalenterBetrieb, d.Betriebsart, d.Abschaltpunkt, d.Vorwaermbetrieb, d.Einbindung) = (true, "Parallelbetrieb", -3.5, true, "PUFFER");
+        Assert.True(p.WaermepumpeKonfigurationSpeichern!(idAnlage, d).Ok);
+        var wieder = p.WaermepumpeKonfigurationLaden(idAnlage);
+        Assert.Equal((true, "Parallelbetrieb", (double?)-3.5, true, (string?)"PUFFER"),
+            (wieder.BivalenterBetrieb, wieder.Betriebsart, wieder.Abschaltpunkt, wieder.Vorwaermbetrieb, wieder.Einbindung));
+
+        // Der Assistent liest dieselbe Anlage; allein eine andere Einbindung ist eine Änderung, die sein Speichern schreibt.
+        var z = ((List<WaermepumpeAnlageDaten>)seiteGaben(7)["Zeilen"]).Single();
+        Assert.Equal((true, (string?)"PUFFER"), (z.BivalenterBetrieb, z.Einbindung));
+        z.Einbindung = "WEICHE";
+        Assert.True(((Func<bool>)gaben["HatAenderungen"]!)());
+        Assert.Null(((Func<(string, string)?>)gaben["Speichern"]!)());
+        Assert.Equal(("WEICHE", true), (p.WaermepumpeKonfigurationLaden(idAnlage).Einbindung, p.WaermepumpeKonfigurationLaden(idAnlage).BivalenterBetrieb));
+    }
+
+    [Fact]
     public void Ausgeschalteter_Heizstab_der_Anlage_deckt_im_Lauf_nichts()
     {
         using var db = new TestDatenbank();

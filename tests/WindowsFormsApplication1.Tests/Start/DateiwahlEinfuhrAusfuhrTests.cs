@@ -243,7 +243,7 @@ public class DateiwahlEinfuhrAusfuhrTests
             string csv = Path.Combine(ordner, "last.csv");
             await Mit<bool>(csv, async () => { await ((Func<Zeichenmodell, string, Zeitraster, Task>)gaben["CsvSpeichern"]!)(modell, "Last", Zeitraster.Vorgabe); return true; });
             string[] zeilen = File.ReadAllLines(csv);
-            Assert.StartsWith("Stunde;", zeilen[0]);
+            Assert.Equal("Stunde;Last [kW]", zeilen[0]);
             Assert.Equal(8761, zeilen.Length);
             Assert.Equal("2;2", zeilen[2]);
         }

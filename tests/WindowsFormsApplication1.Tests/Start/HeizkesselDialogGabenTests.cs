@@ -49,6 +49,8 @@ public class HeizkesselDialogGabenTests
         Assert.Equal("Gaskessel 100", neu.Zeile.Bezeichner);
         Assert.Equal(100, Zahl("SELECT \"Ptherm\" FROM \"Tab_Heizkessel\" WHERE \"ID_Projekt\" = 7 AND \"ID_Stamm\" = " + idStamm));
         Assert.Equal(3, Zahl("SELECT \"ID_Carrier\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = " + neu.Zeile.Id + " AND \"ID_Type\" = 10 AND \"ID_Kessel\" = " + neu.Zeile.GeraetId));
+        // Die Anlage trägt den Namen des Kessels, wie ihn Kosten- und Modultabelle lesen.
+        Assert.Equal("Gaskessel 100", DataRepository.ExecuteScalar("SELECT \"Bezeichner\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = " + neu.Zeile.Id));
         DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_Energieanlagen\" WHERE \"ID\" = " + neu.Zeile.Id);
 
         // Removing the selected boiler takes only this project's plant.

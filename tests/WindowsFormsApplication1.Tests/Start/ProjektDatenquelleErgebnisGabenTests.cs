@@ -1,5 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Reflection;
 using Bunit;
 using EPOS.UI.Dienste;
@@ -50,6 +54,66 @@ public class ProjektDatenquelleErgebnisGabenTests
         Assert.Contains(seite.Instance.Blaetter, b => b.Schluessel == "WAERMEPUMPE");
         Assert.Contains(seite.Instance.Blaetter, b => b.Schluessel == "HEIZKESSEL");
         Assert.Equal(183.96, dienste.Ergebnisstand()!.Bedarf.WaermebedarfGesamtMwh, 6);
+    }
+
+    private sealed class Dateiwahl(string pfad) : IDateidienst
+    {
+        public string DateiOeffnen(string titel, string filter, string startordner) => pfad;
+        public Task<string> Oeffnen(string titel, string filter) => Task.FromResult(pfad);
+        public Task<string> Speichern(string titel, string filter, string vorschlag) => Task.FromResult(pfad);
+        public Task<string> OrdnerWaehlen(string titel) => Task.FromResult(pfad);
+    }
+
+    [Fact]
+    public void Ergebnis_CSVs_gehen_ueber_die_Dateiwahl_mit_benannten_Spalten_und_den_Summen_der_Seite()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        new SimulationControl().Rechnen(1, null, System.Threading.CancellationToken.None);
+        var gaben = (SimulationErgebnisDienste)Einsetzen(1).Ergebnis![nameof(SimulationErgebnisSeite.Dienste)];
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        string pfad = Path.Combine(Path.GetTempPath(), "ergebnis-" + Guid.NewGuid().ToString("N") + ".csv");
+        var vorher = Dienste.Datei;
+        // Je Spalte „Name [Einheit]“ die Summe der Stunden in MWh; jede Spalte einmal, 8760 Stunden.
+        List<(string Kopf, double Mwh)> Schreiben(Action aufruf)
+        {
+            File.Delete(pfad);
+            aufruf();
+            string[] zeilen = File.ReadAllLines(pfad);
+            string[] kopf = zeilen[0].Split(';');
+            Assert.Equal(("Stunde", 8761), (kopf[0], zeilen.Length));
+            Assert.All(kopf.Skip(1), k => Assert.EndsWith(" [kW]", k));
+            Assert.Equal(kopf.Length, kopf.Distinct().Count());
+            var zellen = zeilen.Skip(1).Select(z => z.Split(';')).ToList();
+            return kopf.Select((k, i) => (k, zellen.Sum(z => z[i].Length == 0 ? 0 : double.Parse(z[i], CultureInfo.GetCultureInfo("de-DE"))) / 1000.0)).Skip(1).ToList();
+        }
+        static void Nahe(double erwartet, double mwh) => Assert.InRange(mwh, erwartet - 0.01, erwartet + 0.01);
+        try
+        {
+            Dienste.Datei = new Dateiwahl(pfad);
+            var bedarf = Schreiben(gaben.CsvBedarf);
+            Assert.Equal(d.Bedarf.Kanalnamen[0] + " [kW]", bedarf[0].Kopf);
+            Nahe(d.Bedarf.KanalMwh[0], bedarf[0].Mwh);
+            Nahe(d.Bedarf.WaermebedarfGesamtMwh, bedarf[^2].Mwh);
+            Nahe(d.Bedarf.StrombedarfGesamtMwh, bedarf[^1].Mwh);
+
+            // Das Jahresbild stapelt: jede Spalte trägt ihren eigenen Teil, nicht die Höhe des Stapels.
+            var wp = Schreiben(gaben.CsvWaermepumpe);
+            Assert.True(d.Waermepumpe.HeizstabWaermeproduktionMwh > 0);
+            Nahe(d.Waermepumpe.WaermeproduktionMwh, wp[0].Mwh);
+            Nahe(d.Waermepumpe.HeizstabWaermeproduktionMwh, wp[1].Mwh);
+            Nahe(d.Bedarf.WaermebedarfGesamtMwh, wp[^1].Mwh);
+
+            // Der Stromgang trägt die gewählten Reihen aus Deckung und Verbrauchern.
+            var strom = Schreiben(() => gaben.CsvStromgang(d.Stromgang.Reihen.Select(r => r.Schluessel).ToList()));
+            Nahe(d.Kennzahlen.WpStromverbrauchMwh, strom.Single(s => s.Kopf == MyResource.Resource.SIMERG_REIHE_STROM_WP + " [kW]").Mwh);
+            Nahe(d.Bedarf.StrombedarfGesamtMwh, strom.Single(s => s.Kopf == MyResource.Resource.SIMERG_LBL_GESAMT_STROMBEDARF + " [kW]").Mwh);
+        }
+        finally
+        {
+            Dienste.Datei = vorher;
+            File.Delete(pfad);
+        }
     }
 
     [Fact]

@@ -58,6 +58,8 @@ public class ProjektDatenquellePufferGabenTests
         int neu = aufnehmen(3, false).Zeile.GeraetId;
         Assert.Equal(1, Zahl($"SELECT COUNT(*) FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = {neu} AND \"ID_Projekt\" = 5 AND \"ID_Stamm\" = 3 AND \"Gesamtvolumen\" = 1000 AND \"Hersteller\" = 'Wärmewerk' "
             + "AND \"Vorlauf\" = 70 AND \"Ruecklauf\" = 40"));
+        // Seine Anlage trägt seinen Namen, wie ihn Kosten- und Modultabelle lesen.
+        Assert.Equal("Schichtspeicher 1000", DataRepository.ExecuteScalar($"SELECT \"Bezeichner\" FROM \"Tab_Energieanlagen\" WHERE \"ID_PUFFER\" = {neu}"));
         Assert.Throws<InvalidOperationException>(() => aufnehmen(99, false));
 
         // The fields of the project copy: a number is written, an unreadable one writes nothing; another project's tank reads empty.
