@@ -44,6 +44,8 @@ namespace WindowsFormsApplication1
                     {
                         var (_, id) = ProjektKontextCtrl.ZuletztGeoeffnet();
                         if (id > 0 && ProjektWechseln(id)) offen = id;
+                        // Ohne ein solches Projekt meldet der Menüpunkt den Grund.
+                        else Dienste.Navigation.OeffneMaske("PROJEKT_ZULETZT");
                         return;
                     }
                     Dienste.Navigation.OeffneMaske(KOMPONENTENKACHELN.Contains(schluessel) ? "SIMULATION_KONFIGURATION" : schluessel);

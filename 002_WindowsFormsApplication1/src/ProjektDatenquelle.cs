@@ -14,17 +14,19 @@ namespace WindowsFormsApplication1
     /// </summary>
     public sealed partial class ProjektDatenquelle : IProjektQuelle
     {
-        /// <summary>Die Projekte nach Namen, je mit Klimazone und den Anlagen als Ausstattung.</summary>
+        /// <summary>Die Projekte nach Namen, je mit Klimazone, den Anlagen als Ausstattung und bei einer Variante ihrer Bindung (<see cref="Variantenbindungen"/>).</summary>
         public IReadOnlyList<ProjektZeile> Projekte()
         {
             var zeilen = new List<ProjektZeile>();
             if (!DataRepository.DatenbankVorhanden() || !DataRepository.TabelleVorhanden(ProjektCtrl.TABLE)) return zeilen;
             DataTable dt = DataRepository.GetDataTable(
                 "SELECT \"ID\", \"Projektname\" FROM \"Tab_Projekt\" ORDER BY \"Projektname\", \"ID\"");
+            var bindungen = Variantenbindungen();
             foreach (DataRow r in dt.Rows)
             {
                 int id = Ganz(r[0]);
-                zeilen.Add(new ProjektZeile(id, Text(r[1]), StartseiteCtrl.ProjektKlimazone(id), Ausstattung(id)));
+                var b = bindungen.GetValueOrDefault(id);
+                zeilen.Add(new ProjektZeile(id, Text(r[1]), StartseiteCtrl.ProjektKlimazone(id), Ausstattung(id), b.StammId, b.StammName ?? "", b.Bezeichner ?? ""));
             }
             return zeilen;
         }

@@ -109,8 +109,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Löscht die Projekte in einem Vorgang (alles oder nichts): je Projekt die Zeilen jeder
-        /// Tabelle mit <c>ID_Projekt</c> oder einem Fremdschlüssel auf <c>Tab_Projekt</c>, die Stunden
-        /// seiner Klimaregionen, seine Bindung als Variante oder Stamm und die Zeile in
+        /// Projekt- und Kindtabelle (<see cref="Projekttabellen"/>, Kinder vor Eltern: Zonen, Stunden
+        /// seiner Klimaregionen, Stundenwerte seiner Gänge, Kostenzeilen), seine Bindung als Variante oder Stamm und die Zeile in
         /// <c>Tab_Projekt</c>; zeigt die Applikation auf ein gelöschtes Projekt, zeigt sie auf keines
         /// mehr. Mit <paramref name="sicherung"/> zuerst eine Kopie der Datenbank. Leer bei Erfolg,
         /// sonst die Meldung.
@@ -121,29 +121,15 @@ namespace WindowsFormsApplication1
             {
                 if (sicherung) Datenbanksicherung.KopieNebenDatenbank(DataRepository.GetDBPath(), LOESCHEN_ZWECK);
                 using DbVorgang v = DataRepository.Vorgang();
-                var tabellen = new List<(string Name, string Spalte)>();
-                foreach (DataRow r in v.Lese("SELECT \"name\" FROM sqlite_master WHERE \"type\" = 'table' AND \"name\" NOT LIKE 'sqlite%' ORDER BY \"name\"").Rows)
-                {
-                    string t = Text(r[0]);
-                    if (Gleich(t, ProjektCtrl.TABLE) || Gleich(t, ApplikationCtrl.TABLE) || Gleich(t, "Tab_Klimaregion")) continue;
-                    string? spalte = Tabellenspalten(v, t).FirstOrDefault(sp => Gleich(sp, "ID_Projekt"))
-                        ?? v.Lese("SELECT \"from\", \"table\" FROM pragma_foreign_key_list(?)", new DbParam("?", t)).Rows.Cast<DataRow>()
-                            .Where(f => Gleich(Text(f[1]), ProjektCtrl.TABLE)).Select(f => Text(f[0])).FirstOrDefault();
-                    if (spalte != null) tabellen.Add((t, spalte));
-                }
+                List<Projekttabelle> tabellen = Projekttabellen(v);
+                tabellen.Reverse();
                 foreach (int id in projekte.Where(p => p > 0).Distinct())
                 {
                     var p = new DbParam("?", id);
-                    foreach (var (name, spalte) in tabellen)
-                        v.Ausfuehren("DELETE FROM " + Kennung(name) + " WHERE " + Kennung(spalte) + " = ?", p);
-                    if (Vorhanden(v, "Tab_Klimaregion"))
-                    {
-                        if (Vorhanden(v, "Tab_Solar"))
-                            v.Ausfuehren("DELETE FROM \"Tab_Solar\" WHERE \"ID_Klimaregion\" IN (SELECT \"ID\" FROM \"Tab_Klimaregion\" WHERE \"ID_Projekt\" = ?)", p);
-                        v.Ausfuehren("DELETE FROM \"Tab_Klimaregion\" WHERE \"ID_Projekt\" = ?", p);
-                    }
+                    foreach (Projekttabelle t in tabellen)
+                        v.Ausfuehren("DELETE FROM " + Kennung(t.Name) + " WHERE " + t.Bedingung, p);
                     if (Vorhanden(v, "Tab_Projektvariante"))
-                        v.Ausfuehren("DELETE FROM \"Tab_Projektvariante\" WHERE \"ID_Stamm\" = ?", p);
+                        v.Ausfuehren("DELETE FROM \"Tab_Projektvariante\" WHERE \"ID_Stamm\" = ? OR \"ID_Projekt\" = ?", p, new DbParam("?", id));
                     if (Vorhanden(v, ApplikationCtrl.TABLE))
                         v.Ausfuehren("UPDATE \"Tab_Applikation\" SET \"ID_Projekt\" = 0, \"Projektname\" = '' WHERE \"ID_Projekt\" = ?", p);
                     v.Ausfuehren("DELETE FROM \"Tab_Projekt\" WHERE \"ID\" = ?", p);

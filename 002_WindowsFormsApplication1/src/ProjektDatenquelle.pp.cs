@@ -18,8 +18,8 @@ namespace WindowsFormsApplication1
     /// (<see cref="Paketkopf"/>) und Schemastand, kein Format: ein Paket ist hier ein ZIP mit dem
     /// Kopf <see cref="PAKET_KOPF"/> (Quellprojekt, Id in der Quelle, Exportdatum, Schemastand,
     /// Varianten, Stamm, Tabellen) und je Tabelle einer JSON-Datei <c>&lt;Tabelle&gt;.json</c>
-    /// mit Spalten und Zeilen: <c>Tab_Projekt</c> mit der Zeile des Projekts und jede Projekttabelle
-    /// (<see cref="Projekttabellen"/>) mit seinen Zeilen. Ist das Projekt eine Variante
+    /// mit Spalten und Zeilen: <c>Tab_Projekt</c> mit der Zeile des Projekts und jede Projekt- und
+    /// Kindtabelle (<see cref="Projekttabellen"/>) mit seinen Zeilen, Eltern vor Kindern. Ist das Projekt eine Variante
     /// (<c>Tab_Projektvariante</c>), nennt der Kopf ihren Stamm (<c>StammQuelle</c>) und ihren
     /// <c>Bezeichner</c>; die Einfuhr bindet sie an den Stamm, wenn er in der Ziel-Datenbank steht.
     /// Die mitgeführten Varianten eines Stammes (<c>Varianten</c>: ihre Namen; <c>Variantenteile</c>:
@@ -131,7 +131,7 @@ namespace WindowsFormsApplication1
             foreach (Projekttabelle t in Projekttabellen(v))
             {
                 melder?.Report(string.Format(Resource.PTR_STATUS_TABELLE, t.Name));
-                DataTable zeilen = v.Lese("SELECT * FROM " + Kennung(t.Name) + " WHERE " + Kennung(t.Projektspalte) + " = ? ORDER BY \"ID\"", new DbParam("?", id));
+                DataTable zeilen = v.Lese("SELECT * FROM " + Kennung(t.Name) + " WHERE " + t.Bedingung + " ORDER BY \"ID\"", new DbParam("?", id));
                 if (zeilen.Rows.Count == 0) continue;
                 TabelleSchreiben(zip, ordner + t.Name, zeilen);
                 tabellen.Add(t.Name);
@@ -199,9 +199,9 @@ namespace WindowsFormsApplication1
                         return ImportErgebnis.Gescheitert(string.Format(Resource.TRANSFER_PROJEKT_VORHANDEN, ziel));
                     if (modus == ProjektExportImportCtrl.BeiVorhandenem.Ueberschreiben)
                     {
-                        // Das vorhandene Projekt mit den Zeilen seiner Projekttabellen entfernen.
-                        foreach (Projekttabelle t in tabellen.Values)
-                            v.Ausfuehren("DELETE FROM " + Kennung(t.Name) + " WHERE " + Kennung(t.Projektspalte) + " = ?", new DbParam("?", vorhanden));
+                        // Das vorhandene Projekt mit den Zeilen seiner Projekttabellen entfernen, Kinder vor Eltern.
+                        foreach (Projekttabelle t in tabellen.Values.Reverse())
+                            v.Ausfuehren("DELETE FROM " + Kennung(t.Name) + " WHERE " + t.Bedingung, new DbParam("?", vorhanden));
                         v.Ausfuehren("DELETE FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", vorhanden));
                         if (Bindungstabelle(v))
                             v.Ausfuehren("DELETE FROM \"Tab_Projektvariante\" WHERE \"ID_Projekt\" = ?", new DbParam("?", vorhanden));
@@ -246,9 +246,10 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Legt ein Projekt des Pakets unter dem Namen <paramref name="ziel"/> an: die Zeile in
-        /// <c>Tab_Projekt</c> und die Zeilen der Projekttabellen mit neuen Ids, danach die Verweise
-        /// auf die eingelesenen Zeilen umgeschrieben. Gibt die neue Id; eine Zeile ohne ganze
-        /// <c>ID</c> wirft.
+        /// <c>Tab_Projekt</c> und die Zeilen der Projekttabellen mit neuen Ids (Kindzeilen an ihren
+        /// eingelesenen Elternzeilen), danach die Verweise und die Klimaregion des Projekts auf die
+        /// eingelesenen Zeilen umgeschrieben. Gibt die neue Id; eine Zeile ohne ganze <c>ID</c> oder
+        /// ohne eingelesene Elternzeile wirft.
         /// </summary>
         private static int ProjektEinlesen(DbVorgang v, Dictionary<string, (List<string> Spalten, List<object[]> Zeilen)> inhalt, string ziel,
             Dictionary<string, Projekttabelle> tabellen, IProgress<string> melder, List<string> bericht)
@@ -256,20 +257,25 @@ namespace WindowsFormsApplication1
             var projektzeile = inhalt[ProjektCtrl.TABLE];
             int idNeu = (int)ZeileEinfuegen(v, ProjektCtrl.TABLE, projektzeile.Spalten, projektzeile.Zeilen[0], "Projektname", ziel);
 
-            // Die Zeilen einlesen: die Projektspalte zeigt auf das neue Projekt, die Ids vergibt die Datenbank.
+            // Die Zeilen einlesen, Eltern vor Kindern: die Projektspalte zeigt auf das neue Projekt (einer
+            // Kindzeile auf die eingelesene Elternzeile), die Ids vergibt die Datenbank.
             var neueIds = new Dictionary<string, Dictionary<long, long>>(StringComparer.OrdinalIgnoreCase);
-            foreach (var (tabelle, daten) in inhalt)
+            foreach (Projekttabelle t in tabellen.Values)
             {
-                if (Gleich(tabelle, ProjektCtrl.TABLE)) continue;
-                Projekttabelle t = tabellen[tabelle];
+                if (!inhalt.TryGetValue(t.Name, out var daten)) continue;
                 melder?.Report(string.Format(Resource.PTR_STATUS_TABELLE, t.Name));
                 int idSpalte = daten.Spalten.FindIndex(sp => Gleich(sp, "ID"));
+                int elternSpalte = daten.Spalten.FindIndex(sp => Gleich(sp, t.Projektspalte));
                 if (idSpalte < 0) throw new InvalidDataException(Resource.TRANSFER_PAKET_UNGUELTIG);
                 var ids = new Dictionary<long, long>();
                 foreach (object[] zeile in daten.Zeilen)
                 {
                     if (zeile[idSpalte] is not long alt) throw new InvalidDataException(Resource.TRANSFER_PAKET_UNGUELTIG);
-                    ids[alt] = ZeileEinfuegen(v, t.Name, daten.Spalten, zeile, t.Projektspalte, idNeu);
+                    long eltern = idNeu;
+                    if (t.Eltern != null && (elternSpalte < 0 || zeile[elternSpalte] is not long e || !neueIds.TryGetValue(t.Eltern, out var elternIds)
+                        || !elternIds.TryGetValue(e, out eltern)))
+                        throw new InvalidDataException(Resource.TRANSFER_PAKET_UNGUELTIG);
+                    ids[alt] = ZeileEinfuegen(v, t.Name, daten.Spalten, zeile, t.Projektspalte, eltern);
                 }
                 neueIds[t.Name] = ids;
                 bericht.Add(t.Name + ": " + ids.Count.ToString(CultureInfo.InvariantCulture));
@@ -284,7 +290,7 @@ namespace WindowsFormsApplication1
                 var verweise = new List<(int Stelle, string Spalte, Dictionary<long, long> Ids)>();
                 for (int k = 0; k < daten.Spalten.Count; k++)
                     if (!Gleich(daten.Spalten[k], t.Projektspalte) && k != idSpalte
-                        && Verweisziel(daten.Spalten[k], t.Fremd, neueIds) is string z && neueIds[z].Count > 0)
+                        && Verweisziel(daten.Spalten[k], t.Fremd, neueIds.ContainsKey) is string z && neueIds[z].Count > 0)
                         verweise.Add((k, daten.Spalten[k], neueIds[z]));
                 if (verweise.Count == 0) continue;
                 foreach (object[] zeile in daten.Zeilen)
@@ -304,6 +310,7 @@ namespace WindowsFormsApplication1
                     v.Ausfuehren("UPDATE " + Kennung(t.Name) + " SET " + string.Join(", ", setzen) + " WHERE \"ID\" = ?", werte.ToArray());
                 }
             }
+            KlimaregionUmhaengen(v, idNeu, neueIds);
             return idNeu;
         }
 

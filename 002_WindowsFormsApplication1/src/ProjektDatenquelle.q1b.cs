@@ -163,15 +163,20 @@ namespace WindowsFormsApplication1
             ["ID_Kessel"] = "Tab_Heizkessel",
             ["ID_PUFFER"] = "Tab_Pufferspeicher",
             ["ID_Solar"] = "Tab_Solarkollektoren",
+            ["ID_Anlage"] = "Tab_Energieanlagen",
+            ["ID_Z"] = "Tab_Waermebedarf",
+            ["ID_ZoneA"] = "Tab_Zone",
+            ["ID_ZoneB"] = "Tab_Zone",
+            ["ID_Nachbarzone"] = "Tab_Zone",
         };
 
         /// <summary>
         /// Kopiert das Projekt <paramref name="quelle"/> unter dem Namen <paramref name="ziel"/> in
         /// einem Vorgang (alles oder nichts): die Zeile in <c>Tab_Projekt</c> und die Zeilen jeder
-        /// Projekttabelle (Spalten <c>ID</c> und <c>ID_Projekt</c> oder ein Fremdschlüssel auf
-        /// <c>Tab_Projekt</c>, gelesen aus dem Schema) mit neuen Ids. Danach zeigen die Verweise der
-        /// neuen Zeilen auf die kopierten Zeilen (<see cref="Verweisziel"/>); Werte ohne kopierte
-        /// Zeile (Katalog, Stamm) bleiben. Meldet je Tabelle den Stand. Liefert die Id der Kopie,
+        /// Projekttabelle und ihrer Kindtabellen (<see cref="Projekttabellen"/>) mit neuen Ids, die
+        /// Kindzeilen an den kopierten Elternzeilen. Danach zeigen die Verweise der neuen Zeilen und
+        /// die Klimaregion des Projekts auf die kopierten Zeilen (<see cref="Verweisziel"/>); Werte
+        /// ohne kopierte Zeile (Katalog, Stamm) bleiben. Meldet je Tabelle den Stand. Liefert die Id der Kopie,
         /// 0, wenn die Prüfung (<see cref="KopiePruefen"/>) sie ablehnt.
         /// </summary>
         internal static int ProjektKopieren(string quelle, string ziel, IProgress<KopierStand>? stand, CancellationToken abbruch)
@@ -191,7 +196,8 @@ namespace WindowsFormsApplication1
 
             List<Projekttabelle> tabellen = Projekttabellen(v);
 
-            // Die Zeilen kopieren: die Projektspalte zeigt auf die Kopie, die Ids vergibt die Datenbank.
+            // Die Zeilen kopieren: die Projektspalte zeigt auf die Kopie (einer Kindzeile auf die kopierte
+            // Elternzeile), die Ids vergibt die Datenbank.
             var neueIds = new Dictionary<string, Dictionary<long, long>>(StringComparer.OrdinalIgnoreCase);
             for (int i = 0; i < tabellen.Count; i++)
             {
@@ -202,11 +208,12 @@ namespace WindowsFormsApplication1
                 string einfuegen = "INSERT INTO " + Kennung(t.Name) + " (" + Kennung(t.Projektspalte) + rest + ") SELECT ?" + rest
                     + " FROM " + Kennung(t.Name) + " WHERE \"ID\" = ?";
                 var ids = new Dictionary<long, long>();
-                foreach (DataRow r in v.Lese("SELECT \"ID\" FROM " + Kennung(t.Name) + " WHERE " + Kennung(t.Projektspalte) + " = ? ORDER BY \"ID\"",
+                foreach (DataRow r in v.Lese("SELECT \"ID\", " + Kennung(t.Projektspalte) + " FROM " + Kennung(t.Name) + " WHERE " + t.Bedingung + " ORDER BY \"ID\"",
                     new DbParam("?", idAlt)).Rows)
                 {
                     long alt = Convert.ToInt64(r[0], CultureInfo.InvariantCulture);
-                    ids[alt] = v.EinfuegenUndId(einfuegen, new DbParam("?", idNeu), new DbParam("?", alt));
+                    long eltern = t.Eltern == null ? idNeu : neueIds[t.Eltern][Convert.ToInt64(r[1], CultureInfo.InvariantCulture)];
+                    ids[alt] = v.EinfuegenUndId(einfuegen, new DbParam("?", eltern), new DbParam("?", alt));
                 }
                 neueIds[t.Name] = ids;
             }
@@ -216,7 +223,7 @@ namespace WindowsFormsApplication1
             {
                 var verweise = new List<(string Spalte, Dictionary<long, long> Ids)>();
                 foreach (string sp in t.Spalten)
-                    if (!Gleich(sp, t.Projektspalte) && Verweisziel(sp, t.Fremd, neueIds) is string z && neueIds[z].Count > 0)
+                    if (!Gleich(sp, t.Projektspalte) && Verweisziel(sp, t.Fremd, neueIds.ContainsKey) is string z && neueIds[z].Count > 0)
                         verweise.Add((sp, neueIds[z]));
                 if (verweise.Count == 0) continue;
                 string lesen = "SELECT " + string.Join(", ", verweise.Select(w => Kennung(w.Spalte))) + " FROM " + Kennung(t.Name) + " WHERE \"ID\" = ?";
@@ -239,53 +246,94 @@ namespace WindowsFormsApplication1
                     v.Ausfuehren("UPDATE " + Kennung(t.Name) + " SET " + string.Join(", ", setzen) + " WHERE \"ID\" = ?", werte.ToArray());
                 }
             }
-            // Die Klimaregion der Kopie ist ihre kopierte Zeile, mit den Stunden der Region.
-            if (neueIds.TryGetValue("Tab_Klimaregion", out var regionen) && regionen.Count > 0)
-            {
-                long regionAlt = Convert.ToInt64(v.Skalar("SELECT IFNULL(\"ID_Klimaregion\", 0) FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idNeu)), CultureInfo.InvariantCulture);
-                if (regionen.TryGetValue(regionAlt, out long regionNeu))
-                    v.Ausfuehren("UPDATE \"Tab_Projekt\" SET \"ID_Klimaregion\" = ? WHERE \"ID\" = ?", new DbParam("?", regionNeu), new DbParam("?", idNeu));
-                foreach (var (alt, neu) in regionen)
-                    SolarstundenKopieren(v, "Tab_Solar", (int)alt, (int)neu);
-            }
+            KlimaregionUmhaengen(v, idNeu, neueIds);
             abbruch.ThrowIfCancellationRequested();
             v.Commit();
             stand?.Report(new KopierStand(tabellen.Count, tabellen.Count, ""));
             return idNeu;
         }
 
-        /// <summary>Eine Projekttabelle mit ihren Spalten, der Projektspalte und den Fremdschlüsseln.</summary>
-        private sealed record Projekttabelle(string Name, List<string> Spalten, string Projektspalte, Dictionary<string, string> Fremd);
+        /// <summary>
+        /// Eine Projekttabelle mit ihren Spalten, der Projektspalte und den Fremdschlüsseln; bei einer
+        /// Kindtabelle die Elterntabelle, auf die ihre Projektspalte zeigt. <see cref="Bedingung"/> wählt
+        /// die Zeilen eines Projekts (ein Parameter: seine Id).
+        /// </summary>
+        private sealed record Projekttabelle(string Name, List<string> Spalten, string Projektspalte, Dictionary<string, string> Fremd,
+            string? Eltern, string Bedingung);
 
         /// <summary>
-        /// Die Projekttabellen außer <c>Tab_Projekt</c> nach Namen: Spalten <c>ID</c> und
-        /// <c>ID_Projekt</c> oder ein Fremdschlüssel auf <c>Tab_Projekt</c>, gelesen aus dem Schema.
-        /// <c>Tab_Applikation</c> merkt nur das zuletzt geöffnete Projekt und gehört keinem.
+        /// Die Projekttabellen außer <c>Tab_Projekt</c> nach Namen: Spalten <c>ID</c> und die Projektspalte
+        /// (<see cref="Projektspalte"/>), gelesen aus dem Schema; danach die Kindtabellen (Spalte <c>ID</c>,
+        /// kein Katalog <c>_STAMM</c>), deren Spalte auf eine schon genannte Tabelle zeigt, so die Zonen
+        /// am Gebäude, die Stunden an der Klimaregion und die Stundenwerte <c>…Daten</c> (<c>ID_Ganglinie</c>)
+        /// an ihrem Gang; Eltern stehen vor ihren Kindern. <c>Tab_Applikation</c> merkt nur das zuletzt
+        /// geöffnete Projekt und gehört keinem.
         /// </summary>
         private static List<Projekttabelle> Projekttabellen(DbVorgang v)
         {
             var tabellen = new List<Projekttabelle>();
+            var kinder = new List<(string Name, List<string> Spalten, Dictionary<string, string> Fremd)>();
             foreach (DataRow r in v.Lese("SELECT \"name\" FROM sqlite_master WHERE \"type\" = 'table' AND \"name\" NOT LIKE 'sqlite%' ORDER BY \"name\"").Rows)
             {
                 string t = Text(r[0]);
                 if (Gleich(t, ProjektCtrl.TABLE) || Gleich(t, ApplikationCtrl.TABLE)) continue;
                 List<string> spalten = Tabellenspalten(v, t);
+                if (!spalten.Any(sp => Gleich(sp, "ID"))) continue;
                 var fremd = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
                 foreach (DataRow f in v.Lese("SELECT \"from\", \"table\", \"to\" FROM pragma_foreign_key_list(?)", new DbParam("?", t)).Rows)
                     if (f[2] is DBNull || Gleich(Text(f[2]), "ID")) fremd[Text(f[0])] = Text(f[1]);
-                string? projektspalte = spalten.FirstOrDefault(sp => Gleich(sp, "ID_Projekt"))
-                    ?? fremd.Where(f => Gleich(f.Value, ProjektCtrl.TABLE)).Select(f => f.Key).FirstOrDefault();
-                if (projektspalte != null && spalten.Any(sp => Gleich(sp, "ID"))) tabellen.Add(new Projekttabelle(t, spalten, projektspalte, fremd));
+                if (Projektspalte(spalten, fremd) is string projektspalte)
+                    tabellen.Add(new Projekttabelle(t, spalten, projektspalte, fremd, null, Kennung(projektspalte) + " = ?"));
+                else if (!t.EndsWith("_STAMM", StringComparison.OrdinalIgnoreCase)) kinder.Add((t, spalten, fremd));
+            }
+            for (bool weiter = true; weiter;)
+            {
+                weiter = false;
+                foreach (var k in kinder.ToList())
+                {
+                    var bekannt = tabellen.ToDictionary(t => t.Name, StringComparer.OrdinalIgnoreCase);
+                    // Zuerst die Fremdschlüssel, dann die Spalten in ihrer Reihenfolge.
+                    foreach (string sp in k.Fremd.Keys.Concat(k.Spalten).Where(sp => !Gleich(sp, "ID")))
+                    {
+                        string? e = Verweisziel(sp, k.Fremd, bekannt.ContainsKey);
+                        if (e == null && Gleich(sp, "ID_Ganglinie") && k.Name.EndsWith("Daten", StringComparison.OrdinalIgnoreCase)
+                            && bekannt.ContainsKey(k.Name[..^5])) e = k.Name[..^5];
+                        if (e == null) continue;
+                        Projekttabelle eltern = bekannt[e];
+                        tabellen.Add(new Projekttabelle(k.Name, k.Spalten, sp, k.Fremd, eltern.Name,
+                            Kennung(sp) + " IN (SELECT \"ID\" FROM " + Kennung(eltern.Name) + " WHERE " + eltern.Bedingung + ")"));
+                        kinder.Remove(k);
+                        weiter = true;
+                        break;
+                    }
+                }
             }
             return tabellen;
         }
 
+        /// <summary>Die Spalte, die eine Zeile einem Projekt zuordnet: <c>ID_Projekt</c>, <c>ProjektID</c> (Kostenzeilen) oder ein Fremdschlüssel auf <c>Tab_Projekt</c>.</summary>
+        private static string? Projektspalte(List<string> spalten, Dictionary<string, string> fremd) =>
+            spalten.FirstOrDefault(sp => Gleich(sp, "ID_Projekt")) ?? spalten.FirstOrDefault(sp => Gleich(sp, "ProjektID"))
+            ?? fremd.Where(f => Gleich(f.Value, ProjektCtrl.TABLE)).Select(f => f.Key).FirstOrDefault();
+
         /// <summary>
-        /// Die kopierte Tabelle, auf die die Spalte zeigt: die ihres Fremdschlüssels, sonst zu
-        /// <c>ID_X</c> die Tabelle <c>Tab_X</c> oder <c>Z_X</c> oder die ihres Kürzels
-        /// (<see cref="VERWEISKUERZEL"/>); <c>null</c>, wenn keine kopierte Tabelle passt.
+        /// Die Klimaregion des neuen Projekts <paramref name="idNeu"/> ist ihre kopierte oder
+        /// eingelesene Zeile (<paramref name="neueIds"/>); ohne solche bleibt sie.
         /// </summary>
-        private static string? Verweisziel(string spalte, Dictionary<string, string> fremd, Dictionary<string, Dictionary<long, long>> kopiert)
+        private static void KlimaregionUmhaengen(DbVorgang v, int idNeu, Dictionary<string, Dictionary<long, long>> neueIds)
+        {
+            if (!neueIds.TryGetValue("Tab_Klimaregion", out var regionen) || regionen.Count == 0) return;
+            long regionAlt = Convert.ToInt64(v.Skalar("SELECT IFNULL(\"ID_Klimaregion\", 0) FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idNeu)), CultureInfo.InvariantCulture);
+            if (regionen.TryGetValue(regionAlt, out long regionNeu))
+                v.Ausfuehren("UPDATE \"Tab_Projekt\" SET \"ID_Klimaregion\" = ? WHERE \"ID\" = ?", new DbParam("?", regionNeu), new DbParam("?", idNeu));
+        }
+
+        /// <summary>
+        /// Die Tabelle, auf die die Spalte zeigt, sofern <paramref name="gefuehrt"/> sie nennt: die ihres
+        /// Fremdschlüssels, sonst zu <c>ID_X</c> die Tabelle <c>Tab_X</c> oder <c>Z_X</c> oder die ihres
+        /// Kürzels (<see cref="VERWEISKUERZEL"/>); <c>null</c>, wenn keine genannte Tabelle passt.
+        /// </summary>
+        private static string? Verweisziel(string spalte, Dictionary<string, string> fremd, Func<string, bool> gefuehrt)
         {
             var namen = new List<string>();
             if (fremd.TryGetValue(spalte, out string? f)) namen.Add(f);
@@ -295,7 +343,7 @@ namespace WindowsFormsApplication1
                 namen.Add("Z_" + spalte.Substring(3));
                 if (VERWEISKUERZEL.TryGetValue(spalte, out string? k)) namen.Add(k);
             }
-            return namen.FirstOrDefault(kopiert.ContainsKey);
+            return namen.FirstOrDefault(gefuehrt);
         }
 
         /// <summary>Die Spalten der Tabelle in ihrer Reihenfolge.</summary>

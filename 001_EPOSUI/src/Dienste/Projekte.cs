@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using WindowsFormsApplication1;
 namespace EPOS.UI.Dienste;
 
-/// <summary>Ein Projekt in der Liste der Verwaltungsmaske: Name, Klimazone, Ausstattung.</summary>
-public sealed record ProjektZeile(int Id, string Name, string Klimazone, string Ausstattung);
+/// <summary>Ein Projekt in der Liste der Verwaltungsmaske: Name, Klimazone, Ausstattung und bei einer Variante Stamm und Bezeichner.</summary>
+public sealed record ProjektZeile(int Id, string Name, string Klimazone, string Ausstattung, int StammId = 0, string StammName = "", string Bezeichner = "");
 
 /// <summary>Alle Auskunft eines BHKW-Projekts fuer den Berechnungsdialog: die Stammdaten,
 /// die Anlagen, die Parameter und die Rueckrufe zum Laden und Speichern. Die Maske

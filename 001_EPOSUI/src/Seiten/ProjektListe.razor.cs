@@ -76,7 +76,7 @@ public partial class Projektliste
     /// <summary>Die Zeilen als Kopfzeilen der gemeinsamen Projektliste.</summary>
     private IReadOnlyList<WindowsFormsApplication1.ProjektKopfZeile> Kopfzeilen =>
         [.. Zeilen.Select(z => new WindowsFormsApplication1.ProjektKopfZeile(
-            z.Id, z.Name, "", "", null, z.Klimazone, z.Ausstattung, 0, "", ""))];
+            z.Id, z.Name, "", "", null, z.Klimazone, z.Ausstattung, z.StammId, z.StammName, z.Bezeichner))];
 
     /// <summary>Öffnet den Katalog unter dem gelieferten Zielschlüssel,
     /// z. B. <c>"VAR:STE"</c>.</summary>

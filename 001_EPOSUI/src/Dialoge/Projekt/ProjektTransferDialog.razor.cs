@@ -63,6 +63,8 @@ public class ProjektTransferDialog : ComponentBase, IDisposable
     [Parameter] public string StatusImportLaeuft { get; set; } = "Import läuft …";
     [Parameter] public string StatusImportOk { get; set; } = "Import abgeschlossen.";
     [Parameter] public string TitelImportFertig { get; set; } = "Import abgeschlossen";
+    /// <summary>Die Überschrift des Berichts nach dem Sammelexport.</summary>
+    [Parameter] public string TitelExportFertig { get; set; } = "Export abgeschlossen";
     [Parameter] public string MeldungImportFehler { get; set; } = "Import fehlgeschlagen:\n{0}";
     [Parameter] public string MeldungUnbekannt { get; set; } = "unbekannter Fehler";
     [Parameter] public string StatusTabelle { get; set; } = "… {0}";
@@ -129,6 +131,8 @@ public class ProjektTransferDialog : ComponentBase, IDisposable
 
     private string _status = "";
     private List<string> _bericht = [];
+    /// <summary>Ob der Bericht vom Sammelexport stammt (sonst von einem Import).</summary>
+    private bool _berichtExport;
 
 
     // ----- Daten -----
@@ -472,6 +476,7 @@ public class ProjektTransferDialog : ComponentBase, IDisposable
             () => Daten.ExportierenMehrere(gruppen, ordner, melder));
         _laeuft = false; _anteil = null;
         // Successful rows show the target file, and failed rows show the reason.
+        _berichtExport = true;
         _bericht = [.. bilanz.Zeilen.Select(z => z.Erfolg ? $"{z.Gruppe} → {z.Datei}" : $"{z.Gruppe}: {z.Grund}")];
         Melden(string.Format(Texte.BilanzExport, bilanz.Geschrieben, bilanz.Pakete, bilanz.Fehler),
             bilanz.Fehler > 0 ? EPOS.UI.Bausteine.WarnStufe.Fehler : EPOS.UI.Bausteine.WarnStufe.Hinweis);
@@ -634,6 +639,7 @@ public class ProjektTransferDialog : ComponentBase, IDisposable
             bericht.Add(Dateiname(zeile.Datei) + (string.IsNullOrEmpty(zeile.Grund) ? "" : ": " + zeile.Grund));
             foreach (string b in zeile.Bericht) bericht.Add("    " + b);
         }
+        _berichtExport = false;
         _bericht = bericht;
         // The dialog reports success when it closes if at least one package wrote anything, even
         // when others failed.
@@ -674,6 +680,7 @@ public class ProjektTransferDialog : ComponentBase, IDisposable
         // closes.
         _importErfolgreich = true;
 
+        _berichtExport = false;
         _bericht = [.. ergebnis.Bericht];
         _status = StatusImportOk;
         _statusStufe = EPOS.UI.Bausteine.WarnStufe.Hinweis;
@@ -788,7 +795,7 @@ public class ProjektTransferDialog : ComponentBase, IDisposable
         if (_bericht.Count > 0)
         {
             builder.OpenComponent<EPOS.UI.Standards.Textfeld>(147);
-            builder.AddComponentParameter(148, "Bezeichnung", TitelImportFertig);
+            builder.AddComponentParameter(148, "Bezeichnung", _berichtExport ? TitelExportFertig : TitelImportFertig);
             builder.AddComponentParameter(149, "Wert", string.Join("\n", _bericht));
             builder.AddComponentParameter(150, "Mehrzeilig", true);
             builder.AddComponentParameter(151, "Zeilen", 6);
