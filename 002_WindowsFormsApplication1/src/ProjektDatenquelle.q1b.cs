@@ -168,6 +168,8 @@ namespace WindowsFormsApplication1
             ["ID_ZoneA"] = "Tab_Zone",
             ["ID_ZoneB"] = "Tab_Zone",
             ["ID_Nachbarzone"] = "Tab_Zone",
+            ["ID_Energieanlage"] = "Tab_Energieanlagen",
+            ["ID_Kalender"] = "Tab_Konditionierungskalender",
         };
 
         /// <summary>

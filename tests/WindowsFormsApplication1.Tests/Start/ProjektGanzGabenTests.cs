@@ -11,7 +11,7 @@ namespace WindowsFormsApplication1.Tests;
 /// <summary>
 /// Ein Projekt ganz: Kopie, Variante, Paket (in dieselbe und in eine neue Datenbank) und Löschen
 /// nehmen die Zonen am Gebäude, die Stundenwerte der Lastgänge, die Stunden der Region und die
-/// Kostenzeile mit, jede Zeile und jeder Verweis der eigene; die Öffnen-Liste markiert Varianten;
+/// Kostenzeile und die Sperrfenster der Anlage mit, jede Zeile und jeder Verweis der eigene; die Öffnen-Liste markiert Varianten;
 /// Kachel und Transferbericht sagen, was geschah.
 /// </summary>
 [Collection("Datenbank")]
@@ -52,6 +52,7 @@ public class ProjektGanzGabenTests
         long anlage = Convert.ToInt64(Wert("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"Bezeichner\") VALUES (?, 'Kessel') RETURNING \"ID\"", id));
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ProjektWerte\" (\"ProjektID\", \"KategorieID\", \"ID_Anlage\", \"EingegebenerWert\") VALUES (?, 1, ?, 24000.0)",
             new DbParam("?", id), new DbParam("?", anlage));
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Sperrfenster\" (\"ID_Energieanlage\", \"VonH\", \"DauerH\") VALUES (?, 11, 2)", new DbParam("?", anlage));
         return id;
     }
 
@@ -88,7 +89,7 @@ public class ProjektGanzGabenTests
 
         // Gelöscht bleibt keine Zeile der drei Projekte, auch keine Kindzeile.
         Assert.Equal("", daten.ProjekteLoeschen(new[] { quelle, kopie, variante }, false));
-        foreach (string t in new[] { "Tab_Zone", "Tab_Gebaeude", "Tab_WaermebedarfDaten", "Z_ProjektWaermebedarf", "Tab_Solar", "Tab_Klimaregion", "Tab_ProjektWerte", "Tab_Energieanlagen" })
+        foreach (string t in new[] { "Tab_Zone", "Tab_Gebaeude", "Tab_WaermebedarfDaten", "Z_ProjektWaermebedarf", "Tab_Solar", "Tab_Klimaregion", "Tab_ProjektWerte", "Tab_Energieanlagen", "Tab_Sperrfenster" })
             Assert.True((long)Wert("SELECT COUNT(*) FROM \"" + t + "\"") == 0, t);
     }
 
