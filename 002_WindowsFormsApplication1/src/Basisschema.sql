@@ -3068,7 +3068,8 @@ CREATE TABLE "Tab_TwwZone" (
     "Bezeichner" TEXT,
     "Zapftemperatur" REAL,
     "Kaltwasser_Mittel" REAL,
-    "Bezugsmenge" REAL
+    "Bezugsmenge" REAL,
+    "Niveau" INTEGER
 ) STRICT;
 
 CREATE TABLE "Tab_Waermebedarf" (

@@ -26,6 +26,7 @@ namespace WindowsFormsApplication1
                 {
                     [nameof(ZapfprofilDialog.Daten)] = ZapfprofilSatz(idProjekt),
                     [nameof(ZapfprofilDialog.StartAnker)] = anker ?? "",
+                    [nameof(ZapfprofilDialog.Vorschau)] = (Func<ZapfprofilEingabeDaten, ZapfprofilVorschauDaten>)ZapfprofilVorschau,
                 },
                 Uebernehmen = e => ZapfprofilZonenSchreiben(idProjekt, e.Eingabe),
             };
@@ -35,12 +36,13 @@ namespace WindowsFormsApplication1
         private static ZapfprofilDaten ZapfprofilSatz(int idProjekt)
         {
             var eingabe = new ZapfprofilEingabeDaten();
-            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"ID_Nutzungsart\", \"Bezugsmenge\" FROM \"Tab_TwwZone\" "
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"ID_Nutzungsart\", \"Bezugsmenge\", \"Niveau\" FROM \"Tab_TwwZone\" "
                          + "WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"", new DbParam("?", idProjekt)).Rows)
                 eingabe.Zonen.Add(new ZapfprofilZoneDaten
                 {
                     Id = Ganz(r[0]), Name = Text(r[1]), IdNutzungsart = Ganz(r[2]),
                     Bezugsmenge = ZapfprofilCtrl.ZahlOderNull(r, "Bezugsmenge"),
+                    Niveau = Ganz(r[4]) is >= 1 and <= 3 ? (ZapfprofilNiveau)Ganz(r[4]) : ZapfprofilNiveau.Mittel,
                     Angaben = new ZapfprofilZonenangabenDaten(),
                 });
             var katalog = new List<ZapfprofilNutzungsartDaten>();
@@ -58,7 +60,9 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Schreibt die Zonen des Ergebnisses: Zonen des Projekts, die nicht mehr darin stehen, gehen;
-        /// vorhandene bekommen Name, Nutzungsart und Bezugsmenge; neue (Id 0) werden angelegt. Leer bei Erfolg.
+        /// vorhandene bekommen Name, Nutzungsart, Bezugsmenge und Niveau; neue (Id 0) werden angelegt.
+        /// Ein Ergebnis des Generators setzt den Weg des Projekts (<c>Tab_TwwProjekt.Weg</c> GENERATOR),
+        /// mit dem die Simulation die Zonen zählt (<see cref="TwwZonenbedarf"/>). Leer bei Erfolg.
         /// </summary>
         private static string ZapfprofilZonenSchreiben(int idProjekt, ZapfprofilEingabeDaten eingabe)
         {
@@ -74,16 +78,44 @@ namespace WindowsFormsApplication1
                     new DbParam("?", z.Name ?? ""),
                     new DbParam("?", z.IdNutzungsart > 0 ? (object)z.IdNutzungsart : DBNull.Value),
                     new DbParam("?", z.Bezugsmenge is double m ? (object)m : DBNull.Value),
+                    new DbParam("?", (int)z.Niveau),
                 };
                 if (z.Id > 0)
-                    v.Ausfuehren("UPDATE \"Tab_TwwZone\" SET \"Bezeichner\" = ?, \"ID_Nutzungsart\" = ?, \"Bezugsmenge\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                    v.Ausfuehren("UPDATE \"Tab_TwwZone\" SET \"Bezeichner\" = ?, \"ID_Nutzungsart\" = ?, \"Bezugsmenge\" = ?, \"Niveau\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                         werte.Append(new DbParam("?", z.Id)).Append(new DbParam("?", idProjekt)).ToArray());
                 else
-                    v.Ausfuehren("INSERT INTO \"Tab_TwwZone\" (\"Bezeichner\", \"ID_Nutzungsart\", \"Bezugsmenge\", \"ID_Projekt\") VALUES (?, ?, ?, ?)",
+                    v.Ausfuehren("INSERT INTO \"Tab_TwwZone\" (\"Bezeichner\", \"ID_Nutzungsart\", \"Bezugsmenge\", \"Niveau\", \"ID_Projekt\") VALUES (?, ?, ?, ?, ?)",
                         werte.Append(new DbParam("?", idProjekt)).ToArray());
             }
+            if (eingabe.Weg == ZapfprofilWeg.Generator && DataRepository.TabelleVorhanden("Tab_TwwProjekt")
+                && v.Ausfuehren("UPDATE \"Tab_TwwProjekt\" SET \"Weg\" = 'GENERATOR' WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt)) == 0)
+                v.Ausfuehren("INSERT INTO \"Tab_TwwProjekt\" (\"ID_Projekt\", \"Weg\") VALUES (?, 'GENERATOR')", new DbParam("?", idProjekt));
             v.Commit();
             return "";
+        }
+
+        /// <summary>
+        /// Die Vorschau des Zapfprofils: je Zone ihr Jahresbedarf nach <see cref="TwwZonenbedarf"/>
+        /// (Rechenweg Katalog) und ihr Anteil, dazu die Summe; eine Zone ohne Nutzungsart, Menge
+        /// oder Bedarf zählt 0.
+        /// </summary>
+        private static ZapfprofilVorschauDaten ZapfprofilVorschau(ZapfprofilEingabeDaten eingabe)
+        {
+            var kwh = eingabe.Zonen.Select(z => z.Bezugsmenge is double m
+                ? TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, m, (int)z.Niveau)?.Sum() ?? 0 : 0).ToList();
+            double summe = kwh.Sum();
+            return new ZapfprofilVorschauDaten
+            {
+                Zustand = ZapfprofilVorschauZustand.Gerechnet,
+                Zonen = kwh.Select((w, i) => new ZapfprofilZonenwertDaten
+                {
+                    Position = i, JahresbedarfZapfungKwh = w, Anteil = summe > 0 ? w / summe : null, Rechenweg = ZapfprofilZonenrechenweg.Katalog,
+                }).ToList(),
+                Summe = new ZapfprofilAnsichtDaten
+                {
+                    Kennzahlen = new ZapfprofilKennzahlenDaten { JahresbedarfZapfungKwh = summe, JahresbedarfGesamtKwh = summe, TagesmittelZapfungKwh = summe / 365 },
+                },
+            };
         }
     }
 }

@@ -30,6 +30,13 @@ namespace WindowsFormsApplication1
             return new Dictionary<string, object?>
             {
                 ["Katalogzeilen"] = (Func<IReadOnlyList<Katalogfilterzeile>>)Nutzungsartzeilen,
+                [nameof(TwwNutzungsartAdminDialog.Katalogprofil)] = Katalogfilterprofil.AusSpalten("TWW_NUTZUNGSART", new[]
+                {
+                    new Katalogspalte("BEZEICHNER", Resource.ZPGK_LBL_BEZEICHNER, "", Katalogspaltenart.Text, true, true, Katalogspaltenrang.Immer),
+                    new Katalogspalte("HERKUNFT", Resource.ZPGK_LBL_STATUS, "", Katalogspaltenart.Text, true, true, Katalogspaltenrang.Normal),
+                    new Katalogspalte("ZAPFTEMPERATUR", Resource.ZPGK_LBL_ZAPFTEMPERATUR, "", Katalogspaltenart.Zahl, true, true,
+                        Katalogspaltenrang.Primaer, false, Resource.ZPGK_EINHEIT_GRAD),
+                }),
                 ["Detail"] = (Func<int, TwwNutzungsartDetailDaten?>)Nutzungsartsatz,
                 ["EditorLaden"] = (Func<int, TwwEditorModus, TwwNutzungsartEditorDaten?>)((id, modus) =>
                 {
@@ -64,15 +71,16 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Der Stammsatz einer Nutzungsart mit der aktuellen Katalogversion; <c>null</c>, wenn es ihn
-        /// nicht gibt. Ändern und Löschen sind bei ausgelieferten Sätzen gesperrt. Ein Bild des Tages-
-        /// oder Jahresgangs gibt der Satz nicht her.
+        /// nicht gibt. Ändern und Löschen sind bei ausgelieferten Sätzen gesperrt. Das Bild des Tagesgangs
+        /// zeichnet die Anteile seines Tagesgangsatzes (Werktag, Samstag, Sonntag in Prozent); ohne sie
+        /// keins. Ein Bild des Jahresgangs gibt der Satz nicht her.
         /// </summary>
         private static TwwNutzungsartDetailDaten? Nutzungsartsatz(int id)
         {
             if (id <= 0 || !DataRepository.TabelleVorhanden(TAB_TWW_NUTZUNGSART)) return null;
             using (DbVorgang v = DataRepository.Vorgang())
             {
-                DataTable dt = v.Lese("SELECT \"ID\", \"Bezeichner\", \"Bezug_Zapftemperatur\", \"Herkunftsart\", \"ReadOnly\" FROM \""
+                DataTable dt = v.Lese("SELECT \"ID\", \"Bezeichner\", \"Bezug_Zapftemperatur\", \"Herkunftsart\", \"ReadOnly\", \"ID_Tagesgang\" FROM \""
                                       + TAB_TWW_NUTZUNGSART + "\" WHERE \"ID\" = ?", new DbParam("?", id));
                 if (dt.Rows.Count == 0) return null;
                 DataRow r = dt.Rows[0];
@@ -80,6 +88,11 @@ namespace WindowsFormsApplication1
                 double? zapftemperatur = ZapfprofilCtrl.ZahlOderNull(r, "Bezug_Zapftemperatur");
                 string herkunft = Convert.ToString(r["Herkunftsart"], CultureInfo.InvariantCulture) ?? "";
                 string sperre = auslieferung ? Resource.ZPGK_GRUND_AUSLIEFERUNG : "";
+                double[][]? anteile = Tagesgangsatz(Ganz(r["ID_Tagesgang"]))?.Anteile;
+                double[]? Prozent(int tagtyp) => anteile?[tagtyp].Select(a => a * 100).ToArray();
+                var bild = anteile != null && anteile.Take(3).Any(t => t.Any(a => a != 0))
+                    ? ZapfprofilDialog.TagesgangModell(0, Prozent(0), Prozent(1), Prozent(2), null, new ZapfprofilBildtexte { AchseLeistung = "%" }, null)
+                    : null;
                 return new TwwNutzungsartDetailDaten
                 {
                     Id = id,
@@ -90,7 +103,8 @@ namespace WindowsFormsApplication1
                         ? new[] { new Stammblattwert(Resource.ZPGK_LBL_ZAPFTEMPERATUR, t.ToString("0.0", CultureInfo.CurrentCulture), Resource.ZPGK_EINHEIT_GRAD) }
                         : Stammblattwert.Keine,
                     Herkunft = herkunft.Length > 0 ? new[] { new Stammblattwert(Resource.ZPGK_LBL_STATUS, herkunft) } : Stammblattwert.Keine,
-                    VorschauGrund = Resource.ZPGK_KEIN_BILD,
+                    TagesgangModell = bild,
+                    VorschauGrund = bild == null ? Resource.ZPGK_KEIN_BILD : "",
                     AendernGrund = sperre,
                     LoeschGrund = sperre,
                 };

@@ -43,7 +43,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Ein Tagesgangsatz mit seinen Anteilen [Tagtyp][Stunde]; <c>null</c>, wenn es ihn nicht gibt.</summary>
-        private static ZapfprofilTagesgangsatzDaten? Tagesgangsatz(int id)
+        internal static ZapfprofilTagesgangsatzDaten? Tagesgangsatz(int id)
         {
             DataTable kopf = DataRepository.GetDataTable("SELECT \"Bezeichner\", \"Herkunftsart\" FROM \"" + TAB_TWW_TAGESGANG + "\" WHERE \"ID\" = ?", new DbParam("?", id));
             if (kopf.Rows.Count == 0) return null;

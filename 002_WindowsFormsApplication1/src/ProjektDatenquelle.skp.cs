@@ -325,7 +325,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Der Stand des Trinkwarmwassers: die Profile des Projekts mit Jahresbedarf [MWh] und
         /// Eingabeart (ohne Spalte „jahr“), der Steckbrief mit dem Weg (<c>Tab_TwwProjekt.Weg</c>;
-        /// <c>GENERATOR</c> heißt Zapfprofil) und der Summe der Profile.
+        /// <c>GENERATOR</c> heißt Zapfprofil) und der Summe der Profile, auf dem Weg des Zapfprofils dem
+        /// Jahresbedarf seiner Zonen (<see cref="TwwZonenbedarf"/>).
         /// </summary>
         private static BrauchwasserstandDaten Brauchwasserstand(int idProjekt)
         {
@@ -340,14 +341,17 @@ namespace WindowsFormsApplication1
             string weg = DataRepository.TabelleVorhanden("Tab_TwwProjekt")
                 ? Text(DataRepository.ExecuteScalar("SELECT \"Weg\" FROM \"Tab_TwwProjekt\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", idProjekt)))
                 : "";
+            bool zapfprofil = string.Equals(weg, "GENERATOR", StringComparison.OrdinalIgnoreCase);
+            var zonen = new double[8760];
+            if (zapfprofil) TwwZonenbedarf.Addieren(idProjekt, zonen);
             return new BrauchwasserstandDaten
             {
                 Profile = profile,
                 Steckbrief = new BrauchwasserSteckbriefDaten
                 {
-                    Zapfprofil = string.Equals(weg, "GENERATOR", StringComparison.OrdinalIgnoreCase),
+                    Zapfprofil = zapfprofil,
                     Weg = weg,
-                    JahresMwh = profile.Count > 0 ? profile.Sum(p => p.JahresMwh) : null,
+                    JahresMwh = zapfprofil ? zonen.Sum() / 1000.0 : profile.Count > 0 ? profile.Sum(p => p.JahresMwh) : null,
                 },
             };
         }

@@ -212,7 +212,8 @@ namespace WindowsFormsApplication1
         /// Der stündliche Wärmebedarf des Projekts je Kanal [kWh]: Heizung aus den Wärmelastgängen
         /// (<c>Z_ProjektWaermebedarf</c> ohne Kälteart, Stundenwerte aus <c>Tab_WaermebedarfDaten</c>
         /// mal Faktor) und dem Gebäudelauf jedes Gebäudes; Brauchwasser und Prozesswärme aus ihren
-        /// Jahressummen [MWh], nach Monats- und Wochenprofil verteilt. Ohne <paramref name="gebaeude"/>
+        /// Jahressummen [MWh], nach Monats- und Wochenprofil verteilt, dazu die Trinkwarmwasser-Zonen
+        /// des Zapfprofils (<see cref="TwwZonenbedarf"/>). Ohne <paramref name="gebaeude"/>
         /// rechnet es die Gebäudeläufe selbst.
         /// </summary>
         internal static double[][] WaermebedarfLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, List<GebaeudeBedarfErgebnis> gebaeude = null)
@@ -221,6 +222,7 @@ namespace WindowsFormsApplication1
             LastgaengeAddieren(idProjekt, bedarf[KANAL_HEIZUNG]);
             GebaeudeAddieren(gebaeude ?? Gebaeudelaeufe(idProjekt, klima), g => g.Stundenwerte, bedarf[KANAL_HEIZUNG]);
             ProfileAddieren(idProjekt, "Z_Projekt_Brauchwasser", "ID_Brauchwasser", Bedarfsprofilkopie.Brauchwasser, bedarf[KANAL_BRAUCHWASSER]);
+            TwwZonenbedarf.Addieren(idProjekt, bedarf[KANAL_BRAUCHWASSER]);
             ProfileAddieren(idProjekt, "Z_Projekt_Prozesswaerme", "ID_Prozesswaerme", Bedarfsprofilkopie.Prozesswaerme, bedarf[KANAL_PROZESS]);
             return bedarf;
         }

@@ -23,7 +23,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
     /// Der Tagesgang eines Monats: Werktag, Samstag und Sonn-/Feiertag als Linien, die Zirkulation
     /// gestrichelt, dazu das Lastspitzenband gepunktet und der gezogene Tag. Fehlende Reihen entfallen.
     /// </summary>
-    private static Zeichenmodell TagesgangModell(int monat, double[]? werktagKw, double[]? samstagKw,
+    internal static Zeichenmodell TagesgangModell(int monat, double[]? werktagKw, double[]? samstagKw,
         double[]? sonnFeiertagKw, double[]? zirkulationKw, ZapfprofilBildtexte texte, Lastspitzenband? band)
     {
         var reihen = new List<Reihe>();

@@ -652,9 +652,11 @@ public class Startseite : ComponentBase, IDisposable
             _reiter = "PROJEKT";
         }
 
-        // Die Simulationsgaben hängen am Projekt — nach einem Wechsel frischholen.
+        // Die Simulationsgaben und die Bedarfssummen hängen am Projekt — nach einem Wechsel frischholen.
         _simulationDienste = null;
-        if (_reiter == "SIMULATION") SimulationDiensteHolen();
+        if (_reiter != "SIMULATION") return;
+        SimulationDiensteHolen();
+        _bericht = Bericht?.Invoke();
     }
 
     /// <summary>Anlegen braucht nur ein offenes Projekt; Umbenennen greift nur an der Variante selbst.</summary>

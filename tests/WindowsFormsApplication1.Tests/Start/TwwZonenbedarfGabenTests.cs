@@ -1,0 +1,131 @@
+using Bunit;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
+using EPOS.UI.Dienste;
+using EPOS.UI.Seiten.Start;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Warmwasser aus den Gaben der Projektquelle auf neuer Datenbank: eine Zone des Zapfprofils mit
+/// Personen gibt ihren Jahresbedarf in der Vorschau, in der Simulation und auf der Brauchwasserseite
+/// des Gebäudes; die Startseite nennt nach einem Projektwechsel die Summen des neuen Projekts; die
+/// Verwaltung der Nutzungsarten listet alle Sätze und zeichnet den gespeicherten Tagesgang.
+/// </summary>
+[Collection("Datenbank")]
+public class TwwZonenbedarfGabenTests
+{
+    private static object? Skalar(string sql) => DataRepository.ExecuteScalar(sql);
+
+    private static int Nutzungsart(string name) => ProjektDatenquelle.NutzungsartSpeichern(0, new TwwNutzungsartEntwurfDaten
+    {
+        Bezeichner = name,
+        Bezugsart = (int)ZapfBezugsart.Personen,
+        Bedarf = new double?[] { 1.0, 2.0, 3.0 },
+        Monatsfaktoren = Enumerable.Repeat<double?>(1.0, 12).ToArray(),
+    }).Id;
+
+    [Fact]
+    public void Zone_mit_Personen_gibt_Jahresbedarf_in_Vorschau_Simulation_und_Brauchwasserseite()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Wohnheim')");
+        int idG = Convert.ToInt32(Skalar("INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\") VALUES (7, 'Haus A') RETURNING \"ID\""));
+        int art = Nutzungsart("Wohnen");
+
+        var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
+        var gebaeude = ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(
+            new GebaeudeProjektZeile { IdZ = idG, Name = "Haus A", HatProjektkopie = true })!;
+        ZapfprofilOeffnung o = ((Func<string, ZapfprofilOeffnung>)gebaeude[nameof(GebaeudeKatalogDialog.ZapfprofilOeffnen)])("");
+        var eingabe = new ZapfprofilEingabeDaten { Weg = ZapfprofilWeg.Generator };
+        eingabe.Zonen.Add(new ZapfprofilZoneDaten { Name = "Zimmer", IdNutzungsart = art, Bezugsmenge = 10, Niveau = ZapfprofilNiveau.Hoch });
+        eingabe.Zonen.Add(new ZapfprofilZoneDaten { Name = "Leer", IdNutzungsart = art });
+
+        // 10 persons at 3 kWh per person and day (level high), every day of the year.
+        var vorschau = ((Func<ZapfprofilEingabeDaten, ZapfprofilVorschauDaten>)o.Gaben[nameof(ZapfprofilDialog.Vorschau)])(eingabe);
+        Assert.Equal(10950.0, vorschau.Zonen[0].JahresbedarfZapfungKwh, 6);
+        Assert.Equal(0.0, vorschau.Zonen[1].JahresbedarfZapfungKwh);
+        Assert.Equal(10950.0, vorschau.Summe!.Kennzahlen.JahresbedarfZapfungKwh, 6);
+
+        Assert.Null(Skalar("SELECT \"Weg\" FROM \"Tab_TwwProjekt\" WHERE \"ID_Projekt\" = 7"));
+        Assert.Equal(0.0, SimulationControl.WaermebedarfLesen(7, new List<SolardatenModel>())[SimulationControl.KANAL_BRAUCHWASSER].Sum());
+        Assert.Equal("", o.Uebernehmen(new ZapfprofilErgebnisDaten(eingabe)));
+        Assert.Equal(3L, Skalar("SELECT \"Niveau\" FROM \"Tab_TwwZone\" WHERE \"Bezeichner\" = 'Zimmer'"));
+        Assert.Equal("GENERATOR", Skalar("SELECT \"Weg\" FROM \"Tab_TwwProjekt\" WHERE \"ID_Projekt\" = 7"));
+
+        double[] reihe = SimulationControl.WaermebedarfLesen(7, new List<SolardatenModel>())[SimulationControl.KANAL_BRAUCHWASSER];
+        Assert.Equal(10950.0, reihe.Sum(), 6);
+        Assert.Equal(30.0, reihe.Take(24).Sum(), 6);
+
+        // The building's hot-water page reads the project's state with the zones' demand.
+        var stand = ((Func<BrauchwasserstandDaten?>)gebaeude[nameof(GebaeudeKatalogDialog.BrauchwasserstandLaden)])()!;
+        Assert.True(stand.Steckbrief.Zapfprofil);
+        Assert.Equal(10.95, stand.Steckbrief.JahresMwh!.Value, 6);
+    }
+
+    [Fact]
+    public void Simulationsreiter_nennt_nach_Projektwechsel_die_Summen_des_neuen_Projekts()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"Bezeichner\") VALUES ('Potsdam')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"Projektname\", \"ID_Klimaregion\") VALUES ('Eins', 1), ('Zwei', 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_Projekt_Brauchwasser\" (\"ID_Projekt\", \"ID_Brauchwasser\", \"Summe\") VALUES (1, 0, 5), (2, 0, 12)");
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var quelle = new ProjektDatenquelle();
+        var gaben = quelle.StartseiteGaben(1)!;
+        var wirt = ctx.Render(b =>
+        {
+            b.OpenComponent<Startseite>(0);
+            b.AddMultipleAttributes(1, gaben.Select(g => new KeyValuePair<string, object>(g.Key, g.Value!)));
+            b.CloseComponent();
+        });
+        var cut = wirt.FindComponent<Startseite>();
+        cut.FindAll("[role=tab]").First(t => t.TextContent.Contains(cut.Instance.ReiterSimulationText)).Click();
+        Assert.Contains(5.0.ToString("N1") + " MWh", cut.Find(".epos-start-zusammenfassung").TextContent);
+
+        // Another project is chosen in the page's project choice while the tab is open.
+        cut.Find("#epos-start-variante").Change("2");
+        Assert.Contains(12.0.ToString("N1") + " MWh", cut.Find(".epos-start-zusammenfassung").TextContent);
+    }
+
+    [Fact]
+    public void Verwaltung_listet_beide_Nutzungsarten_und_zeichnet_den_gespeicherten_Tagesgang()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        int buero = Nutzungsart("Büro"), schule = Nutzungsart("Schule");
+        var gaben = new ProjektDatenquelle().NutzungsartKatalogGaben()!;
+        var tagesgang = ((Func<int, IReadOnlyDictionary<string, object>>)gaben["TagesgangGaben"]!)(schule);
+        ((Func<ZapfprofilTagesgangEingabeDaten, ZapfprofilTagesgangErgebnis>)tagesgang["Speichern"])(new ZapfprofilTagesgangEingabeDaten
+        {
+            IdNutzungsart = schule,
+            TagesgaengeProzent = Enumerable.Range(0, 4).Select(_ => Enumerable.Range(0, 24).Select(h => h == 8 ? 100.0 : 0).ToArray()).ToArray(),
+            TagesgaengeOriginal = new double[]?[4],
+            WochenfaktorenProzent = new double[7],
+        });
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<TwwNutzungsartAdminDialog>(ctx, gaben);
+        var liste = dialog.FindComponent<Katalogliste>();
+        Assert.Contains("Büro", liste.Markup);
+        Assert.Contains("Schule", liste.Markup);
+        Assert.Null(dialog.Instance.Stamm.TagesgangModell);
+
+        dialog.InvokeAsync(() => liste.Instance.GewaehltChanged.InvokeAsync(schule.ToString(System.Globalization.CultureInfo.InvariantCulture)));
+        Assert.Equal(schule, dialog.Instance.GewaehltId);
+        var bild = dialog.Instance.Stamm.TagesgangModell;
+        Assert.NotNull(bild);
+        Assert.Equal("", dialog.Instance.Stamm.VorschauGrund);
+        Assert.NotEqual(buero, schule);
+    }
+}
