@@ -40,6 +40,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Speichern)] = GebaeudeSpeichernWeg(idProjekt, z.IdZ),
                     [nameof(GebaeudeKatalogDialog.Zonen)] = GebaeudeZonenweg(z.IdZ),
                     [nameof(GebaeudeKatalogDialog.ZapfprofilOeffnen)] = ZapfprofilOeffnenWeg(idProjekt),
+                    [nameof(GebaeudeKatalogDialog.BrauchwasserGaben)] = (Func<IReadOnlyDictionary<string, object>?>)(() => Brauchwasserblatt(idProjekt)?.ProfileVerwalten()),
                     [nameof(GebaeudeKatalogDialog.BrauchwasserstandLaden)] = (Func<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BrauchwasserstandDaten?>)(() => Brauchwasserstand(idProjekt)),
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 }),
