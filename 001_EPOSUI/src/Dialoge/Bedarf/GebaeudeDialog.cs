@@ -38,10 +38,10 @@ public partial class GebaeudeDialog : ComponentBase, IDisposable
     private IReadOnlyDictionary<string, object>? _exportGaben;
 
     /// <summary>
-    /// Starts as an empty list instead of null, so it can be enumerated before anything has been
-    /// assigned to it.
+    /// Die Stapelliste der Simulation; <c>null</c>, solange sie nicht offen ist (ihr Overlay
+    /// öffnet, sobald sie eine Liste trägt).
     /// </summary>
-    private IReadOnlyList<GebaeudeSimulationseintrag> _simulationsliste = [];
+    private IReadOnlyList<GebaeudeSimulationseintrag>? _simulationsliste;
     private bool _gebaeudetypOffen;
     private bool _loeschfrage;
     private bool _ausProjektFrage;
@@ -71,7 +71,7 @@ public partial class GebaeudeDialog : ComponentBase, IDisposable
     private int _importFassung;
     private IReadOnlyDictionary<string, object>? _importEditorGaben;
     /// <summary>
-    /// Nullable, unlike _simulationsliste, so null here is a distinct state from an empty list.
+    /// Die Stapelliste, die beim Öffnen eines ihrer Blätter gemerkt ist; <c>null</c> ohne.
     /// </summary>
     private IReadOnlyList<GebaeudeSimulationseintrag>? _listeVorBlatt;
     /// <summary>
