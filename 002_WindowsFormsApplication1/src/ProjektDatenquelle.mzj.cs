@@ -220,14 +220,20 @@ namespace WindowsFormsApplication1
             [nameof(GebaeudeKatalogDialog.Gebaeudetypen)] = (Func<IReadOnlyList<string>>)Gebaeudetypnamen,
         };
 
-        /// <summary>Das Stammblatt des Katalogsatzes mit dem Namen; <c>null</c> ohne Satz.</summary>
+        /// <summary>
+        /// Das Stammblatt des Katalogsatzes mit dem Namen, mit seinen Zonen aus <c>Tab_Zone_STAMM</c>
+        /// (<see cref="KatalogZonenweg"/>, je Zone Name und Nutzfläche); <c>null</c> ohne Satz.
+        /// </summary>
         private static GebaeudeStammblattDaten? Gebaeudestammblatt(string name)
         {
             GebaeudeKatalogDaten satz = Katalogsatz(name);
             if (satz.Id <= 0) return null;
             satz = GebaeudeSatz(GebaeudeStammCtrl.TABLE, satz);
+            IReadOnlyList<ZoneDaten> zonen = KatalogZonenweg(name).Zonen;
             return new GebaeudeStammblattDaten
             {
+                Zonen = zonen.Select(z => new Stammblattwert(z.Bezeichner, GebaeudeArbeitsstand.Zahl(z.Nutzflaeche), z.Nutzflaeche is null ? "" : "m²")).ToList(),
+                Zonensaetze = zonen,
                 Typ = satz.Typ ?? "",
                 Gebaeudeart = satz.Gebaeudeart ?? "",
                 Beschreibung = satz.Beschreibung ?? "",

@@ -530,6 +530,8 @@ public partial class GebaeudeAdminDialog : ComponentBase, IDisposable
         // _geladen may be null here (empty list or failed read). The working state is then loaded
         // from null.
         _arbeit.Laden(_geladen, false);
+        // Die Zonen des Satzes zählen wie im Editor (ein Gebäude mit Zonen braucht keine eigene Fläche).
+        _arbeit.ZonenLaden(_satz?.Zonensaetze, _satz is not null, null);
         _kond.Neubeginn();
     }
 

@@ -32,6 +32,8 @@ public sealed class GebaeudeStammblattDaten
     public IReadOnlyList<Stammblattwert> Huelle { get; init; } = Stammblattwert.Keine;
     /// <summary>Die Zonen als Stammblattwerte; leer ohne Zonen.</summary>
     public IReadOnlyList<Stammblattwert> Zonen { get; init; } = Stammblattwert.Keine;
+    /// <summary>Die Zonen des Satzes, wie der Arbeitsstand sie lädt; leer ohne Zonen.</summary>
+    public IReadOnlyList<ZoneDaten> Zonensaetze { get; init; } = Array.Empty<ZoneDaten>();
     /// <summary>Die übrigen Daten als Stammblattwerte.</summary>
     public IReadOnlyList<Stammblattwert> AlleDaten { get; init; } = Stammblattwert.Keine;
 
