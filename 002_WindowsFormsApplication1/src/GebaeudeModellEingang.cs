@@ -150,7 +150,7 @@ internal sealed partial class GebaeudeModellEingang
 
     /// <summary>
     /// Baut den Eingang einer Zone des Gebäudes <paramref name="g"/> (ohne Angabe die erste seiner
-    /// Zonen; ohne Zonen das Gebäude allein mit seinen Vorgaben) im Klima <paramref name="klima"/>.
+    /// Zonen; ohne Zonen das Gebäude allein mit seinen Vorgaben und seiner Hülle) im Klima <paramref name="klima"/>.
     /// Zonenwerte gehen den Gebäudewerten vor. Opake Bauteile hängen über den Speicherknoten an
     /// der Außenluft (der Knoten liegt in der Mitte ihres Leitwerts: Luft–Speicher und
     /// Speicher–Außen je doppelter UA-Wert); Fenster, Wärmebrücken und Lüftung hängen unmittelbar
@@ -207,6 +207,28 @@ internal sealed partial class GebaeudeModellEingang
                     cSpeicher += s.Rohdichte_KgM3 * s.Waermekapazitaet_JkgK * s.Dicke_M * b.Flaeche_M2 / 3600.0;
             }
         }
+        // Ohne Zonen trägt das Gebäude seine Hülle selbst (Einzonenmodell): U·A je Fläche wie ein
+        // Bauteil ohne Temperaturfaktor, ψ·l als Wärmebrücke, die Fenster je Richtung mit dem g-Wert
+        // des Gebäudes und den Vorgaben für Rahmenanteil und Verschattung.
+        if (zone == null)
+        {
+            uaJeArt[(int)GebaeudeBilanz.Transmissionsart.Aussenwand] += (g.k_Wert_Außenwand ?? 0) * (g.Flaeche_Außenwand ?? 0);
+            uaJeArt[(int)GebaeudeBilanz.Transmissionsart.Dach] += (g.k_Wert_Dachflaeche ?? 0) * (g.Dachflaeche ?? 0);
+            uaJeArt[(int)GebaeudeBilanz.Transmissionsart.ErdreichUnbeheizt] += (g.k_Wert_Grundflaeche ?? 0) * (g.Grundflaeche ?? 0);
+            uaJeArt[(int)GebaeudeBilanz.Transmissionsart.Sonstiges] += (g.k_Wert_Sonstiges ?? 0) * (g.Sonstige_Flaechen ?? 0);
+            waermebruecken += (g.WBVK_Fenster_Wand ?? 0) * (g.Abmessung_Anschluß_Fenster_Wand ?? 0)
+                + (g.WBVK_Außenwand_Kellerdecke ?? 0) * g.Abmessung_Anschluß_Außenwand_Kellerdecke
+                + (g.WBVK_Wand_Dach ?? 0) * (g.Abmessung_Anschluß_Wand_Dach ?? 0);
+            foreach (var (o, a) in new[] { (GebaeudeBilanz.Orientierung.Nord, g.Fensterflaeche_Nord), (GebaeudeBilanz.Orientierung.Ost, g.Fensterflaeche_Ost),
+                         (GebaeudeBilanz.Orientierung.Sued, g.Fensterflaeche_Sued), (GebaeudeBilanz.Orientierung.West, g.Fensterflaeche_West) })
+            {
+                double fl = a ?? 0;
+                uaFenster += (g.k_Wert_Fenster ?? 0) * fl;
+                aFenster += fl;
+                double wirksam = fl * (1 - Gebaeudemodellvorgaben.Rahmenanteil) * g.Fensterdurchlassgrad * Gebaeudemodellvorgaben.Verschattungsfaktor;
+                for (int h = 0; h < n; h++) solar[(int)o][h] += wirksam * Einstrahlung(klima.Stunden[h], o);
+            }
+        }
         double uaOpak = uaJeArt.Sum();
         var teq = new double[uaJeArt.Length][];
         for (int a = 0; a < teq.Length; a++)
@@ -246,6 +268,10 @@ internal sealed partial class GebaeudeModellEingang
             IstBeheizt = beheizt,
             Mehrzonenweg = g.Zonen is { Count: > 1 },
             Nutzflaeche_M2 = flaeche,
+            A_Aussenwand_M2 = zone == null ? g.Flaeche_Außenwand ?? 0 : 0,
+            A_Dach_M2 = zone == null ? g.Dachflaeche ?? 0 : 0,
+            A_Grund_M2 = zone == null ? g.Grundflaeche ?? 0 : 0,
+            A_Sonstige_M2 = zone == null ? g.Sonstige_Flaechen ?? 0 : 0,
             UaJeArt_WK = uaJeArt,
             UaSummeBilanz_WK = uaOpak,
             ThetaEqZaehlerJeArt = teq,
@@ -274,7 +300,8 @@ internal sealed partial class GebaeudeModellEingang
     /// </summary>
     private static double[] Sollwerte(ProjektGebaeudeModel g, Zoneneingaben? ein, bool[] wochenende, int n)
     {
-        double tag = ein?.SollTag ?? g.Raumsolltemperatur_Tag;
+        // Ohne Tagessollwert gilt der Katalogwert der Verwendung, wie im Gebäudeeditor.
+        double tag = ein?.SollTag ?? g.Raumsolltemperatur_Tag ?? GebaeudeRegelungSchema.HeizsollwertNeu(g.Wohngebaeude_Nicht_Wohngebaeude);
         double nacht = ein?.SollNacht ?? g.Raumsolltemperatur_Nachtabsenkung;
         double we = ein?.SollWochenende ?? g.Raumsolltemperatur_Wochenende;
         int? beginn = g.Nachtabsenkung_Beginn is double b ? (int)b : null;

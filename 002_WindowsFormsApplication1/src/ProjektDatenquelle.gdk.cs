@@ -66,6 +66,9 @@ namespace WindowsFormsApplication1
             DataRow r = t.Rows[0];
             var zeile = new GebaeudeProjektZeile { IdKatalog = Ganz(r["ID"]), Name = Text(r["Gebaeudename"]), Beschreibung = Text(StilleDb.Feld(r, "Beschreibung")) };
             ProjektGebaeudeModel g = ProjektGebaeudeCtrl.AusZeile(r);
+            // Fläche und Verwendung führt der Katalog unter eigenem Namen.
+            if (StilleDb.Feld(r, "Flaeche") is { } flaeche) g.Nutzflaeche = StilleDb.Kommazahl(flaeche);
+            g.Wohngebaeude_Nicht_Wohngebaeude ??= StilleDb.Text(StilleDb.Feld(r, "Verwendung"));
             using (DbVorgang v = DataRepository.Vorgang())
             {
                 zeile.IdZ = v.EinfuegenUndId("INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"ID_Stamm\", \"Gebaeudename\") VALUES (?, ?, ?)",

@@ -17,7 +17,8 @@ namespace WindowsFormsApplication1
         public double Raumhoehe { get; set; }
         public double Fensterdurchlassgrad { get; set; }
 
-        public double Raumsolltemperatur_Tag { get; set; }
+        /// <summary>Der Heizsollwert am Tag in °C; <c>null</c> ohne Angabe (dann gilt der Katalogwert der Verwendung).</summary>
+        public double? Raumsolltemperatur_Tag { get; set; }
         public double Raumsolltemperatur_Nachtabsenkung { get; set; }
         public double Raumsolltemperatur_Wochenende { get; set; }
         public double Raumsolltemperatur_Ferien { get; set; }
@@ -90,6 +91,28 @@ namespace WindowsFormsApplication1
 
         /// <summary>Länge des Anschlusses Außenwand/Kellerdecke in m (Umfang zum Erdreich).</summary>
         public double Abmessung_Anschluß_Außenwand_Kellerdecke { get; set; }
+
+        // Die Hülle des Einzonenmodells (ohne Zonen): Flächen in m², U-Werte in W/(m²K), ψ in W/(mK), Längen in m.
+        public int? Baujahr { get; set; }
+        public string Energiestandard { get; set; }
+        public double? Fensterflaeche_Nord { get; set; }
+        public double? Fensterflaeche_Ost { get; set; }
+        public double? Fensterflaeche_Sued { get; set; }
+        public double? Fensterflaeche_West { get; set; }
+        public double? Flaeche_Außenwand { get; set; }
+        public double? Dachflaeche { get; set; }
+        public double? Grundflaeche { get; set; }
+        public double? Sonstige_Flaechen { get; set; }
+        public double? k_Wert_Außenwand { get; set; }
+        public double? k_Wert_Fenster { get; set; }
+        public double? k_Wert_Dachflaeche { get; set; }
+        public double? k_Wert_Grundflaeche { get; set; }
+        public double? k_Wert_Sonstiges { get; set; }
+        public double? WBVK_Fenster_Wand { get; set; }
+        public double? WBVK_Außenwand_Kellerdecke { get; set; }
+        public double? WBVK_Wand_Dach { get; set; }
+        public double? Abmessung_Anschluß_Fenster_Wand { get; set; }
+        public double? Abmessung_Anschluß_Wand_Dach { get; set; }
         public double? Erdreich_U_Wirksam { get; set; }
         public double? Kellertemperatur { get; set; }
         /// <summary>Höchste zulässige Raumtemperatur in °C; 0 ohne Angabe.</summary>
