@@ -118,6 +118,28 @@ namespace WindowsFormsApplication1
             if (d.Photovoltaik?.ModulleistungKwp > 0)
                 d.Photovoltaik.MaxEinstrahlungWm2 = Reihe(SimulationControl.REIHE_PV).DefaultIfEmpty(0).Max() / d.Photovoltaik.ModulleistungKwp.Value * 1000.0;
 
+            // Der Bivalenzpunkt: die höchste Außentemperatur einer Stunde, in der die Wärmepumpe
+            // läuft und hinter ihr in der Deckungsfolge (Heizstab, Kessel …) oder als ungedeckter
+            // Rest noch Wärme fehlt; darunter deckt sie den Wärmebedarf nicht mehr allein.
+            if (d.Waermepumpe != null && SimulationControl.Aussentemperatur(d.IdProjekt) is double[] aussen)
+            {
+                double[] wp = Stufe(WAERMEPUMPE);
+                var hinter = erzeuger.SkipWhile(r => Schluessel(r, SimulationControl.REIHE_ERZEUGER) != WAERMEPUMPE)
+                    .Where(r => Schluessel(r, SimulationControl.REIHE_ERZEUGER) is not (WAERMEPUMPE or GANG_SOLARTHERMIE))
+                    .Select(r => r.Werte).Append(Reihe(SimulationControl.REIHE_UNGEDECKT)).ToList();
+                var bivalent = Enumerable.Range(0, Math.Min(aussen.Length, wp.Length))
+                    .Where(h => wp[h] > 0 && hinter.Any(r => h < r.Length && r[h] > 0)).ToList();
+                d.Waermepumpe.BivalenzpunktVorhanden = bivalent.Count > 0;
+                if (bivalent.Count > 0) d.Waermepumpe.Bivalenzpunkt = bivalent.Max(h => aussen[h]);
+            }
+
+            // Die Legenden der Ringe: die Posten ihrer Bilder mit Menge und Anteil.
+            var bild = new Bilddaten(e.ID, d, reihen);
+            double? MwhAus(string reihe) => bild.Reihe(reihe) is double[] r ? r.Sum() / 1000.0 : null;
+            d.Uebersicht.WaermeLegende = Ringlegende(WaermeBilanzposten(s, Anteile(bild)));
+            d.Uebersicht.StromLegende = Ringlegende(StromBilanzposten(s, MwhAus(SimulationControl.REIHE_PV_DIREKT), MwhAus(SimulationControl.REIHE_BHKW_DIREKT),
+                MwhAus(SimulationControl.REIHE_ENTLADUNG), MwhAus(SimulationControl.REIHE_NETZBEZUG) ?? 0));
+
             // Strombezug: der Netzbezug ist der einzige Posten.
             double[] netz = Reihe(SimulationControl.REIHE_NETZBEZUG);
             if (netz.Sum() > 0) d.Stromgang.Bezugsposten = new[] { MyResource.Resource.SIMAUT_LBL_NETZBEZUG };
@@ -523,6 +545,17 @@ namespace WindowsFormsApplication1
                 Rest = (b.Reihe(SimulationControl.REIHE_UNGEDECKT)?.Sum() ?? 0) / 1000.0,
                 Kaskade = KonfigurationCtrl.KaskadeLesen(b.Daten.IdProjekt),
             };
+        }
+
+        /// <summary>
+        /// Die Legende eines Rings: je Posten seine Menge [MWh] und sein Anteil an der Summe der
+        /// Posten [%]; der ungedeckte Posten (Rest, Netzbezug) ist der Rest.
+        /// </summary>
+        private static IReadOnlyList<Ringanteil> Ringlegende(List<(string, Zeichnung.ChartRenderer.Bilanzsegment)> posten)
+        {
+            double summe = posten.Sum(p => p.Item2.Wert);
+            return posten.Select(p => new Ringanteil(p.Item2.Name, p.Item2.Wert, summe > 0 ? p.Item2.Wert / summe * 100.0 : 0,
+                p.Item2.Ungedeckt, p.Item2.Rolle, "")).ToList();
         }
 
         /// <summary>Der Energiebezug der Wärmeerzeuger je Brennstoff aus den Reihen <c>BEZUG:</c>.</summary>

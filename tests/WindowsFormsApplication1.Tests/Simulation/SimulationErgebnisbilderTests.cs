@@ -62,6 +62,33 @@ public class SimulationErgebnisbilderTests
         Assert.True(d.Heizkessel.GasspitzeKw > 0);
         Assert.Equal(reihen["BEZUG:1"].Max(), d.Heizkessel.GasspitzeKw, 9);
         Assert.Equal(1000.0, d.Photovoltaik.MaxEinstrahlungWm2, 6);
+
+        // Die Legenden der Ringe: je Erzeuger bzw. Quelle die Menge des Laufs und ihr Anteil; die Kacheln ohne den Rest.
+        double Mwh(string reihe) => reihen[reihe].Sum() / 1000.0;
+        var waerme = d.Uebersicht.WaermeLegende;
+        Assert.Equal(new[] { Mwh("ERZEUGER:WAERMEPUMPE:10"), Mwh("ERZEUGER:HEIZSTAB:10"), Mwh("ERZEUGER:HEIZKESSEL:11"), Mwh("UNGEDECKT") },
+            waerme.Select(a => a.Mwh));
+        Assert.Equal(new[] { false, false, false, true }, waerme.Select(a => a.IstRest));
+        Assert.Equal(100.0 * Mwh("ERZEUGER:HEIZKESSEL:11") / d.Uebersicht.WaermebedarfMwh, waerme[2].Prozent, 6);
+        var strom = d.Uebersicht.StromLegende;
+        Assert.Equal(new[] { Mwh("STROM:PV_DIREKT"), Mwh("STROM:NETZBEZUG") }, strom.Select(a => a.Mwh));
+        Assert.Equal(100.0, strom.Sum(a => a.Prozent), 6);
+        Assert.Equal(3, Deckungskacheln.WaermeAnteile(d.Uebersicht, d.Zustand).Count);
+    }
+
+    [Fact]
+    public void Bivalenzpunkt_ist_die_waermste_Stunde_in_der_die_Waermepumpe_nicht_allein_deckt()
+    {
+        using var db = new TestDatenbank();
+        // Bei 10 °C (zweite Jahreshälfte) nur 2 × 5 kW + 1 kW Brauchwasser: die Wärmepumpe (14 kW) deckt allein;
+        // bei −5 °C 21 kW gegen ihre 11 kW, der Heizstab und der Kessel decken mit.
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = 5 WHERE \"Stunde\" > 4380");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var wp = ProjektDatenquelle.ErgebnisDatenLaden(1).Waermepumpe;
+        Assert.True(wp.BivalenzpunktVorhanden);
+        Assert.Equal(-5.0, wp.Bivalenzpunkt);
     }
 
     [Fact]
