@@ -548,13 +548,13 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Legende eines Rings: je Posten seine Menge [MWh] und sein Anteil an der Summe der
-        /// Posten [%]; der ungedeckte Posten (Rest, Netzbezug) ist der Rest.
+        /// Die Legende eines Rings: je Posten mit Menge, wie das Bild ihn zeigt, seine Menge [MWh]
+        /// und sein Anteil an der Summe der Posten [%]; der ungedeckte Posten (Rest, Netzbezug) ist der Rest.
         /// </summary>
         private static IReadOnlyList<Ringanteil> Ringlegende(List<(string, Zeichnung.ChartRenderer.Bilanzsegment)> posten)
         {
             double summe = posten.Sum(p => p.Item2.Wert);
-            return posten.Select(p => new Ringanteil(p.Item2.Name, p.Item2.Wert, summe > 0 ? p.Item2.Wert / summe * 100.0 : 0,
+            return posten.Where(p => p.Item2.Wert > 0).Select(p => new Ringanteil(p.Item2.Name, p.Item2.Wert, summe > 0 ? p.Item2.Wert / summe * 100.0 : 0,
                 p.Item2.Ungedeckt, p.Item2.Rolle, "")).ToList();
         }
 
