@@ -76,6 +76,8 @@ public class Textfeld : ComponentBase
             // When NurLesen is false, Blazor leaves the boolean attribute out.
             builder.AddAttribute(12, "readonly", NurLesen);
             builder.AddAttribute(13, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, BeiEingabe));
+            // Die Eingabe gleicht den Wert im Renderbaum an, damit ein Rücklauf keine schneller getippten Zeichen überschreibt.
+            builder.SetUpdatesAttributeName("value");
             // Als Wert, nicht als Inhalt: der Inhalt setzt nur den Anfangstext, ein geleertes Feld bliebe im Browser stehen.
             builder.AddAttribute(14, "value", _anzeige);
             builder.CloseElement();
@@ -104,6 +106,7 @@ public class Textfeld : ComponentBase
         builder.AddAttribute(31, "placeholder", Platzhalter);
         builder.AddAttribute(32, "readonly", NurLesen);
         builder.AddAttribute(33, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, BeiEingabe));
+        builder.SetUpdatesAttributeName("value");
         builder.CloseElement();
         if (!string.IsNullOrEmpty(Einheit))
         {
