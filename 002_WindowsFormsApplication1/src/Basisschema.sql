@@ -1759,7 +1759,10 @@ CREATE TABLE "Tab_KostenVorlagePosition" (
 CREATE TABLE "Tab_Nutzungsdauer" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "Bezeichnung" TEXT,
-    "Jahre" REAL
+    "Jahre" REAL,
+    "AfaSteuerlich" REAL,
+    "InstandsetzungProzent" REAL,
+    "WartungProzent" REAL
 );
 
 CREATE TABLE "Tab_Betriebssatzzuordnung" (

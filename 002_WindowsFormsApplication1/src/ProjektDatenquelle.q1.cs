@@ -58,8 +58,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Der Gesetzeskatalog (<see cref="GesetzKatalog"/>, <c>Tab_Gesetzesparameter</c>): die Klassen
-        /// und je Klasse ihre Zeilen, die eingetragenen Einheiten und Status als Auswahl, der Stand je
-        /// Schlüssel als Vorschlag; Anlegen, Ändern und Löschen schreiben die Tabelle.
+        /// und je Klasse ihre Zeilen, Einheiten und Status als Auswahl (die, die der Kern liest, und die
+        /// eingetragenen), der Stand je Schlüssel als Vorschlag; Anlegen, Ändern und Löschen schreiben die Tabelle.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? GesetzeskatalogGaben()
         {
@@ -69,8 +69,8 @@ namespace WindowsFormsApplication1
                 ["Klassen"] = (Func<Task<IReadOnlyList<(string Schluessel, string Bezeichnung)>>>)(() => Task.FromResult(Gesetzesklassen())),
                 ["Zeilen"] = (Func<string, Task<IReadOnlyList<Katalogfilterzeile>>>)(klasse => Task.FromResult(Gesetzeszeilen(klasse))),
                 ["Klassenvorrat"] = klassen,
-                ["Einheiten"] = Gesetzeswerte("Einheit"),
-                ["Statuswerte"] = Gesetzeswerte("Status"),
+                ["Einheiten"] = Gesetzeswerte("Einheit", GESETZ_EINHEITEN),
+                ["Statuswerte"] = Gesetzeswerte("Status", DbWerte.KAELTEMITTEL_STATUS),
                 ["Anlegen"] = (Func<GesetzeskatalogZeileDialog.Zeilenwerte, Task<bool>>)(w => Task.FromResult(GesetzeszeileSchreiben(w, true))),
                 ["Aendern"] = (Func<GesetzeskatalogZeileDialog.Zeilenwerte, Task<bool>>)(w => Task.FromResult(GesetzeszeileSchreiben(w, false))),
                 ["Loeschen"] = (Func<int, Task<bool>>)(id => Task.FromResult(DataRepository.ExecuteNonQuery(
@@ -79,18 +79,27 @@ namespace WindowsFormsApplication1
             };
         }
 
-        /// <summary>Die Klassen des Gesetzeskatalogs nach Namen; Schlüssel und Bezeichnung sind die Klasse.</summary>
-        private static IReadOnlyList<(string Schluessel, string Bezeichnung)> Gesetzesklassen() =>
-            Gesetzeswerte("Klasse").Select(k => (k, k)).ToList();
+        /// <summary>Die Klassen, die der Kern liest: EEG (<see cref="EegSatzRechner"/>, <c>EEG_*</c>), FGAS
+        /// (<see cref="Kaeltemittelregeln"/>) und KWKG (<c>KWKG_*</c>).</summary>
+        private static readonly string[] GESETZ_KLASSEN = { "EEG", "FGAS", "KWKG" };
 
-        /// <summary>Die verschiedenen, nicht leeren Werte einer Spalte des Gesetzeskatalogs nach Namen.</summary>
-        private static IReadOnlyList<string> Gesetzeswerte(string spalte)
+        /// <summary>Die Einheiten der Schlüssel, die der Kern liest (<c>…_CT</c> ct/kWh, <c>…_KW</c> kW,
+        /// <c>…_H</c> h, <c>…_PROZENT</c> %), und „-“ für Werte ohne Einheit.</summary>
+        private static readonly string[] GESETZ_EINHEITEN = { "-", "%", "ct/kWh", "h", "kW" };
+
+        /// <summary>Die Klassen des Gesetzeskatalogs; Schlüssel und Bezeichnung sind die Klasse.</summary>
+        private static IReadOnlyList<(string Schluessel, string Bezeichnung)> Gesetzesklassen() =>
+            Gesetzeswerte("Klasse", GESETZ_KLASSEN).Select(k => (k, k)).ToList();
+
+        /// <summary>Die <paramref name="vorgabe"/> und danach die übrigen verschiedenen, nicht leeren Werte
+        /// einer Spalte des Gesetzeskatalogs nach Namen.</summary>
+        private static IReadOnlyList<string> Gesetzeswerte(string spalte, IEnumerable<string> vorgabe)
         {
-            var werte = new List<string>();
+            var werte = new List<string>(vorgabe);
             if (!DataRepository.DatenbankVorhanden() || !DataRepository.TabelleVorhanden(GesetzKatalog.TABELLE)) return werte;
             foreach (DataRow r in DataRepository.GetDataTable("SELECT DISTINCT \"" + spalte + "\" FROM \"Tab_Gesetzesparameter\" WHERE \""
                          + spalte + "\" IS NOT NULL AND \"" + spalte + "\" <> '' ORDER BY \"" + spalte + "\"").Rows)
-                werte.Add(Text(r[0]));
+                if (!werte.Contains(Text(r[0]))) werte.Add(Text(r[0]));
             return werte;
         }
 
@@ -100,7 +109,7 @@ namespace WindowsFormsApplication1
                 .OrderBy(p => p.Schluessel, StringComparer.Ordinal).ThenBy(p => p.JahrVon)
                 .Select(p => new Katalogfilterzeile(p.Id, p.Schluessel)
                     .MitText("GESETZ_SCHLUESSEL", p.Schluessel)
-                    .MitZahl("GESETZ_JAHRVON", p.JahrVon, 0)
+                    .Mit("GESETZ_JAHRVON", new Katalogwert(p.JahrVon.ToString(CultureInfo.InvariantCulture), p.JahrVon))
                     .MitZahl("GESETZ_WERT", p.Wert, 4)
                     .MitText("GESETZ_EINHEIT", p.Einheit)
                     .MitText("GESETZ_STATUS", p.Status)
@@ -389,9 +398,10 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Nutzungsdauern (<c>Tab_Nutzungsdauer</c>, Bezeichnung und Jahre, über die Bezeichnung
-        /// den Kostenpositionen zugeordnet, siehe <see cref="NutzungsdauerSchema"/>): lesen, ändern,
-        /// anlegen und löschen. Die Tabelle führt weder Technik noch AfA-, Instandsetzungs- oder
-        /// Wartungssatz; diese Felder bleiben leer und der ausgelieferte Stand ist nicht bekannt.
+        /// den Kostenpositionen zugeordnet, siehe <see cref="NutzungsdauerSchema"/>, dazu AfA,
+        /// Instandsetzung und Wartung, siehe <see cref="NutzungsdauerSaetzeSchema"/>): lesen, ändern,
+        /// anlegen und löschen. Die Tabelle führt weder Technik noch Quelle; diese Felder bleiben leer
+        /// und der ausgelieferte Stand ist nicht bekannt.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? NutzungsdauerGaben()
         {
@@ -405,8 +415,10 @@ namespace WindowsFormsApplication1
                     {
                         string fehler = NutzungsdauerFehler(z.Positionsart, z.Nutzungsdauer);
                         if (fehler.Length > 0) return fehler;
-                        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Nutzungsdauer\" SET \"Bezeichnung\" = ?, \"Jahre\" = ? WHERE \"ID\" = ?",
-                            new DbParam("?", z.Positionsart.Trim()), new DbParam("?", z.Nutzungsdauer!.Value), new DbParam("?", z.Id));
+                        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Nutzungsdauer\" SET \"Bezeichnung\" = ?, \"Jahre\" = ?, \"AfaSteuerlich\" = ?, "
+                            + "\"InstandsetzungProzent\" = ?, \"WartungProzent\" = ? WHERE \"ID\" = ?",
+                            new DbParam("?", z.Positionsart.Trim()), new DbParam("?", z.Nutzungsdauer!.Value), Satzwert(z.AfaSteuerlich),
+                            Satzwert(z.InstandsetzungProzent), Satzwert(z.WartungProzent), new DbParam("?", z.Id));
                     }
                     return "";
                 }),
@@ -414,8 +426,9 @@ namespace WindowsFormsApplication1
                 {
                     string fehler = NutzungsdauerFehler(e?.Positionsart, e?.Nutzungsdauer);
                     if (fehler.Length > 0) return fehler;
-                    DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Nutzungsdauer\" (\"Bezeichnung\", \"Jahre\") VALUES (?, ?)",
-                        new DbParam("?", e!.Positionsart.Trim()), new DbParam("?", e.Nutzungsdauer!.Value));
+                    DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Nutzungsdauer\" (\"Bezeichnung\", \"Jahre\", \"AfaSteuerlich\", \"InstandsetzungProzent\", \"WartungProzent\") "
+                        + "VALUES (?, ?, ?, ?, ?)", new DbParam("?", e!.Positionsart.Trim()), new DbParam("?", e.Nutzungsdauer!.Value),
+                        Satzwert(e.AfaSteuerlich), Satzwert(e.InstandsetzungProzent), Satzwert(e.WartungProzent));
                     return "";
                 }),
                 ["LoeschenDelegat"] = (Func<int, string>)(id => DataRepository.ExecuteNonQuery(
@@ -428,10 +441,18 @@ namespace WindowsFormsApplication1
         {
             var liste = new List<NutzungsdauerZeileAnzeige>();
             if (!DataRepository.DatenbankVorhanden() || !DataRepository.TabelleVorhanden("Tab_Nutzungsdauer")) return liste;
-            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichnung\", \"Jahre\" FROM \"Tab_Nutzungsdauer\" ORDER BY \"Bezeichnung\", \"ID\"").Rows)
-                liste.Add(new NutzungsdauerZeileAnzeige { Id = Ganz(r[0]), Positionsart = Text(r[1]), Nutzungsdauer = Zahl(r[2]) });
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichnung\", \"Jahre\", \"AfaSteuerlich\", \"InstandsetzungProzent\", \"WartungProzent\" "
+                         + "FROM \"Tab_Nutzungsdauer\" ORDER BY \"Bezeichnung\", \"ID\"").Rows)
+                liste.Add(new NutzungsdauerZeileAnzeige
+                {
+                    Id = Ganz(r[0]), Positionsart = Text(r[1]), Nutzungsdauer = Zahl(r[2]),
+                    AfaSteuerlich = Zahl(r[3]), InstandsetzungProzent = Zahl(r[4]), WartungProzent = Zahl(r[5]),
+                });
             return liste;
         }
+
+        /// <summary>Ein Satz der Nutzungsdauer als Parameter; leer wird NULL.</summary>
+        private static DbParam Satzwert(double? wert) => new DbParam("?", (object?)wert ?? DBNull.Value);
 
         /// <summary>Leer, wenn Positionsart und eine Dauer über null Jahren angegeben sind; sonst die Meldung.</summary>
         private static string NutzungsdauerFehler(string? art, double? jahre)

@@ -367,6 +367,7 @@ public class BauteilaufbauDialog : ComponentBase, IDisposable
             neu.AddComponentParameter(132, "Kennwerte", _neuKennwerte);
             neu.AddComponentParameter(133, "Texte", Texte.Schichten);
             neu.AddComponentParameter(134, "Geaendert", EventCallback.Factory.Create(this, NeuNachziehen));
+            neu.AddComponentParameter(1340, "FehlerZustand", EventCallback.Factory.Create<(string, bool)>(this, z => FeldFehler(_neuFeldFehler, z)));
             neu.CloseComponent();
             neu.AddContent(135, Strahlungsfelder(_neuStand));
             neu.OpenComponent<SpeichernLeiste>(136);
@@ -521,6 +522,7 @@ public class BauteilaufbauDialog : ComponentBase, IDisposable
             schichten.AddComponentParameter(18, "Kennwerte", _kennwerte);
             schichten.AddComponentParameter(19, "Texte", Texte.Schichten);
             schichten.AddComponentParameter(20, "Geaendert", EventCallback.Factory.Create(this, Nachziehen));
+            schichten.AddComponentParameter(200, "FehlerZustand", EventCallback.Factory.Create<(string, bool)>(this, z => FeldFehler(_feldFehler, z)));
             schichten.CloseComponent();
         }));
         // The sum row is a second instance of the layers component in sum-only mode. It gets no
@@ -1193,6 +1195,8 @@ public class BauteilaufbauDialog : ComponentBase, IDisposable
         if (_auslieferung) { SpeichernAbgelehnt(Texte.SpeichernGesperrt); return; }
         // With no change, no loaded record or no save route, this returns without a message.
         if (!_stand.Geaendert || _stand.Gespeichert.Id <= 0 || Speichern == null) return;
+        // A layer field showing an invalid entry still holds its previous value; saving waits for it.
+        if (_feldFehler.Count > 0) { SpeichernAbgelehnt(string.Format(Texte.MeldungZahlUngueltig, _feldFehler[0])); return; }
         var meldung = Pruefbefund(_stand.Arbeit);
         if (meldung != null) { SpeichernAbgelehnt(meldung); return; }
         // The service gets a copy, so a failing or slow save does not share the working object.
@@ -1230,13 +1234,23 @@ public class BauteilaufbauDialog : ComponentBase, IDisposable
         _neuOffen = true;
     }
 
-    private void NeuSchliessen() { _neuOffen = false; _neuMeldung = ""; }
+    private void NeuSchliessen() { _neuOffen = false; _neuMeldung = ""; _neuFeldFehler.Clear(); }
+
+    /// <summary>Die Zahlenfelder der Schichten, die eine ungültige Eingabe zeigen, in der Folge ihrer Meldung.</summary>
+    private readonly List<string> _feldFehler = new(), _neuFeldFehler = new();
+
+    private static void FeldFehler(List<string> fehler, (string Feld, bool Fehlerhaft) zustand)
+    {
+        fehler.Remove(zustand.Feld);
+        if (zustand.Fehlerhaft) fehler.Add(zustand.Feld);
+    }
 
     private void NeuErgebnis(bool ok)
     {
         // Cancel closes the form and discards the new state's message.
         if (!ok) { NeuSchliessen(); return; }
         if (Speichern == null) return;
+        if (_neuFeldFehler.Count > 0) { _neuMeldung = string.Format(Texte.MeldungZahlUngueltig, _neuFeldFehler[0]); return; }
         var neu = _neuStand.Arbeit.Kopie();
         // Id 0 marks the copy as new for the save service.
         neu.Id = 0;

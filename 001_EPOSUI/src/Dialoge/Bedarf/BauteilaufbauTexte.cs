@@ -29,6 +29,7 @@ public sealed class BauteilaufbauTexte
     public string LabelQuellkennung { get; set; } = WindowsFormsApplication1.MyResource.Resource.BTA_LBL_QUELLKENNUNG;
     public string SpeichernGesperrt { get; set; } = WindowsFormsApplication1.MyResource.Resource.ADM_SPEICHERN_GESPERRT;
     public string Fehler { get; set; } = WindowsFormsApplication1.MyResource.Resource.BTA_MSG_FEHLER;
+    public string MeldungZahlUngueltig { get; set; } = "Bitte für \"{0}\" eine Zahl eingeben (Dezimaltrennzeichen Komma oder Punkt).";
     public string Angelegt { get; set; } = WindowsFormsApplication1.MyResource.Resource.BTA_MSG_ANGELEGT;
     public string KnopfDuplizieren { get; set; } = WindowsFormsApplication1.MyResource.Resource.ADM_BTN_DUPLIZIEREN;
     public string KnopfLoeschen { get; set; } = WindowsFormsApplication1.MyResource.Resource.BTA_BTN_LOESCHEN;

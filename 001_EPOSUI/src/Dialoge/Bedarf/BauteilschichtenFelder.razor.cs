@@ -36,6 +36,9 @@ public class BauteilschichtenFelder : ComponentBase {
 	/// <summary>Die Texte der Felder.</summary>
 	[Parameter] public BauteilschichtenTexte Texte { get; set; } = new();
 
+	/// <summary>Meldet den Fehlerstand jedes Zahlenfelds der Schichten (Feldname, fehlerhaft).</summary>
+	[Parameter] public EventCallback<(string Feldname, bool Fehlerhaft)> FehlerZustand { get; set; }
+
 	const int FREI = 0;
 
 	IReadOnlyList<string> Spalten => [Texte.SpalteDicke, Texte.SpalteLambda, Texte.SpalteRho, Texte.SpalteCp];
@@ -132,8 +135,8 @@ public class BauteilschichtenFelder : ComponentBase {
 			b.CloseComponent();
 			b.CloseElement();
 
-			// Each number cell takes nine sequence numbers (seq to seq + 7, plus one spare), so
-			// the starts 27, 36, 45 and 54 leave no overlap and end before 63.
+			// Each number cell takes nine sequence numbers (seq to seq + 8), so the starts 27, 36,
+			// 45 and 54 leave no overlap and end before 63.
 			Zahlenzelle(b, 27, f + " – " + Texte.SpalteDicke, s.DickeMm, w => s.DickeMm = w);
 			Zahlenzelle(b, 36, f + " – " + Texte.SpalteLambda, s.Lambda, w => s.Lambda = w);
 			Zahlenzelle(b, 45, f + " – " + Texte.SpalteRho, s.Rho, w => s.Rho = w);
@@ -181,6 +184,7 @@ public class BauteilschichtenFelder : ComponentBase {
 			b.AddComponentParameter(113, "Titel", f + " – " + Texte.SpalteAbschnitt);
 			b.AddComponentParameter(114, "Feldname", f + " – " + Texte.SpalteAbschnitt);
 			b.AddComponentParameter(115, "WertChanged", EventCallback.Factory.Create<int?>(this, w => AbschnittSetzen(index, w)));
+			b.AddComponentParameter(1150, "FehlerZustand", FehlerZustand);
 			b.CloseComponent();
 			// The area share is only offered once the layer belongs to a section; without one, a
 			// share would have nothing to refer to.
@@ -196,6 +200,7 @@ public class BauteilschichtenFelder : ComponentBase {
 				b.AddComponentParameter(122, "Titel", f + " – " + Texte.SpalteFlaechenanteil);
 				b.AddComponentParameter(123, "Feldname", f + " – " + Texte.SpalteFlaechenanteil);
 				b.AddComponentParameter(124, "WertChanged", EventCallback.Factory.Create<double?>(this, w => AnteilSetzen(index, w)));
+				b.AddComponentParameter(1240, "FehlerZustand", FehlerZustand);
 				b.CloseComponent();
 			}
 			b.OpenElement(125, "button");
@@ -231,6 +236,7 @@ public class BauteilschichtenFelder : ComponentBase {
 		b.AddComponentParameter(seq + 5, "Titel", titel);
 		b.AddComponentParameter(seq + 6, "Feldname", titel);
 		b.AddComponentParameter(seq + 7, "WertChanged", EventCallback.Factory.Create<double?>(this, w => Setzen(() => setzen(w))));
+		b.AddComponentParameter(seq + 8, "FehlerZustand", FehlerZustand);
 		b.CloseComponent();
 		b.CloseElement();
 	}

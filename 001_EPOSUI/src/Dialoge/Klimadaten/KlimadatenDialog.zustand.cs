@@ -346,13 +346,15 @@ public partial class KlimadatenDialog : ComponentBase, IDisposable
         _importOffen = true;
     }
 
-    /// <summary>Solange eingelesen wird, bleibt der Import offen; die Eingaben bleiben stehen.</summary>
+    /// <summary>Solange eingelesen wird, bleibt der Import offen; die Eingaben bleiben stehen, die
+    /// Fehlerstände der Felder gehen mit ihnen, die beim Öffnen aus den gültigen Werten neu entstehen.</summary>
     private void ImportSchliessen()
     {
         if (_laeuft) return;
         _importOffen = false;
         _importMeldung = "";
         _importSperrzeile = "";
+        _fehlerFelder.Clear();
     }
 
     /// <summary>

@@ -389,6 +389,7 @@ public partial class GebaeudetypDialog
                 builder.AddComponentParameter(168, "Nachkommastellen", (int?)4);
                 builder.AddComponentParameter(169, "Wert", _felder[stunde]);
                 builder.AddComponentParameter(170, "WertChanged", EventCallback.Factory.Create<double?>(this, w => _felder[stunde] = w));
+                builder.AddComponentParameter(171, "FehlerZustand", EventCallback.Factory.Create<(string, bool)>(this, StundeFehler));
                 builder.CloseComponent();
             }
             builder.CloseElement();

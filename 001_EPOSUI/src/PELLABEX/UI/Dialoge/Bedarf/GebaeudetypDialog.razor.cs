@@ -129,6 +129,8 @@ public partial class GebaeudetypDialog : Farbwahlwirt, IDisposable
     private string _arbeitBeschreibung = "";
     private string _stundenMeldung = "";
     private readonly double?[] _felder = new double?[24];
+    /// <summary>Die Stundenfelder, die eine ungültige Eingabe zeigen (nach Feldname).</summary>
+    private readonly HashSet<string> _stundenFehler = new(StringComparer.Ordinal);
 
     // Der Satz eines neuen Typs.
     private string _neuName = "";
@@ -589,6 +591,13 @@ public partial class GebaeudetypDialog : Farbwahlwirt, IDisposable
     {
         _stundenOffen = false;
         _stundenMeldung = "";
+        _stundenFehler.Clear();
+    }
+
+    /// <summary>Ein Stundenfeld meldet, ob seine Eingabe gilt.</summary>
+    private void StundeFehler((string Feld, bool Fehler) zustand)
+    {
+        if (zustand.Fehler) _stundenFehler.Add(zustand.Feld); else _stundenFehler.Remove(zustand.Feld);
     }
 
     /// <summary>
@@ -609,11 +618,11 @@ public partial class GebaeudetypDialog : Farbwahlwirt, IDisposable
             StundenwerteSchliessen();
             return;
         }
-        // Every field is checked before any value is written, so an empty field leaves the whole
-        // curve unchanged. The editor stays open and names the first empty hour.
+        // Every field is checked before any value is written, so an empty field or one showing an
+        // invalid entry leaves the whole curve unchanged. The editor stays open and names the first such hour.
         for (int stunde = 0; stunde < 24; stunde++)
         {
-            if (_felder[stunde] is null)
+            if (_felder[stunde] is null || _stundenFehler.Contains(Feldname(stunde)))
             {
                 _stundenMeldung = string.Format(CultureInfo.CurrentCulture, MeldungZahlFehlt, Feldname(stunde));
                 return;
