@@ -91,4 +91,22 @@ public class GebaeudetypGabenTests
         Assert.Contains("GTYP_AW_LOESCHEN_VERWENDET", wurzel.Markup);
         Assert.Equal(1L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Gebaeudetyp_STAMM\""));
     }
+
+    [Fact]
+    public void Stundenwert_mit_Fehleingabe_wird_nicht_uebernommen()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        var (ctx, wurzel) = Gebaeudetypen();
+        using var _ = ctx;
+
+        Anlegen(wurzel, "Büro");
+        Knopf(wurzel, "GTYP_BTN_STUNDENWERTE");
+        wurzel.FindAll(".pellabex-stundenwerte input")[7].Input("4");
+        wurzel.FindAll(".pellabex-stundenwerte input")[7].Input("4x");
+        Knopf(wurzel, "GTYP_BTN_UEBERNEHMEN");
+        // Der Editor bleibt offen, die Kurve unverändert.
+        Assert.NotEmpty(wurzel.FindAll(".pellabex-stundenwerte input"));
+        Assert.Equal(0, wurzel.FindComponent<GebaeudetypDialog>().Instance.Kurvenwerte[7]);
+    }
 }
