@@ -91,16 +91,16 @@ namespace WindowsFormsApplication1
         private static IReadOnlyList<(string Schluessel, string Bezeichnung)> Gesetzesklassen() =>
             Gesetzeswerte("Klasse", GESETZ_KLASSEN).Select(k => (k, k)).ToList();
 
-        /// <summary>Die <paramref name="vorgabe"/> und danach die übrigen verschiedenen, nicht leeren Werte
-        /// einer Spalte des Gesetzeskatalogs nach Namen.</summary>
+        /// <summary>Die verschiedenen, nicht leeren Werte einer Spalte des Gesetzeskatalogs nach Namen, danach
+        /// die der <paramref name="vorgabe"/>, die noch fehlen.</summary>
         private static IReadOnlyList<string> Gesetzeswerte(string spalte, IEnumerable<string> vorgabe)
         {
-            var werte = new List<string>(vorgabe);
-            if (!DataRepository.DatenbankVorhanden() || !DataRepository.TabelleVorhanden(GesetzKatalog.TABELLE)) return werte;
+            var werte = new List<string>();
+            if (!DataRepository.DatenbankVorhanden() || !DataRepository.TabelleVorhanden(GesetzKatalog.TABELLE)) return vorgabe.ToList();
             foreach (DataRow r in DataRepository.GetDataTable("SELECT DISTINCT \"" + spalte + "\" FROM \"Tab_Gesetzesparameter\" WHERE \""
                          + spalte + "\" IS NOT NULL AND \"" + spalte + "\" <> '' ORDER BY \"" + spalte + "\"").Rows)
-                if (!werte.Contains(Text(r[0]))) werte.Add(Text(r[0]));
-            return werte;
+                werte.Add(Text(r[0]));
+            return werte.Concat(vorgabe.Except(werte)).ToList();
         }
 
         /// <summary>Die Zeilen einer Klasse mit den Spalten der Katalogliste (GESETZ_*, QUELLE).</summary>
