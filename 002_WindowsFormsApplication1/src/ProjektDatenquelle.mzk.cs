@@ -12,7 +12,8 @@ namespace WindowsFormsApplication1
     /// Die Katalogeditoren der Heizkessel (<see cref="HeizkesselKatalogDialog"/>) und BHKW
     /// (<see cref="BhkwKatalogDialog"/>) im Katalogbrowser: ein Satz der Stammtabelle nach seinem
     /// Bezeichner, Überschreiben (nicht ausgeliefert) und Anlegen unter einem freien Namen. Geschrieben
-    /// werden die Felder, für die die Stammtabelle eine Spalte hat. Der Brennstoff steht als Nummer
+    /// werden die Felder, für die die Stammtabelle eine Spalte hat; beim BHKW steht in <c>Wirkungsgrad</c> der
+    /// Gesamtwirkungsgrad aus elektrischem und thermischem Teil (<see cref="BhkwWirkungsgrad.Gesamt"/>). Der Brennstoff steht als Nummer
     /// seiner Art (wie die Simulation ihn liest); zur Wahl stehen die Arten, die
     /// <see cref="Simulationsbilder.BrennstoffName"/> unterscheidet, je mit ihrer ersten Nummer.
     /// </summary>
@@ -105,7 +106,8 @@ namespace WindowsFormsApplication1
             };
             IEnumerable<(string, object?)> Werte(BhkwKatalogDaten d) => new (string, object?)[]
             {
-                ("Firma", d.Firma), ("Pel", d.Pel), ("Ptherm", d.Ptherm), ("Brennstoff", d.Brennstoff), ("Wirkungsgrad", d.Wirkungsgrad),
+                ("Firma", d.Firma), ("Pel", d.Pel), ("Ptherm", d.Ptherm), ("Brennstoff", d.Brennstoff),
+                ("Wirkungsgrad", BhkwWirkungsgrad.Gesamt(d.WirkungsgradEl, d.WirkungsgradTh) ?? d.Wirkungsgrad),
             };
             return new Dictionary<string, object?>
             {
