@@ -25,7 +25,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Gaben des Dialogs: ohne Projekt (0) der Katalog, sonst die Träger des Projekts. Der
         /// Dialog lädt einen Träger (<c>TraegerLaden</c>), die Karte schreibt in dessen Stand, und
-        /// <c>Speichern</c> schreibt den zuletzt geladenen Stand.
+        /// <c>Speichern</c> schreibt den zuletzt geladenen Stand und lädt ihn danach neu.
         /// </summary>
         internal static IReadOnlyDictionary<string, object> EnergietraegerGaben(int idProjekt)
         {
@@ -46,7 +46,13 @@ namespace WindowsFormsApplication1
                 [nameof(EnergietraegerDialog.Katalogkontext)] = katalog,
                 [nameof(EnergietraegerDialog.TraegerLaden)] = (Func<int, EnergietraegerAnsicht>)Laden,
                 [nameof(EnergietraegerDialog.Nachrechnen)] = (Func<EnergietraegerAnsicht>)(() => ansicht),
-                [nameof(EnergietraegerDialog.Speichern)] = (Func<bool>)(() => aktuell > 0 && ansicht.Stand != null && PreiseSchreiben(idProjekt, aktuell, ansicht.Stand)),
+                // Nach dem Schreiben gilt der gelesene Stand (Preise und Historie), den der Dialog nachrechnet.
+                [nameof(EnergietraegerDialog.Speichern)] = (Func<bool>)(() =>
+                {
+                    if (aktuell <= 0 || ansicht.Stand == null || !PreiseSchreiben(idProjekt, aktuell, ansicht.Stand)) return false;
+                    Laden(aktuell);
+                    return true;
+                }),
                 [nameof(EnergietraegerDialog.SpeichernGrund)] = (Func<string>)(() => MyResource.Resource.ADM_TIP_SPEICHERN_UNVERAENDERT),
             };
             if (Liste().FirstOrDefault()?.Traeger is int erster) gaben[nameof(EnergietraegerDialog.TraegerVorwahl)] = (int?)erster;
@@ -71,6 +77,7 @@ namespace WindowsFormsApplication1
                     DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"name\") VALUES (?)", new DbParam("?", name.Trim()));
                     return Ganz(DataRepository.ExecuteScalar("SELECT MAX(\"id\") FROM \"energy_carrier\""));
                 });
+                gaben[nameof(EnergietraegerDialog.TraegerLoeschen)] = (Func<(bool Ok, string Grund)>)(() => EnergietraegerLoeschen(aktuell));
             }
             else
             {
@@ -86,6 +93,28 @@ namespace WindowsFormsApplication1
                 });
             }
             return gaben;
+        }
+
+        /// <summary>
+        /// Löscht einen Träger des Katalogs mit seinen Preisständen und Emissionswerten. Führt ihn
+        /// eine Anlage (Träger, Antrieb, Kühlung) oder ein Projekt, bleibt er; der Grund nennt die Projekte.
+        /// </summary>
+        internal static (bool Ok, string Grund) EnergietraegerLoeschen(int id)
+        {
+            DataTable projekte = DataRepository.GetDataTable(
+                "SELECT DISTINCT COALESCE(p.\"Projektname\", n.\"ID_Projekt\") FROM (SELECT \"ID_Projekt\" FROM \"Tab_Energieanlagen\" "
+                + "WHERE \"ID_Carrier\" = ? OR \"Antrieb_ID_Carrier\" = ? OR \"Kuehl_CarrierId\" = ? "
+                + "UNION SELECT \"ID_Projekt\" FROM \"energy_project_settings\" WHERE \"ID_Energieträger\" = ?) n "
+                + "LEFT JOIN \"Tab_Projekt\" p ON p.\"ID\" = n.\"ID_Projekt\" ORDER BY 1",
+                new DbParam("?", id), new DbParam("?", id), new DbParam("?", id), new DbParam("?", id));
+            if (projekte.Rows.Count > 0)
+                return (false, string.Join(", ", projekte.Rows.Cast<DataRow>().Select(r => Text(r[0]))));
+            using DbVorgang v = DataRepository.Vorgang();
+            v.Ausfuehren("DELETE FROM \"energy_price\" WHERE \"carrier_id\" = ?", new DbParam("?", id));
+            v.Ausfuehren("DELETE FROM \"emissionswert\" WHERE \"carrier_id\" = ?", new DbParam("?", id));
+            v.Ausfuehren("DELETE FROM \"energy_carrier\" WHERE \"id\" = ?", new DbParam("?", id));
+            v.Commit();
+            return (true, "");
         }
 
         /// <summary>
