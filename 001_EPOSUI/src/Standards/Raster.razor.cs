@@ -116,6 +116,9 @@ public class Raster<TZeile> : ComponentBase
         builder.AddElementReferenceCapture(4, verweis => _huelle = verweis);
 
         builder.OpenComponent<QuickGrid<TZeile>>(5);
+        // QuickGrid loads its plain rows only while it holds no Virtualize part; a switch of
+        // virtualisation therefore builds a new grid, which loads the rows of the new mode.
+        builder.SetKey(Virtualisiert);
         builder.AddComponentParameter(6, "Items", Zeilen);
         builder.AddComponentParameter(7, "Class", Klasse);
         builder.AddComponentParameter(8, "Virtualize", Virtualisiert);
