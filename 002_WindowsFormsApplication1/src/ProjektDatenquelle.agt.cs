@@ -13,36 +13,111 @@ namespace WindowsFormsApplication1
     /// Listenköpfe der Art, das Spaltenprofil des Katalogs (Schlüssel <c>BEDARF_</c> + Art, den der
     /// Dialog für seinen Filterstand nimmt) und die Gaben des Typstamm-Dialogs, mit dem „Neu“ und
     /// „Ändern“ einen Katalogsatz (Name, Typ, Beschreibung, zwölf Monatswerte, bei der Prozesswärme
-    /// Vor- und Rücklauf) in die Kopftabelle der Art schreiben.
+    /// Vor- und Rücklauf) in die Kopftabelle der Art schreiben, und die des Typprofils, in dem „Neu“
+    /// einen Verbrauchertyp anlegt. Katalogprofil, Typstamm und Typprofil nimmt auch der
+    /// Bedarfskatalog des Menüs.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
         /// <summary>
-        /// Ergänzt die Gaben einer Bedarfsseite um Titel, Listenköpfe, Katalogprofil und Typstamm, beim
-        /// Stromlastprofil um das Aufnehmen aus dem Katalog.
+        /// Ergänzt die Gaben einer Bedarfsseite um Titel, Listenköpfe, die Bezeichnung des Jahresverbrauchs,
+        /// Katalogprofil, Typstamm und Typprofil, bei Stromverbrauchern und Kälte um das Aufnehmen aus dem Katalog.
         /// </summary>
         private static void BedarfsseiteErgaenzen(BedarfsArt art, int idProjekt, Dictionary<string, object> gaben)
         {
-            string Art(string vorsilbe) => MyResource.Resource.ResourceManager.GetString(vorsilbe + art switch
+            gaben[nameof(BedarfsProfileDialog.TitelText)] = Bedarfstext("BPF_TITEL_", art);
+            gaben[nameof(BedarfsProfileDialog.LabelProjektliste)] = Bedarfstext("BPF_LBL_PROJEKTLISTE_", art);
+            gaben[nameof(BedarfsProfileDialog.LabelKatalog)] = Bedarfstext("BPF_LBL_KATALOG_", art);
+            gaben[nameof(BedarfsProfileDialog.LabelJahresverbrauch)] = Bedarfstext("BPF_LBL_JAHRESVERBRAUCH_", art);
+            BedarfskatalogErgaenzen(art, gaben);
+            if (art is BedarfsArt.Stromverbraucher or BedarfsArt.Kaelte && !gaben.ContainsKey(nameof(BedarfsProfileDialog.Aufnehmen)) && idProjekt > 0)
+                gaben[nameof(BedarfsProfileDialog.Aufnehmen)] = (Func<string, BedarfsProfilZeile>)(name => StromverbraucherAufnehmen(idProjekt, name, art));
+        }
+
+        /// <summary>
+        /// Der Ressourcentext aus <paramref name="vorsilbe"/> und dem Kürzel der Art (die Bedarfsseite
+        /// BW/PROZ/KAELTE/STROM, der Bedarfskatalog des Menüs <paramref name="katalog"/>
+        /// BRAUCHWASSER/PROZESS/KAELTE/STROM); ohne Text die Vorsilbe.
+        /// </summary>
+        private static string Bedarfstext(string vorsilbe, BedarfsArt art, bool katalog = false)
+            => MyResource.Resource.ResourceManager.GetString(vorsilbe + art switch
             {
                 BedarfsArt.Stromverbraucher => "STROM",
-                BedarfsArt.Brauchwasser => "BW",
+                BedarfsArt.Brauchwasser => katalog ? "BRAUCHWASSER" : "BW",
                 BedarfsArt.Kaelte => "KAELTE",
-                _ => "PROZ",
+                _ => katalog ? "PROZESS" : "PROZ",
             }, MyResource.Resource.Culture) ?? vorsilbe;
-            gaben[nameof(BedarfsProfileDialog.TitelText)] = Art("BPF_TITEL_");
-            gaben[nameof(BedarfsProfileDialog.LabelProjektliste)] = Art("BPF_LBL_PROJEKTLISTE_");
-            gaben[nameof(BedarfsProfileDialog.LabelKatalog)] = Art("BPF_LBL_KATALOG_");
+
+        /// <summary>
+        /// Was Bedarfsseite und Bedarfskatalog des Menüs teilen: das Spaltenprofil des Katalogs, den
+        /// Typstamm, mit dem „Neu“ und „Ändern“ einen Katalogsatz schreiben, und das Typprofil, in dem
+        /// „Neu“ einen Verbrauchertyp anlegt (<see cref="BedarfstypProfilGaben"/>).
+        /// </summary>
+        private static void BedarfskatalogErgaenzen(BedarfsArt art, IDictionary<string, object> gaben)
+        {
             gaben[nameof(BedarfsProfileDialog.Katalogprofil)] = Katalogfilterprofil.AusSpalten("BEDARF_" + art, new[]
             {
                 new Katalogspalte("BEZEICHNER", MyResource.Resource.ResourceManager.GetString("KFLT_SP_BEZEICHNER", MyResource.Resource.Culture) ?? "BEZEICHNER", "",
                     Katalogspaltenart.Text, true, true, Katalogspaltenrang.Immer),
             });
-            if (art is BedarfsArt.Stromverbraucher or BedarfsArt.Kaelte && !gaben.ContainsKey(nameof(BedarfsProfileDialog.Aufnehmen)) && idProjekt > 0)
-                gaben[nameof(BedarfsProfileDialog.Aufnehmen)] = (Func<string, BedarfsProfilZeile>)(name => StromverbraucherAufnehmen(idProjekt, name, art));
             if (DataRepository.TabelleVorhanden(BedarfStammCtrl.KopfTabelle(art)))
                 gaben[nameof(BedarfsProfileDialog.TypStammGaben)] = (Func<string, string, string, bool, IReadOnlyDictionary<string, object>>)((name, beschreibung, typ, neu) =>
                     BedarfstypGaben(art, name, beschreibung, typ, neu));
+            if (DataRepository.TabelleVorhanden(BedarfStammCtrl.TypKatalog(art).Item1))
+                gaben[nameof(BedarfsProfileDialog.TypProfilGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() => BedarfstypProfilGaben(art));
+        }
+
+        /// <summary>Die Verbrauchertypen der Art aus ihrem Typkatalog, nach Namen.</summary>
+        private static List<string> Bedarfstypen(BedarfsArt art)
+        {
+            var (typStamm, spalte) = BedarfStammCtrl.TypKatalog(art);
+            return DataRepository.TabelleVorhanden(typStamm)
+                ? DataRepository.GetDataTable("SELECT DISTINCT \"" + spalte + "\" FROM \"" + typStamm + "\" WHERE IFNULL(\"" + spalte + "\", '') <> '' ORDER BY 1").Rows
+                    .Cast<DataRow>().Select(r => Text(r[0])).ToList()
+                : new List<string>();
+        }
+
+        /// <summary>
+        /// Die Gaben des Typprofils (<see cref="TypProfilDialog"/>) über dem Typkatalog der Art:
+        /// Name, Beschreibung und die Woche in den Spalten „1“ bis „168“ (Tag · 24 + Stunde + 1), die
+        /// das Aufnehmen in die Projektkopie übernimmt. „Neu“ legt den Typ an, bei der Prozesswärme
+        /// über <see cref="ProzesswaermeStammCtrl.TypNew"/>; ein ausgelieferter Typ (<c>ReadOnly</c>)
+        /// wird weder geschrieben noch gelöscht.
+        /// </summary>
+        private static IReadOnlyDictionary<string, object> BedarfstypProfilGaben(BedarfsArt art)
+        {
+            var (typStamm, spalte) = BedarfStammCtrl.TypKatalog(art);
+            string[] stunden = Enumerable.Range(1, 168).Select(h => h.ToString(CultureInfo.InvariantCulture)).ToArray();
+            DataRow? Satz(string typ)
+            {
+                DataTable t = DataRepository.GetDataTable("SELECT * FROM \"" + typStamm + "\" WHERE \"" + spalte + "\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", typ ?? ""));
+                return t.Rows.Count == 0 ? null : t.Rows[0];
+            }
+            bool Geschuetzt(string typ) => Satz(typ) is DataRow r && Ganz(r["ReadOnly"]) != 0;
+            bool Anlegen(string typ) => Satz(typ) == null && (art == BedarfsArt.Prozesswaerme ? ProzesswaermeStammCtrl.TypNew(typ) > 0
+                : DataRepository.ExecuteNonQuery("INSERT INTO \"" + typStamm + "\" (\"" + spalte + "\", \"ReadOnly\") VALUES (?, 0)", new DbParam("?", typ)) > 0);
+            bool Schreiben(string typ, double[,] werte, string beschreibung) => !Geschuetzt(typ) && DataRepository.ExecuteNonQuery(
+                "UPDATE \"" + typStamm + "\" SET \"Beschreibung\" = ?, " + string.Join(", ", stunden.Select(s => "\"" + s + "\" = ?")) + " WHERE \"" + spalte + "\" = ?",
+                new[] { new DbParam("?", beschreibung ?? "") }.Concat(stunden.Select((_, i) => new DbParam("?", werte[i / 24, i % 24])))
+                    .Append(new DbParam("?", typ)).ToArray()) > 0;
+            return new Dictionary<string, object>
+            {
+                [nameof(TypProfilDialog.Typen)] = (Func<IReadOnlyList<string>>)(() => Bedarfstypen(art)),
+                [nameof(TypProfilDialog.Lies)] = (Func<string, (string Beschreibung, double[,] Werte)?>)(typ =>
+                {
+                    if (Satz(typ) is not DataRow r) return null;
+                    var werte = new double[7, 24];
+                    for (int i = 0; i < 168; i++) werte[i / 24, i % 24] = Zahl(r[stunden[i]]) ?? 0;
+                    return (Text(r["Beschreibung"]), werte);
+                }),
+                [nameof(TypProfilDialog.Speichern)] = (Func<string, double[,], string, bool>)Schreiben,
+                [nameof(TypProfilDialog.Neu)] = (Func<string, bool>)Anlegen,
+                [nameof(TypProfilDialog.SpeichernUnter)] = (Func<string, double[,], string, bool>)((typ, werte, beschreibung) => Anlegen(typ) && Schreiben(typ, werte, beschreibung)),
+                [nameof(TypProfilDialog.Loeschen)] = (Func<string, bool>)(typ => !Geschuetzt(typ) && DataRepository.ExecuteNonQuery(
+                    "DELETE FROM \"" + typStamm + "\" WHERE \"" + spalte + "\" = ?", new DbParam("?", typ ?? "")) > 0),
+                [nameof(TypProfilDialog.IstReadOnly)] = (Func<string, bool>)Geschuetzt,
+                [nameof(TypProfilDialog.Existiert)] = (Func<string, bool>)(typ => Satz(typ) != null),
+            };
         }
 
         /// <summary>
@@ -107,14 +182,7 @@ namespace WindowsFormsApplication1
             {
                 [nameof(TypStammDialog.Modus)] = neu ? KatalogModus.Neu : KatalogModus.Bearbeiten,
                 [nameof(TypStammDialog.Daten)] = daten,
-                [nameof(TypStammDialog.Typen)] = (Func<IReadOnlyList<string>>)(() =>
-                {
-                    var (typStamm, spalte) = BedarfStammCtrl.TypKatalog(art);
-                    return DataRepository.TabelleVorhanden(typStamm)
-                        ? DataRepository.GetDataTable("SELECT DISTINCT \"" + spalte + "\" FROM \"" + typStamm + "\" WHERE IFNULL(\"" + spalte + "\", '') <> '' ORDER BY 1").Rows
-                            .Cast<DataRow>().Select(r => Text(r[0])).ToList()
-                        : new List<string>();
-                }),
+                [nameof(TypStammDialog.Typen)] = (Func<IReadOnlyList<string>>)(() => Bedarfstypen(art)),
                 [nameof(TypStammDialog.Exists)] = (Func<string, bool>)(n => Ganz(DataRepository.ExecuteScalar(
                     "SELECT COUNT(*) FROM \"" + stamm + "\" WHERE \"Bezeichner\" = ?", new DbParam("?", (n ?? "").Trim()))) > 0),
                 [nameof(TypStammDialog.Speichern)] = (Func<TypStammDaten, bool, string, KatalogSpeicherErgebnis>)((d, anlegen, unter) =>

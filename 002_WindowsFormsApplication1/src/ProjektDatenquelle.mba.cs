@@ -13,8 +13,10 @@ namespace WindowsFormsApplication1
     /// Die Gaben der Bedarfskataloge aus dem Menü (Form_Brauchwasser_Admin, Form_Prozesswaerme_Admin,
     /// Form_Kaeltebedarf_Admin, Form_Stromverbraucher_Admin): der <see cref="BedarfAdminDialog"/> über
     /// der Kopftabelle des Katalogs (<see cref="BedarfStammCtrl.KopfTabelle"/>), die auch die
-    /// Bedarfsseiten des Projekts lesen, mit Typ, Beschreibung und Monatswerten; die Typen aus dem
-    /// Typkatalog der Art. Ein ausgelieferter Satz (<c>ReadOnly</c>) wird weder geschrieben noch gelöscht.
+    /// Bedarfsseiten des Projekts lesen, mit Typ, Beschreibung und Monatswerten, Titel und Knopftexten
+    /// der Art; die Typen aus dem Typkatalog der Art. Katalogprofil, „Neu“ (Typstamm) und das Typprofil
+    /// teilt der Katalog mit der Bedarfsseite (<c>BedarfskatalogErgaenzen</c>). Ein ausgelieferter Satz
+    /// (<c>ReadOnly</c>) wird weder geschrieben noch gelöscht.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -36,7 +38,8 @@ namespace WindowsFormsApplication1
             if (ziel == null || !BEDARFSKATALOGE.TryGetValue(ziel, out BedarfsArt art)) return null;
             string stamm = BedarfStammCtrl.KopfTabelle(art);
             if (!DataRepository.TabelleVorhanden(stamm)) return null;
-            var (typStamm, typSpalte) = BedarfStammCtrl.TypKatalog(art);
+            // Die Summe, die das Aufnehmen ins Projekt vor den Monatswerten liest, folgt ihnen.
+            bool summe = DataRepository.SpalteVorhanden(stamm, "Summe");
             DataRow? Satz(string name)
             {
                 DataTable t = DataRepository.GetDataTable($"SELECT * FROM \"{stamm}\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("@name", name ?? ""));
@@ -47,31 +50,40 @@ namespace WindowsFormsApplication1
                 DataRow? r = Satz(name);
                 return r == null ? null : MONATSSPALTEN.Select(s => r.Table.Columns.Contains(s) ? Zahl(r[s]) ?? 0d : 0d).ToArray();
             }
-            return new Dictionary<string, object?>
+            var gaben = new Dictionary<string, object>
             {
                 [nameof(BedarfAdminDialog.Art)] = art,
+                [nameof(BedarfAdminDialog.TitelText)] = Bedarfstext("BADM_TITEL_", art, true),
+                [nameof(BedarfAdminDialog.LabelKatalog)] = Bedarfstext("BADM_LBL_KATALOG_", art, true),
+                [nameof(BedarfAdminDialog.LabelJahressumme)] = Bedarfstext("BADM_LBL_JAHRESSUMME_", art, true),
+                // Die Monatswerte stehen in MWh (die Simulation nimmt die Summe mal 1000 kWh), auch beim Strom.
+                [nameof(BedarfAdminDialog.EinheitText)] = Resource.BADM_EINHEIT_WAERME,
+                [nameof(BedarfAdminDialog.BtnNeuText)] = Bedarfstext("BADM_BTN_NEU_", art, true),
+                [nameof(BedarfAdminDialog.BtnAendernText)] = Bedarfstext("BADM_BTN_AENDERN_", art, true),
+                [nameof(BedarfAdminDialog.BtnLoeschenText)] = Bedarfstext("BADM_BTN_LOESCHEN_", art, true),
+                [nameof(BedarfAdminDialog.BtnTypAendernText)] = Bedarfstext("BADM_BTN_TYP_", art, true),
+                [nameof(BedarfAdminDialog.MeldungKeineWahl)] = Bedarfstext("BADM_MSG_KEINE_WAHL_", art, true),
                 [nameof(BedarfAdminDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() =>
                     DataRepository.GetDataTable($"SELECT * FROM \"{stamm}\" ORDER BY \"Bezeichner\", \"ID\"").Rows.Cast<DataRow>()
                         .Select(r => new Katalogfilterzeile(Ganz(r["ID"]), Text(r["Bezeichner"]))
                         {
                             Schluessel = Text(r["Bezeichner"]),
                             Geschuetzt = r.Table.Columns.Contains("ReadOnly") && Ganz(r["ReadOnly"]) != 0,
-                        }.MitText("TYP", r.Table.Columns.Contains("Typ") ? Text(r["Typ"]) : "")).ToList()),
+                        }.MitText("BEZEICHNER", Text(r["Bezeichner"])).MitText("TYP", r.Table.Columns.Contains("Typ") ? Text(r["Typ"]) : "")).ToList()),
                 [nameof(BedarfAdminDialog.Kopf)] = (Func<string, (string Beschreibung, string Typ)?>)(name =>
                     Satz(name) is DataRow r ? (Text(r["Beschreibung"]), r.Table.Columns.Contains("Typ") ? Text(r["Typ"]) : "") : null),
                 [nameof(BedarfAdminDialog.Monatswerte)] = (Func<string, double[]?>)Monate,
                 [nameof(BedarfAdminDialog.Jahressumme)] = (Func<string, string?>)(name =>
                     Monate(name) is double[] m ? m.Sum().ToString("N1", CultureInfo.CurrentCulture) : null),
-                [nameof(BedarfAdminDialog.Typen)] = (Func<IReadOnlyList<string>>)(() => !DataRepository.TabelleVorhanden(typStamm)
-                    ? new List<string>()
-                    : DataRepository.GetDataTable($"SELECT \"{typSpalte}\" FROM \"{typStamm}\" ORDER BY \"{typSpalte}\"").Rows.Cast<DataRow>()
-                        .Select(r => Text(r[0])).Where(t => t.Length > 0).Distinct().ToList()),
+                [nameof(BedarfAdminDialog.Typen)] = (Func<IReadOnlyList<string>>)(() => Bedarfstypen(art)),
                 [nameof(BedarfAdminDialog.Exists)] = (Func<string, bool>)(name => Satz(name) != null),
                 [nameof(BedarfAdminDialog.Speichern)] = (Func<string, string, string, double[], KatalogSpeicherErgebnis>)((name, typ, beschreibung, werte) =>
                     Erzeugersatz(stamm, name, () => DataRepository.ExecuteNonQuery(
-                        $"UPDATE \"{stamm}\" SET \"Typ\" = ?, \"Beschreibung\" = ?, " + string.Join(", ", MONATSSPALTEN.Select(s => "\"" + s + "\" = ?")) + " WHERE \"Bezeichner\" = ?",
+                        $"UPDATE \"{stamm}\" SET \"Typ\" = ?, \"Beschreibung\" = ?, " + string.Join(", ", MONATSSPALTEN.Select(s => "\"" + s + "\" = ?"))
+                            + (summe ? ", \"Summe\" = ?" : "") + " WHERE \"Bezeichner\" = ?",
                         new[] { new DbParam("@typ", typ ?? ""), new DbParam("@beschreibung", beschreibung ?? "") }
                             .Concat(MONATSSPALTEN.Select((s, i) => new DbParam("@m" + i, werte != null && i < werte.Length ? werte[i] : 0d)))
+                            .Concat(summe ? new[] { new DbParam("@summe", werte?.Take(12).Sum() ?? 0d) } : Array.Empty<DbParam>())
                             .Append(new DbParam("@name", name)).ToArray()),
                         string.Format(CultureInfo.CurrentCulture, Resource.KAT_MSG_KATALOGSATZ_GESPEICHERT, name))),
                 [nameof(BedarfAdminDialog.Loeschen)] = (Func<string, BedarfLoeschAusgang>)(name =>
@@ -83,6 +95,8 @@ namespace WindowsFormsApplication1
                         ? BedarfLoeschAusgang.Geloescht : BedarfLoeschAusgang.Fehlgeschlagen;
                 }),
             };
+            BedarfskatalogErgaenzen(art, gaben);
+            return gaben;
         }
     }
 }

@@ -665,6 +665,17 @@ public partial class BedarfAdminDialog : IDisposable
         _typProfilOffen = _typProfilGaben != null;
     }
 
+    /// <summary>Schließt das Typprofil; ein dort angelegter Typ steht danach in der Typauswahl des Satzes.</summary>
+    private void TypProfilFertig()
+    {
+        _typProfilOffen = false;
+        _typliste = Katalogladung.Lesen(Typen, TitelText, out var typFehler);
+        if (_listeFehler.Length == 0)
+        {
+            _listeFehler = typFehler;
+        }
+    }
+
     private void BeiLoeschen()
     {
         if (Loeschen == null)
