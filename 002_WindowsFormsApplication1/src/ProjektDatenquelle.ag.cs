@@ -231,7 +231,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Seite eines Bedarfs: die Zuordnungen des Projekts, der Katalog der Art, bei der
-        /// Prozesswärme das Aufnehmen aus dem Katalog (Projektkopie und Zuordnung) und das
+        /// Prozesswärme das Aufnehmen aus dem Katalog (Projektkopie und Zuordnung mit der Summe ihrer Monatswerte) und das
         /// Speichern der Liste; <c>null</c> ohne gespeichertes Projekt.
         /// </summary>
         private static IReadOnlyDictionary<string, object> BedarfsseiteGaben(BedarfsArt art, int idProjekt, List<BedarfsProfilZeile> zeilen, Action geaendert)
@@ -247,7 +247,7 @@ namespace WindowsFormsApplication1
                     string stamm = BedarfStammCtrl.KopfTabelle(art);
                     if (!DataRepository.TabelleVorhanden(stamm)) return new List<Katalogfilterzeile>();
                     return DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\" FROM \"" + stamm + "\" ORDER BY \"Bezeichner\", \"ID\"").Rows
-                        .Cast<DataRow>().Select(r => new Katalogfilterzeile(Ganz(r[0]), Text(r[1])).MitText("BEZEICHNER", Text(r[1]))).ToList();
+                        .Cast<DataRow>().Select(r => new Katalogfilterzeile(Ganz(r[0]), Text(r[1])) { Schluessel = Text(r[1]) }.MitText("BEZEICHNER", Text(r[1]))).ToList();
                 }),
                 [nameof(BedarfsProfileDialog.Speichern)] = (Func<string>)(() => BedarfeSchreiben(art, idProjekt, zeilen)),
                 [nameof(BedarfsProfileDialog.Geaendert)] = geaendert,
@@ -259,8 +259,8 @@ namespace WindowsFormsApplication1
                     int idKopie = ProzesswaermeStammCtrl.CopyFromStamm(name, idProjekt);
                     if (idKopie <= 0) throw new InvalidOperationException(name);
                     using DbVorgang v = DataRepository.Vorgang();
-                    int id = v.EinfuegenUndId("INSERT INTO \"Z_Projekt_Prozesswaerme\" (\"ID_Projekt\", \"ID_Prozesswaerme\", \"Summe\") VALUES (?, ?, 0)",
-                        new DbParam("?", idProjekt), new DbParam("?", idKopie));
+                    int id = v.EinfuegenUndId("INSERT INTO \"Z_Projekt_Prozesswaerme\" (\"ID_Projekt\", \"ID_Prozesswaerme\", \"Summe\") VALUES (?, ?, ?)",
+                        new DbParam("?", idProjekt), new DbParam("?", idKopie), new DbParam("?", Bedarfsprofilkopie.Monate(Bedarfsprofilkopie.Prozesswaerme, idKopie)?.Sum() ?? 0d));
                     v.Commit();
                     return Bedarfszeilen(art, idProjekt, id).First();
                 });

@@ -21,7 +21,8 @@ namespace WindowsFormsApplication1
     {
         /// <summary>
         /// Ergänzt die Gaben einer Bedarfsseite um Titel, Listenköpfe, die Bezeichnung des Jahresverbrauchs,
-        /// Katalogprofil, Typstamm und Typprofil, bei Stromverbrauchern und Kälte um das Aufnehmen aus dem Katalog.
+        /// Kopf und Jahressumme des gewählten Katalogsatzes, Katalogprofil, Typstamm und Typprofil, bei
+        /// Stromverbrauchern und Kälte um das Aufnehmen aus dem Katalog.
         /// </summary>
         private static void BedarfsseiteErgaenzen(BedarfsArt art, int idProjekt, Dictionary<string, object> gaben)
         {
@@ -29,6 +30,15 @@ namespace WindowsFormsApplication1
             gaben[nameof(BedarfsProfileDialog.LabelProjektliste)] = Bedarfstext("BPF_LBL_PROJEKTLISTE_", art);
             gaben[nameof(BedarfsProfileDialog.LabelKatalog)] = Bedarfstext("BPF_LBL_KATALOG_", art);
             gaben[nameof(BedarfsProfileDialog.LabelJahresverbrauch)] = Bedarfstext("BPF_LBL_JAHRESVERBRAUCH_", art);
+            // Kopf und Jahressumme des gewählten Katalogsatzes für Satzfeld und Gruppe „Profil“.
+            string stamm = BedarfStammCtrl.KopfTabelle(art);
+            DataRow? Satz(string name) => DataRepository.TabelleVorhanden(stamm) && DataRepository.GetDataTable("SELECT * FROM \"" + stamm
+                + "\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", name ?? "")).Rows is { Count: > 0 } zeilen ? zeilen[0] : null;
+            double? Spalte(DataRow r, string spalte) => r.Table.Columns.Contains(spalte) ? Zahl(r[spalte]) : null;
+            gaben[nameof(BedarfsProfileDialog.Info)] = (Func<string, BedarfsProfilInfo>)(name => Satz(name) is DataRow r
+                ? new BedarfsProfilInfo(Text(r["Bezeichner"]), Text(r["Beschreibung"]), Text(r["Typ"]), Spalte(r, "Vorlauf"), Spalte(r, "Ruecklauf"))
+                : null!);
+            gaben[nameof(BedarfsProfileDialog.Jahressumme)] = (Func<string, double>)(name => Satz(name) is DataRow r ? Katalogsumme(r) : 0);
             BedarfskatalogErgaenzen(art, gaben);
             if (art is BedarfsArt.Stromverbraucher or BedarfsArt.Kaelte && !gaben.ContainsKey(nameof(BedarfsProfileDialog.Aufnehmen)) && idProjekt > 0)
                 gaben[nameof(BedarfsProfileDialog.Aufnehmen)] = (Func<string, BedarfsProfilZeile>)(name => StromverbraucherAufnehmen(idProjekt, name, art));
@@ -136,8 +146,7 @@ namespace WindowsFormsApplication1
             if (t.Rows.Count == 0) throw new InvalidOperationException(name);
             DataRow r = t.Rows[0];
             var spalten = DataRepository.SpaltenVonTabelle(kopie).Where(c => t.Columns.Contains(c) && c is not ("ID" or "ID_Projekt" or "ID_Stamm" or "ReadOnly")).ToList();
-            double summe = t.Columns.Contains("Summe") && r["Summe"] is not DBNull ? Zahl(r["Summe"]) ?? 0
-                : Enumerable.Range(1, 12).Sum(m => Zahl(r["Monat_" + m.ToString(CultureInfo.InvariantCulture)]) ?? 0);
+            double summe = Katalogsumme(r);
             int id;
             using (DbVorgang v = DataRepository.Vorgang())
             {
@@ -158,6 +167,11 @@ namespace WindowsFormsApplication1
             }
             return Bedarfszeilen(art, idProjekt, id).First();
         }
+
+        /// <summary>Die Jahressumme eines Katalogsatzes [MWh]: seine Summe, wo er sie führt, sonst die seiner Monatswerte.</summary>
+        private static double Katalogsumme(DataRow r)
+            => r.Table.Columns.Contains("Summe") && r["Summe"] is not DBNull ? Zahl(r["Summe"]) ?? 0
+                : Enumerable.Range(1, 12).Sum(m => Zahl(r["Monat_" + m.ToString(CultureInfo.InvariantCulture)]) ?? 0);
 
         /// <summary>
         /// Die Gaben des Typstamm-Dialogs zu einem Katalogsatz der Art: neu mit dem erfragten Namen und
