@@ -20,7 +20,7 @@ namespace WindowsFormsApplication1
     public sealed partial class ProjektDatenquelle
     {
         /// <summary>
-        /// Ergänzt die Gaben einer Bedarfsseite um Titel, Listenköpfe, die Bezeichnung des Jahresverbrauchs,
+        /// Ergänzt die Gaben einer Bedarfsseite um Titel, Listenköpfe, die Bezeichnungen von Jahresverbrauch und Summe,
         /// Kopf und Jahressumme des gewählten Katalogsatzes, Katalogprofil, Typstamm und Typprofil, bei
         /// Stromverbrauchern und Kälte um das Aufnehmen aus dem Katalog.
         /// </summary>
@@ -30,6 +30,7 @@ namespace WindowsFormsApplication1
             gaben[nameof(BedarfsProfileDialog.LabelProjektliste)] = Bedarfstext("BPF_LBL_PROJEKTLISTE_", art);
             gaben[nameof(BedarfsProfileDialog.LabelKatalog)] = Bedarfstext("BPF_LBL_KATALOG_", art);
             gaben[nameof(BedarfsProfileDialog.LabelJahresverbrauch)] = Bedarfstext("BPF_LBL_JAHRESVERBRAUCH_", art);
+            gaben[nameof(BedarfsProfileDialog.LabelSumme)] = Bedarfstext("BPF_LBL_SUMME_", art);
             // Kopf und Jahressumme des gewählten Katalogsatzes für Satzfeld und Gruppe „Profil“.
             string stamm = BedarfStammCtrl.KopfTabelle(art);
             DataRow? Satz(string name) => DataRepository.TabelleVorhanden(stamm) && DataRepository.GetDataTable("SELECT * FROM \"" + stamm

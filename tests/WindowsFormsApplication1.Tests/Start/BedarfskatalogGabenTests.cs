@@ -112,7 +112,7 @@ public class BedarfskatalogGabenTests
         using var ctx = Kontext();
         var seite = ProjektDatenquelleKatalogGabenTests.Zeigen<BedarfsProfileDialog>(ctx,
             new ProjektDatenquelle().KaeltebedarfGaben(7)!.ToDictionary(g => g.Key, g => (object?)g.Value));
-        Assert.Equal(Resource.BPF_LBL_JAHRESVERBRAUCH_KAELTE, seite.Instance.LabelJahresverbrauch);
+        Assert.Equal((Resource.BPF_LBL_JAHRESVERBRAUCH_KAELTE, Resource.BPF_LBL_SUMME_KAELTE), (seite.Instance.LabelJahresverbrauch, seite.Instance.LabelSumme));
 
         // Ein Klick auf den Namen wählt den Katalogsatz; das Satzfeld nennt Name, Typ und Jahressumme.
         seite.FindAll(".epos-zeilenzelle-text").Single(e => e.TextContent.Trim() == "Serverraum").ParentElement!.Click();
