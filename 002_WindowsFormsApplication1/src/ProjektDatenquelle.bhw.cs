@@ -67,22 +67,24 @@ namespace WindowsFormsApplication1
                 werte.Select(w => new DbParam("?", w)).Append(new DbParam("?", a.IdBhkw)).ToArray()) > 0;
         }
 
-        /// <summary>Die Ergebnisse der BHKW-Wirtschaftlichkeit je Projekt (erwartetes Szenario).</summary>
+        /// <summary>Die Ergebnisse der BHKW-Wirtschaftlichkeit je Projekt (erwartetes Szenario, <see cref="Zahlungsrechnung"/>).</summary>
         internal static IReadOnlyList<WirtschaftlichkeitErgebnis> BhkwErgebnisse(IReadOnlyList<int> projekte) =>
-            (projekte ?? Array.Empty<int>()).Where(id => id > 0).Distinct().Select(BhkwErgebnis).ToList();
+            (projekte ?? Array.Empty<int>()).Where(id => id > 0).Distinct()
+                .Select(id => Zahlungsrechnung(id, WirtschaftlichkeitSzenario.ERWARTET).Ergebnis).ToList();
 
         /// <summary>
-        /// Das Ergebnis eines Projekts mit seinen BHKW. Die Einspeisung des BHKW
+        /// Die Erlöse der BHKW eines Ergebnisses: die Module, ihre Stunden und der Einspeiseerlös KWK
+        /// des ersten Jahres kommen an das Ergebnis, der KWKG-Zuschlag je Jahr (Länge
+        /// <paramref name="laenge"/>) ist der Rückgabewert. Die Einspeisung des BHKW
         /// (<c>Tab_ErgebnisBHKW.Stromeinspeisung</c>) verteilt sich im Verhältnis ihrer Erzeugung
         /// auf die Module; der Rest ist Eigenverbrauch. Die vergüteten Stunden je Jahr
         /// (<see cref="KwkgJahresbetrag.VerguetetH"/>) zählen gegen das Kontingent; ist es
         /// aufgebraucht, endet der Zuschlag.
         /// </summary>
-        private static WirtschaftlichkeitErgebnis BhkwErgebnis(int idProjekt)
+        private static double[] BhkwErloese(int idProjekt, WirtschaftlichkeitErgebnis e, WirtschaftlichkeitParameter p, int laenge)
         {
-            var (e, bild, _) = Zahlungsrechnung(idProjekt, WirtschaftlichkeitSzenario.ERWARTET);
-            WirtschaftlichkeitParameter p = WirtParameter(idProjekt);
-            if (e.IdErgebnis <= 0) return e;
+            var kwkgJeJahr = new double[laenge];
+            if (e.IdErgebnis <= 0) return kwkgJeJahr;
             var anlagen = new Dictionary<int, KwkgAnlagenAngabe>();
             foreach (KwkgAnlagenAngabe a in new ProjektDatenquelle().BhkwDaten(idProjekt)?.Anlagen ?? new List<KwkgAnlagenAngabe>()) anlagen[a.IdBhkw] = a;
             DataTable module = DataRepository.GetDataTable(
@@ -95,7 +97,6 @@ namespace WindowsFormsApplication1
             int jahr = p.KwkgInbetriebnahme?.Year ?? DateTime.Now.Year;
             Func<string, int, GesetzParameter> katalog = new GesetzKatalog().Fuer;
             double abschlag = KwkgJahresbetrag.Abschlag(p.KwkgAbschlagNegativ);
-            var kwkgJeJahr = new double[bild.NominalReihe.Length];
             foreach (DataRow r in module.Rows)
             {
                 double strom = Zahl(r[2]) ?? 0.0;
@@ -126,14 +127,7 @@ namespace WindowsFormsApplication1
                 }
             }
             e.KwkgErloesJahr1 = kwkgJeJahr.Length > 1 ? kwkgJeJahr[1] : 0.0;
-            e.EinspeiseerloesJahr += e.EinspeiseerloesKwkJahr;
-            double q = 1.0 + p.FuerSzenario(WirtschaftlichkeitSzenario.ERWARTET).Zinssatz / 100.0;
-            double zusatz = 0.0;
-            for (int t = 1; t < kwkgJeJahr.Length; t++) zusatz += (kwkgJeJahr[t] + e.EinspeiseerloesKwkJahr) / Math.Pow(q, t);
-            e.BarwertEinnahmen = (e.BarwertEinnahmen ?? 0.0) + zusatz;
-            e.Kapitalwert = (e.Kapitalwert ?? 0.0) + zusatz;
-            e.AnnuitaetKW = e.Kapitalwert * KapitalwertRechner.Annuitaetsfaktor(q * 100.0 - 100.0, kwkgJeJahr.Length - 1);
-            return e;
+            return kwkgJeJahr;
         }
     }
 }

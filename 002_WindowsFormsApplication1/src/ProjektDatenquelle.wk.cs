@@ -140,7 +140,8 @@ namespace WindowsFormsApplication1
         /// Szenarios (<see cref="WirtschaftlichkeitParameter.FuerSzenario"/>), die Investition
         /// (geändert um die Abweichung des Szenarios, %) abzüglich der Zuschüsse im Jahr 0, die
         /// Betriebskosten ab ihrem Startjahr, die Energiekosten (<see cref="Energiekosten"/>) mit
-        /// der Preissteigerung Energie und der Einspeiseerlös in gleicher Höhe je Jahr; dazu
+        /// der Preissteigerung Energie und der Einspeiseerlös (PV und KWK) in gleicher Höhe je Jahr,
+        /// der KWKG-Zuschlag der BHKW je Jahr (<see cref="BhkwErloese"/>, Reihe „KWKG_ZUSCHLAG“); dazu
         /// Kapitalwert, Annuität, die Beträge des ersten Jahres und die Barwerte der Ausgaben und
         /// Einnahmen.
         /// </summary>
@@ -162,38 +163,37 @@ namespace WindowsFormsApplication1
             int idErgebnis = ErgebnisCtrl.LetzteErgebnisId(idProjekt);
             Energierechnung energie = Energiekosten(idProjekt, idErgebnis, p, satz);
             KapitalwertRechner.Zahlungsbild bild = KapitalwertRechner.Rechne(invest, zuschuss, topfe, energie.KostenEur, p);
+            var ergebnis = new WirtschaftlichkeitErgebnis { IdProjekt = idProjekt, IdErgebnis = idErgebnis };
+            double[] kwkg = BhkwErloese(idProjekt, ergebnis, p, bild.NominalReihe.Length);
+            if (ergebnis.KwkgModule.Count > 0) bild.Reihen.Add(new KapitalwertRechner.ErloesReihe("KWKG_ZUSCHLAG", kwkg));
+            double einspeisung = energie.EinspeiseerloesEur + ergebnis.EinspeiseerloesKwkJahr;
             double q = 1.0 + p.Zinssatz / 100.0;
             double barwertAusgaben = bild.Investition, barwertEinnahmen = 0.0;
             for (int t = 1; t < bild.NominalReihe.Length; t++)
             {
                 double abzins = Math.Pow(q, t);
-                bild.EinspeiseerloesJeJahr[t] = energie.EinspeiseerloesEur;
-                bild.NominalReihe[t] += energie.EinspeiseerloesEur;
+                bild.EinspeiseerloesJeJahr[t] = einspeisung;
+                bild.NominalReihe[t] += einspeisung + kwkg[t];
                 bild.BarwertReihe[t] = bild.NominalReihe[t] / abzins;
                 barwertAusgaben += (bild.BetriebJeJahr[t] + bild.EnergieJeJahr[t]) / abzins;
-                barwertEinnahmen += energie.EinspeiseerloesEur / abzins;
+                barwertEinnahmen += (einspeisung + kwkg[t]) / abzins;
             }
             double kapitalwert = KapitalwertRechner.Kapitalwert(bild);
-            var ergebnis = new WirtschaftlichkeitErgebnis
-            {
-                IdProjekt = idProjekt,
-                IdErgebnis = idErgebnis,
-                IstStamm = true,
-                Szenario = szenario,
-                Anzeige = Projektbenennung(idProjekt),
-                Investition = invest,
-                Zuschuss = zuschuss,
-                BetriebskostenJahr = topfe.BetriebSofort,
-                EnergiekostenJahr = energie.KostenEur,
-                EinspeiseerloesJahr = energie.EinspeiseerloesEur,
-                EinspeiseerloesPvJahr = energie.EinspeiseerloesEur,
-                BarwertAusgaben = barwertAusgaben,
-                BarwertEinnahmen = barwertEinnahmen,
-                Kapitalwert = kapitalwert,
-                AnnuitaetKW = kapitalwert * KapitalwertRechner.Annuitaetsfaktor(p.Zinssatz, p.Betrachtungszeitraum),
-                PvVermiedenerBezug = energie.Strompreis is double netz ? energie.PvEigenMWh * 1000.0 * netz : null,
-                Fehlgrund = idErgebnis > 0 ? null : Resource.BV_GRUND_KEIN_ERGEBNIS,
-            };
+            ergebnis.IstStamm = true;
+            ergebnis.Szenario = szenario;
+            ergebnis.Anzeige = Projektbenennung(idProjekt);
+            ergebnis.Investition = invest;
+            ergebnis.Zuschuss = zuschuss;
+            ergebnis.BetriebskostenJahr = topfe.BetriebSofort;
+            ergebnis.EnergiekostenJahr = energie.KostenEur;
+            ergebnis.EinspeiseerloesJahr = einspeisung;
+            ergebnis.EinspeiseerloesPvJahr = energie.EinspeiseerloesEur;
+            ergebnis.BarwertAusgaben = barwertAusgaben;
+            ergebnis.BarwertEinnahmen = barwertEinnahmen;
+            ergebnis.Kapitalwert = kapitalwert;
+            ergebnis.AnnuitaetKW = kapitalwert * KapitalwertRechner.Annuitaetsfaktor(p.Zinssatz, p.Betrachtungszeitraum);
+            ergebnis.PvVermiedenerBezug = energie.Strompreis is double netz ? energie.PvEigenMWh * 1000.0 * netz : null;
+            ergebnis.Fehlgrund = idErgebnis > 0 ? null : Resource.BV_GRUND_KEIN_ERGEBNIS;
             return (ergebnis, bild, energie);
         }
 
@@ -210,7 +210,7 @@ namespace WindowsFormsApplication1
         /// leer, wie vor dem ersten Rechnen; sonst die Kennzahltafel und Kacheln des Szenarios
         /// (Erwartet mit dem gespeicherten Barwert und der Annuität der letzten Rechnung), die
         /// Bestandteile des Kapitalwerts (Investition, Zuschüsse, Betrieb, Energie mit Strom,
-        /// Brennstoff und Grundpreisen, Einspeiseerlös als Barwerte) und die Bandbreite über alle
+        /// Brennstoff und Grundpreisen, Einspeiseerlös und, mit BHKW, KWKG-Zuschlag als Barwerte) und die Bandbreite über alle
         /// Szenarien.
         /// </summary>
         internal static ErgebnisAnsicht WirtAnsicht(int idProjekt, int szenario)
@@ -230,6 +230,7 @@ namespace WindowsFormsApplication1
                 new MatrixZeile { Schluessel = schluessel, Titel = titel, Zellen = new[] { Wert(wert) }, IstSumme = summe };
 
             double energieBw = Barwert(bild.EnergieJeJahr, p.Zinssatz);
+            KapitalwertRechner.ErloesReihe? kwkg = bild.Reihen.FirstOrDefault(r => r.Name == "KWKG_ZUSCHLAG");
             double anteil(double teil) => energie.KostenEur > 0 ? teil / energie.KostenEur : 0.0;
             var bandbreite = WirtschaftlichkeitSzenario.Alle.Select(s => (s, Zahlungsrechnung(idProjekt, s).Ergebnis)).ToList();
             return new ErgebnisAnsicht
@@ -263,9 +264,10 @@ namespace WindowsFormsApplication1
                         Zeile("strom", Resource.BK_KOSTEN_ENERGIE + " (Strom)", -energieBw * anteil(energie.StromEur)),
                         Zeile("brennstoff", Resource.BK_KOSTEN_ENERGIE + " (Brennstoff)", -energieBw * anteil(energie.BrennstoffEur)),
                         Zeile("grundpreis", Resource.BK_KOSTEN_SP_GRUNDPREIS, -energieBw * anteil(energie.GrundpreisEur)),
-                        Zeile("einspeisung", Resource.WD_PARAM_EINSPEISEVERGUETUNG, e.BarwertEinnahmen),
+                        Zeile("einspeisung", Resource.WD_PARAM_EINSPEISEVERGUETUNG, Barwert(bild.EinspeiseerloesJeJahr, p.Zinssatz)),
+                        Zeile("kwkg", Resource.WIRT_ZEILE_KWKG, Barwert(kwkg?.Werte!, p.Zinssatz)),
                         Zeile("kapitalwert", Resource.WIRT_ZEILE_NETTOBARWERT, e.Kapitalwert, true),
-                    },
+                    }.Where(z => z.Schluessel != "kwkg" || kwkg != null).ToList(),
                 },
                 Bandbreite = new ErgebnisMatrix
                 {

@@ -216,12 +216,22 @@ public class WirtschaftlichkeitKostenBerichtGabenTests
         Assert.Equal(("BHKW 50", 4000.0, 150.0, 50.0), (modul.Bezeichner, modul.VbhElektrisch, modul.EinspeisungMWh, modul.EigenMWh));
         Assert.Equal(12750.0, e.KwkgErloesJahr1, 6);
         Assert.Equal(10500.0, e.EinspeiseerloesKwkJahr, 6);
-        double zusatz = Enumerable.Range(1, 10).Sum(t => ((t <= 7 ? 12750 : t == 8 ? 6375 : 0) + 10500) / Math.Pow(1.05, t));
-        var ohne = ProjektDatenquelle.Zahlungsrechnung(5, WirtschaftlichkeitSzenario.ERWARTET).Ergebnis;
+        double kwkg = Enumerable.Range(1, 10).Sum(t => (t <= 7 ? 12750 : t == 8 ? 6375 : 0) / Math.Pow(1.05, t));
+        double einsp = Enumerable.Range(1, 10).Sum(t => 10500 / Math.Pow(1.05, t));
         // The 50 MWh used on site cover, in the heat pump's share, the 4 MWh the PV leaves, so
         // only the base price remains.
-        Assert.Equal(120.0, ohne.EnergiekostenJahr!.Value, 6);
-        Assert.Equal(ohne.Kapitalwert!.Value + zusatz, e.Kapitalwert!.Value, 6);
+        Assert.Equal(120.0, e.EnergiekostenJahr!.Value, 6);
+        Assert.Equal(Barwert(10000, -120, 5, 10) + kwkg + einsp, e.Kapitalwert!.Value, 6);
+
+        // The economics page, calculated through its button, holds the same Kapitalwert, shows the
+        // feed-in and the KWKG surcharge as its parts and the feed-in of the first year as tile.
+        var seite = Seite(quelle, BerichteKostenSeite.SEITE_WIRTSCHAFT);
+        Assert.True(((Func<IReadOnlyList<int>, Action<Laufschritt>, Task<LaufErgebnis>>)seite["Berechnen"])(Array.Empty<int>(), _ => { }).Result.Erfolg);
+        var ansicht = ((Func<WirtschaftlichkeitStand>)seite["Laden"])().Ansicht;
+        Assert.Equal(Euro(e.Kapitalwert!.Value), ansicht.Kennzahltafel.Zeilen[0].Zellen[0]);
+        Assert.Equal((Euro(einsp), Euro(kwkg)), (ansicht.Bestandteile.Zeilen.Single(z => z.Schluessel == "einspeisung").Zellen[0],
+            ansicht.Bestandteile.Zeilen.Single(z => z.Schluessel == "kwkg").Zellen[0]));
+        Assert.Contains(ansicht.Kacheln, k => k.Wert == Euro(10500));
 
         // The dialog, built like the root builds it, shows the chain of the calculated module.
         using var ctx = Kontext();
