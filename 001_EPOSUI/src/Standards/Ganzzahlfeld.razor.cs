@@ -62,6 +62,8 @@ public class Ganzzahlfeld : ComponentBase
         builder.AddAttribute(16, "disabled", !Aktiv);
         // Bound to oninput, so every keystroke is validated and, when valid, reported immediately.
         builder.AddAttribute(17, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, BeiEingabe));
+        // Wie im Textfeld: der Renderbaum folgt der Eingabe, kein Rücklauf überschreibt schneller Getipptes.
+        builder.SetUpdatesAttributeName("value");
         builder.CloseElement();
 
         if (!string.IsNullOrEmpty(Einheit))

@@ -89,6 +89,8 @@ public class Zahlenfeld : ComponentBase
         builder.AddAttribute(15, "placeholder", string.IsNullOrEmpty(Platzhalter) ? null : Platzhalter);
         builder.AddAttribute(16, "disabled", !Aktiv);
         builder.AddAttribute(17, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, BeiEingabe));
+        // Wie im Textfeld: der Renderbaum folgt der Eingabe, kein Rücklauf überschreibt schneller Getipptes.
+        builder.SetUpdatesAttributeName("value");
         builder.CloseElement();
         if (MitEinheitenwahl)
         {
