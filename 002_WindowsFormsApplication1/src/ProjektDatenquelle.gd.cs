@@ -339,6 +339,10 @@ namespace WindowsFormsApplication1
                 KaeltelastMaxKw = kaelte is { Length: > 0 } ? kaelte.Max() : null,
                 KuehlstundenH = kaelte?.Count(w => w > 0),
                 KomfortProzent = e.KomfortProzent,
+                Bilanz = Bilanzposten(e.Bilanz),
+                SolarJeOrientierung = Solarposten(e.Bilanz),
+                BilanzFlaecheDa = e.Bilanz is { Nutzflaeche_M2: > 0 },
+                Huelle = Huellposten(e.Bilanz),
                 Zonen = e.Zonen.Select(z => new GebaeudeBedarfZoneDaten
                 {
                     Name = z.Name ?? "",
@@ -347,6 +351,9 @@ namespace WindowsFormsApplication1
                     HeizwaermeMwh = z.HeizlastKw?.Sum() / 1000.0,
                     MaxLastKw = z.HeizlastKw is { Length: > 0 } zl ? zl.Max() : null,
                     MittlereRaumtemperaturC = z.RaumtemperaturC is { Length: > 0 } zr ? zr.Average() : null,
+                    Bilanz = Bilanzposten(z.Bilanz),
+                    SolarJeOrientierung = Solarposten(z.Bilanz),
+                    BilanzFlaecheDa = z.Bilanz is { Nutzflaeche_M2: > 0 },
                 }).ToList(),
             };
             var gaben = new Dictionary<string, object>
@@ -362,6 +369,44 @@ namespace WindowsFormsApplication1
             }
             return gaben;
         }
+
+        /// <summary>Die Schlüssel der Bilanzposten in der Reihenfolge von <see cref="GebaeudeBilanz.Posten"/>.</summary>
+        private static readonly string[] BILANZSCHLUESSEL =
+        {
+            GebaeudeBilanzschluessel.SOLAR, GebaeudeBilanzschluessel.INNERE_PERSONEN, GebaeudeBilanzschluessel.INNERE_GERAETE,
+            GebaeudeBilanzschluessel.INNERE_KONSTANT, GebaeudeBilanzschluessel.HEIZWAERME, GebaeudeBilanzschluessel.TRANSMISSION_WAND,
+            GebaeudeBilanzschluessel.TRANSMISSION_DACH, GebaeudeBilanzschluessel.TRANSMISSION_FENSTER, GebaeudeBilanzschluessel.TRANSMISSION_BODEN,
+            GebaeudeBilanzschluessel.TRANSMISSION_SONSTIGES, GebaeudeBilanzschluessel.AUSTAUSCH_NACHBARZONEN, GebaeudeBilanzschluessel.WAERMEBRUECKEN,
+            GebaeudeBilanzschluessel.LUEFTUNG, GebaeudeBilanzschluessel.LUEFTUNG_KALENDER, GebaeudeBilanzschluessel.NACHTAUSKUEHLUNG,
+            GebaeudeBilanzschluessel.LUEFTUNG_ZONEN, GebaeudeBilanzschluessel.KUEHLUNG, GebaeudeBilanzschluessel.SPEICHER,
+        };
+
+        /// <summary>Die Hüllarten in der Reihenfolge von <see cref="GebaeudeBilanz.Transmissionsart"/>.</summary>
+        private static readonly string[] HUELLARTEN = { GebaeudeHuellart.WAND, GebaeudeHuellart.DACH, GebaeudeHuellart.FENSTER, GebaeudeHuellart.ERDREICH, GebaeudeHuellart.SONSTIGES };
+
+        /// <summary>Die Posten der Bilanz des Laufs (Jahr, Monate, je m²); leer ohne Bilanz.</summary>
+        private static List<GebaeudeBilanzposten> Bilanzposten(GebaeudeBilanz? b) => b == null ? new()
+            : Enumerable.Range(0, GebaeudeBilanz.POSTEN).Select(i => (GebaeudeBilanz.Posten)i).Select(p => new GebaeudeBilanzposten(BILANZSCHLUESSEL[(int)p],
+                GebaeudeBilanz.IstGewinn(p) ? Bilanzgruppe.Gewinne : Bilanzgruppe.Verluste, Bilanzstand.Neu, b.JahrKwh(p),
+                Enumerable.Range(0, 12).Select(m => b.MonatKwh(p, m)).ToList(), b.Nutzflaeche_M2 > 0 ? b.JeM2(b.JahrKwh(p)) : null)).ToList();
+
+        /// <summary>Die Solargewinne der Bilanz je Orientierung; leer ohne Bilanz.</summary>
+        private static List<GebaeudeBilanzposten> Solarposten(GebaeudeBilanz? b) => b == null ? new()
+            : Enumerable.Range(0, GebaeudeBilanz.ORIENTIERUNGEN).Select(i => (GebaeudeBilanz.Orientierung)i).Select(o => new GebaeudeBilanzposten(
+                GebaeudeBilanzschluessel.SOLAR_ORIENTIERUNGEN[(int)o], Bilanzgruppe.Gewinne, Bilanzstand.Neu, b.JahrKwh(o),
+                Enumerable.Range(0, 12).Select(m => b.MonatKwh(o, m)).ToList())).ToList();
+
+        /// <summary>
+        /// Die Hüllflächen der Bilanz je Art mit ihrem Leitwert U·A; die Fenster hängen im Modell am
+        /// äußeren Leitwert und haben darum keinen eigenen (ohne Angabe).
+        /// </summary>
+        private static List<GebaeudeHuellposten> Huellposten(GebaeudeBilanz? b) => b == null ? new()
+            : Enumerable.Range(0, GebaeudeBilanz.TRANSMISSIONSARTEN).Select(a =>
+            {
+                double? ht = a == (int)GebaeudeBilanz.Transmissionsart.FensterTueren ? null : b.UaJeArt_WK[a];
+                double flaeche = b.FlaecheJeArt_M2[a];
+                return new GebaeudeHuellposten(HUELLARTEN[a], flaeche, ht is { } h && flaeche > 0 ? h / flaeche : null, ht);
+            }).ToList();
 
         /// <summary>Die Summe der Stundenwerte je Monat (ein kürzeres Jahr füllt nur seine Monate).</summary>
         private static List<double> Monatssummen(double[] stunden)
