@@ -135,10 +135,9 @@ namespace WindowsFormsApplication1
 
             // Die Legenden der Ringe: die Posten ihrer Bilder mit Menge und Anteil.
             var bild = new Bilddaten(e.ID, d, reihen);
-            double? MwhAus(string reihe) => bild.Reihe(reihe) is double[] r ? r.Sum() / 1000.0 : null;
             d.Uebersicht.WaermeLegende = Ringlegende(WaermeBilanzposten(s, Anteile(bild)));
-            d.Uebersicht.StromLegende = Ringlegende(StromBilanzposten(s, MwhAus(SimulationControl.REIHE_PV_DIREKT), MwhAus(SimulationControl.REIHE_BHKW_DIREKT),
-                MwhAus(SimulationControl.REIHE_ENTLADUNG), MwhAus(SimulationControl.REIHE_NETZBEZUG) ?? 0));
+            d.Uebersicht.StromLegende = Ringlegende(StromBilanzposten(s, bild.Mwh(SimulationControl.REIHE_PV_DIREKT), bild.Mwh(SimulationControl.REIHE_BHKW_DIREKT),
+                bild.Mwh(SimulationControl.REIHE_ENTLADUNG), bild.Mwh(SimulationControl.REIHE_NETZBEZUG) ?? 0));
 
             // Strombezug: der Netzbezug ist der einzige Posten.
             double[] netz = Reihe(SimulationControl.REIHE_NETZBEZUG);
@@ -265,6 +264,9 @@ namespace WindowsFormsApplication1
         {
             public double[] Reihe(string name) => Reihen.FirstOrDefault(r => r.Reihe == name)?.Werte;
 
+            /// <summary>Die Jahressumme der Reihe [MWh]; null ohne Reihe.</summary>
+            public double? Mwh(string name) => Reihe(name) is double[] r ? r.Sum() / 1000.0 : null;
+
             public IEnumerable<SimulationControl.Ergebnisreihe> Mit(string vorsatz) =>
                 Reihen.Where(r => r.Reihe.StartsWith(vorsatz, StringComparison.Ordinal));
 
@@ -365,9 +367,8 @@ namespace WindowsFormsApplication1
                     return a.Jahr ? UebersichtJahr(s, strom, strombedarfName, strombedarf, a.Sortiert, zusatz) : UebersichtMonate(s, strom, strombedarfName, strombedarf);
                 case "UEB_STROM_BILANZ":
                 case "RING_STROM":
-                    double? Mwh(string reihe) => b.Reihe(reihe) is double[] r ? r.Sum() / 1000.0 : null;
-                    return UebersichtStromBilanz(s, Mwh(SimulationControl.REIHE_PV_DIREKT), Mwh(SimulationControl.REIHE_BHKW_DIREKT),
-                        Mwh(SimulationControl.REIHE_ENTLADUNG), Mwh(SimulationControl.REIHE_NETZBEZUG) ?? 0);
+                    return UebersichtStromBilanz(s, b.Mwh(SimulationControl.REIHE_PV_DIREKT), b.Mwh(SimulationControl.REIHE_BHKW_DIREKT),
+                        b.Mwh(SimulationControl.REIHE_ENTLADUNG), b.Mwh(SimulationControl.REIHE_NETZBEZUG) ?? 0);
                 case "BEDARF_KANAL_BILANZ" when d.Bedarf != null:
                     return BedarfKanalBilanz(s, d.Bedarf.KanalMwh, d.Bedarf.Kanalnamen);
                 case "BEDARF_KANAL_MONATE" when d.Bedarf != null:
