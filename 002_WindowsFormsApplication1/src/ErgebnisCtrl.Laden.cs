@@ -78,6 +78,8 @@ namespace WindowsFormsApplication1
             e.Kaeltelieferung = Zeilen<ErgebnisKaeltelieferungModel>(KaeltelieferungSchema.TAB_ERGEBNIS, id);
             e.Pufferspeicher = Zeilen<ErgebnisPufferspeicherModel>("Tab_ErgebnisPufferspeicher", id);
             e.Stromspeicher = Zeilen<ErgebnisStromspeicherModel>("Tab_ErgebnisStromspeicher", id);
+            BhkwBrennstoffSetzen(e.BHKW, id);
+            KanaldeckungSetzen(e);
             return e;
         }
 
