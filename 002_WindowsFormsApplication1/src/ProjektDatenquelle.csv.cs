@@ -28,33 +28,38 @@ namespace WindowsFormsApplication1
 
         /// <summary>Die Ganglinien des Diagramms unter dem Titel als CSV in die gewählte Datei.</summary>
         internal static async Task GanglinienCsvSpeichern(Zeichenmodell modell, string titel, Zeitraster raster)
-            => await SpaltenCsvSpeichern(titel, ZeitreihenCsv.AusModell(modell), raster);
+            => await SpaltenCsvSpeichern(titel, ZeitreihenCsv.AusModell(modell), raster, Achsenspalte(modell));
 
-        /// <summary>Die Spalten unter dem Titel als CSV in die gewählte Datei; ohne Wahl nichts.</summary>
-        private static async Task SpaltenCsvSpeichern(string titel, IReadOnlyList<ZeitreihenSpalte> spalten, Zeitraster raster)
+        /// <summary>
+        /// Die Spalten unter dem Titel als CSV in die gewählte Datei; ohne Wahl nichts. Mit
+        /// <paramref name="achse"/> steht sie statt der Zählung vorn.
+        /// </summary>
+        private static async Task SpaltenCsvSpeichern(string titel, IReadOnlyList<ZeitreihenSpalte> spalten, Zeitraster raster, ZeitreihenSpalte achse = null)
         {
             if (spalten == null || spalten.Count == 0) return;
             string pfad = await Dienste.Datei.Speichern(titel ?? "", CSV_FILTER, ZeitreihenCsv.Dateistamm(titel) + ".csv");
             if (string.IsNullOrEmpty(pfad)) return;
-            Schreiben(pfad, SpaltenText(spalten, raster));
+            Schreiben(pfad, SpaltenText(spalten, raster, achse));
         }
 
         /// <summary>
         /// Der Text der Spalten: die Kopfzeile, dann je Index eine Zeile mit der Zählung (ab 1) und
-        /// den Werten; eine kürzere Spalte oder ein nicht endlicher Wert lässt die Zelle leer.
+        /// den Werten; eine kürzere Spalte oder ein nicht endlicher Wert lässt die Zelle leer. Ein
+        /// Bild mit eigenen x-Werten gibt sie als <paramref name="achse"/>: sie stehen statt der Zählung.
         /// </summary>
-        internal static string SpaltenText(IReadOnlyList<ZeitreihenSpalte> spalten, Zeitraster raster)
+        internal static string SpaltenText(IReadOnlyList<ZeitreihenSpalte> spalten, Zeitraster raster, ZeitreihenSpalte achse = null)
         {
             int n = spalten.Max(s => s.Werte?.Length ?? 0);
             var sb = new StringBuilder();
-            var kopf = new List<string> { Zaehlkopf(raster, n) };
+            var kopf = new List<string> { achse == null ? Zaehlkopf(raster, n) : ZeitreihenCsv.Entschaerft(Spaltenkopf(achse), CSV_TRENN) };
             foreach (ZeitreihenSpalte s in spalten)
-                kopf.Add(ZeitreihenCsv.Entschaerft(string.IsNullOrEmpty(s.Einheit) ? s.Name : s.Name + " [" + s.Einheit + "]", CSV_TRENN));
+                kopf.Add(ZeitreihenCsv.Entschaerft(Spaltenkopf(s), CSV_TRENN));
             sb.Append(string.Join(CSV_TRENN, kopf)).Append("\r\n");
             CultureInfo de = CultureInfo.GetCultureInfo("de-DE");
             for (int i = 0; i < n; i++)
             {
-                sb.Append((i + 1).ToString(CultureInfo.InvariantCulture));
+                if (achse == null) sb.Append((i + 1).ToString(CultureInfo.InvariantCulture));
+                else if (i < achse.Werte.Length && double.IsFinite(achse.Werte[i])) sb.Append(achse.Werte[i].ToString("0.###", de));
                 foreach (ZeitreihenSpalte s in spalten)
                 {
                     sb.Append(CSV_TRENN);
@@ -64,6 +69,12 @@ namespace WindowsFormsApplication1
             }
             return sb.ToString();
         }
+
+        private static string Spaltenkopf(ZeitreihenSpalte s) => string.IsNullOrEmpty(s.Einheit) ? s.Name : s.Name + " [" + s.Einheit + "]";
+
+        /// <summary>Die x-Werte eines Bildes, das eigene hat, als Spalte mit Titel und Einheit seiner x-Achse; sonst null.</summary>
+        private static ZeitreihenSpalte Achsenspalte(Zeichenmodell modell) =>
+            modell?.Reihen.FirstOrDefault(r => r?.XWerte != null)?.XWerte is double[] x ? new ZeitreihenSpalte(modell.XTitel ?? "", modell.XEinheit ?? "", x) : null;
 
         /// <summary>Der Kopf der Zählspalte: das Raster, ohne eines nach der Zahl der Werte (8760 Stunden, 365 Tage, 12 Monate).</summary>
         private static string Zaehlkopf(Zeitraster raster, int n) => raster switch
@@ -100,7 +111,7 @@ namespace WindowsFormsApplication1
             // Der Stromgang zeichnet Deckung und Verbraucher als zwei Bilder; die Datei trägt die gewählten Reihen beider.
             gaben.CsvStromgang = reihen => Speichern(R.SIM_NAV_STROMPRODUKTION_CHART, b => Bildspalten(b,
                 new Bildauftrag("STROMGANG", Reihen: reihen), new Bildauftrag("STROMGANG", Reihen: reihen, Groesse: Bildauftrag.GROESSE_VERBRAUCHER)));
-            gaben.CsvGanglinie = (modell, titel) => SpaltenCsvSpeichern(titel, Ergebnisspalten(modell), Zeitraster.Vorgabe);
+            gaben.CsvGanglinie = (modell, titel) => SpaltenCsvSpeichern(titel, Ergebnisspalten(modell), Zeitraster.Vorgabe, Achsenspalte(modell));
         }
 
         /// <summary>Die Spalten aus dem zuletzt gespeicherten Ergebnis unter dem Titel in die gewählte Datei; ohne Ergebnis nichts.</summary>

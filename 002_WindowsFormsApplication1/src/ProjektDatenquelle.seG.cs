@@ -518,7 +518,8 @@ namespace WindowsFormsApplication1
             if (zusatz.Steht("HEIZSTAB") && stab != null)
                 reihen.Add(new Zeichnung.ChartRenderer.Reihe(s.T("CHART_SEGMENT_HEIZSTAB"), JeGrad(stab), Zeichnung.Farbrolle.HEIZSTAB));
             return Zeichnung.ChartRenderer.SummenlinieModell(s.T(bivalenz ? "BER_BILD_BIVALENZ_TITEL" : "CHART_TITEL_LEISTUNG_UEBER_AUSSENTEMPERATUR"),
-                reihen, x, 5, 1, s.T(bivalenz ? "BER_BILD_BIVALENZ_ACHSE_X" : "CHART_ACHSE_TEMPERATUR"), s.T(bivalenz ? "BER_BILD_BIVALENZ_ACHSE_Y" : "CHART_ACHSE_LEISTUNG"));
+                reihen, x, 5, 1, s.T(bivalenz ? "BER_BILD_BIVALENZ_ACHSE_X" : "CHART_ACHSE_TEMPERATUR"), s.T(bivalenz ? "BER_BILD_BIVALENZ_ACHSE_Y" : "CHART_ACHSE_LEISTUNG"),
+                einheit: "kW", xEinheit: "°C");
         }
 
         /// <summary>Die Wärmeerzeuger der Reihen je Schlüssel (alle Anlagen eines Schlüssels summiert).</summary>

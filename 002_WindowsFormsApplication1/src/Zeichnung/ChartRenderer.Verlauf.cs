@@ -17,7 +17,7 @@ public static partial class ChartRenderer
 
         public List<Reihe> Links = new();
         public List<Reihe> Rechts = new();
-        public string? XTitel, YTitel, YTitelRechts, Einheit;
+        public string? XTitel, YTitel, YTitelRechts, Einheit, XEinheit;
         public bool AbNull = true, AbNullRechts;
         public Festskala? Skala, SkalaRechts;
         public double Mindestspanne, MindestspanneRechts, Mindestschritt;
@@ -160,14 +160,15 @@ public static partial class ChartRenderer
     /// <summary>
     /// Reihen über gemeinsamen x-Werten (etwa Rang oder Monat), Teilstriche der x-Achse im Abstand
     /// <paramref name="xSchritt"/>, die der y-Achsen nicht enger als <paramref name="yMindestschritt"/>;
-    /// wahlweise Reihen an einer rechten Achse. Beide Achsen schließen die Null ein.
+    /// wahlweise Reihen an einer rechten Achse. Beide Achsen schließen die Null ein. <paramref name="einheit"/>
+    /// ist die Einheit der linken Reihen, <paramref name="xEinheit"/> die der x-Werte.
     /// </summary>
     public static Zeichenmodell SummenlinieModell(string titel, IReadOnlyList<Reihe> reihen, double[] x, double xSchritt, double yMindestschritt,
-        string xTitel, string yTitel, IReadOnlyList<Reihe>? rechts = null, string? yTitelRechts = null)
+        string xTitel, string yTitel, IReadOnlyList<Reihe>? rechts = null, string? yTitelRechts = null, string? einheit = null, string? xEinheit = null)
     {
         var v = new Verlauf
         {
-            Titel = titel, XTitel = xTitel, YTitel = yTitel, YTitelRechts = yTitelRechts, Zeit = false, X = x,
+            Titel = titel, XTitel = xTitel, YTitel = yTitel, YTitelRechts = yTitelRechts, Zeit = false, X = x, Einheit = einheit, XEinheit = xEinheit,
             XSchritt = xSchritt, Mindestschritt = yMindestschritt, AbNullRechts = true,
         };
         v.Links.AddRange((reihen ?? Array.Empty<Reihe>()).Where(r => r != null));
@@ -234,6 +235,7 @@ public static partial class ChartRenderer
         Rahmen f = bau.Anordnen(rechts, UNTER_ZEITACHSE);
         var zf = Flaechefuer(f, n, zeit, v.X, faktor);
         bau.Modell.Flaeche = zf;
+        if (v.X != null) (bau.Modell.XTitel, bau.Modell.XEinheit) = (v.XTitel ?? "", v.XEinheit ?? "");
 
         var linksWerte = reihen.Where(d => d.Achsenseite == Achsenseite.Links)
             .SelectMany(d => d.Unten == null ? d.Werte : d.Werte.Concat(d.Unten));

@@ -38,6 +38,10 @@ namespace WindowsFormsApplication1.Zeichnung
 
         public float Schriftmassstab { get; set; } = 1;
 
+        /// <summary>Die x-Achse eines Bildes mit eigenen x-Werten: ihr Titel und ihre Einheit (für die CSV der Werte); leer sonst.</summary>
+        public string XTitel { get; set; } = "";
+        public string XEinheit { get; set; } = "";
+
         public Zeichenmodell(int breite, int hoehe, Farbton hintergrund)
         {
             Breite = breite;
