@@ -387,15 +387,18 @@ namespace WindowsFormsApplication1
                 Parameterzeile = WirtParameter(idProjekt).Nachweis(CultureInfo.CurrentCulture),
                 Ansicht = WirtAnsicht(idProjekt, 0),
                 HatErgebnisse = WirtErgebnis(idProjekt) != null,
+                MitBhkw = new ProjektDatenquelle().BhkwDaten(idProjekt) != null,
             };
         }
 
         /// <summary>
-        /// Die Gaben eines Unterdialogs der Wirtschaftlichkeit: nur die Parameter des Projekts;
-        /// die Photovoltaik-, BHKW- und Tarifwege kennt der Kern hier nicht (<c>null</c>).
+        /// Die Gaben eines Unterdialogs der Wirtschaftlichkeit: die Parameter des Projekts und die
+        /// BHKW-Wirtschaftlichkeit (<see cref="BhkwUnterdialog"/>); die Photovoltaik- und Tarifwege
+        /// kennt der Kern hier nicht (<c>null</c>).
         /// </summary>
         private static IReadOnlyDictionary<string, object> WirtschaftUnterdialog(int idProjekt, WirtschaftlichkeitSeite.Unterdialog art)
         {
+            if (art == WirtschaftlichkeitSeite.Unterdialog.Bhkw) return BhkwUnterdialog(idProjekt);
             if (art != WirtschaftlichkeitSeite.Unterdialog.Parameter) return null!;
             WirtschaftlichkeitParameter p = WirtParameter(idProjekt);
             bool bhkw = DataRepository.TabelleVorhanden("Tab_BHKW") && Ganz(DataRepository.ExecuteScalar(

@@ -51,6 +51,7 @@ namespace WindowsFormsApplication1
                 AutarkieRechnen = kwh => AutarkieMitSpeicher(idProjekt, kwh),
             };
             ErgebnisCsvEinsetzen(gaben, idProjekt);
+            ErgebnisDiensteEinsetzen(gaben, idProjekt);
             dienste.Ergebnis = new Dictionary<string, object>
             {
                 [nameof(SimulationErgebnisSeite.Dienste)] = gaben,
@@ -207,6 +208,11 @@ namespace WindowsFormsApplication1
                     RestwaermeMwh = eingang - bhkwWaerme,
                     WaermedeckungProzent = SimulationRunner.DeckungProzent(bhkwWaerme, eingang),
                 };
+                // Je Brennstoff der BHKW-Module sein Einsatz (ErgebnisCtrl teilt Gasverbrauch auf die Module), wie bei den Kesseln.
+                d.BhkwBrennstoffe = e.BHKW.Module.Where(m => StilleDb.Zahl(m.Brennstoff) > 0).GroupBy(m => StilleDb.Zahl(m.Brennstoff)).OrderBy(g => g.Key)
+                    .Select(g => new Brennstoffzeile(Simulationsbilder.BrennstoffName(Simulationsbildsprache.Anzeige, g.Key), g.Sum(m => m.Verbrauch), g.Sum(m => m.Verbrauch) > 0))
+                    .ToList();
+                d.BhkwBrennstoffDefiniert = d.BhkwBrennstoffe.Count > 0;
             }
             StromDatenLaden(d, e.ID);
             SolarErgebnisLaden(d, e);
@@ -238,7 +244,7 @@ namespace WindowsFormsApplication1
                 (d.Bedarf.StrombedarfGesamtMwh, d.Bedarf.StrombedarfMaxKw) = (bedarf, StilleDb.Kommazahl(t.Rows[0][4]));
             DataTable pv = DataRepository.GetDataTable(
                 "SELECT \"Modul\", \"Modulleistung\", \"Stromproduktion\", \"Einspeisung\", \"Speicherladung_PV_MWh\", "
-                + (DataRepository.SpalteVorhanden("Tab_ErgebnisPhotovoltaik", "Anzahl") ? "\"Anzahl\" " : "0 ") + "FROM \"Tab_ErgebnisPhotovoltaik\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@e", idErgebnis));
+                + (DataRepository.SpalteVorhanden("Tab_ErgebnisPhotovoltaik", "Anzahl") ? "\"Anzahl\", " : "0, ") + "\"ID_Anlage\" FROM \"Tab_ErgebnisPhotovoltaik\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@e", idErgebnis));
             DataTable sp = DataRepository.GetDataTable(
                 "SELECT \"Ladung\", \"Entladung\", \"Verluste\", \"Kapazitaet\" FROM \"Tab_ErgebnisStromspeicher\" "
                 + "WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@e", idErgebnis));
@@ -283,12 +289,12 @@ namespace WindowsFormsApplication1
                     ModulleistungKwp = Summe(pv, 1),
                     Ertragsteile = Simulationsbilder.PvErtragsteile.Aus(pvMwh, pvDirekt, 0, pvSpeicher),
                     Bedarfsteile = Simulationsbilder.PvBedarfsteile.Aus(bedarf, pvDirekt, entladen, netz),
-                    Module = pv.Rows.Cast<DataRow>().Select(r => new SimulationErgebnisCtrl.PvModulZeile
+                    Module = pv.Rows.Cast<DataRow>().Select(r => PvFlaecheSetzen(new SimulationErgebnisCtrl.PvModulZeile
                     {
                         Name = StilleDb.Text(r[0]) ?? "",
                         Anzahl = StilleDb.Zahl(r[5]),
                         StromproduktionMwh = StilleDb.Kommazahl(r[2]),
-                    }).ToList(),
+                    }, StilleDb.Zahl(r[6]))).ToList(),
                 };
 
             d.ReiterStromspeicher = sp.Rows.Count > 0;
