@@ -43,9 +43,12 @@ namespace WindowsFormsApplication1
                     if (schluessel == KACHEL_ZULETZT)
                     {
                         var (_, id) = ProjektKontextCtrl.ZuletztGeoeffnet();
-                        if (id > 0 && ProjektWechseln(id)) offen = id;
+                        int vorher = offen;
+                        if (id > 0) offen = id;
+                        if (id > 0 && ProjektWechseln(id)) return;
                         // Ohne ein solches Projekt meldet der Menüpunkt den Grund.
-                        else Dienste.Navigation.OeffneMaske("PROJEKT_ZULETZT");
+                        offen = vorher;
+                        Dienste.Navigation.OeffneMaske("PROJEKT_ZULETZT");
                         return;
                     }
                     Dienste.Navigation.OeffneMaske(KOMPONENTENKACHELN.Contains(schluessel) ? "SIMULATION_KONFIGURATION" : schluessel);
@@ -55,7 +58,11 @@ namespace WindowsFormsApplication1
                 ["ProjektId"] = new Func<int>(() => offen),
                 ["VarianteGewaehlt"] = new Action<int>(id =>
                 {
-                    if (ProjektWechseln(id)) offen = id;
+                    // Das Projekt gilt schon, während der Kontext den Wechsel meldet: die Seiten (etwa
+                    // Berichte & Kosten) holen ihre Gaben in dieser Meldung.
+                    int vorher = offen;
+                    offen = id;
+                    if (!ProjektWechseln(id)) offen = vorher;
                 }),
                 ["VarianteAnlegen"] = new Action(() => Dienste.Navigation.OeffneMaske(KiMaskenziele.PROJEKT_VARIANTE)),
                 ["Klimaregionen"] = new Func<IReadOnlyList<(int Id, string Name)>>(() => Startklimaregionen(offen)),

@@ -514,6 +514,9 @@ public class Startseite : ComponentBase, IDisposable
                 {
                     inhalt.OpenComponent<BerichteKostenSeite>(183);
                     inhalt.AddMultipleAttributes(184, BerichteGaben);
+                    // The page state reaches the tab too, so it refetches its Gaben when the project
+                    // changes in the header.
+                    if (!BerichteGaben.ContainsKey("Zustand")) inhalt.AddComponentParameter(185, "Zustand", Zustand);
                     inhalt.CloseComponent();
                 }
             }));
