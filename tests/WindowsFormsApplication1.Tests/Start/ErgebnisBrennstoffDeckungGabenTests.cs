@@ -1,0 +1,143 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using Bunit;
+using EPOS.UI.Dialoge.Waermepumpe;
+using EPOS.UI.Dienste;
+using EPOS.UI.Seiten.Berichte;
+using EPOS.UI.Seiten.Simulation;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Das Ergebnis eines Laufs auf Ergebnisseite, Energieseite und Wirtschaftlichkeitsseite aus ihren
+/// Gaben: der Brennstoff des BHKW, Brennstoffeinsatz, Endenergie und Deckung je Kanal, die CSV der
+/// Bilder über der Außentemperatur, der Wärmepumpendialog und die BHKW-Wirtschaftlichkeit.
+/// </summary>
+[Collection("Datenbank")]
+public class ErgebnisBrennstoffDeckungGabenTests
+{
+    private static SimulationErgebnisDienste Ergebnisgaben(int idProjekt)
+    {
+        var dienste = new SimulationAnsichtDienste();
+        typeof(ProjektDatenquelle).GetMethod("SimulationErgebnisEinsetzen", BindingFlags.Instance | BindingFlags.NonPublic)!
+            .Invoke(new ProjektDatenquelle(), new object[] { idProjekt, dienste });
+        return (SimulationErgebnisDienste)dienste.Ergebnis![nameof(SimulationErgebnisSeite.Dienste)];
+    }
+
+    private static IReadOnlyDictionary<string, object> Seite(int idProjekt, string seite) =>
+        ((Func<string, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().BerichteKostenGaben(idProjekt)!["SeitenGaben"]!)(seite);
+
+    private sealed class Dateiwahl(string pfad) : IDateidienst
+    {
+        public string DateiOeffnen(string titel, string filter, string startordner) => pfad;
+        public Task<string> Oeffnen(string titel, string filter) => Task.FromResult(pfad);
+        public Task<string> Speichern(string titel, string filter, string vorschlag) => Task.FromResult(pfad);
+        public Task<string> OrdnerWaehlen(string titel) => Task.FromResult(pfad);
+    }
+
+    /// <summary>
+    /// Ein BHKW (20 kW thermisch, 10 kW elektrisch, η 90 %, Gas) allein in der Kaskade vor 21 kWh
+    /// Bedarf je Stunde (Heizung 20, Brauchwasser 1): es deckt 20 kWh je Stunde, der Rest bleibt.
+    /// </summary>
+    [Fact]
+    public void Bhkw_Lauf_zeigt_seinen_Brennstoff_und_Energieseite_Brennstoffeinsatz_Endenergie_und_Deckung_je_Kanal()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("BHKW", "");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"Pel\", \"Ptherm\", \"Brennstoff\", \"Wirkungsgrad\") VALUES (6, 1, 10, 20, '1', 90)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_BHKW\") VALUES (12, 1, 11, 'BHKW', 1, 6)");
+        int id = new SimulationControl().Rechnen(1, null, System.Threading.CancellationToken.None);
+        double gas = Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Gasverbrauch\" FROM \"Tab_ErgebnisBHKW\" WHERE \"ID_Ergebnis\" = ?", new DbParam("@e", id)));
+        // 175,2 MWh Wärme und 87,6 MWh Strom durch 0,9.
+        Assert.Equal((175.2 + 87.6) / 0.9, gas, 6);
+
+        var d = Ergebnisgaben(1).Laden(1);
+        Assert.True(d.BhkwBrennstoffDefiniert);
+        var zeile = Assert.Single(d.BhkwBrennstoffe);
+        Assert.Equal(gas, zeile.Wert, 6);
+
+        var energie = Seite(1, BerichteKostenSeite.SEITE_ENERGIE);
+        var zeilen = ((Func<UebersichtStand, EnergieZusammenfassung>)energie["ZusammenfassungLaden"])(null!).Zeilen;
+        double Wert(string schluessel) => zeilen.Single(z => z.Schluessel == schluessel).Zellen[0].Wert!.Value;
+        double rest = Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Stromrestbedarf\" FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ?", new DbParam("@e", id)));
+        Assert.Equal(gas, Wert("energie.brennstoff"), 6);
+        Assert.Equal(gas + rest, Wert("energie.endenergie"), 6);
+        // Jede Stunde fallen 20 der 21 kWh im Verhältnis ihres Bedarfs auf die Kanäle.
+        Assert.Equal(20.0 / 21.0 * 100.0, Wert("energie.deckung_heizung"), 6);
+        Assert.Equal(20.0 / 21.0 * 100.0, Wert("energie.deckung_brauchwasser"), 6);
+    }
+
+    [Fact]
+    public async Task Bivalenzbild_geht_mit_der_Temperaturspalte_und_benannten_Koepfen_in_die_CSV()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        new SimulationControl().Rechnen(1, null, System.Threading.CancellationToken.None);
+        var gaben = Ergebnisgaben(1);
+        string pfad = Path.Combine(db.Ordner, "bivalenz.csv");
+        var vorher = Dienste.Datei;
+        try
+        {
+            Dienste.Datei = new Dateiwahl(pfad);
+            await gaben.CsvGanglinie(gaben.Modell(new Bildauftrag("WP_BIVALENZ")), "Bivalenz");
+        }
+        finally
+        {
+            Dienste.Datei = vorher;
+        }
+        string[] csv = File.ReadAllLines(pfad);
+        string[] kopf = csv[0].Split(';');
+        Assert.EndsWith(" [°C]", kopf[0]);
+        Assert.All(kopf.Skip(1), k => Assert.EndsWith(" [kW]", k));
+        // Das Klima des Projekts kennt -5 °C und 10 °C: je Grad eine Zeile, die Heizlast 21 kW.
+        Assert.Equal(new[] { "-5", "10" }, csv.Skip(1).Select(z => z.Split(';')[0]));
+        Assert.Equal(21.0, double.Parse(csv[1].Split(';')[1], CultureInfo.GetCultureInfo("de-DE")), 6);
+    }
+
+    [Fact]
+    public void Waermepumpendialog_der_Ergebnisseite_schreibt_nur_mit_OK()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        var gaben = Ergebnisgaben(1);
+        int Heizstab() => Convert.ToInt32(DataRepository.ExecuteScalar("SELECT \"Heizstab\" FROM \"Tab_WP\" WHERE \"ID\" = 2"));
+
+        var wp = gaben.WaermepumpenGaben();
+        Assert.False((bool)wp[nameof(WaermepumpenDialog.Wizard)]);
+        var zeilen = (List<WaermepumpeAnlageDaten>)wp[nameof(WaermepumpenDialog.Zeilen)];
+        Assert.Equal(2, Assert.Single(zeilen).IdWp);
+        zeilen[0].HeizstabLeistung = 4;
+        gaben.WaermepumpenFertig(false);
+        Assert.Equal(1, Heizstab());
+
+        zeilen = (List<WaermepumpeAnlageDaten>)gaben.WaermepumpenGaben()[nameof(WaermepumpenDialog.Zeilen)];
+        zeilen[0].HeizstabLeistung = 4;
+        gaben.WaermepumpenFertig(true);
+        Assert.Equal(4, Heizstab());
+    }
+
+    [Fact]
+    public void Wirtschaftlichkeitsseite_eines_Projekts_mit_BHKW_oeffnet_die_BHKW_Wirtschaftlichkeit()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("BHKW", "Heizkessel");
+        WirtschaftlichkeitVorgabenSchema.Ausfuehren(null);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Pel\", \"Ptherm\", \"Brennstoff\", \"Wirkungsgrad\") VALUES (6, 1, 'Block 20', 10, 20, '1', 90)");
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var seite = ProjektDatenquelleKatalogGabenTests.Zeigen<WirtschaftlichkeitSeite>(ctx,
+            Seite(1, BerichteKostenSeite.SEITE_WIRTSCHAFT).ToDictionary(g => g.Key, g => (object?)g.Value));
+        seite.FindAll("button").Single(b => b.TextContent.Contains(seite.Instance.BhkwText)).Click();
+        var dialog = seite.FindComponent<EPOS.UI.Dialoge.Wirtschaftlichkeit.BhkwWirtschaftlichkeitDialog>();
+        Assert.Equal("Block 20", Assert.Single(dialog.Instance.Anlagen).Bezeichner);
+    }
+}
