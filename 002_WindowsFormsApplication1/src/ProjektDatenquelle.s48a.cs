@@ -21,10 +21,27 @@ namespace WindowsFormsApplication1
         /// Die Dienste der Ergebnisseite, die nicht laden oder rechnen: die Diagrammfarbe einer Rolle
         /// setzen und zurücksetzen (<see cref="DiagrammfarbeSchreiben"/>), der Wärmepumpendialog über
         /// die Wärmepumpen des Projekts (wie die Assistentenseite, hier mit OK und Abbrechen: OK
-        /// schreibt die Zeilen) und der Sprung in die Konfiguration der Simulation.
+        /// schreibt die Zeilen) und der Sprung in die Konfiguration der Simulation. Ein Lauf, der
+        /// abbricht oder kein Ergebnis schreibt, gibt seine Meldung als Grund des Zustands, bis ein
+        /// Lauf gelingt.
         /// </summary>
         private static void ErgebnisDiensteEinsetzen(SimulationErgebnisDienste gaben, int idProjekt)
         {
+            string grund = "";
+            var laufen = gaben.Laufen;
+            gaben.Laufen = async fortschritt =>
+            {
+                Rueckmeldung r = await laufen(fortschritt);
+                grund = r.Erfolg ? "" : r.Text ?? "";
+                return r;
+            };
+            var laden = gaben.Laden;
+            gaben.Laden = id =>
+            {
+                SimulationErgebnisDaten d = laden(id);
+                if (d.Zustand != ErgebnisZustand.Gueltig) d.Zustandsgrund = grund;
+                return d;
+            };
             gaben.FarbeSetzen = (rolle, farbe) => DiagrammfarbeSchreiben(rolle, farbe);
             gaben.FarbeZuruecksetzen = rolle => DiagrammfarbeSchreiben(rolle, null);
             List<WaermepumpeAnlageDaten> zeilen = null;

@@ -130,6 +130,8 @@ namespace WindowsFormsApplication1
                 var bivalent = Enumerable.Range(0, Math.Min(aussen.Length, wp.Length))
                     .Where(h => wp[h] > 0 && hinter.Any(r => h < r.Length && r[h] > 0)).ToList();
                 d.Waermepumpe.BivalenzpunktVorhanden = bivalent.Count > 0;
+                // Ohne eine solche Stunde deckt die Wärmepumpe allein: kein Bivalenzbild, sein Grund.
+                d.BivalenzGrund = bivalent.Count > 0 ? "" : MyResource.Resource.BV_GRUND_KEINE_BIVALENZ;
                 if (bivalent.Count > 0) d.Waermepumpe.Bivalenzpunkt = bivalent.Max(h => aussen[h]);
             }
 
