@@ -104,6 +104,141 @@ namespace WindowsFormsApplication1
             return gaben;
         }
 
+        // ---- Laufparameter der Simulationsansicht (Schritt 363) ----------------------------
+
+        /// <summary>
+        /// Ergänzt die Schreibwege der Laufparameter um die Werte, die der Einstellungssatz seit
+        /// Schritt 363 führt (<see cref="SimulationParameterSchema"/>): Netzverluste (ein Wert und je
+        /// Kanal), Betriebsart des BHKW, Bereitschaft und Heizgrenze des Kessels, Einspeisegrenze,
+        /// Desinfektion und Aufheizvorgabe; Laden liest sie zu den übrigen Parametern. Eine Vorgabe,
+        /// die ihre Prüfung nicht besteht, wird nicht geschrieben.
+        /// </summary>
+        private static SimulationParameterDienste SimulationParameterErgaenzen(SimulationParameterDienste p, int idProjekt)
+        {
+            var laden = p.Laden;
+            p.Laden = () => LaufparameterLesen(idProjekt, laden?.Invoke() ?? new ParameterDaten());
+            p.NetzverlusteSchreiben = (wert, einheit) => EinstellungenSchreiben(idProjekt,
+                ("Netzverluste", wert), ("Netzverluste_Einheit", string.IsNullOrWhiteSpace(einheit) ? Netzverlustvorgabe.EINHEIT_PROZENT : einheit.Trim()));
+            p.BetriebsartSchreiben = art => EinstellungenSchreiben(idProjekt, ("Bhkw_Betriebsart", art));
+            p.BereitschaftSchreiben = wert => EinstellungenSchreiben(idProjekt, ("Kessel_Bereitschaft", wert));
+            p.HeizgrenzeSchreiben = grenze => EinstellungenSchreiben(idProjekt, ("Kessel_Heizgrenze", grenze));
+            p.NetzkanaeleSchreiben = v =>
+            {
+                Netzverlustvorgabe n = (v ?? Netzverlustvorgabe.Leer).Normalisiert();
+                return n.Pruefen() == null && EinstellungenSchreiben(idProjekt,
+                    ("Netzverluste_Heizung", n.HeizungWert), ("Netzverluste_Heizung_Einheit", n.HeizungEinheit),
+                    ("Netzverluste_Brauchwasser", n.BrauchwasserWert), ("Netzverluste_Brauchwasser_Einheit", n.BrauchwasserEinheit),
+                    ("Netzverluste_Prozess", n.ProzessWert), ("Netzverluste_Prozess_Einheit", n.ProzessEinheit));
+            };
+            p.EinspeisegrenzeSchreiben = g => g != null && EinstellungenSchreiben(idProjekt,
+                ("Einspeisegrenze", g.Wert), ("Einspeisegrenze_Einheit", string.IsNullOrWhiteSpace(g.Einheit) ? Einspeisegrenze.Keine.Einheit : g.Einheit.Trim()));
+            p.DesinfektionSchreiben = d => d != null && EinstellungenSchreiben(idProjekt,
+                ("Desinfektion", d.An ? 1 : 0), ("Desinfektion_Intervall_Tage", d.IntervallTage), ("Desinfektion_Stunde", d.Stunde),
+                ("Desinfektion_Ziel_C", d.ZielC), ("Desinfektion_Volumen_L", d.VolumenL));
+            p.AufheizvorgabeSchreiben = a => a != null && AufheizvorgabeSchreiben(idProjekt, a);
+            return p;
+        }
+
+        /// <summary>Schreibt Spalten in den Einstellungssatz des Projekts (legt ihn an, wenn er fehlt); <c>null</c> leert eine Spalte.</summary>
+        private static bool EinstellungenSchreiben(int idProjekt, params (string Spalte, object Wert)[] werte)
+        {
+            if (!KonfigurationCtrl.EinstellungssatzSichern(idProjekt)) return false;
+            var parameter = werte.Select(w => new DbParam("?", w.Wert ?? DBNull.Value)).Append(new DbParam("?", idProjekt)).ToArray();
+            return DataRepository.ExecuteNonQuery(
+                "UPDATE \"Tab_Einstellungen\" SET " + string.Join(", ", werte.Select(w => "\"" + w.Spalte + "\" = ?"))
+                + " WHERE \"ID\" = (SELECT MIN(\"ID\") FROM \"Tab_Einstellungen\" WHERE \"ID_Projekt\" = ?)", parameter) == 1;
+        }
+
+        /// <summary>
+        /// Schreibt die Aufheizvorgabe: ihre eigenen Werte (Schritt 363) und den Vorheizanteil in die
+        /// Spalten des Schritts 215 (Verfahren RAMPE/VORGABE/BERECHNET, Toleranzart PROZENT/KW,
+        /// Geltung GEBAEUDE/ZONE), soweit der Satz sie führt.
+        /// </summary>
+        private static bool AufheizvorgabeSchreiben(int idProjekt, Aufheizvorgabe a)
+        {
+            var werte = new List<(string, object)>
+            {
+                ("Aufheizung", a.An ? 1 : 0), ("Aufheiz_Bemessung", a.Bemessung), ("Aufheiz_Abzug_K", a.AbzugK), ("Aufheiz_Reserve", a.Reserve),
+                ("Aufheiz_Art", a.Art), ("Aufheiz_Aufschlag_H", a.AufschlagH), ("Aufheiz_Aufschlag_Prozent", a.AufschlagProzent),
+                ("Aufheiz_Schnell", a.Vorheizen.Schnellaufheizung ? 1 : 0), ("Aufheiz_Ueberhoehung_K", a.Vorheizen.UeberhoehungK),
+            };
+            Vorheizvorgabe v = a.Vorheizen;
+            if (DataRepository.SpalteVorhanden(VorheizenSchema.TAB_EINSTELLUNGEN, VorheizenSchema.SPALTE_VERFAHREN))
+                werte.AddRange(new (string, object)[]
+                {
+                    (VorheizenSchema.SPALTE_VERFAHREN, v.Verfahren switch
+                    {
+                        Aufheizverfahren.Vorgabe => VorheizenSchema.VERFAHREN_VORGABE,
+                        Aufheizverfahren.Berechnet => VorheizenSchema.VERFAHREN_BERECHNET,
+                        _ => VorheizenSchema.VERFAHREN_RAMPE,
+                    }),
+                    (VorheizenSchema.SPALTE_VORHEIZZEIT, v.VorheizzeitH),
+                    (VorheizenSchema.SPALTE_TOLERANZ_ART, v.Toleranzart == Vorheiztoleranzart.Kilowatt ? VorheizenSchema.TOLERANZ_KW : VorheizenSchema.TOLERANZ_PROZENT),
+                    (VorheizenSchema.SPALTE_TOLERANZ, v.ToleranzWert),
+                    (VorheizenSchema.SPALTE_REGELGENAUIGKEIT, v.GenauigkeitK),
+                    (VorheizenSchema.SPALTE_GELTUNG, v.Geltung == Vorheizgeltung.Zone ? "ZONE" : "GEBAEUDE"),
+                    (VorheizenSchema.SPALTE_HEIZKREIS, v.HeizkreisEinbeziehen ? 1 : 0),
+                });
+            return EinstellungenSchreiben(idProjekt, werte.ToArray());
+        }
+
+        /// <summary>
+        /// Die Laufparameter des Einstellungssatzes (Schritt 363, der Vorheizanteil aus Schritt 215)
+        /// in <paramref name="daten"/>; eine Spalte ohne Wert lässt die Vorgabe stehen.
+        /// </summary>
+        private static ParameterDaten LaufparameterLesen(int idProjekt, ParameterDaten daten)
+        {
+            if (!DataRepository.TabelleVorhanden(KonfigurationCtrl.TABLE)) return daten;
+            DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_Einstellungen\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", idProjekt));
+            if (t.Rows.Count == 0) return daten;
+            DataRow r = t.Rows[0];
+            object Feld(string spalte) => t.Columns.Contains(spalte) ? r[spalte] : DBNull.Value;
+            double? Kommazahl(string spalte) => Zahl(Feld(spalte));
+            int? Ganzzahl(string spalte) => Feld(spalte) is DBNull ? null : Ganz(Feld(spalte));
+            string Wort(string spalte) => Feld(spalte) is DBNull ? null : Text(Feld(spalte));
+
+            if (Kommazahl("Netzverluste") is double netz) daten.Netzverluste = netz;
+            if (!string.IsNullOrEmpty(Wort("Netzverluste_Einheit"))) daten.NetzverlusteEinheit = Wort("Netzverluste_Einheit");
+            daten.Netzkanaele = new Netzverlustvorgabe
+            {
+                HeizungWert = Kommazahl("Netzverluste_Heizung"), HeizungEinheit = Wort("Netzverluste_Heizung_Einheit"),
+                BrauchwasserWert = Kommazahl("Netzverluste_Brauchwasser"), BrauchwasserEinheit = Wort("Netzverluste_Brauchwasser_Einheit"),
+                ProzessWert = Kommazahl("Netzverluste_Prozess"), ProzessEinheit = Wort("Netzverluste_Prozess_Einheit"),
+            }.Normalisiert();
+            if (Ganzzahl("Bhkw_Betriebsart") is int art) daten.Betriebsart = art;
+            if (Kommazahl("Kessel_Bereitschaft") is double bereitschaft) daten.Bereitschaft = bereitschaft;
+            daten.Heizgrenze = Kommazahl("Kessel_Heizgrenze");
+            if (Kommazahl("Einspeisegrenze") != null || !string.IsNullOrEmpty(Wort("Einspeisegrenze_Einheit")))
+                daten.Einspeisegrenze = new Einspeisegrenze(Kommazahl("Einspeisegrenze"), Wort("Einspeisegrenze_Einheit") ?? Einspeisegrenze.Keine.Einheit);
+            daten.Desinfektion = new Desinfektionsvorgabe(Ganzzahl("Desinfektion") == 1, Ganzzahl("Desinfektion_Intervall_Tage"),
+                Ganzzahl("Desinfektion_Stunde"), Kommazahl("Desinfektion_Ziel_C"), Kommazahl("Desinfektion_Volumen_L"));
+            var aufheizung = new Aufheizvorgabe(Ganzzahl("Aufheizung") == 1, Wort("Aufheiz_Bemessung"), Kommazahl("Aufheiz_Abzug_K"),
+                Kommazahl("Aufheiz_Reserve"), Wort("Aufheiz_Art"), Ganzzahl("Aufheiz_Aufschlag_H"), Kommazahl("Aufheiz_Aufschlag_Prozent"));
+            try
+            {
+                Vorheizvorgabe v = Vorheizvorgabe.Sollwertrampe.MitVerfahren(Wort(VorheizenSchema.SPALTE_VERFAHREN) switch
+                    {
+                        VorheizenSchema.VERFAHREN_VORGABE => Aufheizverfahren.Vorgabe,
+                        VorheizenSchema.VERFAHREN_BERECHNET => Aufheizverfahren.Berechnet,
+                        _ => Aufheizverfahren.Sollwertrampe,
+                    })
+                    .MitVorheizzeit(Ganzzahl(VorheizenSchema.SPALTE_VORHEIZZEIT))
+                    .MitToleranz(Wort(VorheizenSchema.SPALTE_TOLERANZ_ART) == VorheizenSchema.TOLERANZ_KW ? Vorheiztoleranzart.Kilowatt : Vorheiztoleranzart.Prozent,
+                        Kommazahl(VorheizenSchema.SPALTE_TOLERANZ))
+                    .MitGenauigkeit(Kommazahl(VorheizenSchema.SPALTE_REGELGENAUIGKEIT))
+                    .MitGeltung(Wort(VorheizenSchema.SPALTE_GELTUNG) == "ZONE" ? Vorheizgeltung.Zone : Vorheizgeltung.Gebaeude)
+                    .MitHeizkreis(Ganzzahl(VorheizenSchema.SPALTE_HEIZKREIS) == 1)
+                    .MitSchnellaufheizung(Ganzzahl("Aufheiz_Schnell") == 1, Kommazahl("Aufheiz_Ueberhoehung_K"));
+                aufheizung = aufheizung.MitVorheizen(v);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                // Ein Wert außerhalb seines Bereichs lässt den Vorheizanteil auf der Sollwertrampe.
+            }
+            daten.Aufheizung = aufheizung;
+            return daten;
+        }
+
         /// <summary>
         /// Die Fläche einer PV-Zeile: Modulfläche (<c>Tab_PV.Flaeche</c>) mal Anzahl. Ohne
         /// Modulfläche ist sie geschätzt aus der Leistung und dem Wirkungsgrad des Moduls

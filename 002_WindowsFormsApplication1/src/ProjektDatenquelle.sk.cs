@@ -397,10 +397,10 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Laufparameter aus dem Einstellungssatz (<c>Tab_Einstellungen</c>): Kühlbetrieb, Stufe der
         /// Anlagenkopplung und unterste Leistungsgrenze (ohne Wert die Vorgabe
-        /// <see cref="BhkwLeistungsgrenzeVorgabe.VORGABE_PROZENT"/>). Die übrigen Parameter führt der
-        /// Kern nicht; sie laden mit ihren Vorgaben und haben keinen Schreibweg.
+        /// <see cref="BhkwLeistungsgrenzeVorgabe.VORGABE_PROZENT"/>); die übrigen Parameter des Satzes
+        /// ergänzt <see cref="SimulationParameterErgaenzen"/>.
         /// </summary>
-        private static SimulationParameterDienste SimulationParameter(int idProjekt) => new()
+        private static SimulationParameterDienste SimulationParameter(int idProjekt) => SimulationParameterErgaenzen(new()
         {
             Laden = () => SimulationParameterLaden(idProjekt),
             LeistungsgrenzeSchreiben = prozent => EinstellungSchreiben(idProjekt, BhkwLeistungsgrenzeVorgabe.SPALTE, prozent),
@@ -411,7 +411,7 @@ namespace WindowsFormsApplication1
             WaermepumpeKonfigurationLaden = idAnlage => WaermepumpeKonfigurationLesen(idProjekt, idAnlage)!,
             WaermepumpeKonfigurationSpeichern = (idAnlage, d) => WaermepumpeKonfigurationSchreiben(idProjekt, idAnlage, d),
             WaermepumpeTraegerkatalog = WaermepumpeTraegerkatalog,
-        };
+        }, idProjekt);
 
         /// <summary>
         /// Die Betriebszeiten einer Anlage des Projekts aus ihrer Zeile in <c>Tab_Energieanlagen</c>

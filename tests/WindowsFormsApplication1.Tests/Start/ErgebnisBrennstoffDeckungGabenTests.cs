@@ -140,4 +140,37 @@ public class ErgebnisBrennstoffDeckungGabenTests
         var dialog = seite.FindComponent<EPOS.UI.Dialoge.Wirtschaftlichkeit.BhkwWirtschaftlichkeitDialog>();
         Assert.Equal("Block 20", Assert.Single(dialog.Instance.Anlagen).Bezeichner);
     }
+
+    /// <summary>
+    /// Die Laufparameter der Simulationsansicht gehen über ihre Schreibwege in den Einstellungssatz
+    /// und kommen mit Laden zurück; eine Netzvorgabe, die ihre Prüfung nicht besteht, bleibt draußen.
+    /// </summary>
+    [Fact]
+    public void Laufparameter_der_Simulationsansicht_werden_geschrieben_und_wieder_geladen()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        VorheizenSchema.Ausfuehren(null);
+        SimulationParameterDienste P() => ((SimulationAnsichtDienste)new ProjektDatenquelle().SimulationGaben(1)![SimulationAnsichtDienste.PARAMETER]!).Parameter!;
+
+        var p = P();
+        p.NetzverlusteSchreiben!(8, "kWh/a");
+        p.BetriebsartSchreiben!(2);
+        p.BereitschaftSchreiben!(1.5);
+        p.HeizgrenzeSchreiben!(16);
+        Assert.True(p.NetzkanaeleSchreiben!(new Netzverlustvorgabe { HeizungWert = 5, HeizungEinheit = "%" }));
+        Assert.False(p.NetzkanaeleSchreiben!(new Netzverlustvorgabe { ProzessWert = -1 }));
+        Assert.True(p.EinspeisegrenzeSchreiben!(new Einspeisegrenze(70, "%")));
+        Assert.True(p.DesinfektionSchreiben!(new Desinfektionsvorgabe(true, 7, 3, 60, 300)));
+        var aufheizung = new Aufheizvorgabe(true, Aufheizvorgabe.BEMESSUNG_ABZUG, 2, null, null, 1, null)
+            .MitVorheizen(Vorheizvorgabe.Sollwertrampe.MitVerfahren(Aufheizverfahren.Vorgabe).MitVorheizzeit(5).MitSchnellaufheizung(true, 3));
+        Assert.True(p.AufheizvorgabeSchreiben!(aufheizung));
+
+        var d = P().Laden!();
+        Assert.Equal((8.0, "kWh/a", 2, 1.5, (double?)16), (d.Netzverluste, d.NetzverlusteEinheit, d.Betriebsart, d.Bereitschaft, d.Heizgrenze));
+        Assert.Equal(new Netzverlustvorgabe { HeizungWert = 5, HeizungEinheit = "%" }, d.Netzkanaele);
+        Assert.Equal(new Einspeisegrenze(70, "%"), d.Einspeisegrenze);
+        Assert.Equal(new Desinfektionsvorgabe(true, 7, 3, 60, 300), d.Desinfektion);
+        Assert.Equal(aufheizung, d.Aufheizung);
+    }
 }
