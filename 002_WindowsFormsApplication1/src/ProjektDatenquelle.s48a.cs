@@ -136,8 +136,28 @@ namespace WindowsFormsApplication1
                 ("Desinfektion", d.An ? 1 : 0), ("Desinfektion_Intervall_Tage", d.IntervallTage), ("Desinfektion_Stunde", d.Stunde),
                 ("Desinfektion_Ziel_C", d.ZielC), ("Desinfektion_Volumen_L", d.VolumenL));
             p.AufheizvorgabeSchreiben = a => a != null && AufheizvorgabeSchreiben(idProjekt, a);
+            p.WaermepumpeKuehlGaben = () => WaermepumpeKuehlGabenLesen(idProjekt);
             return p;
         }
+
+        /// <summary>
+        /// Die Gaben des Kühlbetriebs einer Wärmepumpe: ohne Kühlkennlinie ihrer Projektkopie kühlt
+        /// sie nicht (der Lauf überspringt sie ebenso), ihre Kühlvorläufe sind die der Kennlinie,
+        /// wählbar sind die Träger, die eine Wärmepumpe betreiben dürfen (Strom), vorgewählt der
+        /// erste des Projekts. Den Grund gegen freie Kühlung bestimmt die Seite selbst.
+        /// </summary>
+        private static WaermepumpeKuehlGaben WaermepumpeKuehlGabenLesen(int idProjekt) => new()
+        {
+            Sperrgrund = idWp => KenndatenKuehlungCtrl.ZeilenProjekt(idWp).Count == 0 ? MyResource.Resource.WP_PROJ_MSG_KUEHL_OHNE_KENNLINIE : null,
+            Vorlaeufe = idWp => KenndatenKuehlungCtrl.ZeilenProjekt(idWp).Select(z => z.Vorlauf).Distinct().OrderBy(v => v)
+                .Select(v => new EPOS.UI.Dialoge.Erzeuger.KuehlVorlaufEintrag(v)).ToList(),
+            Stromtraeger = new ProjektDatenquelle().Energietraeger().Where(t => EnergietraegerZulaessigkeit.Zulaessig(ANLAGENART_WAERMEPUMPE, t.Id))
+                .Select(t => (t.Id, t.Name)).ToList(),
+            ProjektStromtraeger = EnergietraegerZulaessigkeit.Vorauswahl(ANLAGENART_WAERMEPUMPE, 0, idProjekt),
+        };
+
+        /// <summary>Die Anlagenart, nach der <see cref="EnergietraegerZulaessigkeit"/> die Träger der Wärmepumpe wählt.</summary>
+        private const string ANLAGENART_WAERMEPUMPE = "Wärmepumpe";
 
         /// <summary>Schreibt Spalten in den Einstellungssatz des Projekts (legt ihn an, wenn er fehlt); <c>null</c> leert eine Spalte.</summary>
         private static bool EinstellungenSchreiben(int idProjekt, params (string Spalte, object Wert)[] werte)
