@@ -173,4 +173,35 @@ public class ErgebnisBrennstoffDeckungGabenTests
         Assert.Equal(new Desinfektionsvorgabe(true, 7, 3, 60, 300), d.Desinfektion);
         Assert.Equal(aufheizung, d.Aufheizung);
     }
+
+    /// <summary>
+    /// Der Reiter Berichte &amp; Kosten der Startseite folgt der Projektwahl im Kopf: die Energieseite
+    /// zeigt nach der Meldung des Seitenzustands das gewählte Projekt.
+    /// </summary>
+    [Fact]
+    public void Energieseite_der_Startseite_folgt_der_Projektwahl()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        new SimulationControl().Rechnen(1, null, System.Threading.CancellationToken.None);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (2, 'Halle Zwei')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Ergebnis\" (\"ID\", \"ID_Projekt\", \"Zeitstempel\") VALUES (50, 2, '2026-03-01T10:00:00')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ErgebnisEnergiebedarf\" (\"ID_Ergebnis\", \"Waermebedarf_Gesamt\", \"Waermebedarf_Heizung\") VALUES (50, 40, 40)");
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var zustand = new SeitenZustand();
+        var gaben = new ProjektDatenquelle().StartseiteGaben(1)!.ToDictionary(g => g.Key, g => g.Value);
+        gaben["Zustand"] = zustand;
+        gaben["Reiterwunsch"] = "BERICHTE_KOSTEN";
+        var start = ProjektDatenquelleKatalogGabenTests.Zeigen<EPOS.UI.Seiten.Start.Startseite>(ctx, gaben);
+        var reiter = start.FindComponent<BerichteKostenSeite>();
+        start.InvokeAsync(() => reiter.Instance.Zeige(BerichteKostenSeite.SEITE_ENERGIE));
+        start.WaitForAssertion(() => Assert.DoesNotContain("Halle Zwei", start.FindComponent<EnergieSeite>().Markup));
+
+        // Wie die Wurzel: die Wahl geht an die Startseite, dann meldet der Seitenzustand das Projekt.
+        start.InvokeAsync(() => { ((Action<int>)gaben["VarianteGewaehlt"]!)(2); zustand.Melden(2); });
+        start.WaitForAssertion(() => Assert.Contains("Halle Zwei", start.FindComponent<EnergieSeite>().Markup));
+    }
 }
