@@ -1870,7 +1870,8 @@ CREATE TABLE "Tab_ProjektWirtschaftlichkeit" (
     "Zinssatz" REAL,
     "Preissteigerung_Energie" REAL,
     "Preissteigerung_Betrieb" REAL,
-    "Preissteigerung_Investition" REAL
+    "Preissteigerung_Investition" REAL,
+    "Wirkungen" TEXT
 );
 
 CREATE TABLE "Tab_Prozesstyp" (

@@ -65,6 +65,12 @@ namespace WindowsFormsApplication1
                 ["Kuehlung"] = new Func<KuehlungKachelDaten>(() => Kuehlung(offen)),
                 ["Gebaeudekuehlung"] = new Func<GebaeudekuehlungDaten>(() => Gebaeudekuehlung(offen)),
                 ["BerichteGaben"] = BerichteKostenGaben(() => offen),
+                // Umbenennen steht in der Übersicht des Reiters „Berichte & Kosten“ der Startseite.
+                ["VarianteUmbenennen"] = new Action(() => Dienste.Navigation.OeffneMaske("STARTSEITE", "BERICHTE_KOSTEN")),
+                ["IstVariante"] = new Func<int, bool>(IstVariante),
+                ["KlimaHerkunft"] = new Func<KlimaHerkunftGaben?>(() => KlimaHerkunftProjekt(offen)),
+                ["Kurzhinweis"] = new Func<string>(() => _starthinweise.Kurz(OffenesProjekt(offen))),
+                ["Fehlerhinweis"] = new Func<string>(() => _starthinweise.Fehler(OffenesProjekt(offen))),
             };
         }
 

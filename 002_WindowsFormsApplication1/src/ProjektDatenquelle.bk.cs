@@ -64,7 +64,7 @@ namespace WindowsFormsApplication1
             if (!DataRepository.DatenbankVorhanden()) return null;
             return new Dictionary<string, object?>
             {
-                [nameof(BerichteKostenSeite.SeitenGaben)] = (Func<string, IReadOnlyDictionary<string, object>>)(seite => SeitenGaben(idProjekt, seite)),
+                [nameof(BerichteKostenSeite.SeitenGaben)] = (Func<string, IReadOnlyDictionary<string, object>>)(seite => SeitenGabenErgaenzt(idProjekt, seite, SeitenGaben(idProjekt, seite))),
                 [nameof(BerichteKostenSeite.Stamm)] = (Func<string>)(() => idProjekt > 0 ? Projektbenennung(idProjekt) : ""),
             };
         }
@@ -529,7 +529,7 @@ namespace WindowsFormsApplication1
 
         // ---- Übersicht und Energie -------------------------------------------------------
 
-        /// <summary>Der Vergleichsstand: die Stammprojekte zur Wahl, Stamm und Varianten als Versionen (<see cref="Versionszeilen"/>), das Projekt gewählt.</summary>
+        /// <summary>Der Vergleichsstand: die Stammprojekte zur Wahl, Stamm und Varianten als Versionen (<see cref="Versionszeilen"/>), gewählt die Versionen des Vergleichs (<see cref="Vergleichswahl"/>).</summary>
         internal UebersichtStand UebersichtLaden(int idProjekt)
         {
             VarianteZeile stamm = Stammzeile(idProjekt);
@@ -540,9 +540,9 @@ namespace WindowsFormsApplication1
                 StammId = VariantenStamm(idProjekt)?.Id ?? idProjekt,
                 Zeilen = Versionszeilen(idProjekt),
                 MarkierteId = idProjekt,
-                GewaehlteVarianten = new[] { idProjekt },
+                GewaehlteVarianten = Vergleichswahl(idProjekt),
                 AnlegenMoeglich = DataRepository.TabelleVorhanden(TAB_PROJEKTVARIANTE),
-                Versionsspalten = new[] { new VersionsSpalte(stamm.Projektname, stamm.SimStand) },
+                Versionsspalten = Vergleichswahl(idProjekt).Select(id => Stammzeile(id)).Select(z => new VersionsSpalte(z.Projektname, z.SimStand)).ToList(),
             };
         }
 

@@ -33,7 +33,7 @@ namespace WindowsFormsApplication1
             if (!DataRepository.DatenbankVorhanden()) return null;
             return new Dictionary<string, object?>
             {
-                [nameof(BerichteKostenSeite.SeitenGaben)] = (Func<string, IReadOnlyDictionary<string, object>>)(seite => SeitenGaben(offen(), seite)),
+                [nameof(BerichteKostenSeite.SeitenGaben)] = (Func<string, IReadOnlyDictionary<string, object>>)(seite => SeitenGabenErgaenzt(offen(), seite, SeitenGaben(offen(), seite))),
                 [nameof(BerichteKostenSeite.Stamm)] = (Func<string>)(() => offen() > 0 ? Projektbenennung(offen()) : ""),
             };
         }

@@ -123,6 +123,7 @@ namespace WindowsFormsApplication1
                 [nameof(ProjektKopfSeite.Daten)] = _kopf,
                 [nameof(ProjektKopfSeite.Klimaregionen)] = Klimaregionen().Select(k => (k.Id, k.Bezeichner)).ToList(),
                 [nameof(ProjektKopfSeite.VergebeneNamen)] = VergebeneNamen(),
+                [nameof(ProjektKopfSeite.KlimaHerkunft)] = (Func<int, EPOS.UI.Seiten.Start.KlimaHerkunftGaben>)KlimaHerkunftStamm,
             };
 
             public bool Geaendert() => Abdruck(_kopf) != _gemerkt;

@@ -325,6 +325,7 @@ namespace WindowsFormsApplication1
                 JahreVorgabe = WirtParameter(idProjekt).Betrachtungszeitraum,
                 Zeichnen = Zeichnen,
                 Berechnen = (jahre, wahl, abbruch) => System.Threading.Tasks.Task.FromResult(Zeichnen(wahl) ?? new VerlaufAnsicht()),
+                NachExcel = wahl => VerlaufNachExcel(idProjekt, Zeichnen(wahl)),
             };
         }
 

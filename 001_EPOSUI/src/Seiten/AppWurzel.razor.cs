@@ -72,6 +72,17 @@ namespace EPOS.UI.Seiten
         private string _reiterwunschOffen = "";
         private string _berichteKostenBlatt = "";
         private string _blattwunschOffen = "";
+
+        /// <summary>Die Seite, die der offene Reiter „Berichte und Kosten“ einmal zeigen soll; leer ohne.</summary>
+        private string _seitenwunsch = "";
+
+        /// <summary>Der Seitenwunsch des Reiters, einmal gelesen.</summary>
+        private string Seitenwunsch()
+        {
+            var wunsch = _seitenwunsch;
+            _seitenwunsch = "";
+            return wunsch;
+        }
         private string _statuszeile = "";
         private string _startmeldung = "";
         private bool _startmeldungWarnung;
@@ -322,6 +333,7 @@ namespace EPOS.UI.Seiten
                 baum.AddMultipleAttributes(20, _berichteKosten);
                 baum.AddComponentParameter(21, "Startseite", _berichteKostenBlatt);
                 baum.AddComponentParameter(22, "Geschlossen", EventCallback.Factory.Create(this, (Action)ZurueckZurListe));
+                baum.AddComponentParameter(183, "Seitenwunsch", new Func<string>(Seitenwunsch));
                 baum.CloseComponent();
                 return;
             }
@@ -1133,7 +1145,14 @@ namespace EPOS.UI.Seiten
                 // page.
                 _berichteKostenBlatt = _blattwunschOffen;
                 _blattwunschOffen = "";
+                // Ein schon offener Reiter behält seine Seite; der Wunsch erreicht ihn über den Zustand.
+                bool offen = _ansicht==maske;
+                _seitenwunsch = offen ? _berichteKostenBlatt : "";
                 _ansicht = maske;
+                if (offen)
+                {
+                    Zustand?.Melden();
+                }
                 return true;
             }
             if (maske=="ENERGIETRAEGER_VARIANTE")
