@@ -45,6 +45,8 @@ namespace WindowsFormsApplication1
                 // Die Komponentenseite bleibt in der Betriebsart Bearbeiten aktiv: über ihr steht die Projektliste.
                 ["SeiteAktiv"] = (Func<int, bool>)(nr => nr == ASSISTENT_PROJEKTKOPF || (nr == ASSISTENT_GEBAEUDE && stand.Id > 0) || (nr == 0 && betriebsart == ASSISTENT_BEARBEITEN) || komponenten.SeiteAktiv(nr, stand.Id)),
                 ["HatAenderungen"] = (Func<bool>)(() => stand.Geaendert() || komponenten.Geaendert()),
+                // Weiter geht es vom Projektkopf erst mit gültigem Kopf, wie beim Speichern.
+                ["SeitePruefen"] = (Func<int, string>)(nr => nr == ASSISTENT_PROJEKTKOPF ? stand.Pruefen() : ""),
                 ["Speichern"] = (Func<(string, string)?>)(() =>
                 {
                     var befund = stand.Speichern() ?? komponenten.Speichern(stand.Id);
@@ -127,6 +129,13 @@ namespace WindowsFormsApplication1
             };
 
             public bool Geaendert() => Abdruck(_kopf) != _gemerkt;
+
+            /// <summary>Der Hinweis der Seite zu einem ungültigen Kopf (<see cref="ProjektKopfSeite.Befund"/>); leer, wenn er gilt.</summary>
+            public string Pruefen()
+            {
+                var pruefung = new ProjektKopfSeite { Daten = _kopf, VergebeneNamen = VergebeneNamen() };
+                return pruefung.Befund == ProjektKopfBefund.Ok ? "" : pruefung.Hinweis;
+            }
 
             /// <summary>
             /// Prüft den Kopf wie die Seite und schreibt ihn: die erste Speicherung der Neuanlage

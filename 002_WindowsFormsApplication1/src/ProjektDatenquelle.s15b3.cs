@@ -267,6 +267,44 @@ namespace WindowsFormsApplication1
         {
             g[nameof(KostenSeite.Laden)] = (Func<KostenStand>)(() => KostenVergleichLaden(idProjekt));
             g[nameof(KostenSeite.VergleichGewaehlt)] = (Action<IReadOnlyList<int>>)(ids => VergleichMerken(idProjekt, ids));
+            g[nameof(KostenSeite.AbgleichFrage)] = (Func<KostenZeile, string>)(z => AbgleichFrage(idProjekt, z));
+            g[nameof(KostenSeite.Abgleichen)] = (Func<KostenZeile, string>)(z => Abgleichen(idProjekt, z));
+        }
+
+        /// <summary>
+        /// Der Abgleich einer Anlage mit dem Kostenkatalog (<see cref="Katalogkostenabgleich"/>): die
+        /// Komponente, deren Satzvorlagen die Anlage über ihren Katalogsatz erreicht, mit dem Befund;
+        /// <c>null</c>, wenn keine erreichbar ist.
+        /// </summary>
+        private static (int Komponente, Abgleichbefund Befund)? Kostenabgleich(int idProjekt, int idAnlage)
+        {
+            if (idAnlage <= 0) return null;
+            foreach (int komponente in KatalogkostenSaatSchema.GEWERKE.Select(x => x.KomponentenId).Distinct())
+            {
+                Abgleichbefund befund = Katalogkostenabgleich.Vorschau(idProjekt, idAnlage, komponente);
+                if (befund.Absage == Abgleichabsage.Keine) return (komponente, befund);
+            }
+            return null;
+        }
+
+        /// <summary>Die Rückfrage vor dem Abgleich: fehlende und abweichende Positionen, je eine Zeile; leer ohne Handlungsbedarf.</summary>
+        private static string AbgleichFrage(int idProjekt, KostenZeile z)
+        {
+            if (Kostenabgleich(idProjekt, z?.Schluessel ?? 0) is not { } a || !a.Befund.Handlungsbedarf) return "";
+            var k = CultureInfo.CurrentCulture;
+            string Wert(double? w) => w is double d ? d.ToString("N2", k) : "—";
+            var zeilen = a.Befund.Zeilen.Where(x => x.Art != Abgleichart.Gleich).Select(x => x.Art == Abgleichart.Fehlt
+                ? string.Format(k, Resource.KAT_ABGLEICH_ZEILE_FEHLT, x.Bezeichnung, Wert(x.Katalogwert))
+                : string.Format(k, Resource.KAT_ABGLEICH_ZEILE_ABWEICHUNG, x.Bezeichnung, Wert(x.Projektwert), Wert(x.Katalogwert)));
+            return string.Format(k, Resource.KAT_ABGLEICH_FRAGE, a.Befund.Fehlt, a.Befund.WeichtAb, string.Join("\n", zeilen));
+        }
+
+        /// <summary>Gleicht die Anlage mit dem Kostenkatalog ab (fehlende anlegen, abweichende setzen) und meldet, was geschah.</summary>
+        private static string Abgleichen(int idProjekt, KostenZeile z)
+        {
+            if (Kostenabgleich(idProjekt, z?.Schluessel ?? 0) is not { } a) return Resource.KAT_ABGLEICH_OHNE_VORLAGE;
+            Abgleichergebnis r = Katalogkostenabgleich.Ausfuehren(idProjekt, z!.Schluessel, a.Komponente);
+            return r.Fehler ? Resource.KAT_ABGLEICH_FEHLER : string.Format(CultureInfo.CurrentCulture, Resource.KAT_ABGLEICH_STATUS, r.Angelegt, r.Gesetzt);
         }
 
         /// <summary>
@@ -301,7 +339,14 @@ namespace WindowsFormsApplication1
                     : Array.Empty<KostenVergleichZeile>(),
                 Vorlagenfeldposition = s.Vorlagenfeldposition,
                 Kacheln = s.Kacheln,
-                Komponenten = s.Komponenten,
+                // Eine Anlage, deren Kosten vom Kostenkatalog ihres Katalogsatzes abweichen, lässt sich abgleichen.
+                Komponenten = s.Komponenten.Select(z => Kostenabgleich(idProjekt, z.Art == ZeilenArt.Summe ? 0 : z.Schluessel) is { } a && a.Befund.Handlungsbedarf
+                    ? new KostenZeile
+                    {
+                        Schluessel = z.Schluessel, Art = z.Art, Anzeige = z.Anzeige, Summe = z.Summe, Betrieb = z.Betrieb,
+                        Kurztext = z.Kurztext, TraegerId = z.TraegerId, Loeschbar = z.Loeschbar, Abgleichbar = true,
+                    }
+                    : z).ToList(),
                 TraegerSpalten = s.TraegerSpalten,
                 Traeger = s.Traeger,
                 Statuszeile = s.Statuszeile,
