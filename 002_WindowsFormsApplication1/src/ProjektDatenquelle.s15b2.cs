@@ -29,6 +29,7 @@ namespace WindowsFormsApplication1
         private const string MERK_BILANZ_UMFANG = "Uebersicht.Ergebnisse.Bilanz.Umfang";
         private const string MERK_BILANZ_VERSION = "Uebersicht.Ergebnisse.Bilanz.Version";
         private const string MERK_NUR_UNTERSCHIEDE = "Energie.NurUnterschiede";
+        private const string MERK_ANSICHT = "Uebersicht.Ergebnisse.Ansicht";
 
         private static string Merk(string schluessel, string vorgabe) => Dienste.Einstellungen?.Lies(schluessel, vorgabe) ?? vorgabe;
 
@@ -76,6 +77,8 @@ namespace WindowsFormsApplication1
             ergebnis[nameof(UebersichtErgebnisse.KlappgruppeOffenGewechselt)] = (Action<string, bool>)((s, an) => Merken(MERK_KLAPP + s, an ? "1" : "0"));
             ergebnis[nameof(UebersichtErgebnisse.AnzeigeLesen)] = (Func<ErgebnisAnzeigeEinstellung>)(() => AnzeigeLesen(Kennzahlgruppen()));
             ergebnis[nameof(UebersichtErgebnisse.AnzeigeSpeichern)] = (Action<ErgebnisAnzeigeEinstellung>)AnzeigeSpeichern;
+            ergebnis[nameof(UebersichtErgebnisse.AnsichtLesen)] = (Func<string>)(() => Merk(MERK_ANSICHT, ""));
+            ergebnis[nameof(UebersichtErgebnisse.AnsichtGewechselt)] = (Action<string>)(w => Merken(MERK_ANSICHT, w));
             ergebnis[nameof(UebersichtErgebnisse.FlussLaden)] = (Func<int, ErgebnisFlussStand>)FlussLaden;
             ergebnis[nameof(UebersichtErgebnisse.FlussVersionLesen)] = (Func<int?>)(() => MerkZahl(MERK_FLUSS_VERSION));
             ergebnis[nameof(UebersichtErgebnisse.FlussVersionGewechselt)] = (Action<int>)(id => Merken(MERK_FLUSS_VERSION, id.ToString(CultureInfo.InvariantCulture)));

@@ -71,18 +71,18 @@ public static partial class ChartRenderer
             ausgang[b.Von] = ausgang.GetValueOrDefault(b.Von) + dicke;
             eingang[b.Nach] = eingang.GetValueOrDefault(b.Nach) + dicke;
             float x0 = von.X + von.Breite, x1 = nach.X;
-            var punkte = new List<Punkt>();
-            for (int t = 0; t <= 16; t++)
+            // Das Band ist senkrecht überall so hoch wie seine Menge: schmale senkrechte Streifen
+            // zwischen oberer und unterer Kante, die Kante eine S-Kurve mit waagrechten Enden.
+            var ton = new Farbton(b.Rolle, null, (byte)(b.Art == EnergieflussBandart.Normal ? 150 : 90));
+            const float STREIFEN = 3f;
+            var stift = new Stift(ton, STREIFEN + 0.1f);
+            float oben0 = y0 - dicke / 2, oben1 = y1 - dicke / 2;
+            for (float x = x0; x < x1; x += STREIFEN)
             {
-                float u = t / 16f;
-                // Eine Bézierkurve mit waagrechten Enden.
-                float xm = (1 - u) * (1 - u) * (1 - u) * x0 + 3 * (1 - u) * (1 - u) * u * (x0 + x1) / 2 + 3 * (1 - u) * u * u * (x0 + x1) / 2 + u * u * u * x1;
-                float ym = (1 - u) * (1 - u) * (1 - u) * y0 + 3 * (1 - u) * (1 - u) * u * y0 + 3 * (1 - u) * u * u * y1 + u * u * u * y1;
-                punkte.Add(new Punkt(xm, ym));
+                float u = Math.Clamp((x + STREIFEN / 2 - x0) / Math.Max(1f, x1 - x0), 0f, 1f);
+                float oben = oben0 + (oben1 - oben0) * u * u * (3 - 2 * u);
+                bau.Modell.Fuege(new Strecke(x + STREIFEN / 2, oben, x + STREIFEN / 2, oben + dicke, stift) { Marke = MARKE_REIHE + "fluss:" + b.Von + ":" + b.Nach });
             }
-            var ton = new Farbton(b.Rolle, null, 150);
-            Strichmuster? muster = b.Art == EnergieflussBandart.Normal ? null : new Strichmuster(6, 4);
-            bau.Modell.Fuege(new Linienzug(new Wertliste<Punkt>(punkte), new Stift(ton, dicke, muster, Verbindung: Strichverbindung.Rund)) { Marke = MARKE_REIHE + "fluss:" + b.Von + ":" + b.Nach });
         }
 
         var k0 = CultureInfo.CurrentCulture;
