@@ -69,8 +69,8 @@ namespace WindowsFormsApplication1
                 ["VarianteUmbenennen"] = new Action(() => Dienste.Navigation.OeffneMaske("STARTSEITE", "BERICHTE_KOSTEN")),
                 ["IstVariante"] = new Func<int, bool>(IstVariante),
                 ["KlimaHerkunft"] = new Func<KlimaHerkunftGaben?>(() => KlimaHerkunftProjekt(offen)),
-                ["Kurzhinweis"] = new Func<string>(() => _starthinweise.Kurz(OffenesProjekt(offen))),
-                ["Fehlerhinweis"] = new Func<string>(() => _starthinweise.Fehler(OffenesProjekt(offen))),
+                ["Kurzhinweis"] = new Func<string>(() => _starthinweise.Kurz(StartOffenesProjekt(offen))),
+                ["Fehlerhinweis"] = new Func<string>(() => _starthinweise.Fehler(StartOffenesProjekt(offen))),
             };
         }
 

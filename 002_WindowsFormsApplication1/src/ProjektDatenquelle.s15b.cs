@@ -61,7 +61,7 @@ namespace WindowsFormsApplication1
 
         private void BerichtVorlagenGaben(int idProjekt, Dictionary<string, object> g)
         {
-            Vorlagenstand stand = Vorlagenstand(idProjekt);
+            Vorlagenstand stand = VorlagenstandLesen(idProjekt);
             g[nameof(BerichtSeite.Erstellen)] = (Func<BerichtAuftrag, Action<Laufschritt>, Task<LaufErgebnis>>)((auftrag, melden) => BerichtMitVorlage(idProjekt, auftrag, melden));
             g[nameof(BerichtSeite.DateiOeffnen)] = (Func<string, Task>)(pfad =>
             {
@@ -108,7 +108,7 @@ namespace WindowsFormsApplication1
             g[nameof(BerichtSeite.PrueflisteGaben)] = (Func<IReadOnlyDictionary<string, object?>>)(() => PrueflisteGaben(_vorlageWord, Berichtsvorlagen.WORD));
             g[nameof(BerichtSeite.ExcelPrueflisteGaben)] = (Func<IReadOnlyDictionary<string, object?>>)(() => PrueflisteGaben(_vorlageExcel, Berichtsvorlagen.EXCEL));
             g[nameof(BerichtSeite.StartGewaehlt)] = EventCallback.Factory.Create<string>(this, weg => _startweg = weg ?? "");
-            g[nameof(BerichtSeite.VorlagenNeuLaden)] = (Func<Vorlagenstand>)(() => Vorlagenstand(idProjekt));
+            g[nameof(BerichtSeite.VorlagenNeuLaden)] = (Func<Vorlagenstand>)(() => VorlagenstandLesen(idProjekt));
         }
 
         /// <summary>Der Name der Vorlage zur Kennung der Auswahlliste (Stelle in der Liste ab 1); leer ohne.</summary>
@@ -126,7 +126,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Der Vorlagenstand beider Gruppen; eine Meldung oder ein Fehler der letzten Handlung geht einmal mit.</summary>
-        internal Vorlagenstand Vorlagenstand(int idProjekt)
+        internal Vorlagenstand VorlagenstandLesen(int idProjekt)
         {
             if (VorlageId(Berichtsvorlagen.WORD, _vorlageWord) == null) _vorlageWord = "";
             if (VorlageId(Berichtsvorlagen.EXCEL, _vorlageExcel) == null) _vorlageExcel = "";

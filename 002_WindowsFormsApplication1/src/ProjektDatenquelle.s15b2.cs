@@ -31,17 +31,17 @@ namespace WindowsFormsApplication1
         private const string MERK_NUR_UNTERSCHIEDE = "Energie.NurUnterschiede";
         private const string MERK_ANSICHT = "Uebersicht.Ergebnisse.Ansicht";
 
-        private static string Merk(string schluessel, string vorgabe) => Dienste.Einstellungen?.Lies(schluessel, vorgabe) ?? vorgabe;
+        private static string ErgebnisMerk(string schluessel, string vorgabe) => Dienste.Einstellungen?.Lies(schluessel, vorgabe) ?? vorgabe;
 
-        private static void Merken(string schluessel, string wert)
+        private static void ErgebnisMerken(string schluessel, string wert)
         {
             // Das Merken ist nicht lebenswichtig: ohne Einstellungsdatei bleibt die Wahl in der Seite.
             try { Dienste.Einstellungen?.Schreib(schluessel, wert); }
             catch (Exception e) when (e is System.IO.IOException or UnauthorizedAccessException) { }
         }
 
-        private static int? MerkZahl(string schluessel) =>
-            int.TryParse(Merk(schluessel, ""), NumberStyles.Integer, CultureInfo.InvariantCulture, out int w) ? w : null;
+        private static int? ErgebnisMerkZahl(string schluessel) =>
+            int.TryParse(ErgebnisMerk(schluessel, ""), NumberStyles.Integer, CultureInfo.InvariantCulture, out int w) ? w : null;
 
         /// <summary>
         /// Die gewählten Versionen zum Projekt: die gemerkte Wahl, soweit ihre Versionen noch
@@ -68,29 +68,29 @@ namespace WindowsFormsApplication1
         private void EnergieVergleichGaben(int idProjekt, Dictionary<string, object> g)
         {
             g[nameof(EnergieSeite.VergleichGewaehlt)] = (Action<IReadOnlyList<int>>)(ids => VergleichMerken(idProjekt, ids));
-            g[nameof(EnergieSeite.NurUnterschiedeLesen)] = (Func<bool>)(() => Merk(MERK_NUR_UNTERSCHIEDE, "0") == "1");
-            g[nameof(EnergieSeite.NurUnterschiedeGewechselt)] = (Action<bool>)(an => Merken(MERK_NUR_UNTERSCHIEDE, an ? "1" : "0"));
+            g[nameof(EnergieSeite.NurUnterschiedeLesen)] = (Func<bool>)(() => ErgebnisMerk(MERK_NUR_UNTERSCHIEDE, "0") == "1");
+            g[nameof(EnergieSeite.NurUnterschiedeGewechselt)] = (Action<bool>)(an => ErgebnisMerken(MERK_NUR_UNTERSCHIEDE, an ? "1" : "0"));
             var ergebnis = g.TryGetValue(nameof(EnergieSeite.ErgebnisGaben), out var vorhanden) && vorhanden is IReadOnlyDictionary<string, object> d
                 ? new Dictionary<string, object>(d) : new Dictionary<string, object>();
             ergebnis[nameof(UebersichtErgebnisse.Laden)] = (Func<UebersichtStand, UebersichtErgebnisStand>)(stand => Ergebnisvergleich(idProjekt, stand));
-            ergebnis[nameof(UebersichtErgebnisse.KlappgruppeOffenLesen)] = (Func<string, bool>)(s => Merk(MERK_KLAPP + s, "0") == "1");
-            ergebnis[nameof(UebersichtErgebnisse.KlappgruppeOffenGewechselt)] = (Action<string, bool>)((s, an) => Merken(MERK_KLAPP + s, an ? "1" : "0"));
+            ergebnis[nameof(UebersichtErgebnisse.KlappgruppeOffenLesen)] = (Func<string, bool>)(s => ErgebnisMerk(MERK_KLAPP + s, "0") == "1");
+            ergebnis[nameof(UebersichtErgebnisse.KlappgruppeOffenGewechselt)] = (Action<string, bool>)((s, an) => ErgebnisMerken(MERK_KLAPP + s, an ? "1" : "0"));
             ergebnis[nameof(UebersichtErgebnisse.AnzeigeLesen)] = (Func<ErgebnisAnzeigeEinstellung>)(() => AnzeigeLesen(Kennzahlgruppen()));
             ergebnis[nameof(UebersichtErgebnisse.AnzeigeSpeichern)] = (Action<ErgebnisAnzeigeEinstellung>)AnzeigeSpeichern;
-            ergebnis[nameof(UebersichtErgebnisse.AnsichtLesen)] = (Func<string>)(() => Merk(MERK_ANSICHT, ""));
-            ergebnis[nameof(UebersichtErgebnisse.AnsichtGewechselt)] = (Action<string>)(w => Merken(MERK_ANSICHT, w));
+            ergebnis[nameof(UebersichtErgebnisse.AnsichtLesen)] = (Func<string>)(() => ErgebnisMerk(MERK_ANSICHT, ""));
+            ergebnis[nameof(UebersichtErgebnisse.AnsichtGewechselt)] = (Action<string>)(w => ErgebnisMerken(MERK_ANSICHT, w));
             ergebnis[nameof(UebersichtErgebnisse.FlussLaden)] = (Func<int, ErgebnisFlussStand>)FlussLaden;
-            ergebnis[nameof(UebersichtErgebnisse.FlussVersionLesen)] = (Func<int?>)(() => MerkZahl(MERK_FLUSS_VERSION));
-            ergebnis[nameof(UebersichtErgebnisse.FlussVersionGewechselt)] = (Action<int>)(id => Merken(MERK_FLUSS_VERSION, id.ToString(CultureInfo.InvariantCulture)));
-            ergebnis[nameof(UebersichtErgebnisse.FlussDarstellungLesen)] = (Func<string>)(() => Merk(MERK_FLUSS_DARSTELLUNG, ErgebnisFlussWahl.KETTE));
-            ergebnis[nameof(UebersichtErgebnisse.FlussDarstellungGewechselt)] = (Action<string>)(w => Merken(MERK_FLUSS_DARSTELLUNG, w));
-            ergebnis[nameof(UebersichtErgebnisse.FlussFilterLesen)] = (Func<string>)(() => Merk(MERK_FLUSS_FILTER, ErgebnisFlussWahl.ALLE));
-            ergebnis[nameof(UebersichtErgebnisse.FlussFilterGewechselt)] = (Action<string>)(w => Merken(MERK_FLUSS_FILTER, w));
+            ergebnis[nameof(UebersichtErgebnisse.FlussVersionLesen)] = (Func<int?>)(() => ErgebnisMerkZahl(MERK_FLUSS_VERSION));
+            ergebnis[nameof(UebersichtErgebnisse.FlussVersionGewechselt)] = (Action<int>)(id => ErgebnisMerken(MERK_FLUSS_VERSION, id.ToString(CultureInfo.InvariantCulture)));
+            ergebnis[nameof(UebersichtErgebnisse.FlussDarstellungLesen)] = (Func<string>)(() => ErgebnisMerk(MERK_FLUSS_DARSTELLUNG, ErgebnisFlussWahl.KETTE));
+            ergebnis[nameof(UebersichtErgebnisse.FlussDarstellungGewechselt)] = (Action<string>)(w => ErgebnisMerken(MERK_FLUSS_DARSTELLUNG, w));
+            ergebnis[nameof(UebersichtErgebnisse.FlussFilterLesen)] = (Func<string>)(() => ErgebnisMerk(MERK_FLUSS_FILTER, ErgebnisFlussWahl.ALLE));
+            ergebnis[nameof(UebersichtErgebnisse.FlussFilterGewechselt)] = (Action<string>)(w => ErgebnisMerken(MERK_FLUSS_FILTER, w));
             ergebnis[nameof(UebersichtErgebnisse.BilanzLaden)] = (Func<int?, ErgebnisBilanzStand>)(version => BilanzLaden(idProjekt, version));
-            ergebnis[nameof(UebersichtErgebnisse.BilanzUmfangLesen)] = (Func<string>)(() => Merk(MERK_BILANZ_UMFANG, ErgebnisBilanzWahl.ALLE));
-            ergebnis[nameof(UebersichtErgebnisse.BilanzUmfangGewechselt)] = (Action<string>)(w => Merken(MERK_BILANZ_UMFANG, w));
-            ergebnis[nameof(UebersichtErgebnisse.BilanzVersionLesen)] = (Func<int?>)(() => MerkZahl(MERK_BILANZ_VERSION));
-            ergebnis[nameof(UebersichtErgebnisse.BilanzVersionGewechselt)] = (Action<int>)(id => Merken(MERK_BILANZ_VERSION, id.ToString(CultureInfo.InvariantCulture)));
+            ergebnis[nameof(UebersichtErgebnisse.BilanzUmfangLesen)] = (Func<string>)(() => ErgebnisMerk(MERK_BILANZ_UMFANG, ErgebnisBilanzWahl.ALLE));
+            ergebnis[nameof(UebersichtErgebnisse.BilanzUmfangGewechselt)] = (Action<string>)(w => ErgebnisMerken(MERK_BILANZ_UMFANG, w));
+            ergebnis[nameof(UebersichtErgebnisse.BilanzVersionLesen)] = (Func<int?>)(() => ErgebnisMerkZahl(MERK_BILANZ_VERSION));
+            ergebnis[nameof(UebersichtErgebnisse.BilanzVersionGewechselt)] = (Action<int>)(id => ErgebnisMerken(MERK_BILANZ_VERSION, id.ToString(CultureInfo.InvariantCulture)));
             g[nameof(EnergieSeite.ErgebnisGaben)] = ergebnis;
         }
 
@@ -99,16 +99,16 @@ namespace WindowsFormsApplication1
 
         /// <summary>Die gemerkte Anzeige des Vergleichs; jede Gruppe ist ohne Wahl offen.</summary>
         internal static ErgebnisAnzeigeEinstellung AnzeigeLesen(IReadOnlyList<string> gruppen) =>
-            UebersichtErgebnisAnzeige.AusText(Merk(UebersichtErgebnisAnzeige.SCHLUESSEL_GRUPPEN, ""), Merk(UebersichtErgebnisAnzeige.SCHLUESSEL_KENNZAHLEN_AUS, ""),
-                MerkZahl(UebersichtErgebnisAnzeige.SCHLUESSEL_OHNE_WERT_AUS) ?? 1, gruppen.ToDictionary(g => g, _ => ErgebnisGruppenZustand.Offen));
+            UebersichtErgebnisAnzeige.AusText(ErgebnisMerk(UebersichtErgebnisAnzeige.SCHLUESSEL_GRUPPEN, ""), ErgebnisMerk(UebersichtErgebnisAnzeige.SCHLUESSEL_KENNZAHLEN_AUS, ""),
+                ErgebnisMerkZahl(UebersichtErgebnisAnzeige.SCHLUESSEL_OHNE_WERT_AUS) ?? 1, gruppen.ToDictionary(g => g, _ => ErgebnisGruppenZustand.Offen));
 
         /// <summary>Merkt die Anzeige des Vergleichs (Gruppen, ausgeblendete Kennzahlen, Zeilen ohne Wert).</summary>
         internal static void AnzeigeSpeichern(ErgebnisAnzeigeEinstellung e)
         {
             e ??= ErgebnisAnzeigeEinstellung.Standard();
-            Merken(UebersichtErgebnisAnzeige.SCHLUESSEL_GRUPPEN, UebersichtErgebnisAnzeige.GruppenText(e));
-            Merken(UebersichtErgebnisAnzeige.SCHLUESSEL_KENNZAHLEN_AUS, UebersichtErgebnisAnzeige.KennzahlenText(e));
-            Merken(UebersichtErgebnisAnzeige.SCHLUESSEL_OHNE_WERT_AUS, e.OhneWertAus ? "1" : "0");
+            ErgebnisMerken(UebersichtErgebnisAnzeige.SCHLUESSEL_GRUPPEN, UebersichtErgebnisAnzeige.GruppenText(e));
+            ErgebnisMerken(UebersichtErgebnisAnzeige.SCHLUESSEL_KENNZAHLEN_AUS, UebersichtErgebnisAnzeige.KennzahlenText(e));
+            ErgebnisMerken(UebersichtErgebnisAnzeige.SCHLUESSEL_OHNE_WERT_AUS, e.OhneWertAus ? "1" : "0");
         }
 
         /// <summary>Die Daten einer Version für Kennzahlen, Fluss und Bilanz: ihr letztes gespeichertes Ergebnis (<c>null</c> ohne).</summary>
@@ -128,7 +128,7 @@ namespace WindowsFormsApplication1
         };
 
         /// <summary>Die Versionen des Stands (gewählt, Stamm zuerst) mit Namen und ob sie ein Ergebnis haben.</summary>
-        private static List<(int Id, string Name, VariantenDaten Daten)> Staende(int idProjekt, UebersichtStand? stand)
+        private static List<(int Id, string Name, VariantenDaten Daten)> Vergleichsstaende(int idProjekt, UebersichtStand? stand)
         {
             var ids = (stand?.GewaehlteVarianten?.Count > 0 ? stand.GewaehlteVarianten : new[] { idProjekt }).ToList();
             var zeilen = stand?.Zeilen ?? Versionszeilen(idProjekt);
@@ -148,7 +148,7 @@ namespace WindowsFormsApplication1
         internal static UebersichtErgebnisStand Ergebnisvergleich(int idProjekt, UebersichtStand? stand)
         {
             var k = CultureInfo.CurrentCulture;
-            var staende = Staende(idProjekt, stand);
+            var staende = Vergleichsstaende(idProjekt, stand);
             var spalten = staende.Select(s => new VersionsSpalte(s.Name, s.Daten.Ergebnis != null ? Simulationszeitpunkt(s.Id) ?? "" : Resource.BK_ERG_KEINE_SIMULATION)).ToList();
             var simuliert = staende.Select(s => s.Daten.Ergebnis != null).ToList();
             var versionen = staende.Select(s => new ErgebnisFlussVersion { IdProjekt = s.Id, Name = s.Name, Simuliert = s.Daten.Ergebnis != null }).ToList();

@@ -77,7 +77,7 @@ namespace WindowsFormsApplication1
         private readonly Starthinweise _starthinweise = new Starthinweise();
 
         /// <summary>Das offene Projekt des Programms; ohne Projektkontext das der Startseite.</summary>
-        private static int OffenesProjekt(int offen) => Dienste.Projekt is { Vorhanden: true } p ? p.Id : offen;
+        private static int StartOffenesProjekt(int offen) => Dienste.Projekt is { Vorhanden: true } p ? p.Id : offen;
 
         /// <summary>
         /// Die Hinweise der Startseite zu einem Zustandswechsel: der kurze nennt einmal das neu
