@@ -119,6 +119,7 @@ namespace WindowsFormsApplication1
                 PaarMoeglich = paar,
                 Darstellung = w.Darstellung,
                 Parameterzeile = basis.Parameterzeile,
+                MitBhkw = basis.MitBhkw,
                 HatErgebnisse = gewaehlt.Any(id => WirtErgebnis(id) != null),
                 Ansicht = WirtVergleichAnsicht(idProjekt, 0),
                 Wirkungen = WirkungenLesen(idProjekt),
