@@ -353,6 +353,9 @@ public class AssistentSeite : ComponentBase
                     seite.CloseComponent();
                 }
                 seite.OpenComponent(3, Seitentyp(nr));
+                // Steps 4 and 5 share one component type; the step as key gives each its own
+                // instance, so the power step reads its own catalogue in OnInitialized.
+                seite.SetKey(nr);
                 seite.AddMultipleAttributes(4, gaben);
                 seite.CloseComponent();
             };
