@@ -148,6 +148,7 @@ namespace WindowsFormsApplication1
         private readonly double _gExt;
         private readonly double _gZonen;
         private readonly double _gWb;
+        private readonly double _gFenster;
 
         /// <summary>
         /// The input model must not be null; it is checked before the series are created.
@@ -161,6 +162,7 @@ namespace WindowsFormsApplication1
             // Inter-zone air exchange counts only on the multi-zone path.
             _gZonen = e.Mehrzonenweg ? e.LuftaustauschLeitwert_WK : 0;
             _gWb = e.WaermebrueckenLeitwert_WK;
+            _gFenster = e.FensterLeitwert_WK;
             Nutzflaeche_M2 = e.Nutzflaeche_M2;
             // A copy, so later changes to the input do not affect this zone.
             UaJeArt_WK = (double[])(e.UaJeArt_WK ?? new double[TRANSMISSIONSARTEN]).Clone();
@@ -305,6 +307,9 @@ namespace WindowsFormsApplication1
                 luftungReststrom = randZusatz - luftungZusatz;
             }
             double aussenluftanteil = _gWb * anteilVerluste;
+            // Die Fenster hängen am äußeren Leitwert wie die Wärmebrücken; ihr Anteil ist Transmission.
+            double fensteranteil = _gFenster * anteilVerluste;
+            w[(int)Posten.TransFensterTueren][h] += fensteranteil;
             double innenluftanteil = _gZonen * anteilVerluste;
             double luftungNutzungW = luftungZusatz * anteilVerluste;
             double luftungReststromW = luftungReststrom * anteilVerluste;
@@ -312,9 +317,9 @@ namespace WindowsFormsApplication1
             w[(int)Posten.LueftungZonen][h] = innenluftanteil;
             w[(int)Posten.LueftungKalender][h] = luftungNutzungW;
             w[(int)Posten.LueftungSommerNacht][h] = luftungReststromW;
-            // The base post takes the remainder, so the five ventilation posts always add up to
-            // the total ventilation loss.
-            w[(int)Posten.LueftungGrund][h] = lueftung - aussenluftanteil - innenluftanteil - luftungNutzungW - luftungReststromW;
+            // The base post takes the remainder, so the five ventilation posts and the windows always
+            // add up to the total ventilation loss.
+            w[(int)Posten.LueftungGrund][h] = lueftung - aussenluftanteil - fensteranteil - innenluftanteil - luftungNutzungW - luftungReststromW;
         }
 
         internal void Abschliessen(GebaeudeModellErgebnis ergebnis)

@@ -49,6 +49,9 @@ internal sealed partial class GebaeudeModellEingang
     /// <summary>Leitwert der Wärmebrücken in W/K.</summary>
     internal double WaermebrueckenLeitwert_WK { get; init; }
 
+    /// <summary>Leitwert der Fenster (U·A) in W/K; er hängt am äußeren Leitwert, die Bilanz bucht ihn als Fenster.</summary>
+    internal double FensterLeitwert_WK { get; init; }
+
     /// <summary>Außentemperatur je Stunde in °C.</summary>
     internal double[]? Aussentemperatur_C { get; init; }
 
@@ -276,6 +279,7 @@ internal sealed partial class GebaeudeModellEingang
             UaSummeBilanz_WK = uaOpak,
             ThetaEqZaehlerJeArt = teq,
             WaermebrueckenLeitwert_WK = waermebruecken,
+            FensterLeitwert_WK = uaFenster,
             Aussentemperatur_C = aussen,
             InnereGewinne_W = ein?.InterneWaermegewinne ?? 0,
             InnereGewinneReihe_W = innere,
@@ -302,7 +306,7 @@ internal sealed partial class GebaeudeModellEingang
     {
         // Ohne Tagessollwert gilt der Katalogwert der Verwendung, wie im Gebäudeeditor.
         double tag = ein?.SollTag ?? g.Raumsolltemperatur_Tag ?? GebaeudeRegelungSchema.HeizsollwertNeu(g.Wohngebaeude_Nicht_Wohngebaeude);
-        double nacht = ein?.SollNacht ?? g.Raumsolltemperatur_Nachtabsenkung;
+        double nacht = ein?.SollNacht ?? g.Raumsolltemperatur_Nachtabsenkung ?? tag;
         double we = ein?.SollWochenende ?? g.Raumsolltemperatur_Wochenende;
         int? beginn = g.Nachtabsenkung_Beginn is double b ? (int)b : null;
         int? ende = g.Nachtabsenkung_Ende is double e ? (int)e : null;

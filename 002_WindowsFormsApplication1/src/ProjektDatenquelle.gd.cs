@@ -43,7 +43,7 @@ namespace WindowsFormsApplication1
             SpalteText("Gebaeude_Modell", d => d.Rechenweg, (d, v) => d.Rechenweg = v),
             SpalteText("Feiertagsland", d => d.Feiertagsland, (d, v) => d.Feiertagsland = v),
             SpalteZahl("Raumsolltemperatur_Tag", d => d.SollTag, (d, v) => d.SollTag = v),
-            SpalteZahl("Raumsolltemperatur_Nacht", d => d.Nachtabsenkung, (d, v) => d.Nachtabsenkung = v),
+            SpalteZahl("Raumsolltemperatur_Nachtabsenkung", d => d.Nachtabsenkung, (d, v) => d.Nachtabsenkung = v),
             SpalteGanz("Bauweise", d => d.Bauweise, (d, v) => d.Bauweise = v ?? 0),
             SpalteWahr("Heizkreis_Aktiv", d => d.HeizkreisAktiv, (d, v) => d.HeizkreisAktiv = v),
             SpalteText("Uebergabe_Art", d => d.UebergabeArt, (d, v) => d.UebergabeArt = v),
@@ -106,13 +106,43 @@ namespace WindowsFormsApplication1
             SpalteZahl("Abmessung_Anschluß_Fenster_Wand", d => d.AnschlussFensterWand, (d, v) => d.AnschlussFensterWand = v),
             SpalteZahl("Abmessung_Anschluß_Außenwand_Kellerdecke", d => d.AnschlussAussenwandKeller, (d, v) => d.AnschlussAussenwandKeller = v),
             SpalteZahl("Abmessung_Anschluß_Wand_Dach", d => d.AnschlussWandDach, (d, v) => d.AnschlussWandDach = v),
+            // Die übrigen Felder des Editors (Schritt 365), unter den Namen, die der lesende Code benutzt.
+            SpalteGanz("Nachtabsenkung_Beginn", d => d.NachtBeginn, (d, v) => d.NachtBeginn = v),
+            SpalteGanz("Nachtabsenkung_Ende", d => d.NachtEnde, (d, v) => d.NachtEnde = v),
+            SpalteZahl("Raumsolltemperatur_Wochenende", d => d.Wochenendabsenkung, (d, v) => d.Wochenendabsenkung = v),
+            SpalteZahl("Raumsolltemperatur_Ferien", d => d.SollFerien, (d, v) => d.SollFerien = v),
+            SpalteZahl("Maximaleraumtemperatur", d => d.MaxTemperatur, (d, v) => d.MaxTemperatur = v),
+            SpalteZahl("Heizung_Strahlungsanteil", d => d.HeizungStrahlungsanteil, (d, v) => d.HeizungStrahlungsanteil = v),
+            SpalteZahl("Innere_Lasten_Konvektiv", d => d.InnereLastenKonvektiv, (d, v) => d.InnereLastenKonvektiv = v),
+            SpalteText("Regelgroesse", d => d.Regelgroesse, (d, v) => d.Regelgroesse = v),
+            SpalteGanz("Aufheizzeit_Manuell_H", d => d.AufheizzeitManuellH, (d, v) => d.AufheizzeitManuellH = v),
+            SpalteWahr("Sommerlueftung", d => d.Sommerlueftung, (d, v) => d.Sommerlueftung = v),
+            SpalteZahl("Sommerlueftung_Luftwechsel", d => d.SommerlueftungLuftwechsel, (d, v) => d.SommerlueftungLuftwechsel = v),
+            SpalteZahl("Sommerlueftung_Abstand_K", d => d.SommerlueftungAbstandK, (d, v) => d.SommerlueftungAbstandK = v),
+            new("Sonnenschutz_Heiztag_Offen", d => d.SonnenschutzHeiztagOffen is bool b ? (b ? 1 : 0) : null, (d, v) => d.SonnenschutzHeiztagOffen = StilleDb.Zahl(v) != 0),
+            SpalteZahl("Kellertemperatur", d => d.Kellertemperatur, (d, v) => d.Kellertemperatur = v),
+            SpalteZahl("Erdreich_U_Wirksam", d => d.ErdreichUWirksam, (d, v) => d.ErdreichUWirksam = v),
+            SpalteText("Grundflaeche_Randbedingung", d => d.GrundflaecheRandbedingung, (d, v) => d.GrundflaecheRandbedingung = v),
+            // Die Klasse steht nur, wenn sie ausdrücklich gesetzt ist; sonst folgt sie dem Baujahr.
+            new("Baualtersklasse", d => d.KlasseGesetzt ? d.Baualtersklasse : null, (d, v) => { d.Baualtersklasse = StilleDb.Zahl(v); d.KlasseGesetzt = true; }),
+            SpalteGanz("Bauart", d => d.Bauart, (d, v) => d.Bauart = v ?? 0),
+            SpalteZahl("Flaeche_Nutzer", d => d.FlaecheNutzer, (d, v) => d.FlaecheNutzer = v),
+            SpalteZahl("Fensterflaeche_Ost_West", d => d.FensterflaecheOstWest, (d, v) => d.FensterflaecheOstWest = v),
+            SpalteZahl("Rahmenanteil", d => d.Rahmenanteil, (d, v) => d.Rahmenanteil = v),
+            SpalteZahl("Verschattungsfaktor", d => d.Verschattungsfaktor, (d, v) => d.Verschattungsfaktor = v),
+            SpalteZahl("Masseanteil_Aussen", d => d.MasseanteilAussen, (d, v) => d.MasseanteilAussen = v),
+            SpalteZahl("Innenflaechenfaktor", d => d.Innenflaechenfaktor, (d, v) => d.Innenflaechenfaktor = v),
+            SpalteWahr("Aussenbauteile_Strahlung", d => d.AussenbauteileStrahlung, (d, v) => d.AussenbauteileStrahlung = v),
+            SpalteZahl("Interne_Waermegewinne", d => d.Waermegewinne, (d, v) => d.Waermegewinne = v),
+            SpalteFerien(0, true), SpalteFerien(0, false), SpalteFerien(1, true), SpalteFerien(1, false),
+            SpalteFerien(2, true), SpalteFerien(2, false), SpalteFerien(3, true), SpalteFerien(3, false),
         };
 
         /// <summary>
         /// Die Stammangaben des Katalogsatzes mit dem Namen aus <c>Tab_Gebaeude_STAMM</c> für die
         /// Detailansicht: Art, Beschreibung, Fläche als Text wie die Katalogspalte (ohne Nachkommastellen),
-        /// der wirksame Rechenweg und die Zahl seiner Zonen (<c>Tab_Zone_STAMM</c>). Einen Leitwert und
-        /// U-Werte führt der Katalog nicht. <c>null</c> ohne Satz.
+        /// der wirksame Rechenweg, H_ges wie im Editor (<see cref="KatalogHges"/>) und die Zahl seiner Zonen
+        /// (<c>Tab_Zone_STAMM</c>). U-Werte führt der Katalog nicht. <c>null</c> ohne Satz.
         /// </summary>
         public static GebaeudeStammDetail? StammDetailLesen(string name)
         {
@@ -132,6 +162,7 @@ namespace WindowsFormsApplication1
                 Beschreibung = Text(StilleDb.Feld(r, "Beschreibung")),
                 Wohnflaeche = flaeche == null ? "" : StilleDb.Kommazahl(flaeche).ToString("N0", CultureInfo.CurrentCulture),
                 Rechenweg = Gebaeuderechenweg.Wirksam(StilleDb.Text(StilleDb.Feld(r, "Gebaeude_Modell"))),
+                HgesWK = KatalogHges(name),
                 Zonenzahl = zonen,
             };
         }
@@ -160,6 +191,7 @@ namespace WindowsFormsApplication1
             if (t.Rows.Count == 0) return satz;
             foreach (Gebaeudespalte s in GEBAEUDESPALTEN)
                 if (StilleDb.Feld(t.Rows[0], s.Spalte) is { } wert) s.Setzen(satz, wert);
+            NutzungssollwerteZeigen(satz);
             return satz;
         }
 
@@ -214,6 +246,7 @@ namespace WindowsFormsApplication1
         /// <summary>Die Spalten der Tabelle, die der Satz trägt, mit ihren Werten.</summary>
         private static (List<string> Spalten, List<DbParam> Werte) Gebaeudewerte(GebaeudeKatalogDaten daten, string tabelle)
         {
+            NutzungssollwerteUebernehmen(daten);
             var vorhanden = new HashSet<string>(DataRepository.SpaltenVonTabelle(tabelle), StringComparer.OrdinalIgnoreCase);
             var spalten = new List<string>();
             var werte = new List<DbParam>();

@@ -83,11 +83,12 @@ namespace WindowsFormsApplication1
                 // Die Werte des Satzes im selben Vorgang: schlägt das Schreiben fehl, bleibt keine halbe Kopie stehen.
                 using (Vorgangsklammer.Setzen(v))
                     if (!GebaeudeStammCtrl.ProjektkopieUeberschreiben(zeile.IdZ, idProjekt, g)) return null;
+                KatalogwerteOhneModell(v, zeile.IdZ, r);
                 v.Commit();
             }
             zeile.KuehlungAktiv = g.Kuehlung_Aktiv;
             zeile.HatProjektkopie = true;
-            return zeile;
+            return GebaeudezeileKenndaten(zeile);
         };
 
         /// <summary>Der Grund, der das Löschen des Katalogsatzes sperrt: ein ausgelieferter Satz; sonst leer.</summary>

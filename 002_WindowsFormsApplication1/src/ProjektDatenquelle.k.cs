@@ -72,14 +72,14 @@ namespace WindowsFormsApplication1
                 "SELECT \"ID\", \"ID_Stamm\", \"Gebaeudename\", \"Kuehlung_Aktiv\" FROM \"Tab_Gebaeude\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
                 new DbParam("?", idProjekt));
             foreach (DataRow r in t.Rows)
-                zeilen.Add(new GebaeudeProjektZeile
+                zeilen.Add(GebaeudezeileKenndaten(new GebaeudeProjektZeile
                 {
                     IdZ = Ganz(r[0]),
                     IdKatalog = r[1] is DBNull ? null : Ganz(r[1]),
                     HatProjektkopie = true,
                     Name = Text(r[2]),
                     KuehlungAktiv = Ganz(r[3]) != 0,
-                });
+                }));
             return zeilen;
         }
 

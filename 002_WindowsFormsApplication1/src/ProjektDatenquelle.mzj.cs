@@ -238,6 +238,7 @@ namespace WindowsFormsApplication1
                 Gebaeudeart = satz.Gebaeudeart ?? "",
                 Beschreibung = satz.Beschreibung ?? "",
                 Wohnflaeche = satz.WohnflaecheGesamt,
+                HgesWK = Hges(satz, zonen),
                 Rechenweg = satz.Rechenweg ?? "",
                 Auslieferung = Ganz(DataRepository.ExecuteScalar("SELECT \"ReadOnly\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"ID\" = ?", new DbParam("?", satz.Id))) != 0,
                 Feldsatz = satz,

@@ -19,7 +19,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>Der Heizsollwert am Tag in °C; <c>null</c> ohne Angabe (dann gilt der Katalogwert der Verwendung).</summary>
         public double? Raumsolltemperatur_Tag { get; set; }
-        public double Raumsolltemperatur_Nachtabsenkung { get; set; }
+        /// <summary>Der Heizsollwert in der Nacht in °C; <c>null</c> ohne Angabe (dann gilt der Tageswert).</summary>
+        public double? Raumsolltemperatur_Nachtabsenkung { get; set; }
         public double Raumsolltemperatur_Wochenende { get; set; }
         public double Raumsolltemperatur_Ferien { get; set; }
         public double? Nachtabsenkung_Beginn { get; set; }

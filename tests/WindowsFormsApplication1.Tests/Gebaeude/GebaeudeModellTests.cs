@@ -97,7 +97,6 @@ public class ProjektGebaeudeLesenTests
     {
         using var db = new TestDatenbank();
         SchemaMigration.BasisschemaAnlegen();
-        DataRepository.ExecuteNonQuery("ALTER TABLE \"Tab_Gebaeude\" ADD COLUMN \"Erdreich_U_Wirksam\" TEXT");
         void Gebaeude(int projekt, string name, double soll, object kuehlung, object u) => DataRepository.ExecuteNonQuery(
             "INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\", \"Raumsolltemperatur_Tag\", \"Kuehlung_Aktiv\", \"Erdreich_U_Wirksam\") VALUES (?, ?, ?, ?, ?)",
             new DbParam("@p", projekt), new DbParam("@n", name), new DbParam("@s", soll), new DbParam("@k", kuehlung), new DbParam("@u", u));

@@ -1,0 +1,143 @@
+using System.Xml.Linq;
+using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Export;
+using EPOS.UI.Dienste;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Das Einzonengebäude „Buero Nord“ über die Gaben des Gebäudedialogs auf neuer Datenbank: Projektsatz und
+/// Blatt der Verwaltung tragen Fläche, Art und H_ges, die Werte des Editors (der Nachtsollwert des Reiters
+/// Nutzung eingeschlossen) kommen nach dem Wiederöffnen zurück und in den Lauf, die Bilanz bucht die Fenster
+/// als Fenster und die gbXML-Datei trägt die Beschreibung.
+/// </summary>
+[Collection("Datenbank")]
+public class GebaeudeKenndatenGabenTests
+{
+    /// <summary>Neue Datenbank mit allen Schritten, Projekt 7 in einer Region mit 8760 Stunden bei 0 °C.</summary>
+    private static IReadOnlyDictionary<string, object> Seite()
+    {
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (3, 'Froststadt')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Haus', 3)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "
+            + "WITH RECURSIVE h(n) AS (SELECT 0 UNION ALL SELECT n + 1 FROM h WHERE n < 8759) SELECT 3, 0 FROM h");
+        return new ProjektDatenquelle().GebaeudeSeiteGaben(7);
+    }
+
+    /// <summary>Buero Nord: 500 m², 2,7 m, 0,7 1/h; Wand 400 m² U 0,28, Dach 200 m² U 0,2, Boden 200 m² U 0,35, Fenster 90 m² U 1,1.</summary>
+    private static GebaeudeKatalogDaten BueroNord(string name) => new()
+    {
+        Name = name, Beschreibung = "Bürohaus am Nordring", Gebaeudeart = "Bürogebäude", Verwendung = "NICHTWOHNEN",
+        WohnflaecheGesamt = 500, Raumhoehe = 2.7, Luftwechselrate = 0.7, Fensterdurchlassgrad = 0.6,
+        FlaecheAussenwand = 400, UWertAussenwand = 0.28, Dachflaeche = 200, UWertDachflaeche = 0.2,
+        Grundflaeche = 200, UWertGrundflaeche = 0.35, FensterflaecheNord = 45, FensterflaecheSued = 45, UWertFenster = 1.1,
+    };
+
+    /// <summary>Legt den Katalogsatz über den Schreibweg des Editors an und nimmt ihn ins Projekt.</summary>
+    private static GebaeudeProjektZeile Aufnehmen(IReadOnlyDictionary<string, object> seite, GebaeudeKatalogDaten satz)
+    {
+        var katalog = ((Func<string, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.KatalogGaben)])("")!;
+        Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)katalog[nameof(GebaeudeKatalogDialog.Speichern)])(satz, true, "").Erfolg);
+        return ((Func<string, GebaeudeProjektZeile?>)seite[nameof(GebaeudeDialog.StammSatz)])(satz.Name)!;
+    }
+
+    private static GebaeudeBedarfDaten Bedarf(IReadOnlyDictionary<string, object> seite, GebaeudeProjektZeile zeile) =>
+        (GebaeudeBedarfDaten)((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.BedarfGaben)])(zeile)![nameof(GebaeudeSimulationInhalt.Daten)];
+
+    [Fact]
+    public void Projektsatz_und_Blatt_der_Verwaltung_tragen_Flaeche_Art_und_Hges()
+    {
+        using var db = new TestDatenbank();
+        var seite = Seite();
+        GebaeudeProjektZeile zeile = Aufnehmen(seite, BueroNord("Buero Nord"));
+
+        // H_T = 400·0,28 + 200·0,2 + 200·0,35 + 90·1,1 = 321 W/K, H_V = 0,34·0,7·500·2,7 = 321,3 W/K.
+        Assert.Equal((500.0, "Bürogebäude", "VDI6007", 642.3), (zeile.Wohnflaeche, zeile.Art, zeile.Rechenweg, Math.Round(zeile.HgesWK!.Value, 6)));
+        Assert.Equal(Flaechenangabe.GESPEICHERT, zeile.Einheit);
+        // Die Liste beim Wiederöffnen liest dasselbe aus der Projektkopie.
+        var wieder = ((List<GebaeudeProjektZeile>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.Zeilen)]).Single();
+        Assert.Equal((500.0, "Bürogebäude", 642.3), (wieder.Wohnflaeche, wieder.Art, Math.Round(wieder.HgesWK!.Value, 6)));
+        var blatt = ((Func<string, GebaeudeStammblattDaten?>)new ProjektDatenquelle().GebaeudeAdminGaben()![nameof(GebaeudeAdminDialog.Satz)])("Buero Nord")!;
+        Assert.Equal(642.3, Math.Round(blatt.HgesWK!.Value, 6));
+        Assert.Equal(642.3, Math.Round(((Func<string, GebaeudeStammDetail?>)seite[nameof(GebaeudeDialog.StammDetail)])("Buero Nord")!.HgesWK!.Value, 6));
+    }
+
+    [Fact]
+    public void Editorwerte_kommen_nach_dem_Wiederoeffnen_zurueck_und_die_Nachtabsenkung_senkt_den_Bedarf()
+    {
+        using var db = new TestDatenbank();
+        var seite = Seite();
+        GebaeudeProjektZeile ohne = Aufnehmen(seite, BueroNord("Ohne Absenkung"));
+        var satz = BueroNord("Mit Absenkung");
+        satz.FlaecheNutzer = 12.5;
+        satz.Baualtersklasse = 3;
+        satz.KlasseGesetzt = true;
+        satz.Kellertemperatur = 8;
+        satz.GrundflaecheRandbedingung = "KELLER";
+        satz.FerienBeginnTag[0] = 24; satz.FerienBeginnMonat[0] = 12; satz.FerienEndeTag[0] = 6; satz.FerienEndeMonat[0] = 1;
+        // Der Reiter Nutzung setzt Tag 21 °C und die Nacht 22–6 Uhr auf 15 °C.
+        var heizen = new KonditionierungSpalte();
+        heizen.Tag.Wert = 21;
+        heizen.Nacht.Wert = 15;
+        heizen.Nacht.Von = 22;
+        heizen.Nacht.Bis = 6;
+        satz.Konditionierung = new KonditionierungDaten(new Dictionary<KonditionierungGroesse, KonditionierungSpalte> { [KonditionierungGroesse.Heizen] = heizen }) { Fassung = 1 };
+        GebaeudeProjektZeile mit = Aufnehmen(seite, satz);
+
+        var daten = (GebaeudeKatalogDaten)((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(mit)![nameof(GebaeudeKatalogDialog.Daten)];
+        Assert.Equal((12.5, 3, true, 8.0, "KELLER"), (daten.FlaecheNutzer!.Value, daten.Baualtersklasse!.Value, daten.KlasseGesetzt, daten.Kellertemperatur!.Value, daten.GrundflaecheRandbedingung));
+        Assert.Equal((24, 12, 6, 1), (daten.FerienBeginnTag[0]!.Value, daten.FerienBeginnMonat[0]!.Value, daten.FerienEndeTag[0]!.Value, daten.FerienEndeMonat[0]!.Value));
+        Assert.Equal((21.0, 15.0, 22, 6), (daten.SollTag!.Value, daten.Nachtabsenkung!.Value, daten.NachtBeginn!.Value, daten.NachtEnde!.Value));
+        var nacht = daten.Konditionierung!.Spalte(KonditionierungGroesse.Heizen)!.Nacht;
+        Assert.Equal((15.0, 22, 6), (nacht.Wert!.Value, nacht.Von!.Value, nacht.Bis!.Value));
+
+        // Der Lauf liest die Sollwerte: 21 °C rund um die Uhr gegen 21 °C am Tag und 15 °C in acht Nachtstunden, bei 0 °C außen
+        // ohne Gewinne also H_ges·21 K·8760 h = 118,2 MWh gegen knapp ein Drittel·6/21 weniger.
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Gebaeude\" SET \"Raumsolltemperatur_Tag\" = 21 WHERE \"ID\" = ?", new DbParam("?", ohne.IdZ));
+        double ohneMwh = Bedarf(seite, ohne).HeizwaermeMwh, mitMwh = Bedarf(seite, mit).HeizwaermeMwh;
+        Assert.Equal(642.3 * 21 * 8760 / 1e6, ohneMwh, 3);
+        Assert.InRange(mitMwh, ohneMwh * 0.88, ohneMwh * 0.95);
+    }
+
+    [Fact]
+    public void Die_Bilanz_bucht_die_Fenster_als_Fenster_und_nicht_als_Lueftung()
+    {
+        using var db = new TestDatenbank();
+        var seite = Seite();
+        var bilanz = Bedarf(seite, Aufnehmen(seite, BueroNord("Buero Nord"))).Bilanz;
+        double Kwh(string schluessel) => bilanz.Single(p => p.Schluessel == schluessel).Kwh!.Value;
+
+        // Fenster und Lüftung hängen am selben äußeren Leitwert: ihr Verhältnis ist 99 W/K zu H_V 321,3 W/K.
+        Assert.True(Kwh(GebaeudeBilanzschluessel.TRANSMISSION_FENSTER) > 0);
+        Assert.Equal(99.0 / 321.3, Kwh(GebaeudeBilanzschluessel.TRANSMISSION_FENSTER) / Kwh(GebaeudeBilanzschluessel.LUEFTUNG), 6);
+    }
+
+    [Fact]
+    public async Task Die_gbXML_Datei_traegt_die_Beschreibung_des_Katalogsatzes()
+    {
+        using var db = new TestDatenbank();
+        var seite = Seite();
+        GebaeudeProjektZeile zeile = Aufnehmen(seite, BueroNord("Buero Nord"));
+        string aus = Path.Combine(Directory.CreateTempSubdirectory("gebaeude-").FullName, "aus.xml");
+        var vorher = Dienste.Datei;
+        Dienste.Datei = new Dateiwahl(aus);
+        try
+        {
+            var gaben = ((Func<GebaeudeProjektZeile, bool, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ExportGaben)])(zeile, false)!;
+            Assert.True((await ((Func<GebaeudeExportEingabe, Task<GebaeudeExportErgebnis>>)gaben[nameof(GebaeudeExportDialog.Speichern)])(new GebaeudeExportEingabe("34117", "GBXML"))).Gespeichert);
+        }
+        finally { Dienste.Datei = vorher; }
+        Assert.Equal("Bürohaus am Nordring", XDocument.Load(aus).Descendants().Single(e => e.Name.LocalName == "Building")
+            .Elements().Single(e => e.Name.LocalName == "Description").Value);
+    }
+
+    private sealed class Dateiwahl(string pfad) : IDateidienst
+    {
+        public string DateiOeffnen(string titel, string filter, string startordner) => pfad;
+        public Task<string> Oeffnen(string titel, string filter) => Task.FromResult(pfad);
+        public Task<string> Speichern(string titel, string filter, string vorschlag) => Task.FromResult(pfad);
+        public Task<string> OrdnerWaehlen(string titel) => Task.FromResult(pfad);
+    }
+}
