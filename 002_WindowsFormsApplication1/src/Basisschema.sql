@@ -1812,7 +1812,8 @@ CREATE TABLE "Tab_Klimaregion_STAMM" (
     "Quelle" TEXT,
     "Szenario" TEXT,
     "Bezugsjahr" INTEGER,
-    "ReadOnly" INTEGER
+    "ReadOnly" INTEGER,
+    "Importdatum" TEXT
 );
 
 CREATE TABLE "Tab_Konditionierungskalender" (

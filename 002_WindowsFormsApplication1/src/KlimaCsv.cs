@@ -150,17 +150,18 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Stundenreihe einer Größe im gewählten Zeitbezug. Die Rechenwerte liegen in MEZ, die Rohwerte
-        /// im Zeitbezug der Region; gerechnete Größen entstehen stundenweise aus ihren Quellen.
+        /// Die Stundenreihe einer Größe im gewählten Zeitbezug. Die Rechenwerte liegen auf der Stundenachse
+        /// des Programms (UTC; dorthin legt sie <see cref="KlimaExportLeser"/>), die Rohwerte im Zeitbezug der
+        /// Region; gerechnete Größen entstehen stundenweise aus ihren Quellen.
         /// </summary>
         internal static double[] Reihe(KlimaExportDaten d, KlimaExportGroesse g, KlimaZeitbezug ziel)
         {
             double[] stunden;
-            var herkunft = KlimaZeitbezug.Mez;
+            var herkunft = KlimaZeitbezug.Utc;
             if (g.Gruppe == KlimaGroessengruppe.Rohwerte)
             {
                 stunden = Gemeinjahr(d.Rohwerte.TryGetValue(g.Spalte, out var roh) ? roh : null);
-                if (string.Equals(d.RohZeitbezug, "UTC", StringComparison.OrdinalIgnoreCase)) herkunft = KlimaZeitbezug.Utc;
+                if (!string.Equals(d.RohZeitbezug, "UTC", StringComparison.OrdinalIgnoreCase)) herkunft = KlimaZeitbezug.Mez;
             }
             else if (g.Gerechnet)
             {

@@ -64,6 +64,7 @@ namespace WindowsFormsApplication1
                     new DbParam("?", satz.Szenario.Length > 0 ? satz.Szenario : DBNull.Value),
                     new DbParam("?", satz.Bezugsjahr.HasValue ? satz.Bezugsjahr.Value : DBNull.Value));
                 new AccessRepository().SaveTmyData(satz.Stunden, name, KLIMA_STUNDEN, id, v);
+                KlimaImportdatumSetzen(v, id);
                 fortschritt?.Report(new ImportFortschritt("KLIMA_LBL_IMPORT_KOPF", 0.8));
                 if (KlimaRohwerteSchema.SchemaVollstaendig())
                 {

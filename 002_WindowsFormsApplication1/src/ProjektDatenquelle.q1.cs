@@ -390,6 +390,7 @@ namespace WindowsFormsApplication1
                     .MitText("BEZEICHNER", name)
                     .MitText("QUELLE", Text(Feld("Quelle")))
                     .MitText("STANDORT", Text(Feld("Bezugspunkt_Name")))
+                    .MitText("IMPORTDATUM", KlimaImportdatum(Feld("Importdatum")))
                     .MitZahl("LONGITUDE", Zahl(Feld("Longitude")), 4)
                     .MitZahl("LATITUDE", Zahl(Feld("Latitude")), 4));
             }

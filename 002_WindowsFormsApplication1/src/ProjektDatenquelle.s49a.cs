@@ -130,5 +130,18 @@ namespace WindowsFormsApplication1
             heizen.Ferien.Wert = d.SollFerien;
             d.Konditionierung = new KonditionierungDaten(new Dictionary<KonditionierungGroesse, KonditionierungSpalte> { [KonditionierungGroesse.Heizen] = heizen });
         }
+
+        /// <summary>Schreibt im Vorgang das heutige Datum als Importdatum der Region (Schritt 366); ohne Spalte nichts.</summary>
+        private static void KlimaImportdatumSetzen(DbVorgang v, int idRegion)
+        {
+            if (!DataRepository.SpalteVorhanden(KlimaregionStammCtrl.TABLE, KlimaregionImportdatumSchema.SPALTE)) return;
+            v.Ausfuehren("UPDATE \"Tab_Klimaregion_STAMM\" SET \"Importdatum\" = ? WHERE \"ID_Klimaregion\" = ?",
+                new DbParam("?", DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)), new DbParam("?", idRegion));
+        }
+
+        /// <summary>Das gespeicherte Importdatum (<c>yyyy-MM-dd</c>) als Datum der Ansichtssprache; leer ohne oder mit unlesbarem Wert.</summary>
+        private static string KlimaImportdatum(object wert) =>
+            DateTime.TryParseExact(Text(wert), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime datum)
+                ? datum.ToString("d", CultureInfo.CurrentCulture) : "";
     }
 }

@@ -43,7 +43,7 @@ public class KlimaCsvExportTests
     }
 
     [Fact]
-    public void Text_schreibt_Kopf_Spalten_und_8760_verschobene_Stunden()
+    public void Text_schreibt_Kopf_Spalten_und_8760_Stunden_der_UTC_Achse()
     {
         var o = new KlimaExportOptionen { Parameter = { "ABG_DIREKT_HORIZONTAL" }, Zeitbezug = KlimaZeitbezug.Utc };
         var zeilen = KlimaCsv.Text(Daten(), o).Split("\r\n", StringSplitOptions.RemoveEmptyEntries);
@@ -56,10 +56,11 @@ public class KlimaCsvExportTests
         var spalten = KlimaCsv.Spalten(Daten(), o).Select(g => g.Schluessel).ToList();
         Assert.DoesNotContain("KEXP_G_GEGENSTRAHLUNG", spalten);
         Assert.Equal("ABG_DIREKT_HORIZONTAL", spalten[^1]);
-        // UTC hour 0 is MEZ hour 1: temperature 1; direct horizontal = 300 − 120.
+        // The stored values lie on the UTC axis, so the UTC file takes them unshifted: temperature 0;
+        // direct horizontal = 300 − 120.
         var erste = daten[0].Split(';');
         Assert.Equal("1", erste[0]);
-        Assert.Equal("1,0", erste[2]);
+        Assert.Equal("0,0", erste[2]);
         Assert.Equal("180,0", erste[^1]);
         Assert.Equal(3, KlimaCsv.Vorschau(Daten(), o, 3).Split("\r\n").Length);
     }
