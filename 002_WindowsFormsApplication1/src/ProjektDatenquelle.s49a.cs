@@ -143,5 +143,84 @@ namespace WindowsFormsApplication1
         private static string KlimaImportdatum(object wert) =>
             DateTime.TryParseExact(Text(wert), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime datum)
                 ? datum.ToString("d", CultureInfo.CurrentCulture) : "";
+        /// <summary>
+        /// Die Gaben des Bedarfsergebnisses (<see cref="BedarfErgebnisDialog"/>) aus dem Bedarf des zuletzt
+        /// gespeicherten Ergebnisses des Projekts: Wärme (<paramref name="waerme"/>) je Kanal mit Bedarf
+        /// (Heizung, Brauchwasser, Prozess), sonst der Strombedarf. Je Bedarfsart die höchste Leistung, die
+        /// Jahresenergie und die Monatssummen mit ihrem Monatsbild, dazu die Summe; die Grafik zeichnet die
+        /// gewählten Arten im Jahr (Stunden), je Monat oder je Woche, die CSV-Ausgabe ihre Stundenwerte.
+        /// <c>null</c> ohne Ergebnis oder ohne Bedarf.
+        /// </summary>
+        private static IReadOnlyDictionary<string, object>? BedarfErgebnisGaben(int idProjekt, bool waerme)
+        {
+            int id = ErgebnisCtrl.LetzteErgebnisId(idProjekt);
+            if (id <= 0) return null;
+            var b = new Bilddaten(id, ErgebnisDatenLaden(idProjekt), SimulationControl.ReihenLesen(id));
+            var s = Simulationsbildsprache.Anzeige;
+            var arten = new List<Simulationsbilder.Jahresreihe>();
+            if (waerme)
+            {
+                Zeichnung.Farbrolle[] rollen = { Zeichnung.Farbrolle.HEIZWAERME, Zeichnung.Farbrolle.WARMWASSER, Zeichnung.Farbrolle.PROZESSWAERME };
+                for (int k = 0; k < 3; k++)
+                    if ((b.Daten.Bedarf?.KanalDa?.ElementAtOrDefault(k) ?? false) && b.Reihe(SimulationControl.REIHE_BEDARF + k) is { } reihe)
+                        arten.Add(new Simulationsbilder.Jahresreihe(b.Daten.Bedarf!.Kanalnamen[k], reihe, rollen[k]));
+            }
+            else if (b.Reihe(SimulationControl.REIHE_STROMBEDARF) is { } strom)
+                arten.Add(new Simulationsbilder.Jahresreihe(Resource.SIMAUT_LBL_STROMBEDARF, Simulationsbilder.ZuStunden(strom), Zeichnung.Farbrolle.STROM));
+            if (arten.Count == 0) return null;
+            double[] summe = Stundensumme(arten.Select(a => a.Werte))!;
+            string summenname = waerme ? Resource.CHART_LEGENDE_SUMME_WAERMEBEDARF : Resource.SIMAUT_LBL_STROMBEDARF;
+
+            var kennzahlen = new List<ErgebnisKennzahl>();
+            foreach (var a in arten)
+                kennzahlen.Add(new ErgebnisKennzahl { Art = Kennzahlart.Leistung, Bezeichnung = a.Name, Wert = a.Werte.Max().ToString("N1", CultureInfo.CurrentCulture), Einheit = "kW" });
+            foreach (var a in arten)
+                kennzahlen.Add(new ErgebnisKennzahl { Art = Kennzahlart.Energie, Bezeichnung = a.Name, Energie = a.Werte.Sum(), QuelleEinheit = Energieeinheit.KWh });
+            kennzahlen.Add(new ErgebnisKennzahl { Art = Kennzahlart.Summe, Bezeichnung = summenname, Energie = summe.Sum(), QuelleEinheit = Energieeinheit.KWh });
+
+            var sichten = arten.Select(a => new Monatssicht
+            {
+                Bezeichnung = a.Name,
+                Zahlen = Monatssummen(a.Werte),
+                QuelleEinheit = Energieeinheit.KWh,
+                Modell = Simulationsbilder.GangMonate(s, a.Name, new[] { a }, null),
+            }).ToList();
+            IReadOnlyList<Simulationsbilder.Jahresreihe> Gewaehlt(IReadOnlyList<int> i) =>
+                (i == null || i.Count == 0 ? Enumerable.Range(0, arten.Count) : i.Where(x => x >= 0 && x < arten.Count)).Select(x => arten[x]).ToList();
+            var grafik = new Bedarfsgrafikquelle
+            {
+                Modell = (i, raster, _) => raster switch
+                {
+                    Bedarfsraster.Monat => Simulationsbilder.GangMonate(s, null, Gewaehlt(i), null),
+                    Bedarfsraster.Woche => Zeichnung.ChartRenderer.SaeulenstapelModell(summenname, "MWh",
+                        Gewaehlt(i).Select(a => new Zeichnung.ChartRenderer.Reihe(a.Name, Wochensummen(a.Werte).Select(w => w / 1000.0).ToArray(), a.Rolle)).ToList(),
+                        Enumerable.Range(1, 53).Select(w => w.ToString(CultureInfo.CurrentCulture)).ToArray(),
+                        Enumerable.Range(1, 53).Select(w => w.ToString(CultureInfo.CurrentCulture)).ToArray(), null),
+                    _ => Simulationsbilder.Jahresbild(s, Gewaehlt(i), null),
+                },
+                Spalten = (i, _, _) => Gewaehlt(i).Select(a => new ZeitreihenSpalte(a.Name, "kW", a.Werte)).ToList(),
+            };
+            return new Dictionary<string, object>
+            {
+                [nameof(BedarfErgebnisDialog.Daten)] = new BedarfErgebnisDaten
+                {
+                    TitelZusatz = KopfLesen(idProjekt)?.Name ?? "",
+                    Kennzahlen = kennzahlen,
+                    Sichten = sichten,
+                    Grafik = grafik,
+                },
+                [nameof(BedarfErgebnisDialog.CsvSpeichern)] = (Func<string, IReadOnlyList<ZeitreihenSpalte>, System.Threading.Tasks.Task>)((titel, spalten) =>
+                    SpaltenCsvSpeichern(titel, spalten, Zeitraster.Vorgabe)),
+            };
+        }
+
+        /// <summary>Die Summen je Woche (Tag 1–7, 8–14 …; die letzte Woche hat einen Tag).</summary>
+        private static double[] Wochensummen(double[] stunden)
+        {
+            var wochen = new double[53];
+            for (int h = 0; h < stunden.Length && h / 168 < wochen.Length; h++) wochen[h / 168] += stunden[h];
+            return wochen;
+        }
     }
 }
+

@@ -49,6 +49,7 @@ namespace WindowsFormsApplication1
                 Abbrechen = () => lauf?.Cancel(),
                 Modell = Ergebnisbilder(idProjekt),
                 AutarkieRechnen = kwh => AutarkieMitSpeicher(idProjekt, kwh),
+                BedarfGaben = waerme => BedarfErgebnisGaben(idProjekt, waerme)!,
             };
             ErgebnisCsvEinsetzen(gaben, idProjekt);
             dienste.Ergebnis = new Dictionary<string, object>
