@@ -307,7 +307,7 @@ internal sealed partial class GebaeudeModellEingang
         // Ohne Tagessollwert gilt der Katalogwert der Verwendung, wie im Gebäudeeditor.
         double tag = ein?.SollTag ?? g.Raumsolltemperatur_Tag ?? GebaeudeRegelungSchema.HeizsollwertNeu(g.Wohngebaeude_Nicht_Wohngebaeude);
         double nacht = ein?.SollNacht ?? g.Raumsolltemperatur_Nachtabsenkung ?? tag;
-        double we = ein?.SollWochenende ?? g.Raumsolltemperatur_Wochenende;
+        double we = ein?.SollWochenende ?? g.Raumsolltemperatur_Wochenende ?? 0;
         int? beginn = g.Nachtabsenkung_Beginn is double b ? (int)b : null;
         int? ende = g.Nachtabsenkung_Ende is double e ? (int)e : null;
         Nachtzeit? fenster = Nachtzeit.Pruefen(beginn, ende) == NachtzeitBefund.Gueltig ? Nachtzeit.Aus(beginn, ende) : null;

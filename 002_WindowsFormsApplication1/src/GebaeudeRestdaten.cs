@@ -132,8 +132,8 @@ namespace WindowsFormsApplication1
                 UmfangM           = g.Abmessung_Anschluß_Außenwand_Kellerdecke > 0 ? g.Abmessung_Anschluß_Außenwand_Kellerdecke : null,
                 UWirksam          = g.Erdreich_U_Wirksam,
                 KellertemperaturC = g.Kellertemperatur,
-                MaximaleraumtemperaturC = g.Maximaleraumtemperatur > 0 && double.IsFinite(g.Maximaleraumtemperatur)
-                                        ? g.Maximaleraumtemperatur : null,
+                MaximaleraumtemperaturC = g.Maximaleraumtemperatur is double max && max > 0 && double.IsFinite(max)
+                                        ? max : null,
             };
             return rest.Traegt ? rest : null;
         }

@@ -21,24 +21,24 @@ namespace WindowsFormsApplication1
         public double? Raumsolltemperatur_Tag { get; set; }
         /// <summary>Der Heizsollwert in der Nacht in °C; <c>null</c> ohne Angabe (dann gilt der Tageswert).</summary>
         public double? Raumsolltemperatur_Nachtabsenkung { get; set; }
-        public double Raumsolltemperatur_Wochenende { get; set; }
-        public double Raumsolltemperatur_Ferien { get; set; }
+        public double? Raumsolltemperatur_Wochenende { get; set; }
+        public double? Raumsolltemperatur_Ferien { get; set; }
         public double? Nachtabsenkung_Beginn { get; set; }
         public double? Nachtabsenkung_Ende { get; set; }
         public double Ferien { get; set; }
-        public double Ferienbeginn_1 { get; set; }
-        public double Ferienende_1 { get; set; }
-        public double Ferienbeginn_2 { get; set; }
-        public double Ferienende_2 { get; set; }
-        public double Ferienbeginn_3 { get; set; }
-        public double Ferienende_3 { get; set; }
-        public double Ferienbeginn_4 { get; set; }
-        public double Ferienende_4 { get; set; }
+        public double? Ferienbeginn_1 { get; set; }
+        public double? Ferienende_1 { get; set; }
+        public double? Ferienbeginn_2 { get; set; }
+        public double? Ferienende_2 { get; set; }
+        public double? Ferienbeginn_3 { get; set; }
+        public double? Ferienende_3 { get; set; }
+        public double? Ferienbeginn_4 { get; set; }
+        public double? Ferienende_4 { get; set; }
         public string Feiertagsland { get; set; }
 
-        public double Heizung_Strahlungsanteil { get; set; }
+        public double? Heizung_Strahlungsanteil { get; set; }
         public double? Heizleistung_Max { get; set; }
-        public double Innere_Lasten_Konvektiv { get; set; }
+        public double? Innere_Lasten_Konvektiv { get; set; }
         public string Regelgroesse { get; set; }
         public double? Aufheizzeit_Manuell_H { get; set; }
         public bool Heizkreis_Aktiv { get; set; }
@@ -116,8 +116,8 @@ namespace WindowsFormsApplication1
         public double? Abmessung_Anschluß_Wand_Dach { get; set; }
         public double? Erdreich_U_Wirksam { get; set; }
         public double? Kellertemperatur { get; set; }
-        /// <summary>Höchste zulässige Raumtemperatur in °C; 0 ohne Angabe.</summary>
-        public double Maximaleraumtemperatur { get; set; }
+        /// <summary>Höchste zulässige Raumtemperatur in °C; <c>null</c> oder 0 ohne Angabe.</summary>
+        public double? Maximaleraumtemperatur { get; set; }
 
         /// <summary>Die Zonen des Gebäudes; <c>null</c>, solange keine gesetzt sind.</summary>
         internal IReadOnlyList<GebaeudeZonensatz> Zonen { get; set; }
