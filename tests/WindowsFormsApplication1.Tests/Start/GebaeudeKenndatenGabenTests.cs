@@ -99,6 +99,15 @@ public class GebaeudeKenndatenGabenTests
         double ohneMwh = Bedarf(seite, ohne).HeizwaermeMwh, mitMwh = Bedarf(seite, mit).HeizwaermeMwh;
         Assert.Equal(642.3 * 21 * 8760 / 1e6, ohneMwh, 3);
         Assert.InRange(mitMwh, ohneMwh * 0.88, ohneMwh * 0.95);
+
+        // Die Werte einer Zone (Sollwerte, Luftwechsel, Lasten) kommen aus dem Katalog in die Projektkopie und zurück.
+        var katalog = ((Func<string, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.KatalogGaben)])("Mit Absenkung")!;
+        var zonen = (GebaeudeZonenweg)katalog[nameof(GebaeudeKatalogDialog.Zonen)];
+        var zone = new ZoneDaten { Bezeichner = "Büro", Nutzflaeche = 500, SollTag = 22, SollNacht = 17, LuftwechselNutzer = 0.5, InterneWaermegewinne = 4 };
+        Assert.True(zonen.Speichern!(new ZonenstandDaten(new List<ZoneDaten> { zone }, []), null, true, false, false, "Mit Absenkung").Ok);
+        GebaeudeProjektZeile zweite = ((Func<string, GebaeudeProjektZeile?>)seite[nameof(GebaeudeDialog.StammSatz)])("Mit Absenkung")!;
+        var projektzone = ((GebaeudeZonenweg)((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(zweite)![nameof(GebaeudeKatalogDialog.Zonen)]).Zonen.Single();
+        Assert.Equal((22.0, 17.0, 0.5, 4.0), (projektzone.SollTag!.Value, projektzone.SollNacht!.Value, projektzone.LuftwechselNutzer!.Value, projektzone.InterneWaermegewinne!.Value));
     }
 
     [Fact]
