@@ -200,7 +200,7 @@ namespace WindowsFormsApplication1
                 },
                 Spalten = (i, _, _) => Gewaehlt(i).Select(a => new ZeitreihenSpalte(a.Name, "kW", a.Werte)).ToList(),
             };
-            return new Dictionary<string, object>
+            var gaben = new Dictionary<string, object>
             {
                 [nameof(BedarfErgebnisDialog.Daten)] = new BedarfErgebnisDaten
                 {
@@ -212,6 +212,9 @@ namespace WindowsFormsApplication1
                 [nameof(BedarfErgebnisDialog.CsvSpeichern)] = (Func<string, IReadOnlyList<ZeitreihenSpalte>, System.Threading.Tasks.Task>)((titel, spalten) =>
                     SpaltenCsvSpeichern(titel, spalten, Zeitraster.Vorgabe)),
             };
+            // Der Reiter der Kennzahlen heißt ohne Angabe nach dem Wärmebedarf; der Strom trägt seinen eigenen Namen.
+            if (!waerme) gaben[nameof(BedarfErgebnisDialog.ReiterKennzahlen)] = Resource.SIMAUT_LBL_STROMBEDARF;
+            return gaben;
         }
 
         /// <summary>Die Summen je Woche (Tag 1–7, 8–14 …; die letzte Woche hat einen Tag).</summary>
