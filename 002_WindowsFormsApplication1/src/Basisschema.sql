@@ -5,7 +5,9 @@ CREATE TABLE "emissionsart" (
     "id" INTEGER PRIMARY KEY AUTOINCREMENT,
     "kuerzel" TEXT,
     "name" TEXT,
-    "einheit" TEXT
+    "einheit" TEXT,
+    "gwp" REAL,
+    "gwp_quelle" TEXT
 );
 
 CREATE TABLE "emissionswert" (
@@ -13,7 +15,10 @@ CREATE TABLE "emissionswert" (
     "emissionsart_id" INTEGER,
     "carrier_id" INTEGER,
     "wert" REAL,
-    "ist_aktiv" INTEGER
+    "ist_aktiv" INTEGER,
+    "quelle_text" TEXT,
+    "ist_co2e" INTEGER,
+    "ist_vorlage" INTEGER
 );
 
 CREATE TABLE "energy_carrier" (
@@ -25,6 +30,22 @@ CREATE TABLE "energy_carrier" (
     "price_work" REAL,
     "price_base" REAL,
     "price_power" REAL
+);
+
+CREATE TABLE "energy_kostenprofil" (
+    "id" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "carrier_id" INTEGER,
+    "bezeichner" TEXT,
+    "monatswerte" TEXT,
+    "wochenwerte" TEXT
+);
+
+CREATE TABLE "energy_leistungspreisreihe" (
+    "id" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "carrier_id" INTEGER,
+    "ID_Projekt" INTEGER,
+    "jahr" INTEGER,
+    "werte" TEXT
 );
 
 CREATE TABLE "energy_price" (
@@ -42,6 +63,25 @@ CREATE TABLE "energy_project_settings" (
     "ID_Projekt" INTEGER,
     "ID_Energieträger" INTEGER,
     "Anteil" REAL
+);
+
+CREATE TABLE "energy_spotpreis" (
+    "id" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "carrier_id" INTEGER,
+    "ID_Projekt" INTEGER,
+    "jahr" INTEGER,
+    "bezeichner" TEXT,
+    "werte" TEXT
+);
+
+CREATE TABLE "energy_umrechnung" (
+    "id" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "carrier_id" INTEGER,
+    "name" TEXT,
+    "von" TEXT,
+    "nach" TEXT,
+    "faktor" REAL,
+    "aktiv" INTEGER
 );
 
 CREATE TABLE "Tab_Applikation" (

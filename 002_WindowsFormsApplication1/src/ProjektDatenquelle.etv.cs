@@ -92,6 +92,7 @@ namespace WindowsFormsApplication1
                     return ids?.FirstOrDefault() ?? 0;
                 });
             }
+            EnergietraegerGabenErgaenzen(gaben, idProjekt);
             return gaben;
         }
 
