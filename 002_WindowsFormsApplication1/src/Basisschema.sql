@@ -1848,7 +1848,8 @@ CREATE TABLE "Tab_KostenVorlagePosition" (
     "Kostenart" TEXT,
     "Sortierung" INTEGER,
     "Bezugsteiler" REAL,
-    "NutzungsdauerID" INTEGER
+    "NutzungsdauerID" INTEGER,
+    "Wiederholperiode" INTEGER
 );
 
 CREATE TABLE "Tab_Nutzungsdauer" (
@@ -1880,6 +1881,12 @@ CREATE TABLE "Tab_Projekt" (
     "Kunde" TEXT
 );
 
+CREATE TABLE "Tab_ProjektPvVerguetung" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Projekt" INTEGER,
+    "Modell" TEXT
+);
+
 CREATE TABLE "Tab_Projektvariante" (
     "ID_Projekt" INTEGER PRIMARY KEY,
     "ID_Stamm" INTEGER,
@@ -1900,7 +1907,8 @@ CREATE TABLE "Tab_ProjektWerte" (
     "EingegebenerWert" REAL,
     "IstErloes" INTEGER,
     "Kostenart" TEXT,
-    "StartJahr" INTEGER
+    "StartJahr" INTEGER,
+    "Wiederholperiode" INTEGER
 );
 
 CREATE TABLE "Tab_ProjektWirtschaftlichkeit" (

@@ -9,7 +9,9 @@ namespace WindowsFormsApplication1;
 /// Stromträgers (<c>energy_kostenprofil</c>: zwölf Monatsniveaus und 168 Wochenabweichungen in
 /// ct/kWh), seine Spotpreisreihen (<c>energy_spotpreis</c>: 8760 Stundenpreise je Jahr) und die
 /// saisonalen Leistungspreise (<c>energy_leistungspreisreihe</c>: zwölf Monatssätze je Jahr); dazu
-/// im Emissionskatalog GWP und Quelle einer Art und Quelle, CO₂e-Kennung und Vorlage eines Werts.
+/// im Emissionskatalog GWP und Quelle einer Art und Quelle, CO₂e-Kennung und Vorlage eines Werts; dazu die
+/// Wiederholperiode einer Kostenposition (Projekt und Vorlage; 1 = jährlich) und das Modell der
+/// PV-Einspeisevergütung eines Projekts (<c>Tab_ProjektPvVerguetung</c>, als JSON).
 /// </summary>
 public static class EnergietraegerReihenSchema
 {
@@ -22,6 +24,7 @@ public static class EnergietraegerReihenSchema
         ("energy_kostenprofil", "\"id\" INTEGER PRIMARY KEY AUTOINCREMENT, \"carrier_id\" INTEGER, \"bezeichner\" TEXT, \"monatswerte\" TEXT, \"wochenwerte\" TEXT"),
         ("energy_spotpreis", "\"id\" INTEGER PRIMARY KEY AUTOINCREMENT, \"carrier_id\" INTEGER, \"ID_Projekt\" INTEGER, \"jahr\" INTEGER, \"bezeichner\" TEXT, \"werte\" TEXT"),
         ("energy_leistungspreisreihe", "\"id\" INTEGER PRIMARY KEY AUTOINCREMENT, \"carrier_id\" INTEGER, \"ID_Projekt\" INTEGER, \"jahr\" INTEGER, \"werte\" TEXT"),
+        ("Tab_ProjektPvVerguetung", "\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"ID_Projekt\" INTEGER, \"Modell\" TEXT"),
     };
 
     /// <summary>Die neuen Spalten des Emissionskatalogs.</summary>
@@ -29,6 +32,7 @@ public static class EnergietraegerReihenSchema
     {
         ("emissionsart", "gwp", "REAL"), ("emissionsart", "gwp_quelle", "TEXT"),
         ("emissionswert", "quelle_text", "TEXT"), ("emissionswert", "ist_co2e", "INTEGER"), ("emissionswert", "ist_vorlage", "INTEGER"),
+        ("Tab_ProjektWerte", "Wiederholperiode", "INTEGER"), ("Tab_KostenVorlagePosition", "Wiederholperiode", "INTEGER"),
     };
 
     public static bool Vollstaendig() => TABELLEN.All(t => DataRepository.TabelleVorhanden(t.Name))

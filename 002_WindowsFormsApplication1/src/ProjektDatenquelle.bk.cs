@@ -396,6 +396,7 @@ namespace WindowsFormsApplication1
         /// </summary>
         private static IReadOnlyDictionary<string, object> WirtschaftUnterdialog(int idProjekt, WirtschaftlichkeitSeite.Unterdialog art)
         {
+            if (art == WirtschaftlichkeitSeite.Unterdialog.Photovoltaik) return PvVerguetungGaben(idProjekt);
             if (art != WirtschaftlichkeitSeite.Unterdialog.Parameter) return null!;
             WirtschaftlichkeitParameter p = WirtParameter(idProjekt);
             bool bhkw = DataRepository.TabelleVorhanden("Tab_BHKW") && Ganz(DataRepository.ExecuteScalar(
@@ -407,6 +408,7 @@ namespace WindowsFormsApplication1
                 ["Katalog"] = (Func<string, int, GesetzParameter>)new GesetzKatalog().Fuer,
                 ["HatBhkw"] = bhkw,
                 ["HatBrennstoff"] = bhkw || HatHeizkessel(idProjekt),
+                ["GesetzeGaben"] = (Func<IReadOnlyDictionary<string, object>>)(() => new ProjektDatenquelle().GesetzeskatalogGaben()!.ToDictionary(e => e.Key, e => e.Value!)),
             };
         }
 

@@ -215,8 +215,15 @@ namespace WindowsFormsApplication1
                 gaben[nameof(EnergietraegerDialog.TraegerVariante)] = (Func<int>)(() => TraegerVarianteAnlegen(aktuell));
             else
             {
-                gaben[nameof(EnergietraegerDialog.AusProjekt)] = (Func<(bool Ok, string Grund)>)(() => TraegerAusProjekt(idProjekt, aktuell));
-                gaben[nameof(EnergietraegerDialog.StromZugeordnet)] = (Func<string>)(() => StromtraegerZuordnen(idProjekt));
+                // Die Zuordnung geschieht mit dem Entfernen, damit die Liste, die der Dialog danach lädt, den Stromträger schon zeigt.
+                string zugeordnet = "";
+                gaben[nameof(EnergietraegerDialog.AusProjekt)] = (Func<(bool Ok, string Grund)>)(() =>
+                {
+                    var ergebnis = TraegerAusProjekt(idProjekt, aktuell);
+                    zugeordnet = ergebnis.Ok ? StromtraegerZuordnen(idProjekt) : "";
+                    return ergebnis;
+                });
+                gaben[nameof(EnergietraegerDialog.StromZugeordnet)] = (Func<string>)(() => zugeordnet);
             }
         }
 
@@ -362,10 +369,14 @@ namespace WindowsFormsApplication1
             return new Uebernahmewahl(groesse, "Arbeitspreis übernehmen", "Arbeitspreis von:", preise, "Kein anderer Träger führt einen Arbeitspreis.");
         }
 
-        /// <summary>Schreibt die Regeln des Trägers neu; liefert ihre Zahl.</summary>
+        /// <summary>Schreibt die Regeln des Trägers neu, wenn sie sich geändert haben; liefert ihre Zahl (0: unverändert).</summary>
         private static int RegelnSchreiben(int id, IReadOnlyList<UmrechnungsregelZeile> regeln)
         {
             if (!DataRepository.TabelleVorhanden("energy_umrechnung")) return 0;
+            string Schluessel(IEnumerable<(string, string, string, double, bool)> z) => string.Join("|", z.Select(r => r.ToString()));
+            var alt = DataRepository.GetDataTable("SELECT \"name\", \"von\", \"nach\", \"faktor\", \"aktiv\" FROM \"energy_umrechnung\" WHERE \"carrier_id\" = ? ORDER BY \"id\"",
+                new DbParam("?", id)).Rows.Cast<DataRow>().Select(r => (Text(r[0]), Text(r[1]), Text(r[2]), Zahl(r[3]) ?? 1, Ganz(r[4]) != 0));
+            if (Schluessel(alt) == Schluessel(regeln.Select(r => (r.Name ?? "", (r.Von ?? "").Trim(), (r.Nach ?? "").Trim(), r.Faktor, r.Aktiv)))) return 0;
             using DbVorgang v = DataRepository.Vorgang();
             v.Ausfuehren("DELETE FROM \"energy_umrechnung\" WHERE \"carrier_id\" = ?", new DbParam("?", id));
             foreach (UmrechnungsregelZeile r in regeln)

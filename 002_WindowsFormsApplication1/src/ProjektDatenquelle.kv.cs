@@ -97,7 +97,7 @@ namespace WindowsFormsApplication1
                     Summen = KvSummen(geladen),
                 };
             }
-            return new Dictionary<string, object>
+            var gaben = new Dictionary<string, object>
             {
                 [nameof(KostenKomponenteDialog.Eintraege)] = eintraege,
                 [nameof(KostenKomponenteDialog.EintragVorwahl)] = (int?)(idAnlage is int a && eintraege.Any(e => e.Id == a) ? a : eintraege.Select(e => (int?)e.Id).FirstOrDefault()),
@@ -119,6 +119,8 @@ namespace WindowsFormsApplication1
                     z != null && DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_ProjektWerte\" WHERE \"ID\" = ? AND \"ProjektID\" = ?",
                         new DbParam("?", z.Id), new DbParam("?", idProjekt)) > 0),
             };
+            KostenverwaltungErgaenzen(gaben!, idProjekt, () => kontext);
+            return gaben;
         }
 
         /// <summary>Die Summenzeile: Investition bzw. Betrieb der geladenen Positionen.</summary>

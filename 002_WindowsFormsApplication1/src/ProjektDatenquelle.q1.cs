@@ -400,8 +400,8 @@ namespace WindowsFormsApplication1
         /// Die Nutzungsdauern (<c>Tab_Nutzungsdauer</c>, Bezeichnung und Jahre, über die Bezeichnung
         /// den Kostenpositionen zugeordnet, siehe <see cref="NutzungsdauerSchema"/>, dazu AfA,
         /// Instandsetzung und Wartung, siehe <see cref="NutzungsdauerSaetzeSchema"/>): lesen, ändern,
-        /// anlegen und löschen. Die Tabelle führt weder Technik noch Quelle; diese Felder bleiben leer
-        /// und der ausgelieferte Stand ist nicht bekannt.
+        /// anlegen und löschen. Die Tabelle führt weder Technik noch Quelle; diese Felder bleiben leer.
+        /// Den ausgelieferten Stand stellt das Paket der Auslieferungsvorlage wieder her (<see cref="NutzungsdauernWiederherstellen"/>).
         /// </summary>
         public IReadOnlyDictionary<string, object?>? NutzungsdauerGaben()
         {
@@ -433,6 +433,7 @@ namespace WindowsFormsApplication1
                 }),
                 ["LoeschenDelegat"] = (Func<int, string>)(id => DataRepository.ExecuteNonQuery(
                     "DELETE FROM \"Tab_Nutzungsdauer\" WHERE \"ID\" = ?", new DbParam("?", id)) > 0 ? "" : "Der Eintrag ist nicht mehr vorhanden."),
+                ["WiederherstellenDelegat"] = (Func<int>)NutzungsdauernWiederherstellen,
             };
         }
 
@@ -585,7 +586,7 @@ namespace WindowsFormsApplication1
                 geladen.AddRange(stand.Zeilen);
                 return stand;
             }
-            return new Dictionary<string, object?>
+            var gaben = new Dictionary<string, object?>
             {
                 ["Eintraege"] = komponenten,
                 ["Laden"] = (Func<KostenKomponenteKontext, KostenKomponenteStand>)Laden,
@@ -608,6 +609,8 @@ namespace WindowsFormsApplication1
                 ["PositionLoeschen"] = (Func<KostenPositionZeile, bool>)(z => !gesperrt && z != null && DataRepository.ExecuteNonQuery(
                     "DELETE FROM \"Tab_KostenVorlagePosition\" WHERE \"ID\" = ? AND \"VorlageID\" = ?", new DbParam("?", z.Id), new DbParam("?", vorlage)) > 0),
             };
+            KostenverwaltungErgaenzen(gaben, 0, () => kontext);
+            return gaben;
         }
 
         /// <summary>
