@@ -387,12 +387,14 @@ namespace WindowsFormsApplication1
                 Parameterzeile = WirtParameter(idProjekt).Nachweis(CultureInfo.CurrentCulture),
                 Ansicht = WirtAnsicht(idProjekt, 0),
                 HatErgebnisse = WirtErgebnis(idProjekt) != null,
+                MitPhotovoltaik = Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_PV\" IS NOT NULL", new DbParam("?", idProjekt))) > 0,
             };
         }
 
         /// <summary>
-        /// Die Gaben eines Unterdialogs der Wirtschaftlichkeit: nur die Parameter des Projekts;
-        /// die Photovoltaik-, BHKW- und Tarifwege kennt der Kern hier nicht (<c>null</c>).
+        /// Die Gaben eines Unterdialogs der Wirtschaftlichkeit: die Parameter des Projekts (mit dem
+        /// Gesetzeskatalog) und die PV-Einspeisevergütung (<see cref="PvVerguetungGaben"/>); die BHKW-
+        /// und Tarifwege kennt der Kern hier nicht (<c>null</c>).
         /// </summary>
         private static IReadOnlyDictionary<string, object> WirtschaftUnterdialog(int idProjekt, WirtschaftlichkeitSeite.Unterdialog art)
         {

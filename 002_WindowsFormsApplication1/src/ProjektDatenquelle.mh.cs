@@ -36,6 +36,8 @@ namespace WindowsFormsApplication1
             "Form_Brauchwasser_Admin" or "Form_Prozesswaerme_Admin" or "Form_Kaeltebedarf_Admin" or "Form_Stromverbraucher_Admin" => BedarfAdminGaben(ziel),
             "ENERGIETRAEGER_VERWALTUNG" => EnergietraegerVerwaltungGaben()?.ToDictionary(e => e.Key, e => (object?)e.Value),
             "Form_EingGebTyp" => GebaeudetypGaben(),
+            "KATALOG_DUBLETTEN" => KatalogDublettenGaben(),
+            "PROJEKT_BRENNSTOFFE" => ProjektBrennstoffeGaben(Dienste.Projekt?.Vorhanden == true ? Dienste.Projekt.Id : 0),
             _ => null,
         };
 

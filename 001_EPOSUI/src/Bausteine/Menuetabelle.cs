@@ -26,6 +26,7 @@ public static class Menuetabelle
             Punkt("MENU_PROJEKT_OEFFNEN", "PROJEKTLISTE", kuerzel: "Strg+O"),
             Punkt("MENU_ZULETZT_GEOEFFNET", "PROJEKT_ZULETZT"),
             Punkt("MENU_PROJEKT_BEARBEITEN", "PROJEKT_BEARBEITEN"),
+            Punkt("MENU_PROJEKT_BRENNSTOFFE", "PROJEKT_BRENNSTOFFE"),
             Punkt("MENU_PROJEKT_LOESCHEN", "PROJEKT_LOESCHEN"),
             Menuepunkt.Strich(),
             Punkt("MENU_VARIANTE_SPEICHERN", KiMaskenziele.PROJEKT_VARIANTE),
@@ -72,6 +73,8 @@ public static class Menuetabelle
                 Punkt("MENU_PV_GANGLINIE", KiMaskenziele.STARTSEITE, KiMaskenziele.REITER_ERZEUGER)),
             Fenster("MENU_KLIMA", A,
                 Punkt("MENU_KLIMADATEN", KiMaskenziele.KLIMADATEN)),
+            // Ohne eigenen Menütext: der Titel der Maske.
+            Punkt("ADM_DUBLETTEN_TITEL", "KATALOG_DUBLETTEN"),
             Punkt("MENU_KOSTEN_VERWALTUNG", KiMaskenziele.KOSTENVERWALTUNG),
             Punkt("KDLG_MENUE_ENERGIETRAEGER", KiMaskenziele.ENERGIETRAEGER_VERWALTUNG),
             Punkt("ND_TITEL", KiMaskenziele.NUTZUNGSDAUER_VERWALTUNG),

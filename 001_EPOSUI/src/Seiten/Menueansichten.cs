@@ -29,6 +29,9 @@ public static class Menueansichten
         ["ENERGIETRAEGER_VERWALTUNG"] = typeof(Dialoge.Kosten.EnergietraegerDialog),
         // Die Gebäudetypen mit ihren Tagesgängen.
         ["Form_EingGebTyp"] = typeof(Dialoge.Bedarf.GebaeudetypDialog),
+        // Die Dubletten der Katalogtabellen und die Brennstoffe des offenen Projekts.
+        ["KATALOG_DUBLETTEN"] = typeof(Dialoge.Admin.KatalogDublettenDialog),
+        ["PROJEKT_BRENNSTOFFE"] = typeof(Dialoge.Kosten.ProjektBrennstoffeDialog),
     };
 
     /// <summary>Die Maske des Ziels; <c>null</c>, wenn das Ziel keine Menüansicht ist.</summary>
