@@ -118,6 +118,7 @@ namespace WindowsFormsApplication1
                 });
             }
             KwkgAngabenLesen(anlagen);
+            var fehler = new BhkwFehler(idProjekt);
             return new BhkwDialogDaten(
                 idProjekt,
                 stammName,
@@ -127,8 +128,10 @@ namespace WindowsFormsApplication1
                 Array.Empty<KohaerenzHinweis>(),
                 new GesetzKatalog().Fuer,
                 BhkwErgebnisse,
-                KwkgAngabeSpeichern,
-                WirtParameterSpeichern);
+                a => fehler.Schreiben(() => KwkgAngabeSpeichern(a), a?.Bezeichner ?? ""),
+                p => fehler.Schreiben(() => WirtParameterSpeichern(p), "Vorgaben"),
+                Speicherfehler: () => fehler.Grund,
+                Ladefehler: fehler.Ladefehler);
         }
 
         /// <summary>Die Vorgaben des Projekts; ohne gespeicherte Zeile die Voreinstellungen.</summary>

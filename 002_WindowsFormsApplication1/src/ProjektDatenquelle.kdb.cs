@@ -280,13 +280,14 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Vorschau einer Zusammenführung: behalten wird der gewählte Satz (ohne Wahl der erste
-        /// ausgelieferte, sonst der älteste); die übrigen werden entfernt, ihre Verweise auf ihn
+        /// Die Vorschau einer Zusammenführung: behalten wird der gewählte Satz (ohne Wahl der Satz des
+        /// Knotens, sonst der erste ausgelieferte, sonst der älteste); die übrigen werden entfernt, ihre Verweise auf ihn
         /// umgehängt. Ein ausgelieferter Satz bleibt; abweichende Fachspalten gehen verloren.
         /// </summary>
         private static Zusammenfuehrungsvorschau DublettenVorschau(string schluessel, int? behalten)
         {
-            var (t, _, _) = Knoten(schluessel);
+            var (t, _, gewaehlt) = Knoten(schluessel);
+            behalten ??= gewaehlt > 0 ? gewaehlt : null;
             var saetze = Gruppen(schluessel).SelectMany(g => g.Saetze).ToList();
             if (t == null || saetze.Count < 2)
                 return new Zusammenfuehrungsvorschau(0, Array.Empty<Zusammenfuehrungssatz>(), 0, 0, "Die Gruppe hat keine zwei Sätze.");

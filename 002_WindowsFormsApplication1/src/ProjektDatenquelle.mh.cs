@@ -93,6 +93,7 @@ namespace WindowsFormsApplication1
                     "", "", "", "", diagnose),
                 [nameof(UeberDialog.ProtokollordnerOeffnen)] = (Action)(() =>
                     Dienste.Dialog.Meldung(Diagnosedaten.ProtokollordnerPfad(), Resource.UEB_PROTOKOLLORDNER)),
+                [nameof(UeberDialog.FernwartungOeffnen)] = (Action)(() => Dienste.Dialog.Meldung(Fernwartungsprogramm.Starten(), Resource.MENU_FERNWARTUNG)),
                 [nameof(UeberDialog.SupportpaketSpeichern)] = (Func<bool, Task<SupportpaketAnzeige>>)(async mitKi =>
                 {
                     string pfad = await Dienste.Datei.Speichern(Resource.UEB_ZONE_DIAGNOSE, "ZIP (*.zip)|*.zip", Supportpaket.Vorgabename(DateTime.Now));
@@ -132,6 +133,15 @@ namespace WindowsFormsApplication1
                 [nameof(LizenzDialog.Lizenzstatus)] = lage.Statustext,
                 [nameof(LizenzDialog.Hinweise)] = Rechtsabschnitte("LIZR_RH_"),
                 [nameof(LizenzDialog.Komponenten)] = Rechtsabschnitte("LIZR_KO_"),
+                // Der aktuelle Vertragstext kommt vom Lizenzserver; lehnt er ab, bleibt der bisherige.
+                [nameof(LizenzDialog.OnlineNachladen)] = (Func<Task<LizenzTextGaben>>)(async () =>
+                {
+                    var antwort = await Lizenzserver.Vertragstext();
+                    return antwort.Angenommen ? new LizenzTextGaben(antwort.Meldung, "Lizenzserver", DateTime.Today.ToString("d", CultureInfo.CurrentCulture)) : null!;
+                }),
+                // Die Zustimmung zum Vertrag vermerkt der Dialog mit ihrem Tag in den Einstellungen.
+                [nameof(LizenzDialog.Zugestimmt)] = Microsoft.AspNetCore.Components.EventCallback.Factory.Create(new object(), () =>
+                    Dienste.Einstellungen.Schreib("LizenzvertragZugestimmt", DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture))),
             };
             if (!verwaltung) return gaben;
             gaben[nameof(LizenzDialog.StartReiter)] = "STATUS";
@@ -154,8 +164,22 @@ namespace WindowsFormsApplication1
                     return (antwort.Angenommen, Lizenzpruefung.Gaben().HatToken, antwort.Meldung);
                 }),
                 [nameof(LizenzVerwaltungDialog.Auffrischen)] = (Func<Task<LizenzGaben>>)(() => Task.FromResult(Lizenzpruefung.Gaben())),
+                [nameof(LizenzVerwaltungDialog.EmailPruefen)] = (Func<string, bool>)EmailGueltig,
             };
             return gaben;
+        }
+
+        /// <summary>
+        /// Eine E-Mail-Adresse, wie die Lizenzverwaltung sie annimmt: genau ein „@“, davor etwas, danach
+        /// ein Name mit Punkt, dessen Teile nicht leer sind, ohne Leerzeichen.
+        /// </summary>
+        internal static bool EmailGueltig(string email)
+        {
+            string e = (email ?? "").Trim();
+            int at = e.IndexOf('@');
+            if (at <= 0 || at != e.LastIndexOf('@') || e.Any(char.IsWhiteSpace)) return false;
+            string[] teile = e[(at + 1)..].Split('.');
+            return teile.Length >= 2 && teile.All(t => t.Length > 0);
         }
 
         /// <summary>

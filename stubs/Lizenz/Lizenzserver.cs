@@ -1,5 +1,5 @@
 // Stellvertreter: der Lizenzserver, bei dem das Programm eine Lizenz aktiviert, eine Testlizenz
-// anfordert oder eine Aktivierung freigibt. Den Dienst gibt es hier nicht; der Stellvertreter ruft
+// anfordert, eine Aktivierung freigibt oder den aktuellen Vertragstext holt. Den Dienst gibt es hier nicht; der Stellvertreter ruft
 // keine Adresse auf und lehnt jede Anfrage ab, es entsteht nie ein Lizenzschlüssel.
 using System.Threading.Tasks;
 
@@ -19,6 +19,9 @@ namespace WindowsFormsApplication1
 
         /// <summary>Gibt die Aktivierung dieses Rechners frei – abgelehnt.</summary>
         public static Task<Lizenzantwort> Freigeben() => Abgelehnt();
+
+        /// <summary>Holt den aktuellen Vertragstext – abgelehnt.</summary>
+        public static Task<Lizenzantwort> Vertragstext() => Abgelehnt();
 
         private static Task<Lizenzantwort> Abgelehnt() =>
             Task.FromResult(new Lizenzantwort(false, MyResource.Resource.LIZN_SERVER_NICHT_ERREICHBAR));

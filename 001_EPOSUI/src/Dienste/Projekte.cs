@@ -20,4 +20,6 @@ public sealed record BhkwDialogDaten(
     Func<IReadOnlyList<int>, IReadOnlyList<WirtschaftlichkeitErgebnis>> ErgebnisseLaden,
     Func<KwkgAnlagenAngabe, bool> SpeichereAnlage,
     Func<WirtschaftlichkeitParameter, bool> SpeichereVorgaben,
-    WindowsFormsApplication1.StromsteueranteilStand? Stromsteueranteil = null);
+    WindowsFormsApplication1.StromsteueranteilStand? Stromsteueranteil = null,
+    Func<string>? Speicherfehler = null,
+    Func<string>? Ladefehler = null);

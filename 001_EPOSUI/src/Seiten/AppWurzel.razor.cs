@@ -513,6 +513,8 @@ namespace EPOS.UI.Seiten
                 baum.AddComponentParameter(92, "SpeichereAnlage", _bhkw.SpeichereAnlage);
                 baum.AddComponentParameter(93, "SpeichereVorgaben", _bhkw.SpeichereVorgaben);
                 baum.AddComponentParameter(94, "Stromsteueranteil", _bhkw.Stromsteueranteil);
+                baum.AddComponentParameter(96, "Speicherfehler", _bhkw.Speicherfehler);
+                baum.AddComponentParameter(97, "Ladefehler", _bhkw.Ladefehler);
                 baum.AddComponentParameter(95, "Geschlossen", EventCallback.Factory.Create<EPOS.UI.Dialoge.Wirtschaftlichkeit.BhkwWirtschaftlichkeitErgebnis>(this, BeiBhkwFertig));
                 baum.CloseComponent();
                 return;
