@@ -310,6 +310,9 @@ namespace WindowsFormsApplication1
                 liste.Count(s => s.Entfernbar), liste.Any(s => s.Entfernbar) ? "" : "Außer dem behaltenen Satz ist jeder ausgeliefert.");
         }
 
+        private static IEnumerable<string> Spaltennamen(string tabelle) =>
+            DataRepository.GetDataTable("SELECT name FROM pragma_table_info(?)", new DbParam("?", tabelle)).Rows.Cast<DataRow>().Select(r => Text(r[0]));
+
         /// <summary>
         /// Die Gaben der Brennstoffe des offenen Projekts (<c>Tab_Brennstoff</c>) neben ihrem
         /// Katalogsatz (<c>Tab_Brennstoff_Stamm</c> über <c>ID_Stamm</c>): Kennwerte speichern, auf den
@@ -338,21 +341,30 @@ namespace WindowsFormsApplication1
             return new Dictionary<string, object?>
             {
                 [nameof(ProjektBrennstoffeDialog.Stand)] = Stand(),
+                // Nur die übergebenen (geänderten) Felder werden geschrieben; die übrigen behalten ihren Wert.
                 [nameof(ProjektBrennstoffeDialog.Speichern)] = (Func<int, IReadOnlyDictionary<string, double?>, Task<ProjektBrennstoffeAntwort>>)((id, werte) =>
-                    Task.FromResult(Antwort(DataRepository.ExecuteNonQuery("UPDATE \"Tab_Brennstoff\" SET " + string.Join(", ", spalten.Select(s => "\"" + s + "\" = ?"))
-                        + " WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", ProjektBrennstoffFelder.Alle.Select(f => new DbParam("?", (object?)(werte != null && werte.TryGetValue(f, out double? w) ? w : null) ?? DBNull.Value))
-                        .Append(new DbParam("?", id)).Append(new DbParam("?", idProjekt)).ToArray()), "Der Brennstoff steht nicht mehr im Projekt."))),
+                {
+                    var felder = ProjektBrennstoffFelder.Alle.Select((f, i) => (f, spalten[i])).Where(x => werte != null && werte.ContainsKey(x.f)).ToList();
+                    if (felder.Count == 0) return Task.FromResult(new ProjektBrennstoffeAntwort(true, null, Stand()));
+                    return Task.FromResult(Antwort(DataRepository.ExecuteNonQuery("UPDATE \"Tab_Brennstoff\" SET " + string.Join(", ", felder.Select(x => "\"" + x.Item2 + "\" = ?"))
+                        + " WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", felder.Select(x => new DbParam("?", (object?)werte![x.f] ?? DBNull.Value))
+                        .Append(new DbParam("?", id)).Append(new DbParam("?", idProjekt)).ToArray()), "Der Brennstoff steht nicht mehr im Projekt."));
+                }),
                 [nameof(ProjektBrennstoffeDialog.Zuruecksetzen)] = (Func<int, Task<ProjektBrennstoffeAntwort>>)(id =>
                     Task.FromResult(Antwort(DataRepository.ExecuteNonQuery("UPDATE \"Tab_Brennstoff\" SET " + string.Join(", ", spalten.Select(s =>
                         "\"" + s + "\" = (SELECT s.\"" + s + "\" FROM \"Tab_Brennstoff_Stamm\" s WHERE s.\"ID\" = \"Tab_Brennstoff\".\"ID_Stamm\")"))
                         + " WHERE \"ID\" = ? AND \"ID_Projekt\" = ? AND \"ID_Stamm\" IN (SELECT \"ID\" FROM \"Tab_Brennstoff_Stamm\")",
                         new DbParam("?", id), new DbParam("?", idProjekt)), "Der Brennstoff hat keinen Katalogsatz."))),
+                // Übernommen werden die Spalten, die Katalog und Projektkopie beide führen.
                 [nameof(ProjektBrennstoffeDialog.Uebernehmen)] = (Func<int, Task<ProjektBrennstoffeAntwort>>)(idStamm =>
-                    Task.FromResult(Antwort(DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Brennstoff\" (\"ID_Projekt\", \"ID_Stamm\", \"ID_Kategorie\", \"Bezeichner\", \"Einheit\", \"PreisEinheit\", "
-                        + string.Join(", ", spalten.Select(s => "\"" + s + "\"")) + ", \"Standard_Grundpreis\", \"Standard_Arbeitspreis\", \"Standard_Leistungspreis\") "
-                        + "SELECT ?, \"ID\", \"ID_Kategorie\", \"Bezeichner\", \"Einheit\", \"PreisEinheit\", " + string.Join(", ", spalten.Select(s => "\"" + s + "\""))
-                        + ", \"Standard_Grundpreis\", \"Standard_Arbeitspreis\", \"Standard_Leistungspreis\" FROM \"Tab_Brennstoff_Stamm\" WHERE \"ID\" = ?",
-                        new DbParam("?", idProjekt), new DbParam("?", idStamm)), "Der Katalogsatz steht nicht mehr im Katalog."))),
+                {
+                    var gemeinsam = Spaltennamen("Tab_Brennstoff_Stamm").Intersect(Spaltennamen("Tab_Brennstoff"), StringComparer.OrdinalIgnoreCase)
+                        .Where(c => !new[] { "ID", "ID_Projekt", "ID_Stamm", "ReadOnly", Katalogfassung.SPALTE_SCHLUESSEL, Katalogfassung.SPALTE_PRUEFSUMME }
+                            .Contains(c, StringComparer.OrdinalIgnoreCase)).Select(c => "\"" + c + "\"").ToList();
+                    return Task.FromResult(Antwort(DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Brennstoff\" (\"ID_Projekt\", \"ID_Stamm\", " + string.Join(", ", gemeinsam)
+                        + ") SELECT ?, \"ID\", " + string.Join(", ", gemeinsam) + " FROM \"Tab_Brennstoff_Stamm\" WHERE \"ID\" = ?",
+                        new DbParam("?", idProjekt), new DbParam("?", idStamm)), "Der Katalogsatz steht nicht mehr im Katalog."));
+                }),
             };
         }
     }
