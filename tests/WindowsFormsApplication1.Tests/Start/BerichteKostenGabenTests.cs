@@ -113,7 +113,8 @@ public class BerichteKostenGabenTests
 
         // Without a saved row the defaults; saving writes one row and a second save updates it.
         var unter = (Func<WirtschaftlichkeitSeite.Unterdialog, IReadOnlyDictionary<string, object>>)Seite(quelle, 5, BerichteKostenSeite.SEITE_WIRTSCHAFT)["Gaben"];
-        Assert.Null(unter(WirtschaftlichkeitSeite.Unterdialog.Photovoltaik));
+        Assert.Null(unter(WirtschaftlichkeitSeite.Unterdialog.Bhkw));
+        Assert.IsType<ProjektPhotovoltaikModel>(unter(WirtschaftlichkeitSeite.Unterdialog.Photovoltaik)["Modell"]);
         var gaben = unter(WirtschaftlichkeitSeite.Unterdialog.Parameter);
         var p = (WirtschaftlichkeitParameter)gaben["Parameter"];
         Assert.Equal((3.0, 20), (p.Zinssatz, p.Betrachtungszeitraum));
