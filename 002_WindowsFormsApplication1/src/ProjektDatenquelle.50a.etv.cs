@@ -96,7 +96,9 @@ namespace WindowsFormsApplication1
             {
                 EnergietraegerStand? s = Stand();
                 if (aktuell <= 0 || s == null) return false;
-                // Zurück auf die gespeicherten Einheiten, dann schreibt der Kern die Preise.
+                // Zurück auf die gespeicherten Einheiten, dann schreibt der Kern die Preise; scheitert er,
+                // bleibt die Anzeige in ihren Einheiten.
+                (double? arbeit, double? leistung) = (s.Arbeitspreis, s.Leistungspreis);
                 if (s.Arbeitspreis is double ap) s.Arbeitspreis = ap / faktorJetzt;
                 if (monatJetzt && s.Leistungspreis is double lp) s.Leistungspreis = lp * 12;
                 string heute = DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
@@ -105,7 +107,11 @@ namespace WindowsFormsApplication1
                     new DbParam("?", aktuell), new DbParam("?", idProjekt), new DbParam("?", heute))) > 0;
                 int regeln = RegelnSchreiben(aktuell, s.Regeln);
                 int emissionen = EmissionenSchreiben(aktuell, s);
-                if (!speichern()) return false;
+                if (!speichern())
+                {
+                    (s.Arbeitspreis, s.Leistungspreis) = (arbeit, leistung);
+                    return false;
+                }
                 var teile = new List<string>();
                 if (!katalog)
                     teile.Add(string.Format(CultureInfo.CurrentCulture, "Preisstand ab {0:d} gespeichert{1}.", DateTime.Today,
