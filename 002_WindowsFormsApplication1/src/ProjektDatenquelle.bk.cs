@@ -388,17 +388,20 @@ namespace WindowsFormsApplication1
                 Ansicht = WirtAnsicht(idProjekt, 0),
                 HatErgebnisse = WirtErgebnis(idProjekt) != null,
                 MitBhkw = new ProjektDatenquelle().BhkwDaten(idProjekt) != null,
+                MitPhotovoltaik = Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_PV\" IS NOT NULL", new DbParam("?", idProjekt))) > 0,
             };
         }
 
         /// <summary>
-        /// Die Gaben eines Unterdialogs der Wirtschaftlichkeit: die Parameter des Projekts und die
-        /// BHKW-Wirtschaftlichkeit (<see cref="BhkwUnterdialog"/>); die Photovoltaik- und Tarifwege
-        /// kennt der Kern hier nicht (<c>null</c>).
+        /// Die Gaben eines Unterdialogs der Wirtschaftlichkeit: die Parameter des Projekts (mit dem
+        /// Gesetzeskatalog), die BHKW-Wirtschaftlichkeit (<see cref="BhkwUnterdialog"/>) und die
+        /// PV-Einspeisevergütung (<see cref="PvVerguetungGaben"/>); die Tarifwege kennt der Kern hier
+        /// nicht (<c>null</c>).
         /// </summary>
         private static IReadOnlyDictionary<string, object> WirtschaftUnterdialog(int idProjekt, WirtschaftlichkeitSeite.Unterdialog art)
         {
             if (art == WirtschaftlichkeitSeite.Unterdialog.Bhkw) return BhkwUnterdialog(idProjekt);
+            if (art == WirtschaftlichkeitSeite.Unterdialog.Photovoltaik) return PvVerguetungGaben(idProjekt);
             if (art != WirtschaftlichkeitSeite.Unterdialog.Parameter) return null!;
             WirtschaftlichkeitParameter p = WirtParameter(idProjekt);
             bool bhkw = DataRepository.TabelleVorhanden("Tab_BHKW") && Ganz(DataRepository.ExecuteScalar(
@@ -410,6 +413,7 @@ namespace WindowsFormsApplication1
                 ["Katalog"] = (Func<string, int, GesetzParameter>)new GesetzKatalog().Fuer,
                 ["HatBhkw"] = bhkw,
                 ["HatBrennstoff"] = bhkw || HatHeizkessel(idProjekt),
+                ["GesetzeGaben"] = (Func<IReadOnlyDictionary<string, object>>)(() => new ProjektDatenquelle().GesetzeskatalogGaben()!.ToDictionary(e => e.Key, e => e.Value!)),
             };
         }
 

@@ -120,6 +120,7 @@ namespace WindowsFormsApplication1
                 Darstellung = w.Darstellung,
                 Parameterzeile = basis.Parameterzeile,
                 MitBhkw = basis.MitBhkw,
+                MitPhotovoltaik = basis.MitPhotovoltaik,
                 HatErgebnisse = gewaehlt.Any(id => WirtErgebnis(id) != null),
                 Ansicht = WirtVergleichAnsicht(idProjekt, 0),
                 Wirkungen = WirkungenLesen(idProjekt),
