@@ -710,6 +710,8 @@ CREATE TABLE "Tab_Einstellungen" (
     "Anlagenkopplung" INTEGER,
     "Leistungsgrenze" REAL,
     "Brauchwasser_Kaltwasser_C" REAL,
+    "PV_Auslegung_Kalt" REAL,
+    "PV_Auslegung_Heiss" REAL,
     "Kaskade_1" TEXT,
     "Kaskade_2" TEXT,
     "Kaskade_3" TEXT,
@@ -2316,6 +2318,8 @@ CREATE TABLE "Tab_PV" (
     "Firma" TEXT,
     "Leistung" REAL,
     "Flaeche" REAL,
+    "beta_OC" REAL,
+    "alpha_SC" REAL,
     "Wirkungsgrad" REAL,
     "Modulkosten" REAL
 );
@@ -2326,6 +2330,8 @@ CREATE TABLE "Tab_PV_STAMM" (
     "Firma" TEXT,
     "Leistung" REAL,
     "Flaeche" REAL,
+    "beta_OC" REAL,
+    "alpha_SC" REAL,
     "Wirkungsgrad" REAL,
     "Modulkosten" REAL,
     "ReadOnly" INTEGER,
@@ -3164,6 +3170,14 @@ CREATE TABLE "Tab_Wechselrichter" (
     "Bezeichner" TEXT,
     "Firma" TEXT,
     "P_AC_Nenn" REAL,
+    "P_DC_Max" REAL,
+    "U_DC_Max" REAL,
+    "U_MPP_Min" REAL,
+    "U_MPP_Max" REAL,
+    "I_DC_Max" REAL,
+    "I_SC_Max" REAL,
+    "Anzahl_MPPT" INTEGER,
+    "Straenge_je_MPPT" INTEGER,
     "Wirkungsgrad" REAL,
     "Kosten" REAL
 );
@@ -3173,6 +3187,14 @@ CREATE TABLE "Tab_Wechselrichter_STAMM" (
     "Bezeichner" TEXT,
     "Firma" TEXT,
     "P_AC_Nenn" REAL,
+    "P_DC_Max" REAL,
+    "U_DC_Max" REAL,
+    "U_MPP_Min" REAL,
+    "U_MPP_Max" REAL,
+    "I_DC_Max" REAL,
+    "I_SC_Max" REAL,
+    "Anzahl_MPPT" INTEGER,
+    "Straenge_je_MPPT" INTEGER,
     "Wirkungsgrad" REAL,
     "Kosten" REAL,
     "ReadOnly" INTEGER,
@@ -3306,7 +3328,15 @@ CREATE TABLE "Z_AnlageStrang" (
     "ID_Anlage" INTEGER,
     "ID_PV" INTEGER,
     "ID_Wechselrichter" INTEGER,
-    "Anzahl" INTEGER
+    "Anzahl" INTEGER,
+    "Bezeichner" TEXT,
+    "Rang" INTEGER,
+    "Geraetenummer" INTEGER,
+    "Mppt" INTEGER,
+    "Module_Reihe" INTEGER,
+    "Straenge_Parallel" INTEGER,
+    "Neigung" INTEGER,
+    "Azimut" INTEGER
 );
 
 CREATE TABLE "Z_Projekt_Brauchwasser" (

@@ -12,9 +12,9 @@ namespace WindowsFormsApplication1
     /// die PV-Anlagen des Projekts (<c>Tab_Energieanlagen</c> des Typs aus
     /// <see cref="KomponentenUebernahmeCtrl.Leseplan"/> mit ihrem Modul in <c>Tab_PV</c>), die Module
     /// des Katalogs (<c>Tab_PV_STAMM</c>), das Übernehmen eines Moduls (Projektkopie und Anlage), das
-    /// Schreiben von Modulzahl, Neigung und Azimut, das Entfernen und die Leistung in kWp. Stränge,
-    /// Wechselrichter, Kosten, Katalogpflege und Schlösser trägt der Kern hier nicht: diese Wege
-    /// bleiben leer.
+    /// Schreiben von Modulzahl, Neigung und Azimut, das Entfernen und die Leistung in kWp; Stränge und
+    /// Wechselrichter in ProjektDatenquelle.s47b.cs. Kosten, Katalogpflege und Schlösser trägt der Kern
+    /// hier nicht: diese Wege bleiben leer.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -26,7 +26,7 @@ namespace WindowsFormsApplication1
         {
             if (idProjekt <= 0 || !DataRepository.TabelleVorhanden("Tab_PV") || !DataRepository.TabelleVorhanden("Tab_Energieanlagen")) return null;
             int typ = KomponentenUebernahmeCtrl.Leseplan(GEWERK_PHOTOVOLTAIK).AnlagenTypen[0];
-            return new Dictionary<string, object>
+            var gaben = new Dictionary<string, object>
             {
                 [nameof(PhotovoltaikDialog.Wizard)] = true,
                 [nameof(PhotovoltaikDialog.Zeilen)] = Photovoltaikzeilen(idProjekt, typ),
@@ -40,15 +40,20 @@ namespace WindowsFormsApplication1
                             new DbParam("?", (object?)z.Neigung ?? DBNull.Value), new DbParam("?", (object?)z.Azimut ?? DBNull.Value),
                             new DbParam("?", z.Id), new DbParam("?", idProjekt)) != 1)
                         throw new InvalidOperationException(z.Bezeichner);
+                    PvStraengeSchreiben(idProjekt, z);
                 }),
                 [nameof(PhotovoltaikDialog.Entfernen)] = (Action<ErzeugerZeile>)(z =>
                 {
                     if (!AnlageEntfernen(idProjekt, z.Id)) return;
+                    z.Straenge.Clear();
+                    PvStraengeSchreiben(idProjekt, z);
                     KopieOhneAnlageLoeschen(idProjekt, "Tab_PV", "ID_PV", z.GeraetId);
                 }),
                 [nameof(PhotovoltaikDialog.AnlagenKwp)] = (Func<ErzeugerZeile, double>)(z => PhotovoltaikKwp(idProjekt, typ, z.Id)),
                 [nameof(PhotovoltaikDialog.Gesamtleistung)] = (Func<string>)(() => PhotovoltaikKwp(idProjekt, typ, 0).ToString("0.##", CultureInfo.CurrentCulture)),
             };
+            PhotovoltaikStrangGaben(gaben, idProjekt);
+            return gaben;
         }
 
         /// <summary>
@@ -74,6 +79,7 @@ namespace WindowsFormsApplication1
                     Neigung = Gerundet(r[6]),
                     Azimut = Gerundet(r[7]),
                 });
+            PvStraengeLesen(zeilen);
             return zeilen;
         }
 

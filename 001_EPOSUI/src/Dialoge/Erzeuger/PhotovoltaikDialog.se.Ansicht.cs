@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Linq;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -134,8 +135,23 @@ public partial class PhotovoltaikDialog
                 Eingabe(__builder, 80, LabelAnzahl, "epos-pv-anzahl",
                     EventCallback.Factory.CreateBinder<double?>(this, BeiAnzahl, p.AnzahlModule, CultureInfo.InvariantCulture),
                     BindConverter.FormatValue(p.AnzahlModule, CultureInfo.InvariantCulture));
+                // Die Stränge und Wechselrichter der Anlage.
+                __builder.OpenElement(84, "button");
+                __builder.AddAttribute(85, "type", "button");
+                __builder.AddAttribute(86, "class", "epos-pv-straenge");
+                __builder.AddAttribute(87, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, BeiStraengeOeffnen));
+                __builder.AddContent(88, BtnStraengeText);
+                __builder.CloseElement();
+                __builder.AddContent(89, StraengeStand);
             }
             __builder.CloseElement();
+        }
+
+        if (_straengeOffen && _projektZeile is { } anlage)
+        {
+            __builder.OpenRegion(103);
+            Straengefenster(__builder, anlage);
+            __builder.CloseRegion();
         }
 
         if (_meldung.Length > 0)
@@ -161,6 +177,55 @@ public partial class PhotovoltaikDialog
         __builder.CloseElement();
 
         __builder.CloseElement();
+    }
+
+    /// <summary>
+    /// Das Fenster der Stränge und Wechselrichter der gewählten Anlage: die Strangfelder mit den Wegen des
+    /// Dialogs (Geräte, Module, Vorschläge, Prüfung, Temperaturen); jede Änderung geht über
+    /// <see cref="BeiStrangaenderung"/> in die Anlage.
+    /// </summary>
+    private void Straengefenster(RenderTreeBuilder b, ErzeugerZeile anlage)
+    {
+        b.OpenElement(0, "section");
+        b.AddAttribute(1, "class", "epos-pv-straengefenster");
+        b.OpenElement(2, "h4");
+        b.AddContent(3, StraengeTitel);
+        b.CloseElement();
+        b.OpenComponent<PvStraengeFelder>(4);
+        b.AddComponentParameter(5, nameof(PvStraengeFelder.Zeile), anlage);
+        b.AddComponentParameter(6, nameof(PvStraengeFelder.Geraete), Wechselrichter.Select(w => (w.Id, w.Bezeichner)).ToList());
+        b.AddComponentParameter(7, nameof(PvStraengeFelder.Hersteller), WechselrichterHersteller);
+        b.AddComponentParameter(8, nameof(PvStraengeFelder.Modulhersteller), ModulherstellerDer(anlage));
+        b.AddComponentParameter(9, nameof(PvStraengeFelder.NeigungAnlage), anlage.Neigung);
+        b.AddComponentParameter(10, nameof(PvStraengeFelder.AzimutAnlage), anlage.Azimut);
+        b.AddComponentParameter(11, nameof(PvStraengeFelder.Module), ProjektmoduleFuerStraenge().Select(m => (m.Id, m.Bezeichner)).ToList());
+        b.AddComponentParameter(12, nameof(PvStraengeFelder.KwpAnlage), KwpDer(anlage));
+        b.AddComponentParameter(13, nameof(PvStraengeFelder.GeraetUebernehmen), WechselrichterUebernehmen);
+        b.AddComponentParameter(14, nameof(PvStraengeFelder.TrackerZahl), Trackerzahl);
+        b.AddComponentParameter(15, nameof(PvStraengeFelder.GeraeteFiltern), WechselrichterFiltern is null ? null
+            : (Func<string, IReadOnlyList<(int Id, string Bezeichnung)>>)(f => WechselrichterFiltern(f).Select(w => (w.Id, w.Bezeichner)).ToList()));
+        b.AddComponentParameter(16, nameof(PvStraengeFelder.ModulUebernehmen), ModulUebernehmen);
+        b.AddComponentParameter(17, nameof(PvStraengeFelder.Pruefen), StraengePruefen);
+        b.AddComponentParameter(18, nameof(PvStraengeFelder.GeraeteBewerten), WechselrichterBewerten is null ? null
+            : (Func<ErzeugerZeile, string, IReadOnlyList<(int Id, string Bezeichnung)>>)((z, f) => WechselrichterBewerten(z, f).Select(w => (w.Id, w.Bezeichner)).ToList()));
+        b.AddComponentParameter(19, nameof(PvStraengeFelder.AuslegungVorschlagen), AuslegungVorschlagen);
+        b.AddComponentParameter(20, nameof(PvStraengeFelder.WechselrichterVorschlagen), WechselrichterVorschlagen);
+        b.AddComponentParameter(21, nameof(PvStraengeFelder.TKaltVorgabe), AuslegungKaltVorgabe);
+        b.AddComponentParameter(22, nameof(PvStraengeFelder.THeissVorgabe), AuslegungHeissVorgabe);
+        b.AddComponentParameter(23, nameof(PvStraengeFelder.TKalt), _tKalt);
+        b.AddComponentParameter(24, nameof(PvStraengeFelder.THeiss), _tHeiss);
+        b.AddComponentParameter(25, nameof(PvStraengeFelder.TemperaturenSetzen), TemperaturenWeg);
+        b.AddComponentParameter(26, nameof(PvStraengeFelder.TemperaturenVorschlagen), Temperaturvorschlag);
+        b.AddComponentParameter(27, nameof(PvStraengeFelder.Geaendert), EventCallback.Factory.Create(this, BeiStrangaenderung));
+        b.AddComponentReferenceCapture(28, r => _straenge = (PvStraengeFelder)r);
+        b.CloseComponent();
+        b.OpenElement(29, "button");
+        b.AddAttribute(30, "type", "button");
+        b.AddAttribute(31, "class", "epos-pv-straenge-schliessen");
+        b.AddAttribute(32, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, BeiStraengeSchliessen));
+        b.AddContent(33, OkText);
+        b.CloseElement();
+        b.CloseElement();
     }
 
     /// <summary>Ein beschriftetes Eingabefeld, dessen Änderung über <paramref name="binder"/> geht.</summary>
