@@ -2339,6 +2339,13 @@ CREATE TABLE "Tab_PV_STAMM" (
     "Katalog_Pruefsumme" TEXT
 );
 
+CREATE TABLE "Tab_PvGanglinie" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Projekt" INTEGER,
+    "Bezeichner" TEXT,
+    "Zeitinterval" INTEGER
+);
+
 CREATE TABLE "Tab_PvGanglinie_STAMM" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "Bezeichner" TEXT,

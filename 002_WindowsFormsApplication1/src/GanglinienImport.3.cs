@@ -62,6 +62,18 @@ public sealed class GanglinienZiel
         "Waermebedarf", "WAERMEBEDARF",
         static (name, raster, werte) => new WaermebedarfStammCtrl().ImportGanglinie(name, werte),
         static (name, raster, werte) => new WaermebedarfStammCtrl().ErsetzeGanglinie(name, werte));
+
+    /// <summary>Die PV-Ganglinien: Zeitraster und Werte in <see cref="PvGanglinieStammCtrl.STAMM"/>.</summary>
+    public static readonly GanglinienZiel Photovoltaik = new(
+        "Photovoltaik", "PVGANGLINIE",
+        static (name, raster, werte) => PvGanglinieStammCtrl.STAMM.Anlegen(name, raster, werte),
+        static (name, raster, werte) => PvGanglinieStammCtrl.STAMM.Ersetzen(name, raster, werte));
+
+    /// <summary>Die Solarthermie-Ganglinien: Zeitraster und Werte in <see cref="SolarganglinieStammCtrl.STAMM"/>.</summary>
+    public static readonly GanglinienZiel Solarthermie = new(
+        "Solarthermie", "SOLARGANGLINIE",
+        static (name, raster, werte) => SolarganglinieStammCtrl.STAMM.Anlegen(name, raster, werte),
+        static (name, raster, werte) => SolarganglinieStammCtrl.STAMM.Ersetzen(name, raster, werte));
 }
 
 /// <summary>

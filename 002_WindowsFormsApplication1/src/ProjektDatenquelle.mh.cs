@@ -36,6 +36,8 @@ namespace WindowsFormsApplication1
             "Form_Brauchwasser_Admin" or "Form_Prozesswaerme_Admin" or "Form_Kaeltebedarf_Admin" or "Form_Stromverbraucher_Admin" => BedarfAdminGaben(ziel),
             "ENERGIETRAEGER_VERWALTUNG" => EnergietraegerVerwaltungGaben()?.ToDictionary(e => e.Key, e => (object?)e.Value),
             "Form_EingGebTyp" => GebaeudetypGaben(),
+            "Form_PvGanglinie" => PvGanglinieGaben(),
+            "Form_Solarganglinie" => SolarganglinieGaben(),
             _ => null,
         };
 

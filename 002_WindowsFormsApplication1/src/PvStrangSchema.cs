@@ -9,7 +9,9 @@ namespace WindowsFormsApplication1;
 /// Reihe, Stränge parallel, Neigung, Azimut); die Wechselrichter (Katalog und Projektkopie) die Grenzen,
 /// an denen <see cref="StrangAuslegung"/> prüft (<see cref="WechselrichterModel"/>); das Modul die
 /// Temperaturbeiwerte <c>beta_OC</c> und <c>alpha_SC</c> (<see cref="PhotovoltaikModel"/>);
-/// <c>Tab_Einstellungen</c> die Auslegungstemperaturen des Projekts (Modul kalt und heiß, °C).
+/// <c>Tab_Einstellungen</c> die Auslegungstemperaturen des Projekts (Modul kalt und heiß, °C). Dazu der Kopf
+/// der PV-Ganglinien eines Projekts, <c>Tab_PvGanglinie</c> (wie <c>Tab_Solarganglinie</c>; die Werte stehen in
+/// <c>Tab_PvGanglinieDaten</c>).
 /// </summary>
 public static class PvStrangSchema
 {
@@ -37,12 +39,21 @@ public static class PvStrangSchema
         ("Tab_Einstellungen", new[] { ("PV_Auslegung_Kalt", "REAL"), ("PV_Auslegung_Heiss", "REAL") }),
     };
 
-    public static bool Vollstaendig() => SPALTEN.All(t => !DataRepository.TabelleVorhanden(t.Tabelle)
+    /// <summary>Der Kopf der PV-Ganglinien eines Projekts.</summary>
+    private const string PV_GANGLINIE = "CREATE TABLE IF NOT EXISTS \"Tab_PvGanglinie\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, "
+        + "\"ID_Projekt\" INTEGER, \"Bezeichner\" TEXT, \"Zeitinterval\" INTEGER)";
+
+    public static bool Vollstaendig() => DataRepository.TabelleVorhanden("Tab_PvGanglinie") && SPALTEN.All(t => !DataRepository.TabelleVorhanden(t.Tabelle)
         || t.Spalten.All(s => DataRepository.SpalteVorhanden(t.Tabelle, s.Name)));
 
     /// <summary>Legt die fehlenden Spalten an.</summary>
     public static void Ausfuehren(IList<string> bericht)
     {
+        if (!DataRepository.TabelleVorhanden("Tab_PvGanglinie"))
+        {
+            DataRepository.ExecuteNonQuery(PV_GANGLINIE);
+            bericht?.Add("Tab_PvGanglinie angelegt");
+        }
         foreach (var (tabelle, spalten) in SPALTEN)
         {
             if (!DataRepository.TabelleVorhanden(tabelle)) continue;

@@ -3,7 +3,7 @@ using Microsoft.AspNetCore.Components;
 namespace EPOS.UI.Seiten;
 
 /// <summary>
-/// Die Ansichten der Menüziele aus Hilfe, Entwicklung, den Bedarfskatalogen, den Energieträgern und den Gebäudetypen: je Ziel die Maske, die die Wurzel mit den
+/// Die Ansichten der Menüziele aus Hilfe, Entwicklung, den Bedarfskatalogen, den Energieträgern, den Gebäudetypen und den PV- und Solarthermie-Ganglinien: je Ziel die Maske, die die Wurzel mit den
 /// Gaben der Projektquelle (<see cref="Dienste.IProjektQuelle.MenueansichtGaben"/>) zeigt.
 /// </summary>
 public static class Menueansichten
@@ -29,6 +29,9 @@ public static class Menueansichten
         ["ENERGIETRAEGER_VERWALTUNG"] = typeof(Dialoge.Kosten.EnergietraegerDialog),
         // Die Gebäudetypen mit ihren Tagesgängen.
         ["Form_EingGebTyp"] = typeof(Dialoge.Bedarf.GebaeudetypDialog),
+        // Die PV- und Solarthermie-Ganglinien: Katalog und die Ganglinien des offenen Projekts.
+        ["Form_PvGanglinie"] = typeof(Dialoge.Erzeuger.PvGanglinieDialog),
+        ["Form_Solarganglinie"] = typeof(Dialoge.Solarthermie.SolarganglinieDialog),
     };
 
     /// <summary>Die Maske des Ziels; <c>null</c>, wenn das Ziel keine Menüansicht ist.</summary>

@@ -305,8 +305,6 @@ namespace EPOS.UI.Dialoge.Solarthermie
                 b.AddComponentParameter(61, "EinheitStunden", EinheitStunden);
                 b.AddComponentParameter(62, "Bildtext", Bildtext);
                 b.AddComponentParameter(63, "PlatzhalterBild", PlatzhalterBild);
-                b.AddComponentParameter(64, "FarbeSetzen", FarbeSetzen);
-                b.AddComponentParameter(65, "FarbeZuruecksetzen", FarbeZuruecksetzen);
                 b.AddComponentParameter(66, "Knoepfe", knoepfe);
                 b.AddComponentParameter(67, "Kopfzeile", (RenderFragment)(k =>
                 {
