@@ -712,6 +712,7 @@ CREATE TABLE "Tab_Einstellungen" (
     "Brauchwasser_Kaltwasser_C" REAL,
     "PV_Auslegung_Kalt" REAL,
     "PV_Auslegung_Heiss" REAL,
+    "WP_Extrapolation" INTEGER,
     "Kaskade_1" TEXT,
     "Kaskade_2" TEXT,
     "Kaskade_3" TEXT,

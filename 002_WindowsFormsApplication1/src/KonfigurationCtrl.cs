@@ -45,6 +45,18 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Ob die Simulation die Wärmekennlinien einer Wärmepumpe über ihre Vorlaufstufen hinaus
+        /// fortsetzen darf (<c>WP_Extrapolation</c>, Schritt 362); ohne Angabe nicht.
+        /// </summary>
+        public static bool WpExtrapolationLesen(int idProjekt) => StilleDb.Zahl(StilleDb.Feld(Satz(idProjekt), "WP_Extrapolation")) != 0;
+
+        /// <summary>Schreibt die Einstellung der Extrapolation; <c>false</c>, wenn das nicht gelingt.</summary>
+        public static bool WpExtrapolationSchreiben(int idProjekt, bool erlaubt) =>
+            DataRepository.SpalteVorhanden(TABLE, "WP_Extrapolation") && EinstellungssatzSichern(idProjekt)
+            && DataRepository.ExecuteNonQuery("UPDATE \"Tab_Einstellungen\" SET \"WP_Extrapolation\" = ? WHERE \"ID_Projekt\" = ?",
+                new DbParam("@w", erlaubt ? 1 : 0), new DbParam("@p", idProjekt)) > 0;
+
+        /// <summary>
         /// Sorgt dafür, dass das Projekt einen Einstellungssatz hat, und legt ihn sonst leer an.
         /// <c>false</c>, wenn es das Projekt nicht gibt oder der Satz nicht angelegt werden kann.
         /// </summary>

@@ -43,7 +43,7 @@ namespace WindowsFormsApplication1
             zeilen = (List<WaermepumpeAnlageDaten>)gaben[nameof(WaermepumpenDialog.Zeilen)];
             return new Dictionary<string, object>(gaben)
             {
-                [nameof(WaermepumpenDialog.AnlageGaben)] = (Func<WaermepumpeAnlageDaten, IReadOnlyDictionary<string, object>?>)(z => new Dictionary<string, object>
+                [nameof(WaermepumpenDialog.AnlageGaben)] = (Func<WaermepumpeAnlageDaten, IReadOnlyDictionary<string, object>?>)(z => WaermepumpeAnlagenwege(new Dictionary<string, object>
                 {
                     [nameof(WaermepumpeAnlageFelder.Daten)] = z,
                     [nameof(WaermepumpeAnlageFelder.Traegerkatalog)] = WaermepumpeTraegerkatalog(),
@@ -56,7 +56,7 @@ namespace WindowsFormsApplication1
                     [nameof(WaermepumpeAnlageFelder.UebernahmeVorschau)] = (Func<int, WaermepumpeUebernahmeVorschau>)(id => WaermepumpenUebernahmeVorschau(idProjekt, id)),
                     [nameof(WaermepumpeAnlageFelder.InStammUebernehmen)] = (Func<int, bool, KatalogSpeicherErgebnis>)((id, mitKennlinien) =>
                         WaermepumpenInStammUebernehmen(idProjekt, id, mitKennlinien)),
-                }),
+                }, idProjekt, z)),
                 [nameof(WaermepumpenDialog.ProjektSatz)] = (Func<WaermepumpeAnlageDaten, WaermepumpeStammDaten?>)(z => WaermepumpenSatz(WPCtrl.TABLE, z.IdWp, idProjekt)),
                 [nameof(WaermepumpenDialog.KatalogSatz)] = (Func<int, WaermepumpeStammDaten?>)(id => WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0)),
                 [nameof(WaermepumpenDialog.KatalogSpeichern)] = (Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis>)((satz, _) => WaermepumpenKatalogSpeichern(satz)),
@@ -65,6 +65,7 @@ namespace WindowsFormsApplication1
                 [nameof(WaermepumpenDialog.NeuGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() => new Dictionary<string, object>
                 {
                     [nameof(WaermepumpeStammDialog.NeuBeimStart)] = true,
+                    [nameof(WaermepumpeStammDialog.GesperrtDurch)] = (Func<string, string?>)WaermepumpeGesperrtDurch,
                     [nameof(WaermepumpeStammDialog.Liste)] = gaben[nameof(WaermepumpenDialog.Katalog)],
                     [nameof(WaermepumpeStammDialog.Satz)] = (Func<int, WaermepumpeStammDaten>)(id => WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0)!),
                     [nameof(WaermepumpeStammDialog.Speichern)] = (Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis>)((satz, neu) =>
@@ -77,7 +78,7 @@ namespace WindowsFormsApplication1
                     [nameof(WaermepumpeStammDialog.HatKuehlung)] = (Func<int, bool>)(id => DataRepository.TabelleVorhanden(KENNLINIEN_KUEHLUNG_STAMM)
                         && Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"" + KENNLINIEN_KUEHLUNG_STAMM + "\" WHERE \"ID_WP\" = ?", new DbParam("?", id))) > 0),
                     [nameof(WaermepumpeStammDialog.Kennlinien)] = (Func<int, IReadOnlyList<KennlinienZeile>>)(id => WaermepumpenKennlinien(KENNLINIEN_STAMM, id, 0)),
-                    [nameof(WaermepumpeStammDialog.Bilder)] = (Func<int, bool, KennlinienBilder>)WaermepumpenBilder,
+                    [nameof(WaermepumpeStammDialog.Bilder)] = (Func<int, bool, KennlinienBilder>)((id, kuehlung) => WaermepumpenBilder(id, kuehlung)),
                     [nameof(WaermepumpeStammDialog.KennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
                         WaermepumpenKennlinienAbgleichen(KENNLINIEN_STAMM, id, 0, stand)),
                 }),

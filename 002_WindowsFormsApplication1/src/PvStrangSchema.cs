@@ -9,7 +9,8 @@ namespace WindowsFormsApplication1;
 /// Reihe, Stränge parallel, Neigung, Azimut); die Wechselrichter (Katalog und Projektkopie) die Grenzen,
 /// an denen <see cref="StrangAuslegung"/> prüft (<see cref="WechselrichterModel"/>); das Modul die
 /// Temperaturbeiwerte <c>beta_OC</c> und <c>alpha_SC</c> (<see cref="PhotovoltaikModel"/>);
-/// <c>Tab_Einstellungen</c> die Auslegungstemperaturen des Projekts (Modul kalt und heiß, °C). Dazu der Kopf
+/// <c>Tab_Einstellungen</c> die Auslegungstemperaturen des Projekts (Modul kalt und heiß, °C) und ob die
+/// Simulation die Wärmekennlinie einer Wärmepumpe extrapolieren darf (<c>WP_Extrapolation</c>, 1 ja). Dazu der Kopf
 /// der PV-Ganglinien eines Projekts, <c>Tab_PvGanglinie</c> (wie <c>Tab_Solarganglinie</c>; die Werte stehen in
 /// <c>Tab_PvGanglinieDaten</c>).
 /// </summary>
@@ -36,7 +37,7 @@ public static class PvStrangSchema
         ("Tab_Wechselrichter", WECHSELRICHTER),
         ("Tab_PV_STAMM", new[] { ("beta_OC", "REAL"), ("alpha_SC", "REAL") }),
         ("Tab_PV", new[] { ("beta_OC", "REAL"), ("alpha_SC", "REAL") }),
-        ("Tab_Einstellungen", new[] { ("PV_Auslegung_Kalt", "REAL"), ("PV_Auslegung_Heiss", "REAL") }),
+        ("Tab_Einstellungen", new[] { ("PV_Auslegung_Kalt", "REAL"), ("PV_Auslegung_Heiss", "REAL"), ("WP_Extrapolation", "INTEGER") }),
     };
 
     /// <summary>Der Kopf der PV-Ganglinien eines Projekts.</summary>

@@ -377,7 +377,7 @@ namespace WindowsFormsApplication1
             int iA = -1, iB = -1;
             double q = 0;
             bool geboten = vorlauf > 0 && normpunkt.HasValue
-                && wahl.Abfragen(vorlauf, false, out iA, out iB, out q) == SimulationWaermepumpe.WaehlAbruf.Geboten;
+                && wahl.Abfragen(vorlauf, KonfigurationCtrl.WpExtrapolationLesen(StilleDb.Zahl(r["ID_Projekt"])), out iA, out iB, out q) == SimulationWaermepumpe.WaehlAbruf.Geboten;
             liste.Add(new Laufanlage
             {
                 IdAnlage = id, Bezeichner = name, Schluessel = "WAERMEPUMPE", Art = "Wärmepumpe",
