@@ -262,6 +262,7 @@ namespace WindowsFormsApplication1
                 [nameof(QuellprofilDialog.Speichern)] = (Func<QuellprofilInhalt, int>)(inhalt => WqProfilSpeichern(idProjekt, inhalt)),
                 [nameof(QuellprofilDialog.Werteanzahl)] = (Func<string, int>)QuellprofilCtrl.WerteanzahlZu,
                 [nameof(QuellprofilDialog.CsvSpeichern)] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
+                [nameof(QuellprofilDialog.Jahresbild)] = (Func<string, double[], Task<Zeichnung.Zeichenmodell>>)((art, werte) => Task.FromResult(Quellprofilbild(art, werte))),
             };
         }
 
@@ -377,13 +378,17 @@ namespace WindowsFormsApplication1
                 Pruefen = (zeilen, _) => zeilen.Count == 0
                     ? new WaermesenkeDienste.Pruefung(false, Resource.SIMENG_SENKENLISTE_LEER)
                     : new WaermesenkeDienste.Pruefung(true),
-                Schreiben = (zeilen, mitglieder) => SenkenSchreiben(idAnlage, zeilen, mitglieder),
+                Schreiben = (zeilen, mitglieder) => SenkenSchreiben(idAnlage, zeilen, mitglieder) | LeitAbweichungSchreiben(idAnlage, zeilen),
+                VerbundKandidatenLeit = leit => SenkenVerbundKandidatenLeit(idProjekt, leit),
+                Verbundanzeige = (_, leit, mitglieder) => SenkenVerbundanzeige(idProjekt, leit, mitglieder),
+                LeitZielFrage = (zeilen, _) => SenkenLeitZielFrage(idProjekt, idAnlage, zeilen),
                 WeicheBefunde = _ => Array.Empty<string>(),
             };
             return new Dictionary<string, object>
             {
                 [nameof(WaermesenkeDialog.Daten)] = new WaermesenkeDaten { AnlagenName = Text(r["Bezeichner"]), VerbundMitglieder = verbund.Count > 0 ? verbund : null },
                 [nameof(WaermesenkeDialog.Dienste)] = dienste,
+                [nameof(WaermesenkeDialog.VerwendungZuZiel)] = (Func<string, string>)SenkenVerwendung,
                 [nameof(WaermesenkeDialog.Ziele)] = SENKENZIELE.Select(z => z.Ziel).ToList(),
                 [nameof(WaermesenkeDialog.Zieltexte)] = SENKENZIELE.Select(z => z.Text).ToList(),
                 [nameof(WaermesenkeDialog.Pufferziele)] = SENKENZIELE.Where(z => z.Verwendung != null).Select(z => z.Ziel).ToList(),
