@@ -8,7 +8,8 @@ namespace WindowsFormsApplication1
 {
     /// <summary>
     /// Die Gaben des Kältemaschinenkatalogs (<see cref="KaeltemaschineStammCtrl"/>): Liste, Satz,
-    /// Prüfen, Speichern, Löschen, Duplizieren, die Kennlinienbilder und die Kältemittel. Die Auswahlfelder der Maske tragen den
+    /// Prüfen, Speichern, Löschen, Duplizieren, die Kennlinienbilder und die Kältemittel; die Typkennfelder und
+    /// die Teillast in ProjektDatenquelle.s47bk.cs. Die Auswahlfelder der Maske tragen den
     /// Platz in ihrer Textliste (<see cref="KaeltemaschineKatalogTexte"/>); der Kern den Code, nach
     /// dem die Texte heißen (<c>KM_RUECKKUEHLART_LUFT</c> ↔ <c>LUFT</c>). R744- und Sorptionswerte
     /// führt diese Zuordnung nicht: ein gespeicherter Satz behält die seinen.
@@ -134,6 +135,15 @@ namespace WindowsFormsApplication1
                 }),
                 ["Loeschen"] = (Func<int, KaeltemaschineSpeicherErgebnis>)KaeltemaschineStammCtrl.Loeschen,
                 ["Kennlinienbilder"] = (Func<KaeltemaschineDaten, KaeltemaschineKennlinienbilder?>)(d => Kaeltemaschinenbilder(Modell(d, null))),
+                ["TypkennfelderLaden"] = (Func<KaeltemaschineTypkennfelderErgebnis>)KaeltemaschineTypkennfelderLaden,
+                ["Typkennfeldnamen"] = (IReadOnlyList<string>)KaeltemaschinenTypkennfelder.Lesen().Select(t => t.Bezeichner).ToList(),
+                ["KurveAusTypkennfeld"] = (Func<string, KaeltemaschineTypkurve?>)(name => Typkennfeldmodell(name) is { } t
+                    ? new KaeltemaschineTypkurve(name, Platz(teillastwege, t.Teillast_Weg), t.Teillastkurve_a, t.Teillastkurve_b, t.Teillastkurve_c,
+                        t.Teillastkurve_Lastgrad_Min, Platz(regelungen, t.Verdichterregelung))
+                    : null),
+                ["Skalieren"] = (Func<string, double?, double?, KaeltemaschineSkalierErgebnis>)((name, leistung, eer) => KaeltemaschineSkalieren(name, leistung, eer, Daten)),
+                ["Lesezeile"] = (Func<KaeltemaschineDaten, KaeltemaschineTeillastLesestand>)(d => KaeltemaschineLesestand(Modell(d, null))),
+                ["Teillastbild"] = (Func<KaeltemaschineDaten, Zeichnung.Zeichenmodell?>)(d => KaeltemaschineTeillastbild(Modell(d, null))),
                 ["Duplizieren"] = (Func<int, string, KaeltemaschineSpeicherErgebnis>)((id, name) =>
                 {
                     KaeltemaschineModel? m = KaeltemaschineStammCtrl.Laden(id);
