@@ -176,4 +176,31 @@ public class StraengeGanglinienSenkenGabenTests
         Assert.Equal("2", Wert("SELECT \"Leitspeicher_Abweichung\" FROM \"Z_AnlageSenke\" WHERE \"ID_Anlage\" = 3"));
         Assert.Null(senke.LeitZielFrage(new List<SenkenzeileDaten> { new() { Ziel = "PufferBrauchwasser", IdPuffer = 1 } }, Array.Empty<int>()));
     }
+    [Fact]
+    public void Kaeltemaschinenkatalog_skaliert_ein_Typkennfeld_und_liest_seine_Teillast()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        Sql("INSERT INTO \"Tab_Kaeltemaschine_STAMM\" (\"ID\", \"Bezeichner\", \"Typ\", \"Nennkaelteleistung_kW\", \"Nenn_EER\", \"Rueckkuehlart\", \"Teillast_Weg\", "
+            + "\"Teillastkurve_a\", \"Teillastkurve_b\", \"Teillastkurve_c\", \"Teillastkurve_Lastgrad_Min\", \"Verdichterregelung\", \"ReadOnly\") "
+            + "VALUES (900, 'TK Luft 100', 'Typkennfeld', 100, 3.0, 'LUFT', 'KURVE', 0.8, 0.6, -0.4, 0.2, 'DREHZAHL', 1)");
+        Sql("INSERT INTO \"Tab_Kenndaten_Kaeltemaschine_STAMM\" (\"ID_Kaeltemaschine\", \"Temperatur\", \"Vorlauf\", \"EER\", \"Pkaelte\") VALUES (900, 35, 7, 3.0, 100)");
+        var gaben = new ProjektDatenquelle().KaeltemaschineKatalogGaben()!;
+
+        Assert.Contains("TK Luft 100", (IReadOnlyList<string>)gaben["Typkennfeldnamen"]!);
+        var kurve = ((Func<string, KaeltemaschineTypkurve?>)gaben["KurveAusTypkennfeld"]!)("TK Luft 100")!;
+        Assert.Equal((0.8, 0.6, -0.4, (int?)1), (kurve.KurveA, kurve.KurveB, kurve.KurveC, kurve.TeillastWegIndex));
+
+        // Auf 50 kW und EER 3,3 skaliert: der Punkt 100 kW / 3,0 wird 50 kW / 3,3, der Satz ist neu und kein Typkennfeld.
+        var skaliert = ((Func<string, double?, double?, KaeltemaschineSkalierErgebnis>)gaben["Skalieren"]!)("TK Luft 100", 50, 3.3).Satz;
+        var punkt = Assert.Single(skaliert.Kennlinie);
+        Assert.Equal((50.0, 3.3, 0, ""), (Math.Round(punkt.Kaelteleistung!.Value, 6), Math.Round(punkt.Eer!.Value, 6), skaliert.Id, skaliert.Typ));
+        Assert.Null(((Func<string, double?, double?, KaeltemaschineSkalierErgebnis>)gaben["Skalieren"]!)("Unbekannt", 50, null).Satz);
+
+        // Teillast a + b·x + c·x²: bei 25 % 0,8 + 0,15 − 0,025 = 0,925, bei 50 % 1,0, bei 75 % 1,025.
+        var lies = (Func<int, KaeltemaschineDaten?>)gaben["Lies"]!;
+        var stand = ((Func<KaeltemaschineDaten, KaeltemaschineTeillastLesestand>)gaben["Lesezeile"]!)(lies(900)!);
+        Assert.Equal((0.925, 1.0, 1.025), (Math.Round(stand.G25, 6), Math.Round(stand.G50, 6), Math.Round(stand.G75, 6)));
+        Assert.NotNull(((Func<KaeltemaschineDaten, Zeichnung.Zeichenmodell?>)gaben["Teillastbild"]!)(lies(900)!));
+    }
 }
