@@ -175,6 +175,12 @@ public class StraengeGanglinienSenkenGabenTests
         Assert.True(senke.Schreiben(zeilen, Array.Empty<int>()));
         Assert.Equal("2", Wert("SELECT \"Leitspeicher_Abweichung\" FROM \"Z_AnlageSenke\" WHERE \"ID_Anlage\" = 3"));
         Assert.Null(senke.LeitZielFrage(new List<SenkenzeileDaten> { new() { Ziel = "PufferBrauchwasser", IdPuffer = 1 } }, Array.Empty<int>()));
+
+        // Das Quellprofil derselben Anlage zeichnet Monatswerte als Jahresgang; zu wenige Werte geben kein Bild.
+        var profil = konfig.QuellprofilGaben!(3)!;
+        var bild = (Func<string, double[], Task<Zeichnung.Zeichenmodell>>)profil[nameof(QuellprofilDialog.Jahresbild)];
+        Assert.NotNull(bild("Monat", Enumerable.Range(1, 12).Select(m => (double)m).ToArray()).Result);
+        Assert.Null(bild("Monat", new double[] { 1, 2, 3 }).Result);
     }
     [Fact]
     public void Kaeltemaschinenkatalog_skaliert_ein_Typkennfeld_und_liest_seine_Teillast()
