@@ -389,6 +389,8 @@ namespace WindowsFormsApplication1
                 [nameof(WaermesenkeDialog.Daten)] = new WaermesenkeDaten { AnlagenName = Text(r["Bezeichner"]), VerbundMitglieder = verbund.Count > 0 ? verbund : null },
                 [nameof(WaermesenkeDialog.Dienste)] = dienste,
                 [nameof(WaermesenkeDialog.VerwendungZuZiel)] = (Func<string, string>)SenkenVerwendung,
+                [nameof(WaermesenkeDialog.VerwaltungGaben)] = (Func<string, EPOS.UI.Dialoge.Erzeuger.PufferverwaltungEinstieg>)(verwendung => PufferverwaltungGaben(idProjekt, 0) is { } e
+                    ? e with { Gaben = new Dictionary<string, object>(e.Gaben) { [nameof(EPOS.UI.Dialoge.Erzeuger.PufferspeicherDialog.Verwendung)] = verwendung } } : null!),
                 [nameof(WaermesenkeDialog.Ziele)] = SENKENZIELE.Select(z => z.Ziel).ToList(),
                 [nameof(WaermesenkeDialog.Zieltexte)] = SENKENZIELE.Select(z => z.Text).ToList(),
                 [nameof(WaermesenkeDialog.Pufferziele)] = SENKENZIELE.Where(z => z.Verwendung != null).Select(z => z.Ziel).ToList(),
