@@ -95,7 +95,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Der Wert einer Spalte, wenn die Tabelle sie führt.</summary>
-        private static object? Spaltenwert(DataRow r, string spalte) => r.Table.Columns.Contains(spalte) ? r[spalte] : null;
+        private static object? PvSpaltenwert(DataRow r, string spalte) => r.Table.Columns.Contains(spalte) ? r[spalte] : null;
 
         /// <summary>Ein Wechselrichter des Katalogs als Modell der Strangauslegung; <c>null</c> ohne Satz.</summary>
         private static WechselrichterModel? WechselrichterModell(int idStamm)
@@ -106,15 +106,15 @@ namespace WindowsFormsApplication1
             int? GanzOderNichts(object? w) => w == null || w is DBNull ? null : Ganz(w);
             return new WechselrichterModel
             {
-                m_P_AC_Nenn = Zahl(Spaltenwert(r, "P_AC_Nenn")),
-                m_P_DC_Max = Zahl(Spaltenwert(r, "P_DC_Max")),
-                m_U_Dc_Max = Zahl(Spaltenwert(r, "U_DC_Max")),
-                m_U_Mpp_Min = Zahl(Spaltenwert(r, "U_MPP_Min")),
-                m_U_Mpp_Max = Zahl(Spaltenwert(r, "U_MPP_Max")),
-                m_I_Dc_Max = Zahl(Spaltenwert(r, "I_DC_Max")),
-                m_I_Sc_Max = Zahl(Spaltenwert(r, "I_SC_Max")),
-                m_Anzahl_Mppt = GanzOderNichts(Spaltenwert(r, "Anzahl_MPPT")),
-                m_Straenge_Je_Mppt = GanzOderNichts(Spaltenwert(r, "Straenge_je_MPPT")),
+                m_P_AC_Nenn = Zahl(PvSpaltenwert(r, "P_AC_Nenn")),
+                m_P_DC_Max = Zahl(PvSpaltenwert(r, "P_DC_Max")),
+                m_U_Dc_Max = Zahl(PvSpaltenwert(r, "U_DC_Max")),
+                m_U_Mpp_Min = Zahl(PvSpaltenwert(r, "U_MPP_Min")),
+                m_U_Mpp_Max = Zahl(PvSpaltenwert(r, "U_MPP_Max")),
+                m_I_Dc_Max = Zahl(PvSpaltenwert(r, "I_DC_Max")),
+                m_I_Sc_Max = Zahl(PvSpaltenwert(r, "I_SC_Max")),
+                m_Anzahl_Mppt = GanzOderNichts(PvSpaltenwert(r, "Anzahl_MPPT")),
+                m_Straenge_Je_Mppt = GanzOderNichts(PvSpaltenwert(r, "Straenge_je_MPPT")),
             };
         }
 
@@ -131,9 +131,9 @@ namespace WindowsFormsApplication1
                 return t.Rows.Count == 0 ? null : t.Rows[0];
             }
             DataRow? kopie = idStamm > 0 ? null : Satz("Tab_PV", idPv);
-            DataRow? stamm = Satz("Tab_PV_STAMM", idStamm > 0 ? idStamm : kopie == null ? 0 : Ganz(Spaltenwert(kopie, "ID_Stamm")));
+            DataRow? stamm = Satz("Tab_PV_STAMM", idStamm > 0 ? idStamm : kopie == null ? 0 : Ganz(PvSpaltenwert(kopie, "ID_Stamm")));
             if (kopie == null && stamm == null) return null;
-            double? Wert(string spalte) => (kopie == null ? null : Zahl(Spaltenwert(kopie, spalte))) ?? (stamm == null ? null : Zahl(Spaltenwert(stamm, spalte)));
+            double? Wert(string spalte) => (kopie == null ? null : Zahl(PvSpaltenwert(kopie, spalte))) ?? (stamm == null ? null : Zahl(PvSpaltenwert(stamm, spalte)));
             return new PhotovoltaikModel
             {
                 m_Leistung = Wert("Leistung") ?? 0,
@@ -151,10 +151,10 @@ namespace WindowsFormsApplication1
             DataTable t = DataRepository.GetDataTable("SELECT p.*, s.\"ID\" AS \"_Stamm\" FROM \"Tab_PV\" p LEFT JOIN \"Tab_PV_STAMM\" s ON s.\"ID\" = p.\"ID_Stamm\" WHERE p.\"ID\" = ?",
                 new DbParam("?", idPv));
             if (t.Rows.Count == 0) return null;
-            double? wert = Zahl(Spaltenwert(t.Rows[0], "T_NOCT"));
+            double? wert = Zahl(PvSpaltenwert(t.Rows[0], "T_NOCT"));
             if (wert != null || Ganz(t.Rows[0]["_Stamm"]) <= 0) return wert;
             DataTable s = DataRepository.GetDataTable("SELECT * FROM \"Tab_PV_STAMM\" WHERE \"ID\" = ?", new DbParam("?", Ganz(t.Rows[0]["_Stamm"])));
-            return s.Rows.Count == 0 ? null : Zahl(Spaltenwert(s.Rows[0], "T_NOCT"));
+            return s.Rows.Count == 0 ? null : Zahl(PvSpaltenwert(s.Rows[0], "T_NOCT"));
         }
 
         /// <summary>Die Modulzahl der Anlage: die Summe der Stränge, ohne Stränge die Anzahl der Zeile.</summary>
@@ -162,7 +162,7 @@ namespace WindowsFormsApplication1
             ? z.Straenge.Sum(s => s.Modulzahl)
             : (int)Math.Round(z.AnzahlModule ?? 0, MidpointRounding.AwayFromZero);
 
-        private static string N(double wert, int stellen) => wert.ToString("N" + stellen.ToString(CultureInfo.InvariantCulture), CultureInfo.CurrentCulture);
+        private static string PvZahl(double wert, int stellen) => wert.ToString("N" + stellen.ToString(CultureInfo.InvariantCulture), CultureInfo.CurrentCulture);
 
         /// <summary>
         /// Der Auslegungsvorschlag der Stränge für den Wechselrichter: <see cref="StrangAuslegung.Vorschlagen(PhotovoltaikModel, WechselrichterModel, int, double, double)"/>
@@ -179,7 +179,7 @@ namespace WindowsFormsApplication1
                 Geraetenummer = s.Geraetenummer, Mppt = s.Mppt, ModuleReihe = s.ModuleReihe, StraengeParallel = s.StraengeParallel,
             }).ToList();
             string satz = Resource.PVS_VORSCHLAG + ": " + v.Geraete.ToString(CultureInfo.CurrentCulture) + " × " + v.Parallel.ToString(CultureInfo.CurrentCulture)
-                + " × " + v.Reihe.ToString(CultureInfo.CurrentCulture) + (v.DcAc > 0 ? ", DC/AC " + N(v.DcAc, 2) : "");
+                + " × " + v.Reihe.ToString(CultureInfo.CurrentCulture) + (v.DcAc > 0 ? ", DC/AC " + PvZahl(v.DcAc, 2) : "");
             return new StrangVorschlag { Moeglich = true, Satz = satz, Zeilen = zeilen };
         }
 
@@ -217,11 +217,11 @@ namespace WindowsFormsApplication1
                 double? dcAc = v.Moeglich && v.DcAc > 0 ? v.DcAc
                     : geraet?.m_P_AC_Nenn > 0 && modul != null ? anzahl * modul.m_Leistung / 1000.0 / geraet.m_P_AC_Nenn.Value : null;
                 string mpp = geraet?.m_U_Mpp_Min > 0 || geraet?.m_U_Mpp_Max > 0
-                    ? N(geraet.m_U_Mpp_Min ?? 0, 0) + "–" + N(geraet.m_U_Mpp_Max ?? 0, 0) + " V" : "";
+                    ? PvZahl(geraet.m_U_Mpp_Min ?? 0, 0) + "–" + PvZahl(geraet.m_U_Mpp_Max ?? 0, 0) + " V" : "";
                 var zeile = new WechselrichterVorschlagZeile(id, name, firma, eignung, stufe,
-                    dcAc == null ? "" : N(dcAc.Value, 2),
+                    dcAc == null ? "" : PvZahl(dcAc.Value, 2),
                     v.Moeglich ? v.Geraete.ToString(CultureInfo.CurrentCulture) + " × " + v.Parallel.ToString(CultureInfo.CurrentCulture) + " × " + v.Reihe.ToString(CultureInfo.CurrentCulture) : "",
-                    uoc == null ? "" : N(uoc.Value, 0) + " V" + (geraet?.m_U_Dc_Max > 0 ? " / " + N(geraet.m_U_Dc_Max.Value, 0) + " V" : ""),
+                    uoc == null ? "" : PvZahl(uoc.Value, 0) + " V" + (geraet?.m_U_Dc_Max > 0 ? " / " + PvZahl(geraet.m_U_Dc_Max.Value, 0) + " V" : ""),
                     mpp, grund);
                 liste.Add((zeile, (int)eignung, dcAc == null ? double.MaxValue : Math.Abs(dcAc.Value - StrangAuslegung.DCAC_MITTE)));
             }
@@ -263,13 +263,13 @@ namespace WindowsFormsApplication1
                 if (m.m_beta_OC == null) { saetze.Add(new Ampelzeile(Pruefampel.Gelb, Nr(s) + Resource.PVS_FEHLT_BETA_OC)); befund = true; }
                 else if (m.m_U_Leerlauf == null) { saetze.Add(new Ampelzeile(Pruefampel.Gelb, Nr(s) + Resource.PVS_FEHLT_UOC)); befund = true; }
                 if (uoc != null && g.m_U_Dc_Max > 0 && uoc > g.m_U_Dc_Max)
-                { saetze.Add(new Ampelzeile(Pruefampel.Rot, Nr(s) + Resource.PVS_P1_ROT + " (" + N(uoc.Value, 0) + " V > " + N(g.m_U_Dc_Max.Value, 0) + " V)")); befund = true; }
+                { saetze.Add(new Ampelzeile(Pruefampel.Rot, Nr(s) + Resource.PVS_P1_ROT + " (" + PvZahl(uoc.Value, 0) + " V > " + PvZahl(g.m_U_Dc_Max.Value, 0) + " V)")); befund = true; }
                 if (umppHeiss != null && g.m_U_Mpp_Min > 0 && umppHeiss < g.m_U_Mpp_Min)
-                { saetze.Add(new Ampelzeile(Pruefampel.Rot, Nr(s) + Resource.PVS_P2_ROT + " (" + N(umppHeiss.Value, 0) + " V < " + N(g.m_U_Mpp_Min.Value, 0) + " V)")); befund = true; }
+                { saetze.Add(new Ampelzeile(Pruefampel.Rot, Nr(s) + Resource.PVS_P2_ROT + " (" + PvZahl(umppHeiss.Value, 0) + " V < " + PvZahl(g.m_U_Mpp_Min.Value, 0) + " V)")); befund = true; }
                 if (umppKalt != null && g.m_U_Mpp_Max > 0 && umppKalt > g.m_U_Mpp_Max)
-                { saetze.Add(new Ampelzeile(Pruefampel.Gelb, Nr(s) + Resource.PVS_P3_GELB + " (" + N(umppKalt.Value, 0) + " V > " + N(g.m_U_Mpp_Max.Value, 0) + " V)")); befund = true; }
+                { saetze.Add(new Ampelzeile(Pruefampel.Gelb, Nr(s) + Resource.PVS_P3_GELB + " (" + PvZahl(umppKalt.Value, 0) + " V > " + PvZahl(g.m_U_Mpp_Max.Value, 0) + " V)")); befund = true; }
                 if (!befund)
-                    saetze.Add(new Ampelzeile(Pruefampel.Gruen, Nr(s) + Resource.PVS_P1 + (uoc == null ? "" : " (" + N(uoc.Value, 0) + " V)")));
+                    saetze.Add(new Ampelzeile(Pruefampel.Gruen, Nr(s) + Resource.PVS_P1 + (uoc == null ? "" : " (" + PvZahl(uoc.Value, 0) + " V)")));
             }
 
             // Je Gerät (Wechselrichter und Gerätenummer) und Tracker.
@@ -286,7 +286,7 @@ namespace WindowsFormsApplication1
                     int parallel = tracker.Sum(s => Math.Max(0, s.StraengeParallel ?? 0));
                     double? strom = tracker.Aggregate((double?)0, (summe, s) => summe + StrangPlausibilitaet.StromJeStrang(Modul(s), heiss) * Math.Max(0, s.StraengeParallel ?? 0));
                     if (strom != null && grenze > 0 && strom > grenze)
-                        Melden(Pruefampel.Rot, Resource.PVS_P4_ROT + " (MPPT " + tracker.Key.ToString(CultureInfo.CurrentCulture) + ": " + N(strom.Value, 1) + " A > " + N(grenze.Value, 1) + " A)");
+                        Melden(Pruefampel.Rot, Resource.PVS_P4_ROT + " (MPPT " + tracker.Key.ToString(CultureInfo.CurrentCulture) + ": " + PvZahl(strom.Value, 1) + " A > " + PvZahl(grenze.Value, 1) + " A)");
                     if (g.m_Straenge_Je_Mppt > 0 && parallel > g.m_Straenge_Je_Mppt)
                         Melden(Pruefampel.Gelb, Resource.PVS_P5_GELB + " (MPPT " + tracker.Key.ToString(CultureInfo.CurrentCulture) + ": " + parallel.ToString(CultureInfo.CurrentCulture)
                             + " > " + g.m_Straenge_Je_Mppt.Value.ToString(CultureInfo.CurrentCulture) + ")");
@@ -295,18 +295,18 @@ namespace WindowsFormsApplication1
                 if (g.m_P_AC_Nenn > 0 && kwp > 0)
                 {
                     double dcAc = kwp / g.m_P_AC_Nenn.Value;
-                    if (dcAc < DCAC_UNTEN || dcAc > DCAC_OBEN) Melden(Pruefampel.Gelb, Resource.PVS_P6_GELB + " (DC/AC " + N(dcAc, 2) + ")");
+                    if (dcAc < DCAC_UNTEN || dcAc > DCAC_OBEN) Melden(Pruefampel.Gelb, Resource.PVS_P6_GELB + " (DC/AC " + PvZahl(dcAc, 2) + ")");
                 }
                 if (g.m_P_DC_Max > 0 && kwp > g.m_P_DC_Max)
-                    Melden(Pruefampel.Gelb, Resource.PVS_P7_GELB + " (" + N(kwp, 2) + " kWp > " + N(g.m_P_DC_Max.Value, 2) + " kW)");
-                geraeteSaetze.Add(new Ampelzeile(schlimmste, name + ": " + N(kwp, 2) + " kWp" + (g.m_P_AC_Nenn > 0 ? " / " + N(g.m_P_AC_Nenn.Value, 2) + " kW" : "")));
+                    Melden(Pruefampel.Gelb, Resource.PVS_P7_GELB + " (" + PvZahl(kwp, 2) + " kWp > " + PvZahl(g.m_P_DC_Max.Value, 2) + " kW)");
+                geraeteSaetze.Add(new Ampelzeile(schlimmste, name + ": " + PvZahl(kwp, 2) + " kWp" + (g.m_P_AC_Nenn > 0 ? " / " + PvZahl(g.m_P_AC_Nenn.Value, 2) + " kW" : "")));
             }
 
             int summe = straenge.Sum(s => s.Modulzahl);
             int anlage = (int)Math.Round(z.AnzahlModule ?? 0, MidpointRounding.AwayFromZero);
             if (summe != anlage)
                 saetze.Add(new Ampelzeile(Pruefampel.Gelb, Resource.PVS_P8_GELB + " (" + summe.ToString(CultureInfo.CurrentCulture) + " ≠ " + anlage.ToString(CultureInfo.CurrentCulture) + ")"));
-            return new StrangBefund(saetze, geraeteSaetze, Resource.PVS_TIP_TEMPERATUREN + " " + N(kalt, 1) + " °C / " + N(heiss, 1) + " °C");
+            return new StrangBefund(saetze, geraeteSaetze, Resource.PVS_TIP_TEMPERATUREN + " " + PvZahl(kalt, 1) + " °C / " + PvZahl(heiss, 1) + " °C");
         }
 
         /// <summary>
@@ -332,7 +332,7 @@ namespace WindowsFormsApplication1
             return new Temperaturvorschlag
             {
                 Moeglich = true, Kalt = tief, Heiss = hoch,
-                Satz = Resource.PVS_TEMP_HERLEITUNG + " " + N(tief, 1) + " °C / " + N(hoch, 1) + " °C (NOCT " + N(noct.Value, 0) + " °C)",
+                Satz = Resource.PVS_TEMP_HERLEITUNG + " " + PvZahl(tief, 1) + " °C / " + PvZahl(hoch, 1) + " °C (NOCT " + PvZahl(noct.Value, 0) + " °C)",
             };
         }
 

@@ -62,7 +62,7 @@ namespace WindowsFormsApplication1
         /// <summary>Die Teillast des Satzes: der EER-Faktor bei 25, 50 und 75 % Last; linear (ohne Kurve) überall 1 mit dem Hinweis auf den Weg.</summary>
         private static KaeltemaschineTeillastLesestand KaeltemaschineLesestand(KaeltemaschineModel m)
         {
-            var t = Teillast(m);
+            var t = KmTeillast(m);
             string hinweis = t.Weg == Kaeltemaschinenteillast.WEG_KURVE ? "" : Resource.KM_LBL_TEILLAST_WEG + ": " + Kaeltemaschinenteillast.WEG_LINEAR;
             return new KaeltemaschineTeillastLesestand(t.EerFaktor(0.25), t.EerFaktor(0.5), t.EerFaktor(0.75), hinweis);
         }
@@ -70,14 +70,14 @@ namespace WindowsFormsApplication1
         /// <summary>Das Bild der Teillast: der EER-Faktor über dem Lastgrad (10–100 %); ohne Kurve kein Bild.</summary>
         private static Zeichenmodell? KaeltemaschineTeillastbild(KaeltemaschineModel m)
         {
-            var t = Teillast(m);
+            var t = KmTeillast(m);
             if (t.Weg != Kaeltemaschinenteillast.WEG_KURVE) return null;
             var punkte = Enumerable.Range(1, 10).Select(i => (X: i * 10.0, Y: t.EerFaktor(i / 10.0))).ToList();
             return ChartRenderer.KennlinienModell(Resource.KM_BILD_TEILLAST, Resource.KM_LBL_NENN_EER, Resource.KM_BILD_ACHSE_LASTGRAD,
                 new[] { new ChartRenderer.KennlinienReihe(100, punkte) }, ChartRenderer.Kennlinienmarke.Kreis);
         }
 
-        private static Kaeltemaschinenteillast Teillast(KaeltemaschineModel m) => Kaeltemaschinenteillast.Bilden(m.Teillast_Weg,
+        private static Kaeltemaschinenteillast KmTeillast(KaeltemaschineModel m) => Kaeltemaschinenteillast.Bilden(m.Teillast_Weg,
             m.Teillastkurve_a ?? 0.0, m.Teillastkurve_b ?? 0.0, m.Teillastkurve_c ?? 0.0, m.Teillastkurve_Lastgrad_Min ?? 0.0,
             m.Taktverlustfaktor_Cd ?? 0.0, m.Verdichterregelung, m.Saisonkennzahl_Art, m.Saisonkennzahl ?? 0.0);
     }
