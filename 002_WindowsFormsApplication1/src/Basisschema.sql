@@ -750,6 +750,9 @@ CREATE TABLE "Tab_Einstellungen" (
     "Anlagenkopplung" INTEGER,
     "Leistungsgrenze" REAL,
     "Brauchwasser_Kaltwasser_C" REAL,
+    "PV_Auslegung_Kalt" REAL,
+    "PV_Auslegung_Heiss" REAL,
+    "WP_Extrapolation" INTEGER,
     "Kaskade_1" TEXT,
     "Kaskade_2" TEXT,
     "Kaskade_3" TEXT,
@@ -2488,6 +2491,8 @@ CREATE TABLE "Tab_PV" (
     "Firma" TEXT,
     "Leistung" REAL,
     "Flaeche" REAL,
+    "beta_OC" REAL,
+    "alpha_SC" REAL,
     "Wirkungsgrad" REAL,
     "Modulkosten" REAL
 );
@@ -2498,11 +2503,20 @@ CREATE TABLE "Tab_PV_STAMM" (
     "Firma" TEXT,
     "Leistung" REAL,
     "Flaeche" REAL,
+    "beta_OC" REAL,
+    "alpha_SC" REAL,
     "Wirkungsgrad" REAL,
     "Modulkosten" REAL,
     "ReadOnly" INTEGER,
     "Katalog_Schluessel" TEXT,
     "Katalog_Pruefsumme" TEXT
+);
+
+CREATE TABLE "Tab_PvGanglinie" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Projekt" INTEGER,
+    "Bezeichner" TEXT,
+    "Zeitinterval" INTEGER
 );
 
 CREATE TABLE "Tab_PvGanglinie_STAMM" (
@@ -3336,6 +3350,14 @@ CREATE TABLE "Tab_Wechselrichter" (
     "Bezeichner" TEXT,
     "Firma" TEXT,
     "P_AC_Nenn" REAL,
+    "P_DC_Max" REAL,
+    "U_DC_Max" REAL,
+    "U_MPP_Min" REAL,
+    "U_MPP_Max" REAL,
+    "I_DC_Max" REAL,
+    "I_SC_Max" REAL,
+    "Anzahl_MPPT" INTEGER,
+    "Straenge_je_MPPT" INTEGER,
     "Wirkungsgrad" REAL,
     "Kosten" REAL
 );
@@ -3345,6 +3367,14 @@ CREATE TABLE "Tab_Wechselrichter_STAMM" (
     "Bezeichner" TEXT,
     "Firma" TEXT,
     "P_AC_Nenn" REAL,
+    "P_DC_Max" REAL,
+    "U_DC_Max" REAL,
+    "U_MPP_Min" REAL,
+    "U_MPP_Max" REAL,
+    "I_DC_Max" REAL,
+    "I_SC_Max" REAL,
+    "Anzahl_MPPT" INTEGER,
+    "Straenge_je_MPPT" INTEGER,
     "Wirkungsgrad" REAL,
     "Kosten" REAL,
     "ReadOnly" INTEGER,
@@ -3506,7 +3536,15 @@ CREATE TABLE "Z_AnlageStrang" (
     "ID_Anlage" INTEGER,
     "ID_PV" INTEGER,
     "ID_Wechselrichter" INTEGER,
-    "Anzahl" INTEGER
+    "Anzahl" INTEGER,
+    "Bezeichner" TEXT,
+    "Rang" INTEGER,
+    "Geraetenummer" INTEGER,
+    "Mppt" INTEGER,
+    "Module_Reihe" INTEGER,
+    "Straenge_Parallel" INTEGER,
+    "Neigung" INTEGER,
+    "Azimut" INTEGER
 );
 
 CREATE TABLE "Z_Projekt_Brauchwasser" (

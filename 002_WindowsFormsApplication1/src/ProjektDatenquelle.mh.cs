@@ -38,6 +38,8 @@ namespace WindowsFormsApplication1
             "Form_EingGebTyp" => GebaeudetypGaben(),
             "KATALOG_DUBLETTEN" => KatalogDublettenGaben(),
             "PROJEKT_BRENNSTOFFE" => ProjektBrennstoffeGaben(Dienste.Projekt?.Vorhanden == true ? Dienste.Projekt.Id : 0),
+            "Form_PvGanglinie" => PvGanglinieGaben(),
+            "Form_Solarganglinie" => SolarganglinieGaben(),
             _ => null,
         };
 

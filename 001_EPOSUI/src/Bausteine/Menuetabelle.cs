@@ -69,8 +69,8 @@ public static class Menuetabelle
                 Punkt("MENU_STROMVERBRAUCHER", "Form_Stromverbraucher_Admin"),
                 Menuepunkt.Strich(),
                 Punkt("MENU_WAERMEBEDARF_EXTERN", "Form_AdminWaermeeinlesen"),
-                Punkt("MENU_SOL_THERM_GANGLINIE", KiMaskenziele.STARTSEITE, KiMaskenziele.REITER_ERZEUGER),
-                Punkt("MENU_PV_GANGLINIE", KiMaskenziele.STARTSEITE, KiMaskenziele.REITER_ERZEUGER)),
+                Punkt("MENU_SOL_THERM_GANGLINIE", "Form_Solarganglinie"),
+                Punkt("MENU_PV_GANGLINIE", "Form_PvGanglinie")),
             Fenster("MENU_KLIMA", A,
                 Punkt("MENU_KLIMADATEN", KiMaskenziele.KLIMADATEN)),
             // Ohne eigenen Menütext: der Titel der Maske.
