@@ -121,21 +121,18 @@ namespace WindowsFormsApplication1
         private static IReadOnlyDictionary<string, object>? GebaeudeAusfuhr(GebaeudeProjektZeile z, bool geaendert)
         {
             if (z.IdZ <= 0) return null;
-            return new Dictionary<string, object>
+            return MitAnreicherung(z, new Dictionary<string, object>
             {
-                [nameof(GebaeudeExportDialog.Formate)] = new[] { new GebaeudeExportFormat("GBXML", R.GEXP_FORMAT_GBXML, R.GEXP_DATEITYP_GBXML) },
+                [nameof(GebaeudeExportDialog.Formate)] = new[] { new GebaeudeExportFormat("GBXML", R.GEXP_FORMAT_GBXML, R.GEXP_DATEITYP_GBXML, MitAnreicherung: true) },
                 [nameof(GebaeudeExportDialog.GespeicherterStand)] = geaendert,
                 [nameof(GebaeudeExportDialog.Vorbereiten)] = (Func<GebaeudeExportEingabe, Task<GebaeudeExportAnsicht>>)(_ =>
                     Task.FromResult(new GebaeudeExportAnsicht(Array.Empty<GebaeudeExportMeldung>(), GebaeudeExportRegeln.GbxmlExportFreigegeben ? null : R.GEXP_ABGELEHNT))),
                 [nameof(GebaeudeExportDialog.Speichern)] = (Func<GebaeudeExportEingabe, Task<GebaeudeExportErgebnis>>)(async e =>
                 {
-                    GebaeudeKatalogDaten satz = GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name ?? "" });
-                    string pfad = await Dienste.Datei.Speichern(R.GEXP_DATEIDIALOG_TITEL, GBXML_FILTER, satz.Name + ".xml");
+                    AbbildGebaeude g = Ausfuhrgebaeude(z);
+                    string pfad = await Dienste.Datei.Speichern(R.GEXP_DATEIDIALOG_TITEL, GBXML_FILTER, g.Name + ".xml");
                     if (string.IsNullOrEmpty(pfad)) return GebaeudeExportErgebnis.Abbruch;
                     var abbild = new GbxmlAbbild { Plz = e.Plz };
-                    var g = new AbbildGebaeude { Kennung = "gebaeude-" + z.IdZ, Name = satz.Name, Beschreibung = satz.Beschreibung, GebaeudeartDatei = satz.Gebaeudeart };
-                    foreach (ZoneDaten zone in GebaeudeZonenweg(z.IdZ).Zonen)
-                        g.Raeume.Add(new AbbildRaum { Kennung = "zone-" + zone.Id, Name = zone.Bezeichner, FlaecheM2 = zone.Nutzflaeche, VolumenM3 = zone.Volumen ?? zone.Nutzflaeche * zone.Raumhoehe });
                     abbild.Gebaeude.Add(g);
                     try { GbxmlSchreiber.Gebaeude(abbild, 0).Save(pfad); }
                     catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
@@ -144,7 +141,17 @@ namespace WindowsFormsApplication1
                     }
                     return new GebaeudeExportErgebnis(true, false, string.Format(CultureInfo.CurrentCulture, R.GEXP_MSG_GESPEICHERT, pfad));
                 }),
-            };
+            });
+        }
+
+        /// <summary>Die Projektkopie als Gebäude der Ausfuhr: Name, Beschreibung, Art und je Zone ein Raum mit Fläche und Volumen (sonst Fläche × Raumhöhe).</summary>
+        private static AbbildGebaeude Ausfuhrgebaeude(GebaeudeProjektZeile z)
+        {
+            GebaeudeKatalogDaten satz = GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name ?? "" });
+            var g = new AbbildGebaeude { Kennung = "gebaeude-" + z.IdZ, Name = satz.Name, Beschreibung = satz.Beschreibung, GebaeudeartDatei = satz.Gebaeudeart };
+            foreach (ZoneDaten zone in GebaeudeZonenweg(z.IdZ).Zonen)
+                g.Raeume.Add(new AbbildRaum { Kennung = "zone-" + zone.Id, Name = zone.Bezeichner, FlaecheM2 = zone.Nutzflaeche, VolumenM3 = zone.Volumen ?? zone.Nutzflaeche * zone.Raumhoehe });
+            return g;
         }
     }
 }
