@@ -353,9 +353,17 @@ public partial class BereichHuelle
         {
             _ansichtVorBehebung = GezeigteAnsicht;
             _weiterNachBehebung = true;
+            _behoben.UnionWith(a.Kennungen);
             await Beheben.InvokeAsync(a);
         }
     }
+
+    /// <summary>Die Kennungen, deren Lücke eine Behebung dieses Blatts an den Behebungsweg gegeben hat.</summary>
+    private readonly HashSet<string> _behoben = new(StringComparer.Ordinal);
+
+    /// <summary>Ob die eine gewählte Zeile hier behoben wurde und keine Aktion mehr braucht; der Inspektor meldet es dann.</summary>
+    public bool BehobenVon(ArbeitsflaecheInspektorDaten d) =>
+        d.Kennungen.Count == 1 && _behoben.Contains(d.Kennungen[0]) && NaechsteAktion(d.Kennungen[0]) is null;
 
     /// <summary>Ordnet den gewählten Zeilen über die Aufbauwahl einen Aufbau zu; die Zeilen werden dabei
     /// zur Auswahl.</summary>

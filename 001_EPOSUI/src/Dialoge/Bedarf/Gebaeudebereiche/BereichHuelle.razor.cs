@@ -292,6 +292,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
             builder.AddComponentParameter(41, "ZeileZuordnenWirt",
                 EventCallback.Factory.Create<IReadOnlyList<string>>(this, BeiZeileZuordnen));
             builder.AddComponentParameter(42, "Spaltengriff", Spaltengriffblock(INSP_VORGABE_BAUTEILE));
+            builder.AddComponentParameter(47, "Behoben", new Func<ArbeitsflaecheInspektorDaten, bool>(BehobenVon));
             // The captured reference is only valid after the first render.
             builder.AddComponentReferenceCapture(43, wert => _flaeche = (ArbeitsflaecheBauteile)wert);
             builder.CloseComponent();
