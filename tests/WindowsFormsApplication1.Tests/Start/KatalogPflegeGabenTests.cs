@@ -195,8 +195,9 @@ public class KatalogPflegeGabenTests
         using var db = new TestDatenbank();
         SchemaMigration.Oeffnen();
         var profil = (ModulKatalogProfil)new ProjektDatenquelle().ModulKatalogGaben("Form_AdminWechselrichter")![nameof(ModulKatalogDialog.ProfilVorgabe)]!;
-        // η euro steht in Wirkungsgrad; η max und die Teillastwerte haben keine Spalte.
-        Assert.Equal(new[] { "BEZEICHNER", "FIRMA", "P_AC_NENN", "ETA_EURO" }, profil.Felder.Select(f => f.Schluessel));
+        // η euro steht in Wirkungsgrad, die Grenzen der Strangprüfung in ihren Spalten (Schritt 362); η max und die Teillastwerte haben keine Spalte.
+        Assert.Equal(new[] { "BEZEICHNER", "FIRMA", "P_AC_NENN", "P_DC_MAX", "U_DC_MAX", "U_MPP_MIN", "U_MPP_MAX", "I_DC_MAX", "I_SC_MAX",
+            "ANZAHL_MPPT", "STRAENGE_JE_MPPT", "ETA_EURO" }, profil.Felder.Select(f => f.Schluessel));
     }
 
     [Fact]
