@@ -2594,6 +2594,38 @@ CREATE TABLE "Tab_StromspeicherAuslegung" (
     "Eingaben" TEXT
 );
 
+CREATE TABLE "Tab_StromspeicherProjektflotte" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Projekt" INTEGER,
+    "Konfiguration" TEXT,
+    "Aktiviert" TEXT
+);
+
+CREATE TABLE "Tab_StromspeicherVariante" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Energieanlage" INTEGER,
+    "Aktiv" INTEGER,
+    "Betriebsart" TEXT,
+    "Berechnungsart" TEXT,
+    "PV_Zulaessig" INTEGER,
+    "BHKW_Ueberschuss_Zulaessig" INTEGER,
+    "BHKW_Stromgefuehrt" INTEGER,
+    "Netzentladung" INTEGER,
+    "SoC_Min_Prozent" REAL,
+    "SoC_Max_Prozent" REAL,
+    "Preisquelle" TEXT,
+    "Aufschlag_Anwenden" INTEGER,
+    "ID_Preisreihe" INTEGER,
+    "Kapitalzins" REAL,
+    "Nutzungsdauer" REAL,
+    "Leistungspreis" REAL,
+    "PeakZiel_kW" REAL,
+    "PeakZiel_Adaptiv" INTEGER,
+    "Kompatibilitaetsmodus" INTEGER,
+    "A_Netzlade" REAL,
+    "Ladeschwellwert" REAL
+);
+
 CREATE TABLE "Tab_Stromspeicher_STAMM" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "Bezeichner" TEXT,

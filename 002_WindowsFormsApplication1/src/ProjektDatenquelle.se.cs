@@ -51,6 +51,7 @@ namespace WindowsFormsApplication1
                 AutarkieRechnen = kwh => AutarkieMitSpeicher(idProjekt, kwh),
             };
             ErgebnisCsvEinsetzen(gaben, idProjekt);
+            SpeicherGabenEinsetzen(gaben, idProjekt);
             dienste.Ergebnis = new Dictionary<string, object>
             {
                 [nameof(SimulationErgebnisSeite.Dienste)] = gaben,
@@ -212,6 +213,7 @@ namespace WindowsFormsApplication1
             SolarErgebnisLaden(d, e);
             KaelteErgebnisLaden(d, e);
             GangErgebnisLaden(d, e);
+            SpeicherErgebnisLaden(d, e.ID);
             return d;
         }
 

@@ -186,7 +186,7 @@ namespace WindowsFormsApplication1
                 if (rt > 0 && rt <= 1) e.Ladewirkungsgrad = e.Entladewirkungsgrad = Math.Sqrt(rt);
                 liste.Add(e);
             }
-            return liste;
+            return SpeicherVariantenAnwenden(idProjekt, liste);
         }
 
         // ------------------------------------------------------------------ Schreiben
