@@ -21,6 +21,18 @@ public enum FlottenHinweisKennung
     PrognoseFehlt,
     /// <summary>Der Prognose fehlt die Richtung (Bezug oder Einspeisung).</summary>
     PrognoseRichtungUnbelegt,
+    /// <summary>Das Peakziel liegt unter dem Maximum der Tagesminima der Last.</summary>
+    PeakzielUnterTagesminimum,
+    /// <summary>Das Peakziel liegt über der größten Last der Referenzreihe.</summary>
+    PeakzielUeberReferenzspitze,
+    /// <summary>Der jährliche Betriebsaufwand liegt unter einem Tausendstel der Investition.</summary>
+    BetriebskostenSehrNiedrig,
+    /// <summary>Für Einheiten ohne eigene Kosten ist kein Betriebskostensatz gepflegt.</summary>
+    BetriebskostenFehlen,
+    /// <summary>Der Start-Ladezustand liegt auf dem SoC-Minimum.</summary>
+    StartSocAufMinimum,
+    /// <summary>Ein Punkt der Lebensdauerkurve taugt nicht.</summary>
+    RainflowUngueltig,
 }
 
 /// <summary>Woher das Spitzenziel einer Flotte stammt.</summary>

@@ -26,7 +26,8 @@ namespace WindowsFormsApplication1
     {
         /// <summary>
         /// Die Stromspeicherauslegung des Projekts: Projekttext und Dienste. Ohne Projekt <c>null</c>.
-        /// Vorprüfung, Peakziel, Projektflotte, Simulationslauf, Reihenvorschau, Leistungspreis- und
+        /// Vorprüfung, Peakziel-Vorschlag, Projektflotte, Simulationslauf und Leistungspreis-Rückschrieb
+        /// stehen in <c>ProjektDatenquelle.s48bA.cs</c>; Peakziel-Bestimmung, Reihenvorschau,
         /// CSV-Rückschrieb, Einspeisegrenze, Schreibschutz und Farben bleiben aus: der Kern trägt sie nicht.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? StromspeicherAuslegungGaben(int idProjekt)
@@ -60,6 +61,20 @@ namespace WindowsFormsApplication1
                 DateiWaehlen = SpeicherCsvWaehlen,
                 CsvSpeichern = GanglinienCsvSpeichern,
                 GeraetebestandAuffrischen = _ => Geraetebestand(idProjekt),
+                Vorpruefen = e => SpeicherVorpruefung(idProjekt, e, true),
+                VorpruefenSchnell = e => SpeicherVorpruefung(idProjekt, e, false),
+                PeakZielVorschlag = e => PeakZielVorschlagRechnen(idProjekt, e),
+                Simulationslauf = async melden =>
+                {
+                    var quelle = new CancellationTokenSource();
+                    lauf = quelle;
+                    return await SpeicherSimulationslauf(idProjekt, melden, quelle.Token);
+                },
+                ProjektflotteAktiv = () => ProjektflotteLesen(idProjekt) != null,
+                ProjektflotteAktivieren = e => Task.FromResult(ProjektflotteAblegen(idProjekt, e?.Konfiguration)),
+                ProjektflotteDeaktivieren = () => Task.FromResult(ProjektflotteEntfernen(idProjekt)),
+                BesteVarianteUebernehmen = e => Task.FromResult(BesteVarianteAblegen(idProjekt, e)),
+                LeistungspreisSchreiben = wert => LeistungspreisZurueckschreiben(idProjekt, wert),
             };
             return new Dictionary<string, object?>
             {
