@@ -21,13 +21,6 @@ namespace WindowsFormsApplication1
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
-        /// <summary>Die Betriebsziele, die nur auf das Jetzt reagieren; alle anderen planen über einen Horizont.</summary>
-        private static readonly FlottenBetriebsziel[] REAKTIV =
-        {
-            FlottenBetriebsziel.Peakshaving, FlottenBetriebsziel.Lastspitzenkappung, FlottenBetriebsziel.PvGreedy,
-            FlottenBetriebsziel.PvMaximierung, FlottenBetriebsziel.Verbrauchsoptimiert,
-        };
-
         /// <summary>Die Betriebsziele mit Peakziel.</summary>
         private static readonly FlottenBetriebsziel[] MIT_PEAKZIEL =
         {
@@ -44,7 +37,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Vorprüfung der Eingaben. Schnell (während der Eingabe) nur aus den Eingaben: ein
-        /// planendes Betriebsziel mit archivierten Prognosen ohne geladene sperrt, ein unbrauchbarer
+        /// planendes Betriebsziel (<see cref="FlottenPlanerLage.IstPlanend"/>) mit archivierten Prognosen ohne geladene sperrt, ein unbrauchbarer
         /// Punkt der Lebensdauerkurve sperrt, ein Start-SoC auf dem Minimum ist ein Hinweis, fehlende
         /// oder auffällig kleine Betriebskosten (unter 0,1 % der Investition) warnen. Gründlich
         /// dazu aus der Lastreihe des ersten Projektjahrs: ein Peakziel unter dem Maximum der
@@ -58,7 +51,7 @@ namespace WindowsFormsApplication1
             var k = a.Flotte ?? new FlottenStudieKonfiguration();
             var o = k.Optionen ?? new FlottenSimulationOptionen();
             var einheiten = (k.Einheiten ?? new List<FlottenEinheit>()).Where(e => e != null).ToList();
-            if (!REAKTIV.Contains(o.Betriebsziel) && o.PrognoseArt == PrognoseArt.Projektdaten && !(a.FlottenPrognosen?.Count > 0))
+            if (FlottenPlanerLage.IstPlanend(o.Betriebsziel) && o.PrognoseArt == PrognoseArt.Projektdaten && !(a.FlottenPrognosen?.Count > 0))
                 liste.Add(Hinweis(FlottenHinweisKennung.PrognoseFehlt, FlottenHinweisStufe.Sperre, R.FLOTTE_MSG_PROGNOSE_FEHLT));
             foreach (FlottenEinheit e in einheiten)
                 if (FlottenPlausibilitaet.Kurvenbefund(e) is { } befund)

@@ -70,6 +70,7 @@ namespace WindowsFormsApplication1
                     lauf = quelle;
                     return await SpeicherSimulationslauf(idProjekt, melden, quelle.Token);
                 },
+                LaufVorhanden = () => ErgebnisCtrl.LetzteErgebnisId(idProjekt) > 0,
                 ProjektflotteAktiv = () => ProjektflotteLesen(idProjekt) != null,
                 ProjektflotteAktivieren = e => Task.FromResult(ProjektflotteAblegen(idProjekt, e?.Konfiguration)),
                 ProjektflotteDeaktivieren = () => Task.FromResult(ProjektflotteEntfernen(idProjekt)),
