@@ -14,8 +14,8 @@ namespace WindowsFormsApplication1
     /// Solarzone (<see cref="SolarzoneRechner"/>), die Bemessung, der Katalogvorschlag, die
     /// Kennzahlen und die Prüfungen der Klasse; für einen Kältespeicher die Kältezone
     /// (<see cref="KaeltezoneRechner"/>, Teildatei <c>.hkz</c>). Die Heiz-, Warmwasser- und
-    /// Prozesszone, Probelauf, Klassenwahl und Kälte-Ladefenster haben im Kern keine Rechenregel;
-    /// die Seite lässt sie aus.
+    /// Prozesszone, Probelauf und Klassenwahl haben im Kern keine Rechenregel; die Seite lässt sie
+    /// aus. Das Kälte-Ladefenster rechnet die Kältezone neu (<see cref="KaelteLadefensterSetzen"/>).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -62,6 +62,7 @@ namespace WindowsFormsApplication1
                     return u.Erfolg ? null : u.Text;
                 },
                 Uebernehmen = (ein, wahl) => Pufferuebernahme(idProjekt, start, ein, wahl),
+                KaelteLadefenster = (von, bis) => KaelteLadefensterSetzen(idProjekt, start, von, bis),
             };
         }
 

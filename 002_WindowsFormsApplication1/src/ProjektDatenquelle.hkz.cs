@@ -20,9 +20,10 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Rechnet die Kältezone zum Puffer <paramref name="r"/> (Zeile aus <c>Tab_Pufferspeicher</c>)
         /// und füllt die Kältedaten der Seite; <paramref name="schwelleEin"/> ist die Einschaltschwelle
-        /// des Puffers als Anteil (0: aus der Parameterdatei).
+        /// des Puffers als Anteil (0: aus der Parameterdatei); <paramref name="ladefenster"/> die Stunden
+        /// des Tages, in denen das Band laden darf (ohne: jede).
         /// </summary>
-        private static PufferKaelteDaten Pufferkaelte(int idProjekt, DataRow r, double schwelleEin)
+        private static PufferKaelteDaten Pufferkaelte(int idProjekt, DataRow r, double schwelleEin, bool[] ladefenster = null)
         {
             var P = PufferAuslegungParameter.Vorgabe();
             int region = Ganz(DataRepository.ExecuteScalar("SELECT \"ID_Klimaregion\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idProjekt)));
@@ -38,6 +39,7 @@ namespace WindowsFormsApplication1
                 Reihe = reihe,
                 SchwelleEin = schwelleEin > 0 ? schwelleEin : P.WertOder("Puffer.Schwelle_Ein", 0.1),
                 SpreizungSpeicherK = spreizung,
+                Ladefenster = ladefenster,
             };
             var lader = new List<KaelteLaderEingang>();
             foreach (KaelteerzeugerEintrag a in Kaeltefolge.Lesen(idProjekt).Erzeuger.OrderBy(x => x.Platz))
