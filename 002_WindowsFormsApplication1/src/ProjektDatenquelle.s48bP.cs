@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Setzt das Ladefenster der Kältezone des geöffneten Kältespeichers und rechnet sie neu
         /// (<see cref="KaeltezoneRechner"/>, <see cref="KaeltespeicherEingang.Ladefenster"/>); die
-        /// Startdaten tragen danach die neue Kältezone und ihr Volumen. Beide Stunden leer: jede
+        /// Startdaten tragen danach die neue Kältezone mit dem Fenster und ihr Volumen. Beide Stunden leer: jede
         /// Stunde. Ohne Kältespeicher, mit nur einer Stunde oder außerhalb 0…24 h <c>null</c>
         /// (der Stand bleibt).
         /// </summary>
@@ -20,6 +20,7 @@ namespace WindowsFormsApplication1
             DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", id), new DbParam("?", idProjekt));
             if (t.Rows.Count == 0) return null;
             start.Kaelte = Pufferkaelte(idProjekt, t.Rows[0], start.SchwelleEin, Ladefenster(vonH, bisH));
+            (start.Kaelte.LadefensterVonH, start.Kaelte.LadefensterBisH) = (vonH, bisH);
             start.KaelteVolumenL = start.Kaelte.VolumenL;
             return start;
         }

@@ -33,7 +33,7 @@ public class PufferKaelteLadefensterGabenTests
         // Laden nur von 22 bis 6 Uhr: die Kältezone rechnet neu, die Startdaten tragen ihr Volumen.
         var neu = ablauf.Dienste.KaelteLadefenster!(22, 6);
         Assert.NotNull(neu);
-        Assert.Equal(neu!.Kaelte!.VolumenL, neu.KaelteVolumenL);
+        Assert.Equal((neu!.Kaelte!.VolumenL, 22, 6), (neu.KaelteVolumenL, neu.Kaelte.LadefensterVonH, neu.Kaelte.LadefensterBisH));
         // KK3 bei 1,16 Wh/(l·K) · 6 K: ohne Fenster fehlen 2 · 50 kWh an der Spitze; mit Fenster verschiebt
         // die Maschine ihre Last in die Nacht, der Speicher trägt 6 bis 22 Uhr (14 · 50 + 2 · 150 kWh).
         double Liter(double defizit) => Math.Ceiling(defizit / (1.16 * 6 / 1000));
