@@ -45,6 +45,7 @@ namespace WindowsFormsApplication1
                 Aufnehmen = kaskade.Aufnehmen,
                 Entfernen = kaskade.Entfernen,
                 Verschieben = kaskade.Verschieben,
+                SchemaLaden = _ => Anlagenschema(idProjekt),
                 Quellentypen = QuellentypenZu,
                 QuelleTyp = idAnlage => WqTypLesen(idProjekt, idAnlage),
                 QuelleTemperatur = idAnlage => WqTemperaturLesen(idProjekt, idAnlage),
