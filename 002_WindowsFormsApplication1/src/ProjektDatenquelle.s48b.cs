@@ -506,8 +506,8 @@ namespace WindowsFormsApplication1
                 var erstes = studie.Jahreskonten.FirstOrDefault() ?? new FlottenJahreskonto();
                 double bezug = erstes.Referenzrechnung.EnergiekostenEuro - erstes.Variantenrechnung.EnergiekostenEuro;
                 double leistungspreis = erstes.Referenzrechnung.LeistungskostenEuro - erstes.Variantenrechnung.LeistungskostenEuro;
-                double zins = v.Kapitalzins / 100.0, jahre = Math.Max(1, Math.Round(v.Nutzungsdauer));
-                double annuitaet = zins > 0 ? studie.InvestitionEuro * zins * Math.Pow(1 + zins, jahre) / (Math.Pow(1 + zins, jahre) - 1) : studie.InvestitionEuro / jahre;
+                double zins = v.Kapitalzins / 100.0;
+                double annuitaet = studie.InvestitionEuro * KapitalwertRechner.Annuitaetsfaktor(v.Kapitalzins, Math.Max(1, (int)Math.Round(v.Nutzungsdauer)));
                 double? statisch = AmortisationStatisch(studie.InvestitionEuro, erstes.NettoCashflowEuro);
                 int? dynamisch = AmortisationDynamisch(studie.InvestitionEuro, studie.Jahreskonten, zins);
                 string ohneInvest = studie.InvestitionEuro > 0 ? "" : R.SP_ERG_TIP_AMORT_OHNE_INVEST;
