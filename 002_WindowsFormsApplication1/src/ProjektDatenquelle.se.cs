@@ -52,6 +52,7 @@ namespace WindowsFormsApplication1
             };
             ErgebnisCsvEinsetzen(gaben, idProjekt);
             ErgebnisDiensteEinsetzen(gaben, idProjekt);
+            SpeicherGabenEinsetzen(gaben, idProjekt);
             dienste.Ergebnis = new Dictionary<string, object>
             {
                 [nameof(SimulationErgebnisSeite.Dienste)] = gaben,
@@ -218,6 +219,7 @@ namespace WindowsFormsApplication1
             SolarErgebnisLaden(d, e);
             KaelteErgebnisLaden(d, e);
             GangErgebnisLaden(d, e);
+            SpeicherErgebnisLaden(d, e.ID);
             return d;
         }
 
