@@ -409,8 +409,9 @@ namespace WindowsFormsApplication1
             AnlagenkopplungSchreiben = stufe => Waermeuebergabevorgaben.StufeGebaut(stufe)
                 && EinstellungSchreiben(idProjekt, KonfigurationCtrl.SPALTE_ANLAGENKOPPLUNG, string.IsNullOrEmpty(stufe) ? "AUS" : stufe),
             ErzeugerBetriebszeitenLaden = (idAnlage, _) => Betriebszeiten(idProjekt, idAnlage),
-            WaermepumpeKonfigurationLaden = idAnlage => WaermepumpeKonfigurationLesen(idProjekt, idAnlage)!,
-            WaermepumpeKonfigurationSpeichern = (idAnlage, d) => WaermepumpeKonfigurationSchreiben(idProjekt, idAnlage, d),
+            WaermepumpeKonfigurationLaden = idAnlage => WaermepumpeKonfigurationMitKopplung(idProjekt, idAnlage)!,
+            WaermepumpeKonfigurationSpeichern = (idAnlage, d) => WaermepumpeKonfigurationMitKopplungSchreiben(idProjekt, idAnlage, d),
+            WaermepumpeKopplungGaben = idAnlage => WaermepumpeKopplungGabenLesen(idProjekt, idAnlage),
             WaermepumpeTraegerkatalog = WaermepumpeTraegerkatalog,
         }, idProjekt);
 
