@@ -116,7 +116,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Photovoltaik steht je Anlage in einer Zeile; das Modell führt die Summe: den Ertrag,
         /// als Überschuss die Einspeisung und als Deckung den direkt genutzten Strom (Ertrag ohne
-        /// Einspeisung und Speicherladung) im Verhältnis zum Strombedarf des Ergebnisses.
+        /// Einspeisung, Speicherladung und Abregelung) im Verhältnis zum Strombedarf des Ergebnisses.
         /// </summary>
         private static void PhotovoltaikSumme(ErgebnisPhotovoltaikModel pv, int idErgebnis, ErgebnisEnergiebedarfModel bedarf)
         {
@@ -128,7 +128,9 @@ namespace WindowsFormsApplication1
             pv.Stromproduktion = Summe("Stromproduktion");
             pv.Ueberschuss = Summe("Einspeisung");
             pv.Strombedarf = bedarf.Strombedarf_Bilanz;
-            double direkt = Math.Max(0, pv.Stromproduktion - pv.Ueberschuss - Summe("Speicherladung_PV_MWh"));
+            if (t.Columns.Contains(ErgebnisreihenSchema.SPALTE_PV_ABREGELUNG)
+                && t.Rows.Cast<DataRow>().Any(r => r[ErgebnisreihenSchema.SPALTE_PV_ABREGELUNG] != DBNull.Value)) pv.AbregelungMwh = Summe(ErgebnisreihenSchema.SPALTE_PV_ABREGELUNG);
+            double direkt = Math.Max(0, pv.Stromproduktion - pv.Ueberschuss - Summe("Speicherladung_PV_MWh") - (pv.AbregelungMwh ?? 0));
             pv.Strombedarfsdeckung = SimulationRunner.DeckungProzent(direkt, pv.Strombedarf);
         }
 

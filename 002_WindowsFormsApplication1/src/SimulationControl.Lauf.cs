@@ -24,7 +24,9 @@ namespace WindowsFormsApplication1
         /// Wärmebedarf (Lastgänge, Gebäude, Brauchwasser, Prozesswärme) wird in der Folge von
         /// <see cref="Deckungsfolge.Waerme"/> von den Wärmeerzeugern gedeckt, deren Art einen Platz
         /// in der Kaskade hat (Wärmepumpe mit Heizstab, Heizkessel, BHKW); was bleibt, ist
-        /// ungedeckt. Danach die Stromseite: der Strom der Verbraucher und der Wärmeerzeuger wird
+        /// ungedeckt. Der Bedarf trägt die Netzverluste des Einstellungssatzes, über seiner Heizgrenze
+        /// deckt der Kessel nur Brauchwasser und Prozesswärme, und die Einspeisung hat ihre Grenze
+        /// (<see cref="LaufparameterLesen"/>). Danach die Stromseite: der Strom der Verbraucher und der Wärmeerzeuger wird
         /// je Stunde von BHKW, PV, Speicher und Netz gedeckt (<see cref="StromBilanzieren"/>).
         /// Das Ergebnis steht danach in <c>Tab_Ergebnis</c> mit seinen Kindtabellen.
         /// Der Fortschritt kommt je Monat; ein Abbruch über <paramref name="abbruch"/> wirft
@@ -40,6 +42,8 @@ namespace WindowsFormsApplication1
             var klima = GebaeudeBedarfCtrl.Klimastunden(KlimaregionLesen(idProjekt));
             List<GebaeudeBedarfErgebnis> gebaeude = Gebaeudelaeufe(idProjekt, klima);
             double[][] bedarf = WaermebedarfLesen(idProjekt, klima, gebaeude);
+            Laufparameter parameter = LaufparameterLesen(idProjekt);
+            NetzverlusteZuschlagen(parameter, bedarf);
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
             List<Laufanlage> folge = Deckungsreihe(AnlagenLesen(idProjekt), kaskade);
 
@@ -62,7 +66,7 @@ namespace WindowsFormsApplication1
                     foreach (Laufanlage a in folge)
                     {
                         if (!(rest > 0)) break;
-                        rest -= a.Decken(h, rest, aussen);
+                        rest -= a.Decken(h, Deckbar(a, parameter, bedarf, h, rest, aussen), aussen);
                     }
                     NachrangLaden(e, h, ref rest);
                     e.Ungedeckt[h] = rest > 0 ? rest : 0;
@@ -92,7 +96,7 @@ namespace WindowsFormsApplication1
             double[] pv = new double[STUNDEN_JAHR];
             foreach (PvAnlage a in e.Pv)
                 for (int h = 0; h < STUNDEN_JAHR; h++) pv[h] += a.Ertrag[h];
-            e.Strom = StromBilanzieren(strom, pv, bhkwStrom, SpeicherLesen(idProjekt));
+            e.Strom = StromBilanzieren(strom, pv, bhkwStrom, SpeicherLesen(idProjekt), EinspeisegrenzeKw(parameter.Einspeisung, e.Pv));
             abbruch.ThrowIfCancellationRequested();
             fortschritt?.Invoke(1.0, MyResource.Resource.SIMERG_LAUF_LAEUFT);
             return ErgebnisSchreiben(idProjekt, e);

@@ -44,6 +44,8 @@ namespace WindowsFormsApplication1
             public double[] Einspeisung = new double[STUNDEN_JAHR];
             public double[] PvEinspeisung = new double[STUNDEN_JAHR];
             public double[] BhkwEinspeisung = new double[STUNDEN_JAHR];
+            /// <summary>Die PV-Erzeugung, die über der Einspeisegrenze abgeregelt wurde.</summary>
+            public double[] PvAbregelung = new double[STUNDEN_JAHR];
             /// <summary>Die Speicher mit ihrem Lauf (Laden, Entladen, Inhalt je Stunde).</summary>
             public List<FlottenEinheit> Speicher = new List<FlottenEinheit>();
             public FlottenLaufergebnis Speicherlauf;
@@ -54,9 +56,10 @@ namespace WindowsFormsApplication1
         /// zuerst BHKW und PV (in der Reihenfolge der Folge) direkt, dann die Speicher, die aus
         /// dem Überschuss laden und beim Fehlbetrag entladen (<see cref="FlottenSimulation"/> mit
         /// ihrer Vorgabe: Überschuss sofort laden, Defizit sofort entladen), der Rest aus dem
-        /// Netz; was übrig bleibt, wird eingespeist.
+        /// Netz; was übrig bleibt, wird eingespeist, über <paramref name="einspeisegrenzeKw"/> hinaus
+        /// wird PV abgeregelt.
         /// </summary>
-        internal static Strombilanz StromBilanzieren(double[] bedarf, double[] pv, double[] bhkw, List<FlottenEinheit> speicher)
+        internal static Strombilanz StromBilanzieren(double[] bedarf, double[] pv, double[] bhkw, List<FlottenEinheit> speicher, double? einspeisegrenzeKw = null)
         {
             var b = new Strombilanz { Speicher = speicher ?? new List<FlottenEinheit>() };
             for (int h = 0; h < STUNDEN_JAHR; h++)
@@ -68,6 +71,7 @@ namespace WindowsFormsApplication1
             bool bhkwZuerst = Deckungsfolge.STROM.ToList().IndexOf("BHKW") < Deckungsfolge.STROM.ToList().IndexOf("PV");
             var konfiguration = new FlottenStudieKonfiguration { Einheiten = b.Speicher };
             konfiguration.Optionen.ErzeugerPrioritaet = bhkwZuerst ? FlottenErzeugerPrioritaet.BhkwVorPv : FlottenErzeugerPrioritaet.PvVorBhkw;
+            konfiguration.Optionen.NetzeinspeisungGrenzeKw = einspeisegrenzeKw;
             var lauf = FlottenSimulation.Rechnen(konfiguration, new FlottenProjektjahr
             {
                 IntervallStunden = 1, LastKw = b.Bedarf, PvKw = b.Pv, BhkwKw = b.Bhkw,
@@ -85,6 +89,7 @@ namespace WindowsFormsApplication1
                 b.Einspeisung[h] = lauf.NetzeinspeisungKw[h];
                 b.PvEinspeisung[h] = lauf.PvNetzeinspeisungKw[h];
                 b.BhkwEinspeisung[h] = lauf.BhkwNetzeinspeisungKw[h];
+                if (h < lauf.PvAbregelungKw.Length) b.PvAbregelung[h] = lauf.PvAbregelungKw[h];
             }
             return b;
         }
@@ -208,14 +213,15 @@ namespace WindowsFormsApplication1
                 new DbParam("@e", Mwh(s.Einspeisung)), new DbParam("@v", Mwh(verbraucher)), new DbParam("@b", Mwh(s.Bedarf)), new DbParam("@id", id));
             foreach (PvAnlage a in pv)
             {
-                double eigen = 0, einsp = 0, speicher = 0;
+                double eigen = 0, einsp = 0, speicher = 0, ab = 0;
                 for (int h = 0; h < STUNDEN_JAHR; h++)
                 {
                     if (!(s.Pv[h] > 0)) continue;
                     double anteil = a.Ertrag[h] / s.Pv[h];
                     einsp += s.PvEinspeisung[h] * anteil;
-                    eigen += (s.Pv[h] - s.PvEinspeisung[h]) * anteil;
-                    speicher += (s.Pv[h] - s.PvEinspeisung[h] - s.PvDirekt[h]) * anteil;
+                    ab += s.PvAbregelung[h] * anteil;
+                    eigen += (s.Pv[h] - s.PvEinspeisung[h] - s.PvAbregelung[h]) * anteil;
+                    speicher += (s.Pv[h] - s.PvEinspeisung[h] - s.PvAbregelung[h] - s.PvDirekt[h]) * anteil;
                 }
                 v.Ausfuehren(
                     "INSERT INTO \"Tab_ErgebnisPhotovoltaik\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Modul\", \"Modulleistung\", "
@@ -223,6 +229,9 @@ namespace WindowsFormsApplication1
                     new DbParam("@e", id), new DbParam("@a", a.IdAnlage), new DbParam("@m", a.Bezeichner),
                     new DbParam("@k", a.LeistungKwp), new DbParam("@s", Mwh(a.Ertrag)), new DbParam("@ev", eigen / 1000.0),
                     new DbParam("@ei", einsp / 1000.0), new DbParam("@sp", Math.Max(0, speicher) / 1000.0), new DbParam("@n", a.Anzahl));
+                if (DataRepository.SpalteVorhanden("Tab_ErgebnisPhotovoltaik", ErgebnisreihenSchema.SPALTE_PV_ABREGELUNG))
+                    v.Ausfuehren("UPDATE \"Tab_ErgebnisPhotovoltaik\" SET \"" + ErgebnisreihenSchema.SPALTE_PV_ABREGELUNG + "\" = ? WHERE \"ID_Ergebnis\" = ? AND \"ID_Anlage\" = ?",
+                        new DbParam("@ab", ab / 1000.0), new DbParam("@e", id), new DbParam("@a", a.IdAnlage));
             }
             for (int u = 0; u < s.Speicher.Count; u++)
             {

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+namespace WindowsFormsApplication1
+{
+    public partial class SimulationControl
+    {
+        /// <summary>Die Voreinstellung der Heizgrenze des Kessels [°C], wenn der Satz keine führt.</summary>
+        public const double HEIZGRENZE_VORGABE = 15d;
+
+        /// <summary>
+        /// Die Laufparameter des Einstellungssatzes (<see cref="SimulationParameterSchema"/>), die der
+        /// Lauf liest: die Netzverluste je Kanal, die Heizgrenze des Kessels und die Einspeisegrenze.
+        /// </summary>
+        internal sealed class Laufparameter
+        {
+            /// <summary>Der eine Netzverlustwert mit seiner Einheit; gilt für jeden Kanal ohne eigenen Wert.</summary>
+            public double Netzverluste;
+            public string NetzverlusteEinheit = Netzverlustvorgabe.EINHEIT_PROZENT;
+            public Netzverlustvorgabe Kanaele = Netzverlustvorgabe.Leer;
+            /// <summary>Über dieser Außentemperatur [°C] heizt der Kessel nicht.</summary>
+            public double Heizgrenze = HEIZGRENZE_VORGABE;
+            public Einspeisegrenze Einspeisung = Einspeisegrenze.Keine;
+        }
+
+        /// <summary>Die Laufparameter des Projekts; ohne Satz oder Spalten die Vorgaben.</summary>
+        internal static Laufparameter LaufparameterLesen(int idProjekt)
+        {
+            var p = new Laufparameter();
+            if (!DataRepository.TabelleVorhanden("Tab_Einstellungen") || !SimulationParameterSchema.Vollstaendig()) return p;
+            DataTable t = DataRepository.GetDataTable(
+                "SELECT * FROM \"Tab_Einstellungen\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("@p", idProjekt));
+            if (t.Rows.Count == 0) return p;
+            DataRow r = t.Rows[0];
+            double? Zahl(string spalte) => r[spalte] is DBNull ? null : StilleDb.Kommazahl(r[spalte]);
+            string Wort(string spalte) => StilleDb.Text(r[spalte])?.Trim();
+            p.Netzverluste = Zahl("Netzverluste") ?? 0;
+            if (!string.IsNullOrEmpty(Wort("Netzverluste_Einheit"))) p.NetzverlusteEinheit = Wort("Netzverluste_Einheit");
+            p.Kanaele = new Netzverlustvorgabe
+            {
+                HeizungWert = Zahl("Netzverluste_Heizung"), HeizungEinheit = Wort("Netzverluste_Heizung_Einheit"),
+                BrauchwasserWert = Zahl("Netzverluste_Brauchwasser"), BrauchwasserEinheit = Wort("Netzverluste_Brauchwasser_Einheit"),
+                ProzessWert = Zahl("Netzverluste_Prozess"), ProzessEinheit = Wort("Netzverluste_Prozess_Einheit"),
+            };
+            p.Heizgrenze = Zahl("Kessel_Heizgrenze") ?? HEIZGRENZE_VORGABE;
+            if (Zahl("Einspeisegrenze") is double grenze)
+                p.Einspeisung = new Einspeisegrenze(grenze, Wort("Einspeisegrenze_Einheit") ?? Einspeisegrenze.Keine.Einheit);
+            return p;
+        }
+
+        /// <summary>
+        /// Schlägt die Netzverluste auf den Bedarf je Kanal (<see cref="KANAL_HEIZUNG"/> …): ein Kanal mit
+        /// eigenem Wert nimmt ihn, die übrigen den einen Netzverlustwert. In „%“ wächst jede Stunde um den
+        /// Anteil; in „kWh/a“ kommt die Jahresmenge im Verhältnis des Stundenbedarfs dazu (der eine Wert
+        /// verteilt sich so über alle Kanäle, für die er gilt). Ein Kanal ohne Bedarf bleibt leer.
+        /// </summary>
+        internal static void NetzverlusteZuschlagen(Laufparameter p, double[][] bedarf)
+        {
+            Netzverlustvorgabe n = p.Kanaele ?? Netzverlustvorgabe.Leer;
+            var eigen = new (double? Wert, string Einheit)[]
+            {
+                (n.HeizungWert, n.HeizungEinheit), (n.BrauchwasserWert, n.BrauchwasserEinheit), (n.ProzessWert, n.ProzessEinheit),
+            };
+            var ohneEigenen = Enumerable.Range(0, 3).Where(k => eigen[k].Wert is null).ToList();
+            double summeOhne = ohneEigenen.Sum(k => bedarf[k].Sum());
+            for (int k = 0; k < 3; k++)
+            {
+                double faktor;
+                if (eigen[k].Wert is double w)
+                {
+                    double summe = bedarf[k].Sum();
+                    faktor = IstKwh(eigen[k].Einheit) ? (summe > 0 ? w / summe : 0) : w / 100d;
+                }
+                else
+                    faktor = IstKwh(p.NetzverlusteEinheit) ? (summeOhne > 0 ? p.Netzverluste / summeOhne : 0) : p.Netzverluste / 100d;
+                if (!(faktor > 0)) continue;
+                for (int h = 0; h < bedarf[k].Length; h++) bedarf[k][h] *= 1 + faktor;
+            }
+        }
+
+        private static bool IstKwh(string einheit) => string.Equals((einheit ?? "").Trim(), Netzverlustvorgabe.EINHEIT_KWH, StringComparison.Ordinal);
+
+        /// <summary>
+        /// Die Einspeisegrenze in kW: der Wert, in „%“ sein Anteil an der installierten PV-Leistung
+        /// [kWp]; <c>null</c> ohne Grenze.
+        /// </summary>
+        internal static double? EinspeisegrenzeKw(Einspeisegrenze g, IEnumerable<PvAnlage> pv)
+        {
+            if (g?.Wert is not double w) return null;
+            return g.InProzent ? w / 100d * (pv ?? Enumerable.Empty<PvAnlage>()).Sum(a => a.LeistungKwp) : w;
+        }
+
+        /// <summary>
+        /// Was ein Erzeuger in Stunde <paramref name="h"/> vom offenen Rest decken darf: der Kessel über
+        /// seiner Heizgrenze nur Brauchwasser und Prozesswärme der Stunde, die übrigen den ganzen Rest.
+        /// </summary>
+        internal static double Deckbar(Laufanlage a, Laufparameter p, double[][] bedarf, int h, double rest, double aussen)
+            => a.Schluessel == "HEIZKESSEL" && aussen > p.Heizgrenze
+                ? Math.Min(rest, bedarf[KANAL_BRAUCHWASSER][h] + bedarf[KANAL_PROZESS][h])
+                : rest;
+    }
+}
