@@ -20,6 +20,7 @@ namespace WindowsFormsApplication1
         private static WaermepumpeAnlageDaten? WaermepumpeKonfigurationMitKopplung(int idProjekt, int idAnlage)
         {
             WaermepumpeAnlageDaten? d = WaermepumpeKonfigurationLesen(idProjekt, idAnlage);
+            if (d != null) KuehlungLesen(d, idAnlage);
             if (d == null || WaermepumpeKopplungCtrl.EingabenLesen(idAnlage) is not { } e) return d;
             d.KopplungGeladen = true;
             d.Mehrleiter = WaermepumpeMehrleiterWerte.Lesen(d.IdWp);
@@ -45,6 +46,8 @@ namespace WindowsFormsApplication1
             if (e != null && WaermepumpeKopplungCtrl.EingabenPruefen(d!.IdWp, WqTyp(idAnlage), e, d.Mehrleiter) is { } fehler)
                 return new AnlagenkonfigErgebnis(false, fehler);
             AnlagenkonfigErgebnis ergebnis = WaermepumpeKonfigurationSchreiben(idProjekt, idAnlage, d!);
+            if (ergebnis.Ok && KuehlungSchreiben(idProjekt, idAnlage, d!) is { } kuehlfehler)
+                return new AnlagenkonfigErgebnis(false, kuehlfehler);
             if (!ergebnis.Ok || e == null) return ergebnis;
             string? meldung = WaermepumpeKopplungCtrl.EingabenSchreiben(idAnlage, e);
             return meldung == null ? ergebnis : new AnlagenkonfigErgebnis(false, meldung);
@@ -70,6 +73,49 @@ namespace WindowsFormsApplication1
                 Pruefen = (daten, idWp) => WaermepumpeKopplungCtrl.EingabenPruefen(idWp, wq, KopplungEingabenAus(daten),
                     (daten as WaermepumpeAnlageDaten)?.Mehrleiter),
             };
+        }
+
+        /// <summary>
+        /// Der Kühlbetrieb der Anlage wie <see cref="KaeltefolgeLesen"/>: Schalter am Gerät (Projektkopie),
+        /// Kühlvorlauf und Hilfsstromanteil der Anlage, ohne sie die des Geräts, Träger, Zähler und freie
+        /// Kühlung der Anlage. Der Kühlvorlauf gibt auch die Kopplung frei.
+        /// </summary>
+        private static void KuehlungLesen(WaermepumpeAnlageDaten d, int idAnlage)
+        {
+            DataTable t = DataRepository.GetDataTable("SELECT w.\"Kuehlbetrieb\", IFNULL(a.\"Kuehl_Vorlauf\", w.\"Kuehl_Vorlauf\"), "
+                + "IFNULL(a.\"Kuehl_Hilfsstromanteil\", w.\"Kuehl_Hilfsstromanteil\"), a.\"Kuehl_CarrierId\", a.\"Kuehl_EigenerZaehler\", a.\"Kuehl_Frei\" "
+                + "FROM \"Tab_Energieanlagen\" a LEFT JOIN \"Tab_WP\" w ON w.\"ID\" = a.\"ID_WP\" WHERE a.\"ID\" = ?", new DbParam("?", idAnlage));
+            if (t.Rows.Count == 0) return;
+            DataRow r = t.Rows[0];
+            d.Kuehlbetrieb = !(r[0] is DBNull) && Ganz(r[0]) != 0;
+            d.KuehlVorlauf = r[1] is DBNull ? null : Gerundet(r[1]);
+            d.KuehlHilfsstromanteil = r[2] is DBNull ? null : Zahl(r[2]);
+            d.KuehlCarrierId = r[3] is DBNull || Ganz(r[3]) <= 0 ? null : Ganz(r[3]);
+            d.KuehlEigenerZaehler = !(r[4] is DBNull) && Ganz(r[4]) != 0 ? true : null;
+            d.KuehlFrei = !(r[5] is DBNull) && Ganz(r[5]) != 0;
+        }
+
+        /// <summary>
+        /// Schreibt den Kühlbetrieb: der Schalter über <see cref="KuehlerzeugerKatalogCtrl.KuehlbetriebSetzen"/>
+        /// (mit dem Platz in der Kältefolge), Kühlvorlauf und Hilfsstromanteil an das Gerät
+        /// (<see cref="WPCtrl.KuehlkonfigurationSchreiben"/>) und an die Anlage, dazu Träger, Zähler und freie
+        /// Kühlung der Anlage.
+        /// Die Meldung eines Fehlers, sonst <c>null</c>.
+        /// </summary>
+        private static string? KuehlungSchreiben(int idProjekt, int idAnlage, WaermepumpeAnlageDaten d)
+        {
+            var vorher = new WaermepumpeAnlageDaten();
+            KuehlungLesen(vorher, idAnlage);
+            if (vorher.Kuehlbetrieb != d.Kuehlbetrieb && KuehlerzeugerKatalogCtrl.KuehlbetriebSetzen(idProjekt, d.IdWp, d.Kuehlbetrieb) is { Length: > 0 } fehler)
+                return fehler;
+            var erg = WPCtrl.KuehlkonfigurationSchreiben(d.IdWp, idProjekt, d.Kuehlbetrieb, d.KuehlVorlauf, d.KuehlHilfsstromanteil);
+            if (!erg.Ok) return erg.Meldung;
+            DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Kuehl_Vorlauf\" = ?, \"Kuehl_Hilfsstromanteil\" = ?, \"Kuehl_CarrierId\" = ?, "
+                + "\"Kuehl_EigenerZaehler\" = ?, \"Kuehl_Frei\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                new DbParam("?", (object?)d.KuehlVorlauf ?? DBNull.Value), new DbParam("?", (object?)d.KuehlHilfsstromanteil ?? DBNull.Value),
+                new DbParam("?", (object?)d.KuehlCarrierId ?? DBNull.Value), new DbParam("?", d.KuehlEigenerZaehler == true ? 1 : DBNull.Value),
+                new DbParam("?", d.KuehlFrei ? 1 : 0), new DbParam("?", idAnlage), new DbParam("?", idProjekt));
+            return null;
         }
 
         /// <summary>Die Kopplungseingaben der Maske in der Form des Kerns.</summary>

@@ -7,7 +7,8 @@ namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
 /// Die Kälte-Wärme-Kopplung der Wärmepumpe im Konfigurationsdialog der Simulationsseite aus den
-/// Gaben der Ansicht: geladen mit der Konfiguration, geprüft nach dem Gerät, geschrieben mit ihr.
+/// Gaben der Ansicht: geladen mit der Konfiguration und ihrem Kühlvorlauf, geprüft nach dem Gerät,
+/// geschrieben mit ihr.
 /// </summary>
 [Collection("Datenbank")]
 public class WaermepumpeKopplungGabenTests
@@ -46,8 +47,11 @@ public class WaermepumpeKopplungGabenTests
         d.KopplungFuehrung = "WAERME";
         d.KopplungWaermeziel = "Heizkreis";
         d.KopplungKaelteziel = "Raumkuehlung";
+        d.KuehlVorlauf = 18;
         Assert.True(parameter.WaermepumpeKonfigurationSpeichern(10, d).Ok);
         var neu = parameter.WaermepumpeKonfigurationLaden(10);
+        // Der Kühlvorlauf, den die Kopplung braucht, kommt mit zurück.
+        Assert.Equal(18, neu.KuehlVorlauf);
         Assert.Equal((true, "WAERME", "Heizkreis", "Beides", "Raumkuehlung"),
             (neu.KopplungAktiv, neu.KopplungFuehrung, neu.KopplungWaermeziel, neu.KopplungWaermeBedarfsart, neu.KopplungKaelteziel));
         Assert.Equal(1L, System.Convert.ToInt64(DataRepository.ExecuteScalar("SELECT \"Kopplung_Aktiv\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = 10")));
