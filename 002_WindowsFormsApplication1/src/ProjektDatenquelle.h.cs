@@ -63,6 +63,7 @@ namespace WindowsFormsApplication1
                 },
                 Uebernehmen = (ein, wahl) => Pufferuebernahme(idProjekt, start, ein, wahl),
                 KaelteLadefenster = (von, bis) => KaelteLadefensterSetzen(idProjekt, start, von, bis),
+                Probelauf = ein => System.Threading.Tasks.Task.Run(() => Pufferprobelauf(idProjekt, start, ein)),
             };
         }
 

@@ -1,14 +1,19 @@
 using System;
 using System.Data;
+using System.Linq;
+using System.Threading;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Waermepumpe;
+using EPOS.UI.Seiten.Pufferspeicher;
 using EPOS.UI.Seiten.Simulation;
+using WindowsFormsApplication1.Classes.Simulation;
 
 namespace WindowsFormsApplication1
 {
     /// <summary>
     /// Die Kälte-Wärme-Kopplung der Wärmepumpe im Konfigurationsdialog der Simulationsseite: ihre
-    /// Gaben und ihr Lade- und Speicherweg über <see cref="WaermepumpeKopplungCtrl"/>.
+    /// Gaben und ihr Lade- und Speicherweg über <see cref="WaermepumpeKopplungCtrl"/>; der Probelauf
+    /// der Pufferauslegung.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -137,6 +142,50 @@ namespace WindowsFormsApplication1
         {
             DataTable t = DataRepository.GetDataTable("SELECT \"WQ_Typ\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ?", new DbParam("?", idAnlage));
             return t.Rows.Count > 0 ? Text(t.Rows[0][0]) : "";
+        }
+
+        /// <summary>
+        /// Der Probelauf der Pufferauslegung: das Jahr des Projekts mit dem geöffneten Puffer bei der
+        /// Empfehlung zur Eingabe, gerechnet ohne ein Ergebnis zu schreiben (<see cref="SimulationControl.Probelauf"/>).
+        /// Heiztage nach der Heizgrenze der Eingabe, ohne sie der des Klimas
+        /// (<see cref="KlimaKennzahlen.GRADTAG_HEIZGRENZE"/>); Füllstände nur, wenn der Puffer im Lauf rechnet.
+        /// </summary>
+        private static PufferProbelaufDaten Pufferprobelauf(int idProjekt, PufferAuslegungStartDaten start, PufferAuslegungEingabeDaten ein)
+        {
+            if (start.IdPuffer is not int idPuffer)
+                return PufferProbelaufDaten.MitFehler("Ein neuer Puffer rechnet im Lauf erst, wenn er übernommen ist.");
+            PufferAuslegungErgebnisDaten e = Pufferrechnung(start, ein);
+            if (e.Zustand != PufferErgebnisZustand.Gerechnet || !(e.EmpfehlungL > 0))
+                return PufferProbelaufDaten.MitFehler(e.Grund.Length > 0 ? e.Grund : "Keine Empfehlung für den Probelauf.");
+            var r = SimulationControl.Probelauf(idProjekt, idPuffer, e.EmpfehlungL, ein.HeizgrenzeC ?? KlimaKennzahlen.GRADTAG_HEIZGRENZE, CancellationToken.None);
+            var d = new PufferProbelaufDaten
+            {
+                Erfolg = true,
+                Zeitpunkt = DateTime.Now,
+                VolumenL = r.VolumenL,
+                DauerSekunden = r.DauerSekunden,
+                Deckung = r.Deckung,
+                TwsSperrstunden = r.TwsSperrstunden,
+                KaeltesteWocheTag = r.KaeltesteWocheTag,
+                Starts = r.Starts.Select(s => new PufferProbelaufStartsDaten
+                {
+                    Erzeuger = s.Erzeuger, Rang1 = s.Rang1, AusReihe = true, StartsJahr = s.StartsJahr, StartsHeizperiode = s.StartsHeiztage,
+                    StartsJeTag = r.Heiztage > 0 ? (double)s.StartsHeiztage / r.Heiztage : 0,
+                }).ToList(),
+            };
+            if (r.Fuellstand is { } f)
+            {
+                int[] anfang = new int[12], ende = new int[12];
+                new Init().Monatswerte_berechnen(anfang, ende);
+                d.Monate = Enumerable.Range(0, 12).Select(m => f.Skip(anfang[m]).Take(ende[m] - anfang[m] + 1).ToArray())
+                    .Select((w, m) => new PufferProbelaufMonatDaten(m + 1, w.Min(), w.Average(), w.Max())).ToList();
+                if (r.KaeltesteWocheTag > 0)
+                {
+                    double[] woche = f.Skip((r.KaeltesteWocheTag - 1) * 24).Take(7 * 24).ToArray();
+                    (d.WocheMin, d.WocheMittel, d.WocheMax) = (woche.Min(), woche.Average(), woche.Max());
+                }
+            }
+            return d;
         }
     }
 }

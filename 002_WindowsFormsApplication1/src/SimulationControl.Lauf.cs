@@ -34,8 +34,11 @@ namespace WindowsFormsApplication1
         /// </summary>
         /// <returns>Die Id des neuen Ergebnisses; 0 ohne gültiges Projekt.</returns>
         public int Rechnen(int idProjekt, Action<double?, string> fortschritt, CancellationToken abbruch)
+            => idProjekt <= 0 ? 0 : ErgebnisSchreiben(idProjekt, Laufen(idProjekt, fortschritt, abbruch));
+
+        /// <summary>Rechnet das Jahr wie <see cref="Rechnen"/>, ohne etwas zu schreiben.</summary>
+        internal static Laufergebnis Laufen(int idProjekt, Action<double?, string> fortschritt, CancellationToken abbruch)
         {
-            if (idProjekt <= 0) return 0;
             abbruch.ThrowIfCancellationRequested();
             fortschritt?.Invoke(null, MyResource.Resource.SIMERG_LAUF_LAEUFT);
 
@@ -99,7 +102,7 @@ namespace WindowsFormsApplication1
             e.Strom = StromBilanzieren(strom, pv, bhkwStrom, SpeicherLesen(idProjekt), EinspeisegrenzeKw(parameter.Einspeisung, e.Pv));
             abbruch.ThrowIfCancellationRequested();
             fortschritt?.Invoke(1.0, MyResource.Resource.SIMERG_LAUF_LAEUFT);
-            return ErgebnisSchreiben(idProjekt, e);
+            return e;
         }
 
         /// <summary>

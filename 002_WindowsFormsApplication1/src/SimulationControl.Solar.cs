@@ -192,7 +192,7 @@ namespace WindowsFormsApplication1
                     Bezeichner = StilleDb.Text(r["Bezeichner"]) ?? "",
                     Verwendung = verwendung,
                 };
-                p.Init(StilleDb.Kommazahl(r["Gesamtvolumen"]), StilleDb.Zahl(r["Vorlauf"]), StilleDb.Zahl(r["Ruecklauf"]),
+                p.Init(Probevolumen(id) ?? StilleDb.Kommazahl(r["Gesamtvolumen"]), StilleDb.Zahl(r["Vorlauf"]), StilleDb.Zahl(r["Ruecklauf"]),
                     StilleDb.Kommazahl(StilleDb.Feld(r, "Bereitschaftsverluste")));
                 p.LadeleistungMax = StilleDb.Kommazahl(StilleDb.Feld(r, "Ladeleistung_Max"));
                 if (set != null) p.KlassenSetSetzen(set.Heizung, set.Brauchwasser, set.Prozess);

@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+
+namespace WindowsFormsApplication1
+{
+    public partial class SimulationControl
+    {
+        /// <summary>Das Volumen [l], mit dem ein Probelauf einen Puffer dieses Threads rechnet.</summary>
+        [ThreadStatic] private static Dictionary<int, double> _probevolumen;
+
+        /// <summary>Das Probevolumen des Puffers; <c>null</c> außerhalb eines Probelaufs.</summary>
+        private static double? Probevolumen(int idPuffer)
+            => _probevolumen != null && _probevolumen.TryGetValue(idPuffer, out double v) ? v : null;
+
+        /// <summary>
+        /// Was ein Probelauf zeigt: je Erzeuger der Kaskade seine Starts (im Jahr und an den Heiztagen,
+        /// deren Tagesmittel der Außentemperatur unter der Heizgrenze liegt), die Deckung des ersten
+        /// Erzeugers am Wärmebedarf und, wenn der Puffer im Lauf rechnet, sein Füllstand je Stunde.
+        /// </summary>
+        internal sealed class Probelaufergebnis
+        {
+            public double VolumenL;
+            public double DauerSekunden;
+            public List<(string Erzeuger, bool Rang1, int StartsJahr, int StartsHeiztage)> Starts = new();
+            public int Heiztage;
+            public double? Deckung;
+            /// <summary>Füllstand je Stunde als Anteil der Kapazität; <c>null</c>, wenn der Puffer nicht im Lauf rechnet.</summary>
+            public double[] Fuellstand;
+            /// <summary>Der erste Tag (1 …) der sieben Tage mit dem tiefsten Mittel der Außentemperatur; 0 ohne Klima.</summary>
+            public int KaeltesteWocheTag;
+            public int? TwsSperrstunden;
+        }
+
+        /// <summary>
+        /// Rechnet das Jahr des Projekts mit dem Puffer <paramref name="idPuffer"/> bei
+        /// <paramref name="volumenL"/> Litern (<see cref="Laufen"/>), ohne ein Ergebnis zu schreiben.
+        /// Der Puffer rechnet im Lauf, wo er ihn hat: als Speicher des Solarüberschusses.
+        /// </summary>
+        internal static Probelaufergebnis Probelauf(int idProjekt, int idPuffer, double volumenL, double heizgrenzeC, CancellationToken abbruch)
+        {
+            var uhr = Stopwatch.StartNew();
+            Dictionary<int, double> vorher = _probevolumen;
+            _probevolumen = new Dictionary<int, double> { [idPuffer] = volumenL };
+            Laufergebnis e;
+            try { e = Laufen(idProjekt, null, abbruch); }
+            finally { _probevolumen = vorher; }
+
+            var klima = GebaeudeBedarfCtrl.Klimastunden(KlimaregionLesen(idProjekt));
+            int tage = STUNDEN_JAHR / 24;
+            var tagesmittel = new double[tage];
+            for (int t = 0; t < tage; t++)
+                tagesmittel[t] = klima != null && klima.Count >= (t + 1) * 24 ? Enumerable.Range(t * 24, 24).Average(h => klima[h].Außen_Temp) : double.NaN;
+            bool[] heiztag = tagesmittel.Select(m => m < heizgrenzeC).ToArray();
+
+            var r = new Probelaufergebnis { VolumenL = volumenL, Heiztage = heiztag.Count(x => x) };
+            var erzeuger = e.Anlagen.Where(a => a.Schluessel != "HEIZSTAB").ToList();
+            double bedarf = e.Bedarf.Sum(k => k.Sum());
+            for (int i = 0; i < erzeuger.Count; i++)
+            {
+                double[] w = erzeuger[i].Waerme;
+                int imJahr = 0, anHeiztagen = 0;
+                for (int h = 0; h < STUNDEN_JAHR; h++)
+                {
+                    if (!(w[h] > 0) || h > 0 && w[h - 1] > 0) continue;
+                    imJahr++;
+                    if (heiztag[Math.Min(h / 24, tage - 1)]) anHeiztagen++;
+                }
+                r.Starts.Add((erzeuger[i].Bezeichner, i == 0, imJahr, anHeiztagen));
+                if (i == 0 && bedarf > 0) r.Deckung = w.Sum() / bedarf;
+            }
+            SimulationPufferspeicher p = e.Solar?.Puffer.FirstOrDefault(x => x.ID_Pufferspeicher == idPuffer);
+            if (p != null && p.Q_max > 0)
+            {
+                r.Fuellstand = p.SOC_stuendlich.Select(soc => soc / p.Q_max).ToArray();
+                if (p.IstTrinkwasserspeicher) r.TwsSperrstunden = p.TwsGesperrtStunden;
+            }
+            if (tagesmittel.All(m => !double.IsNaN(m)))
+                r.KaeltesteWocheTag = Enumerable.Range(0, tage - 6).OrderBy(t => tagesmittel.Skip(t).Take(7).Average()).First() + 1;
+            r.DauerSekunden = uhr.Elapsed.TotalSeconds;
+            return r;
+        }
+    }
+}
