@@ -29,11 +29,11 @@ public class WaermepumpeKopplungGabenTests
         Assert.True(d.KopplungGeladen);
         Assert.False(d.KopplungAktiv);
 
+        static void Koppeln(EPOS.UI.Dialoge.Waermepumpe.WaermepumpeAnlageDaten d) =>
+            (d.KopplungAktiv, d.KopplungFuehrung, d.KopplungWaermeziel, d.KopplungKaelteziel) = (true, "WAERME", "Heizkreis", "Raumkuehlung");
+
         // Eine Luft-Wasser-Wärmepumpe ohne Mehrleiter koppelt nicht; nichts wird geschrieben.
-        d.KopplungAktiv = true;
-        d.KopplungFuehrung = "WAERME";
-        d.KopplungWaermeziel = "Heizkreis";
-        d.KopplungKaelteziel = "Raumkuehlung";
+        Koppeln(d);
         d.Vorlauf = 40;
         var abgelehnt = parameter.WaermepumpeKonfigurationSpeichern!(10, d);
         Assert.Equal((false, Resource.KWN_MSG_LUFTWASSER_UNVERTRAEGLICH), (abgelehnt.Ok, abgelehnt.Meldung));
@@ -43,10 +43,7 @@ public class WaermepumpeKopplungGabenTests
         WaermepumpeMehrleiterWerte.Schreiben("Tab_WP", 2, true);
         d = parameter.WaermepumpeKonfigurationLaden(10);
         Assert.True(d.Mehrleiter);
-        d.KopplungAktiv = true;
-        d.KopplungFuehrung = "WAERME";
-        d.KopplungWaermeziel = "Heizkreis";
-        d.KopplungKaelteziel = "Raumkuehlung";
+        Koppeln(d);
         d.KuehlVorlauf = 18;
         Assert.True(parameter.WaermepumpeKonfigurationSpeichern(10, d).Ok);
         var neu = parameter.WaermepumpeKonfigurationLaden(10);
