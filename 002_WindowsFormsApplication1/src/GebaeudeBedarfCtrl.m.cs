@@ -37,8 +37,9 @@ namespace WindowsFormsApplication1
             {
                 lauf = Zonenlauf.Laufen(new ZonenEingang(eingaenge), 0, g.ID_Gebaeude);
             }
-            catch (GebaeudeModellException)
+            catch (GebaeudeModellException ex)
             {
+                ergebnis.Grund = ex.Message;
                 return ergebnis;
             }
             ergebnis.Erfolgreich = true;

@@ -11,6 +11,9 @@ namespace WindowsFormsApplication1
         /// <summary>Ob der Lauf gerechnet hat; sonst gilt keiner der Werte.</summary>
         public bool Erfolgreich;
 
+        /// <summary>Warum der Lauf nicht gerechnet hat (die Meldung des Gebäudemodells); sonst leer.</summary>
+        public string Grund = "";
+
         /// <summary>Der Name des Gebäudes.</summary>
         public string Name;
 

@@ -23,9 +23,10 @@ namespace WindowsFormsApplication1
         public IReadOnlyDictionary<string, object> GebaeudeSeiteGaben(int idProjekt)
         {
             if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(GebaeudeStammCtrl.TABLE_PROJ)) return null!;
-            return new Dictionary<string, object>
+            List<GebaeudeProjektZeile> zeilen = GebaeudeZeilen(idProjekt);
+            var gaben = new Dictionary<string, object>
             {
-                [nameof(GebaeudeDialog.Zeilen)] = GebaeudeZeilen(idProjekt),
+                [nameof(GebaeudeDialog.Zeilen)] = zeilen,
                 [nameof(GebaeudeDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)GebaeudeStammCtrl.Katalogfilterzeilen,
                 [nameof(GebaeudeDialog.ZeileAnlegen)] = (Func<GebaeudeProjektZeile, string?>)(z => GebaeudeAnlegen(idProjekt, z)),
                 [nameof(GebaeudeDialog.KlimaregionGaben)] = (Func<GebaeudeKlimaregionWeg>)(() => GebaeudeKlimaregion(idProjekt)),
@@ -62,6 +63,8 @@ namespace WindowsFormsApplication1
                 [nameof(GebaeudeDialog.ImportGaben)] = (Func<GebaeudeImportweg?>)(() => GebaeudeEinfuhr(idProjekt)),
                 [nameof(GebaeudeDialog.ExportGaben)] = (Func<GebaeudeProjektZeile, bool, IReadOnlyDictionary<string, object>?>)GebaeudeAusfuhr,
             };
+            GebaeudeListengaben(gaben, idProjekt, zeilen);
+            return gaben;
         }
 
         /// <summary>Die Gebäude des Projekts als Zeilen der Projektliste (nach Id), jede mit ihrer Projektkopie.</summary>

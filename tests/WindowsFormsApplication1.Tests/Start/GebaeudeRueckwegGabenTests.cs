@@ -1,0 +1,83 @@
+using EPOS.UI.Dialoge.Bedarf;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Gaben der Gebäudeliste aus der Projektquelle auf neuer Datenbank: der Rückweg einer Projektkopie in
+/// den Katalog (neu unter freiem Namen, dann über den Ursprung), der Löschhinweis und das Speichern der Liste.
+/// </summary>
+[Collection("Datenbank")]
+public class GebaeudeRueckwegGabenTests
+{
+    private static object? Skalar(string sql) => DataRepository.ExecuteScalar(sql);
+
+    [Fact]
+    public void Rueckweg_legt_neuen_Satz_an_und_ueberschreibt_dann_den_Ursprung_mit_Werten_und_Zonen()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Haus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"Flaeche\", \"ReadOnly\") VALUES ('Buero Nord', 500, 0)");
+        var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
+        var zeile = ((Func<string, GebaeudeProjektZeile?>)seite[nameof(GebaeudeDialog.StammSatz)])("Buero Nord")!;
+        // Die Projektkopie bekommt eine andere Fläche und eine Zone.
+        DataRepository.ExecuteNonQuery($"UPDATE \"Tab_Gebaeude\" SET \"Nutzflaeche\" = 640 WHERE \"ID\" = {zeile.IdZ}");
+        DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\") VALUES ({zeile.IdZ}, 'Flur', 40)");
+
+        var vorschau = ((Func<GebaeudeProjektZeile, GebaeudeRueckwegVorschau?>)seite[nameof(GebaeudeDialog.RueckwegVorschau)])(zeile)!;
+        Assert.Equal(("Buero Nord", Rueckwegabsage.Keine, "Buero Nord (2)"), (vorschau.NameUrsprung, vorschau.Ueberschreiben, vorschau.Namensvorschlag));
+        Assert.Contains(vorschau.Abweichungen, a => a.Spalte == "Flaeche" && a.Ursprung == "500" && a.Projekt == "640");
+        Assert.Equal(new GebaeudeKindzahl("Zonen", 1, 0), vorschau.Kindzeilen.Single());
+        // Ein Name, den der Katalog führt, ist belegt, gleich welcher Schreibung.
+        Assert.True(((Func<string, bool>)seite[nameof(GebaeudeDialog.RueckwegNameBelegt)])("buero nord"));
+
+        var rueckweg = (Func<GebaeudeProjektZeile, bool, string?, GebaeudeDbUebernahme?>)seite[nameof(GebaeudeDialog.Rueckweg)];
+        var neu = rueckweg(zeile, false, vorschau.Namensvorschlag)!;
+        Assert.True(neu.Ok, neu.Meldung);
+        int idNeu = Convert.ToInt32(Skalar("SELECT \"ID\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"Gebaeudename\" = 'Buero Nord (2)'"));
+        Assert.Equal(640.0, Convert.ToDouble(Skalar($"SELECT \"Flaeche\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"ID\" = {idNeu}")));
+        Assert.Equal("Flur", Skalar($"SELECT \"Bezeichner\" FROM \"Tab_Zone_STAMM\" WHERE \"ID_Gebaeude\" = {idNeu}"));
+        // Die Kopie zeigt jetzt auf den neuen Satz; der alte bleibt, wie er war.
+        Assert.Equal((long)idNeu, Skalar($"SELECT \"ID_Stamm\" FROM \"Tab_Gebaeude\" WHERE \"ID\" = {zeile.IdZ}"));
+        Assert.Equal(500.0, Convert.ToDouble(Skalar("SELECT \"Flaeche\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"Gebaeudename\" = 'Buero Nord'")));
+
+        // Überschreiben trifft den Ursprung: seine Zonen folgen der Kopie ganz, ohne Doppel.
+        DataRepository.ExecuteNonQuery($"UPDATE \"Tab_Gebaeude\" SET \"Nutzflaeche\" = 700 WHERE \"ID\" = {zeile.IdZ}");
+        var ueber = rueckweg(zeile, true, null)!;
+        Assert.Equal((true, "Buero Nord (2)"), (ueber.Ok, ueber.Name));
+        Assert.Equal(700.0, Convert.ToDouble(Skalar($"SELECT \"Flaeche\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"ID\" = {idNeu}")));
+        Assert.Equal(1L, Skalar($"SELECT COUNT(*) FROM \"Tab_Zone_STAMM\" WHERE \"ID_Gebaeude\" = {idNeu}"));
+
+        // Ein ausgelieferter Ursprung wird nicht überschrieben.
+        DataRepository.ExecuteNonQuery($"UPDATE \"Tab_Gebaeude_STAMM\" SET \"ReadOnly\" = 1 WHERE \"ID\" = {idNeu}");
+        Assert.False(rueckweg(zeile, true, null)!.Ok);
+        Assert.Equal(700.0, Convert.ToDouble(Skalar($"SELECT \"Flaeche\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"ID\" = {idNeu}")));
+    }
+
+    [Fact]
+    public void Liste_speichern_loescht_entfernte_Gebaeude_mit_Zonen_und_der_Loeschhinweis_zaehlt_Kopien()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Haus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"ReadOnly\") VALUES ('Halle', 0)");
+        var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
+        var stamm = (Func<string, GebaeudeProjektZeile?>)seite[nameof(GebaeudeDialog.StammSatz)];
+        var zeilen = (List<GebaeudeProjektZeile>)seite[nameof(GebaeudeDialog.Zeilen)];
+        GebaeudeProjektZeile a = stamm("Halle")!, b = stamm("Halle")!;
+        zeilen.Add(a);
+        zeilen.Add(b);
+        var hinweis = (Func<string, string>)seite[nameof(GebaeudeDialog.KatalogLoeschhinweis)];
+        Assert.NotEqual("", hinweis("Halle"));
+        Assert.Equal("", hinweis("Unbekannt"));
+        int idZone = Convert.ToInt32(Skalar($"INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\", \"Bezeichner\") VALUES ({b.IdZ}, 'Z') RETURNING \"ID\""));
+        DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"Bezeichner\") VALUES ({idZone}, 'Wand')");
+
+        // Der Dialog nimmt die Zeile aus seiner Liste; Speichern löscht ihr Gebäude samt Zonen und Bauteilen.
+        zeilen.Remove(b);
+        Assert.Equal("", ((Func<string>)seite[nameof(GebaeudeDialog.ListeSpeichern)])());
+        Assert.Equal(((long)a.IdZ, 0L, 0L), (Skalar("SELECT GROUP_CONCAT(\"ID\") FROM \"Tab_Gebaeude\"") is string s ? long.Parse(s) : -1,
+            Skalar("SELECT COUNT(*) FROM \"Tab_Zone\""), Skalar("SELECT COUNT(*) FROM \"Tab_Bauteil\"")));
+    }
+}
