@@ -43,6 +43,7 @@ namespace WindowsFormsApplication1
             BedarfskatalogErgaenzen(art, gaben);
             if (art is BedarfsArt.Stromverbraucher or BedarfsArt.Kaelte && !gaben.ContainsKey(nameof(BedarfsProfileDialog.Aufnehmen)) && idProjekt > 0)
                 gaben[nameof(BedarfsProfileDialog.Aufnehmen)] = (Func<string, BedarfsProfilZeile>)(name => StromverbraucherAufnehmen(idProjekt, name, art));
+            BedarfsseiteMitKalenderUndWeg(art, idProjekt, gaben);
         }
 
         /// <summary>
