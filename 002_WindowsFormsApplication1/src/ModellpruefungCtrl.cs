@@ -707,13 +707,13 @@ public sealed class ModellpruefungCtrl
     internal Modellpruefstand? Lesen()
     {
         DataTable t = DataRepository.GetDataTable("""
-            SELECT g.*, z."ID_Projekt" AS "MP_Projekt"
-            FROM "Tab_Gebaeude" g INNER JOIN "Z_ProjektGebaeude" z ON z."ID" = g."ID_ProjektGebaeude"
+            SELECT g.*, COALESCE(z."ID_Projekt", g."ID_Projekt") AS "MP_Projekt"
+            FROM "Tab_Gebaeude" g LEFT JOIN "Z_ProjektGebaeude" z ON z."ID" = g."ID_ProjektGebaeude"
             WHERE g."ID" = ?
             """, new DbParam("@g", IdGebaeude));
-        // A missing building, or one without a project link, gives null, and all callers report
-        // this.
-        if (t.Rows.Count == 0) return null;
+        // A missing building, or one without a project (neither a link in Z_ProjektGebaeude nor
+        // its own ID_Projekt), gives null, and all callers report this.
+        if (t.Rows.Count == 0 || t.Rows[0]["MP_Projekt"] is DBNull) return null;
         DataRow r = t.Rows[0];
 
         Modellpruefstand s = new()

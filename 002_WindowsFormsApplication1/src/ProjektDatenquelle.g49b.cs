@@ -51,6 +51,69 @@ namespace WindowsFormsApplication1
             gaben[nameof(GebaeudeDialog.InDbUebernehmen)] = (Func<GebaeudeProjektZeile, string?, GebaeudeDbUebernahme?>)((z, name) => GebaeudeRueckweg(idProjekt, z, false, name));
             gaben[nameof(GebaeudeDialog.InDbVorschlag)] = (Func<GebaeudeProjektZeile, string?>)(z => z == null ? null : FreierGebaeudename(z.Name));
             gaben[nameof(GebaeudeDialog.RueckwegNameBelegt)] = (Func<string, bool>)GebaeudenameBelegt;
+            if (DataRepository.TabelleVorhanden(BaustoffabgleichCtrl.TABLE))
+                gaben[nameof(GebaeudeDialog.BaustoffzuordnungenGaben)] = (Func<IReadOnlyDictionary<string, object>?>)(() => Baustoffzuordnungen(idProjekt));
+            // Eine Prüfung je Gebäude, solange die Seite offen ist: sie merkt sich, was zurückgenommen werden kann.
+            var pruefungen = new Dictionary<int, ModellpruefungCtrl>();
+            gaben[nameof(GebaeudeDialog.ModellpruefungGaben)] = (Func<GebaeudeProjektZeile, ModellpruefungWeg?>)(z =>
+            {
+                if (z == null || z.IdZ <= 0 || GebaeudeStammCtrl.LiesProjektkopie(z.IdZ) is not { } g || g.ID_Projekt != idProjekt) return null;
+                if (!pruefungen.TryGetValue(z.IdZ, out ModellpruefungCtrl? ctrl)) pruefungen[z.IdZ] = ctrl = new ModellpruefungCtrl(z.IdZ);
+                return Modellpruefungsweg(ctrl, z.Name ?? "");
+            });
+        }
+
+        /// <summary>
+        /// Die Gaben des Dialogs der Baustoffzuordnungen des Projekts (<c>Tab_Baustoffzuordnung</c>): je
+        /// Materialname der Baustoff des Katalogs, dem er zugeordnet ist, und das Entfernen gemerkter Zeilen.
+        /// Einen Zeitpunkt führt die Tabelle nicht.
+        /// </summary>
+        private static IReadOnlyDictionary<string, object> Baustoffzuordnungen(int idProjekt)
+        {
+            bool stamm = DataRepository.TabelleVorhanden("Tab_Baustoff_STAMM");
+            DataTable t = DataRepository.GetDataTable("SELECT z.\"ID\", z.\"Materialname\", " + (stamm ? "s.\"Bezeichner\"" : "''")
+                + " FROM \"Tab_Baustoffzuordnung\" z" + (stamm ? " LEFT JOIN \"Tab_Baustoff_STAMM\" s ON s.\"ID\" = z.\"ID_Baustoff\"" : "")
+                + " WHERE z.\"ID_Projekt\" = ? ORDER BY z.\"Materialname\", z.\"ID\"", new DbParam("?", idProjekt));
+            return new Dictionary<string, object>
+            {
+                [nameof(BaustoffzuordnungenDialog.Zeilen)] = t.Rows.Cast<DataRow>()
+                    .Select(r => new BaustoffzuordnungZeile(Text(r[0]), Text(r[1]), Text(r[2]), "")).ToList(),
+                [nameof(BaustoffzuordnungenDialog.Entfernen)] = (Func<IReadOnlyList<string>, string?>)(schluessel =>
+                {
+                    using DbVorgang v = DataRepository.Vorgang();
+                    foreach (string s in schluessel ?? Array.Empty<string>())
+                        if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out int id))
+                            v.Ausfuehren("DELETE FROM \"Tab_Baustoffzuordnung\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", id), new DbParam("?", idProjekt));
+                    v.Commit();
+                    return null;
+                }),
+            };
+        }
+
+        /// <summary>
+        /// Der Weg des Prüfungsblatts über die Modellprüfung <see cref="ModellpruefungCtrl"/> eines Gebäudes:
+        /// Prüfen, Übernehmen (je Gruppe, alle, eine Auswahl), Verwerfen einer Auswahl, Zurücknehmen und das
+        /// Eintragen der U-Herkunft. Nordrichtung, Schnellzuordnung und fehlende Bauteile führt er nicht.
+        /// </summary>
+        private static ModellpruefungWeg Modellpruefungsweg(ModellpruefungCtrl ctrl, string name)
+        {
+            ModellpruefungStand? Stand(Modellpruefergebnis? e) => e == null ? null : new ModellpruefungStand(e.Status, ModellpruefungCtrl.Statusname(e.Status),
+                e.Gruppen.Select(g => new ModellpruefungGruppenzeile(g.Gruppe, ModellpruefungCtrl.Gruppenname(g.Gruppe), g.Ampel, g.Anzahl, g.Vorschlaege,
+                    g.Sprungziel, ctrl.KannZuruecknehmen(g.Gruppe), g.Befunde.Select(b => new ModellpruefungBefundzeile(b.Text, b.Ampel, "",
+                        b.Vorschlag?.Text ?? "", b.IdZone, b.IdBauteil) { Code = b.Code ?? "" }).ToList())).ToList());
+            ModellpruefungAusgang Ausgang(Uebernahmeergebnis u) => new(u.Ok, u.Meldung ?? "", Stand(u.Neu)!);
+            Func<Modellbefund, bool> In(ModellpruefungAuswahl a) => b => a.Enthaelt(b.IdZone, b.IdBauteil);
+            return new ModellpruefungWeg
+            {
+                Gebaeudename = name,
+                Pruefen = () => Stand(ctrl.Pruefen())!,
+                Uebernehmen = g => Ausgang(ctrl.Uebernehmen(g)),
+                AlleUebernehmen = () => Ausgang(ctrl.AlleUebernehmen()),
+                Zuruecknehmen = g => Ausgang(ctrl.Zuruecknehmen(g)),
+                UebernehmenAuswahl = a => Ausgang(ctrl.Uebernehmen(a.Gruppe, In(a))),
+                VerwerfenAuswahl = a => Ausgang(ctrl.Verwerfen(a.Gruppe, In(a))),
+                UHerkunftSetzen = vonHand => Ausgang(ctrl.UHerkunftSetzen(vonHand)),
+            };
         }
 
         /// <summary>

@@ -56,6 +56,33 @@ public class GebaeudeRueckwegGabenTests
     }
 
     [Fact]
+    public void Modellpruefung_prueft_die_Projektkopie_der_Liste_und_die_Baustoffzuordnungen_lassen_sich_entfernen()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Haus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"Flaeche\", \"ReadOnly\") VALUES ('Halle', 500, 0)");
+        var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
+        var zeile = ((Func<string, GebaeudeProjektZeile?>)seite[nameof(GebaeudeDialog.StammSatz)])("Halle")!;
+
+        // Die Kopie der Liste führt ihr Projekt selbst (ohne Z_ProjektGebaeude); geprüft wird sie trotzdem.
+        var weg = ((Func<GebaeudeProjektZeile, ModellpruefungWeg?>)seite[nameof(GebaeudeDialog.ModellpruefungGaben)])(zeile)!;
+        var stand = weg.Pruefen()!;
+        Assert.Equal(Enum.GetValues<Pruefgruppe>().Length, stand.Gruppen.Count);
+        Assert.Contains(stand.Gruppen.SelectMany(g => g.Befunde), b => b.Ampel == Pruefampel.Rot);
+        var ausgang = weg.AlleUebernehmen();
+        Assert.NotNull(ausgang.Stand);
+
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Baustoff_STAMM\" (\"ID\", \"Bezeichner\") VALUES (3, 'Kalksandstein')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Baustoffzuordnung\" (\"ID_Projekt\", \"ID_Baustoff\", \"Materialname\") VALUES (7, 3, 'KS 1.8'), (8, 3, 'fremd')");
+        var zuordnungen = ((Func<IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.BaustoffzuordnungenGaben)])()!;
+        var z = ((IReadOnlyList<BaustoffzuordnungZeile>)zuordnungen[nameof(BaustoffzuordnungenDialog.Zeilen)]).Single();
+        Assert.Equal(("KS 1.8", "Kalksandstein"), (z.Materialname, z.Baustoff));
+        Assert.Null(((Func<IReadOnlyList<string>, string?>)zuordnungen[nameof(BaustoffzuordnungenDialog.Entfernen)])(new[] { z.Schluessel }));
+        Assert.Equal(1L, Skalar("SELECT COUNT(*) FROM \"Tab_Baustoffzuordnung\""));
+    }
+
+    [Fact]
     public void Liste_speichern_loescht_entfernte_Gebaeude_mit_Zonen_und_der_Loeschhinweis_zaehlt_Kopien()
     {
         using var db = new TestDatenbank();
