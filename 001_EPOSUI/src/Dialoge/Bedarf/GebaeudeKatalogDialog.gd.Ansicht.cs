@@ -199,6 +199,10 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
                 b.AddComponentParameter(74, "Beschriftungen", Beschriftungen);
                 b.AddComponentParameter(75, "Prueftexte", _prueftexte);
                 b.AddComponentParameter(76, "ZonenTexte", ZonenTexte);
+                // Im Importzustand übernimmt der Planlauf das gewählte Profil einer Zone; sonst fragt die Zone selbst.
+                if (IstImportzustand) b.AddComponentParameter(78, "ProfilGewaehlt", EventCallback.Factory.Create<(int, long)>(this, ImportProfilGewaehlt));
+                // Hat eine Zone das Profil in ihre Konditionierung übernommen, baut sich die Nutzung beim nächsten Öffnen frisch auf.
+                b.AddComponentParameter(79, "KonditionierungGeaendert", EventCallback.Factory.Create<int>(this, _ => { _nutzungFassung++; BereichGeaendert(); }));
                 b.AddComponentReferenceCapture(77, HuelleBereichSetzen);
                 b.CloseComponent();
                 break;
@@ -274,6 +278,7 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
                 b.AddComponentParameter(144, "ZonenTexte", ZonenTexte);
                 b.AddComponentParameter(145, "ZonendialogTexte", ZonenDialogTexte);
                 b.AddComponentParameter(146, "EntprellungMs", EntprellungMs);
+                b.AddComponentParameter(148, "InDenKalender", EventCallback.Factory.Create(this, InDenKalenderUebernehmen));
                 b.AddComponentReferenceCapture(147, AnlageBereichSetzen);
                 b.CloseComponent();
                 break;
