@@ -44,6 +44,8 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.BrauchwasserGaben)] = (Func<IReadOnlyDictionary<string, object>?>)(() => Brauchwasserblatt(idProjekt)?.ProfileVerwalten()),
                     [nameof(GebaeudeKatalogDialog.BrauchwasserstandLaden)] = (Func<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BrauchwasserstandDaten?>)(() => Brauchwasserstand(idProjekt)),
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
+                    // Nach einer Prüfung, die die Projektkopie geändert hat (etwa das Feiertagsland), liest der Editor sie neu.
+                    [nameof(GebaeudeKatalogDialog.GebaeudeNeulesen)] = (Func<GebaeudeKatalogDaten>)(() => GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name, Beschreibung = z.Beschreibung })),
                 }),
                 [nameof(GebaeudeDialog.KatalogGaben)] = (Func<string, IReadOnlyDictionary<string, object>?>)(name => new Dictionary<string, object>
                 {

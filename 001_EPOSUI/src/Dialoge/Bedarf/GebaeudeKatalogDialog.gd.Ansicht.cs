@@ -199,8 +199,8 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
                 b.AddComponentParameter(74, "Beschriftungen", Beschriftungen);
                 b.AddComponentParameter(75, "Prueftexte", _prueftexte);
                 b.AddComponentParameter(76, "ZonenTexte", ZonenTexte);
-                // Im Importzustand übernimmt der Planlauf das gewählte Profil einer Zone; sonst fragt die Zone selbst.
-                if (IstImportzustand) b.AddComponentParameter(78, "ProfilGewaehlt", EventCallback.Factory.Create<(int, long)>(this, ImportProfilGewaehlt));
+                // Im Importzustand mit Profilweg übernimmt der Planlauf das gewählte Profil einer Zone; sonst fragt die Zone selbst.
+                if (IstImportzustand && ZonenProfilWeg != null) b.AddComponentParameter(78, "ProfilGewaehlt", EventCallback.Factory.Create<(int, long)>(this, ImportProfilGewaehlt));
                 // Hat eine Zone das Profil in ihre Konditionierung übernommen, baut sich die Nutzung beim nächsten Öffnen frisch auf.
                 b.AddComponentParameter(79, "KonditionierungGeaendert", EventCallback.Factory.Create<int>(this, _ => { _nutzungFassung++; BereichGeaendert(); }));
                 b.AddComponentReferenceCapture(77, HuelleBereichSetzen);
