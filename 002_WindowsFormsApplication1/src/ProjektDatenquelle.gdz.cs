@@ -22,12 +22,12 @@ namespace WindowsFormsApplication1
                 return new ZapfprofilOeffnung { Grund = MyResource.Resource.GBW_SPERRE_VERWALTEN };
             return new ZapfprofilOeffnung
             {
-                Gaben = new Dictionary<string, object>
+                Gaben = ProfilsatzGaben(new Dictionary<string, object>
                 {
                     [nameof(ZapfprofilDialog.Daten)] = ZapfprofilSatz(idProjekt),
                     [nameof(ZapfprofilDialog.StartAnker)] = anker ?? "",
                     [nameof(ZapfprofilDialog.Vorschau)] = (Func<ZapfprofilEingabeDaten, ZapfprofilVorschauDaten>)ZapfprofilVorschau,
-                },
+                }, idProjekt),
                 Uebernehmen = e => ZapfprofilZonenSchreiben(idProjekt, e.Eingabe),
             };
         };
