@@ -120,6 +120,7 @@ namespace WindowsFormsApplication1
                 };
             }),
             ["Pruefen"] = (Func<BauteilaufbauDaten, string?>)(d => BauteilaufbauCtrl.Pruefen(Aufbaumodell(d))),
+            [nameof(BauteilaufbauDialog.Katalogpruefung)] = (Func<KatalogpruefungDaten?>)Bauteilkatalogpruefliste,
             ["Loeschen"] = (Func<int, BauteilaufbauSpeicherErgebnis>)(id =>
             {
                 BauteilaufbauCtrl.Ergebnis e = new BauteilaufbauCtrl().KatalogLoeschen(id);
