@@ -42,6 +42,7 @@ namespace WindowsFormsApplication1
                     Task.Run(() => GanglinienDatei.Vorschau(pfad, o, GanglinienImportFormat.Ganglinie))),
                 ["VerwendungSetzen"] = (Func<string, string, bool>)WaermebedarfVerwendungSetzen,
                 ["CsvSpeichern"] = (Func<Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
+                [nameof(EPOS.UI.Dialoge.Bedarf.WaermebedarfAdminDialog.MitSystemOeffnen)] = (Func<string, Task<bool>>)(pfad => Task.FromResult(MitSystemOeffnen(pfad))),
             };
         }
 
