@@ -296,6 +296,7 @@ namespace WindowsFormsApplication1
             }
             foreach (BedarfsProfilZeile z in zeilen.Where(z => art == BedarfsArt.Prozesswaerme && z.TemperaturGeaendert))
                 if (ProzesswaermeStammCtrl.ProjektTemperaturSetzen(z.IdStamm, z.Vorlauf, z.Ruecklauf)) z.TemperaturGeaendert = false;
+            BedarfsinhalteSchreiben(art, zeilen);
             return "";
         }
 

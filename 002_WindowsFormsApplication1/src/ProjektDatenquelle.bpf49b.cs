@@ -23,6 +23,7 @@ namespace WindowsFormsApplication1
                 gaben[nameof(BedarfsProfileDialog.BetriebskalenderNeuLesen)] = (Func<IReadOnlyList<(int Nr, string Bezeichner)>>)Betriebskalenderliste;
             }
             if (idProjekt <= 0) return;
+            if (art != BedarfsArt.Stromverbraucher) BedarfsinhaltGaben(art, gaben);
             if (art == BedarfsArt.Kaelte)
                 gaben[nameof(BedarfsProfileDialog.KaelteGrafik)] = (Func<BedarfsProfilZeile, IReadOnlyList<BedarfsProfilZeile>, Kaelteprofilbilder>)((markiert, zeilen) =>
                     KaelteprofilgrafikCtrl.Rechnen(idProjekt, zeilen.Select(Grafikzeile).ToList(), Grafikzeile(markiert)));
@@ -34,6 +35,68 @@ namespace WindowsFormsApplication1
             if (BrauchwasserKaltwasserCtrl.Lesen(idProjekt) is double kalt) gaben[nameof(BedarfsProfileDialog.Kaltwassertemperatur)] = kalt;
             gaben[nameof(BedarfsProfileDialog.KaltwasserGesetzt)] = (Func<double?, string>)(wert => BrauchwasserKaltwasserCtrl.Schreiben(idProjekt, wert));
             gaben[nameof(BedarfsProfileDialog.ZapfprofilProjektzeile)] = (Func<int, BedarfsProfilZeile>)(id => Bedarfszeilen(BedarfsArt.Brauchwasser, idProjekt, id).FirstOrDefault()!);
+        }
+
+        /// <summary>
+        /// Außerhalb des Assistenten: der Inhalt der Projektkopie einer Zeile (Typ, Beschreibung, Monate, Temperaturen)
+        /// neben dem ihres Katalogsatzes, damit die Seite Abweichungen zeigt und den Inhalt bearbeiten lässt, und die
+        /// Typen der Art zur Wahl.
+        /// </summary>
+        private static void BedarfsinhaltGaben(BedarfsArt art, Dictionary<string, object> gaben)
+        {
+            var (kopie, _, _, _) = BedarfStammCtrl.ProjektTabellen(art);
+            string stamm = BedarfStammCtrl.KopfTabelle(art);
+            if (!DataRepository.TabelleVorhanden(kopie) || !DataRepository.TabelleVorhanden(stamm)) return;
+            gaben[nameof(BedarfsProfileDialog.KatalogstandLaden)] = (Action<BedarfsProfilZeile>)(z =>
+            {
+                DataRow? k = DataRepository.GetDataTable("SELECT * FROM \"" + kopie + "\" WHERE \"ID\" = ?", new DbParam("?", z.IdStamm)).Rows.Cast<DataRow>().FirstOrDefault();
+                z.Inhalt = k == null ? null : Bedarfsinhalt(k);
+                // Die Temperaturen der Zeile sind die ihrer Kopie; die Liste liest sie nur bei der Prozesswärme.
+                if (z.Inhalt != null && z.Vorlauf == null && z.Ruecklauf == null) (z.Vorlauf, z.Ruecklauf) = (z.Inhalt.Vorlauf, z.Inhalt.Ruecklauf);
+                DataRow? s = k == null ? null : DataRepository.GetDataTable("SELECT * FROM \"" + stamm + "\" WHERE \"ID\" = ? OR (\"Bezeichner\" = ? AND ? IS NULL) ORDER BY \"ID\" = ? DESC, \"ID\" LIMIT 1",
+                    new DbParam("?", StilleDb.Feld(k, "ID_Stamm") ?? DBNull.Value), new DbParam("?", Text(k["Bezeichner"])),
+                    new DbParam("?", StilleDb.Feld(k, "ID_Stamm") ?? DBNull.Value), new DbParam("?", StilleDb.Feld(k, "ID_Stamm") ?? DBNull.Value)).Rows.Cast<DataRow>().FirstOrDefault();
+                z.Stamminhalt = s == null ? null : Bedarfsinhalt(s);
+            });
+            gaben[nameof(BedarfsProfileDialog.ProjektTypen)] = (Func<IReadOnlyList<string>>)(() => Bedarfstypen(art));
+        }
+
+        /// <summary>Der Inhalt einer Kopf- oder Kopiezeile: Typ, Beschreibung, die zwölf Monate und, wo geführt, Vor- und Rücklauf.</summary>
+        private static Bedarfsinhalt Bedarfsinhalt(DataRow r) => new()
+        {
+            Typ = Text(StilleDb.Feld(r, "Typ")),
+            Beschreibung = Text(StilleDb.Feld(r, "Beschreibung")),
+            Monat = Enumerable.Range(1, 12).Select(m => Zahl(StilleDb.Feld(r, "Monat_" + m.ToString(System.Globalization.CultureInfo.InvariantCulture)) ?? DBNull.Value)).ToArray(),
+            Vorlauf = Zahl(StilleDb.Feld(r, "Vorlauf") ?? DBNull.Value),
+            Ruecklauf = Zahl(StilleDb.Feld(r, "Ruecklauf") ?? DBNull.Value),
+        };
+
+        /// <summary>
+        /// Schreibt den bearbeiteten Inhalt der Zeilen in ihre Projektkopie: Typ, Beschreibung und Monate; ein neuer
+        /// Typ bringt seine Woche aus dem Typkatalog in die Typzeile der Kopie. Danach gilt die Zeile als ungeändert.
+        /// </summary>
+        private static void BedarfsinhalteSchreiben(BedarfsArt art, IEnumerable<BedarfsProfilZeile> zeilen)
+        {
+            var (kopie, typKopie, _, bezug) = BedarfStammCtrl.ProjektTabellen(art);
+            var (typStamm, typSpalte) = BedarfStammCtrl.TypKatalog(art);
+            foreach (BedarfsProfilZeile z in zeilen.Where(z => z.InhaltGeaendert && z.Inhalt != null && z.IdStamm > 0).ToList())
+            {
+                Bedarfsinhalt i = z.Inhalt!;
+                string alterTyp = Text(DataRepository.ExecuteScalar("SELECT \"Typ\" FROM \"" + kopie + "\" WHERE \"ID\" = ?", new DbParam("?", z.IdStamm)));
+                using DbVorgang v = DataRepository.Vorgang();
+                v.Ausfuehren("UPDATE \"" + kopie + "\" SET \"Typ\" = ?, \"Beschreibung\" = ?, " + Monatsspalten().Replace("\", \"", "\" = ?, \"") + " = ? WHERE \"ID\" = ?",
+                    new[] { new DbParam("?", i.Typ ?? ""), new DbParam("?", i.Beschreibung ?? "") }
+                        .Concat(Enumerable.Range(0, 12).Select(m => new DbParam("?", (object?)i.Monat.ElementAtOrDefault(m) ?? DBNull.Value)))
+                        .Append(new DbParam("?", z.IdStamm)).ToArray());
+                if (!string.Equals(alterTyp, i.Typ, StringComparison.Ordinal) && DataRepository.TabelleVorhanden(typStamm) && DataRepository.TabelleVorhanden(typKopie)
+                    && v.Lese("SELECT * FROM \"" + typStamm + "\" WHERE \"" + typSpalte + "\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", i.Typ ?? "")).Rows.Cast<DataRow>().FirstOrDefault() is DataRow typ)
+                    v.Ausfuehren("UPDATE \"" + typKopie + "\" SET \"Typname\" = ?, " + Wochenspalten().Replace("\", \"", "\" = ?, \"") + " = ? WHERE \"" + bezug + "\" = ?",
+                        new[] { new DbParam("?", i.Typ ?? "") }
+                            .Concat(Enumerable.Range(1, 168).Select(h => new DbParam("?", StilleDb.Feld(typ, h.ToString(System.Globalization.CultureInfo.InvariantCulture)) ?? DBNull.Value)))
+                            .Append(new DbParam("?", z.IdStamm)).ToArray());
+                v.Commit();
+                z.InhaltGeaendert = false;
+            }
         }
 
         /// <summary>Die Betriebskalender (Nummer, Bezeichner) nach Bezeichner.</summary>

@@ -48,6 +48,38 @@ public class BedarfsseiteKalenderWegGabenTests
         Assert.Equal(12.0, Brauchwasser(quelle)[nameof(BedarfsProfileDialog.Kaltwassertemperatur)]);
     }
 
+    [Fact]
+    public void Inhalt_der_Projektkopie_steht_neben_dem_Katalog_und_ein_neuer_Typ_bringt_seine_Woche()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Bürohaus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltetyp_STAMM\" (\"Bezeichner\", \"1\") VALUES ('Typ A', 1), ('Typ B', 7)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltebedarf_STAMM\" (\"Bezeichner\", \"Typ\", \"Monat_1\", \"Monat_7\", \"ReadOnly\") VALUES ('Serverraum', 'Typ A', 1, 1, 0)");
+        var gaben = new ProjektDatenquelle().KaeltebedarfGaben(1)!;
+        var zeilen = (List<BedarfsProfilZeile>)gaben[nameof(BedarfsProfileDialog.Zeilen)];
+        var zeile = ((Func<string, BedarfsProfilZeile>)gaben[nameof(BedarfsProfileDialog.Aufnehmen)])("Serverraum");
+        zeilen.Add(zeile);
+        Assert.Contains("Typ B", ((Func<IReadOnlyList<string>>)gaben[nameof(BedarfsProfileDialog.ProjektTypen)])());
+
+        ((Action<BedarfsProfilZeile>)gaben[nameof(BedarfsProfileDialog.KatalogstandLaden)])(zeile);
+        Assert.Equal(("Typ A", 1.0), (zeile.Stamminhalt!.Typ, zeile.Stamminhalt.Monat[0]!.Value));
+        Assert.False(Katalogabweichung.Vergleichen(zeile.Stamminhalt, zeile.Inhalt!, true, false).Weicht);
+
+        // Der Dialog übernimmt einen bearbeiteten Inhalt in die Zeile; Speichern schreibt ihn in die Kopie.
+        zeile.Inhalt!.Typ = "Typ B";
+        zeile.Inhalt.Monat[0] = 5;
+        zeile.InhaltGeaendert = true;
+        Assert.Equal("", ((Func<string>)gaben[nameof(BedarfsProfileDialog.Speichern)])());
+        Assert.Equal(("Typ B", 5.0), ((string)Skalar("SELECT \"Typ\" FROM \"Tab_Kaeltebedarf\"")!, Convert.ToDouble(Skalar("SELECT \"Monat_1\" FROM \"Tab_Kaeltebedarf\""))));
+        Assert.Equal(7.0, Convert.ToDouble(Skalar("SELECT \"1\" FROM \"Tab_Kaeltetyp\" WHERE \"ID_Projekt\" = 1")));
+        Assert.False(zeile.InhaltGeaendert);
+        // Wieder gelesen weicht die Kopie vom Katalog ab.
+        var wieder = ((List<BedarfsProfilZeile>)new ProjektDatenquelle().KaeltebedarfGaben(1)![nameof(BedarfsProfileDialog.Zeilen)]).Single();
+        ((Action<BedarfsProfilZeile>)gaben[nameof(BedarfsProfileDialog.KatalogstandLaden)])(wieder);
+        Assert.True(Katalogabweichung.Vergleichen(wieder.Stamminhalt!, wieder.Inhalt!, true, false).Weicht);
+    }
+
     private static IReadOnlyDictionary<string, object> Brauchwasser(ProjektDatenquelle quelle) =>
         ProjektDatenquelle.Brauchwasserblatt(1)!.ProfileVerwalten!()!;
 }
