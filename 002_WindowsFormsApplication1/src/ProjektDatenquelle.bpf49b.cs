@@ -59,6 +59,30 @@ namespace WindowsFormsApplication1
                 z.Stamminhalt = s == null ? null : Bedarfsinhalt(s);
             });
             gaben[nameof(BedarfsProfileDialog.ProjektTypen)] = (Func<IReadOnlyList<string>>)(() => Bedarfstypen(art));
+            // Der Vergleich stellt Projektzeile und Katalogsatz mit denselben Angaben nebeneinander.
+            gaben[nameof(BedarfsProfileDialog.VergleichsparameterProjekt)] = (Func<BedarfsProfilZeile, IReadOnlyList<Parameterwert>>)(z =>
+                Vergleichswerte(DataRepository.GetDataTable("SELECT * FROM \"" + kopie + "\" WHERE \"ID\" = ?", new DbParam("?", z.IdStamm)).Rows.Cast<DataRow>()
+                    .Select(Bedarfsinhalt).FirstOrDefault(), z.Summe));
+            gaben[nameof(BedarfsProfileDialog.Vergleichsparameter)] = (Func<string, IReadOnlyList<Parameterwert>>)(name =>
+                DataRepository.GetDataTable("SELECT * FROM \"" + stamm + "\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", name ?? "")).Rows.Cast<DataRow>()
+                    .Select(r => Vergleichswerte(Bedarfsinhalt(r), Katalogsumme(r))).FirstOrDefault() ?? new List<Parameterwert>());
+        }
+
+        /// <summary>Die Angaben eines Inhalts für den Vergleich: Typ, Beschreibung, Jahressumme und die Monate [MWh].</summary>
+        private static IReadOnlyList<Parameterwert> Vergleichswerte(Bedarfsinhalt? inhalt, double summe)
+        {
+            var werte = new List<Parameterwert>();
+            if (inhalt == null) return werte;
+            var k = System.Globalization.CultureInfo.CurrentCulture;
+            void Dazu(string spalte, string text, string einheit, string wert) =>
+                werte.Add(new Parameterwert(new ParameterEintrag(spalte, text, einheit, Array.Empty<Verwendung>(), ""), wert));
+            Dazu("Typ", MyResource.Resource.BPF_ZF_TYP, "", inhalt.Typ);
+            Dazu("Beschreibung", MyResource.Resource.BPF_ZF_BESCHREIBUNG, "", inhalt.Beschreibung);
+            Dazu("Summe", MyResource.Resource.BPF_ZF_JAHRESSUMME, "MWh", summe.ToString("N2", k));
+            for (int m = 0; m < 12; m++)
+                Dazu("Monat_" + (m + 1).ToString(System.Globalization.CultureInfo.InvariantCulture), k.DateTimeFormat.GetMonthName(m + 1), "MWh",
+                    inhalt.Monat.ElementAtOrDefault(m)?.ToString("N2", k) ?? "");
+            return werte;
         }
 
         /// <summary>Der Inhalt einer Kopf- oder Kopiezeile: Typ, Beschreibung, die zwölf Monate und, wo geführt, Vor- und Rücklauf.</summary>

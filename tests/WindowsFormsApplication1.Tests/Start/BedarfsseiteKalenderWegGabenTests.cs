@@ -78,6 +78,12 @@ public class BedarfsseiteKalenderWegGabenTests
         var wieder = ((List<BedarfsProfilZeile>)new ProjektDatenquelle().KaeltebedarfGaben(1)![nameof(BedarfsProfileDialog.Zeilen)]).Single();
         ((Action<BedarfsProfilZeile>)gaben[nameof(BedarfsProfileDialog.KatalogstandLaden)])(wieder);
         Assert.True(Katalogabweichung.Vergleichen(wieder.Stamminhalt!, wieder.Inhalt!, true, false).Weicht);
+        // Der Vergleich stellt dieselben Angaben nebeneinander: Januar 5 in der Kopie, 1 im Katalog.
+        string Januar(IReadOnlyList<Parameterwert> w) => w.Single(p => p.Eintrag.Spalte == "Monat_1").Wert;
+        var projekt = ((Func<BedarfsProfilZeile, IReadOnlyList<Parameterwert>>)gaben[nameof(BedarfsProfileDialog.VergleichsparameterProjekt)])(wieder);
+        var katalog = ((Func<string, IReadOnlyList<Parameterwert>>)gaben[nameof(BedarfsProfileDialog.Vergleichsparameter)])("Serverraum");
+        Assert.Equal((5.0.ToString("N2"), 1.0.ToString("N2")), (Januar(projekt), Januar(katalog)));
+        Assert.Equal(projekt.Select(p => p.Eintrag.Anzeigetext), katalog.Select(p => p.Eintrag.Anzeigetext));
     }
 
     private static IReadOnlyDictionary<string, object> Brauchwasser(ProjektDatenquelle quelle) =>
