@@ -367,6 +367,7 @@ namespace WindowsFormsApplication1
                 gaben[nameof(GebaeudeSimulationInhalt.Zeitreihen)] = reihen;
                 gaben[nameof(GebaeudeSimulationInhalt.Reihensatz)] = (Func<GebaeudeReihensatz>)(() => GebaeudeZeitreihenCtrl.Reihensatz(e, flaeche));
             }
+            Bedarfsbilder(gaben, e);
             return gaben;
         }
 

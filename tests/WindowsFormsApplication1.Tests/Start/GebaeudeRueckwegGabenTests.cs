@@ -83,6 +83,35 @@ public class GebaeudeRueckwegGabenTests
     }
 
     [Fact]
+    public void Bedarfsblatt_der_Tagesbilanz_zeichnet_die_Heizlast_je_Ansicht_und_die_Zusammenfassung_kennt_den_Jahresbedarf()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (3, 'Froststadt')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Haus', 3)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "
+            + "WITH RECURSIVE h(n) AS (SELECT 0 UNION ALL SELECT n + 1 FROM h WHERE n < 8759) SELECT 3, 0 FROM h");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"Flaeche\", \"Verwendung\", \"Raumhoehe\", \"Flaeche_Außenwand\", \"k_Wert_Außenwand\", \"Gebaeude_Modell\", \"ReadOnly\") "
+            + "VALUES ('Halle', 100, 'Wohngebaeude', 2.5, 100, 0.5, 'TAGESBILANZ', 0)");
+        var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
+        var zeile = ((Func<string, GebaeudeProjektZeile?>)seite[nameof(GebaeudeDialog.StammSatz)])("Halle")!;
+        var jahr = (Func<GebaeudeProjektZeile, GebaeudeJahreswaermebedarf?>)seite[nameof(GebaeudeDialog.Jahreswaermebedarf)];
+        Assert.Null(jahr(zeile));
+
+        var blatt = ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.BedarfGaben)])(zeile)!;
+        var daten = (GebaeudeBedarfDaten)blatt[nameof(GebaeudeSimulationInhalt.Daten)];
+        Assert.Equal((daten.HeizwaermeMwh, true), (jahr(zeile)!.Mwh, jahr(zeile)!.Projektwert));
+        var bild = (Func<GebaeudeBildwahl, WindowsFormsApplication1.Zeichnung.Zeichenmodell?>)blatt[nameof(GebaeudeSimulationInhalt.BildauftragWaerme)];
+        // Die Monatssäulen tragen die Heizwärme des Laufs, in der gewählten Einheit.
+        var monate = bild(new GebaeudeBildwahl(Lastansicht.Monat, -1, Array.Empty<string>(), Energieeinheit.MWh))!;
+        Assert.Equal(daten.HeizwaermeMwh, monate.Reihen.Single().Werte.Sum(), 6);
+        // Die Dauerlinie beginnt mit der höchsten Stunde.
+        var dauer = bild(new GebaeudeBildwahl(Lastansicht.Dauerlinie, -1, Array.Empty<string>(), Energieeinheit.MWh))!;
+        Assert.Equal(daten.MaxLastKw, dauer.Reihen.Single().Werte[0], 6);
+        Assert.NotNull(bild(new GebaeudeBildwahl(Lastansicht.Dauerverlauf, -1, Array.Empty<string>(), Energieeinheit.MWh)));
+    }
+
+    [Fact]
     public void Liste_speichern_loescht_entfernte_Gebaeude_mit_Zonen_und_der_Loeschhinweis_zaehlt_Kopien()
     {
         using var db = new TestDatenbank();

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using EPOS.UI.Dialoge.Bedarf;
+using WindowsFormsApplication1.MyResource;
+using WindowsFormsApplication1.Zeichnung;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Lastbilder des Bedarfsblatts eines Gebäudes aus seinem Lauf: die Heizlast des Gebäudes oder einer
+    /// Zone und der Kühlbedarf, je als Jahresverlauf, Dauerlinie oder Monatssäulen in der gewählten Einheit.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Ergänzt die Gaben des Bedarfsblatts um die Bildaufträge der Wärme und der Kühlung.</summary>
+        private static void Bedarfsbilder(Dictionary<string, object> gaben, GebaeudeBedarfErgebnis e)
+        {
+            gaben[nameof(GebaeudeSimulationInhalt.BildauftragWaerme)] = (Func<GebaeudeBildwahl, Zeichenmodell?>)(w =>
+            {
+                double[]? kw = w.Zone < 0 ? e.Stundenwerte : e.Zonen.ElementAtOrDefault(w.Zone)?.HeizlastKw;
+                return kw == null ? null : Lastbild(kw, w, Resource.GBB_W8_L_HEIZLAST);
+            });
+            if (e.KuehlbedarfKwh is { } kaelte)
+                gaben[nameof(GebaeudeSimulationInhalt.BildauftragKaelteblock)] = (Func<GebaeudeBildwahl, Zeichenmodell?>)(w => Lastbild(kaelte, w, Resource.GBB_W8_L_KUEHLLAST));
+        }
+
+        /// <summary>
+        /// Das Lastbild einer Stundenreihe [kW je Stunde]: der Verlauf über das Jahr, die Dauerlinie (nach der Last
+        /// sortiert, Rang 1 die höchste Stunde) oder die Monatssummen in der Einheit der Wahl.
+        /// </summary>
+        private static Zeichenmodell Lastbild(double[] kw, GebaeudeBildwahl w, string titel)
+        {
+            Farbrolle rolle = Kaelteprofilgrafik.ROLLE;
+            switch (w.Ansicht)
+            {
+                case Lastansicht.Dauerlinie:
+                    double[] werte = Kaelteprofilgrafik.Dauerlinie(kw);
+                    var reihen = werte.Length == 0 ? new List<ChartRenderer.Reihe>()
+                        : new List<ChartRenderer.Reihe> { new(titel, werte, rolle, ChartRenderer.Stapelart.Flaeche, ChartRenderer.Strichart.Durchgezogen) };
+                    return ChartRenderer.SummenlinieModell(titel, reihen, Enumerable.Range(1, werte.Length).Select(r => (double)r).ToArray(),
+                        1000, 1, Resource.KBP_ACHSE_RANG, Resource.KBP_ACHSE_LEISTUNG);
+                case Lastansicht.Monat:
+                    Energieeinheit einheit = w.Einheit ?? Energieeinheit.MWh;
+                    return ChartRenderer.MonatsSaeulenModell(titel, Kaelteprofilgrafik.Monatssummen(kw).Select(mwh => einheit.AusMWh(mwh)).ToArray(), rolle, einheit.Text, null);
+                default:
+                    return ChartRenderer.JahresverlaufModell(titel, kw, Resource.KBP_ACHSE_LEISTUNG, rolle);
+            }
+        }
+    }
+}
