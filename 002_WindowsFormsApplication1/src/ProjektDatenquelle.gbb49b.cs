@@ -21,8 +21,31 @@ namespace WindowsFormsApplication1
                 double[]? kw = w.Zone < 0 ? e.Stundenwerte : e.Zonen.ElementAtOrDefault(w.Zone)?.HeizlastKw;
                 return kw == null ? null : Lastbild(kw, w, Resource.GBB_W8_L_HEIZLAST);
             });
+            if (Komfortwochenbild(e) is { } komfort)
+                gaben[nameof(GebaeudeSimulationInhalt.BildauftragKomfortwoche)] = (Func<Zeichenmodell?>)(() => komfort);
             if (e.KuehlbedarfKwh is { } kaelte)
                 gaben[nameof(GebaeudeSimulationInhalt.BildauftragKaelteblock)] = (Func<GebaeudeBildwahl, Zeichenmodell?>)(w => Lastbild(kaelte, w, Resource.GBB_W8_L_KUEHLLAST));
+        }
+
+        /// <summary>
+        /// Die Komfortwoche des Laufs (<see cref="Komfortwoche.GroessteUnterschreitung"/>): die Woche, in der die
+        /// Raumtemperatur in den Stunden mit vollem Heizsollwert am stärksten unter ihm liegt, mit Raumtemperatur und
+        /// Sollwert über die 168 Stunden; <c>null</c> ohne solche Woche.
+        /// </summary>
+        private static Zeichenmodell? Komfortwochenbild(GebaeudeBedarfErgebnis e)
+        {
+            double[]? soll = e.HeizsollwertC, luft = e.RaumtemperaturC;
+            if (soll is not { Length: > 0 } || luft == null) return null;
+            double voll = soll.Where(s => !double.IsNaN(s)).DefaultIfEmpty(double.NaN).Max();
+            bool[] maske = soll.Select(s => s >= voll - 1e-9).ToArray();
+            int start = Komfortwoche.GroessteUnterschreitung(soll, luft, maske);
+            if (start < 0) return null;
+            var reihen = new List<ChartRenderer.Reihe>
+            {
+                new(Resource.GEXP_R_RAUM, Komfortwoche.Ausschnitt(luft, start), Farbrolle.GEB_TEMPERATUR),
+                new(Resource.GEXP_R_HEIZSOLL, Komfortwoche.Ausschnitt(soll, start), Farbrolle.GEB_ZR_HEIZSOLL, ChartRenderer.Stapelart.Keine, ChartRenderer.Strichart.Gestrichelt),
+            };
+            return ChartRenderer.StundenprofileModell(Resource.GBB_SIM_K_KOMFORT, reihen, 24, Resource.KBP_ACHSE_WOCHENSTUNDE, "°C");
         }
 
         /// <summary>
