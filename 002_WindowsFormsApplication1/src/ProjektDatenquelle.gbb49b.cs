@@ -8,8 +8,9 @@ using WindowsFormsApplication1.Zeichnung;
 namespace WindowsFormsApplication1
 {
     /// <summary>
-    /// Die Lastbilder des Bedarfsblatts eines Gebäudes aus seinem Lauf: die Heizlast des Gebäudes oder einer
-    /// Zone und der Kühlbedarf, je als Jahresverlauf, Dauerlinie oder Monatssäulen in der gewählten Einheit.
+    /// Die Bilder des Bedarfsblatts eines Gebäudes aus seinem Lauf: die Heizlast des Gebäudes oder einer Zone
+    /// und der Kühlbedarf, je als Jahresverlauf, Dauerlinie oder Monatssäulen in der gewählten Einheit, die Bilder
+    /// der Bilanz (Jahr, Monat, Auslegungstag, Übertemperatur) und die Komfortwoche.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -20,6 +21,20 @@ namespace WindowsFormsApplication1
             {
                 double[]? kw = w.Zone < 0 ? e.Stundenwerte : e.Zonen.ElementAtOrDefault(w.Zone)?.HeizlastKw;
                 return kw == null ? null : Lastbild(kw, w, Resource.GBB_W8_L_HEIZLAST);
+            });
+            // Die Bilder der Übersicht aus der Bilanz des Laufs (GebaeudebilanzAuskunft); -1 ist das Gebäude, sonst die Zone.
+            gaben[nameof(GebaeudeSimulationInhalt.BildauftragBilanz)] = (Func<GebaeudeGrafikwahl, Zeichenmodell?>)(w =>
+            {
+                GebaeudeBilanz? b = w.Zone < 0 ? e.Bilanz : e.Zonen.ElementAtOrDefault(w.Zone)?.Bilanz;
+                if (b == null) return null;
+                var kultur = System.Globalization.CultureInfo.CurrentCulture;
+                return w.Art switch
+                {
+                    GebaeudeGrafikart.Jahr => GebaeudebilanzAuskunft.JahrModell(b, w.JeM2),
+                    GebaeudeGrafikart.Monat => GebaeudebilanzAuskunft.MonatModell(b, w.JeM2, e.AussentemperaturC, kultur, "", w.Einheit, w.OhneTitel),
+                    GebaeudeGrafikart.Auslegungstag => GebaeudebilanzAuskunft.TagModell(b, w.Kuehllast, e.AussentemperaturC, kultur),
+                    _ => GebaeudebilanzAuskunft.UebertemperaturModell(b, kultur),
+                };
             });
             if (Komfortwochenbild(e) is { } komfort)
                 gaben[nameof(GebaeudeSimulationInhalt.BildauftragKomfortwoche)] = (Func<Zeichenmodell?>)(() => komfort);

@@ -109,6 +109,10 @@ public class GebaeudeRueckwegGabenTests
         var dauer = bild(new GebaeudeBildwahl(Lastansicht.Dauerlinie, -1, Array.Empty<string>(), Energieeinheit.MWh))!;
         Assert.Equal(daten.MaxLastKw, dauer.Reihen.Single().Werte[0], 6);
         Assert.NotNull(bild(new GebaeudeBildwahl(Lastansicht.Dauerverlauf, -1, Array.Empty<string>(), Energieeinheit.MWh)));
+        // Das Jahresbild der Bilanz stapelt die Gewinne zur Heizwärme des Laufs.
+        var bilanz = ((Func<GebaeudeGrafikwahl, WindowsFormsApplication1.Zeichnung.Zeichenmodell?>)blatt[nameof(GebaeudeSimulationInhalt.BildauftragBilanz)])(
+            new GebaeudeGrafikwahl(GebaeudeGrafikart.Jahr, false, -1, false))!;
+        Assert.Contains(bilanz.Reihen, r => Math.Abs(r.Werte[0] - daten.HeizwaermeMwh * 1000) < 1e-6);
     }
 
     [Fact]
