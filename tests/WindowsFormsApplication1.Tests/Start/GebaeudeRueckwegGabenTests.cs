@@ -116,6 +116,29 @@ public class GebaeudeRueckwegGabenTests
     }
 
     [Fact]
+    public void Anlage_der_Projektkopie_geht_auf_die_uebrigen_Gebaeude_des_Projekts()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Haus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"ReadOnly\") VALUES ('Ost', 0), ('West', 0)");
+        var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
+        var stamm = (Func<string, GebaeudeProjektZeile?>)seite[nameof(GebaeudeDialog.StammSatz)];
+        GebaeudeProjektZeile ost = stamm("Ost")!, west = stamm("West")!;
+        DataRepository.ExecuteNonQuery($"UPDATE \"Tab_Gebaeude\" SET \"Uebergabe_Art\" = 'FUSSBODEN', \"Auslegung_Vorlauf\" = 35 WHERE \"ID\" = {ost.IdZ}");
+
+        var gaben = ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(ost)!;
+        Assert.Equal(1, gaben[nameof(GebaeudeKatalogDialog.AnlageKopieZiele)]);
+        var quelle = new EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.AnlageKopieQuelle(ost.IdZ, "Ost", new GebaeudeKatalogDaten(), Array.Empty<ZoneDaten>());
+        var plan = ((Func<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.AnlageKopieQuelle, IReadOnlyList<int>, Uebertragungsplan>)gaben[nameof(GebaeudeKatalogDialog.AnlageKopieVorschau)])(quelle, Array.Empty<int>());
+        var ziel = plan.Ziele.Single();
+        Assert.Equal(west.IdZ, ziel.IdGebaeude);
+        Assert.Equal("", ((Func<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.AnlageKopieQuelle, Zielgebaeudeplan, string>)gaben[nameof(GebaeudeKatalogDialog.AnlageKopieSchreiben)])(quelle, ziel));
+        Assert.Equal(("FUSSBODEN", 35.0), ((string)Skalar($"SELECT \"Uebergabe_Art\" FROM \"Tab_Gebaeude\" WHERE \"ID\" = {west.IdZ}")!,
+            Convert.ToDouble(Skalar($"SELECT \"Auslegung_Vorlauf\" FROM \"Tab_Gebaeude\" WHERE \"ID\" = {west.IdZ}"))));
+    }
+
+    [Fact]
     public void Liste_speichern_loescht_entfernte_Gebaeude_mit_Zonen_und_der_Loeschhinweis_zaehlt_Kopien()
     {
         using var db = new TestDatenbank();
