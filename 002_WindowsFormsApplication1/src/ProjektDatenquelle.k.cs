@@ -23,13 +23,14 @@ namespace WindowsFormsApplication1
         public IReadOnlyDictionary<string, object> GebaeudeSeiteGaben(int idProjekt)
         {
             if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(GebaeudeStammCtrl.TABLE_PROJ)) return null!;
-            return new Dictionary<string, object>
+            List<GebaeudeProjektZeile> zeilen = GebaeudeZeilen(idProjekt);
+            var gaben = new Dictionary<string, object>
             {
-                [nameof(GebaeudeDialog.Zeilen)] = GebaeudeZeilen(idProjekt),
+                [nameof(GebaeudeDialog.Zeilen)] = zeilen,
                 [nameof(GebaeudeDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)GebaeudeStammCtrl.Katalogfilterzeilen,
                 [nameof(GebaeudeDialog.ZeileAnlegen)] = (Func<GebaeudeProjektZeile, string?>)(z => GebaeudeAnlegen(idProjekt, z)),
                 [nameof(GebaeudeDialog.KlimaregionGaben)] = (Func<GebaeudeKlimaregionWeg>)(() => GebaeudeKlimaregion(idProjekt)),
-                [nameof(GebaeudeDialog.ProjektGaben)] = (Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)(z => z.IdZ <= 0 ? null : new Dictionary<string, object>
+                [nameof(GebaeudeDialog.ProjektGaben)] = (Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)(z => z.IdZ <= 0 ? null : AnlageKopieGaben(new Dictionary<string, object>
                 {
                     [nameof(GebaeudeKatalogDialog.Modus)] = GebaeudeKatalogModus.Projekt,
                     [nameof(GebaeudeKatalogDialog.IdProjekt)] = idProjekt,
@@ -43,7 +44,9 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.BrauchwasserGaben)] = (Func<IReadOnlyDictionary<string, object>?>)(() => Brauchwasserblatt(idProjekt)?.ProfileVerwalten()),
                     [nameof(GebaeudeKatalogDialog.BrauchwasserstandLaden)] = (Func<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BrauchwasserstandDaten?>)(() => Brauchwasserstand(idProjekt)),
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
-                }),
+                    // Nach einer Prüfung, die die Projektkopie geändert hat (etwa das Feiertagsland), liest der Editor sie neu.
+                    [nameof(GebaeudeKatalogDialog.GebaeudeNeulesen)] = (Func<GebaeudeKatalogDaten>)(() => GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name, Beschreibung = z.Beschreibung })),
+                }, idProjekt, z.IdZ)),
                 [nameof(GebaeudeDialog.KatalogGaben)] = (Func<string, IReadOnlyDictionary<string, object>?>)(name => new Dictionary<string, object>
                 {
                     [nameof(GebaeudeKatalogDialog.Modus)] = string.IsNullOrEmpty(name) ? GebaeudeKatalogModus.Neu : GebaeudeKatalogModus.Katalog,
@@ -62,6 +65,8 @@ namespace WindowsFormsApplication1
                 [nameof(GebaeudeDialog.ImportGaben)] = (Func<GebaeudeImportweg?>)(() => GebaeudeEinfuhr(idProjekt)),
                 [nameof(GebaeudeDialog.ExportGaben)] = (Func<GebaeudeProjektZeile, bool, IReadOnlyDictionary<string, object>?>)GebaeudeAusfuhr,
             };
+            GebaeudeListengaben(gaben, idProjekt, zeilen);
+            return gaben;
         }
 
         /// <summary>Die Gebäude des Projekts als Zeilen der Projektliste (nach Id), jede mit ihrer Projektkopie.</summary>
