@@ -7,9 +7,6 @@ namespace WindowsFormsApplication1
 {
     public partial class SimulationControl
     {
-        /// <summary>Die Voreinstellung der Heizgrenze des Kessels [°C], wenn der Satz keine führt.</summary>
-        public const double HEIZGRENZE_VORGABE = 15d;
-
         /// <summary>
         /// Die Laufparameter des Einstellungssatzes (<see cref="SimulationParameterSchema"/>), die der
         /// Lauf liest: die Netzverluste je Kanal, die Heizgrenze des Kessels und die Einspeisegrenze.
@@ -20,8 +17,8 @@ namespace WindowsFormsApplication1
             public double Netzverluste;
             public string NetzverlusteEinheit = Netzverlustvorgabe.EINHEIT_PROZENT;
             public Netzverlustvorgabe Kanaele = Netzverlustvorgabe.Leer;
-            /// <summary>Über dieser Außentemperatur [°C] heizt der Kessel nicht.</summary>
-            public double Heizgrenze = HEIZGRENZE_VORGABE;
+            /// <summary>Über dieser Außentemperatur [°C] heizt der Kessel nicht; ohne Eintrag heizt er immer.</summary>
+            public double? Heizgrenze;
             public Einspeisegrenze Einspeisung = Einspeisegrenze.Keine;
         }
 
@@ -44,7 +41,7 @@ namespace WindowsFormsApplication1
                 BrauchwasserWert = Zahl("Netzverluste_Brauchwasser"), BrauchwasserEinheit = Wort("Netzverluste_Brauchwasser_Einheit"),
                 ProzessWert = Zahl("Netzverluste_Prozess"), ProzessEinheit = Wort("Netzverluste_Prozess_Einheit"),
             };
-            p.Heizgrenze = Zahl("Kessel_Heizgrenze") ?? HEIZGRENZE_VORGABE;
+            p.Heizgrenze = Zahl("Kessel_Heizgrenze");
             if (Zahl("Einspeisegrenze") is double grenze)
                 p.Einspeisung = new Einspeisegrenze(grenze, Wort("Einspeisegrenze_Einheit") ?? Einspeisegrenze.Keine.Einheit);
             return p;

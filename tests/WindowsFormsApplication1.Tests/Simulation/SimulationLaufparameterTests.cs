@@ -15,7 +15,7 @@ public class SimulationLaufparameterTests
 {
     /// <summary>
     /// Der Gaskessel (8 kW) allein vor 20 kWh Heizung und 1 kWh Brauchwasser je Stunde; die zweite
-    /// Jahreshälfte hat 20 °C, über der Vorgabe der Heizgrenze (15 °C). Dazu 10 kWp PV mit
+    /// Jahreshälfte hat 20 °C, über der gesetzten Heizgrenze (15 °C). Dazu 10 kWp PV mit
     /// 1000 W/m² um 12 Uhr ohne Stromverbraucher.
     /// </summary>
     [Fact]
@@ -33,6 +33,7 @@ public class SimulationLaufparameterTests
         parameter.NetzverlusteSchreiben!(8760, Netzverlustvorgabe.EINHEIT_KWH);
         Assert.True(parameter.NetzkanaeleSchreiben!(new Netzverlustvorgabe { HeizungWert = 10, HeizungEinheit = "%" }));
         Assert.True(parameter.EinspeisegrenzeSchreiben!(new Einspeisegrenze(60, "%")));
+        parameter.HeizgrenzeSchreiben!(15);
 
         int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
         var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
