@@ -23,7 +23,7 @@ namespace WindowsFormsApplication1
                 Resource.BKP_KOPF,
                 Textmit(Resource.BKP_UEBERSICHT, e.Baustoffe, e.Aufbauten, e.Schichten, e.Fehler),
                 e.Regeln.Select(r => new KatalogpruefregelDaten(r.Code, Bereich(r.Bereich), r.Titel, r.Treffer, r.Grundmenge, Ampel(r.Ampel),
-                    r.Saetze.Select(s => new KatalogpruefsatzDaten(s.Art.ToString(), s.Id, s.Name ?? "", Ampel(s.Ampel), s.Text ?? "")).ToList())).ToList());
+                    r.Saetze.Select(s => new KatalogpruefsatzDaten(s.Art.ToString().ToUpperInvariant(), s.Id, s.Name ?? "", Ampel(s.Ampel), s.Text ?? "")).ToList())).ToList());
         }
     }
 }

@@ -22,7 +22,7 @@ public class BauteilkatalogpruefungGabenTests
 
         var stoffwerte = pruefung.Regeln.Single(r => r.Code == Bauteilkatalogpruefung.B_STOFFWERTE);
         Assert.Equal((int)baustoffe, stoffwerte.Grundmenge);
-        Assert.Contains(stoffwerte.Saetze, s => s.Name == "Probestoff 49b" && s.Art == nameof(Katalogsatzart.Baustoff));
+        Assert.Contains(stoffwerte.Saetze, s => s.Name == "Probestoff 49b" && s.Art == "BAUSTOFF");
         Assert.Contains(stoffwerte.Ampel, new[] { "GELB", "ROT" });
     }
 }
