@@ -2293,7 +2293,22 @@ CREATE TABLE "Tab_Pufferspeicher" (
     "Ladeleistung_Max" REAL,
     "Bereitschaftsverluste" REAL,
     "Schwelle_Ein" REAL,
-    "Schwelle_Aus" REAL
+    "Schwelle_Aus" REAL,
+    "Schwelle_Aus_Nachrang" REAL,
+    "Schwelle_Reserve" REAL,
+    "Entladeprio" INTEGER,
+    "Schichten_Anzahl" INTEGER,
+    "Hoehe" REAL,
+    "Lambda_Eff" REAL,
+    "Entnahme_Heizung" REAL,
+    "Entnahme_BW" REAL,
+    "Entnahme_Prozess" REAL,
+    "Entladeleistung_Max" REAL,
+    "Bereitschaft_Weg" TEXT,
+    "Aufstellraum_Temperatur_C" REAL,
+    "Schicht_Anteile" TEXT,
+    "Frischwassermodul" INTEGER,
+    "FWM_Graedigkeit_K" REAL
 );
 
 CREATE TABLE "Tab_Pufferspeicher_STAMM" (

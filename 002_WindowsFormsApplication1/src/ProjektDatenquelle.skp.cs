@@ -31,8 +31,11 @@ namespace WindowsFormsApplication1
         {
             if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(PufferSpCtrl.TABLE)) return null;
             var profil = Katalogfilterprofil.Finde(Anlagenart.Pufferspeicher, s => Resource.ResourceManager.GetString(s) ?? s);
+            var eigenschaften = PufferEigenschaftenWege(idProjekt);
             var gaben = new Dictionary<string, object>
             {
+                [nameof(PufferspeicherDialog.Eigenschaften)] = eigenschaften.Gaben,
+                [nameof(PufferspeicherDialog.Speichern)] = eigenschaften.Speichern,
                 [nameof(PufferspeicherDialog.IdPuffer)] = idPuffer,
                 [nameof(PufferspeicherDialog.Zeilen)] = Pufferzeilen(idProjekt),
                 [nameof(PufferspeicherDialog.Katalogprofil)] = profil,
