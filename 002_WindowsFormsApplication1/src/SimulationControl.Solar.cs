@@ -156,7 +156,8 @@ namespace WindowsFormsApplication1
         /// Projekts über <c>Z_AnlageSenke</c> liefert; ohne solche Zuordnung alle Puffer des
         /// Projekts außer Kälte- und Quellspeichern. Kapazität aus Gesamtvolumen und der Spreizung
         /// Vor-/Rücklauf (<see cref="SimulationPufferspeicher.Init"/>), Bereitschaftsverluste
-        /// [kWh/Tag], Ladeleistungsgrenze und die Nutzungen Heizung, Brauchwasser, Prozess. Ein
+        /// [kWh/Tag], Ladeleistungsgrenze, die Nutzungen Heizung, Brauchwasser, Prozess und die Eigenschaften
+        /// des Eigenschaftenblatts (Schwellen, Entladepriorität und -leistung, Schichtung; <see cref="PufferEigenschaftenWerte"/>). Ein
         /// Trinkwasserspeicher (<c>Speichertyp</c>) dient ohne Angabe dem Brauchwasser und rechnet
         /// mit den wirksamen Halte-, Kaltwasser- und Zapftemperaturen aus seiner Kopie (Vorlauf,
         /// <c>T_Nutz_BW</c>) und dem Zapfprofil des Projekts, in der Mindestzahl der Schichten.
@@ -192,9 +193,11 @@ namespace WindowsFormsApplication1
                     Bezeichner = StilleDb.Text(r["Bezeichner"]) ?? "",
                     Verwendung = verwendung,
                 };
+                PufferEigenschaftenWerte.SchichtungSetzen(p, r);
                 p.Init(StilleDb.Kommazahl(r["Gesamtvolumen"]), StilleDb.Zahl(r["Vorlauf"]), StilleDb.Zahl(r["Ruecklauf"]),
                     StilleDb.Kommazahl(StilleDb.Feld(r, "Bereitschaftsverluste")));
                 p.LadeleistungMax = StilleDb.Kommazahl(StilleDb.Feld(r, "Ladeleistung_Max"));
+                PufferEigenschaftenWerte.BetriebSetzen(p, r);
                 if (set != null) p.KlassenSetSetzen(set.Heizung, set.Brauchwasser, set.Prozess);
                 if (tws)
                 {
