@@ -242,7 +242,26 @@ CREATE TABLE "Tab_BHKW" (
     "Kosten_Montage" REAL,
     "Kosten_Lieferung" REAL,
     "Kosten_Schallschutzhaube" REAL,
-    "Kosten_Abgasreinigung" REAL
+    "Kosten_Abgasreinigung" REAL,
+    "Beschreibung" TEXT,
+    "Grenzleistung" REAL,
+    "Vorlauf" REAL,
+    "Ruecklauf" REAL,
+    "Ruecklauf_Max" REAL,
+    "Wirkungsgrad_el" REAL,
+    "Wirkungsgrad_th" REAL,
+    "Wirkungsgrad_el_Teillast50" REAL,
+    "Wirkungsgrad_th_Teillast50" REAL,
+    "Anfahrverlust_kWh" REAL,
+    "Mindestlaufzeit_min" INTEGER,
+    "Motortyp" TEXT,
+    "Raumbedarf" REAL,
+    "Nutzungsdauer" INTEGER,
+    "NOX" REAL,
+    "SO2" REAL,
+    "CO" REAL,
+    "CO2" REAL,
+    "Staub" REAL
 );
 
 CREATE TABLE "Tab_BHKW_STAMM" (
@@ -262,7 +281,26 @@ CREATE TABLE "Tab_BHKW_STAMM" (
     "Kosten_Abgasreinigung" REAL,
     "ReadOnly" INTEGER,
     "Katalog_Schluessel" TEXT,
-    "Katalog_Pruefsumme" TEXT
+    "Katalog_Pruefsumme" TEXT,
+    "Beschreibung" TEXT,
+    "Grenzleistung" REAL,
+    "Vorlauf" REAL,
+    "Ruecklauf" REAL,
+    "Ruecklauf_Max" REAL,
+    "Wirkungsgrad_el" REAL,
+    "Wirkungsgrad_th" REAL,
+    "Wirkungsgrad_el_Teillast50" REAL,
+    "Wirkungsgrad_th_Teillast50" REAL,
+    "Anfahrverlust_kWh" REAL,
+    "Mindestlaufzeit_min" INTEGER,
+    "Motortyp" TEXT,
+    "Raumbedarf" REAL,
+    "Nutzungsdauer" INTEGER,
+    "NOX" REAL,
+    "SO2" REAL,
+    "CO" REAL,
+    "CO2" REAL,
+    "Staub" REAL
 );
 
 CREATE TABLE "Tab_Brauchwasser" (
@@ -1116,7 +1154,24 @@ CREATE TABLE "Tab_Heizkessel" (
     "Wirkungsgrad_Öl" REAL,
     "Investitionskosten" REAL,
     "Wartungskosten" REAL,
-    "Wartungskosten_Einheit" TEXT
+    "Wartungskosten_Einheit" TEXT,
+    "Beschreibung" TEXT,
+    "Raumbedarf" REAL,
+    "Nutzungsdauer" INTEGER,
+    "CO2" REAL,
+    "SO2" REAL,
+    "NOx" REAL,
+    "CO" REAL,
+    "Staub" REAL,
+    "Betriebsbereitschaftverlust" REAL,
+    "Bereitschaft_Einheit" TEXT,
+    "Vorlauf" REAL,
+    "Ruecklauf" REAL,
+    "Wirkungsgrad_Teillast30" REAL,
+    "Kennlinie_Brennwert" INTEGER,
+    "Mindestleistung" REAL,
+    "Anfahrverlust_kWh" REAL,
+    "Mindestlaufzeit_min" INTEGER
 );
 
 CREATE TABLE "Tab_Heizkessel_STAMM" (
@@ -1133,7 +1188,24 @@ CREATE TABLE "Tab_Heizkessel_STAMM" (
     "Wartungskosten_Einheit" TEXT,
     "ReadOnly" INTEGER,
     "Katalog_Schluessel" TEXT,
-    "Katalog_Pruefsumme" TEXT
+    "Katalog_Pruefsumme" TEXT,
+    "Beschreibung" TEXT,
+    "Raumbedarf" REAL,
+    "Nutzungsdauer" INTEGER,
+    "CO2" REAL,
+    "SO2" REAL,
+    "NOx" REAL,
+    "CO" REAL,
+    "Staub" REAL,
+    "Betriebsbereitschaftverlust" REAL,
+    "Bereitschaft_Einheit" TEXT,
+    "Vorlauf" REAL,
+    "Ruecklauf" REAL,
+    "Wirkungsgrad_Teillast30" REAL,
+    "Kennlinie_Brennwert" INTEGER,
+    "Mindestleistung" REAL,
+    "Anfahrverlust_kWh" REAL,
+    "Mindestlaufzeit_min" INTEGER
 );
 
 CREATE TABLE "Tab_Importquelle" (
@@ -2290,7 +2362,8 @@ CREATE TABLE "Tab_Pufferspeicher" (
     "Ladeleistung_Max" REAL,
     "Bereitschaftsverluste" REAL,
     "Schwelle_Ein" REAL,
-    "Schwelle_Aus" REAL
+    "Schwelle_Aus" REAL,
+    "Beschreibung" TEXT
 );
 
 CREATE TABLE "Tab_Pufferspeicher_STAMM" (
@@ -2305,7 +2378,9 @@ CREATE TABLE "Tab_Pufferspeicher_STAMM" (
     "Investitionskosten" REAL,
     "ReadOnly" INTEGER,
     "Katalog_Schluessel" TEXT,
-    "Katalog_Pruefsumme" TEXT
+    "Katalog_Pruefsumme" TEXT,
+    "Bereitschaftsverluste" REAL,
+    "Beschreibung" TEXT
 );
 
 CREATE TABLE "Tab_PV" (
@@ -2317,7 +2392,17 @@ CREATE TABLE "Tab_PV" (
     "Leistung" REAL,
     "Flaeche" REAL,
     "Wirkungsgrad" REAL,
-    "Modulkosten" REAL
+    "Modulkosten" REAL,
+    "Beschreibung" TEXT,
+    "U_Mpp" REAL,
+    "U_Leerlauf" REAL,
+    "I_Mpp" REAL,
+    "I_Kurzschluss" REAL,
+    "gamma_PMP" REAL,
+    "Laenge" REAL,
+    "Breite" REAL,
+    "T_NOCT" REAL,
+    "Technologie" TEXT
 );
 
 CREATE TABLE "Tab_PV_STAMM" (
@@ -2330,7 +2415,17 @@ CREATE TABLE "Tab_PV_STAMM" (
     "Modulkosten" REAL,
     "ReadOnly" INTEGER,
     "Katalog_Schluessel" TEXT,
-    "Katalog_Pruefsumme" TEXT
+    "Katalog_Pruefsumme" TEXT,
+    "Beschreibung" TEXT,
+    "U_Mpp" REAL,
+    "U_Leerlauf" REAL,
+    "I_Mpp" REAL,
+    "I_Kurzschluss" REAL,
+    "gamma_PMP" REAL,
+    "Laenge" REAL,
+    "Breite" REAL,
+    "T_NOCT" REAL,
+    "Technologie" TEXT
 );
 
 CREATE TABLE "Tab_PvGanglinie_STAMM" (
@@ -2522,7 +2617,12 @@ CREATE TABLE "Tab_Solarkollektoren" (
     "Investitionskosten" REAL,
     "h0" REAL,
     "k1" REAL,
-    "k2" REAL
+    "k2" REAL,
+    "Beschreibung" TEXT,
+    "Modulflaeche" REAL,
+    "Kdir" REAL,
+    "Kdfu" REAL,
+    "Bezugsflaeche" TEXT
 );
 
 CREATE TABLE "Tab_Solarkollektoren_STAMM" (
@@ -2584,7 +2684,14 @@ CREATE TABLE "Tab_Stromspeicher" (
     "Modulkosten" REAL,
     "Leistungskosten" REAL,
     "Investition_Fix" REAL,
-    "Verschleisskosten" REAL
+    "Verschleisskosten" REAL,
+    "Typ" TEXT,
+    "Wirkungsgrad_RT" REAL,
+    "Standby_Verbrauch" REAL,
+    "Selbstentladung_Prozent_Monat" REAL,
+    "Degradation" REAL,
+    "Ladezustand" REAL,
+    "Zyklen_Zugesichert" INTEGER
 );
 
 CREATE TABLE "Tab_StromspeicherAuslegung" (
@@ -2610,7 +2717,10 @@ CREATE TABLE "Tab_Stromspeicher_STAMM" (
     "Verschleisskosten" REAL,
     "ReadOnly" INTEGER,
     "Katalog_Schluessel" TEXT,
-    "Katalog_Pruefsumme" TEXT
+    "Katalog_Pruefsumme" TEXT,
+    "Degradation" REAL,
+    "Ladezustand" REAL,
+    "Zyklen_Zugesichert" INTEGER
 );
 
 CREATE TABLE "Tab_Stromverbraucher" (
