@@ -34,9 +34,11 @@ public static class BrowserFeldwertWandler
             case BrowserFeldArt.Zahl:
             case BrowserFeldArt.Ganzzahl:
                 // Null clears the field; other values are written as current-culture text, so 1.5
-                // becomes "1,5" under German culture.
+                // becomes "1,5" under German culture. A double is written with 15 significant
+                // digits, so a sum like 0.3 + 0.6 reads "0,9" as typed, not "0,8999999999999999".
                 feld.Wert = wert is null
                     ? ""
+                    : wert is double d ? d.ToString("G15", CultureInfo.CurrentCulture)
                     : Convert.ToString(wert, CultureInfo.CurrentCulture) ?? "";
                 break;
             // Choice fields without options fall through to the default branch and keep the text
