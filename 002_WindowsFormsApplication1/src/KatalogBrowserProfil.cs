@@ -82,6 +82,7 @@ namespace WindowsFormsApplication1
                     anlage = Anlagenart.Bhkw; auswahl = "KBROW_MSG_AUSWAHL_BHKW";
                     Feld("PEL", BrowserFeldArt.Zahl, "kW");
                     Feld("PTHERM", BrowserFeldArt.Zahl, "kW");
+                    Feld("GRENZLEISTUNG", BrowserFeldArt.Zahl, "%", "BHKWK_LBL_GRENZLEISTUNG");
                     Feld("VORLAUF", BrowserFeldArt.Zahl, "°C");
                     Feld("RUECKLAUF", BrowserFeldArt.Zahl, "°C");
                     Feld("RUECKLAUF_MAX", BrowserFeldArt.Zahl, "°C");

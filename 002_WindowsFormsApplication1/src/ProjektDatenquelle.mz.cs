@@ -48,12 +48,11 @@ namespace WindowsFormsApplication1
                 [nameof(KatalogBrowserDialog.Wege)] = new KatalogBrowserWege
                 {
                     Katalogzeilen = () => Erzeugerzeilen(k.Art, tabelle),
-                    Detail = name => Erzeugerfelder(k.Art, k.Profil, name),
+                    Detail = Katalogfelderweg(k.Art, k.Profil),
                     Existiert = name => Ganz(DataRepository.ExecuteScalar($"SELECT COUNT(*) FROM \"{tabelle}\" WHERE \"Bezeichner\" = ?", new DbParam("@name", name ?? ""))) > 0,
                     Loeschen = name => Erzeugersatz(tabelle, name, () => DataRepository.ExecuteNonQuery($"DELETE FROM \"{tabelle}\" WHERE \"Bezeichner\" = ?", new DbParam("@name", name)),
                         Resource.ADM_MSG_GELOESCHT),
-                    Speichern = (name, felder) => Erzeugersatz(tabelle, name, () => ErzeugerfelderSchreiben(k.Profil, name, felder),
-                        string.Format(CultureInfo.CurrentCulture, Resource.KAT_MSG_KATALOGSATZ_GESPEICHERT, name)),
+                    Speichern = KatalogfelderSpeicherweg(k.Profil),
                 },
             };
             // Jede Art bringt ihren Katalogeditor mit („Neu…“ und Bearbeiten).
