@@ -57,6 +57,13 @@ namespace WindowsFormsApplication1
                 {
                     if (!AnlageEntfernen(idProjekt, z.Id)) throw new InvalidOperationException(z.Bezeichner);
                 }),
+                // Bearbeiten öffnet den Editor des Katalogbrowsers, das Blatt zeigt die Felder seines Stammblatts.
+                [nameof(HeizkesselDialog.EditorGaben)] = (Func<string, IReadOnlyDictionary<string, object?>>)(name => Heizkesseleditor(name, false)),
+                [nameof(HeizkesselDialog.Katalogfelder)] = Katalogfelderweg(KatalogBrowserArt.Heizkessel, Geraeteprofil.Heizkessel),
+                [nameof(HeizkesselDialog.KatalogfelderSpeichern)] = KatalogfelderSpeicherweg(Geraeteprofil.Heizkessel),
+                [nameof(HeizkesselDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Heizkessel),
+                [nameof(HeizkesselDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Heizkessel),
+                [nameof(HeizkesselDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
             };
         }
 

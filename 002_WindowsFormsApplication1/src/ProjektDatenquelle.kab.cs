@@ -13,7 +13,8 @@ namespace WindowsFormsApplication1
     /// mit ihrem Modul aus <c>Tab_BHKW</c>, der Katalog aus <c>Tab_BHKW_STAMM</c>, die
     /// Energieträger, das Aufnehmen aus dem Katalog mit der Trägerwahl, das Übernehmen der
     /// Temperaturen, der Trägerwechsel, das Entfernen und die Summe der thermischen Leistung. Die
-    /// Satz- und Katalogbearbeitung, Kosten und Rückweg trägt der Kern hier nicht; sie bleiben ohne Gabe.
+    /// Katalogbearbeitung (Editor und Felder wie im Katalogbrowser), Vergleich und Kosten geben die gemeinsamen
+    /// Wege der Erzeugerseiten (ProjektDatenquelle.s47a.cs); Satzbearbeitung und Rückweg trägt der Kern hier nicht.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -42,6 +43,8 @@ namespace WindowsFormsApplication1
                             .MitText("HERSTELLER", Text(r[2])).MitText("BRENNSTOFF", Text(r[3]))
                             .MitZahl("LEISTUNG_EL", Zahl(r[4]), 1).MitZahl("LEISTUNG_TH", Zahl(r[5]), 1);
                         zeile.Geschuetzt = Ganz(r[6]) != 0;
+                        // Die Seite führt die Wahl über den Bezeichner (wie der Katalogbrowser).
+                        zeile.Schluessel = Text(r[1]);
                         katalog.Add(zeile);
                     }
                     return katalog;
@@ -78,6 +81,14 @@ namespace WindowsFormsApplication1
                         "SELECT SUM(b.\"Ptherm\" * COALESCE(a.\"Anzahl\", 1)) FROM \"Tab_Energieanlagen\" a JOIN \"Tab_BHKW\" b ON b.\"ID\" = a.\"ID_BHKW\" "
                         + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" IN (" + string.Join(", ", typen.Select(_ => "?")) + ")",
                         Bhkwwerte(idProjekt, typen))).GetValueOrDefault().ToString("0.##", CultureInfo.CurrentCulture)),
+                // Bearbeiten und Neu öffnen den Editor des Katalogbrowsers, das Blatt zeigt die Felder seines Stammblatts.
+                [nameof(BhkwDialog.EditorGaben)] = (Func<string, IReadOnlyDictionary<string, object>>)(name => Bhkweditor(name, false)!),
+                [nameof(BhkwDialog.EditorGabenNeu)] = (Func<string, IReadOnlyDictionary<string, object>>)(name => Bhkweditor(name, true)!),
+                [nameof(BhkwDialog.Katalogfelder)] = Katalogfelderweg(KatalogBrowserArt.Bhkw, Geraeteprofil.Bhkw),
+                [nameof(BhkwDialog.KatalogfelderSpeichern)] = KatalogfelderSpeicherweg(Geraeteprofil.Bhkw),
+                [nameof(BhkwDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Bhkw),
+                [nameof(BhkwDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Bhkw),
+                [nameof(BhkwDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
             };
         }
 
@@ -108,15 +119,14 @@ namespace WindowsFormsApplication1
             string? variante = new ProjektDatenquelle().EnergietraegerUebernehmen(idProjekt, traeger);
             int carrier = variante == null ? traeger.IdEnergietraeger
                 : Ganz(DataRepository.ExecuteScalar("SELECT \"id\" FROM \"energy_carrier\" WHERE \"name\" = ?", new DbParam("?", variante)));
-            const string SPALTEN = "\"Bezeichner\", \"Firma\", \"Pel\", \"Ptherm\", \"Brennstoff\", \"Wirkungsgrad\"";
             using (DbVorgang v = DataRepository.Vorgang())
             {
                 try
                 {
-                    if (v.Ausfuehren("INSERT INTO \"Tab_BHKW\" (\"ID_Projekt\", \"ID_Stamm\", " + SPALTEN + ") SELECT ?, \"ID\", " + SPALTEN
-                            + " FROM \"Tab_BHKW_STAMM\" WHERE \"ID\" = ?", new DbParam("?", idProjekt), new DbParam("?", idStamm)) == 0)
+                    // Die Kopie trägt jede Spalte des Katalogsatzes, die auch die Projekttabelle hat.
+                    int idBhkw = Stammkopie(v, "Tab_BHKW_STAMM", "Tab_BHKW", idProjekt, idStamm);
+                    if (idBhkw == 0)
                         throw new InvalidOperationException("Tab_BHKW_STAMM: " + idStamm.ToString(CultureInfo.InvariantCulture));
-                    int idBhkw = Ganz(v.Skalar("SELECT last_insert_rowid()"));
                     string name = Text(v.Skalar("SELECT \"Bezeichner\" FROM \"Tab_BHKW\" WHERE \"ID\" = ?", new DbParam("?", idBhkw)));
                     v.Ausfuehren("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_BHKW\", \"ID_Carrier\") VALUES (?, ?, ?, 1, ?, ?)",
                         new DbParam("?", idProjekt), new DbParam("?", typ), new DbParam("?", name), new DbParam("?", idBhkw), new DbParam("?", carrier));

@@ -48,6 +48,13 @@ namespace WindowsFormsApplication1
                 }),
                 [nameof(PhotovoltaikDialog.AnlagenKwp)] = (Func<ErzeugerZeile, double>)(z => PhotovoltaikKwp(idProjekt, typ, z.Id)),
                 [nameof(PhotovoltaikDialog.Gesamtleistung)] = (Func<string>)(() => PhotovoltaikKwp(idProjekt, typ, 0).ToString("0.##", CultureInfo.CurrentCulture)),
+                // Bearbeiten öffnet den Modulkatalog des Menüs mit dem Modul gewählt; das Blatt zeigt seine Felder.
+                [nameof(PhotovoltaikDialog.EditorGaben)] = (Func<string, IReadOnlyDictionary<string, object?>>)(name =>
+                    new ProjektDatenquelle().ModulKatalogGaben("Form_AdminPV")!.Append(new KeyValuePair<string, object?>(nameof(ModulKatalogDialog.Vorwahl), name))
+                        .ToDictionary(g => g.Key, g => g.Value)),
+                [nameof(PhotovoltaikDialog.Katalogfelder)] = Modulfelderweg(ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik),
+                [nameof(PhotovoltaikDialog.KatalogfelderSpeichern)] = ModulfelderSpeicherweg(ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik),
+                [nameof(PhotovoltaikDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
             };
         }
 
@@ -91,9 +98,8 @@ namespace WindowsFormsApplication1
         private static int PhotovoltaikAufnehmen(int idProjekt, int typ, int idStamm)
         {
             using DbVorgang v = DataRepository.Vorgang();
-            int idPv = v.EinfuegenUndId("INSERT INTO \"Tab_PV\" (\"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\", \"Firma\", \"Leistung\", \"Flaeche\", \"Wirkungsgrad\") "
-                + "SELECT ?, \"ID\", \"Bezeichner\", \"Firma\", \"Leistung\", \"Flaeche\", \"Wirkungsgrad\" FROM \"Tab_PV_STAMM\" WHERE \"ID\" = ?",
-                new DbParam("?", idProjekt), new DbParam("?", idStamm));
+            // Die Kopie trägt jede Spalte des Katalogmoduls, die auch die Projekttabelle hat.
+            int idPv = Stammkopie(v, "Tab_PV_STAMM", "Tab_PV", idProjekt, idStamm);
             int idAnlage = v.EinfuegenUndId("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PV\") "
                 + "SELECT ?, ?, \"Bezeichner\", \"ID\" FROM \"Tab_PV\" WHERE \"ID\" = ?",
                 new DbParam("?", idProjekt), new DbParam("?", typ), new DbParam("?", idPv));

@@ -56,6 +56,17 @@ namespace WindowsFormsApplication1
                     Lesen = id => Pufferfelder(idProjekt, id),
                     Speichern = saetze => ProjektfelderSchreiben("Tab_Pufferspeicher", PUFFERFELDER.Select(f => f.Spalte).ToList(), idProjekt, saetze),
                 },
+                // Blatt, Vergleich und Kosten über die gemeinsamen Wege der Erzeugerseiten; die Kosten hängen an der Anlage des Puffers.
+                [nameof(PufferspeicherDialog.Katalogfelder)] = Katalogfelderweg(KatalogBrowserArt.Pufferspeicher, Geraeteprofil.Pufferspeicher),
+                [nameof(PufferspeicherDialog.KatalogfelderSpeichern)] = KatalogfelderSpeicherweg(Geraeteprofil.Pufferspeicher),
+                [nameof(PufferspeicherDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Pufferspeicher),
+                [nameof(PufferspeicherDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Pufferspeicher),
+                [nameof(PufferspeicherDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(Ganz(DataRepository.ExecuteScalar(
+                    "SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_PUFFER\" = ? ORDER BY \"ID\" LIMIT 1",
+                    new DbParam("?", idProjekt), new DbParam("?", z.GeraetId))))),
+                // Die Beschreibung der Projektkopie (Tab_Pufferspeicher.Beschreibung, Schritt 361).
+                [nameof(PufferspeicherDialog.Geraetetext)] = (Func<int, string>)(id => PufferspeicherBeschreibungWerte.ProjektLesen(id, idProjekt) ?? ""),
+                [nameof(PufferspeicherDialog.GeraetetextSpeichern)] = (Func<int, string, string>)((id, text) => PufferspeicherBeschreibungWerte.ProjektSpeichern(id, idProjekt, text)),
                 // The sizing is a mask of its own; the dialog waits for nothing.
                 [nameof(PufferspeicherDialog.AuslegenOeffnen)] = (Func<int, Task>)(_ =>
                 {

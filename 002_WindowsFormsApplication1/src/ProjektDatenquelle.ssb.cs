@@ -58,6 +58,10 @@ namespace WindowsFormsApplication1
                     Lesen = id => Speicherfelder(profil, idProjekt, id),
                     Speichern = saetze => ProjektfelderSchreiben("Tab_Stromspeicher", SPEICHERFELDER.Select(f => f.Spalte).ToList(), idProjekt, saetze),
                 },
+                // Das Blatt eines Katalogspeichers zeigt und schreibt die Felder des Modulkatalogs.
+                [nameof(StromspeicherDialog.Katalogfelder)] = Modulfelderweg(ModulKatalogArt.Stromspeicher, Geraeteprofil.Stromspeicher),
+                [nameof(StromspeicherDialog.KatalogfelderSpeichern)] = ModulfelderSpeicherweg(ModulKatalogArt.Stromspeicher, Geraeteprofil.Stromspeicher),
+                [nameof(StromspeicherDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
             };
         }
 
@@ -109,16 +113,14 @@ namespace WindowsFormsApplication1
         /// </summary>
         private static AufnahmeErgebnis SpeicherAufnehmen(int idProjekt, int idStamm)
         {
-            DataTable t = DataRepository.GetDataTable("SELECT \"Bezeichner\", \"Firma\", \"Energie\", \"Leistung\" FROM \"Tab_Stromspeicher_STAMM\" WHERE \"ID\" = ?", new DbParam("?", idStamm));
+            DataTable t = DataRepository.GetDataTable("SELECT \"Bezeichner\" FROM \"Tab_Stromspeicher_STAMM\" WHERE \"ID\" = ?", new DbParam("?", idStamm));
             if (t.Rows.Count == 0) throw new InvalidOperationException(Resource.FLOTTE_UEBERNAHME_FEHLER);
             DataRow r = t.Rows[0];
             int anlage;
             using (DbVorgang v = DataRepository.Vorgang())
             {
-                int speicher = v.EinfuegenUndId("INSERT INTO \"Tab_Stromspeicher\" (\"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\", \"Firma\", \"Energie\", \"Leistung\") "
-                    + "VALUES (?, ?, ?, ?, ?, ?)",
-                    new DbParam("?", idProjekt), new DbParam("?", idStamm), new DbParam("?", r[0]), new DbParam("?", r[1]), new DbParam("?", r[2]),
-                    new DbParam("?", r[3]));
+                // Die Kopie trägt jede Spalte des Katalogspeichers, die auch die Projekttabelle hat.
+                int speicher = Stammkopie(v, "Tab_Stromspeicher_STAMM", "Tab_Stromspeicher", idProjekt, idStamm);
                 anlage = v.EinfuegenUndId("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_SP\") VALUES (?, ?, ?, 1, ?)",
                     new DbParam("?", idProjekt), new DbParam("?", SpeicherTyp()), new DbParam("?", r[0]), new DbParam("?", speicher));
                 v.Commit();

@@ -49,9 +49,8 @@ namespace WindowsFormsApplication1
                     int idAnlage;
                     using (DbVorgang v = DataRepository.Vorgang())
                     {
-                        int idKopie = v.EinfuegenUndId("INSERT INTO \"Tab_Solarkollektoren\" (\"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\", \"Firma\", \"Kollektortyp\", \"Aperturflaeche\", \"h0\", \"k1\", \"k2\") "
-                            + "SELECT ?, \"ID\", \"Bezeichner\", \"Firma\", \"Kollektortyp\", \"Aperturflaeche\", \"h0\", \"k1\", \"k2\" FROM \"Tab_Solarkollektoren_STAMM\" WHERE \"ID\" = ?",
-                            new DbParam("?", idProjekt), new DbParam("?", idStamm));
+                        // Die Kopie trägt jede Spalte des Katalogsatzes, die auch die Projekttabelle hat.
+                        int idKopie = Stammkopie(v, "Tab_Solarkollektoren_STAMM", "Tab_Solarkollektoren", idProjekt, idStamm);
                         idAnlage = v.EinfuegenUndId("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Solar\") "
                             + "SELECT ?, ?, \"Bezeichner\", 1, \"ID\" FROM \"Tab_Solarkollektoren\" WHERE \"ID\" = ?",
                             new DbParam("?", idProjekt), new DbParam("?", ANLAGE_SOLARKOLLEKTOR), new DbParam("?", idKopie));
@@ -66,6 +65,12 @@ namespace WindowsFormsApplication1
                         new DbParam("?", (object?)z.Albedo ?? DBNull.Value), new DbParam("?", z.Id), new DbParam("?", idProjekt))),
                 [nameof(SolarkollektorenDialog.EditorGaben)] = (Func<string, bool, IReadOnlyDictionary<string, object?>>)SolarkollektorKatalogGaben,
                 [nameof(SolarkollektorenDialog.KatalogLoeschen)] = (Func<int, string>)SolarkollektorKatalogLoeschen,
+                // Blatt, Vergleich und Kosten über die gemeinsamen Wege der Erzeugerseiten.
+                [nameof(SolarkollektorenDialog.Katalogfelder)] = Katalogfelderweg(KatalogBrowserArt.Solarkollektoren, Geraeteprofil.Solarkollektoren),
+                [nameof(SolarkollektorenDialog.KatalogfelderSpeichern)] = KatalogfelderSpeicherweg(Geraeteprofil.Solarkollektoren),
+                [nameof(SolarkollektorenDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Solarkollektoren),
+                [nameof(SolarkollektorenDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Solarkollektoren),
+                [nameof(SolarkollektorenDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
                 [nameof(SolarkollektorenDialog.Entfernen)] = (Action<ErzeugerZeile>)(z =>
                 {
                     AnlageEntfernen(idProjekt, z.Id);

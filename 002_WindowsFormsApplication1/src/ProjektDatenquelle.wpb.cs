@@ -17,9 +17,15 @@ namespace WindowsFormsApplication1
         /// Die Bilder zur Kennlinie der Katalog-Wärmepumpe <paramref name="idWp"/> im Heiz- oder
         /// Kühlbetrieb; ohne Punkte leer.
         /// </summary>
-        private static KennlinienBilder WaermepumpenBilder(int idWp, bool kuehlung)
+        private static KennlinienBilder WaermepumpenBilder(int idWp, bool kuehlung) => WaermepumpenBilder(idWp, kuehlung, false);
+
+        /// <summary>
+        /// Wie oben; mit <paramref name="projekt"/> zur Projektkopie <paramref name="idWp"/> aus den Kennlinien
+        /// des Projekts (<c>Tab_Kenndaten</c>, <c>Tab_Kenndaten_Kuehlung</c>), Herkunft Projekt.
+        /// </summary>
+        private static KennlinienBilder WaermepumpenBilder(int idWp, bool kuehlung, bool projekt)
         {
-            string tabelle = kuehlung ? KENNLINIEN_KUEHLUNG_STAMM : KENNLINIEN_STAMM;
+            string tabelle = projekt ? (kuehlung ? KENNLINIEN_KUEHLUNG : KENNLINIEN_PROJEKT) : kuehlung ? KENNLINIEN_KUEHLUNG_STAMM : KENNLINIEN_STAMM;
             string zahl = kuehlung ? "EER" : "COP", leistung = kuehlung ? "Pkaelte" : "Ptherm";
             if (idWp <= 0 || !DataRepository.TabelleVorhanden(tabelle)) return KennlinienBilder.Leer;
             var punkte = DataRepository.GetDataTable("SELECT \"Vorlauf\", \"Temperatur\", \"" + zahl + "\", \"" + leistung + "\" FROM \"" + tabelle
@@ -35,7 +41,7 @@ namespace WindowsFormsApplication1
                     Reihen(p => p.Wert), ChartRenderer.Kennlinienmarke.Kreis),
                 ChartRenderer.KennlinienModell(Resource.WPS_REITER_LEISTUNG, kuehlung ? Resource.WPS_ACHSE_PKUEHL : Resource.WPKL_LBL_PTHERM,
                     Resource.WPS_ACHSE_TEMPERATUR, Reihen(p => p.Leistung), ChartRenderer.Kennlinienmarke.Kreis),
-                Kennlinienherkunft.Katalog);
+                projekt ? Kennlinienherkunft.Projekt : Kennlinienherkunft.Katalog);
         }
     }
 }

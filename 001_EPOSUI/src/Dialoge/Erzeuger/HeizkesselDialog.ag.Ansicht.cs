@@ -84,6 +84,8 @@ namespace EPOS.UI.Dialoge.Erzeuger
             }
             __builder.CloseElement();
             Knopf(__builder, 49, LabelHinzu, KatalogZiele().Count == 0, BeiHinzu);
+            // Bearbeiten: ein offener Satz geht in den Katalogeditor, ein ausgelieferter in den vergrößerten Satz.
+            Knopf(__builder, 50, BtnBearbeitenText, KatalogZiele().Count == 0, () => _ = BeiKatalogBearbeiten());
             __builder.CloseElement();
 
             // Der gewählte Satz.
@@ -163,6 +165,24 @@ namespace EPOS.UI.Dialoge.Erzeuger
                 b.AddMultipleAttributes(1, _traegerGaben!);
                 b.AddComponentParameter(2, "TitelText", "");
                 b.AddComponentParameter(3, "Geschlossen", EventCallback.Factory.Create<EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteErgebnis?>(this, TraegerFertig));
+                b.CloseComponent();
+            }));
+            __builder.CloseComponent();
+            __builder.CloseRegion();
+
+            // Der Katalogeditor (Bearbeiten eines offenen Katalogsatzes), wie im Katalogbrowser.
+            __builder.OpenRegion(99);
+            __builder.OpenComponent<Ueberlagerung>(0);
+            __builder.AddComponentParameter(1, nameof(Ueberlagerung.Offen), _editorGaben != null);
+            __builder.AddComponentParameter(2, nameof(Ueberlagerung.Titel), EditorTitel);
+            __builder.AddComponentParameter(3, nameof(Ueberlagerung.Geschlossen), EventCallback.Factory.Create(this, () => EditorFertig(null)));
+            __builder.AddComponentParameter(4, nameof(Ueberlagerung.KindInhalt), (RenderFragment)(b =>
+            {
+                if (_editorGaben == null) return;
+                b.OpenComponent<HeizkesselKatalogDialog>(0);
+                b.AddMultipleAttributes(1, _editorGaben!);
+                b.AddComponentParameter(2, "TitelText", "");
+                b.AddComponentParameter(3, "Geschlossen", EventCallback.Factory.Create<string?>(this, EditorFertig));
                 b.CloseComponent();
             }));
             __builder.CloseComponent();

@@ -95,6 +95,14 @@ public partial class PhotovoltaikDialog
         __builder.AddAttribute(45, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, BeiHinzu));
         __builder.AddContent(46, LabelHinzu);
         __builder.CloseElement();
+        // Bearbeiten: ein offenes Modul geht in den Modulkatalog, ein ausgeliefertes in den vergrößerten Satz.
+        __builder.OpenElement(47, "button");
+        __builder.AddAttribute(48, "type", "button");
+        __builder.AddAttribute(49, "class", "epos-knopf epos-knopf--bearbeiten-katalog");
+        __builder.AddAttribute(110, "disabled", KatalogZiele().Count == 0);
+        __builder.AddAttribute(111, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, BeiKatalogBearbeiten));
+        __builder.AddContent(112, BtnBearbeitenText);
+        __builder.CloseElement();
         __builder.CloseElement();
 
         // Der gewählte Satz.
@@ -123,6 +131,17 @@ public partial class PhotovoltaikDialog
                 __builder.CloseElement();
             }
             __builder.CloseElement();
+            // Alle Daten des Katalogmoduls wie im Blatt des Modulkatalogs; Änderungen schreibt OK.
+            if (_projektZeile is null && AlleDatenDa && _parameterOffen && _felder is not null)
+            {
+                __builder.OpenComponent<EPOS.UI.Bausteine.Katalogfelder>(113);
+                __builder.AddComponentParameter(114, nameof(EPOS.UI.Bausteine.Katalogfelder.Felder), _felder);
+                __builder.AddComponentParameter(115, nameof(EPOS.UI.Bausteine.Katalogfelder.NurLesen), !FelderSpeicherbar);
+                __builder.AddComponentParameter(116, nameof(EPOS.UI.Bausteine.Katalogfelder.Geaendert), EventCallback.Factory.Create(this, FeldGeaendert));
+                __builder.AddComponentParameter(117, nameof(EPOS.UI.Bausteine.Katalogfelder.FehlerZustand),
+                    EventCallback.Factory.Create<(string Name, bool Fehlerhaft)>(this, BeiFeldFehler));
+                __builder.CloseComponent();
+            }
             if (_projektZeile is { } p)
             {
                 Eingabe(__builder, 62, LabelNeigung, "epos-pv-neigung",
@@ -159,6 +178,23 @@ public partial class PhotovoltaikDialog
         __builder.AddContent(102, AbbrechenText);
         __builder.CloseElement();
         __builder.CloseElement();
+
+        // Der Modulkatalog mit dem gewählten Modul (Bearbeiten eines offenen Katalogsatzes).
+        __builder.OpenRegion(103);
+        __builder.OpenComponent<Ueberlagerung>(0);
+        __builder.AddComponentParameter(1, nameof(Ueberlagerung.Offen), _editorGaben is not null);
+        __builder.AddComponentParameter(2, nameof(Ueberlagerung.Titel), TitelText);
+        __builder.AddComponentParameter(3, nameof(Ueberlagerung.Geschlossen), EventCallback.Factory.Create(this, () => EditorFertig(null)));
+        __builder.AddComponentParameter(4, nameof(Ueberlagerung.KindInhalt), (RenderFragment)(b =>
+        {
+            if (_editorGaben is null) return;
+            b.OpenComponent<ModulKatalogDialog>(0);
+            b.AddMultipleAttributes(1, _editorGaben!);
+            b.AddComponentParameter(2, nameof(ModulKatalogDialog.Geschlossen), EventCallback.Factory.Create<ModulErgebnis>(this, e => EditorFertig(e)));
+            b.CloseComponent();
+        }));
+        __builder.CloseComponent();
+        __builder.CloseRegion();
 
         __builder.CloseElement();
     }
