@@ -141,6 +141,13 @@ public partial class PhotovoltaikDialog
                 __builder.AddComponentParameter(117, nameof(EPOS.UI.Bausteine.Katalogfelder.FehlerZustand),
                     EventCallback.Factory.Create<(string Name, bool Fehlerhaft)>(this, BeiFeldFehler));
                 __builder.CloseComponent();
+                __builder.OpenElement(118, "button");
+                __builder.AddAttribute(119, "type", "button");
+                __builder.AddAttribute(120, "class", "epos-knopf");
+                __builder.AddAttribute(121, "disabled", !FelderSpeicherbar || !_felderGeaendert || _feldFehler);
+                __builder.AddAttribute(122, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, FelderSpeichern));
+                __builder.AddContent(123, WindowsFormsApplication1.MyResource.Resource.ADM_BTN_SPEICHERN);
+                __builder.CloseElement();
             }
             if (_projektZeile is { } p)
             {
