@@ -136,6 +136,62 @@ namespace WindowsFormsApplication1
         private static Func<string, IReadOnlyList<Parameterwert>> Katalogparameterweg(Geraeteprofil profil) =>
             name => Geraeteparameter(profil, profil.Stammtabelle, "Bezeichner", name ?? "");
 
+        /// <summary>
+        /// Ergänzt die Kopie eines Katalogpuffers um Beschreibung und Bereitschaftsverluste des
+        /// Katalogsatzes (Schritt 361); die Verluste des Katalogs stehen in <c>Bereitschaftsverluste</c>
+        /// oder, wie der Katalogeditor sie schreibt, in <c>Betriebsbereitschaftverlust</c>.
+        /// </summary>
+        private static void PufferkopieErgaenzen(int idPuffer, int idStamm)
+        {
+            if (!DataRepository.SpalteVorhanden("Tab_Pufferspeicher_STAMM", "Bereitschaftsverluste") || !DataRepository.SpalteVorhanden("Tab_Pufferspeicher", "Beschreibung")) return;
+            DataRepository.ExecuteNonQuery("UPDATE \"Tab_Pufferspeicher\" SET \"Beschreibung\" = (SELECT s.\"Beschreibung\" FROM \"Tab_Pufferspeicher_STAMM\" s WHERE s.\"ID\" = ?), "
+                + "\"Bereitschaftsverluste\" = COALESCE((SELECT COALESCE(s.\"Bereitschaftsverluste\", s.\"Betriebsbereitschaftverlust\") FROM \"Tab_Pufferspeicher_STAMM\" s WHERE s.\"ID\" = ?), \"Bereitschaftsverluste\") "
+                + "WHERE \"ID\" = ?", new DbParam("?", idStamm), new DbParam("?", idStamm), new DbParam("?", idPuffer));
+        }
+
+        /// <summary>
+        /// Die Zeile eines Puffers beschriftet nach seiner Projektkopie: Speicherart, Kurzzeichen und
+        /// Titel der Nutzung und die Warnung, wenn die Nutzung nicht zur Speicherart passt
+        /// (<see cref="Speicherart.ProjektkopieLesen"/>).
+        /// </summary>
+        private static void PufferzeileBeschriften(ErzeugerZeile z)
+        {
+            var a = Speicherart.ProjektkopieLesen(z.GeraetId);
+            z.Speicherart = a.Typ;
+            z.Nutzungskurz = a.Kurz;
+            z.NutzungTitel = a.Titel;
+            z.Speicherartwarnung = a.Warnung;
+        }
+
+        /// <summary>
+        /// Was das Entfernen eines Puffers sperrt: eine Anlage des Projekts, die ihn als Wärmequelle
+        /// führt (<c>Tab_Energieanlagen.WQ_ID_Puffer</c>; das Entfernen löst nur Senken und Verbund);
+        /// leer, wenn nichts sperrt.
+        /// </summary>
+        private static string PufferEntfernensperre(int idProjekt, ErzeugerZeile z)
+        {
+            if (!DataRepository.SpalteVorhanden("Tab_Energieanlagen", "WQ_ID_Puffer")) return "";
+            var anlagen = DataRepository.GetDataTable("SELECT \"Bezeichner\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"WQ_ID_Puffer\" = ? ORDER BY \"ID\"",
+                new DbParam("?", idProjekt), new DbParam("?", z.GeraetId)).Rows.Cast<DataRow>().Select(r => Text(r[0])).ToList();
+            return anlagen.Count == 0 ? "" : string.Format(CultureInfo.CurrentCulture, Resource.PSPVW_ENTFERNEN_QUELLE, z.Bezeichner, string.Join(", ", anlagen));
+        }
+
+        /// <summary>
+        /// Die Frage vor dem Aufnehmen eines Katalogpuffers, den das Projekt schon als Kopie führt
+        /// (<c>ID_Stamm</c>): die Namen dieser Kopien; leer, wenn es keine gibt.
+        /// </summary>
+        private static string PufferDublettenfrage(int idProjekt, int idStamm) => string.Join(", ", DataRepository.GetDataTable(
+                "SELECT \"Bezeichner\" FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = ? AND \"ID_Stamm\" = ? ORDER BY \"ID\"",
+                new DbParam("?", idProjekt), new DbParam("?", idStamm)).Rows.Cast<DataRow>().Select(r => Text(r[0])));
+
+        /// <summary>
+        /// Vor dem Erneuern einer Pufferkopie aus dem Katalog: leer, wenn ihr Katalogsatz (<c>ID_Stamm</c>)
+        /// noch besteht, sonst die Meldung, dass das Erneuern nicht geht.
+        /// </summary>
+        private static string PufferErneuernPruefen(int idProjekt, int idPuffer) => Ganz(DataRepository.ExecuteScalar(
+                "SELECT COUNT(*) FROM \"Tab_Pufferspeicher\" p JOIN \"Tab_Pufferspeicher_STAMM\" s ON s.\"ID\" = p.\"ID_Stamm\" WHERE p.\"ID\" = ? AND p.\"ID_Projekt\" = ?",
+                new DbParam("?", idPuffer), new DbParam("?", idProjekt))) > 0 ? "" : Resource.KATAB_MSG_ERNEUERN_FEHLER;
+
         /// <summary>Die Lastpunkte der Kennlinienbilder in Prozent der Nennleistung.</summary>
         private static double[] Lastpunkte(double von) => Enumerable.Range(0, 11).Select(i => von + (100 - von) * i / 10.0).ToArray();
 

@@ -67,6 +67,10 @@ namespace WindowsFormsApplication1
                 // Die Beschreibung der Projektkopie (Tab_Pufferspeicher.Beschreibung, Schritt 361).
                 [nameof(PufferspeicherDialog.Geraetetext)] = (Func<int, string>)(id => PufferspeicherBeschreibungWerte.ProjektLesen(id, idProjekt) ?? ""),
                 [nameof(PufferspeicherDialog.GeraetetextSpeichern)] = (Func<int, string, string>)((id, text) => PufferspeicherBeschreibungWerte.ProjektSpeichern(id, idProjekt, text)),
+                [nameof(PufferspeicherDialog.ZeileBeschriften)] = (Action<ErzeugerZeile>)PufferzeileBeschriften,
+                [nameof(PufferspeicherDialog.Entfernensperre)] = (Func<ErzeugerZeile, string>)(z => PufferEntfernensperre(idProjekt, z)),
+                [nameof(PufferspeicherDialog.Dublettenfrage)] = (Func<int, string>)(idStamm => PufferDublettenfrage(idProjekt, idStamm)),
+                [nameof(PufferspeicherDialog.ErneuernPruefen)] = (Func<int, string>)(id => PufferErneuernPruefen(idProjekt, id)),
                 // The sizing is a mask of its own; the dialog waits for nothing.
                 [nameof(PufferspeicherDialog.AuslegenOeffnen)] = (Func<int, Task>)(_ =>
                 {
@@ -134,6 +138,7 @@ namespace WindowsFormsApplication1
         {
             int id = PufferSpCtrl.AuslegungSchreiben(idProjekt, null, "", 0, idStamm, null);
             if (id <= 0) throw new InvalidOperationException(Resource.FLOTTE_UEBERNAHME_FEHLER);
+            PufferkopieErgaenzen(id, idStamm);
             if (DataRepository.TabelleVorhanden("Tab_Energieanlagen"))
                 DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"ID_PUFFER\", \"Bezeichner\") VALUES (?, ?, ?, ?)",
                     new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Pufferspeicher), new DbParam("?", id), new DbParam("?", Pufferzeilen(idProjekt, id).Single().Bezeichner));
