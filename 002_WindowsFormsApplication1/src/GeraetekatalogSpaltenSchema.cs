@@ -79,6 +79,9 @@ public static class GeraetekatalogSpaltenSchema
             {
                 DataRepository.ExecuteNonQuery("ALTER TABLE \"" + tabelle + "\" ADD COLUMN \"" + name + "\" " + typ);
                 bericht?.Add(tabelle + "." + name + " angelegt");
+                // Die Verluste eines Katalogpuffers stehen bisher in Betriebsbereitschaftverlust.
+                if (tabelle == "Tab_Pufferspeicher_STAMM" && name == "Bereitschaftsverluste")
+                    DataRepository.ExecuteNonQuery("UPDATE \"Tab_Pufferspeicher_STAMM\" SET \"Bereitschaftsverluste\" = \"Betriebsbereitschaftverlust\"");
             }
         }
     }

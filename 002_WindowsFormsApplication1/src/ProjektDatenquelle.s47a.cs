@@ -49,13 +49,18 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Schreibt die Felder in den Katalogsatz (nicht in einen ausgelieferten), wie das Stammblatt des
-        /// Katalogbrowsers; beim BHKW folgt der Gesamtwirkungsgrad den beiden Teilen (<see cref="BhkwSummeNachziehen"/>).
+        /// Katalogbrowsers; beim BHKW folgt der Gesamtwirkungsgrad den beiden Teilen (<see cref="BhkwSummeNachziehen"/>),
+        /// beim Puffer die Spalte der Verluste, die sein Katalogeditor liest.
         /// </summary>
         private static Func<string, IReadOnlyList<BrowserFeldwert>, KatalogSpeicherErgebnis> KatalogfelderSpeicherweg(Geraeteprofil profil) =>
             (name, felder) => Erzeugersatz(profil.Stammtabelle, name, () =>
                 {
                     ErzeugerfelderSchreiben(profil, name, felder);
                     if (ReferenceEquals(profil, Geraeteprofil.Bhkw)) BhkwSummeNachziehen(profil.Stammtabelle, "Bezeichner", name);
+                    // Der Katalogeditor des Puffers liest die Verluste aus Betriebsbereitschaftverlust.
+                    if (ReferenceEquals(profil, Geraeteprofil.Pufferspeicher) && DataRepository.SpalteVorhanden(profil.Stammtabelle, "Bereitschaftsverluste"))
+                        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Pufferspeicher_STAMM\" SET \"Betriebsbereitschaftverlust\" = \"Bereitschaftsverluste\" WHERE \"Bezeichner\" = ?",
+                            new DbParam("?", name));
                 },
                 string.Format(CultureInfo.CurrentCulture, Resource.KAT_MSG_KATALOGSATZ_GESPEICHERT, name));
 

@@ -97,7 +97,7 @@ namespace WindowsFormsApplication1
                     Bezeichner = Text(r[1]),
                     Vorlauf = Zahl(r[2]) is double v ? (int)Math.Round(v) : null,
                     Ruecklauf = Zahl(r[3]) is double rl ? (int)Math.Round(rl) : null,
-                }).ToList();
+                }).Select(z => { PufferzeileBeschriften(z); return z; }).ToList();
         }
 
         /// <summary>Die Behälter des Katalogs mit Hersteller, Bauform und Volumen [l]; ausgelieferte Sätze sind geschützt.</summary>

@@ -88,11 +88,16 @@ namespace WindowsFormsApplication1
             }
         }
 
-        /// <summary>Beschreibung und Wärmetauscherpunkt im selben Vorgang.</summary>
+        /// <summary>
+        /// Beschreibung und Wärmetauscherpunkt im selben Vorgang; die Verluste auch unter dem Namen des
+        /// Geräteprofils (<c>Bereitschaftsverluste</c>, Schritt 361), den Stammblatt und Kopie lesen.
+        /// </summary>
         private static void Nebenwerte(DbVorgang v, int id, string beschreibung, Waermetauscherpunkt punkt)
         {
             PufferspeicherBeschreibungWerte.Schreiben(TABLE, id, PufferspeicherBeschreibungWerte.Normiert(beschreibung), v);
             if (punkt != null) WaermetauscherWerte.Schreiben(id, punkt, v);
+            if (DataRepository.SpalteVorhanden(TABLE, "Bereitschaftsverluste"))
+                v.Ausfuehren("UPDATE \"Tab_Pufferspeicher_STAMM\" SET \"Bereitschaftsverluste\" = \"Betriebsbereitschaftverlust\" WHERE \"ID\" = ?", new DbParam("?", id));
         }
     }
 }
