@@ -235,10 +235,11 @@ namespace WindowsFormsApplication1
         internal static Zeichenmodell? KesselKennlinienbild(HeizkesselKatalogDaten d)
         {
             if (d == null) return null;
-            double nenn = Kesselkennlinie.Nennwirkungsgrad(Kesselkennlinie.WirkungsgradAlsFaktor(d.Wirkungsgrad_Gas ?? 0),
-                Kesselkennlinie.WirkungsgradAlsFaktor(d.Wirkungsgrad_Oel ?? 0), d.Brennstoff ?? 0);
+            // Der Editor nimmt Faktoren, beim Brennwertkessel auch über 1 (1,05); erst ein Wert über 2 steht in Prozent.
+            static double Faktor(double w) => w > 2 ? w / 100 : w;
+            double nenn = Kesselkennlinie.Nennwirkungsgrad(Faktor(d.Wirkungsgrad_Gas ?? 0), Faktor(d.Wirkungsgrad_Oel ?? 0), d.Brennstoff ?? 0);
             if (!(nenn > 0)) return null;
-            double? teil = d.Wirkungsgrad_Teillast30 is double t ? Kesselkennlinie.WirkungsgradAlsFaktor(t) : null;
+            double? teil = d.Wirkungsgrad_Teillast30 is double t ? Faktor(t) : null;
             double[] x = Lastpunkte(30);
             var reihe = new ChartRenderer.Reihe(Resource.BHKWK_LBL_WIRKUNGSGRAD, x.Select(l => Kennlinienwert(nenn, teil, 30, l)).ToArray(), Farbrolle.WAERME_KESSEL);
             return ChartRenderer.SummenlinieModell("", new[] { reihe }, x, 10, 0.1, "%", "η");
