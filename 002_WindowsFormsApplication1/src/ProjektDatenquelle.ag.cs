@@ -155,7 +155,8 @@ namespace WindowsFormsApplication1
         {
             var stamm = new WPStammCtrl();
             stamm.ReadAll("");
-            return stamm.items.Select(m => new Katalogfilterzeile(m.ID, m.Bezeichner)
+            // Die Seite wählt über den Bezeichner (wie der Stammdialog).
+            return stamm.items.Select(m => new Katalogfilterzeile(m.ID, m.Bezeichner) { Schluessel = m.Bezeichner }
                 .MitText("FIRMA", m.Firma).MitText("TYP", m.Typ).MitZahl("NENNLEISTUNG", m.Nennleistung, 1)
                 .MitText("HERSTELLER", m.Firma).MitZahl("HEIZLEISTUNG", m.Nennleistung, 1)).ToList();
         }
