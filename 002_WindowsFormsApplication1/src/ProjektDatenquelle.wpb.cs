@@ -15,21 +15,16 @@ namespace WindowsFormsApplication1
     {
         /// <summary>
         /// Die Bilder zur Kennlinie der Katalog-Wärmepumpe <paramref name="idWp"/> im Heiz- oder
-        /// Kühlbetrieb; ohne Punkte leer.
+        /// Kühlbetrieb; ohne Punkte leer. Mit <paramref name="idProjekt"/> über 0 die der Projektkopie.
         /// </summary>
-        private static KennlinienBilder WaermepumpenBilder(int idWp, bool kuehlung) => WaermepumpenBilder(idWp, kuehlung, false);
-
-        /// <summary>
-        /// Wie oben; mit <paramref name="projekt"/> zur Projektkopie <paramref name="idWp"/> aus den Kennlinien
-        /// des Projekts (<c>Tab_Kenndaten</c>, <c>Tab_Kenndaten_Kuehlung</c>), Herkunft Projekt.
-        /// </summary>
-        private static KennlinienBilder WaermepumpenBilder(int idWp, bool kuehlung, bool projekt)
+        private static KennlinienBilder WaermepumpenBilder(int idWp, bool kuehlung, int idProjekt = 0)
         {
-            string tabelle = projekt ? (kuehlung ? KENNLINIEN_KUEHLUNG : KENNLINIEN_PROJEKT) : kuehlung ? KENNLINIEN_KUEHLUNG_STAMM : KENNLINIEN_STAMM;
+            string tabelle = idProjekt > 0 ? (kuehlung ? KENNLINIEN_KUEHLUNG : KENNLINIEN_PROJEKT) : kuehlung ? KENNLINIEN_KUEHLUNG_STAMM : KENNLINIEN_STAMM;
             string zahl = kuehlung ? "EER" : "COP", leistung = kuehlung ? "Pkaelte" : "Ptherm";
             if (idWp <= 0 || !DataRepository.TabelleVorhanden(tabelle)) return KennlinienBilder.Leer;
             var punkte = DataRepository.GetDataTable("SELECT \"Vorlauf\", \"Temperatur\", \"" + zahl + "\", \"" + leistung + "\" FROM \"" + tabelle
-                    + "\" WHERE \"ID_WP\" = ? ORDER BY \"Vorlauf\", \"Temperatur\", \"ID\"", new DbParam("?", idWp)).Rows.Cast<DataRow>()
+                    + "\" WHERE \"ID_WP\" = ?" + (idProjekt > 0 ? " AND \"ID_Projekt\" = ?" : "") + " ORDER BY \"Vorlauf\", \"Temperatur\", \"ID\"",
+                    idProjekt > 0 ? new[] { new DbParam("?", idWp), new DbParam("?", idProjekt) } : new[] { new DbParam("?", idWp) }).Rows.Cast<DataRow>()
                 .Select(r => (Vorlauf: Gerundet(r[0]), Temperatur: Zahl(r[1]), Wert: Zahl(r[2]), Leistung: Zahl(r[3])))
                 .Where(p => p.Vorlauf != null && p.Temperatur != null).ToList();
             if (punkte.Count == 0) return KennlinienBilder.Leer;
@@ -41,7 +36,7 @@ namespace WindowsFormsApplication1
                     Reihen(p => p.Wert), ChartRenderer.Kennlinienmarke.Kreis),
                 ChartRenderer.KennlinienModell(Resource.WPS_REITER_LEISTUNG, kuehlung ? Resource.WPS_ACHSE_PKUEHL : Resource.WPKL_LBL_PTHERM,
                     Resource.WPS_ACHSE_TEMPERATUR, Reihen(p => p.Leistung), ChartRenderer.Kennlinienmarke.Kreis),
-                projekt ? Kennlinienherkunft.Projekt : Kennlinienherkunft.Katalog);
+                idProjekt > 0 ? Kennlinienherkunft.Projekt : Kennlinienherkunft.Katalog);
         }
     }
 }

@@ -63,7 +63,7 @@ namespace WindowsFormsApplication1
                 [nameof(WaermepumpenDialog.Kostensumme)] = (Func<WaermepumpeAnlageDaten, (double, double)>)(z => Anlagenkosten(idProjekt)(WaermepumpenAnlage(idProjekt, z.IdWp))),
                 [nameof(WaermepumpenDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Waermepumpe),
                 [nameof(WaermepumpenDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Waermepumpe),
-                [nameof(WaermepumpenDialog.ProjektBilder)] = (Func<WaermepumpeAnlageDaten, KennlinienBilder?>)(z => WaermepumpenBilder(z.IdWp, false, true)),
+                [nameof(WaermepumpenDialog.ProjektBilder)] = (Func<WaermepumpeAnlageDaten, KennlinienBilder?>)(z => WaermepumpenBilder(z.IdWp, false, idProjekt)),
                 [nameof(WaermepumpenDialog.KatalogBilder)] = (Func<int, KennlinienBilder?>)(id => WaermepumpenBilder(id, false)),
                 [nameof(WaermepumpenDialog.ProjektSatz)] = (Func<WaermepumpeAnlageDaten, WaermepumpeStammDaten?>)(z => WaermepumpenSatz(WPCtrl.TABLE, z.IdWp, idProjekt)),
                 [nameof(WaermepumpenDialog.KatalogSatz)] = (Func<int, WaermepumpeStammDaten?>)(id => WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0)),
@@ -85,7 +85,7 @@ namespace WindowsFormsApplication1
                     [nameof(WaermepumpeStammDialog.HatKuehlung)] = (Func<int, bool>)(id => DataRepository.TabelleVorhanden(KENNLINIEN_KUEHLUNG_STAMM)
                         && Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"" + KENNLINIEN_KUEHLUNG_STAMM + "\" WHERE \"ID_WP\" = ?", new DbParam("?", id))) > 0),
                     [nameof(WaermepumpeStammDialog.Kennlinien)] = (Func<int, IReadOnlyList<KennlinienZeile>>)(id => WaermepumpenKennlinien(KENNLINIEN_STAMM, id, 0)),
-                    [nameof(WaermepumpeStammDialog.Bilder)] = (Func<int, bool, KennlinienBilder>)WaermepumpenBilder,
+                    [nameof(WaermepumpeStammDialog.Bilder)] = (Func<int, bool, KennlinienBilder>)((id, kuehlung) => WaermepumpenBilder(id, kuehlung)),
                     [nameof(WaermepumpeStammDialog.KennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
                         WaermepumpenKennlinienAbgleichen(KENNLINIEN_STAMM, id, 0, stand)),
                 }),

@@ -187,7 +187,7 @@ public partial class PhotovoltaikDialog
         __builder.CloseElement();
 
         // Der Modulkatalog mit dem gewählten Modul (Bearbeiten eines offenen Katalogsatzes).
-        __builder.OpenRegion(103);
+        __builder.OpenRegion(124);
         __builder.OpenComponent<Ueberlagerung>(0);
         __builder.AddComponentParameter(1, nameof(Ueberlagerung.Offen), _editorGaben is not null);
         __builder.AddComponentParameter(2, nameof(Ueberlagerung.Titel), TitelText);
