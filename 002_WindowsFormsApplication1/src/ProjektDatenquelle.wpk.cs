@@ -47,6 +47,9 @@ namespace WindowsFormsApplication1
                 {
                     [nameof(WaermepumpeAnlageFelder.Daten)] = z,
                     [nameof(WaermepumpeAnlageFelder.Traegerkatalog)] = WaermepumpeTraegerkatalog(),
+                    // Kosten hat erst eine gespeicherte Anlage; ihre Summe wie auf der Kostenseite.
+                    [nameof(WaermepumpeAnlageFelder.KostenBereit)] = (Func<bool>)(() => WaermepumpenAnlage(idProjekt, z.IdWp) > 0),
+                    [nameof(WaermepumpeAnlageFelder.Kostensumme)] = (Func<(double, double)>)(() => Anlagenkosten(idProjekt)(WaermepumpenAnlage(idProjekt, z.IdWp))),
                     [nameof(WaermepumpeAnlageFelder.ProjektkopieVorhanden)] = (Func<int, bool>)(id => WaermepumpenSatz(WPCtrl.TABLE, id, idProjekt) != null),
                     [nameof(WaermepumpeAnlageFelder.Vorlaeufe)] = (Func<int, IReadOnlyList<int>>)(id =>
                         WaermepumpenKennlinien(KENNLINIEN_PROJEKT, id, idProjekt).Select(k => k.Vorlauf).Distinct().OrderBy(v => v).ToList()),
@@ -56,15 +59,7 @@ namespace WindowsFormsApplication1
                     [nameof(WaermepumpeAnlageFelder.UebernahmeVorschau)] = (Func<int, WaermepumpeUebernahmeVorschau>)(id => WaermepumpenUebernahmeVorschau(idProjekt, id)),
                     [nameof(WaermepumpeAnlageFelder.InStammUebernehmen)] = (Func<int, bool, KatalogSpeicherErgebnis>)((id, mitKennlinien) =>
                         WaermepumpenInStammUebernehmen(idProjekt, id, mitKennlinien)),
-                    // Kosten hat erst eine gespeicherte Anlage; ihre Summe wie auf der Kostenseite.
-                    [nameof(WaermepumpeAnlageFelder.KostenBereit)] = (Func<bool>)(() => WaermepumpenAnlage(idProjekt, z.IdWp) > 0),
-                    [nameof(WaermepumpeAnlageFelder.Kostensumme)] = (Func<(double, double)>)(() => Anlagenkosten(idProjekt)(WaermepumpenAnlage(idProjekt, z.IdWp))),
                 }),
-                [nameof(WaermepumpenDialog.Kostensumme)] = (Func<WaermepumpeAnlageDaten, (double, double)>)(z => Anlagenkosten(idProjekt)(WaermepumpenAnlage(idProjekt, z.IdWp))),
-                [nameof(WaermepumpenDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Waermepumpe),
-                [nameof(WaermepumpenDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Waermepumpe),
-                [nameof(WaermepumpenDialog.ProjektBilder)] = (Func<WaermepumpeAnlageDaten, KennlinienBilder?>)(z => WaermepumpenBilder(z.IdWp, false, idProjekt)),
-                [nameof(WaermepumpenDialog.KatalogBilder)] = (Func<int, KennlinienBilder?>)(id => WaermepumpenBilder(id, false)),
                 [nameof(WaermepumpenDialog.ProjektSatz)] = (Func<WaermepumpeAnlageDaten, WaermepumpeStammDaten?>)(z => WaermepumpenSatz(WPCtrl.TABLE, z.IdWp, idProjekt)),
                 [nameof(WaermepumpenDialog.KatalogSatz)] = (Func<int, WaermepumpeStammDaten?>)(id => WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0)),
                 [nameof(WaermepumpenDialog.KatalogSpeichern)] = (Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis>)((satz, _) => WaermepumpenKatalogSpeichern(satz)),
@@ -92,6 +87,11 @@ namespace WindowsFormsApplication1
                 [nameof(WaermepumpenDialog.KatalogKennlinien)] = (Func<int, IReadOnlyList<KennlinienZeile>?>)(id => WaermepumpenKennlinien(KENNLINIEN_STAMM, id, 0)),
                 [nameof(WaermepumpenDialog.KatalogKennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
                     WaermepumpenKennlinienAbgleichen(KENNLINIEN_STAMM, id, 0, stand)),
+                [nameof(WaermepumpenDialog.Kostensumme)] = (Func<WaermepumpeAnlageDaten, (double, double)>)(z => Anlagenkosten(idProjekt)(WaermepumpenAnlage(idProjekt, z.IdWp))),
+                [nameof(WaermepumpenDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Waermepumpe),
+                [nameof(WaermepumpenDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Waermepumpe),
+                [nameof(WaermepumpenDialog.ProjektBilder)] = (Func<WaermepumpeAnlageDaten, KennlinienBilder?>)(z => WaermepumpenBilder(z.IdWp, false, idProjekt)),
+                [nameof(WaermepumpenDialog.KatalogBilder)] = (Func<int, KennlinienBilder?>)(id => WaermepumpenBilder(id, false)),
             };
         }
 
