@@ -282,7 +282,26 @@ CREATE TABLE "Tab_BHKW" (
     "Kosten_Montage" REAL,
     "Kosten_Lieferung" REAL,
     "Kosten_Schallschutzhaube" REAL,
-    "Kosten_Abgasreinigung" REAL
+    "Kosten_Abgasreinigung" REAL,
+    "Beschreibung" TEXT,
+    "Grenzleistung" REAL,
+    "Vorlauf" REAL,
+    "Ruecklauf" REAL,
+    "Ruecklauf_Max" REAL,
+    "Wirkungsgrad_el" REAL,
+    "Wirkungsgrad_th" REAL,
+    "Wirkungsgrad_el_Teillast50" REAL,
+    "Wirkungsgrad_th_Teillast50" REAL,
+    "Anfahrverlust_kWh" REAL,
+    "Mindestlaufzeit_min" INTEGER,
+    "Motortyp" TEXT,
+    "Raumbedarf" REAL,
+    "Nutzungsdauer" INTEGER,
+    "NOX" REAL,
+    "SO2" REAL,
+    "CO" REAL,
+    "CO2" REAL,
+    "Staub" REAL
 );
 
 CREATE TABLE "Tab_BHKW_STAMM" (
@@ -302,7 +321,26 @@ CREATE TABLE "Tab_BHKW_STAMM" (
     "Kosten_Abgasreinigung" REAL,
     "ReadOnly" INTEGER,
     "Katalog_Schluessel" TEXT,
-    "Katalog_Pruefsumme" TEXT
+    "Katalog_Pruefsumme" TEXT,
+    "Beschreibung" TEXT,
+    "Grenzleistung" REAL,
+    "Vorlauf" REAL,
+    "Ruecklauf" REAL,
+    "Ruecklauf_Max" REAL,
+    "Wirkungsgrad_el" REAL,
+    "Wirkungsgrad_th" REAL,
+    "Wirkungsgrad_el_Teillast50" REAL,
+    "Wirkungsgrad_th_Teillast50" REAL,
+    "Anfahrverlust_kWh" REAL,
+    "Mindestlaufzeit_min" INTEGER,
+    "Motortyp" TEXT,
+    "Raumbedarf" REAL,
+    "Nutzungsdauer" INTEGER,
+    "NOX" REAL,
+    "SO2" REAL,
+    "CO" REAL,
+    "CO2" REAL,
+    "Staub" REAL
 );
 
 CREATE TABLE "Tab_Brauchwasser" (
@@ -1281,7 +1319,24 @@ CREATE TABLE "Tab_Heizkessel" (
     "Wirkungsgrad_Öl" REAL,
     "Investitionskosten" REAL,
     "Wartungskosten" REAL,
-    "Wartungskosten_Einheit" TEXT
+    "Wartungskosten_Einheit" TEXT,
+    "Beschreibung" TEXT,
+    "Raumbedarf" REAL,
+    "Nutzungsdauer" INTEGER,
+    "CO2" REAL,
+    "SO2" REAL,
+    "NOx" REAL,
+    "CO" REAL,
+    "Staub" REAL,
+    "Betriebsbereitschaftverlust" REAL,
+    "Bereitschaft_Einheit" TEXT,
+    "Vorlauf" REAL,
+    "Ruecklauf" REAL,
+    "Wirkungsgrad_Teillast30" REAL,
+    "Kennlinie_Brennwert" INTEGER,
+    "Mindestleistung" REAL,
+    "Anfahrverlust_kWh" REAL,
+    "Mindestlaufzeit_min" INTEGER
 );
 
 CREATE TABLE "Tab_Heizkessel_STAMM" (
@@ -1298,7 +1353,24 @@ CREATE TABLE "Tab_Heizkessel_STAMM" (
     "Wartungskosten_Einheit" TEXT,
     "ReadOnly" INTEGER,
     "Katalog_Schluessel" TEXT,
-    "Katalog_Pruefsumme" TEXT
+    "Katalog_Pruefsumme" TEXT,
+    "Beschreibung" TEXT,
+    "Raumbedarf" REAL,
+    "Nutzungsdauer" INTEGER,
+    "CO2" REAL,
+    "SO2" REAL,
+    "NOx" REAL,
+    "CO" REAL,
+    "Staub" REAL,
+    "Betriebsbereitschaftverlust" REAL,
+    "Bereitschaft_Einheit" TEXT,
+    "Vorlauf" REAL,
+    "Ruecklauf" REAL,
+    "Wirkungsgrad_Teillast30" REAL,
+    "Kennlinie_Brennwert" INTEGER,
+    "Mindestleistung" REAL,
+    "Anfahrverlust_kWh" REAL,
+    "Mindestlaufzeit_min" INTEGER
 );
 
 CREATE TABLE "Tab_Importquelle" (
@@ -2480,7 +2552,8 @@ CREATE TABLE "Tab_Pufferspeicher" (
     "Aufstellraum_Temperatur_C" REAL,
     "Schicht_Anteile" TEXT,
     "Frischwassermodul" INTEGER,
-    "FWM_Graedigkeit_K" REAL
+    "FWM_Graedigkeit_K" REAL,
+    "Beschreibung" TEXT
 );
 
 CREATE TABLE "Tab_Pufferspeicher_STAMM" (
@@ -2495,7 +2568,9 @@ CREATE TABLE "Tab_Pufferspeicher_STAMM" (
     "Investitionskosten" REAL,
     "ReadOnly" INTEGER,
     "Katalog_Schluessel" TEXT,
-    "Katalog_Pruefsumme" TEXT
+    "Katalog_Pruefsumme" TEXT,
+    "Bereitschaftsverluste" REAL,
+    "Beschreibung" TEXT
 );
 
 CREATE TABLE "Tab_PV" (
@@ -2509,7 +2584,17 @@ CREATE TABLE "Tab_PV" (
     "beta_OC" REAL,
     "alpha_SC" REAL,
     "Wirkungsgrad" REAL,
-    "Modulkosten" REAL
+    "Modulkosten" REAL,
+    "Beschreibung" TEXT,
+    "U_Mpp" REAL,
+    "U_Leerlauf" REAL,
+    "I_Mpp" REAL,
+    "I_Kurzschluss" REAL,
+    "gamma_PMP" REAL,
+    "Laenge" REAL,
+    "Breite" REAL,
+    "T_NOCT" REAL,
+    "Technologie" TEXT
 );
 
 CREATE TABLE "Tab_PV_STAMM" (
@@ -2524,7 +2609,17 @@ CREATE TABLE "Tab_PV_STAMM" (
     "Modulkosten" REAL,
     "ReadOnly" INTEGER,
     "Katalog_Schluessel" TEXT,
-    "Katalog_Pruefsumme" TEXT
+    "Katalog_Pruefsumme" TEXT,
+    "Beschreibung" TEXT,
+    "U_Mpp" REAL,
+    "U_Leerlauf" REAL,
+    "I_Mpp" REAL,
+    "I_Kurzschluss" REAL,
+    "gamma_PMP" REAL,
+    "Laenge" REAL,
+    "Breite" REAL,
+    "T_NOCT" REAL,
+    "Technologie" TEXT
 );
 
 CREATE TABLE "Tab_PvGanglinie" (
@@ -2723,7 +2818,12 @@ CREATE TABLE "Tab_Solarkollektoren" (
     "Investitionskosten" REAL,
     "h0" REAL,
     "k1" REAL,
-    "k2" REAL
+    "k2" REAL,
+    "Beschreibung" TEXT,
+    "Modulflaeche" REAL,
+    "Kdir" REAL,
+    "Kdfu" REAL,
+    "Bezugsflaeche" TEXT
 );
 
 CREATE TABLE "Tab_Solarkollektoren_STAMM" (
@@ -2785,7 +2885,14 @@ CREATE TABLE "Tab_Stromspeicher" (
     "Modulkosten" REAL,
     "Leistungskosten" REAL,
     "Investition_Fix" REAL,
-    "Verschleisskosten" REAL
+    "Verschleisskosten" REAL,
+    "Typ" TEXT,
+    "Wirkungsgrad_RT" REAL,
+    "Standby_Verbrauch" REAL,
+    "Selbstentladung_Prozent_Monat" REAL,
+    "Degradation" REAL,
+    "Ladezustand" REAL,
+    "Zyklen_Zugesichert" INTEGER
 );
 
 CREATE TABLE "Tab_StromspeicherAuslegung" (
@@ -2843,7 +2950,10 @@ CREATE TABLE "Tab_Stromspeicher_STAMM" (
     "Verschleisskosten" REAL,
     "ReadOnly" INTEGER,
     "Katalog_Schluessel" TEXT,
-    "Katalog_Pruefsumme" TEXT
+    "Katalog_Pruefsumme" TEXT,
+    "Degradation" REAL,
+    "Ladezustand" REAL,
+    "Zyklen_Zugesichert" INTEGER
 );
 
 CREATE TABLE "Tab_Stromverbraucher" (

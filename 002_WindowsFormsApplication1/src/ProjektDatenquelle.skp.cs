@@ -59,6 +59,21 @@ namespace WindowsFormsApplication1
                     Lesen = id => Pufferfelder(idProjekt, id),
                     Speichern = saetze => ProjektfelderSchreiben("Tab_Pufferspeicher", PUFFERFELDER.Select(f => f.Spalte).ToList(), idProjekt, saetze),
                 },
+                // Blatt, Vergleich und Kosten über die gemeinsamen Wege der Erzeugerseiten; die Kosten hängen an der Anlage des Puffers.
+                [nameof(PufferspeicherDialog.Katalogfelder)] = Katalogfelderweg(KatalogBrowserArt.Pufferspeicher, Geraeteprofil.Pufferspeicher),
+                [nameof(PufferspeicherDialog.KatalogfelderSpeichern)] = KatalogfelderSpeicherweg(Geraeteprofil.Pufferspeicher),
+                [nameof(PufferspeicherDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Pufferspeicher),
+                [nameof(PufferspeicherDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Pufferspeicher),
+                [nameof(PufferspeicherDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(Ganz(DataRepository.ExecuteScalar(
+                    "SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_PUFFER\" = ? ORDER BY \"ID\" LIMIT 1",
+                    new DbParam("?", idProjekt), new DbParam("?", z.GeraetId))))),
+                // Die Beschreibung der Projektkopie (Tab_Pufferspeicher.Beschreibung, Schritt 361).
+                [nameof(PufferspeicherDialog.Geraetetext)] = (Func<int, string>)(id => PufferspeicherBeschreibungWerte.ProjektLesen(id, idProjekt) ?? ""),
+                [nameof(PufferspeicherDialog.GeraetetextSpeichern)] = (Func<int, string, string>)((id, text) => PufferspeicherBeschreibungWerte.ProjektSpeichern(id, idProjekt, text)),
+                [nameof(PufferspeicherDialog.ZeileBeschriften)] = (Action<ErzeugerZeile>)PufferzeileBeschriften,
+                [nameof(PufferspeicherDialog.Entfernensperre)] = (Func<ErzeugerZeile, string>)(z => PufferEntfernensperre(idProjekt, z)),
+                [nameof(PufferspeicherDialog.Dublettenfrage)] = (Func<int, string>)(idStamm => PufferDublettenfrage(idProjekt, idStamm)),
+                [nameof(PufferspeicherDialog.ErneuernPruefen)] = (Func<int, string>)(id => PufferErneuernPruefen(idProjekt, id)),
                 // The sizing is a mask of its own; the dialog waits for nothing.
                 [nameof(PufferspeicherDialog.AuslegenOeffnen)] = (Func<int, Task>)(_ =>
                 {
@@ -85,7 +100,7 @@ namespace WindowsFormsApplication1
                     Bezeichner = Text(r[1]),
                     Vorlauf = Zahl(r[2]) is double v ? (int)Math.Round(v) : null,
                     Ruecklauf = Zahl(r[3]) is double rl ? (int)Math.Round(rl) : null,
-                }).ToList();
+                }).Select(z => { PufferzeileBeschriften(z); return z; }).ToList();
         }
 
         /// <summary>Die Behälter des Katalogs mit Hersteller, Bauform und Volumen [l]; ausgelieferte Sätze sind geschützt.</summary>
@@ -126,6 +141,7 @@ namespace WindowsFormsApplication1
         {
             int id = PufferSpCtrl.AuslegungSchreiben(idProjekt, null, "", 0, idStamm, null);
             if (id <= 0) throw new InvalidOperationException(Resource.FLOTTE_UEBERNAHME_FEHLER);
+            PufferkopieErgaenzen(id, idStamm);
             if (DataRepository.TabelleVorhanden("Tab_Energieanlagen"))
                 DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"ID_PUFFER\", \"Bezeichner\") VALUES (?, ?, ?, ?)",
                     new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Pufferspeicher), new DbParam("?", id), new DbParam("?", Pufferzeilen(idProjekt, id).Single().Bezeichner));
