@@ -346,11 +346,9 @@ namespace WindowsFormsApplication1
             {
                 if (s == null)
                     continue;
-                // Going the other way, a negative ID already points at the catalogue, so only its
-                // sign is flipped.
-                if (s.ID_Baustoff is < 0 and int idJog)
-                    s.ID_Baustoff = -idJog;
-                else if (s.ID_Baustoff is int id)
+                // A negative ID already points at the catalogue (as the catalogue layers are read
+                // and written) and stays.
+                if (s.ID_Baustoff is int id && id > 0)
                 {
                     BaustoffModel? baustoff = baustoffCtrl.LesenProjektsatz(id);
                     BauteilschichtModel x = s;
@@ -364,7 +362,7 @@ namespace WindowsFormsApplication1
                     // none.
                     int? idRueck = rueck && baustoff != null ? BauteilkatalogRueckverweisSchema.Lesen("Tab_Baustoff", id) : null;
                     s.ID_Baustoff = idRueck is int idKatalog && baustoffCtrl.LesenKatalogsatz(idKatalog) != null
-                        ? idKatalog : null;
+                        ? -idKatalog : null;
                 }
 
                 schichten.Add(s);

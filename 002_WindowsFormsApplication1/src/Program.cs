@@ -39,6 +39,7 @@ namespace WindowsFormsApplication1
             bauer.Services.AddRazorComponents().AddInteractiveServerComponents();
             bauer.Services.AddSingleton<EPOS.UI.Dienste.IProjektQuelle, ProjektDatenquelle>();
             bauer.Services.AddScoped<EPOS.UI.Dienste.IHilfeDienst, EPOS.UI.Dienste.WikiHilfe>();
+            bauer.Services.AddSingleton(_ => ProjektDatenquelle.BauteileditorWirt());
 
             var programm = bauer.Build();
             programm.UseAntiforgery();

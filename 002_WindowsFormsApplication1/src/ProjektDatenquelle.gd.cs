@@ -85,6 +85,7 @@ namespace WindowsFormsApplication1
             SpalteText("Wohngebaeude_Nicht_Wohngebaeude", d => d.Verwendung, (d, v) => d.Verwendung = v),
             SpalteGanz("Baujahr", d => d.Baujahr, (d, v) => d.Baujahr = v),
             SpalteText("Energiestandard", d => d.Energiestandard, (d, v) => d.Energiestandard = v),
+            new("Baualtersklasse", d => Klassenbuchstabe(d.Baualtersklasse), KlasseLesen),
             SpalteZahl("Raumhoehe", d => d.Raumhoehe, (d, v) => d.Raumhoehe = v),
             SpalteZahl("Fensterdurchlassgrad", d => d.Fensterdurchlassgrad, (d, v) => d.Fensterdurchlassgrad = v),
             SpalteZahl("Fensterflaeche_Nord", d => d.FensterflaecheNord, (d, v) => d.FensterflaecheNord = v),

@@ -217,6 +217,7 @@ namespace WindowsFormsApplication1
             [nameof(GebaeudeKatalogDialog.Speichern)] = GebaeudeSpeichernWeg(0, 0),
             [nameof(GebaeudeKatalogDialog.Zonen)] = KatalogZonenweg(name),
             [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
+            [nameof(GebaeudeKatalogDialog.Baualtersklassen)] = Baualtersklassen(),
             [nameof(GebaeudeKatalogDialog.Gebaeudetypen)] = (Func<IReadOnlyList<string>>)Gebaeudetypnamen,
         };
 
