@@ -115,7 +115,7 @@ namespace WindowsFormsApplication1
                 // Ein neuer Aufbau: die Nummer des Entwurfs (oder die schon zugewiesene vorläufige), der
                 // Name im Projekt frei.
                 string name = BauteilaufbauCtrl.FreierName(new HashSet<string>(projekt.Select(a => a.Bezeichner ?? ""), StringComparer.Ordinal),
-                    string.IsNullOrWhiteSpace(b.Bezeichner) ? BauteilaufbauCtrl.BauteilartText(b.Bauteilart ?? "") : b.Bezeichner);
+                    b.Bezeichner ?? "");
                 var leer = new BauteilaufbauModel { Bezeichner = name, Bauteilart = b.Bauteilart };
                 var d = Projektaufbaudaten(leer);
                 d.Id = b.IdAufbau is < 0 and int vorlaeufig ? vorlaeufig : idNeu;

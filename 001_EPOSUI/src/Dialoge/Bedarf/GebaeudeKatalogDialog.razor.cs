@@ -79,6 +79,8 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
       haus["Speichern"] = (Func<BauteilaufbauDaten, BauteileditorErgebnisDaten>)(d =>
       {
          s.NeueAufbauten[d.Id] = d;
+         // A new build-up (a provisional negative id) saved for a component without one becomes its build-up.
+         if (s.Bauteil.IdAufbau is null && d.Id < 0) s.Bauteil.IdAufbau = d.Id;
          return Vorgemerkt(s);
       });
       // Always unresolved: this dialog offers no saving for this component alone and answers with
