@@ -30,6 +30,23 @@ namespace WindowsFormsApplication1
             Katalogaufbau = id => new BauteilaufbauCtrl().LesenKatalogsatz(id) is { } m ? Aufbaureiter(m, true, null, 0) : null!,
             Baustoff = Baustoffreiter,
             Katalogbaustoffe = Katalogbaustoffwahl,
+            Baustoffwege = new Baustoffwege
+            {
+                Lesen = (id, katalog) => Baustoffreiter(id, katalog)!,
+                Speichern = BaustoffSchreiben,
+                SynonymHinzufuegen = (id, name, sprache) => Meldung(BaustoffsynonymCtrl.Hinzufuegen(id, name, sprache)),
+                SynonymEntfernen = (id, synonym) => Meldung(BaustoffsynonymCtrl.Entfernen(id, synonym)),
+                MueAusKatalog = (id, katalog) => !katalog && BaustoffNachzug.MueAusKatalog(id) is { } v
+                    ? new MueVorschlagDaten(v.Name, v.MueMin, v.MueMax) : null!,
+                // Die Dubletten stehen im Katalog: für einen Projektstoff (Projektaufbau) mit negativer Nummer.
+                Dubletten = (id, katalog) => BaustoffNachzug.Dubletten(id, katalog)
+                    .Select(b => new BaustoffWahl(katalog ? b.ID : -b.ID, b.Bezeichner ?? "", b.Lambda, b.Rho, b.Cp, b.Bezeichner ?? "", b.Gruppe ?? "", true)).ToList(),
+                AlsKatalogbaustoff = (k, name) =>
+                {
+                    BaustoffCtrl.Ergebnis e = BaustoffNachzug.AlsKatalogbaustoff(k.Id, k.Katalog, k.Lambda, k.Rho, k.Cp, k.MueMin, k.MueMax, name);
+                    return new BauteileditorErgebnisDaten(e.Ok, e.Meldung ?? "", null, null, false);
+                },
+            },
             Vorschlagsherleitung = d => Reiter(d, Projektmodell(d), false, null),
             Entwurf = Entwurfsgaben,
             AufbauSchreiben = (idProjekt, d) => Ergebnis(new BauteileditorCtrl(0).ProjektaufbauSpeichern(idProjekt, Projektmodell(d))),
@@ -177,6 +194,9 @@ namespace WindowsFormsApplication1
             gaben[nameof(BauteilEditor.Zuruecknehmen)] = (Func<BauteileditorErgebnisDaten>)(() => Ergebnis(ctrl.Zuruecknehmen()));
             return gaben;
         }
+
+        /// <summary>Das Ergebnis eines Schreibwegs, der im Fehler seine Meldung, sonst <c>null</c> gibt.</summary>
+        private static BauteileditorErgebnisDaten Meldung(string? fehler) => new(fehler == null, fehler ?? "", null, null, false);
 
         /// <summary>Das Ergebnis des Kerns für den Editor.</summary>
         private static BauteileditorErgebnisDaten Ergebnis(BauteileditorErgebnis e) =>
@@ -327,10 +347,12 @@ namespace WindowsFormsApplication1
         {
             BaustoffModel? b = katalog ? new BaustoffCtrl().LesenKatalogsatz(id) : new BaustoffCtrl().LesenProjektsatz(id);
             if (b == null) return null;
+            IReadOnlyList<Baustoffsynonymeintrag> synonyme = katalog ? BaustoffsynonymCtrl.Lesen(b.ID) : Array.Empty<Baustoffsynonymeintrag>();
             string Zusatz(string schluessel) => b.Zusatz.TryGetValue(schluessel, out object? w) ? Convert.ToString(w, CultureInfo.InvariantCulture) ?? "" : "";
             return new BaustoffreiterDaten(b.ID, katalog, b.Bezeichner ?? "", b.Gruppe ?? "", b.Lambda, b.Rho, b.Cp, b.Herkunft ?? "",
-                Zusatz("Quelle"), Zusatz("Quellkennung"), Array.Empty<string>(), new BaustoffVerwendungDaten(0, 0, 0, 0, 0, 0, 0))
+                Zusatz("Quelle"), Zusatz("Quellkennung"), synonyme.Select(z => z.Materialname).ToList(), new BaustoffVerwendungDaten(0, 0, 0, 0, 0, 0, synonyme.Count))
             {
+                Synonymzeilen = synonyme.Select(z => new SynonymDaten(z.Id, z.Materialname, z.Sprache, z.Quelle, z.Ausgeliefert)).ToList(),
                 Bearbeitbar = !b.ReadOnly,
                 Schlosstext = b.ReadOnly ? Resource.BTE_BAUSTOFF_SCHLOSS : "",
                 Klasse = b.KlasseCode ?? "",
