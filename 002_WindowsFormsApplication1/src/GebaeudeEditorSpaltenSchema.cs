@@ -7,7 +7,7 @@ namespace WindowsFormsApplication1;
 /// Schemaschritt 365: die Felder des Gebäudeeditors, die keine Spalte hatten, unter den Namen, die
 /// der lesende Code benutzt (<see cref="ProjektGebaeudeModel"/>, <see cref="ZoneModel"/>). Am Gebäude
 /// (<c>Tab_Gebaeude</c>, <c>Tab_Gebaeude_STAMM</c>) die Sollwerte von Nacht, Wochenende und Ferien, die
-/// Regelung, die Sommerlüftung, Keller und Erdreich, Baualtersklasse, Bauart, Fläche je Nutzer, die
+/// Regelung, die Sommerlüftung, Keller und Erdreich, Bauart, Fläche je Nutzer, die
 /// Modellwerte und die Ferienzeiträume (Jahrestage); der Katalog dazu die Anlagenwerte, die bisher nur
 /// die Projektkopie trug, die Projektkopie Beschreibung und Gebäudeart des Katalogs. An den Zonen
 /// (<c>Tab_Zone</c>, <c>Tab_Zone_STAMM</c>) Sollwerte, Luftwechsel, Lasten und Kühlung. Der Nachtsollwert
@@ -25,7 +25,7 @@ public static class GebaeudeEditorSpaltenSchema
         ("Maximaleraumtemperatur", "REAL"), ("Heizung_Strahlungsanteil", "REAL"), ("Innere_Lasten_Konvektiv", "REAL"),
         ("Regelgroesse", "TEXT"), ("Aufheizzeit_Manuell_H", "REAL"), ("Sommerlueftung", "INTEGER"),
         ("Kellertemperatur", "REAL"), ("Erdreich_U_Wirksam", "REAL"), ("Grundflaeche_Randbedingung", "TEXT"),
-        ("Baualtersklasse", "INTEGER"), ("Bauart", "INTEGER"), ("Flaeche_Nutzer", "REAL"), ("Fensterflaeche_Ost_West", "REAL"),
+        ("Bauart", "INTEGER"), ("Flaeche_Nutzer", "REAL"), ("Fensterflaeche_Ost_West", "REAL"),
         ("Rahmenanteil", "REAL"), ("Verschattungsfaktor", "REAL"), ("Masseanteil_Aussen", "REAL"), ("Innenflaechenfaktor", "REAL"),
         ("Aussenbauteile_Strahlung", "INTEGER"), ("Interne_Waermegewinne", "REAL"),
         ("Ferienbeginn_1", "REAL"), ("Ferienende_1", "REAL"), ("Ferienbeginn_2", "REAL"), ("Ferienende_2", "REAL"),

@@ -85,6 +85,7 @@ namespace WindowsFormsApplication1
             SpalteText("Wohngebaeude_Nicht_Wohngebaeude", d => d.Verwendung, (d, v) => d.Verwendung = v),
             SpalteGanz("Baujahr", d => d.Baujahr, (d, v) => d.Baujahr = v),
             SpalteText("Energiestandard", d => d.Energiestandard, (d, v) => d.Energiestandard = v),
+            new("Baualtersklasse", d => Klassenbuchstabe(d.Baualtersklasse), KlasseLesen),
             SpalteZahl("Raumhoehe", d => d.Raumhoehe, (d, v) => d.Raumhoehe = v),
             SpalteZahl("Fensterdurchlassgrad", d => d.Fensterdurchlassgrad, (d, v) => d.Fensterdurchlassgrad = v),
             SpalteZahl("Fensterflaeche_Nord", d => d.FensterflaecheNord, (d, v) => d.FensterflaecheNord = v),
@@ -123,8 +124,6 @@ namespace WindowsFormsApplication1
             SpalteZahl("Kellertemperatur", d => d.Kellertemperatur, (d, v) => d.Kellertemperatur = v),
             SpalteZahl("Erdreich_U_Wirksam", d => d.ErdreichUWirksam, (d, v) => d.ErdreichUWirksam = v),
             SpalteText("Grundflaeche_Randbedingung", d => d.GrundflaecheRandbedingung, (d, v) => d.GrundflaecheRandbedingung = v),
-            // Die Klasse steht nur, wenn sie ausdrücklich gesetzt ist; sonst folgt sie dem Baujahr.
-            new("Baualtersklasse", d => d.KlasseGesetzt ? d.Baualtersklasse : null, (d, v) => { d.Baualtersklasse = StilleDb.Zahl(v); d.KlasseGesetzt = true; }),
             SpalteGanz("Bauart", d => d.Bauart, (d, v) => d.Bauart = v ?? 0),
             SpalteZahl("Flaeche_Nutzer", d => d.FlaecheNutzer, (d, v) => d.FlaecheNutzer = v),
             SpalteZahl("Fensterflaeche_Ost_West", d => d.FensterflaecheOstWest, (d, v) => d.FensterflaecheOstWest = v),

@@ -46,6 +46,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                     // Nach einer Prüfung, die die Projektkopie geändert hat (etwa das Feiertagsland), liest der Editor sie neu.
                     [nameof(GebaeudeKatalogDialog.GebaeudeNeulesen)] = (Func<GebaeudeKatalogDaten>)(() => GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name, Beschreibung = z.Beschreibung })),
+                    [nameof(GebaeudeKatalogDialog.Baualtersklassen)] = Baualtersklassen(),
                 }, idProjekt, z.IdZ)),
                 [nameof(GebaeudeDialog.KatalogGaben)] = (Func<string, IReadOnlyDictionary<string, object>?>)(name => new Dictionary<string, object>
                 {
@@ -56,6 +57,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Speichern)] = GebaeudeSpeichernWeg(idProjekt, 0),
                     [nameof(GebaeudeKatalogDialog.Zonen)] = KatalogZonenweg(name),
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
+                    [nameof(GebaeudeKatalogDialog.Baualtersklassen)] = Baualtersklassen(),
                 }),
                 [nameof(GebaeudeDialog.StammDetail)] = (Func<string, GebaeudeStammDetail?>)StammDetailLesen,
                 [nameof(GebaeudeDialog.StammSatz)] = KatalogsatzHinzufuegen(idProjekt),
