@@ -33,9 +33,6 @@ public class StraengeGanglinienSenkenGabenTests
         using var db = new TestDatenbank();
         SchemaMigration.Oeffnen();
         Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Dach')");
-        Sql("ALTER TABLE \"Tab_PV_STAMM\" ADD COLUMN \"U_Mpp\" REAL");
-        Sql("ALTER TABLE \"Tab_PV_STAMM\" ADD COLUMN \"U_Leerlauf\" REAL");
-        Sql("ALTER TABLE \"Tab_PV_STAMM\" ADD COLUMN \"I_Kurzschluss\" REAL");
         Sql("INSERT INTO \"Tab_PV_STAMM\" (\"ID\", \"Bezeichner\", \"Firma\", \"Leistung\", \"U_Mpp\", \"U_Leerlauf\", \"I_Kurzschluss\", \"beta_OC\", \"alpha_SC\") "
             + "VALUES (3, 'Modul 400', 'Sonne', 400, 34, 41, 13, -0.28, 0.05)");
         Sql("INSERT INTO \"Tab_Wechselrichter_STAMM\" (\"ID\", \"Bezeichner\", \"Firma\", \"P_AC_Nenn\", \"P_DC_Max\", \"U_DC_Max\", \"U_MPP_Min\", \"U_MPP_Max\", "
