@@ -78,6 +78,9 @@ namespace WindowsFormsApplication1
                 ["KlimaHerkunft"] = new Func<KlimaHerkunftGaben?>(() => KlimaHerkunftProjekt(offen)),
                 ["Kurzhinweis"] = new Func<string>(() => _starthinweise.Kurz(StartOffenesProjekt(offen))),
                 ["Fehlerhinweis"] = new Func<string>(() => _starthinweise.Fehler(StartOffenesProjekt(offen))),
+                // „Ganglinie“ an der Solarthermie- bzw. Photovoltaik-Kachel öffnet die Ganglinien des Projekts.
+                ["SolarartGewaehlt"] = new Action<bool>(ganglinie => { if (ganglinie) Dienste.Navigation.OeffneMaske("Form_Solarganglinie"); }),
+                ["PvartGewaehlt"] = new Action<bool>(ganglinie => { if (ganglinie) Dienste.Navigation.OeffneMaske("Form_PvGanglinie"); }),
             };
         }
 
