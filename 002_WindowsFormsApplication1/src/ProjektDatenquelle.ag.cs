@@ -268,6 +268,7 @@ namespace WindowsFormsApplication1
                 });
             if (art == BedarfsArt.Brauchwasser) ZapfprofilGabenSetzen(gaben, idProjekt);
             BedarfsseiteErgaenzen(art, idProjekt, gaben);
+            BedarfssimulationGaben(art, idProjekt, zeilen, gaben);
             return gaben;
         }
 

@@ -156,7 +156,6 @@ namespace WindowsFormsApplication1
             int id = ErgebnisCtrl.LetzteErgebnisId(idProjekt);
             if (id <= 0) return null;
             var b = new Bilddaten(id, ErgebnisDatenLaden(idProjekt), SimulationControl.ReihenLesen(id));
-            var s = Simulationsbildsprache.Anzeige;
             var arten = new List<Simulationsbilder.Jahresreihe>();
             if (waerme)
             {
@@ -168,8 +167,21 @@ namespace WindowsFormsApplication1
             else if (b.Reihe(SimulationControl.REIHE_STROMBEDARF) is { } strom)
                 arten.Add(new Simulationsbilder.Jahresreihe(Resource.SIMAUT_LBL_STROMBEDARF, Simulationsbilder.ZuStunden(strom), Zeichnung.Farbrolle.STROM));
             if (arten.Count == 0) return null;
+            var gaben = BedarfErgebnisGaben(arten, waerme ? Resource.CHART_LEGENDE_SUMME_WAERMEBEDARF : Resource.SIMAUT_LBL_STROMBEDARF, KopfLesen(idProjekt)?.Name ?? "");
+            // Der Reiter der Kennzahlen heißt ohne Angabe nach dem Wärmebedarf; der Strom trägt seinen eigenen Namen.
+            if (!waerme) gaben[nameof(BedarfErgebnisDialog.ReiterKennzahlen)] = Resource.SIMAUT_LBL_STROMBEDARF;
+            return gaben;
+        }
+
+        /// <summary>
+        /// Die Gaben des Bedarfsergebnisses zu den Bedarfsarten <paramref name="arten"/> (Stundenwerte in kWh):
+        /// je Art die höchste Leistung, die Jahresenergie und die Monatssummen mit ihrem Monatsbild, dazu die
+        /// Summe unter <paramref name="summenname"/>; Grafik (Jahr, Monat, Woche) und CSV der gewählten Arten.
+        /// </summary>
+        private static Dictionary<string, object> BedarfErgebnisGaben(List<Simulationsbilder.Jahresreihe> arten, string summenname, string titel)
+        {
+            var s = Simulationsbildsprache.Anzeige;
             double[] summe = Stundensumme(arten.Select(a => a.Werte))!;
-            string summenname = waerme ? Resource.CHART_LEGENDE_SUMME_WAERMEBEDARF : Resource.SIMAUT_LBL_STROMBEDARF;
 
             var kennzahlen = new List<ErgebnisKennzahl>();
             foreach (var a in arten)
@@ -204,7 +216,7 @@ namespace WindowsFormsApplication1
             {
                 [nameof(BedarfErgebnisDialog.Daten)] = new BedarfErgebnisDaten
                 {
-                    TitelZusatz = KopfLesen(idProjekt)?.Name ?? "",
+                    TitelZusatz = titel,
                     Kennzahlen = kennzahlen,
                     Sichten = sichten,
                     Grafik = grafik,
@@ -212,8 +224,6 @@ namespace WindowsFormsApplication1
                 [nameof(BedarfErgebnisDialog.CsvSpeichern)] = (Func<string, IReadOnlyList<ZeitreihenSpalte>, System.Threading.Tasks.Task>)((titel, spalten) =>
                     SpaltenCsvSpeichern(titel, spalten, Zeitraster.Vorgabe)),
             };
-            // Der Reiter der Kennzahlen heißt ohne Angabe nach dem Wärmebedarf; der Strom trägt seinen eigenen Namen.
-            if (!waerme) gaben[nameof(BedarfErgebnisDialog.ReiterKennzahlen)] = Resource.SIMAUT_LBL_STROMBEDARF;
             return gaben;
         }
 
