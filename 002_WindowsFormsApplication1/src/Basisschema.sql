@@ -821,7 +821,9 @@ CREATE TABLE "Tab_Einstellungen" (
     "Aufheiz_Aufschlag_H" INTEGER,
     "Aufheiz_Aufschlag_Prozent" REAL,
     "Aufheiz_Schnell" INTEGER,
-    "Aufheiz_Ueberhoehung_K" REAL
+    "Aufheiz_Ueberhoehung_K" REAL,
+    "Zirkulation_Leistung_kW" REAL,
+    "Zirkulation_Laufzeit_h" REAL
 );
 
 CREATE TABLE "Tab_Energieanlagen" (

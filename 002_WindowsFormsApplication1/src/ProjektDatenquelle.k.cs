@@ -30,7 +30,7 @@ namespace WindowsFormsApplication1
                 [nameof(GebaeudeDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)GebaeudeStammCtrl.Katalogfilterzeilen,
                 [nameof(GebaeudeDialog.ZeileAnlegen)] = (Func<GebaeudeProjektZeile, string?>)(z => GebaeudeAnlegen(idProjekt, z)),
                 [nameof(GebaeudeDialog.KlimaregionGaben)] = (Func<GebaeudeKlimaregionWeg>)(() => GebaeudeKlimaregion(idProjekt)),
-                [nameof(GebaeudeDialog.ProjektGaben)] = (Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)(z => z.IdZ <= 0 ? null : AnlageKopieGaben(new Dictionary<string, object>
+                [nameof(GebaeudeDialog.ProjektGaben)] = (Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)(z => z.IdZ <= 0 ? null : ProjektkonfigurationGaben(AnlageKopieGaben(new Dictionary<string, object>
                 {
                     [nameof(GebaeudeKatalogDialog.Modus)] = GebaeudeKatalogModus.Projekt,
                     [nameof(GebaeudeKatalogDialog.IdProjekt)] = idProjekt,
@@ -47,7 +47,7 @@ namespace WindowsFormsApplication1
                     // Nach einer Prüfung, die die Projektkopie geändert hat (etwa das Feiertagsland), liest der Editor sie neu.
                     [nameof(GebaeudeKatalogDialog.GebaeudeNeulesen)] = (Func<GebaeudeKatalogDaten>)(() => GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name, Beschreibung = z.Beschreibung })),
                     [nameof(GebaeudeKatalogDialog.Baualtersklassen)] = Baualtersklassen(),
-                }, idProjekt, z.IdZ)),
+                }, idProjekt, z.IdZ), idProjekt)),
                 [nameof(GebaeudeDialog.KatalogGaben)] = (Func<string, IReadOnlyDictionary<string, object>?>)(name => new Dictionary<string, object>
                 {
                     [nameof(GebaeudeKatalogDialog.Modus)] = string.IsNullOrEmpty(name) ? GebaeudeKatalogModus.Neu : GebaeudeKatalogModus.Katalog,

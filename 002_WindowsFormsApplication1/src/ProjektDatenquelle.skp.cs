@@ -17,8 +17,7 @@ namespace WindowsFormsApplication1
     /// (<c>Tab_Pufferspeicher_STAMM</c>), das Brauchwasserblatt aus den Brauchwasserprofilen des
     /// Projekts (<c>Z_Projekt_Brauchwasser</c>) und dem Weg des Trinkwarmwassers
     /// (<c>Tab_TwwProjekt</c>), die Pufferauslegung und die Gebäude der Startseite als Maskenziele.
-    /// Zirkulation und Desinfektion führt das Basisschema nicht: sie laden leer und haben keinen
-    /// Schreibweg.
+    /// Zirkulation und Desinfektion stehen im Einstellungssatz (<c>ProjektDatenquelle.pk49f.cs</c>).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -323,8 +322,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Gaben des Brauchwasserblatts: der Stand (Profile und Weg des Projekts), die Verwaltung
-        /// der Profile (die Bedarfsseite der Art Brauchwasser mit Speicherleiste) und der Zapfprofildialog. Zirkulation
-        /// und Desinfektion haben keine Spalte: ohne Schreibweg bleibt das Blatt gesperrt.
+        /// der Profile (die Bedarfsseite der Art Brauchwasser mit Speicherleiste), der Zapfprofildialog und das
+        /// Schreiben von Zirkulation und Desinfektion (<see cref="BrauchwasserKonfigSchreiben"/>).
         /// </summary>
         internal static BrauchwasserBlattGaben? Brauchwasserblatt(int idProjekt)
         {
@@ -338,6 +337,7 @@ namespace WindowsFormsApplication1
                     [nameof(EPOS.UI.Dialoge.Bedarf.BedarfsProfileDialog.Wizard)] = false,
                 },
                 ZapfprofilOeffnen = ZapfprofilOeffnenWeg(idProjekt),
+                KonfigSchreiben = k => BrauchwasserKonfigSchreiben(idProjekt, k),
             };
         }
 
@@ -365,6 +365,7 @@ namespace WindowsFormsApplication1
             if (zapfprofil) TwwZonenbedarf.Addieren(idProjekt, zonen);
             return new BrauchwasserstandDaten
             {
+                Konfig = BrauchwasserKonfig(idProjekt),
                 Profile = profile,
                 Steckbrief = new BrauchwasserSteckbriefDaten
                 {

@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
+using EPOS.UI.Seiten.Simulation;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Projektwerte, die der Gebäudeeditor im Projekt schreibt, im Einstellungssatz des Projekts
+    /// (<c>Tab_Einstellungen</c>): die Projektkonfiguration des Anlagenbilds (Stufe der
+    /// Anlagenkopplung und Aufheizvorgabe, Schritt 363) und die Konfiguration des Brauchwasserblatts
+    /// (Zirkulation, Schritt 377, und Desinfektion, Schritt 363). Dieselben Spalten liest und schreibt
+    /// die Simulationsansicht; beide Ansichten teilen sich die Wege.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Ergänzt die Gaben des Projekteditors eines Gebäudes um Projektkonfiguration und Brauchwasserkonfiguration.</summary>
+        private static Dictionary<string, object> ProjektkonfigurationGaben(Dictionary<string, object> gaben, int idProjekt)
+        {
+            gaben[nameof(GebaeudeKatalogDialog.ProjektkonfigurationLaden)] = (Func<int, GebaeudeProjektkonfiguration?>)Projektkonfiguration;
+            gaben[nameof(GebaeudeKatalogDialog.ProjektkonfigurationSchreiben)] = (Func<int, GebaeudeProjektkonfiguration, string>)ProjektkonfigurationSchreiben;
+            gaben[nameof(GebaeudeKatalogDialog.BrauchwasserKonfigSchreiben)] = (Func<BrauchwasserKonfigDaten, string?>)(k => BrauchwasserKonfigSchreiben(idProjekt, k));
+            return gaben;
+        }
+
+        /// <summary>
+        /// Die Projektkonfiguration: Stufe der Anlagenkopplung, Aufheizvorgabe (wie die Simulationsansicht sie
+        /// liest) und ob alle Gebäude des Projekts nach der Tagesbilanz rechnen; <c>null</c> ohne Einstellungstabelle.
+        /// </summary>
+        internal static GebaeudeProjektkonfiguration? Projektkonfiguration(int idProjekt)
+        {
+            if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(KonfigurationCtrl.TABLE)) return null;
+            List<string> modelle = DataRepository.GetDataTable(
+                    "SELECT \"Gebaeude_Modell\" FROM \"Tab_Gebaeude\" WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt))
+                .Rows.Cast<DataRow>().Select(r => r[0] is DBNull ? null : Text(r[0])).ToList();
+            return new GebaeudeProjektkonfiguration
+            {
+                Stufe = KonfigurationCtrl.AnlagenkopplungLesen(idProjekt),
+                Aufheizen = LaufparameterLesen(idProjekt, new ParameterDaten()).Aufheizung,
+                AlleTagesbilanz = modelle.Count > 0 && modelle.All(m => !Gebaeuderechenweg.IstVdi6007(m)),
+            };
+        }
+
+        /// <summary>
+        /// Schreibt Stufe der Anlagenkopplung und Aufheizvorgabe in den Einstellungssatz (auf denselben Wegen wie
+        /// die Simulationsansicht); leer = geschrieben, sonst der Grund.
+        /// </summary>
+        internal static string ProjektkonfigurationSchreiben(int idProjekt, GebaeudeProjektkonfiguration konfig)
+        {
+            SimulationParameterDienste wege = SimulationParameter(idProjekt);
+            bool ok = wege.AnlagenkopplungSchreiben!(konfig.Stufe) && wege.AufheizvorgabeSchreiben!(konfig.Aufheizen ?? Aufheizvorgabe.Aus);
+            return ok ? "" : MyResource.Resource.GBB_ANL_KOPPLUNG_SPERRE_OHNE_WEG;
+        }
+
+        /// <summary>
+        /// Die Konfiguration des Brauchwasserblatts: Zirkulation (Schritt 377) und Desinfektion (Schritt 363);
+        /// ohne Satz oder Spalten leer.
+        /// </summary>
+        internal static BrauchwasserKonfigDaten BrauchwasserKonfig(int idProjekt)
+        {
+            var konfig = new BrauchwasserKonfigDaten();
+            if (!DataRepository.TabelleVorhanden(KonfigurationCtrl.TABLE)) return konfig;
+            Desinfektionsvorgabe d = LaufparameterLesen(idProjekt, new ParameterDaten()).Desinfektion ?? Desinfektionsvorgabe.Aus;
+            konfig = konfig with
+            {
+                DesinfektionAktiv = d.An, DesinfektionIntervallTage = d.IntervallTage, DesinfektionStunde = d.Stunde,
+                DesinfektionZielC = d.ZielC, DesinfektionVolumenL = d.VolumenL,
+            };
+            if (!BrauchwasserZirkulationSchema.Vollstaendig()) return konfig;
+            DataTable t = DataRepository.GetDataTable(
+                "SELECT \"" + BrauchwasserZirkulationSchema.SPALTE_LEISTUNG + "\", \"" + BrauchwasserZirkulationSchema.SPALTE_LAUFZEIT
+                + "\" FROM \"Tab_Einstellungen\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", idProjekt));
+            if (t.Rows.Count == 0) return konfig;
+            return konfig with { ZirkulationLeistungKw = Zahl(t.Rows[0][0]), ZirkulationLaufzeitHd = Zahl(t.Rows[0][1]) };
+        }
+
+        /// <summary>
+        /// Schreibt die Konfiguration des Brauchwasserblatts: die Desinfektion in die Spalten der
+        /// Simulationsansicht (Schritt 363), die Zirkulation in die des Schritts 377; <c>null</c> = geschrieben.
+        /// </summary>
+        internal static string? BrauchwasserKonfigSchreiben(int idProjekt, BrauchwasserKonfigDaten k)
+        {
+            if (k == null) return null;
+            bool ok = SimulationParameterSchema.Vollstaendig() && BrauchwasserZirkulationSchema.Vollstaendig()
+                && EinstellungenSchreiben(idProjekt,
+                    ("Desinfektion", k.DesinfektionAktiv ? 1 : 0), ("Desinfektion_Intervall_Tage", k.DesinfektionIntervallTage),
+                    ("Desinfektion_Stunde", k.DesinfektionStunde), ("Desinfektion_Ziel_C", k.DesinfektionZielC),
+                    ("Desinfektion_Volumen_L", k.DesinfektionVolumenL),
+                    (BrauchwasserZirkulationSchema.SPALTE_LEISTUNG, k.ZirkulationLeistungKw),
+                    (BrauchwasserZirkulationSchema.SPALTE_LAUFZEIT, k.ZirkulationLaufzeitHd));
+            return ok ? null : MyResource.Resource.GBW_MSG_SCHREIBEN;
+        }
+    }
+}
