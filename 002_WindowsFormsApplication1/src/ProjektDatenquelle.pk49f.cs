@@ -13,7 +13,7 @@ namespace WindowsFormsApplication1
     /// (<c>Tab_Einstellungen</c>): die Projektkonfiguration des Anlagenbilds (Stufe der
     /// Anlagenkopplung und Aufheizvorgabe, Schritt 363) und die Konfiguration des Brauchwasserblatts
     /// (Zirkulation, Schritt 377, und Desinfektion, Schritt 363). Dieselben Spalten liest und schreibt
-    /// die Simulationsansicht; beide Ansichten teilen sich die Wege.
+    /// die Simulationsansicht; beide Ansichten teilen sich die Wege. Dazu die Fahrplankarte der Erzeuger.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -23,7 +23,52 @@ namespace WindowsFormsApplication1
             gaben[nameof(GebaeudeKatalogDialog.ProjektkonfigurationLaden)] = (Func<int, GebaeudeProjektkonfiguration?>)Projektkonfiguration;
             gaben[nameof(GebaeudeKatalogDialog.ProjektkonfigurationSchreiben)] = (Func<int, GebaeudeProjektkonfiguration, string>)ProjektkonfigurationSchreiben;
             gaben[nameof(GebaeudeKatalogDialog.BrauchwasserKonfigSchreiben)] = (Func<BrauchwasserKonfigDaten, string?>)(k => BrauchwasserKonfigSchreiben(idProjekt, k));
+            gaben[nameof(GebaeudeKatalogDialog.FahrplanLesen)] = (Func<int, FahrplanKarteDaten?>)Fahrplankarte;
             return gaben;
+        }
+
+        /// <summary>
+        /// Die Fahrplankarte des Projekts: je Erzeuger (<c>Tab_Energieanlagen</c> ohne Puffer, PV, Stromspeicher und
+        /// Solar) das Altfenster (<c>Sperrung</c>, <c>Sperrzeit_von</c>/<c>_bis</c>), die Sperrfenster
+        /// (<see cref="Sperrprofil.Lesen"/>), die Aus- und Teilstunden der ersten Woche aus Sperre und Zeitprogramm
+        /// verschränkt (<see cref="Anlagenfahrplanmaske.AusAnlage"/>), Vorlauf und Abschaltpunkt; ob er einen Fahrplan
+        /// trägt, sagt <see cref="FahrplanErzeugerZusammenfassung.TraegtFahrplan"/>. Kältemaschinen stehen auf der Kälteseite.
+        /// </summary>
+        internal static FahrplanKarteDaten Fahrplankarte(int idProjekt)
+        {
+            var zeilen = new List<FahrplanErzeugerZeile>();
+            DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"", new DbParam("?", idProjekt));
+            foreach (DataRow r in t.Rows)
+            {
+                object Feld(string spalte) => t.Columns.Contains(spalte) ? r[spalte] : DBNull.Value;
+                if (new[] { "ID_PUFFER", "ID_PV", "ID_SP", "ID_Solar" }.Any(s => Ganz(Feld(s)) > 0)) continue;
+                var m = new WErzeugerModel
+                {
+                    ID = Ganz(r["ID"]), Bezeichner = Text(Feld("Bezeichner")) ?? "", Sperrung = Ganz(Feld("Sperrung")) != 0,
+                    Sperrzeit_von = Ganz(Feld("Sperrzeit_von")), Sperrzeit_bis = Ganz(Feld("Sperrzeit_bis")),
+                    Zeitprogramm = Feld("Zeitprogramm") is DBNull ? null : Text(Feld("Zeitprogramm")),
+                };
+                Anlagenfahrplanmaske maske = Anlagenfahrplanmaske.AusAnlage(m, true, 0, 0);
+                int aus = 0, teil = 0;
+                for (int h = 0; h < 168; h++)
+                {
+                    if (maske.Aus(h)) aus++;
+                    else if (maske.Faktor(h) < 1d) teil++;
+                }
+                List<Sperrfenster> fenster = Sperrprofil.Lesen(m.ID);
+                var kern = new FahrplanErzeugerZusammenfassung
+                {
+                    IdAnlage = m.ID, Bezeichner = m.Bezeichner, Typ = Ganz(Feld("ID_Type")), Altfenster = m.Sperrung,
+                    AltfensterVon = m.Sperrzeit_von, AltfensterBis = m.Sperrzeit_bis, WochenstundenAus = aus, WochenstundenTeil = teil,
+                    ZeitprogrammGepflegt = maske.Zeitprogramm != null, VorlaufMaxC = Zahl(Feld("Vorlauf")), AbschaltpunktC = Zahl(Feld("Abschaltpunkt")),
+                    Kaelteseite = Ganz(Feld("ID_Kaeltemaschine")) > 0 || Ganz(Feld("ID_Type")) == (int)WErzeugerTypCtrl.WS.Kaelteerzeugung,
+                    Fenster = fenster,
+                };
+                zeilen.Add(new FahrplanErzeugerZeile(kern.IdAnlage, null!, kern.Bezeichner, kern.Altfenster, kern.AltfensterVon, kern.AltfensterBis,
+                    fenster.Select(f => new FahrplanSperrfenster(f.VonH, f.DauerH, f.Wochentage)).ToList(), kern.WochenstundenAus, kern.WochenstundenTeil,
+                    kern.ZeitprogrammGepflegt, kern.VorlaufMaxC, kern.AbschaltpunktC, kern.TraegtFahrplan, kern.Kaelteseite));
+            }
+            return new FahrplanKarteDaten(zeilen);
         }
 
         /// <summary>

@@ -54,4 +54,30 @@ public class GebaeudeProjektkonfigurationGabenTests
         DataRepository.ExecuteNonQuery($"UPDATE \"Tab_Gebaeude\" SET \"Gebaeude_Modell\" = 'TAGESBILANZ' WHERE \"ID\" = {idG}");
         Assert.True(laden(7)!.AlleTagesbilanz);
     }
+    [Fact]
+    public void Fahrplankarte_nennt_je_Erzeuger_Sperre_Wochenstunden_Vorlauf_und_ob_er_einen_Fahrplan_traegt()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Schule Nord', 3)");
+        int idG = Convert.ToInt32(DataRepository.ExecuteScalar(
+            "INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\") VALUES (7, 'Turnhalle') RETURNING \"ID\""));
+        int kessel = Convert.ToInt32(DataRepository.ExecuteScalar("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_Kessel\", \"Vorlauf\") "
+            + "VALUES (7, 2, 'Kessel', 1, 70) RETURNING \"ID\""));
+        // Blocked Monday to Friday (mask 31) from 6:00 for 2.5 h: three started hours on five days.
+        DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_Sperrfenster\" (\"ID_Energieanlage\", \"VonH\", \"DauerH\", \"Reihenfolge\", \"Wochentage\") VALUES ({kessel}, 6, 2.5, 1, 31)");
+        int bhkw = Convert.ToInt32(DataRepository.ExecuteScalar("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_BHKW\") VALUES (7, 3, 'BHKW', 1) RETURNING \"ID\""));
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PUFFER\") VALUES (7, 12, 'Puffer', 1)");
+        var zeile = new GebaeudeProjektZeile { IdZ = idG, Name = "Turnhalle", HatProjektkopie = true };
+        var gaben = ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ProjektGaben)])(zeile)!;
+
+        FahrplanKarteDaten karte = ((Func<int, FahrplanKarteDaten?>)gaben[nameof(GebaeudeKatalogDialog.FahrplanLesen)])(7)!;
+        // The buffer is no generator; the blocked boiler carries a schedule, the free CHP does not.
+        Assert.Equal(new[] { kessel, bhkw }, karte.Erzeuger.Select(e => e.IdAnlage));
+        FahrplanErzeugerZeile k = karte.Erzeuger[0];
+        Assert.Equal((15, 0, 70.0, true), (k.WochenstundenAus, k.WochenstundenTeil, k.VorlaufMaxC!.Value, k.TraegtFahrplan));
+        Assert.Equal(new FahrplanSperrfenster(6, 2.5, 31), k.Fenster.Single());
+        Assert.False(karte.Erzeuger[1].TraegtFahrplan);
+        Assert.True(karte.IrgendeinFahrplan);
+    }
 }
