@@ -171,6 +171,39 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         Knopf(b, 43, Resource.AUSWAHL_BTN_ENTFERNEN, ZoneEntfernen, Gewaehlte != null);
         b.CloseElement();
         Region(b, 44, TagesbedarfZeichnen);
+        Region(b, 45, AuslegungZeichnen);
+    }
+
+    /// <summary>
+    /// Die Auslegung: der gewählte Auslegungspunkt und der Knopf, der sie öffnet (mit Zonen und wenn
+    /// das Programm sie gibt); offen die Auslegung in einer Überlagerung, deren Übernahme den Punkt
+    /// setzt (<see cref="AuslegungGeschlossen"/>).
+    /// </summary>
+    private void AuslegungZeichnen(RenderTreeBuilder b)
+    {
+        if (AuslegungGaben == null) return;
+        b.OpenElement(0, "p");
+        b.AddAttribute(1, "class", "epos-leisezeile epos-zapfprofil-auslegungspunkt");
+        b.AddContent(2, AuslegungTitel + ": " + Auslegungspunkt);
+        b.CloseElement();
+        Knopf(b, 3, Texte.KnopfAuslegung, AuslegungOeffnen, _eingabe.Zonen.Count > 0);
+        b.OpenComponent<Ueberlagerung>(4);
+        b.AddComponentParameter(5, nameof(Ueberlagerung.Offen), _auslegungGaben != null);
+        b.AddComponentParameter(6, nameof(Ueberlagerung.Titel), AuslegungTitel);
+        b.AddComponentParameter(7, nameof(Ueberlagerung.Geschlossen), EventCallback.Factory.Create(this, AuslegungZu));
+        b.AddComponentParameter(8, nameof(Ueberlagerung.KindInhalt), (RenderFragment)(k =>
+        {
+            if (_auslegungGaben == null) return;
+            k.OpenComponent<ZapfprofilAuslegungDialog>(0);
+            k.AddMultipleAttributes(1, _auslegungGaben!);
+            k.AddComponentParameter(2, nameof(ZapfprofilAuslegungDialog.TitelAnzeigen), false);
+            k.AddComponentParameter(3, nameof(ZapfprofilAuslegungDialog.Geschlossen),
+                EventCallback.Factory.Create<ZapfprofilAuslegungEingabeDaten>(this, AuslegungGeschlossen));
+            k.AddComponentParameter(4, nameof(ZapfprofilAuslegungDialog.LastspitzenGerechnet),
+                EventCallback.Factory.Create<ZapfprofilAuslegungDaten>(this, LastspitzenAngekommen));
+            k.CloseComponent();
+        }));
+        b.CloseComponent();
     }
 
     /// <summary>Ab Experte der Tagesbedarf der gewählten Zone als Einwertfeld (frei oder automatisch).</summary>

@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using EPOS.UI.Dialoge.Bedarf;
+using WindowsFormsApplication1.MyResource;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Auslegung des Zapfprofils (<see cref="ZapfprofilAuslegungDialog"/>), geöffnet aus dem
+    /// Zapfprofildialog: deterministisch nach der Summenlinie des Auslegungstags. Der Auslegungstag
+    /// ist der Tag mit dem größten Bedarf der Stundenreihe aller Zonen (<see cref="TwwZonenbedarf"/>);
+    /// die Ladung läuft mit fester Leistung im Ladefenster (ohne Angabe den ganzen Tag). Der Speicher
+    /// muss den größten Abstand zwischen Ladelinie und Zapflinie tragen; sein Volumen folgt aus der
+    /// Spreizung zwischen Speicher- und Kaltwassertemperatur (<see cref="TrinkwasserspeicherFestwerte"/>).
+    /// Eine stochastische Rechnung (Lastspitzen aus Realisierungen) steht nicht im Baum.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>Die Gaben der Auslegung zu einer Eingabe des Zapfprofildialogs.</summary>
+        private static IReadOnlyDictionary<string, object> ZapfprofilAuslegungGaben(int idProjekt, ZapfprofilEingabeDaten eingabe)
+        {
+            var kopie = eingabe.Kopie();
+            double kaltC = BrauchwasserKaltwasserCtrl.Wirksam(idProjekt);
+            double? speicherC = Speichertemperatur(idProjekt);
+            var start = kopie.Auslegung ?? new ZapfprofilAuslegungEingabeDaten { Quelle = ZapfprofilBedarfstagquelle.Stundenprofil };
+            return new Dictionary<string, object>
+            {
+                // Ohne gespeichertes Ergebnis wird beim Öffnen gerechnet (ZapfprofilAuslegungStartDaten.Ergebnis).
+                [nameof(ZapfprofilAuslegungDialog.Daten)] = new ZapfprofilAuslegungStartDaten
+                {
+                    Eingabe = start,
+                    Ergebnis = ZapfprofilSummenlinie(kopie, start, speicherC, kaltC),
+                    Kontext = Projektbenennung(idProjekt),
+                    KaltwasserAuslegungC = kaltC,
+                },
+                [nameof(ZapfprofilAuslegungDialog.Rechnen)] = (Func<ZapfprofilAuslegungEingabeDaten, ZapfprofilAuslegungDaten>)(a =>
+                    ZapfprofilSummenlinie(kopie, a, speicherC, kaltC)),
+            };
+        }
+
+        /// <summary>Die Speichertemperatur des Projekts (<c>Tab_TwwProjekt.Speicher_C</c>); ohne Wert null.</summary>
+        private static double? Speichertemperatur(int idProjekt)
+        {
+            if (!DataRepository.TabelleVorhanden("Tab_TwwProjekt")) return null;
+            object wert = DataRepository.ExecuteScalar("SELECT \"Speicher_C\" FROM \"Tab_TwwProjekt\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1",
+                new DbParam("?", idProjekt));
+            return wert is null or DBNull ? null : Convert.ToDouble(wert, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Die Summenlinie des Auslegungstags: Zapflinie Q(t) aus der Stundenreihe der Zonen, Ladelinie
+        /// L(t) mit der Ladeleistung im Ladefenster. Ohne eigene Ladeleistung (<c>LadeAuto</c>) ist sie
+        /// der Tagesbedarf geteilt durch die Länge des Fensters; eine Leistung, die den Tag im Fenster
+        /// nicht deckt, gibt keinen Punkt. Die Kapazität ist max(L − Q) − min(L − Q) über die Stunden
+        /// (mit t = 0), das Volumen Kapazität / (c_w · (Speicher − Kaltwasser)).
+        /// </summary>
+        internal static ZapfprofilAuslegungDaten ZapfprofilSummenlinie(ZapfprofilEingabeDaten eingabe, ZapfprofilAuslegungEingabeDaten a,
+            double? speicherProjektC, double kaltwasserC)
+        {
+            var namen = new List<string>();
+            double[]? summe = null;
+            foreach (ZapfprofilZoneDaten z in eingabe.Zonen)
+            {
+                double[]? reihe = z.Bezugsmenge is double m ? TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, m, (int)z.Niveau) : null;
+                if (reihe == null) continue;
+                namen.Add(z.Name ?? "");
+                summe ??= new double[reihe.Length];
+                for (int h = 0; h < reihe.Length; h++) summe[h] += reihe[h];
+            }
+            if (summe == null)
+                return new ZapfprofilAuslegungDaten { Zustand = ZapfprofilAuslegungZustand.Offen, Grund = Resource.ZPG_ZONE_UNVOLLSTAENDIG };
+
+            int tage = summe.Length / 24, tag = 0;
+            for (int d = 1; d < tage; d++)
+                if (Tagessumme(summe, d) > Tagessumme(summe, tag)) tag = d;
+            double[] stunden = summe.Skip(tag * 24).Take(24).ToArray();
+            double bedarf = stunden.Sum();
+
+            double laenge = a.LadefensterH is > 0 and <= 24 ? a.LadefensterH.Value : 24;
+            double beginn = a.LadefensterBeginnH is >= 0 and < 24 ? a.LadefensterBeginnH.Value : 0;
+            double leistung = !a.LadeAuto && a.LadeManuellKw is > 0 ? a.LadeManuellKw.Value : bedarf / laenge;
+            var temperaturen = TrinkwasserspeicherFestwerte.Wirksam(0, null, a.SpeicherC ?? speicherProjektC ?? 60.0, kaltwasserC, 0);
+
+            double zapf = 0, lade = 0, hoechst = 0, tiefst = 0;
+            var zapflinie = new double[25];
+            var ladelinie = new double[25];
+            for (int h = 0; h < 24; h++)
+            {
+                // Der Anteil der Stunde h, der im Ladefenster liegt (auch über Mitternacht).
+                double imFenster = Enumerable.Range(0, 2).Sum(tagVersatz =>
+                    Math.Max(0, Math.Min(h + 1, beginn + laenge - 24 * tagVersatz) - Math.Max(h, beginn - 24 * tagVersatz)));
+                zapf += stunden[h];
+                lade += leistung * Math.Min(1, imFenster);
+                zapflinie[h + 1] = zapf;
+                ladelinie[h + 1] = lade;
+                hoechst = Math.Max(hoechst, lade - zapf);
+                tiefst = Math.Min(tiefst, lade - zapf);
+            }
+            bool deckt = lade >= bedarf - 1e-9;
+            double kapazitaet = hoechst - tiefst;
+            double spreizung = temperaturen.HalteC - temperaturen.KaltwasserC;
+            double volumen = kapazitaet * 1000.0 / (TrinkwasserspeicherFestwerte.CW_WH_JE_LITER_K * spreizung);
+            string datum = new DateTime(2001, 1, 1).AddDays(tag).ToString("dd.MM.", CultureInfo.CurrentCulture);
+
+            var gruppe = new ZapfprofilAuslegungsgruppeDaten
+            {
+                Zonen = namen,
+                Topologie = Resource.ZPG_AUS_SPEICHERART_LADESPEICHER,
+                Speicher = true,
+                Bedarfstag = datum + " · " + bedarf.ToString("N1", CultureInfo.CurrentCulture) + " kWh",
+                SpeicherC = temperaturen.HalteC,
+                SpeicherCHerkunft = a.SpeicherC != null || speicherProjektC != null ? "" : "60 °C",
+                Hauptwert = new ZapfprofilKarteDaten { Stand = deckt ? ZapfprofilKartenstand.Gerechnet : ZapfprofilKartenstand.NichtRechenbar },
+                LadezeitH = leistung > 0 ? Math.Min(laenge, bedarf / leistung) : null,
+                SummenlinieModell = Zeichnung.ChartRenderer.SummenlinieModell(Resource.ZPG_AUS_TITEL,
+                    new List<Zeichnung.ChartRenderer.Reihe>
+                    {
+                        new(Resource.ZPG_AUS_LBL_BEDARFSTAG, zapflinie, Zeichnung.Farbrolle.WARMWASSER),
+                        new(Resource.ZPG_AUS_LBL_LADELEISTUNG, ladelinie, Zeichnung.Farbrolle.SPEICHERLADUNG),
+                    }, Enumerable.Range(0, 25).Select(h => (double)h).ToArray(), 3, 1, "h", "kWh"),
+                Empfehlung = new ZapfprofilEmpfehlungDaten
+                {
+                    Rechenbar = deckt && spreizung > 0,
+                    Speicher = true,
+                    VolumenL = deckt ? Math.Ceiling(volumen) : null,
+                    LeistungKw = leistung,
+                },
+            };
+            return new ZapfprofilAuslegungDaten
+            {
+                Zustand = ZapfprofilAuslegungZustand.Gerechnet,
+                Gruppen = new List<ZapfprofilAuslegungsgruppeDaten> { gruppe },
+                Punktgruppe = deckt ? gruppe : null,
+            };
+        }
+
+        private static double Tagessumme(double[] reihe, int tag)
+        {
+            double s = 0;
+            for (int h = tag * 24; h < tag * 24 + 24; h++) s += reihe[h];
+            return s;
+        }
+    }
+}
