@@ -1,0 +1,56 @@
+using Bunit;
+using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dienste;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Auslegung aus dem Zapfprofildialog auf neuer Datenbank, wie das Programm sie öffnet
+/// (<see cref="ProjektDatenquelle.ZapfprofilOeffnenWeg"/>): eine Zone mit 10 Personen zu 2 kWh je Tag,
+/// gezapft zu je einem Viertel um 6, 7, 18 und 19 Uhr. Über den Tag mit 20/24 kW geladen, braucht der
+/// Speicher 5 + 10/3 kWh, bei 60/10 °C 8333 Wh / (1,16 · 50) = 143,7 l, also 144 l.
+/// Wer nur im Fenster 0–12 Uhr lädt (20/12 kW), hat um 12 Uhr 10 kWh für den Abend vorzuhalten: 173 l.
+/// </summary>
+[Collection("Datenbank")]
+public class ZapfprofilAuslegungGabenTests
+{
+    [Fact]
+    public void Auslegung_oeffnet_aus_dem_Zapfprofil_und_uebernimmt_den_Punkt_der_Summenlinie()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Wohnhaus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwTagesgang_STAMM\" (\"ID\", \"Bezeichner\") VALUES (1, 'Wohnen')");
+        foreach (int typ in new[] { 0, 1, 2 })
+            foreach (int stunde in new[] { 6, 7, 18, 19 })
+                DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_TwwTagesgangAnteil_STAMM\" (\"ID_Tagesgang\", \"Tagtyp\", \"Stunde\", \"Anteil\") VALUES (1, {typ}, {stunde}, 0.25)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwNutzungsart_STAMM\" (\"ID\", \"Bezeichner\", \"Bezugsart\", \"ID_Tagesgang\", \"Bedarf_2\") VALUES (3, 'Wohnen', 1, 1, 2)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwZone\" (\"ID_Projekt\", \"Bezeichner\", \"ID_Nutzungsart\", \"Bezugsmenge\", \"Niveau\") VALUES (5, 'Haus', 3, 10, 2)");
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var gaben = ProjektDatenquelle.ZapfprofilOeffnenWeg(5)("").Gaben!;
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<ZapfprofilDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.FindAll("button").First(b => b.TextContent == dialog.Instance.Texte.KnopfAuslegung).Click();
+        var auslegung = dialog.FindComponent<ZapfprofilAuslegungDialog>();
+        var punkt = auslegung.Instance.AktuellesErgebnis!.Punktgruppe!.Empfehlung;
+        Assert.Equal((144.0, 20.0 / 24), (punkt.VolumenL!.Value, punkt.LeistungKw!.Value));
+
+        // Ein Ladefenster von 0 bis 12 Uhr verlangt die doppelte Leistung und einen größeren Speicher.
+        var rechnen = (Func<ZapfprofilAuslegungEingabeDaten, ZapfprofilAuslegungDaten>)auslegung.Instance.Rechnen!;
+        var fenster = rechnen(new ZapfprofilAuslegungEingabeDaten { LadefensterH = 12, LadefensterBeginnH = 0 }).Punktgruppe!.Empfehlung;
+        Assert.Equal((173.0, 20.0 / 12), (fenster.VolumenL!.Value, fenster.LeistungKw!.Value));
+        // Eine eigene Ladeleistung, die den Tag im Fenster nicht deckt, gibt keinen Punkt.
+        Assert.Null(rechnen(new ZapfprofilAuslegungEingabeDaten { LadeAuto = false, LadeManuellKw = 0.5 }).Punktgruppe);
+
+        // OK und die Rückfrage zum Stundenprofil: der Punkt steht im Zapfprofil.
+        auslegung.FindAll("button").First(b => b.TextContent == auslegung.Instance.OkText).Click();
+        auslegung.FindAll("button").First(b => b.TextContent == auslegung.Instance.Texte.Ja).Click();
+        Assert.Empty(dialog.FindComponents<ZapfprofilAuslegungDialog>());
+        Assert.Equal(144.0, dialog.Instance.Eingabe.Auslegung!.PunktVolumenL);
+        Assert.Contains("144 l", dialog.Markup);
+    }
+}
