@@ -27,6 +27,7 @@ namespace WindowsFormsApplication1
                     [nameof(ZapfprofilDialog.Daten)] = ZapfprofilSatz(idProjekt),
                     [nameof(ZapfprofilDialog.StartAnker)] = anker ?? "",
                     [nameof(ZapfprofilDialog.Vorschau)] = (Func<ZapfprofilEingabeDaten, ZapfprofilVorschauDaten>)ZapfprofilVorschau,
+                    [nameof(ZapfprofilDialog.Auslegungskurz)] = (Func<ZapfprofilEingabeDaten, ZapfprofilAuslegungKurzDaten>)(e => ZapfprofilAuslegungKurz(idProjekt, e)),
                     [nameof(ZapfprofilDialog.AuslegungGaben)] = (Func<ZapfprofilEingabeDaten, bool, IReadOnlyDictionary<string, object>>)((e, _) => ZapfprofilAuslegungGaben(idProjekt, e)),
                 }, idProjekt),
                 Uebernehmen = e => ZapfprofilZonenSchreiben(idProjekt, e.Eingabe),

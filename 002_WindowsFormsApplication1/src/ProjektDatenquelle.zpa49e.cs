@@ -24,7 +24,12 @@ namespace WindowsFormsApplication1
             var kopie = eingabe.Kopie();
             double kaltC = BrauchwasserKaltwasserCtrl.Wirksam(idProjekt);
             double? speicherC = Speichertemperatur(idProjekt);
-            var start = kopie.Auslegung ?? new ZapfprofilAuslegungEingabeDaten { Quelle = ZapfprofilBedarfstagquelle.Stundenprofil };
+            // Ohne eigene Auslegung beginnt sie mit Ladeleistung und Ladefenster der Gebäudeangaben.
+            var start = kopie.Auslegung ?? new ZapfprofilAuslegungEingabeDaten
+            {
+                Quelle = ZapfprofilBedarfstagquelle.Stundenprofil, LadeAuto = kopie.Gebaeude?.LadeAuto ?? true, LadeManuellKw = kopie.Gebaeude?.LadeManuellKw,
+                LadefensterH = kopie.Gebaeude?.LadefensterH, LadefensterBeginnH = kopie.Gebaeude?.LadefensterBeginnH,
+            };
             return new Dictionary<string, object>
             {
                 // Ohne gespeichertes Ergebnis wird beim Öffnen gerechnet (ZapfprofilAuslegungStartDaten.Ergebnis).
@@ -37,6 +42,45 @@ namespace WindowsFormsApplication1
                 },
                 [nameof(ZapfprofilAuslegungDialog.Rechnen)] = (Func<ZapfprofilAuslegungEingabeDaten, ZapfprofilAuslegungDaten>)(a =>
                     ZapfprofilSummenlinie(kopie, a, speicherC, kaltC)),
+            };
+        }
+
+        /// <summary>
+        /// Die Kurzauslegung der Expertenstufe: die Summenlinie mit Ladeleistung und Ladefenster der
+        /// Gebäudeangaben. Vorschlag ist die Leistung, die den Auslegungstag im Fenster deckt; angesetzt
+        /// die eigene, sonst der Vorschlag. Das Hauptergebnis nennt Volumen und Leistung des Punkts.
+        /// </summary>
+        private static ZapfprofilAuslegungKurzDaten ZapfprofilAuslegungKurz(int idProjekt, ZapfprofilEingabeDaten eingabe)
+        {
+            ZapfprofilGebaeudeDaten g = eingabe.Gebaeude ?? new ZapfprofilGebaeudeDaten();
+            double kaltC = BrauchwasserKaltwasserCtrl.Wirksam(idProjekt);
+            double? speicherC = Speichertemperatur(idProjekt);
+            ZapfprofilAuslegungEingabeDaten Eingabe(bool auto) => new()
+            {
+                LadeAuto = auto, LadeManuellKw = g.LadeManuellKw, LadefensterH = g.LadefensterH,
+                LadefensterBeginnH = g.LadefensterBeginnH, SpeicherC = eingabe.Auslegung?.SpeicherC,
+            };
+            double? vorschlag = ZapfprofilSummenlinie(eingabe, Eingabe(true), speicherC, kaltC).Gruppen.FirstOrDefault()?.Empfehlung.LeistungKw;
+            if (vorschlag == null) return new ZapfprofilAuslegungKurzDaten();
+            bool manuell = !g.LadeAuto && g.LadeManuellKw is > 0;
+            ZapfprofilEmpfehlungDaten punkt = ZapfprofilSummenlinie(eingabe, Eingabe(!manuell), speicherC, kaltC).Gruppen[0].Empfehlung;
+            return new ZapfprofilAuslegungKurzDaten
+            {
+                Ladeleistung = new ZapfprofilSchaetzhilfeDaten
+                {
+                    Vorschlag = vorschlag, Angesetzt = manuell ? g.LadeManuellKw!.Value : vorschlag.Value, Einheit = "kW",
+                    Auto = !manuell, Manuell = g.LadeManuellKw, Rechenweg = Resource.ZPG_AUS_KARTE_SUMMENLINIE,
+                },
+                Gruppen = new List<ZapfprofilGruppenergebnisDaten>
+                {
+                    new()
+                    {
+                        Topologie = ZapfprofilTopologie.Speicher,
+                        Hauptergebnis = punkt.Rechenbar
+                            ? punkt.VolumenL!.Value.ToString("N0", CultureInfo.CurrentCulture) + " l · " + punkt.LeistungKw!.Value.ToString("N1", CultureInfo.CurrentCulture) + " kW"
+                            : "",
+                    },
+                },
             };
         }
 

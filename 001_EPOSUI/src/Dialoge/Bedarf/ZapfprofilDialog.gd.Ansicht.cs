@@ -213,6 +213,11 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         ZapfprofilZonenangabenDaten a = AngabenVon(z);
         b.AddContent(0, Einwertfeld(new Einwert(Texte.LabelTagesbedarf, "kWh/d", a.TagesbedarfAuto ? null : a.TagesbedarfManuellKwh, null!,
             w => TagesbedarfSetzen(z, w), v => TagesbedarfUebernehmen(z, v), true, "", "")));
+        if (Auslegungskurz == null && Ladevorschlag == null) return;
+        // Die Ladeleistung der Gebäudeangaben mit dem Vorschlag der Kurzauslegung; leer gilt automatisch.
+        b.AddContent(1, Einwertfeld(new Einwert(Texte.LabelLadeleistungManuell, "kW", G.LadeAuto ? null : G.LadeManuellKw, Ladehilfe!,
+            w => Gebaeudeangabe(x => { x.LadeManuellKw = w; x.LadeAuto = w == null; }), LadeleistungUebernehmen, false, "",
+            AuslegungZusammenfassung(a))));
     }
 
     /// <summary>Ein Knopf der Zonenleiste; ohne gewählte Zone gesperrt.</summary>
