@@ -46,6 +46,13 @@ public class ZapfprofilAuslegungGabenTests
         // Eine eigene Ladeleistung, die den Tag im Fenster nicht deckt, gibt keinen Punkt.
         Assert.Null(rechnen(new ZapfprofilAuslegungEingabeDaten { LadeAuto = false, LadeManuellKw = 0.5 }).Punktgruppe);
 
+        // Die Kurzauslegung der Expertenstufe schlägt die Ladeleistung der Gebäudeangaben vor.
+        var kurz = ((Func<ZapfprofilEingabeDaten, ZapfprofilAuslegungKurzDaten>)gaben[nameof(ZapfprofilDialog.Auslegungskurz)])(new ZapfprofilEingabeDaten
+        {
+            Zonen = dialog.Instance.Eingabe.Zonen, Gebaeude = new ZapfprofilGebaeudeDaten { LadefensterH = 12, LadefensterBeginnH = 0 },
+        });
+        Assert.Equal(20.0 / 12, kurz.Ladeleistung!.Vorschlag!.Value, 9);
+
         // OK und die Rückfrage zum Stundenprofil: der Punkt steht im Zapfprofil.
         auslegung.FindAll("button").First(b => b.TextContent == auslegung.Instance.OkText).Click();
         auslegung.FindAll("button").First(b => b.TextContent == auslegung.Instance.Texte.Ja).Click();
