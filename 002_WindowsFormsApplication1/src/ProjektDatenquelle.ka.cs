@@ -13,8 +13,8 @@ namespace WindowsFormsApplication1
     /// (<see cref="KaeltemaschineStammCtrl"/>), Prüfen, Speichern, Übernahme aus dem Katalog,
     /// Löschen, die Stromträger, die Kältefolge, die Wahl des Rückkühlwerks aus seinem Katalog
     /// (<see cref="RueckkuehlwerkStammCtrl"/>) und das Inbetriebnahmejahr. Wärmepumpen im
-    /// Kühlbetrieb, Kopplung, Sorption, Kosten, Bilder und Typkennfelder bleiben ohne Gabe; die
-    /// Maske blendet sie dann aus.
+    /// Kühlbetrieb, Sorption, Kosten, Bilder und Typkennfelder bleiben ohne Gabe; die Maske blendet
+    /// sie dann aus. Die Kopplung trägt <c>ProjektDatenquelle.s47d.cs</c>.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -32,7 +32,7 @@ namespace WindowsFormsApplication1
             var gaben = new Dictionary<string, object?>
             {
                 [nameof(KaeltemaschineAnlageDialog.Anlagen)] = (Func<IReadOnlyList<KaeltemaschineAnlageDaten>>)(() =>
-                    KaeltemaschineAnlageCtrl.Liste(idProjekt).Select(KaeltemaschineAnlageDatenAus).ToList()),
+                    KaeltemaschineAnlageCtrl.Liste(idProjekt).Select(a => KaeltemaschineKopplungLesen(KaeltemaschineAnlageDatenAus(a), idProjekt)).ToList()),
                 [nameof(KaeltemaschineAnlageDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)KaeltemaschineStammCtrl.Katalogfilterzeilen,
                 [nameof(KaeltemaschineAnlageDialog.Katalogwerte)] = (Func<int, KaeltemaschineGeraetwerte>)(id =>
                     KaeltemaschineStammCtrl.Laden(id) is { } m ? Geraetwerte(m) : null!),
@@ -56,6 +56,7 @@ namespace WindowsFormsApplication1
                 gaben[nameof(KaeltemaschineAnlageDialog.RueckkuehlwerkGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() =>
                     (IReadOnlyDictionary<string, object>)RueckkuehlwerkGaben()!);
             }
+            KaeltemaschineKopplungEintragen(gaben, idProjekt);
             // Without the column of step K1 the project has no commissioning year and the mask no field for it.
             if (DataRepository.SpalteVorhanden("Tab_Projekt", KaeltemittelSchema.SPALTE_INBETRIEBNAHMEJAHR))
             {
@@ -200,7 +201,7 @@ namespace WindowsFormsApplication1
             if (d.KuehlHilfsstromanteil is double h && !(h >= 0 && h <= 1)) return MyResource.Resource.KM_ANLAGE_HILFSSTROM_UNGUELTIG;
             if (d.KuehlVorlauf is double v && (!double.IsFinite(v) || d.Geraet?.KaltwasserMin is double min && v < min))
                 return MyResource.Resource.KM_ANLAGE_VORLAUF_UNGUELTIG;
-            return null;
+            return KaeltemaschineAnlageCtrl.KopplungszielePruefen(d.KopplungWaermeziel, d.KopplungWaermeBedarfsart, d.KopplungKaelteziel);
         }
 
         /// <summary>
@@ -231,7 +232,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt die Eingaben der Anlage in ihre Zeile des Projekts: geprüft, dann Name, Anzahl,
         /// Stromträger, Zähler, Kühlvorlauf, Hilfsstromanteil und, mit seiner Spalte, das gewählte
-        /// Rückkühlwerk. <c>null</c> bei Erfolg, sonst die Meldung.
+        /// Rückkühlwerk, danach die Kopplung. <c>null</c> bei Erfolg, sonst die Meldung.
         /// </summary>
         private static string? KaeltemaschineAnlageSpeichern(int idProjekt, KaeltemaschineAnlageDaten d)
         {
@@ -250,7 +251,7 @@ namespace WindowsFormsApplication1
             if (RueckkuehlwerkSchema.AnlagenspaltenVorhanden())
                 DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Rueckkuehlwerk\" = ? WHERE \"ID\" = ?",
                     new DbParam("?", werk is int w && w > 0 ? w : DBNull.Value), new DbParam("?", d.AnlagenId));
-            return null;
+            return KaeltemaschineKopplungSchreiben(d);
         }
 
         /// <summary>

@@ -230,7 +230,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Konfiguration einer Kältemaschinen-Anlage des Projekts aus den Gaben der
         /// Kältemaschinen-Anlage (<see cref="KaeltemaschineAnlageGaben"/>): ihr Satz, die
-        /// Stromträger und die Rückkühlung; Kopplung und Sorption tragen jene Gaben nicht.
+        /// Stromträger, die Rückkühlung und die Kopplung; die Sorption tragen jene Gaben nicht.
         /// <c>null</c>, wenn die Anlage nicht zum Projekt gehört.
         /// </summary>
         private Km.KaeltemaschineKonfigurationGaben? KaeltemaschineKonfiguration(int idProjekt, int idAnlage)
@@ -239,10 +239,11 @@ namespace WindowsFormsApplication1
                 || KaeltemaschineAnlageGaben(idProjekt) is not { } gaben) return null;
             return new Km.KaeltemaschineKonfigurationGaben
             {
-                Daten = KaeltemaschineAnlageDatenAus(anlage),
+                Daten = KaeltemaschineKopplungLesen(KaeltemaschineAnlageDatenAus(anlage), idProjekt),
                 Stromtraeger = (IReadOnlyList<(int, string)>)gaben[nameof(Km.KaeltemaschineAnlageDialog.Stromtraeger)]!,
                 ProjektStromtraeger = (int)gaben[nameof(Km.KaeltemaschineAnlageDialog.ProjektStromtraeger)]!,
                 Rueckkuehlung = gaben.TryGetValue(nameof(Km.KaeltemaschineAnlageDialog.Rueckkuehlung), out object? r) && r is Func<Km.RueckkuehlungGaben> f ? f() : null,
+                Kopplung = gaben.TryGetValue(nameof(Km.KaeltemaschineAnlageDialog.Kopplung), out object? k) && k is Func<Km.KopplungGaben> fk ? fk() : null,
             };
         }
 
