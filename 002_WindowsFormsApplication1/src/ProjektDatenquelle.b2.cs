@@ -8,7 +8,8 @@ namespace WindowsFormsApplication1
 {
     /// <summary>
     /// Die Gaben des Kältemaschinenkatalogs (<see cref="KaeltemaschineStammCtrl"/>): Liste, Satz,
-    /// Prüfen, Speichern, Löschen, Duplizieren, die Kennlinienbilder und die Kältemittel; die Typkennfelder und
+    /// Prüfen, Speichern, Löschen, Duplizieren, die Kennlinienbilder, die Kältemittel und die Vergleichswerte
+    /// eines Satzes nach seinem Geräteprofil (<see cref="Geraeteprofil.Kaeltemaschine"/>); die Typkennfelder und
     /// die Teillast in ProjektDatenquelle.s47bk.cs. Die Auswahlfelder der Maske tragen den
     /// Platz in ihrer Textliste (<see cref="KaeltemaschineKatalogTexte"/>); der Kern den Code, nach
     /// dem die Texte heißen (<c>KM_RUECKKUEHLART_LUFT</c> ↔ <c>LUFT</c>). R744- und Sorptionswerte
@@ -134,6 +135,8 @@ namespace WindowsFormsApplication1
                     return KaeltemaschineStammCtrl.Speichern(m);
                 }),
                 ["Loeschen"] = (Func<int, KaeltemaschineSpeicherErgebnis>)KaeltemaschineStammCtrl.Loeschen,
+                [nameof(KaeltemaschineKatalogDialog.UebersichtZuId)] = (Func<int, IReadOnlyList<Parameterwert>>)(id =>
+                    Geraeteparameter(Geraeteprofil.Kaeltemaschine, Geraeteprofil.Kaeltemaschine.Stammtabelle, "ID", id)),
                 ["Kennlinienbilder"] = (Func<KaeltemaschineDaten, KaeltemaschineKennlinienbilder?>)(d => Kaeltemaschinenbilder(Modell(d, null))),
                 ["TypkennfelderLaden"] = (Func<KaeltemaschineTypkennfelderErgebnis>)KaeltemaschineTypkennfelderLaden,
                 ["Typkennfeldnamen"] = (IReadOnlyList<string>)KaeltemaschinenTypkennfelder.Lesen().Select(t => t.Bezeichner).ToList(),

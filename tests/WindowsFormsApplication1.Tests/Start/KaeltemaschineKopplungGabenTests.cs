@@ -79,4 +79,21 @@ public class KaeltemaschineKopplungGabenTests
         Assert.Equal((45.0, 2.0), (Skalar("SELECT \"Kopplung_Kond_Vorlauf_Max\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = " + id),
             Skalar("SELECT COUNT(*) FROM \"Z_AnlageSenke\" WHERE \"ID_Anlage\" = " + id)));
     }
+
+    [Fact]
+    public void Vergleich_des_Katalogs_liest_die_Spalten_des_Satzes_nach_seinem_Geraeteprofil()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        var stamm = KaeltemaschineStammCtrl.Speichern(new KaeltemaschineModel
+        {
+            Bezeichner = "KWS 80", Firma = "Nord", Nennkaelteleistung_kW = 80, Nenn_EER = 3.2, Rueckkuehlart = "WASSER",
+        });
+        var uebersicht = (Func<int, IReadOnlyList<Parameterwert>>)new ProjektDatenquelle().KaeltemaschineKatalogGaben()!["UebersichtZuId"]!;
+        var werte = uebersicht(stamm.Id).ToDictionary(w => w.Eintrag.Spalte, w => w.Wert);
+        Assert.Equal(("Nord", 80.ToString(System.Globalization.CultureInfo.CurrentCulture), "WASSER"),
+            (werte["Firma"], werte["Nennkaelteleistung_kW"], werte["Rueckkuehlart"]));
+        Assert.False(werte.ContainsKey("ID"));
+        Assert.Empty(uebersicht(999));
+    }
 }
