@@ -502,6 +502,7 @@ namespace EPOS.UI.Seiten
             {
                 baum.OpenComponent<EPOS.UI.Dialoge.Projekt.ProjektTransferDialog>(153);
                 baum.AddComponentParameter(154, "Daten", _projektTransfer);
+                baum.AddComponentParameter(154, "Spaltentext", (Func<string, string>)(schluessel => WindowsFormsApplication1.MyResource.Resource.ResourceManager.GetString(schluessel)));
                 baum.AddComponentParameter(155, "Geschlossen", EventCallback.Factory.Create<bool>(this, _ => ZurueckZurListe()));
                 baum.CloseComponent();
                 return;
