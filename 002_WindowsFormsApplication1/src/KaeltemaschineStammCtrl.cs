@@ -132,7 +132,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt einen Katalogsatz: geprüft (<see cref="Pruefen"/>, R744-Vorbereitung), mit
         /// freiem Namen, ein bestehender nur, wenn er nicht ausgeliefert ist. Kopf, Kennlinie und
-        /// R744-Blatt gehen in einem Vorgang; ein bestehender Satz behält seine ID.
+        /// R744-Blatt und Sorptionssatz (<see cref="KaeltemaschineSorptionCtrl.Vorbereiten"/>) gehen in einem
+        /// Vorgang; ein bestehender Satz behält seine ID.
         /// </summary>
         public static KaeltemaschineSpeicherErgebnis Speichern(KaeltemaschineModel m)
         {
@@ -144,6 +145,8 @@ namespace WindowsFormsApplication1
             if (!neu && Gesperrt(m.Id)) return new KaeltemaschineSpeicherErgebnis(false, Resource.KM_MSG_AUSGELIEFERT, m.Id);
             string r744 = KaeltemaschineR744Ctrl.ModellVorbereiten(m, neu, true);
             if (r744 != null) return new KaeltemaschineSpeicherErgebnis(false, r744, m.Id);
+            string sorption = KaeltemaschineSorptionCtrl.Vorbereiten(m);
+            if (sorption != null) return new KaeltemaschineSpeicherErgebnis(false, sorption, m.Id);
             using (DbVorgang v = DataRepository.Vorgang())
             {
                 try
@@ -158,6 +161,7 @@ namespace WindowsFormsApplication1
                     }
                     KennlinieSchreiben(v, "Tab_Kenndaten_Kaeltemaschine_STAMM", id, m.Kennlinie);
                     KaeltemaschineR744Ctrl.ModellSchreiben(v, true, id, m, null);
+                    if (KaeltemaschineSorptionCtrl.SchemaVorhanden()) KaeltemaschineSorptionCtrl.Schreiben(v, true, id, m.Sorption, null);
                     v.Commit();
                     return new KaeltemaschineSpeicherErgebnis(true, neu ? Resource.KM_MSG_ANGELEGT : "", id);
                 }
@@ -169,7 +173,7 @@ namespace WindowsFormsApplication1
             }
         }
 
-        /// <summary>Lädt einen Katalogsatz samt Kennlinie und R744-Daten; <c>null</c>, wenn es ihn nicht gibt.</summary>
+        /// <summary>Lädt einen Katalogsatz samt Kennlinie, R744- und Sorptionsdaten; <c>null</c>, wenn es ihn nicht gibt.</summary>
         public static KaeltemaschineModel Laden(int id) =>
             Lesen(TABLE, "Tab_Kenndaten_Kaeltemaschine_STAMM", id, true);
 
@@ -206,7 +210,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Liest den Satz <paramref name="id"/> aus der Kopftabelle <paramref name="tabelle"/>, seine
-        /// Kennlinienpunkte aus <paramref name="kenndaten"/> (nach ID) und die R744-Daten. Felder,
+        /// Kennlinienpunkte aus <paramref name="kenndaten"/> (nach ID), die R744- und die Sorptionsdaten. Felder,
         /// für die die Tabelle keine Spalte führt, bleiben leer; ohne Zeile <c>null</c>.
         /// </summary>
         internal static KaeltemaschineModel Lesen(string tabelle, string kenndaten, int id, bool katalog)
@@ -250,6 +254,7 @@ namespace WindowsFormsApplication1
                         Kaelteleistung_kW = Zahl(StilleDb.Feld(p, "Pkaelte")),
                     });
             m.R744 = KaeltemaschineR744Ctrl.Laden(id, katalog);
+            m.Sorption = KaeltemaschineSorptionCtrl.Laden(id, katalog);
             return m;
         }
 

@@ -12,8 +12,8 @@ namespace WindowsFormsApplication1
     /// eines Satzes nach seinem Geräteprofil (<see cref="Geraeteprofil.Kaeltemaschine"/>); die Typkennfelder und
     /// die Teillast in ProjektDatenquelle.s47bk.cs. Die Auswahlfelder der Maske tragen den
     /// Platz in ihrer Textliste (<see cref="KaeltemaschineKatalogTexte"/>); der Kern den Code, nach
-    /// dem die Texte heißen (<c>KM_RUECKKUEHLART_LUFT</c> ↔ <c>LUFT</c>). R744- und Sorptionswerte
-    /// führt diese Zuordnung nicht: ein gespeicherter Satz behält die seinen.
+    /// dem die Texte heißen (<c>KM_RUECKKUEHLART_LUFT</c> ↔ <c>LUFT</c>). R744-Werte führt diese Zuordnung
+    /// nicht: ein gespeicherter Satz behält die seinen; die Sorptionswerte in ProjektDatenquelle.s47f.cs.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -76,6 +76,7 @@ namespace WindowsFormsApplication1
                 FkAussen = m.Freikuehlung_Aussen_C,
                 FkRuecklauf = m.Freikuehlung_Ruecklauf_C,
                 FkHilfsstrom = m.Freikuehlung_Hilfsstrom_kW,
+                Sorption = SorptionDaten(m.Sorption),
             };
 
             // Der Satz der Maske als Kernmodell: ein gespeicherter auf seinem gelesenen Satz
@@ -118,10 +119,11 @@ namespace WindowsFormsApplication1
                 m.Freikuehlung_Aussen_C = d.FkAussen;
                 m.Freikuehlung_Ruecklauf_C = d.FkRuecklauf;
                 m.Freikuehlung_Hilfsstrom_kW = d.FkHilfsstrom;
+                m.Sorption = SorptionModell(d.Sorption);
                 return m;
             }
 
-            return new Dictionary<string, object?>
+            var gaben = new Dictionary<string, object?>
             {
                 ["Katalogzeilen"] = (Func<IReadOnlyList<Katalogfilterzeile>>)KaeltemaschineStammCtrl.Katalogfilterzeilen,
                 ["Kaeltemittelliste"] = (IReadOnlyList<KaeltemittelListeneintrag>)KaeltemittelCtrl.Liste()
@@ -156,6 +158,8 @@ namespace WindowsFormsApplication1
                     return KaeltemaschineStammCtrl.Speichern(m);
                 }),
             };
+            foreach (var g in SorptionGaben(d => Modell(d, null))) gaben[g.Key] = g.Value;
+            return gaben;
         }
 
         /// <summary>

@@ -205,7 +205,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Nimmt den Katalogsatz <paramref name="stammId"/> ins Projekt: Kopf, Kennlinie und R744-Blatt
+        /// Nimmt den Katalogsatz <paramref name="stammId"/> ins Projekt: Kopf, Kennlinie, R744-Blatt und Sorptionssatz
         /// als Projekt-Kältemaschine mit Verweis auf den Satz, dazu die Anlage mit dem Namen, einer
         /// Maschine und dem Stromträger des Projekts. Gibt die ID der Anlage; 0, wenn es den Satz nicht gibt.
         /// </summary>
@@ -220,6 +220,7 @@ namespace WindowsFormsApplication1
             v.Ausfuehren("UPDATE \"Tab_Kaeltemaschine\" SET \"ID_Stamm\" = ? WHERE \"ID\" = ?", new DbParam("?", stammId), new DbParam("?", km));
             KaeltemaschineStammCtrl.KennlinieSchreiben(v, "Tab_Kenndaten_Kaeltemaschine", km, m.Kennlinie);
             KaeltemaschineR744Ctrl.ModellSchreiben(v, false, km, m, idProjekt);
+            if (KaeltemaschineSorptionCtrl.SchemaVorhanden()) KaeltemaschineSorptionCtrl.Schreiben(v, false, km, m.Sorption, idProjekt);
             int anlage = v.EinfuegenUndId(
                 "INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Kaeltemaschine\", \"Kuehl_CarrierId\") VALUES (?, ?, ?, 1, ?, ?)",
                 new DbParam("?", idProjekt), new DbParam("?", KaeltemaschineAnlageCtrl.ANLAGENART),

@@ -1,0 +1,64 @@
+using EPOS.UI.Dialoge.Erzeuger;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Sorptionswerte des Kältemaschinenkatalogs durch die Gaben der Projektquelle: eine Absorptionsmaschine
+/// über „Speichern“ geschrieben, über „Lies“ wieder gelesen, die Lesegaben der Sorptionsgruppe am Satz,
+/// und ein NH3-Satz ohne Punkte, den der Kern beim Speichern ablehnt.
+/// </summary>
+[Collection("Datenbank")]
+public class KaeltemaschineSorptionGabenTests
+{
+    [Fact]
+    public void Sorptionssatz_wird_gespeichert_gelesen_und_liefert_Rueckfall_Zeta_und_Nh3_Zeilen()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        var gaben = new ProjektDatenquelle().KaeltemaschineKatalogGaben()!;
+        var speichern = (Func<KaeltemaschineDaten, KaeltemaschineSpeicherErgebnis>)gaben["Speichern"]!;
+        var lies = (Func<int, KaeltemaschineDaten?>)gaben["Lies"]!;
+
+        var satz = new KaeltemaschineDaten
+        {
+            Bezeichner = "AKM 100", Nennkaelteleistung = 100, RueckkuehlartIndex = 1, GeraeteartIndex = 6,
+            Sorption = new KaeltemaschineSorptionDaten
+            {
+                BauartIndex = 0, MediumIndex = 0, HerkunftIndex = 0, NennZeta = 0.7,
+                NennAntrieb = 90, NennAntriebSpreizung = 10, NennKuehlwasser = 30, NennKuehlwasserSpreizung = 5,
+                NennKaltwasser = 7, NennKaltwasserSpreizung = 5, Hilfsstrom = 1.5, Mindestlaufzeit = 20,
+            },
+        };
+        var neu = speichern(satz);
+        Assert.True(neu.Ok, neu.Meldung);
+        Assert.Equal(("LIBR_EINSTUFIG", "HEIZWASSER", "TYPKENNFELD"),
+            (KaeltemaschineSorptionCtrl.Laden(neu.Id, true).Sorption_Bauart,
+             KaeltemaschineSorptionCtrl.Laden(neu.Id, true).Antriebsmedium,
+             KaeltemaschineSorptionCtrl.Laden(neu.Id, true).Kennlinie_Herkunft));
+
+        KaeltemaschineDaten gelesen = lies(neu.Id)!;
+        Assert.Equal(0, gelesen.Abweichungen(satz));
+        Assert.Equal(1.5, gelesen.Sorption!.Hilfsstrom);
+
+        // Ohne Parameterkennlinie fällt der Satz auf das Typkennfeld zurück; die Wärmezahl des Geräts ist
+        // die gepflegte (100 kW / (100 kW / 0,7)).
+        Assert.False(string.IsNullOrEmpty(((Func<KaeltemaschineDaten, string?>)gaben["SorptionRueckfall"]!)(gelesen)));
+        Assert.Equal(0.7, ((Func<KaeltemaschineDaten, double?>)gaben["SorptionZeta"]!)(gelesen)!.Value, 6);
+        var nh3 = (Func<KaeltemaschineDaten, IReadOnlyList<string>?>)gaben["SorptionNh3Zeilen"]!;
+        Assert.Empty(nh3(gelesen)!);
+
+        // NH3/Wasser: die Lesezeilen nennen die Soleuntergrenze; ohne sechs Punkte lehnt der Kern ab, und
+        // der gespeicherte Satz bleibt wie er war.
+        gelesen.Sorption.BauartIndex = 2;
+        gelesen.Sorption.HerkunftIndex = 1;
+        Assert.NotEmpty(nh3(gelesen)!);
+        Assert.False(speichern(gelesen).Ok);
+        Assert.Equal(0, lies(neu.Id)!.Sorption!.BauartIndex);
+
+        // Entfernt die Maske den Block, geht auch der Sorptionssatz.
+        gelesen.Sorption = null;
+        Assert.True(speichern(gelesen).Ok);
+        Assert.Null(lies(neu.Id)!.Sorption);
+    }
+}
