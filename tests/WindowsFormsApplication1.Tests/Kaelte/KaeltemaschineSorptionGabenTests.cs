@@ -5,7 +5,7 @@ namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
 /// Die Sorptionswerte des Kältemaschinenkatalogs durch die Gaben der Projektquelle: eine Absorptionsmaschine
-/// über „Speichern“ geschrieben, über „Lies“ wieder gelesen, die Lesegaben der Sorptionsgruppe am Satz,
+/// über „Speichern“ geschrieben, über „Lies“ wieder gelesen, ins Projekt übernommen, die Lesegaben der Sorptionsgruppe am Satz,
 /// und ein NH3-Satz ohne Punkte, den der Kern beim Speichern ablehnt.
 /// </summary>
 [Collection("Datenbank")]
@@ -47,6 +47,13 @@ public class KaeltemaschineSorptionGabenTests
         Assert.Equal(0.7, ((Func<KaeltemaschineDaten, double?>)gaben["SorptionZeta"]!)(gelesen)!.Value, 6);
         var nh3 = (Func<KaeltemaschineDaten, IReadOnlyList<string>?>)gaben["SorptionNh3Zeilen"]!;
         Assert.Empty(nh3(gelesen)!);
+
+        // Die Übernahme ins Projekt nimmt den Sorptionssatz mit; die Projektmaschine liest ihn.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Kälte')");
+        int anlage = ((Func<int, string, int>)new ProjektDatenquelle().KaeltemaschineAnlageGaben(7)!["Anlegen"]!)(neu.Id, "AKM Nord");
+        Assert.True(anlage > 0);
+        int km = Convert.ToInt32(DataRepository.ExecuteScalar("SELECT \"ID_Kaeltemaschine\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = " + anlage));
+        Assert.Equal((0.7, 7), (KaeltemaschineCtrl.Laden(km).Sorption.Nenn_Waermeverhaeltnis, KaeltemaschineCtrl.Laden(km).Sorption.IdProjekt));
 
         // NH3/Wasser: die Lesezeilen nennen die Soleuntergrenze; ohne sechs Punkte lehnt der Kern ab, und
         // der gespeicherte Satz bleibt wie er war.
