@@ -82,7 +82,7 @@ namespace WindowsFormsApplication1
         }
     }
 
-    /// <summary>Eine Standzeit der Woche: Ankunft und Abfahrt (Tag 0 = Montag … 6, Minute des Tages) und die Fahrstrecke davor.</summary>
+    /// <summary>Eine Standzeit der Woche: Ankunft und Abfahrt (Tag 1 = Montag … 7, wie gespeichert; Minute des Tages) und die Fahrstrecke davor.</summary>
     public sealed class LadestandzeitModel
     {
         public int Id { get; set; }
@@ -93,21 +93,21 @@ namespace WindowsFormsApplication1
         public int Abfahrt_Minute { get; set; }
         public double Fahrstrecke_km { get; set; }
 
-        /// <summary>Tage 0 … 6, Minuten im Tag und auf der Viertelstunde.</summary>
+        /// <summary>Tage 1 … 7, Minuten im Tag und auf der Viertelstunde.</summary>
         public bool ImRaster =>
             Tag(Ankunft_Tag) && Tag(Abfahrt_Tag) && Viertel(Ankunft_Minute) && Viertel(Abfahrt_Minute);
 
-        /// <summary>Die Standzeit im Viertelstundenraster.</summary>
+        /// <summary>Die Standzeit im Viertelstundenraster (deren Tage beginnen bei Montag = 0).</summary>
         public Standzeit ZuStandzeit() =>
-            new Standzeit(Ankunft_Tag, Ankunft_Minute / 15, Abfahrt_Tag, Abfahrt_Minute / 15, Fahrstrecke_km);
+            new Standzeit(Ankunft_Tag - 1, Ankunft_Minute / 15, Abfahrt_Tag - 1, Abfahrt_Minute / 15, Fahrstrecke_km);
 
         internal LadestandzeitModel Kopie() => (LadestandzeitModel)MemberwiseClone();
 
-        private static bool Tag(int t) => t >= 0 && t < 7;
+        private static bool Tag(int t) => t >= 1 && t <= 7;
         private static bool Viertel(int m) => m >= 0 && m < 24 * 60 && m % 15 == 0;
     }
 
-    /// <summary>Ein Fenster der Ladeleistungsgrenze: Tage und Stunden von/bis und die Grenze in kW.</summary>
+    /// <summary>Ein Fenster der Ladeleistungsgrenze: Tage (Montag = 1 … 7, wie gespeichert) und Stunden von/bis und die Grenze in kW.</summary>
     public sealed class LadeleistungsgrenzeModel
     {
         public int Id { get; set; }
@@ -121,8 +121,8 @@ namespace WindowsFormsApplication1
         /// <summary>Ob das Fenster gültig im Raster liegt (siehe <see cref="Leistungsgrenzfenster.Gueltig"/>).</summary>
         public bool ImRaster => ZuFenster().Gueltig;
 
-        /// <summary>Das Fenster der Rechnung.</summary>
-        public Leistungsgrenzfenster ZuFenster() => new Leistungsgrenzfenster(Tag_Von, Tag_Bis, Stunde_Von, Stunde_Bis, Grenze_kW);
+        /// <summary>Das Fenster der Rechnung (dessen Tage beginnen bei Montag = 0).</summary>
+        public Leistungsgrenzfenster ZuFenster() => new Leistungsgrenzfenster(Tag_Von - 1, Tag_Bis - 1, Stunde_Von, Stunde_Bis, Grenze_kW);
 
         internal LadeleistungsgrenzeModel Kopie() => (LadeleistungsgrenzeModel)MemberwiseClone();
     }

@@ -96,6 +96,7 @@ namespace WindowsFormsApplication1
                 }),
             };
             BedarfskatalogErgaenzen(art, gaben);
+            if (art == BedarfsArt.Stromverbraucher) LadeprofilKatalogErgaenzen(gaben);
             return gaben;
         }
     }

@@ -6,11 +6,11 @@ namespace WindowsFormsApplication1.Tests
     public class LadeprofilModelTests
     {
         [Theory]
-        [InlineData(0, 480, 4, 1425, true)]
-        [InlineData(7, 480, 4, 1425, false)]
-        [InlineData(0, 481, 4, 1425, false)]
-        [InlineData(0, 480, 4, 1440, false)]
-        public void Standzeit_liegt_im_Raster_nur_mit_Tagen_0_bis_6_und_Viertelstunden(int ankunftTag, int ankunftMinute, int abfahrtTag, int abfahrtMinute, bool imRaster)
+        [InlineData(1, 480, 7, 1425, true)]
+        [InlineData(0, 480, 4, 1425, false)]
+        [InlineData(1, 481, 4, 1425, false)]
+        [InlineData(1, 480, 4, 1440, false)]
+        public void Standzeit_liegt_im_Raster_nur_mit_Tagen_1_bis_7_und_Viertelstunden(int ankunftTag, int ankunftMinute, int abfahrtTag, int abfahrtMinute, bool imRaster)
         {
             var s = new LadestandzeitModel { Ankunft_Tag = ankunftTag, Ankunft_Minute = ankunftMinute, Abfahrt_Tag = abfahrtTag, Abfahrt_Minute = abfahrtMinute };
             Assert.Equal(imRaster, s.ImRaster);
@@ -24,10 +24,10 @@ namespace WindowsFormsApplication1.Tests
                 Anzahl = 2, Quelle_PV = true, Quelle_BHKW = false, Lademodus = Lademodus.NUR_PV,
                 Monatswerte = new double[12],
             };
-            m.Standzeiten.Add(new LadestandzeitModel { Ankunft_Tag = 0, Ankunft_Minute = 1080, Abfahrt_Tag = 1, Abfahrt_Minute = 420, Fahrstrecke_km = 40 });
+            m.Standzeiten.Add(new LadestandzeitModel { Ankunft_Tag = 1, Ankunft_Minute = 1080, Abfahrt_Tag = 2, Abfahrt_Minute = 420, Fahrstrecke_km = 40 });
             m.Standzeiten.Add(new LadestandzeitModel { Ankunft_Tag = 9 });
-            m.Leistungsgrenzen.Add(new LadeleistungsgrenzeModel { Tag_Von = 0, Tag_Bis = 4, Stunde_Von = 8, Stunde_Bis = 18, Grenze_kW = 5 });
-            m.Leistungsgrenzen.Add(new LadeleistungsgrenzeModel { Tag_Von = 0, Tag_Bis = 4, Stunde_Von = 18, Stunde_Bis = 8, Grenze_kW = 5 });
+            m.Leistungsgrenzen.Add(new LadeleistungsgrenzeModel { Tag_Von = 1, Tag_Bis = 5, Stunde_Von = 8, Stunde_Bis = 18, Grenze_kW = 5 });
+            m.Leistungsgrenzen.Add(new LadeleistungsgrenzeModel { Tag_Von = 1, Tag_Bis = 5, Stunde_Von = 18, Stunde_Bis = 8, Grenze_kW = 5 });
 
             var g = m.ZuLadegruppe("G", 3);
             Assert.Equal(new Standzeit(0, 72, 1, 28, 40), Assert.Single(g.Standzeiten));
