@@ -17,6 +17,11 @@ namespace WindowsFormsApplication1
         private static readonly IReadOnlyDictionary<string, string> Tabellen = new Dictionary<string, string>(StringComparer.Ordinal)
         {
             [KaeltemittelCtrl.KATALOG_SCHLUESSEL] = KaeltemittelCtrl.TABLE,
+            // Die Kopftabellen der Bedarfskataloge unter ihrem eigenen Namen.
+            [BedarfStammCtrl.KopfTabelle(BedarfsArt.Brauchwasser)] = BedarfStammCtrl.KopfTabelle(BedarfsArt.Brauchwasser),
+            [BedarfStammCtrl.KopfTabelle(BedarfsArt.Prozesswaerme)] = BedarfStammCtrl.KopfTabelle(BedarfsArt.Prozesswaerme),
+            [BedarfStammCtrl.KopfTabelle(BedarfsArt.Kaelte)] = BedarfStammCtrl.KopfTabelle(BedarfsArt.Kaelte),
+            [BedarfStammCtrl.KopfTabelle(BedarfsArt.Stromverbraucher)] = BedarfStammCtrl.KopfTabelle(BedarfsArt.Stromverbraucher),
         };
 
         /// <summary>

@@ -97,6 +97,7 @@ namespace WindowsFormsApplication1
             };
             BedarfskatalogErgaenzen(art, gaben);
             if (art == BedarfsArt.Stromverbraucher) LadeprofilKatalogErgaenzen(gaben);
+            BedarfskatalogSchlossErgaenzen(art, stamm, gaben);
             return gaben;
         }
     }

@@ -56,3 +56,25 @@ public class LadeprofilKatalogGabenTests
         Assert.Equal(gespeichert.IdStromverbraucher, wieder.IdStromverbraucher);
     }
 }
+
+/// <summary>
+/// Das Schloss des Stromverbraucherkatalogs: es setzt das Auslieferungskennzeichen des gewählten Satzes,
+/// und die Rückfrage nennt den Verbrauchertyp, der im Typkatalog gesperrt bleibt.
+/// </summary>
+[Collection("Datenbank")]
+public class BedarfskatalogSchlossGabenTests
+{
+    [Fact]
+    public void Schloss_sperrt_den_Satz_und_nennt_den_gesperrten_Typ()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromverbrauchertyp_STAMM\" (\"Bezeichner\", \"ReadOnly\") VALUES ('Bürobetrieb', 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromverbraucher_STAMM\" (\"Bezeichner\", \"Typ\", \"ReadOnly\") VALUES ('Pumpe', 'Bürobetrieb', 0)");
+        var gaben = new ProjektDatenquelle().MenueansichtGaben("Form_Stromverbraucher_Admin")!;
+        Assert.True(((Func<string, bool>)gaben["TypGesperrt"]!)("Bürobetrieb"));
+        var zeile = ((Func<IReadOnlyList<Katalogfilterzeile>>)gaben["Katalogzeilen"]!)().Single();
+        Assert.True(((EPOS.UI.Bausteine.Schlossweg)gaben["Schloss"]!).Schreiben(new[] { zeile }, true).Geschrieben);
+        Assert.Equal(1L, DataRepository.ExecuteScalar("SELECT \"ReadOnly\" FROM \"Tab_Stromverbraucher_STAMM\" WHERE \"Bezeichner\" = 'Pumpe'"));
+    }
+}
