@@ -3461,7 +3461,14 @@ CREATE TABLE "Tab_TwwZapfkategorie_STAMM" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "Bezeichner" TEXT,
     "Herkunftsart" TEXT CHECK ("Herkunftsart" IN ('VERFAHREN','EIGENKONSTRUKTION','FREI','IMPORT','FIKTIV','NORM')),
-    "ReadOnly" INTEGER
+    "ReadOnly" INTEGER,
+    "ID_Nutzungsart" INTEGER,
+    "Reihenfolge" INTEGER,
+    "Volumenstrom" REAL,
+    "Dauer" REAL,
+    "Anteil" REAL,
+    "Streuung" REAL,
+    "Kappung" REAL
 ) STRICT;
 
 CREATE TABLE "Tab_TwwZone" (

@@ -172,6 +172,60 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         b.CloseElement();
         Region(b, 44, TagesbedarfZeichnen);
         Region(b, 45, AuslegungZeichnen);
+        Region(b, 46, EditorenZeichnen);
+    }
+
+    /// <summary>
+    /// Die Editoren der gewählten Zone, wenn das Programm sie gibt: Tagesgang und Zapfkategorien
+    /// ihrer Nutzungsart (ohne Nutzungsart meldet der Hinweis den Grund), die Meldung des letzten
+    /// Speicherns und offen der Editor in einer Überlagerung; sein Schließen liest den Katalogstand nach.
+    /// </summary>
+    private void EditorenZeichnen(RenderTreeBuilder b)
+    {
+        if (Gewaehlte is not { } z || (TagesgangGaben == null && KategorienGaben == null)) return;
+        b.OpenElement(0, "div");
+        b.AddAttribute(1, "class", "epos-knopfleiste epos-zapfprofil-editoren");
+        if (TagesgangGaben != null) Knopf(b, 2, Texte.TgeTitel, () => TagesgangOeffnen(z), true);
+        if (KategorienGaben != null) Knopf(b, 3, Texte.KatTitel, () => KategorienOeffnen(z), true);
+        b.CloseElement();
+        if (_editorStatus.Length > 0)
+        {
+            b.OpenElement(4, "p");
+            b.AddAttribute(5, "class", "epos-leisezeile");
+            b.AddAttribute(6, "role", "status");
+            b.AddContent(7, _editorStatus);
+            b.CloseElement();
+        }
+        b.OpenComponent<Ueberlagerung>(8);
+        b.AddComponentParameter(9, nameof(Ueberlagerung.Offen), _tagesgangGaben != null);
+        b.AddComponentParameter(10, nameof(Ueberlagerung.Titel), Texte.TgeTitel);
+        b.AddComponentParameter(11, nameof(Ueberlagerung.Geschlossen), EventCallback.Factory.Create(this, () => TagesgangGeschlossen(null!)));
+        b.AddComponentParameter(12, nameof(Ueberlagerung.KindInhalt), (RenderFragment)(k =>
+        {
+            if (_tagesgangGaben == null) return;
+            k.OpenComponent<TagesgangEditor>(0);
+            k.AddMultipleAttributes(1, _tagesgangGaben!);
+            k.AddComponentParameter(2, nameof(TagesgangEditor.TitelAnzeigen), false);
+            k.AddComponentParameter(3, nameof(TagesgangEditor.Geschlossen),
+                EventCallback.Factory.Create<ZapfprofilTagesgangErgebnis?>(this, e => TagesgangGeschlossen(e!)));
+            k.CloseComponent();
+        }));
+        b.CloseComponent();
+        b.OpenComponent<Ueberlagerung>(13);
+        b.AddComponentParameter(14, nameof(Ueberlagerung.Offen), _kategorienGaben != null);
+        b.AddComponentParameter(15, nameof(Ueberlagerung.Titel), Texte.KatTitel);
+        b.AddComponentParameter(16, nameof(Ueberlagerung.Geschlossen), EventCallback.Factory.Create(this, () => KategorienGeschlossen(null!)));
+        b.AddComponentParameter(17, nameof(Ueberlagerung.KindInhalt), (RenderFragment)(k =>
+        {
+            if (_kategorienGaben == null) return;
+            k.OpenComponent<ZapfkategorienEditor>(0);
+            k.AddMultipleAttributes(1, _kategorienGaben!);
+            k.AddComponentParameter(2, nameof(ZapfkategorienEditor.TitelAnzeigen), false);
+            k.AddComponentParameter(3, nameof(ZapfkategorienEditor.Geschlossen),
+                EventCallback.Factory.Create<ZapfprofilKategorienErgebnis>(this, KategorienGeschlossen));
+            k.CloseComponent();
+        }));
+        b.CloseComponent();
     }
 
     /// <summary>
