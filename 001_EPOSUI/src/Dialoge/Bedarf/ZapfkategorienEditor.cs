@@ -647,10 +647,12 @@ public class ZapfkategorienEditor : ComponentBase, IDisposable
         }
         // The first candidate number is the row count plus one, raised until no row has that exact
         // name (ordinal comparison). For example, with three rows where one is already named with
-        // 4, the first free candidate is 5. The loop ends because each pass tries a higher number.
+        // 4, the first free candidate is 5. The loop ends because each pass tries a higher number;
+        // a text without a number gives the same name again, which then stays taken twice.
         var nummer = _zeilen.Count + 1;
         var name = Format(Texte.KatNeuName, nummer);
-        while (_zeilen.Any(k => string.Equals(k.Name, name, StringComparison.Ordinal)))
+        while (_zeilen.Any(k => string.Equals(k.Name, name, StringComparison.Ordinal))
+               && Format(Texte.KatNeuName, nummer + 1) != name)
         {
             name = Format(Texte.KatNeuName, ++nummer);
         }

@@ -21,10 +21,11 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
     private void ZoneNeu()
     {
         // The first guess is one past the zone count, and it rises until no zone has that name.
-        // With zones "1" and "3" (count 2), the guess 3 is taken, so the new zone gets 4.
+        // With zones "1" and "3" (count 2), the guess 3 is taken, so the new zone gets 4. A text
+        // without a number gives the same name again, which then stays taken twice.
         var nummer = _eingabe.Zonen.Count + 1;
         var name = Format(Texte.ZoneNameVorgabe, nummer);
-        while (_eingabe.Zonen.Any(z => z.Name == name))
+        while (_eingabe.Zonen.Any(z => z.Name == name) && Format(Texte.ZoneNameVorgabe, nummer + 1) != name)
         {
             name = Format(Texte.ZoneNameVorgabe, ++nummer);
         }
