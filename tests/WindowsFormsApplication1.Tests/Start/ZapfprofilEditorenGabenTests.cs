@@ -22,6 +22,8 @@ public class ZapfprofilEditorenGabenTests
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Wohnhaus')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwTagesgang_STAMM\" (\"ID\", \"Bezeichner\") VALUES (1, 'Morgens')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwNutzungsart_STAMM\" (\"ID\", \"Bezeichner\", \"Bezugsart\", \"ID_Tagesgang\", \"Bedarf_2\") VALUES (3, 'Wohnen', 1, 1, 2)");
+        // Eine gespeicherte Kategorie mit Dauer (ganze Minuten im Editor).
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwZapfkategorie_STAMM\" (\"Bezeichner\", \"Herkunftsart\", \"ReadOnly\", \"ID_Nutzungsart\", \"Reihenfolge\", \"Volumenstrom\", \"Dauer\", \"Anteil\") VALUES ('Dusche', 'EIGENKONSTRUKTION', 0, 3, 0, 9, 5, 1)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwZone\" (\"ID_Projekt\", \"Bezeichner\", \"ID_Nutzungsart\", \"Bezugsmenge\", \"Niveau\") VALUES (5, 'Haus', 3, 10, 2)");
 
         using var ctx = new BunitContext();
@@ -46,11 +48,11 @@ public class ZapfprofilEditorenGabenTests
         kategorien.FindAll("button").First(b => b.TextContent == kategorien.Instance.OkText).Click();
 
         Assert.False(dialog.Instance.KategorienOffen);
-        Assert.Equal(string.Format(texte.KatNeuName, 1),
-            DataRepository.ExecuteScalar("SELECT \"Bezeichner\" FROM \"Tab_TwwZapfkategorie_STAMM\" WHERE \"ID_Nutzungsart\" = 3"));
+        Assert.Equal("Dusche/5.0|" + string.Format(texte.KatNeuName, 2) + "/", DataRepository.ExecuteScalar(
+            "SELECT group_concat(\"Bezeichner\" || '/' || COALESCE(\"Dauer\", ''), '|') FROM (SELECT * FROM \"Tab_TwwZapfkategorie_STAMM\" WHERE \"ID_Nutzungsart\" = 3 ORDER BY \"Reihenfolge\")"));
         Assert.Contains(dialog.Instance.KatalogAktuell, n => n.Id == 4);
-        // Wieder geöffnet steht die gespeicherte Kategorie im Editor.
+        // Wieder geöffnet stehen beide Kategorien im Editor.
         dialog.FindAll("button").First(b => b.TextContent == texte.KatTitel).Click();
-        Assert.Single(dialog.FindComponent<ZapfkategorienEditor>().Instance.Daten.Stand.Kategorien);
+        Assert.Equal(2, dialog.FindComponent<ZapfkategorienEditor>().Instance.Daten.Stand.Kategorien.Count);
     }
 }

@@ -303,7 +303,7 @@ public class ZapfkategorienEditor : ComponentBase, IDisposable
                         zelle.AddComponentParameter(130, "Min", (int?)1);
                         // Duration is in whole minutes, from 1 up to 1440, which is one day.
                         zelle.AddComponentParameter(131, "Max", (int?)1440);
-                        zelle.AddComponentParameter(132, "Wert", context.DauerMin);
+                        zelle.AddComponentParameter(132, "Wert", (int?)context.DauerMin);
                         zelle.AddComponentParameter(133, "WertChanged", EventCallback.Factory.Create<int?>(this, (int? w) => { Setzen(context, k => k.DauerMin = w); }));
                         zelle.AddComponentParameter(134, "FehlerZustand", EventCallback.Factory.Create<(string, bool)>(this, FehlerZustandMelden));
                         zelle.CloseComponent();
