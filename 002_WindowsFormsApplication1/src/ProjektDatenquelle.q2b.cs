@@ -47,6 +47,7 @@ namespace WindowsFormsApplication1
                     NutzungsartSpeichern(modus == TwwEditorModus.Aendern ? geladen : 0, e)),
                 ["Loeschen"] = (Func<int, TwwNutzungsartSpeicherErgebnis>)NutzungsartLoeschen,
                 ["TagesgangGaben"] = (Func<int, IReadOnlyDictionary<string, object>>)TagesgangGaben,
+                ["KategorienGaben"] = (Func<int, IReadOnlyDictionary<string, object>>)KategorienGaben,
                 ["CsvSpeichern"] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
             };
         }
