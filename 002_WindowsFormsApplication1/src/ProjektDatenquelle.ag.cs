@@ -269,6 +269,7 @@ namespace WindowsFormsApplication1
             if (art == BedarfsArt.Brauchwasser) ZapfprofilGabenSetzen(gaben, idProjekt);
             BedarfsseiteErgaenzen(art, idProjekt, gaben);
             BedarfssimulationGaben(art, idProjekt, zeilen, gaben);
+            GebaeudeferienGaben(art, idProjekt, zeilen, gaben);
             return gaben;
         }
 

@@ -119,6 +119,7 @@ namespace WindowsFormsApplication1
                 K(Reiterschluessel.Waermebedarf, "Form_Brauchwasser_Nutzungsarten", Resource.START_K_BRAUCHWASSER_T, Resource.START_K_BRAUCHWASSER_B, "brauchwasserprofile_anzahl"),
                 K(Reiterschluessel.Kaeltebedarf, "Form_Kaeltebedarf", Resource.START_K_KBPROFIL_T, Resource.START_K_KBPROFIL_B, "kaeltebedarfsprofile_anzahl"),
                 K(Reiterschluessel.Kaeltebedarf, "GEBAEUDEKUEHLUNG", Resource.START_K_GEBKUEHL_T, Resource.START_K_GEBKUEHL_B, "kuehlbetrieb"),
+                K(Reiterschluessel.Strombedarf, "Form_Stromverbraucher", Resource.START_K_LADEPROFIL_T, Resource.START_K_LADEPROFIL_B),
                 K(Reiterschluessel.Strombedarf, "Form_Stromganglinie_Admin", Resource.START_K_MESSDATEN_T, Resource.START_K_MESSDATEN_B),
                 K(Reiterschluessel.Erzeuger, "HEIZKESSEL", Resource.START_K_HEIZKESSEL_T, Resource.START_K_HEIZKESSEL_B, "kessel_anzahl"),
                 K(Reiterschluessel.Erzeuger, "BHKW_WIRTSCHAFTLICHKEIT", Resource.START_K_BHKW_T, Resource.START_K_BHKW_B, "bhkw_anzahl"),

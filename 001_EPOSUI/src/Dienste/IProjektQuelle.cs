@@ -127,6 +127,9 @@ public interface IProjektQuelle
     /// <summary>Die Gaben des Kältebedarfsdialogs zum Projekt (Kachel Form_Kaeltebedarf der Startseite).</summary>
     IReadOnlyDictionary<string, object>? KaeltebedarfGaben(int idProjekt) => null;
 
+    /// <summary>Die Gaben des Strombedarfsdialogs mit den Ladeprofilen zum Projekt (Kachel Form_Stromverbraucher der Startseite).</summary>
+    IReadOnlyDictionary<string, object>? StrombedarfGaben(int idProjekt) => null;
+
     /// <summary>Die Gaben des Katalogbrowsers einer Erzeugerverwaltung des Menübands (etwa Form_BHKWAdmin).</summary>
     IReadOnlyDictionary<string, object?>? ErzeugerKatalogGaben(string maske) => null;
 

@@ -57,6 +57,7 @@ namespace EPOS.UI.Seiten
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _gebaeudeAdmin;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _projektgebaeude;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _kaeltebedarf;
+        private System.Collections.Generic.IReadOnlyDictionary<string, object>? _strombedarf;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _erzeugerKatalog;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _waermepumpeStamm;
         private EPOS.UI.Dienste.ProjektTransferDaten? _projektTransfer;
@@ -466,6 +467,11 @@ namespace EPOS.UI.Seiten
             if (_ansicht=="Form_Kaeltebedarf" && _kaeltebedarf!=null)
             {
                 MaskeZeigen<EPOS.UI.Dialoge.Bedarf.BedarfsProfileDialog>(baum, 193, _kaeltebedarf, EventCallback.Factory.Create<bool>(this, _ => ZurueckZurListe()));
+                return;
+            }
+            if (_ansicht=="Form_Stromverbraucher" && _strombedarf!=null)
+            {
+                MaskeZeigen<EPOS.UI.Dialoge.Bedarf.BedarfsProfileDialog>(baum, 194, _strombedarf, EventCallback.Factory.Create<bool>(this, _ => ZurueckZurListe()));
                 return;
             }
             if (_ansicht=="Form_Projektgebaeude" && _projektgebaeude!=null)
@@ -1225,6 +1231,17 @@ namespace EPOS.UI.Seiten
                 _ansicht = maske;
                 return true;
             }
+            if (maske=="Form_Stromverbraucher")
+            {
+                // Strombedarf und Ladeprofile des offenen Projekts; ohne gespeichertes Projekt bleibt die Ansicht.
+                _strombedarf = Quelle.StrombedarfGaben(OffenesProjekt());
+                if (_strombedarf==null)
+                {
+                    return false;
+                }
+                _ansicht = maske;
+                return true;
+            }
             if (maske=="Form_Kaeltebedarf")
             {
                 // Die Kältebedarfe des offenen Projekts; ohne gespeichertes Projekt bleibt die Ansicht.
@@ -1684,6 +1701,7 @@ namespace EPOS.UI.Seiten
             _gebaeudeAdmin = null;
             _projektgebaeude = null;
             _kaeltebedarf = null;
+            _strombedarf = null;
             _erzeugerKatalog = null;
             _waermepumpeStamm = null;
             _projektTransfer = null;
@@ -2184,7 +2202,7 @@ namespace EPOS.UI.Seiten
                 || maske=="Form_Brauchwasser_Nutzungsarten"
                 || maske=="Form_Gebaeude_Admin"
                 || IstModulKatalog(maske)
-                || maske=="Form_Projektgebaeude" || maske=="Form_Kaeltebedarf"
+                || maske=="Form_Projektgebaeude" || maske=="Form_Kaeltebedarf" || maske=="Form_Stromverbraucher"
                 || IstErzeugerKatalog(maske)
                 || maske=="Form_WP" || maske=="PROJEKT_TRANSFER" || maske=="EINSTELLUNGEN"
                 || Menueansichten.Maske(maske)!=null;
