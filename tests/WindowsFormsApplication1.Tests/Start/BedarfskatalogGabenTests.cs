@@ -38,6 +38,8 @@ public class BedarfskatalogGabenTests
         return (Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, 7)!["SeiteGaben"]!;
     }
 
+    private static readonly string[] Ladevorlagen = LadeprofilVorlagenSaat.Alle.Select(v => v.Bezeichner).ToArray();
+
     private static Func<string, bool> Funktion(IReadOnlyDictionary<string, object> gaben, string name) => (Func<string, bool>)gaben[name];
 
     [Fact]
@@ -52,7 +54,8 @@ public class BedarfskatalogGabenTests
 
         // Titel und Knöpfe der Art, die Liste zeigt den Satz in ihrer Spalte.
         Assert.Equal(Resource.BADM_TITEL_STROM, dialog.Find("h1.epos-dialog-titel").TextContent.Trim());
-        Assert.Equal("Pumpe", dialog.Find(".epos-zeilenzelle-text").TextContent.Trim());
+        // Neben den Ladevorlagen (Schritt 385).
+        Assert.Equal(new[] { "Pumpe" }, dialog.FindAll(".epos-zeilenzelle-text").Select(e => e.TextContent.Trim()).Except(Ladevorlagen));
 
         // „Neu“: Name, dann der Typstamm mit den Typen des Katalogs; gespeichert steht der Satz in der Liste.
         dialog.FindAll("button").Single(b => b.TextContent.Trim() == Resource.BADM_BTN_NEU_STROM).Click();
@@ -64,13 +67,13 @@ public class BedarfskatalogGabenTests
         for (int m = 0; m < 12; m++) typStamm.Instance.Daten.Monat[m] = 2;
         typStamm.FindAll("button").Single(b => b.TextContent.Trim() == typStamm.Instance.BtnSpeichernText).Click();
         typStamm.FindAll("button").Single(b => b.TextContent.Trim() == typStamm.Instance.BtnBeendenText).Click();
-        Assert.Equal(new[] { "Kühlhaus", "Pumpe" }, dialog.Instance.Katalog.Select(z => z.Bezeichner));
+        Assert.Equal(new[] { "Kühlhaus", "Pumpe" }, dialog.Instance.Katalog.Select(z => z.Bezeichner).Except(Ladevorlagen));
 
         // Ändern schreibt die Monate und die Summe, die das Aufnehmen ins Projekt liest; Löschen nimmt den Satz.
         Assert.True(dialog.Instance.Speichern!("Kühlhaus", "Bürobetrieb", "", Enumerable.Repeat(3d, 12).ToArray()).Ok);
         Assert.Equal(36, Zahl("SELECT \"Summe\" FROM \"Tab_Stromverbraucher_STAMM\" WHERE \"Bezeichner\" = 'Kühlhaus'"));
         Assert.Equal(BedarfLoeschAusgang.Geloescht, dialog.Instance.Loeschen!("Kühlhaus"));
-        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Stromverbraucher_STAMM\""));
+        Assert.Equal(1 + LadeprofilVorlagenSaat.VORLAGEN, Zahl("SELECT COUNT(*) FROM \"Tab_Stromverbraucher_STAMM\""));
     }
 
     [Fact]
