@@ -57,6 +57,14 @@ public class StrombedarfLadeprofilGabenTests
         Assert.Equal(zeile.IdZ, neu.IdZ);
         Assert.Equal(2 * zeile.Summe, neu.Summe, 9);
 
+        // Ohne Stammnummer legt die Eingabe einen neuen Stromverbraucher mit Ladeprofil im Projekt an.
+        var leer = ((Func<int, IReadOnlyDictionary<string, object?>>)gaben[nameof(BedarfsProfileDialog.LadeprofilGaben)])(0);
+        var vorlage = ((Func<IReadOnlyList<LadeVorlage>>)leer[nameof(LadeprofilDialog.Vorlagen)]!)().Single(v => v.Name == "Pendler Wohnhaus").Satz.Kopie();
+        vorlage.Bezeichnung = "Hoflader";
+        var angelegt = ((Func<LadeprofilSatz, Ladespeicherdaten>)leer[nameof(LadeprofilDialog.Speichern)]!)(vorlage);
+        Assert.True(angelegt.Ok);
+        Assert.Equal(("Hoflader", true), (((Func<int, BedarfsProfilZeile?>)gaben[nameof(BedarfsProfileDialog.LadeprofilProjektzeile)])(angelegt.IdStromverbraucher)!.Name, LadeprofilCtrl.IstLadeprofil(angelegt.IdStromverbraucher, false)));
+
         // Die Eigenverbrauchssimulation öffnet den Lauf der Simulation.
         var ziel = new Ziel();
         var vorher = Navigationsziel.Aktuell;
