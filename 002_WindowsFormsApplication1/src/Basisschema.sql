@@ -3471,6 +3471,18 @@ CREATE TABLE "Tab_TwwZapfkategorie_STAMM" (
     "Kappung" REAL
 ) STRICT;
 
+CREATE TABLE "Tab_TwwMessreihe" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Projekt" INTEGER,
+    "Bezeichnung" TEXT,
+    "Groesse" TEXT,
+    "AufloesungMin" INTEGER,
+    "Beginn" TEXT,
+    "Quelle" TEXT,
+    "DatumImport" TEXT,
+    "Werte" TEXT
+) STRICT;
+
 CREATE TABLE "Tab_TwwZone" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Projekt" INTEGER,

@@ -22,6 +22,7 @@ namespace WindowsFormsApplication1
             if (DataRepository.SpalteVorhanden(TwwZapfkategorieSchema.TABELLE, "ID_Nutzungsart"))
                 gaben[nameof(ZapfprofilDialog.KategorienGaben)] = (Func<int, IReadOnlyDictionary<string, object>>)KategorienGaben;
             gaben[nameof(ZapfprofilDialog.Katalogstand)] = (Func<ZapfprofilKatalogstandDaten>)(() => ZapfprofilKatalogstand(idProjekt));
+            ZapfprofilMessGaben(gaben, idProjekt);
             return gaben;
         }
 
