@@ -46,6 +46,8 @@ namespace WindowsFormsApplication1
                 (e, reihe, index, _) => Task.FromResult(Messkalibrierung(idProjekt, reihe)));
             gaben[nameof(ZapfprofilDialog.Kalibriervorschlag)] = (Func<ZapfprofilEingabeDaten, string, int, ZapfprofilVorschlagDaten>)(
                 (e, reihe, index) => Kalibriervorschlag(idProjekt, e, reihe, index));
+            gaben[nameof(ZapfprofilDialog.VorschlagUebernehmen)] = (Func<ZapfprofilEingabeDaten, string, int, ZapfprofilVorschlagErgebnisDaten>)(
+                (e, reihe, index) => KalibriervorschlagUebernehmen(idProjekt, e, reihe, index));
             return gaben;
         }
 
@@ -362,8 +364,12 @@ namespace WindowsFormsApplication1
         /// Der Vorschlag einer Kopie der Nutzungsart der Zone, deren Bedarf je Einheit und Tag mit dem
         /// Verhältnis gemessene / gerechnete Jahresmenge der Zone skaliert ist (nur Energiereihen).
         /// </summary>
-        private static ZapfprofilVorschlagDaten Kalibriervorschlag(int idProjekt, ZapfprofilEingabeDaten e, string reihe, int index)
+        private static ZapfprofilVorschlagDaten Kalibriervorschlag(int idProjekt, ZapfprofilEingabeDaten e, string reihe, int index) =>
+            Kalibriervorschlag(idProjekt, e, reihe, index, out _);
+
+        private static ZapfprofilVorschlagDaten Kalibriervorschlag(int idProjekt, ZapfprofilEingabeDaten e, string reihe, int index, out double faktor)
         {
+            faktor = 1;
             ZapfprofilVorschlagDaten Ohne(ZapfSatz grund) => new()
             {
                 Reihe = reihe, Hinweise = { new ZapfprofilWarnDaten { Kennung = grund.Schluessel, Text = grund.Klartext, Position = index } },
@@ -377,7 +383,7 @@ namespace WindowsFormsApplication1
             if (z == null || !(gerechnet > 0)) return Ohne(ZapfSatz.Neu("MESSKALIBRIERUNG_OHNE_BEZUGSMENGE"));
             DataTable t = DataRepository.GetDataTable("SELECT \"Bezeichner\", \"Bedarf_" + ((int)z.Niveau).ToString(CultureInfo.InvariantCulture)
                 + "\" FROM \"Tab_TwwNutzungsart_STAMM\" WHERE \"ID\" = ?", new DbParam("?", z.IdNutzungsart));
-            double faktor = Jahresmenge(m) / gerechnet;
+            faktor = Jahresmenge(m) / gerechnet;
             double alt = Convert.ToDouble(t.Rows[0][1], CultureInfo.InvariantCulture);
             var ci = CultureInfo.CurrentCulture;
             return new ZapfprofilVorschlagDaten
@@ -389,10 +395,43 @@ namespace WindowsFormsApplication1
                     {
                         Kennung = "FAKTOR", Stufe = ZapfprofilWarnstufe.Hinweis, Position = index,
                         Text = Jahresmenge(m).ToString("N0", ci) + " / " + gerechnet.ToString("N0", ci) + " kWh/a = × " + faktor.ToString("N3", ci)
-                            + " · " + alt.ToString("N3", ci) + " → " + (alt * faktor).ToString("N3", ci) + " kWh/d",
+                            + " · " + alt.ToString("N3", ci) + " → " + (alt * Jahresmenge(m) / gerechnet).ToString("N3", ci) + " kWh/d",
                     },
                 },
             };
+        }
+
+        /// <summary>
+        /// Legt die vorgeschlagene Kopie der Nutzungsart an: alle Spalten wie das Original, Bezeichner der
+        /// Vorschlag, eigene Konstruktion und nicht gesperrt, Bedarf (auch Min/Max) je Niveau mal Faktor.
+        /// Der Dialog setzt die neue Nutzungsart in die Zone.
+        /// </summary>
+        private static ZapfprofilVorschlagErgebnisDaten KalibriervorschlagUebernehmen(int idProjekt, ZapfprofilEingabeDaten e, string reihe, int index)
+        {
+            ZapfprofilVorschlagDaten v = Kalibriervorschlag(idProjekt, e, reihe, index, out double faktor);
+            if (!v.Ok) return new ZapfprofilVorschlagErgebnisDaten { Abbruch = string.Join(" ", v.Hinweise.Select(h => h.Text)) };
+            const string TABELLE = "Tab_TwwNutzungsart_STAMM";
+            var spalten = DataRepository.GetDataTable("SELECT * FROM \"" + TABELLE + "\" LIMIT 0").Columns.Cast<DataColumn>()
+                .Select(c => c.ColumnName).Where(c => c != "ID").ToList();
+            var werte = new List<DbParam>();
+            var ausdruecke = spalten.Select(c =>
+            {
+                if (c == "Bezeichner") { werte.Add(new DbParam("?", v.Kopie)); return "?"; }
+                if (c == "Herkunftsart") return "'EIGENKONSTRUKTION'";
+                if (c == "ReadOnly") return "0";
+                if (c.StartsWith("Bedarf_", StringComparison.Ordinal)) { werte.Add(new DbParam("?", faktor)); return "\"" + c + "\" * ?"; }
+                return "\"" + c + "\"";
+            }).ToList();
+            werte.Add(new DbParam("?", e.Zonen[index].IdNutzungsart));
+            int id;
+            using (DbVorgang vg = DataRepository.Vorgang())
+            {
+                vg.Ausfuehren("INSERT INTO \"" + TABELLE + "\" (" + string.Join(", ", spalten.Select(c => "\"" + c + "\"")) + ") SELECT "
+                    + string.Join(", ", ausdruecke) + " FROM \"" + TABELLE + "\" WHERE \"ID\" = ?", werte.ToArray());
+                id = Ganz(vg.Lese("SELECT MAX(\"ID\") FROM \"" + TABELLE + "\"").Rows[0][0]);
+                vg.Commit();
+            }
+            return new ZapfprofilVorschlagErgebnisDaten { IdNutzungsart = id, Meldung = v.Kopie, Hinweise = v.Hinweise };
         }
     }
 }

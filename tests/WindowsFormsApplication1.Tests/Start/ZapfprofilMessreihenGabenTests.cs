@@ -10,7 +10,8 @@ namespace WindowsFormsApplication1.Tests;
 /// <summary>
 /// Die Messreihen des Zapfprofils, wie das Programm ihn öffnet (<see cref="ProjektDatenquelle.ZapfprofilOeffnenWeg"/>):
 /// eine Datei wird über die Wartung in <c>Tab_TwwMessreihe</c> eingespielt, der Vergleich rechnet gegen
-/// die Stundenreihe der Zone, die Kalibrierung setzt den hochgerechneten Jahresmesswert.
+/// die Stundenreihe der Zone, die Kalibrierung setzt den hochgerechneten Jahresmesswert, der Vorschlag legt
+/// eine skalierte Kopie der Nutzungsart an.
 /// </summary>
 [Collection("Datenbank")]
 public class ZapfprofilMessreihenGabenTests
@@ -65,6 +66,14 @@ public class ZapfprofilMessreihenGabenTests
         dialog.FindAll("button").First(b => b.TextContent == R.ZPG_BTN_KALIBRIEREN).Click();
         dialog.FindAll("button").First(b => b.TextContent == R.ALLG_BTN_JA).Click();
         dialog.WaitForAssertion(() => Assert.Equal(336.0 * 365 / 14, dialog.Instance.Eingabe.Zonen[0].Angaben!.Jahresmesswert!.Value, 6));
+
+        // Der Vorschlag legt eine Kopie mit Bedarf × 8760 / 7300 an und setzt sie in die Zone.
+        dialog.FindAll("button").First(b => b.TextContent == R.ZPG_BTN_VORSCHLAG_KALIBRIERT).Click();
+        dialog.FindAll("button").First(b => b.TextContent == R.ZPG_BTN_VORSCHLAG_UEBERNEHMEN).Click();
+        dialog.FindAll("button").First(b => b.TextContent == R.ALLG_BTN_JA).Click();
+        int kopie = dialog.Instance.Eingabe.Zonen[0].IdNutzungsart;
+        Assert.NotEqual(3, kopie);
+        Assert.Equal(2.4, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Bedarf_2\" FROM \"Tab_TwwNutzungsart_STAMM\" WHERE \"ID\" = ?", new DbParam("?", kopie))), 9);
         File.Delete(pfad);
     }
 
