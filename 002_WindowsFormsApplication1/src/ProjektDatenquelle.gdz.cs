@@ -22,14 +22,14 @@ namespace WindowsFormsApplication1
                 return new ZapfprofilOeffnung { Grund = MyResource.Resource.GBW_SPERRE_VERWALTEN };
             return new ZapfprofilOeffnung
             {
-                Gaben = ZapfprofilEditorGaben(ProfilsatzGaben(new Dictionary<string, object>
+                Gaben = ZapfprofilStochastikGaben(ZapfprofilEditorGaben(ProfilsatzGaben(new Dictionary<string, object>
                 {
                     [nameof(ZapfprofilDialog.Daten)] = ZapfprofilSatz(idProjekt),
                     [nameof(ZapfprofilDialog.StartAnker)] = anker ?? "",
                     [nameof(ZapfprofilDialog.Vorschau)] = (Func<ZapfprofilEingabeDaten, ZapfprofilVorschauDaten>)ZapfprofilVorschau,
                     [nameof(ZapfprofilDialog.Auslegungskurz)] = (Func<ZapfprofilEingabeDaten, ZapfprofilAuslegungKurzDaten>)(e => ZapfprofilAuslegungKurz(idProjekt, e)),
                     [nameof(ZapfprofilDialog.AuslegungGaben)] = (Func<ZapfprofilEingabeDaten, bool, IReadOnlyDictionary<string, object>>)((e, _) => ZapfprofilAuslegungGaben(idProjekt, e)),
-                }, idProjekt), idProjekt),
+                }, idProjekt), idProjekt), idProjekt),
                 Uebernehmen = e => ZapfprofilZonenSchreiben(idProjekt, e.Eingabe),
             };
         };

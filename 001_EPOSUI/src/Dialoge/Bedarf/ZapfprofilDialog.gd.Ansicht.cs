@@ -173,6 +173,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         Region(b, 44, TagesbedarfZeichnen);
         Region(b, 45, AuslegungZeichnen);
         Region(b, 46, EditorenZeichnen);
+        Region(b, 47, JahresreiheZeichnen);
     }
 
     /// <summary>
