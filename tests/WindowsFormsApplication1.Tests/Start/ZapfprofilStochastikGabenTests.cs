@@ -65,6 +65,25 @@ public class ZapfprofilStochastikGabenTests
         Assert.InRange(p95.Wert, p95.Streuband.Single(s => s.Perzentil == 50).Wert, p95.Maximum);
         // Eine Zapfung in der Stunde hat 1,624 kWh; die Stundenspitze ist ein Vielfaches davon.
         Assert.Equal(Math.Round(p95.StundenspitzeKw / ZAPFUNG_KWH), p95.StundenspitzeKw / ZAPFUNG_KWH, 6);
+        // Der Vertretertag trägt das Perzentil: über den Tag mit seinem Bedarf / 24 geladen, ist sein Speicher
+        // max(L − Q) − min(L − Q), bei 60/10 °C in Litern aufgerundet (die Zapfungen sind gleich groß, ein
+        // ganzer Literwert ist also möglich, den das Aufrunden im Rundungsrest um einen Liter heben kann).
+        double[] tag = p95.VertreterKw!;
+        double laden = tag.Sum() / 24, zapf = 0, hoch = 0, tief = 0;
+        for (int h = 0; h < 24; h++)
+        {
+            zapf += tag[h];
+            hoch = Math.Max(hoch, laden * (h + 1) - zapf);
+            tief = Math.Min(tief, laden * (h + 1) - zapf);
+        }
+        Assert.InRange(p95.Wert - (hoch - tief) * 1000 / (1.16 * 50), -1e-6, 1 + 1e-6);
+        // Eine eigene Ladeleistung von 0,5 kW lädt 12 kWh: sie deckt nur Tage mit höchstens 7 Duschen (im Mittel
+        // sind es 12,3); die übrigen sind ohne Nachweis, und das Perzentil entfällt.
+        var ensemble = (Func<ZapfprofilAuslegungEingabeDaten, CancellationToken, Task<ZapfprofilAuslegungDaten>>)auslegung.Instance.StochastischRechnen!;
+        var knapp = ensemble(new ZapfprofilAuslegungEingabeDaten { Stochastisch = true, LadeAuto = false, LadeManuellKw = 0.5 }, default).Result.Gruppen.Single().PerzentilErgebnis!;
+        Assert.Equal(double.PositiveInfinity, knapp.Wert);
+        Assert.InRange(knapp.OhneNachweis, 80, 99);
+        Assert.True(knapp.Minimum * 1.16 * 50 / 1000 <= 12);
 
         // Eine Nutzungsart ohne Zapfkategorien lässt sich nicht stochastisch rechnen: Grund statt Zahlen.
         eingabe.Zonen[0].IdNutzungsart = 4;
