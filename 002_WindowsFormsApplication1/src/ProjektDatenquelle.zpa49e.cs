@@ -14,7 +14,7 @@ namespace WindowsFormsApplication1
     /// die Ladung läuft mit fester Leistung im Ladefenster (ohne Angabe den ganzen Tag). Der Speicher
     /// muss den größten Abstand zwischen Ladelinie und Zapflinie tragen; sein Volumen folgt aus der
     /// Spreizung zwischen Speicher- und Kaltwassertemperatur (<see cref="TrinkwasserspeicherFestwerte"/>).
-    /// Eine stochastische Rechnung (Lastspitzen aus Realisierungen) steht nicht im Baum.
+    /// Das Ensemble der stochastischen Rechnung (Lastspitzen aus Realisierungen) ergänzt <see cref="ZapfprofilEnsemble"/>.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
