@@ -174,6 +174,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         Region(b, 45, AuslegungZeichnen);
         Region(b, 46, EditorenZeichnen);
         Region(b, 47, MessungZeichnen);
+        Region(b, 48, JahresreiheZeichnen);
     }
 
     /// <summary>
