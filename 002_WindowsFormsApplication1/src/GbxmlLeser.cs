@@ -6,8 +6,9 @@ namespace WindowsFormsApplication1;
 
 /// <summary>
 /// Liest ein gbXML-Modell in ein <see cref="GbxmlAbbild"/>: Fassung und Einheiten der Wurzel, die
-/// Postleitzahl des Campus und je <c>Building</c> ein Gebäude mit seinen Räumen (<c>Space</c>: Kennung,
-/// Name, Fläche, Volumen, Geschoss). Elemente werden, wie beim <see cref="GbxmlZeitplanleser"/>,
+/// Postleitzahl und Nordwinkel (<c>CADModelAzimuth</c>) des Campus, je <c>Building</c> ein Gebäude mit
+/// seinen Räumen (<c>Space</c>: Kennung, Name, Fläche, Volumen, Geschoss) und je <c>Surface</c> ein Bauteil
+/// mit Umriss und Öffnungen. Elemente werden, wie beim <see cref="GbxmlZeitplanleser"/>,
 /// nach ihrem lokalen Namen gefunden (mit dessen Kind, Attr und Text). Eine Datei, die kein XML ist, wirft; eine, deren Wurzel nicht
 /// <c>gbXML</c> heißt, gibt ein Abbild ohne Gebäude.
 /// </summary>
@@ -27,6 +28,7 @@ internal static class GbxmlLeser
         abbild.CampusKennung = Attr(campus, "id");
         XElement? ort = Kind(campus, "Location");
         abbild.Plz = Text(Kind(ort, "ZipcodeOrPostalCode"));
+        abbild.NordwinkelGrad = Zahl(Kind(ort, "CADModelAzimuth"));
         foreach (XElement b in Kinder(campus, "Building"))
         {
             var gebaeude = new AbbildGebaeude
@@ -47,7 +49,38 @@ internal static class GbxmlLeser
                 });
             abbild.Gebaeude.Add(gebaeude);
         }
+        foreach (XElement f in Kinder(campus, "Surface"))
+        {
+            AbbildBauteil bauteil = Flaeche(f);
+            string? raum = bauteil.Nachbarn.FirstOrDefault()?.Kennung;
+            // Eine Fläche gehört zum Gebäude ihres ersten Raums, ohne Raum zum ersten Gebäude.
+            AbbildGebaeude? ziel = abbild.Gebaeude.FirstOrDefault(g => g.Raeume.Any(r => r.Kennung == raum)) ?? abbild.Gebaeude.FirstOrDefault();
+            if (ziel is null) break;
+            foreach (XElement o in Kinder(f, "Opening")) bauteil.Oeffnungen.Add(Flaeche(o));
+            ziel.Bauteile.Add(bauteil);
+        }
         return abbild;
+    }
+
+    /// <summary>
+    /// Eine <c>Surface</c> oder <c>Opening</c> als Bauteil: Kennung, Name, Art der Datei als Typname,
+    /// die angrenzenden Räume und der Umriss der <c>PlanarGeometry</c> in Modellkoordinaten; die
+    /// Himmelsrichtung entsteht erst aus dem Umriss und dem Nordwinkel.
+    /// </summary>
+    private static AbbildBauteil Flaeche(XElement f)
+    {
+        var bauteil = new AbbildBauteil
+        {
+            Kennung = Attr(f, "id") ?? "",
+            Name = Text(Kind(f, "Name")),
+            Typname = Attr(f, "surfaceType") ?? Attr(f, "openingType") ?? "",
+            RandpunkteM = Kinder(Kind(Kind(f, "PlanarGeometry"), "PolyLoop"), "CartesianPoint")
+                .Select(p => Kinder(p, "Coordinate").Select(c => Zahl(c) ?? 0d).ToArray())
+                .Where(p => p.Length == 3).ToList(),
+        };
+        foreach (XElement n in Kinder(f, "AdjacentSpaceId"))
+            if (Attr(n, "spaceIdRef") is { } raum) bauteil.Nachbarn.Add(new AbbildNachbar(raum, null));
+        return bauteil;
     }
 
     private static IEnumerable<XElement> Kinder(XElement? e, string name) =>

@@ -22,7 +22,8 @@ namespace WindowsFormsApplication1
     /// <see cref="GbxmlLeser"/>, der Katalogeditor legt das gewählte Gebäude mit seinen Räumen als
     /// Zonen im Katalog an, und die Seite nimmt es ins Projekt auf. Die Ausfuhr schreibt die
     /// Projektkopie mit ihren Zonen über <see cref="GbxmlSchreiber.Gebaeude"/>. IFC und die
-    /// Projektdatei (.sqproj) liest der Kern nicht; sie werden mit ihrem Format abgewiesen.
+    /// Projektdatei (.sqproj) liest der Kern nicht; sie werden mit ihrem Format abgewiesen. Nordrichtung,
+    /// Projektdatei (als gbXML) und die Herkunft des aufgenommenen Gebäudes: ProjektDatenquelle.s16e1.cs.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -34,6 +35,7 @@ namespace WindowsFormsApplication1
             GebaeudeAbbild? abbild = null;
             IReadOnlyDictionary<string, object>? vorbelegt = null;
             string? gespeichert = null;
+            var zusatz = new Einfuhrzusatz();
             var speichern = GebaeudeSpeichernWeg(idProjekt, 0);
             return new GebaeudeImportweg
             {
@@ -43,8 +45,22 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeImportzustand.DateiWaehlen)] = (Func<string, Task<GebaeudeDateiwahl>>)(async filter =>
                         await Dienste.Datei.Oeffnen(R.GIMP_DLG_DATEI_TITEL, filter) is { Length: > 0 } pfad ? new GebaeudeDateiwahl(pfad, Path.GetFileName(pfad)) : null!),
                     [nameof(GebaeudeImportzustand.Lesen)] = (Func<string, IProgress<GebaeudeImportFortschritt>, CancellationToken, Task<GebaeudeLesestand>>)((pfad, _, _) =>
-                        Task.FromResult(Lesestand(pfad, out abbild))),
-                    [nameof(GebaeudeImportzustand.Zuordnen)] = (Func<GebaeudeZuordnungsanfrage, GebaeudeImportStand>)(a => Importstand(abbild!.Gebaeude[a.GebaeudeIndex])),
+                    {
+                        ProjektdateiEntfernen(zusatz);
+                        return Task.FromResult(Lesestand(zusatz.Pfad = pfad, out abbild));
+                    }),
+                    [nameof(GebaeudeImportzustand.Zuordnen)] = (Func<GebaeudeZuordnungsanfrage, GebaeudeImportStand>)(a => Importstand(abbild!.Gebaeude[zusatz.Index = a.GebaeudeIndex]) with
+                    {
+                        Meldungen = Flaechenrichtungen(abbild, a.GebaeudeIndex), ProjektdateiMoeglich = abbild is GbxmlAbbild, Projektdatei = zusatz.Projektdatei,
+                    }),
+                    [nameof(GebaeudeImportzustand.NordrichtungDaten)] = (Func<GebaeudeNordrichtungDaten>)(() => Nordrichtung(abbild, zusatz)!),
+                    [nameof(GebaeudeImportzustand.NordrichtungSetzen)] = (Func<double?, CancellationToken, Task<GebaeudeLesestand>>)((grad, _) =>
+                        Task.FromResult(NordrichtungSetzen(zusatz, grad, out abbild))),
+                    [nameof(GebaeudeImportzustand.ProjektdateiFreigegeben)] = Bereichsfreigabe.Frei(Entwicklerbereiche.PROJEKTDATEI_IMPORT),
+                    [nameof(GebaeudeImportzustand.ProjektdateiWaehlen)] = (Func<Task<string>>)(() => Dienste.Datei.Oeffnen(R.GIMP_DLG_SQ_TITEL, PROJEKTDATEI_FILTER)),
+                    [nameof(GebaeudeImportzustand.ProjektdateiLesen)] = (Func<string, int, CancellationToken, Task<GebaeudeProjektdateiDaten>>)((pfad, index, _) =>
+                        Task.FromResult(ProjektdateiLesen(zusatz, abbild, pfad, index))),
+                    [nameof(GebaeudeImportzustand.ProjektdateiEntfernen)] = (Action)(() => ProjektdateiEntfernen(zusatz)),
                     [nameof(GebaeudeImportzustand.Uebernehmen)] = (Func<GebaeudeImportErgebnis, Task<string>>)(_ => Task.FromResult<string>(null!)),
                 },
                 Vorbelegen = e => vorbelegt = abbild?.Gebaeude.ElementAtOrDefault(e.GebaeudeIndex) is not { } g ? null : new Dictionary<string, object>
@@ -70,7 +86,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 },
                 EditorGaben = () => vorbelegt,
-                Aufnehmen = () => gespeichert == null ? null : KatalogsatzHinzufuegen(idProjekt)(gespeichert),
+                Aufnehmen = () => gespeichert == null ? null : HerkunftSchreiben(KatalogsatzHinzufuegen(idProjekt)(gespeichert), abbild, zusatz),
             };
         }
 

@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Import;
+using R = WindowsFormsApplication1.MyResource.Resource;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Nordrichtung, Projektdatei und Herkunft des Gebäudeimports (<see cref="GebaeudeEinfuhr"/>):
+    /// der Nordwinkel dreht die Himmelsrichtung der gelesenen Flächen, eine zweite Datei zum Gebäude
+    /// (die Projektdatei) wird gewählt, gelesen und gegen die Räume der Datei abgeglichen, und die
+    /// Aufnahme hält Quelle, Nordwinkelherkunft und Flächen am neuen Projektgebäude fest.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        private const string PROJEKTDATEI_FILTER = "Projektdatei (*.sqproj;*.xml;*.gbxml)|*.sqproj;*.xml;*.gbxml";
+
+        /// <summary>Was eine Einfuhr neben dem gelesenen Abbild hält: Pfad und Gebäude der Wahl und die Projektdatei.</summary>
+        private sealed class Einfuhrzusatz
+        {
+            /// <summary>Der Pfad der gelesenen Datei.</summary>
+            public string? Pfad;
+            /// <summary>Das gewählte Gebäude der Datei.</summary>
+            public int Index;
+            /// <summary>Die gelesene Projektdatei; <c>null</c> ohne.</summary>
+            public GbxmlAbbild? Projekt;
+            /// <summary>Der Befund der Projektdatei, wie die Maske ihn zeigt; <c>null</c> ohne.</summary>
+            public GebaeudeProjektdateiDaten? Projektdatei;
+        }
+
+        /// <summary>
+        /// Die Nordrichtung der Maske: der geltende Winkel der Planoberseite (ohne Eingabe 0°, angenommen),
+        /// der Winkel der Projektdatei, sonst der der Datei, als Vorschlag, und die Herkunft des geltenden.
+        /// </summary>
+        private static GebaeudeNordrichtungDaten? Nordrichtung(GebaeudeAbbild? abbild, Einfuhrzusatz zusatz)
+        {
+            if (abbild is null) return null;
+            double? datei = zusatz.Projekt?.NordwinkelGrad ?? abbild.NordwinkelGrad;
+            Nordwinkelherkunft herkunft = abbild.NordwinkelHerkunft;
+            return new GebaeudeNordrichtungDaten(abbild.NordwinkelWirksamGrad ?? 0d, datei, NordwinkelherkunftWerte.Wert(herkunft))
+            {
+                HerkunftText = herkunft switch
+                {
+                    Nordwinkelherkunft.Eingabe => R.GEB_AUSRICHTUNG_HERKUNFT_EINGABE,
+                    Nordwinkelherkunft.Datei => R.GEB_AUSRICHTUNG_HERKUNFT_DATEI,
+                    _ => R.GEB_AUSRICHTUNG_HERKUNFT_ANNAHME,
+                },
+                DateiText = datei is { } grad
+                    ? string.Format(CultureInfo.CurrentCulture, R.GEB_AUSRICHTUNG_DATEI_NENNT, grad.ToString("0.#", CultureInfo.CurrentCulture))
+                    : R.GEB_AUSRICHTUNG_DATEI_OHNE,
+            };
+        }
+
+        /// <summary>
+        /// Setzt den Nordwinkel als Eingabe (<c>null</c> nimmt sie zurück) und liest die Datei neu,
+        /// damit der neue Lesestand die Flächen mit dem gedrehten Winkel trägt.
+        /// </summary>
+        private static GebaeudeLesestand NordrichtungSetzen(Einfuhrzusatz zusatz, double? grad, out GebaeudeAbbild? abbild)
+        {
+            GebaeudeLesestand stand = Lesestand(zusatz.Pfad ?? "", out abbild);
+            if (abbild != null) abbild.NordwinkelVorgabeGrad = grad is { } g ? GebaeudeBauteilflaechen.Azimut(g) : null;
+            return stand;
+        }
+
+        /// <summary>Die Himmelsrichtungen der Flächen des Gebäudes mit dem geltenden Nordwinkel, als Meldung der Maske.</summary>
+        private static IReadOnlyList<GebaeudeImportMeldung> Flaechenrichtungen(GebaeudeAbbild abbild, int index)
+        {
+            if (index < 0 || index >= abbild.Gebaeude.Count || abbild.Gebaeude[index].Bauteile.Count == 0) return Array.Empty<GebaeudeImportMeldung>();
+            Bauteilflaechensatz satz = GebaeudeBauteilflaechen.Bilden(abbild.Gebaeude[index], abbild.NordwinkelWirksamGrad ?? 0d, Array.Empty<Raumgrundriss>());
+            string text = string.Join(", ", satz.Flaechen.Where(f => f.NeigungGrad is > 1 and < 179)
+                .Select(f => (f.Flaechenname ?? f.Quellkennung) + " " + f.AzimutGrad.ToString("0.#", CultureInfo.CurrentCulture) + "°"));
+            return text.Length == 0 ? Array.Empty<GebaeudeImportMeldung>()
+                : new[] { new GebaeudeImportMeldung(WarnStufe.Hinweis, "", R.GEB_AUSRICHTUNG_TITEL + ": " + text) };
+        }
+
+        /// <summary>
+        /// Liest die Projektdatei zum Gebäude <paramref name="index"/>: eine gbXML-Datei über den
+        /// <see cref="GbxmlLeser"/>, ihr gleichnamiges (sonst gleichrangiges) Gebäude, dessen Räume
+        /// nach Kennung, sonst nach Namen mit den Räumen der Datei abgeglichen werden. Eine Datei des
+        /// CAD-Programms (.sqproj) liest der Kern nicht; sie wird mit ihrem Format abgewiesen.
+        /// </summary>
+        private static GebaeudeProjektdateiDaten ProjektdateiLesen(Einfuhrzusatz zusatz, GebaeudeAbbild? abbild, string pfad, int index)
+        {
+            zusatz.Projekt = null;
+            string format = GebaeudeImportProfil.FuerDatei(pfad)?.Format ?? Path.GetExtension(pfad);
+            var daten = new GebaeudeProjektdateiDaten { Dateiname = Path.GetFileName(pfad) };
+            string grund;
+            try
+            {
+                if (format == "GBXML" && abbild?.Gebaeude.ElementAtOrDefault(index) is { } eigen)
+                {
+                    GbxmlAbbild projekt = GbxmlLeser.Lesen(pfad);
+                    AbbildGebaeude? gegen = projekt.Gebaeude.FirstOrDefault(g => string.Equals(g.Anzeigename, eigen.Anzeigename, StringComparison.OrdinalIgnoreCase))
+                        ?? projekt.Gebaeude.ElementAtOrDefault(index);
+                    if (gegen != null)
+                    {
+                        zusatz.Projekt = projekt;
+                        var frei = gegen.Raeume.ToList();
+                        int abgeglichen = 0;
+                        foreach (AbbildRaum r in eigen.Raeume)
+                        {
+                            AbbildRaum? treffer = frei.FirstOrDefault(x => x.Kennung.Length > 0 && x.Kennung == r.Kennung)
+                                ?? frei.FirstOrDefault(x => string.Equals(x.Name, r.Name, StringComparison.OrdinalIgnoreCase));
+                            if (treffer == null) continue;
+                            frei.Remove(treffer);
+                            abgeglichen++;
+                        }
+                        return zusatz.Projektdatei = daten with
+                        {
+                            Gelesen = true,
+                            Fassung = projekt.Version ?? "",
+                            Abgeglichen = abgeglichen,
+                            NichtAbgeglichen = eigen.Raeume.Count - abgeglichen,
+                            OhneGegenstueck = frei.Count,
+                            RaeumeOhneTreffer = frei.Select(x => x.Name).ToList(),
+                            Zonen = gegen.Raeume.Count,
+                        };
+                    }
+                }
+                grund = R.GIMP_DLG_NICHT_GELESEN + " (" + format + ")";
+            }
+            catch (Exception ex) when (ex is XmlException or IOException or UnauthorizedAccessException)
+            {
+                grund = R.GIMP_DLG_NICHT_GELESEN + ": " + ex.Message;
+            }
+            var meldung = new GebaeudeImportMeldung(WarnStufe.Fehler, "", grund, "GIMP_SQ_NICHT_GELESEN");
+            return zusatz.Projektdatei = daten with { Meldungen = new[] { meldung }, Schwerste = meldung };
+        }
+
+        /// <summary>Nimmt die Projektdatei zurück; der Nordwinkel der Datei gilt wieder als Vorschlag.</summary>
+        private static void ProjektdateiEntfernen(Einfuhrzusatz zusatz)
+        {
+            zusatz.Projekt = null;
+            zusatz.Projektdatei = null;
+        }
+
+        /// <summary>
+        /// Hält nach der Aufnahme am Projektgebäude fest, woher es stammt: den Quellsatz der Datei mit
+        /// der Herkunft des Nordwinkels, je Raum die Zone gleichen Namens und die Flächen der Datei mit
+        /// ihrer Himmelsrichtung nach dem geltenden Nordwinkel. Gibt die Zeile unverändert weiter.
+        /// </summary>
+        private static GebaeudeProjektZeile? HerkunftSchreiben(GebaeudeProjektZeile? zeile, GebaeudeAbbild? abbild, Einfuhrzusatz zusatz)
+        {
+            if (zeile == null || zeile.IdZ <= 0 || abbild?.Gebaeude.ElementAtOrDefault(zusatz.Index) is not { } g || !ImportzuordnungSchema.Vollstaendig()) return zeile;
+            var datei = new FileInfo(zusatz.Pfad ?? "");
+            var zonen = GebaeudeZonenweg(zeile.IdZ).Zonen.GroupBy(z => z.Bezeichner ?? "").ToDictionary(z => z.Key, z => z.First().Id);
+            var zuordnungen = g.Raeume.Where(r => zonen.ContainsKey(r.Name ?? ""))
+                .Select(r => new GebaeudeQuellzuordnung("Space", r.Kennung, ImportZiel.Zone, zonen[r.Name ?? ""])).ToList();
+            Bauteilflaechensatz flaechen = GebaeudeBauteilflaechen.Bilden(g, abbild.NordwinkelWirksamGrad ?? 0d, Array.Empty<Raumgrundriss>());
+            using DbVorgang v = DataRepository.Vorgang();
+            GebaeudeImportCtrl.Herkunftsergebnis r = new GebaeudeImportCtrl().SchreibeHerkunft(zeile.IdZ,
+                new GebaeudeQuelle(abbild.Format, datei.Name, "", datei.Exists ? datei.Length : 0), zuordnungen, v, Array.Empty<Raumgrundriss>(), flaechen, Array.Empty<Bauteilflaechenzeile>());
+            if (!r.Ok) return zeile;
+            if (GebaeudeZonenanschluss.NordherkunftVorhanden())
+                v.Ausfuehren("UPDATE \"Tab_Importquelle\" SET \"Nordwinkel_Herkunft\" = ? WHERE \"ID\" = ?",
+                    new DbParam("@n", NordwinkelherkunftWerte.Wert(abbild.NordwinkelHerkunft)), new DbParam("@i", r.IdQuelle));
+            v.Commit();
+            return zeile;
+        }
+    }
+}
