@@ -119,10 +119,19 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
     /// <summary>Der Inhalt des gewählten Bereichs; vor dem Lesen des Imports (<see cref="BereicheSichtbar"/>) der Importschritt.</summary>
     private void BereichZeichnen(RenderTreeBuilder b)
     {
-        switch (BereicheSichtbar ? _bereich : BEREICH_IMPORT)
+        string bereich = BereicheSichtbar ? _bereich : BEREICH_IMPORT;
+        // Der Importschritt bleibt an seiner Stelle stehen (in einem anderen Bereich verborgen),
+        // damit sein gelesener Stand den Wechsel der Bereiche übersteht.
+        if (Importschritt != null)
+        {
+            b.OpenElement(900, "div");
+            b.AddAttribute(901, "hidden", bereich != BEREICH_IMPORT);
+            b.AddContent(902, Importschritt);
+            b.CloseElement();
+        }
+        switch (bereich)
         {
             case BEREICH_IMPORT:
-                b.AddContent(0, Importschritt);
                 break;
             case "uebersicht":
                 b.OpenComponent<BereichUebersicht>(1);
