@@ -133,6 +133,13 @@ namespace WindowsFormsApplication1
             return zusatz.Projektdatei = daten with { Meldungen = new[] { meldung }, Schwerste = meldung };
         }
 
+        /// <summary>Die Prüfsumme der gelesenen Datei wie bei der Mehrzonenübernahme; leer, wenn sie nicht mehr lesbar ist.</summary>
+        private static string Pruefsumme(FileInfo datei)
+        {
+            try { using FileStream inhalt = datei.OpenRead(); return MehrzonenuebernahmeCtrl.Pruefsumme(inhalt); }
+            catch (Exception ex) when (ex is IOException or UnauthorizedAccessException) { return ""; }
+        }
+
         /// <summary>Nimmt die Projektdatei zurück; der Nordwinkel der Datei gilt wieder als Vorschlag.</summary>
         private static void ProjektdateiEntfernen(Einfuhrzusatz zusatz)
         {
@@ -155,7 +162,7 @@ namespace WindowsFormsApplication1
             Bauteilflaechensatz flaechen = GebaeudeBauteilflaechen.Bilden(g, abbild.NordwinkelWirksamGrad ?? 0d, Array.Empty<Raumgrundriss>());
             using DbVorgang v = DataRepository.Vorgang();
             GebaeudeImportCtrl.Herkunftsergebnis r = new GebaeudeImportCtrl().SchreibeHerkunft(zeile.IdZ,
-                new GebaeudeQuelle(abbild.Format, datei.Name, "", datei.Exists ? datei.Length : 0), zuordnungen, v, Array.Empty<Raumgrundriss>(), flaechen, Array.Empty<Bauteilflaechenzeile>());
+                new GebaeudeQuelle(abbild.Format, datei.Name, Pruefsumme(datei), datei.Exists ? datei.Length : 0), zuordnungen, v, Array.Empty<Raumgrundriss>(), flaechen, Array.Empty<Bauteilflaechenzeile>());
             if (!r.Ok) return zeile;
             if (GebaeudeZonenanschluss.NordherkunftVorhanden())
                 v.Ausfuehren("UPDATE \"Tab_Importquelle\" SET \"Nordwinkel_Herkunft\" = ? WHERE \"ID\" = ?",

@@ -66,8 +66,8 @@ public class GebaeudeNordrichtungGabenTests
         Assert.True(zonen.Speichern!(new ZonenstandDaten(zonen.Zonen, []), null, true, false, false, "Werkhalle").Ok);
         GebaeudeProjektZeile zeile = weg.Aufnehmen()!;
 
-        Assert.Equal("GBXML|halle.xml|EINGABE", DataRepository.ExecuteScalar(
-            $"SELECT \"Format\" || '|' || \"Dateiname\" || '|' || \"Nordwinkel_Herkunft\" FROM \"Tab_Importquelle\" WHERE \"ID_Gebaeude\" = {zeile.IdZ}"));
+        Assert.Equal("GBXML|halle.xml|EINGABE|64", DataRepository.ExecuteScalar(
+            $"SELECT \"Format\" || '|' || \"Dateiname\" || '|' || \"Nordwinkel_Herkunft\" || '|' || length(\"Hash\") FROM \"Tab_Importquelle\" WHERE \"ID_Gebaeude\" = {zeile.IdZ}"));
         Assert.Equal("w1|30.0|30.0|Halle", DataRepository.ExecuteScalar(
             "SELECT f.\"Bauteilkennung\" || '|' || f.\"AzimutGrad\" || '|' || f.\"FlaecheM2\" || '|' || z.\"Bezeichner\" FROM \"Tab_Bauteilflaeche\" f "
             + $"JOIN \"Tab_Zone\" z ON z.\"ID\" = f.\"ID_Zone\" WHERE f.\"ID_Gebaeude\" = {zeile.IdZ}"));
