@@ -49,31 +49,41 @@ internal static class GbxmlLeser
                 });
             abbild.Gebaeude.Add(gebaeude);
         }
+        var aufbauten = new Dictionary<string, AbbildAufbau>(StringComparer.Ordinal);
+        foreach (XElement c in Kinder(wurzel, "Construction"))
+            if (Attr(c, "id") is { } id)
+                aufbauten.TryAdd(id, new AbbildAufbau { Kennung = id, Name = Text(Kind(c, "Name")) ?? id, UWertWm2K = Zahl(Kind(c, "U-value")) });
         foreach (XElement f in Kinder(campus, "Surface"))
         {
-            AbbildBauteil bauteil = Flaeche(f);
+            AbbildBauteil bauteil = Flaeche(f, aufbauten);
             string? raum = bauteil.Nachbarn.FirstOrDefault()?.Kennung;
             // Eine Fläche gehört zum Gebäude ihres ersten Raums, ohne Raum zum ersten Gebäude.
             AbbildGebaeude? ziel = abbild.Gebaeude.FirstOrDefault(g => g.Raeume.Any(r => r.Kennung == raum)) ?? abbild.Gebaeude.FirstOrDefault();
             if (ziel is null) break;
-            foreach (XElement o in Kinder(f, "Opening")) bauteil.Oeffnungen.Add(Flaeche(o));
+            foreach (XElement o in Kinder(f, "Opening")) bauteil.Oeffnungen.Add(Flaeche(o, aufbauten));
             ziel.Bauteile.Add(bauteil);
         }
         return abbild;
     }
 
     /// <summary>
-    /// Eine <c>Surface</c> oder <c>Opening</c> als Bauteil: Kennung, Name, Art der Datei als Typname,
+    /// Eine <c>Surface</c> oder <c>Opening</c> als Bauteil: Kennung, Name, Art der Datei als Quelltyp,
+    /// der Aufbau (<c>constructionIdRef</c>) mit U-Wert und Namen als Typname (ohne Aufbau die Art),
     /// die angrenzenden Räume und der Umriss der <c>PlanarGeometry</c> in Modellkoordinaten; die
     /// Himmelsrichtung entsteht erst aus dem Umriss und dem Nordwinkel.
     /// </summary>
-    private static AbbildBauteil Flaeche(XElement f)
+    private static AbbildBauteil Flaeche(XElement f, IReadOnlyDictionary<string, AbbildAufbau> aufbauten)
     {
+        string art = Attr(f, "surfaceType") ?? Attr(f, "openingType") ?? "";
+        AbbildAufbau? aufbau = Attr(f, "constructionIdRef") is { } kennung && aufbauten.TryGetValue(kennung, out AbbildAufbau? a) ? a : null;
         var bauteil = new AbbildBauteil
         {
             Kennung = Attr(f, "id") ?? "",
             Name = Text(Kind(f, "Name")),
-            Typname = Attr(f, "surfaceType") ?? Attr(f, "openingType") ?? "",
+            Quelltyp = art,
+            Typname = aufbau?.Name ?? art,
+            Aufbau = aufbau!,
+            UWertWm2K = aufbau?.UWertWm2K,
             RandpunkteM = Kinder(Kind(Kind(f, "PlanarGeometry"), "PolyLoop"), "CartesianPoint")
                 .Select(p => Kinder(p, "Coordinate").Select(c => Zahl(c) ?? 0d).ToArray())
                 .Where(p => p.Length == 3).ToList(),

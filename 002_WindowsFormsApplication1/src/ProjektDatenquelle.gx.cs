@@ -61,6 +61,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeImportzustand.ProjektdateiLesen)] = (Func<string, int, CancellationToken, Task<GebaeudeProjektdateiDaten>>)((pfad, index, _) =>
                         Task.FromResult(ProjektdateiLesen(zusatz, abbild, pfad, index))),
                     [nameof(GebaeudeImportzustand.ProjektdateiEntfernen)] = (Action)(() => ProjektdateiEntfernen(zusatz)),
+                    [nameof(GebaeudeImportzustand.AufbauquelleWaehlen)] = (Func<string, GebaeudeProjektdateiDaten>)(s => AufbauquelleWaehlen(zusatz, s)!),
                     [nameof(GebaeudeImportzustand.Uebernehmen)] = (Func<GebaeudeImportErgebnis, Task<string>>)(_ => Task.FromResult<string>(null!)),
                 },
                 Vorbelegen = e => vorbelegt = abbild?.Gebaeude.ElementAtOrDefault(e.GebaeudeIndex) is not { } g ? null : new Dictionary<string, object>

@@ -14,7 +14,7 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Nordrichtung, Projektdatei und Herkunft des Gebäudeimports (<see cref="GebaeudeEinfuhr"/>):
     /// der Nordwinkel dreht die Himmelsrichtung der gelesenen Flächen, eine zweite Datei zum Gebäude
-    /// (die Projektdatei) wird gewählt, gelesen und gegen die Räume der Datei abgeglichen, und die
+    /// (die Projektdatei) wird gewählt, gelesen und gegen Räume und Aufbauten der Datei abgeglichen, und die
     /// Aufnahme hält Quelle, Nordwinkelherkunft und Flächen am neuen Projektgebäude fest.
     /// </summary>
     public sealed partial class ProjektDatenquelle
@@ -30,8 +30,12 @@ namespace WindowsFormsApplication1
             public int Index;
             /// <summary>Die gelesene Projektdatei; <c>null</c> ohne.</summary>
             public GbxmlAbbild? Projekt;
+            /// <summary>Das Gegenstück des gewählten Gebäudes in der Projektdatei; <c>null</c> ohne.</summary>
+            public AbbildGebaeude? Gegen;
             /// <summary>Der Befund der Projektdatei, wie die Maske ihn zeigt; <c>null</c> ohne.</summary>
             public GebaeudeProjektdateiDaten? Projektdatei;
+            /// <summary>Woher die Aufbauten kommen (<see cref="Aufbauquellenwahl.DATEI"/> oder <see cref="Aufbauquellenwahl.PROJEKTDATEI"/>); <c>null</c> ohne Wahl.</summary>
+            public string? Aufbauquelle;
         }
 
         /// <summary>
@@ -87,7 +91,7 @@ namespace WindowsFormsApplication1
         /// </summary>
         private static GebaeudeProjektdateiDaten ProjektdateiLesen(Einfuhrzusatz zusatz, GebaeudeAbbild? abbild, string pfad, int index)
         {
-            zusatz.Projekt = null;
+            ProjektdateiEntfernen(zusatz);
             string format = GebaeudeImportProfil.FuerDatei(pfad)?.Format ?? Path.GetExtension(pfad);
             var daten = new GebaeudeProjektdateiDaten { Dateiname = Path.GetFileName(pfad) };
             string grund;
@@ -101,6 +105,8 @@ namespace WindowsFormsApplication1
                     if (gegen != null)
                     {
                         zusatz.Projekt = projekt;
+                        zusatz.Gegen = gegen;
+                        GebaeudeStandpruefungDaten pruefung = Standpruefung(eigen, gegen);
                         var frei = gegen.Raeume.ToList();
                         int abgeglichen = 0;
                         foreach (AbbildRaum r in eigen.Raeume)
@@ -120,6 +126,8 @@ namespace WindowsFormsApplication1
                             OhneGegenstueck = frei.Count,
                             RaeumeOhneTreffer = frei.Select(x => x.Name).ToList(),
                             Zonen = gegen.Raeume.Count,
+                            Standpruefung = pruefung,
+                            AufbauquelleOffen = pruefung.Angeschlagen,
                         };
                     }
                 }
@@ -144,7 +152,53 @@ namespace WindowsFormsApplication1
         private static void ProjektdateiEntfernen(Einfuhrzusatz zusatz)
         {
             zusatz.Projekt = null;
+            zusatz.Gegen = null;
             zusatz.Projektdatei = null;
+            zusatz.Aufbauquelle = null;
+        }
+
+        /// <summary>
+        /// Vergleicht die Aufbauten der Flächen gleicher Kennung: eine Fläche weicht ab, wenn ihr
+        /// Aufbau anders heißt oder sein U-Wert um mehr als 0,001 W/(m²K) abweicht. Die Prüfung
+        /// schlägt an, sobald eine Fläche abweicht; je Art der Fläche stehen Zahl und Median der
+        /// U-Werte, dazu bis zu drei Beispiele.
+        /// </summary>
+        private static GebaeudeStandpruefungDaten Standpruefung(AbbildGebaeude eigen, AbbildGebaeude gegen)
+        {
+            var gegenJeKennung = gegen.Bauteile.GroupBy(b => b.Kennung).ToDictionary(b => b.Key, b => b.First());
+            var flaeche = GebaeudeBauteilflaechen.Bilden(eigen, 0d, Array.Empty<Raumgrundriss>()).Flaechen
+                .GroupBy(f => f.Bauteilkennung ?? "").ToDictionary(f => f.Key, f => f.Sum(x => x.FlaecheM2));
+            var paare = eigen.Bauteile.Where(b => gegenJeKennung.ContainsKey(b.Kennung)).Select(b => (Datei: b, Projekt: gegenJeKennung[b.Kennung])).ToList();
+            bool Weicht((AbbildBauteil Datei, AbbildBauteil Projekt) p) =>
+                !string.Equals(p.Datei.Aufbau?.Name, p.Projekt.Aufbau?.Name, StringComparison.Ordinal)
+                || Math.Abs((p.Datei.UWertWm2K ?? 0d) - (p.Projekt.UWertWm2K ?? 0d)) > 0.001;
+            static double Median(IEnumerable<double?> werte)
+            {
+                var w = werte.OfType<double>().OrderBy(x => x).ToList();
+                return w.Count == 0 ? 0d : w.Count % 2 == 1 ? w[w.Count / 2] : (w[w.Count / 2 - 1] + w[w.Count / 2]) / 2d;
+            }
+            var abweichend = paare.Where(Weicht).ToList();
+            double anteil = paare.Count == 0 ? 0d : 100d * abweichend.Count / paare.Count;
+            return new GebaeudeStandpruefungDaten(abweichend.Count > 0, anteil,
+                abweichend.Count > 0 ? string.Format(CultureInfo.CurrentCulture, R.GIMP_DLG_AQ_SATZ, Math.Round(anteil, 1)) : "")
+            {
+                Arten = paare.GroupBy(p => p.Datei.Quelltyp).Select(a => new GebaeudeStandpruefungArtDaten(a.Key, a.Count(), a.Count(Weicht),
+                    Median(a.Select(p => p.Datei.UWertWm2K)), Median(a.Select(p => p.Projekt.UWertWm2K)))).ToList(),
+                Beispiele = abweichend.Take(3).Select(p => new GebaeudeStandpruefungBeispielDaten(p.Datei.Name ?? p.Datei.Kennung, p.Datei.Quelltyp,
+                    flaeche.GetValueOrDefault(p.Datei.Kennung), p.Datei.UWertWm2K ?? 0d, p.Projekt.UWertWm2K ?? 0d,
+                    p.Datei.Aufbau?.Name ?? "", p.Projekt.Aufbau?.Name ?? "")).ToList(),
+            };
+        }
+
+        /// <summary>
+        /// Wählt, woher die Aufbauten der Flächen kommen; die Frage der Maske ist damit beantwortet.
+        /// Ohne gelesene Projektdatei oder mit einem fremden Schlüssel bleibt der Befund, wie er ist.
+        /// </summary>
+        private static GebaeudeProjektdateiDaten? AufbauquelleWaehlen(Einfuhrzusatz zusatz, string schluessel)
+        {
+            if (zusatz.Projektdatei is not { Gelesen: true } sq || schluessel is not (Aufbauquellenwahl.DATEI or Aufbauquellenwahl.PROJEKTDATEI)) return zusatz.Projektdatei;
+            zusatz.Aufbauquelle = schluessel;
+            return zusatz.Projektdatei = sq with { Aufbauquelle = schluessel, AufbauquelleOffen = false };
         }
 
         /// <summary>
@@ -160,6 +214,15 @@ namespace WindowsFormsApplication1
             var zuordnungen = g.Raeume.Where(r => zonen.ContainsKey(r.Name ?? ""))
                 .Select(r => new GebaeudeQuellzuordnung("Space", r.Kennung, ImportZiel.Zone, zonen[r.Name ?? ""])).ToList();
             Bauteilflaechensatz flaechen = GebaeudeBauteilflaechen.Bilden(g, abbild.NordwinkelWirksamGrad ?? 0d, Array.Empty<Raumgrundriss>());
+            // Gelten die Aufbauten der Projektdatei, trägt jede Fläche mit Gegenstück dessen Aufbau.
+            if (zusatz.Aufbauquelle == Aufbauquellenwahl.PROJEKTDATEI && zusatz.Gegen is { } gegen)
+            {
+                var aufbau = gegen.Bauteile.Where(b => b.Aufbau != null).GroupBy(b => b.Kennung).ToDictionary(b => b.Key, b => b.First().Aufbau.Name);
+                flaechen = flaechen with
+                {
+                    Flaechen = flaechen.Flaechen.Select(f => f.Bauteilkennung != null && aufbau.TryGetValue(f.Bauteilkennung, out string? name) ? f with { Typname = name } : f).ToList(),
+                };
+            }
             using DbVorgang v = DataRepository.Vorgang();
             GebaeudeImportCtrl.Herkunftsergebnis r = new GebaeudeImportCtrl().SchreibeHerkunft(zeile.IdZ,
                 new GebaeudeQuelle(abbild.Format, datei.Name, Pruefsumme(datei), datei.Exists ? datei.Length : 0), zuordnungen, v, Array.Empty<Raumgrundriss>(), flaechen, Array.Empty<Bauteilflaechenzeile>());

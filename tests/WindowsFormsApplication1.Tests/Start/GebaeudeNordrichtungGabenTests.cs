@@ -33,14 +33,27 @@ public class GebaeudeNordrichtungGabenTests
     private static GebaeudeZuordnungsanfrage Anfrage() => new(0, null, new Dictionary<string, bool>(), new Dictionary<string, double?>(),
         new Dictionary<string, int?>(), null, null, false, null, null, null, false, null, null, null, null, null);
 
-    private static async Task<(GebaeudeImportweg Weg, string Ordner)> Gelesen()
+    private static async Task<(GebaeudeImportweg Weg, string Ordner)> Gelesen(string gbxml)
     {
         string ordner = Directory.CreateTempSubdirectory("nordrichtung-").FullName;
-        File.WriteAllText(Path.Combine(ordner, "halle.xml"), GBXML);
+        File.WriteAllText(Path.Combine(ordner, "halle.xml"), gbxml);
         var weg = ((Func<GebaeudeImportweg?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ImportGaben)])()!;
         await ((Func<string, IProgress<GebaeudeImportFortschritt>, CancellationToken, Task<GebaeudeLesestand>>)weg.Gaben![nameof(GebaeudeImportzustand.Lesen)])(
             Path.Combine(ordner, "halle.xml"), new Progress<GebaeudeImportFortschritt>(), CancellationToken.None);
         return (weg, ordner);
+    }
+
+    /// <summary>Legt das gelesene Gebäude wie der Katalogeditor an und nimmt es ins Projekt 7.</summary>
+    private static GebaeudeProjektZeile Aufnehmen(GebaeudeImportweg weg)
+    {
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Nord')");
+        var editor = weg.Vorbelegen(new GebaeudeImportErgebnis(0, null, "Werkhalle", new Dictionary<string, bool>(), [], false, new Dictionary<string, int?>(),
+            null, null, false, null, null, null, false, null, null, null, null))!;
+        var zonen = (GebaeudeZonenweg)editor[nameof(GebaeudeKatalogDialog.Zonen)];
+        Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(
+            (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)], true, "").Erfolg);
+        Assert.True(zonen.Speichern!(new ZonenstandDaten(zonen.Zonen, []), null, true, false, false, "Werkhalle").Ok);
+        return weg.Aufnehmen()!;
     }
 
     [Fact]
@@ -48,8 +61,7 @@ public class GebaeudeNordrichtungGabenTests
     {
         using var db = new TestDatenbank();
         SchemaMigration.BasisschemaAnlegen();
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Nord')");
-        var (weg, _) = await Gelesen();
+        var (weg, _) = await Gelesen(GBXML);
         var daten = (Func<GebaeudeNordrichtungDaten>)weg.Gaben![nameof(GebaeudeImportzustand.NordrichtungDaten)];
         // gbXML's model azimuth is only a suggestion: until it is confirmed the plan top counts as 0° (assumed).
         Assert.Equal((0d, 30d, "ANNAHME"), (daten().PlanoberseiteGrad, daten().DateiPlanoberseiteGrad, daten().Herkunft));
@@ -58,13 +70,7 @@ public class GebaeudeNordrichtungGabenTests
         Assert.Equal((30d, "EINGABE"), (daten().PlanoberseiteGrad, daten().Herkunft));
         Assert.EndsWith("Nordwand 30°", ((Func<GebaeudeZuordnungsanfrage, GebaeudeImportStand>)weg.Gaben[nameof(GebaeudeImportzustand.Zuordnen)])(Anfrage()).Meldungen.Single().Text);
 
-        var editor = weg.Vorbelegen(new GebaeudeImportErgebnis(0, null, "Werkhalle", new Dictionary<string, bool>(), [], false, new Dictionary<string, int?>(),
-            null, null, false, null, null, null, false, null, null, null, null))!;
-        var zonen = (GebaeudeZonenweg)editor[nameof(GebaeudeKatalogDialog.Zonen)];
-        Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(
-            (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)], true, "").Erfolg);
-        Assert.True(zonen.Speichern!(new ZonenstandDaten(zonen.Zonen, []), null, true, false, false, "Werkhalle").Ok);
-        GebaeudeProjektZeile zeile = weg.Aufnehmen()!;
+        GebaeudeProjektZeile zeile = Aufnehmen(weg);
 
         Assert.Equal("GBXML|halle.xml|EINGABE|64", DataRepository.ExecuteScalar(
             $"SELECT \"Format\" || '|' || \"Dateiname\" || '|' || \"Nordwinkel_Herkunft\" || '|' || length(\"Hash\") FROM \"Tab_Importquelle\" WHERE \"ID_Gebaeude\" = {zeile.IdZ}"));
@@ -78,7 +84,7 @@ public class GebaeudeNordrichtungGabenTests
     {
         using var db = new TestDatenbank();
         SchemaMigration.BasisschemaAnlegen();
-        var (weg, ordner) = await Gelesen();
+        var (weg, ordner) = await Gelesen(GBXML);
         string projekt = Path.Combine(ordner, "projekt.gbxml");
         File.WriteAllText(projekt, GBXML.Replace("<CADModelAzimuth>30", "<CADModelAzimuth>45").Replace("id=\"s1\"", "id=\"x9\"")
             .Replace("</Building>", "<Space id=\"s2\"><Name>Lager</Name></Space></Building>"));
@@ -98,5 +104,27 @@ public class GebaeudeNordrichtungGabenTests
         GebaeudeProjektdateiDaten abgewiesen = await lesen(Path.Combine(ordner, "cad.sqproj"), 0, CancellationToken.None);
         Assert.False(abgewiesen.Gelesen);
         Assert.EndsWith("(SQPROJ)", abgewiesen.Schwerste!.Text);
+    }
+
+    [Fact]
+    public async Task Abweichende_Aufbauten_der_Projektdatei_sperren_bis_zur_Wahl_und_die_gewaehlten_stehen_an_der_Flaeche()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        static string MitAufbau(string name, string u) => GBXML.Replace("surfaceType=\"ExteriorWall\"", "surfaceType=\"ExteriorWall\" constructionIdRef=\"k1\"")
+            .Replace("</Campus>", $"</Campus><Construction id=\"k1\"><U-value unit=\"WPerSquareMeterK\">{u}</U-value><Name>{name}</Name></Construction>");
+        var (weg, ordner) = await Gelesen(MitAufbau("AW alt", "1.2"));
+        File.WriteAllText(Path.Combine(ordner, "projekt.xml"), MitAufbau("AW gedämmt", "0.24"));
+        GebaeudeProjektdateiDaten sq = await ((Func<string, int, CancellationToken, Task<GebaeudeProjektdateiDaten>>)weg.Gaben![nameof(GebaeudeImportzustand.ProjektdateiLesen)])(
+            Path.Combine(ordner, "projekt.xml"), 0, CancellationToken.None);
+        GebaeudeStandpruefungDaten p = sq.Standpruefung!;
+        Assert.Equal((true, 100d, true), (p.Angeschlagen, p.AnteilProzent, sq.AufbauquelleOffen));
+        Assert.Equal(("ExteriorWall", 1, 1.2, 0.24), (p.Arten.Single().Art, p.Arten.Single().Abweichend, p.Arten.Single().MedianUDatei, p.Arten.Single().MedianUProjektdatei));
+        Assert.Equal(("Nordwand", 30d, "AW alt", "AW gedämmt"), (p.Beispiele.Single().Bauteil, p.Beispiele.Single().FlaecheM2, p.Beispiele.Single().AufbauDatei, p.Beispiele.Single().AufbauProjektdatei));
+
+        GebaeudeProjektdateiDaten gewaehlt = ((Func<string, GebaeudeProjektdateiDaten>)weg.Gaben[nameof(GebaeudeImportzustand.AufbauquelleWaehlen)])(Aufbauquellenwahl.PROJEKTDATEI);
+        Assert.Equal((Aufbauquellenwahl.PROJEKTDATEI, false), (gewaehlt.Aufbauquelle, gewaehlt.AufbauquelleOffen));
+        GebaeudeProjektZeile zeile = Aufnehmen(weg);
+        Assert.Equal("AW gedämmt", DataRepository.ExecuteScalar($"SELECT \"Typname\" FROM \"Tab_Bauteilflaeche\" WHERE \"ID_Gebaeude\" = {zeile.IdZ}"));
     }
 }
