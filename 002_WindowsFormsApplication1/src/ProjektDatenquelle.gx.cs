@@ -46,22 +46,22 @@ namespace WindowsFormsApplication1
                         await Dienste.Datei.Oeffnen(R.GIMP_DLG_DATEI_TITEL, filter) is { Length: > 0 } pfad ? new GebaeudeDateiwahl(pfad, Path.GetFileName(pfad)) : null!),
                     [nameof(GebaeudeImportzustand.Lesen)] = (Func<string, IProgress<GebaeudeImportFortschritt>, CancellationToken, Task<GebaeudeLesestand>>)((pfad, _, _) =>
                     {
-                        ProjektdateiEntfernen(zusatz);
+                        EinfuhrProjektdateiEntfernen(zusatz);
                         return Task.FromResult(Lesestand(zusatz.Pfad = pfad, out abbild));
                     }),
                     [nameof(GebaeudeImportzustand.Zuordnen)] = (Func<GebaeudeZuordnungsanfrage, GebaeudeImportStand>)(a => Importstand(abbild!.Gebaeude[zusatz.Index = a.GebaeudeIndex]) with
                     {
-                        Meldungen = Flaechenrichtungen(abbild, a.GebaeudeIndex), ProjektdateiMoeglich = abbild is GbxmlAbbild, Projektdatei = zusatz.Projektdatei,
+                        Meldungen = EinfuhrFlaechenrichtungen(abbild, a.GebaeudeIndex), ProjektdateiMoeglich = abbild is GbxmlAbbild, Projektdatei = zusatz.Projektdatei,
                     }),
-                    [nameof(GebaeudeImportzustand.NordrichtungDaten)] = (Func<GebaeudeNordrichtungDaten>)(() => Nordrichtung(abbild, zusatz)!),
+                    [nameof(GebaeudeImportzustand.NordrichtungDaten)] = (Func<GebaeudeNordrichtungDaten>)(() => EinfuhrNordrichtung(abbild, zusatz)!),
                     [nameof(GebaeudeImportzustand.NordrichtungSetzen)] = (Func<double?, CancellationToken, Task<GebaeudeLesestand>>)((grad, _) =>
-                        Task.FromResult(NordrichtungSetzen(zusatz, grad, out abbild))),
+                        Task.FromResult(EinfuhrNordrichtungSetzen(zusatz, grad, out abbild))),
                     [nameof(GebaeudeImportzustand.ProjektdateiFreigegeben)] = Bereichsfreigabe.Frei(Entwicklerbereiche.PROJEKTDATEI_IMPORT),
                     [nameof(GebaeudeImportzustand.ProjektdateiWaehlen)] = (Func<Task<string>>)(() => Dienste.Datei.Oeffnen(R.GIMP_DLG_SQ_TITEL, PROJEKTDATEI_FILTER)),
                     [nameof(GebaeudeImportzustand.ProjektdateiLesen)] = (Func<string, int, CancellationToken, Task<GebaeudeProjektdateiDaten>>)((pfad, index, _) =>
-                        Task.FromResult(ProjektdateiLesen(zusatz, abbild, pfad, index))),
-                    [nameof(GebaeudeImportzustand.ProjektdateiEntfernen)] = (Action)(() => ProjektdateiEntfernen(zusatz)),
-                    [nameof(GebaeudeImportzustand.AufbauquelleWaehlen)] = (Func<string, GebaeudeProjektdateiDaten>)(s => AufbauquelleWaehlen(zusatz, s)!),
+                        Task.FromResult(EinfuhrProjektdateiLesen(zusatz, abbild, pfad, index))),
+                    [nameof(GebaeudeImportzustand.ProjektdateiEntfernen)] = (Action)(() => EinfuhrProjektdateiEntfernen(zusatz)),
+                    [nameof(GebaeudeImportzustand.AufbauquelleWaehlen)] = (Func<string, GebaeudeProjektdateiDaten>)(s => EinfuhrAufbauquelleWaehlen(zusatz, s)!),
                     [nameof(GebaeudeImportzustand.Uebernehmen)] = (Func<GebaeudeImportErgebnis, Task<string>>)(_ => Task.FromResult<string>(null!)),
                 },
                 Vorbelegen = e => vorbelegt = abbild?.Gebaeude.ElementAtOrDefault(e.GebaeudeIndex) is not { } g ? null : new Dictionary<string, object>
@@ -87,7 +87,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 },
                 EditorGaben = () => vorbelegt,
-                Aufnehmen = () => gespeichert == null ? null : HerkunftSchreiben(KatalogsatzHinzufuegen(idProjekt)(gespeichert), abbild, zusatz),
+                Aufnehmen = () => gespeichert == null ? null : EinfuhrHerkunftSchreiben(KatalogsatzHinzufuegen(idProjekt)(gespeichert), abbild, zusatz),
             };
         }
 

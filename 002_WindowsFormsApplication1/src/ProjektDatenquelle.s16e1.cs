@@ -42,7 +42,7 @@ namespace WindowsFormsApplication1
         /// Die Nordrichtung der Maske: der geltende Winkel der Planoberseite (ohne Eingabe 0°, angenommen),
         /// der Winkel der Projektdatei, sonst der der Datei, als Vorschlag, und die Herkunft des geltenden.
         /// </summary>
-        private static GebaeudeNordrichtungDaten? Nordrichtung(GebaeudeAbbild? abbild, Einfuhrzusatz zusatz)
+        private static GebaeudeNordrichtungDaten? EinfuhrNordrichtung(GebaeudeAbbild? abbild, Einfuhrzusatz zusatz)
         {
             if (abbild is null) return null;
             double? datei = zusatz.Projekt?.NordwinkelGrad ?? abbild.NordwinkelGrad;
@@ -65,7 +65,7 @@ namespace WindowsFormsApplication1
         /// Setzt den Nordwinkel als Eingabe (<c>null</c> nimmt sie zurück) und liest die Datei neu,
         /// damit der neue Lesestand die Flächen mit dem gedrehten Winkel trägt.
         /// </summary>
-        private static GebaeudeLesestand NordrichtungSetzen(Einfuhrzusatz zusatz, double? grad, out GebaeudeAbbild? abbild)
+        private static GebaeudeLesestand EinfuhrNordrichtungSetzen(Einfuhrzusatz zusatz, double? grad, out GebaeudeAbbild? abbild)
         {
             GebaeudeLesestand stand = Lesestand(zusatz.Pfad ?? "", out abbild);
             if (abbild != null) abbild.NordwinkelVorgabeGrad = grad is { } g ? GebaeudeBauteilflaechen.Azimut(g) : null;
@@ -73,7 +73,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Die Himmelsrichtungen der Flächen des Gebäudes mit dem geltenden Nordwinkel, als Meldung der Maske.</summary>
-        private static IReadOnlyList<GebaeudeImportMeldung> Flaechenrichtungen(GebaeudeAbbild abbild, int index)
+        private static IReadOnlyList<GebaeudeImportMeldung> EinfuhrFlaechenrichtungen(GebaeudeAbbild abbild, int index)
         {
             if (index < 0 || index >= abbild.Gebaeude.Count || abbild.Gebaeude[index].Bauteile.Count == 0) return Array.Empty<GebaeudeImportMeldung>();
             Bauteilflaechensatz satz = GebaeudeBauteilflaechen.Bilden(abbild.Gebaeude[index], abbild.NordwinkelWirksamGrad ?? 0d, Array.Empty<Raumgrundriss>());
@@ -89,9 +89,9 @@ namespace WindowsFormsApplication1
         /// nach Kennung, sonst nach Namen mit den Räumen der Datei abgeglichen werden. Eine Datei des
         /// CAD-Programms (.sqproj) liest der Kern nicht; sie wird mit ihrem Format abgewiesen.
         /// </summary>
-        private static GebaeudeProjektdateiDaten ProjektdateiLesen(Einfuhrzusatz zusatz, GebaeudeAbbild? abbild, string pfad, int index)
+        private static GebaeudeProjektdateiDaten EinfuhrProjektdateiLesen(Einfuhrzusatz zusatz, GebaeudeAbbild? abbild, string pfad, int index)
         {
-            ProjektdateiEntfernen(zusatz);
+            EinfuhrProjektdateiEntfernen(zusatz);
             string format = GebaeudeImportProfil.FuerDatei(pfad)?.Format ?? Path.GetExtension(pfad);
             var daten = new GebaeudeProjektdateiDaten { Dateiname = Path.GetFileName(pfad) };
             string grund;
@@ -106,7 +106,7 @@ namespace WindowsFormsApplication1
                     {
                         zusatz.Projekt = projekt;
                         zusatz.Gegen = gegen;
-                        GebaeudeStandpruefungDaten pruefung = Standpruefung(eigen, gegen);
+                        GebaeudeStandpruefungDaten pruefung = AufbauStandpruefung(eigen, gegen);
                         var frei = gegen.Raeume.ToList();
                         int abgeglichen = 0;
                         foreach (AbbildRaum r in eigen.Raeume)
@@ -142,14 +142,14 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Die Prüfsumme der gelesenen Datei wie bei der Mehrzonenübernahme; leer, wenn sie nicht mehr lesbar ist.</summary>
-        private static string Pruefsumme(FileInfo datei)
+        private static string EinfuhrPruefsumme(FileInfo datei)
         {
             try { using FileStream inhalt = datei.OpenRead(); return MehrzonenuebernahmeCtrl.Pruefsumme(inhalt); }
             catch (Exception ex) when (ex is IOException or UnauthorizedAccessException) { return ""; }
         }
 
         /// <summary>Nimmt die Projektdatei zurück; der Nordwinkel der Datei gilt wieder als Vorschlag.</summary>
-        private static void ProjektdateiEntfernen(Einfuhrzusatz zusatz)
+        private static void EinfuhrProjektdateiEntfernen(Einfuhrzusatz zusatz)
         {
             zusatz.Projekt = null;
             zusatz.Gegen = null;
@@ -163,7 +163,7 @@ namespace WindowsFormsApplication1
         /// schlägt an, sobald eine Fläche abweicht; je Art der Fläche stehen Zahl und Median der
         /// U-Werte, dazu bis zu drei Beispiele.
         /// </summary>
-        private static GebaeudeStandpruefungDaten Standpruefung(AbbildGebaeude eigen, AbbildGebaeude gegen)
+        private static GebaeudeStandpruefungDaten AufbauStandpruefung(AbbildGebaeude eigen, AbbildGebaeude gegen)
         {
             var gegenJeKennung = gegen.Bauteile.GroupBy(b => b.Kennung).ToDictionary(b => b.Key, b => b.First());
             var flaeche = GebaeudeBauteilflaechen.Bilden(eigen, 0d, Array.Empty<Raumgrundriss>()).Flaechen
@@ -194,7 +194,7 @@ namespace WindowsFormsApplication1
         /// Wählt, woher die Aufbauten der Flächen kommen; die Frage der Maske ist damit beantwortet.
         /// Ohne gelesene Projektdatei oder mit einem fremden Schlüssel bleibt der Befund, wie er ist.
         /// </summary>
-        private static GebaeudeProjektdateiDaten? AufbauquelleWaehlen(Einfuhrzusatz zusatz, string schluessel)
+        private static GebaeudeProjektdateiDaten? EinfuhrAufbauquelleWaehlen(Einfuhrzusatz zusatz, string schluessel)
         {
             if (zusatz.Projektdatei is not { Gelesen: true } sq || schluessel is not (Aufbauquellenwahl.DATEI or Aufbauquellenwahl.PROJEKTDATEI)) return zusatz.Projektdatei;
             zusatz.Aufbauquelle = schluessel;
@@ -206,7 +206,7 @@ namespace WindowsFormsApplication1
         /// der Herkunft des Nordwinkels, je Raum die Zone gleichen Namens und die Flächen der Datei mit
         /// ihrer Himmelsrichtung nach dem geltenden Nordwinkel. Gibt die Zeile unverändert weiter.
         /// </summary>
-        private static GebaeudeProjektZeile? HerkunftSchreiben(GebaeudeProjektZeile? zeile, GebaeudeAbbild? abbild, Einfuhrzusatz zusatz)
+        private static GebaeudeProjektZeile? EinfuhrHerkunftSchreiben(GebaeudeProjektZeile? zeile, GebaeudeAbbild? abbild, Einfuhrzusatz zusatz)
         {
             if (zeile == null || zeile.IdZ <= 0 || abbild?.Gebaeude.ElementAtOrDefault(zusatz.Index) is not { } g || !ImportzuordnungSchema.Vollstaendig()) return zeile;
             var datei = new FileInfo(zusatz.Pfad ?? "");
@@ -225,7 +225,7 @@ namespace WindowsFormsApplication1
             }
             using DbVorgang v = DataRepository.Vorgang();
             GebaeudeImportCtrl.Herkunftsergebnis r = new GebaeudeImportCtrl().SchreibeHerkunft(zeile.IdZ,
-                new GebaeudeQuelle(abbild.Format, datei.Name, Pruefsumme(datei), datei.Exists ? datei.Length : 0), zuordnungen, v, Array.Empty<Raumgrundriss>(), flaechen, Array.Empty<Bauteilflaechenzeile>());
+                new GebaeudeQuelle(abbild.Format, datei.Name, EinfuhrPruefsumme(datei), datei.Exists ? datei.Length : 0), zuordnungen, v, Array.Empty<Raumgrundriss>(), flaechen, Array.Empty<Bauteilflaechenzeile>());
             if (!r.Ok) return zeile;
             if (GebaeudeZonenanschluss.NordherkunftVorhanden())
                 v.Ausfuehren("UPDATE \"Tab_Importquelle\" SET \"Nordwinkel_Herkunft\" = ? WHERE \"ID\" = ?",
