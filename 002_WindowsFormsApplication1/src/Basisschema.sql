@@ -823,7 +823,9 @@ CREATE TABLE "Tab_Einstellungen" (
     "Aufheiz_Schnell" INTEGER,
     "Aufheiz_Ueberhoehung_K" REAL,
     "Zirkulation_Leistung_kW" REAL,
-    "Zirkulation_Laufzeit_h" REAL
+    "Zirkulation_Laufzeit_h" REAL,
+    "Kaskade_Gepflegt" INTEGER,
+    "Stromplaetze" TEXT
 );
 
 CREATE TABLE "Tab_Energieanlagen" (

@@ -23,9 +23,11 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Wärmekaskade des Projekts: die Erzeugerarten („Wärmepumpe“, „Heizkessel“, „BHKW“,
         /// „Solarthermie“) in der Reihenfolge ihrer Plätze; leere Plätze fehlen. Leer ohne Satz.
+        /// Folgt sie der Automatik (<see cref="SimulationFolgen.Automatisch"/>), die automatische.
         /// </summary>
         public static IReadOnlyList<string> KaskadeLesen(int idProjekt)
         {
+            if (SimulationFolgen.Automatisch(idProjekt)) return SimulationFolgen.AutomatikKaskade(idProjekt);
             var kaskade = new List<string>();
             DataRow satz = Satz(idProjekt);
             if (satz == null) return kaskade;

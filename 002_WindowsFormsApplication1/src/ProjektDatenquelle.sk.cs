@@ -20,7 +20,7 @@ namespace WindowsFormsApplication1
     public sealed partial class ProjektDatenquelle
     {
         /// <summary>Die Erzeugerarten der Wärmekaskade je <c>ID_Type</c> der Anlagenzeile.</summary>
-        private static readonly IReadOnlyDictionary<int, string> KASKADENART = new Dictionary<int, string>
+        internal static readonly IReadOnlyDictionary<int, string> KASKADENART = new Dictionary<int, string>
         {
             [KaeltemaschineWrgVorschlag.TYP_WAERMEPUMPE] = "Wärmepumpe",
             [2] = "Solarthermie",
@@ -38,10 +38,13 @@ namespace WindowsFormsApplication1
             if (Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idProjekt))) == 0)
                 return null;
             var kaskade = new Kaskadenstand(KonfigurationCtrl.KaskadeLesen(idProjekt));
+            var strom = new Stromplatzstand(SimulationFolgen.Stromplaetze(idProjekt));
             var konfiguration = new SimulationKonfigDienste
             {
-                Laden = id => SimulationKonfigLaden(id, kaskade),
-                Speichern = () => KaskadeSpeichern(idProjekt, kaskade.Arten),
+                Laden = id => FolgenEintragen(SimulationKonfigLaden(id, kaskade), strom),
+                StromAuswahl = strom.Waehlen,
+                AutomatikUebernehmen = () => AutomatikUebernehmen(idProjekt, kaskade),
+                Speichern = () => KaskadeSpeichern(idProjekt, kaskade.Arten) && FolgenSpeichern(idProjekt, kaskade.Arten, strom),
                 Aufnehmen = kaskade.Aufnehmen,
                 Entfernen = kaskade.Entfernen,
                 Verschieben = kaskade.Verschieben,
@@ -185,8 +188,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die PV-Anlagen und Stromspeicher des Projekts, die der Lauf rechnet (Anlagenzeile mit
         /// ihrer Komponente), je mit dem Rang ihres Platzes in der festen Stromfolge
-        /// <see cref="Deckungsfolge.STROM"/>. Die Folge hat keine Spalte: die Kacheln sind nicht
-        /// umstellbar.
+        /// <see cref="Deckungsfolge.STROM"/>. Die Folge ist fest; ihre Plätze werden belegt oder
+        /// geleert (<see cref="FolgenEintragen"/>).
         /// </summary>
         private static List<ErzeugerZeile> Stromzeilen(int idProjekt)
         {

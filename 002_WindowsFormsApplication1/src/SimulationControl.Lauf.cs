@@ -27,7 +27,8 @@ namespace WindowsFormsApplication1
         /// ungedeckt. Der Bedarf trägt die Netzverluste des Einstellungssatzes, über seiner Heizgrenze
         /// deckt der Kessel nur Brauchwasser und Prozesswärme, und die Einspeisung hat ihre Grenze
         /// (<see cref="LaufparameterLesen"/>). Danach die Stromseite: der Strom der Verbraucher und der Wärmeerzeuger wird
-        /// je Stunde von BHKW, PV, Speicher und Netz gedeckt (<see cref="StromBilanzieren"/>).
+        /// je Stunde von BHKW, PV, Speicher und Netz gedeckt (<see cref="StromBilanzieren"/>; PV und Speicher nur,
+        /// wenn ihr Platz der Stromfolge belegt ist, <see cref="SimulationFolgen.StromplatzBelegt"/>).
         /// Das Ergebnis steht danach in <c>Tab_Ergebnis</c> mit seinen Kindtabellen.
         /// Der Fortschritt kommt je Monat; ein Abbruch über <paramref name="abbruch"/> wirft
         /// <see cref="OperationCanceledException"/> und schreibt nichts.
@@ -95,11 +96,11 @@ namespace WindowsFormsApplication1
                     if (a.Schluessel == "BHKW_WAERME") bhkwStrom[h] += a.Strom[h];
                     else strom[h] += a.Strom[h];
             StrombedarfErgaenzen(e, strom);
-            e.Pv = PvAnlagenLesen(idProjekt, klima);
+            e.Pv = SimulationFolgen.StromplatzBelegt(idProjekt, "PV") ? PvAnlagenLesen(idProjekt, klima) : new List<PvAnlage>();
             double[] pv = new double[STUNDEN_JAHR];
             foreach (PvAnlage a in e.Pv)
                 for (int h = 0; h < STUNDEN_JAHR; h++) pv[h] += a.Ertrag[h];
-            e.Strom = StromBilanzieren(strom, pv, bhkwStrom, SpeicherLesen(idProjekt), EinspeisegrenzeKw(parameter.Einspeisung, e.Pv));
+            e.Strom = StromBilanzieren(strom, pv, bhkwStrom, SimulationFolgen.StromplatzBelegt(idProjekt, "SPEICHER") ? SpeicherLesen(idProjekt) : new List<SpeicherEngine.FlottenEinheit>(), EinspeisegrenzeKw(parameter.Einspeisung, e.Pv));
             abbruch.ThrowIfCancellationRequested();
             fortschritt?.Invoke(1.0, MyResource.Resource.SIMERG_LAUF_LAEUFT);
             return e;
