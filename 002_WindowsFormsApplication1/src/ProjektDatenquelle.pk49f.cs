@@ -24,6 +24,7 @@ namespace WindowsFormsApplication1
             gaben[nameof(GebaeudeKatalogDialog.ProjektkonfigurationSchreiben)] = (Func<int, GebaeudeProjektkonfiguration, string>)ProjektkonfigurationSchreiben;
             gaben[nameof(GebaeudeKatalogDialog.BrauchwasserKonfigSchreiben)] = (Func<BrauchwasserKonfigDaten, string?>)(k => BrauchwasserKonfigSchreiben(idProjekt, k));
             gaben[nameof(GebaeudeKatalogDialog.FahrplanLesen)] = (Func<int, FahrplanKarteDaten?>)Fahrplankarte;
+            gaben[nameof(GebaeudeKatalogDialog.AufheizHerleitung)] = (Func<IReadOnlyList<string>?>)(() => AufheizHerleitung(idProjekt));
             return gaben;
         }
 

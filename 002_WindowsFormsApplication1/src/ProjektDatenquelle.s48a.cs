@@ -136,6 +136,7 @@ namespace WindowsFormsApplication1
                 ("Desinfektion", d.An ? 1 : 0), ("Desinfektion_Intervall_Tage", d.IntervallTage), ("Desinfektion_Stunde", d.Stunde),
                 ("Desinfektion_Ziel_C", d.ZielC), ("Desinfektion_Volumen_L", d.VolumenL));
             p.AufheizvorgabeSchreiben = a => a != null && AufheizvorgabeSchreiben(idProjekt, a);
+            p.AufheizHerleitung = () => AufheizHerleitung(idProjekt);
             p.WaermepumpeKuehlGaben = () => WaermepumpeKuehlGabenLesen(idProjekt);
             return p;
         }
