@@ -33,9 +33,12 @@ namespace WindowsFormsApplication1
             return daten;
         }
 
-        /// <summary>Schreibt zur gespeicherten Kaskade, ob sie von Hand gepflegt ist, und die Plätze der Stromfolge.</summary>
+        /// <summary>
+        /// Schreibt zur gespeicherten Kaskade, ob sie von Hand gepflegt ist, und die Plätze der
+        /// Stromfolge; eine Datenbank ohne die Spalten des Schritts 383 hat dafür keinen Ort.
+        /// </summary>
         private static bool FolgenSpeichern(int idProjekt, IReadOnlyList<string> kaskade, Stromplatzstand strom) =>
-            SimulationFolgen.GepflegtSchreiben(idProjekt, kaskade) && SimulationFolgen.StromplaetzeSchreiben(idProjekt, strom.Plaetze);
+            !SimulationFolgenSchema.Vollstaendig() || SimulationFolgen.GepflegtSchreiben(idProjekt, kaskade) && SimulationFolgen.StromplaetzeSchreiben(idProjekt, strom.Plaetze);
 
         /// <summary>
         /// Übernimmt die automatische Kaskade (<see cref="SimulationFolgen.AutomatikKaskade"/>) in
