@@ -3482,6 +3482,16 @@ CREATE TABLE "Tab_TwwZone" (
     "Niveau" INTEGER
 ) STRICT;
 
+CREATE TABLE "Tab_TwwZonenferien" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Zone" INTEGER NOT NULL REFERENCES "Tab_TwwZone" ("ID") ON DELETE CASCADE,
+    "Reihenfolge" INTEGER NOT NULL CHECK ("Reihenfolge" >= 1),
+    "Name" TEXT,
+    "Beginn" INTEGER CHECK ("Beginn" BETWEEN 1 AND 365),
+    "Ende" INTEGER NOT NULL CHECK ("Ende" BETWEEN 1 AND 365),
+    UNIQUE ("ID_Zone", "Reihenfolge")
+) STRICT;
+
 CREATE TABLE "Tab_Waermebedarf" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Projekt" INTEGER,

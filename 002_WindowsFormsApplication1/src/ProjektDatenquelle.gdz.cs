@@ -45,7 +45,7 @@ namespace WindowsFormsApplication1
                     Id = Ganz(r[0]), Name = Text(r[1]), IdNutzungsart = Ganz(r[2]),
                     Bezugsmenge = ZapfprofilCtrl.ZahlOderNull(r, "Bezugsmenge"),
                     Niveau = Ganz(r[4]) is >= 1 and <= 3 ? (ZapfprofilNiveau)Ganz(r[4]) : ZapfprofilNiveau.Mittel,
-                    Angaben = new ZapfprofilZonenangabenDaten(),
+                    Angaben = new ZapfprofilZonenangabenDaten { Ferien = TwwZonenferienLesen(Ganz(r[0])) },
                 });
             var katalog = new List<ZapfprofilNutzungsartDaten>();
             if (DataRepository.TabelleVorhanden(TAB_TWW_NUTZUNGSART))
@@ -62,17 +62,22 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Schreibt die Zonen des Ergebnisses: Zonen des Projekts, die nicht mehr darin stehen, gehen;
-        /// vorhandene bekommen Name, Nutzungsart, Bezugsmenge und Niveau; neue (Id 0) werden angelegt.
+        /// vorhandene bekommen Name, Nutzungsart, Bezugsmenge und Niveau; neue (Id 0) werden angelegt; jede
+        /// bekommt ihre eigenen Ferien (<c>Tab_TwwZonenferien</c>, Schritt 389).
         /// Ein Ergebnis des Generators setzt den Weg des Projekts (<c>Tab_TwwProjekt.Weg</c> GENERATOR),
         /// mit dem die Simulation die Zonen zählt (<see cref="TwwZonenbedarf"/>). Leer bei Erfolg.
         /// </summary>
         private static string ZapfprofilZonenSchreiben(int idProjekt, ZapfprofilEingabeDaten eingabe)
         {
             using DbVorgang v = DataRepository.Vorgang();
+            bool ferien = DataRepository.TabelleVorhanden(TwwZonenferienSchema.TAB_ZONENFERIEN);
             var bleiben = eingabe.Zonen.Where(z => z.Id > 0).Select(z => z.Id).ToHashSet();
             foreach (DataRow r in v.Lese("SELECT \"ID\" FROM \"Tab_TwwZone\" WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt)).Rows)
                 if (!bleiben.Contains(Ganz(r[0])))
+                {
+                    if (ferien) TwwZonenferienSchreiben(v, Ganz(r[0]), []);
                     v.Ausfuehren("DELETE FROM \"Tab_TwwZone\" WHERE \"ID\" = ?", new DbParam("?", Ganz(r[0])));
+                }
             foreach (ZapfprofilZoneDaten z in eingabe.Zonen)
             {
                 var werte = new[]
@@ -82,12 +87,15 @@ namespace WindowsFormsApplication1
                     new DbParam("?", z.Bezugsmenge is double m ? (object)m : DBNull.Value),
                     new DbParam("?", (int)z.Niveau),
                 };
+                int idZone = z.Id;
                 if (z.Id > 0)
                     v.Ausfuehren("UPDATE \"Tab_TwwZone\" SET \"Bezeichner\" = ?, \"ID_Nutzungsart\" = ?, \"Bezugsmenge\" = ?, \"Niveau\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                         werte.Append(new DbParam("?", z.Id)).Append(new DbParam("?", idProjekt)).ToArray());
                 else
-                    v.Ausfuehren("INSERT INTO \"Tab_TwwZone\" (\"Bezeichner\", \"ID_Nutzungsart\", \"Bezugsmenge\", \"Niveau\", \"ID_Projekt\") VALUES (?, ?, ?, ?, ?)",
+                    idZone = v.EinfuegenUndId("INSERT INTO \"Tab_TwwZone\" (\"Bezeichner\", \"ID_Nutzungsart\", \"Bezugsmenge\", \"Niveau\", \"ID_Projekt\") VALUES (?, ?, ?, ?, ?)",
                         werte.Append(new DbParam("?", idProjekt)).ToArray());
+                // Die eigenen Ferien der Zone (Schritt 389), wie der Dialog sie führt.
+                if (ferien && idZone > 0) TwwZonenferienSchreiben(v, idZone, z.Angaben?.Ferien ?? []);
             }
             if (eingabe.Weg == ZapfprofilWeg.Generator && DataRepository.TabelleVorhanden("Tab_TwwProjekt")
                 && v.Ausfuehren("UPDATE \"Tab_TwwProjekt\" SET \"Weg\" = 'GENERATOR' WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt)) == 0)

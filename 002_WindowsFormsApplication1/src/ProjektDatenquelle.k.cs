@@ -43,10 +43,13 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.ZapfprofilOeffnen)] = ZapfprofilOeffnenWeg(idProjekt),
                     [nameof(GebaeudeKatalogDialog.BrauchwasserGaben)] = (Func<IReadOnlyDictionary<string, object>?>)(() => Brauchwasserblatt(idProjekt)?.ProfileVerwalten()),
                     [nameof(GebaeudeKatalogDialog.BrauchwasserstandLaden)] = (Func<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BrauchwasserstandDaten?>)(() => Brauchwasserstand(idProjekt)),
+                    [nameof(GebaeudeKatalogDialog.BrauchwasserFerienKopieren)] = (Func<int, string?>)(id => BrauchwasserFerienKopieren(idProjekt, id)),
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                     // Nach einer Prüfung, die die Projektkopie geändert hat (etwa das Feiertagsland), liest der Editor sie neu.
                     [nameof(GebaeudeKatalogDialog.GebaeudeNeulesen)] = (Func<GebaeudeKatalogDaten>)(() => GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name, Beschreibung = z.Beschreibung })),
                     [nameof(GebaeudeKatalogDialog.Baualtersklassen)] = Baualtersklassen(),
+                    // Die Mehrzonenliste steht schon in der Datenbank, auch wenn der Editor danach verworfen wird: die Zeile zählt ihre Zonen neu.
+                    [nameof(GebaeudeKatalogDialog.MehrzonenGeschrieben)] = (Action)(() => GebaeudezeileAuffrischen(idProjekt, z)),
                 }, idProjekt, z.IdZ), idProjekt)),
                 [nameof(GebaeudeDialog.KatalogGaben)] = (Func<string, IReadOnlyDictionary<string, object>?>)(name => new Dictionary<string, object>
                 {
@@ -68,6 +71,7 @@ namespace WindowsFormsApplication1
                 [nameof(GebaeudeDialog.ExportGaben)] = (Func<GebaeudeProjektZeile, bool, IReadOnlyDictionary<string, object>?>)GebaeudeAusfuhr,
             };
             GebaeudeListengaben(gaben, idProjekt, zeilen);
+            GebaeudeWohnflaechengaben(gaben, idProjekt, zeilen);
             return gaben;
         }
 
