@@ -890,7 +890,8 @@ CREATE TABLE "Tab_Ergebnis" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Projekt" INTEGER,
     "Zeitstempel" TEXT,
-    "Bezeichner" TEXT
+    "Bezeichner" TEXT,
+    "Laufmeldungen" TEXT
 );
 
 CREATE TABLE "Tab_ErgebnisReihe" (
@@ -961,7 +962,9 @@ CREATE TABLE "Tab_ErgebnisHeizkesselModul" (
     "Waerme_Oel" REAL,
     "Leistung" REAL,
     "Laufstunden" INTEGER,
-    "Starts" INTEGER
+    "Starts" INTEGER,
+    "Bereitschaftsstunden" INTEGER,
+    "Bereitschaftsverlust" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisKaeltemaschine" (

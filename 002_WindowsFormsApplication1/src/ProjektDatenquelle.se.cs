@@ -221,6 +221,7 @@ namespace WindowsFormsApplication1
             KaelteErgebnisLaden(d, e);
             GangErgebnisLaden(d, e);
             SpeicherErgebnisLaden(d, e.ID);
+            LaufteileLaden(d, e.ID);
             return d;
         }
 

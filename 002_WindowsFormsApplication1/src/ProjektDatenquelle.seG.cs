@@ -381,7 +381,7 @@ namespace WindowsFormsApplication1
                     return WpProduktionBilanz(s, d.Waermepumpe.WaermeproduktionMwh, d.Waermepumpe.StromverbrauchMwh);
                 case "WP_MONATE" when d.Waermepumpe != null:
                     double[] wp = b.Summe(SimulationControl.REIHE_ERZEUGER + WAERMEPUMPE + ":"), stab = b.Summe(SimulationControl.REIHE_ERZEUGER + HEIZSTAB + ":");
-                    return a.Jahr ? WpJahr(s, waermebedarf, wp, stab, a.Sortiert, zusatz) : WpMonate(s, waermebedarf, wp, stab);
+                    return a.Jahr ? WpJahr(s, waermebedarf, wp, stab, a.Sortiert, WpTemperaturen(b, zusatz)) : WpMonate(s, waermebedarf, wp, stab);
                 case "PV_BEDARF_BILANZ" when d.Photovoltaik != null:
                     return PvBedarfBilanz(s, d.Photovoltaik.Bedarfsteile);
                 case "PV_ERTRAG_BILANZ" when d.Photovoltaik != null:

@@ -43,14 +43,15 @@ namespace WindowsFormsApplication1
             fortschritt?.Invoke(null, MyResource.Resource.SIMERG_LAUF_LAEUFT);
 
             var klima = GebaeudeBedarfCtrl.Klimastunden(KlimaregionLesen(idProjekt));
-            List<GebaeudeBedarfErgebnis> gebaeude = Gebaeudelaeufe(idProjekt, klima);
+            var meldungen = new List<string>();
+            List<GebaeudeBedarfErgebnis> gebaeude = Gebaeudelaeufe(idProjekt, klima, meldungen);
             double[][] bedarf = WaermebedarfLesen(idProjekt, klima, gebaeude);
             Laufparameter parameter = LaufparameterLesen(idProjekt);
             NetzverlusteZuschlagen(parameter, bedarf);
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
             List<Laufanlage> folge = Deckungsreihe(AnlagenLesen(idProjekt), kaskade);
 
-            var e = new Laufergebnis { Kaskade = kaskade, Anlagen = folge, Gebaeudelaeufe = gebaeude };
+            var e = new Laufergebnis { Kaskade = kaskade, Anlagen = folge, Gebaeudelaeufe = gebaeude, Meldungen = meldungen };
             for (int k = 0; k < 3; k++) e.Bedarf[k] = bedarf[k];
             VorrangLesen(idProjekt, klima, e);
 
@@ -76,6 +77,7 @@ namespace WindowsFormsApplication1
                 }
             }
             abbruch.ThrowIfCancellationRequested();
+            BereitschaftZuschlagen(folge, parameter.Bereitschaft);
             // Die Leistung jedes Erzeugers: die größte, die sein Arbeitspunkt in einer Stunde mit
             // Wärmebedarf hergibt, ob die Kaskade ihn erreichte oder nicht.
             foreach (Laufanlage a in folge)
@@ -86,6 +88,7 @@ namespace WindowsFormsApplication1
                     if (p > a.LeistungKw) a.LeistungKw = p;
                 }
             KaelteRechnen(idProjekt, klima, e);
+            MeldungenSammeln(e, klima.Count);
             // Die Stromseite: die Verbraucher und der Strom der Wärmeerzeuger, gedeckt von BHKW,
             // PV, Speicher und Netz.
             e.Stromverbraucher = StrombedarfLesen(idProjekt);
@@ -262,7 +265,7 @@ namespace WindowsFormsApplication1
         /// Die gelungenen Gebäudeläufe (<see cref="GebaeudeBedarfCtrl.Rechnen"/>) jedes Gebäudes des
         /// Projekts; ohne Klima des ganzen Jahres keine.
         /// </summary>
-        internal static List<GebaeudeBedarfErgebnis> Gebaeudelaeufe(int idProjekt, IReadOnlyList<SolardatenModel> klima)
+        internal static List<GebaeudeBedarfErgebnis> Gebaeudelaeufe(int idProjekt, IReadOnlyList<SolardatenModel> klima, List<string> meldungen = null)
         {
             var laeufe = new List<GebaeudeBedarfErgebnis>();
             if (!DataRepository.TabelleVorhanden("Tab_Gebaeude") || klima == null || klima.Count < STUNDEN_JAHR) return laeufe;
@@ -272,6 +275,7 @@ namespace WindowsFormsApplication1
             {
                 GebaeudeBedarfErgebnis g = GebaeudeBedarfCtrl.Rechnen(idProjekt, klima[0].ID_Klimaregion, pg.items[i], klima);
                 if (g != null && g.Erfolgreich) laeufe.Add(g);
+                else if (g != null) meldungen?.Add(g.Name + ": " + g.Grund);
             }
             return laeufe;
         }
@@ -387,7 +391,7 @@ namespace WindowsFormsApplication1
                 && wahl.Abfragen(vorlauf, KonfigurationCtrl.WpExtrapolationLesen(StilleDb.Zahl(r["ID_Projekt"])), out iA, out iB, out q) == SimulationWaermepumpe.WaehlAbruf.Geboten;
             liste.Add(new Laufanlage
             {
-                IdAnlage = id, Bezeichner = name, Schluessel = "WAERMEPUMPE", Art = "Wärmepumpe",
+                IdAnlage = id, Bezeichner = name, Schluessel = "WAERMEPUMPE", Art = "Wärmepumpe", Quelle = quellreihe,
                 Arbeitspunkt = (h, aussen) =>
                 {
                     if (!geboten) return (double.NaN, double.NaN);
@@ -428,6 +432,7 @@ namespace WindowsFormsApplication1
                 Nutzungsgrad = eta > 0 ? eta : 1,
                 Elektro = SimulationSPK.IstStromkesselBrennstoff(brennstoff),
                 Brennstoff = StilleDb.Text(StilleDb.Feld(k, "Brennstoff")) ?? "",
+                BereitschaftKw = KesselBereitschaftKw(k, p, anzahl),
                 Arbeitspunkt = (h, aussen) => (p, double.NaN),
             });
         }
@@ -540,6 +545,7 @@ namespace WindowsFormsApplication1
             VorrangErgebnisSchreiben(v, id, e);
             KaelteErgebnisSchreiben(v, id, e);
             ReihenSchreiben(v, id, e);
+            MeldungenSchreiben(v, id, e);
             v.Commit();
             return id;
         }

@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1
     {
         /// <summary>
         /// Die Laufparameter des Einstellungssatzes (<see cref="SimulationParameterSchema"/>), die der
-        /// Lauf liest: die Netzverluste je Kanal, die Heizgrenze des Kessels und die Einspeisegrenze.
+        /// Lauf liest: die Netzverluste je Kanal, Heizgrenze und Bereitschaft des Kessels und die Einspeisegrenze.
         /// </summary>
         internal sealed class Laufparameter
         {
@@ -19,6 +19,8 @@ namespace WindowsFormsApplication1
             public Netzverlustvorgabe Kanaele = Netzverlustvorgabe.Leer;
             /// <summary>Über dieser Außentemperatur [°C] heizt der Kessel nicht; ohne Eintrag heizt er immer.</summary>
             public double? Heizgrenze;
+            /// <summary>Die Stunden des Jahres, die ein Kessel in Bereitschaft steht [h/a]; 0 ohne.</summary>
+            public double Bereitschaft;
             public Einspeisegrenze Einspeisung = Einspeisegrenze.Keine;
         }
 
@@ -42,6 +44,7 @@ namespace WindowsFormsApplication1
                 ProzessWert = Zahl("Netzverluste_Prozess"), ProzessEinheit = Wort("Netzverluste_Prozess_Einheit"),
             };
             p.Heizgrenze = Zahl("Kessel_Heizgrenze");
+            p.Bereitschaft = Zahl("Kessel_Bereitschaft") ?? 0;
             if (Zahl("Einspeisegrenze") is double grenze)
                 p.Einspeisung = new Einspeisegrenze(grenze, Wort("Einspeisegrenze_Einheit") ?? Einspeisegrenze.Keine.Einheit);
             return p;
