@@ -47,6 +47,7 @@ namespace WindowsFormsApplication1
             List<GebaeudeBedarfErgebnis> gebaeude = Gebaeudelaeufe(idProjekt, klima, meldungen);
             double[][] bedarf = WaermebedarfLesen(idProjekt, klima, gebaeude);
             Laufparameter parameter = LaufparameterLesen(idProjekt);
+            if (parameter.BhkwBetriebsart != 0) parameter.Strombedarf = StrombedarfLesen(idProjekt);
             NetzverlusteZuschlagen(parameter, bedarf);
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
             List<Laufanlage> folge = Deckungsreihe(AnlagenLesen(idProjekt), kaskade);
@@ -78,6 +79,7 @@ namespace WindowsFormsApplication1
             }
             abbruch.ThrowIfCancellationRequested();
             BereitschaftZuschlagen(folge, parameter.Bereitschaft);
+            if (parameter.BhkwBetriebsart == 1) Stromfuehren(folge, parameter.Strombedarf, klima);
             // Die Leistung jedes Erzeugers: die größte, die sein Arbeitspunkt in einer Stunde mit
             // Wärmebedarf hergibt, ob die Kaskade ihn erreichte oder nicht.
             foreach (Laufanlage a in folge)
@@ -438,7 +440,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Das BHKW läuft wärmegeführt bis zu seiner thermischen Leistung mal Anzahl; sein Strom
+        /// Das BHKW läuft (wärmegeführt, sonst nach <see cref="Deckbar"/> und <see cref="Stromfuehren"/>) bis zu seiner thermischen Leistung mal Anzahl; sein Strom
         /// folgt der Wärme im Verhältnis Pel/Ptherm, sein Brennstoff ist Wärme plus Strom durch
         /// den Wirkungsgrad. Ohne thermische Leistung deckt es nichts.
         /// </summary>

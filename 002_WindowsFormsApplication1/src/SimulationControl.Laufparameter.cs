@@ -9,7 +9,8 @@ namespace WindowsFormsApplication1
     {
         /// <summary>
         /// Die Laufparameter des Einstellungssatzes (<see cref="SimulationParameterSchema"/>), die der
-        /// Lauf liest: die Netzverluste je Kanal, Heizgrenze und Bereitschaft des Kessels und die Einspeisegrenze.
+        /// Lauf liest: die Netzverluste je Kanal, Heizgrenze und Bereitschaft des Kessels, die Betriebsart des
+        /// BHKW und die Einspeisegrenze.
         /// </summary>
         internal sealed class Laufparameter
         {
@@ -21,6 +22,12 @@ namespace WindowsFormsApplication1
             public double? Heizgrenze;
             /// <summary>Die Stunden des Jahres, die ein Kessel in Bereitschaft steht [h/a]; 0 ohne.</summary>
             public double Bereitschaft;
+            /// <summary>
+            /// Die Betriebsart des BHKW: 0 wärmegeführt, 1 stromgeführt, 2 ohne Einspeisung; außer
+            /// wärmegeführt dazu der Strombedarf der Verbraucher je Stunde [kWh], dem es folgt.
+            /// </summary>
+            public int BhkwBetriebsart;
+            public double[] Strombedarf;
             public Einspeisegrenze Einspeisung = Einspeisegrenze.Keine;
         }
 
@@ -45,6 +52,7 @@ namespace WindowsFormsApplication1
             };
             p.Heizgrenze = Zahl("Kessel_Heizgrenze");
             p.Bereitschaft = Zahl("Kessel_Bereitschaft") ?? 0;
+            p.BhkwBetriebsart = (int)(Zahl("Bhkw_Betriebsart") ?? 0);
             if (Zahl("Einspeisegrenze") is double grenze)
                 p.Einspeisung = new Einspeisegrenze(grenze, Wort("Einspeisegrenze_Einheit") ?? Einspeisegrenze.Keine.Einheit);
             return p;
@@ -94,11 +102,15 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Was ein Erzeuger in Stunde <paramref name="h"/> vom offenen Rest decken darf: der Kessel über
-        /// seiner Heizgrenze nur Brauchwasser und Prozesswärme der Stunde, die übrigen den ganzen Rest.
+        /// seiner Heizgrenze nur Brauchwasser und Prozesswärme der Stunde, das strom- oder ohne
+        /// Einspeisung geführte BHKW nur so viel Wärme, wie sein Strom im Strombedarf der Stunde
+        /// Platz hat, die übrigen den ganzen Rest.
         /// </summary>
         internal static double Deckbar(Laufanlage a, Laufparameter p, double[][] bedarf, int h, double rest, double aussen)
             => a.Schluessel == "HEIZKESSEL" && aussen > p.Heizgrenze
                 ? Math.Min(rest, bedarf[KANAL_BRAUCHWASSER][h] + bedarf[KANAL_PROZESS][h])
-                : rest;
+                : a.Schluessel == "BHKW_WAERME" && p.Strombedarf != null && a.Stromkennzahl > 0
+                    ? Math.Min(rest, p.Strombedarf[h] / a.Stromkennzahl)
+                    : rest;
     }
 }

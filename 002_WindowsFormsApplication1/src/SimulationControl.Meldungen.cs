@@ -67,6 +67,26 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Das stromgeführte BHKW: in jeder Stunde, in der es nicht gesperrt ist, gibt es so viel
+        /// Strom, wie der Strombedarf der Verbraucher <paramref name="strombedarf"/> verlangt, höchstens
+        /// seine elektrische Leistung; was davon über den Strom der gedeckten Wärme hinausgeht, braucht
+        /// seinen Brennstoff (Strom und Wärme durch den Nutzungsgrad), seine Wärme nimmt kein Bedarf auf.
+        /// </summary>
+        internal static void Stromfuehren(IEnumerable<Laufanlage> folge, double[] strombedarf, IReadOnlyList<SolardatenModel> klima)
+        {
+            foreach (Laufanlage a in folge.Where(a => a.Schluessel == "BHKW_WAERME" && a.Stromkennzahl > 0))
+                for (int h = 0; h < STUNDEN_JAHR && strombedarf != null; h++)
+                {
+                    if (a.Gesperrt(h)) continue;
+                    double pth = a.Arbeitspunkt(h, h < klima.Count ? klima[h].Außen_Temp : double.NaN).LeistungKw;
+                    double mehr = Math.Min(pth > 0 ? pth * a.Stromkennzahl : 0, strombedarf[h]) - a.Strom[h];
+                    if (!(mehr > 0)) continue;
+                    a.Strom[h] += mehr;
+                    a.Brennstoffeinsatz[h] += (mehr + mehr / a.Stromkennzahl) / a.Nutzungsgrad;
+                }
+        }
+
+        /// <summary>
         /// Sammelt die Meldungen des Laufs: ohne Klima des ganzen Jahres die Bitte um eine
         /// Klimaregion; bei Wärmebedarf je Erzeuger der Kaskade, der keine Wärme gab (Wärmepumpe,
         /// Kessel, BHKW), eine Zeile mit seinem Namen; der ungedeckte Wärme- und Kältebedarf mit seiner
