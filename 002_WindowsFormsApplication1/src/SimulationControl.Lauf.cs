@@ -25,8 +25,9 @@ namespace WindowsFormsApplication1
         /// <see cref="Deckungsfolge.Waerme"/> von den Wärmeerzeugern gedeckt, deren Art einen Platz
         /// in der Kaskade hat (Wärmepumpe mit Heizstab, Heizkessel, BHKW); was bleibt, ist
         /// ungedeckt. Der Bedarf trägt die Netzverluste des Einstellungssatzes, über seiner Heizgrenze
-        /// deckt der Kessel nur Brauchwasser und Prozesswärme, und die Einspeisung hat ihre Grenze
-        /// (<see cref="LaufparameterLesen"/>). Danach die Stromseite: der Strom der Verbraucher und der Wärmeerzeuger wird
+        /// deckt der Kessel nur Brauchwasser und Prozesswärme, seine Bereitschaft kostet Brennstoff, das
+        /// BHKW folgt seiner Betriebsart, und die Einspeisung hat ihre Grenze (<see cref="LaufparameterLesen"/>).
+        /// Seine Meldungen sammelt <see cref="MeldungenSammeln"/>. Danach die Stromseite: der Strom der Verbraucher und der Wärmeerzeuger wird
         /// je Stunde von BHKW, PV, Speicher und Netz gedeckt (<see cref="StromBilanzieren"/>).
         /// Das Ergebnis steht danach in <c>Tab_Ergebnis</c> mit seinen Kindtabellen.
         /// Der Fortschritt kommt je Monat; ein Abbruch über <paramref name="abbruch"/> wirft
