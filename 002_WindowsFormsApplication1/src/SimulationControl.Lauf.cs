@@ -25,8 +25,9 @@ namespace WindowsFormsApplication1
         /// <see cref="Deckungsfolge.Waerme"/> von den Wärmeerzeugern gedeckt, deren Art einen Platz
         /// in der Kaskade hat (Wärmepumpe mit Heizstab, Heizkessel, BHKW); was bleibt, ist
         /// ungedeckt. Der Bedarf trägt die Netzverluste des Einstellungssatzes, über seiner Heizgrenze
-        /// deckt der Kessel nur Brauchwasser und Prozesswärme, und die Einspeisung hat ihre Grenze
-        /// (<see cref="LaufparameterLesen"/>). Danach die Stromseite: der Strom der Verbraucher und der Wärmeerzeuger wird
+        /// deckt der Kessel nur Brauchwasser und Prozesswärme, seine Bereitschaft kostet Brennstoff, das
+        /// BHKW folgt seiner Betriebsart, und die Einspeisung hat ihre Grenze (<see cref="LaufparameterLesen"/>).
+        /// Seine Meldungen sammelt <see cref="MeldungenSammeln"/>. Danach die Stromseite: der Strom der Verbraucher und der Wärmeerzeuger wird
         /// je Stunde von BHKW, PV, Speicher und Netz gedeckt (<see cref="StromBilanzieren"/>; PV und Speicher nur,
         /// wenn ihr Platz der Stromfolge belegt ist, <see cref="SimulationFolgen.StromplatzBelegt"/>).
         /// Das Ergebnis steht danach in <c>Tab_Ergebnis</c> mit seinen Kindtabellen.
@@ -44,14 +45,16 @@ namespace WindowsFormsApplication1
             fortschritt?.Invoke(null, MyResource.Resource.SIMERG_LAUF_LAEUFT);
 
             var klima = GebaeudeBedarfCtrl.Klimastunden(KlimaregionLesen(idProjekt));
-            List<GebaeudeBedarfErgebnis> gebaeude = Gebaeudelaeufe(idProjekt, klima);
+            var meldungen = new List<string>();
+            List<GebaeudeBedarfErgebnis> gebaeude = Gebaeudelaeufe(idProjekt, klima, meldungen);
             double[][] bedarf = WaermebedarfLesen(idProjekt, klima, gebaeude);
             Laufparameter parameter = LaufparameterLesen(idProjekt);
+            if (parameter.BhkwBetriebsart != 0) parameter.Strombedarf = StrombedarfLesen(idProjekt);
             NetzverlusteZuschlagen(parameter, bedarf);
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
             List<Laufanlage> folge = Deckungsreihe(AnlagenLesen(idProjekt), kaskade);
 
-            var e = new Laufergebnis { Kaskade = kaskade, Anlagen = folge, Gebaeudelaeufe = gebaeude };
+            var e = new Laufergebnis { Kaskade = kaskade, Anlagen = folge, Gebaeudelaeufe = gebaeude, Meldungen = meldungen };
             for (int k = 0; k < 3; k++) e.Bedarf[k] = bedarf[k];
             VorrangLesen(idProjekt, klima, e);
 
@@ -77,6 +80,8 @@ namespace WindowsFormsApplication1
                 }
             }
             abbruch.ThrowIfCancellationRequested();
+            BereitschaftZuschlagen(folge, parameter.Bereitschaft);
+            if (parameter.BhkwBetriebsart == 1) Stromfuehren(folge, parameter.Strombedarf, klima);
             // Die Leistung jedes Erzeugers: die größte, die sein Arbeitspunkt in einer Stunde mit
             // Wärmebedarf hergibt, ob die Kaskade ihn erreichte oder nicht.
             foreach (Laufanlage a in folge)
@@ -87,6 +92,7 @@ namespace WindowsFormsApplication1
                     if (p > a.LeistungKw) a.LeistungKw = p;
                 }
             KaelteRechnen(idProjekt, klima, e);
+            MeldungenSammeln(e, klima.Count);
             // Die Stromseite: die Verbraucher und der Strom der Wärmeerzeuger, gedeckt von BHKW,
             // PV, Speicher und Netz.
             e.Stromverbraucher = StrombedarfLesen(idProjekt);
@@ -263,7 +269,7 @@ namespace WindowsFormsApplication1
         /// Die gelungenen Gebäudeläufe (<see cref="GebaeudeBedarfCtrl.Rechnen"/>) jedes Gebäudes des
         /// Projekts; ohne Klima des ganzen Jahres keine.
         /// </summary>
-        internal static List<GebaeudeBedarfErgebnis> Gebaeudelaeufe(int idProjekt, IReadOnlyList<SolardatenModel> klima)
+        internal static List<GebaeudeBedarfErgebnis> Gebaeudelaeufe(int idProjekt, IReadOnlyList<SolardatenModel> klima, List<string> meldungen = null)
         {
             var laeufe = new List<GebaeudeBedarfErgebnis>();
             if (!DataRepository.TabelleVorhanden("Tab_Gebaeude") || klima == null || klima.Count < STUNDEN_JAHR) return laeufe;
@@ -273,6 +279,7 @@ namespace WindowsFormsApplication1
             {
                 GebaeudeBedarfErgebnis g = GebaeudeBedarfCtrl.Rechnen(idProjekt, klima[0].ID_Klimaregion, pg.items[i], klima);
                 if (g != null && g.Erfolgreich) laeufe.Add(g);
+                else if (g != null) meldungen?.Add(g.Name + ": " + g.Grund);
             }
             return laeufe;
         }
@@ -388,7 +395,7 @@ namespace WindowsFormsApplication1
                 && wahl.Abfragen(vorlauf, KonfigurationCtrl.WpExtrapolationLesen(StilleDb.Zahl(r["ID_Projekt"])), out iA, out iB, out q) == SimulationWaermepumpe.WaehlAbruf.Geboten;
             liste.Add(new Laufanlage
             {
-                IdAnlage = id, Bezeichner = name, Schluessel = "WAERMEPUMPE", Art = "Wärmepumpe",
+                IdAnlage = id, Bezeichner = name, Schluessel = "WAERMEPUMPE", Art = "Wärmepumpe", Quelle = quellreihe,
                 Arbeitspunkt = (h, aussen) =>
                 {
                     if (!geboten) return (double.NaN, double.NaN);
@@ -429,12 +436,13 @@ namespace WindowsFormsApplication1
                 Nutzungsgrad = eta > 0 ? eta : 1,
                 Elektro = SimulationSPK.IstStromkesselBrennstoff(brennstoff),
                 Brennstoff = StilleDb.Text(StilleDb.Feld(k, "Brennstoff")) ?? "",
+                BereitschaftKw = KesselBereitschaftKw(k, p, anzahl),
                 Arbeitspunkt = (h, aussen) => (p, double.NaN),
             });
         }
 
         /// <summary>
-        /// Das BHKW läuft wärmegeführt bis zu seiner thermischen Leistung mal Anzahl; sein Strom
+        /// Das BHKW läuft (wärmegeführt, sonst nach <see cref="Deckbar"/> und <see cref="Stromfuehren"/>) bis zu seiner thermischen Leistung mal Anzahl; sein Strom
         /// folgt der Wärme im Verhältnis Pel/Ptherm, sein Brennstoff ist Wärme plus Strom durch
         /// den Wirkungsgrad. Ohne thermische Leistung deckt es nichts.
         /// </summary>
@@ -541,6 +549,7 @@ namespace WindowsFormsApplication1
             VorrangErgebnisSchreiben(v, id, e);
             KaelteErgebnisSchreiben(v, id, e);
             ReihenSchreiben(v, id, e);
+            MeldungenSchreiben(v, id, e);
             v.Commit();
             return id;
         }
