@@ -148,6 +148,7 @@ namespace WindowsFormsApplication1
                     : null),
                 ["Skalieren"] = (Func<string, double?, double?, KaeltemaschineSkalierErgebnis>)((name, leistung, eer) => KaeltemaschineSkalieren(name, leistung, eer, Daten)),
                 ["Lesezeile"] = (Func<KaeltemaschineDaten, KaeltemaschineTeillastLesestand>)(d => KaeltemaschineLesestand(Modell(d, null))),
+                [nameof(KaeltemaschineKatalogDialog.NennEerHinweis)] = (Func<KaeltemaschineDaten, string?>)(d => NennEerHinweis(Modell(d, null))),
                 ["Teillastbild"] = (Func<KaeltemaschineDaten, Zeichnung.Zeichenmodell?>)(d => KaeltemaschineTeillastbild(Modell(d, null))),
                 ["Duplizieren"] = (Func<int, string, KaeltemaschineSpeicherErgebnis>)((id, name) =>
                 {

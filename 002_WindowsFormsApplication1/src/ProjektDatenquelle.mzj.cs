@@ -63,6 +63,7 @@ namespace WindowsFormsApplication1
                     Loeschen = name => Erzeugersatz(tabelle, name, () => DataRepository.ExecuteNonQuery($"DELETE FROM \"{tabelle}\" WHERE \"Bezeichner\" = ?", new DbParam("@name", name)),
                         Resource.ADM_MSG_GELOESCHT),
                     Duplizieren = (id, name) => ModulDuplizieren(tabelle, id, name),
+                    ModulImportGaben = k.Art == ModulKatalogArt.Photovoltaik ? PvModulImportGaben : null,
                 },
             };
         }
