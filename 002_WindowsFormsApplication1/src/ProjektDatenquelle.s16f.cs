@@ -91,7 +91,7 @@ namespace WindowsFormsApplication1
             string name = Text(felder?.GetValueOrDefault(ModulImportProfil.NAME)).Trim();
             if (name.Length == 0 || !((PvZahl(felder, "STC") ?? PvZahl(felder, "PMP")) > 0))
                 return new ImportVorpruefung { Gesperrt = true, Plausibilitaet = name + ": " + Resource.PAN_MSG_LESEFEHLER };
-            DataTable t = DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"ReadOnly\" FROM \"Tab_PV_STAMM\" ORDER BY \"ID\"");
+            DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_PV_STAMM\" ORDER BY \"ID\"");
             string norm = DublettenPruefung.NormalisiereName(name);
             var gleich = t.Rows.Cast<DataRow>().Where(r => DublettenPruefung.NormalisiereName(Text(r["Bezeichner"])) == norm).ToList();
             var pruefung = new ImportPruefung
@@ -99,6 +99,8 @@ namespace WindowsFormsApplication1
                 Kandidat = new ImportKandidat { Name = name, Tag = satz },
                 Befund = ImportBefund.Neu,
                 NameMehrfachInDb = gleich.Count > 1,
+                // Die Spalten, in denen der gelesene Satz vom Bestandssatz abweicht; ohne solche gilt er als schon eingelesen.
+                AbweichendeSpalten = gleich.Take(1).SelectMany(r => PvWerte(felder!).Where(w => !PvGleich(w.Wert, r[w.Spalte])).Select(w => w.Spalte)).ToList(),
                 Vorhanden = gleich.Select(r => new KatalogSatz
                 {
                     Id = Ganz(r["ID"]), Name = Text(r["Bezeichner"]), NameNormalisiert = norm, ReadOnly = Ganz(r["ReadOnly"]) != 0, Zeile = r,
@@ -128,7 +130,24 @@ namespace WindowsFormsApplication1
         internal static bool PvSchreiben(object satz, string? name, int id)
         {
             if (satz is not IReadOnlyDictionary<string, object?> f) return false;
-            var werte = new (string Spalte, object? Wert)[]
+            var werte = PvWerte(f);
+            var parameter = werte.Select((w, i) => new DbParam("@w" + i, w.Wert ?? DBNull.Value)).ToList();
+            if (name != null)
+            {
+                name = name.Trim();
+                if (name.Length == 0 || PvSatzId(name) > 0) return false;
+                parameter.Insert(0, new DbParam("@name", name));
+                return DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_PV_STAMM\" (\"Bezeichner\", " + string.Join(", ", werte.Select(w => "\"" + w.Spalte + "\""))
+                    + ", \"ReadOnly\") VALUES (?, " + string.Join(", ", werte.Select(_ => "?")) + ", 0)", parameter.ToArray()) > 0;
+            }
+            parameter.Add(new DbParam("@id", id));
+            return DataRepository.ExecuteNonQuery("UPDATE \"Tab_PV_STAMM\" SET " + string.Join(", ", werte.Select(w => "\"" + w.Spalte + "\" = ?"))
+                + " WHERE \"ID\" = ? AND COALESCE(\"ReadOnly\", 0) = 0", parameter.ToArray()) > 0;
+        }
+
+        /// <summary>Die Spalten von <c>Tab_PV_STAMM</c> mit ihren Werten aus den Feldern des gelesenen Satzes.</summary>
+        private static (string Spalte, object? Wert)[] PvWerte(IReadOnlyDictionary<string, object?> f) =>
+            new (string Spalte, object? Wert)[]
             {
                 ("Firma", Text(f.GetValueOrDefault("HERSTELLER"))),
                 ("Leistung", PvZahl(f, "STC") ?? PvZahl(f, "PMP")),
@@ -147,19 +166,15 @@ namespace WindowsFormsApplication1
                 ("Technologie", Text(f.GetValueOrDefault("TECHNOLOGIE"))),
                 ("Beschreibung", Text(f.GetValueOrDefault("QUELLE"))),
             };
-            var parameter = werte.Select((w, i) => new DbParam("@w" + i, w.Wert ?? DBNull.Value)).ToList();
-            if (name != null)
-            {
-                name = name.Trim();
-                if (name.Length == 0 || PvSatzId(name) > 0) return false;
-                parameter.Insert(0, new DbParam("@name", name));
-                return DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_PV_STAMM\" (\"Bezeichner\", " + string.Join(", ", werte.Select(w => "\"" + w.Spalte + "\""))
-                    + ", \"ReadOnly\") VALUES (?, " + string.Join(", ", werte.Select(_ => "?")) + ", 0)", parameter.ToArray()) > 0;
-            }
-            parameter.Add(new DbParam("@id", id));
-            return DataRepository.ExecuteNonQuery("UPDATE \"Tab_PV_STAMM\" SET " + string.Join(", ", werte.Select(w => "\"" + w.Spalte + "\" = ?"))
-                + " WHERE \"ID\" = ? AND COALESCE(\"ReadOnly\", 0) = 0", parameter.ToArray()) > 0;
-        }
+
+        /// <summary>Ob der gelesene Wert dem gespeicherten gleicht: leer wie leer, Zahlen bis auf Rundung, Text wörtlich.</summary>
+        private static bool PvGleich(object? neu, object alt) => (neu, alt) switch
+        {
+            (null, DBNull) => true,
+            (string a, _) => a == Text(alt),
+            (double a, not DBNull) => Math.Abs(a - Convert.ToDouble(alt, CultureInfo.InvariantCulture)) <= 1e-9 * Math.Max(1.0, Math.Abs(a)),
+            _ => false,
+        };
 
         private static double? PvZahl(IReadOnlyDictionary<string, object?>? f, string schluessel) =>
             f != null && f.TryGetValue(schluessel, out object? w) && w is double d && double.IsFinite(d) ? d : null;

@@ -34,7 +34,13 @@ public class S16fGabenTests
             // Derselbe Name ist danach vergeben und wird nicht ein zweites Mal angelegt.
             Assert.True(await wege.NameVergeben!("modul  Q400"));
             Assert.False(await wege.Anlegen!(satz, "Modul q400"));
-            Assert.NotNull((await wege.Vorpruefen!(satz)).Pruefungen.Single().Vorhanden);
+            var pruefung = (await wege.Vorpruefen!(satz)).Pruefungen.Single();
+            Assert.NotNull(pruefung.Vorhanden);
+            Assert.Empty(pruefung.AbweichendeSpalten);
+            // Eine andere Nennleistung weicht in der Leistung ab: der Konfliktdialog bietet dann Überschreiben an.
+            ((Dictionary<string, object?>)satz)["STC"] = 410.0;
+            Assert.Equal(new[] { "Leistung" }, (await wege.Vorpruefen!(satz)).Pruefungen.Single().AbweichendeSpalten);
+            ((Dictionary<string, object?>)satz)["STC"] = 400.0;
             var r = DataRepository.GetDataTable("SELECT * FROM \"Tab_PV_STAMM\" WHERE \"Bezeichner\" = 'Modul q400'").Rows.Cast<System.Data.DataRow>().Single();
             double Z(string s) => Convert.ToDouble(r[s], CultureInfo.InvariantCulture);
             // 400 W auf 2 m² sind 20 %; 5 mA/K bei 10 A sind 0,05 %/K, −140 mV/K bei 50 V −0,28 %/K.
