@@ -825,7 +825,8 @@ CREATE TABLE "Tab_Einstellungen" (
     "Zirkulation_Leistung_kW" REAL,
     "Zirkulation_Laufzeit_h" REAL,
     "Kaskade_Gepflegt" INTEGER,
-    "Stromplaetze" TEXT
+    "Stromplaetze" TEXT,
+    "Booster_Lesepunkt" TEXT
 );
 
 CREATE TABLE "Tab_Energieanlagen" (

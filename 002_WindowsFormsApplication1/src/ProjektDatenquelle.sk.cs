@@ -41,7 +41,8 @@ namespace WindowsFormsApplication1
             var strom = new Stromplatzstand(SimulationFolgen.Stromplaetze(idProjekt));
             var konfiguration = new SimulationKonfigDienste
             {
-                Laden = id => FolgenEintragen(SimulationKonfigLaden(id, kaskade), strom),
+                Laden = id => BoosterEintragen(FolgenEintragen(SimulationKonfigLaden(id, kaskade), strom), id),
+                LesepunktSchreiben = davor => LesepunktSchreiben(idProjekt, davor),
                 StromAuswahl = strom.Waehlen,
                 AutomatikUebernehmen = () => AutomatikUebernehmen(idProjekt, kaskade),
                 Speichern = () => KaskadeSpeichern(idProjekt, kaskade.Arten) && FolgenSpeichern(idProjekt, kaskade.Arten, strom),
