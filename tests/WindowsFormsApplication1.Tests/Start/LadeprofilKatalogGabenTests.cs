@@ -73,7 +73,7 @@ public class BedarfskatalogSchlossGabenTests
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromverbraucher_STAMM\" (\"Bezeichner\", \"Typ\", \"ReadOnly\") VALUES ('Pumpe', 'Bürobetrieb', 0)");
         var gaben = new ProjektDatenquelle().MenueansichtGaben("Form_Stromverbraucher_Admin")!;
         Assert.True(((Func<string, bool>)gaben["TypGesperrt"]!)("Bürobetrieb"));
-        var zeile = ((Func<IReadOnlyList<Katalogfilterzeile>>)gaben["Katalogzeilen"]!)().Single();
+        var zeile = ((Func<IReadOnlyList<Katalogfilterzeile>>)gaben["Katalogzeilen"]!)().Single(z => z.Bezeichner == "Pumpe");
         Assert.True(((EPOS.UI.Bausteine.Schlossweg)gaben["Schloss"]!).Schreiben(new[] { zeile }, true).Geschrieben);
         Assert.Equal(1L, DataRepository.ExecuteScalar("SELECT \"ReadOnly\" FROM \"Tab_Stromverbraucher_STAMM\" WHERE \"Bezeichner\" = 'Pumpe'"));
     }
