@@ -32,6 +32,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die ID des Katalogeintrags, auf den ein Datensatz verweist. 0 wenn es keinen gibt.
+        /// Ohne Spalte ID_Stamm ist es der erste Katalogeintrag mit dem Bezeichner des Datensatzes.
         /// Der Bezug geht über die Stammtabelle, die Projektkopie ist immer mit einem Katalogeintrag des gleichen Typs ausgeführt.
         /// </summary>
         public static int StammId(Geraeteprofil profil, int idKopie)
@@ -40,12 +41,14 @@ namespace WindowsFormsApplication1
             // Without both tables or the ID_Stamm column, the record counts as having no catalogue
             // reference.
             if (!DataRepository.TabelleVorhanden(profil.Projekttabelle)
-                || !DataRepository.TabelleVorhanden(profil.Stammtabelle)
-                || !DataRepository.SpalteVorhanden(profil.Projekttabelle, "ID_Stamm")) return 0;
+                || !DataRepository.TabelleVorhanden(profil.Stammtabelle)) return 0;
+            // Ohne ID_Stamm (die Ganglinien) ist der Katalogeintrag gleichen Bezeichners der Ursprung, wie beim Aufnehmen.
+            bool mitBezug = DataRepository.SpalteVorhanden(profil.Projekttabelle, "ID_Stamm");
             // The join returns nothing when ID_Stamm points at a catalogue row that no longer
             // exists, so such a record also gets 0.
             var wert = DataRepository.ExecuteScalar(
-                $"SELECT s.ID FROM \"{profil.Projekttabelle}\" k JOIN \"{profil.Stammtabelle}\" s ON s.ID = k.ID_Stamm WHERE k.ID = ?",
+                $"SELECT s.ID FROM \"{profil.Projekttabelle}\" k JOIN \"{profil.Stammtabelle}\" s ON "
+                + (mitBezug ? "s.ID = k.ID_Stamm" : "s.Bezeichner = k.Bezeichner") + " WHERE k.ID = ? ORDER BY s.ID LIMIT 1",
                 new DbParam("@id", idKopie));
             return (wert != null && wert != DBNull.Value)
                 ? Convert.ToInt32(wert, System.Globalization.CultureInfo.InvariantCulture) : 0;

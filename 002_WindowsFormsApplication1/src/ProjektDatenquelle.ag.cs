@@ -315,13 +315,14 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Die Seite des Stromlastgangs: die Ganglinien des Projekts und der Stamm als Katalog.</summary>
-        private static IReadOnlyDictionary<string, object> StromlastgangGaben(List<GanglinienProjektZeile> zeilen, Action geaendert) => new Dictionary<string, object>
+        private static IReadOnlyDictionary<string, object> StromlastgangGaben(List<GanglinienProjektZeile> zeilen, Action geaendert, int idProjekt) => new Dictionary<string, object>
         {
             [nameof(StromganglinieDialog.Wizard)] = true,
             [nameof(StromganglinieDialog.Zeilen)] = zeilen,
             [nameof(StromganglinieDialog.Katalogzeilen)] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(Stromganglinienkatalog())),
             [nameof(StromganglinieDialog.Katalogprofil)] = Stromganglinienprofil(),
             [nameof(StromganglinieDialog.Geaendert)] = geaendert,
+            [nameof(StromganglinieDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Stromganglinie, idProjekt),
         };
 
         /// <summary>
@@ -454,7 +455,7 @@ namespace WindowsFormsApplication1
                 if (nr == ASSISTENT_STROMLASTGANG && idProjekt > 0)
                 {
                     Lesen(idProjekt);
-                    return StromlastgangGaben(_stromganglinien ??= Stromganglinienzeilen(idProjekt), () => _bedarfGeaendert = true);
+                    return StromlastgangGaben(_stromganglinien ??= Stromganglinienzeilen(idProjekt), () => _bedarfGeaendert = true, idProjekt);
                 }
                 foreach (var (seite, art) in BEDARFSSEITEN)
                 {

@@ -64,6 +64,8 @@ namespace WindowsFormsApplication1
                 [nameof(HeizkesselDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Heizkessel),
                 [nameof(HeizkesselDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Heizkessel),
                 [nameof(HeizkesselDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
+                [nameof(HeizkesselDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Heizkessel, idProjekt),
+                [nameof(HeizkesselDialog.KatalogsatzWege)] = Katalogsatzwege(KatalogBrowserArt.Heizkessel, Geraeteprofil.Heizkessel),
             };
         }
 

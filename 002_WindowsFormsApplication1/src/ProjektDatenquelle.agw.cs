@@ -55,6 +55,7 @@ namespace WindowsFormsApplication1
                     Task.Run(() => GanglinienDatei.Vorschau(pfad, o, GanglinienImportFormat.Ganglinie))),
                 [nameof(WaermebedarfExternDialog.Kennzahlen)] = (Func<GanglinienWahl, Task<GanglinienKennzahlen?>>)(w => Task.FromResult(Waermebedarfkennzahlen(w))),
                 [nameof(WaermebedarfExternDialog.Geaendert)] = (Action)(() => WaermebedarfeSchreiben(idProjekt, zeilen)),
+                [nameof(WaermebedarfExternDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Waermebedarf, idProjekt),
             };
         }
 

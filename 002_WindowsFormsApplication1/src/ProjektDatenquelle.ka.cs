@@ -48,6 +48,7 @@ namespace WindowsFormsApplication1
                 [nameof(KaeltemaschineAnlageDialog.KaelteRaenge)] = (Func<IReadOnlyDictionary<int, int>>)(() => Kaeltefolge.RaengeLesen(idProjekt)),
                 [nameof(KaeltemaschineAnlageDialog.KatalogGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() =>
                     (IReadOnlyDictionary<string, object>)KaeltemaschineKatalogGaben()!),
+                [nameof(KaeltemaschineAnlageDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Kaeltemaschine, idProjekt),
             };
             // The recooler choice needs the plant columns of its schema step.
             if (RueckkuehlwerkSchema.AnlagenspaltenVorhanden())

@@ -89,6 +89,8 @@ namespace WindowsFormsApplication1
                 [nameof(BhkwDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Bhkw),
                 [nameof(BhkwDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Bhkw),
                 [nameof(BhkwDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
+                [nameof(BhkwDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Bhkw, idProjekt),
+                [nameof(BhkwDialog.KatalogsatzWege)] = Katalogsatzwege(KatalogBrowserArt.Bhkw, Geraeteprofil.Bhkw),
             };
         }
 

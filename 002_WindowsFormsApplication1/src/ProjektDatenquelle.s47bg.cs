@@ -61,6 +61,7 @@ namespace WindowsFormsApplication1
             g[nameof(SolarganglinieDialog.Katalogbetrieb)] = idProjekt <= 0;
             g[nameof(SolarganglinieDialog.Katalogwege)] = Ganglinienwege(SOLAR_GANGLINIE, R.CHART_TITEL_SOLARERTRAG_JAHRESGANGLINIE);
             g[nameof(SolarganglinieDialog.Aufnehmen)] = (Func<int, ErzeugerZeile?>)(id => GanglinieAufnehmen(SOLAR_GANGLINIE, idProjekt, id));
+            g[nameof(SolarganglinieDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Solarganglinie, idProjekt);
             return g;
         }
 

@@ -58,6 +58,8 @@ namespace WindowsFormsApplication1
                 [nameof(PhotovoltaikDialog.Katalogfelder)] = Modulfelderweg(ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik),
                 [nameof(PhotovoltaikDialog.KatalogfelderSpeichern)] = ModulfelderSpeicherweg(ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik),
                 [nameof(PhotovoltaikDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
+                [nameof(PhotovoltaikDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Photovoltaik, idProjekt),
+                [nameof(PhotovoltaikDialog.KatalogsatzWege)] = Modulsatzwege(ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik),
             };
             PhotovoltaikStrangGaben(gaben, idProjekt);
             return gaben;

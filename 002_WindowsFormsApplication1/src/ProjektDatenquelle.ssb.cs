@@ -62,6 +62,8 @@ namespace WindowsFormsApplication1
                 [nameof(StromspeicherDialog.Katalogfelder)] = Modulfelderweg(ModulKatalogArt.Stromspeicher, Geraeteprofil.Stromspeicher),
                 [nameof(StromspeicherDialog.KatalogfelderSpeichern)] = ModulfelderSpeicherweg(ModulKatalogArt.Stromspeicher, Geraeteprofil.Stromspeicher),
                 [nameof(StromspeicherDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
+                [nameof(StromspeicherDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Stromspeicher, idProjekt),
+                [nameof(StromspeicherDialog.KatalogsatzWege)] = Modulsatzwege(ModulKatalogArt.Stromspeicher, Geraeteprofil.Stromspeicher),
             };
         }
 

@@ -71,6 +71,8 @@ namespace WindowsFormsApplication1
                 [nameof(SolarkollektorenDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Solarkollektoren),
                 [nameof(SolarkollektorenDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Solarkollektoren),
                 [nameof(SolarkollektorenDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
+                [nameof(SolarkollektorenDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Solarkollektoren, idProjekt),
+                [nameof(SolarkollektorenDialog.KatalogsatzWege)] = Katalogsatzwege(KatalogBrowserArt.Solarkollektoren, Geraeteprofil.Solarkollektoren),
                 [nameof(SolarkollektorenDialog.Entfernen)] = (Action<ErzeugerZeile>)(z =>
                 {
                     AnlageEntfernen(idProjekt, z.Id);

@@ -91,6 +91,7 @@ namespace WindowsFormsApplication1
                 [nameof(WaermepumpenDialog.Kostensumme)] = (Func<WaermepumpeAnlageDaten, (double, double)>)(z => Anlagenkosten(idProjekt)(WaermepumpenAnlage(idProjekt, z.IdWp))),
                 [nameof(WaermepumpenDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Waermepumpe),
                 [nameof(WaermepumpenDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Waermepumpe),
+                [nameof(WaermepumpenDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Waermepumpe, idProjekt),
                 [nameof(WaermepumpenDialog.ProjektBilder)] = (Func<WaermepumpeAnlageDaten, KennlinienBilder?>)(z => WaermepumpenBilder(z.IdWp, false, idProjekt)),
                 [nameof(WaermepumpenDialog.KatalogBilder)] = (Func<int, KennlinienBilder?>)(id => WaermepumpenBilder(id, false)),
             };
