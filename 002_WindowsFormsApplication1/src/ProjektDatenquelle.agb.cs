@@ -63,6 +63,7 @@ namespace WindowsFormsApplication1
                 [nameof(HeizkesselDialog.KatalogfelderSpeichern)] = KatalogfelderSpeicherweg(Geraeteprofil.Heizkessel),
                 [nameof(HeizkesselDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Heizkessel),
                 [nameof(HeizkesselDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Heizkessel),
+                [nameof(HeizkesselDialog.RueckwegWege)] = GeraeteRueckwegWege(Geraeteprofil.Heizkessel, idProjekt),
                 [nameof(HeizkesselDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
             };
         }

@@ -88,6 +88,7 @@ namespace WindowsFormsApplication1
                 [nameof(BhkwDialog.KatalogfelderSpeichern)] = KatalogfelderSpeicherweg(Geraeteprofil.Bhkw),
                 [nameof(BhkwDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Bhkw),
                 [nameof(BhkwDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Bhkw),
+                [nameof(BhkwDialog.RueckwegWege)] = GeraeteRueckwegWege(Geraeteprofil.Bhkw, idProjekt),
                 [nameof(BhkwDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
             };
         }

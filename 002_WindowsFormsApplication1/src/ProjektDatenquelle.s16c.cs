@@ -49,6 +49,7 @@ namespace WindowsFormsApplication1
             gaben[nameof(BedarfsProfileDialog.LadeprofilProjektzeile)] = (Func<int, BedarfsProfilZeile?>)(id => LadeprofilProjektzeile(idProjekt, id));
             gaben[nameof(BedarfsProfileDialog.KopieAbtrennen)] = (Func<BedarfsProfilZeile, int>)(z =>
                 BedarfKatalogabweichungCtrl.InhaltSchreibenMitAbtrennung(art, z.IdStamm, idProjekt, z.IdZ, true, null!, false));
+            gaben[nameof(BedarfsProfileDialog.RueckwegWege)] = LadeRueckwegWege();
             if (gaben.TryGetValue(nameof(BedarfsProfileDialog.Aufnehmen), out object? a) && a is Func<string, BedarfsProfilZeile> aufnehmen)
                 gaben[nameof(BedarfsProfileDialog.Aufnehmen)] = (Func<string, BedarfsProfilZeile>)(name => LadeprofilAufnehmen(idProjekt, aufnehmen(name)));
             return gaben;

@@ -58,6 +58,7 @@ namespace WindowsFormsApplication1
                 [nameof(PhotovoltaikDialog.Katalogfelder)] = Modulfelderweg(ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik),
                 [nameof(PhotovoltaikDialog.KatalogfelderSpeichern)] = ModulfelderSpeicherweg(ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik),
                 [nameof(PhotovoltaikDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
+                [nameof(PhotovoltaikDialog.RueckwegWege)] = GeraeteRueckwegWege(Geraeteprofil.Photovoltaik, idProjekt),
             };
             PhotovoltaikStrangGaben(gaben, idProjekt);
             return gaben;

@@ -63,6 +63,7 @@ namespace WindowsFormsApplication1
                 [nameof(PufferspeicherDialog.KatalogfelderSpeichern)] = KatalogfelderSpeicherweg(Geraeteprofil.Pufferspeicher),
                 [nameof(PufferspeicherDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Pufferspeicher),
                 [nameof(PufferspeicherDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Pufferspeicher),
+                [nameof(PufferspeicherDialog.RueckwegWege)] = GeraeteRueckwegWege(Geraeteprofil.Pufferspeicher, idProjekt),
                 [nameof(PufferspeicherDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(Ganz(DataRepository.ExecuteScalar(
                     "SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_PUFFER\" = ? ORDER BY \"ID\" LIMIT 1",
                     new DbParam("?", idProjekt), new DbParam("?", z.GeraetId))))),

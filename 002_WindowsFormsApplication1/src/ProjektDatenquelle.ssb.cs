@@ -62,6 +62,7 @@ namespace WindowsFormsApplication1
                 [nameof(StromspeicherDialog.Katalogfelder)] = Modulfelderweg(ModulKatalogArt.Stromspeicher, Geraeteprofil.Stromspeicher),
                 [nameof(StromspeicherDialog.KatalogfelderSpeichern)] = ModulfelderSpeicherweg(ModulKatalogArt.Stromspeicher, Geraeteprofil.Stromspeicher),
                 [nameof(StromspeicherDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
+                [nameof(StromspeicherDialog.RueckwegWege)] = GeraeteRueckwegWege(Geraeteprofil.Stromspeicher, idProjekt),
             };
         }
 

@@ -70,6 +70,7 @@ namespace WindowsFormsApplication1
                 [nameof(SolarkollektorenDialog.KatalogfelderSpeichern)] = KatalogfelderSpeicherweg(Geraeteprofil.Solarkollektoren),
                 [nameof(SolarkollektorenDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Solarkollektoren),
                 [nameof(SolarkollektorenDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Solarkollektoren),
+                [nameof(SolarkollektorenDialog.RueckwegWege)] = GeraeteRueckwegWege(Geraeteprofil.Solarkollektoren, idProjekt),
                 [nameof(SolarkollektorenDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
                 [nameof(SolarkollektorenDialog.Entfernen)] = (Action<ErzeugerZeile>)(z =>
                 {

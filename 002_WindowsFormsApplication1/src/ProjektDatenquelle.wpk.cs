@@ -90,6 +90,7 @@ namespace WindowsFormsApplication1
                     WaermepumpenKennlinienAbgleichen(KENNLINIEN_STAMM, id, 0, stand)),
                 [nameof(WaermepumpenDialog.Kostensumme)] = (Func<WaermepumpeAnlageDaten, (double, double)>)(z => Anlagenkosten(idProjekt)(WaermepumpenAnlage(idProjekt, z.IdWp))),
                 [nameof(WaermepumpenDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Waermepumpe),
+                [nameof(WaermepumpenDialog.RueckwegWege)] = GeraeteRueckwegWege(Geraeteprofil.Waermepumpe, idProjekt),
                 [nameof(WaermepumpenDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Waermepumpe),
                 [nameof(WaermepumpenDialog.ProjektBilder)] = (Func<WaermepumpeAnlageDaten, KennlinienBilder?>)(z => WaermepumpenBilder(z.IdWp, false, idProjekt)),
                 [nameof(WaermepumpenDialog.KatalogBilder)] = (Func<int, KennlinienBilder?>)(id => WaermepumpenBilder(id, false)),
