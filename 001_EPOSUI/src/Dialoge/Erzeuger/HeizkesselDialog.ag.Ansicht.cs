@@ -64,6 +64,7 @@ namespace EPOS.UI.Dialoge.Erzeuger
                 __builder.CloseElement();
             }
             Knopf(__builder, 32, LabelEntfernen, ProjektZiele().Count == 0, BeiEntfernen);
+            Rueckwegansicht.Knopf(__builder, 33, this, RueckwegWege, ProjektZiele().Count == 0, BeiRueckweg);
             __builder.CloseElement();
 
             // Rechts der Katalog.
@@ -188,6 +189,7 @@ namespace EPOS.UI.Dialoge.Erzeuger
             __builder.CloseComponent();
             __builder.CloseRegion();
 
+            Rueckwegansicht.Frage(__builder, 100, this, RueckwegWege, _rueckweg, RueckwegBleibtText, RueckwegFertig);
             __builder.CloseElement();
         }
 

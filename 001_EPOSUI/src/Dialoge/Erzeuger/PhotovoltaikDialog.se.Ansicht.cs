@@ -63,6 +63,7 @@ public partial class PhotovoltaikDialog
         __builder.AddAttribute(27, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, BeiEntfernen));
         __builder.AddContent(28, LabelEntfernen);
         __builder.CloseElement();
+        Rueckwegansicht.Knopf(__builder, 29, this, RueckwegWege, ProjektZiele().Count == 0, BeiRueckweg);
         __builder.CloseElement();
 
         // Die Module des Katalogs.
@@ -219,6 +220,7 @@ public partial class PhotovoltaikDialog
         __builder.CloseComponent();
         __builder.CloseRegion();
 
+        Rueckwegansicht.Frage(__builder, 125, this, RueckwegWege, _rueckweg, RueckwegBleibtText, RueckwegFertig);
         __builder.CloseElement();
     }
 

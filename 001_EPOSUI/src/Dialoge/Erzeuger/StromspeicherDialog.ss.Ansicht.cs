@@ -59,6 +59,7 @@ public partial class StromspeicherDialog : ComponentBase, IDisposable
             __builder.CloseElement();
         }
 
+        Rueckwegansicht.Frage(__builder, 990, this, RueckwegWege, _rueckweg, RueckwegBleibtText, RueckwegFertig);
         __builder.CloseElement();
     }
 
@@ -95,6 +96,7 @@ public partial class StromspeicherDialog : ComponentBase, IDisposable
         __builder.AddAttribute(17, "onclick", EventCallback.Factory.Create(this, BeiEntfernen));
         __builder.AddContent(18, LabelEntfernen);
         __builder.CloseElement();
+        Rueckwegansicht.Knopf(__builder, 19, this, RueckwegWege, ProjektZiele().Count == 0, BeiRueckweg);
 
         if (_projektZeile is { } gewaehlt && Traegerkatalog.Count > 0)
         {

@@ -65,6 +65,7 @@ public partial class SolarkollektorenDialog
         __builder.AddAttribute(26, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, BeiEntfernen));
         __builder.AddContent(27, LabelEntfernen);
         __builder.CloseElement();
+        EPOS.UI.Dialoge.Erzeuger.Rueckwegansicht.Knopf(__builder, 990, this, RueckwegWege, ProjektZiele().Count == 0, BeiRueckweg);
 
         // Der Katalog.
         __builder.OpenElement(28, "h3");
@@ -159,6 +160,7 @@ public partial class SolarkollektorenDialog
         __builder.AddComponentParameter(84, nameof(Rueckfrage.Beantwortet), EventCallback.Factory.Create<bool?>(this, BeiLoeschfrage));
         __builder.CloseComponent();
 
+        EPOS.UI.Dialoge.Erzeuger.Rueckwegansicht.Frage(__builder, 991, this, RueckwegWege, _rueckweg, RueckwegBleibtText, RueckwegFertig);
         __builder.CloseElement();
     }
 
