@@ -14,7 +14,8 @@ namespace WindowsFormsApplication1
     /// <c>Tab_Stromspeicher</c>, Anlagentyp und Verweis nach <see cref="KomponentenUebernahmeCtrl.Leseplan"/>),
     /// der Katalog aus <c>Tab_Stromspeicher_STAMM</c>, das Aufnehmen (Projektkopie und Anlage), das
     /// Entfernen (<see cref="WizardCtrl.Del_Projekt_ID_Waermeerzeuger"/>) und Lesen und Speichern der
-    /// Felder einer Projektkopie. Katalogbearbeitung, Kosten, Energieträger und Rückweg bleiben aus.
+    /// Felder einer Projektkopie. Katalogbearbeitung, Kosten und Energieträger bleiben aus; den Rückweg in
+    /// den Katalog gibt der gemeinsame Weg der Geräte (ProjektDatenquelle.s16g.cs).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
