@@ -14,7 +14,8 @@ namespace WindowsFormsApplication1
     /// Energieträger, das Aufnehmen aus dem Katalog mit der Trägerwahl, das Übernehmen der
     /// Temperaturen, der Trägerwechsel, das Entfernen und die Summe der thermischen Leistung. Die
     /// Katalogbearbeitung (Editor und Felder wie im Katalogbrowser), Vergleich und Kosten geben die gemeinsamen
-    /// Wege der Erzeugerseiten (ProjektDatenquelle.s47a.cs); Satzbearbeitung und Rückweg trägt der Kern hier nicht.
+    /// Wege der Erzeugerseiten (ProjektDatenquelle.s47a.cs), den Rückweg in den Katalog der gemeinsame Weg der Geräte
+    /// (ProjektDatenquelle.s16g.cs), Abweichung und Satzbearbeitung die Wege in ProjektDatenquelle.s16h.cs.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -88,6 +89,7 @@ namespace WindowsFormsApplication1
                 [nameof(BhkwDialog.KatalogfelderSpeichern)] = KatalogfelderSpeicherweg(Geraeteprofil.Bhkw),
                 [nameof(BhkwDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Bhkw),
                 [nameof(BhkwDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Bhkw),
+                [nameof(BhkwDialog.RueckwegWege)] = GeraeteRueckwegWege(Geraeteprofil.Bhkw, idProjekt),
                 [nameof(BhkwDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
                 [nameof(BhkwDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Bhkw, idProjekt),
                 [nameof(BhkwDialog.KatalogsatzWege)] = Katalogsatzwege(KatalogBrowserArt.Bhkw, Geraeteprofil.Bhkw),

@@ -65,6 +65,7 @@ namespace WindowsFormsApplication1
                 [nameof(PufferspeicherDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Pufferspeicher),
                 [nameof(PufferspeicherDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Pufferspeicher, idProjekt),
                 [nameof(PufferspeicherDialog.KatalogsatzWege)] = Katalogsatzwege(KatalogBrowserArt.Pufferspeicher, Geraeteprofil.Pufferspeicher),
+                [nameof(PufferspeicherDialog.RueckwegWege)] = GeraeteRueckwegWege(Geraeteprofil.Pufferspeicher, idProjekt),
                 [nameof(PufferspeicherDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(Ganz(DataRepository.ExecuteScalar(
                     "SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_PUFFER\" = ? ORDER BY \"ID\" LIMIT 1",
                     new DbParam("?", idProjekt), new DbParam("?", z.GeraetId))))),

@@ -14,7 +14,8 @@ namespace WindowsFormsApplication1
     /// <c>Tab_Stromspeicher</c>, Anlagentyp und Verweis nach <see cref="KomponentenUebernahmeCtrl.Leseplan"/>),
     /// der Katalog aus <c>Tab_Stromspeicher_STAMM</c>, das Aufnehmen (Projektkopie und Anlage), das
     /// Entfernen (<see cref="WizardCtrl.Del_Projekt_ID_Waermeerzeuger"/>) und Lesen und Speichern der
-    /// Felder einer Projektkopie. Katalogbearbeitung, Kosten, Energieträger und Rückweg bleiben aus.
+    /// Felder einer Projektkopie. Energieträger bleiben aus; den Rückweg in den Katalog gibt der gemeinsame
+    /// Weg der Geräte (ProjektDatenquelle.s16g.cs), Abweichung und Satzbearbeitung ProjektDatenquelle.s16h.cs.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -64,6 +65,7 @@ namespace WindowsFormsApplication1
                 [nameof(StromspeicherDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
                 [nameof(StromspeicherDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Stromspeicher, idProjekt),
                 [nameof(StromspeicherDialog.KatalogsatzWege)] = Modulsatzwege(ModulKatalogArt.Stromspeicher, Geraeteprofil.Stromspeicher),
+                [nameof(StromspeicherDialog.RueckwegWege)] = GeraeteRueckwegWege(Geraeteprofil.Stromspeicher, idProjekt),
             };
         }
 
