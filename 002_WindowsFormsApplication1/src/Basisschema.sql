@@ -3754,7 +3754,15 @@ CREATE TABLE "Z_Projekt_Kaeltebedarf" (
     "ID_Kaeltebedarf" INTEGER,
     "Summe" REAL,
     "ID_Betriebskalender" INTEGER,
-    "Kaelte_Art" TEXT
+    "Kaelte_Art" TEXT,
+    "Deckung" TEXT,
+    "EerWeg" TEXT,
+    "Eer1" REAL,
+    "Taussen1" REAL,
+    "Eer2" REAL,
+    "Taussen2" REAL,
+    "Kuehl_CarrierId" INTEGER,
+    "Kuehl_EigenerZaehler" INTEGER
 );
 
 CREATE TABLE "Z_Projekt_Prozesswaerme" (

@@ -228,6 +228,7 @@ namespace WindowsFormsApplication1
                 if (art == BedarfsArt.Prozesswaerme) (z.Vorlauf, z.Ruecklauf) = ProzesswaermeStammCtrl.ProjektTemperaturpaar(z.IdStamm);
                 zeilen.Add(z);
             }
+            if (art == BedarfsArt.Kaelte) KaeltedeckungLesen(idProjekt, zeilen);
             return zeilen;
         }
 
@@ -300,6 +301,7 @@ namespace WindowsFormsApplication1
             foreach (BedarfsProfilZeile z in zeilen.Where(z => art == BedarfsArt.Prozesswaerme && z.TemperaturGeaendert))
                 if (ProzesswaermeStammCtrl.ProjektTemperaturSetzen(z.IdStamm, z.Vorlauf, z.Ruecklauf)) z.TemperaturGeaendert = false;
             BedarfsinhalteSchreiben(art, zeilen);
+            if (art == BedarfsArt.Kaelte) KaeltedeckungSchreiben(idProjekt, zeilen);
             return "";
         }
 

@@ -64,6 +64,7 @@ namespace WindowsFormsApplication1
                 WaermesenkeFertig = (idAnlage, ergebnis) => SenkenblattFertig(idProjekt, idAnlage, ergebnis),
                 KaelteVerschieben = (idAnlage, richtung) => KaelteVerschieben(idProjekt, idAnlage, richtung),
                 KaelteVorgabefolge = () => KaelteVorgabefolge(idProjekt),
+                KaelteDezentralBearbeiten = (profil, idZ, _) => KaelteDezentralOeffnen(idProjekt, profil, idZ),
                 KuehlbetriebWpSchreiben = (idWp, an) => KuehlerzeugerKatalogCtrl.KuehlbetriebSetzen(idProjekt, idWp, an),
                 BetriebsmodusGaben = idAnlage => BetriebsmodusGaben(idProjekt, idAnlage),
                 BetriebsmodusSchreiben = (idAnlage, modus) => BetriebsmodusSchreiben(idProjekt, idAnlage, modus),
@@ -169,7 +170,7 @@ namespace WindowsFormsApplication1
                 Stromspeicherstand = new StromspeicherStand { Vorhanden = strom.Any(z => z.DbWert == "SPEICHER") },
                 Speicher = Konfigspeicher(idProjekt),
                 SpeicherLeerText = Resource.SIMQ_PUFFER_MSG_KEINE_SPEICHER,
-                Kaeltebereich = Kaeltebereich(idProjekt, arten),
+                Kaeltebereich = KaeltebereichDezentral(idProjekt, Kaeltebereich(idProjekt, arten)),
                 Gebaeude = Konfiggebaeude(idProjekt),
                 Klimazeile = StartseiteCtrl.ProjektKlimazone(idProjekt) is { Length: > 0 } klima ? klima : Resource.SIMKONF_KLIMA_KEINE,
             };
