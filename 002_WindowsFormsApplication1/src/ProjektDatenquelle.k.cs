@@ -71,6 +71,7 @@ namespace WindowsFormsApplication1
                 [nameof(GebaeudeDialog.ExportGaben)] = (Func<GebaeudeProjektZeile, bool, IReadOnlyDictionary<string, object>?>)GebaeudeAusfuhr,
             };
             GebaeudeListengaben(gaben, idProjekt, zeilen);
+            GebaeudeNeulesegaben(gaben);
             GebaeudeWohnflaechengaben(gaben, idProjekt, zeilen);
             return gaben;
         }

@@ -1292,7 +1292,10 @@ public partial class GebaeudeDialog : IDisposable
                   __builder3.AddComponentParameter(640, "BauteileditorGeaendert", EventCallback.Factory.Create(this, AnsichtEditorWirt));
                   __builder3.AddComponentParameter(641, "FlaecheSuchen", AnsichtFlaecheSuchenWirt);
                   __builder3.AddComponentParameter(642, "FlaecheAusfuehren", EventCallback.Factory.Create<FlaechensteckbriefAuftrag>(this, AnsichtFlaecheWirt));
+                  __builder3.AddComponentParameter(6421, "ZumBauteil", NeulesenZumBauteil);
+                  __builder3.AddComponentParameter(6422, "ZurBaustoffzuordnung", NeulesenZurBaustoffzuordnung);
                   __builder3.CloseComponent();
+                  __builder3.AddContent(6423, (Microsoft.AspNetCore.Components.RenderFragment)NeulesenBaustoffeZeichnen);
                 }
                 // The offer to choose another file does not depend on the building view, so it is
                 // also shown when nothing could be displayed.

@@ -259,6 +259,7 @@ namespace EPOS.UI.Dialoge.Bedarf
             // The source is recorded before the read starts, so it refers to the row that
             // triggered the read.
             _neulesenQuelle = QuelleVon(z);
+            _neulesenZeile = z;
             _neulesenLaeuft = true;
             GebaeudeNeulesestand stand;
             try { stand = await DateiNeuLesen(z); }
@@ -301,6 +302,7 @@ namespace EPOS.UI.Dialoge.Bedarf
             _neulesenStand = null;
             _neulesenGeschoss = null;
             _neulesenGrundrissHinweis = null;
+            _neulesenBaustoffe = null;
         }
 
         /// <summary>
