@@ -196,9 +196,27 @@ namespace WindowsFormsApplication1
                     Azimut = (Zahl(r[6]) ?? 0d).ToString("0.#", k) + "°",
                     UWert = u?.ToString("N3", k) ?? "",
                     Aufbau = typ,
+                    Schichten = aufbau ? NeulesenSchichten(Ganz(r[9])) : [],
                 };
             }
             return ergebnis;
+        }
+
+        /// <summary>
+        /// Die Schichten des Aufbaus (<c>Tab_Bauteilschicht</c> in ihrer Reihenfolge) mit Dicke, λ und
+        /// Rohdichte; der Name des Baustoffs ist zugleich sein Schlüssel für die Baustoffzuordnung.
+        /// </summary>
+        private static IReadOnlyList<BauteilsteckbriefSchicht> NeulesenSchichten(int idAufbau)
+        {
+            var k = CultureInfo.CurrentCulture;
+            if (!DataRepository.TabelleVorhanden("Tab_Bauteilschicht") || !DataRepository.TabelleVorhanden("Tab_Baustoff")) return [];
+            return DataRepository.GetDataTable(
+                "SELECT b.\"Bezeichner\", s.\"Dicke\", s.\"Lambda\", s.\"Rho\" FROM \"Tab_Bauteilschicht\" s "
+                + "LEFT JOIN \"Tab_Baustoff\" b ON b.\"ID\" = s.\"ID_Baustoff\" WHERE s.\"ID_Aufbau\" = ? ORDER BY s.\"Reihenfolge\"",
+                new DbParam("?", idAufbau)).Rows.Cast<DataRow>()
+                .Select(r => new BauteilsteckbriefSchicht(Text(r[0]), Zahl(r[1])?.ToString("0.###", k) ?? "", Zahl(r[2])?.ToString("0.###", k) ?? "",
+                    Zahl(r[3])?.ToString("0.#", k) ?? "", "", "", "", Materialschluessel: Text(r[0])))
+                .ToList();
         }
 
         /// <summary>Die Punkte eines Polygons aus seinem JSON (<c>[[x,y,z],…]</c>); leer, wenn es nicht lesbar ist.</summary>
