@@ -66,6 +66,7 @@ namespace WindowsFormsApplication1
                 [nameof(HeizkesselDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
                 [nameof(HeizkesselDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Heizkessel, idProjekt),
                 [nameof(HeizkesselDialog.KatalogsatzWege)] = Katalogsatzwege(KatalogBrowserArt.Heizkessel, Geraeteprofil.Heizkessel),
+                [nameof(HeizkesselDialog.ProjektsatzWege)] = Projektsatzwege(KatalogBrowserArt.Heizkessel, Geraeteprofil.Heizkessel, idProjekt),
             };
         }
 

@@ -91,6 +91,7 @@ namespace WindowsFormsApplication1
                 [nameof(BhkwDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
                 [nameof(BhkwDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Bhkw, idProjekt),
                 [nameof(BhkwDialog.KatalogsatzWege)] = Katalogsatzwege(KatalogBrowserArt.Bhkw, Geraeteprofil.Bhkw),
+                [nameof(BhkwDialog.ProjektsatzWege)] = Projektsatzwege(KatalogBrowserArt.Bhkw, Geraeteprofil.Bhkw, idProjekt),
             };
         }
 

@@ -160,6 +160,12 @@ namespace WindowsFormsApplication1
         private static IReadOnlyList<BrowserFeldwert> Erzeugerfelder(KatalogBrowserArt art, Geraeteprofil profil, string name)
         {
             DataTable t = DataRepository.GetDataTable($"SELECT * FROM \"{profil.Stammtabelle}\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("@name", name ?? ""));
+            return Erzeugerfelder(art, profil, t);
+        }
+
+        /// <summary>Die Detailfelder der ersten Zeile von <paramref name="t"/> (Stammtabelle oder Projektkopie); leer ohne Zeile.</summary>
+        private static IReadOnlyList<BrowserFeldwert> Erzeugerfelder(KatalogBrowserArt art, Geraeteprofil profil, DataTable t)
+        {
             if (t.Rows.Count == 0) return Array.Empty<BrowserFeldwert>();
             DataRow r = t.Rows[0];
             var felder = new List<BrowserFeldwert>();

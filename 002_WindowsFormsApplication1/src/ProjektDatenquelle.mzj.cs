@@ -104,6 +104,12 @@ namespace WindowsFormsApplication1
         private static IReadOnlyList<ModulFeldwert> Modulfelder(ModulKatalogArt art, string tabelle, Geraeteprofil? profil, string name)
         {
             DataTable t = DataRepository.GetDataTable($"SELECT * FROM \"{tabelle}\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("@name", name ?? ""));
+            return Modulfelder(art, profil, t);
+        }
+
+        /// <summary>Die Felder der ersten Zeile von <paramref name="t"/> (Modulkatalog oder Projektkopie); leer ohne Zeile.</summary>
+        private static IReadOnlyList<ModulFeldwert> Modulfelder(ModulKatalogArt art, Geraeteprofil? profil, DataTable t)
+        {
             if (t.Rows.Count == 0) return Array.Empty<ModulFeldwert>();
             DataRow r = t.Rows[0];
             var felder = new List<ModulFeldwert>();

@@ -84,7 +84,11 @@ namespace WindowsFormsApplication1
         /// Felder sind nicht bearbeitbar.
         /// </summary>
         private static Func<string, IReadOnlyList<BrowserFeldwert>> Modulfelderweg(ModulKatalogArt art, Geraeteprofil profil) =>
-            name => Modulfelder(art, profil.Stammtabelle, profil, name).Select(f => new BrowserFeldwert
+            name => Modulblatt(Modulfelder(art, profil.Stammtabelle, profil, name));
+
+        /// <summary>Die Felder des Modulprofils als Felder des Blatts; der Name und gesperrte Felder sind nicht bearbeitbar.</summary>
+        private static IReadOnlyList<BrowserFeldwert> Modulblatt(IReadOnlyList<ModulFeldwert> felder) =>
+            felder.Select(f => new BrowserFeldwert
             {
                 Schluessel = f.Schluessel, Bezeichnung = f.Bezeichnung, Art = f.Art, Einheit = f.Einheit, Wert = f.Wert,
                 Optionen = f.Optionen.Select(o => (o.Schluessel, o.Ding)).ToList(),

@@ -60,6 +60,7 @@ namespace WindowsFormsApplication1
                 [nameof(PhotovoltaikDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
                 [nameof(PhotovoltaikDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Photovoltaik, idProjekt),
                 [nameof(PhotovoltaikDialog.KatalogsatzWege)] = Modulsatzwege(ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik),
+                [nameof(PhotovoltaikDialog.ProjektsatzWege)] = Projektsatzwege(ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik, idProjekt),
             };
             PhotovoltaikStrangGaben(gaben, idProjekt);
             return gaben;

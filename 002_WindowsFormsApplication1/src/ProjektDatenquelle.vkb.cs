@@ -73,6 +73,7 @@ namespace WindowsFormsApplication1
                 [nameof(SolarkollektorenDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
                 [nameof(SolarkollektorenDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Solarkollektoren, idProjekt),
                 [nameof(SolarkollektorenDialog.KatalogsatzWege)] = Katalogsatzwege(KatalogBrowserArt.Solarkollektoren, Geraeteprofil.Solarkollektoren),
+                [nameof(SolarkollektorenDialog.ProjektsatzWege)] = Projektsatzwege(KatalogBrowserArt.Solarkollektoren, Geraeteprofil.Solarkollektoren, idProjekt),
                 [nameof(SolarkollektorenDialog.Entfernen)] = (Action<ErzeugerZeile>)(z =>
                 {
                     AnlageEntfernen(idProjekt, z.Id);
