@@ -58,9 +58,9 @@ namespace WindowsFormsApplication1
                 [nameof(PhotovoltaikDialog.Katalogfelder)] = Modulfelderweg(ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik),
                 [nameof(PhotovoltaikDialog.KatalogfelderSpeichern)] = ModulfelderSpeicherweg(ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik),
                 [nameof(PhotovoltaikDialog.Kostensumme)] = (Func<ErzeugerZeile, (double, double)>)(z => Anlagenkosten(idProjekt)(z.Id)),
+                [nameof(PhotovoltaikDialog.ProjektsatzWege)] = Projektsatzwege(ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik, idProjekt),
                 [nameof(PhotovoltaikDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Photovoltaik, idProjekt),
                 [nameof(PhotovoltaikDialog.KatalogsatzWege)] = Modulsatzwege(ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik),
-                [nameof(PhotovoltaikDialog.ProjektsatzWege)] = Projektsatzwege(ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik, idProjekt),
             };
             PhotovoltaikStrangGaben(gaben, idProjekt);
             return gaben;
