@@ -90,7 +90,7 @@ namespace WindowsFormsApplication1
                 gehalten.Add((id, false, 0, name));
             }
 
-            var spalten = Gemeinsam(profil.Projekttabelle, profil.Stammtabelle, s => !OHNE.Contains(s) && !Ausgeschlossen(profil, s));
+            var spalten = GeraetekatalogabweichungCtrl.Gemeinsam(profil.Projekttabelle, profil.Stammtabelle, s => !OHNE.Contains(s) && !Ausgeschlossen(profil, s));
             using (DbVorgang v = DataRepository.Vorgang())
             {
                 try
@@ -195,19 +195,12 @@ namespace WindowsFormsApplication1
         private static void KindSchreiben(DbVorgang v, Geraetekindprofil kind, int idKopie, int idStamm)
         {
             if (!DataRepository.TabelleVorhanden(kind.Projekttabelle) || !DataRepository.TabelleVorhanden(kind.Stammtabelle)) return;
-            var spalten = Gemeinsam(kind.Projekttabelle, kind.Stammtabelle,
+            var spalten = GeraetekatalogabweichungCtrl.Gemeinsam(kind.Projekttabelle, kind.Stammtabelle,
                 s => !OHNE.Contains(s) && !string.Equals(s, kind.Bezug, StringComparison.OrdinalIgnoreCase));
             v.Ausfuehren($"DELETE FROM \"{kind.Stammtabelle}\" WHERE \"{kind.Bezug}\" = ?", new DbParam("?", idStamm));
             string liste = string.Concat(spalten.Select(s => ", \"" + s + "\""));
             v.Ausfuehren($"INSERT INTO \"{kind.Stammtabelle}\" (\"{kind.Bezug}\"{liste}) SELECT ?{liste} FROM \"{kind.Projekttabelle}\" WHERE \"{kind.Bezug}\" = ? ORDER BY \"ID\"",
                 new DbParam("?", idStamm), new DbParam("?", idKopie));
-        }
-
-        /// <summary>Die Spalten der Projekttabelle, die auch die Katalogtabelle hat, mit dem Filter.</summary>
-        private static List<string> Gemeinsam(string projekt, string stamm, Func<string, bool> filter)
-        {
-            var imStamm = new HashSet<string>(DataRepository.SpaltenVonTabelle(stamm), StringComparer.OrdinalIgnoreCase);
-            return DataRepository.SpaltenVonTabelle(projekt).Where(s => imStamm.Contains(s) && filter(s)).ToList();
         }
 
         /// <summary>Spalten, die das Profil auslässt (bei der Wärmepumpe „Kuehlbetrieb“), und Querschnittsspalten.</summary>

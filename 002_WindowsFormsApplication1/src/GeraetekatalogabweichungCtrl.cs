@@ -195,7 +195,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Beide Spaltenlisten auf Überschneidung, mit dem vom Aufrufer vorgegebenen Ausschluss.</summary>
-        private static IReadOnlyList<string> Gemeinsam(string projekt, string stamm, Func<string, bool> filter)
+        internal static IReadOnlyList<string> Gemeinsam(string projekt, string stamm, Func<string, bool> filter)
         {
             if (!DataRepository.TabelleVorhanden(projekt) || !DataRepository.TabelleVorhanden(stamm)) return Array.Empty<string>();
             // WHERE 1 = 0 returns no rows, only the column schema.
