@@ -64,6 +64,7 @@ namespace WindowsFormsApplication1
                         Resource.ADM_MSG_GELOESCHT),
                     Duplizieren = (id, name) => ModulDuplizieren(tabelle, id, name),
                     ModulImportGaben = k.Art == ModulKatalogArt.Photovoltaik ? PvModulImportGaben : null,
+                    KatalogImportGaben = k.Art == ModulKatalogArt.Stromspeicher ? StromspeicherKatalogImportGaben : null,
                 },
             };
         }
