@@ -27,7 +27,7 @@ namespace WindowsFormsApplication1
         {
             if (!DataRepository.DatenbankVorhanden()) return null;
             int geladen = 0;
-            return new Dictionary<string, object?>
+            var gaben = new Dictionary<string, object?>
             {
                 ["Katalogzeilen"] = (Func<IReadOnlyList<Katalogfilterzeile>>)Nutzungsartzeilen,
                 [nameof(TwwNutzungsartAdminDialog.Katalogprofil)] = Katalogfilterprofil.AusSpalten("TWW_NUTZUNGSART", new[]
@@ -50,6 +50,8 @@ namespace WindowsFormsApplication1
                 ["KategorienGaben"] = (Func<int, IReadOnlyDictionary<string, object>>)KategorienGaben,
                 ["CsvSpeichern"] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
             };
+            foreach (var g in TwwKatalogpflegeGaben()) gaben[g.Key] = g.Value;
+            return gaben;
         }
 
         /// <summary>Die Nutzungsarten nach Bezeichner; ausgelieferte Sätze sind geschützt.</summary>

@@ -83,6 +83,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
             b.AddContent(16, zeile);
             b.CloseElement();
         }
+        Region(b, 17, HinweiseZeichnen);
     }
 
     /// <summary>Die Stufe (einfach oder Experte).</summary>
