@@ -17,9 +17,10 @@ namespace WindowsFormsApplication1
         /// <paramref name="klimastunden"/>) je Zone den Eingang gebaut und den Zonenlauf gerechnet.
         /// <c>null</c> ohne Gebäude; ein Lauf, den das Modell ablehnt (etwa ein unvollständiges
         /// Klimajahr), gibt ein Ergebnis mit <see cref="GebaeudeBedarfErgebnis.Erfolgreich"/> false.
+        /// <paramref name="vorLauf"/> ändert die Eingänge vor dem Zonenlauf (die Aufheizrampe der Simulation).
         /// </summary>
         public static GebaeudeBedarfErgebnis Rechnen(int idProjekt, int idKlimaregion, ProjektGebaeudeModel g,
-            IReadOnlyList<SolardatenModel> klimastunden)
+            IReadOnlyList<SolardatenModel> klimastunden, Action<ProjektGebaeudeModel, List<GebaeudeModellEingang>> vorLauf = null)
         {
             if (g == null) return null;
             var ergebnis = new GebaeudeBedarfErgebnis { Name = g.Gebaeudename };
@@ -32,6 +33,7 @@ namespace WindowsFormsApplication1
             var eingaenge = zonen is { Count: > 0 }
                 ? zonen.Select(z => GebaeudeModellEingang.Bauen(g, klima, z)).ToList()
                 : new List<GebaeudeModellEingang> { GebaeudeModellEingang.Bauen(g, klima) };
+            vorLauf?.Invoke(g, eingaenge);
             GebaeudeModellErgebnis lauf;
             try
             {

@@ -28,7 +28,13 @@ namespace WindowsFormsApplication1
         /// ein Gebäude ohne Zonen bei der Anlagenkopplung „Heizkreis“ (AK1).
         /// </summary>
         internal sealed record Aufheizbemessung(string Gebaeude, double AussenC, double SprungK, double LeistungKw, string Quelle,
-            int N, int NStrich, bool Unerreichbar, bool NichtOptimiert);
+            int N, int NStrich, bool Unerreichbar, bool NichtOptimiert)
+        {
+            /// <summary>Leitwert H [W/K], Kapazität C [Wh/K] und größter Heizsollwert [°C], nach denen der Lauf jeden Tag bemisst.</summary>
+            internal double H, C, SollMaxC;
+            /// <summary>n ist die manuelle Aufheizzeit des Gebäudes.</summary>
+            internal bool Manuell;
+        }
 
         /// <summary>Die Herleitungszeilen: je Gebäude eine Zeile, bei Aufschlag (n &gt; 1) die Zeile mit n′ dazu.</summary>
         internal static IReadOnlyList<string> AufheizHerleitung(int idProjekt)
@@ -64,6 +70,7 @@ namespace WindowsFormsApplication1
             if (stunden == null || stunden.Count < 8760) return liste;
             Aufheizvorgabe a = LaufparameterLesen(idProjekt, new ParameterDaten()).Aufheizung ?? Aufheizvorgabe.Aus;
             bool heizkreis = KonfigurationCtrl.AnlagenkopplungLesen(idProjekt) == "AK1";
+            double kaelteste = stunden.Take(8760).Min(s => s.Außen_Temp);
             var wochenende = new bool[365];
             for (int tag = 0; tag < 365; tag++) wochenende[tag] = tag % 7 >= 5;
             var klima = new GebaeudeKlima(stunden, wochenende, double.NaN, double.NaN, Zeitbezug.Stundenanfang);
@@ -73,39 +80,49 @@ namespace WindowsFormsApplication1
             {
                 ProjektGebaeudeModel g = pg.items[i];
                 var zonen = g.Zonen ??= ProjektGebaeudeCtrl.Zonen(g.ID_Gebaeude);
-                if (zonen is not { Count: > 0 } && heizkreis)
-                {
-                    liste.Add(new Aufheizbemessung(g.Gebaeudename, 0, 0, 0, "", 0, 0, false, true));
-                    continue;
-                }
                 var eingaenge = zonen is { Count: > 0 }
                     ? zonen.Select(z => GebaeudeModellEingang.Bauen(g, klima, z)).ToList()
                     : new List<GebaeudeModellEingang> { GebaeudeModellEingang.Bauen(g, klima) };
-                if (eingaenge.FirstOrDefault(e => e.Heizsollwert_C is { Length: > 0 })?.Heizsollwert_C is not double[] soll) continue;
-                double h = eingaenge.Sum(e => e.UaSummeBilanz_WK + ErsatzparameterRC.Leitwert(e.Parameter.R_ext_KW));
-                double c = eingaenge.Sum(e => e.Parameter.C_AW_WhK + e.Parameter.C_Luft_WhK);
-                double sprung = 0;
-                for (int s = 1; s < soll.Length; s++) sprung = Math.Max(sprung, soll[s] - soll[s - 1]);
-                double aussen = stunden.Take(8760).Min(s => s.Außen_Temp) - (a.MitAbzug ? a.AbzugK ?? AUFHEIZ_ABZUG_VORGABE_K : 0);
-                double stationaer = h * (soll.Max() - aussen);
-                int begrenzt = eingaenge.Count(e => !double.IsPositiveInfinity(e.HeizleistungMax_W));
-                double leistung = begrenzt == eingaenge.Count ? eingaenge.Sum(e => e.HeizleistungMax_W)
-                    : (1 + (a.Reserve ?? AUFHEIZ_RESERVE_VORGABE)) * stationaer;
-                string quelle = begrenzt == 0 ? Resource.SIMKONF_AUFH_QUELLE_ZIEL
-                    : begrenzt == eingaenge.Count ? Resource.SIMKONF_AUFH_QUELLE_GRENZE : Resource.SIMKONF_AUFH_QUELLE_GEMISCHT;
-                double ueberschuss = leistung - stationaer;
-                bool unerreichbar = sprung > 0 && !(ueberschuss > 0);
-                int n = sprung <= 0 ? 0 : unerreichbar ? AUFHEIZ_STUFEN_MAX
-                    : Math.Clamp((int)Math.Ceiling(c * sprung / ueberschuss - 1e-9), 1, AUFHEIZ_STUFEN_MAX);
-                // A manual heat-up time of the building sets n; the surcharge does not act on it.
-                bool manuell = g.Aufheizzeit_Manuell_H is double m && m > 0;
-                if (manuell) n = Math.Clamp((int)Math.Round(g.Aufheizzeit_Manuell_H!.Value), 1, AUFHEIZ_STUFEN_MAX);
-                int nStrich = n > 1 && a.HatAufschlag && !manuell
-                    ? Math.Min(AUFHEIZ_STUFEN_MAX, n + Math.Max(a.AufschlagHWirksam, (int)Math.Ceiling(n * a.AufschlagProzentWirksam / 100.0)))
-                    : n;
-                liste.Add(new Aufheizbemessung(g.Gebaeudename, aussen, sprung, leistung / 1000.0, quelle, n, nStrich, unerreichbar, false));
+                if (Bemessen(g, eingaenge, kaelteste, a, heizkreis) is { } b) liste.Add(b);
             }
             return liste;
         }
+
+        /// <summary>
+        /// Die Bemessung eines Gebäudes aus den Eingängen seiner Zonen (<see cref="AufheizBemessen"/>) bei der
+        /// kältesten Stunde <paramref name="kaeltesteC"/> des Klimajahres; <c>null</c> ohne Heizsollwert.
+        /// </summary>
+        internal static Aufheizbemessung Bemessen(ProjektGebaeudeModel g, List<GebaeudeModellEingang> eingaenge, double kaeltesteC,
+            Aufheizvorgabe a, bool heizkreis)
+        {
+            if (g.Zonen is not { Count: > 0 } && heizkreis)
+                return new Aufheizbemessung(g.Gebaeudename, 0, 0, 0, "", 0, 0, false, true);
+            if (eingaenge.FirstOrDefault(e => e.Heizsollwert_C is { Length: > 0 })?.Heizsollwert_C is not double[] soll) return null;
+            double h = eingaenge.Sum(e => e.UaSummeBilanz_WK + ErsatzparameterRC.Leitwert(e.Parameter.R_ext_KW));
+            double c = eingaenge.Sum(e => e.Parameter.C_AW_WhK + e.Parameter.C_Luft_WhK);
+            double sprung = 0;
+            for (int s = 1; s < soll.Length; s++) sprung = Math.Max(sprung, soll[s] - soll[s - 1]);
+            double aussen = kaeltesteC - (a.MitAbzug ? a.AbzugK ?? AUFHEIZ_ABZUG_VORGABE_K : 0);
+            double stationaer = h * (soll.Max() - aussen);
+            int begrenzt = eingaenge.Count(e => !double.IsPositiveInfinity(e.HeizleistungMax_W));
+            double leistung = begrenzt == eingaenge.Count ? eingaenge.Sum(e => e.HeizleistungMax_W)
+                : (1 + (a.Reserve ?? AUFHEIZ_RESERVE_VORGABE)) * stationaer;
+            string quelle = begrenzt == 0 ? Resource.SIMKONF_AUFH_QUELLE_ZIEL
+                : begrenzt == eingaenge.Count ? Resource.SIMKONF_AUFH_QUELLE_GRENZE : Resource.SIMKONF_AUFH_QUELLE_GEMISCHT;
+            double ueberschuss = leistung - stationaer;
+            bool unerreichbar = sprung > 0 && !(ueberschuss > 0);
+            int n = sprung <= 0 ? 0 : unerreichbar ? AUFHEIZ_STUFEN_MAX
+                : Math.Clamp((int)Math.Ceiling(c * sprung / ueberschuss - 1e-9), 1, AUFHEIZ_STUFEN_MAX);
+            // A manual heat-up time of the building sets n; the surcharge does not act on it.
+            bool manuell = g.Aufheizzeit_Manuell_H is double m && m > 0;
+            if (manuell) n = Math.Clamp((int)Math.Round(g.Aufheizzeit_Manuell_H!.Value), 1, AUFHEIZ_STUFEN_MAX);
+            return new Aufheizbemessung(g.Gebaeudename, aussen, sprung, leistung / 1000.0, quelle, n, MitAufschlag(n, a, manuell), unerreichbar, false)
+                { H = h, C = c, SollMaxC = soll.Max(), Manuell = manuell };
+        }
+
+        /// <summary>n′ = min(48, n + max(h, ⌈n·%/100⌉)) für n &gt; 1 mit Aufschlag; sonst (und bei manueller Aufheizzeit) n.</summary>
+        internal static int MitAufschlag(int n, Aufheizvorgabe a, bool manuell) => n > 1 && a.HatAufschlag && !manuell
+            ? Math.Min(AUFHEIZ_STUFEN_MAX, n + Math.Max(a.AufschlagHWirksam, (int)Math.Ceiling(n * a.AufschlagProzentWirksam / 100.0)))
+            : n;
     }
 }

@@ -267,7 +267,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die gelungenen Gebäudeläufe (<see cref="GebaeudeBedarfCtrl.Rechnen"/>) jedes Gebäudes des
-        /// Projekts; ohne Klima des ganzen Jahres keine.
+        /// Projekts, mit der Aufheizrampe der Aufheizoptimierung (<see cref="ProjektDatenquelle.Aufheizrampe(int, IReadOnlyList{SolardatenModel}, List{string})"/>);
+        /// ohne Klima des ganzen Jahres keine.
         /// </summary>
         internal static List<GebaeudeBedarfErgebnis> Gebaeudelaeufe(int idProjekt, IReadOnlyList<SolardatenModel> klima, List<string> meldungen = null)
         {
@@ -275,9 +276,10 @@ namespace WindowsFormsApplication1
             if (!DataRepository.TabelleVorhanden("Tab_Gebaeude") || klima == null || klima.Count < STUNDEN_JAHR) return laeufe;
             var pg = new ProjektGebaeudeCtrl();
             pg.ReadAll(idProjekt);
+            var rampe = ProjektDatenquelle.Aufheizrampe(idProjekt, klima, meldungen);
             for (int i = 0; i < pg.rows; i++)
             {
-                GebaeudeBedarfErgebnis g = GebaeudeBedarfCtrl.Rechnen(idProjekt, klima[0].ID_Klimaregion, pg.items[i], klima);
+                GebaeudeBedarfErgebnis g = GebaeudeBedarfCtrl.Rechnen(idProjekt, klima[0].ID_Klimaregion, pg.items[i], klima, rampe);
                 if (g != null && g.Erfolgreich) laeufe.Add(g);
                 else if (g != null) meldungen?.Add(g.Name + ": " + g.Grund);
             }
