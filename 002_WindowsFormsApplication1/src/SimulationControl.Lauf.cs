@@ -26,7 +26,8 @@ namespace WindowsFormsApplication1
         /// in der Kaskade hat (Wärmepumpe mit Heizstab, Heizkessel, BHKW); was bleibt, ist
         /// ungedeckt. Der Bedarf trägt die Netzverluste des Einstellungssatzes, über seiner Heizgrenze
         /// deckt der Kessel nur Brauchwasser und Prozesswärme, seine Bereitschaft kostet Brennstoff, das
-        /// BHKW folgt seiner Betriebsart, und die Einspeisung hat ihre Grenze (<see cref="LaufparameterLesen"/>).
+        /// BHKW folgt seiner Betriebsart, und die Einspeisung hat ihre Grenze (<see cref="LaufparameterLesen"/>); die
+        /// Desinfektion kommt zum Brauchwasser und wird zuerst nachgeheizt (<see cref="DesinfektionRechnen"/>).
         /// Seine Meldungen sammelt <see cref="MeldungenSammeln"/>. Danach die Stromseite: der Strom der Verbraucher und der Wärmeerzeuger wird
         /// je Stunde von BHKW, PV, Speicher und Netz gedeckt (<see cref="StromBilanzieren"/>; PV und Speicher nur,
         /// wenn ihr Platz der Stromfolge belegt ist, <see cref="SimulationFolgen.StromplatzBelegt"/>).
@@ -51,6 +52,8 @@ namespace WindowsFormsApplication1
             Laufparameter parameter = LaufparameterLesen(idProjekt);
             if (parameter.BhkwBetriebsart != 0) parameter.Strombedarf = StrombedarfLesen(idProjekt);
             NetzverlusteZuschlagen(parameter, bedarf);
+            Desinfektionsdeckung desinfektion = DesinfektionRechnen(idProjekt, parameter.Desinfektion, meldungen);
+            for (int h = 0; h < STUNDEN_JAHR; h++) bedarf[KANAL_BRAUCHWASSER][h] += desinfektion.Bedarf[h];
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
             List<Laufanlage> folge = Deckungsreihe(AnlagenLesen(idProjekt), kaskade);
 
@@ -67,16 +70,16 @@ namespace WindowsFormsApplication1
                     MyResource.Resource.SIMERG_LAUF_LAEUFT, m + 1));
                 for (int h = anfang[m]; h <= ende[m]; h++)
                 {
-                    double rest = bedarf[0][h] + bedarf[1][h] + bedarf[2][h];
+                    double rest = bedarf[0][h] + bedarf[1][h] + bedarf[2][h] - desinfektion.Bedarf[h];
                     double aussen = h < klima.Count ? klima[h].Außen_Temp : double.NaN;
                     VorrangDecken(e, h, aussen, ref rest);
                     foreach (Laufanlage a in folge)
                     {
-                        if (!(rest > 0)) break;
-                        rest -= a.Decken(h, Deckbar(a, parameter, bedarf, h, rest, aussen), aussen);
+                        if (!(rest > 0) && !(desinfektion.Offen[h] > 0)) break;
+                        rest -= DesinfektionDecken(desinfektion, a, h, rest, r => a.Decken(h, Deckbar(a, parameter, bedarf, h, r, aussen), aussen));
                     }
                     NachrangLaden(e, h, ref rest);
-                    e.Ungedeckt[h] = rest > 0 ? rest : 0;
+                    e.Ungedeckt[h] = (rest > 0 ? rest : 0) + desinfektion.Offen[h];
                 }
             }
             abbruch.ThrowIfCancellationRequested();
@@ -92,6 +95,7 @@ namespace WindowsFormsApplication1
                     if (p > a.LeistungKw) a.LeistungKw = p;
                 }
             KaelteRechnen(idProjekt, klima, e);
+            DesinfektionMelden(desinfektion, meldungen);
             MeldungenSammeln(e, klima.Count);
             // Die Stromseite: die Verbraucher und der Strom der Wärmeerzeuger, gedeckt von BHKW,
             // PV, Speicher und Netz.

@@ -10,7 +10,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Laufparameter des Einstellungssatzes (<see cref="SimulationParameterSchema"/>), die der
         /// Lauf liest: die Netzverluste je Kanal, Heizgrenze und Bereitschaft des Kessels, die Betriebsart des
-        /// BHKW und die Einspeisegrenze.
+        /// BHKW, die Einspeisegrenze und die Desinfektion.
         /// </summary>
         internal sealed class Laufparameter
         {
@@ -29,6 +29,8 @@ namespace WindowsFormsApplication1
             public int BhkwBetriebsart;
             public double[] Strombedarf;
             public Einspeisegrenze Einspeisung = Einspeisegrenze.Keine;
+            /// <summary>Die Desinfektion des Brauchwassers (<see cref="DesinfektionRechnen"/>).</summary>
+            public Desinfektionsvorgabe Desinfektion = Desinfektionsvorgabe.Aus;
         }
 
         /// <summary>Die Laufparameter des Projekts; ohne Satz oder Spalten die Vorgaben.</summary>
@@ -55,6 +57,8 @@ namespace WindowsFormsApplication1
             p.BhkwBetriebsart = (int)(Zahl("Bhkw_Betriebsart") ?? 0);
             if (Zahl("Einspeisegrenze") is double grenze)
                 p.Einspeisung = new Einspeisegrenze(grenze, Wort("Einspeisegrenze_Einheit") ?? Einspeisegrenze.Keine.Einheit);
+            p.Desinfektion = new Desinfektionsvorgabe(Zahl("Desinfektion") == 1, (int?)Zahl("Desinfektion_Intervall_Tage"),
+                (int?)Zahl("Desinfektion_Stunde"), Zahl("Desinfektion_Ziel_C"), Zahl("Desinfektion_Volumen_L"));
             return p;
         }
 
