@@ -20,7 +20,7 @@ namespace WindowsFormsApplication1
             gaben[nameof(GebaeudeSimulationInhalt.BildauftragWaerme)] = (Func<GebaeudeBildwahl, Zeichenmodell?>)(w =>
             {
                 double[]? kw = w.Zone < 0 ? e.Stundenwerte : e.Zonen.ElementAtOrDefault(w.Zone)?.HeizlastKw;
-                return kw == null ? null : Lastbild(kw, w, Resource.GBB_W8_L_HEIZLAST);
+                return kw == null ? null : Lastbild(kw, w, Resource.GBB_W8_L_HEIZLAST, Temperaturreihen(e, w, false));
             });
             // Die Bilder der Übersicht aus der Bilanz des Laufs (GebaeudebilanzAuskunft); -1 ist das Gebäude, sonst die Zone.
             gaben[nameof(GebaeudeSimulationInhalt.BildauftragBilanz)] = (Func<GebaeudeGrafikwahl, Zeichenmodell?>)(w =>
@@ -39,7 +39,8 @@ namespace WindowsFormsApplication1
             if (Komfortwochenbild(e) is { } komfort)
                 gaben[nameof(GebaeudeSimulationInhalt.BildauftragKomfortwoche)] = (Func<Zeichenmodell?>)(() => komfort);
             if (e.KuehlbedarfKwh is { } kaelte)
-                gaben[nameof(GebaeudeSimulationInhalt.BildauftragKaelteblock)] = (Func<GebaeudeBildwahl, Zeichenmodell?>)(w => Lastbild(kaelte, w, Resource.GBB_W8_L_KUEHLLAST));
+                gaben[nameof(GebaeudeSimulationInhalt.BildauftragKaelteblock)] = (Func<GebaeudeBildwahl, Zeichenmodell?>)(w => Lastbild(kaelte, w, Resource.GBB_W8_L_KUEHLLAST, Temperaturreihen(e, w, true)));
+            Bedarfsreihen(gaben, e);
         }
 
         /// <summary>
@@ -65,9 +66,10 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Das Lastbild einer Stundenreihe [kW je Stunde]: der Verlauf über das Jahr, die Dauerlinie (nach der Last
-        /// sortiert, Rang 1 die höchste Stunde) oder die Monatssummen in der Einheit der Wahl.
+        /// sortiert, Rang 1 die höchste Stunde) oder die Monatssummen in der Einheit der Wahl; der Verlauf trägt die
+        /// Temperaturreihen <paramref name="rechts"/> an der rechten Achse.
         /// </summary>
-        private static Zeichenmodell Lastbild(double[] kw, GebaeudeBildwahl w, string titel)
+        private static Zeichenmodell Lastbild(double[] kw, GebaeudeBildwahl w, string titel, IReadOnlyList<ChartRenderer.Reihe>? rechts = null)
         {
             Farbrolle rolle = Kaelteprofilgrafik.ROLLE;
             switch (w.Ansicht)
@@ -82,6 +84,9 @@ namespace WindowsFormsApplication1
                     Energieeinheit einheit = w.Einheit ?? Energieeinheit.MWh;
                     return ChartRenderer.MonatsSaeulenModell(titel, Kaelteprofilgrafik.Monatssummen(kw).Select(mwh => einheit.AusMWh(mwh)).ToArray(), rolle, einheit.Text, null);
                 default:
+                    if (rechts is { Count: > 0 })
+                        return ChartRenderer.JahresgangModell(titel, new[] { new ChartRenderer.Reihe(titel, kw, rolle) }, null, Resource.KBP_ACHSE_LEISTUNG,
+                            true, Resource.KBP_ACHSE_LEISTUNG, rechts, "°C", null, null);
                     return ChartRenderer.JahresverlaufModell(titel, kw, Resource.KBP_ACHSE_LEISTUNG, rolle);
             }
         }
