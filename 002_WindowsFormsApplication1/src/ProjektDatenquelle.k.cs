@@ -48,6 +48,7 @@ namespace WindowsFormsApplication1
                     // Nach einer Prüfung, die die Projektkopie geändert hat (etwa das Feiertagsland), liest der Editor sie neu.
                     [nameof(GebaeudeKatalogDialog.GebaeudeNeulesen)] = (Func<GebaeudeKatalogDaten>)(() => GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name, Beschreibung = z.Beschreibung })),
                     [nameof(GebaeudeKatalogDialog.Baualtersklassen)] = Baualtersklassen(),
+                    [nameof(GebaeudeKatalogDialog.Aufheizzeit)] = Aufheizzeitvorschlag(idProjekt, z.IdZ),
                     // Die Mehrzonenliste steht schon in der Datenbank, auch wenn der Editor danach verworfen wird: die Zeile zählt ihre Zonen neu.
                     [nameof(GebaeudeKatalogDialog.MehrzonenGeschrieben)] = (Action)(() => GebaeudezeileAuffrischen(idProjekt, z)),
                 }, idProjekt, z.IdZ), idProjekt)),

@@ -53,9 +53,10 @@ namespace WindowsFormsApplication1
         /// Aufheizleistung = Heizleistungsgrenze oder (1 + ρ)·stationäre Last. Die Rampe hebt die
         /// Kapazität um den Sprung mit dem Überschuss der Aufheizleistung: n = ⌈C·Δθ / (P_auf − P_stat)⌉
         /// Stunden (1 bis 48); n′ = min(48, n + max(h, ⌈n·%/100⌉)) für n &gt; 1. Eine manuelle Aufheizzeit
-        /// des Gebäudes (<c>Aufheizzeit_Manuell_H</c>) ist n, ohne Aufschlag. Ohne Klimajahr keine.
+        /// des Gebäudes (<c>Aufheizzeit_Manuell_H</c>) ist n, ohne Aufschlag, außer <paramref name="ohneManuell"/>
+        /// (der bemessene Vorschlag). <paramref name="nurGebaeude"/> &gt; 0 bemisst nur dieses Gebäude. Ohne Klimajahr keine.
         /// </summary>
-        internal static List<Aufheizbemessung> AufheizBemessen(int idProjekt)
+        internal static List<Aufheizbemessung> AufheizBemessen(int idProjekt, int nurGebaeude = 0, bool ohneManuell = false)
         {
             var liste = new List<Aufheizbemessung>();
             if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(GebaeudeStammCtrl.TABLE_PROJ)) return liste;
@@ -72,6 +73,8 @@ namespace WindowsFormsApplication1
             for (int i = 0; i < pg.rows; i++)
             {
                 ProjektGebaeudeModel g = pg.items[i];
+                if (nurGebaeude > 0 && g.ID_Gebaeude != nurGebaeude) continue;
+                if (ohneManuell) g.Aufheizzeit_Manuell_H = null;
                 var zonen = g.Zonen ??= ProjektGebaeudeCtrl.Zonen(g.ID_Gebaeude);
                 if (zonen is not { Count: > 0 } && heizkreis)
                 {

@@ -10,7 +10,7 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Die Temperaturreihen der Lastbilder im Bedarfsblatt eines Gebäudes: welche Reihen der Lauf führt
     /// (Außen- und Raumtemperatur, Vor- und Rücklauf eines gekoppelten Heiz- oder Kühlkreises) und ihre
-    /// Linien an der rechten Achse des Jahresverlaufs.
+    /// Linien an der rechten Achse des Jahresverlaufs; dazu der bemessene Vorschlag der Aufheizzeit im Gebäudeeditor.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -62,5 +62,22 @@ namespace WindowsFormsApplication1
             return reihen;
         }
 
+        /// <summary>
+        /// Der Vorschlag zum Feld der manuellen Aufheizzeit eines Gebäudes des Projekts: die bemessene Rampe n
+        /// (<see cref="AufheizBemessen"/> ohne die manuelle Angabe des Gebäudes), ob die Aufheizleistung die
+        /// stationäre Last nicht übersteigt, und ob die Aufheizung der Simulationsparameter an ist. Ohne Sprung
+        /// des Heizsollwerts, ohne Klimajahr oder ohne Zonen beim Heizkreis bleibt der bemessene Wert leer.
+        /// </summary>
+        private static AufheizzeitManuellDaten Aufheizzeitvorschlag(int idProjekt, int idGebaeude)
+        {
+            Aufheizvorgabe a = LaufparameterLesen(idProjekt, new EPOS.UI.Seiten.Simulation.ParameterDaten()).Aufheizung ?? Aufheizvorgabe.Aus;
+            Aufheizbemessung? b = AufheizBemessen(idProjekt, idGebaeude, ohneManuell: true).FirstOrDefault();
+            return new AufheizzeitManuellDaten
+            {
+                SchalterAn = a.An,
+                BemessenH = b is { NichtOptimiert: false, N: > 0 } ? b.N : null,
+                Unerreichbar = b is { NichtOptimiert: false, Unerreichbar: true },
+            };
+        }
     }
 }
