@@ -109,6 +109,10 @@ public class GebaeudeRueckwegGabenTests
         var dauer = bild(new GebaeudeBildwahl(Lastansicht.Dauerlinie, -1, Array.Empty<string>(), Energieeinheit.MWh))!;
         Assert.Equal(daten.MaxLastKw, dauer.Reihen.Single().Werte[0], 6);
         Assert.NotNull(bild(new GebaeudeBildwahl(Lastansicht.Dauerverlauf, -1, Array.Empty<string>(), Energieeinheit.MWh)));
+        // Die Reihenleiste nennt die Temperaturen des Laufs; die gewählte Raumtemperatur steht im Jahresverlauf neben der Heizlast.
+        Assert.Equal(new[] { "aussen", "raum" }, (IReadOnlyList<string>)blatt[nameof(GebaeudeSimulationInhalt.WaermeReihen)]);
+        var mitRaum = bild(new GebaeudeBildwahl(Lastansicht.Dauerverlauf, -1, new[] { "raum" }, Energieeinheit.MWh))!;
+        Assert.Contains(mitRaum.Reihen, r => r.Name == WindowsFormsApplication1.MyResource.Resource.GEXP_R_RAUM && r.Werte.Length == 8760);
         // Das Jahresbild der Bilanz stapelt die Gewinne zur Heizwärme des Laufs.
         var bilanz = ((Func<GebaeudeGrafikwahl, WindowsFormsApplication1.Zeichnung.Zeichenmodell?>)blatt[nameof(GebaeudeSimulationInhalt.BildauftragBilanz)])(
             new GebaeudeGrafikwahl(GebaeudeGrafikart.Jahr, false, -1, false))!;
