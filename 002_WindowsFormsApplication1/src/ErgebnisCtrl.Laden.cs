@@ -75,6 +75,11 @@ namespace WindowsFormsApplication1
             if (e.Photovoltaik != null) PhotovoltaikSumme(e.Photovoltaik, id, e.Energiebedarf);
             e.Kaeltemaschinen = Zeilen<ErgebnisKaeltemaschineModel>("Tab_ErgebnisKaeltemaschine", id);
             e.KaelteDezentral = Zeilen<ErgebnisKaelteDezentralModel>(KaeltebedarfSplitAbrechnungSchema.TAB_ERGEBNIS, id);
+            // Der Träger des Kältestroms steht unter dem Spaltennamen des Schritts 223, das Modell führt ihn als Kuehl_CarrierId.
+            if (e.KaelteDezentral.Count > 0 && DataRepository.SpalteVorhanden(KaeltebedarfSplitAbrechnungSchema.TAB_ERGEBNIS, KaeltebedarfSplitAbrechnungSchema.SPALTE_KUEHL_ID_CARRIER))
+                foreach (var (z, r) in e.KaelteDezentral.Zip(DataRepository.GetDataTable("SELECT \"" + KaeltebedarfSplitAbrechnungSchema.SPALTE_KUEHL_ID_CARRIER + "\" FROM \""
+                             + KaeltebedarfSplitAbrechnungSchema.TAB_ERGEBNIS + "\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@id", id)).Rows.Cast<DataRow>()))
+                    z.Kuehl_CarrierId = r[0] == DBNull.Value ? null : Convert.ToInt32(r[0], CultureInfo.InvariantCulture);
             e.Kaeltelieferung = Zeilen<ErgebnisKaeltelieferungModel>(KaeltelieferungSchema.TAB_ERGEBNIS, id);
             e.Pufferspeicher = Zeilen<ErgebnisPufferspeicherModel>("Tab_ErgebnisPufferspeicher", id);
             e.Stromspeicher = Zeilen<ErgebnisStromspeicherModel>("Tab_ErgebnisStromspeicher", id);

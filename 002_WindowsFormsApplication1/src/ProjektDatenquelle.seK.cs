@@ -150,6 +150,7 @@ namespace WindowsFormsApplication1
                     m.Lastgrad_Mittel,
                     Eer(m.Kaelteproduktion_MWh, m.Stromverbrauch_MWh))).ToList(),
             };
+            KaelteDezentralLaden(d, e);
         }
     }
 }

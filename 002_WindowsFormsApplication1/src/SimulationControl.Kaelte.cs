@@ -10,7 +10,7 @@ namespace WindowsFormsApplication1
         /// <summary>Die Kälteseite eines Laufs [kWh je Stunde].</summary>
         internal sealed partial class Laufergebnis
         {
-            /// <summary>Der Kältebedarf des Projekts (<see cref="KaeltebedarfLesen"/>).</summary>
+            /// <summary>Der Kältebedarf des Projekts (<see cref="KaeltebedarfLesen"/>), mit der Kälte der Split-Zeilen.</summary>
             public double[] Kaeltebedarf = new double[STUNDEN_JAHR];
             /// <summary>Der Kältebedarf, den keine Kältemaschine gedeckt hat.</summary>
             public double[] KaelteUngedeckt = new double[STUNDEN_JAHR];
@@ -105,20 +105,25 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Kälteseite: der Kältebedarf des Projekts wird je Stunde von den Kältemaschinen in
         /// der Kältefolge gedeckt, jede bis zu ihrer Leistung in der Stunde; der Rest bleibt
-        /// ungedeckt.
+        /// ungedeckt. Die Kälte der Split-Zeilen (<see cref="Kaeltesplit"/>) deckt ihr Gerät; sie
+        /// zählt danach zum Kältebedarf.
         /// </summary>
         static partial void KaelteRechnen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e)
         {
             e.Kaeltebedarf = KaeltebedarfLesen(idProjekt, klima, e);
             e.Kaeltemaschinen = KaeltemaschinenLesen(idProjekt, klima, e.Anlagen);
             e.KaelteUngedeckt = KaelteDecken(e.Kaeltebedarf, e.Kaeltemaschinen);
+            foreach (Kaeltesplit s in e.KaelteDezentral)
+                for (int h = 0; h < STUNDEN_JAHR; h++) e.Kaeltebedarf[h] += s.Kaelte[h];
         }
 
-        /// <summary>Der Strom der Kältemaschinen (Verdichter, Takt, Hilfsstrom) geht in den Strombedarf.</summary>
+        /// <summary>Der Strom der Kältemaschinen (Verdichter, Takt, Hilfsstrom) und der Split-Geräte geht in den Strombedarf.</summary>
         static partial void StrombedarfErgaenzen(Laufergebnis e, double[] strom)
         {
             foreach (Kaeltelauf k in e.Kaeltemaschinen)
                 for (int h = 0; h < STUNDEN_JAHR; h++) strom[h] += k.Strom[h] + k.Hilfsstrom[h];
+            foreach (Kaeltesplit s in e.KaelteDezentral)
+                for (int h = 0; h < STUNDEN_JAHR; h++) strom[h] += s.Strom[h];
         }
 
         /// <summary>
@@ -145,7 +150,8 @@ namespace WindowsFormsApplication1
         /// Der stündliche Kältebedarf des Projekts [kWh]: je Kältezeile (<c>Z_Projekt_Kaeltebedarf</c>
         /// mit ihrer Projektkopie) ihr Stundenprofil, wie die Kältevorschau es rechnet
         /// (<see cref="BedarfsVorschauCtrl.ProjektVorschau"/>); eine Zeile, deren Vorschau nicht
-        /// rechnet, bleibt draußen. Dazu die Kühllastgänge (<see cref="KuehllastgaengeAddieren"/>)
+        /// rechnet, bleibt draußen, eine Zeile mit Deckung „split“ ebenso (mit <paramref name="e"/>
+        /// steht sie in <see cref="Laufergebnis.KaelteDezentral"/>). Dazu die Kühllastgänge (<see cref="KuehllastgaengeAddieren"/>)
         /// und mit dem Klima der Kühlbedarf der Gebäudeläufe (<see cref="GebaeudeBedarfErgebnis.KuehlbedarfKwh"/>;
         /// die Läufe aus <paramref name="e"/>, wenn der Lauf sie schon gerechnet hat);
         /// beide Teile stehen, mit <paramref name="e"/>, auch einzeln im Laufergebnis.
@@ -160,13 +166,15 @@ namespace WindowsFormsApplication1
             var (kopie, _, zuordnung, bezug) = BedarfStammCtrl.ProjektTabellen(BedarfsArt.Kaelte);
             if (!DataRepository.TabelleVorhanden(zuordnung) || !DataRepository.TabelleVorhanden(kopie)) return reihe;
             DataTable t = DataRepository.GetDataTable(
-                "SELECT k.\"Bezeichner\" FROM \"" + zuordnung + "\" z INNER JOIN \"" + kopie + "\" k ON k.\"ID\" = z.\"" + bezug + "\""
+                "SELECT k.\"Bezeichner\", z.* FROM \"" + zuordnung + "\" z INNER JOIN \"" + kopie + "\" k ON k.\"ID\" = z.\"" + bezug + "\""
                 + " WHERE z.\"ID_Projekt\" = ? ORDER BY z.\"ID\"", new DbParam("@p", idProjekt));
             var namen = t.Rows.Cast<DataRow>().Select(r => StilleDb.Text(r[0]) ?? "").Where(n => n.Length > 0).Distinct().ToList();
             foreach (string name in namen)
             {
                 var v = BedarfsVorschauCtrl.ProjektVorschau(BedarfsArt.Kaelte, idProjekt, new[] { name }, null, null, null);
                 if (!v.Erfolgreich || v.KaelteStunde == null) continue;
+                Kaeltesplit split = Kaeltesplit.Aus(t.Rows.Cast<DataRow>().First(r => StilleDb.Text(r[0]) == name), name, v.KaelteStunde, klima);
+                if (split != null) { e?.KaelteDezentral.Add(split); continue; }
                 for (int h = 0; h < STUNDEN_JAHR && h < v.KaelteStunde.Length; h++)
                     if (v.KaelteStunde[h] > 0) reihe[h] += v.KaelteStunde[h];
             }
@@ -297,10 +305,11 @@ namespace WindowsFormsApplication1
         /// (Verdichter mit Taktverlust, Hilfsstrom), ihre Unterdeckung (was ihr angeboten war und
         /// sie nicht gedeckt hat) und die Zähler der Stunden in <c>Tab_ErgebnisKaeltemaschine</c>;
         /// eine Wärmepumpe im Kühlbetrieb ebenso, ohne Kältemaschine und ohne Takt, Starts und
-        /// Extrapolation, die ihr Lauf nicht zählt.
+        /// Extrapolation, die ihr Lauf nicht zählt. Die Split-Zeilen schreibt <see cref="KaelteDezentralSchreiben"/>.
         /// </summary>
         static partial void KaelteErgebnisSchreiben(DbVorgang v, int id, Laufergebnis e)
         {
+            KaelteDezentralSchreiben(v, id, e);
             if (!(e.Kaeltebedarf.Sum() > 0) && e.Kaeltemaschinen.Count == 0) return;
             v.Ausfuehren(
                 "UPDATE \"Tab_ErgebnisEnergiebedarf\" SET \"Kaeltebedarf_Gesamt\" = ?, \"Kaeltelast_Max\" = ?, \"Kaelterestbedarf\" = ? WHERE \"ID_Ergebnis\" = ?",

@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using EPOS.UI.Seiten.Simulation;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>Die dezentrale Kälte der Ergebnisseite: die Split-Zeilen des Laufs (<c>Tab_ErgebnisKaelteDezentral</c>).</summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>
+        /// Füllt aus den Split-Zeilen des Ergebnisses die dezentrale Kälte der Kältedaten (Kälte,
+        /// Strom, Jahresarbeitszahl, Netzbezug) und den dezentralen Kältestrom der Kennzahlen, davon
+        /// den über einen eigenen Zähler (<see cref="KaeltestromAbgrenzung.EigenerZaehler"/>). Der
+        /// Strom der Split-Geräte steht in der Strombilanz; er gehört zur Kältestufe, nicht zum Rest
+        /// des Strombedarfs, den die Stromseite den Kesseln gibt.
+        /// </summary>
+        private static void KaelteDezentralLaden(SimulationErgebnisDaten d, ErgebnisModel e)
+        {
+            var split = (e.KaelteDezentral ?? new List<ErgebnisKaelteDezentralModel>()).Where(z => z != null).ToList();
+            if (split.Count == 0) return;
+            double kaelte = split.Sum(z => z.Kaelte_MWh), strom = split.Sum(z => z.Strom_MWh);
+            if (d.Bedarf?.Kaelte is { } k)
+            {
+                k.MitDezentral = true;
+                k.DezentralMwh = kaelte;
+                k.DezentralStromMwh = strom;
+                k.JahresEerDezentral = strom > 0 ? kaelte / strom : (double?)null;
+                k.DezentralNetzbezugMwh = split.Sum(z => z.Kaeltestrom_Netzbezug_MWh ?? 0);
+            }
+            if (d.Kennzahlen == null || !(strom > 0)) return;
+            d.Kennzahlen.KaeltestromStufeMwh += strom;
+            d.Kennzahlen.KaeltestromDezentralMwh = strom;
+            d.Kennzahlen.KaeltestromDezentralEigenerZaehlerMwh = split
+                .Where(z => KaeltestromAbgrenzung.EigenerZaehler(z.Kuehl_CarrierId, z.Kuehl_EigenerZaehler)).Sum(z => z.Strom_MWh);
+            double kessel = d.Kennzahlen.KesselStromverbrauchMwh - strom;
+            d.Kennzahlen.KesselStromverbrauchMwh = kessel > 1e-9 ? kessel : 0;
+            d.Stromgang.Reihen = d.Stromgang.Reihen
+                .Select(r => r.Schluessel == "ELEKTROKESSEL" ? r with { Vorhanden = d.Kennzahlen.KesselStromverbrauchMwh > 0 } : r).ToList();
+        }
+    }
+}
