@@ -10,7 +10,8 @@ namespace WindowsFormsApplication1
     {
         /// <summary>
         /// Füllt aus den Split-Zeilen des Ergebnisses die dezentrale Kälte der Kältedaten (Kälte,
-        /// Strom, Jahresarbeitszahl, Netzbezug) und den dezentralen Kältestrom der Kennzahlen, davon
+        /// Strom, Jahresarbeitszahl, Netzbezug), ihren Posten in der Bilanz der Kälteanlage und den
+        /// dezentralen Kältestrom der Kennzahlen, davon
         /// den über einen eigenen Zähler (<see cref="KaeltestromAbgrenzung.EigenerZaehler"/>). Der
         /// Strom der Split-Geräte steht in der Strombilanz; er gehört zur Kältestufe, nicht zum Rest
         /// des Strombedarfs, den die Stromseite den Kesseln gibt.
@@ -28,6 +29,10 @@ namespace WindowsFormsApplication1
                 k.JahresEerDezentral = strom > 0 ? kaelte / strom : (double?)null;
                 k.DezentralNetzbezugMwh = split.Sum(z => z.Kaeltestrom_Netzbezug_MWh ?? 0);
             }
+            // In der Bilanz der Kälteanlage deckt der Posten der Split-Geräte seinen Teil des Kältebedarfs vor dem ungedeckten Rest.
+            if (d.Kaelteanlage?.DeckungJeErzeuger is { } posten)
+                posten.Insert(posten.FindIndex(p => p.Schluessel == Simulationsbilder.REIHE_UNGEDECKT) is int i && i >= 0 ? i : posten.Count,
+                    new SimulationErgebnisCtrl.KaelteanlagePosten { Schluessel = Kaelteanlagebilanz.DEZENTRAL, Reihe = Kaelteanlagebilanz.DEZENTRAL, Mwh = kaelte });
             if (d.Kennzahlen == null || !(strom > 0)) return;
             d.Kennzahlen.KaeltestromStufeMwh += strom;
             d.Kennzahlen.KaeltestromDezentralMwh = strom;

@@ -181,7 +181,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Kälteseite aus den Reihen: je Deckungsposten der Kälteanlage seine Stunden (die
-        /// Kältemaschinen nach ihrer Folge, der ungedeckte Rest), je Kältemaschine ihr Strom als
+        /// Kältemaschinen nach ihrer Folge, die Split-Geräte, der ungedeckte Rest), je Kältemaschine und für die Split-Geräte ihr Strom als
         /// Posten des Strombezugs, die Stunden mit Kühlbedarf und die Posten des Kältegangs.
         /// </summary>
         private static void KaeltegangLaden(SimulationErgebnisDaten d, Func<string, double[]> reihe, Simulationsbildsprache s)
@@ -200,6 +200,11 @@ namespace WindowsFormsApplication1
                     double[] strom = reihe(SimulationControl.REIHE_KAELTESTROM + maschine++);
                     if (strom.Length > 0)
                         k.Strombezug.Add(new SimulationErgebnisCtrl.KaelteanlageStromPosten { Schluessel = p.Schluessel, Bezeichner = p.Bezeichner, Kwh = strom });
+                }
+                else if (p.Schluessel == Kaelteanlagebilanz.DEZENTRAL)
+                {
+                    p.Kwh = reihe(SimulationControl.REIHE_KAELTE_DEZENTRAL);
+                    k.Strombezug.Add(new SimulationErgebnisCtrl.KaelteanlageStromPosten { Schluessel = p.Schluessel, Kwh = reihe(SimulationControl.REIHE_KAELTESTROM_DEZENTRAL) });
                 }
             }
             var deckung = k.DeckungJeErzeuger.Where(p => p.Kwh.Length > 0).ToList();

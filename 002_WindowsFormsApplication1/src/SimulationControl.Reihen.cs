@@ -114,6 +114,7 @@ namespace WindowsFormsApplication1
                 ReiheSchreiben(v, id, REIHE_KAELTESTROM + i, k.Bezeichner, k.Strom.Zip(k.Hilfsstrom, (a, b) => a + b).ToArray());
             }
             ReiheSchreiben(v, id, REIHE_KAELTE_UNGEDECKT, null, e.KaelteUngedeckt);
+            KaelteDezentralReihenSchreiben(v, id, e);
         }
 
         private static void Addieren(SortedDictionary<int, double[]> summen, int schluessel, double[] werte)

@@ -68,6 +68,17 @@ namespace WindowsFormsApplication1
             }
         }
 
+        /// <summary>Die Stundenreihen der Split-Zeilen zusammen: ihre Kälte und ihr Strom [kWh].</summary>
+        internal const string REIHE_KAELTE_DEZENTRAL = "KAELTE:DEZENTRAL", REIHE_KAELTESTROM_DEZENTRAL = "KAELTE:DEZENTRAL:STROM";
+
+        /// <summary>Schreibt die Kälte und den Strom der Split-Zeilen je Stunde (<see cref="REIHE_KAELTE_DEZENTRAL"/>).</summary>
+        private static void KaelteDezentralReihenSchreiben(DbVorgang v, int id, Laufergebnis e)
+        {
+            if (e.KaelteDezentral.Count == 0) return;
+            ReiheSchreiben(v, id, REIHE_KAELTE_DEZENTRAL, null, Enumerable.Range(0, STUNDEN_JAHR).Select(h => e.KaelteDezentral.Sum(s => s.Kaelte[h])).ToArray());
+            ReiheSchreiben(v, id, REIHE_KAELTESTROM_DEZENTRAL, null, Enumerable.Range(0, STUNDEN_JAHR).Select(h => e.KaelteDezentral.Sum(s => s.Strom[h])).ToArray());
+        }
+
         /// <summary>
         /// Schreibt je Split-Zeile ihre Bilanz in <c>Tab_ErgebnisKaelteDezentral</c> (Schritt
         /// <see cref="KaeltebedarfSplitAbrechnungSchema.SCHRITT"/>): Kälte und Strom, ihre Spitzen,

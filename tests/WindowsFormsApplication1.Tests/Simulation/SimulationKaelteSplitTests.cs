@@ -46,6 +46,10 @@ public class SimulationKaelteSplitTests
         // Die Kältemaschinen sehen nur die zentrale Zeile; der Bedarf zählt beide.
         Assert.Equal(43.8, k.KaelteerzeugungMwh + k.UngedecktMwh, 6);
         Assert.Equal(zentral.Sum(x => Math.Min(x, 3)) / 1000, k.Erzeuger[0].KaelteMwh, 6);
+        // In der Bilanz der Kälteanlage steht die Split-Kälte als eigener Posten, mit ihren Stunden.
+        var posten = k.DeckungJeErzeuger.Single(p => p.Schluessel == Kaelteanlagebilanz.DEZENTRAL);
+        Assert.Equal(8.76, posten.Mwh, 6);
+        Assert.True(split.Zip(posten.Kwh, (a, b) => Math.Abs(a - b)).Max() < 1e-9);
         var kd = d.Bedarf.Kaelte;
         Assert.Equal(52.56, kd.KaeltebedarfMwh, 6);
         Assert.True(kd.MitDezentral);
