@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using EPOS.UI.Dialoge.Bedarf;
 using EPOS.UI.Seiten.Simulation;
 
 namespace WindowsFormsApplication1
@@ -8,6 +9,17 @@ namespace WindowsFormsApplication1
     /// <summary>Die dezentrale Kälte der Ergebnisseite: die Split-Zeilen des Laufs (<c>Tab_ErgebnisKaelteDezentral</c>).</summary>
     public sealed partial class ProjektDatenquelle
     {
+        /// <summary>
+        /// Die Energieträger, die die Gruppe Deckung einer Kältezeile für den Strom ihres Split-Geräts
+        /// anbietet (die Stromträger wie bei der Kältemaschine), und der Stromträger des Projekts.
+        /// </summary>
+        private static void KaeltedeckungTraegerGaben(int idProjekt, Dictionary<string, object> gaben)
+        {
+            gaben[nameof(BedarfsProfileDialog.Stromtraeger)] = (IReadOnlyList<(int Id, string Text)>)new ProjektDatenquelle().Energietraeger()
+                .Where(t => EnergietraegerZulaessigkeit.Zulaessig(ANLAGENART_KAELTEMASCHINE, t.Id)).Select(t => (t.Id, t.Name)).ToList();
+            gaben[nameof(BedarfsProfileDialog.ProjektStromtraeger)] = EnergietraegerZulaessigkeit.Vorauswahl(ANLAGENART_KAELTEMASCHINE, 0, idProjekt);
+        }
+
         /// <summary>
         /// Füllt aus den Split-Zeilen des Ergebnisses die dezentrale Kälte der Kältedaten (Kälte,
         /// Strom, Jahresarbeitszahl, Netzbezug), ihren Posten in der Bilanz der Kälteanlage und den
