@@ -25,8 +25,8 @@ namespace WindowsFormsApplication1
         /// Strom, Jahresarbeitszahl, Netzbezug), ihren Posten in der Bilanz der Kälteanlage und den
         /// dezentralen Kältestrom der Kennzahlen, davon
         /// den über einen eigenen Zähler (<see cref="KaeltestromAbgrenzung.EigenerZaehler"/>). Der
-        /// Strom der Split-Geräte steht in der Strombilanz; er gehört zur Kältestufe, nicht zum Rest
-        /// des Strombedarfs, den die Stromseite den Kesseln gibt.
+        /// übrige Strom der Split-Geräte steht in der Strombilanz; er gehört zur Kältestufe, nicht zum
+        /// Rest des Strombedarfs, den die Stromseite den Kesseln gibt.
         /// </summary>
         private static void KaelteDezentralLaden(SimulationErgebnisDaten d, ErgebnisModel e)
         {
@@ -50,7 +50,7 @@ namespace WindowsFormsApplication1
             d.Kennzahlen.KaeltestromDezentralMwh = strom;
             d.Kennzahlen.KaeltestromDezentralEigenerZaehlerMwh = split
                 .Where(z => KaeltestromAbgrenzung.EigenerZaehler(z.Kuehl_CarrierId, z.Kuehl_EigenerZaehler)).Sum(z => z.Strom_MWh);
-            double kessel = d.Kennzahlen.KesselStromverbrauchMwh - strom;
+            double kessel = d.Kennzahlen.KesselStromverbrauchMwh - (strom - d.Kennzahlen.KaeltestromDezentralEigenerZaehlerMwh);
             d.Kennzahlen.KesselStromverbrauchMwh = kessel > 1e-9 ? kessel : 0;
             d.Stromgang.Reihen = d.Stromgang.Reihen
                 .Select(r => r.Schluessel == "ELEKTROKESSEL" ? r with { Vorhanden = d.Kennzahlen.KesselStromverbrauchMwh > 0 } : r).ToList();

@@ -117,12 +117,16 @@ namespace WindowsFormsApplication1
                 for (int h = 0; h < STUNDEN_JAHR; h++) e.Kaeltebedarf[h] += s.Kaelte[h];
         }
 
-        /// <summary>Der Strom der Kältemaschinen (Verdichter, Takt, Hilfsstrom) und der Split-Geräte geht in den Strombedarf.</summary>
+        /// <summary>
+        /// Der Strom der Kältemaschinen (Verdichter, Takt, Hilfsstrom) und der Split-Geräte geht in
+        /// den Strombedarf; ein Split-Gerät mit eigenem Träger und Zähler läuft daneben
+        /// (<see cref="Kaeltesplit.NebenDerStufenrechnung"/>).
+        /// </summary>
         static partial void StrombedarfErgaenzen(Laufergebnis e, double[] strom)
         {
             foreach (Kaeltelauf k in e.Kaeltemaschinen)
                 for (int h = 0; h < STUNDEN_JAHR; h++) strom[h] += k.Strom[h] + k.Hilfsstrom[h];
-            foreach (Kaeltesplit s in e.KaelteDezentral)
+            foreach (Kaeltesplit s in e.KaelteDezentral.Where(s => !s.NebenDerStufenrechnung))
                 for (int h = 0; h < STUNDEN_JAHR; h++) strom[h] += s.Strom[h];
         }
 

@@ -34,6 +34,12 @@ namespace WindowsFormsApplication1
             public double[] Strom = new double[STUNDEN_JAHR];
 
             /// <summary>
+            /// Mit eigenem Träger und Zähler (<see cref="KaeltestromAbgrenzung.EigenerZaehler"/>) läuft
+            /// der Strom des Geräts neben der Strombilanz des Laufs: er kommt ganz über seinen Zähler.
+            /// </summary>
+            public bool NebenDerStufenrechnung => KaeltestromAbgrenzung.EigenerZaehler(Deckung?.KuehlIdCarrier, Deckung?.EigenerZaehler);
+
+            /// <summary>
             /// Die Split-Zeile aus der Zuordnung <paramref name="zeile"/> mit dem Stundenprofil
             /// <paramref name="profil"/> [kWh]; <c>null</c>, wenn die Zeile zentral gedeckt ist oder
             /// ihre Deckung die Prüfung nicht besteht (<see cref="Kaeltedeckung.Pruefgrund"/>): dann
@@ -84,15 +90,15 @@ namespace WindowsFormsApplication1
         /// <see cref="KaeltebedarfSplitAbrechnungSchema.SCHRITT"/>): Kälte und Strom, ihre Spitzen,
         /// die Jahresarbeitszahl (Kälte durch Strom), Träger und Zähler des Kältestroms und den Teil
         /// des Stroms aus dem Netz: je Stunde ihr Anteil am Strombedarf der Bilanz mal deren
-        /// Netzbezug.
+        /// Netzbezug, neben der Bilanz (<see cref="Kaeltesplit.NebenDerStufenrechnung"/>) der ganze Strom.
         /// </summary>
         private static void KaelteDezentralSchreiben(DbVorgang v, int id, Laufergebnis e)
         {
             if (e.KaelteDezentral.Count == 0 || !KaeltebedarfSplitAbrechnungSchema.Vollstaendig()) return;
             foreach (Kaeltesplit s in e.KaelteDezentral)
             {
-                double netz = 0;
-                for (int h = 0; h < STUNDEN_JAHR && e.Strom != null; h++)
+                double netz = s.NebenDerStufenrechnung ? s.Strom.Sum() : 0;
+                for (int h = 0; h < STUNDEN_JAHR && e.Strom != null && !s.NebenDerStufenrechnung; h++)
                     if (e.Strom.Bedarf[h] > 0) netz += s.Strom[h] * Math.Min(1, e.Strom.Netzbezug[h] / e.Strom.Bedarf[h]);
                 double kaelte = Mwh(s.Kaelte), strom = Mwh(s.Strom);
                 v.Ausfuehren(
