@@ -262,6 +262,8 @@ namespace WindowsFormsApplication1
                 [nameof(QuellprofilDialog.Speichern)] = (Func<QuellprofilInhalt, int>)(inhalt => WqProfilSpeichern(idProjekt, inhalt)),
                 [nameof(QuellprofilDialog.Werteanzahl)] = (Func<string, int>)QuellprofilCtrl.WerteanzahlZu,
                 [nameof(QuellprofilDialog.CsvSpeichern)] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
+                [nameof(QuellprofilDialog.CsvWaehlen)] = (Func<Task<string?>>)(async () => await Dienste.Datei.Oeffnen(Resource.SIMQ_CSV_DATEIDIALOG_TITEL, "CSV (*.csv)|*.csv")),
+                [nameof(QuellprofilDialog.CsvWege)] = GanglinienFormatwege.Kern(),
                 [nameof(QuellprofilDialog.Jahresbild)] = (Func<string, double[], Task<Zeichnung.Zeichenmodell>>)((art, werte) => Task.FromResult(Quellprofilbild(art, werte))),
             };
         }
