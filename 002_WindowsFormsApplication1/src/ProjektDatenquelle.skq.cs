@@ -379,12 +379,13 @@ namespace WindowsFormsApplication1
                 HarterBefund = (zeilen, mitglieder) => SenkenBefund(idProjekt, idAnlage, zeilen, mitglieder),
                 Pruefen = (zeilen, _) => zeilen.Count == 0
                     ? new WaermesenkeDienste.Pruefung(false, Resource.SIMENG_SENKENLISTE_LEER)
-                    : new WaermesenkeDienste.Pruefung(true),
+                    : SenkenSorptionBefund(idProjekt, idAnlage, Ganz(r["ID_Type"]), zeilen) is { } befund
+                        ? new WaermesenkeDienste.Pruefung(false, befund) : new WaermesenkeDienste.Pruefung(true),
                 Schreiben = (zeilen, mitglieder) => SenkenSchreiben(idAnlage, zeilen, mitglieder) | LeitAbweichungSchreiben(idAnlage, zeilen),
                 VerbundKandidatenLeit = leit => SenkenVerbundKandidatenLeit(idProjekt, leit),
                 Verbundanzeige = (_, leit, mitglieder) => SenkenVerbundanzeige(idProjekt, leit, mitglieder),
                 LeitZielFrage = (zeilen, _) => SenkenLeitZielFrage(idProjekt, idAnlage, zeilen),
-                WeicheBefunde = _ => Array.Empty<string>(),
+                WeicheBefunde = zeilen => SenkenSorptionHinweise(Ganz(r["ID_Type"]), Text(r["Bezeichner"]), zeilen),
             };
             return new Dictionary<string, object>
             {
@@ -393,8 +394,10 @@ namespace WindowsFormsApplication1
                 [nameof(WaermesenkeDialog.VerwendungZuZiel)] = (Func<string, string>)SenkenVerwendung,
                 [nameof(WaermesenkeDialog.VerwaltungGaben)] = (Func<string, EPOS.UI.Dialoge.Erzeuger.PufferverwaltungEinstieg>)(verwendung => PufferverwaltungGaben(idProjekt, 0) is { } e
                     ? e with { Gaben = new Dictionary<string, object>(e.Gaben) { [nameof(EPOS.UI.Dialoge.Erzeuger.PufferspeicherDialog.Verwendung)] = verwendung } } : null!),
-                [nameof(WaermesenkeDialog.Ziele)] = SENKENZIELE.Select(z => z.Ziel).ToList(),
-                [nameof(WaermesenkeDialog.Zieltexte)] = SENKENZIELE.Select(z => z.Text).ToList(),
+                [nameof(WaermesenkeDialog.Ziele)] = SenkenZielliste(idProjekt, Ganz(r["ID_Type"])).Select(z => z.Ziel).ToList(),
+                [nameof(WaermesenkeDialog.Zieltexte)] = SenkenZielliste(idProjekt, Ganz(r["ID_Type"])).Select(z => z.Text).ToList(),
+                [nameof(WaermesenkeDialog.ZielSorptionsantriebText)] = Resource.SIM_ZIEL_SORPTIONSANTRIEB,
+                [nameof(WaermesenkeDialog.Zielanlagen)] = SenkenZielanlagen(idProjekt),
                 [nameof(WaermesenkeDialog.Pufferziele)] = SENKENZIELE.Where(z => z.Verwendung != null).Select(z => z.Ziel).ToList(),
                 [nameof(WaermesenkeDialog.Bedarfsarten)] = SENKENBEDARFSARTEN.Select(b => b.Wert).ToList(),
                 [nameof(WaermesenkeDialog.Bedarfsarttexte)] = SENKENBEDARFSARTEN.Select(b => b.Text).ToList(),
