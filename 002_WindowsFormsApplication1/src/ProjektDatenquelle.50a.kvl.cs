@@ -38,7 +38,7 @@ namespace WindowsFormsApplication1
                 DataTable dt = DataRepository.GetDataTable("SELECT \"Kostenart\", \"IstErloes\", \"Wiederholperiode\" FROM \"" + tabelle + "\" WHERE \"ID\" = ?", new DbParam("?", zeile.Id));
                 DataRow? r = dt.Rows.Count > 0 ? dt.Rows[0] : null;
                 int art = Array.FindIndex(KOSTENARTEN, k => k.Schluessel == (r == null ? "" : Text(r[0]).ToUpperInvariant())) + 1;
-                return new Dictionary<string, object?>
+                var editor = new Dictionary<string, object?>
                 {
                     [nameof(VorlagenPositionDialog.Kostenarten)] = KOSTENARTEN.Select((k, i) => (i + 1, k.Text)).ToList(),
                     [nameof(VorlagenPositionDialog.Bezeichnung)] = zeile.Bezeichnung,
@@ -48,6 +48,8 @@ namespace WindowsFormsApplication1
                     [nameof(VorlagenPositionDialog.Wiederholperiode)] = r != null && Ganz(r[2]) > 0 ? Ganz(r[2]) : 1,
                     [nameof(VorlagenPositionDialog.WiederholperiodeHerleitung)] = (Func<int?, string>)(n => WiederholperiodeHerleitung(n, zeitraum)),
                 };
+                if (!projekt) PositionsartenErgaenzen(editor, zeile.Id);
+                return editor;
             });
             gaben[nameof(KostenKomponenteDialog.EditorFertig)] = (Action<KostenPositionZeile, VorlagenPositionErgebnis>)((zeile, e) =>
                 PositionSchreiben(projekt, zeile.Id, e));
@@ -78,6 +80,7 @@ namespace WindowsFormsApplication1
             {
                 DataRepository.ExecuteNonQuery("UPDATE \"Tab_KostenVorlagePosition\" SET \"Bezeichnung\" = ?, \"Kostenart\" = ?, \"IstErloes\" = ?, \"Wiederholperiode\" = ? WHERE \"ID\" = ?",
                     new DbParam("?", (e.Bezeichnung ?? "").Trim()), new DbParam("?", art), new DbParam("?", e.IstErloes ? 1 : 0), new DbParam("?", periode), new DbParam("?", id));
+                PositionsartSchreiben(id, e.Positionsart);
                 return;
             }
             int stamm = KostenfaktorStamm((e.Bezeichnung ?? "").Trim());

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
+using EPOS.UI.Dialoge.Kosten;
 using EPOS.UI.Dialoge.Simulation;
 using WindowsFormsApplication1.MyResource;
 
@@ -8,7 +10,8 @@ namespace WindowsFormsApplication1
 {
     /// <summary>
     /// Gaben, die Ansichten bisher ohne Lieferung öffneten: der Sorptionsantrieb als Ziel im
-    /// Wärmesenkenblatt eines Erzeugers (<see cref="KaeltemaschineSorptionCtrl"/>).
+    /// Wärmesenkenblatt eines Erzeugers (<see cref="KaeltemaschineSorptionCtrl"/>) und die
+    /// Positionsart (Nutzungsdauer) einer Position der Kostenvorlagen.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -52,5 +55,29 @@ namespace WindowsFormsApplication1
         /// <summary>Die Zeilen des Blatts als Zeilen von <c>Z_AnlageSenke</c> (Ziel und Zielanlage).</summary>
         private static List<Z_AnlageSenkeModel> SenkenModelle(IReadOnlyList<SenkenzeileDaten> zeilen) =>
             zeilen.Select(z => new Z_AnlageSenkeModel { Ziel = (z.Ziel ?? "").Trim(), ID_Zielanlage = z.IdZielanlage > 0 ? z.IdZielanlage : null }).ToList();
+
+        /// <summary>
+        /// Die Positionsarten einer Vorlagenposition: die Nutzungsdauern (<c>Tab_Nutzungsdauer</c>,
+        /// ihre Bezeichnung ist die Positionsart) und die der Position zugeordnete
+        /// (<c>Tab_KostenVorlagePosition.NutzungsdauerID</c>, siehe <see cref="NutzungsdauerSchema"/>).
+        /// Ohne die Spalte bleibt die Auswahl weg.
+        /// </summary>
+        private static void PositionsartenErgaenzen(IDictionary<string, object?> gaben, int idPosition)
+        {
+            if (!DataRepository.TabelleVorhanden("Tab_Nutzungsdauer") || !DataRepository.SpalteVorhanden("Tab_KostenVorlagePosition", "NutzungsdauerID")) return;
+            gaben[nameof(VorlagenPositionDialog.Positionsarten)] = DataRepository.GetDataTable(
+                    "SELECT \"ID\", \"Bezeichnung\" FROM \"Tab_Nutzungsdauer\" ORDER BY \"Bezeichnung\", \"ID\"").Rows.Cast<DataRow>()
+                .Select(r => (Ganz(r[0]), Text(r[1]))).ToList();
+            int art = Ganz(DataRepository.ExecuteScalar("SELECT \"NutzungsdauerID\" FROM \"Tab_KostenVorlagePosition\" WHERE \"ID\" = ?", new DbParam("?", idPosition)));
+            gaben[nameof(VorlagenPositionDialog.PositionsartId)] = art > 0 ? art : (int?)null;
+        }
+
+        /// <summary>Schreibt die gewählte Positionsart einer Vorlagenposition; ohne Wahl wird sie leer.</summary>
+        private static void PositionsartSchreiben(int idPosition, int? positionsart)
+        {
+            if (!DataRepository.SpalteVorhanden("Tab_KostenVorlagePosition", "NutzungsdauerID")) return;
+            DataRepository.ExecuteNonQuery("UPDATE \"Tab_KostenVorlagePosition\" SET \"NutzungsdauerID\" = ? WHERE \"ID\" = ?",
+                new DbParam("?", positionsart is int a && a > 0 ? a : DBNull.Value), new DbParam("?", idPosition));
+        }
     }
 }
