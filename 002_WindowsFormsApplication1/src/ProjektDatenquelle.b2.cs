@@ -77,10 +77,11 @@ namespace WindowsFormsApplication1
                 FkRuecklauf = m.Freikuehlung_Ruecklauf_C,
                 FkHilfsstrom = m.Freikuehlung_Hilfsstrom_kW,
                 Sorption = SorptionDaten(m.Sorption),
+                R744 = R744Daten(m.R744),
             };
 
             // Der Satz der Maske als Kernmodell: ein gespeicherter auf seinem gelesenen Satz
-            // (R744 bleibt), sonst neu. Ein Punkt ohne Temperatur bleibt leer (NaN) und fällt in der Prüfung auf.
+            // (die R744-Werte aus der Maske, Kennung und Bindung des gelesenen), sonst neu. Ein Punkt ohne Temperatur bleibt leer (NaN) und fällt in der Prüfung auf.
             KaeltemaschineModel Modell(KaeltemaschineDaten d, KaeltemaschineModel? basis)
             {
                 KaeltemaschineModel m = basis ?? new KaeltemaschineModel { Id = d.Id };
@@ -120,6 +121,8 @@ namespace WindowsFormsApplication1
                 m.Freikuehlung_Ruecklauf_C = d.FkRuecklauf;
                 m.Freikuehlung_Hilfsstrom_kW = d.FkHilfsstrom;
                 m.Sorption = SorptionModell(d.Sorption);
+                m.R744 = d.R744 == null ? null : R744Modell(d.R744, m.R744);
+                m.R744Entfernen = d.R744Entfernen;
                 return m;
             }
 
@@ -160,6 +163,7 @@ namespace WindowsFormsApplication1
                 }),
             };
             foreach (var g in SorptionGaben(d => Modell(d, null))) gaben[g.Key] = g.Value;
+            if (KaeltemaschineR744Ctrl.SchemaVorhanden()) gaben[nameof(KaeltemaschineKatalogDialog.R744Gaben)] = R744KatalogGaben(d => Modell(d, null));
             return gaben;
         }
 
