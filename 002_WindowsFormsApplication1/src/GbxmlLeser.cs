@@ -7,7 +7,8 @@ namespace WindowsFormsApplication1;
 /// <summary>
 /// Liest ein gbXML-Modell in ein <see cref="GbxmlAbbild"/>: Fassung und Einheiten der Wurzel, die
 /// Postleitzahl und Nordwinkel (<c>CADModelAzimuth</c>) des Campus, je <c>Building</c> ein Gebäude mit
-/// seinen Räumen (<c>Space</c>: Kennung, Name, Fläche, Volumen, Geschoss) und je <c>Surface</c> ein Bauteil
+/// seinen Räumen (<c>Space</c>: Kennung, Name, Fläche, Volumen, Geschoss, Zone nach <c>zoneIdRef</c> mit dem
+/// Namen der <c>Zone</c>, Raumtyp nach <c>spaceType</c>, beheizt nach <c>conditionType</c>) und je <c>Surface</c> ein Bauteil
 /// mit Umriss und Öffnungen. Elemente werden, wie beim <see cref="GbxmlZeitplanleser"/>,
 /// nach ihrem lokalen Namen gefunden (mit dessen Kind, Attr und Text). Eine Datei, die kein XML ist, wirft; eine, deren Wurzel nicht
 /// <c>gbXML</c> heißt, gibt ein Abbild ohne Gebäude.
@@ -29,6 +30,7 @@ internal static class GbxmlLeser
         XElement? ort = Kind(campus, "Location");
         abbild.Plz = Text(Kind(ort, "ZipcodeOrPostalCode"));
         abbild.NordwinkelGrad = Zahl(Kind(ort, "CADModelAzimuth"));
+        var zonen = Kinder(wurzel, "Zone").Where(z => Attr(z, "id") != null).GroupBy(z => Attr(z, "id")!).ToDictionary(z => z.Key, z => Text(Kind(z.First(), "Name")) ?? z.Key);
         foreach (XElement b in Kinder(campus, "Building"))
         {
             var gebaeude = new AbbildGebaeude
@@ -46,6 +48,11 @@ internal static class GbxmlLeser
                     FlaecheM2 = Zahl(Kind(s, "Area")),
                     VolumenM3 = Zahl(Kind(s, "Volume")),
                     GeschossKennung = Attr(s, "buildingStoreyIdRef"),
+                    ZonenKennung = Attr(s, "zoneIdRef"),
+                    ZonenName = Attr(s, "zoneIdRef") is { } zone ? zonen.GetValueOrDefault(zone, zone) : null,
+                    Raumtyp = Attr(s, "spaceType"),
+                    // Ohne Angabe gilt ein Raum als beheizt; sonst, wenn seine Konditionierung Heizen nennt.
+                    Beheizt = Attr(s, "conditionType") is not { } kond || kond.Contains("Heated", StringComparison.Ordinal),
                 });
             abbild.Gebaeude.Add(gebaeude);
         }

@@ -692,15 +692,15 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Vorprofil einer Zone aus ihren Räumen (6.12.0, ADR-0185): die mehrheitlich
-        /// erschließbare Raumart mit ihrer Mehrheit. Ohne Räume, bei Wohnen, ohne Mehrheit oder ohne
-        /// Katalogprofil null.</summary>
-        internal static (Planprofil, int)? ProfilAusRaeumen(Raumnutzungsvorbelegung v, IReadOnlyList<AbbildRaum> raeume)
+        /// erschließbare Raumart mit ihrer Mehrheit, die Raumart nach dem Format der Datei. Ohne Räume, bei
+        /// Wohnen, ohne Mehrheit oder ohne Katalogprofil null.</summary>
+        internal static (Planprofil, int)? ProfilAusRaeumen(Raumnutzungsvorbelegung v, IReadOnlyList<AbbildRaum> raeume, string format = null)
         {
             if (raeume == null || raeume.Count == 0) return null;
             v ??= Raumnutzungsvorbelegung.Vorgabe;
             // Mehrdeutige Namenstreffer folgen dem Zonenvorschlag ihrer Katalogkandidaten
             List<Raumprofilbefund> befunde = raeume.Where(r => r != null)
-                .Select(r => Raumprofilzuordnung.Zuordnen(r, Gebaeudeartbefund.Nichtwohnen, v, null, null))
+                .Select(r => Raumprofilzuordnung.Zuordnen(r, Gebaeudeartbefund.Nichtwohnen, v, format, null))
                 .Select(b => b.Stand == Raumprofilstand.Offen
                         && Raumprofilzuordnung.VORSCHLAG_ZONE_JE_KANDIDATENMENGE.TryGetValue(
                             string.Join("/", b.Kandidaten), out string zone)

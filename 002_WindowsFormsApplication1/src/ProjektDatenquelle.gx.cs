@@ -19,8 +19,8 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Einfuhr und Ausfuhr eines Gebäudes auf der Gebäudeseite des Assistenten: die Importmaske
     /// (<see cref="GebaeudeImportzustand"/>) liest eine gbXML-Datei aus der Dateiwahl über
-    /// <see cref="GbxmlLeser"/>, der Katalogeditor legt das gewählte Gebäude mit seinen Räumen als
-    /// Zonen im Katalog an, und die Seite nimmt es ins Projekt auf. Die Ausfuhr schreibt die
+    /// <see cref="GbxmlLeser"/>, der Katalogeditor legt das gewählte Gebäude mit den Zonen seines
+    /// Zonenplans (ProjektDatenquelle.s17d.cs) im Katalog an, und die Seite nimmt es ins Projekt auf. Die Ausfuhr schreibt die
     /// Projektkopie mit ihren Zonen über <see cref="GbxmlSchreiber.Gebaeude"/>. IFC und die
     /// Projektdatei (.sqproj) liest der Kern nicht; sie werden mit ihrem Format abgewiesen. Nordrichtung,
     /// Projektdatei (als gbXML) und die Herkunft des aufgenommenen Gebäudes: ProjektDatenquelle.s16e1.cs.
@@ -52,6 +52,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeImportzustand.Zuordnen)] = (Func<GebaeudeZuordnungsanfrage, GebaeudeImportStand>)(a => Importstand(abbild!.Gebaeude[zusatz.Index = a.GebaeudeIndex]) with
                     {
                         Meldungen = EinfuhrFlaechenrichtungen(abbild, a.GebaeudeIndex), ProjektdateiMoeglich = abbild is GbxmlAbbild, Projektdatei = zusatz.Projektdatei,
+                        Zonierung = EinfuhrZonierung(abbild.Gebaeude[a.GebaeudeIndex], a.Planschritte),
                     }),
                     [nameof(GebaeudeImportzustand.NordrichtungDaten)] = (Func<GebaeudeNordrichtungDaten>)(() => EinfuhrNordrichtung(abbild, zusatz)!),
                     [nameof(GebaeudeImportzustand.NordrichtungSetzen)] = (Func<double?, CancellationToken, Task<GebaeudeLesestand>>)((grad, _) =>
@@ -62,6 +63,7 @@ namespace WindowsFormsApplication1
                         Task.FromResult(EinfuhrProjektdateiLesen(zusatz, abbild, pfad, index))),
                     [nameof(GebaeudeImportzustand.ProjektdateiEntfernen)] = (Action)(() => EinfuhrProjektdateiEntfernen(zusatz)),
                     [nameof(GebaeudeImportzustand.AufbauquelleWaehlen)] = (Func<string, GebaeudeProjektdateiDaten>)(s => EinfuhrAufbauquelleWaehlen(zusatz, s)!),
+                    [nameof(GebaeudeImportzustand.EinzonenprofilWaehlen)] = (Action<bool>)(setzen => zusatz.EinzonenprofilSetzen = setzen),
                     [nameof(GebaeudeImportzustand.Uebernehmen)] = (Func<GebaeudeImportErgebnis, Task<string>>)(_ => Task.FromResult<string>(null!)),
                 },
                 Vorbelegen = e => vorbelegt = abbild?.Gebaeude.ElementAtOrDefault(e.GebaeudeIndex) is not { } g ? null : new Dictionary<string, object>
@@ -77,17 +79,15 @@ namespace WindowsFormsApplication1
                     }),
                     [nameof(GebaeudeKatalogDialog.Zonen)] = new GebaeudeZonenweg
                     {
-                        Zonen = g.Raeume.Select(r => Zonensatz(new ZoneModel
-                        {
-                            Bezeichner = r.Name, Nutzflaeche = r.FlaecheM2, Volumen = r.VolumenM3, Raumhoehe = r.RechenhoeheM,
-                        }, new Dictionary<int, (string, double?)>())).ToList(),
+                        Zonen = EinfuhrZonen(g, zusatz.Planschritte = e.Planschritte, out Func<int, string?> planschluessel),
                         Katalog = true,
                         Speichern = KatalogZonenweg("").Speichern,
                     },
+                    [nameof(GebaeudeKatalogDialog.ImportZonenschluessel)] = planschluessel,
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 },
                 EditorGaben = () => vorbelegt,
-                Aufnehmen = () => gespeichert == null ? null : EinfuhrHerkunftSchreiben(KatalogsatzHinzufuegen(idProjekt)(gespeichert), abbild, zusatz),
+                Aufnehmen = () => gespeichert == null ? null : EinfuhrEinzonenprofil(EinfuhrHerkunftSchreiben(KatalogsatzHinzufuegen(idProjekt)(gespeichert), abbild, zusatz), zusatz),
             };
         }
 

@@ -22,7 +22,7 @@ namespace WindowsFormsApplication1
         private const string PROJEKTDATEI_FILTER = "Projektdatei (*.sqproj;*.xml;*.gbxml)|*.sqproj;*.xml;*.gbxml";
 
         /// <summary>Was eine Einfuhr neben dem gelesenen Abbild hält: Pfad und Gebäude der Wahl und die Projektdatei.</summary>
-        private sealed class Einfuhrzusatz
+        private sealed partial class Einfuhrzusatz
         {
             /// <summary>Der Pfad der gelesenen Datei.</summary>
             public string? Pfad;
@@ -126,6 +126,7 @@ namespace WindowsFormsApplication1
                             OhneGegenstueck = frei.Count,
                             RaeumeOhneTreffer = frei.Select(x => x.Name).ToList(),
                             Zonen = gegen.Raeume.Count,
+                            Einzonenvorschlag = EinfuhrEinzonenvorschlag(zusatz, gegen),
                             Standpruefung = pruefung,
                             AufbauquelleOffen = pruefung.Angeschlagen,
                         };
@@ -155,6 +156,7 @@ namespace WindowsFormsApplication1
             zusatz.Gegen = null;
             zusatz.Projektdatei = null;
             zusatz.Aufbauquelle = null;
+            zusatz.Einzonenprofil = null;
         }
 
         /// <summary>
@@ -203,7 +205,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Hält nach der Aufnahme am Projektgebäude fest, woher es stammt: den Quellsatz der Datei mit
-        /// der Herkunft des Nordwinkels, je Raum die Zone gleichen Namens und die Flächen der Datei mit
+        /// der Herkunft des Nordwinkels, je Raum die Zone seiner Planzone und die Flächen der Datei mit
         /// ihrer Himmelsrichtung nach dem geltenden Nordwinkel. Gibt die Zeile unverändert weiter.
         /// </summary>
         private static GebaeudeProjektZeile? EinfuhrHerkunftSchreiben(GebaeudeProjektZeile? zeile, GebaeudeAbbild? abbild, Einfuhrzusatz zusatz)
@@ -211,8 +213,9 @@ namespace WindowsFormsApplication1
             if (zeile == null || zeile.IdZ <= 0 || abbild?.Gebaeude.ElementAtOrDefault(zusatz.Index) is not { } g || !ImportzuordnungSchema.Vollstaendig()) return zeile;
             var datei = new FileInfo(zusatz.Pfad ?? "");
             var zonen = GebaeudeZonenweg(zeile.IdZ).Zonen.GroupBy(z => z.Bezeichner ?? "").ToDictionary(z => z.Key, z => z.First().Id);
-            var zuordnungen = g.Raeume.Where(r => zonen.ContainsKey(r.Name ?? ""))
-                .Select(r => new GebaeudeQuellzuordnung("Space", r.Kennung, ImportZiel.Zone, zonen[r.Name ?? ""])).ToList();
+            var raumzonen = EinfuhrRaumzonen(g, zusatz.Planschritte);
+            var zuordnungen = g.Raeume.Where(r => zonen.ContainsKey(raumzonen.GetValueOrDefault(r.Kennung, "")))
+                .Select(r => new GebaeudeQuellzuordnung("Space", r.Kennung, ImportZiel.Zone, zonen[raumzonen[r.Kennung]])).ToList();
             Bauteilflaechensatz flaechen = GebaeudeBauteilflaechen.Bilden(g, abbild.NordwinkelWirksamGrad ?? 0d, Array.Empty<Raumgrundriss>());
             // Gelten die Aufbauten der Projektdatei, trägt jede Fläche mit Gegenstück dessen Aufbau.
             if (zusatz.Aufbauquelle == Aufbauquellenwahl.PROJEKTDATEI && zusatz.Gegen is { } gegen)
