@@ -98,13 +98,14 @@ public sealed partial class GebaeudeArbeitsstand
     /// <summary>
     /// Der Stand der Zonen zum Prüfen und Sichern, als Kopien: für den Katalog
     /// (<paramref name="katalog"/>) und nach <see cref="ZonenAlsNeu"/> alle Zonen, sonst die seit
-    /// dem Laden oder Sichern geänderten und neuen; die Luftströme immer alle.
+    /// dem Laden oder Sichern geänderten und neuen (auch geladene mit ungespeicherter Nummer 0 oder
+    /// darunter, wie die Zonen eines Importplans); die Luftströme immer alle.
     /// </summary>
     public ZonenstandDaten Zonenstand(bool katalog)
     {
         IEnumerable<ZoneDaten> zonen = Zonen;
         if (!katalog && !_zonenAlsNeu)
-            zonen = Zonen.Where(z => z.Id == 0
+            zonen = Zonen.Where(z => z.Id <= 0
                 || _zonenBasis.FirstOrDefault(b => b.Id == z.Id) is not { } basis
                 || !z.GleicheWerte(basis));
         return new ZonenstandDaten(zonen.Select(z => z.Kopie()).ToList(),

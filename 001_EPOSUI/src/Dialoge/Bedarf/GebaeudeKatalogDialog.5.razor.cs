@@ -387,9 +387,9 @@ namespace EPOS.UI.Dialoge.Bedarf
         /// </summary>
         private bool ZonenSchreiben(bool alleLuft = false)
         {
-            // Zones with Id 0 have never been saved. On the plan import path they must be written
+            // Zones with Id 0 or below have never been saved. On the plan import path they must be written
             // even when nothing counts as changed, or the created components would have no zones.
-            var bauteileErstellt = ImportPlanweg && _arbeit.Zonen.Any(z => z.Id == 0);
+            var bauteileErstellt = ImportPlanweg && _arbeit.Zonen.Any(z => z.Id <= 0);
             if (!_arbeit.ZonenGeaendert && !bauteileErstellt)
                 return true;
             if (Zonen?.Speichern == null)
@@ -406,7 +406,7 @@ namespace EPOS.UI.Dialoge.Bedarf
                         katalogSchreiben
                             ? string.IsNullOrEmpty(_stand.Name) ? null : _stand.Name
                             : string.IsNullOrEmpty(Projektname) ? null : Projektname,
-                        ImportPlanweg && _arbeit.Zonen.Any(z => z.Id == 0),
+                        ImportPlanweg && _arbeit.Zonen.Any(z => z.Id <= 0),
                         katalogSchreiben,
                         alleLuft,
                         _ursprungsname);
