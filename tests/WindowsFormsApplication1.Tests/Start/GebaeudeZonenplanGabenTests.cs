@@ -32,6 +32,7 @@ public class GebaeudeZonenplanGabenTests
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Zonen')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Raumnutzungsprofil\" (\"ID\", \"Nummer\", \"Bezeichner\", \"Heiz_Soll\") VALUES "
             + "(1, '1', 'Einzelbüro', 21), (2, '20', 'Lager, Technik, Archiv', 12), (3, '3', 'Großraumbüro', 21)");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Raumnutzungsprofil\" SET \"Personen_Flaeche\" = 10 WHERE \"ID\" = 3");
         string ordner = Directory.CreateTempSubdirectory("zonenplan-").FullName;
         File.WriteAllText(Path.Combine(ordner, "buero.xml"), gbxml);
         var weg = ((Func<GebaeudeImportweg?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ImportGaben)])()!;
@@ -76,5 +77,31 @@ public class GebaeudeZonenplanGabenTests
         Assert.Equal("r1 Bueros;r2 Bueros;r3 Archiv", DataRepository.ExecuteScalar(
             "SELECT group_concat(q.\"Quellkennung\" || ' ' || z.\"Bezeichner\", ';') FROM (SELECT * FROM \"Tab_Importzuordnung\" ORDER BY \"Quellkennung\") q "
             + "JOIN \"Tab_Zone\" z ON z.\"ID\" = q.\"ID_Zone\""));
+    }
+
+    [Fact]
+    public async Task Projektdatei_schlaegt_das_Profil_der_einen_Zone_vor_und_die_Aufnahme_setzt_es_mit_seinem_Kalender()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        // Eine Zone, deren Räume weder Raumtyp noch sprechenden Namen tragen: die Datei selbst nennt kein Profil.
+        string eins = GBXML.Replace(" spaceType=\"OfficeEnclosed\"", "").Replace(" zoneIdRef=\"z2\" spaceType=\"ActiveStorage\"", " zoneIdRef=\"z1\"")
+            .Replace(">Buero 1<", ">Raum 1<").Replace(">Buero 2<", ">Raum 2<").Replace(">Lager<", ">Raum 3<");
+        var (weg, ordner) = await Gelesen(eins);
+        // In der Projektdatei sind Büro 2 und Lager (65 von 85 m²) Großraumbüro; Büro 1 trägt nur seinen Namen.
+        File.WriteAllText(Path.Combine(ordner, "projekt.xml"), GBXML.Replace("id=\"r1\" zoneIdRef=\"z1\" spaceType=\"OfficeEnclosed\"", "id=\"r1\" zoneIdRef=\"z1\"")
+            .Replace("id=\"r2\" zoneIdRef=\"z1\" spaceType=\"OfficeEnclosed\"", "id=\"r2\" zoneIdRef=\"z1\" spaceType=\"OfficeOpenPlan\"").Replace("ActiveStorage", "OfficeOpenPlan"));
+        GebaeudeProjektdateiDaten sq = await ((Func<string, int, CancellationToken, Task<GebaeudeProjektdateiDaten>>)weg.Gaben![nameof(GebaeudeImportzustand.ProjektdateiLesen)])(
+            Path.Combine(ordner, "projekt.xml"), 0, CancellationToken.None);
+        Assert.Equal("Großraumbüro", sq.Einzonenvorschlag);
+
+        ((Action<bool>)weg.Gaben[nameof(GebaeudeImportzustand.EinzonenprofilWaehlen)])(true);
+        GebaeudeProjektZeile zeile = Aufnehmen(weg, weg.Vorbelegen(Ergebnis("Buero Sued", null))!);
+
+        // 85 m² / 10 m² je Person × 70 W = 595 W; der Heizsollwert des Profils kommt als Kalender an die Zone.
+        Assert.Equal("Bueros|#3|21.0|595.0", DataRepository.ExecuteScalar(
+            "SELECT z.\"Bezeichner\" || '|' || z.\"Nutzungsprofil\" || '|' || h.\"Wert\" || '|' || p.\"Nennwert\" FROM \"Tab_Zone\" z "
+            + "JOIN \"Tab_Konditionierungskalender\" h ON h.\"ID_Zone\" = z.\"ID\" AND h.\"Groesse\" = 'HEIZSOLL' "
+            + $"JOIN \"Tab_Konditionierungskalender\" p ON p.\"ID_Zone\" = z.\"ID\" AND p.\"Groesse\" = 'PERSONEN' WHERE z.\"ID_Gebaeude\" = {zeile.IdZ}"));
     }
 }
