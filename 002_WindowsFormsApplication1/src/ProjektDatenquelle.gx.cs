@@ -79,7 +79,7 @@ namespace WindowsFormsApplication1
                     }),
                     [nameof(GebaeudeKatalogDialog.Zonen)] = new GebaeudeZonenweg
                     {
-                        Zonen = EinfuhrZonen(g, zusatz.Planschritte = e.Planschritte, out Func<int, string?> planschluessel),
+                        Zonen = EinfuhrZonen(g, EinfuhrErgebnisMerken(zusatz, e), out Func<int, string?> planschluessel),
                         Katalog = true,
                         Speichern = KatalogZonenweg("").Speichern,
                     },
@@ -87,7 +87,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 },
                 EditorGaben = () => vorbelegt,
-                Aufnehmen = () => gespeichert == null ? null : EinfuhrEinzonenprofil(EinfuhrHerkunftSchreiben(KatalogsatzHinzufuegen(idProjekt)(gespeichert), abbild, zusatz), zusatz),
+                Aufnehmen = () => gespeichert == null ? null : EinfuhrEinzonenprofil(EinfuhrHerkunftSchreiben(KatalogsatzHinzufuegen(idProjekt)(gespeichert), abbild, zusatz), abbild, zusatz),
             };
         }
 

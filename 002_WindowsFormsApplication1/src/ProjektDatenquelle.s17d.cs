@@ -26,6 +26,8 @@ namespace WindowsFormsApplication1
             public bool EinzonenprofilSetzen = true;
             /// <summary>Die Planschritte des zuletzt gemeldeten Ergebnisses.</summary>
             public IReadOnlyList<GebaeudePlanschritt>? Planschritte;
+            /// <summary>Ob das zuletzt gemeldete Ergebnis die Bauteile als eigene Zone nimmt.</summary>
+            public bool AlsZone;
         }
 
         /// <summary>
@@ -112,6 +114,13 @@ namespace WindowsFormsApplication1
             return (plan, plan.Zonen.Select(z => -1 - alle.IndexOf(z.Schluessel)).ToList());
         }
 
+        /// <summary>Merkt, was die Aufnahme vom gemeldeten Ergebnis braucht (Planschritte, „als Zone“); gibt die Planschritte.</summary>
+        private static IReadOnlyList<GebaeudePlanschritt>? EinfuhrErgebnisMerken(Einfuhrzusatz zusatz, GebaeudeImportErgebnis e)
+        {
+            zusatz.AlsZone = e.AlsZone;
+            return zusatz.Planschritte = e.Planschritte;
+        }
+
         /// <summary>Die Zonierung der Maske: der Plan nach den Schritten der Anfrage.</summary>
         private static GebaeudeZonierungDaten EinfuhrZonierung(AbbildGebaeude g, IReadOnlyList<GebaeudePlanschritt>? schritte)
         {
@@ -159,11 +168,13 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Setzt nach der Aufnahme das vorgeschlagene Profil der Projektdatei auf jede Zone des neuen
         /// Projektgebäudes, die noch keines trägt (<see cref="ZonenplanCtrl.ProjektdateiUebernehmen"/>),
-        /// wenn der Haken gesetzt ist. Gibt die Zeile unverändert weiter.
+        /// wenn der Haken gesetzt ist und die Maske den Vorschlag zeigt (eine Zone im Plan, oder die
+        /// Bauteile nicht als eigene Zone). Gibt die Zeile unverändert weiter.
         /// </summary>
-        private static GebaeudeProjektZeile? EinfuhrEinzonenprofil(GebaeudeProjektZeile? zeile, Einfuhrzusatz zusatz)
+        private static GebaeudeProjektZeile? EinfuhrEinzonenprofil(GebaeudeProjektZeile? zeile, GebaeudeAbbild? abbild, Einfuhrzusatz zusatz)
         {
-            if (zeile is { IdZ: > 0 } && zusatz.EinzonenprofilSetzen && zusatz.Projektdatei is { Gelesen: true } && zusatz.Einzonenprofil is { } profil)
+            if (zeile is { IdZ: > 0 } && zusatz.EinzonenprofilSetzen && zusatz.Projektdatei is { Gelesen: true } && zusatz.Einzonenprofil is { } profil
+                && (!zusatz.AlsZone || abbild?.Gebaeude.ElementAtOrDefault(zusatz.Index) is { } g && EinfuhrZonenplan(g, zusatz.Planschritte).Plan.Zonen.Count == 1))
                 ZonenplanCtrl.ProjektdateiUebernehmen(zeile.IdZ, null, null, profil, null, null, null, false);
             return zeile;
         }
