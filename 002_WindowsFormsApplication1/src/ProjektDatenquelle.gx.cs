@@ -87,7 +87,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 },
                 EditorGaben = () => vorbelegt,
-                Aufnehmen = () => gespeichert == null ? null : EinfuhrEinzonenprofil(EinfuhrHerkunftSchreiben(KatalogsatzHinzufuegen(idProjekt)(gespeichert), abbild, zusatz), abbild, zusatz),
+                Aufnehmen = () => gespeichert == null ? null : EinfuhrEinzonenprofil(EinfuhrZonenprofile(EinfuhrHerkunftSchreiben(KatalogsatzHinzufuegen(idProjekt)(gespeichert), abbild, zusatz)), abbild, zusatz),
             };
         }
 

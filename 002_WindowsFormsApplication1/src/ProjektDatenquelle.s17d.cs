@@ -10,8 +10,9 @@ namespace WindowsFormsApplication1
     /// Zonenplan und Nutzung des Gebäudeimports (<see cref="GebaeudeEinfuhr"/>): die Zonen der gbXML-Datei
     /// (<c>zoneIdRef</c> der Räume; ein Raum ohne Zone ist seine eigene) bilden den Plan, auf den die
     /// Planschritte der Maske und des Katalogeditors gespielt werden; aus ihm entstehen die Zonen des
-    /// Editors, jede mit dem Schlüssel ihrer Planzone. Die Projektdatei schlägt das Profil der einen Zone
-    /// aus der mehrheitlichen Nutzung ihrer Räume vor, das die Aufnahme setzt, solange es gewählt ist.
+    /// Editors, jede mit dem Schlüssel ihrer Planzone; die Aufnahme übernimmt ihre Profile mit den Kalendern.
+    /// Die Projektdatei schlägt das Profil der einen Zone aus der mehrheitlichen Nutzung ihrer Räume vor,
+    /// das die Aufnahme setzt, solange es gewählt ist.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -176,6 +177,21 @@ namespace WindowsFormsApplication1
             if (zeile is { IdZ: > 0 } && zusatz.EinzonenprofilSetzen && zusatz.Projektdatei is { Gelesen: true } && zusatz.Einzonenprofil is { } profil
                 && (!zusatz.AlsZone || abbild?.Gebaeude.ElementAtOrDefault(zusatz.Index) is { } g && EinfuhrZonenplan(g, zusatz.Planschritte).Plan.Zonen.Count == 1))
                 ZonenplanCtrl.ProjektdateiUebernehmen(zeile.IdZ, null, null, profil, null, null, null, false);
+            return zeile;
+        }
+
+        /// <summary>
+        /// Übernimmt nach der Aufnahme das Profil jeder Zone des neuen Projektgebäudes, das der Katalog
+        /// führt (aus dem Plan oder der Wahl im Editor), mit seinen Kalendern
+        /// (<see cref="ZonenplanCtrl.NutzungUebernehmen"/>; vorhandene Kalender bleiben). Gibt die Zeile weiter.
+        /// </summary>
+        private static GebaeudeProjektZeile? EinfuhrZonenprofile(GebaeudeProjektZeile? zeile)
+        {
+            if (zeile is not { IdZ: > 0 }) return zeile;
+            Raumnutzungsvorbelegung v = Raumnutzungsvorbelegung.Lesen();
+            foreach (ZoneDaten z in GebaeudeZonenweg(zeile.IdZ).Zonen)
+                if (v.AusText(z.Nutzungsprofil) is { NichtImKatalog: false } profil)
+                    ZonenplanCtrl.NutzungUebernehmen(zeile.IdZ, z.Id, profil, z.Nutzflaeche, z.Raumhoehe, false, null, false);
             return zeile;
         }
     }

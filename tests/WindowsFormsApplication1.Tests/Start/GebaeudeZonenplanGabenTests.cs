@@ -7,7 +7,7 @@ namespace WindowsFormsApplication1.Tests;
 /// <summary>
 /// Zonenplan und Nutzung des Gebäudeimports durch die Gaben der Gebäudeseite: die Zonen einer gbXML-Datei
 /// werden die Zonen des Katalogeditors, jede unter dem Schlüssel ihrer Planzone; Planschritte des Editors
-/// (Profil, Umbenennen) kommen in den Zonen an und mit ihnen in die Datenbank. Die Projektdatei schlägt das
+/// (Profil, Umbenennen) kommen in den Zonen an und mit ihnen, die Profile samt Kalender, in die Datenbank. Die Projektdatei schlägt das
 /// Profil der einen Zone vor, das die Aufnahme setzt, solange der Haken steht.
 /// </summary>
 [Collection("Datenbank")]
@@ -71,9 +71,11 @@ public class GebaeudeZonenplanGabenTests
         editor = weg.Vorbelegen(Ergebnis("Buero Sued", [new("PROFIL", ["r3"], nutzung: "#3"), new("UMBENENNEN", zone: "z2", name: "Archiv")]))!;
         GebaeudeProjektZeile zeile = Aufnehmen(weg, editor);
 
-        Assert.Equal("Bueros|45.0|135.0|1|Einzelbüro;Archiv|40.0|160.0|0|Großraumbüro", DataRepository.ExecuteScalar(
-            "SELECT group_concat(\"Bezeichner\" || '|' || \"Nutzflaeche\" || '|' || \"Volumen\" || '|' || \"IstBeheizt\" || '|' || \"Nutzungsprofil\", ';') "
-            + $"FROM (SELECT * FROM \"Tab_Zone\" WHERE \"ID_Gebaeude\" = {zeile.IdZ} ORDER BY \"ID\")"));
+        // Das Profil jeder Zone kommt mit seinem Kalender an: Heizsoll 21 °C (Einzelbüro, Großraumbüro).
+        Assert.Equal("Bueros|45.0|135.0|1|#1|21.0;Archiv|40.0|160.0|0|#3|21.0", DataRepository.ExecuteScalar(
+            "SELECT group_concat(\"Bezeichner\" || '|' || \"Nutzflaeche\" || '|' || \"Volumen\" || '|' || \"IstBeheizt\" || '|' || \"Nutzungsprofil\" || '|' || "
+            + "(SELECT k.\"Wert\" FROM \"Tab_Konditionierungskalender\" k WHERE k.\"ID_Zone\" = z.\"ID\" AND k.\"Groesse\" = 'HEIZSOLL'), ';') "
+            + $"FROM (SELECT * FROM \"Tab_Zone\" WHERE \"ID_Gebaeude\" = {zeile.IdZ} ORDER BY \"ID\") z"));
         Assert.Equal("r1 Bueros;r2 Bueros;r3 Archiv", DataRepository.ExecuteScalar(
             "SELECT group_concat(q.\"Quellkennung\" || ' ' || z.\"Bezeichner\", ';') FROM (SELECT * FROM \"Tab_Importzuordnung\" ORDER BY \"Quellkennung\") q "
             + "JOIN \"Tab_Zone\" z ON z.\"ID\" = q.\"ID_Zone\""));
