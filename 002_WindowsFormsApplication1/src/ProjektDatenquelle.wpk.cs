@@ -84,6 +84,7 @@ namespace WindowsFormsApplication1
                     [nameof(WaermepumpeStammDialog.Bilder)] = (Func<int, bool, KennlinienBilder>)((id, kuehlung) => WaermepumpenBilder(id, kuehlung)),
                     [nameof(WaermepumpeStammDialog.KennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
                         WaermepumpenKennlinienAbgleichen(KENNLINIEN_STAMM, id, 0, stand)),
+                    [nameof(WaermepumpeStammDialog.R744Gaben)] = WaermepumpeR744KatalogGaben()!,
                 }),
                 [nameof(WaermepumpenDialog.KatalogKennlinien)] = (Func<int, IReadOnlyList<KennlinienZeile>?>)(id => WaermepumpenKennlinien(KENNLINIEN_STAMM, id, 0)),
                 [nameof(WaermepumpenDialog.KatalogKennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
@@ -100,8 +101,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Der Satz <paramref name="id"/> aus <c>Tab_WP</c> (nur die Kopie des Projekts
-        /// <paramref name="idProjekt"/>) oder <c>Tab_WP_STAMM</c> (mit seinem Schreibschutz);
-        /// <c>null</c>, wenn es ihn nicht gibt.
+        /// <paramref name="idProjekt"/>) oder <c>Tab_WP_STAMM</c> (mit seinem Schreibschutz),
+        /// mit seinen R744-Werten; <c>null</c>, wenn es ihn nicht gibt.
         /// </summary>
         private static WaermepumpeStammDaten? WaermepumpenSatz(string tabelle, int id, int idProjekt)
         {
@@ -130,13 +131,14 @@ namespace WindowsFormsApplication1
                 TaktverlustfaktorCd = Zahl(r[12]),
                 Kaeltemittel = Text(r[13]),
                 NurLesen = Ganz(r[14]) != 0,
+                R744 = WaermepumpeR744Werte(WaermepumpeR744Ctrl.Laden(Ganz(r[0]), stamm)),
             };
         }
 
         /// <summary>
         /// Schreibt einen Katalogsatz nach <c>Tab_WP_STAMM</c>: ein vorhandener Satz (Id) wird
-        /// geändert, sonst neu angelegt. Ohne Namen, mit dem Namen eines anderen Satzes oder auf
-        /// einen schreibgeschützten Satz wird nichts geschrieben.
+        /// geändert, sonst neu angelegt, mit seinen R744-Werten. Ohne Namen, mit dem Namen eines anderen
+        /// Satzes, mit ungültigen R744-Werten oder auf einen schreibgeschützten Satz wird nichts geschrieben.
         /// </summary>
         private static KatalogSpeicherErgebnis WaermepumpenKatalogSpeichern(WaermepumpeStammDaten satz)
         {
@@ -157,6 +159,7 @@ namespace WindowsFormsApplication1
             };
             const string SPALTEN = "\"Bezeichner\", \"Firma\", \"Beschreibung\", \"Typ\", \"Regelung\", \"Aufstellung\", \"Baujahr\", \"Nennleistung\", "
                 + "\"Heizstab\", \"Kuehlleistung\", \"Mindestleistung_kW\", \"Taktverlustfaktor_Cd\", \"Kaeltemittel\"";
+            if (WaermepumpeR744Fehler(satz) is string r744) return new KatalogSpeicherErgebnis(false, r744, name);
             using DbVorgang v = DataRepository.Vorgang();
             if (satz.Id > 0)
             {
@@ -166,6 +169,7 @@ namespace WindowsFormsApplication1
             }
             else
                 satz.Id = v.EinfuegenUndId("INSERT INTO \"Tab_WP_STAMM\" (" + SPALTEN + ") VALUES (" + string.Join(", ", werte.Select(_ => "?")) + ")", werte.ToArray());
+            WaermepumpeR744Schreiben(v, satz);
             v.Commit();
             return new KatalogSpeicherErgebnis(true, "", name);
         }
