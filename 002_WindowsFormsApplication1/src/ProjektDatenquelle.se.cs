@@ -98,11 +98,13 @@ namespace WindowsFormsApplication1
             var kessel = e.Heizkessel?.Module ?? new List<ErgebnisHeizkesselModulModel>();
             double wpWaerme = wp.Sum(m => m.Waermeproduktion), wpStrom = wp.Sum(m => m.Stromverbrauch), stab = wp.Sum(m => m.Heizstab);
             double kesselWaerme = kessel.Sum(m => m.Waermeproduktion), bhkwWaerme = e.BHKW?.Waermeproduktion ?? 0;
+            // Die Nachladung der Puffer ist Wärme der Wärmepumpe, gedeckt hat sie erst der Puffer.
+            double wpGedeckt = wpWaerme + stab - BoosterladungMwh(e);
             // Die Stufen in Deckungsfolge mit ihrer gedeckten Wärme; der Eingang einer Stufe ist
             // ihre Deckung, die der Stufen hinter ihr und der Rest.
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
             var stufen = Deckungsfolge.Ordnen(new List<(string Schluessel, double Mwh)>
-                { ("WAERMEPUMPE", wpWaerme + stab), ("HEIZKESSEL", kesselWaerme), ("BHKW_WAERME", bhkwWaerme) },
+                { ("WAERMEPUMPE", wpGedeckt), ("HEIZKESSEL", kesselWaerme), ("BHKW_WAERME", bhkwWaerme) },
                 s => s.Schluessel, Deckungsfolge.Waerme(kaskade));
             double Eingang(string schluessel) =>
                 rest + stufen.SkipWhile(s => s.Schluessel != schluessel).Sum(s => s.Mwh);
@@ -133,9 +135,9 @@ namespace WindowsFormsApplication1
                 d.Waermepumpe = new SimulationErgebnisCtrl.WaermepumpeErgebnis
                 {
                     StufeneingangMwh = eingang,
-                    GedecktMwh = wpWaerme + stab,
-                    RestwaermeMwh = eingang - wpWaerme - stab,
-                    DeckungProzent = SimulationRunner.DeckungProzent(wpWaerme + stab, eingang),
+                    GedecktMwh = wpGedeckt,
+                    RestwaermeMwh = eingang - wpGedeckt,
+                    DeckungProzent = SimulationRunner.DeckungProzent(wpGedeckt, eingang),
                     WaermeproduktionMwh = wpWaerme,
                     HeizstabWaermeproduktionMwh = stab,
                     StromverbrauchMwh = wpStrom,

@@ -49,7 +49,7 @@ namespace WindowsFormsApplication1
                 DirektMwh = direkt,
                 PufferladungMwh = ladung,
                 AusPufferMwh = aus,
-                PufferRestMwh = ladung - aus,
+                PufferRestMwh = ladung + BoosterladungMwh(e) - aus,
                 AnSenkenMwh = anSenken,
                 RestwaermeMwh = bedarf - anSenken,
                 DeckungBekannt = bedarf > 0,

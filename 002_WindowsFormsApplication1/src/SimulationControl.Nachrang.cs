@@ -23,6 +23,15 @@ namespace WindowsFormsApplication1
             public double[] NachrangAussen;
         }
 
+        internal sealed partial class Laufanlage
+        {
+            /// <summary>
+            /// Die Wärme je Stunde, mit der die Wärmepumpe einen Puffer nachlud [kWh]: sie ist Teil
+            /// ihrer <see cref="Waerme"/> (Erzeugung), deckt aber erst mit der Entladung des Puffers.
+            /// </summary>
+            public double[] Pufferladung = new double[STUNDEN_JAHR];
+        }
+
         /// <summary>
         /// Der Lesepunkt der Booster-Wärmepumpe aus dem Einstellungssatz
         /// (<c>Tab_Einstellungen.Booster_Lesepunkt</c>, Schritt 393): <see cref="LESEPUNKT_DAVOR"/>
@@ -78,7 +87,7 @@ namespace WindowsFormsApplication1
                     if (!(frei > 0)) continue;
                     double geladen = p.Laden(Math.Min(menge, frei), h);
                     if (!(geladen > 0)) break;
-                    a.Decken(h, geladen, aussen);
+                    a.Pufferladung[h] += a.Decken(h, geladen, aussen);
                     menge -= geladen;
                 }
                 if (!(menge > 0) || Rechenrand.SchwelleErreicht(p.SOC, p.Q_max * p.SchwelleAusNachrang)) p.LaedtGerade = false;

@@ -69,7 +69,7 @@ namespace WindowsFormsApplication1
                     if (heiztag[Math.Min(h / 24, tage - 1)]) anHeiztagen++;
                 }
                 r.Starts.Add((erzeuger[i].Bezeichner, i == 0, imJahr, anHeiztagen));
-                if (i == 0 && bedarf > 0) r.Deckung = w.Sum() / bedarf;
+                if (i == 0 && bedarf > 0) r.Deckung = (w.Sum() - erzeuger[i].Pufferladung.Sum()) / bedarf;
             }
             SimulationPufferspeicher p = e.Solar?.Puffer.FirstOrDefault(x => x.ID_Pufferspeicher == idPuffer);
             if (p != null && p.Q_max > 0)

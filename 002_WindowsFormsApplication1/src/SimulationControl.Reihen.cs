@@ -41,6 +41,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Schreibt die Stundenreihen des Laufs: den Wärmebedarf je Kanal, je Erzeuger seine Wärme
+        /// an den Bedarf (ohne die Nachladung der Puffer, <see cref="Laufanlage.Pufferladung"/>)
         /// und seinen Strom, den ungedeckten Rest, den Energiebezug der Wärmeerzeuger je
         /// Brennstoff (Brennstoff von Kessel und BHKW, Strom von Wärmepumpe, Heizstab und
         /// Elektrokessel), die Solarthermie mit ihren Puffern (<see cref="SolarReihenSchreiben"/>),
@@ -56,7 +57,7 @@ namespace WindowsFormsApplication1
                     ? a.Bezeichner + " – " + Simulationsbilder.Erzeugername(a.Schluessel, Simulationsbildsprache.Anzeige)
                     : a.Bezeichner;
                 string schluessel = a.Schluessel + ":" + a.IdAnlage;
-                ReiheSchreiben(v, id, REIHE_ERZEUGER + schluessel, name, a.Waerme);
+                ReiheSchreiben(v, id, REIHE_ERZEUGER + schluessel, name, a.Waerme.Select((w, h) => w - a.Pufferladung[h]).ToArray());
                 if (a.Schluessel == "BHKW_WAERME") continue;
                 ReiheSchreiben(v, id, REIHE_ERZEUGERSTROM + schluessel, name, a.Strom);
                 Addieren(bezug, KesselBereitschaft.BRENNSTOFF_STROM, a.Strom);
