@@ -35,7 +35,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Der Lesepunkt der Booster-Wärmepumpe aus dem Einstellungssatz
         /// (<c>Tab_Einstellungen.Booster_Lesepunkt</c>, Schritt 393): <see cref="LESEPUNKT_DAVOR"/>
-        /// oder <see cref="LESEPUNKT_DANACH"/>; <c>null</c> ohne Angabe (kein Booster).
+        /// oder <see cref="LESEPUNKT_DANACH"/>; ohne Angabe „Davor“, die Vorgabe der Konfiguration
+        /// (<see cref="Kaskadenkontext.BoosterLesepunkt"/>); <c>null</c> ohne die Spalte (kein Booster).
         /// </summary>
         internal static string BoosterLesepunktLesen(int idProjekt)
         {
@@ -43,7 +44,7 @@ namespace WindowsFormsApplication1
             string wert = StilleDb.Text(StilleDb.Scalar(
                 "SELECT \"Booster_Lesepunkt\" FROM \"Tab_Einstellungen\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1",
                 new DbParam("@p", idProjekt)))?.Trim();
-            return wert == LESEPUNKT_DAVOR || wert == LESEPUNKT_DANACH ? wert : null;
+            return wert == LESEPUNKT_DANACH ? wert : LESEPUNKT_DAVOR;
         }
 
         /// <summary>

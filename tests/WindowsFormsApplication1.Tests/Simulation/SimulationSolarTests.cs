@@ -104,7 +104,10 @@ public class SimulationSolarTests
 
         var puffer = Assert.Single(d.Waermepumpe.Puffer);
         Assert.Equal(11.6, puffer.KapazitaetKwh, 9);
-        Nahe(st.PufferladungMwh, puffer.LadungKwh / 1000);
+        // Die WP lädt den Puffer nach („Davor“ ohne Angabe): ihre Wärme über dem Gedeckten ist seine übrige Ladung.
+        double booster = d.Waermepumpe.WaermeproduktionMwh + d.Waermepumpe.HeizstabWaermeproduktionMwh - d.Waermepumpe.GedecktMwh;
+        Assert.True(booster > 0);
+        Nahe(st.PufferladungMwh + booster, puffer.LadungKwh / 1000);
         Nahe(st.AusPufferMwh, puffer.EntladungKwh / 1000);
         Assert.Equal(puffer.LadungKwh, puffer.EntladungKwh + puffer.VerlusteKwh + puffer.FuellstandEndeProzent / 100 * 11.6, 6);
     }
@@ -132,10 +135,13 @@ public class SimulationSolarTests
         Assert.Equal(1.0, s.AusPuffer[14], 9);
         Assert.InRange(p.TwsGesperrtStunden, 2, 8759);
 
+        // Im Lauf lädt die WP ihn nach (Booster „Davor“ ohne Angabe): er ist seltener gesperrt.
+        var lauf = SimulationControl.Laufen(1, null, CancellationToken.None).Solar.Puffer.Single();
+        Assert.InRange(lauf.TwsGesperrtStunden, 1, p.TwsGesperrtStunden - 1);
         new SimulationControl().Rechnen(1, null, CancellationToken.None);
         var zeile = Assert.Single(ProjektDatenquelle.ErgebnisDatenLaden(1).Waermepumpe.Puffer);
-        Assert.Equal(p.TwsGesperrtStunden, zeile.TwsSperrstunden);
-        Assert.Equal(p.TwsGesperrtKwh, zeile.TwsSperrenergieKwh!.Value, 6);
+        Assert.Equal(lauf.TwsGesperrtStunden, zeile.TwsSperrstunden);
+        Assert.Equal(lauf.TwsGesperrtKwh, zeile.TwsSperrenergieKwh!.Value, 6);
     }
 
     [Fact]

@@ -34,9 +34,9 @@ public class BoosterLesepunktGabenTests
         ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
         var konfig = Konfiguration(ctx);
         Assert.True(konfig.Instance.Stand.BoosterSichtbar && konfig.Instance.Stand.BoosterDavor);
-        // Ohne Angabe kein Booster: der Puffer lädt nur aus dem Solarüberschuss (23,2 − 21 kWh um 11 Uhr).
-        var ohne = SimulationControl.Laufen(1, null, CancellationToken.None);
-        Assert.Equal(2.2, ohne.Solar.Puffer.Single().Ladung_stuendlich[11], 9);
+        // Ohne Angabe rechnet der Lauf, wie die Konfiguration zeigt („Davor“): vom Stundenanfang liest die WP
+        // den leeren Puffer und lädt ihn bis zur Kapazität.
+        Assert.Equal(11.6, SimulationControl.Laufen(1, null, CancellationToken.None).Solar.Puffer.Single().SOC_stuendlich[11], 9);
 
         Schalter(konfig).Change(false);
         Assert.Equal("Danach", DataRepository.ExecuteScalar("SELECT \"Booster_Lesepunkt\" FROM \"Tab_Einstellungen\" WHERE \"ID_Projekt\" = 1"));
@@ -47,8 +47,9 @@ public class BoosterLesepunktGabenTests
         double gelesen = 2.2 - 0.01 * 2.2 / 11.6;
         Assert.Equal(2.2 + 11.02 - gelesen, p.Ladung_stuendlich[11], 9);
         Assert.Equal(11.02, p.SOC_stuendlich[11], 9);
+        // Um 11 Uhr deckt die Sonne den Bedarf (23,2 kWh für 21 kWh): die Wärme der WP ist nur die Nachladung.
         var wp = danach.Anlagen.Single(a => a.Schluessel == "WAERMEPUMPE");
-        Assert.Equal(11.02 - gelesen, wp.Waerme[11] - ohne.Anlagen.Single(a => a.Schluessel == "WAERMEPUMPE").Waerme[11], 9);
+        Assert.Equal(11.02 - gelesen, wp.Waerme[11], 9);
 
         // Vom Stundenanfang liest sie den leeren Puffer und lädt ihn bis zur Kapazität.
         Schalter(Konfiguration(ctx)).Change(true);

@@ -37,7 +37,9 @@ public class PufferProbelaufGabenTests
         int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
         double[] wp = SimulationControl.ReihenLesen(id).Single(r => r.Reihe == "ERZEUGER:WAERMEPUMPE:10").Werte;
         var rang1 = p.Rang1!;
-        Assert.Equal(("WP", SimulationControl.Betrieb(wp).Starts), (rang1.Erzeuger, rang1.StartsJahr));
+        // Die Reihe zeigt, was die WP deckt; sie läuft auch, wenn sie den Puffer nachlädt (Booster „Davor“).
+        var lauf = SimulationControl.Laufen(1, null, CancellationToken.None).Anlagen.Single(a => a.Schluessel == "WAERMEPUMPE");
+        Assert.Equal(("WP", SimulationControl.Betrieb(lauf.Waerme).Starts), (rang1.Erzeuger, rang1.StartsJahr));
         // Die erste Jahreshälfte (−5 °C) liegt unter der Heizgrenze, die zweite (10 °C) auch: alle Tage sind Heiztage.
         Assert.Equal(rang1.StartsJahr, rang1.StartsHeizperiode);
         Assert.Equal(rang1.StartsJahr / 365.0, rang1.StartsJeTag, 9);
