@@ -99,7 +99,7 @@ namespace WindowsFormsApplication1
             double wpWaerme = wp.Sum(m => m.Waermeproduktion), wpStrom = wp.Sum(m => m.Stromverbrauch), stab = wp.Sum(m => m.Heizstab);
             double kesselWaerme = kessel.Sum(m => m.Waermeproduktion), bhkwWaerme = e.BHKW?.Waermeproduktion ?? 0;
             // Die Nachladung der Puffer ist Wärme der Wärmepumpe, gedeckt hat sie erst der Puffer.
-            double wpGedeckt = wpWaerme + stab - BoosterladungMwh(e);
+            double booster = BoosterladungMwh(e), wpGedeckt = wpWaerme + stab - booster;
             // Die Stufen in Deckungsfolge mit ihrer gedeckten Wärme; der Eingang einer Stufe ist
             // ihre Deckung, die der Stufen hinter ihr und der Rest.
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
@@ -140,6 +140,8 @@ namespace WindowsFormsApplication1
                     DeckungProzent = SimulationRunner.DeckungProzent(wpGedeckt, eingang),
                     WaermeproduktionMwh = wpWaerme,
                     HeizstabWaermeproduktionMwh = stab,
+                    // Die Herleitung der Nutzwärme zieht ab, was die WP in den Puffer lud.
+                    SpeicherverlusteMwh = booster,
                     StromverbrauchMwh = wpStrom,
                     HeizstabStromverbrauchMwh = stab,
                     JazWaermepumpe = Jahresarbeitszahl.Waermepumpe(wpWaerme, wpStrom),

@@ -104,9 +104,11 @@ public class SimulationSolarTests
 
         var puffer = Assert.Single(d.Waermepumpe.Puffer);
         Assert.Equal(11.6, puffer.KapazitaetKwh, 9);
-        // Die WP lädt den Puffer nach („Davor“ ohne Angabe): ihre Wärme über dem Gedeckten ist seine übrige Ladung.
-        double booster = d.Waermepumpe.WaermeproduktionMwh + d.Waermepumpe.HeizstabWaermeproduktionMwh - d.Waermepumpe.GedecktMwh;
+        // Die WP lädt den Puffer nach („Davor“ ohne Angabe): ihre Herleitung zieht die Nachladung ab, sie ist seine übrige Ladung.
+        var w = d.Waermepumpe;
+        double booster = w.SpeicherverlusteMwh;
         Assert.True(booster > 0);
+        Assert.Equal(w.WaermeproduktionMwh + w.HeizstabWaermeproduktionMwh - booster, w.GedecktMwh, 9);
         Nahe(st.PufferladungMwh + booster, puffer.LadungKwh / 1000);
         Nahe(st.AusPufferMwh, puffer.EntladungKwh / 1000);
         Assert.Equal(puffer.LadungKwh, puffer.EntladungKwh + puffer.VerlusteKwh + puffer.FuellstandEndeProzent / 100 * 11.6, 6);
