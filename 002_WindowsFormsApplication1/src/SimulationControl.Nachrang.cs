@@ -23,10 +23,20 @@ namespace WindowsFormsApplication1
             public double[] NachrangAussen;
         }
 
+        internal sealed partial class Laufanlage
+        {
+            /// <summary>
+            /// Die Wärme je Stunde, mit der die Wärmepumpe einen Puffer nachlud [kWh]: sie ist Teil
+            /// ihrer <see cref="Waerme"/> (Erzeugung), deckt aber erst mit der Entladung des Puffers.
+            /// </summary>
+            public double[] Pufferladung = new double[STUNDEN_JAHR];
+        }
+
         /// <summary>
         /// Der Lesepunkt der Booster-Wärmepumpe aus dem Einstellungssatz
         /// (<c>Tab_Einstellungen.Booster_Lesepunkt</c>, Schritt 393): <see cref="LESEPUNKT_DAVOR"/>
-        /// oder <see cref="LESEPUNKT_DANACH"/>; <c>null</c> ohne Angabe (kein Booster).
+        /// oder <see cref="LESEPUNKT_DANACH"/>; ohne Angabe „Davor“, die Vorgabe der Konfiguration
+        /// (<see cref="Kaskadenkontext.BoosterLesepunkt"/>); <c>null</c> ohne die Spalte (kein Booster).
         /// </summary>
         internal static string BoosterLesepunktLesen(int idProjekt)
         {
@@ -34,7 +44,7 @@ namespace WindowsFormsApplication1
             string wert = StilleDb.Text(StilleDb.Scalar(
                 "SELECT \"Booster_Lesepunkt\" FROM \"Tab_Einstellungen\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1",
                 new DbParam("@p", idProjekt)))?.Trim();
-            return wert == LESEPUNKT_DAVOR || wert == LESEPUNKT_DANACH ? wert : null;
+            return wert == LESEPUNKT_DANACH ? wert : LESEPUNKT_DAVOR;
         }
 
         /// <summary>
@@ -78,7 +88,7 @@ namespace WindowsFormsApplication1
                     if (!(frei > 0)) continue;
                     double geladen = p.Laden(Math.Min(menge, frei), h);
                     if (!(geladen > 0)) break;
-                    a.Decken(h, geladen, aussen);
+                    a.Pufferladung[h] += a.Decken(h, geladen, aussen);
                     menge -= geladen;
                 }
                 if (!(menge > 0) || Rechenrand.SchwelleErreicht(p.SOC, p.Q_max * p.SchwelleAusNachrang)) p.LaedtGerade = false;
