@@ -934,12 +934,12 @@ Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventC
     }
 
     /// <summary>
-    /// Only function catalogues carry the combined efficiency. It is derived from the electrical
-    /// and thermal parts and overwrites whatever the total field held.
+    /// Function catalogues and the CHP sheet carry the combined efficiency. It is derived from the
+    /// electrical and thermal parts and overwrites whatever the total field held.
     /// </summary>
     private void SummeNachziehen()
     {
-        if (Profil.Art != KatalogBrowserArt.Funktionskatalog) return;
+        if (Profil.Art != KatalogBrowserArt.Funktionskatalog && Profil.Art != KatalogBrowserArt.Bhkw) return;
         var elektrisch = Feld("WIRKUNGSGRAD_EL");
         var thermisch = Feld("WIRKUNGSGRAD_TH");
         var gesamt = Feld("WIRKUNGSGRAD");
