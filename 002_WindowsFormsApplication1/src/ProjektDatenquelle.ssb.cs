@@ -19,15 +19,6 @@ namespace WindowsFormsApplication1
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
-        /// <summary>Die Felder einer Projektkopie: Spalte in <c>Tab_Stromspeicher</c>, Schlüssel der Katalogspalte, Art.</summary>
-        private static readonly (string Spalte, string Schluessel, BrowserFeldArt Art)[] SPEICHERFELDER =
-        {
-            ("Bezeichner", "BEZEICHNER", BrowserFeldArt.Text),
-            ("Firma", "HERSTELLER", BrowserFeldArt.Text),
-            ("Energie", "KAPAZITAET", BrowserFeldArt.Zahl),
-            ("Leistung", "LEISTUNG", BrowserFeldArt.Zahl),
-        };
-
         /// <summary>
         /// Die Stromspeicherseite des Assistenten; <c>null</c> ohne gespeichertes Projekt oder ohne
         /// <c>Tab_Stromspeicher</c>.
@@ -54,11 +45,8 @@ namespace WindowsFormsApplication1
                     (Zahl(DataRepository.ExecuteScalar("SELECT SUM(s.\"Energie\" * COALESCE(a.\"Anzahl\", 1)) FROM \"Tab_Energieanlagen\" a JOIN \"Tab_Stromspeicher\" s ON s.\"ID\" = a.\"ID_SP\" "
                         + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ?", new DbParam("?", idProjekt), new DbParam("?", SpeicherTyp()))) ?? 0)
                     .ToString("0.##", CultureInfo.CurrentCulture)),
-                [nameof(StromspeicherDialog.ProjektsatzWege)] = new Satzbearbeitungswege
-                {
-                    Lesen = id => Speicherfelder(profil, idProjekt, id),
-                    Speichern = saetze => ProjektfelderSchreiben("Tab_Stromspeicher", SPEICHERFELDER.Select(f => f.Spalte).ToList(), idProjekt, saetze),
-                },
+                // Das Blatt der Kopie zeigt alle Felder des Modulkatalogs, wie das des Katalogspeichers.
+                [nameof(StromspeicherDialog.ProjektsatzWege)] = Projektsatzwege(ModulKatalogArt.Stromspeicher, Geraeteprofil.Stromspeicher, idProjekt),
                 // Das Blatt eines Katalogspeichers zeigt und schreibt die Felder des Modulkatalogs.
                 [nameof(StromspeicherDialog.Katalogfelder)] = Modulfelderweg(ModulKatalogArt.Stromspeicher, Geraeteprofil.Stromspeicher),
                 [nameof(StromspeicherDialog.KatalogfelderSpeichern)] = ModulfelderSpeicherweg(ModulKatalogArt.Stromspeicher, Geraeteprofil.Stromspeicher),
@@ -137,24 +125,6 @@ namespace WindowsFormsApplication1
         {
             if (!AnlageEntfernen(idProjekt, z.Id)) throw new InvalidOperationException(z.Bezeichner);
             KopieOhneAnlageLoeschen(idProjekt, "Tab_Stromspeicher", "ID_SP", z.GeraetId);
-        }
-
-        /// <summary>Die Felder der Projektkopie zum Bearbeiten; leer, wenn sie nicht zum Projekt gehört.</summary>
-        private static IReadOnlyList<BrowserFeldwert> Speicherfelder(Katalogfilterprofil profil, int idProjekt, int idSpeicher)
-        {
-            DataTable t = DataRepository.GetDataTable("SELECT " + string.Join(", ", SPEICHERFELDER.Select(f => "\"" + f.Spalte + "\""))
-                + " FROM \"Tab_Stromspeicher\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", idSpeicher), new DbParam("?", idProjekt));
-            if (t.Rows.Count == 0) return Array.Empty<BrowserFeldwert>();
-            DataRow r = t.Rows[0];
-            return SPEICHERFELDER.Select((f, i) => new BrowserFeldwert
-            {
-                Schluessel = f.Spalte,
-                Bezeichnung = Spaltentitel(profil, f.Schluessel),
-                Art = f.Art,
-                Einheit = profil.Spalten.FirstOrDefault(s => s.Schluessel == f.Schluessel)?.Einheit ?? "",
-                Wert = f.Art == BrowserFeldArt.Zahl ? Zahl(r[i])?.ToString(CultureInfo.CurrentCulture) ?? "" : Text(r[i]),
-                Editierbar = true,
-            }).ToList();
         }
 
         /// <summary>
