@@ -1,3 +1,4 @@
+using System.Globalization;
 using Bunit;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Admin;
@@ -66,6 +67,16 @@ public class ProjektDatenquelleMenuezielGabenTests
         Assert.True(wege.Speichern!("Modul 50", felder).Ok);
         Assert.Equal(55.0, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Pel\" FROM \"Tab_BHKW_STAMM\" WHERE \"Bezeichner\" = 'Modul 50'")));
         Assert.False(wege.Speichern("Geliefert 20", wege.Detail("Geliefert 20")).Ok);
+
+        // Das Blatt zeigt el und th; der Gesamtwirkungsgrad folgt ihnen schon beim Eintippen (0,32 + 0,6 = 0,92).
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_BHKW_STAMM\" SET \"Wirkungsgrad_el\" = 0.3, \"Wirkungsgrad_th\" = 0.6, \"Wirkungsgrad\" = 0.9 WHERE \"Bezeichner\" = 'Modul 50'");
+        wurzel.InvokeAsync(() => wurzel.Instance.OeffneMaske("Form_BHKWAdmin"));
+        var blatt = wurzel.FindComponent<KatalogBrowserDialog>();
+        blatt.FindAll("span.epos-zeilenzelle--name").First(z => z.TextContent.Contains("Modul 50")).Click();
+        AngleSharp.Dom.IElement Eingabe(string text) => blatt.FindAll("label").First(l => l.QuerySelector(".epos-feld-text")?.TextContent == text).QuerySelector("input")!;
+        Assert.Equal((0.9).ToString(CultureInfo.CurrentCulture), Eingabe("BHKWK_LBL_WIRKUNGSGRAD").GetAttribute("value"));
+        Eingabe("BHKWK_LBL_WIRKUNGSGRAD_EL").Input((0.32).ToString(CultureInfo.CurrentCulture));
+        blatt.WaitForAssertion(() => Assert.Equal((0.92).ToString(CultureInfo.CurrentCulture), Eingabe("BHKWK_LBL_WIRKUNGSGRAD").GetAttribute("value")));
         Assert.False(wege.Loeschen!("Geliefert 20").Ok);
         Assert.True(wege.Loeschen("Modul 50").Ok);
         Assert.Equal("Geliefert 20", DataRepository.ExecuteScalar("SELECT GROUP_CONCAT(\"Bezeichner\") FROM \"Tab_BHKW_STAMM\""));

@@ -43,13 +43,16 @@ public class StromspeicherDialogGabenTests
         Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Stromspeicher\" WHERE \"ID_Projekt\" = 7 AND \"ID_Stamm\" = 3 AND \"Energie\" = 20"));
         Assert.Equal((28.0).ToString("0.##"), dlg.Instance.Summe);
 
-        // Die Felder der Projektkopie: eine Zahl wird geschrieben, eine unlesbare schreibt nichts.
+        // Die Felder der Projektkopie (alle des Modulkatalogs, auch der Rundwirkungsgrad): eine Zahl wird
+        // geschrieben, eine unlesbare schreibt nichts.
         var wege = (Satzbearbeitungswege)gaben[nameof(StromspeicherDialog.ProjektsatzWege)];
         var felder = wege.Lesen(5);
-        felder.Single(f => f.Schluessel == "Energie").Wert = "12";
+        felder.Single(f => f.Schluessel == "ENERGIE").Wert = "12";
+        felder.Single(f => f.Schluessel == "WIRKUNGSGRAD_RT").Wert = (0.92).ToString(System.Globalization.CultureInfo.CurrentCulture);
         Assert.True(wege.Speichern!([(5, felder)]).Ok);
         Assert.Equal(12, Zahl("SELECT \"Energie\" FROM \"Tab_Stromspeicher\" WHERE \"ID\" = 5"));
-        felder.Single(f => f.Schluessel == "Energie").Wert = "zwölf";
+        Assert.Equal(0.92, Zahl("SELECT \"Wirkungsgrad_RT\" FROM \"Tab_Stromspeicher\" WHERE \"ID\" = 5"));
+        felder.Single(f => f.Schluessel == "ENERGIE").Wert = "zwölf";
         Assert.False(wege.Speichern!([(5, felder)]).Ok);
         Assert.Equal(12, Zahl("SELECT \"Energie\" FROM \"Tab_Stromspeicher\" WHERE \"ID\" = 5"));
     }
