@@ -684,7 +684,14 @@ public partial class BhkwDialog : ComponentBase, IDisposable
     }
 
     private void BeiFeldFehler((string Text, bool Fehler) meldung) => _feldFehler = meldung.Fehler;
-    private void FeldGeaendert() => _felderGeaendert = true;
+    private void FeldGeaendert()
+    {
+        _felderGeaendert = true;
+        // Der Gesamtwirkungsgrad folgt den beiden Teilen, wie im Stammblatt des Menüs.
+        double? Teil(string s) => _felder?.FirstOrDefault(f => f.Schluessel == s) is { } f && EPOS.UI.Standards.Zahlen.ZahlParsen(f.Wert, out var z) ? z : null;
+        if (_felder?.FirstOrDefault(f => f.Schluessel == "WIRKUNGSGRAD") is { } gesamt && (Teil("WIRKUNGSGRAD_EL") ?? Teil("WIRKUNGSGRAD_TH")) != null)
+            gesamt.Wert = BhkwWirkungsgrad.GesamtAnzeige(Teil("WIRKUNGSGRAD_EL"), Teil("WIRKUNGSGRAD_TH"));
+    }
 
     private void FelderSpeichern()
     {
