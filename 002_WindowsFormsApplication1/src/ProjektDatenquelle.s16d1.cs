@@ -274,6 +274,7 @@ namespace WindowsFormsApplication1
                 Zonen = g.Zonen, Topologie = g.Topologie, Speicher = g.Speicher, Bedarfstag = g.Bedarfstag, SpeicherC = g.SpeicherC,
                 SpeicherCHerkunft = g.SpeicherCHerkunft, Hauptwert = g.Hauptwert, LadezeitH = g.LadezeitH, SummenlinieModell = g.SummenlinieModell,
                 Empfehlung = g.Empfehlung, PerzentilErgebnis = ergebnis, Perzentil = new ZapfprofilKarteDaten { Stand = ZapfprofilKartenstand.Gerechnet },
+                Vergleich = ZapfprofilVergleichMitEnsemble(g.Vergleich, ergebnis),
             };
             return new ZapfprofilAuslegungDaten
             {

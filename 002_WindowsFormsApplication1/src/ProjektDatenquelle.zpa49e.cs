@@ -42,6 +42,7 @@ namespace WindowsFormsApplication1
                 },
                 [nameof(ZapfprofilAuslegungDialog.Rechnen)] = (Func<ZapfprofilAuslegungEingabeDaten, ZapfprofilAuslegungDaten>)(a =>
                     ZapfprofilSummenlinie(kopie, a, speicherC, kaltC)),
+                [nameof(ZapfprofilAuslegungDialog.Uebergeben)] = (Func<ZapfprofilAuslegungEingabeDaten, System.Threading.Tasks.Task<string>>)(a => ZapfprofilUebergeben(idProjekt, kopie, a)),
             };
         }
 
@@ -171,6 +172,7 @@ namespace WindowsFormsApplication1
                     VolumenL = deckt ? Math.Ceiling(volumen) : null,
                     LeistungKw = leistung,
                 },
+                Vergleich = ZapfprofilVergleich(a, kapazitaet, leistung, deckt, spreizung),
             };
             return new ZapfprofilAuslegungDaten
             {

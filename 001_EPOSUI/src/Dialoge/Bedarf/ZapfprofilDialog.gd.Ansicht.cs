@@ -258,6 +258,8 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
                 EventCallback.Factory.Create<ZapfprofilAuslegungEingabeDaten>(this, AuslegungGeschlossen));
             k.AddComponentParameter(4, nameof(ZapfprofilAuslegungDialog.LastspitzenGerechnet),
                 EventCallback.Factory.Create<ZapfprofilAuslegungDaten>(this, LastspitzenAngekommen));
+            // Die gelungene Übergabe meldet der Dialog weiter an seinen Wirt (Frage und Pufferauslegung).
+            k.AddComponentParameter(5, nameof(ZapfprofilAuslegungDialog.UebergabeBereit), UebergabeBereit);
             k.CloseComponent();
         }));
         b.CloseComponent();
