@@ -91,10 +91,11 @@ namespace WindowsFormsApplication1
         private static ZapfprofilVergleichDaten MitGroesstem(ZapfprofilVergleichDaten v, List<ZapfprofilVerfahrenDaten> zeilen)
         {
             ZapfprofilVerfahrenDaten? groesster = zeilen.Where(z => !z.Nachrichtlich && z.VolumenL != null).OrderByDescending(z => z.VolumenL).FirstOrDefault();
-            v.Verfahren.Clear();
-            v.Verfahren.AddRange(zeilen.Select(z => z == groesster
+            var markiert = zeilen.Select(z => z == groesster
                 ? new ZapfprofilVerfahrenDaten { Verfahren = z.Verfahren, VolumenL = z.VolumenL, Kennwert = z.Kennwert, Rechenweg = z.Rechenweg, Groesster = true }
-                : z));
+                : z).ToList();
+            v.Verfahren.Clear();
+            v.Verfahren.AddRange(markiert);
             return v;
         }
 
