@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace WindowsFormsApplication1
 {
@@ -60,8 +61,9 @@ namespace WindowsFormsApplication1
                 felder.Add(new ModulKatalogFeld(schluessel, tx(textschluessel), einheit, feldart, true, gruppe,
                     // das Kostenfeld erklärt seine Herleitung
                     hinweis: IstKostenfeld(schluessel) ? tx("MODK_HERL_KOSTENSATZ") : ""));
-            void Text(string schluessel, string textschluessel, bool leerErlaubt = true, BrowserFeldArt feldart = BrowserFeldArt.Text, bool gesperrt = false) =>
-                felder.Add(new ModulKatalogFeld(schluessel, tx(textschluessel), "", feldart, leerErlaubt, 0, gesperrt, ""));
+            void Text(string schluessel, string textschluessel, bool leerErlaubt = true, BrowserFeldArt feldart = BrowserFeldArt.Text, bool gesperrt = false,
+                IReadOnlyList<(string, string)> optionen = null) =>
+                felder.Add(new ModulKatalogFeld(schluessel, tx(textschluessel), "", feldart, leerErlaubt, 0, gesperrt, "", optionen));
 
             string titel, liste, form, auswahl, kurztext = null, g0, g1 = "", g2 = "";
             Anlagenart anlage;
@@ -73,7 +75,9 @@ namespace WindowsFormsApplication1
                     Text("BEZEICHNER", "MODK_LBL_BEZEICHNER_PV", leerErlaubt: false);
                     Text("FIRMA", "MODK_LBL_FIRMA");
                     Text("BESCHREIBUNG", "MODK_LBL_BESCHREIBUNG", feldart: BrowserFeldArt.Mehrzeilig);
-                    Text("TECHNOLOGIE", "MODK_LBL_TYP", feldart: BrowserFeldArt.Auswahl);
+                    // die Zelltechniken mit ihren Texten PVM_TECHNOLOGIE_*; leer: keine Angabe
+                    Text("TECHNOLOGIE", "MODK_LBL_TYP", feldart: BrowserFeldArt.Auswahl, optionen: new[] { "LEER", "C_SI", "A_SI", "CDTE", "CIS", "SONSTIGE" }
+                        .Select(k => (k == "LEER" ? "" : k, tx("PVM_TECHNOLOGIE_" + k))).ToList());
                     Zahl("LEISTUNG", "MODK_LBL_PMAX", "W");
                     Zahl("WIRKUNGSGRAD", "MODK_LBL_WIRKUNGSGRAD", "%");
                     Zahl("U_MPP", "MODK_LBL_UMPP", "V");
