@@ -66,9 +66,14 @@ namespace WindowsFormsApplication1
                 [nameof(BhkwDialog.Aufnehmen)] = (Func<int, EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteErgebnis, AufnahmeErgebnis>)((idStamm, traeger) =>
                     new AufnahmeErgebnis(BhkwAufnehmen(idProjekt, idStamm, traeger, typen[0]))),
                 [nameof(BhkwDialog.Uebernehmen)] = (Action<ErzeugerZeile>)(z =>
+                {
                     DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Vorlauf\" = ?, \"Ruecklauf\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                         new DbParam("?", (object?)z.Vorlauf ?? DBNull.Value), new DbParam("?", (object?)z.Ruecklauf ?? DBNull.Value),
-                        new DbParam("?", z.Id), new DbParam("?", idProjekt))),
+                        new DbParam("?", z.Id), new DbParam("?", idProjekt));
+                    // Die Grenzleistung hat die Anlage nicht: sie steht in der Projektkopie des Moduls.
+                    DataRepository.ExecuteNonQuery("UPDATE \"Tab_BHKW\" SET \"Grenzleistung\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                        new DbParam("?", (object?)z.Grenzleistung ?? DBNull.Value), new DbParam("?", z.GeraetId), new DbParam("?", idProjekt));
+                }),
                 [nameof(BhkwDialog.TraegerWechseln)] = (Action<ErzeugerZeile, int>)((z, traeger) =>
                     DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Carrier\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                         new DbParam("?", traeger), new DbParam("?", z.Id), new DbParam("?", idProjekt))),
@@ -94,6 +99,13 @@ namespace WindowsFormsApplication1
                 [nameof(BhkwDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Bhkw, idProjekt),
                 [nameof(BhkwDialog.KatalogsatzWege)] = Katalogsatzwege(KatalogBrowserArt.Bhkw, Geraeteprofil.Bhkw),
                 [nameof(BhkwDialog.ProjektsatzWege)] = Projektsatzwege(KatalogBrowserArt.Bhkw, Geraeteprofil.Bhkw, idProjekt),
+                // Die Beschreibung im Kopf des Satzes: aus dem Katalogsatz bzw. aus der Projektkopie der Anlage.
+                [nameof(BhkwDialog.KatalogDetail)] = (Func<string, ErzeugerDetail>)(name => new ErzeugerDetail(name, Text(DataRepository.ExecuteScalar(
+                    "SELECT \"Beschreibung\" FROM \"Tab_BHKW_STAMM\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", name ?? ""))), Array.Empty<(string, string)>())),
+                [nameof(BhkwDialog.ProjektDetail)] = (Func<string, ErzeugerDetail>)(name => new ErzeugerDetail(name, Text(DataRepository.ExecuteScalar(
+                    "SELECT b.\"Beschreibung\" FROM \"Tab_Energieanlagen\" a JOIN \"Tab_BHKW\" b ON b.\"ID\" = a.\"ID_BHKW\" WHERE a.\"ID_Projekt\" = ? "
+                    + "AND COALESCE(NULLIF(a.\"Bezeichner\", ''), b.\"Bezeichner\") = ? ORDER BY a.\"ID\" LIMIT 1", new DbParam("?", idProjekt), new DbParam("?", name ?? ""))),
+                    Array.Empty<(string, string)>())),
             };
         }
 
@@ -101,15 +113,16 @@ namespace WindowsFormsApplication1
         private static List<ErzeugerZeile> Bhkwzeilen(int idProjekt, int[] typen)
         {
             var zeilen = new List<ErzeugerZeile>();
-            foreach (DataRow r in DataRepository.GetDataTable("SELECT a.\"ID\", a.\"ID_BHKW\", a.\"Bezeichner\", a.\"ID_Carrier\", a.\"Vorlauf\", a.\"Ruecklauf\", "
-                         + "b.\"Bezeichner\" FROM \"Tab_Energieanlagen\" a LEFT JOIN \"Tab_BHKW\" b ON b.\"ID\" = a.\"ID_BHKW\" "
+            // Ohne eigene Temperaturen der Anlage gelten die der Projektkopie; die Grenzleistung steht nur dort.
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT a.\"ID\", a.\"ID_BHKW\", a.\"Bezeichner\", a.\"ID_Carrier\", COALESCE(a.\"Vorlauf\", b.\"Vorlauf\"), "
+                         + "COALESCE(a.\"Ruecklauf\", b.\"Ruecklauf\"), b.\"Bezeichner\", b.\"Grenzleistung\" FROM \"Tab_Energieanlagen\" a LEFT JOIN \"Tab_BHKW\" b ON b.\"ID\" = a.\"ID_BHKW\" "
                          + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" IN (" + string.Join(", ", typen.Select(_ => "?")) + ") ORDER BY a.\"ID\"",
                          Bhkwwerte(idProjekt, typen)).Rows)
                 zeilen.Add(new ErzeugerZeile
                 {
                     Id = Ganz(r[0]), GeraetId = Ganz(r[1]), Schluessel = Ganz(r[0]),
                     Bezeichner = Text(r[2]).Length > 0 ? Text(r[2]) : Text(r[6]),
-                    CarrierId = Ganz(r[3]), Vorlauf = Gerundet(r[4]), Ruecklauf = Gerundet(r[5]),
+                    CarrierId = Ganz(r[3]), Vorlauf = Gerundet(r[4]), Ruecklauf = Gerundet(r[5]), Grenzleistung = Zahl(r[7]),
                 });
             return zeilen;
         }

@@ -74,6 +74,14 @@ public class GeraetekatalogGabenTests
             Assert.Equal((0.32, 0.60, 15.0, 6.5), (Zahl("SELECT \"Wirkungsgrad_el\" FROM \"Tab_BHKW\""), Zahl("SELECT \"Wirkungsgrad_th\" FROM \"Tab_BHKW\""),
                 Zahl("SELECT \"Mindestlaufzeit_min\" FROM \"Tab_BHKW\""), Zahl("SELECT \"Raumbedarf\" FROM \"Tab_BHKW\"")));
             Assert.Equal("Gasmotor M", DataRepository.ExecuteScalar("SELECT \"Motortyp\" FROM \"Tab_BHKW\""));
+            // Der Kopf des Satzes auf der Projektseite zeigt die Werte der Kopie; die Grenzleistung schreibt er in sie zurück.
+            var seite = ProjektDatenquelle.BhkwSeiteGaben(1)!;
+            var zeile = ((List<ErzeugerZeile>)seite[nameof(BhkwDialog.Zeilen)]).Single();
+            Assert.Equal((40.0, 80, 60), (zeile.Grenzleistung, zeile.Vorlauf, zeile.Ruecklauf));
+            Assert.Equal("alle Felder", ((Func<string, ErzeugerDetail>)seite[nameof(BhkwDialog.ProjektDetail)])(zeile.Bezeichner).Beschreibung);
+            zeile.Grenzleistung = 50;
+            ((Action<ErzeugerZeile>)seite[nameof(BhkwDialog.Uebernehmen)])(zeile);
+            Assert.Equal(50.0, Zahl("SELECT \"Grenzleistung\" FROM \"Tab_BHKW\""));
             int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
             double waerme = Zahl($"SELECT \"Waermeproduktion\" FROM \"Tab_ErgebnisBHKW\" WHERE \"ID_Ergebnis\" = {id}");
             double strom = Zahl($"SELECT \"Stromproduktion\" FROM \"Tab_ErgebnisBHKW\" WHERE \"ID_Ergebnis\" = {id}");
