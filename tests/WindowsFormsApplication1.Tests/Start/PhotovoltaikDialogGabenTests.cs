@@ -23,7 +23,7 @@ public class PhotovoltaikDialogGabenTests
         SchemaMigration.BasisschemaAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_PV_STAMM\" (\"ID\", \"Bezeichner\", \"Firma\", \"Leistung\") VALUES (2, 'Sonnmodul 400', 'Lichtwerk', 400)");
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_PV\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Leistung\") VALUES (5, 7, 'Dachmodul 350', 350)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_PV\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Leistung\", \"U_Mpp\") VALUES (5, 7, 'Dachmodul 350', 350, 37)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PV\", \"PV_Leistung\") VALUES (7, 3, 'PV Süddach', 5, 20)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PV\") VALUES (8, 3, 'PV Fremd', 5)");
         var gaben = ProjektDatenquelle.PhotovoltaikSeiteGaben(7);
@@ -36,6 +36,8 @@ public class PhotovoltaikDialogGabenTests
         Assert.DoesNotContain("PV Fremd", pv.Markup);
         Assert.Contains("Sonnmodul 400", pv.Markup);
         Assert.Equal("7", pv.Instance.Summe);
+        // Die gewählte Anlage zeigt das Blatt ihrer Projektkopie (U_Mpp steht nur in Tab_PV).
+        Assert.Contains(pv.FindAll("input"), i => i.GetAttribute("value") == "37");
 
         // Die Modulzahl der gewählten Anlage geht über das Eingabefeld in PV_Leistung.
         pv.Find("input.epos-pv-anzahl").Change("30");

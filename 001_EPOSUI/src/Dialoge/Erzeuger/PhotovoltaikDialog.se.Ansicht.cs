@@ -133,8 +133,8 @@ public partial class PhotovoltaikDialog
                 __builder.CloseElement();
             }
             __builder.CloseElement();
-            // Alle Daten des Katalogmoduls wie im Blatt des Modulkatalogs; Änderungen schreibt OK.
-            if (_projektZeile is null && AlleDatenDa && _parameterOffen && _felder is not null)
+            // Alle Daten des Moduls (Katalogmodul oder Projektkopie) wie im Blatt des Modulkatalogs; Änderungen schreibt Speichern.
+            if (AlleDatenDa && _parameterOffen && _felder is not null)
             {
                 __builder.OpenComponent<EPOS.UI.Bausteine.Katalogfelder>(113);
                 __builder.AddComponentParameter(114, nameof(EPOS.UI.Bausteine.Katalogfelder.Felder), _felder);
