@@ -1046,7 +1046,15 @@ CREATE TABLE "Tab_ErgebnisStromspeicher" (
     "Ladung" REAL,
     "Entladung" REAL,
     "Verluste" REAL,
-    "Kapazitaet" REAL
+    "Kapazitaet" REAL,
+    "Bezeichner" TEXT,
+    "Ladung_PV" REAL,
+    "Ladung_BHKW" REAL,
+    "Ladung_Gesamt" REAL,
+    "Entladung_Gesamt" REAL,
+    "Verluste_Gesamt" REAL,
+    "Einspeisung_Mit" REAL,
+    "Einspeisung_Ohne" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisWaermepumpeModul" (

@@ -83,6 +83,11 @@ namespace WindowsFormsApplication1
             e.Kaeltelieferung = Zeilen<ErgebnisKaeltelieferungModel>(KaeltelieferungSchema.TAB_ERGEBNIS, id);
             e.Pufferspeicher = Zeilen<ErgebnisPufferspeicherModel>("Tab_ErgebnisPufferspeicher", id);
             e.Stromspeicher = Zeilen<ErgebnisStromspeicherModel>("Tab_ErgebnisStromspeicher", id);
+            // Der Bereitschaftsverbrauch steht in MWh unter dem Spaltennamen des Schritts 239, das Modell führt ihn als EigenverbrauchSystemKwh.
+            if (e.Stromspeicher.Count > 0 && DataRepository.SpalteVorhanden("Tab_ErgebnisStromspeicher", ErgebnisreihenSchema.SPALTE_SPEICHER_EIGENVERBRAUCH))
+                foreach (var (z, r) in e.Stromspeicher.Zip(DataRepository.GetDataTable("SELECT \"" + ErgebnisreihenSchema.SPALTE_SPEICHER_EIGENVERBRAUCH + "\" FROM \"Tab_ErgebnisStromspeicher\" "
+                             + "WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@id", id)).Rows.Cast<DataRow>()))
+                    z.EigenverbrauchSystemKwh = Mwh(r[0]) * 1000.0;
             BhkwBrennstoffSetzen(e.BHKW, id);
             KanaldeckungSetzen(e);
             return e;

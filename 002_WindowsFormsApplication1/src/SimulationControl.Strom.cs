@@ -29,7 +29,7 @@ namespace WindowsFormsApplication1
         /// Die Strombilanz je Stunde [kWh]: Bedarf, Erzeugung von BHKW und PV, der direkt genutzte
         /// Teil der Erzeugung, Laden und Entladen der Speicher, Netzbezug und Einspeisung.
         /// Es gilt je Stunde Erzeugung = Direkt + Ladung + Einspeisung und
-        /// Bedarf = Direkt + Entladung + Netzbezug.
+        /// Bedarf + Bereitschaft der Speicher = Direkt + Entladung + Netzbezug.
         /// </summary>
         internal sealed class Strombilanz
         {
@@ -49,6 +49,8 @@ namespace WindowsFormsApplication1
             /// <summary>Die Speicher mit ihrem Lauf (Laden, Entladen, Inhalt je Stunde).</summary>
             public List<FlottenEinheit> Speicher = new List<FlottenEinheit>();
             public FlottenLaufergebnis Speicherlauf;
+            /// <summary>Die Einspeisung ohne Speicher (der Referenzlauf der Flotte ohne Einheiten); nur mit Speichern gerechnet.</summary>
+            public double[] EinspeisungOhneSpeicher = new double[STUNDEN_JAHR];
         }
 
         /// <summary>
@@ -57,7 +59,8 @@ namespace WindowsFormsApplication1
         /// dem Überschuss laden und beim Fehlbetrag entladen (<see cref="FlottenSimulation"/> mit
         /// ihrer Vorgabe: Überschuss sofort laden, Defizit sofort entladen), der Rest aus dem
         /// Netz; was übrig bleibt, wird eingespeist, über <paramref name="einspeisegrenzeKw"/> hinaus
-        /// wird PV abgeregelt.
+        /// wird PV abgeregelt. Der Bereitschaftsverbrauch der Speicher (Hilfsverbrauch) zählt zum
+        /// Bedarf, den die Erzeugung direkt deckt.
         /// </summary>
         internal static Strombilanz StromBilanzieren(double[] bedarf, double[] pv, double[] bhkw, List<FlottenEinheit> speicher, double? einspeisegrenzeKw = null)
         {
@@ -72,15 +75,19 @@ namespace WindowsFormsApplication1
             var konfiguration = new FlottenStudieKonfiguration { Einheiten = b.Speicher };
             konfiguration.Optionen.ErzeugerPrioritaet = bhkwZuerst ? FlottenErzeugerPrioritaet.BhkwVorPv : FlottenErzeugerPrioritaet.PvVorBhkw;
             konfiguration.Optionen.NetzeinspeisungGrenzeKw = einspeisegrenzeKw;
-            var lauf = FlottenSimulation.Rechnen(konfiguration, new FlottenProjektjahr
+            var jahr = new FlottenProjektjahr
             {
                 IntervallStunden = 1, LastKw = b.Bedarf, PvKw = b.Pv, BhkwKw = b.Bhkw,
-            });
+            };
+            var lauf = FlottenSimulation.Rechnen(konfiguration, jahr);
             b.Speicherlauf = lauf;
+            if (b.Speicher.Count > 0)
+                b.EinspeisungOhneSpeicher = FlottenSimulation.Rechnen(new FlottenStudieKonfiguration { Optionen = konfiguration.Optionen }, jahr).NetzeinspeisungKw;
+            double hilfs = b.Speicher.Sum(e => Math.Max(0, e.HilfsverbrauchKw));
             for (int h = 0; h < STUNDEN_JAHR; h++)
             {
                 double erster = bhkwZuerst ? b.Bhkw[h] : b.Pv[h], zweiter = bhkwZuerst ? b.Pv[h] : b.Bhkw[h];
-                double d1 = Math.Min(b.Bedarf[h], erster), d2 = Math.Min(b.Bedarf[h] - d1, zweiter);
+                double d1 = Math.Min(b.Bedarf[h] + hilfs, erster), d2 = Math.Min(b.Bedarf[h] + hilfs - d1, zweiter);
                 b.BhkwDirekt[h] = bhkwZuerst ? d1 : d2;
                 b.PvDirekt[h] = bhkwZuerst ? d2 : d1;
                 foreach (double[] r in lauf.LadungKw) b.Ladung[h] += r[h];
@@ -164,7 +171,8 @@ namespace WindowsFormsApplication1
         /// Die Stromspeicher des Projekts als Einheiten des Speicherlaufs: Kapazität
         /// <c>Energie</c> [kWh] und Lade-/Entladeleistung <c>Leistung</c> [kW] mal Anzahl; der
         /// Rundwirkungsgrad <c>Wirkungsgrad_RT</c> des Katalogsatzes teilt sich gleich auf Laden
-        /// und Entladen (ohne Angabe gelten die Vorgaben der Einheit).
+        /// und Entladen (ohne Angabe gelten die Vorgaben der Einheit), sein Bereitschaftsverbrauch
+        /// <c>Standby_Verbrauch</c> [W] mal Anzahl läuft als Hilfsverbrauch [kW] mit.
         /// </summary>
         internal static List<FlottenEinheit> SpeicherLesen(int idProjekt)
         {
@@ -189,6 +197,7 @@ namespace WindowsFormsApplication1
                 DataRow stamm = DataRepository.TabelleVorhanden("Tab_Stromspeicher_STAMM") ? Geraet("Tab_Stromspeicher_STAMM", r["ID_Stamm"]) : null;
                 double rt = Kesselkennlinie.WirkungsgradAlsFaktor(StilleDb.Kommazahl(stamm == null ? null : StilleDb.Feld(stamm, "Wirkungsgrad_RT")));
                 if (rt > 0 && rt <= 1) e.Ladewirkungsgrad = e.Entladewirkungsgrad = Math.Sqrt(rt);
+                e.HilfsverbrauchKw = StilleDb.Kommazahl(stamm == null ? null : StilleDb.Feld(stamm, "Standby_Verbrauch")) / 1000.0 * anzahl;
                 liste.Add(e);
             }
             return SpeicherVariantenAnwenden(idProjekt, liste);
@@ -202,7 +211,12 @@ namespace WindowsFormsApplication1
         /// seiner Spitze, Netzbezug und Einspeisung in <c>Tab_ErgebnisEnergiebedarf</c>; je PV-Anlage ihre
         /// Modulzahl und ihren Ertrag mit Eigenverbrauch und Einspeisung (die Bilanz der Stunde im Verhältnis der
         /// Erträge, dazu ihr Teil der Speicherladung); je Speicher Ladung, Entladung, Verluste
-        /// und Kapazität; beim BHKW seine Einspeisung.
+        /// und Kapazität [MWh], dazu in kWh die Größen des <see cref="ErgebnisStromspeicherModel"/>:
+        /// Ladung aus PV und BHKW (der Überschuss der Stunde über Direkt und Einspeisung, nach dem
+        /// Anteil des Speichers an der Ladung der Stunde; der Rest kam aus dem Netz), die Einspeisung
+        /// mit und ohne Speicher (nach seinem Anteil an der Jahresladung, so dass die Summe über die
+        /// Speicher die des Laufs ist) und seinen Bereitschaftsverbrauch (MWh in
+        /// <c>Eigenverbrauch_System</c>); beim BHKW seine Einspeisung.
         /// </summary>
         private static void StromErgebnisSchreiben(DbVorgang v, int id, Strombilanz s, double[] verbraucher, List<PvAnlage> pv)
         {
@@ -233,16 +247,35 @@ namespace WindowsFormsApplication1
                     v.Ausfuehren("UPDATE \"Tab_ErgebnisPhotovoltaik\" SET \"" + ErgebnisreihenSchema.SPALTE_PV_ABREGELUNG + "\" = ? WHERE \"ID_Ergebnis\" = ? AND \"ID_Anlage\" = ?",
                         new DbParam("@ab", ab / 1000.0), new DbParam("@e", id), new DbParam("@a", a.IdAnlage));
             }
+            double ladungJahr = s.Ladung.Sum();
             for (int u = 0; u < s.Speicher.Count; u++)
             {
                 double laden = s.Speicherlauf.LadungKw[u].Sum(), entladen = s.Speicherlauf.EntladungKw[u].Sum();
                 double[] inhalt = s.Speicherlauf.EnergieKWh[u];
                 double verluste = laden - entladen - (inhalt[inhalt.Length - 1] - inhalt[0]);
+                double ausPv = 0, ausBhkw = 0;
+                for (int h = 0; h < STUNDEN_JAHR; h++)
+                {
+                    if (!(s.Ladung[h] > 0)) continue;
+                    double pvRest = Math.Min(s.Ladung[h], Math.Max(0, s.Pv[h] - s.PvDirekt[h] - s.PvEinspeisung[h] - s.PvAbregelung[h]));
+                    double bhkwRest = Math.Min(s.Ladung[h] - pvRest, Math.Max(0, s.Bhkw[h] - s.BhkwDirekt[h] - s.BhkwEinspeisung[h]));
+                    double anteil = s.Speicherlauf.LadungKw[u][h] / s.Ladung[h];
+                    ausPv += pvRest * anteil;
+                    ausBhkw += bhkwRest * anteil;
+                }
+                double jahresanteil = ladungJahr > 0 ? laden / ladungJahr : 1.0 / s.Speicher.Count;
                 v.Ausfuehren(
-                    "INSERT INTO \"Tab_ErgebnisStromspeicher\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Ladung\", \"Entladung\", \"Verluste\", \"Kapazitaet\") "
-                    + "VALUES (?, ?, ?, ?, ?, ?)",
+                    "INSERT INTO \"Tab_ErgebnisStromspeicher\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Ladung\", \"Entladung\", \"Verluste\", \"Kapazitaet\", "
+                    + "\"Bezeichner\", \"Ladung_PV\", \"Ladung_BHKW\", \"Ladung_Gesamt\", \"Entladung_Gesamt\", \"Verluste_Gesamt\", \"Einspeisung_Mit\", \"Einspeisung_Ohne\") "
+                    + "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
                     new DbParam("@e", id), new DbParam("@a", StilleDb.Zahl(s.Speicher[u].AnlageId)), new DbParam("@l", laden / 1000.0),
-                    new DbParam("@en", entladen / 1000.0), new DbParam("@v", verluste / 1000.0), new DbParam("@k", s.Speicher[u].KapazitaetKWh));
+                    new DbParam("@en", entladen / 1000.0), new DbParam("@v", verluste / 1000.0), new DbParam("@k", s.Speicher[u].KapazitaetKWh),
+                    new DbParam("@b", s.Speicher[u].Name ?? ""), new DbParam("@lp", ausPv), new DbParam("@lb", ausBhkw), new DbParam("@lg", laden),
+                    new DbParam("@eg", entladen), new DbParam("@vg", verluste), new DbParam("@mit", s.Einspeisung.Sum() * jahresanteil),
+                    new DbParam("@ohne", s.EinspeisungOhneSpeicher.Sum() * jahresanteil));
+                if (DataRepository.SpalteVorhanden("Tab_ErgebnisStromspeicher", ErgebnisreihenSchema.SPALTE_SPEICHER_EIGENVERBRAUCH))
+                    v.Ausfuehren("UPDATE \"Tab_ErgebnisStromspeicher\" SET \"" + ErgebnisreihenSchema.SPALTE_SPEICHER_EIGENVERBRAUCH + "\" = ? WHERE \"ID_Ergebnis\" = ? AND \"ID_Anlage\" = ?",
+                        new DbParam("@st", Math.Max(0, s.Speicher[u].HilfsverbrauchKw) * STUNDEN_JAHR / 1000.0), new DbParam("@e", id), new DbParam("@a", StilleDb.Zahl(s.Speicher[u].AnlageId)));
             }
             v.Ausfuehren("UPDATE \"Tab_ErgebnisBHKW\" SET \"Stromeinspeisung\" = ? WHERE \"ID_Ergebnis\" = ?",
                 new DbParam("@e", Mwh(s.BhkwEinspeisung)), new DbParam("@id", id));
