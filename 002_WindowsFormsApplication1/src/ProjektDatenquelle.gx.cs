@@ -132,20 +132,21 @@ namespace WindowsFormsApplication1
         };
 
         /// <summary>
-        /// Die Gaben der Ausfuhr einer Projektkopie als gbXML: das Format, die Ablehnung, solange der
-        /// Export nicht freigegeben ist, und das Speichern an den Pfad der Dateiwahl.
+        /// Die Gaben der Ausfuhr einer Projektkopie als gbXML oder IFC (ProjektDatenquelle.s18ifc.cs): die Formate, die
+        /// Ablehnung, solange der Export nicht freigegeben ist, das Speichern an den Pfad der Dateiwahl und die Zusage (IDS) der IFC-Ausfuhr.
         /// </summary>
         private static IReadOnlyDictionary<string, object>? GebaeudeAusfuhr(GebaeudeProjektZeile z, bool geaendert)
         {
             if (z.IdZ <= 0) return null;
             return MitAnreicherung(z, new Dictionary<string, object>
             {
-                [nameof(GebaeudeExportDialog.Formate)] = new[] { new GebaeudeExportFormat("GBXML", R.GEXP_FORMAT_GBXML, R.GEXP_DATEITYP_GBXML, MitAnreicherung: true) },
+                [nameof(GebaeudeExportDialog.Formate)] = new[] { new GebaeudeExportFormat("GBXML", R.GEXP_FORMAT_GBXML, R.GEXP_DATEITYP_GBXML, MitAnreicherung: true), new GebaeudeExportFormat(IFC, R.GEXP_FORMAT_IFC, R.GEXP_DATEITYP_IFC, MitZusage: true) },
                 [nameof(GebaeudeExportDialog.GespeicherterStand)] = geaendert,
                 [nameof(GebaeudeExportDialog.Vorbereiten)] = (Func<GebaeudeExportEingabe, Task<GebaeudeExportAnsicht>>)(_ =>
                     Task.FromResult(new GebaeudeExportAnsicht(Array.Empty<GebaeudeExportMeldung>(), GebaeudeExportRegeln.GbxmlExportFreigegeben ? null : R.GEXP_ABGELEHNT))),
                 [nameof(GebaeudeExportDialog.Speichern)] = (Func<GebaeudeExportEingabe, Task<GebaeudeExportErgebnis>>)(async e =>
                 {
+                    if (e.Format == IFC) return await IfcAusfuhr(z, e.Plz);
                     AbbildGebaeude g = Ausfuhrgebaeude(z);
                     string pfad = await Dienste.Datei.Speichern(R.GEXP_DATEIDIALOG_TITEL, GBXML_FILTER, g.Name + ".xml");
                     if (string.IsNullOrEmpty(pfad)) return GebaeudeExportErgebnis.Abbruch;
@@ -158,6 +159,8 @@ namespace WindowsFormsApplication1
                     }
                     return new GebaeudeExportErgebnis(true, false, string.Format(CultureInfo.CurrentCulture, R.GEXP_MSG_GESPEICHERT, pfad));
                 }),
+                [nameof(GebaeudeExportDialog.ZusageOeffnen)] = (Func<Task<string>>)(() => IfcZusageOeffnen(z)),
+                [nameof(GebaeudeExportDialog.ZusageFreigegeben)] = Bereichsfreigabe.Frei(Entwicklerbereiche.EXPORT_IDS),
             });
         }
 

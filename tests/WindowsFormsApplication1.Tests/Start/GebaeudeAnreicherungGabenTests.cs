@@ -48,7 +48,7 @@ public class GebaeudeAnreicherungGabenTests
         var gaben = ((Func<GebaeudeProjektZeile, bool, IReadOnlyDictionary<string, object>?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ExportGaben)])(zeile, false)!;
         var waehlen = (Func<Task<GebaeudeAnreicherungWahl>>)gaben[nameof(GebaeudeExportDialog.OriginalWaehlen)];
         var anreichern = (Func<GebaeudeExportEingabe, Task<GebaeudeExportErgebnis>>)gaben[nameof(GebaeudeExportDialog.Anreichern)];
-        Assert.True(((GebaeudeExportFormat[])gaben[nameof(GebaeudeExportDialog.Formate)]).Single().MitAnreicherung);
+        Assert.True(((GebaeudeExportFormat[])gaben[nameof(GebaeudeExportDialog.Formate)]).Single(f => f.Wert == "GBXML").MitAnreicherung);
         Assert.True(await ((Func<Task<bool>>)gaben[nameof(GebaeudeExportDialog.AnreicherungMoeglich)])());
 
         var vorher = Dienste.Datei;

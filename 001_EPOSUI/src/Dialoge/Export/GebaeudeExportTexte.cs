@@ -21,7 +21,7 @@ public sealed class GebaeudeExportTexte
     public string Abgelehnt { get; set; } = Resource.GEXP_ABGELEHNT;
     public string Bestaetigen { get; set; } = Resource.GEXP_BESTAETIGEN;
     public string Zusage { get; set; } = Resource.GEXP_BTN_ZUSAGE;
-    public string ZusageHinweis { get; set; } = Resource.GEXP_BTN_EXPORT_HINWEIS;
+    public string ZusageHinweis { get; set; } = Resource.GEXP_ZUSAGE_HINWEIS;
     public string Speichern { get; set; } = Resource.GEXP_BTN_SPEICHERN;
     public string Schliessen { get; set; } = Resource.GEXP_BTN_SCHLIESSEN;
     public string Abbrechen { get; set; } = "Abbrechen";
