@@ -50,6 +50,8 @@ namespace WindowsFormsApplication1
                 ["KategorienGaben"] = (Func<int, IReadOnlyDictionary<string, object>>)KategorienGaben,
                 ["CsvSpeichern"] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
             };
+            if (DataRepository.TabelleVorhanden(TwwTyptagSchema.TABELLE))
+                gaben[nameof(TwwNutzungsartAdminDialog.TyptagGaben)] = (Func<IReadOnlyDictionary<string, object>>)TwwTyptagGaben;
             foreach (var g in TwwKatalogpflegeGaben()) gaben[g.Key] = g.Value;
             return gaben;
         }

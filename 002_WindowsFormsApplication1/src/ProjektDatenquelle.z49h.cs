@@ -23,6 +23,7 @@ namespace WindowsFormsApplication1
                 gaben[nameof(ZapfprofilDialog.KategorienGaben)] = (Func<int, IReadOnlyDictionary<string, object>>)KategorienGaben;
             gaben[nameof(ZapfprofilDialog.Katalogstand)] = (Func<ZapfprofilKatalogstandDaten>)(() => ZapfprofilKatalogstand(idProjekt));
             ZapfprofilMessGaben(gaben, idProjekt);
+            ZapfprofilTyptagGaben(gaben);
             foreach (var g in TwwKatalogpflegeGaben()) gaben[g.Key] = g.Value;
             return gaben;
         }

@@ -176,6 +176,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         Region(b, 46, EditorenZeichnen);
         Region(b, 47, MessungZeichnen);
         Region(b, 48, JahresreiheZeichnen);
+        Region(b, 49, TyptageZeichnen);
     }
 
     /// <summary>
