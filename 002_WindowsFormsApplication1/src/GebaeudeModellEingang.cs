@@ -300,7 +300,8 @@ internal sealed partial class GebaeudeModellEingang
 
     /// <summary>
     /// Heizsollwert je Stunde: am Wochenende (wenn sein Sollwert wirkt) der Wochenendwert, im
-    /// gültigen Nachtfenster der Nachtwert, sonst der Tageswert.
+    /// gültigen Nachtfenster der Nachtwert, sonst der Tageswert. Ohne Beginn und Ende gilt das
+    /// Fenster 22 bis 6 Uhr (<see cref="Nachtzeit.Vorgabe"/>), wie der Reiter Nutzung es für ein leeres Feld nennt.
     /// </summary>
     private static double[] Sollwerte(ProjektGebaeudeModel g, Zoneneingaben? ein, bool[] wochenende, int n)
     {
@@ -310,7 +311,9 @@ internal sealed partial class GebaeudeModellEingang
         double we = ein?.SollWochenende ?? g.Raumsolltemperatur_Wochenende ?? 0;
         int? beginn = g.Nachtabsenkung_Beginn is double b ? (int)b : null;
         int? ende = g.Nachtabsenkung_Ende is double e ? (int)e : null;
-        Nachtzeit? fenster = Nachtzeit.Pruefen(beginn, ende) == NachtzeitBefund.Gueltig ? Nachtzeit.Aus(beginn, ende) : null;
+        NachtzeitBefund befund = Nachtzeit.Pruefen(beginn, ende);
+        Nachtzeit? fenster = befund == NachtzeitBefund.Gueltig ? Nachtzeit.Aus(beginn, ende)
+            : befund == NachtzeitBefund.Leer ? Nachtzeit.Vorgabe : null;
         bool weWirkt = Gebaeudemodellvorgaben.WochenendsollwertWirksam(we);
         var soll = new double[n];
         for (int h = 0; h < n; h++)
