@@ -184,7 +184,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Gaben der Gebäudeverwaltung über dem Gebäudekatalog: Liste, Stammblatt (Kenndaten und
         /// Feldsatz der Katalogzeile), Speichern, Löschen (nicht ausgeliefert), Duplizieren, Namensprüfung,
-        /// Gebäudearten, Gebäudetypen (<see cref="GebaeudetypGaben"/>) und Konditionierung. <c>null</c> ohne <c>Tab_Gebaeude_STAMM</c>.
+        /// Gebäudearten, Baualtersklassen, Gebäudetypen (<see cref="GebaeudetypGaben"/>) und Konditionierung. <c>null</c> ohne <c>Tab_Gebaeude_STAMM</c>.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? GebaeudeAdminGaben()
         {
@@ -198,6 +198,7 @@ namespace WindowsFormsApplication1
                 [nameof(GebaeudeAdminDialog.Satz)] = (Func<string, GebaeudeStammblattDaten?>)Gebaeudestammblatt,
                 [nameof(GebaeudeAdminDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 [nameof(GebaeudeAdminDialog.Gebaeudetypen)] = (Func<IReadOnlyList<string>>)Gebaeudetypnamen,
+                [nameof(GebaeudeAdminDialog.Baualtersklassen)] = Baualtersklassen(),
                 [nameof(GebaeudeAdminDialog.GebaeudetypGaben)] = (Func<IReadOnlyDictionary<string, object?>>)(() => GebaeudetypGaben()!),
                 [nameof(GebaeudeAdminDialog.Speichern)] = GebaeudeSpeichernWeg(0, 0),
                 [nameof(GebaeudeAdminDialog.Loeschen)] = (Func<string, bool>)GebaeudeKatalogLoeschen,
@@ -248,7 +249,7 @@ namespace WindowsFormsApplication1
                 Beschreibung = satz.Beschreibung ?? "",
                 Wohnflaeche = satz.WohnflaecheGesamt,
                 HgesWK = Hges(satz, zonen),
-                Rechenweg = satz.Rechenweg ?? "",
+                Rechenweg = Gebaeuderechenweg.Wirksam(satz.Rechenweg),
                 Auslieferung = Ganz(DataRepository.ExecuteScalar("SELECT \"ReadOnly\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"ID\" = ?", new DbParam("?", satz.Id))) != 0,
                 Feldsatz = satz,
             };
