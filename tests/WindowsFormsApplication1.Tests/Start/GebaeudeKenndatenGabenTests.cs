@@ -61,6 +61,7 @@ public class GebaeudeKenndatenGabenTests
         Assert.Equal((500.0, "Bürogebäude", 642.3), (wieder.Wohnflaeche, wieder.Art, Math.Round(wieder.HgesWK!.Value, 6)));
         var blatt = ((Func<string, GebaeudeStammblattDaten?>)new ProjektDatenquelle().GebaeudeAdminGaben()![nameof(GebaeudeAdminDialog.Satz)])("Buero Nord")!;
         Assert.Equal(642.3, Math.Round(blatt.HgesWK!.Value, 6));
+        Assert.Equal("VDI6007", blatt.Rechenweg);
         Assert.Equal(642.3, Math.Round(((Func<string, GebaeudeStammDetail?>)seite[nameof(GebaeudeDialog.StammDetail)])("Buero Nord")!.HgesWK!.Value, 6));
     }
 
@@ -108,6 +109,29 @@ public class GebaeudeKenndatenGabenTests
         GebaeudeProjektZeile zweite = ((Func<string, GebaeudeProjektZeile?>)seite[nameof(GebaeudeDialog.StammSatz)])("Mit Absenkung")!;
         var projektzone = ((GebaeudeZonenweg)((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(zweite)![nameof(GebaeudeKatalogDialog.Zonen)]).Zonen.Single();
         Assert.Equal((22.0, 17.0, 0.5, 4.0), (projektzone.SollTag!.Value, projektzone.SollNacht!.Value, projektzone.LuftwechselNutzer!.Value, projektzone.InterneWaermegewinne!.Value));
+    }
+
+    [Fact]
+    public void Ohne_Nachtfenster_senkt_der_Nachtwert_von_22_bis_6_Uhr()
+    {
+        using var db = new TestDatenbank();
+        var seite = Seite();
+        double Mwh(string name, int? von, int? bis)
+        {
+            var satz = BueroNord(name);
+            var heizen = new KonditionierungSpalte();
+            heizen.Tag.Wert = 20;
+            heizen.Nacht.Wert = 16;
+            heizen.Nacht.Von = von;
+            heizen.Nacht.Bis = bis;
+            satz.Konditionierung = new KonditionierungDaten(new Dictionary<KonditionierungGroesse, KonditionierungSpalte> { [KonditionierungGroesse.Heizen] = heizen }) { Fassung = 1 };
+            return Bedarf(seite, Aufnehmen(seite, satz)).HeizwaermeMwh;
+        }
+
+        // Das leere Fenster zeigt der Reiter Nutzung als 22–6: der Lauf senkt wie mit diesem Fenster, unter 20 °C rund um die Uhr.
+        double leer = Mwh("Leer", null, null);
+        Assert.Equal(Mwh("Fenster", 22, 6), leer, 6);
+        Assert.True(leer < 642.3 * 20 * 8760 / 1e6 * 0.97);
     }
 
     [Fact]
