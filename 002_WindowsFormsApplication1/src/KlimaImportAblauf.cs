@@ -111,8 +111,9 @@ namespace WindowsFormsApplication1
         {
             if (satz?.Rohwerte != null && satz.Rohwerte.Stunden.Count > 0) return satz.Rohwerte;
             KlimaRohreihe reihe = KlimaRohreihe.AusPvgis(satz?.Stunden);
-            // Only PVGIS hours are in UTC; the test reference years of the DWD are in MEZ.
-            if (quelle != KlimaQuelle.Pvgis) reihe.Zeitbezug = "MEZ";
+            // PVGIS hours are in UTC, and so are the hours of an export file, which KlimaExportLeser puts
+            // on the UTC axis; the test reference years of the DWD are in MEZ.
+            if (quelle != KlimaQuelle.Pvgis && quelle != KlimaQuelle.ExportDatei) reihe.Zeitbezug = "MEZ";
             return reihe;
         }
 

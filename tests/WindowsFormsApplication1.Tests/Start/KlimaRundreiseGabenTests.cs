@@ -52,6 +52,10 @@ public class KlimaRundreiseGabenTests
             new Progress<ImportFortschritt>());
         Assert.True(zweite.Erfolgreich, zweite.Meldung);
         Assert.Equal(Temperaturen(erste.Id), Temperaturen(zweite.Id));
+        // Die Rohspalte der Temperatur steht in derselben Stunde wie ihre Rechenspalte.
+        var mitRoh = new KlimaExportOptionen { Parameter = new List<string> { "KEXP_G_TEMPERATUR", "ROH_" + KlimaRohwerteSchema.SPALTE_TEMPERATUR } };
+        Assert.All(KlimaCsv.Text(daten, mitRoh).Split("\r\n").Where(z => z.Length > 0 && char.IsDigit(z[0])),
+            z => Assert.Equal(z.Split(';')[^2], z.Split(';')[^1]));
 
         var regionen = await ((Func<Task<IReadOnlyList<Katalogfilterzeile>>>)gaben["Regionen"]!)();
         Assert.All(regionen, r => Assert.Equal(DateTime.Today.ToString("d", CultureInfo.CurrentCulture), r.Text("IMPORTDATUM")));
