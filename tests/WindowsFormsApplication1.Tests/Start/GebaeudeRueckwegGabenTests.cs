@@ -1,4 +1,6 @@
+using Bunit;
 using EPOS.UI.Dialoge.Bedarf;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -143,7 +145,7 @@ public class GebaeudeRueckwegGabenTests
     }
 
     [Fact]
-    public void Liste_speichern_loescht_entfernte_Gebaeude_mit_Zonen_und_der_Loeschhinweis_zaehlt_Kopien()
+    public void OK_speichert_die_Liste_und_loescht_entfernte_Gebaeude_mit_Zonen_der_Loeschhinweis_zaehlt_Kopien()
     {
         using var db = new TestDatenbank();
         SchemaMigration.Oeffnen();
@@ -161,9 +163,15 @@ public class GebaeudeRueckwegGabenTests
         int idZone = Convert.ToInt32(Skalar($"INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\", \"Bezeichner\") VALUES ({b.IdZ}, 'Z') RETURNING \"ID\""));
         DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"Bezeichner\") VALUES ({idZone}, 'Wand')");
 
-        // Der Dialog nimmt die Zeile aus seiner Liste; Speichern löscht ihr Gebäude samt Zonen und Bauteilen.
-        zeilen.Remove(b);
-        Assert.Equal("", ((Func<string>)seite[nameof(GebaeudeDialog.ListeSpeichern)])());
+        // Im Dialog aus dem Projekt entfernt, bleibt das Gebäude bis OK; OK speichert die Liste und löscht es samt Zonen und Bauteilen.
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<EPOS.UI.Dienste.IHilfeDienst, EPOS.UI.Dienste.KeineHilfe>();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeDialog>(ctx, seite.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.FindAll("button.epos-wahlkaestchen[aria-label='Halle']")[1].Click();
+        dialog.FindAll("button").First(k => k.TextContent.Contains("Aus dem Projekt entfernen")).Click();
+        Assert.Equal(2L, Skalar("SELECT COUNT(*) FROM \"Tab_Gebaeude\""));
+        dialog.FindComponents<EPOS.UI.Bausteine.SpeichernLeiste>().Last().Find("button.epos-knopf--primaer").Click();
         Assert.Equal(((long)a.IdZ, 0L, 0L), (Skalar("SELECT GROUP_CONCAT(\"ID\") FROM \"Tab_Gebaeude\"") is string s ? long.Parse(s) : -1,
             Skalar("SELECT COUNT(*) FROM \"Tab_Zone\""), Skalar("SELECT COUNT(*) FROM \"Tab_Bauteil\"")));
     }

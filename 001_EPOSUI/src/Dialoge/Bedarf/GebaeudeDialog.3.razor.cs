@@ -393,6 +393,9 @@ namespace EPOS.UI.Dialoge.Bedarf
 
         private Task BeiErgebnis(bool ok)
         {
+            // OK speichert die Liste: erst dann gehen aus dem Projekt entfernte Gebäude samt Zonen
+            // aus der Datenbank; scheitert es, bleibt der Dialog mit der Meldung offen.
+            if (ok && ListeSpeichern != null && !StillSpeichern(false)) return Task.CompletedTask;
             // Abgebrochen fires only on cancel. Geschlossen always receives the result.
             if (!ok) Abgebrochen?.Invoke();
             return Geschlossen.InvokeAsync(ok);
