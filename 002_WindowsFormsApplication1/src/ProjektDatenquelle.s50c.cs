@@ -11,7 +11,8 @@ namespace WindowsFormsApplication1
     /// Projekts mit dem Stand der Seite, gezeigt im Bedarfsergebnis (<see cref="BedarfErgebnisDialog"/>).
     /// Der Kältebedarf rechnet je Profil die Vorschau des Kerns (<see cref="BedarfsVorschauCtrl"/>), die
     /// übrigen Arten verteilen die Jahressumme wie der Simulationslauf nach Monats- und Wochenprofil ihrer
-    /// Projektkopie (<see cref="SimulationControl.Profilverteilen"/>). Vor dem Lauf sichert die Seite im
+    /// Projektkopie (<see cref="SimulationControl.Profilverteilen"/>); beim Brauchwasser kommen auf dem Weg des
+    /// Zapfprofils die Zonen dazu (<see cref="TwwZonenbedarf"/>). Vor dem Lauf sichert die Seite im
     /// Assistenten den eingegebenen Verbrauchswert in den Zuordnungen des Profils.
     /// </summary>
     public sealed partial class ProjektDatenquelle
@@ -65,6 +66,13 @@ namespace WindowsFormsApplication1
                 }
                 else meldungen.Add(name + ": " + Resource.BPF_MSG_KEINE_ZEILE);
                 if (reihe != null) arten.Add(new Simulationsbilder.Jahresreihe(name, reihe, Bedarfsrolle(art)));
+            }
+            // Auf dem Weg des Zapfprofils zählen die Zonen wie im Simulationslauf, auch ohne gewähltes Profil.
+            if (art == BedarfsArt.Brauchwasser)
+            {
+                var zonen = new double[8760];
+                TwwZonenbedarf.Addieren(idProjekt, zonen);
+                if (zonen.Any(w => w > 0)) arten.Add(new Simulationsbilder.Jahresreihe(Resource.BPF_TITEL_ZAPFPROFILGENERATOR, zonen, Bedarfsrolle(art)));
             }
             if (arten.Count == 0) return null;
             var gaben = BedarfErgebnisGaben(arten, art switch

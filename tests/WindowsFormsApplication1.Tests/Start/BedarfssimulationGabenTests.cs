@@ -44,4 +44,26 @@ public class BedarfssimulationGabenTests
         Assert.Equal(240000, ergebnis.Kennzahlen.Single(k => k.Art == Kennzahlart.Summe).Energie!.Value, 6);
         Assert.All(ergebnis.Sichten.Single().Zahlen!, m => Assert.Equal(20000, m, 6));
     }
+
+    [Fact]
+    public void Simulation_auf_dem_Weg_des_Zapfprofils_zeigt_die_Zonen_ohne_gewaehltes_Profil()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Haus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwNutzungsart_STAMM\" (\"ID\", \"Bezeichner\", \"Bedarf_2\", \"ReadOnly\") VALUES (3, 'Wohnen', 2, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwZone\" (\"ID_Projekt\", \"ID_Nutzungsart\", \"Bezeichner\", \"Bezugsmenge\", \"Niveau\") VALUES (7, 3, 'Haus', 10, 2)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwProjekt\" (\"ID_Projekt\", \"Weg\") VALUES (7, 'GENERATOR')");
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<BedarfsProfileDialog>(ctx,
+            ProjektDatenquelle.Brauchwasserblatt(7)!.ProfileVerwalten!()!.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.FindAll("button").First(b => b.TextContent.Trim() == "BPF_BTN_SIMULATION_LEISTE").Click();
+
+        // 2 kWh je Einheit und Tag · 10 Einheiten · 365 Tage = 7.300 kWh.
+        var ergebnis = dialog.FindComponent<BedarfErgebnisDialog>().Instance.Daten!;
+        Assert.Equal(7300, ergebnis.Kennzahlen.Single(k => k.Art == Kennzahlart.Summe).Energie!.Value, 3);
+    }
 }
