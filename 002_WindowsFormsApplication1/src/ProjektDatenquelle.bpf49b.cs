@@ -8,7 +8,7 @@ namespace WindowsFormsApplication1
 {
     /// <summary>
     /// Die Gaben der Bedarfsseite, die zu Liste und Katalog hinzukommen: die Betriebskalender zur Wahl
-    /// (und ihr Neulesen), die Profilgrafik des Kältebedarfs (<see cref="KaelteprofilgrafikCtrl"/>), beim
+    /// (mit dem Kalenderblatt und dem Neulesen danach), die Profilgrafik des Kältebedarfs (<see cref="KaelteprofilgrafikCtrl"/>), beim
     /// Brauchwasser der Rechenweg des Projekts (<c>Tab_TwwProjekt.Weg</c>), die Kaltwassertemperatur
     /// (<see cref="BrauchwasserKaltwasserCtrl"/>) und die Projektzeile eines im Zapfprofil geschriebenen Satzes.
     /// </summary>
@@ -21,6 +21,9 @@ namespace WindowsFormsApplication1
             {
                 gaben[nameof(BedarfsProfileDialog.Betriebskalender)] = Betriebskalenderliste();
                 gaben[nameof(BedarfsProfileDialog.BetriebskalenderNeuLesen)] = (Func<IReadOnlyList<(int Nr, string Bezeichner)>>)Betriebskalenderliste;
+                // Das Kalenderblatt der Seite ist das des Menüs; nach ihm liest die Seite die Kalender neu.
+                gaben[nameof(BedarfsProfileDialog.BetriebskalenderGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() =>
+                    new ProjektDatenquelle().BetriebskalenderGaben()!.ToDictionary(g => g.Key, g => g.Value!));
             }
             if (idProjekt <= 0) return;
             if (art != BedarfsArt.Stromverbraucher) BedarfsinhaltGaben(art, gaben);

@@ -86,6 +86,18 @@ public class BedarfsseiteKalenderWegGabenTests
         Assert.Equal(projekt.Select(p => p.Eintrag.Anzeigetext), katalog.Select(p => p.Eintrag.Anzeigetext));
     }
 
+    [Fact]
+    public void Kalenderblatt_der_Seite_legt_einen_Kalender_an_den_das_Neulesen_bringt()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Bürohaus')");
+        var kaelte = new ProjektDatenquelle().KaeltebedarfGaben(1)!;
+        var blatt = ((Func<IReadOnlyDictionary<string, object>>)kaelte[nameof(BedarfsProfileDialog.BetriebskalenderGaben)])();
+        Assert.Equal("", ((Func<BetriebskalenderDaten, string>)blatt["Speichern"])(new BetriebskalenderDaten { Bezeichner = "Schicht" }));
+        Assert.Contains("Schicht", ((Func<IReadOnlyList<(int Nr, string Bezeichner)>>)kaelte[nameof(BedarfsProfileDialog.BetriebskalenderNeuLesen)])().Select(k => k.Bezeichner));
+    }
+
     private static IReadOnlyDictionary<string, object> Brauchwasser(ProjektDatenquelle quelle) =>
         ProjektDatenquelle.Brauchwasserblatt(1)!.ProfileVerwalten!()!;
 }
