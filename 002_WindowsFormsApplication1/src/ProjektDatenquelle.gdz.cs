@@ -26,7 +26,7 @@ namespace WindowsFormsApplication1
                 {
                     [nameof(ZapfprofilDialog.Daten)] = ZapfprofilSatz(idProjekt),
                     [nameof(ZapfprofilDialog.StartAnker)] = anker ?? "",
-                    [nameof(ZapfprofilDialog.Vorschau)] = (Func<ZapfprofilEingabeDaten, ZapfprofilVorschauDaten>)ZapfprofilVorschau,
+                    [nameof(ZapfprofilDialog.Vorschau)] = (Func<ZapfprofilEingabeDaten, ZapfprofilVorschauDaten>)(e => ZapfprofilVorschau(idProjekt, e)),
                     [nameof(ZapfprofilDialog.Auslegungskurz)] = (Func<ZapfprofilEingabeDaten, ZapfprofilAuslegungKurzDaten>)(e => ZapfprofilAuslegungKurz(idProjekt, e)),
                     [nameof(ZapfprofilDialog.AuslegungGaben)] = (Func<ZapfprofilEingabeDaten, bool, IReadOnlyDictionary<string, object>>)((e, _) => ZapfprofilAuslegungGaben(idProjekt, e)),
                 }, idProjekt), idProjekt), idProjekt),
@@ -47,6 +47,7 @@ namespace WindowsFormsApplication1
                     Niveau = Ganz(r[4]) is >= 1 and <= 3 ? (ZapfprofilNiveau)Ganz(r[4]) : ZapfprofilNiveau.Mittel,
                     Angaben = new ZapfprofilZonenangabenDaten { Ferien = TwwZonenferienLesen(Ganz(r[0])) },
                 });
+            ZapfprofilTyptageLesen(idProjekt, eingabe);
             var katalog = new List<ZapfprofilNutzungsartDaten>();
             if (DataRepository.TabelleVorhanden(TAB_TWW_NUTZUNGSART))
                 foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Bezugsart\", \"Katalogversion\" FROM \"" + TAB_TWW_NUTZUNGSART
@@ -63,7 +64,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt die Zonen des Ergebnisses: Zonen des Projekts, die nicht mehr darin stehen, gehen;
         /// vorhandene bekommen Name, Nutzungsart, Bezugsmenge und Niveau; neue (Id 0) werden angelegt; jede
-        /// bekommt ihre eigenen Ferien (<c>Tab_TwwZonenferien</c>, Schritt 389).
+        /// bekommt ihre eigenen Ferien (<c>Tab_TwwZonenferien</c>, Schritt 389) und die Wahl der Typtage (Schritt 400).
         /// Ein Ergebnis des Generators setzt den Weg des Projekts (<c>Tab_TwwProjekt.Weg</c> GENERATOR),
         /// mit dem die Simulation die Zonen zählt (<see cref="TwwZonenbedarf"/>). Leer bei Erfolg.
         /// </summary>
@@ -96,6 +97,7 @@ namespace WindowsFormsApplication1
                         werte.Append(new DbParam("?", idProjekt)).ToArray());
                 // Die eigenen Ferien der Zone (Schritt 389), wie der Dialog sie führt.
                 if (ferien && idZone > 0) TwwZonenferienSchreiben(v, idZone, z.Angaben?.Ferien ?? []);
+                ZapfprofilTyptageSchreiben(v, idZone, eingabe);
             }
             if (eingabe.Weg == ZapfprofilWeg.Generator && DataRepository.TabelleVorhanden("Tab_TwwProjekt")
                 && v.Ausfuehren("UPDATE \"Tab_TwwProjekt\" SET \"Weg\" = 'GENERATOR' WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt)) == 0)
@@ -107,16 +109,25 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Vorschau des Zapfprofils: je Zone ihr Jahresbedarf nach <see cref="TwwZonenbedarf"/>
         /// (Rechenweg Katalog) und ihr Anteil, dazu die Summe; eine Zone ohne Nutzungsart, Menge
-        /// oder Bedarf zählt 0.
+        /// oder Bedarf zählt 0. Mit dem Weg „Typtage“ ist die Reihe die der Typtage (gleiche Summe),
+        /// ihre Meldungen stehen als Warnungen der Zone da.
         /// </summary>
-        private static ZapfprofilVorschauDaten ZapfprofilVorschau(ZapfprofilEingabeDaten eingabe)
+        private static ZapfprofilVorschauDaten ZapfprofilVorschau(int idProjekt, ZapfprofilEingabeDaten eingabe)
         {
-            var kwh = eingabe.Zonen.Select(z => z.Bezugsmenge is double m
-                ? TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, m, (int)z.Niveau)?.Sum() ?? 0 : 0).ToList();
+            TwwZonenbedarf.Typtagklima? klima = eingabe.TyptageAktiv ? TwwZonenbedarf.TyptagklimaLesen(idProjekt) : null;
+            var meldungen = new List<ZapfprofilMeldung>();
+            var kwh = eingabe.Zonen.Select((z, i) =>
+            {
+                var saetze = new List<ZapfSatz>();
+                double wert = ZapfprofilZonenreihe(eingabe, z, klima, saetze)?.Sum() ?? 0;
+                meldungen.AddRange(saetze.Select(s => new ZapfprofilMeldung(ZapfSatz.VORSATZ + s.Schluessel, z.Name ?? "", s.Klartext, ZapfprofilMeldungsart.Warnung, Position: i)));
+                return wert;
+            }).ToList();
             double summe = kwh.Sum();
             return new ZapfprofilVorschauDaten
             {
                 Zustand = ZapfprofilVorschauZustand.Gerechnet,
+                Meldungen = meldungen,
                 Zonen = kwh.Select((w, i) => new ZapfprofilZonenwertDaten
                 {
                     Position = i, JahresbedarfZapfungKwh = w, Anteil = summe > 0 ? w / summe : null, Rechenweg = ZapfprofilZonenrechenweg.Katalog,

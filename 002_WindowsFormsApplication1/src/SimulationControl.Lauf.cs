@@ -48,7 +48,7 @@ namespace WindowsFormsApplication1
             var klima = GebaeudeBedarfCtrl.Klimastunden(KlimaregionLesen(idProjekt));
             var meldungen = new List<string>();
             List<GebaeudeBedarfErgebnis> gebaeude = Gebaeudelaeufe(idProjekt, klima, meldungen);
-            double[][] bedarf = WaermebedarfLesen(idProjekt, klima, gebaeude);
+            double[][] bedarf = WaermebedarfLesen(idProjekt, klima, gebaeude, meldungen);
             Laufparameter parameter = LaufparameterLesen(idProjekt);
             if (parameter.BhkwBetriebsart != 0) parameter.Strombedarf = StrombedarfLesen(idProjekt);
             NetzverlusteZuschlagen(parameter, bedarf);
@@ -234,13 +234,13 @@ namespace WindowsFormsApplication1
         /// des Zapfprofils (<see cref="TwwZonenbedarf"/>). Ohne <paramref name="gebaeude"/>
         /// rechnet es die Gebäudeläufe selbst.
         /// </summary>
-        internal static double[][] WaermebedarfLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, List<GebaeudeBedarfErgebnis> gebaeude = null)
+        internal static double[][] WaermebedarfLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, List<GebaeudeBedarfErgebnis> gebaeude = null, List<string> meldungen = null)
         {
             var bedarf = new[] { new double[STUNDEN_JAHR], new double[STUNDEN_JAHR], new double[STUNDEN_JAHR] };
             LastgaengeAddieren(idProjekt, bedarf[KANAL_HEIZUNG]);
             GebaeudeAddieren(gebaeude ?? Gebaeudelaeufe(idProjekt, klima), g => g.Stundenwerte, bedarf[KANAL_HEIZUNG]);
             ProfileAddieren(idProjekt, "Z_Projekt_Brauchwasser", "ID_Brauchwasser", Bedarfsprofilkopie.Brauchwasser, bedarf[KANAL_BRAUCHWASSER]);
-            TwwZonenbedarf.Addieren(idProjekt, bedarf[KANAL_BRAUCHWASSER]);
+            TwwZonenbedarf.Addieren(idProjekt, bedarf[KANAL_BRAUCHWASSER], meldungen);
             ProfileAddieren(idProjekt, "Z_Projekt_Prozesswaerme", "ID_Prozesswaerme", Bedarfsprofilkopie.Prozesswaerme, bedarf[KANAL_PROZESS]);
             return bedarf;
         }

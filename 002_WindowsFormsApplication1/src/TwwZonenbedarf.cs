@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
@@ -14,7 +15,8 @@ namespace WindowsFormsApplication1;
 /// Monate nach Faktor mal Tagen, in der Woche nach den Wochenfaktoren (Montag zuerst, ohne sie
 /// gleich) und im Tag nach dem Tagesgang der Nutzungsart (Werktag Montag–Freitag, Samstag, Sonntag;
 /// ohne Anteile gleich). Die Simulation zählt die Zonen eines Projekts, dessen Weg das Zapfprofil
-/// ist (<c>Tab_TwwProjekt.Weg</c> GENERATOR).
+/// ist (<c>Tab_TwwProjekt.Weg</c> GENERATOR). Hat die Zone den Weg „Typtage“ gewählt (Schritt 400),
+/// verteilt <see cref="Typtagreihe"/> die Jahressumme der Reihe auf die Typtage.
 /// </summary>
 internal static class TwwZonenbedarf
 {
@@ -52,20 +54,142 @@ internal static class TwwZonenbedarf
         return reihe;
     }
 
-    /// <summary>Addiert die Zonen des Projekts in <paramref name="reihe"/>, wenn sein Weg das Zapfprofil ist.</summary>
-    internal static void Addieren(int idProjekt, double[] reihe)
+    /// <summary>
+    /// Addiert die Zonen des Projekts in <paramref name="reihe"/>, wenn sein Weg das Zapfprofil ist; eine Zone
+    /// mit dem Weg „Typtage“ mit ihrer Typtagreihe, deren Meldungen (je Text einmal) in <paramref name="meldungen"/>.
+    /// </summary>
+    internal static void Addieren(int idProjekt, double[] reihe, IList<string>? meldungen = null)
     {
         if (!DataRepository.TabelleVorhanden(DataRepository.TAB_TWW_ZONE) || !DataRepository.TabelleVorhanden("Tab_TwwProjekt")) return;
         object weg = DataRepository.ExecuteScalar("SELECT \"Weg\" FROM \"Tab_TwwProjekt\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", idProjekt));
         if (!string.Equals(Convert.ToString(weg, CultureInfo.InvariantCulture), "GENERATOR", StringComparison.OrdinalIgnoreCase)) return;
-        foreach (DataRow z in DataRepository.GetDataTable("SELECT \"ID_Nutzungsart\", \"Bezugsmenge\", \"Niveau\" FROM \"" + DataRepository.TAB_TWW_ZONE
+        bool typtage = TwwZoneTyptageSchema.Vollstaendig();
+        Typtagklima? klima = null;
+        var saetze = new List<ZapfSatz>();
+        foreach (DataRow z in DataRepository.GetDataTable("SELECT \"ID_Nutzungsart\", \"Bezugsmenge\", \"Niveau\", \"ID\" FROM \"" + DataRepository.TAB_TWW_ZONE
                      + "\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"", new DbParam("?", idProjekt)).Rows)
         {
             if (z[0] is DBNull || z[1] is DBNull) continue;
             double[]? werte = Zonenreihe(Convert.ToInt32(z[0], CultureInfo.InvariantCulture), Convert.ToDouble(z[1], CultureInfo.InvariantCulture),
                 z[2] is DBNull ? 2 : Convert.ToInt32(z[2], CultureInfo.InvariantCulture));
             if (werte == null) continue;
+            DataRow? wahl = typtage ? DataRepository.GetDataTable("SELECT \"TyptageAktiv\", \"TyptageKlimazone\", \"TyptageGebaeudeart\" FROM \""
+                + DataRepository.TAB_TWW_ZONE + "\" WHERE \"ID\" = ?", new DbParam("?", z[3])).Rows[0] : null;
+            if (wahl != null && wahl[0] is not DBNull && Convert.ToInt32(wahl[0], CultureInfo.InvariantCulture) == 1)
+                werte = Typtagreihe(werte, wahl[1] is DBNull ? null : Convert.ToInt32(wahl[1], CultureInfo.InvariantCulture),
+                    wahl[2] is DBNull ? null : Convert.ToString(wahl[2], CultureInfo.InvariantCulture), klima ??= TyptagklimaLesen(idProjekt), saetze);
             for (int h = 0; h < reihe.Length && h < werte.Length; h++) reihe[h] += werte[h];
         }
+        foreach (string text in saetze.Select(s => s.Klartext).Distinct()) meldungen?.Add(text);
+    }
+
+    /// <summary>Unter dieser Tagesmitteltemperatur [°C] ist der Tag ein Wintertag (W).</summary>
+    internal const double TYPTAG_WINTER_UNTER_C = 5.0;
+
+    /// <summary>Über dieser Tagesmitteltemperatur [°C] ist der Tag ein Sommertag (S); dazwischen Übergang (U).</summary>
+    internal const double TYPTAG_SOMMER_UEBER_C = 15.0;
+
+    /// <summary>Ab diesem mittleren Bedeckungsgrad des Tages [Achtel, wie <c>Tab_Solar.Bedeckungsgrad</c>] ist er bewölkt (B), darunter heiter (H); Sommertage unterscheiden keine Bewölkung (X).</summary>
+    internal const double TYPTAG_BEWOELKT_AB_ACHTEL = 5.0;
+
+    /// <summary>Die Stunden des Klimas der Typtage: Temperatur [°C] und Bedeckungsgrad [Achtel], leere Werte null; ohne Spalte keine Bedeckung.</summary>
+    internal sealed record Typtagklima(double?[] Temperatur, double?[]? Bedeckung);
+
+    /// <summary>Das Klima der Klimaregion des Projekts (<c>Tab_Solar</c> in gespeicherter Reihenfolge); null ohne Region oder Stunden.</summary>
+    internal static Typtagklima? TyptagklimaLesen(int idProjekt)
+    {
+        if (!DataRepository.TabelleVorhanden("Tab_Solar")) return null;
+        object region = DataRepository.ExecuteScalar("SELECT \"ID_Klimaregion\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idProjekt));
+        if (region == null || region is DBNull) return null;
+        bool bedeckung = DataRepository.SpalteVorhanden("Tab_Solar", "Bedeckungsgrad");
+        DataTable t = DataRepository.GetDataTable("SELECT \"Temperatur\"" + (bedeckung ? ", \"Bedeckungsgrad\"" : "")
+            + " FROM \"Tab_Solar\" WHERE \"ID_Klimaregion\" = ? ORDER BY \"ID\"", new DbParam("?", region));
+        if (t.Rows.Count == 0) return null;
+        double? Wert(object o) => o is DBNull ? null : Convert.ToDouble(o, CultureInfo.InvariantCulture);
+        var rows = t.Rows.Cast<DataRow>().Take(STUNDEN).ToList();
+        return new Typtagklima(rows.Select(r => Wert(r[0])).ToArray(), bedeckung ? rows.Select(r => Wert(r[1])).ToArray() : null);
+    }
+
+    /// <summary>
+    /// Die Reihe einer Zone auf dem Weg „Typtage“: jeder Tag bekommt seinen Typtag aus Jahreszeit (Tagesmittel
+    /// der Temperatur), Tagart (Sonntag S, sonst Werktag W; die Woche beginnt wie in <see cref="Zonenreihe"/> am
+    /// Montag) und Bewölkung (mittlerer Bedeckungsgrad), z. B. WWH, UWB, SSX, und dessen Tagesgang aus
+    /// <c>Tab_TwwTyptag_STAMM</c> (Klimazone, Gebäudeart). Die Summe der Tage mit Tagesgang bleibt die der
+    /// <paramref name="norm"/>; sie wird nach der Summe ihrer Tagesgänge auf diese Tage verteilt und im Tag nach
+    /// der Form des Tagesgangs auf die Stunden. Tage ohne Typtag, Tagesgang oder Klima behalten die Norm, mit
+    /// Meldung in <paramref name="meldungen"/>.
+    /// </summary>
+    internal static double[] Typtagreihe(double[] norm, int? klimazone, string? gebaeudeart, Typtagklima? klima, IList<ZapfSatz> meldungen)
+    {
+        if (klimazone is not int zone) { meldungen.Add(ZapfSatz.Neu("EINGABE_TYPTAGE_ZONE_FEHLT")); return norm; }
+        if (string.IsNullOrEmpty(gebaeudeart)) { meldungen.Add(ZapfSatz.Neu("EINGABE_TYPTAGE_GEBAEUDEART_FEHLT")); return norm; }
+        if (klima == null || klima.Temperatur.All(w => w == null)) { meldungen.Add(ZapfSatz.Neu("EINGABE_TYPTAGE_TEMPERATUR")); return norm; }
+        var gaenge = new Dictionary<string, double[]?>(StringComparer.Ordinal);
+        foreach (TwwTyptagzeile t in ProjektDatenquelle.TwwTyptageLesen())
+            if (t.Klimazone == zone && t.Gebaeudeart == gebaeudeart)
+                gaenge[t.Typtag] = t.Werte == null || t.AufloesungMin is not int min ? null : Stundengang(min, t.Werte);
+        bool ohneBedeckung = klima.Bedeckung == null || klima.Bedeckung.All(w => w == null);
+        if (ohneBedeckung) meldungen.Add(ZapfSatz.Neu("EINGABE_TYPTAGE_BEDECKUNG_FEHLT"));
+        var tage = new double[]?[STUNDEN / 24];
+        int ohneTemperatur = 0, ersterOhneTemperatur = 0, ohneBedeckungTage = 0, ersterOhneBedeckung = 0;
+        var fehlend = new SortedSet<string>(StringComparer.Ordinal);
+        var leer = new SortedSet<string>(StringComparer.Ordinal);
+        for (int d = 0; d < tage.Length; d++)
+        {
+            double? temperatur = Tagesmittel(klima.Temperatur, d);
+            if (temperatur == null) { if (ohneTemperatur++ == 0) ersterOhneTemperatur = d + 1; continue; }
+            char jahreszeit = temperatur < TYPTAG_WINTER_UNTER_C ? 'W' : temperatur > TYPTAG_SOMMER_UEBER_C ? 'S' : 'U';
+            char tagart = d % 7 == 6 ? 'S' : 'W';
+            char bewoelkung = 'X';
+            if (jahreszeit != 'S')
+            {
+                if (ohneBedeckung) continue;
+                double? bedeckung = Tagesmittel(klima.Bedeckung!, d);
+                if (bedeckung == null) { if (ohneBedeckungTage++ == 0) ersterOhneBedeckung = d + 1; continue; }
+                bewoelkung = bedeckung < TYPTAG_BEWOELKT_AB_ACHTEL ? 'H' : 'B';
+            }
+            string code = new string(new[] { jahreszeit, tagart, bewoelkung });
+            if (!gaenge.TryGetValue(code, out double[]? gang)) { fehlend.Add(code); continue; }
+            if (gang == null || !(gang.Sum() > 0)) { leer.Add(code); continue; }
+            tage[d] = gang;
+        }
+        if (ohneTemperatur > 0) meldungen.Add(ZapfSatz.Neu("EINGABE_TYPTAGE_TEMPERATUR_TAG", ersterOhneTemperatur, ohneTemperatur));
+        if (ohneBedeckungTage > 0) meldungen.Add(ZapfSatz.Neu("EINGABE_TYPTAGE_BEDECKUNG_TAG", ersterOhneBedeckung, ohneBedeckungTage));
+        if (fehlend.Count > 0) meldungen.Add(ZapfSatz.Neu("EINGABE_TYPTAGE_UNVOLLSTAENDIG", zone, gebaeudeart, string.Join(", ", fehlend)));
+        if (leer.Count > 0) meldungen.Add(ZapfSatz.Neu("EINGABE_TYPTAGE_FAKTOR_FEHLT", string.Join(", ", leer)));
+
+        double summe = 0, gewichte = 0;
+        for (int d = 0; d < tage.Length; d++)
+            if (tage[d] is { } gang)
+            {
+                for (int h = 0; h < 24; h++) summe += norm[d * 24 + h];
+                gewichte += gang.Sum();
+            }
+        if (!(gewichte > 0) || !(summe > 0)) { meldungen.Add(ZapfSatz.Neu("EINGABE_TYPTAGE_KEINE_VERTEILUNG")); return norm; }
+        var reihe = (double[])norm.Clone();
+        for (int d = 0; d < tage.Length; d++)
+            if (tage[d] is { } gang)
+                for (int h = 0; h < 24; h++) reihe[d * 24 + h] = summe * gang[h] / gewichte;
+        return reihe;
+    }
+
+    /// <summary>Das Mittel der vorhandenen Stundenwerte des Tages; null ohne.</summary>
+    private static double? Tagesmittel(double?[] stunden, int tag)
+    {
+        var werte = stunden.Skip(tag * 24).Take(24).Where(w => w != null).Select(w => w!.Value).ToList();
+        return werte.Count > 0 ? werte.Average() : null;
+    }
+
+    /// <summary>Der Tagesgang je Stunde: jeder Zeitschritt zu seinem Anteil auf die Stunden, in die er fällt.</summary>
+    private static double[] Stundengang(int minuten, double[] werte)
+    {
+        var gang = new double[24];
+        for (int i = 0; i < werte.Length; i++)
+        {
+            int von = i * minuten, bis = von + minuten;
+            for (int h = von / 60; h < 24 && h * 60 < bis; h++)
+                gang[h] += werte[i] * (Math.Min(bis, (h + 1) * 60) - Math.Max(von, h * 60)) / minuten;
+        }
+        return gang;
     }
 }
