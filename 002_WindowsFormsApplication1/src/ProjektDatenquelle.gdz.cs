@@ -110,19 +110,15 @@ namespace WindowsFormsApplication1
         /// Die Vorschau des Zapfprofils: je Zone ihr Jahresbedarf nach <see cref="TwwZonenbedarf"/>
         /// (Rechenweg Katalog) und ihr Anteil, dazu die Summe; eine Zone ohne Nutzungsart, Menge
         /// oder Bedarf zählt 0. Mit dem Weg „Typtage“ ist die Reihe die der Typtage (gleiche Summe),
-        /// ihre Meldungen stehen als Warnungen der Zone da.
+        /// ihre Meldungen stehen als Warnungen des Profils da.
         /// </summary>
         private static ZapfprofilVorschauDaten ZapfprofilVorschau(int idProjekt, ZapfprofilEingabeDaten eingabe)
         {
             TwwZonenbedarf.Typtagklima? klima = eingabe.TyptageAktiv ? TwwZonenbedarf.TyptagklimaLesen(idProjekt) : null;
-            var meldungen = new List<ZapfprofilMeldung>();
-            var kwh = eingabe.Zonen.Select((z, i) =>
-            {
-                var saetze = new List<ZapfSatz>();
-                double wert = ZapfprofilZonenreihe(eingabe, z, klima, saetze)?.Sum() ?? 0;
-                meldungen.AddRange(saetze.Select(s => new ZapfprofilMeldung(ZapfSatz.VORSATZ + s.Schluessel, z.Name ?? "", s.Klartext, ZapfprofilMeldungsart.Warnung, Position: i)));
-                return wert;
-            }).ToList();
+            var saetze = new List<ZapfSatz>();
+            var kwh = eingabe.Zonen.Select(z => ZapfprofilZonenreihe(eingabe, z, klima, saetze)?.Sum() ?? 0).ToList();
+            // Die Wahl der Typtage gilt für das ganze Profil: ihre Meldungen stehen je Text einmal, ohne Zone.
+            var meldungen = saetze.GroupBy(s => s.Klartext).Select(g => new ZapfprofilMeldung(ZapfSatz.VORSATZ + g.First().Schluessel, "", g.Key, ZapfprofilMeldungsart.Warnung)).ToList();
             double summe = kwh.Sum();
             return new ZapfprofilVorschauDaten
             {
