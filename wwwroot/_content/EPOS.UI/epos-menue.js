@@ -8,6 +8,8 @@ export function geoeffnet(huelle) {
         if (huelle.contains(e.target)) return;
         document.removeEventListener('pointerdown', weg, true);
         huelle.__eposMenue = false;
+        // Ist die Liste schon anders zugegangen (Wahl, Escape, Knopf), geht kein Escape mehr an den Dialog.
+        if (!huelle.querySelector('[role=menu]')) return;
         // Escape an die Liste: der Dialog schließt sie über seine Tastenbehandlung.
         huelle.dispatchEvent(new KeyboardEvent('keydown', { key: 'Escape', bubbles: true }));
     };

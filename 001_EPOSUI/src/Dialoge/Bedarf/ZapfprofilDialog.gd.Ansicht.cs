@@ -294,7 +294,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         b.CloseRegion();
     }
 
-    /// <summary>Die Fußzeile: die Meldung der Übernahme und OK/Abbrechen.</summary>
+    /// <summary>Die Fußzeile: das Ablegen als Profilsatz, die Meldung der Übernahme und OK/Abbrechen.</summary>
     private void FusszeileZeichnen(RenderTreeBuilder b)
     {
         b.OpenComponent<SpeichernLeiste>(0);
@@ -303,7 +303,8 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         b.AddComponentParameter(3, "Hinweis", _okMeldung.Length > 0 ? _okMeldung : null);
         b.AddComponentParameter(4, "HinweisFehler", _okMeldung.Length > 0);
         b.AddComponentParameter(5, "Ergebnis", EventCallback.Factory.Create<bool>(this, BeiErgebnis));
-        b.AddComponentReferenceCapture(6, r => _leiste = (SpeichernLeiste)r);
+        b.AddComponentParameter(6, "Aktionen", (RenderFragment)AblegenZeichnen);
+        b.AddComponentReferenceCapture(7, r => _leiste = (SpeichernLeiste)r);
         b.CloseComponent();
     }
 }
