@@ -34,7 +34,7 @@ namespace WindowsFormsApplication1
             };
         };
 
-        /// <summary>Die Zonen des Projekts in ihrer Reihenfolge und der Katalog der Nutzungsarten.</summary>
+        /// <summary>Die Zonen des Projekts in ihrer Reihenfolge, der Weg des Projekts (<c>Tab_TwwProjekt.Weg</c>) und der Katalog der Nutzungsarten.</summary>
         private static ZapfprofilDaten ZapfprofilSatz(int idProjekt)
         {
             var eingabe = new ZapfprofilEingabeDaten();
@@ -48,6 +48,9 @@ namespace WindowsFormsApplication1
                     Angaben = new ZapfprofilZonenangabenDaten { Ferien = TwwZonenferienLesen(Ganz(r[0])) },
                 });
             ZapfprofilTyptageLesen(idProjekt, eingabe);
+            if (DataRepository.TabelleVorhanden("Tab_TwwProjekt") && string.Equals(Text(DataRepository.ExecuteScalar("SELECT \"Weg\" FROM \"Tab_TwwProjekt\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1",
+                    new DbParam("?", idProjekt))), "GENERATOR", StringComparison.OrdinalIgnoreCase))
+                eingabe.Weg = ZapfprofilWeg.Generator;
             var katalog = new List<ZapfprofilNutzungsartDaten>();
             if (DataRepository.TabelleVorhanden(TAB_TWW_NUTZUNGSART))
                 foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Bezugsart\", \"Katalogversion\" FROM \"" + TAB_TWW_NUTZUNGSART
