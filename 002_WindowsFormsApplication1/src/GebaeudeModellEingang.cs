@@ -211,13 +211,17 @@ internal sealed partial class GebaeudeModellEingang
             }
         }
         // Ohne Zonen trägt das Gebäude seine Hülle selbst (Einzonenmodell): U·A je Fläche wie ein
-        // Bauteil ohne Temperaturfaktor, ψ·l als Wärmebrücke, die Fenster je Richtung mit dem g-Wert
+        // Bauteil ohne Temperaturfaktor, die Grundfläche am Keller (Randbedingung KELLER) aber gegen die
+        // Kellertemperatur (ohne Angabe die Vorgabe), ψ·l als Wärmebrücke, die Fenster je Richtung mit dem g-Wert
         // des Gebäudes und den Vorgaben für Rahmenanteil und Verschattung.
+        double uaKeller = 0, kellerC = 0;
         if (zone == null)
         {
             uaJeArt[(int)GebaeudeBilanz.Transmissionsart.Aussenwand] += (g.k_Wert_Außenwand ?? 0) * (g.Flaeche_Außenwand ?? 0);
             uaJeArt[(int)GebaeudeBilanz.Transmissionsart.Dach] += (g.k_Wert_Dachflaeche ?? 0) * (g.Dachflaeche ?? 0);
             uaJeArt[(int)GebaeudeBilanz.Transmissionsart.ErdreichUnbeheizt] += (g.k_Wert_Grundflaeche ?? 0) * (g.Grundflaeche ?? 0);
+            if (g.Grundflaeche_Randbedingung == TemperaturfaktorVorgaben.ART_KELLER)
+                (uaKeller, kellerC) = ((g.k_Wert_Grundflaeche ?? 0) * (g.Grundflaeche ?? 0), g.Kellertemperatur ?? Gebaeudemodellvorgaben.Kellertemperatur);
             uaJeArt[(int)GebaeudeBilanz.Transmissionsart.Sonstiges] += (g.k_Wert_Sonstiges ?? 0) * (g.Sonstige_Flaechen ?? 0);
             waermebruecken += (g.WBVK_Fenster_Wand ?? 0) * (g.Abmessung_Anschluß_Fenster_Wand ?? 0)
                 + (g.WBVK_Außenwand_Kellerdecke ?? 0) * g.Abmessung_Anschluß_Außenwand_Kellerdecke
@@ -237,7 +241,8 @@ internal sealed partial class GebaeudeModellEingang
         for (int a = 0; a < teq.Length; a++)
         {
             teq[a] = new double[n];
-            for (int h = 0; h < n; h++) teq[a][h] = uaJeArt[a] * aussen[h];
+            double keller = a == (int)GebaeudeBilanz.Transmissionsart.ErdreichUnbeheizt ? uaKeller : 0;
+            for (int h = 0; h < n; h++) teq[a][h] = (uaJeArt[a] - keller) * aussen[h] + keller * kellerC;
         }
 
         double luftwechsel = Gebaeudemodellvorgaben.WirksamerLuftwechsel(g.Luftwechselrate,

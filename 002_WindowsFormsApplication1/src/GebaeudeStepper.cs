@@ -5,7 +5,7 @@ namespace WindowsFormsApplication1;
 /// Außenwandgruppe), implizit über eine Stunde gerechnet. Die Luft hängt über
 /// <see cref="ErsatzparameterRC.R_ext_KW"/> und den Zusatzleitwert der Stunde an der Außenluft,
 /// über <see cref="ErsatzparameterRC.R_Rest_AWGruppe_KW"/> am Speicher; der Speicher über
-/// <see cref="ErsatzparameterRC.R_AW_KW"/> an der Außenluft. Heizung und Kühlung halten die
+/// <see cref="ErsatzparameterRC.R_AW_KW"/> an der Außenluft (oder an ihrer Ersatztemperatur θ_eq). Heizung und Kühlung halten die
 /// Raumluft auf ihrem Sollwert, soweit ihre Leistung reicht.
 /// </summary>
 internal sealed class GebaeudeStepper
@@ -36,13 +36,14 @@ internal sealed class GebaeudeStepper
     /// Rechnet eine Stunde und übernimmt den neuen Zustand. Ohne Bedarf schwebt die Raumluft
     /// frei; liegt sie unter <paramref name="heizSollC"/>, wird geheizt, über
     /// <paramref name="kuehlSollC"/> (NaN: keine Kühlung) gekühlt, jeweils höchstens mit der
-    /// gegebenen Leistung.
+    /// gegebenen Leistung. Der Speicher hängt an <paramref name="speicherAussenC"/> (NaN: an der Außenluft).
     /// </summary>
     internal Stundenergebnis Schritt(double aussenC, double gewinnW, double zusatzleitwertWK,
-        double heizSollC, double kuehlSollC, double heizMaxW, double kuehlMaxW)
+        double heizSollC, double kuehlSollC, double heizMaxW, double kuehlMaxW, double speicherAussenC = double.NaN)
     {
         double gL = _gExt + Math.Max(zusatzleitwertWK, 0);
-        var (luft0, _, steigung) = Loesen(aussenC, gewinnW, gL);
+        double eqC = double.IsNaN(speicherAussenC) ? aussenC : speicherAussenC;
+        var (luft0, _, steigung) = Loesen(aussenC, gewinnW, gL, eqC);
         double anforderungHeizen = 0, anforderungKuehlen = 0, phi = 0;
         // The air temperature is linear in the supplied power, so the power that reaches a
         // setpoint is the gap divided by the slope dθ/dΦ. Without a slope nothing can be reached.
@@ -56,7 +57,7 @@ internal sealed class GebaeudeStepper
             anforderungKuehlen = (luft0 - kuehlSollC) / steigung;
             phi = -Math.Min(anforderungKuehlen, Math.Max(kuehlMaxW, 0));
         }
-        var (luft, speicher, _) = Loesen(aussenC, gewinnW + phi, gL);
+        var (luft, speicher, _) = Loesen(aussenC, gewinnW + phi, gL, eqC);
         var s = new Stundenergebnis
         {
             MitBilanz = true,
@@ -82,9 +83,9 @@ internal sealed class GebaeudeStepper
     /// Die Knotentemperaturen am Ende der Stunde bei der Leistung <paramref name="phiW"/> an der
     /// Luft, und die Steigung der Lufttemperatur je W. Das System (implizites Euler-Verfahren):
     /// <c>(cL+gL+gR)·θa − gR·θm = cL·θa0 + Φ + gL·θe</c> und
-    /// <c>−gR·θa + (cM+gR+gAW)·θm = cM·θm0 + gAW·θe</c>.
+    /// <c>−gR·θa + (cM+gR+gAW)·θm = cM·θm0 + gAW·θeq</c>.
     /// </summary>
-    private (double Luft, double Speicher, double Steigung) Loesen(double aussenC, double phiW, double gL)
+    private (double Luft, double Speicher, double Steigung) Loesen(double aussenC, double phiW, double gL, double eqC)
     {
         double a11 = _cL + gL + _gR, a22 = _cM + _gR + _gAW;
         double det = a11 * a22 - _gR * _gR;
@@ -92,7 +93,7 @@ internal sealed class GebaeudeStepper
         // state is then kept.
         if (!(det > 0)) return (LuftC, SpeicherC, 0);
         double b1 = _cL * LuftC + phiW + gL * aussenC;
-        double b2 = _cM * SpeicherC + _gAW * aussenC;
+        double b2 = _cM * SpeicherC + _gAW * eqC;
         double luft = (b1 * a22 + _gR * b2) / det;
         double speicher = (a11 * b2 + _gR * b1) / det;
         return (luft, speicher, a22 / det);

@@ -116,6 +116,8 @@ namespace WindowsFormsApplication1
         public double? Abmessung_Anschluß_Wand_Dach { get; set; }
         public double? Erdreich_U_Wirksam { get; set; }
         public double? Kellertemperatur { get; set; }
+        /// <summary>Woran die Grundfläche grenzt (<c>ERDREICH</c>, <c>KELLER</c>, <c>AUSSENLUFT</c>); am Keller rechnet das Einzonenmodell gegen <see cref="Kellertemperatur"/>.</summary>
+        public string Grundflaeche_Randbedingung { get; set; }
         /// <summary>Höchste zulässige Raumtemperatur in °C; <c>null</c> oder 0 ohne Angabe.</summary>
         public double? Maximaleraumtemperatur { get; set; }
 

@@ -121,8 +121,12 @@ internal static class Zonenlauf
             if (!nacht) kalender = e.NachtauskuehlungGrundleitwertWK;
         }
         double zusatz = Math.Max(kalender, sommer ? e.SommerlueftungZusatzleitwertWK : 0);
+        // Der Speicher hängt an θ_eq = Σ UA·θ_eq / Σ UA (die Grundfläche am Keller an der Kellertemperatur).
+        double eq = double.NaN;
+        if (e.ThetaEqZaehlerJeArt != null && e.UaSummeBilanz_WK > 0)
+            eq = e.ThetaEqZaehlerJeArt.Sum(t => t[h]) / e.UaSummeBilanz_WK;
         return stepper.Schritt(aussen, e.GewinnW(h), zusatz, heizSoll, e.KuehlSollwert_C ?? double.NaN,
-            e.HeizleistungMax_W, e.KuehlleistungMax_W);
+            e.HeizleistungMax_W, e.KuehlleistungMax_W, eq);
     }
 
     /// <summary>
