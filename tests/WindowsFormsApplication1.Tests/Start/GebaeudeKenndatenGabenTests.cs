@@ -95,11 +95,11 @@ public class GebaeudeKenndatenGabenTests
         Assert.Equal((15.0, 22, 6), (nacht.Wert!.Value, nacht.Von!.Value, nacht.Bis!.Value));
 
         // Der Lauf liest die Sollwerte: 21 °C rund um die Uhr gegen 21 °C am Tag und 15 °C in acht Nachtstunden, bei 0 °C außen
-        // ohne Gewinne also H_ges·21 K·8760 h = 118,2 MWh gegen knapp ein Drittel·6/21 weniger.
+        // ohne Gewinne also H_ges·21 K·8760 h = 118,2 MWh gegen knapp ein Drittel·6/21 weniger (dazu spart der Boden am Keller 70 W/K·8 K·8760 h).
         DataRepository.ExecuteNonQuery("UPDATE \"Tab_Gebaeude\" SET \"Raumsolltemperatur_Tag\" = 21 WHERE \"ID\" = ?", new DbParam("?", ohne.IdZ));
         double ohneMwh = Bedarf(seite, ohne).HeizwaermeMwh, mitMwh = Bedarf(seite, mit).HeizwaermeMwh;
         Assert.Equal(642.3 * 21 * 8760 / 1e6, ohneMwh, 3);
-        Assert.InRange(mitMwh, ohneMwh * 0.88, ohneMwh * 0.95);
+        Assert.InRange(mitMwh + 70 * 8 * 8760 / 1e6, ohneMwh * 0.88, ohneMwh * 0.95);
 
         // Die Werte einer Zone (Sollwerte, Luftwechsel, Lasten) kommen aus dem Katalog in die Projektkopie und zurück.
         var katalog = ((Func<string, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.KatalogGaben)])("Mit Absenkung")!;
@@ -132,6 +132,24 @@ public class GebaeudeKenndatenGabenTests
         double leer = Mwh("Leer", null, null);
         Assert.Equal(Mwh("Fenster", 22, 6), leer, 6);
         Assert.True(leer < 642.3 * 20 * 8760 / 1e6 * 0.97);
+    }
+
+    [Fact]
+    public void Die_Grundflaeche_am_Keller_rechnet_gegen_die_Kellertemperatur()
+    {
+        using var db = new TestDatenbank();
+        var seite = Seite();
+        // Ohne Speicher stationär bei 0 °C außen und 21 °C: Q = H_ges·21 K − U·A_Boden·θ_K; Wand, Dach und Boden hängen
+        // am selben Speicherknoten θ_m = (21 + 70·θ_K/222)/2, der Boden bucht 2·70·(θ_m − θ_K). Anderer Rand: θ_K wie außen.
+        foreach (var (rand, keller, thetaK) in new[] { ("KELLER", (double?)8, 8.0), ("KELLER", null, 10.0), ("ERDREICH", 8, 0.0) })
+        {
+            var satz = BueroNord(rand + keller);
+            (satz.GrundflaecheRandbedingung, satz.Kellertemperatur, satz.SollTag) = (rand, keller, 21);
+            var daten = Bedarf(seite, Aufnehmen(seite, satz));
+            Assert.Equal((642.3 * 21 - 70 * thetaK) * 8760 / 1e6, daten.HeizwaermeMwh, 3);
+            Assert.Equal(140 * ((21 + 70 * thetaK / 222) / 2 - thetaK) * 8.76,
+                daten.Bilanz.Single(p => p.Schluessel == GebaeudeBilanzschluessel.TRANSMISSION_BODEN).Kwh!.Value, 1);
+        }
     }
 
     [Fact]
