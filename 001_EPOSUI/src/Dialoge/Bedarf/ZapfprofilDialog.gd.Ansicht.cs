@@ -45,7 +45,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         b.CloseRegion();
     }
 
-    /// <summary>Der Kopf: Titel, Hilfe, Schließkreuz, die Kontextzeile, der Sperrgrund und der Hinweis.</summary>
+    /// <summary>Der Kopf: Titel, Hilfe, Schließkreuz, die Kontextzeile, der Sperrgrund, der Hinweis und die allgemeinen Meldungen.</summary>
     private void KopfZeichnen(RenderTreeBuilder b)
     {
         b.OpenElement(0, "div");
@@ -84,6 +84,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
             b.CloseElement();
         }
         Region(b, 17, HinweiseZeichnen);
+        Region(b, 18, AllgemeineMeldungenZeichnen);
     }
 
     /// <summary>Die Stufe (einfach oder Experte).</summary>
@@ -98,7 +99,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
 
     /// <summary>
     /// Die Zonentabelle: je Zone eine Zeile mit Name, Nutzungsart, Bezugsmenge und dem Jahresbedarf
-    /// der Vorschau, die gewählte markiert; darunter die Summe und Neu, Kopie, Entfernen.
+    /// der Vorschau, die gewählte markiert und mit ihren Meldungen; darunter die Summe und Neu, Kopie, Entfernen.
     /// </summary>
     private void ZonenZeichnen(RenderTreeBuilder b)
     {
@@ -144,6 +145,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
             b.AddContent(28, Zonenwert(index));
             b.CloseElement();
             b.CloseElement();
+            if (index == _wahl) Region(b, 50, ZonenMeldungenZeichnen);
         }
         b.CloseElement();
         b.OpenElement(29, "tfoot");
