@@ -212,14 +212,17 @@ internal sealed partial class GebaeudeModellEingang
         }
         // Ohne Zonen trägt das Gebäude seine Hülle selbst (Einzonenmodell): U·A je Fläche wie ein
         // Bauteil ohne Temperaturfaktor, die Grundfläche am Keller (Randbedingung KELLER) aber gegen die
-        // Kellertemperatur (ohne Angabe die Vorgabe), ψ·l als Wärmebrücke, die Fenster je Richtung mit dem g-Wert
-        // des Gebäudes und den Vorgaben für Rahmenanteil und Verschattung.
+        // Kellertemperatur (ohne Angabe die Vorgabe), am Erdreich (ERDREICH oder ohne Angabe, wie der Editor sie
+        // liest) mit dem wirksamen U-Wert gegen Erdreich, wo einer angegeben ist; ψ·l als Wärmebrücke, die Fenster
+        // je Richtung mit dem g-Wert des Gebäudes und den Vorgaben für Rahmenanteil und Verschattung.
         double uaKeller = 0, kellerC = 0;
         if (zone == null)
         {
             uaJeArt[(int)GebaeudeBilanz.Transmissionsart.Aussenwand] += (g.k_Wert_Außenwand ?? 0) * (g.Flaeche_Außenwand ?? 0);
             uaJeArt[(int)GebaeudeBilanz.Transmissionsart.Dach] += (g.k_Wert_Dachflaeche ?? 0) * (g.Dachflaeche ?? 0);
-            uaJeArt[(int)GebaeudeBilanz.Transmissionsart.ErdreichUnbeheizt] += (g.k_Wert_Grundflaeche ?? 0) * (g.Grundflaeche ?? 0);
+            double uBoden = (g.Grundflaeche_Randbedingung is TemperaturfaktorVorgaben.ART_KELLER or "AUSSENLUFT" ? null : g.Erdreich_U_Wirksam)
+                ?? g.k_Wert_Grundflaeche ?? 0;
+            uaJeArt[(int)GebaeudeBilanz.Transmissionsart.ErdreichUnbeheizt] += uBoden * (g.Grundflaeche ?? 0);
             if (g.Grundflaeche_Randbedingung == TemperaturfaktorVorgaben.ART_KELLER)
                 (uaKeller, kellerC) = ((g.k_Wert_Grundflaeche ?? 0) * (g.Grundflaeche ?? 0), g.Kellertemperatur ?? Gebaeudemodellvorgaben.Kellertemperatur);
             uaJeArt[(int)GebaeudeBilanz.Transmissionsart.Sonstiges] += (g.k_Wert_Sonstiges ?? 0) * (g.Sonstige_Flaechen ?? 0);

@@ -114,6 +114,7 @@ namespace WindowsFormsApplication1
         public double? WBVK_Wand_Dach { get; set; }
         public double? Abmessung_Anschluß_Fenster_Wand { get; set; }
         public double? Abmessung_Anschluß_Wand_Dach { get; set; }
+        /// <summary>Wirksamer U-Wert gegen Erdreich in W/(m²K); grenzt die Grundfläche an das Erdreich, rechnet das Einzonenmodell mit ihm statt mit <see cref="k_Wert_Grundflaeche"/>.</summary>
         public double? Erdreich_U_Wirksam { get; set; }
         public double? Kellertemperatur { get; set; }
         /// <summary>Woran die Grundfläche grenzt (<c>ERDREICH</c>, <c>KELLER</c>, <c>AUSSENLUFT</c>); am Keller rechnet das Einzonenmodell gegen <see cref="Kellertemperatur"/>.</summary>
