@@ -135,19 +135,21 @@ public class GebaeudeKenndatenGabenTests
     }
 
     [Fact]
-    public void Die_Grundflaeche_am_Keller_rechnet_gegen_die_Kellertemperatur()
+    public void Die_Grundflaeche_rechnet_am_Keller_gegen_die_Kellertemperatur_und_am_Erdreich_mit_dem_wirksamen_U_Wert()
     {
         using var db = new TestDatenbank();
         var seite = Seite();
         // Ohne Speicher stationär bei 0 °C außen und 21 °C: Q = H_ges·21 K − U·A_Boden·θ_K; Wand, Dach und Boden hängen
-        // am selben Speicherknoten θ_m = (21 + 70·θ_K/222)/2, der Boden bucht 2·70·(θ_m − θ_K). Anderer Rand: θ_K wie außen.
-        foreach (var (rand, keller, thetaK) in new[] { ("KELLER", (double?)8, 8.0), ("KELLER", null, 10.0), ("ERDREICH", 8, 0.0) })
+        // am selben Speicherknoten θ_m = (21 + UA·θ_K/(152 + UA))/2, der Boden bucht 2·UA·(θ_m − θ_K). Anderer Rand: θ_K wie außen.
+        // Am Erdreich (auch ohne Rand) gilt der wirksame U-Wert 0,15 statt 0,35 (UA 30 statt 70 W/K), am Keller nicht.
+        foreach (var (rand, keller, thetaK, uWirksam, ua) in new[] { ("KELLER", (double?)8, 8.0, (double?)0.15, 70.0),
+                     ("KELLER", null, 10.0, null, 70.0), ("ERDREICH", 8, 0.0, null, 70.0), (null, null, 0.0, 0.15, 30.0) })
         {
-            var satz = BueroNord(rand + keller);
-            (satz.GrundflaecheRandbedingung, satz.Kellertemperatur, satz.SollTag) = (rand, keller, 21);
+            var satz = BueroNord(rand + keller + uWirksam);
+            (satz.GrundflaecheRandbedingung, satz.Kellertemperatur, satz.ErdreichUWirksam, satz.SollTag) = (rand, keller, uWirksam, 21);
             var daten = Bedarf(seite, Aufnehmen(seite, satz));
-            Assert.Equal((642.3 * 21 - 70 * thetaK) * 8760 / 1e6, daten.HeizwaermeMwh, 3);
-            Assert.Equal(140 * ((21 + 70 * thetaK / 222) / 2 - thetaK) * 8.76,
+            Assert.Equal(((572.3 + ua) * 21 - ua * thetaK) * 8760 / 1e6, daten.HeizwaermeMwh, 3);
+            Assert.Equal(2 * ua * ((21 + ua * thetaK / (152 + ua)) / 2 - thetaK) * 8.76,
                 daten.Bilanz.Single(p => p.Schluessel == GebaeudeBilanzschluessel.TRANSMISSION_BODEN).Kwh!.Value, 1);
         }
     }
