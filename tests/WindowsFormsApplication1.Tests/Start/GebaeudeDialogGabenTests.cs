@@ -31,6 +31,26 @@ public class GebaeudeDialogGabenTests
     }
 
     [Fact]
+    public void Gebaeude_in_DB_neu_ohne_Nutzflaeche_springt_beim_OK_zu_ihrem_Feld_und_speichert_mit_ihr()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        var gaben = ((Func<string, IReadOnlyDictionary<string, object>?>)Seite()[nameof(GebaeudeDialog.KatalogGaben)])("")!;
+        using var ctx = Kontext();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        var name = dialog.FindComponents<EPOS.UI.Standards.Textfeld>().First(t => t.Instance.Pruefanker == "geometrie.gebaeude.name");
+        dialog.InvokeAsync(() => name.Instance.WertChanged.InvokeAsync("Lager Süd"));
+        void Ok() => dialog.FindComponents<EPOS.UI.Bausteine.SpeichernLeiste>().Last().Find("button.epos-knopf--primaer").Click();
+        Ok();
+        // Die Nutzfläche steht nur auf der Zonenebene der Hülle; dorthin führt der Befund.
+        Assert.Equal(("huelle", "zonen"), (dialog.Instance.AktiverBereich, dialog.FindComponent<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BereichHuelle>().Instance.Ebene));
+        var flaeche = dialog.FindComponents<EPOS.UI.Standards.Zahlenfeld>().Single(t => t.Instance.Pruefanker == "geometrie.kenngroessen.nutzflaeche");
+        dialog.InvokeAsync(() => flaeche.Instance.WertChanged.InvokeAsync(120));
+        Ok();
+        Assert.Equal(120.0, Convert.ToDouble(Skalar("SELECT \"Flaeche\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"Gebaeudename\" = 'Lager Süd'")));
+    }
+
+    [Fact]
     public void Projektsatz_traegt_Gebaeude_und_Zonen_und_schreibt_in_Projektkopie_oder_Katalog()
     {
         using var db = new TestDatenbank();

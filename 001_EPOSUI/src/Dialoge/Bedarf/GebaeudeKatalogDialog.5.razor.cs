@@ -248,7 +248,13 @@ namespace EPOS.UI.Dialoge.Bedarf
             var befund = _arbeit.Pruefen(mitName, _prueftexte, Texte);
             // A finding always makes this return false, after reporting it and switching to its
             // area.
-            return befund is null || Verletzt(befund.Meldung, BereichDesBefunds(befund));
+            if (befund is null || Verletzt(befund.Meldung, BereichDesBefunds(befund)))
+                return true;
+            // Ein Befund mit Anker (die Kenngrößen der Gebäudekarte, etwa die Nutzfläche) springt zu
+            // seinem Feld: es steht nur auf der Zonenebene der Hülle, nicht auf der Bauteilebene.
+            if (!string.IsNullOrEmpty(befund.Anker))
+                SprungSetzen(new GebaeudeBereichssprung(_bereich, befund.Anker));
+            return false;
         }
 
         private bool Verletzt(string meldung, string bereich)
