@@ -246,7 +246,7 @@ namespace WindowsFormsApplication1
                 Typ = satz.Typ ?? "",
                 Gebaeudeart = satz.Gebaeudeart ?? "",
                 Beschreibung = satz.Beschreibung ?? "",
-                Wohnflaeche = satz.WohnflaecheGesamt,
+                Wohnflaeche = Nutzflaeche(satz, zonen),
                 HgesWK = Hges(satz, zonen),
                 Rechenweg = satz.Rechenweg ?? "",
                 Auslieferung = Ganz(DataRepository.ExecuteScalar("SELECT \"ReadOnly\" FROM \"Tab_Gebaeude_STAMM\" WHERE \"ID\" = ?", new DbParam("?", satz.Id))) != 0,

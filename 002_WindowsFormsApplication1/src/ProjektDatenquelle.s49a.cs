@@ -44,19 +44,28 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Ergänzt eine Zeile der Projektliste um die Kenndaten ihrer Projektkopie: Nutzfläche (als
-        /// Wohnfläche in m² gespeichert), Gebäudeart, Beschreibung, den wirksamen Rechenweg und H_ges.
+        /// Wohnfläche in m² gespeichert, mit Zonen deren Summe), Gebäudeart, Beschreibung, den wirksamen Rechenweg und H_ges.
         /// </summary>
         private static GebaeudeProjektZeile GebaeudezeileKenndaten(GebaeudeProjektZeile z)
         {
             GebaeudeKatalogDaten satz = GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name });
-            z.Wohnflaeche = satz.WohnflaecheGesamt ?? 0;
+            IReadOnlyList<ZoneDaten> zonen = GebaeudeZonenweg(z.IdZ).Zonen;
+            z.Wohnflaeche = Nutzflaeche(satz, zonen) ?? 0;
             z.Einheit = Flaechenangabe.GESPEICHERT;
             z.Art = satz.Gebaeudeart ?? "";
             z.Beschreibung = satz.Beschreibung ?? "";
             z.Rechenweg = Gebaeuderechenweg.Wirksam(satz.Rechenweg);
-            z.HgesWK = Hges(satz, GebaeudeZonenweg(z.IdZ).Zonen);
+            z.HgesWK = Hges(satz, zonen);
             return z;
         }
+
+        /// <summary>
+        /// Die Nutzfläche, wie der Editor sie zeigt: mit Zonen die Summe der beheizten Zonen
+        /// (<see cref="GebaeudeArbeitsstand.NutzflaecheWirksam"/>; eine eingeführte Zone trägt ihre Fläche,
+        /// der Satz keine), ohne Zonen die des Satzes.
+        /// </summary>
+        private static double? Nutzflaeche(GebaeudeKatalogDaten satz, IReadOnlyList<ZoneDaten> zonen) =>
+            zonen.Count > 0 ? new GebaeudeArbeitsstand { Stand = satz, Zonen = zonen.ToList() }.NutzflaecheWirksam : satz.WohnflaecheGesamt;
 
         /// <summary>
         /// H_ges in W/K, wie ihn der Editor im Block der Leitwerte zeigt: H_T plus H_Ve des Satzes,

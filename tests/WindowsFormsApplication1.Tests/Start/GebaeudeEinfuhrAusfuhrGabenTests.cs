@@ -67,6 +67,8 @@ public class GebaeudeEinfuhrAusfuhrGabenTests
         Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(daten, true, "").Erfolg);
         Assert.True(zonen.Speichern!(new ZonenstandDaten(zonen.Zonen, []), null, true, false, false, " Bürohaus ").Ok);
         GebaeudeProjektZeile zeile = weg.Aufnehmen()!;
+        // The set carries no area of its own; the row shows the sum of the zones, 24,5 + 10 m².
+        Assert.Equal(34.5, zeile.Wohnflaeche);
         Assert.Equal("Büro, Flur", DataRepository.ExecuteScalar($"SELECT group_concat(z.\"Bezeichner\", ', ') FROM \"Tab_Zone\" z JOIN \"Tab_Gebaeude\" g ON g.\"ID\" = z.\"ID_Gebaeude\" WHERE g.\"ID\" = {zeile.IdZ} AND g.\"ID_Projekt\" = 7 AND g.\"Gebaeudename\" = 'Bürohaus'"));
         DataRepository.ExecuteNonQuery($"UPDATE \"Tab_Zone\" SET \"Nutzflaeche\" = 400, \"Volumen\" = 2000 WHERE \"ID_Gebaeude\" = {zeile.IdZ} AND \"Bezeichner\" = 'Büro'");
 
