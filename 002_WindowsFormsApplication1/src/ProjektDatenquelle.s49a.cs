@@ -210,14 +210,17 @@ namespace WindowsFormsApplication1
                 (i == null || i.Count == 0 ? Enumerable.Range(0, arten.Count) : i.Where(x => x >= 0 && x < arten.Count)).Select(x => arten[x]).ToList();
             var grafik = new Bedarfsgrafikquelle
             {
-                Modell = (i, raster, _) => raster switch
+                // Die Werte folgen der gewählten Einheit e (Jahr als Leistung kW/MW, Monat und Woche als Energie kWh/MWh).
+                Modell = (i, raster, e) => raster switch
                 {
-                    Bedarfsraster.Monat => Simulationsbilder.GangMonate(s, null, Gewaehlt(i), null),
-                    Bedarfsraster.Woche => Zeichnung.ChartRenderer.SaeulenstapelModell(summenname, "MWh",
-                        Gewaehlt(i).Select(a => new Zeichnung.ChartRenderer.Reihe(a.Name, Wochensummen(a.Werte).Select(w => w / 1000.0).ToArray(), a.Rolle)).ToList(),
+                    Bedarfsraster.Monat => Zeichnung.ChartRenderer.SaeulenstapelModell(s.T("SIMERG_BILD_MONATE"), e.Text,
+                        Gewaehlt(i).Select(a => new Zeichnung.ChartRenderer.Reihe(a.Name, Monatssummen(a.Werte).Select(e.AusKWh).ToArray(), a.Rolle)).ToList(),
+                        s.Monate.ToArray(), s.Monate.ToArray(), null),
+                    Bedarfsraster.Woche => Zeichnung.ChartRenderer.SaeulenstapelModell(summenname, e.Text,
+                        Gewaehlt(i).Select(a => new Zeichnung.ChartRenderer.Reihe(a.Name, Wochensummen(a.Werte).Select(e.AusKWh).ToArray(), a.Rolle)).ToList(),
                         Enumerable.Range(1, 53).Select(w => w.ToString(CultureInfo.CurrentCulture)).ToArray(),
                         Enumerable.Range(1, 53).Select(w => w.ToString(CultureInfo.CurrentCulture)).ToArray(), null),
-                    _ => Simulationsbilder.Jahresbild(s, Gewaehlt(i), null),
+                    _ => Simulationsbilder.Jahresbild(s, Gewaehlt(i).Select(a => a with { Werte = a.Werte.Select(e.AusKWh).ToArray() }).ToList(), null),
                 },
                 Spalten = (i, _, _) => Gewaehlt(i).Select(a => new ZeitreihenSpalte(a.Name, "kW", a.Werte)).ToList(),
             };

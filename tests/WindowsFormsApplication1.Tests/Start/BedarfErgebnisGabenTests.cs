@@ -33,6 +33,9 @@ public class BedarfErgebnisGabenTests
         Assert.Equal(mwhGesamt * 1000, daten.Kennzahlen.Single(k => k.Art == Kennzahlart.Summe).Energie!.Value, 3);
         Assert.Equal(mwhGesamt * 1000, daten.Sichten.Sum(s => s.Zahlen!.Sum()), 3);
         Assert.NotNull(daten.Grafik!.Modell!(new[] { 0 }, Bedarfsraster.Monat, Energieeinheit.MWh));
+        // The picture follows the chosen unit: in kWh the months, weeks and hours of the first view add up to its kWh.
+        foreach (var raster in new[] { Bedarfsraster.Monat, Bedarfsraster.Woche, Bedarfsraster.Jahr })
+            Assert.Equal(daten.Sichten[0].Zahlen!.Sum(), daten.Grafik.Modell(new[] { 0 }, raster, Energieeinheit.KWh).Reihen[0].Werte.Sum(), 3);
 
         using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
