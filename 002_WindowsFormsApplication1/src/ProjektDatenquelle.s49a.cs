@@ -44,19 +44,28 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Ergänzt eine Zeile der Projektliste um die Kenndaten ihrer Projektkopie: Nutzfläche (als
-        /// Wohnfläche in m² gespeichert), Gebäudeart, Beschreibung, den wirksamen Rechenweg und H_ges.
+        /// Wohnfläche in m² gespeichert, mit Zonen deren Summe), Gebäudeart, Beschreibung, den wirksamen Rechenweg und H_ges.
         /// </summary>
         private static GebaeudeProjektZeile GebaeudezeileKenndaten(GebaeudeProjektZeile z)
         {
             GebaeudeKatalogDaten satz = GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name });
-            z.Wohnflaeche = satz.WohnflaecheGesamt ?? 0;
+            IReadOnlyList<ZoneDaten> zonen = GebaeudeZonenweg(z.IdZ).Zonen;
+            z.Wohnflaeche = Nutzflaeche(satz, zonen) ?? 0;
             z.Einheit = Flaechenangabe.GESPEICHERT;
             z.Art = satz.Gebaeudeart ?? "";
             z.Beschreibung = satz.Beschreibung ?? "";
             z.Rechenweg = Gebaeuderechenweg.Wirksam(satz.Rechenweg);
-            z.HgesWK = Hges(satz, GebaeudeZonenweg(z.IdZ).Zonen);
+            z.HgesWK = Hges(satz, zonen);
             return z;
         }
+
+        /// <summary>
+        /// Die Nutzfläche, wie der Editor sie zeigt: mit Zonen die Summe der beheizten Zonen
+        /// (<see cref="GebaeudeArbeitsstand.NutzflaecheWirksam"/>; eine eingeführte Zone trägt ihre Fläche,
+        /// der Satz keine), ohne Zonen die des Satzes.
+        /// </summary>
+        private static double? Nutzflaeche(GebaeudeKatalogDaten satz, IReadOnlyList<ZoneDaten> zonen) =>
+            zonen.Count > 0 ? new GebaeudeArbeitsstand { Stand = satz, Zonen = zonen.ToList() }.NutzflaecheWirksam : satz.WohnflaecheGesamt;
 
         /// <summary>
         /// H_ges in W/K, wie ihn der Editor im Block der Leitwerte zeigt: H_T plus H_Ve des Satzes,
@@ -201,14 +210,17 @@ namespace WindowsFormsApplication1
                 (i == null || i.Count == 0 ? Enumerable.Range(0, arten.Count) : i.Where(x => x >= 0 && x < arten.Count)).Select(x => arten[x]).ToList();
             var grafik = new Bedarfsgrafikquelle
             {
-                Modell = (i, raster, _) => raster switch
+                // Die Werte folgen der gewählten Einheit e (Jahr als Leistung kW/MW, Monat und Woche als Energie kWh/MWh).
+                Modell = (i, raster, e) => raster switch
                 {
-                    Bedarfsraster.Monat => Simulationsbilder.GangMonate(s, null, Gewaehlt(i), null),
-                    Bedarfsraster.Woche => Zeichnung.ChartRenderer.SaeulenstapelModell(summenname, "MWh",
-                        Gewaehlt(i).Select(a => new Zeichnung.ChartRenderer.Reihe(a.Name, Wochensummen(a.Werte).Select(w => w / 1000.0).ToArray(), a.Rolle)).ToList(),
+                    Bedarfsraster.Monat => Zeichnung.ChartRenderer.SaeulenstapelModell(s.T("SIMERG_BILD_MONATE"), e.Text,
+                        Gewaehlt(i).Select(a => new Zeichnung.ChartRenderer.Reihe(a.Name, Monatssummen(a.Werte).Select(e.AusKWh).ToArray(), a.Rolle)).ToList(),
+                        s.Monate.ToArray(), s.Monate.ToArray(), null),
+                    Bedarfsraster.Woche => Zeichnung.ChartRenderer.SaeulenstapelModell(summenname, e.Text,
+                        Gewaehlt(i).Select(a => new Zeichnung.ChartRenderer.Reihe(a.Name, Wochensummen(a.Werte).Select(e.AusKWh).ToArray(), a.Rolle)).ToList(),
                         Enumerable.Range(1, 53).Select(w => w.ToString(CultureInfo.CurrentCulture)).ToArray(),
                         Enumerable.Range(1, 53).Select(w => w.ToString(CultureInfo.CurrentCulture)).ToArray(), null),
-                    _ => Simulationsbilder.Jahresbild(s, Gewaehlt(i), null),
+                    _ => Simulationsbilder.Jahresbild(s, Gewaehlt(i).Select(a => a with { Werte = a.Werte.Select(e.AusKWh).ToArray() }).ToList(), null),
                 },
                 Spalten = (i, _, _) => Gewaehlt(i).Select(a => new ZeitreihenSpalte(a.Name, "kW", a.Werte)).ToList(),
             };
