@@ -41,7 +41,7 @@ namespace WindowsFormsApplication1
                 : null!);
             gaben[nameof(BedarfsProfileDialog.Jahressumme)] = (Func<string, double>)(name => Satz(name) is DataRow r ? Katalogsumme(r) : 0);
             BedarfskatalogErgaenzen(art, gaben);
-            if (art is BedarfsArt.Stromverbraucher or BedarfsArt.Kaelte && !gaben.ContainsKey(nameof(BedarfsProfileDialog.Aufnehmen)) && idProjekt > 0)
+            if (art is BedarfsArt.Stromverbraucher or BedarfsArt.Kaelte or BedarfsArt.Brauchwasser && !gaben.ContainsKey(nameof(BedarfsProfileDialog.Aufnehmen)) && idProjekt > 0)
                 gaben[nameof(BedarfsProfileDialog.Aufnehmen)] = (Func<string, BedarfsProfilZeile>)(name => StromverbraucherAufnehmen(idProjekt, name, art));
             BedarfsseiteMitKalenderUndWeg(art, idProjekt, gaben);
         }

@@ -98,6 +98,19 @@ public class BedarfsseiteKalenderWegGabenTests
         Assert.Contains("Schicht", ((Func<IReadOnlyList<(int Nr, string Bezeichner)>>)kaelte[nameof(BedarfsProfileDialog.BetriebskalenderNeuLesen)])().Select(k => k.Bezeichner));
     }
 
+    [Fact]
+    public void Brauchwasserprofil_des_Katalogs_kommt_mit_Uebernehmen_ins_Projekt()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Wohnhaus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Brauchwasser_STAMM\" (\"Bezeichner\", " + string.Join(", ", Enumerable.Range(1, 12).Select(m => "\"Monat_" + m + "\""))
+            + ") VALUES ('TWW Wohnhaus', " + string.Join(", ", Enumerable.Repeat("0.9", 12)) + ")");
+        var zeile = ((Func<string, BedarfsProfilZeile>)Brauchwasser(new ProjektDatenquelle())[nameof(BedarfsProfileDialog.Aufnehmen)])("TWW Wohnhaus");
+        Assert.Equal(10.8, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Summe\" FROM \"Z_Projekt_Brauchwasser\" WHERE \"ID_Projekt\" = 1")), 6);
+        Assert.Equal(zeile.IdZ, Assert.Single((List<BedarfsProfilZeile>)Brauchwasser(new ProjektDatenquelle())["Zeilen"]).IdZ);
+    }
+
     private static IReadOnlyDictionary<string, object> Brauchwasser(ProjektDatenquelle quelle) =>
         ProjektDatenquelle.Brauchwasserblatt(1)!.ProfileVerwalten!()!;
 }
