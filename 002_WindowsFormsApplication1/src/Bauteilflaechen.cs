@@ -36,6 +36,9 @@ internal sealed record Bauteilflaechenzeile(
 	internal string Flaechenname { get; init; }
 
 	internal string Typname { get; init; }
+
+	/// <summary>U-Wert des Aufbaus der Fläche aus der Datei in W/(m²·K); null ohne Angabe.</summary>
+	internal double? UWert { get; init; }
 }
 
 internal sealed record Bauteilflaechensatz(IReadOnlyList<Raumkoerperzeile> Koerper, IReadOnlyList<Bauteilflaechenzeile> Flaechen)

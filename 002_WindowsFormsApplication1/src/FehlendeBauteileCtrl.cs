@@ -133,15 +133,15 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// The building-body gap keeps its own rank and has no U-value; the attach target and copy
-        /// model are left open for MitVorschlag.
+        /// The building-body gap keeps its own rank and takes the U-value the file gave its surface
+        /// (null without one); the attach target and copy model are left open for MitVorschlag.
         /// </summary>
         internal static Bauteilvorbelegung AusFlaeche(Flaechenluecke l, int idZone, string bezeichner)
             => new(
                 IdZone: idZone, Bauteilart: l.Bauteilart, Flaeche: l.FlaecheM2,
                 Neigung: l.NeigungGrad, Azimut: l.AzimutGrad, Randbedingung: l.Randbedingung,
                 IdNachbarzone: l.IdNachbarzone == idZone ? null : l.IdNachbarzone,
-                U: null,
+                U: l.UWert,
                 Bezeichner: bezeichner,
                 Quellkennung: l.Gespeichert ? l.Quellkennung ?? l.Raumkennung : l.Raumkennung,
                 Flaechenherkunft: "KOERPER",

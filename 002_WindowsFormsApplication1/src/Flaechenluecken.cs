@@ -323,6 +323,7 @@ internal static class Flaechenluecken
                 Gespeichert = true,
                 Flaechenname = z.Flaechenname ?? partner?.Flaechenname,
                 Typname = z.Typname ?? partner?.Typname,
+                UWert = z.UWert ?? partner?.UWert,
             });
         }
         return ausgang;

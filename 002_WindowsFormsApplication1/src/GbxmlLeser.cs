@@ -88,6 +88,8 @@ internal static class GbxmlLeser
             Kennung = Attr(f, "id") ?? "",
             Name = Text(Kind(f, "Name")),
             Quelltyp = art,
+            Art = ARTEN.TryGetValue(art, out var lage) ? lage.Art : Bauteilart.Sonstiges,
+            Randbedingung = lage.Rand,
             Typname = aufbau?.Name ?? art,
             Aufbau = aufbau!,
             UWertWm2K = aufbau?.UWertWm2K,
@@ -99,6 +101,31 @@ internal static class GbxmlLeser
             if (Attr(n, "spaceIdRef") is { } raum) bauteil.Nachbarn.Add(new AbbildNachbar(raum, null));
         return bauteil;
     }
+
+    /// <summary>
+    /// Bauteilart und Randbedingung je <c>surfaceType</c> und <c>openingType</c> der Datei; eine
+    /// andere Art bleibt Sonstiges mit unbekannter Randbedingung.
+    /// </summary>
+    private static readonly Dictionary<string, (Bauteilart Art, Randbedingung Rand)> ARTEN = new(StringComparer.Ordinal)
+    {
+        ["ExteriorWall"] = (Bauteilart.Aussenwand, Randbedingung.Aussenluft),
+        ["Roof"] = (Bauteilart.Dach, Randbedingung.Aussenluft),
+        ["RaisedFloor"] = (Bauteilart.Decke, Randbedingung.Aussenluft),
+        ["ExposedFloor"] = (Bauteilart.Decke, Randbedingung.Aussenluft),
+        ["SlabOnGrade"] = (Bauteilart.Bodenplatte, Randbedingung.Erdreich),
+        ["UndergroundSlab"] = (Bauteilart.Bodenplatte, Randbedingung.Erdreich),
+        ["UndergroundWall"] = (Bauteilart.Aussenwand, Randbedingung.Erdreich),
+        ["UndergroundCeiling"] = (Bauteilart.Decke, Randbedingung.Erdreich),
+        ["InteriorWall"] = (Bauteilart.Innenwand, Randbedingung.Zone),
+        ["InteriorFloor"] = (Bauteilart.Decke, Randbedingung.Zone),
+        ["Ceiling"] = (Bauteilart.Decke, Randbedingung.Zone),
+        ["OperableWindow"] = (Bauteilart.Fenster, Randbedingung.Aussenluft),
+        ["FixedWindow"] = (Bauteilart.Fenster, Randbedingung.Aussenluft),
+        ["OperableSkylight"] = (Bauteilart.Fenster, Randbedingung.Aussenluft),
+        ["FixedSkylight"] = (Bauteilart.Fenster, Randbedingung.Aussenluft),
+        ["SlidingDoor"] = (Bauteilart.Tuer, Randbedingung.Aussenluft),
+        ["NonSlidingDoor"] = (Bauteilart.Tuer, Randbedingung.Aussenluft),
+    };
 
     private static IEnumerable<XElement> Kinder(XElement? e, string name) =>
         e?.Elements().Where(k => k.Name.LocalName == name) ?? Enumerable.Empty<XElement>();

@@ -171,7 +171,9 @@ internal static class GebaeudeBauteilflaechen
         // The component's own ring is used only when no boundary ring with at least three points
         // exists.
         if (kandidaten.Count == 0 && b.RandpunkteM is { Count: >= 3 } rand)
-            kandidaten.Add((b.Kennung, b.Nachbarn.Select(x => x.Kennung).FirstOrDefault(x => !string.IsNullOrEmpty(x)) ?? b.Grenzen.Select(x => x.RaumKennung).FirstOrDefault(x => !string.IsNullOrEmpty(x)), rand, null, b.BruttoflaecheM2, false));
+            kandidaten.Add((b.Kennung, b.Nachbarn.Select(x => x.Kennung).FirstOrDefault(x => !string.IsNullOrEmpty(x)) ?? b.Grenzen.Select(x => x.RaumKennung).FirstOrDefault(x => !string.IsNullOrEmpty(x))
+                // Eine Öffnung ohne eigenen Raum liegt im Raum ihrer Fläche.
+                ?? eltern?.Nachbarn.Select(x => x.Kennung).FirstOrDefault(x => !string.IsNullOrEmpty(x)), rand, null, b.BruttoflaecheM2, false));
         foreach (var (typ_Quelle, raumkennung, ring, normaleRoh, bare, exakt) in kandidaten)
         {
             var qk2 = Quellkennung.Kuerzen(typ_Quelle);
@@ -197,7 +199,7 @@ internal static class GebaeudeBauteilflaechen
                 raum?.GeschossName ?? raum?.GeschossKennung ?? b.GeschossKennung,
                 PunkteJson(ring), PunktJson(normaleNorm), Neigung(neigung), Azimut(azimut),
                 Math.Max(0d, Math.Round(flaeche, 6)), gruppe.ToString(), null, false, "DATEI", null)
-            { Flaechenname = NameOderNull(b.Name), Typname = NameOderNull(b.Typname) });
+            { Flaechenname = NameOderNull(b.Name), Typname = NameOderNull(b.Typname), UWert = b.UWertWm2K });
             // Marks the component as having a row, so body-derived rows are not added for it
             // later.
             mitFlaeche.Add(b.Kennung);

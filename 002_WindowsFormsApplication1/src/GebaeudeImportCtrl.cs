@@ -55,6 +55,7 @@ namespace WindowsFormsApplication1
                     IdElternflaeche = Id(r, "ID_Elternflaeche"),
                     Flaechenname = Text(r, "Flaechenname"),
                     Typname = Text(r, "Typname"),
+                    UWert = StilleDb.Feld(r, "U_Wert") is { } u ? StilleDb.Kommazahl(u) : null,
                 });
             }
             return liste;

@@ -115,6 +115,7 @@ namespace WindowsFormsApplication1
                 v.Ausfuehren("DELETE FROM \"Tab_Bauteilflaeche\" WHERE \"ID_Gebaeude\" = ?", new DbParam("@g", idGebaeude));
                 var neu = new Dictionary<string, int>(StringComparer.Ordinal);
                 var eltern = new List<(int Id, string Elternkennung)>();
+                bool mitU = BauteilflaecheUWertSchema.Vollstaendig();
                 foreach (Bauteilflaechenzeile f in flaechen.Flaechen)
                 {
                     if (f == null) continue;
@@ -133,6 +134,10 @@ namespace WindowsFormsApplication1
                         P("@nj", f.NormaleJson), new DbParam("@ng", f.NeigungGrad), new DbParam("@ag", f.AzimutGrad),
                         new DbParam("@fm", f.FlaecheM2), P("@rg", f.Randgruppe), P("@av", f.ArtVermutet),
                         new DbParam("@v", f.Vereinfacht ? 1 : 0), P("@h", f.Herkunft), P("@vm", f.Vermerke));
+                    // Der U-Wert des Aufbaus aus der Datei (Schritt 404), für das Bauteil, das der Weg „fehlende Bauteile“ anlegt.
+                    if (mitU && f.UWert is double u)
+                        v.Ausfuehren("UPDATE \"Tab_Bauteilflaeche\" SET \"U_Wert\" = ? WHERE \"ID\" = ?",
+                            new DbParam("@u", u), new DbParam("@i", id));
                     if (!string.IsNullOrEmpty(f.Quellkennung)) neu.TryAdd(f.Quellkennung, id);
                     if (!string.IsNullOrEmpty(f.Elternkennung)) eltern.Add((id, f.Elternkennung));
                 }
