@@ -279,6 +279,7 @@ namespace WindowsFormsApplication1
                 Luftstroeme = ctrl.LuftstroemeJeGebaeude(idGebaeude)
                     .Select(l => new ZonenluftstromDaten { IdZoneA = l.ID_ZoneA, IdZoneB = l.ID_ZoneB, Volumenstrom = l.Volumenstrom }).ToList(),
                 Speichern = ProjektzonenSpeichern(idGebaeude), Neulesen = ProjektzonenNeulesen(idGebaeude),
+                FehlendeBauteile = () => FehlendeBauteile(idGebaeude)!,
             };
         }
 

@@ -204,6 +204,10 @@ namespace WindowsFormsApplication1
                 b.Rang = i + 1;
                 if (b.ID_Nachbarzone is int n && zonenIds.TryGetValue(n, out int nachbar)) b.ID_Nachbarzone = nachbar;
                 if (!vorhanden) GebaeudeZonenCtrl.BauteilEinfuegen(v, b);
+                // Ein neues Bauteil aus einer eingeführten Fläche (Weg „fehlende Bauteile“) bindet die Fläche seiner Quellkennung.
+                if (!vorhanden && !string.IsNullOrEmpty(b.Quellkennung) && GebaeudeImportCtrl.FlaechenVorhanden())
+                    v.Ausfuehren("UPDATE \"Tab_Bauteilflaeche\" SET \"ID_Bauteil\" = ? WHERE \"ID_Zone\" = ? AND \"Quellkennung\" = ? AND \"ID_Bauteil\" IS NULL",
+                        new DbParam("?", b.ID), new DbParam("?", idZone), new DbParam("?", b.Quellkennung));
                 GebaeudeZonenCtrl.BauteilAktualisieren(v, b, false);
                 ids.Add(b.ID);
             }

@@ -153,8 +153,9 @@ public partial class GebaeudeKatalogDialog : IDisposable
         {
             Lesen = basis.Lesen,
             Angelegte = _blattCAngelegte,
-            Anlegen = (vorb) => basis.Anlegen(vorb),
-            Anhaengen = (id, menge) => basis.Anhaengen(id, menge),
+            // Angelegt und angehängt wird im Arbeitsstand; OK schreibt ihn mit den übrigen Bauteilen.
+            Anlegen = ImArbeitsstand,
+            Anhaengen = (id, menge) => ImArbeitsstand([new Bauteilvorbelegung(0, "", menge, null, null, "", IdAnhaengen: id)]),
             Zuruecknehmen = () => basis.Zuruecknehmen(),
             KannZuruecknehmen = () => basis.KannZuruecknehmen()
         };
@@ -186,6 +187,18 @@ public partial class GebaeudeKatalogDialog : IDisposable
         if (annahme is not {} art || zeile.Vorbelegung is not {} vorbelegung)
             return zeile;
         return zeile with { Vorbelegung = FehlendeBauteileCtrl.MitAnnahme(vorbelegung, art, zeile.Aehnlichkeit) };
+    }
+
+    /// <summary>
+    /// Legt die Vorbelegungen im Arbeitsstand an; das zuletzt angelegte Bauteil wird Ziel der
+    /// Flächenzuordnung. Eine Zone, die der Arbeitsstand nicht hat, bricht ab.
+    /// </summary>
+    private FehlendeBauteileAusgang ImArbeitsstand(IReadOnlyList<Bauteilvorbelegung> liste)
+    {
+        foreach (var v in liste)
+            if ((_blattCZiel = ArbeitsstandAnlegen(v)) == 0)
+                return new(false, WindowsFormsApplication1.MyResource.Resource.FBT_SB_SPERRE_ZONE);
+        return new(true, "");
     }
 
     /// <summary>

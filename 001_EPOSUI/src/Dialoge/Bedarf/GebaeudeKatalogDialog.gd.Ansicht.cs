@@ -212,6 +212,8 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
                 if (IstImportzustand && ZonenProfilWeg != null) b.AddComponentParameter(78, "ProfilGewaehlt", EventCallback.Factory.Create<(int, long)>(this, ImportProfilGewaehlt));
                 // Hat eine Zone das Profil in ihre Konditionierung übernommen, baut sich die Nutzung beim nächsten Öffnen frisch auf.
                 b.AddComponentParameter(79, "KonditionierungGeaendert", EventCallback.Factory.Create<int>(this, _ => { _nutzungFassung++; BereichGeaendert(); }));
+                // Die Nebenblätter der Hülle (b Schnellzuordnung, c fehlende Bauteile) öffnet der Dialog.
+                b.AddComponentParameter(80, "NebenwegOeffnen", EventCallback.Factory.Create<(string, string)>(this, BlattOeffnenAsync));
                 b.AddComponentReferenceCapture(77, HuelleBereichSetzen);
                 b.CloseComponent();
                 break;

@@ -98,8 +98,14 @@ public partial class BereichHuelle : ComponentBase
             // The flag is cleared before jumping, so the StateHasChanged below triggers one more
             // render without jumping again.
             _lueckeNachZeichnen = false;
-            NaechsteLueckeKopf();
-            StateHasChanged();
+            // Ohne Ansicht gibt es keine Fläche zu zeigen: die Lücke öffnet das Blatt der fehlenden Bauteile.
+            if (GezeigteAnsicht is null)
+                _ = InvokeAsync(() => BeiNebenweg("c"));
+            else
+            {
+                NaechsteLueckeKopf();
+                StateHasChanged();
+            }
         }
 
         // Waits until the shown view is a different object from the one captured before the fix,
