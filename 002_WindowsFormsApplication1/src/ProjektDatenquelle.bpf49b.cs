@@ -31,9 +31,7 @@ namespace WindowsFormsApplication1
                 gaben[nameof(BedarfsProfileDialog.KaelteGrafik)] = (Func<BedarfsProfilZeile, IReadOnlyList<BedarfsProfilZeile>, Kaelteprofilbilder>)((markiert, zeilen) =>
                     KaelteprofilgrafikCtrl.Rechnen(idProjekt, zeilen.Select(Grafikzeile).ToList(), Grafikzeile(markiert)));
             if (art != BedarfsArt.Brauchwasser || !DataRepository.TabelleVorhanden("Tab_TwwProjekt")) return;
-            gaben[nameof(BedarfsProfileDialog.RechenwegBrauchwasser)] = string.Equals(Text(DataRepository.ExecuteScalar(
-                    "SELECT \"Weg\" FROM \"Tab_TwwProjekt\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", idProjekt))), "GENERATOR", StringComparison.OrdinalIgnoreCase)
-                ? ZapfprofilWeg.Generator : ZapfprofilWeg.Bestand;
+            gaben[nameof(BedarfsProfileDialog.RechenwegBrauchwasser)] = TwwZonenbedarf.Zapfprofilweg(idProjekt) ? ZapfprofilWeg.Generator : ZapfprofilWeg.Bestand;
             gaben[nameof(BedarfsProfileDialog.RechenwegGesetzt)] = (Action<ZapfprofilWeg>)(weg => BrauchwasserwegSchreiben(idProjekt, weg));
             if (BrauchwasserKaltwasserCtrl.Lesen(idProjekt) is double kalt) gaben[nameof(BedarfsProfileDialog.Kaltwassertemperatur)] = kalt;
             gaben[nameof(BedarfsProfileDialog.KaltwasserGesetzt)] = (Func<double?, string>)(wert => BrauchwasserKaltwasserCtrl.Schreiben(idProjekt, wert));

@@ -48,9 +48,7 @@ namespace WindowsFormsApplication1
                     Angaben = new ZapfprofilZonenangabenDaten { Ferien = TwwZonenferienLesen(Ganz(r[0])) },
                 });
             ZapfprofilTyptageLesen(idProjekt, eingabe);
-            if (DataRepository.TabelleVorhanden("Tab_TwwProjekt") && string.Equals(Text(DataRepository.ExecuteScalar("SELECT \"Weg\" FROM \"Tab_TwwProjekt\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1",
-                    new DbParam("?", idProjekt))), "GENERATOR", StringComparison.OrdinalIgnoreCase))
-                eingabe.Weg = ZapfprofilWeg.Generator;
+            if (TwwZonenbedarf.Zapfprofilweg(idProjekt)) eingabe.Weg = ZapfprofilWeg.Generator;
             var katalog = new List<ZapfprofilNutzungsartDaten>();
             if (DataRepository.TabelleVorhanden(TAB_TWW_NUTZUNGSART))
                 foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Bezugsart\", \"Katalogversion\" FROM \"" + TAB_TWW_NUTZUNGSART

@@ -54,15 +54,19 @@ internal static class TwwZonenbedarf
         return reihe;
     }
 
+    /// <summary>Das Projekt steht auf dem Weg des Zapfprofils (<c>Tab_TwwProjekt.Weg</c> GENERATOR).</summary>
+    internal static bool Zapfprofilweg(int idProjekt)
+        => DataRepository.TabelleVorhanden("Tab_TwwProjekt") && string.Equals(Convert.ToString(DataRepository.ExecuteScalar(
+            "SELECT \"Weg\" FROM \"Tab_TwwProjekt\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", idProjekt)), CultureInfo.InvariantCulture),
+            "GENERATOR", StringComparison.OrdinalIgnoreCase);
+
     /// <summary>
     /// Addiert die Zonen des Projekts in <paramref name="reihe"/>, wenn sein Weg das Zapfprofil ist; eine Zone
     /// mit dem Weg „Typtage“ mit ihrer Typtagreihe, deren Meldungen (je Text einmal) in <paramref name="meldungen"/>.
     /// </summary>
     internal static void Addieren(int idProjekt, double[] reihe, IList<string>? meldungen = null)
     {
-        if (!DataRepository.TabelleVorhanden(DataRepository.TAB_TWW_ZONE) || !DataRepository.TabelleVorhanden("Tab_TwwProjekt")) return;
-        object weg = DataRepository.ExecuteScalar("SELECT \"Weg\" FROM \"Tab_TwwProjekt\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", idProjekt));
-        if (!string.Equals(Convert.ToString(weg, CultureInfo.InvariantCulture), "GENERATOR", StringComparison.OrdinalIgnoreCase)) return;
+        if (!DataRepository.TabelleVorhanden(DataRepository.TAB_TWW_ZONE) || !Zapfprofilweg(idProjekt)) return;
         bool typtage = TwwZoneTyptageSchema.Vollstaendig();
         Typtagklima? klima = null;
         var saetze = new List<ZapfSatz>();
