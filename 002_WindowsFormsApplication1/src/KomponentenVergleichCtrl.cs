@@ -259,7 +259,10 @@ namespace WindowsFormsApplication1
                     Kennwert(teile, ProjektDetails.D(zeile, "Energie"), "kWh");
                     break;
                 case "Photovoltaik":
-                    Kennwert(teile, ProjektDetails.D(anlage, "PV_Leistung"), "kWp");
+                    // PV_Leistung counts the modules; with a module power (W) they give the kWp,
+                    // e.g. 25 × 400 W = 10 kWp.
+                    double? leistung = ProjektDetails.D(zeile, "Leistung");
+                    Kennwert(teile, ProjektDetails.D(anlage, "PV_Leistung") * (leistung > 0 ? leistung / 1000d : 1d), "kWp");
                     break;
                 case "Solarthermie":
                     double? flaeche = ProjektDetails.D(zeile, "Aperturflaeche");

@@ -68,8 +68,16 @@ namespace WindowsFormsApplication1
             var jahre = Enumerable.Range(0, zeitraum).Where(j => j % n == 0).Select(j => j + 1).ToList();
             string liste = jahre.Count <= 4 ? string.Join(", ", jahre) : string.Join(", ", jahre.Take(3)) + ", …, " + jahre[^1];
             return string.Format(CultureInfo.CurrentCulture, "Im Betrachtungszeitraum von {0} Jahren zahlt sie {1}-mal (Jahr {2}), im Mittel {3:P0} des Betrags je Jahr.",
-                zeitraum, jahre.Count, liste, (double)jahre.Count / zeitraum);
+                zeitraum, jahre.Count, liste, WiederholAnteil(n, zeitraum));
         }
+
+        /// <summary>
+        /// Der Anteil des Betrags, den eine Position mit Wiederholperiode im Mittel je Jahr zahlt: die
+        /// Zahl ihrer Zahljahre (Jahr 1, dann alle <paramref name="periode"/> Jahre) durch den Zeitraum;
+        /// ohne Periode über 1 oder ohne Zeitraum 1.
+        /// </summary>
+        internal static double WiederholAnteil(int? periode, int zeitraum) =>
+            periode is int n && n > 1 && zeitraum > 0 ? (double)((zeitraum + n - 1) / n) / zeitraum : 1.0;
 
         /// <summary>Schreibt Bezeichnung, Kostenart, Erlös und Wiederholperiode einer Position; im Projekt geht der Name über den Kostenfaktor.</summary>
         private static void PositionSchreiben(bool projekt, int id, VorlagenPositionErgebnis e)
@@ -130,10 +138,11 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Gaben der Übernahme ins Projekt: im Projekt für die gewählte Anlage, aus den Vorlagen
-        /// (<paramref name="idProjekt"/> 0) in ein wählbares Projekt als Positionen der Komponente ohne
-        /// Anlage. Quelle ist eine Vorlage der Komponente (Kategorie nach der Wahl) oder eine Anlage eines
-        /// Projekts; übernommen werden die Positionen als neue Positionen (bezogene Bemessungen mit der
-        /// Bezugsgröße der Anlage; ohne Anlage bleibt ihr Betrag offen).
+        /// (<paramref name="idProjekt"/> 0) in ein wählbares Projekt an dessen erste Anlage der
+        /// Komponente (ohne eine solche als Positionen der Komponente ohne Anlage). Quelle ist eine
+        /// Vorlage der Komponente (Kategorie nach der Wahl) oder eine Anlage eines Projekts;
+        /// übernommen werden die Positionen als neue Positionen mit ihrer Wiederholperiode (bezogene
+        /// Bemessungen mit der Bezugsgröße der Anlage; ohne Anlage bleibt ihr Betrag offen).
         /// </summary>
         private static IReadOnlyDictionary<string, object?> UebernahmeGaben(int idProjekt, KostenKomponenteKontext? k)
         {
@@ -145,25 +154,28 @@ namespace WindowsFormsApplication1
                     "SELECT \"ID\", \"Name\" FROM \"Tab_KostenVorlage\" WHERE \"KomponentenID\" = ? AND \"KategorieID\" = ? ORDER BY \"IstStandard\" DESC, \"Name\"",
                     new DbParam("?", komponente), new DbParam("?", invest ? KATEGORIE_INVESTITION : KATEGORIE_BETRIEB))
                 .Rows.Cast<DataRow>().Select(r => (Ganz(r[0]), Text(r[1]))).ToList();
-            List<(string Bezeichnung, string Bemessung, double? Satz, string Kostenart, bool Erloes)> Positionen(VorlagenUebernahmeWahl w)
+            List<(string Bezeichnung, string Bemessung, double? Satz, string Kostenart, bool Erloes, int? Periode)> Positionen(VorlagenUebernahmeWahl w)
             {
                 if (w == null) return new();
                 int kategorie = w.Invest ? KATEGORIE_INVESTITION : KATEGORIE_BETRIEB;
                 DataTable dt = w.AusVorlage
-                    ? DataRepository.GetDataTable("SELECT \"Bezeichnung\", \"Bemessung\", COALESCE(\"Satz\", \"BetragNetto\"), \"Kostenart\", \"IstErloes\" FROM \"Tab_KostenVorlagePosition\" "
+                    ? DataRepository.GetDataTable("SELECT \"Bezeichnung\", \"Bemessung\", COALESCE(\"Satz\", \"BetragNetto\"), \"Kostenart\", \"IstErloes\", \"Wiederholperiode\" FROM \"Tab_KostenVorlagePosition\" "
                         + "WHERE \"VorlageID\" = ? ORDER BY IFNULL(\"Sortierung\", 0), \"ID\"", new DbParam("?", w.Vorlage))
-                    : DataRepository.GetDataTable("SELECT f.\"Bezeichnung\", w.\"Bemessung\", COALESCE(w.\"Einheitpreis\", w.\"EingegebenerWert\"), w.\"Kostenart\", w.\"IstErloes\" FROM \"Tab_ProjektWerte\" w "
+                    : DataRepository.GetDataTable("SELECT f.\"Bezeichnung\", w.\"Bemessung\", COALESCE(w.\"Einheitpreis\", w.\"EingegebenerWert\"), w.\"Kostenart\", w.\"IstErloes\", w.\"Wiederholperiode\" FROM \"Tab_ProjektWerte\" w "
                         + "LEFT JOIN (SELECT \"StammID\", MAX(\"Bezeichnung\") AS \"Bezeichnung\" FROM \"Tab_Kostenfaktor\" GROUP BY \"StammID\") f ON f.\"StammID\" = w.\"StammID\" "
                         + "WHERE w.\"ProjektID\" = ? AND w.\"ID_Anlage\" = ? AND w.\"KategorieID\" = ? ORDER BY w.\"ID\"",
                         new DbParam("?", w.Quellprojekt), new DbParam("?", w.Quellanlage), new DbParam("?", kategorie));
                 return dt.Rows.Cast<DataRow>().Select(r => (Text(r[0]), Text(r[1]).Length > 0 ? Text(r[1]) : "BETRAG", Zahl(r[2]),
-                    Text(r[3]).Length > 0 ? Text(r[3]) : (w.Invest ? "KAPITALGEBUNDEN" : "BETRIEBSGEBUNDEN"), Ganz(r[4]) != 0)).ToList();
+                    Text(r[3]).Length > 0 ? Text(r[3]) : (w.Invest ? "KAPITALGEBUNDEN" : "BETRIEBSGEBUNDEN"), Ganz(r[4]) != 0, Ganz(r[5]) > 0 ? Ganz(r[5]) : (int?)null)).ToList();
             }
+            // Aus den Vorlagen ist das Ziel die erste Anlage der Komponente im gewählten Projekt.
+            KvAnlage? Ziel(VorlagenUebernahmeWahl w) => !katalog ? anlage
+                : Kostenanlagen(w.Zielprojekt).Select(a => KvAnlageLesen(w.Zielprojekt, a.Id)).FirstOrDefault(a => a != null && a.Komponente == komponente);
             // Ein bezogener Satz braucht die Bezugsgröße der Anlage; ohne sie bleibt die Position ohne Betrag.
-            double? Betrag((string Bezeichnung, string Bemessung, double? Satz, string Kostenart, bool Erloes) p)
+            double? Betrag((string Bezeichnung, string Bemessung, double? Satz, string Kostenart, bool Erloes, int? Periode) p, KvAnlage? ziel)
             {
                 bool absolut = BemessungKatalog.Finde(p.Bemessung)?.Absolut ?? true;
-                return absolut ? p.Satz : p.Satz * anlage?.KWp;
+                return absolut ? p.Satz : p.Satz * ziel?.KWp;
             }
             var projekte = DataRepository.GetDataTable("SELECT \"ID\", \"Projektname\" FROM \"Tab_Projekt\" ORDER BY \"Projektname\", \"ID\"").Rows.Cast<DataRow>()
                 .Select(r => (Ganz(r[0]), Text(r[1]))).ToList();
@@ -189,8 +201,9 @@ namespace WindowsFormsApplication1
                     if (!katalog && anlage == null) return new VorlagenUebernahmeVorschau("Keine Anlage gewählt.", false);
                     if (katalog && w.Zielprojekt <= 0) return new VorlagenUebernahmeVorschau("Kein Zielprojekt gewählt.", false);
                     if (liste.Count == 0) return new VorlagenUebernahmeVorschau("Die Quelle hat keine Positionen.", false);
-                    double summe = liste.Sum(p => (Betrag(p) ?? 0) * (p.Erloes ? -1 : 1));
-                    string ziel = anlage?.Name ?? projekte.FirstOrDefault(p => p.Item1 == w.Zielprojekt).Item2 + " (" + komponentenname + ")";
+                    KvAnlage? zielanlage = Ziel(w);
+                    double summe = liste.Sum(p => (Betrag(p, zielanlage) ?? 0) * (p.Erloes ? -1 : 1));
+                    string ziel = zielanlage?.Name ?? projekte.FirstOrDefault(p => p.Item1 == w.Zielprojekt).Item2 + " (" + komponentenname + ")";
                     return new VorlagenUebernahmeVorschau(string.Format(CultureInfo.CurrentCulture, "{0} Positionen für {1}, zusammen {2}.", liste.Count, ziel, Euro(summe)), true);
                 }),
                 [nameof(VorlagenUebernahmeDialog.Uebernehmen)] = (Func<VorlagenUebernahmeWahl, VorlagenUebernahmeAntwort>)(w =>
@@ -199,17 +212,20 @@ namespace WindowsFormsApplication1
                     int zielprojekt = katalog ? w.Zielprojekt : idProjekt;
                     if ((!katalog && anlage == null) || zielprojekt <= 0 || liste.Count == 0) return new VorlagenUebernahmeAntwort(true, "Nichts zu übernehmen.");
                     int kategorie = w.Invest ? KATEGORIE_INVESTITION : KATEGORIE_BETRIEB;
+                    KvAnlage? zielanlage = Ziel(w);
                     int n = 0;
                     foreach (var p in liste)
                     {
                         int idPos = KostenProjektPositionenCtrl.Neu(zielprojekt, komponente > 0 ? komponente : 1, kategorie, p.Bezeichnung.Length > 0 ? p.Bezeichnung : komponentenname,
-                            p.Kostenart, p.Bemessung, anlage?.Id ?? 0);
+                            p.Kostenart, p.Bemessung, zielanlage?.Id ?? 0);
                         if (idPos <= 0) continue;
                         bool absolut = BemessungKatalog.Finde(p.Bemessung)?.Absolut ?? true;
-                        KostenPositionCtrl.SetzeBetragMitZusatz(idPos, Betrag(p), new KostenPositionCtrl.Zusatz
+                        KostenPositionCtrl.SetzeBetragMitZusatz(idPos, Betrag(p, zielanlage), new KostenPositionCtrl.Zusatz
                         {
-                            Kostenart = p.Kostenart, Bemessung = p.Bemessung, Menge = absolut ? null : anlage?.KWp, Einheitpreis = absolut ? null : p.Satz, IstErloes = p.Erloes,
+                            Kostenart = p.Kostenart, Bemessung = p.Bemessung, Menge = absolut ? null : zielanlage?.KWp, Einheitpreis = absolut ? null : p.Satz, IstErloes = p.Erloes,
                         });
+                        if (p.Periode is int periode)
+                            DataRepository.ExecuteNonQuery("UPDATE \"Tab_ProjektWerte\" SET \"Wiederholperiode\" = ? WHERE \"ID\" = ?", new DbParam("?", periode), new DbParam("?", idPos));
                         n++;
                     }
                     return new VorlagenUebernahmeAntwort(n == 0, string.Format(CultureInfo.CurrentCulture, "{0} Positionen übernommen.", n));

@@ -12,7 +12,8 @@ namespace WindowsFormsApplication1
 {
     /// <summary>
     /// Die Gaben der PV-Einspeisevergütung eines Projekts (<see cref="PhotovoltaikVerguetungDialog"/>,
-    /// aus der Wirtschaftlichkeit und der Kostenverwaltung): das Modell in
+    /// aus der Wirtschaftlichkeit und der Kostenverwaltung): die Leistung der PV-Anlagen (kWp), ihre
+    /// Investition und Betriebskosten aus den Kostenpositionen, der Strombedarf des letzten Ergebnisses; das Modell in
     /// <c>Tab_ProjektPvVerguetung</c> (Schritt 369, als JSON); eine Variante ohne eigenes Modell
     /// übernimmt das ihres Stammes, bis „Eigene Werte“ es ihr kopiert. Die Sätze kommen aus dem
     /// Gesetzeskatalog, der Jahresmarktwert Solar aus dessen Schlüssel <see cref="SCHLUESSEL_MARKTWERT"/>
@@ -38,13 +39,17 @@ namespace WindowsFormsApplication1
             double? strompreis = null;
             if (strom > 0) KostenEmissionRechner.PreisSatz(idProjekt, strom, WirtschaftlichkeitSzenario.ERWARTET, out strompreis, out _, out _);
             var katalog = new GesetzKatalog();
+            List<KvAnlage> anlagen = PvAnlagen(idProjekt);
+            var (investPv, betriebPv) = Summen(KostenpostenLesen(idProjekt).Where(k => anlagen.Any(a => a.Id == k.IdAnlage)));
             var gaben = new Dictionary<string, object>
             {
                 [nameof(PhotovoltaikVerguetungDialog.Modell)] = modell,
-                [nameof(PhotovoltaikVerguetungDialog.KwpRechnerisch)] = Zahl(DataRepository.ExecuteScalar(
-                    "SELECT SUM(\"PV_Leistung\") FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt))) ?? 0.0,
+                [nameof(PhotovoltaikVerguetungDialog.KwpRechnerisch)] = anlagen.Sum(a => a.KWp ?? 0.0),
                 [nameof(PhotovoltaikVerguetungDialog.ErzeugungMWh)] = pv.Rows.Count > 0 ? Zahl(pv.Rows[0][0]) ?? 0.0 : 0.0,
                 [nameof(PhotovoltaikVerguetungDialog.EinspeisungMWh)] = pv.Rows.Count > 0 ? Zahl(pv.Rows[0][1]) ?? 0.0 : 0.0,
+                [nameof(PhotovoltaikVerguetungDialog.BedarfMWh)] = Zahl(DataRepository.ExecuteScalar(
+                    "SELECT SUM(\"" + ErgebnisStrombilanzSchema.SPALTE + "\") FROM \"" + ErgebnisStrombilanzSchema.TABELLE + "\" WHERE \"ID_Ergebnis\" = ?", new DbParam("?", idErgebnis))) ?? 0.0,
+                [nameof(PhotovoltaikVerguetungDialog.BetriebPv)] = betriebPv,
                 [nameof(PhotovoltaikVerguetungDialog.StrompreisEurKwh)] = strompreis,
                 [nameof(PhotovoltaikVerguetungDialog.WirtParameter)] = WirtParameter(idProjekt),
                 [nameof(PhotovoltaikVerguetungDialog.Katalog)] = (Func<string, int, double?>)((s, jahr) => katalog.Fuer(s, jahr)?.Wert),
@@ -59,11 +64,17 @@ namespace WindowsFormsApplication1
                 [nameof(PhotovoltaikVerguetungDialog.HerkunftText)] = stand.Uebernommen
                     ? "Werte aus dem Stammprojekt „" + Projektbenennung(stand.IdQuelle) + "“" : "",
             };
+            // Without an investment the dialog says that it has no levelised cost.
+            if (investPv > 0) gaben[nameof(PhotovoltaikVerguetungDialog.InvestPv)] = investPv;
             if (stand.Uebernommen)
                 gaben[nameof(PhotovoltaikVerguetungDialog.EigeneWerte)] = Microsoft.AspNetCore.Components.EventCallback.Factory.Create(new object(),
                     () => PvModellSchreiben(idProjekt, modell));
             return gaben;
         }
+
+        /// <summary>Die PV-Anlagen des Projekts, je mit ihrer Leistung in kWp (Module mal Modulleistung, <see cref="KvAnlageLesen"/>).</summary>
+        private static List<KvAnlage> PvAnlagen(int idProjekt) =>
+            Kostenanlagen(idProjekt).Select(a => KvAnlageLesen(idProjekt, a.Id)).Where(a => a != null && a.Komponente == 3).Select(a => a!).ToList();
 
         /// <summary>Das Modell des Projekts; ohne eigenes das seines Stammes (übernommen), sonst keines.</summary>
         internal static PvVerguetungStand PvStandLesen(int idProjekt)

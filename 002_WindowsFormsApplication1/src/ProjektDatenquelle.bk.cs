@@ -18,7 +18,7 @@ namespace WindowsFormsApplication1
     /// Parameter des Projekts (<c>Tab_ProjektWirtschaftlichkeit</c>); der Bericht bietet die
     /// Bausteine zur Wahl. Übersicht, Energie und die Kennzahlen der Wirtschaftlichkeit lesen das
     /// zuletzt gespeicherte Ergebnis (<see cref="ErgebnisCtrl"/>); ohne es zeigen die Seiten ihren
-    /// Stand „nicht simuliert“. Die Übersicht führt Stamm und Varianten als Versionen
+    /// Stand „nicht simuliert“. Übersicht und Bericht führen Stamm und Varianten als Versionen
     /// (ProjektDatenquelle.var.cs); die übrigen Seiten führen das Projekt allein als Stamm. Kosten- und Wirtschaftlichkeitsseite rechnen
     /// Barwert und Annuität (<see cref="KapitalwertRechner"/>) und schreiben sie nach
     /// <c>Tab_ErgebnisWirtschaftlichkeit</c>; der Bericht schreibt Word und Excel
@@ -177,17 +177,20 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Positionen des Projekts aus <c>Tab_ProjektWerte</c>; der Betrag folgt der Bemessung
-        /// (<see cref="BetriebskostenCtrl.Betrag(string, double, double?, double?, bool)"/>), ein Erlös mindert.
+        /// (<see cref="BetriebskostenCtrl.Betrag(string, double, double?, double?, bool)"/>), ein Erlös mindert;
+        /// eine Betriebsposition mit Wiederholperiode zählt im Mittel je Jahr (<see cref="WiederholAnteil"/>).
         /// </summary>
         private static List<Kostenposten> KostenpostenLesen(int idProjekt)
         {
             var liste = new List<Kostenposten>();
             if (!DataRepository.TabelleVorhanden(KostenPositionCtrl.TABLE)) return liste;
+            int zeitraum = Parameter(idProjekt).Betrachtungszeitraum;
             foreach (DataRow r in DataRepository.GetDataTable(
-                         "SELECT \"KomponentenID\", \"KategorieID\", \"ID_Anlage\", \"EingegebenerWert\", \"Bemessung\", \"Menge\", \"Einheitpreis\", \"IstErloes\", \"Kostenart\", \"StartJahr\" "
+                         "SELECT \"KomponentenID\", \"KategorieID\", \"ID_Anlage\", \"EingegebenerWert\", \"Bemessung\", \"Menge\", \"Einheitpreis\", \"IstErloes\", \"Kostenart\", \"StartJahr\", \"Wiederholperiode\" "
                          + "FROM \"Tab_ProjektWerte\" WHERE \"ProjektID\" = ? ORDER BY \"ID\"", new DbParam("?", idProjekt)).Rows)
             {
                 double betrag = BetriebskostenCtrl.Betrag(Text(r[4]), Zahl(r[3]) ?? 0, Zahl(r[5]), Zahl(r[6]), Ganz(r[7]) != 0);
+                if (Ganz(r[1]) == KATEGORIE_BETRIEB) betrag *= WiederholAnteil(Ganz(r[10]), zeitraum);
                 liste.Add(new Kostenposten(Ganz(r[0]), Ganz(r[1]), Ganz(r[2]), betrag,
                     string.Equals(Text(r[8]), "ZUSCHUSS", StringComparison.Ordinal), Ganz(r[9])));
             }
@@ -536,20 +539,26 @@ namespace WindowsFormsApplication1
 
         // ---- Übersicht und Energie -------------------------------------------------------
 
-        /// <summary>Der Vergleichsstand: die Stammprojekte zur Wahl, Stamm und Varianten als Versionen (<see cref="Versionszeilen"/>), gewählt die Versionen des Vergleichs (<see cref="Vergleichswahl"/>).</summary>
+        /// <summary>
+        /// Der Vergleichsstand: die Stammprojekte zur Wahl, Stamm und Varianten als Versionen
+        /// (<see cref="Versionszeilen"/>), gewählt die Versionen des Vergleichs (<see cref="Vergleichswahl"/>)
+        /// mit ihren Komponenten je Gewerk (<see cref="Komponentengewerke"/>).
+        /// </summary>
         internal UebersichtStand UebersichtLaden(int idProjekt)
         {
             VarianteZeile stamm = Stammzeile(idProjekt);
             var bindungen = Variantenbindungen();
+            var versionen = Vergleichswahl(idProjekt);
             return new UebersichtStand
             {
                 Staemme = Projekte().Where(p => !bindungen.ContainsKey(p.Id)).Select(p => (p.Id, p.Name)).ToList(),
                 StammId = VariantenStamm(idProjekt)?.Id ?? idProjekt,
                 Zeilen = Versionszeilen(idProjekt),
                 MarkierteId = idProjekt,
-                GewaehlteVarianten = Vergleichswahl(idProjekt),
+                GewaehlteVarianten = versionen,
                 AnlegenMoeglich = DataRepository.TabelleVorhanden(TAB_PROJEKTVARIANTE),
-                Versionsspalten = Vergleichswahl(idProjekt).Select(id => Stammzeile(id)).Select(z => new VersionsSpalte(z.Projektname, z.SimStand)).ToList(),
+                Versionsspalten = versionen.Select(id => Stammzeile(id)).Select(z => new VersionsSpalte(z.Projektname, z.SimStand)).ToList(),
+                Gewerke = Komponentengewerke(versionen),
             };
         }
 
@@ -626,15 +635,17 @@ namespace WindowsFormsApplication1
         // ---- Bericht ---------------------------------------------------------------------
 
         /// <summary>
-        /// Die Berichtsauswahl: Word, das erwartete Szenario, das Projekt als Stamm, alle
-        /// Bausteine gewählt und als Zielordner <c>Berichte</c> in der Ablage des Anwenders.
+        /// Die Berichtsauswahl: Word, das erwartete Szenario, Stamm und Varianten des Projekts
+        /// (<see cref="Versionszeilen"/>; gewählt der Stamm und das Projekt), alle Bausteine gewählt
+        /// und als Zielordner <c>Berichte</c> in der Ablage des Anwenders.
         /// </summary>
         internal static BerichtStand BerichtLaden(int idProjekt)
         {
+            var versionen = Versionszeilen(idProjekt);
             return new BerichtStand
             {
-                Varianten = new[] { Stammzeile(idProjekt) },
-                GewaehlteVarianten = new[] { idProjekt },
+                Varianten = versionen,
+                GewaehlteVarianten = new[] { versionen[0].IdProjekt, idProjekt }.Distinct().ToList(),
                 Bausteine = BAUSTEINE.Select(b => new BausteinZeile { Schluessel = b.Schluessel, Titel = b.Titel(), InExcel = b.InExcel }).ToList(),
                 AktiveBausteine = BAUSTEINE.Select(b => b.Schluessel).ToList(),
                 Szenarien = Szenarien(),

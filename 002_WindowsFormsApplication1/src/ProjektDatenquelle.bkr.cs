@@ -129,11 +129,18 @@ namespace WindowsFormsApplication1
                 case "ERGEBNISSE":
                 case "VERGLEICH":
                 {
-                    var kennzahlen = Energiekennzahlen(idProjekt);
+                    // The comparison has a column per chosen version, the root first; the results only the project.
+                    var ids = schluessel == "VERGLEICH"
+                        ? new[] { VariantenStamm(idProjekt)?.Id ?? idProjekt }.Concat(auftrag.VariantenIds ?? Array.Empty<int>()).Distinct().ToList()
+                        : new List<int> { idProjekt };
+                    var je = ids.Select(Energiekennzahlen).ToList();
+                    var kennzahlen = je.SelectMany(l => l.Select(e => e.Kennzahl)).GroupBy(z => z.Schluessel).Select(g => g.First()).ToList();
                     if (kennzahlen.Count == 0) k.Absaetze.Add(Resource.BK_ERG_KEINE_SIMULATION);
                     else
-                        k.Tafeln.Add((new[] { "", Projektbenennung(idProjekt), "" },
-                            kennzahlen.Select(e => new object[] { e.Kennzahl.LabelDe, e.Wert, e.Kennzahl.Einheit }).ToList()));
+                        k.Tafeln.Add((new[] { "" }.Concat(ids.Select(Projektbenennung)).Append("").ToArray(),
+                            kennzahlen.Select(z => new object[] { z.LabelDe }
+                                .Concat(je.Select(l => l.Where(e => e.Kennzahl.Schluessel == z.Schluessel).Select(e => (object)e.Wert).FirstOrDefault() ?? ""))
+                                .Append(z.Einheit).ToArray()).ToList()));
                     break;
                 }
                 case BAUSTEIN_WIRTSCHAFT:

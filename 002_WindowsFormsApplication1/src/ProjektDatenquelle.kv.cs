@@ -15,7 +15,8 @@ namespace WindowsFormsApplication1
     /// erhält beim ersten Öffnen die Sätze ihres Katalogs als Positionen: die Vorlage ihrer
     /// Projektkopie (<see cref="KatalogkostensatzCtrl.Satz"/>), sonst die Gerätekosten der Kopie
     /// oder ihres Katalogsatzes (<see cref="KatalogkostenSaatSchema.GEWERKE"/>, etwa die
-    /// Modulkosten der PV je kWp mal der Leistung der Anlage, Module mal Modulleistung wie in der Simulation).
+    /// Modulkosten der PV je kWp mal der Leistung der Anlage, Module mal Modulleistung wie in der Simulation);
+    /// ein Satz je kW gilt der Leistung des Geräts (Wärmepumpe, Kessel, BHKW elektrisch, Kältemaschine).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -28,7 +29,13 @@ namespace WindowsFormsApplication1
             ("ID_WP", 1), ("ID_Kessel", 2), ("ID_PV", 3), ("ID_Solar", 4), ("ID_SP", 5), ("ID_PUFFER", 6), ("ID_BHKW", 7), ("ID_Kaeltemaschine", 11),
         };
 
-        /// <summary>Eine Anlage mit ihrem Gewerk, ihrem Gerät (Projektkopie) und ihrer Bezugsgröße.</summary>
+        /// <summary>Die Leistung des Geräts je Komponente (Tabelle der Projektkopie und Spalte in kW): Bezugsgröße der Sätze je kW.</summary>
+        private static readonly (int Komponente, string Tabelle, string Spalte)[] KV_LEISTUNG =
+        {
+            (1, "Tab_WP", "Nennleistung"), (2, "Tab_Heizkessel", "Ptherm"), (7, "Tab_BHKW", "Pel"), (11, "Tab_Kaeltemaschine", "Nennkaelteleistung_kW"),
+        };
+
+        /// <summary>Eine Anlage mit ihrem Gewerk, ihrem Gerät (Projektkopie) und ihrer Bezugsgröße (kWp der PV, sonst die Leistung des Geräts in kW).</summary>
         private sealed record KvAnlage(int Id, string Name, int Komponente, int Geraet, double? KWp);
 
         private static KvAnlage? KvAnlageLesen(int idProjekt, int idAnlage)
@@ -46,7 +53,13 @@ namespace WindowsFormsApplication1
                 kwp = anzahl * watt / 1000.0;
             for (int i = 0; i < KV_GERAETE.Length; i++)
                 if (Ganz(r[i + 1]) > 0)
-                    return new KvAnlage(idAnlage, Text(r[0]), KV_GERAETE[i].Komponente, Ganz(r[i + 1]), kwp);
+                {
+                    int komponente = KV_GERAETE[i].Komponente, geraet = Ganz(r[i + 1]);
+                    // The heat pump, boiler, CHP (electric) and chiller are rated by the power of their device.
+                    foreach (var l in KV_LEISTUNG.Where(l => l.Komponente == komponente && DataRepository.SpalteVorhanden(l.Tabelle, l.Spalte)))
+                        kwp = Zahl(DataRepository.ExecuteScalar("SELECT \"" + l.Spalte + "\" FROM \"" + l.Tabelle + "\" WHERE \"ID\" = ?", new DbParam("?", geraet)));
+                    return new KvAnlage(idAnlage, Text(r[0]), komponente, geraet, kwp);
+                }
             return new KvAnlage(idAnlage, Text(r[0]), kwp > 0 ? 3 : 0, 0, kwp);
         }
 
@@ -160,7 +173,7 @@ namespace WindowsFormsApplication1
         /// Legt für eine Anlage ohne Investitionsposition die Investitionssätze ihres Katalogs an
         /// (<see cref="KatalogkostenSaatSchema.GEWERKE"/>): der Satz der Vorlage der Projektkopie,
         /// sonst die Gerätekostenspalte der Kopie, sonst die ihres Katalogsatzes; mit Bezugsgröße
-        /// (kWp der PV) als Einheitpreis, absolut als Betrag. Ohne Satz wird nichts angelegt.
+        /// (kWp der PV, kW des Geräts) als Einheitpreis, absolut als Betrag. Ohne Satz wird nichts angelegt.
         /// </summary>
         private static void KatalogpositionenAnlegen(int idProjekt, KvAnlage anlage)
         {

@@ -38,7 +38,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Ergänzt die Gaben einer Seite des Reiters „Berichte und Kosten“ um die Wege dieses Teils
         /// (Vorlagen des Berichts; Vergleich, Fluss und Bilanz der Energie; Vergleich und
-        /// Referenz der Wirtschaftlichkeit; Vergleich und Abgleich der Kosten).
+        /// Referenz der Wirtschaftlichkeit; Vergleich und Abgleich der Kosten; Umbenennen und Vergleichswahl der Übersicht).
         /// </summary>
         private IReadOnlyDictionary<string, object> SeitenGabenErgaenzt(int idProjekt, string seite, IReadOnlyDictionary<string, object> gaben)
         {
@@ -52,6 +52,7 @@ namespace WindowsFormsApplication1
                 case BerichteKostenSeite.SEITE_KOSTEN: KostenVergleichGaben(idProjekt, neu); break;
                 case BerichteKostenSeite.SEITE_UEBERSICHT:
                     neu[nameof(UebersichtSeite.VarianteUmbenennen)] = (Func<int, string, VariantenAktionErgebnis>)VarianteUmbenennen;
+                    neu[nameof(UebersichtSeite.VergleichGewaehlt)] = (Action<IReadOnlyList<int>>)(ids => VergleichMerken(idProjekt, ids));
                     break;
             }
             return neu;

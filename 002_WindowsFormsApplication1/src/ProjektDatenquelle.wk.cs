@@ -38,8 +38,10 @@ namespace WindowsFormsApplication1
             public double BrennstoffEur;
             /// <summary>Die Grundpreise der genutzten Träger je Jahr, in €.</summary>
             public double GrundpreisEur;
-            /// <summary>Erlös des eingespeisten PV-Stroms zur Einspeisevergütung, in €.</summary>
+            /// <summary>Erlös des eingespeisten PV-Stroms zur Einspeisevergütung, in € (mit PV-Vergütung der des ersten Jahres).</summary>
             public double EinspeiseerloesEur;
+            /// <summary>Mit eingeschalteter PV-Vergütung ihr Erlös je Jahr ab Jahr 1, in €; sonst <c>null</c>.</summary>
+            public double[]? PvErloesJeJahr;
 
             /// <summary>Die Energiekosten des ersten Jahres ohne Erlös.</summary>
             public double KostenEur => StromEur + BrennstoffEur + GrundpreisEur;
@@ -55,8 +57,9 @@ namespace WindowsFormsApplication1
         /// Einspeisepreis zählt, der selbst genutzte BHKW-Strom im selben Verhältnis nichts (sein
         /// Brennstoff ist schon bezahlt) und der Rest zum Arbeitspreis des Stromträgers
         /// (<see cref="KopplungKostenNachweis.KostenMitPvEur"/>); die Grundpreise der genutzten
-        /// Träger; der eingespeiste PV-Strom zur Einspeisevergütung als Erlös. Die Menge des
-        /// Szenarios (%) ändert alle Mengen, sein Ertrag (%) den Erlös. Ein Träger ohne Preis kostet nichts.
+        /// Träger; der eingespeiste PV-Strom zur Einspeisevergütung als Erlös, mit eingeschalteter
+        /// PV-Vergütung des Projekts (<see cref="PvStandLesen"/>) ihr Erlös je Jahr (<see cref="PvErloesRechner"/>).
+        /// Die Menge des Szenarios (%) ändert alle Mengen, sein Ertrag (%) den Erlös. Ein Träger ohne Preis kostet nichts.
         /// </summary>
         internal static Energierechnung Energiekosten(int idProjekt, int idErgebnis, WirtschaftlichkeitParameter p, SzenarioSatz? satz = null)
         {
@@ -131,7 +134,17 @@ namespace WindowsFormsApplication1
                 KostenEmissionRechner.PreisSatz(idProjekt, id, satz?.Szenario ?? WirtschaftlichkeitSzenario.ERWARTET, out _, out double? grund, out _);
                 r.GrundpreisEur += grund ?? 0.0;
             }
-            r.EinspeiseerloesEur = r.PvEinspeisungMWh * 1000.0 * p.Einspeiseverguetung * (1.0 + (satz?.ErtragAenderung ?? 0.0) / 100.0);
+            double ertrag = 1.0 + (satz?.ErtragAenderung ?? 0.0) / 100.0;
+            r.EinspeiseerloesEur = r.PvEinspeisungMWh * 1000.0 * p.Einspeiseverguetung * ertrag;
+            if (PvStandLesen(idProjekt).Modell is { Aktiv: true } modell)
+            {
+                var katalog = new GesetzKatalog();
+                r.PvErloesJeJahr = PvErloesRechner.Rechne(modell, PvAnlagen(idProjekt).Sum(a => a.KWp ?? 0.0), r.PvEinspeisungMWh, null!, null!, p.Betrachtungszeitraum,
+                        (s, jahr) => katalog.Fuer(s, jahr)?.Wert, jahr => katalog.Fuer(SCHLUESSEL_MARKTWERT, jahr)?.Wert, CultureInfo.CurrentCulture,
+                        pvEigen * 1000.0, r.Strompreis ?? 0.0)
+                    .JeJahr.Select(w => w * ertrag).ToArray();
+                r.EinspeiseerloesEur = r.PvErloesJeJahr[0];
+            }
             return r;
         }
 
@@ -140,7 +153,8 @@ namespace WindowsFormsApplication1
         /// Szenarios (<see cref="WirtschaftlichkeitParameter.FuerSzenario"/>), die Investition
         /// (geändert um die Abweichung des Szenarios, %) abzüglich der Zuschüsse im Jahr 0, die
         /// Betriebskosten ab ihrem Startjahr, die Energiekosten (<see cref="Energiekosten"/>) mit
-        /// der Preissteigerung Energie und der Einspeiseerlös (PV und KWK) in gleicher Höhe je Jahr,
+        /// der Preissteigerung Energie und der Einspeiseerlös (PV und KWK) in gleicher Höhe je Jahr
+        /// (mit PV-Vergütung deren Erlös des Jahres),
         /// der KWKG-Zuschlag der BHKW je Jahr (<see cref="BhkwErloese"/>, Reihe „KWKG_ZUSCHLAG“); dazu
         /// Kapitalwert, Annuität, die Beträge des ersten Jahres und die Barwerte der Ausgaben und
         /// Einnahmen.
@@ -172,11 +186,12 @@ namespace WindowsFormsApplication1
             for (int t = 1; t < bild.NominalReihe.Length; t++)
             {
                 double abzins = Math.Pow(q, t);
-                bild.EinspeiseerloesJeJahr[t] = einspeisung;
-                bild.NominalReihe[t] += einspeisung + kwkg[t];
+                double jahr = energie.PvErloesJeJahr is { } pv && t - 1 < pv.Length ? pv[t - 1] + ergebnis.EinspeiseerloesKwkJahr : einspeisung;
+                bild.EinspeiseerloesJeJahr[t] = jahr;
+                bild.NominalReihe[t] += jahr + kwkg[t];
                 bild.BarwertReihe[t] = bild.NominalReihe[t] / abzins;
                 barwertAusgaben += (bild.BetriebJeJahr[t] + bild.EnergieJeJahr[t]) / abzins;
-                barwertEinnahmen += (einspeisung + kwkg[t]) / abzins;
+                barwertEinnahmen += (jahr + kwkg[t]) / abzins;
             }
             double kapitalwert = KapitalwertRechner.Kapitalwert(bild);
             ergebnis.IstStamm = true;

@@ -27,7 +27,7 @@ public sealed class ProjektDetails
         new("Pufferspeicher", "Tab_Pufferspeicher"),
         new("Stromspeicher", "Tab_Stromspeicher"),
         new("Photovoltaik", "Tab_PV"),
-        new("Solarthermie", "Tab_Solar"),
+        new("Solarthermie", "Tab_Solarkollektoren"),
     ];
 
     /// <summary>Die Anlagenzeilen des Projekts (<c>Tab_Energieanlagen</c>).</summary>

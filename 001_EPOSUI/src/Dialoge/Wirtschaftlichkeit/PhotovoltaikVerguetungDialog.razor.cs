@@ -862,7 +862,7 @@ public class PhotovoltaikVerguetungDialog : ComponentBase, IDisposable
             return string.Format(Kultur, _t.Vorschau,
                 EinspeisungMWh,
                 erloes.SatzJahr1Ct,
-                erloes.JeJahr?.Length > 1 ? erloes.JeJahr[1] : 0d,
+                erloes.JeJahr?.Length > 0 ? erloes.JeJahr[0] : 0d,
                 erloes.VerguetungsausfallKwh,
                 erloes.VerguetungsausfallEur,
                 erloes.Kompensation51aEur,

@@ -68,7 +68,7 @@ public sealed class PhotovoltaikVerguetungTexte
     public string GVorschau { get; set; } = BhwTexte.T("PVV_G_VORSCHAU", "Vorschau");
     /// <summary>
     /// Mit den Platzhaltern {0} Einspeisung MWh, {1} Satz im ersten Jahr ct/kWh, {2} Erlös im
-    /// zweiten Jahr €, {3} Ausfall kWh, {4} Ausfall €, {5} Kompensation § 51a €, {6} letztes
+    /// ersten Jahr €, {3} Ausfall kWh, {4} Ausfall €, {5} Kompensation § 51a €, {6} letztes
     /// Vergütungsjahr.
     /// </summary>
     public string Vorschau { get; set; } = BhwTexte.T("PVV_VORSCHAU",

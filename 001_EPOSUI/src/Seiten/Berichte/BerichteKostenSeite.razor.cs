@@ -150,6 +150,10 @@ namespace EPOS.UI.Seiten.Berichte
         /// Set by ZumBericht, consumed by Ergaenzt on the next GabenHolen for the report page.
         /// </summary>
         private BerichtVorbelegung _vorbelegung;
+        /// <summary>
+        /// Set when the overview announces a new or renamed variant, consumed by the next BeiZustand.
+        /// </summary>
+        private bool _selbstGemeldet;
 
         protected override void OnInitialized()
         {
@@ -182,6 +186,13 @@ namespace EPOS.UI.Seiten.Berichte
         /// </summary>
         private void BeiZustand() => InvokeAsync(() =>
         {
+            // A change this tab announced itself (a variant of the overview) needs no new page:
+            // the overview has refreshed already.
+            if (_selbstGemeldet)
+            {
+                _selbstGemeldet = false;
+                return;
+            }
             // No wish or an unknown key leaves the current page; the Gaben are refetched anyway,
             // since base project or row may have changed.
             var wunsch = Seitenwunsch?.Invoke() ?? "";
@@ -235,6 +246,27 @@ namespace EPOS.UI.Seiten.Berichte
             // Null Gaben mean no base project; Inhalt then shows the warning banner instead of a
             // page, so no entries are added here.
             if (gaben is null) return null;
+            if (_seite == SEITE_UEBERSICHT && Zustand is not null)
+            {
+                // A new or renamed variant changes the project lists (the header of the start
+                // page), so a successful action is announced on the page state.
+                var aus = new Dictionary<string, object>(gaben);
+                foreach (var name in new[] { nameof(UebersichtSeite.VarianteAnlegen), nameof(UebersichtSeite.VarianteUmbenennen) })
+                {
+                    if (!gaben.TryGetValue(name, out var weg) || weg is not Func<int, string, VariantenAktionErgebnis> aktion) continue;
+                    aus[name] = (Func<int, string, VariantenAktionErgebnis>)((id, bezeichner) =>
+                    {
+                        var ergebnis = aktion(id, bezeichner);
+                        if (ergebnis.Gelungen)
+                        {
+                            _selbstGemeldet = true;
+                            Zustand.Melden();
+                        }
+                        return ergebnis;
+                    });
+                }
+                return aus;
+            }
             if (_seite == SEITE_WIRTSCHAFT)
                 return new Dictionary<string, object>(gaben) { ["ZumBericht"] = EventCallback.Factory.Create<BerichtVorbelegung>(this, ZumBericht) };
             if (_seite == SEITE_BERICHT && _vorbelegung is not null)

@@ -1816,9 +1816,14 @@ public class KostenKomponenteDialog : BaseDlg, IDisposable
         }
 
         EditorFertig?.Invoke(zeile, ergebnis);
-        // A plain reload follows the editor, so any pending edits of other rows are dropped at
-        // this point.
-        KontextLaden(_stand.VarianteId);
+        // The reload keeps the pending edits of all rows, the edited one too; its name is the one
+        // the editor returned.
+        if (!string.IsNullOrWhiteSpace(ergebnis.Bezeichnung))
+        {
+            zeile.Bezeichnung = ergebnis.Bezeichnung.Trim();
+        }
+
+        KontextLaden(_stand.VarianteId, true);
     }
 
     /// <summary>
