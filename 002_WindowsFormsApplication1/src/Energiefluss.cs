@@ -374,6 +374,9 @@ namespace WindowsFormsApplication1
             private string Traeger(int carrierId, string brennstoff)
             {
                 string id, name;
+                // Der Lauf schreibt den Brennstoff als Nummer seiner Art; der Knoten trägt ihren Namen.
+                if (int.TryParse(brennstoff, NumberStyles.Integer, CultureInfo.InvariantCulture, out int art) && art > 0)
+                    brennstoff = Simulationsbilder.BrennstoffName(Simulationsbildsprache.Bericht(_en), art);
                 if (carrierId > 0)
                 {
                     id = TRAEGER + carrierId.ToString(CultureInfo.InvariantCulture);

@@ -63,7 +63,17 @@ namespace WindowsFormsApplication1
             gaben.SpeicherfeldSchreiben = (feld, wert) => SpeicherfeldSchreiben(idProjekt, feld, wert);
             gaben.SpeicherPreisreihen = quelle => Preisreihen(idProjekt, quelle, 0);
             gaben.VergleichRechnen = melden => Task.Run(() => letzter = SpeicherVergleichRechnen(idProjekt, melden));
-            gaben.VarianteAktivSetzen = anlage => VarianteAktivSetzen(idProjekt, anlage);
+            gaben.VarianteAktivSetzen = anlage =>
+            {
+                Rueckmeldung r = VarianteAktivSetzen(idProjekt, anlage);
+                // Der offene Vergleich (die Seite hält dieselben Daten) und seine CSV zeigen die neue aktive Anlage.
+                if (r.Erfolg && letzter != null)
+                {
+                    foreach (Vergleichszeile z in letzter.Zeilen) z.Aktiv = z.IdEnergieanlage == anlage;
+                    letzter.HinweisKeineAktive = false;
+                }
+                return r;
+            };
             gaben.VergleichCsv = () => VergleichCsvSpeichern(letzter);
             gaben.OptimierungCsv = async csv =>
             {

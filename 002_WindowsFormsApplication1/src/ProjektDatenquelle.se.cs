@@ -252,12 +252,16 @@ namespace WindowsFormsApplication1
                 (d.Bedarf.StrombedarfGesamtMwh, d.Bedarf.StrombedarfMaxKw) = (bedarf, StilleDb.Kommazahl(t.Rows[0][4]));
             DataTable pv = DataRepository.GetDataTable(
                 "SELECT \"Modul\", \"Modulleistung\", \"Stromproduktion\", \"Einspeisung\", \"Speicherladung_PV_MWh\", "
-                + (DataRepository.SpalteVorhanden("Tab_ErgebnisPhotovoltaik", "Anzahl") ? "\"Anzahl\", " : "0, ") + "\"ID_Anlage\" FROM \"Tab_ErgebnisPhotovoltaik\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@e", idErgebnis));
+                + (DataRepository.SpalteVorhanden("Tab_ErgebnisPhotovoltaik", "Anzahl") ? "\"Anzahl\", " : "0, ") + "\"ID_Anlage\", "
+                + (DataRepository.SpalteVorhanden("Tab_ErgebnisPhotovoltaik", ErgebnisreihenSchema.SPALTE_PV_ABREGELUNG) ? "\"" + ErgebnisreihenSchema.SPALTE_PV_ABREGELUNG + "\"" : "0")
+                + " FROM \"Tab_ErgebnisPhotovoltaik\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@e", idErgebnis));
             DataTable sp = DataRepository.GetDataTable(
                 "SELECT \"Ladung\", \"Entladung\", \"Verluste\", \"Kapazitaet\" FROM \"Tab_ErgebnisStromspeicher\" "
                 + "WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@e", idErgebnis));
             double Summe(DataTable tab, int spalte) => tab.Rows.Cast<DataRow>().Sum(r => StilleDb.Kommazahl(r[spalte]));
-            double pvMwh = Summe(pv, 2), pvEinspeisung = Summe(pv, 3), pvSpeicher = Summe(pv, 4), pvDirekt = Math.Max(0, pvMwh - pvEinspeisung - pvSpeicher);
+            // Abgeregelter PV-Strom ist weder eingespeist noch gespeichert noch genutzt.
+            double pvMwh = Summe(pv, 2), pvEinspeisung = Summe(pv, 3), pvSpeicher = Summe(pv, 4), abregelung = Summe(pv, 7);
+            double pvDirekt = Math.Max(0, pvMwh - pvEinspeisung - pvSpeicher - abregelung);
             double laden = Summe(sp, 0), entladen = Summe(sp, 1), kapazitaet = Summe(sp, 3);
             double bhkwStrom = d.Bhkw?.StromproduktionMwh ?? 0;
             double bhkwEinspeisung = Math.Max(0, einspeisung - pvEinspeisung);
@@ -276,7 +280,7 @@ namespace WindowsFormsApplication1
                 d.Uebersicht.StromerzeugerVorhanden = erzeugung > 0;
                 d.Uebersicht.EigenerzeugungStromMwh = erzeugung;
                 d.Uebersicht.EinspeisungMwh = einspeisung;
-                d.Uebersicht.EigenverbrauchsquoteProzent = Quote(erzeugung - einspeisung, erzeugung);
+                d.Uebersicht.EigenverbrauchsquoteProzent = Quote(erzeugung - einspeisung - abregelung, erzeugung);
                 d.Uebersicht.AutarkiequoteProzent = Quote(bedarf - netz, bedarf);
             }
             if (d.Bhkw != null)
@@ -294,8 +298,12 @@ namespace WindowsFormsApplication1
                     StromproduktionMwh = pvMwh,
                     GenutztMwh = pvDirekt,
                     DeckungProzent = SimulationRunner.DeckungProzent(pvDirekt, bedarf),
+                    AbregelungMwh = abregelung,
+                    AbregelungProzent = Quote(abregelung, pvMwh) ?? 0,
+                    EinspeisegrenzeKw = SimulationControl.EinspeisegrenzeKw(SimulationControl.LaufparameterLesen(d.IdProjekt).Einspeisung,
+                        pv.Rows.Cast<DataRow>().Select(r => new SimulationControl.PvAnlage { LeistungKwp = StilleDb.Kommazahl(r[1]) })),
                     ModulleistungKwp = Summe(pv, 1),
-                    Ertragsteile = Simulationsbilder.PvErtragsteile.Aus(pvMwh, pvDirekt, 0, pvSpeicher),
+                    Ertragsteile = Simulationsbilder.PvErtragsteile.Aus(pvMwh, pvDirekt, abregelung, pvSpeicher),
                     Bedarfsteile = Simulationsbilder.PvBedarfsteile.Aus(bedarf, pvDirekt, entladen, netz),
                     Module = pv.Rows.Cast<DataRow>().Select(r => PvFlaecheSetzen(new SimulationErgebnisCtrl.PvModulZeile
                     {
@@ -337,7 +345,7 @@ namespace WindowsFormsApplication1
                 NetzbezugKwh = netz * 1000.0,
                 EinspeisungKwh = einspeisung * 1000.0,
                 AutarkiePvProzent = Quote(bedarf - netz, bedarf) ?? 0,
-                EigenverbrauchsquoteProzent = Quote(pvMwh - pvEinspeisung, pvMwh) ?? 0,
+                EigenverbrauchsquoteProzent = Quote(pvMwh - pvEinspeisung - abregelung, pvMwh) ?? 0,
             };
 
             double wp = d.Kennzahlen?.WpStromverbrauchMwh ?? 0, stab = d.Kennzahlen?.HeizstabStromverbrauchMwh ?? 0;

@@ -108,13 +108,12 @@ namespace WindowsFormsApplication1
                 Bezugsposten = bezug.Select(p => p.Name).ToList(),
             };
 
-            // Die Brennstoffspitze der Kessel: die höchste Stunde des Bezugs ihrer Brennstoffe
-            // (ohne Strom) [kW]; die höchste Einstrahlung aus dem Ertrag der PV, der je Stunde
-            // Leistung [kWp] mal Globalstrahlung durch 1000 W/m² ist.
+            // Die Brennstoffspitze der Kessel: die höchste Stunde ihres eigenen Brennstoffs [kW]
+            // (der Bezug je Brennstoff führt auch den eines BHKW); die höchste Einstrahlung aus dem
+            // Ertrag der PV, der je Stunde Leistung [kWp] mal Globalstrahlung durch 1000 W/m² ist.
             if (d.Heizkessel != null)
-                d.Heizkessel.GasspitzeKw = Stundensumme((e.Heizkessel?.Module ?? new List<ErgebnisHeizkesselModulModel>())
-                    .Select(m => StilleDb.Zahl(m.Brennstoff)).Where(art => art > 0 && art != KesselBereitschaft.BRENNSTOFF_STROM).Distinct()
-                    .Select(art => Reihe(SimulationControl.REIHE_BEZUG + art)))?.DefaultIfEmpty(0).Max() ?? 0;
+                d.Heizkessel.GasspitzeKw = Stundensumme(Mit(SimulationControl.REIHE_ERZEUGERBRENNSTOFF + "HEIZKESSEL:").Select(r => r.Werte))
+                    ?.DefaultIfEmpty(0).Max() ?? 0;
             if (d.Photovoltaik?.ModulleistungKwp > 0)
                 d.Photovoltaik.MaxEinstrahlungWm2 = Reihe(SimulationControl.REIHE_PV).DefaultIfEmpty(0).Max() / d.Photovoltaik.ModulleistungKwp.Value * 1000.0;
 

@@ -13,13 +13,14 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Namen der Stundenreihen in <see cref="TAB_REIHEN"/>. Der Bedarf je Kanal hängt den
         /// Kanal an (<c>BEDARF:0</c>), ein Erzeuger seinen Schlüssel der Deckungsfolge und seine
-        /// Anlage (<c>ERZEUGER:WAERMEPUMPE:10</c>, sein Strom unter <c>ERZEUGERSTROM:</c>), der
+        /// Anlage (<c>ERZEUGER:WAERMEPUMPE:10</c>, sein Strom unter <c>ERZEUGERSTROM:</c>, der Brennstoff
+        /// eines Kessels unter <c>ERZEUGERBRENNSTOFF:</c>), der
         /// Energiebezug der Wärmeerzeuger die Brennstoffart (<c>BEZUG:1</c>, Strom unter
         /// <see cref="KesselBereitschaft.BRENNSTOFF_STROM"/>), ein Wärmespeicher seinen Schlüssel
         /// (<c>SPEICHER:</c>).
         /// </summary>
         internal const string REIHE_BEDARF = "BEDARF:", REIHE_UNGEDECKT = "UNGEDECKT", REIHE_ERZEUGER = "ERZEUGER:",
-            REIHE_ERZEUGERSTROM = "ERZEUGERSTROM:", REIHE_BEZUG = "BEZUG:", REIHE_SPEICHER = "SPEICHER:",
+            REIHE_ERZEUGERSTROM = "ERZEUGERSTROM:", REIHE_ERZEUGERBRENNSTOFF = "ERZEUGERBRENNSTOFF:", REIHE_BEZUG = "BEZUG:", REIHE_SPEICHER = "SPEICHER:",
             REIHE_UEBERSCHUSS = "UEBERSCHUSS";
 
         /// <summary>
@@ -41,8 +42,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Schreibt die Stundenreihen des Laufs: den Wärmebedarf je Kanal, je Erzeuger seine Wärme
-        /// an den Bedarf (ohne die Nachladung der Puffer, <see cref="Laufanlage.Pufferladung"/>)
-        /// und seinen Strom, den ungedeckten Rest, den Energiebezug der Wärmeerzeuger je
+        /// an den Bedarf (ohne die Nachladung der Puffer, <see cref="Laufanlage.Pufferladung"/>),
+        /// seinen Strom und (außer dem BHKW) seinen Brennstoff, den ungedeckten Rest, den Energiebezug der Wärmeerzeuger je
         /// Brennstoff (Brennstoff von Kessel und BHKW, Strom von Wärmepumpe, Heizstab und
         /// Elektrokessel), die Solarthermie mit ihren Puffern (<see cref="SolarReihenSchreiben"/>),
         /// die Kälteseite (<see cref="KaelteReihenSchreiben"/>) und die Strombilanz.
@@ -60,6 +61,7 @@ namespace WindowsFormsApplication1
                 ReiheSchreiben(v, id, REIHE_ERZEUGER + schluessel, name, a.Waerme.Select((w, h) => w - a.Pufferladung[h]).ToArray());
                 if (a.Schluessel == "BHKW_WAERME") continue;
                 ReiheSchreiben(v, id, REIHE_ERZEUGERSTROM + schluessel, name, a.Strom);
+                ReiheSchreiben(v, id, REIHE_ERZEUGERBRENNSTOFF + schluessel, name, a.Brennstoffeinsatz);
                 Addieren(bezug, KesselBereitschaft.BRENNSTOFF_STROM, a.Strom);
             }
             foreach (Laufanlage a in e.Anlagen.Where(a => a.Brennstoffeinsatz.Any(x => x > 0)))

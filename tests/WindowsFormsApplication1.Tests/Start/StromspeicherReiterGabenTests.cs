@@ -15,7 +15,7 @@ namespace WindowsFormsApplication1.Tests;
 /// Der Stromspeicher-Reiter der Ergebnisseite aus den Gaben der Projektquelle: nach einem Lauf mit
 /// PV und zwei Stromspeicheranlagen trägt er Kopf, Kennwerte, Kennzahlen und Ampel, seine Felder
 /// schreiben die Variante, der Vergleich rechnet beide Anlagen, schreibt seine CSV und setzt die
-/// aktive, mit der der nächste Lauf allein rechnet.
+/// aktive, die der offene Vergleich gleich zeigt und mit der der nächste Lauf allein rechnet.
 /// </summary>
 [Collection("Datenbank")]
 public class StromspeicherReiterGabenTests
@@ -103,9 +103,22 @@ public class StromspeicherReiterGabenTests
             File.Delete(pfad);
         }
 
-        // Die aktive Anlage rechnet im nächsten Lauf allein; der Reiter nennt sie dann aktiv.
+        // Die aktive Anlage zeigen gleich der offene Vergleich und seine CSV; sie rechnet im nächsten Lauf allein.
         Assert.True(gaben.VarianteAktivSetzen(14).Erfolg);
         Assert.False(gaben.VarianteAktivSetzen(12).Erfolg);
+        Assert.Equal(new[] { false, true }, v.Zeilen.Select(z => z.Aktiv));
+        Assert.False(v.HinweisKeineAktive);
+        try
+        {
+            Dienste.Datei = new Dateiwahl(pfad);
+            Assert.True((await gaben.VergleichCsv()).Erfolg);
+            Assert.StartsWith("2;1;Gross;", File.ReadAllLines(pfad)[2]);
+        }
+        finally
+        {
+            Dienste.Datei = vorher;
+            File.Delete(pfad);
+        }
         int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
         Assert.Equal(14, Convert.ToInt32(DataRepository.ExecuteScalar($"SELECT \"ID_Anlage\" FROM \"Tab_ErgebnisStromspeicher\" WHERE \"ID_Ergebnis\" = {id}")));
         Assert.Equal(1, Convert.ToInt32(DataRepository.ExecuteScalar($"SELECT COUNT(*) FROM \"Tab_ErgebnisStromspeicher\" WHERE \"ID_Ergebnis\" = {id}")));
