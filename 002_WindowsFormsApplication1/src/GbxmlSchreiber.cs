@@ -46,7 +46,7 @@ internal static class GbxmlSchreiber
     /// Das Gebäude <paramref name="index"/> des Abbilds als gbXML-Dokument in SI-Einheiten, wie es
     /// <see cref="GbxmlLeser"/> wieder liest: Campus mit der Postleitzahl des Standorts, das Gebäude mit Art
     /// (<c>buildingTypeEnum</c>, sonst <c>Unknown</c>), Name und Beschreibung und je Raum ein
-    /// <c>Space</c> mit Name, Fläche und Volumen.
+    /// <c>Space</c> mit Name, beheizt (<c>conditionType</c> <c>Heated</c>, sonst <c>Unconditioned</c>), Fläche und Volumen.
     /// </summary>
     internal static XDocument Gebaeude(GebaeudeAbbild abbild, int index)
     {
@@ -61,7 +61,8 @@ internal static class GbxmlSchreiber
         if (!string.IsNullOrWhiteSpace(g.Beschreibung)) gebaeude.Add(new XElement(ns + "Description", Klartext(g.Beschreibung)));
         foreach (AbbildRaum r in g.Raeume)
         {
-            XElement raum = new(ns + "Space", new XAttribute("id", r.Kennung), new XElement(ns + "Name", Klartext(r.Name)));
+            XElement raum = new(ns + "Space", new XAttribute("id", r.Kennung), new XAttribute("conditionType", r.Beheizt ? "Heated" : "Unconditioned"),
+                new XElement(ns + "Name", Klartext(r.Name)));
             if (r.FlaecheM2 is double a) raum.Add(new XElement(ns + "Area", Zahl(a)));
             if (r.VolumenM3 is double v) raum.Add(new XElement(ns + "Volume", Zahl(v)));
             gebaeude.Add(raum);

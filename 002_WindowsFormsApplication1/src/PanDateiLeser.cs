@@ -47,8 +47,7 @@ namespace WindowsFormsApplication1
             double? flaeche = laenge > 0 && breite > 0 ? Math.Round(laenge.Value * breite.Value, 4) : null;
             double? pmp = imp > 0 && vmp > 0 ? Math.Round(imp.Value * vmp.Value, 1) : pnom;
             double? bifazial = Zahl("BifacialityFactor");
-            string technologie = Feld(werte, "Technol");
-            if (technologie.StartsWith("mt", StringComparison.Ordinal)) technologie = technologie.Substring(2);
+            string technologie = Zelltechnik(Feld(werte, "Technol"));
             string jahr = Feld(werte, "YearBeg");
             if (jahr.Length == 0) jahr = Feld(werte, "Year");
 
@@ -87,6 +86,22 @@ namespace WindowsFormsApplication1
             try { text = new System.Text.UTF8Encoding(false, true).GetString(bytes); }
             catch (System.Text.DecoderFallbackException) { text = System.Text.Encoding.Latin1.GetString(bytes); }
             return Lesen(text);
+        }
+
+        /// <summary>
+        /// Die Zelltechnik der Datei (<c>mtSiMono</c>, <c>mtSiPoly</c>, <c>mtHIT</c>, <c>mtAmorphous</c>, <c>mtCdTe</c>,
+        /// <c>mtCIS</c> …) als Wahl des Modulblatts (<c>PVM_TECHNOLOGIE_*</c>): kristallines Silizium (auch
+        /// Heteroübergang) C_SI, amorphes A_SI, CdTe CDTE, CIS/CIGS CIS, jede andere Angabe SONSTIGE; leer ohne Angabe.
+        /// </summary>
+        internal static string Zelltechnik(string technol)
+        {
+            string t = technol.StartsWith("mt", StringComparison.Ordinal) ? technol.Substring(2) : technol;
+            if (t.Length == 0) return "";
+            if (t.StartsWith("Si", StringComparison.OrdinalIgnoreCase) || t.Equals("HIT", StringComparison.OrdinalIgnoreCase)) return "C_SI";
+            if (t.Contains("Amorph", StringComparison.OrdinalIgnoreCase) || t.StartsWith("aSi", StringComparison.OrdinalIgnoreCase)) return "A_SI";
+            if (t.Equals("CdTe", StringComparison.OrdinalIgnoreCase)) return "CDTE";
+            if (t.StartsWith("CI", StringComparison.OrdinalIgnoreCase)) return "CIS";
+            return "SONSTIGE";
         }
 
         private static string Feld(Dictionary<string, string> werte, string schluessel) =>

@@ -101,10 +101,10 @@ namespace WindowsFormsApplication1
                 (double? arbeit, double? leistung) = (s.Arbeitspreis, s.Leistungspreis);
                 if (s.Arbeitspreis is double ap) s.Arbeitspreis = ap / faktorJetzt;
                 if (monatJetzt && s.Leistungspreis is double lp) s.Leistungspreis = lp * 12;
-                string heute = DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-                bool ersetzt = !katalog && Ganz(DataRepository.ExecuteScalar(
-                    "SELECT COUNT(*) FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" = ? AND \"valid_from\" = ?",
-                    new DbParam("?", aktuell), new DbParam("?", idProjekt), new DbParam("?", heute))) > 0;
+                string ab = GueltigAb(s);
+                bool ersetzt = Ganz(DataRepository.ExecuteScalar(
+                    "SELECT COUNT(*) FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" IS ? AND \"valid_from\" = ?",
+                    new DbParam("?", aktuell), new DbParam("?", katalog ? DBNull.Value : idProjekt), new DbParam("?", ab))) > 0;
                 int regeln = RegelnSchreiben(aktuell, s.Regeln);
                 int emissionen = EmissionenSchreiben(aktuell, s);
                 if (!speichern())
@@ -113,9 +113,8 @@ namespace WindowsFormsApplication1
                     return false;
                 }
                 var teile = new List<string>();
-                if (!katalog)
-                    teile.Add(string.Format(CultureInfo.CurrentCulture, "Preisstand ab {0:d} gespeichert{1}.", DateTime.Today,
-                        ersetzt ? " (ersetzt den Stand desselben Tages)" : ""));
+                teile.Add(string.Format(CultureInfo.CurrentCulture, "Preisstand ab {0:d} gespeichert{1}.",
+                    DateTime.ParseExact(ab, "yyyy-MM-dd", CultureInfo.InvariantCulture), ersetzt ? " (ersetzt den Stand desselben Tages)" : ""));
                 if (faktorJetzt != 1 || monatJetzt) teile.Add("Die Preise sind in €/kWh und €/(kW·a) umgerechnet gespeichert.");
                 if (emissionen > 0) teile.Add(string.Format(CultureInfo.CurrentCulture, "{0} Emissionswerte geschrieben.", emissionen));
                 if (regeln > 0) teile.Add(string.Format(CultureInfo.CurrentCulture, "{0} Umrechnungsregeln geschrieben.", regeln));
@@ -195,10 +194,10 @@ namespace WindowsFormsApplication1
             {
                 EnergietraegerStand? s = Stand();
                 loeschGrund = "";
-                if (katalog || s == null || zeile == null) return false;
+                if (s == null || zeile == null) return false;
                 int n = DataRepository.ExecuteNonQuery(
-                    "DELETE FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" = ? AND \"valid_from\" = ?",
-                    new DbParam("?", aktuell), new DbParam("?", idProjekt), new DbParam("?", zeile.GueltigAb));
+                    "DELETE FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" IS ? AND \"valid_from\" = ?",
+                    new DbParam("?", aktuell), new DbParam("?", katalog ? DBNull.Value : idProjekt), new DbParam("?", zeile.GueltigAb));
                 if (n <= 0)
                 {
                     loeschGrund = string.Format(CultureInfo.CurrentCulture, "Der Preisstand vom {0} steht nicht mehr in der Datenbank.", zeile.GueltigAb);

@@ -152,8 +152,9 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Karte eines Trägers: im Katalog seine Preise; im Projekt der jüngste Preisstand des
-        /// Projekts je Preis (leer: der Katalogpreis als Platzhalter) und die Preishistorie.
+        /// Die Karte eines Trägers mit der Preishistorie (im Katalog die Stände ohne Projekt): im Katalog
+        /// seine Preise; im Projekt der jüngste Preisstand des Projekts je Preis (leer: der Katalogpreis
+        /// als Platzhalter).
         /// </summary>
         private static EnergietraegerAnsicht Traegeransicht(int idProjekt, int id)
         {
@@ -174,6 +175,11 @@ namespace WindowsFormsApplication1
                 EinheitLeistungspreis = "€/kW",
                 Basiseinheit = Text(k[1]),
             };
+            DataTable eigen = DataRepository.GetDataTable(
+                "SELECT \"valid_from\", \"arbeitspreis\", \"grundpreis\", \"leistungspreis\" FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" IS ? "
+                + "ORDER BY \"valid_from\" DESC, \"ID\" DESC", new DbParam("?", id), new DbParam("?", idProjekt > 0 ? idProjekt : DBNull.Value));
+            stand.Historie = eigen.Rows.Cast<DataRow>().Select(r => new PreishistorieZeile(
+                Text(r[0]), null, Text(k[1]), Zahl(r[1]), Zahl(r[2]), Zahl(r[3]))).ToList();
             if (idProjekt <= 0)
             {
                 stand.Arbeitspreis = Zahl(k[2]);
@@ -183,42 +189,42 @@ namespace WindowsFormsApplication1
             else
             {
                 KostenEmissionRechner.PreisSatz(idProjekt, id, WirtschaftlichkeitSzenario.ERWARTET, out _, out double? grund, out _);
-                DataTable eigen = DataRepository.GetDataTable(
-                    "SELECT \"valid_from\", \"arbeitspreis\", \"grundpreis\", \"leistungspreis\" FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" = ? "
-                    + "ORDER BY \"valid_from\" DESC, \"ID\" DESC", new DbParam("?", id), new DbParam("?", idProjekt));
                 DataRow? juengst = eigen.Rows.Count > 0 ? eigen.Rows[0] : null;
                 stand.Arbeitspreis = juengst == null ? null : Zahl(juengst[1]);
                 stand.PlatzhalterArbeitspreis = Platz(k[2]);
                 stand.Grundpreis = grund ?? 0.0;
                 stand.Leistungspreis = juengst == null ? null : Zahl(juengst[3]);
                 stand.PlatzhalterLeistungspreis = Platz(k[4]);
-                stand.Historie = eigen.Rows.Cast<DataRow>().Select(r => new PreishistorieZeile(
-                    Text(r[0]), null, Text(k[1]), Zahl(r[1]), Zahl(r[2]), Zahl(r[3]))).ToList();
             }
             return new EnergietraegerAnsicht { Stand = stand, StammName = Text(k[0]) };
         }
 
         /// <summary>
-        /// Schreibt die Preise der Karte: im Katalog an den Träger; im Projekt als Preisstand ab
-        /// heute (ein Stand desselben Tages wird ersetzt).
+        /// Schreibt die Preise der Karte als Preisstand ab dem Datum der Karte (ohne Datum ab heute;
+        /// ein Stand desselben Tages wird ersetzt): im Projekt als Stand des Projekts, im Katalog als
+        /// Stand ohne Projekt, und dort stehen die Preise zudem am Träger.
         /// </summary>
         private static bool PreiseSchreiben(int idProjekt, int id, EnergietraegerStand stand)
         {
             object Db(double? w) => w is double d ? d : DBNull.Value;
-            if (idProjekt <= 0)
-                return DataRepository.ExecuteNonQuery(
-                    "UPDATE \"energy_carrier\" SET \"price_work\" = ?, \"price_base\" = ?, \"price_power\" = ? WHERE \"id\" = ?",
-                    new DbParam("?", Db(stand.Arbeitspreis)), new DbParam("?", stand.Grundpreis), new DbParam("?", Db(stand.Leistungspreis)),
-                    new DbParam("?", id)) > 0;
-            string heute = DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            object projekt = idProjekt > 0 ? idProjekt : DBNull.Value;
+            string ab = GueltigAb(stand);
             using DbVorgang v = DataRepository.Vorgang();
-            v.Ausfuehren("DELETE FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" = ? AND \"valid_from\" = ?",
-                new DbParam("?", id), new DbParam("?", idProjekt), new DbParam("?", heute));
+            if (idProjekt <= 0)
+                v.Ausfuehren("UPDATE \"energy_carrier\" SET \"price_work\" = ?, \"price_base\" = ?, \"price_power\" = ? WHERE \"id\" = ?",
+                    new DbParam("?", Db(stand.Arbeitspreis)), new DbParam("?", stand.Grundpreis), new DbParam("?", Db(stand.Leistungspreis)),
+                    new DbParam("?", id));
+            v.Ausfuehren("DELETE FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" IS ? AND \"valid_from\" = ?",
+                new DbParam("?", id), new DbParam("?", projekt), new DbParam("?", ab));
             v.Ausfuehren("INSERT INTO \"energy_price\" (\"carrier_id\", \"ID_Projekt\", \"valid_from\", \"arbeitspreis\", \"grundpreis\", \"leistungspreis\") VALUES (?, ?, ?, ?, ?, ?)",
-                new DbParam("?", id), new DbParam("?", idProjekt), new DbParam("?", heute),
+                new DbParam("?", id), new DbParam("?", projekt), new DbParam("?", ab),
                 new DbParam("?", Db(stand.Arbeitspreis)), new DbParam("?", stand.Grundpreis), new DbParam("?", Db(stand.Leistungspreis)));
             v.Commit();
             return true;
         }
+
+        /// <summary>Das Datum „gültig ab“ der Karte, wie <c>energy_price.valid_from</c> es führt; ohne Datum heute.</summary>
+        internal static string GueltigAb(EnergietraegerStand stand) =>
+            (stand.GueltigAb ?? DateOnly.FromDateTime(DateTime.Today)).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
     }
 }

@@ -18,11 +18,12 @@ namespace WindowsFormsApplication1
         private const int GANGLINIE_ZEITINTERVAL = 60;
 
         /// <summary>
-        /// Liest die Datei ein und legt die Ganglinie an. Ohne bestätigte Optionen der Abbruch; eine
+        /// Liest die Datei ein und legt die Ganglinie an (mit <paramref name="anlegen"/> <c>false</c> nur
+        /// lesen: die Reihe steht dann im Ergebnis). Ohne bestätigte Optionen der Abbruch; eine
         /// unlesbare Datei, eine abgelehnte Probe oder ein vergebener Name schreiben nichts und
         /// nennen den Grund.
         /// </summary>
-        internal static async Task<GanglinienImportErgebnis> GanglinieEinlesen(GanglinienZiel ziel, string pfad, GanglinienRaster raster, GanglinienImportRueckrufe rueckrufe)
+        internal static async Task<GanglinienImportErgebnis> GanglinieEinlesen(GanglinienZiel ziel, string pfad, GanglinienRaster raster, GanglinienImportRueckrufe rueckrufe, bool anlegen = true)
         {
             var erg = new GanglinienImportErgebnis { Bezeichner = Path.GetFileNameWithoutExtension(pfad ?? "") };
             GanglinienImportFormat format = GanglinienImportFormat.Ganglinie;
@@ -38,7 +39,7 @@ namespace WindowsFormsApplication1
             if (new StromganglinieStammCtrl().GetStammId(erg.Bezeichner) > 0 && ziel == GanglinienZiel.Strom
                 || new WaermebedarfStammCtrl().GetStammId(erg.Bezeichner) > 0 && ziel == GanglinienZiel.Waermebedarf)
                 return Gescheitert(erg, string.Format(R.IMPORT_MSG_BEREITS_VORHANDEN, erg.Bezeichner));
-            if (!ziel.Anlegen(erg.Bezeichner, GANGLINIE_ZEITINTERVAL, probe.Werte)) return Gescheitert(erg, R.IMPORT_MSG_FEHLER_SPEICHERN);
+            if (anlegen && !ziel.Anlegen(erg.Bezeichner, GANGLINIE_ZEITINTERVAL, probe.Werte)) return Gescheitert(erg, R.IMPORT_MSG_FEHLER_SPEICHERN);
             erg.Ausgang = ImportAusgang.Erfolg;
             erg.Zeitinterval = GANGLINIE_ZEITINTERVAL;
             erg.Werte = probe.Werte;

@@ -164,13 +164,13 @@ namespace WindowsFormsApplication1
             });
         }
 
-        /// <summary>Die Projektkopie als Gebäude der Ausfuhr: Name, Beschreibung, Art und je Zone ein Raum mit Fläche und Volumen (sonst Fläche × Raumhöhe).</summary>
+        /// <summary>Die Projektkopie als Gebäude der Ausfuhr: Name, Beschreibung, Art und je Zone ein Raum, beheizt wie die Zone, mit Fläche und Volumen (sonst Fläche × Raumhöhe).</summary>
         private static AbbildGebaeude Ausfuhrgebaeude(GebaeudeProjektZeile z)
         {
             GebaeudeKatalogDaten satz = GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name ?? "" });
             var g = new AbbildGebaeude { Kennung = "gebaeude-" + z.IdZ, Name = satz.Name, Beschreibung = satz.Beschreibung, GebaeudeartDatei = satz.Gebaeudeart };
             foreach (ZoneDaten zone in GebaeudeZonenweg(z.IdZ).Zonen)
-                g.Raeume.Add(new AbbildRaum { Kennung = "zone-" + zone.Id, Name = zone.Bezeichner, FlaecheM2 = zone.Nutzflaeche, VolumenM3 = zone.Volumen ?? zone.Nutzflaeche * zone.Raumhoehe });
+                g.Raeume.Add(new AbbildRaum { Kennung = "zone-" + zone.Id, Name = zone.Bezeichner, Beheizt = zone.IstBeheizt, FlaecheM2 = zone.Nutzflaeche, VolumenM3 = zone.Volumen ?? zone.Nutzflaeche * zone.Raumhoehe });
             return g;
         }
     }

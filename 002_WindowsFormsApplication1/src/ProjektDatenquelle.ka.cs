@@ -13,8 +13,9 @@ namespace WindowsFormsApplication1
     /// (<see cref="KaeltemaschineStammCtrl"/>), Prüfen, Speichern, Übernahme aus dem Katalog,
     /// Löschen, die Stromträger, die Kältefolge, die Wahl des Rückkühlwerks aus seinem Katalog
     /// (<see cref="RueckkuehlwerkStammCtrl"/>) und das Inbetriebnahmejahr. Wärmepumpen im
-    /// Kühlbetrieb, Sorption, Kosten, Bilder und Typkennfelder bleiben ohne Gabe; die Maske blendet
-    /// sie dann aus. Die Kopplung trägt <c>ProjektDatenquelle.s47d.cs</c>.
+    /// Kühlbetrieb, Kosten, Bilder und Typkennfelder bleiben ohne Gabe; die Maske blendet
+    /// sie dann aus. Die Kopplung trägt <c>ProjektDatenquelle.s47d.cs</c>, den Sorptionsantrieb
+    /// <c>ProjektDatenquelle.sorptionsantrieb.cs</c>.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -49,6 +50,7 @@ namespace WindowsFormsApplication1
                 [nameof(KaeltemaschineAnlageDialog.KatalogGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() =>
                     (IReadOnlyDictionary<string, object>)KaeltemaschineKatalogGaben()!),
                 [nameof(KaeltemaschineAnlageDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Kaeltemaschine, idProjekt),
+                [nameof(KaeltemaschineAnlageDialog.Sorption)] = (Func<SorptionAnlageGaben>)(() => SorptionAntriebGaben(idProjekt)),
             };
             // The recooler choice needs the plant columns of its schema step.
             if (RueckkuehlwerkSchema.AnlagenspaltenVorhanden())
@@ -84,6 +86,7 @@ namespace WindowsFormsApplication1
                 StammId = stamm,
                 GeraetId = a.IdKaeltemaschine,
                 Geraet = km == null ? null : Geraetwerte(km),
+                SorptionDirekt = KaeltemaschineSorptionCtrl.IstDirekt(km?.Sorption),
                 Bezeichner = a.Bezeichner,
                 Anzahl = a.Anzahl,
                 KuehlCarrierId = a.KuehlIdCarrier,

@@ -97,7 +97,11 @@ namespace WindowsFormsApplication1
             };
         }
 
-        /// <summary>Die Katalogwege: Sätze mit Zeitraster und Jahresarbeit, Verwendung in Projekten, Löschen und Einlesen.</summary>
+        /// <summary>
+        /// Die Katalogwege: Sätze mit Zeitraster und Jahresarbeit (PV: Nennleistung), Verwendung in Projekten,
+        /// Löschen und Einlesen: die gewählte Datei wird gelesen, der Satz entsteht erst beim Einlesen
+        /// (ProjektDatenquelle.ganglinienkatalogimport.cs), bei der PV mit der Nennleistung.
+        /// </summary>
         private static GanglinienKatalogwege Ganglinienwege(Ganglinienart art, string bildtitel) => new()
         {
             BildTitel = bildtitel,
@@ -107,23 +111,35 @@ namespace WindowsFormsApplication1
             HatProjektzuordnung = name => Task.FromResult(Ganglinienverwendung(art).ContainsKey(name ?? "")),
             Loeschen = name => Task.FromResult(GanglinieStammLoeschen(art, name)),
             DateiWaehlen = filter => Dienste.Datei.Oeffnen(R.IMPORT_GRP_EINLESEN, filter)!,
-            Lesen = (pfad, rueck) => GanglinieEinlesen(art.Ziel, pfad, SpeicherEngine.GanglinienRaster.Default, rueck),
+            Lesen = (pfad, rueck) => GanglinieEinlesen(art.Ziel, pfad, SpeicherEngine.GanglinienRaster.Default, rueck, anlegen: false),
             Vorschau = (pfad, o) => Task.Run(() => GanglinienDatei.Vorschau(pfad, o, GanglinienImportFormat.Ganglinie)),
+            Einlesen = (pfad, _) => GanglinieKatalogEinlesen(art, pfad, null),
+            EinlesenMitNennleistung = art == PV_GANGLINIE ? (pfad, kwp, _) => GanglinieKatalogEinlesen(art, pfad, kwp) : null,
+            EinlesenGelesen = (_, gelesen, kwp, _) => Task.FromResult(GanglinieGelesenAnlegen(art, gelesen, kwp)),
+            NennleistungVorschlagen = art == PV_GANGLINIE ? async pfad =>
+                Nennleistungsvorschlag(await GanglinieEinlesen(art.Ziel, pfad, SpeicherEngine.GanglinienRaster.Default, null, anlegen: false)) : null,
+            NennleistungAusLesung = art == PV_GANGLINIE ? (_, gelesen) => Task.FromResult(Nennleistungsvorschlag(gelesen)) : null,
+            NennleistungPruefen = art == PV_GANGLINIE ? NennleistungPruefen : null,
+            NennleistungPruefenFuer = art == PV_GANGLINIE ? (name, kwp) => NennleistungPruefen(GanglinieSpitze(art, name), kwp) : null,
+            NennleistungSchreiben = art == PV_GANGLINIE ? (name, kwp) => Task.FromResult(NennleistungSchreiben(art, name, kwp)) : null,
         };
 
-        /// <summary>Der Katalog der Art: Name, Zeitraster [min] und Jahresarbeit [MWh].</summary>
+        /// <summary>Der Katalog der Art: Name, Zeitraster [min], Jahresarbeit [MWh] und, wo geführt, die Nennleistung [kWp].</summary>
         private static IReadOnlyList<Katalogfilterzeile> Ganglinienkatalog(Ganglinienart art)
         {
             var liste = new List<Katalogfilterzeile>();
+            bool mitNennleistung = DataRepository.SpalteVorhanden(art.KopfStamm, PvGanglinieNennleistungSchema.SPALTE);
             foreach (DataRow r in DataRepository.GetDataTable($"SELECT k.\"ID\", k.\"Bezeichner\", k.\"Zeitinterval\", k.\"ReadOnly\", "
-                         + $"(SELECT SUM(d.\"Wert\") FROM \"{art.DatenStamm}\" d WHERE d.\"ID_Ganglinie\" = k.\"ID\") FROM \"{art.KopfStamm}\" k ORDER BY k.\"Bezeichner\", k.\"ID\"").Rows)
+                         + $"(SELECT SUM(d.\"Wert\") FROM \"{art.DatenStamm}\" d WHERE d.\"ID_Ganglinie\" = k.\"ID\"), "
+                         + (mitNennleistung ? $"k.\"{PvGanglinieNennleistungSchema.SPALTE}\"" : "NULL") + $" FROM \"{art.KopfStamm}\" k ORDER BY k.\"Bezeichner\", k.\"ID\"").Rows)
             {
                 string name = Text(r[1]);
                 double? summe = Zahl(r[4]);
                 liste.Add(new Katalogfilterzeile(Ganz(r[0]), name) { Schluessel = name, Geschuetzt = Ganz(r[3]) != 0 }
                     .MitText("BEZEICHNER", name)
                     .MitZahl("ZEITINTERVALL", Zahl(r[2]), 0)
-                    .MitZahl("JAHRESARBEIT", summe == null ? null : summe * Stundenanteil(Zahl(r[2])) / 1000.0, 1));
+                    .MitZahl("JAHRESARBEIT", summe == null ? null : summe * Stundenanteil(Zahl(r[2])) / 1000.0, 1)
+                    .MitZahl("NENNLEISTUNG_KWP", Zahl(r[5]), 2));
             }
             return liste;
         }

@@ -235,7 +235,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Konfiguration einer Kältemaschinen-Anlage des Projekts aus den Gaben der
         /// Kältemaschinen-Anlage (<see cref="KaeltemaschineAnlageGaben"/>): ihr Satz, die
-        /// Stromträger, die Rückkühlung und die Kopplung; die Sorption tragen jene Gaben nicht.
+        /// Stromträger, die Rückkühlung, die Kopplung und der Sorptionsantrieb.
         /// <c>null</c>, wenn die Anlage nicht zum Projekt gehört.
         /// </summary>
         private Km.KaeltemaschineKonfigurationGaben? KaeltemaschineKonfiguration(int idProjekt, int idAnlage)
@@ -249,6 +249,7 @@ namespace WindowsFormsApplication1
                 ProjektStromtraeger = (int)gaben[nameof(Km.KaeltemaschineAnlageDialog.ProjektStromtraeger)]!,
                 Rueckkuehlung = gaben.TryGetValue(nameof(Km.KaeltemaschineAnlageDialog.Rueckkuehlung), out object? r) && r is Func<Km.RueckkuehlungGaben> f ? f() : null,
                 Kopplung = gaben.TryGetValue(nameof(Km.KaeltemaschineAnlageDialog.Kopplung), out object? k) && k is Func<Km.KopplungGaben> fk ? fk() : null,
+                Sorption = gaben.TryGetValue(nameof(Km.KaeltemaschineAnlageDialog.Sorption), out object? so) && so is Func<Km.SorptionAnlageGaben> fs ? fs() : null,
             };
         }
 

@@ -48,7 +48,7 @@ public class S16fGabenTests
             Assert.Equal(20.0, Z("Wirkungsgrad"), 6);
             Assert.Equal(0.05, Z("alpha_SC"), 6);
             Assert.Equal(-0.28, Z("beta_OC"), 6);
-            Assert.Equal("SiMono", r["Technologie"]);
+            Assert.Equal("C_SI", r["Technologie"]);
             Assert.Equal(0, Convert.ToInt32(r["ReadOnly"], CultureInfo.InvariantCulture));
             // Eine Datei ohne Modul meldet den Lesefehler.
             File.WriteAllText(pfad, "Kein=Modul\n");
