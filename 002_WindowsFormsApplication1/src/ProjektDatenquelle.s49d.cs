@@ -14,7 +14,7 @@ namespace WindowsFormsApplication1
     /// Gebäudeeditors. Der Wirt bindet die Wege des Editors an den Kern: Aufbauten und Baustoffe aus
     /// <see cref="BauteilaufbauCtrl"/> und <see cref="BaustoffCtrl"/>, die Herleitung und der U-Wert am
     /// Bauteil aus <see cref="Aufbauherleitung"/> und <see cref="BauteileditorCtrl"/>, das Schreiben über
-    /// <see cref="BauteileditorCtrl"/>. Im Editor steht ein Katalogbaustoff in der Schicht eines
+    /// <see cref="BauteileditorCtrl"/>, der Feuchtenachweis (ProjektDatenquelle.feuchtewege.cs). Im Editor steht ein Katalogbaustoff in der Schicht eines
     /// Projektaufbaus mit negativer, in der eines Katalogaufbaus mit positiver Nummer (wie in der
     /// Katalogmaske, <see cref="Aufbaudaten"/>).
     /// </summary>
@@ -47,6 +47,7 @@ namespace WindowsFormsApplication1
                     return new BauteileditorErgebnisDaten(e.Ok, e.Meldung ?? "", null, null, false);
                 },
             },
+            Feuchtewege = Feuchtewege(),
             Vorschlagsherleitung = d => Reiter(d, Projektmodell(d), false, null),
             Entwurf = Entwurfsgaben,
             AufbauSchreiben = (idProjekt, d) => Ergebnis(new BauteileditorCtrl(0).ProjektaufbauSpeichern(idProjekt, Projektmodell(d))),
