@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1.Tests;
 /// <summary>
 /// Einfuhr und Ausfuhr eines Gebäudes durch die Gaben der Gebäudeseite: eine gbXML-Datei, die der
 /// Test schreibt, wird gelesen, im Katalog angelegt und ins Projekt aufgenommen; die Projektkopie
-/// geht als gbXML hinaus und kommt wieder herein; eine kaputte Datei wird mit Grund abgewiesen.
+/// geht als gbXML hinaus und kommt wieder herein, ein unbeheizter Raum bleibt unbeheizt; eine kaputte Datei wird mit Grund abgewiesen.
 /// </summary>
 [Collection("Datenbank")]
 public class GebaeudeEinfuhrAusfuhrGabenTests
@@ -28,6 +28,7 @@ public class GebaeudeEinfuhrAusfuhrGabenTests
             <Building id="b1" buildingType="Office"><Name>Bürohaus</Name>
               <Space id="s1"><Name>Büro</Name><Area>24.5</Area><Volume>73.5</Volume></Space>
               <Space id="s2"><Name>Flur</Name><Area>10</Area><Volume>30</Volume></Space>
+              <Space id="s3" conditionType="Unconditioned"><Name>Keller</Name><Area>8</Area><Volume>20</Volume></Space>
             </Building></Campus></gbXML>
         """;
 
@@ -54,22 +55,22 @@ public class GebaeudeEinfuhrAusfuhrGabenTests
         GebaeudeLesestand stand = await Lesen(weg, datei);
         Assert.Equal((true, "Bürohaus", "GBXML"), (stand.Gelesen, stand.Gebaeude.Single(), stand.Kopf.Format));
         var zuordnen = (Func<GebaeudeZuordnungsanfrage, GebaeudeImportStand>)weg.Gaben![nameof(GebaeudeImportzustand.Zuordnen)];
-        Assert.Equal(2, zuordnen(new GebaeudeZuordnungsanfrage(0, null, new Dictionary<string, bool>(), new Dictionary<string, double?>(),
+        Assert.Equal(3, zuordnen(new GebaeudeZuordnungsanfrage(0, null, new Dictionary<string, bool>(), new Dictionary<string, double?>(),
             new Dictionary<string, int?>(), null, null, false, null, null, null, false, null, null, null, null, null)).Raeume.Count);
 
         // The editor is prefilled with the rooms as zones; its save writes the catalogue, the take-over the project copy.
         var editor = weg.Vorbelegen(Ergebnis("Bürohaus"))!;
         var daten = (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)];
         var zonen = (GebaeudeZonenweg)editor[nameof(GebaeudeKatalogDialog.Zonen)];
-        Assert.Equal(new[] { ("Büro", 24.5), ("Flur", 10.0) }, zonen.Zonen.Select(z => (z.Bezeichner, z.Nutzflaeche!.Value)));
+        Assert.Equal(new[] { ("Büro", 24.5, true), ("Flur", 10.0, true), ("Keller", 8.0, false) }, zonen.Zonen.Select(z => (z.Bezeichner, z.Nutzflaeche!.Value, z.IstBeheizt)));
         // A name typed with a margin is stored trimmed; the zones still find their record under the typed name.
         daten.Name = " Bürohaus ";
         Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(daten, true, "").Erfolg);
         Assert.True(zonen.Speichern!(new ZonenstandDaten(zonen.Zonen, []), null, true, false, false, " Bürohaus ").Ok);
         GebaeudeProjektZeile zeile = weg.Aufnehmen()!;
-        // The set carries no area of its own; the row shows the sum of the zones, 24,5 + 10 m².
+        // The set carries no area of its own; the row shows the sum of the heated zones, 24,5 + 10 m².
         Assert.Equal(34.5, zeile.Wohnflaeche);
-        Assert.Equal("Büro, Flur", DataRepository.ExecuteScalar($"SELECT group_concat(z.\"Bezeichner\", ', ') FROM \"Tab_Zone\" z JOIN \"Tab_Gebaeude\" g ON g.\"ID\" = z.\"ID_Gebaeude\" WHERE g.\"ID\" = {zeile.IdZ} AND g.\"ID_Projekt\" = 7 AND g.\"Gebaeudename\" = 'Bürohaus'"));
+        Assert.Equal("Büro, Flur, Keller", DataRepository.ExecuteScalar($"SELECT group_concat(z.\"Bezeichner\", ', ') FROM \"Tab_Zone\" z JOIN \"Tab_Gebaeude\" g ON g.\"ID\" = z.\"ID_Gebaeude\" WHERE g.\"ID\" = {zeile.IdZ} AND g.\"ID_Projekt\" = 7 AND g.\"Gebaeudename\" = 'Bürohaus'"));
         DataRepository.ExecuteNonQuery($"UPDATE \"Tab_Zone\" SET \"Nutzflaeche\" = 400, \"Volumen\" = 2000 WHERE \"ID_Gebaeude\" = {zeile.IdZ} AND \"Bezeichner\" = 'Büro'");
 
         // Export of the project copy to the chosen path, and the written file reads back.
@@ -86,7 +87,9 @@ public class GebaeudeEinfuhrAusfuhrGabenTests
         var zurueck = ((Func<GebaeudeImportweg?>)seite[nameof(GebaeudeDialog.ImportGaben)])()!;
         Assert.Equal("Bürohaus", (await Lesen(zurueck, aus)).Gebaeude.Single());
         var wieder = (GebaeudeZonenweg)zurueck.Vorbelegen(Ergebnis("Bürohaus 2"))![nameof(GebaeudeKatalogDialog.Zonen)];
-        Assert.Equal(new[] { ("Büro", 400.0, 2000.0), ("Flur", 10.0, 30.0) }, wieder.Zonen.Select(z => (z.Bezeichner, z.Nutzflaeche!.Value, z.Volumen!.Value)));
+        // The unheated cellar comes back unheated (conditionType of the export).
+        Assert.Equal(new[] { ("Büro", 400.0, 2000.0, true), ("Flur", 10.0, 30.0, true), ("Keller", 8.0, 20.0, false) },
+            wieder.Zonen.Select(z => (z.Bezeichner, z.Nutzflaeche!.Value, z.Volumen!.Value, z.IstBeheizt)));
     }
 
     [Fact]

@@ -1,0 +1,59 @@
+using EPOS.UI.Dialoge.Bedarf;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Feuchtewege des Bauteileditors über den Wirt, wie der Start ihn einträgt: Glaser und
+/// Monatsbilanz an einem Katalogaufbau; einer Region ohne Luftfeuchte fehlt das Monatsklima.
+/// </summary>
+[Collection("Datenbank")]
+public class FeuchtewegeGabenTests
+{
+    [Fact]
+    public void Innendaemmung_faellt_nach_Glaser_durch_und_die_Monatsbilanz_braucht_die_Luftfeuchte_der_Region()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        // Zwei Regionen des Katalogs mit 8760 Stunden, nur die erste mit Luftfeuchte.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion_STAMM\" (\"ID_Klimaregion\", \"Name\") VALUES (1, 'Feucht'), (2, 'Trocken')");
+        using (DbVorgang v = DataRepository.Vorgang())
+        {
+            for (int h = 0; h < 8760; h++)
+            {
+                double t = 9 - 9 * Math.Cos(2 * Math.PI * (h - 480) / 8760);
+                v.Ausfuehren("INSERT INTO \"Tab_Solar_STAMM\" (\"ID_Klimaregion\", \"Temperatur\", \"Luftfeuchte\") VALUES (1, ?, 80), (2, ?, NULL)",
+                    new DbParam("?", t), new DbParam("?", t));
+            }
+            v.Commit();
+        }
+        // Gipsputz 15 mm, Mineralwolle 100 mm, Kalksandstein 175 mm, ohne Dampfbremse.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau_STAMM\" (\"ID\", \"Bezeichner\", \"Bauteilart\", \"ReadOnly\") VALUES (900, 'Innendämmung', 'AUSSENWAND', 0)");
+        foreach (var (nr, stoff, dicke) in new[] { (1, 74, 0.015), (2, 340, 0.10), (3, 213, 0.175) })
+            DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht_STAMM\" (\"ID_Aufbau\", \"Reihenfolge\", \"ID_Baustoff\", \"Dicke\", \"Lambda\", \"Rho\", \"Mue_Min\", \"Mue_Max\") "
+                + "SELECT 900, ?, \"ID\", ?, \"Lambda\", \"Rho\", \"Mue_Min\", \"Mue_Max\" FROM \"Tab_Baustoff_STAMM\" WHERE \"ID\" = ?",
+                new DbParam("?", nr), new DbParam("?", dicke), new DbParam("?", stoff));
+        BauteileditorWirt wirt = ProjektDatenquelle.BauteileditorWirt();
+        var gaben = wirt.Arbeitsstand(900)!;
+        var wege = (Feuchtewege)gaben["Feuchtewege"];
+        var aufbau = ((AufbaureiterDaten)gaben["KatalogaufbauDaten"]).Aufbau;
+
+        FeuchtewahlDaten wahl = wege.Wahl();
+        Assert.True(wahl.Katalogklima);
+        Assert.Equal(new[] { (1, "Feucht"), (2, "Trocken") }, wahl.Klimaregionen);
+        FeuchtereiterDaten glaser = wege.Rechnen(new FeuchteanfrageDaten(aufbau, true));
+        // Tauwasser an der Grenze Dämmung/Kalksandstein bei −1,9 °C (R_T 2,83 m²K/W, 25 K).
+        Assert.Equal("NICHTZULAESSIG", glaser.Urteil);
+        TauwasserebeneDaten ebene = Assert.Single(glaser.Ebenen);
+        Assert.Equal(2, ebene.GrenzeVon);
+        Assert.Equal(-1.9, glaser.Punkte.Single(p => p.Index == 2).Theta_C, 1);
+
+        FeuchtereiterDaten monat = wege.Rechnen(new FeuchteanfrageDaten(aufbau, true) { Verfahren = 1, IdKlimaregion = 1 });
+        Assert.Equal("KEINE", monat.Sperre);
+        Assert.Equal(12, monat.Monate.Count);
+        FeuchtereiterDaten trocken = wege.Rechnen(new FeuchteanfrageDaten(aufbau, true) { Verfahren = 1, IdKlimaregion = 2 });
+        Assert.Equal(("LUFTFEUCHTEFEHLT", "NICHTBERECHNET"), (trocken.Sperre, trocken.Urteil));
+        // Ohne Oberfläche öffnet der Weg zu den Klimadaten nichts.
+        Assert.False(wege.KlimadatenMitFeuchte!());
+    }
+}

@@ -1,0 +1,39 @@
+using EPOS.UI.Dialoge.Kosten;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Preishistorie des Energieträgerdialogs über seine Gaben: ein Preisstand gilt ab dem Datum
+/// der Karte, im Projekt wie im Katalog.
+/// </summary>
+[Collection("Datenbank")]
+public class PreishistorieGabenTests
+{
+    [Fact]
+    public void Zwei_Preise_stehen_mit_ihrem_Datum_in_der_Historie_von_Projekt_und_Katalog()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\") VALUES (4, 'Erdgas')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") VALUES (7, 4)");
+        foreach (int projekt in new[] { 7, 0 })
+        {
+            var gaben = ProjektDatenquelle.EnergietraegerGaben(projekt);
+            var laden = (Func<int, EnergietraegerAnsicht>)gaben[nameof(EnergietraegerDialog.TraegerLaden)];
+            var speichern = (Func<bool>)gaben[nameof(EnergietraegerDialog.Speichern)];
+            foreach (var (preis, ab) in new[] { (0.15, new DateOnly(2026, 1, 1)), (0.16, new DateOnly(2026, 7, 1)) })
+            {
+                EnergietraegerStand stand = laden(4).Stand!;
+                (stand.Arbeitspreis, stand.GueltigAb) = (preis, ab);
+                Assert.True(speichern());
+            }
+            IReadOnlyList<PreishistorieZeile> historie = laden(4).Stand!.Historie;
+            Assert.Equal(new[] { ("2026-07-01", 0.16), ("2026-01-01", 0.15) }, historie.Select(z => (z.GueltigAb, z.Arbeitspreis!.Value)));
+        }
+        // Der Katalog führt seine Stände ohne Projekt, seine Preise stehen zudem am Träger.
+        Assert.Equal(2L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"energy_price\" WHERE \"ID_Projekt\" IS NULL"));
+        Assert.Equal(0.16, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"price_work\" FROM \"energy_carrier\" WHERE \"id\" = 4")), 9);
+    }
+}
