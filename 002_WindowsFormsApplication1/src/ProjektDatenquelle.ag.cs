@@ -380,8 +380,12 @@ namespace WindowsFormsApplication1
         /// Die Pufferwege eines Assistentenlaufs (<see cref="AssistentCtrl"/>): die Puffer des Laufs,
         /// als Lader die Erzeuger, die sie nach ihrem Kanal-Set laden können, die Kanäle des Sets,
         /// Verbinden nach der Prüfung von <see cref="AssistentPufferzuordnung.Pruefen"/> und Trennen.
+        /// Puffer, die die Pufferverwaltung der Seite (oder <see cref="AssistentPufferwege.PufferAnlegen"/>
+        /// aus dem Katalog) ins Projekt nimmt, kommen über <see cref="AssistentPufferwege.PufferZu"/>
+        /// in den Lauf; ein entfernter Puffer verlässt ihn mit seiner Wahl. Neue Erzeuger sind die
+        /// des Projekts, die seit <see cref="AssistentPufferwege.StandMerken"/> hinzukamen.
         /// </summary>
-        private static AssistentPufferwege Pufferwege(AssistentCtrl lauf) => new AssistentPufferwege
+        private static AssistentPufferwege Pufferwege(AssistentCtrl lauf, int idProjekt, HashSet<int> gemerkt) => new AssistentPufferwege
         {
             Puffer = () => lauf.Erzeuger.Where(e => e.ID_Type == (int)WErzeugerTypCtrl.WS.Pufferspeicher).ToList(),
             Lader = p => lauf.Erzeuger.Where(e => e.ID_Type != (int)WErzeugerTypCtrl.WS.Pufferspeicher
@@ -401,7 +405,54 @@ namespace WindowsFormsApplication1
             IstNeu = p => !lauf.IstGespeichert(p),
             GeladenVonText = p => lauf.Pufferwahl.Where(w => ReferenceEquals(w.Puffer, p)).Select(w => w.Erzeuger.Bezeichner).ToList() is { Count: > 0 } namen
                 ? string.Join(", ", namen) : MyResource.Resource.WIZP_NIEMAND,
+            PufferZu = idPuffer => PufferImLauf(lauf, idProjekt, idPuffer),
+            PufferAnlegen = (name, _) =>
+            {
+                int idStamm = DataRepository.TabelleVorhanden(PufferSpStammCtrl.TABLE) ? Ganz(DataRepository.ExecuteScalar(
+                    "SELECT \"ID\" FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", name ?? ""))) : 0;
+                if (idStamm <= 0) return (null, MyResource.Resource.WIZP_KATALOG_LEER);
+                return (PufferImLauf(lauf, idProjekt, PufferAufnehmen(idProjekt, idStamm).Zeile.Schluessel), null);
+            },
+            PufferEntfernt = p =>
+            {
+                lauf.Pufferwahl.RemoveAll(w => ReferenceEquals(w.Puffer, p));
+                lauf.PufferVerwendungSetzen(p, null);
+                lauf.Erzeuger.Remove(p);
+            },
+            PufferText = e => lauf.Pufferwahl.Where(w => ReferenceEquals(w.Erzeuger, e)).Select(w => w.Puffer.Bezeichner + " (" + w.Ziel + ")").ToList() is { Count: > 0 } wege
+                ? string.Join(", ", wege) : MyResource.Resource.WIZP_DIREKT,
+            FrageStellen = () => lauf.Erzeuger.Any(e => e.ID_Type == (int)WErzeugerTypCtrl.WS.Pufferspeicher) || Pufferkatalog().Count > 0,
+            StandMerken = () =>
+            {
+                ErzeugerNachlesen(lauf, idProjekt);
+                gemerkt.Clear();
+                gemerkt.UnionWith(lauf.Erzeuger.Select(e => e.ID));
+            },
+            NeueErzeuger = () =>
+            {
+                ErzeugerNachlesen(lauf, idProjekt);
+                var neu = lauf.Erzeuger.Where(e => !gemerkt.Contains(e.ID) && e.ID_Type != (int)WErzeugerTypCtrl.WS.Pufferspeicher
+                    && (AssistentPufferzuordnung.IstWaermeerzeuger(e) || AssistentPufferzuordnung.IstKaeltespeicherLader(lauf, e))).ToList();
+                gemerkt.UnionWith(lauf.Erzeuger.Select(e => e.ID));
+                return neu;
+            },
         };
+
+        /// <summary>Nimmt die Erzeuger des Projekts, die der Lauf noch nicht kennt (nach Nummer), in den Lauf.</summary>
+        private static void ErzeugerNachlesen(AssistentCtrl lauf, int idProjekt)
+        {
+            foreach (WErzeugerModel m in Erzeugerliste(idProjekt))
+                if (!lauf.Erzeuger.Any(e => e.ID == m.ID)) lauf.Erzeuger.Add(m);
+        }
+
+        /// <summary>Der Puffer des Laufs zur Projektkopie; einer, den das Projekt seit dem Lesen bekam, kommt dazu. <c>null</c> ohne ihn.</summary>
+        private static WErzeugerModel? PufferImLauf(AssistentCtrl lauf, int idProjekt, int idPuffer)
+        {
+            bool Passt(WErzeugerModel e) => e.ID_Type == (int)WErzeugerTypCtrl.WS.Pufferspeicher && e.ID_PUFFER == idPuffer;
+            if (lauf.Erzeuger.FirstOrDefault(Passt) is { } p) return p;
+            ErzeugerNachlesen(lauf, idProjekt);
+            return lauf.Erzeuger.FirstOrDefault(Passt);
+        }
 
         /// <summary>Der Grund, aus dem eine Pufferwahl abgelehnt wird.</summary>
         private static string Pufferwahlgrund(PufferwahlBefund befund) => befund switch
@@ -434,6 +485,8 @@ namespace WindowsFormsApplication1
             private List<GanglinienProjektZeile>? _stromganglinien;
             private List<WaermepumpeAnlageDaten>? _waermepumpen;
             private AssistentCtrl? _lauf;
+            /// <summary>Die Erzeuger (Nummern), die die Pufferwege zuletzt gemerkt haben; was danach kommt, ist neu.</summary>
+            private readonly HashSet<int> _gemerkteErzeuger = new();
             private string _laufAbdruck = "";
 
             public AssistentKomponenten(bool bearbeiten) => _bearbeiten = bearbeiten;
@@ -446,6 +499,7 @@ namespace WindowsFormsApplication1
                 _stromganglinien = null;
                 _waermepumpen = null;
                 _lauf = null;
+                _gemerkteErzeuger.Clear();
                 _bedarfGeaendert = false;
                 foreach (var (gewerk, _) in KOMPONENTEN)
                     _an[gewerk] = _gemerkt[gewerk] = Anlagen(idProjekt, gewerk).Count > 0;
@@ -481,7 +535,10 @@ namespace WindowsFormsApplication1
                     _lauf = new AssistentCtrl(Erzeugerliste(idProjekt));
                     _laufAbdruck = AssistentPufferzuordnung.Abdruck(_lauf);
                 }
-                return new Dictionary<string, object> { [nameof(AssistentPufferSeite.Wege)] = Pufferwege(_lauf) };
+                var gaben = new Dictionary<string, object> { [nameof(AssistentPufferSeite.Wege)] = Pufferwege(_lauf, idProjekt, _gemerkteErzeuger) };
+                // Die Seite zeigt die Pufferverwaltung des Projekts mit dem Lauf daneben.
+                if (PufferverwaltungGaben(idProjekt, 0) is { } verwaltung) gaben[nameof(AssistentPufferSeite.DialogGaben)] = verwaltung.Gaben;
+                return gaben;
             }
 
             /// <summary>Offen sind im gespeicherten Projekt die Bedarfsseiten, der Stromlastgang und die Seiten eingeschalteter Komponenten.</summary>

@@ -11,11 +11,11 @@ namespace WindowsFormsApplication1
     /// Die Gaben der Pufferauslegung: die Pufferspeicher des Projekts (<c>Tab_Pufferspeicher</c>,
     /// <see cref="PufferSpCtrl"/>) als Übersicht, je Puffer die Startdaten der Auslegung und die
     /// Wege Rechnen, Speichern und Übernehmen. Gerechnet wird, was der Kern an Regeln trägt: die
-    /// Solarzone (<see cref="SolarzoneRechner"/>), die Bemessung, der Katalogvorschlag, die
-    /// Kennzahlen und die Prüfungen der Klasse; für einen Kältespeicher die Kältezone
-    /// (<see cref="KaeltezoneRechner"/>, Teildatei <c>.hkz</c>). Die Heiz-, Warmwasser- und
-    /// Prozesszone, Probelauf und Klassenwahl haben im Kern keine Rechenregel; die Seite lässt sie
-    /// aus. Das Kälte-Ladefenster rechnet die Kältezone neu (<see cref="KaelteLadefensterSetzen"/>).
+    /// Heizzone des Heizungs- und Prozesspuffers (<see cref="HeizzoneRechner"/>, Kriterien der
+    /// Vorlage), die Solarzone (<see cref="SolarzoneRechner"/>), die Bemessung, der
+    /// Katalogvorschlag, die Kennzahlen und die Prüfungen der Klasse; für einen Kältespeicher die
+    /// Kältezone (<see cref="KaeltezoneRechner"/>, Teildatei <c>.hkz</c>). Die Warmwasserzone und
+    /// die Klassenwahl haben im Kern keine Rechenregel; die Seite lässt sie aus. Das Kälte-Ladefenster rechnet die Kältezone neu (<see cref="KaelteLadefensterSetzen"/>).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -91,21 +91,35 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Rechnung der Auslegung mit den Regeln des Kerns: die Rechengrößen aus Eingabe,
-        /// Startdaten und Parameterdatei (<see cref="PufferRechengroessen"/>), die Solarzone, die
+        /// Startdaten und Parameterdatei (<see cref="PufferRechengroessen"/>), die Heizzone des
+        /// Heizungs- oder Prozesspuffers (<see cref="HeizzoneRechner.Rechnen"/>; die Heizreihe des
+        /// Projekts nur für die Expertenzeilen K4e/K9e), die Solarzone, die
         /// Summe, als Empfehlung der kleinste zugelassene Katalogbehälter ab der Summe (ohne einen
         /// die Summe, über dem Listenende markiert), die Kennzahlen (Kapazität, Nutzanteil,
         /// Verlust nach der Grenze der Effizienzklasse C, Band der Heizung) und die Prüfungen der
-        /// Klasse und des Solar-Kombibands. Ohne rechenbare Zone ein Fehler mit Grund.
+        /// Klasse und des Solar-Kombibands. Ohne rechenbare Zone ein Fehler mit Grund; ergibt kein
+        /// eingeschaltetes Kriterium ein Volumen, ein Fehler, der die Zonen mit ihren Kriterien trägt.
         /// </summary>
         private static PufferAuslegungErgebnisDaten Pufferrechnung(PufferAuslegungStartDaten start, PufferAuslegungEingabeDaten ein)
         {
             PufferAuslegungEingang e = Puffereingang(start, ein);
             PufferRechengroessen g = PufferRechengroessen.Aus(e);
             var zonen = new List<PufferZonenergebnis>();
+            if (HeizzoneRechner.Aktiv(e))
+            {
+                if (start.IdProjekt > 0 && (ein.SperrzeitExpertenweg || ein.Anzeigestufe == "EXPERTE")) e.Heizreihe = Pufferheizreihe(start.IdProjekt);
+                zonen.Add(HeizzoneRechner.Rechnen(g));
+            }
             if (SolarzoneRechner.Aktiv(e)) zonen.Add(SolarzoneRechner.Rechnen(g));
             if (zonen.Count == 0)
                 return PufferAuslegungErgebnisDaten.MitFehler("Für die Zonen der Klasse " + PufferAuslegungsklasse.Kurzzeichen(e.Klasse!.Value)
-                    + " trägt der Kern keine Rechenregel; gerechnet wird allein die Solarzone (Solarladung mit Kollektorfläche).");
+                    + " trägt der Kern keine Rechenregel; gerechnet werden die Heizzone (Heizungs- und Prozesspuffer) und die Solarzone (Solarladung mit Kollektorfläche).");
+            if (zonen.All(z => z.Bemessend.Length == 0))
+            {
+                var fehler = PufferAuslegungErgebnisDaten.MitFehler("Kein eingeschaltetes Kriterium ergibt ein Volumen; die Karten nennen, was ihnen fehlt.");
+                fehler.Zonen = zonen.Select(Zonendaten).ToList();
+                return fehler;
+            }
             double summe = zonen.Sum(z => z.VolumenL);
             var kandidaten = new List<PufferKatalogsatz>();
             if (DataRepository.TabelleVorhanden("Tab_Pufferspeicher_STAMM"))
@@ -130,20 +144,7 @@ namespace WindowsFormsApplication1
                 Bemessend = zonen.OrderByDescending(z => z.VolumenL).First().Bemessend,
                 Katalogvorschlag = vorschlag?.Bezeichner ?? "",
                 Katalogkandidaten = kandidaten.Select(k => new PufferKatalogkandidatDaten(k.Id, k.Bezeichner, k.VolumenL, k.Bauform, null, k == vorschlag)).ToList(),
-                Zonen = zonen.Select(z => new PufferZoneDaten
-                {
-                    Zone = z.Zone.ToString(),
-                    Name = z.Zone.ToString(),
-                    Bemessend = z.Bemessend,
-                    BemessendName = z.Kriterien.FirstOrDefault(k => k.Kennung == z.Bemessend)?.Bezeichnung ?? "",
-                    KeinPuffer = z.KeinPuffer,
-                    VolumenL = z.VolumenL,
-                    Kriterien = z.Kriterien.Select(k => new PufferKriteriumDaten
-                    {
-                        Kennung = k.Kennung, Gueltig = k.Gueltig, VolumenL = k.VolumenL,
-                        Herkunft = k.HerkunftBaustein.Klartext, Rechenweg = k.RechenwegBaustein.Klartext,
-                    }).ToList(),
-                }).ToList(),
+                Zonen = zonen.Select(Zonendaten).ToList(),
                 Kennzahlen = new PufferKennzahlDaten
                 {
                     KapazitaetKwh = empfehlung * g.C * g.DeltaT / 1000,
@@ -159,6 +160,35 @@ namespace WindowsFormsApplication1
                 }).ToList(),
             };
             return daten;
+        }
+
+        /// <summary>Eine gerechnete Zone für die Seite: Volumen, bemessendes Kriterium und die Kriterien mit Herkunft und Rechenweg.</summary>
+        private static PufferZoneDaten Zonendaten(PufferZonenergebnis z) => new()
+        {
+            Zone = z.Zone.ToString(),
+            Name = z.Zone.ToString(),
+            Bemessend = z.Bemessend,
+            BemessendName = z.Kriterien.FirstOrDefault(k => k.Kennung == z.Bemessend)?.Bezeichnung ?? "",
+            KeinPuffer = z.KeinPuffer,
+            VolumenL = z.VolumenL,
+            Kriterien = z.Kriterien.Select(k => new PufferKriteriumDaten
+            {
+                Kennung = k.Kennung, Gueltig = k.Gueltig, VolumenL = k.VolumenL,
+                Herkunft = k.HerkunftBaustein.Klartext, Rechenweg = k.RechenwegBaustein.Klartext,
+            }).ToList(),
+        };
+
+        /// <summary>
+        /// Die stündliche Heizreihe des Projekts [kWh je Stunde = kW] wie in der Simulation
+        /// (<see cref="SimulationControl.WaermebedarfLesen"/>, Kanal Heizung); <c>null</c> ohne Klima.
+        /// </summary>
+        private static double[]? Pufferheizreihe(int idProjekt)
+        {
+            var klima = GebaeudeBedarfCtrl.Klimastunden(Ganz(DataRepository.ExecuteScalar(
+                "SELECT \"ID_Klimaregion\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idProjekt))));
+            if (klima == null || klima.Count == 0) return null;
+            double[] reihe = SimulationControl.WaermebedarfLesen(idProjekt, klima)[SimulationControl.KANAL_HEIZUNG];
+            return reihe.Any(w => w > 0) ? reihe : null;
         }
 
         /// <summary>
@@ -187,6 +217,21 @@ namespace WindowsFormsApplication1
             Zapfprofil = start.ZapfVorhanden ? new PufferZapfprofil { Personen = start.ZapfPersonen } : null,
             Solarladung = start.Solarladung,
             SolarKollektorflaecheM2 = start.SolarKollektorflaecheM2,
+            Kriterien = ein.Kriterien,
+            AufheizVorlageAn = start.AufheizVorlageAn,
+            AuslegungsheizlastKw = ein.KlasseHeizung ? ein.AuslegungsheizlastKw : ein.ProzessErzeugerleistungKw ?? ein.AuslegungsheizlastKw,
+            AnlagenvolumenL = ein.AnlagenvolumenL,
+            SperrdauerH = ein.Sperrprofil switch
+            {
+                PufferSperrprofilWert.ZweiMalZwei or PufferSperrprofilWert.DreiMalZwei => 2,
+                PufferSperrprofilWert.Eigen => ein.SperrdauerH,
+                _ => null,
+            },
+            SperrbeginnH = ein.Sperrprofil == PufferSperrprofilWert.Eigen ? ein.SperrbeginnH : null,
+            SperrzeitExpertenweg = ein.SperrzeitExpertenweg,
+            MindestlaufzeitMin = ein.MindestlaufzeitMin,
+            MindestleistungKw = ein.MindestleistungKw,
+            AufheizleistungKw = start.AufheizleistungKw,
         };
 
         /// <summary>
@@ -225,12 +270,25 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Die Vorlagen (Schnellstarts) der Auslegung mit ihren Texten (<c>PAUS_VORLAGE_*</c>) und den
+        /// Kriterien, die sie einschalten (<see cref="HeizzoneRechner.Vorlagekriterien"/>).
+        /// </summary>
+        private static IReadOnlyList<PufferVorlageDaten> Puffervorlagen() => Enum.GetValues<PufferVorlage>()
+            .Select(v => new PufferVorlageDaten(v.ToString(), Ressourcentext("PAUS_VORLAGE_" + v), Ressourcentext("PAUS_VORLAGE_" + v + "_UNTER"),
+                Ressourcentext("PAUS_VORLAGE_" + v + "_TEXT"), HeizzoneRechner.Vorlagekriterien(v), ""))
+            .ToList();
+
+        /// <summary>Der Ressourcentext zum Schlüssel; ohne einen der Schlüssel.</summary>
+        private static string Ressourcentext(string schluessel) =>
+            MyResource.Resource.ResourceManager.GetString(schluessel, MyResource.Resource.Culture) ?? schluessel;
+
+        /// <summary>
         /// Die Startdaten zum Puffer: Bezeichner, Stammsatz, Nutzungen, Vor-/Rücklauf und Schaltschwellen
         /// aus <c>Tab_Pufferspeicher</c>; ohne Id oder ohne Satz nur das Projekt.
         /// </summary>
         private static PufferAuslegungStartDaten Pufferstart(int idProjekt, int? idPuffer)
         {
-            var daten = new PufferAuslegungStartDaten { IdProjekt = idProjekt, Projektname = Projektbenennung(idProjekt) };
+            var daten = new PufferAuslegungStartDaten { IdProjekt = idProjekt, Projektname = Projektbenennung(idProjekt), Vorlagen = Puffervorlagen() };
             if (idPuffer is not int id || PufferSpCtrl.Detail(id, idProjekt) is not { } m) return daten;
             DataRow r = DataRepository.GetDataTable("SELECT * FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ?", new DbParam("?", id)).Rows[0];
             daten.IdPuffer = id;

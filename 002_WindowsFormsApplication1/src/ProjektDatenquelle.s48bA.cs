@@ -24,7 +24,7 @@ namespace WindowsFormsApplication1
         /// <summary>Die Betriebsziele mit Peakziel.</summary>
         private static readonly FlottenBetriebsziel[] MIT_PEAKZIEL =
         {
-            FlottenBetriebsziel.Peakshaving, FlottenBetriebsziel.Lastspitzenkappung, FlottenBetriebsziel.PvMaximierung, FlottenBetriebsziel.MultiUse,
+            FlottenBetriebsziel.Peakshaving, FlottenBetriebsziel.MultiUse,
         };
 
         /// <summary>Ein Hinweis mit dem Text seiner Kennung (die Ressource, ohne sie der Schlüssel der Meldung).</summary>

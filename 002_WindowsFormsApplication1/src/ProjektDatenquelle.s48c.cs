@@ -154,6 +154,7 @@ namespace WindowsFormsApplication1
         {
             if (start.IdPuffer is not int idPuffer)
                 return PufferProbelaufDaten.MitFehler("Ein neuer Puffer rechnet im Lauf erst, wenn er übernommen ist.");
+            if (start.Kaelte != null) return Kaelteprobelauf(idProjekt, start);
             PufferAuslegungErgebnisDaten e = Pufferrechnung(start, ein);
             if (e.Zustand != PufferErgebnisZustand.Gerechnet || !(e.EmpfehlungL > 0))
                 return PufferProbelaufDaten.MitFehler(e.Grund.Length > 0 ? e.Grund : "Keine Empfehlung für den Probelauf.");
@@ -186,6 +187,34 @@ namespace WindowsFormsApplication1
                 }
             }
             return d;
+        }
+
+        /// <summary>
+        /// Der Probelauf eines Kältespeichers mit dem Kältevolumen der Startdaten
+        /// (<see cref="PufferAuslegungStartDaten.KaelteVolumenL"/>, ohne es dem Volumen des Puffers)
+        /// über <see cref="SimulationControl.Kaelteprobelauf"/>, mit dem Ladefenster der Kältezone;
+        /// Starts der Kältemaschinen, Ladung, Entladung und Ladestunden.
+        /// </summary>
+        private static PufferProbelaufDaten Kaelteprobelauf(int idProjekt, PufferAuslegungStartDaten start)
+        {
+            DataRow p = DataRepository.GetDataTable("SELECT \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ?",
+                new DbParam("?", start.IdPuffer!.Value)).Rows[0];
+            double volumen = start.KaelteVolumenL is > 0 ? start.KaelteVolumenL.Value : Zahl(p["Gesamtvolumen"]) ?? 0;
+            if (!(volumen > 0)) return PufferProbelaufDaten.MitFehler("Der Kältespeicher hat kein Volumen für den Probelauf.");
+            bool[]? fenster = Ladefenster(start.Kaelte?.LadefensterVonH, start.Kaelte?.LadefensterBisH);
+            var r = SimulationControl.Kaelteprobelauf(idProjekt, volumen, (int)Math.Round(Zahl(p["Vorlauf"]) ?? 0),
+                (int)Math.Round(Zahl(p["Ruecklauf"]) ?? 0), fenster!, CancellationToken.None);
+            return new PufferProbelaufDaten
+            {
+                Erfolg = true,
+                Zeitpunkt = DateTime.Now,
+                VolumenL = r.VolumenL,
+                DauerSekunden = r.DauerSekunden,
+                KaelteStarts = r.Starts,
+                KaelteLadungKwh = r.LadungKwh,
+                KaelteEntladungKwh = r.EntladungKwh,
+                KaelteFahrplanStunden = r.Ladestunden,
+            };
         }
     }
 }

@@ -384,7 +384,9 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die im Dialog eingetragenen Kostensätze (Quelle Dialog, eingetragen) als Kosten jeder
         /// Einheit, die keine eigenen trägt: Investition je kW und kWh, Betrieb je kW und kWh im
-        /// Jahr und je entladene kWh. Einheiten mit eigenen Kosten behalten sie.
+        /// Jahr und je entladene kWh. Einheiten mit eigenen Kosten behalten sie. Dazu die Vorlagen
+        /// der Auslegungsachsen, aus denen die Größensuche jeden Kandidaten baut; ohne sie rechnete
+        /// ein Kandidat ohne Investition.
         /// </summary>
         internal static void DirekteKostenSetzen(FlottenStudieKonfiguration k, SpeicherAuslegungKonfiguration a)
         {
@@ -393,7 +395,8 @@ namespace WindowsFormsApplication1
             bool invest = a.Investitionsquelle == SpeicherKostenQuelle.Direkt && s.InvestVorhanden;
             bool betrieb = a.Betriebsquelle == SpeicherKostenQuelle.Direkt && s.BetriebVorhanden;
             if (!invest && !betrieb) return;
-            foreach (FlottenEinheit e in k.Einheiten ?? new List<FlottenEinheit>())
+            foreach (FlottenEinheit e in (k.Einheiten ?? new List<FlottenEinheit>())
+                         .Concat((k.Auslegung?.Achsen ?? new List<FlottenAuslegungsAchse>()).Select(a => a?.Vorlage)))
             {
                 if (e == null || e.EigeneKosten) continue;
                 e.EigeneKosten = true;

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace WindowsFormsApplication1
 {
     /// <summary>
@@ -87,5 +90,39 @@ namespace WindowsFormsApplication1
 
         /// <summary>Die Kollektorart der Solaranlage (der Kollektortyp des Katalogs); leer ohne Angabe.</summary>
         public string SolarKollektorart { get; set; } = "";
+
+        /// <summary>
+        /// Die Kriterien der Heizzone (Kennung → an), wo die Auslegung von der Vorlage abweicht;
+        /// die übrigen gelten nach <see cref="HeizzoneRechner.Vorlagekriterien"/>.
+        /// </summary>
+        public IReadOnlyDictionary<string, bool> Kriterien { get; set; } = new Dictionary<string, bool>(StringComparer.Ordinal);
+
+        /// <summary>Die Aufheizfrage (K12) gilt ohne eigene Wahl.</summary>
+        public bool AufheizVorlageAn { get; set; }
+
+        /// <summary>Auslegungsheizlast [kW] (beim Prozesspuffer die Prozessleistung); <c>null</c> ohne Angabe.</summary>
+        public double? AuslegungsheizlastKw { get; set; }
+
+        /// <summary>Das Wasservolumen der Heizungsanlage außerhalb des Puffers [l]; <c>null</c> ohne Angabe.</summary>
+        public double? AnlagenvolumenL { get; set; }
+
+        /// <summary>Der längste Sperrblock des Erzeugers [h]; <c>null</c> ohne Sperre.</summary>
+        public double? SperrdauerH { get; set; }
+
+        /// <summary>Der Beginn des Sperrblocks [h, 0–24]; <c>null</c>: jede Stunde des Tages kann ihn beginnen.</summary>
+        public double? SperrbeginnH { get; set; }
+
+        /// <summary>Die Sperrzeit wird nach der Heizreihe gerechnet (K4e statt K4).</summary>
+        public bool SperrzeitExpertenweg { get; set; }
+
+        /// <summary>Mindestlaufzeit [min] und Mindestleistung [kW] des Erzeugers; <c>null</c> ohne Angabe.</summary>
+        public double? MindestlaufzeitMin { get; set; }
+        public double? MindestleistungKw { get; set; }
+
+        /// <summary>Die Aufheizleistung [kW]; <c>null</c> ohne Angabe.</summary>
+        public double? AufheizleistungKw { get; set; }
+
+        /// <summary>Die stündliche Heizreihe des Projekts [kW]; <c>null</c>, wo sie nicht gelesen ist.</summary>
+        public double[]? Heizreihe { get; set; }
     }
 }

@@ -35,6 +35,65 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Was der Probelauf eines Kältespeichers zeigt: Starts der Kältemaschinen (Stunden mit Kälte
+        /// nach einer ohne, wie <see cref="Betrieb"/>, dazu die Taktstarts in Teillast), Ladung,
+        /// Entladung und Ladestunden des Speichers.
+        /// </summary>
+        internal sealed class Kaelteprobelaufergebnis
+        {
+            public double VolumenL;
+            public double DauerSekunden;
+            public int Starts;
+            public double LadungKwh;
+            public double EntladungKwh;
+            public int Ladestunden;
+        }
+
+        /// <summary>
+        /// Rechnet das Jahr des Projekts (<see cref="Laufen"/>) und danach die Kälteseite noch einmal
+        /// mit einem Kältespeicher von <paramref name="volumenL"/> Litern (<see cref="SimulationPufferspeicher.InitKaelte"/>,
+        /// Vor- und Rücklauf des Puffers) zwischen den Kältemaschinen der Kältefolge und dem zentralen
+        /// Kältebedarf (ohne die Kälte der Split-Geräte): je Stunde decken die Maschinen in ihrer Folge
+        /// den Bedarf und laden den freien Speicher; was sie nicht decken, gibt der Speicher ab.
+        /// Außerhalb des Ladefensters (<paramref name="ladefenster"/>, je Stunde des Tages; ohne es
+        /// überall) entlädt der Speicher zuerst und wird nicht geladen. Schreibt kein Ergebnis.
+        /// </summary>
+        internal static Kaelteprobelaufergebnis Kaelteprobelauf(int idProjekt, double volumenL, int vorlaufC, int ruecklaufC, bool[] ladefenster, CancellationToken abbruch)
+        {
+            var uhr = Stopwatch.StartNew();
+            Laufergebnis e = Laufen(idProjekt, null, abbruch);
+            var klima = GebaeudeBedarfCtrl.Klimastunden(KlimaregionLesen(idProjekt));
+            List<Kaeltelauf> maschinen = KaeltemaschinenLesen(idProjekt, klima, e.Anlagen);
+            var speicher = new SimulationPufferspeicher { Bezeichner = "Probelauf" };
+            speicher.InitKaelte(volumenL, vorlaufC, ruecklaufC, 0);
+            var r = new Kaelteprobelaufergebnis { VolumenL = volumenL };
+            for (int h = 0; h < STUNDEN_JAHR; h++)
+            {
+                abbruch.ThrowIfCancellationRequested();
+                double bedarf = Math.Max(0, e.Kaeltebedarf[h] - e.KaelteDezentral.Sum(s => s.Kaelte[h]));
+                bool laden = ladefenster == null || ladefenster.Length < 24 || ladefenster[h % 24];
+                if (!laden) bedarf -= speicher.Entladen(bedarf, h, 3);
+                double frei = laden ? Math.Max(0, speicher.Q_max - speicher.SOC) : 0;
+                double rest = bedarf + frei, gedeckt = 0;
+                foreach (Kaeltelauf k in maschinen)
+                {
+                    if (!(rest > 1e-12)) break;
+                    double q = k.Decken(h, rest);
+                    rest -= q;
+                    gedeckt += q;
+                }
+                if (gedeckt > bedarf && speicher.Laden(gedeckt - bedarf, h) > 0) r.Ladestunden++;
+                else if (gedeckt < bedarf) speicher.Entladen(bedarf - gedeckt, h, 3);
+                speicher.StundeAbschliessen(h);
+            }
+            r.Starts = maschinen.Sum(k => Betrieb(k.Kaelte).Starts + k.Starts);
+            r.LadungKwh = speicher.Ladung_gesamt;
+            r.EntladungKwh = speicher.Entladung_gesamt;
+            r.DauerSekunden = uhr.Elapsed.TotalSeconds;
+            return r;
+        }
+
+        /// <summary>
         /// Rechnet das Jahr des Projekts mit dem Puffer <paramref name="idPuffer"/> bei
         /// <paramref name="volumenL"/> Litern (<see cref="Laufen"/>), ohne ein Ergebnis zu schreiben.
         /// Der Puffer rechnet im Lauf, wo er ihn hat: als Speicher des Solarüberschusses.

@@ -15,14 +15,14 @@ namespace SpeicherEngine
         PvGreedy,
         /// <summary>Eigenverbrauch; das Laden wird über den Planungshorizont auf die Einspeisespitzen gelegt.</summary>
         PvPlanung,
-        /// <summary>Eigenverbrauch mit Peakziel.</summary>
-        PvMaximierung,
+        /// <summary>Dasselbe Ziel wie <see cref="MultiUse"/> (Eigenverbrauch mit Peakziel), unter seinem zweiten Namen.</summary>
+        PvMaximierung = MultiUse,
         /// <summary>Eigenverbrauch; Netzladung ist erlaubt.</summary>
-        Verbrauchsoptimiert,
-        /// <summary>Wie <see cref="Peakshaving"/>.</summary>
-        Lastspitzenkappung,
+        Verbrauchsoptimiert = 6,
+        /// <summary>Dasselbe Ziel wie <see cref="Peakshaving"/>, unter seinem zweiten Namen.</summary>
+        Lastspitzenkappung = Peakshaving,
         /// <summary>Laden auf die Einspeisespitzen, Entladen auf die Bezugsspitzen des Planungshorizonts.</summary>
-        NetzOptimal,
+        NetzOptimal = 8,
         /// <summary>Arbitrage mit Schwellen aus den Preisen des Planungshorizonts.</summary>
         PreisgebundenVorausschauend,
         /// <summary>Wie <see cref="PvPlanung"/>, mit den Erzeugungsprognosen.</summary>

@@ -74,7 +74,6 @@ namespace SpeicherEngine
                 switch (o.Betriebsziel)
                 {
                     case FlottenBetriebsziel.Peakshaving:
-                    case FlottenBetriebsziel.Lastspitzenkappung:
                     case FlottenBetriebsziel.PeakMinimalEnergiegleich:
                     {
                         double? z = o.Betriebsziel == FlottenBetriebsziel.PeakMinimalEnergiegleich
@@ -89,7 +88,6 @@ namespace SpeicherEngine
                         break;
                     }
                     case FlottenBetriebsziel.MultiUse:
-                    case FlottenBetriebsziel.PvMaximierung:
                     {
                         if (rest > 0 && ziel.HasValue && rest > ziel.Value)
                         {
@@ -202,7 +200,7 @@ namespace SpeicherEngine
         }
 
         internal static bool IstSpitzenziel(FlottenBetriebsziel z) =>
-            z is FlottenBetriebsziel.Peakshaving or FlottenBetriebsziel.Lastspitzenkappung or FlottenBetriebsziel.PeakMinimalEnergiegleich;
+            z is FlottenBetriebsziel.Peakshaving or FlottenBetriebsziel.PeakMinimalEnergiegleich;
 
         internal static bool IstArbitrage(FlottenBetriebsziel z) =>
             z is FlottenBetriebsziel.Arbitrage or FlottenBetriebsziel.PreisgebundenVorausschauend;

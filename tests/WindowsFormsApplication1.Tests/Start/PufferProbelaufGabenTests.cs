@@ -53,4 +53,35 @@ public class PufferProbelaufGabenTests
         // Die kälteste Woche beginnt am ersten Tag (−5 °C bis Ende Juni).
         Assert.Equal(1, p.KaeltesteWocheTag);
     }
+
+    [Fact]
+    public async Task Probelauf_eines_Kaeltespeichers_laeuft_mit_seinem_Kaeltevolumen_zwischen_Maschine_und_Kaeltebedarf()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Bürohaus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Verwendung\") VALUES "
+            + "(2, 5, 'Kältespeicher', 2000, 6, 12, 'Kaelte')");
+        // Kühllast 50, 150, 150, 50 kW; die Maschine deckt 100 kW, den Rest gibt der Speicher.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_ProjektWaermebedarf\" (\"ID_Projekt\", \"ID_Z\", \"Faktor\", \"Kaelte_Art\") VALUES (5, 40, 1, 'Kuehlung')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WaermebedarfDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (40, 1, 50), (40, 2, 150), (40, 3, 150), (40, 4, 50)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltemaschine\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Nennkaelteleistung_kW\", \"Nenn_EER\") VALUES (30, 5, 'KM 100', 100, 3)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Anzahl\", \"ID_Kaeltemaschine\") VALUES (20, 5, ?, 1, 30)",
+            new DbParam("?", KaeltemaschineAnlageCtrl.ANLAGENART));
+        var ablauf = ((PufferUebersichtDienste)new ProjektDatenquelle().PufferAuslegungGaben(5)!["UebersichtDienste"]!).Oeffnen(2);
+        double kaeltevolumen = ablauf.Daten.KaelteVolumenL!.Value;
+
+        var p = await ablauf.Dienste.Probelauf!(ablauf.Daten.Eingabe);
+        Assert.True(p.Erfolg, p.Fehler);
+        Assert.Equal(kaeltevolumen, p.VolumenL);
+        // Die Maschine (100 kW) lädt in Stunde 1 mit ihren freien 50 kW, der Speicher gibt in Stunde 2
+        // 50 kWh ab und ist leer; in Stunde 4 lädt sie wieder 50 kWh, in Stunde 5 füllt sie ihn.
+        double kapazitaet = kaeltevolumen * 1.16 * 6 / 1000;
+        Assert.Equal(50 + kapazitaet, p.KaelteLadungKwh!.Value, 6);
+        Assert.Equal(50, p.KaelteEntladungKwh!.Value, 6);
+        Assert.Equal(3, p.KaelteFahrplanStunden);
+        // Die Maschine läuft von Stunde 1 bis 5 durch: ein Start.
+        Assert.Equal(1, p.KaelteStarts);
+        Assert.Equal(0L, Convert.ToInt64(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Ergebnis\"")));
+    }
 }

@@ -13,8 +13,8 @@ using Res = WindowsFormsApplication1.MyResource.Resource;
 namespace EPOS.UI.Seiten.Assistent;
 
 /// <summary>
-/// Shows the buffers with their loaders and connections. When DialogGaben is set, it shows the
-/// storage dialog instead, with extra columns and hooks added.
+/// Shows the buffers with their loaders and connections. When DialogGaben is set, the storage
+/// dialog with extra columns and hooks added stands above them.
 /// </summary>
 public class AssistentPufferSeite : ComponentBase, IDisposable
 {
@@ -31,13 +31,13 @@ public class AssistentPufferSeite : ComponentBase, IDisposable
 
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
-        // Dialog mode replaces the whole list view.
+        // In dialog mode the buffer management comes first; the list of buffers with their
+        // connections follows, since the dialog does not render the connection block.
         if (_dialogGaben != null)
         {
             __builder.OpenComponent<global::EPOS.UI.Dialoge.Erzeuger.PufferspeicherDialog>(0);
             __builder.AddMultipleAttributes(1, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(_dialogGaben));
             __builder.CloseComponent();
-            return;
         }
 
         __builder.OpenElement(2, "div");

@@ -1,0 +1,71 @@
+using System.Linq;
+using EPOS.UI.Seiten.Strom;
+using SpeicherEngine;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Größensuche der Stromspeicherauslegung aus den Gaben der Projektquelle: jeder Kandidat
+/// trägt die Kostensätze des Dialogs, sein Kapitalwert ist der seiner Flotte, und der beste hat den
+/// höchsten. Dazu die Betriebsziele mit Peakziel, die Editor und Peakziel-Block gleich meinen.
+/// </summary>
+[Collection("Datenbank")]
+public class StromspeicherGroessensucheGabenTests
+{
+    [Fact]
+    public void Kandidaten_der_Groessensuche_rechnen_mit_der_Investition_wie_ihre_Flotte()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
+        Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd')");
+        Sql("INSERT INTO \"energy_carrier\" (\"id\", \"name\", \"pricing_model\", \"price_work\", \"price_power\") VALUES (3, 'Netzstrom', 'ELECTRICITY', 0.3, 120)");
+        Sql("INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") VALUES (5, 3)");
+        // Zwei Tage Last mit einer Spitze von 60 kW über einer Grundlast von 10 kW.
+        Sql("INSERT INTO \"Tab_Stromganglinie\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (1, 5, 'Halle')");
+        Sql("WITH RECURSIVE n(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM n WHERE i < 47) INSERT INTO \"Tab_StromganglinieDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") "
+            + "SELECT 1, i, CASE WHEN i IN (12, 36) THEN 60 ELSE 10 END FROM n");
+        var flotte = new FlottenStudieKonfiguration();
+        flotte.Optionen.Betriebsziel = FlottenBetriebsziel.Lastspitzenkappung;
+        flotte.Optionen.WirtschaftlicherPeakZielwertKw = 20;
+        flotte.Auslegung.Suchmethode = FlottenSuchmethode.Raster;
+        flotte.Auslegung.Achsen.Add(new FlottenAuslegungsAchse
+        {
+            Aktiv = true, Modus = FlottenAuslegungsmodus.Kapazitaet, KapazitaetVonKWh = 50, KapazitaetBisKWh = 150, KapazitaetSchrittKWh = 50,
+            Vorlage = new FlottenEinheit { Id = "A", Name = "Akku", KapazitaetKWh = 100, LadeleistungKw = 50, EntladeleistungKw = 50 },
+        });
+        var auslegung = new SpeicherAuslegungKonfiguration
+        {
+            Flotte = flotte, FlottenGroessenOptimieren = true,
+            DirekteKosten = new SpeicherKostensaetze { InvestEurProKwh = 400, InvestVorhanden = true },
+        };
+        var e = ProjektDatenquelle.FlotteRechnen(5, new SpeicherOptimierungEingaben { LeistungspreisEurProKwA = 120, Auslegung = auslegung }, null, default);
+        Assert.True(e.Erfolg, e.Meldung);
+        var kandidaten = e.Auslegung!.Kandidaten;
+        Assert.Equal(3, kandidaten.Count);
+        foreach (var k in kandidaten)
+        {
+            // Der Kandidat als Flotte, ohne Suche gerechnet: derselbe Kapitalwert, mit 400 €/kWh Investition.
+            var einzeln = new SpeicherAuslegungKonfiguration { Flotte = SpeicherFlottenAnzeigeCtrl.KandidatKonfiguration(e.Auslegung, flotte, k), DirekteKosten = auslegung.DirekteKosten };
+            var detail = ProjektDatenquelle.FlotteRechnen(5, new SpeicherOptimierungEingaben { LeistungspreisEurProKwA = 120, Auslegung = einzeln }, null, default);
+            Assert.Equal(detail.Studie!.KapitalwertEuro, k.KapitalwertEuro, 6);
+            Assert.All(k.Einheiten, u => Assert.Equal(400, u.InvestitionEuroProKWh));
+        }
+        Assert.Equal(kandidaten.Max(k => k.KapitalwertEuro), e.Auslegung.BesterKandidat!.KapitalwertEuro);
+        Assert.Equal(e.Auslegung.BesterKandidat.KapitalwertEuro <= 0, e.Auslegung.NullvarianteGewonnen);
+    }
+
+    [Fact]
+    public void Peakziel_Block_und_Editor_meinen_dieselben_Betriebsziele()
+    {
+        // Der Editor bietet Peakshaving und MultiUse, der Block fragt nach Lastspitzenkappung und PV-Maximierung.
+        Assert.Equal(FlottenBetriebsziel.Peakshaving, FlottenBetriebsziel.Lastspitzenkappung);
+        Assert.Equal(FlottenBetriebsziel.MultiUse, FlottenBetriebsziel.PvMaximierung);
+        Assert.True(new PeakZielBlock { Wert = new FlottenSimulationOptionen { Betriebsziel = FlottenBetriebsziel.Peakshaving } }.HatPeakZiel);
+        Assert.True(new PeakZielBlock { Wert = new FlottenSimulationOptionen { Betriebsziel = FlottenBetriebsziel.MultiUse } }.HatPeakZiel);
+        Assert.False(new PeakZielBlock { Wert = new FlottenSimulationOptionen { Betriebsziel = FlottenBetriebsziel.PvGreedy } }.HatPeakZiel);
+        // Gespeicherte Ziele behalten ihre Zahl.
+        Assert.Equal((6, 8, 11), ((int)FlottenBetriebsziel.Verbrauchsoptimiert, (int)FlottenBetriebsziel.NetzOptimal, (int)FlottenBetriebsziel.PeakMinimalEnergiegleich));
+    }
+}
