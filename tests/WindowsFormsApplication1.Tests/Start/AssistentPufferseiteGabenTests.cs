@@ -41,9 +41,10 @@ public class AssistentPufferseiteGabenTests
         // Die Verwaltung der Seite nimmt den Katalogpuffer auf: er steht im Projekt und im Lauf.
         var dialog = seite.FindComponent<PufferspeicherDialog>().Instance;
         var zeile = seite.InvokeAsync(() => dialog.Aufnehmen!(3, false)).Result.Zeile;
-        var aufgenommen = wege.PufferZu(zeile.Schluessel);
-        Assert.Same(aufgenommen, Assert.Single(wege.Puffer()));
-        Assert.Contains(aufgenommen!.Bezeichner, seite.Markup);
+        var aufgenommen = Assert.Single(wege.Puffer());
+        Assert.Same(aufgenommen, wege.PufferZu(zeile.Schluessel));
+        seite.Render();
+        Assert.Contains(aufgenommen.Bezeichner + " — ", seite.Markup);
         Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7 AND \"ID_Type\" = 12"));
 
         // Entfernen nimmt ihn aus Projekt und Lauf.

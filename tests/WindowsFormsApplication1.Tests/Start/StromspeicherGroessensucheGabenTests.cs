@@ -1,4 +1,5 @@
 using System.Linq;
+using Bunit;
 using EPOS.UI.Seiten.Strom;
 using SpeicherEngine;
 using Xunit;
@@ -57,13 +58,33 @@ public class StromspeicherGroessensucheGabenTests
     }
 
     [Fact]
-    public void Peakziel_Block_und_Editor_meinen_dieselben_Betriebsziele()
+    public void Peakziel_Vorschlag_und_Uebernahme_stehen_beim_Betriebsziel_Peakshaving()
     {
-        // Der Editor bietet Peakshaving und MultiUse, der Block fragt nach Lastspitzenkappung und PV-Maximierung.
-        Assert.Equal(FlottenBetriebsziel.Peakshaving, FlottenBetriebsziel.Lastspitzenkappung);
-        Assert.Equal(FlottenBetriebsziel.MultiUse, FlottenBetriebsziel.PvMaximierung);
-        Assert.True(new PeakZielBlock { Wert = new FlottenSimulationOptionen { Betriebsziel = FlottenBetriebsziel.Peakshaving } }.HatPeakZiel);
-        Assert.True(new PeakZielBlock { Wert = new FlottenSimulationOptionen { Betriebsziel = FlottenBetriebsziel.MultiUse } }.HatPeakZiel);
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromganglinie\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (1, 5, 'Halle')");
+        DataRepository.ExecuteNonQuery("WITH RECURSIVE n(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM n WHERE i < 47) INSERT INTO \"Tab_StromganglinieDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") "
+            + "SELECT 1, i, CASE WHEN i = 12 THEN 180 ELSE 20 END FROM n");
+        var dienste = (StromspeicherAuslegungDienste)new ProjektDatenquelle().StromspeicherAuslegungGaben(5)!["Dienste"]!;
+        var flotte = new FlottenStudieKonfiguration();
+        flotte.Einheiten.Add(new FlottenEinheit { Id = "E1", KapazitaetKWh = 100, LadeleistungKw = 50, EntladeleistungKw = 50 });
+        flotte.Optionen.Betriebsziel = FlottenBetriebsziel.Peakshaving;
+        var vorschlag = dienste.PeakZielVorschlag!(new SpeicherOptimierungEingaben { Auslegung = new SpeicherAuslegungKonfiguration { Flotte = flotte } })!;
+
+        // Der Block fragt nach Lastspitzenkappung und PV-Maximierung, der Editor bietet Peakshaving und
+        // MultiUse: dieselben Ziele. Vorschlag (180 kW − 50 kW) und Übernahme stehen bei Peakshaving.
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        double? uebernommen = null;
+        var block = ctx.Render<PeakZielBlock>(ps => ps
+            .Add(b => b.Wert, flotte.Optionen)
+            .Add(b => b.Vorschlag, vorschlag)
+            .Add(b => b.VorschlagUebernehmen, () => uebernommen = vorschlag.PeakZielKw));
+        Assert.Contains("= 130 kW", block.Find(".epos-flotte-peakziel-vorschlag").TextContent);
+        block.Find(".epos-flotte-peakziel-vorschlag button").Click();
+        Assert.Equal(130, uebernommen);
+        Assert.Equal((FlottenBetriebsziel.Peakshaving, FlottenBetriebsziel.MultiUse), (FlottenBetriebsziel.Lastspitzenkappung, FlottenBetriebsziel.PvMaximierung));
         Assert.False(new PeakZielBlock { Wert = new FlottenSimulationOptionen { Betriebsziel = FlottenBetriebsziel.PvGreedy } }.HatPeakZiel);
         // Gespeicherte Ziele behalten ihre Zahl.
         Assert.Equal((6, 8, 11), ((int)FlottenBetriebsziel.Verbrauchsoptimiert, (int)FlottenBetriebsziel.NetzOptimal, (int)FlottenBetriebsziel.PeakMinimalEnergiegleich));

@@ -129,6 +129,8 @@ public class AssistentPufferSeite : ComponentBase, IDisposable
             neu["Aufnehmen"] = (Func<int, bool, AufnahmeErgebnis>)((stammId, erzwingen) =>
             {
                 AufnahmeErgebnis ergebnis = aufnehmen(stammId, erzwingen);
+                // The new buffer joins the run, so the list below shows it with the next render.
+                if (ergebnis?.Zeile != null) Wege.PufferZu(ergebnis.Zeile.Schluessel);
                 // Called through InvokeAsync because the dialog may call this from outside the
                 // renderer's context.
                 InvokeAsync(StateHasChanged);
