@@ -10,10 +10,10 @@ namespace WindowsFormsApplication1
     /// Die Gaben des Kältemaschinenkatalogs (<see cref="KaeltemaschineStammCtrl"/>): Liste, Satz,
     /// Prüfen, Speichern, Löschen, Duplizieren, die Kennlinienbilder, die Kältemittel und die Vergleichswerte
     /// eines Satzes nach seinem Geräteprofil (<see cref="Geraeteprofil.Kaeltemaschine"/>); die Typkennfelder und
-    /// die Teillast in ProjektDatenquelle.s47bk.cs. Die Auswahlfelder der Maske tragen den
+    /// die Teillast in ProjektDatenquelle.kaeltetypkennfelder.cs. Die Auswahlfelder der Maske tragen den
     /// Platz in ihrer Textliste (<see cref="KaeltemaschineKatalogTexte"/>); der Kern den Code, nach
     /// dem die Texte heißen (<c>KM_RUECKKUEHLART_LUFT</c> ↔ <c>LUFT</c>). R744-Werte führt diese Zuordnung
-    /// nicht: ein gespeicherter Satz behält die seinen; die Sorptionswerte in ProjektDatenquelle.s47f.cs.
+    /// nicht: ein gespeicherter Satz behält die seinen; die Sorptionswerte in ProjektDatenquelle.sorptionswerte.cs.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {

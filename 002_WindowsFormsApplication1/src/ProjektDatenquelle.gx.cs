@@ -20,10 +20,10 @@ namespace WindowsFormsApplication1
     /// Einfuhr und Ausfuhr eines Gebäudes auf der Gebäudeseite des Assistenten: die Importmaske
     /// (<see cref="GebaeudeImportzustand"/>) liest eine gbXML-Datei aus der Dateiwahl über
     /// <see cref="GbxmlLeser"/>, der Katalogeditor legt das gewählte Gebäude mit den Zonen seines
-    /// Zonenplans (ProjektDatenquelle.s17d.cs) im Katalog an, und die Seite nimmt es ins Projekt auf. Die Ausfuhr schreibt die
+    /// Zonenplans (ProjektDatenquelle.einfuhrzonenplan.cs) im Katalog an, und die Seite nimmt es ins Projekt auf. Die Ausfuhr schreibt die
     /// Projektkopie mit ihren Zonen über <see cref="GbxmlSchreiber.Gebaeude"/>. IFC und die
     /// Projektdatei (.sqproj) liest der Kern nicht; sie werden mit ihrem Format abgewiesen. Nordrichtung,
-    /// Projektdatei (als gbXML) und die Herkunft des aufgenommenen Gebäudes: ProjektDatenquelle.s16e1.cs.
+    /// Projektdatei (als gbXML) und die Herkunft des aufgenommenen Gebäudes: ProjektDatenquelle.einfuhrprojektdatei.cs.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -132,7 +132,7 @@ namespace WindowsFormsApplication1
         };
 
         /// <summary>
-        /// Die Gaben der Ausfuhr einer Projektkopie als gbXML oder IFC (ProjektDatenquelle.s18ifc.cs): die Formate, die
+        /// Die Gaben der Ausfuhr einer Projektkopie als gbXML oder IFC (ProjektDatenquelle.ifcausfuhr.cs): die Formate, die
         /// Ablehnung, solange der Export nicht freigegeben ist, das Speichern an den Pfad der Dateiwahl und die Zusage (IDS) der IFC-Ausfuhr.
         /// </summary>
         private static IReadOnlyDictionary<string, object>? GebaeudeAusfuhr(GebaeudeProjektZeile z, bool geaendert)

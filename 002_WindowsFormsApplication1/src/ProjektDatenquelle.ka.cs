@@ -14,7 +14,7 @@ namespace WindowsFormsApplication1
     /// Löschen, die Stromträger, die Kältefolge, die Wahl des Rückkühlwerks aus seinem Katalog
     /// (<see cref="RueckkuehlwerkStammCtrl"/>) und das Inbetriebnahmejahr. Wärmepumpen im
     /// Kühlbetrieb, Kosten, Bilder und Typkennfelder bleiben ohne Gabe; die Maske blendet
-    /// sie dann aus. Die Kopplung trägt <c>ProjektDatenquelle.s47d.cs</c>, den Sorptionsantrieb
+    /// sie dann aus. Die Kopplung trägt <c>ProjektDatenquelle.kaeltemaschinenkopplung.cs</c>, den Sorptionsantrieb
     /// <c>ProjektDatenquelle.sorptionsantrieb.cs</c>.
     /// </summary>
     public sealed partial class ProjektDatenquelle

@@ -14,8 +14,8 @@ namespace WindowsFormsApplication1
     /// Energieträger, das Aufnehmen aus dem Katalog mit der Trägerwahl, das Übernehmen der
     /// Temperaturen, der Trägerwechsel, das Entfernen und die Summe der thermischen Leistung. Die
     /// Katalogbearbeitung (Editor und Felder wie im Katalogbrowser), Vergleich und Kosten geben die gemeinsamen
-    /// Wege der Erzeugerseiten (ProjektDatenquelle.s47a.cs), den Rückweg in den Katalog der gemeinsame Weg der Geräte
-    /// (ProjektDatenquelle.s16g.cs), Abweichung und Satzbearbeitung die Wege in ProjektDatenquelle.s16h.cs.
+    /// Wege der Erzeugerseiten (ProjektDatenquelle.erzeugerseiten.cs), den Rückweg in den Katalog der gemeinsame Weg der Geräte
+    /// (ProjektDatenquelle.geraeterueckweg.cs), Abweichung und Satzbearbeitung die Wege in ProjektDatenquelle.katalogabweichung.cs.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {

@@ -13,7 +13,7 @@ namespace WindowsFormsApplication1
     /// <see cref="KomponentenUebernahmeCtrl.Leseplan"/> mit ihrem Modul in <c>Tab_PV</c>), die Module
     /// des Katalogs (<c>Tab_PV_STAMM</c>), das Übernehmen eines Moduls (Projektkopie und Anlage), das
     /// Schreiben von Modulzahl, Neigung und Azimut, das Entfernen und die Leistung in kWp; Stränge und
-    /// Wechselrichter in ProjektDatenquelle.s47b.cs. Kosten, Katalogpflege und Schlösser trägt der Kern
+    /// Wechselrichter in ProjektDatenquelle.pvstraenge.cs. Kosten, Katalogpflege und Schlösser trägt der Kern
     /// hier nicht: diese Wege bleiben leer.
     /// </summary>
     public sealed partial class ProjektDatenquelle

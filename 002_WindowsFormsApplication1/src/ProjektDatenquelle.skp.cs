@@ -17,7 +17,7 @@ namespace WindowsFormsApplication1
     /// (<c>Tab_Pufferspeicher_STAMM</c>), das Brauchwasserblatt aus den Brauchwasserprofilen des
     /// Projekts (<c>Z_Projekt_Brauchwasser</c>) und dem Weg des Trinkwarmwassers
     /// (<c>Tab_TwwProjekt</c>), die Pufferauslegung und die Gebäude der Startseite als Maskenziele.
-    /// Zirkulation und Desinfektion stehen im Einstellungssatz (<c>ProjektDatenquelle.pk49f.cs</c>).
+    /// Zirkulation und Desinfektion stehen im Einstellungssatz (<c>ProjektDatenquelle.projektkonfiguration.cs</c>).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {

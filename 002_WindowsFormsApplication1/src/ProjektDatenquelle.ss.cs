@@ -27,7 +27,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Stromspeicherauslegung des Projekts: Projekttext und Dienste. Ohne Projekt <c>null</c>.
         /// Vorprüfung, Peakziel-Vorschlag, Projektflotte, Simulationslauf und Leistungspreis-Rückschrieb
-        /// stehen in <c>ProjektDatenquelle.s48bA.cs</c>; Peakziel-Bestimmung, Reihenvorschau,
+        /// stehen in <c>ProjektDatenquelle.stromspeicherauslegung.cs</c>; Peakziel-Bestimmung, Reihenvorschau,
         /// CSV-Rückschrieb, Einspeisegrenze, Schreibschutz und Farben bleiben aus: der Kern trägt sie nicht.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? StromspeicherAuslegungGaben(int idProjekt)

@@ -15,7 +15,7 @@ namespace WindowsFormsApplication1
     /// der Katalog aus <c>Tab_Stromspeicher_STAMM</c>, das Aufnehmen (Projektkopie und Anlage), das
     /// Entfernen (<see cref="WizardCtrl.Del_Projekt_ID_Waermeerzeuger"/>) und Lesen und Speichern der
     /// Felder einer Projektkopie. Energieträger bleiben aus; den Rückweg in den Katalog gibt der gemeinsame
-    /// Weg der Geräte (ProjektDatenquelle.s16g.cs), Abweichung und Satzbearbeitung ProjektDatenquelle.s16h.cs.
+    /// Weg der Geräte (ProjektDatenquelle.geraeterueckweg.cs), Abweichung und Satzbearbeitung ProjektDatenquelle.katalogabweichung.cs.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {

@@ -5,7 +5,7 @@ using Xunit;
 namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
-/// Die Gaben des Gebäudedialogs und seines Projekteditors aus Teil s16e2 auf neuer Datenbank: der
+/// Die Gaben des Gebäudedialogs und seines Projekteditors aus Teil wohnflaeche auf neuer Datenbank: der
 /// Wohnflächen-Editor liest Zeile und Projektkopie und schreibt eine geänderte Fläche zurück, das
 /// Brauchwasserblatt kopiert die Ferien des Gebäudes in die Zonen des Zapfprofils, und nach dem
 /// Schreiben der Mehrzonenliste zählt die Zeile ihre Zonen neu.

@@ -8,7 +8,7 @@ using Xunit;
 namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
-/// Die Kopplung der Kältemaschinen-Anlage aus der Projektquelle (Teil s47d): eine R744-Maschine aus
+/// Die Kopplung der Kältemaschinen-Anlage aus der Projektquelle (Teil kaeltemaschinenkopplung): eine R744-Maschine aus
 /// dem Katalog im Projekt, die Wärmerückgewinnung mit Vorschau und Prüfung in der Maske, Speichern
 /// der Kopplung mit ihren Zielen und das Abweisen unvollständiger Ziele.
 /// </summary>

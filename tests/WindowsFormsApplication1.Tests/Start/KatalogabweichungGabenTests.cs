@@ -6,7 +6,7 @@ using Xunit;
 namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
-/// Die gemeinsamen Wege der Gerätetabellen zwischen Katalog und Projekt (Teil s16h): die Abweichung einer
+/// Die gemeinsamen Wege der Gerätetabellen zwischen Katalog und Projekt (Teil katalogabweichung): die Abweichung einer
 /// Projektkopie von ihrem Katalogsatz mit dem Erneuern aus ihm, und die Mehrfachbearbeitung der
 /// Katalogsätze, die ausgelieferte Sätze nicht schreibt.
 /// </summary>

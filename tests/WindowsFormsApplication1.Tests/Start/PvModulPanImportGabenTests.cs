@@ -10,7 +10,7 @@ namespace WindowsFormsApplication1.Tests;
 /// im Kältemaschinenkatalog.
 /// </summary>
 [Collection("Datenbank")]
-public class S16fGabenTests
+public class PvModulPanImportGabenTests
 {
     [Fact]
     public async Task PAN_Datei_wird_gelesen_umgerechnet_und_einmal_angelegt()

@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1.Tests;
 /// kommen als dieselben Plätze zurück, und „Entfernen“ löscht das Blatt.
 /// </summary>
 [Collection("Datenbank")]
-public class S17fGabenTests
+public class KaeltemaschineR744KatalogGabenTests
 {
     [Fact]
     public void R744_Blatt_geht_ueber_die_Gaben_als_Codes_hin_und_zurueck()

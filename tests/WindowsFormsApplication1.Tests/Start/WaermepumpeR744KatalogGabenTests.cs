@@ -10,7 +10,7 @@ namespace WindowsFormsApplication1.Tests;
 /// <c>Tab_WP_R744_STAMM</c>, kommen als dieselben Plätze zurück, und „Entfernen“ löscht sie.
 /// </summary>
 [Collection("Datenbank")]
-public class S17kGabenTests
+public class WaermepumpeR744KatalogGabenTests
 {
     [Fact]
     public void R744_Werte_gehen_ueber_die_Gaben_mit_dem_Satz_hin_und_zurueck()

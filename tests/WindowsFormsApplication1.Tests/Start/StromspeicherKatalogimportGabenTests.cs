@@ -11,7 +11,7 @@ namespace WindowsFormsApplication1.Tests;
 /// Überschreiben bei gleichem Namen.
 /// </summary>
 [Collection("Datenbank")]
-public class S17aGabenTests
+public class StromspeicherKatalogimportGabenTests
 {
     [Fact]
     public async Task Bibliothek_wird_gelesen_angelegt_und_bei_gleichem_Namen_ueberschrieben()
