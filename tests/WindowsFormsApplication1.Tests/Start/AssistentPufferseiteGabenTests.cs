@@ -41,10 +41,14 @@ public class AssistentPufferseiteGabenTests
         // Die Verwaltung der Seite nimmt den Katalogpuffer auf: er steht im Projekt und im Lauf.
         var dialog = seite.FindComponent<PufferspeicherDialog>().Instance;
         var zeile = seite.InvokeAsync(() => dialog.Aufnehmen!(3, false)).Result.Zeile;
+        // Wie nach „<<“ steht die Zeile in der Liste; gewählt zeigt sie „geladen von“ und ihre Verbindungen.
+        dialog.Zeilen.Add(zeile);
+        seite.Render();
+        seite.Find(".epos-projektzeile").Click();
         var aufgenommen = Assert.Single(wege.Puffer());
         Assert.Same(aufgenommen, wege.PufferZu(zeile.Schluessel));
-        seite.Render();
-        Assert.Contains(aufgenommen.Bezeichner + " — ", seite.Markup);
+        Assert.Contains(MyResource.Resource.WIZP_NIEMAND, seite.Markup);
+        Assert.Same(aufgenommen, seite.FindComponent<Pufferverbindung>().Instance.Puffer);
         Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7 AND \"ID_Type\" = 12"));
 
         // Entfernen nimmt ihn aus Projekt und Lauf.

@@ -13,8 +13,8 @@ using Res = WindowsFormsApplication1.MyResource.Resource;
 namespace EPOS.UI.Seiten.Assistent;
 
 /// <summary>
-/// Shows the buffers with their loaders and connections. When DialogGaben is set, the storage
-/// dialog with extra columns and hooks added stands above them.
+/// Shows the buffers with their loaders and connections. When DialogGaben is set, it shows the
+/// storage dialog instead, with extra columns and hooks added.
 /// </summary>
 public class AssistentPufferSeite : ComponentBase, IDisposable
 {
@@ -31,13 +31,13 @@ public class AssistentPufferSeite : ComponentBase, IDisposable
 
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
-        // In dialog mode the buffer management comes first; the list of buffers with their
-        // connections follows, since the dialog does not render the connection block.
+        // Dialog mode replaces the whole list view.
         if (_dialogGaben != null)
         {
             __builder.OpenComponent<global::EPOS.UI.Dialoge.Erzeuger.PufferspeicherDialog>(0);
             __builder.AddMultipleAttributes(1, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(_dialogGaben));
             __builder.CloseComponent();
+            return;
         }
 
         __builder.OpenElement(2, "div");
@@ -129,8 +129,6 @@ public class AssistentPufferSeite : ComponentBase, IDisposable
             neu["Aufnehmen"] = (Func<int, bool, AufnahmeErgebnis>)((stammId, erzwingen) =>
             {
                 AufnahmeErgebnis ergebnis = aufnehmen(stammId, erzwingen);
-                // The new buffer joins the run, so the list below shows it with the next render.
-                if (ergebnis?.Zeile != null) Wege.PufferZu(ergebnis.Zeile.Schluessel);
                 // Called through InvokeAsync because the dialog may call this from outside the
                 // renderer's context.
                 InvokeAsync(StateHasChanged);
