@@ -197,6 +197,20 @@ namespace WindowsFormsApplication1
             return liste;
         }
 
+        /// <summary>
+        /// Die Positionen, die das Projekt zählt (Kostenseite, ihr Versionsvergleich und die
+        /// Wirtschaftlichkeit): die ohne Anlage und die an Anlagen des Projekts; Positionen an
+        /// Anlagen, die es nicht mehr gibt („nicht verbaut“), zählen nicht.
+        /// </summary>
+        private static List<Kostenposten> KostenpostenVerbaut(int idProjekt)
+        {
+            var anlagen = new HashSet<int>(Kostenanlagen(idProjekt).Select(a => a.Id));
+            return KostenpostenLesen(idProjekt).Where(p => Verbaut(p, anlagen)).ToList();
+        }
+
+        /// <summary>Ob eine Position zählt: ohne Anlage oder an einer der <paramref name="anlagen"/> des Projekts.</summary>
+        private static bool Verbaut(Kostenposten p, ISet<int> anlagen) => p.IdAnlage <= 0 || anlagen.Contains(p.IdAnlage);
+
         /// <summary>Die Anlagen des Projekts (<c>Tab_Energieanlagen</c>) nach Id.</summary>
         private static List<(int Id, string Name, int IdTraeger)> Kostenanlagen(int idProjekt)
         {
@@ -262,7 +276,7 @@ namespace WindowsFormsApplication1
                 });
             }
 
-            var lose = posten.Where(p => p.IdAnlage > 0 && !anlagenIds.Contains(p.IdAnlage)).ToList();
+            var lose = posten.Where(p => !Verbaut(p, anlagenIds)).ToList();
             if (lose.Count > 0)
             {
                 var (invest, betrieb) = Summen(lose);

@@ -17,9 +17,11 @@ namespace WindowsFormsApplication1
     /// gewähltem Baustein ein Kapitel der Word-Ausgabe (<see cref="WordKontext"/>,
     /// <see cref="WordTabellenschreiber"/> auf DocumentFormat.OpenXml) und, für die Bausteine mit
     /// Lage in Excel, ein Blatt der Excel-Mappe (ClosedXML); Ausgabe 0 Word, 1 Excel, 2 beides, in
-    /// den Zielordner. Der Baustein der Wirtschaftlichkeit rechnet vorher das Projekt
-    /// (<see cref="WirtschaftlichkeitRechnen"/>) und zeigt das gewählte Szenario; die übrigen
-    /// lesen das zuletzt gespeicherte Ergebnis.
+    /// den Zielordner. Vor den Kapiteln wird jede gewählte Version (Stamm und Varianten,
+    /// <see cref="Berichtsversionen"/>) simuliert, wie die Simulationsansicht es tut
+    /// (<see cref="SimulationControl.Rechnen"/>), und wirtschaftlich bewertet
+    /// (<see cref="WirtschaftlichkeitRechnen"/>); die Kapitel lesen danach das zuletzt gespeicherte
+    /// Ergebnis, der Baustein der Wirtschaftlichkeit zeigt das gewählte Szenario je Version.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -40,10 +42,17 @@ namespace WindowsFormsApplication1
         /// <summary>Der vorgeschlagene Zielordner: <c>Berichte</c> in der Ablage des Anwenders.</summary>
         private static string Berichtsordner() => Path.Combine(Dienste.Pfade.BenutzerLokal, "Berichte");
 
+        /// <summary>Die Versionen des Berichts: der Stamm zuerst, dann die gewählten Varianten des Auftrags.</summary>
+        private static List<int> Berichtsversionen(int idProjekt, BerichtAuftrag auftrag) =>
+            new[] { VariantenStamm(idProjekt)?.Id ?? idProjekt }.Concat(auftrag.VariantenIds ?? Array.Empty<int>()).Where(id => id > 0).Distinct().ToList();
+
         /// <summary>
-        /// Erstellt den Bericht zum Auftrag: prüft den Zielordner, baut die Kapitel der gewählten
-        /// Bausteine (ein Schritt je Baustein) und schreibt die Dateien der gewählten Ausgabe.
-        /// Ohne Baustein oder ohne Zielordner meldet der Lauf den Fehler und schreibt nichts.
+        /// Erstellt den Bericht zum Auftrag: prüft den Zielordner, simuliert und bewertet jede
+        /// Version (ein Schritt je Version; eine Version, die die Simulation sperrt, etwa ohne
+        /// Klimaregion, behält ihr letztes Ergebnis, die Statuszeile nennt den Grund), baut die
+        /// Kapitel der gewählten Bausteine (ein Schritt je Baustein) und schreibt die Dateien der
+        /// gewählten Ausgabe. Ohne Baustein oder ohne Zielordner meldet der Lauf den Fehler und
+        /// schreibt nichts; ebenso, solange eine andere Simulation läuft.
         /// </summary>
         internal static async Task<LaufErgebnis> BerichtErstellen(int idProjekt, BerichtAuftrag auftrag, Action<Laufschritt>? melden)
         {
@@ -51,17 +60,39 @@ namespace WindowsFormsApplication1
                 return new LaufErgebnis { Fehler = Resource.BK_BER_DLG_ZIELORDNER };
             var gewaehlt = BAUSTEINE.Where(b => auftrag.Bausteine.Contains(b.Schluessel)).ToList();
             if (gewaehlt.Count == 0) return new LaufErgebnis { Fehler = Resource.BK_BER_LBL_BAUSTEINE };
+            var versionen = Berichtsversionen(idProjekt, auftrag);
+            int schritte = versionen.Count + gewaehlt.Count + 1;
+            var gesperrt = new List<string>();
+            var lauf = new object();
+            if (!ErgebnisLaufsperre.Anmelden(lauf)) return new LaufErgebnis { Fehler = Resource.SIMERG_LAUF_LAEUFT };
+            try
+            {
+                for (int i = 0; i < versionen.Count; i++)
+                {
+                    int id = versionen[i];
+                    melden?.Invoke(new Laufschritt(i + 1, schritte, Projektbenennung(id)));
+                    await Task.Yield();
+                    string grund = SimulationSperrgrund(id, KonfigurationCtrl.KaskadeLesen(id));
+                    if (grund.Length > 0) gesperrt.Add(Projektbenennung(id) + ": " + grund);
+                    else await Task.Run(() => new SimulationControl().Rechnen(id, null!, System.Threading.CancellationToken.None));
+                    WirtschaftlichkeitRechnen(id);
+                }
+            }
+            finally
+            {
+                ErgebnisLaufsperre.Abmelden(lauf);
+            }
             try
             {
                 Directory.CreateDirectory(auftrag.Zielordner);
                 var kapitel = new List<Berichtskapitel>();
                 for (int i = 0; i < gewaehlt.Count; i++)
                 {
-                    melden?.Invoke(new Laufschritt(i + 1, gewaehlt.Count + 1, gewaehlt[i].Titel()));
+                    melden?.Invoke(new Laufschritt(versionen.Count + i + 1, schritte, gewaehlt[i].Titel()));
                     await Task.Yield();
                     kapitel.Add(Kapitel(idProjekt, gewaehlt[i].Schluessel, gewaehlt[i].Titel(), gewaehlt[i].InExcel, auftrag, gewaehlt));
                 }
-                melden?.Invoke(new Laufschritt(gewaehlt.Count + 1, gewaehlt.Count + 1, Path.GetFileName(auftrag.Zielordner)));
+                melden?.Invoke(new Laufschritt(schritte, schritte, Path.GetFileName(auftrag.Zielordner)));
                 string stamm = Dateistamm(idProjekt);
                 var dateien = new List<string>();
                 if (auftrag.AusgabeId == AUSGABE_WORD || auftrag.AusgabeId == AUSGABE_BEIDE)
@@ -81,7 +112,7 @@ namespace WindowsFormsApplication1
                     Erfolg = true,
                     Dateien = dateien,
                     Meldung = string.Join(Environment.NewLine, dateien),
-                    Statuszeile = string.Join(", ", dateien.Select(Path.GetFileName)),
+                    Statuszeile = string.Join(", ", dateien.Select(Path.GetFileName).Concat(gesperrt)),
                 };
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
@@ -130,9 +161,7 @@ namespace WindowsFormsApplication1
                 case "VERGLEICH":
                 {
                     // The comparison has a column per chosen version, the root first; the results only the project.
-                    var ids = schluessel == "VERGLEICH"
-                        ? new[] { VariantenStamm(idProjekt)?.Id ?? idProjekt }.Concat(auftrag.VariantenIds ?? Array.Empty<int>()).Distinct().ToList()
-                        : new List<int> { idProjekt };
+                    var ids = schluessel == "VERGLEICH" ? Berichtsversionen(idProjekt, auftrag) : new List<int> { idProjekt };
                     var je = ids.Select(Energiekennzahlen).ToList();
                     var kennzahlen = je.SelectMany(l => l.Select(e => e.Kennzahl)).GroupBy(z => z.Schluessel).Select(g => g.First()).ToList();
                     if (kennzahlen.Count == 0) k.Absaetze.Add(Resource.BK_ERG_KEINE_SIMULATION);
@@ -145,25 +174,33 @@ namespace WindowsFormsApplication1
                 }
                 case BAUSTEIN_WIRTSCHAFT:
                 {
-                    WirtschaftlichkeitRechnen(idProjekt);
+                    // Je Version eine Spalte, der Stamm zuerst; die Bestandteile wie im Vergleich der Wirtschaftlichkeitsseite.
+                    var ids = Berichtsversionen(idProjekt, auftrag);
                     int szenario = Math.Clamp(auftrag.SzenarioId, 0, WirtschaftlichkeitSzenario.Alle.Length - 1);
-                    ErgebnisAnsicht ansicht = WirtAnsicht(idProjekt, szenario);
-                    k.Absaetze.Add(ansicht.Szenariozeile);
-                    var (e, bild, _) = Zahlungsrechnung(idProjekt, WirtschaftlichkeitSzenario.Alle[szenario]);
-                    k.Tafeln.Add((new[] { "", Projektbenennung(idProjekt) }, new List<object[]>
+                    var namen = ids.Select(Projektbenennung).ToList();
+                    var ansichten = ids.Select(id => WirtAnsicht(id, szenario)).ToList();
+                    k.Absaetze.Add(ansichten[0].Szenariozeile);
+                    var je = ids.Select(id => Zahlungsrechnung(id, WirtschaftlichkeitSzenario.Alle[szenario])).ToList();
+                    object[] Zeile(string titel, Func<WirtschaftlichkeitErgebnis, double> wert) =>
+                        new object[] { titel }.Concat(je.Select(r => (object)Math.Round(wert(r.Ergebnis), 2))).ToArray();
+                    k.Tafeln.Add((new[] { "" }.Concat(namen).ToArray(), new List<object[]>
                     {
-                        new object[] { Resource.WIRT_ZEILE_NETTOBARWERT, Math.Round(e.Kapitalwert ?? 0.0, 2) },
-                        new object[] { Resource.WIRT_ZEILE_ANNUITAET, Math.Round(e.AnnuitaetKW ?? 0.0, 2) },
-                        new object[] { Resource.BK_KOSTEN_INVEST, Math.Round(e.Investition, 2) },
-                        new object[] { Resource.BK_KOSTEN_ZUSCHUSS, Math.Round(e.Zuschuss, 2) },
-                        new object[] { Resource.BK_KOSTEN_ENERGIE, Math.Round(e.EnergiekostenJahr ?? 0.0, 2) },
-                        new object[] { Resource.WD_PARAM_EINSPEISEVERGUETUNG, Math.Round(e.EinspeiseerloesJahr, 2) },
+                        Zeile(Resource.WIRT_ZEILE_NETTOBARWERT, e => e.Kapitalwert ?? 0.0),
+                        Zeile(Resource.WIRT_ZEILE_ANNUITAET, e => e.AnnuitaetKW ?? 0.0),
+                        Zeile(Resource.BK_KOSTEN_INVEST, e => e.Investition),
+                        Zeile(Resource.BK_KOSTEN_ZUSCHUSS, e => e.Zuschuss),
+                        Zeile(Resource.BK_KOSTEN_ENERGIE, e => e.EnergiekostenJahr ?? 0.0),
+                        Zeile(Resource.WD_PARAM_EINSPEISEVERGUETUNG, e => e.EinspeiseerloesJahr),
                     }));
-                    k.Tafeln.Add((ansicht.Bestandteile.Spalten.ToArray(),
-                        ansicht.Bestandteile.Zeilen.Select(z => new object[] { z.Titel }.Concat(z.Zellen).ToArray()).ToList()));
-                    k.Tafeln.Add((new[] { "a", "Netto", "Barwert" },
-                        Enumerable.Range(0, bild.NominalReihe.Length)
-                            .Select(t => new object[] { t, Math.Round(bild.NominalReihe[t], 2), Math.Round(bild.BarwertReihe[t], 2) }).ToList()));
+                    ErgebnisMatrix bestandteile = Nebeneinander(namen.Zip(ansichten, (n, a) => (n, a.Bestandteile)).ToList());
+                    k.Tafeln.Add((bestandteile.Spalten.ToArray(),
+                        bestandteile.Zeilen.Select(z => new object[] { z.Titel }.Concat(z.Zellen).ToArray()).ToList()));
+                    string Kopf(string spalte, int i) => ids.Count > 1 ? spalte + " " + namen[i] : spalte;
+                    int jahre = je.Max(r => r.Bild.NominalReihe.Length);
+                    k.Tafeln.Add((new[] { "a" }.Concat(je.SelectMany((_, i) => new[] { Kopf("Netto", i), Kopf("Barwert", i) })).ToArray(),
+                        Enumerable.Range(0, jahre).Select(t => new object[] { t }.Concat(je.SelectMany(r => t < r.Bild.NominalReihe.Length
+                            ? new object[] { Math.Round(r.Bild.NominalReihe[t], 2), Math.Round(r.Bild.BarwertReihe[t], 2) }
+                            : new object[] { "", "" })).ToArray()).ToList()));
                     break;
                 }
                 case "ANHANG":

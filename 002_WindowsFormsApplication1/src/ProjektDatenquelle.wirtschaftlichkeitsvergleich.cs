@@ -317,11 +317,7 @@ namespace WindowsFormsApplication1
         {
             KostenStand s = KostenLaden(idProjekt);
             var gewaehlt = Vergleichswahl(idProjekt);
-            var summen = gewaehlt.Select(id =>
-            {
-                var anlagen = Kostenanlagen(id).Select(a => a.Id).ToHashSet();
-                return Summen(KostenpostenLesen(id).Where(p => p.IdAnlage <= 0 || anlagen.Contains(p.IdAnlage)));
-            }).ToList();
+            var summen = gewaehlt.Select(id => Summen(KostenpostenVerbaut(id))).ToList();
             return new KostenStand
             {
                 Projektzeile = s.Projektzeile,

@@ -150,7 +150,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Rechnung eines Szenarios (<see cref="WirtschaftlichkeitSzenario"/>): die Parameter des
-        /// Szenarios (<see cref="WirtschaftlichkeitParameter.FuerSzenario"/>), die Investition
+        /// Szenarios (<see cref="WirtschaftlichkeitParameter.FuerSzenario"/>), aus den Positionen, die die
+        /// Kostenseite zählt (<see cref="KostenpostenVerbaut"/>), die Investition
         /// (geändert um die Abweichung des Szenarios, %) abzüglich der Zuschüsse im Jahr 0, die
         /// Betriebskosten ab ihrem Startjahr, die Energiekosten (<see cref="Energiekosten"/>) mit
         /// der Preissteigerung Energie und der Einspeiseerlös (PV und KWK) in gleicher Höhe je Jahr
@@ -164,7 +165,7 @@ namespace WindowsFormsApplication1
             WirtschaftlichkeitParameter vorgaben = WirtParameter(idProjekt);
             WirtschaftlichkeitParameter p = vorgaben.FuerSzenario(szenario);
             SzenarioSatz? satz = vorgaben.SatzFuer(szenario);
-            List<Kostenposten> posten = KostenpostenLesen(idProjekt);
+            List<Kostenposten> posten = KostenpostenVerbaut(idProjekt);
             double invest = posten.Where(k => k.Kategorie == KATEGORIE_INVESTITION && !k.Zuschuss).Sum(k => k.Betrag)
                             * (1.0 + (satz?.InvestWirksam ?? 0.0) / 100.0);
             double zuschuss = posten.Where(k => k.Kategorie == KATEGORIE_INVESTITION && k.Zuschuss).Sum(k => k.Betrag);

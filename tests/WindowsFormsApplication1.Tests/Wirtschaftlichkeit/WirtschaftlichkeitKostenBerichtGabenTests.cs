@@ -123,6 +123,24 @@ public class WirtschaftlichkeitKostenBerichtGabenTests
     }
 
     [Fact]
+    public void Wirtschaftlichkeit_zaehlt_die_Positionen_der_Kostenseite_ohne_die_nicht_verbauten()
+    {
+        using var db = new TestDatenbank();
+        Projekt();
+        // 6 300 € at a plant that has left the project (as after swapping it in a variant).
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ProjektWerte\" (\"ProjektID\", \"KategorieID\", \"KomponentenID\", \"ID_Anlage\", \"EingegebenerWert\", \"Bemessung\") VALUES (5, 1, 1, 9, 6300, 'BETRAG')");
+        var quelle = new ProjektDatenquelle();
+        var kosten = ((Func<KostenStand>)Seite(quelle, BerichteKostenSeite.SEITE_KOSTEN)["Laden"])();
+        Assert.Equal(Euro(10000), kosten.Kacheln[0].Wert);
+        Assert.Equal(Euro(6300), kosten.Komponenten.Single(z => z.Art == ZeilenArt.OhneZuordnung).Summe);
+
+        var gaben = Seite(quelle, BerichteKostenSeite.SEITE_WIRTSCHAFT);
+        Assert.True(((Func<IReadOnlyList<int>, Action<Laufschritt>, Task<LaufErgebnis>>)gaben["Berechnen"])(Array.Empty<int>(), _ => { }).Result.Erfolg);
+        var ansicht = ((Func<WirtschaftlichkeitStand>)gaben["Laden"])().Ansicht;
+        Assert.Equal(Euro(-10000), ansicht.Bestandteile.Zeilen.Single(z => z.Schluessel == "investition").Zellen[0]);
+    }
+
+    [Fact]
     public void Kostenverwaltung_uebernimmt_den_Katalogsatz_der_PV_und_schreibt_geaenderte_und_neue_Positionen()
     {
         using var db = new TestDatenbank();
@@ -265,7 +283,8 @@ public class WirtschaftlichkeitKostenBerichtGabenTests
         var schritte = new List<Laufschritt>();
         var lauf = erstellen(new BerichtAuftrag { AusgabeId = 2, Zielordner = ziel, Bausteine = new[] { "DECKBLATT", "ERGEBNISSE", "WIRTSCHAFTLICHKEIT" } }, schritte.Add).Result;
         Assert.True(lauf.Erfolg, lauf.Fehler);
-        Assert.Equal(4, schritte.Count);
+        // One step for the version (without a climate region it keeps its result), three chapters, the files.
+        Assert.Equal(5, schritte.Count);
         double jahr = -(4000 * 0.3 + 2000 * 0.0 + 120);
         double barwert = Math.Round(Barwert(10000, jahr, 5, 10), 2);
 
