@@ -237,8 +237,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Stromseite des Ergebnisses <paramref name="idErgebnis"/>: Übersicht, Photovoltaik,
         /// Stromspeicher, BHKW-Strom, Autarkie und die Reihen des Stromgangs, dazu die Reiter-
-        /// Schalter. Aus der Bilanz der Stunden gilt: Bedarf = direkt genutzte Erzeugung +
-        /// Speicherentladung + Netzbezug, also die direkt genutzte Erzeugung aus den Summen.
+        /// Schalter. Aus der Bilanz der Stunden gilt: Bedarf samt Bereitschaft der Speicher = direkt
+        /// genutzte Erzeugung + Speicherentladung + Netzbezug, also die direkt genutzte Erzeugung aus den Summen.
         /// </summary>
         private static void StromDatenLaden(SimulationErgebnisDaten d, int idErgebnis)
         {
@@ -256,13 +256,18 @@ namespace WindowsFormsApplication1
                 + (DataRepository.SpalteVorhanden("Tab_ErgebnisPhotovoltaik", ErgebnisreihenSchema.SPALTE_PV_ABREGELUNG) ? "\"" + ErgebnisreihenSchema.SPALTE_PV_ABREGELUNG + "\"" : "0")
                 + " FROM \"Tab_ErgebnisPhotovoltaik\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@e", idErgebnis));
             DataTable sp = DataRepository.GetDataTable(
-                "SELECT \"Ladung\", \"Entladung\", \"Verluste\", \"Kapazitaet\" FROM \"Tab_ErgebnisStromspeicher\" "
-                + "WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@e", idErgebnis));
+                "SELECT \"Ladung\", \"Entladung\", \"Verluste\", \"Kapazitaet\", "
+                + (DataRepository.SpalteVorhanden("Tab_ErgebnisStromspeicher", ErgebnisreihenSchema.SPALTE_SPEICHER_EIGENVERBRAUCH) ? "\"" + ErgebnisreihenSchema.SPALTE_SPEICHER_EIGENVERBRAUCH + "\"" : "0")
+                + " FROM \"Tab_ErgebnisStromspeicher\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@e", idErgebnis));
             double Summe(DataTable tab, int spalte) => tab.Rows.Cast<DataRow>().Sum(r => StilleDb.Kommazahl(r[spalte]));
             // Abgeregelter PV-Strom ist weder eingespeist noch gespeichert noch genutzt.
             double pvMwh = Summe(pv, 2), pvEinspeisung = Summe(pv, 3), pvSpeicher = Summe(pv, 4), abregelung = Summe(pv, 7);
             double pvDirekt = Math.Max(0, pvMwh - pvEinspeisung - pvSpeicher - abregelung);
             double laden = Summe(sp, 0), entladen = Summe(sp, 1), kapazitaet = Summe(sp, 3);
+            // Die Bilanz deckt den Bedarf samt Bereitschaft der Speicher (der Lauf zählt sie zum Bedarf):
+            // Bedarf + Bereitschaft = Direkt + Entladung + Netzbezug, so summieren sich die Anteile zum Bedarf.
+            double verbrauchBilanz = bedarf;
+            bedarf += Summe(sp, 4);
             double bhkwStrom = d.Bhkw?.StromproduktionMwh ?? 0;
             double bhkwEinspeisung = Math.Max(0, einspeisung - pvEinspeisung);
             double direkt = Math.Max(0, bedarf - entladen - netz);
@@ -270,7 +275,7 @@ namespace WindowsFormsApplication1
             double? Quote(double teil, double ganzes) => ganzes > 0 ? teil / ganzes * 100.0 : (double?)null;
 
             if (d.Kennzahlen != null)
-                d.Kennzahlen.KesselStromverbrauchMwh = Math.Max(0, bedarf - verbraucher - d.Kennzahlen.WpStromverbrauchMwh - d.Kennzahlen.HeizstabStromverbrauchMwh);
+                d.Kennzahlen.KesselStromverbrauchMwh = Math.Max(0, verbrauchBilanz - verbraucher - d.Kennzahlen.WpStromverbrauchMwh - d.Kennzahlen.HeizstabStromverbrauchMwh);
             if (d.Uebersicht != null)
             {
                 d.Uebersicht.StrombedarfMwh = bedarf;

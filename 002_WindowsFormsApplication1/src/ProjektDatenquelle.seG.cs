@@ -675,7 +675,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Autarkie des zuletzt gespeicherten Ergebnisses mit einer anderen Kapazität der
         /// Stromspeicher [kWh]: die Strombilanz der Stunden (<see cref="SimulationControl.StromBilanzieren"/>)
-        /// aus den gespeicherten Reihen von Bedarf, PV und BHKW, die Speicher des Projekts mit
+        /// aus den gespeicherten Reihen von Bedarf, PV und BHKW mit der Einspeisegrenze des Laufs, die Speicher des Projekts mit
         /// ihrer Kapazität im Verhältnis auf <paramref name="kwh"/> gebracht (Leistung und
         /// Wirkungsgrad bleiben), danach Netzbezug, Einspeisung, Eigenverbrauch und CO₂ neu.
         /// Ohne Reihen oder ohne Stromspeicher im Projekt null (die Anzeige bleibt).
@@ -692,17 +692,19 @@ namespace WindowsFormsApplication1
             if (bedarf == null || !(kapazitaet > 0)) return null;
             foreach (FlottenEinheit e in speicher) e.KapazitaetKWh = Math.Max(0, kwh) * e.KapazitaetKWh / kapazitaet;
             double[] pv = Reihe(SimulationControl.REIHE_PV);
-            var bilanz = SimulationControl.StromBilanzieren(bedarf, pv, Reihe(SimulationControl.REIHE_BHKW), speicher);
+            var bilanz = SimulationControl.StromBilanzieren(bedarf, pv, Reihe(SimulationControl.REIHE_BHKW), speicher,
+                SimulationControl.EinspeisegrenzeKw(SimulationControl.LaufparameterLesen(idProjekt).Einspeisung, SimulationControl.PvAnlagenLesen(idProjekt, null)));
 
             AutarkieDaten a = ErgebnisDatenLaden(idProjekt).Autarkie;
-            double summeBedarf = bilanz.Bedarf.Sum(), netz = bilanz.Netzbezug.Sum(), pvKwh = bilanz.Pv.Sum();
+            // Wie im Lauf: der Bedarf samt Bereitschaft der Speicher, abgeregelter PV-Strom ist nicht genutzt.
+            double summeBedarf = bilanz.Bedarf.Sum() + speicher.Sum(e => Math.Max(0, e.HilfsverbrauchKw)) * bilanz.Bedarf.Length, netz = bilanz.Netzbezug.Sum(), pvKwh = bilanz.Pv.Sum();
             a.SpeicherKwh = Math.Max(0, kwh);
             a.SpeichernutzenKwh = bilanz.Entladung.Sum();
             a.EigenDirektKwh = bilanz.PvDirekt.Sum();
             a.NetzbezugKwh = netz;
             a.EinspeisungKwh = bilanz.Einspeisung.Sum();
             a.AutarkiePvProzent = summeBedarf > 0 ? (summeBedarf - netz) / summeBedarf * 100.0 : 0;
-            a.EigenverbrauchsquoteProzent = pvKwh > 0 ? (pvKwh - bilanz.PvEinspeisung.Sum()) / pvKwh * 100.0 : 0;
+            a.EigenverbrauchsquoteProzent = pvKwh > 0 ? (pvKwh - bilanz.PvEinspeisung.Sum() - bilanz.PvAbregelung.Sum()) / pvKwh * 100.0 : 0;
             Co2Laden(idProjekt, a);
             return a;
         }

@@ -322,8 +322,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Studie einer Variante: ihre Einheit mit Ladestandsband, Betriebsziel nach der
         /// Berechnungsart (Dauernutzung Überschuss laden/Defizit entladen, Peak-Shaving mit Peakziel,
-        /// Arbitrage), Netzladung mit Graustrom, Batterieeinspeisung mit Netzentladung; Zins und
-        /// Nutzungsdauer der Variante, der Leistungspreis im Tarif.
+        /// Arbitrage), Netzladung mit Graustrom, Batterieeinspeisung mit Netzentladung, die
+        /// Einspeisegrenze des Laufs; Zins und Nutzungsdauer der Variante, der Leistungspreis im Tarif.
         /// </summary>
         private static FlottenStudienErgebnis VariantenStudie(int idProjekt, IEnumerable<FlottenEinheit> einheiten, StromspeicherVarianteModel v, FlottenProjektjahr jahr, double leistungspreis)
         {
@@ -349,6 +349,9 @@ namespace WindowsFormsApplication1
             k.Optionen.BatterieexportErlaubt = v.Netzentladung;
             bool bhkwZuerst = Deckungsfolge.STROM.ToList().IndexOf("BHKW") < Deckungsfolge.STROM.ToList().IndexOf("PV");
             k.Optionen.ErzeugerPrioritaet = bhkwZuerst ? FlottenErzeugerPrioritaet.BhkwVorPv : FlottenErzeugerPrioritaet.PvVorBhkw;
+            // Die Einspeisegrenze des Laufs gilt für Referenz und Variante.
+            k.Optionen.NetzeinspeisungGrenzeKw = SimulationControl.EinspeisegrenzeKw(SimulationControl.LaufparameterLesen(idProjekt).Einspeisung,
+                SimulationControl.PvAnlagenLesen(idProjekt, null));
             return FlottenWirtschaftlichkeit.Rechnen(k, new[] { jahr });
         }
 
@@ -422,7 +425,11 @@ namespace WindowsFormsApplication1
             double[] pv = Reihe(SimulationControl.REIHE_PV), bhkw = Reihe(SimulationControl.REIHE_BHKW);
             double[] pvDirekt = Reihe(SimulationControl.REIHE_PV_DIREKT), bhkwDirekt = Reihe(SimulationControl.REIHE_BHKW_DIREKT);
             double[] ladung = Reihe(SimulationControl.REIHE_LADUNG), einspeisung = Reihe(SimulationControl.REIHE_EINSPEISUNG);
-            double bedarf = Reihe(SimulationControl.REIHE_STROMBEDARF).Sum() / 1000.0, netz = Reihe(SimulationControl.REIHE_NETZBEZUG).Sum() / 1000.0;
+            double bedarfOhne = Reihe(SimulationControl.REIHE_STROMBEDARF).Sum() / 1000.0, netz = Reihe(SimulationControl.REIHE_NETZBEZUG).Sum() / 1000.0;
+            // Der Lauf zählt die Bereitschaft der Speicher zum Bedarf, den die Bilanz deckt; ohne Speicher entfällt sie.
+            double bedarf = bedarfOhne + (DataRepository.SpalteVorhanden("Tab_ErgebnisStromspeicher", ErgebnisreihenSchema.SPALTE_SPEICHER_EIGENVERBRAUCH)
+                ? Zahl(DataRepository.ExecuteScalar("SELECT SUM(\"" + ErgebnisreihenSchema.SPALTE_SPEICHER_EIGENVERBRAUCH + "\") FROM \"Tab_ErgebnisStromspeicher\" WHERE \"ID_Ergebnis\" = ?",
+                    new DbParam("?", idErgebnis))) ?? 0 : 0);
             double pvMwh = pv.Sum() / 1000.0, bhkwMwh = bhkw.Sum() / 1000.0, direkt = (pvDirekt.Sum() + bhkwDirekt.Sum()) / 1000.0;
             double einsp = einspeisung.Sum() / 1000.0;
             // Die Ladung je Stunde nach Quelle: zuerst der Überschuss der PV, dann der des BHKW, der Rest aus dem Netz.
@@ -436,7 +443,7 @@ namespace WindowsFormsApplication1
             ladePv /= 1000.0;
             ladeBhkw /= 1000.0;
             s.Erzeugungshinweis = pvMwh + bhkwMwh > 0 ? "" : R.SP_ERG_OHNE_ERZEUGUNG;
-            // Der Lauf rechnet den Bereitschaftsverbrauch nicht: das Bild trägt keine Standby-Reihe.
+            // Der Bereitschaftsverbrauch steckt in der Last der Kennzahlen; das Bild trägt keine eigene Standby-Reihe.
             s.MitStandby = false;
 
             // Die Studie über dem Jahr des Laufs: Referenz ohne Speicher, Variante mit den Einheiten des Laufs.
@@ -445,8 +452,11 @@ namespace WindowsFormsApplication1
             var einheiten = imLauf.Select(x => x.Anlage.Einheit).ToList();
             if (jahr != null && einheiten.Count > 0)
                 studie = VariantenStudie(idProjekt, einheiten, v, jahr, VarianteLeistungspreis(idProjekt, int.Parse(imLauf[0].Anlage.Kandidat.AnlageId, CultureInfo.InvariantCulture)));
-            double netzOhne = studie != null ? studie.Referenz.NetzbezugKw.Sum() / 1000.0 : bedarf - direkt;
+            double netzOhne = studie != null ? studie.Referenz.NetzbezugKw.Sum() / 1000.0 : bedarfOhne - direkt;
             double einspOhne = studie != null ? studie.Referenz.NetzeinspeisungKw.Sum() / 1000.0 : einsp + (s.LadungMwh);
+            // Abgeregelter PV-Strom ist weder eingespeist noch genutzt (wie im Autarkiereiter).
+            double abregelung = d.Photovoltaik?.AbregelungMwh ?? 0;
+            double abregelungOhne = studie != null ? studie.Referenz.PvAbregelungKw.Sum() / 1000.0 : abregelung;
             double kapazitaet = s.KapazitaetKwh ?? 0, leistung = einheiten.Sum(e => e.EntladeleistungKw);
             string Z(double w, string f = "N2") => w.ToString(f, k);
             string P(double teil, double ganz) => ganz > 0 ? Z(teil / ganz * 100.0, "N1") : "";
@@ -469,13 +479,13 @@ namespace WindowsFormsApplication1
 
             var zeilen = new List<SpeicherKennzahlenBlock.Zeile>
             {
-                new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_LAST, Z(bedarf), Z(bedarf), "MWh/a"),
+                new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_LAST, Z(bedarf), Z(bedarfOhne), "MWh/a"),
             };
             if (pvMwh > 0) zeilen.Add(new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_ERZEUGUNG_PV, Z(pvMwh), Z(pvMwh), "MWh/a"));
             if (bhkwMwh > 0) zeilen.Add(new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_ERZEUGUNG_BHKW, Z(bhkwMwh), Z(bhkwMwh), "MWh/a"));
             zeilen.AddRange(new SpeicherKennzahlenBlock.Zeile[]
             {
-                new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_DIREKTVERBRAUCH, Z(direkt), Z(direkt), "MWh/a"),
+                new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_DIREKTVERBRAUCH, Z(direkt), Z(bedarfOhne - netzOhne), "MWh/a"),
                 new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_LADUNG_PV, Z(ladePv), "", "MWh/a"),
                 new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_LADUNG_BHKW, Z(ladeBhkw), "", "MWh/a"),
                 new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_LADUNG_NETZ, Z(Math.Max(0, s.LadungMwh - ladePv - ladeBhkw)), "", "MWh/a"),
@@ -483,8 +493,8 @@ namespace WindowsFormsApplication1
                 new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_ENTLADUNG, Z(s.EntladungMwh), "", "MWh/a", KennzahlArt.Summe),
                 new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_NETZBEZUG_MIT, Z(netz), Z(netzOhne), "MWh/a"),
                 new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_EINSPEISUNG_MIT, Z(einsp), Z(einspOhne), "MWh/a"),
-                new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_EIGENVERBRAUCH, P(erzeugung - einsp, erzeugung), P(erzeugung - einspOhne, erzeugung), "%"),
-                new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_AUTARKIE, P(bedarf - netz, bedarf), P(bedarf - netzOhne, bedarf), "%", KennzahlArt.Ergebnis),
+                new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_EIGENVERBRAUCH, P(erzeugung - einsp - abregelung, erzeugung), P(erzeugung - einspOhne - abregelungOhne, erzeugung), "%"),
+                new("ENERGIE", R.SP_ERG_UG_REFERENZJAHR, R.SP_ERG_AUTARKIE, P(bedarf - netz, bedarf), P(bedarfOhne - netzOhne, bedarfOhne), "%", KennzahlArt.Ergebnis),
                 new("SPEICHER", "", R.SP_ERG_VOLLZYKLEN, Z(s.Vollzyklen, "N1"), "", "1/a"),
                 new("SPEICHER", "", R.SP_ERG_VERLUSTE, Z(s.VerlusteMwh), "", "MWh/a"),
                 new("SPEICHER", "", R.SP_ERG_SOC_MITTEL, Z(socMittel, "N1"), "", "%"),
@@ -547,7 +557,7 @@ namespace WindowsFormsApplication1
                 (R.SP_ERG_KERN_SOC_KWH, Z(kapazitaet * (v.SoC_Max_Prozent - v.SoC_Min_Prozent) / 100.0, "N1") + " kWh"),
                 (R.SP_ERG_KERN_VOLLZYKLEN, Z(s.Vollzyklen, "N1") + " 1/a"),
                 (R.SP_ERG_KERN_AUTARKIE, P(bedarf - netz, bedarf) + " %"),
-                (R.SP_ERG_KERN_EIGENVERBRAUCH, P(erzeugung - einsp, erzeugung) + " %"),
+                (R.SP_ERG_KERN_EIGENVERBRAUCH, P(erzeugung - einsp - abregelung, erzeugung) + " %"),
                 (R.SP_ERG_KERN_ERTRAG, studie != null ? Z(studie.ErsparnisEuroJahr, "N0") + " €/a" : ""),
                 (R.SP_ERG_KERN_AMORTISATION, amortisation),
             };
