@@ -15,29 +15,20 @@ namespace WindowsFormsApplication1
         public const string PREISMODELL_STROM = "ELECTRICITY";
 
         /// <summary>
-        /// Der Arbeitspreis (€/kWh) eines Trägers im Projekt: der jüngste Preisstand des Projekts
-        /// (<c>energy_price</c>, größtes <c>valid_from</c>), sonst der Katalogpreis des Trägers
-        /// (<c>price_work</c>); <c>null</c> ohne Träger oder ohne Preis.
+        /// Der Arbeitspreis (€/kWh) eines Trägers im Projekt: der heute geltende Preisstand des Projekts
+        /// (<c>energy_price</c>, größtes <c>valid_from</c> bis heute), sonst der heute geltende Katalogpreis
+        /// (<see cref="PreisSatz"/>); <c>null</c> ohne Träger oder ohne Preis.
         /// </summary>
-        public static double? ArbeitspreisJeKwh(int projektId, int carrier)
-        {
-            if (carrier <= 0) return null;
-            object projekt = DataRepository.ExecuteScalar(
-                "SELECT \"arbeitspreis\" FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" = ? "
-                + "AND \"arbeitspreis\" IS NOT NULL ORDER BY \"valid_from\" DESC, \"ID\" DESC LIMIT 1",
-                new DbParam("@c", carrier), new DbParam("@p", projektId));
-            if (projekt != null && projekt != DBNull.Value)
-                return Convert.ToDouble(projekt, CultureInfo.InvariantCulture);
-            object katalog = DataRepository.ExecuteScalar(
-                "SELECT \"price_work\" FROM \"energy_carrier\" WHERE \"id\" = ?", new DbParam("@c", carrier));
-            return katalog == null || katalog == DBNull.Value
-                ? (double?)null : Convert.ToDouble(katalog, CultureInfo.InvariantCulture);
-        }
+        public static double? ArbeitspreisJeKwh(int projektId, int carrier) => Preis(projektId, carrier, "arbeitspreis", "price_work");
+
+        /// <summary>Heute als <c>valid_from</c> der Preisstände (<c>yyyy-MM-dd</c>): ein Stand gilt ab seinem Datum.</summary>
+        public static string Heute() => DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 
         /// <summary>
         /// Die drei Preise eines Trägers im Projekt für ein Preisszenario (<c>Erwartet</c>,
         /// <c>Best</c>, <c>Worst</c>): Arbeitspreis, Grundpreis und Leistungspreis, je Preis der
-        /// jüngste gesetzte Preisstand des Projekts (<c>energy_price</c>), sonst der Katalogpreis
+        /// heute geltende gesetzte Preisstand des Projekts (<c>energy_price</c>, jüngstes <c>valid_from</c>
+        /// bis heute), sonst der heute geltende Katalogstand (ohne Projekt), sonst der Katalogpreis
         /// (<c>price_work</c>, <c>price_base</c>, <c>price_power</c>); <c>null</c>, wo keiner steht.
         /// Die Preisstände führen kein eigenes Szenario: jedes Szenario beginnt bei denselben
         /// Preisen, seine Abweichung trägt der <see cref="SzenarioSatz"/> (Preissteigerung Energie).
@@ -51,19 +42,25 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Ein Preis eines Trägers: der jüngste Projektstand der Spalte <paramref name="spalteProjekt"/>,
-        /// sonst die Katalogspalte <paramref name="spalteKatalog"/>. Die Spaltennamen sind feste Namen
-        /// dieser Klasse.
+        /// Ein Preis eines Trägers: der heute geltende Projektstand der Spalte <paramref name="spalteProjekt"/>,
+        /// sonst der heute geltende Katalogstand, sonst die Katalogspalte <paramref name="spalteKatalog"/>.
+        /// Ein künftiger Stand gilt ab seinem Datum. Die Spaltennamen sind feste Namen dieser Klasse.
         /// </summary>
         private static double? Preis(int projektId, int carrier, string spalteProjekt, string spalteKatalog)
         {
             if (carrier <= 0) return null;
             object projekt = DataRepository.ExecuteScalar(
                 "SELECT \"" + spalteProjekt + "\" FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" = ? "
-                + "AND \"" + spalteProjekt + "\" IS NOT NULL ORDER BY \"valid_from\" DESC, \"ID\" DESC LIMIT 1",
-                new DbParam("@c", carrier), new DbParam("@p", projektId));
+                + "AND \"" + spalteProjekt + "\" IS NOT NULL AND \"valid_from\" <= ? ORDER BY \"valid_from\" DESC, \"ID\" DESC LIMIT 1",
+                new DbParam("@c", carrier), new DbParam("@p", projektId), new DbParam("@h", Heute()));
             if (projekt != null && projekt != DBNull.Value)
                 return Convert.ToDouble(projekt, CultureInfo.InvariantCulture);
+            object stand = DataRepository.ExecuteScalar(
+                "SELECT \"" + spalteProjekt + "\" FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" IS NULL "
+                + "AND \"" + spalteProjekt + "\" IS NOT NULL AND \"valid_from\" <= ? ORDER BY \"valid_from\" DESC, \"ID\" DESC LIMIT 1",
+                new DbParam("@c", carrier), new DbParam("@h", Heute()));
+            if (stand != null && stand != DBNull.Value)
+                return Convert.ToDouble(stand, CultureInfo.InvariantCulture);
             object katalog = DataRepository.ExecuteScalar(
                 "SELECT \"" + spalteKatalog + "\" FROM \"energy_carrier\" WHERE \"id\" = ?", new DbParam("@c", carrier));
             return katalog == null || katalog == DBNull.Value

@@ -102,6 +102,7 @@ namespace WindowsFormsApplication1
                 if (s.Arbeitspreis is double ap) s.Arbeitspreis = ap / faktorJetzt;
                 if (monatJetzt && s.Leistungspreis is double lp) s.Leistungspreis = lp * 12;
                 string ab = GueltigAb(s);
+                bool stand = PreisstandEingegeben(idProjekt, aktuell, s);
                 bool ersetzt = Ganz(DataRepository.ExecuteScalar(
                     "SELECT COUNT(*) FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" IS ? AND \"valid_from\" = ?",
                     new DbParam("?", aktuell), new DbParam("?", katalog ? DBNull.Value : idProjekt), new DbParam("?", ab))) > 0;
@@ -113,9 +114,9 @@ namespace WindowsFormsApplication1
                     return false;
                 }
                 var teile = new List<string>();
-                teile.Add(string.Format(CultureInfo.CurrentCulture, "Preisstand ab {0:d} gespeichert{1}.",
+                if (stand) teile.Add(string.Format(CultureInfo.CurrentCulture, "Preisstand ab {0:d} gespeichert{1}.",
                     DateTime.ParseExact(ab, "yyyy-MM-dd", CultureInfo.InvariantCulture), ersetzt ? " (ersetzt den Stand desselben Tages)" : ""));
-                if (faktorJetzt != 1 || monatJetzt) teile.Add("Die Preise sind in €/kWh und €/(kW·a) umgerechnet gespeichert.");
+                if (stand && (faktorJetzt != 1 || monatJetzt)) teile.Add("Die Preise sind in €/kWh und €/(kW·a) umgerechnet gespeichert.");
                 if (emissionen > 0) teile.Add(string.Format(CultureInfo.CurrentCulture, "{0} Emissionswerte geschrieben.", emissionen));
                 if (regeln > 0) teile.Add(string.Format(CultureInfo.CurrentCulture, "{0} Umrechnungsregeln geschrieben.", regeln));
                 hinweis = string.Join(" ", teile);

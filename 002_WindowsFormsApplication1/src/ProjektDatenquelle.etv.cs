@@ -14,7 +14,8 @@ namespace WindowsFormsApplication1
     /// (Menüziel ENERGIETRAEGER_VERWALTUNG) Name und Preise eines Trägers in <c>energy_carrier</c>
     /// (Arbeitspreis €/kWh, Grundpreis €/a, Leistungspreis €/kW); im Projekt (Kostenseite) die
     /// Träger des Projekts (<c>energy_project_settings</c>) mit eigenen Preisständen in
-    /// <c>energy_price</c> (gültig ab dem Tag des Speicherns, leer heißt wie der Katalog).
+    /// <c>energy_price</c> (gültig ab dem Datum der Karte, ohne Datum ab dem Tag des Speicherns;
+    /// leer heißt wie der Katalog).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -153,8 +154,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Karte eines Trägers mit der Preishistorie (im Katalog die Stände ohne Projekt): im Katalog
-        /// seine Preise; im Projekt der jüngste Preisstand des Projekts je Preis (leer: der Katalogpreis
-        /// als Platzhalter).
+        /// seine heute geltenden Preise; im Projekt der heute geltende Preisstand des Projekts (der jüngste
+        /// mit „gültig ab“ bis heute; leer: der Katalogpreis als Platzhalter). Ein künftiger Stand gilt ab seinem Datum.
         /// </summary>
         private static EnergietraegerAnsicht Traegeransicht(int idProjekt, int id)
         {
@@ -163,7 +164,8 @@ namespace WindowsFormsApplication1
             if (dt.Rows.Count == 0) return new EnergietraegerAnsicht();
             DataRow k = dt.Rows[0];
             var kultur = CultureInfo.CurrentCulture;
-            string Platz(object w) => Zahl(w) is double d ? d.ToString("N4", kultur) : "";
+            string Platz(double? w) => w is double d ? d.ToString("N4", kultur) : "";
+            KostenEmissionRechner.PreisSatz(0, id, WirtschaftlichkeitSzenario.ERWARTET, out double? kArbeit, out double? kGrund, out double? kLeistung);
             var stand = new EnergietraegerStand
             {
                 TraegerName = Text(k[0]),
@@ -182,19 +184,20 @@ namespace WindowsFormsApplication1
                 Text(r[0]), null, Text(k[1]), Zahl(r[1]), Zahl(r[2]), Zahl(r[3]))).ToList();
             if (idProjekt <= 0)
             {
-                stand.Arbeitspreis = Zahl(k[2]);
-                stand.Grundpreis = Zahl(k[3]) ?? 0.0;
-                stand.Leistungspreis = Zahl(k[4]);
+                stand.Arbeitspreis = kArbeit;
+                stand.Grundpreis = kGrund ?? 0.0;
+                stand.Leistungspreis = kLeistung;
             }
             else
             {
                 KostenEmissionRechner.PreisSatz(idProjekt, id, WirtschaftlichkeitSzenario.ERWARTET, out _, out double? grund, out _);
-                DataRow? juengst = eigen.Rows.Count > 0 ? eigen.Rows[0] : null;
+                string heute = KostenEmissionRechner.Heute();
+                DataRow? juengst = eigen.Rows.Cast<DataRow>().FirstOrDefault(r => string.CompareOrdinal(Text(r[0]), heute) <= 0);
                 stand.Arbeitspreis = juengst == null ? null : Zahl(juengst[1]);
-                stand.PlatzhalterArbeitspreis = Platz(k[2]);
+                stand.PlatzhalterArbeitspreis = Platz(kArbeit);
                 stand.Grundpreis = grund ?? 0.0;
                 stand.Leistungspreis = juengst == null ? null : Zahl(juengst[3]);
-                stand.PlatzhalterLeistungspreis = Platz(k[4]);
+                stand.PlatzhalterLeistungspreis = Platz(kLeistung);
             }
             return new EnergietraegerAnsicht { Stand = stand, StammName = Text(k[0]) };
         }
@@ -202,25 +205,46 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt die Preise der Karte als Preisstand ab dem Datum der Karte (ohne Datum ab heute;
         /// ein Stand desselben Tages wird ersetzt): im Projekt als Stand des Projekts, im Katalog als
-        /// Stand ohne Projekt, und dort stehen die Preise zudem am Träger.
+        /// Stand ohne Projekt, und dort stehen die heute geltenden Preise zudem am Träger. Bringt die
+        /// Karte weder ein Datum noch andere Preise als die heute geltenden, bleibt die Historie.
         /// </summary>
         private static bool PreiseSchreiben(int idProjekt, int id, EnergietraegerStand stand)
         {
+            if (!PreisstandEingegeben(idProjekt, id, stand)) return true;
             object Db(double? w) => w is double d ? d : DBNull.Value;
             object projekt = idProjekt > 0 ? idProjekt : DBNull.Value;
             string ab = GueltigAb(stand);
             using DbVorgang v = DataRepository.Vorgang();
-            if (idProjekt <= 0)
-                v.Ausfuehren("UPDATE \"energy_carrier\" SET \"price_work\" = ?, \"price_base\" = ?, \"price_power\" = ? WHERE \"id\" = ?",
-                    new DbParam("?", Db(stand.Arbeitspreis)), new DbParam("?", stand.Grundpreis), new DbParam("?", Db(stand.Leistungspreis)),
-                    new DbParam("?", id));
             v.Ausfuehren("DELETE FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" IS ? AND \"valid_from\" = ?",
                 new DbParam("?", id), new DbParam("?", projekt), new DbParam("?", ab));
             v.Ausfuehren("INSERT INTO \"energy_price\" (\"carrier_id\", \"ID_Projekt\", \"valid_from\", \"arbeitspreis\", \"grundpreis\", \"leistungspreis\") VALUES (?, ?, ?, ?, ?, ?)",
                 new DbParam("?", id), new DbParam("?", projekt), new DbParam("?", ab),
                 new DbParam("?", Db(stand.Arbeitspreis)), new DbParam("?", stand.Grundpreis), new DbParam("?", Db(stand.Leistungspreis)));
+            if (idProjekt <= 0)
+            {
+                // Am Träger steht der Katalogstand, der heute gilt, nicht der zuletzt eingetragene.
+                DataTable heute = v.Lese("SELECT \"arbeitspreis\", \"grundpreis\", \"leistungspreis\" FROM \"energy_price\" WHERE \"carrier_id\" = ? "
+                    + "AND \"ID_Projekt\" IS NULL AND \"valid_from\" <= ? ORDER BY \"valid_from\" DESC, \"ID\" DESC LIMIT 1",
+                    new DbParam("?", id), new DbParam("?", KostenEmissionRechner.Heute()));
+                if (heute.Rows.Count > 0)
+                    v.Ausfuehren("UPDATE \"energy_carrier\" SET \"price_work\" = ?, \"price_base\" = ?, \"price_power\" = ? WHERE \"id\" = ?",
+                        new DbParam("?", heute.Rows[0][0]), new DbParam("?", heute.Rows[0][1]), new DbParam("?", heute.Rows[0][2]), new DbParam("?", id));
+            }
             v.Commit();
             return true;
+        }
+
+        /// <summary>
+        /// Ob die Karte einen Preisstand bringt: ein Datum „gültig ab“ oder Preise, die von den heute
+        /// geltenden der Karte abweichen. Ein Speichern ohne solche Eingabe schreibt keinen Stand.
+        /// </summary>
+        internal static bool PreisstandEingegeben(int idProjekt, int id, EnergietraegerStand stand)
+        {
+            if (stand.GueltigAb != null) return true;
+            EnergietraegerStand? geltend = Traegeransicht(idProjekt, id).Stand;
+            static bool Gleich(double? a, double? b) => a is double x && b is double y ? Math.Abs(x - y) <= 1e-9 * Math.Max(1, Math.Abs(y)) : a == b;
+            return geltend == null || !Gleich(stand.Arbeitspreis, geltend.Arbeitspreis) || !Gleich(stand.Grundpreis, geltend.Grundpreis)
+                || !Gleich(stand.Leistungspreis, geltend.Leistungspreis);
         }
 
         /// <summary>Das Datum „gültig ab“ der Karte, wie <c>energy_price.valid_from</c> es führt; ohne Datum heute.</summary>

@@ -34,9 +34,9 @@ namespace WindowsFormsApplication1
         {
             var ctrl = new BaustoffCtrl();
             BauteilaufbauModel m = a.Katalog ? Aufbaumodell(a.Aufbau) : Projektmodell(a.Aufbau);
-            // Im Projektaufbau steht ein Katalogbaustoff mit negativer Nummer, im Katalogaufbau jeder mit positiver.
-            Diffusionsaufbau aufbau = Diffusionsaufbau.AusAufbau(m, id => a.Katalog ? ctrl.LesenKatalogsatz(id)
-                : id < 0 ? ctrl.LesenKatalogsatz(-id) : ctrl.LesenProjektsatz(id));
+            // Das Modell führt einen Katalogbaustoff mit negativer Nummer (Aufbaumodell jeden des Katalogaufbaus).
+            Diffusionsaufbau aufbau = Diffusionsaufbau.AusAufbau(m, id => id < 0 ? ctrl.LesenKatalogsatz(-id)
+                : a.Katalog ? ctrl.LesenKatalogsatz(id) : ctrl.LesenProjektsatz(id));
             if (a.Verfahren == 0)
                 return Feuchtereiter(Feuchtenachweis.Rechnen(aufbau, Feuchteverfahren.Glaser,
                     a.Bauteillage == 1 ? GlaserBauteillage.DachUnverschattetDunkel : GlaserBauteillage.WandOderDecke), aufbau, Resource.FEU_KLIMA_BLOCK, "", "");

@@ -27,11 +27,11 @@ public class FeuchtewegeGabenTests
             }
             v.Commit();
         }
-        // Gipsputz 15 mm, Mineralwolle 100 mm, Kalksandstein 175 mm, ohne Dampfbremse.
+        // Gipsputz 15 mm, Mineralwolle 100 mm, Kalksandstein 175 mm, ohne Dampfbremse; μ und Name stehen am Katalogbaustoff.
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau_STAMM\" (\"ID\", \"Bezeichner\", \"Bauteilart\", \"ReadOnly\") VALUES (900, 'Innendämmung', 'AUSSENWAND', 0)");
         foreach (var (nr, stoff, dicke) in new[] { (1, 74, 0.015), (2, 340, 0.10), (3, 213, 0.175) })
-            DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht_STAMM\" (\"ID_Aufbau\", \"Reihenfolge\", \"ID_Baustoff\", \"Dicke\", \"Lambda\", \"Rho\", \"Mue_Min\", \"Mue_Max\") "
-                + "SELECT 900, ?, \"ID\", ?, \"Lambda\", \"Rho\", \"Mue_Min\", \"Mue_Max\" FROM \"Tab_Baustoff_STAMM\" WHERE \"ID\" = ?",
+            DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht_STAMM\" (\"ID_Aufbau\", \"Reihenfolge\", \"ID_Baustoff\", \"Dicke\", \"Lambda\", \"Rho\") "
+                + "SELECT 900, ?, \"ID\", ?, \"Lambda\", \"Rho\" FROM \"Tab_Baustoff_STAMM\" WHERE \"ID\" = ?",
                 new DbParam("?", nr), new DbParam("?", dicke), new DbParam("?", stoff));
         BauteileditorWirt wirt = ProjektDatenquelle.BauteileditorWirt();
         var gaben = wirt.Arbeitsstand(900)!;
@@ -44,6 +44,8 @@ public class FeuchtewegeGabenTests
         FeuchtereiterDaten glaser = wege.Rechnen(new FeuchteanfrageDaten(aufbau, true));
         // Tauwasser an der Grenze Dämmung/Kalksandstein bei −1,9 °C (R_T 2,83 m²K/W, 25 K).
         Assert.Equal("NICHTZULAESSIG", glaser.Urteil);
+        Assert.Equal(new[] { ("Gipsputz 900", (double?)4), ("Mineralwolle MW λD 0,045", 1), ("Kalksandstein 1200", 10) },
+            glaser.Schichten.Select(x => (x.Bezeichnung, x.Mue)));
         TauwasserebeneDaten ebene = Assert.Single(glaser.Ebenen);
         Assert.Equal(2, ebene.GrenzeVon);
         Assert.Equal(-1.9, glaser.Punkte.Single(p => p.Index == 2).Theta_C, 1);

@@ -5,7 +5,7 @@ namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
 /// Die Preishistorie des Energieträgerdialogs über seine Gaben: ein Preisstand gilt ab dem Datum
-/// der Karte, im Projekt wie im Katalog.
+/// der Karte, im Projekt wie im Katalog; es gilt der Stand, der heute gilt.
 /// </summary>
 [Collection("Datenbank")]
 public class PreishistorieGabenTests
@@ -34,6 +34,37 @@ public class PreishistorieGabenTests
         }
         // Der Katalog führt seine Stände ohne Projekt, seine Preise stehen zudem am Träger.
         Assert.Equal(2L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"energy_price\" WHERE \"ID_Projekt\" IS NULL"));
+        Assert.Equal(0.16, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"price_work\" FROM \"energy_carrier\" WHERE \"id\" = 4")), 9);
+    }
+
+    [Fact]
+    public void Speichern_ohne_neuen_Preis_laesst_die_Historie_und_es_gilt_der_Preis_von_heute()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\") VALUES (4, 'Prüfgas')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") VALUES (7, 4)");
+        DateOnly heute = DateOnly.FromDateTime(DateTime.Today);
+        foreach (int projekt in new[] { 7, 0 })
+        {
+            var gaben = ProjektDatenquelle.EnergietraegerGaben(projekt);
+            var laden = (Func<int, EnergietraegerAnsicht>)gaben[nameof(EnergietraegerDialog.TraegerLaden)];
+            var speichern = (Func<bool>)gaben[nameof(EnergietraegerDialog.Speichern)];
+            // Der ältere Preis wird zuletzt eingetragen, der künftige gilt erst ab seinem Datum.
+            foreach (var (preis, ab) in new[] { (0.16, heute.AddMonths(-5)), (0.18, heute.AddMonths(1)), (0.15, heute.AddMonths(-11)) })
+            {
+                EnergietraegerStand stand = laden(4).Stand!;
+                (stand.Arbeitspreis, stand.GueltigAb) = (preis, ab);
+                Assert.True(speichern());
+            }
+            // OK auf der unveränderten Karte: kein Stand „ab heute“.
+            Assert.Equal(0.16, laden(4).Stand!.Arbeitspreis);
+            Assert.True(speichern());
+            Assert.Equal(new[] { 0.18, 0.16, 0.15 }, laden(4).Stand!.Historie.Select(z => z.Arbeitspreis!.Value));
+        }
+        KostenEmissionRechner.PreisSatz(7, 4, "Erwartet", out double? arbeit, out _, out _);
+        Assert.Equal(0.16, arbeit);
         Assert.Equal(0.16, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"price_work\" FROM \"energy_carrier\" WHERE \"id\" = 4")), 9);
     }
 }

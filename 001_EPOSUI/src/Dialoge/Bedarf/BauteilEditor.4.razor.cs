@@ -47,14 +47,17 @@ public partial class BauteilEditor
         {
             // Layer numbers are 1-based; a number outside the layer list yields no material and
             // lands in the skipped list.
+            // The material is read as in BaustoffWaehlen: a negative id is the catalogue entry, a
+            // positive one is read in the catalogue mode of the build-up.
             int? id = nr < 1 || nr > sch.Count ? null : sch[nr - 1].IdBaustoff;
-            BaustoffreiterDaten? stoff = id is int sid && sid > 0 && Baustoff != null ? Baustoff(sid, false) : null;
-            MueVorschlagDaten? v = stoff is null ? null : Baustoffwege?.MueAusKatalog?.Invoke(stoff.Id, false);
+            BaustoffreiterDaten? stoff = id is int sid && sid != 0 && Baustoff != null
+                ? (sid < 0 ? Baustoff(-sid, true) : Baustoff(sid, _aufbau?.Katalog ?? false)) : null;
+            MueVorschlagDaten? v = stoff is null ? null : Baustoffwege?.MueAusKatalog?.Invoke(stoff.Id, stoff.Katalog);
             // A layer is skipped when it has no material, the catalogue offers no value, no save
             // path exists, or the save reports failure; the short-circuit means Speichern is only
             // called when every earlier check passed.
             if (stoff is null || v is null || Baustoffwege!.Speichern is null
-                || !Baustoffwege.Speichern(new BaustoffkennwerteDaten(stoff.Id, false, stoff.Lambda, stoff.Rho, stoff.Cp, v.MueMin, v.MueMax)).Ok)
+                || !Baustoffwege.Speichern(new BaustoffkennwerteDaten(stoff.Id, stoff.Katalog, stoff.Lambda, stoff.Rho, stoff.Cp, v.MueMin, v.MueMax)).Ok)
             {
                 ausgelassen.Add(nr.ToString(CultureInfo.CurrentCulture));
                 continue;
