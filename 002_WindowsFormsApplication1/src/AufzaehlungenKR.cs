@@ -445,6 +445,7 @@ namespace WindowsFormsApplication1
         Heizung,
         Brauchwasser,
         Solar,
+        Prozess,
     }
 
     /// <summary>Schwere einer Warnung der Pufferauslegung.</summary>

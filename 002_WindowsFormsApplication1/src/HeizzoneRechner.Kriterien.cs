@@ -73,7 +73,7 @@ namespace WindowsFormsApplication1
         public static readonly Textbaustein HERKUNFT_K12 = Textbaustein.T("PAUS_HERK_K12",
             "Aufheizleistung über die Aufheizdauer (Parameterdatei)");
 
-        /// <summary>Rechnet die Kriterien der Heizzone und bemisst sie.</summary>
+        /// <summary>Rechnet die Kriterien der Heizzone und bemisst sie; beim Prozesspuffer als Zone Prozess.</summary>
         internal static PufferZonenergebnis Rechnen(PufferRechengroessen g)
         {
             PufferAuslegungEingang e = g.E;
@@ -197,7 +197,7 @@ namespace WindowsFormsApplication1
                     ? Textbaustein.T("PAUS_WEG_K12_DAUER_VORGABE", "keine Aufheizdauer (Aufheiz.Dauer_h) — K12 entfällt")
                     : Textbaustein.T("PAUS_WEG_K12_KEINE", "keine Aufheizleistung — K12 entfällt"), HERKUNFT_K12);
 
-            return Bemessen(PufferZone.Heizung, krit, false);
+            return Bemessen(e.Klasse == PufferKlasse.Prozess ? PufferZone.Prozess : PufferZone.Heizung, krit, false);
         }
 
         /// <summary>

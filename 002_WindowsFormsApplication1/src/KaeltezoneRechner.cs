@@ -297,10 +297,22 @@ namespace WindowsFormsApplication1
         /// Defizit mit dem Volumen wächst (Lader zu klein für die
         /// Kältereihe — kein Volumen reicht).
         /// </summary>
-        public static double Kk3Defizit(double[] reihe, double leistungKw, bool[]? kuehltag, double ladeleistungKw, bool[]? ladefenster, out int dauerH, out bool waechst)
+        public static double Kk3Defizit(double[] reihe, double leistungKw, bool[]? kuehltag, double ladeleistungKw, bool[]? ladefenster, out int dauerH, out bool waechst) =>
+            Kk3Defizit(reihe, leistungKw, kuehltag, ladeleistungKw, ladefenster, out dauerH, out waechst, out _);
+
+        /// <summary>
+        /// Wie oben; mit Ladefenster ist der Speicher ein Tagesspeicher: er ist am Ende jedes
+        /// Fensters voll, das Defizit zählt je Tag vom Fensterende an (die Last außerhalb des
+        /// Fensters, die der Lader nicht trägt). <paramref name="tageNichtVoll"/> zählt die Tage,
+        /// an denen das Fenster den Speicher nicht wieder füllt (dort reicht die Leistung für die
+        /// Verschiebung nicht).
+        /// </summary>
+        public static double Kk3Defizit(double[] reihe, double leistungKw, bool[]? kuehltag, double ladeleistungKw, bool[]? ladefenster, out int dauerH, out bool waechst, out int tageNichtVoll)
         {
             dauerH = 0;
             waechst = false;
+            tageNichtVoll = 0;
+            bool fenster = ladefenster != null && ladefenster.Length == 24 && ladefenster.Any(x => x) && !ladefenster.All(x => x);
             int n = reihe != null ? reihe.Length : 0;
             if (n == 0) return 0;
             double bilanz = 0, maximum = 0, vorher = 0;
@@ -312,6 +324,15 @@ namespace WindowsFormsApplication1
             {
                 int h = i % n;
                 double q = reihe[h] > 0 && !double.IsInfinity(reihe[h]) ? reihe[h] : 0;
+                // The first hour after the window: the window has charged the store full; a rest
+                // it could not recharge is not carried into the next day (else the store would
+                // grow over weeks into a seasonal store), but the day is counted.
+                if (fenster && !ladefenster![h % 24] && ladefenster[(h + 23) % 24])
+                {
+                    if (i >= n && bilanz > 1e-9) tageNichtVoll++;
+                    bilanz = 0;
+                    beginn = i - 1;
+                }
                 bilanz = LindleyBilanz.Schritt(bilanz, q, 0, Ladung(leistungKw, q, h, kuehltag, ladeleistungKw, ladefenster));
                 if (bilanz <= 0)
                 {
@@ -713,7 +734,12 @@ namespace WindowsFormsApplication1
             else
             {
                 bool waechst;
-                defizit = Kk3Defizit(reihe, l.NennleistungKw, sp.Kuehltag, sp.LadeleistungKw, sp.Ladefenster, out kk3Dauer, out waechst);
+                defizit = Kk3Defizit(reihe, l.NennleistungKw, sp.Kuehltag, sp.LadeleistungKw, sp.Ladefenster, out kk3Dauer, out waechst, out int tageNichtVoll);
+                if (tageNichtVoll > 0)
+                    quelle.Add(Textbaustein.T(
+                        "PAUS_KAE_KK3_FENSTER_NICHT_VOLL",
+                        "KK3: An {0} Tagen lädt das Ladefenster den Speicher mit {1} kW nicht wieder voll; dort reicht die Leistung für die Verschiebung nicht.",
+                        tageNichtVoll, l.NennleistungKw));
                 if (waechst)
                 {
                     kk3Weg = Textbaustein.T("PAUS_WEG_KK3_WAECHST", "Der Lader deckt die Kältelast im Mittel nicht ({0} kW) — kein Volumen reicht, KK3 entfällt", l.NennleistungKw);

@@ -248,6 +248,54 @@ namespace WindowsFormsApplication1
                 + "WHERE s.\"ID_Puffer\" = ? AND a.\"ID_Type\" = 2", new DbParam("?", idPuffer))) ?? 0;
         }
 
+        /// <summary>
+        /// Die Lader des Puffers: die Wärmeerzeuger, die ihn als Wärmesenke führen (<c>Z_AnlageSenke</c>,
+        /// ohne Kälte- und Kopplungszeilen), mit ihrer Leistung wie im Lauf (<see cref="SimulationControl"/>):
+        /// Wärmepumpe Nennleistung, Kessel und BHKW thermische Leistung, je mal Anzahl. Die Leistung der Lader
+        /// ist ihre Summe; ohne Leistung bleibt sie leer.
+        /// </summary>
+        private static void Pufferlader(int idProjekt, int idPuffer, PufferAuslegungStartDaten daten)
+        {
+            if (!DataRepository.TabelleVorhanden("Z_AnlageSenke") || !DataRepository.SpalteVorhanden("Z_AnlageSenke", "ID_Puffer")) return;
+            string waerme = (DataRepository.SpalteVorhanden("Z_AnlageSenke", "Kaeltesenke") ? " AND COALESCE(s.\"Kaeltesenke\", 0) = 0" : "")
+                + (DataRepository.SpalteVorhanden("Z_AnlageSenke", "Kopplungsseite") ? " AND s.\"Kopplungsseite\" IS NULL" : "");
+            var geraete = new (int Typ, string Spalte, string Tabelle, string Leistung)[]
+            {
+                (KaeltemaschineWrgVorschlag.TYP_WAERMEPUMPE, "ID_WP", "Tab_WP", "Nennleistung"),
+                (KaeltemaschineWrgVorschlag.TYP_HEIZKESSEL, "ID_Kessel", "Tab_Heizkessel", "Ptherm"),
+                (KaeltemaschineWrgVorschlag.TYP_BHKW, "ID_BHKW", "Tab_BHKW", "Ptherm"),
+            };
+            var namen = new List<string>();
+            double summe = 0;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT DISTINCT a.* FROM \"Z_AnlageSenke\" s JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = s.\"ID_Anlage\" "
+                         + "WHERE s.\"ID_Puffer\" = ? AND a.\"ID_Projekt\" = ? AND a.\"ID_Type\" <> ?" + waerme + " ORDER BY a.\"ID\"",
+                         new DbParam("?", idPuffer), new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Pufferspeicher)).Rows)
+            {
+                int typ = Ganz(r["ID_Type"]);
+                string art = KASKADENART.TryGetValue(typ, out string? a) ? a : "";
+                string name = Text(r["Bezeichner"]);
+                namen.Add(name.Length > 0 ? name : art);
+                if (typ == KaeltemaschineWrgVorschlag.TYP_WAERMEPUMPE) daten.IstWaermepumpe = true;
+                foreach (var g in geraete.Where(g => g.Typ == typ && r.Table.Columns.Contains(g.Spalte) && DataRepository.SpalteVorhanden(g.Tabelle, g.Leistung)))
+                    if (Zahl(DataRepository.ExecuteScalar("SELECT \"" + g.Leistung + "\" FROM \"" + g.Tabelle + "\" WHERE \"ID\" = ?", new DbParam("?", Ganz(r[g.Spalte])))) is double kw && kw > 0)
+                        summe += kw * Math.Max(1, Ganz(r["Anzahl"]));
+            }
+            daten.Lader = namen;
+            daten.LaderLeistungKw = summe > 0 ? summe : null;
+        }
+
+        /// <summary>
+        /// Die Aufheizfrage (K12) nach der Aufheizvorgabe des Projekts (Aufheizoptimierung der
+        /// Simulationskonfiguration): eingeschaltet, wenn die Vorgabe an ist; die Aufheizleistung ist die
+        /// Summe der bemessenen Aufheizleistungen der Gebäude (<see cref="AufheizBemessen"/>), ohne Gebäude leer.
+        /// </summary>
+        private static void Aufheizangaben(int idProjekt, PufferAuslegungStartDaten daten)
+        {
+            daten.AufheizVorlageAn = LaufparameterLesen(idProjekt, new EPOS.UI.Seiten.Simulation.ParameterDaten()).Aufheizung?.An == true;
+            double leistung = AufheizBemessen(idProjekt).Where(b => !b.NichtOptimiert).Sum(b => b.LeistungKw);
+            daten.AufheizleistungKw = leistung > 0 ? leistung : null;
+        }
+
         /// <summary>Der Name des Projekts aus <c>Tab_Projekt</c>; leer, wenn es fehlt.</summary>
         private static string Projektbenennung(int idProjekt) =>
             Text(DataRepository.ExecuteScalar("SELECT \"Projektname\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idProjekt)));
@@ -304,6 +352,8 @@ namespace WindowsFormsApplication1
             daten.Eingabe.KlasseProzess = m.Nutzung_Prozess;
             daten.SolarKollektorflaecheM2 = Pufferkollektorflaeche(id);
             daten.Solarladung = daten.SolarKollektorflaecheM2 > 0;
+            Pufferlader(idProjekt, id, daten);
+            Aufheizangaben(idProjekt, daten);
             if (PufferSpCtrl.KlassenSetAusZeile(r)?.Kaelte == true)
             {
                 daten.Kaelte = Pufferkaelte(idProjekt, r, daten.SchwelleEin);

@@ -110,7 +110,8 @@ namespace SpeicherEngine
             bool gueltig = achsen.All(a => a.AnzahlVon >= 0 && a.AnzahlBis >= a.AnzahlVon)
                 && dimensionen.All(d => d.Art == Art.Anzahl || (d.Von > 0 && d.Bis >= d.Von && d.Schritt >= 0));
             var befund = FlottenSuchbefund.Ok;
-            if (FlottenGeraetewahl.Katalog != null && achsen.Any(a => FlottenGeraetewahl.Katalog(a.Quelle) is not { Count: > 0 }))
+            // Geräte aus der Gerätequelle wählt nur die Größensuche; die übrigen Verfahren rechnen mit der Vorlage.
+            if (methode == FlottenSuchmethode.Groesse && FlottenGeraetewahl.Katalog != null && achsen.Any(a => FlottenGeraetewahl.Katalog(a.Quelle) is not { Count: > 0 }))
                 befund = FlottenSuchbefund.KeineGeraeteVorhanden;
             if (!gueltig)
                 return new FlottenKandidatenzahl { Gueltig = false, Grenze = grenze, Befund = befund };

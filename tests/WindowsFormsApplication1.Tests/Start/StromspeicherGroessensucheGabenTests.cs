@@ -89,4 +89,31 @@ public class StromspeicherGroessensucheGabenTests
         // Gespeicherte Ziele behalten ihre Zahl.
         Assert.Equal((6, 8, 11), ((int)FlottenBetriebsziel.Verbrauchsoptimiert, (int)FlottenBetriebsziel.NetzOptimal, (int)FlottenBetriebsziel.PeakMinimalEnergiegleich));
     }
+
+    [Fact]
+    public void Stueckzahlsuche_bleibt_nach_der_Groessensuche_ohne_Geraete_frei()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd')");
+        var dienste = (StromspeicherAuslegungDienste)new ProjektDatenquelle().StromspeicherAuslegungGaben(5)!["Dienste"]!;
+        var flotte = new FlottenStudieKonfiguration();
+        flotte.Auslegung.Achsen.Add(new FlottenAuslegungsAchse
+        {
+            Aktiv = true, AnzahlVon = 1, AnzahlBis = 3, Quelle = FlottenKandidatenquelle.Projekt,
+            Vorlage = new FlottenEinheit { Id = "A", Name = "Akku", KapazitaetKWh = 150, LadeleistungKw = 75, EntladeleistungKw = 75 },
+        });
+        try
+        {
+            // Die Größensuche lädt den Gerätebestand des Projekts: keine Speicheranlage, kein Katalogsatz.
+            flotte.Auslegung.Suchmethode = FlottenSuchmethode.Groesse;
+            dienste.GeraetebestandAuffrischen!(flotte.Auslegung);
+            Assert.Equal(FlottenSuchbefund.KeineGeraeteVorhanden, FlottenOptimierer.Kandidatenzahl(flotte).Befund);
+            // Die Stückzahlsuche danach rechnet mit der Vorlage: drei Kandidaten, keine Sperre.
+            flotte.Auslegung.Suchmethode = FlottenSuchmethode.Stueckzahl;
+            var zahl = FlottenOptimierer.Kandidatenzahl(flotte);
+            Assert.Equal((FlottenSuchbefund.Ok, 3L), (zahl.Befund, zahl.Grob));
+        }
+        finally { FlottenGeraetewahl.Katalog = null; }
+    }
 }

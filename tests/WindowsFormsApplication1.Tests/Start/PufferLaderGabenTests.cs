@@ -1,0 +1,53 @@
+using System.Linq;
+using EPOS.UI.Seiten.Pufferspeicher;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Lader eines Puffers aus den Gaben der Projektquelle: die Erzeuger, die ihn in
+/// <c>Z_AnlageSenke</c> als Senke führen, mit ihrer Leistung; K9e rechnet damit über die Heizreihe.
+/// Ein Prozesspuffer nennt seine Zone Prozess.
+/// </summary>
+[Collection("Datenbank")]
+public class PufferLaderGabenTests
+{
+    [Fact]
+    public void Lader_aus_den_Senken_tragen_K9e_und_der_Prozesspuffer_seine_Zone()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
+        Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (5, 'Kita', 1)");
+        Sql("INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") VALUES (1, -5)");
+        Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Schwelle_Ein\", \"Schwelle_Aus\", "
+            + "\"Nutzung_Heizung\", \"Nutzung_Prozess\") VALUES (2, 5, 'Heizpuffer', 1000, 55, 45, 10, 90, 1, 0), (3, 5, 'Prozesspuffer', 800, 70, 50, 10, 90, 0, 1)");
+        // Wärmepumpe 40 kW an den Heizpuffer; Heizlast 50 kW am ersten Tag, 45 kW am zweiten.
+        Sql("INSERT INTO \"Tab_WP\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Nennleistung\") VALUES (7, 5, 'LW 40', 40)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Anzahl\", \"ID_WP\", \"Bezeichner\") VALUES (20, 5, 1, 1, 7, 'WP LW 40')");
+        Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (20, 'PufferHeizung', 2, 1)");
+        Sql("INSERT INTO \"Z_ProjektWaermebedarf\" (\"ID_Projekt\", \"ID_Z\", \"Faktor\") VALUES (5, 40, 1)");
+        Sql("WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 48) INSERT INTO \"Tab_WaermebedarfDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") "
+            + "SELECT 40, i, CASE WHEN i <= 24 THEN 50 ELSE 45 END FROM n");
+        var u = (PufferUebersichtDienste)new ProjektDatenquelle().PufferAuslegungGaben(5)!["UebersichtDienste"]!;
+        var ablauf = u.Oeffnen(2);
+        Assert.Equal(("WP LW 40", (double?)40, true), (string.Join(", ", ablauf.Daten.Lader), ablauf.Daten.LaderLeistungKw, ablauf.Daten.IstWaermepumpe));
+
+        // K9e: größte Tageswärme über 40 kW: 24 h · 10 kW = 240 kWh; 1,16 Wh/(l·K) · 10 K · 0,8 je Liter.
+        // K1 und K2 nehmen ohne Mindestleistung die 40 kW der Lader.
+        var ein = ablauf.Daten.Eingabe;
+        ein.Anzeigestufe = "EXPERTE";
+        ein.MindestlaufzeitMin = 15;
+        var zone = ablauf.Dienste.Rechnen!(ein).Zonen.Single();
+        double l = 1000 / (1.16 * 10 * 0.8);
+        Assert.Equal(240 * l, zone.Kriterien.Single(k => k.Kennung == "K9e").VolumenL!.Value, 6);
+        Assert.Equal(40 * 15 / 60.0 * l, zone.Kriterien.Single(k => k.Kennung == "K1").VolumenL!.Value, 6);
+
+        // Der Prozesspuffer hat keinen Lader und rechnet als Zone Prozess.
+        var prozess = u.Oeffnen(3);
+        Assert.Empty(prozess.Daten.Lader);
+        prozess.Daten.Eingabe.Vorlage = "PROZESS";
+        prozess.Daten.Eingabe.ProzessErzeugerleistungKw = 30;
+        Assert.Equal("Prozess", prozess.Dienste.Rechnen!(prozess.Daten.Eingabe).Zonen.Single().Zone);
+    }
+}
