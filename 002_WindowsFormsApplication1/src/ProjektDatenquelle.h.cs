@@ -250,13 +250,14 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Lader des Puffers: die Wärmeerzeuger, die ihn als Wärmesenke führen (<c>Z_AnlageSenke</c>,
-        /// ohne Kälte- und Kopplungszeilen), mit ihrer Leistung wie im Lauf (<see cref="SimulationControl"/>):
+        /// ohne Kälte- und Kopplungszeilen), je mit ihrer Leistung wie im Lauf (<see cref="SimulationControl"/>):
         /// Wärmepumpe Nennleistung, Kessel und BHKW thermische Leistung, je mal Anzahl. Die Leistung der Lader
         /// ist ihre Summe; ohne Leistung bleibt sie leer.
         /// </summary>
-        private static void Pufferlader(int idProjekt, int idPuffer, PufferAuslegungStartDaten daten)
+        private static (List<string> Namen, double? LeistungKw, bool Waermepumpe) Pufferlader(int idProjekt, int idPuffer)
         {
-            if (!DataRepository.TabelleVorhanden("Z_AnlageSenke") || !DataRepository.SpalteVorhanden("Z_AnlageSenke", "ID_Puffer")) return;
+            var namen = new List<string>();
+            if (!DataRepository.TabelleVorhanden("Z_AnlageSenke") || !DataRepository.SpalteVorhanden("Z_AnlageSenke", "ID_Puffer")) return (namen, null, false);
             string waerme = (DataRepository.SpalteVorhanden("Z_AnlageSenke", "Kaeltesenke") ? " AND COALESCE(s.\"Kaeltesenke\", 0) = 0" : "")
                 + (DataRepository.SpalteVorhanden("Z_AnlageSenke", "Kopplungsseite") ? " AND s.\"Kopplungsseite\" IS NULL" : "");
             var geraete = new (int Typ, string Spalte, string Tabelle, string Leistung)[]
@@ -265,8 +266,8 @@ namespace WindowsFormsApplication1
                 (KaeltemaschineWrgVorschlag.TYP_HEIZKESSEL, "ID_Kessel", "Tab_Heizkessel", "Ptherm"),
                 (KaeltemaschineWrgVorschlag.TYP_BHKW, "ID_BHKW", "Tab_BHKW", "Ptherm"),
             };
-            var namen = new List<string>();
             double summe = 0;
+            bool waermepumpe = false;
             foreach (DataRow r in DataRepository.GetDataTable("SELECT DISTINCT a.* FROM \"Z_AnlageSenke\" s JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = s.\"ID_Anlage\" "
                          + "WHERE s.\"ID_Puffer\" = ? AND a.\"ID_Projekt\" = ? AND a.\"ID_Type\" <> ?" + waerme + " ORDER BY a.\"ID\"",
                          new DbParam("?", idPuffer), new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Pufferspeicher)).Rows)
@@ -274,14 +275,16 @@ namespace WindowsFormsApplication1
                 int typ = Ganz(r["ID_Type"]);
                 string art = KASKADENART.TryGetValue(typ, out string? a) ? a : "";
                 string name = Text(r["Bezeichner"]);
-                namen.Add(name.Length > 0 ? name : art);
-                if (typ == KaeltemaschineWrgVorschlag.TYP_WAERMEPUMPE) daten.IstWaermepumpe = true;
+                if (name.Length == 0) name = art;
+                if (typ == KaeltemaschineWrgVorschlag.TYP_WAERMEPUMPE) waermepumpe = true;
+                double leistung = 0;
                 foreach (var g in geraete.Where(g => g.Typ == typ && r.Table.Columns.Contains(g.Spalte) && DataRepository.SpalteVorhanden(g.Tabelle, g.Leistung)))
                     if (Zahl(DataRepository.ExecuteScalar("SELECT \"" + g.Leistung + "\" FROM \"" + g.Tabelle + "\" WHERE \"ID\" = ?", new DbParam("?", Ganz(r[g.Spalte])))) is double kw && kw > 0)
-                        summe += kw * Math.Max(1, Ganz(r["Anzahl"]));
+                        leistung += kw * Math.Max(1, Ganz(r["Anzahl"]));
+                summe += leistung;
+                namen.Add(leistung > 0 ? string.Format(CultureInfo.CurrentCulture, "{0} ({1:0.#} kW)", name, leistung) : name);
             }
-            daten.Lader = namen;
-            daten.LaderLeistungKw = summe > 0 ? summe : null;
+            return (namen, summe > 0 ? summe : null, waermepumpe);
         }
 
         /// <summary>
@@ -300,7 +303,7 @@ namespace WindowsFormsApplication1
         private static string Projektbenennung(int idProjekt) =>
             Text(DataRepository.ExecuteScalar("SELECT \"Projektname\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idProjekt)));
 
-        /// <summary>Die Pufferspeicher des Projekts nach Bezeichner; ein Kältespeicher ist markiert.</summary>
+        /// <summary>Die Pufferspeicher des Projekts nach Bezeichner mit ihren Ladern; ein Kältespeicher ist markiert.</summary>
         private static PufferUebersichtDaten Pufferuebersicht(int idProjekt)
         {
             var zeilen = new List<PufferUebersichtZeile>();
@@ -313,6 +316,7 @@ namespace WindowsFormsApplication1
                         Name = Text(r["Bezeichner"]),
                         VolumenL = Zahl(r["Gesamtvolumen"]),
                         Kaelte = PufferSpCtrl.KlassenSetAusZeile(r)?.Kaelte == true,
+                        Lader = Pufferlader(idProjekt, Ganz(r["ID"])).Namen,
                     });
             return new PufferUebersichtDaten { IdProjekt = idProjekt, Projektname = Projektbenennung(idProjekt), Zeilen = zeilen };
         }
@@ -352,7 +356,7 @@ namespace WindowsFormsApplication1
             daten.Eingabe.KlasseProzess = m.Nutzung_Prozess;
             daten.SolarKollektorflaecheM2 = Pufferkollektorflaeche(id);
             daten.Solarladung = daten.SolarKollektorflaecheM2 > 0;
-            Pufferlader(idProjekt, id, daten);
+            (daten.Lader, daten.LaderLeistungKw, daten.IstWaermepumpe) = Pufferlader(idProjekt, id);
             Aufheizangaben(idProjekt, daten);
             if (PufferSpCtrl.KlassenSetAusZeile(r)?.Kaelte == true)
             {

@@ -31,7 +31,7 @@ public class PufferLaderGabenTests
             + "SELECT 40, i, CASE WHEN i <= 24 THEN 50 ELSE 45 END FROM n");
         var u = (PufferUebersichtDienste)new ProjektDatenquelle().PufferAuslegungGaben(5)!["UebersichtDienste"]!;
         var ablauf = u.Oeffnen(2);
-        Assert.Equal(("WP LW 40", (double?)40, true), (string.Join(", ", ablauf.Daten.Lader), ablauf.Daten.LaderLeistungKw, ablauf.Daten.IstWaermepumpe));
+        Assert.Equal(("WP LW 40 (40 kW)", (double?)40, true), (string.Join(", ", ablauf.Daten.Lader), ablauf.Daten.LaderLeistungKw, ablauf.Daten.IstWaermepumpe));
 
         // K9e: größte Tageswärme über 40 kW: 24 h · 10 kW = 240 kWh; 1,16 Wh/(l·K) · 10 K · 0,8 je Liter.
         // K1 und K2 nehmen ohne Mindestleistung die 40 kW der Lader.
