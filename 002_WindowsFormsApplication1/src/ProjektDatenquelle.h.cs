@@ -248,11 +248,62 @@ namespace WindowsFormsApplication1
                 + "WHERE s.\"ID_Puffer\" = ? AND a.\"ID_Type\" = 2", new DbParam("?", idPuffer))) ?? 0;
         }
 
+        /// <summary>
+        /// Die Lader des Puffers: die Wärmeerzeuger, die ihn als Wärmesenke führen (<c>Z_AnlageSenke</c>,
+        /// ohne Kälte- und Kopplungszeilen), je mit ihrer Leistung wie im Lauf (<see cref="SimulationControl"/>):
+        /// Wärmepumpe Nennleistung, Kessel und BHKW thermische Leistung, je mal Anzahl. Die Leistung der Lader
+        /// ist ihre Summe; ohne Leistung bleibt sie leer.
+        /// </summary>
+        private static (List<string> Namen, double? LeistungKw, bool Waermepumpe) Pufferlader(int idProjekt, int idPuffer)
+        {
+            var namen = new List<string>();
+            if (!DataRepository.TabelleVorhanden("Z_AnlageSenke") || !DataRepository.SpalteVorhanden("Z_AnlageSenke", "ID_Puffer")) return (namen, null, false);
+            string waerme = (DataRepository.SpalteVorhanden("Z_AnlageSenke", "Kaeltesenke") ? " AND COALESCE(s.\"Kaeltesenke\", 0) = 0" : "")
+                + (DataRepository.SpalteVorhanden("Z_AnlageSenke", "Kopplungsseite") ? " AND s.\"Kopplungsseite\" IS NULL" : "");
+            var geraete = new (int Typ, string Spalte, string Tabelle, string Leistung)[]
+            {
+                (KaeltemaschineWrgVorschlag.TYP_WAERMEPUMPE, "ID_WP", "Tab_WP", "Nennleistung"),
+                (KaeltemaschineWrgVorschlag.TYP_HEIZKESSEL, "ID_Kessel", "Tab_Heizkessel", "Ptherm"),
+                (KaeltemaschineWrgVorschlag.TYP_BHKW, "ID_BHKW", "Tab_BHKW", "Ptherm"),
+            };
+            double summe = 0;
+            bool waermepumpe = false;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT DISTINCT a.* FROM \"Z_AnlageSenke\" s JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = s.\"ID_Anlage\" "
+                         + "WHERE s.\"ID_Puffer\" = ? AND a.\"ID_Projekt\" = ? AND a.\"ID_Type\" <> ?" + waerme + " ORDER BY a.\"ID\"",
+                         new DbParam("?", idPuffer), new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Pufferspeicher)).Rows)
+            {
+                int typ = Ganz(r["ID_Type"]);
+                string art = KASKADENART.TryGetValue(typ, out string? a) ? a : "";
+                string name = Text(r["Bezeichner"]);
+                if (name.Length == 0) name = art;
+                if (typ == KaeltemaschineWrgVorschlag.TYP_WAERMEPUMPE) waermepumpe = true;
+                double leistung = 0;
+                foreach (var g in geraete.Where(g => g.Typ == typ && r.Table.Columns.Contains(g.Spalte) && DataRepository.SpalteVorhanden(g.Tabelle, g.Leistung)))
+                    if (Zahl(DataRepository.ExecuteScalar("SELECT \"" + g.Leistung + "\" FROM \"" + g.Tabelle + "\" WHERE \"ID\" = ?", new DbParam("?", Ganz(r[g.Spalte])))) is double kw && kw > 0)
+                        leistung += kw * Math.Max(1, Ganz(r["Anzahl"]));
+                summe += leistung;
+                namen.Add(leistung > 0 ? string.Format(CultureInfo.CurrentCulture, "{0} ({1:0.#} kW)", name, leistung) : name);
+            }
+            return (namen, summe > 0 ? summe : null, waermepumpe);
+        }
+
+        /// <summary>
+        /// Die Aufheizfrage (K12) nach der Aufheizvorgabe des Projekts (Aufheizoptimierung der
+        /// Simulationskonfiguration): eingeschaltet, wenn die Vorgabe an ist; die Aufheizleistung ist die
+        /// Summe der bemessenen Aufheizleistungen der Gebäude (<see cref="AufheizBemessen"/>), ohne Gebäude leer.
+        /// </summary>
+        private static void Aufheizangaben(int idProjekt, PufferAuslegungStartDaten daten)
+        {
+            daten.AufheizVorlageAn = LaufparameterLesen(idProjekt, new EPOS.UI.Seiten.Simulation.ParameterDaten()).Aufheizung?.An == true;
+            double leistung = AufheizBemessen(idProjekt).Where(b => !b.NichtOptimiert).Sum(b => b.LeistungKw);
+            daten.AufheizleistungKw = leistung > 0 ? leistung : null;
+        }
+
         /// <summary>Der Name des Projekts aus <c>Tab_Projekt</c>; leer, wenn es fehlt.</summary>
         private static string Projektbenennung(int idProjekt) =>
             Text(DataRepository.ExecuteScalar("SELECT \"Projektname\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idProjekt)));
 
-        /// <summary>Die Pufferspeicher des Projekts nach Bezeichner; ein Kältespeicher ist markiert.</summary>
+        /// <summary>Die Pufferspeicher des Projekts nach Bezeichner mit ihren Ladern; ein Kältespeicher ist markiert.</summary>
         private static PufferUebersichtDaten Pufferuebersicht(int idProjekt)
         {
             var zeilen = new List<PufferUebersichtZeile>();
@@ -265,6 +316,7 @@ namespace WindowsFormsApplication1
                         Name = Text(r["Bezeichner"]),
                         VolumenL = Zahl(r["Gesamtvolumen"]),
                         Kaelte = PufferSpCtrl.KlassenSetAusZeile(r)?.Kaelte == true,
+                        Lader = Pufferlader(idProjekt, Ganz(r["ID"])).Namen,
                     });
             return new PufferUebersichtDaten { IdProjekt = idProjekt, Projektname = Projektbenennung(idProjekt), Zeilen = zeilen };
         }
@@ -304,6 +356,8 @@ namespace WindowsFormsApplication1
             daten.Eingabe.KlasseProzess = m.Nutzung_Prozess;
             daten.SolarKollektorflaecheM2 = Pufferkollektorflaeche(id);
             daten.Solarladung = daten.SolarKollektorflaecheM2 > 0;
+            (daten.Lader, daten.LaderLeistungKw, daten.IstWaermepumpe) = Pufferlader(idProjekt, id);
+            Aufheizangaben(idProjekt, daten);
             if (PufferSpCtrl.KlassenSetAusZeile(r)?.Kaelte == true)
             {
                 daten.Kaelte = Pufferkaelte(idProjekt, r, daten.SchwelleEin);
