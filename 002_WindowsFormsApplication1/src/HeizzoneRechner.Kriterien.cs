@@ -22,7 +22,7 @@ namespace WindowsFormsApplication1
     /// <item>K9 Deckungsziel: der Teil des Auslegungstages (Heizlast · 24 h), den der Erzeuger
     /// nach dem Deckungsziel nicht deckt; K9e (nur Anzeige) die größte Tageswärme der Heizreihe
     /// über der Leistung der Lader.</item>
-    /// <item>K12 Aufheizen: Aufheizleistung · Aufheizdauer (<c>Aufheiz.Dauer_h</c>).</item>
+    /// <item>K12 Aufheizen: Aufheizleistung · Aufheizdauer (<c>Aufheiz.Dauer_h</c>, ohne sie die bemessene Rampe).</item>
     /// </list>
     /// </summary>
     public static partial class HeizzoneRechner
@@ -71,7 +71,7 @@ namespace WindowsFormsApplication1
         public static readonly Textbaustein HERKUNFT_K9E = Textbaustein.T("PAUS_HERK_K9E",
             "Heizreihe des Projekts: größte Tageswärme über der Leistung der Lader");
         public static readonly Textbaustein HERKUNFT_K12 = Textbaustein.T("PAUS_HERK_K12",
-            "Aufheizleistung über die Aufheizdauer (Parameterdatei)");
+            "Aufheizleistung über die Aufheizdauer (Parameterdatei oder Aufheizbemessung)");
 
         /// <summary>Rechnet die Kriterien der Heizzone und bemisst sie; beim Prozesspuffer als Zone Prozess.</summary>
         internal static PufferZonenergebnis Rechnen(PufferRechengroessen g)
@@ -188,7 +188,7 @@ namespace WindowsFormsApplication1
                     "keine Heizreihe oder keine Leistung der Lader"), HERKUNFT_K9E, aktiv: false);
 
             // K12 Aufheizen.
-            double dauer = g.P.WertOder("Aufheiz.Dauer_h", double.NaN);
+            double dauer = g.P.WertOder("Aufheiz.Dauer_h", e.AufheizdauerH ?? double.NaN);
             if (e.AufheizleistungKw is > 0 && dauer > 0)
                 Kriterium("K12", "Aufheizen", e.AufheizleistungKw.Value * dauer, Textbaustein.T("PAUS_WEG_K12",
                     "Aufheizleistung {0} kW · {1} h: {2}", e.AufheizleistungKw.Value, dauer, Nenner(e.AufheizleistungKw.Value * dauer)), HERKUNFT_K12);

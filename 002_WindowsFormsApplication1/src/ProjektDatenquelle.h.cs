@@ -232,6 +232,7 @@ namespace WindowsFormsApplication1
             MindestlaufzeitMin = ein.MindestlaufzeitMin,
             MindestleistungKw = ein.MindestleistungKw,
             AufheizleistungKw = start.AufheizleistungKw,
+            AufheizdauerH = start.AufheizdauerH,
         };
 
         /// <summary>
@@ -290,13 +291,16 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Aufheizfrage (K12) nach der Aufheizvorgabe des Projekts (Aufheizoptimierung der
         /// Simulationskonfiguration): eingeschaltet, wenn die Vorgabe an ist; die Aufheizleistung ist die
-        /// Summe der bemessenen Aufheizleistungen der Gebäude (<see cref="AufheizBemessen"/>), ohne Gebäude leer.
+        /// Summe der bemessenen Aufheizleistungen der Gebäude (<see cref="AufheizBemessen"/>), die Aufheizdauer
+        /// ihre längste Rampe n′; ohne Gebäude leer.
         /// </summary>
         private static void Aufheizangaben(int idProjekt, PufferAuslegungStartDaten daten)
         {
             daten.AufheizVorlageAn = LaufparameterLesen(idProjekt, new EPOS.UI.Seiten.Simulation.ParameterDaten()).Aufheizung?.An == true;
-            double leistung = AufheizBemessen(idProjekt).Where(b => !b.NichtOptimiert).Sum(b => b.LeistungKw);
+            var bemessen = AufheizBemessen(idProjekt).Where(b => !b.NichtOptimiert).ToList();
+            double leistung = bemessen.Sum(b => b.LeistungKw);
             daten.AufheizleistungKw = leistung > 0 ? leistung : null;
+            daten.AufheizdauerH = bemessen.Count > 0 ? bemessen.Max(b => b.NStrich) : null;
         }
 
         /// <summary>Der Name des Projekts aus <c>Tab_Projekt</c>; leer, wenn es fehlt.</summary>

@@ -122,6 +122,9 @@ namespace WindowsFormsApplication1
         /// <summary>Die Aufheizleistung [kW]; <c>null</c> ohne Angabe.</summary>
         public double? AufheizleistungKw { get; set; }
 
+        /// <summary>Die Aufheizdauer [h] der Bemessung; <c>null</c> ohne Angabe.</summary>
+        public double? AufheizdauerH { get; set; }
+
         /// <summary>Die stündliche Heizreihe des Projekts [kW]; <c>null</c>, wo sie nicht gelesen ist.</summary>
         public double[]? Heizreihe { get; set; }
     }

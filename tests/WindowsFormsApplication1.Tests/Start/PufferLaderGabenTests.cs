@@ -50,4 +50,28 @@ public class PufferLaderGabenTests
         prozess.Daten.Eingabe.ProzessErzeugerleistungKw = 30;
         Assert.Equal("Prozess", prozess.Dienste.Rechnen!(prozess.Daten.Eingabe).Zonen.Single().Zone);
     }
+
+    [Fact]
+    public void K12_rechnet_Aufheizleistung_mal_bemessener_Rampe_der_Gebaeude()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
+        Sql("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (3, 'Froststadt')");
+        Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Haus', 3)");
+        Sql("INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "
+            + "WITH RECURSIVE h(n) AS (SELECT 0 UNION ALL SELECT n + 1 FROM h WHERE n < 8759) SELECT 3, 0 FROM h");
+        Sql("INSERT INTO \"Tab_Einstellungen\" (\"ID_Projekt\", \"Aufheizung\", \"Aufheiz_Bemessung\", \"Aufheiz_Abzug_K\", "
+            + "\"Aufheiz_Reserve\", \"Aufheiz_Aufschlag_H\", \"Aufheiz_Aufschlag_Prozent\") VALUES (7, 1, 'STUNDE_ABZUG', 3, 0.5, 2, 50)");
+        Sql("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\", \"Nutzflaeche\", \"Raumhoehe\", \"Flaeche_Außenwand\", "
+            + "\"k_Wert_Außenwand\", \"Luftwechsel_Infiltration\", \"Luftwechsel_Nutzer\", \"Raumsolltemperatur_Tag\", \"Raumsolltemperatur_Nachtabsenkung\", "
+            + "\"Nachtabsenkung_Beginn\", \"Nachtabsenkung_Ende\") VALUES (8, 7, 'Halle', 1000, 3, 100, 0.5, 0, 0, 20, 15, 22, 6)");
+        Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Schwelle_Ein\", \"Schwelle_Aus\", "
+            + "\"Nutzung_Heizung\") VALUES (2, 7, 'Heizpuffer', 1000, 55, 45, 10, 90, 1)");
+        var ablauf = ((PufferUebersichtDienste)new ProjektDatenquelle().PufferAuslegungGaben(7)!["UebersichtDienste"]!).Oeffnen(2);
+
+        // Wie in der Aufheiz-Herleitung: P_auf = 1,725 kW, n′ = 14 h; 24,15 kWh über 1,16 · 10 · 0,8 Wh je Liter.
+        var k12 = ablauf.Dienste.Rechnen!(ablauf.Daten.Eingabe).Zonen.Single().Kriterien.Single(k => k.Kennung == "K12");
+        Assert.Equal(1.725 * 14 * 1000 / (1.16 * 10 * 0.8), k12.VolumenL!.Value, 6);
+    }
 }

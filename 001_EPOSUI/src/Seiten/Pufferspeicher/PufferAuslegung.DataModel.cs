@@ -180,6 +180,7 @@ public sealed class PufferAuslegungStartDaten
     public bool IstWaermepumpe { get; set; }
     public bool AufheizVorlageAn { get; set; }
     public double? AufheizleistungKw { get; set; }
+    public double? AufheizdauerH { get; set; }
     public double VorlaufC { get; set; }
     public double RuecklaufC { get; set; }
     public double SchwelleEin { get; set; }
