@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Strom;
 using EPOS.UI.Dialoge.Waermepumpe;
 using EPOS.UI.Seiten.Assistent;
@@ -87,10 +88,8 @@ namespace WindowsFormsApplication1
             int idWp = Ganz(DataRepository.ExecuteScalar("SELECT \"ID_WP\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                 new DbParam("?", idAnlage), new DbParam("?", idProjekt)));
             if (!new WizardCtrl().Del_Projekt_ID_Waermeerzeuger(idProjekt, idAnlage)) return false;
-            if (idWp > 0 && Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_WP\" = ?",
-                    new DbParam("?", idProjekt), new DbParam("?", idWp))) == 0)
-                new WPCtrl().DeleteFromProjekt(Text(DataRepository.ExecuteScalar("SELECT \"Bezeichner\" FROM \"Tab_WP\" WHERE \"ID\" = ?",
-                    new DbParam("?", idWp))), idProjekt);
+            // Nach der Id, nicht nach dem Bezeichner: eine zweite Anlage desselben Geräts behält ihre Kopie.
+            if (idWp > 0) WaermepumpenkopieOhneAnlageLoeschen(idProjekt, idWp);
             return true;
         }
 
@@ -125,7 +124,8 @@ namespace WindowsFormsApplication1
                 {
                     int idStamm = Ganz(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1",
                         new DbParam("?", name ?? "")));
-                    int idWp = new WPCtrl().CopyFromStamm(idStamm, idProjekt);
+                    // Jede Anlage bekommt ihre eigene Kopie, auch dasselbe Gerät ein zweites Mal.
+                    int idWp = new WPCtrl().CopyFromStamm(idStamm, idProjekt, true);
                     if (idWp <= 0) throw new InvalidOperationException(MyResource.Resource.KMA_MSG_WP_FEHLER);
                     return Waermepumpenzeilen(idProjekt, idWp).FirstOrDefault();
                 }),
@@ -438,11 +438,20 @@ namespace WindowsFormsApplication1
             },
         };
 
-        /// <summary>Nimmt die Erzeuger des Projekts, die der Lauf noch nicht kennt (nach Nummer), in den Lauf.</summary>
+        /// <summary>
+        /// Nimmt die Erzeuger des Projekts, die der Lauf noch nicht kennt (nach Nummer), in den Lauf;
+        /// einer, den eine Erzeugerseite aus dem Projekt nahm, verlässt ihn mit seiner Wahl.
+        /// </summary>
         private static void ErzeugerNachlesen(AssistentCtrl lauf, int idProjekt)
         {
-            foreach (WErzeugerModel m in Erzeugerliste(idProjekt))
+            List<WErzeugerModel> projekt = Erzeugerliste(idProjekt);
+            foreach (WErzeugerModel m in projekt)
                 if (!lauf.Erzeuger.Any(e => e.ID == m.ID)) lauf.Erzeuger.Add(m);
+            foreach (WErzeugerModel weg in lauf.Erzeuger.Where(e => e.ID > 0 && !projekt.Any(m => m.ID == e.ID)).ToList())
+            {
+                lauf.Pufferwahl.RemoveAll(w => ReferenceEquals(w.Erzeuger, weg) || ReferenceEquals(w.Puffer, weg));
+                lauf.Erzeuger.Remove(weg);
+            }
         }
 
         /// <summary>Der Puffer des Laufs zur Projektkopie; einer, den das Projekt seit dem Lesen bekam, kommt dazu. <c>null</c> ohne ihn.</summary>
@@ -523,22 +532,80 @@ namespace WindowsFormsApplication1
                 }
                 if (nr == ASSISTENT_WAERMEBEDARF && idProjekt > 0) return WaermebedarfSeiteGaben(idProjekt)!;
                 if (!SeiteAktiv(nr, idProjekt)) return null!;
-                if (nr == ASSISTENT_WAERMEPUMPE) return WaermepumpenKonfigGaben(WaermepumpenSeiteGaben(idProjekt, _waermepumpen), idProjekt, ref _waermepumpen);
-                if (nr == ASSISTENT_HEIZKESSEL) return HeizkesselSeiteGaben(idProjekt)!;
+                if (nr == ASSISTENT_WAERMEPUMPE) return MitZeilenmodell(WaermepumpenKonfigGaben(WaermepumpenSeiteGaben(idProjekt, _waermepumpen), idProjekt, ref _waermepumpen), idProjekt);
+                if (nr == ASSISTENT_HEIZKESSEL) return MitZeilenmodell(HeizkesselSeiteGaben(idProjekt), idProjekt);
                 if (nr == ASSISTENT_PHOTOVOLTAIK) return PhotovoltaikSeiteGaben(idProjekt)!;
                 if (nr == ASSISTENT_STROMSPEICHER) return StromspeicherSeiteGaben(idProjekt)!;
-                if (nr == ASSISTENT_SOLARTHERMIE) return SolarkollektorenSeiteGaben(idProjekt)!;
-                if (nr == ASSISTENT_BHKW) return BhkwSeiteGaben(idProjekt)!;
+                if (nr == ASSISTENT_SOLARTHERMIE) return MitZeilenmodell(SolarkollektorenSeiteGaben(idProjekt), idProjekt);
+                if (nr == ASSISTENT_BHKW) return MitZeilenmodell(BhkwSeiteGaben(idProjekt), idProjekt);
                 if (nr != ASSISTENT_PUFFER) return null!;
+                var gaben = new Dictionary<string, object> { [nameof(AssistentPufferSeite.Wege)] = Pufferwege(Lauf(idProjekt), idProjekt, _gemerkteErzeuger) };
+                // Die Seite zeigt die Pufferverwaltung des Projekts mit dem Lauf daneben.
+                if (PufferverwaltungGaben(idProjekt, 0) is { } verwaltung) gaben[nameof(AssistentPufferSeite.DialogGaben)] = verwaltung.Gaben;
+                return gaben;
+            }
+
+            /// <summary>Der Lauf des Assistenten zum Projekt; er entsteht, sobald die Pufferseite oder eine Erzeugerseite ihn braucht.</summary>
+            private AssistentCtrl Lauf(int idProjekt)
+            {
+                Lesen(idProjekt);
                 if (_lauf == null)
                 {
                     _lauf = new AssistentCtrl(Erzeugerliste(idProjekt));
                     _laufAbdruck = AssistentPufferzuordnung.Abdruck(_lauf);
                 }
-                var gaben = new Dictionary<string, object> { [nameof(AssistentPufferSeite.Wege)] = Pufferwege(_lauf, idProjekt, _gemerkteErzeuger) };
-                // Die Seite zeigt die Pufferverwaltung des Projekts mit dem Lauf daneben.
-                if (PufferverwaltungGaben(idProjekt, 0) is { } verwaltung) gaben[nameof(AssistentPufferSeite.DialogGaben)] = verwaltung.Gaben;
-                return gaben;
+                return _lauf;
+            }
+
+            /// <summary>
+            /// Die Gaben einer Erzeugerseite, die einen Puffer lädt (Wärmepumpe, Heizkessel, BHKW,
+            /// Solarthermie), mit dem Zeilenmodell (<see cref="AssistentSeite.ZEILENMODELL"/>): zu jeder
+            /// Zeile ihr Erzeuger im Lauf (die Anlage, bei der Wärmepumpe die Anlage ihrer Kopie), damit
+            /// die Seite die Pufferspalte zeigt und nach einem neuen Erzeuger die Pufferfrage stellt.
+            /// </summary>
+            private IReadOnlyDictionary<string, object> MitZeilenmodell(IReadOnlyDictionary<string, object>? gaben, int idProjekt)
+            {
+                if (gaben == null) return null!;
+                return new Dictionary<string, object>(gaben)
+                {
+                    [AssistentSeite.ZEILENMODELL] = (Func<object, WErzeugerModel>)(zeile => zeile switch
+                    {
+                        ErzeugerZeile z => Lauf(idProjekt).Erzeuger.FirstOrDefault(e => e.ID == z.Id)!,
+                        WaermepumpeAnlageDaten w => Lauf(idProjekt).Erzeuger.FirstOrDefault(e => e.ID_Type == (int)WErzeugerTypCtrl.WS.Waermepumpe && e.ID_WP == w.IdWp)!,
+                        _ => null!,
+                    }),
+                };
+            }
+
+            /// <summary>
+            /// Die Pufferwege der Assistentenseite (<see cref="AssistentSeite.Pufferwege"/>, Pufferspalte
+            /// und Pufferfrage der Erzeugerseiten): jeder Weg geht an die Wege des Laufs zum Projekt, das
+            /// <paramref name="projekt"/> gerade nennt, so auch nach dem Speichern (neuer Lauf); der
+            /// Katalog der Frage ist der Pufferkatalog. Ohne gespeichertes Projekt sind die Wege leer.
+            /// </summary>
+            public AssistentPufferwege Wege(Func<int> projekt)
+            {
+                AssistentPufferwege W() => projekt() is int id && id > 0 ? Pufferwege(Lauf(id), id, _gemerkteErzeuger) : new AssistentPufferwege();
+                return new AssistentPufferwege
+                {
+                    Katalog = Pufferkatalog,
+                    Katalogprofil = Katalogfilterprofil.Finde(Anlagenart.Pufferspeicher, s => MyResource.Resource.ResourceManager.GetString(s) ?? s),
+                    Puffer = () => W().Puffer(),
+                    Lader = p => W().Lader(p),
+                    Kanaele = p => W().Kanaele(p),
+                    Ziel = (e, p) => W().Ziel(e, p),
+                    Verbinden = (e, p, ziel) => W().Verbinden(e, p, ziel),
+                    Trennen = (e, p) => W().Trennen(e, p),
+                    IstNeu = p => W().IstNeu(p),
+                    GeladenVonText = p => W().GeladenVonText(p),
+                    PufferZu = id => W().PufferZu(id),
+                    PufferAnlegen = (name, ziel) => W().PufferAnlegen(name, ziel),
+                    PufferEntfernt = p => W().PufferEntfernt(p),
+                    PufferText = e => W().PufferText(e),
+                    FrageStellen = () => W().FrageStellen(),
+                    StandMerken = () => W().StandMerken(),
+                    NeueErzeuger = () => W().NeueErzeuger(),
+                };
             }
 
             /// <summary>Offen sind im gespeicherten Projekt die Bedarfsseiten, der Stromlastgang und die Seiten eingeschalteter Komponenten.</summary>
@@ -589,6 +656,7 @@ namespace WindowsFormsApplication1
             public (string, string)? Speichern(int idProjekt)
             {
                 if (idProjekt <= 0 || idProjekt != _idProjekt) return null;
+                if (_lauf != null) ErzeugerNachlesen(_lauf, idProjekt);
                 if (_lauf != null && !AssistentPufferzuordnung.Anwenden(_lauf, idProjekt, false))
                     return (_lauf.PufferzuordnungFehler, MyResource.Resource.WIZP_SCHRITT_TITEL);
                 foreach (var (gewerk, _) in KOMPONENTEN)

@@ -61,7 +61,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Lastgänge des Projekts nach Id: die Zuordnung, ihre Projektkopie und der Kanal (Kühlung,
-        /// wenn die Kälteart gesetzt ist), mit dem gebundenen Kältespeicher, wo die Spalte besteht.
+        /// wenn die Kälteart gesetzt ist), mit dem gebundenen Kältespeicher, wo die Spalte besteht, und
+        /// im Kühlkanal der Deckung (<see cref="LastgangDeckungLesen"/>).
         /// </summary>
         internal static List<WaermebedarfExternZeile> Waermebedarfzeilen(int idProjekt, int nurZuordnung = 0)
         {
@@ -84,7 +85,52 @@ namespace WindowsFormsApplication1
                     IdKaeltespeicher = r[4] is DBNull || Ganz(r[4]) <= 0 ? null : Ganz(r[4]),
                 });
             }
+            LastgangDeckungLesen(idProjekt, zeilen);
             return zeilen;
+        }
+
+        /// <summary>
+        /// Gibt jeder Kühlzeile ihre Deckung: aus ihrer Zuordnung, wo <c>Z_ProjektWaermebedarf</c> die
+        /// Spalte <c>Deckung</c> führt (<see cref="Z_ProjektKaeltebedarfCtrl.LastgangDeckungLesbar"/>), sonst
+        /// die Vorgabe (zentral).
+        /// </summary>
+        private static void LastgangDeckungLesen(int idProjekt, List<WaermebedarfExternZeile> zeilen)
+        {
+            var kuehl = zeilen.Where(z => z.Kanal == LASTGANG_KUEHLUNG).ToDictionary(z => z.IdZ);
+            foreach (WaermebedarfExternZeile z in kuehl.Values) z.Deckung = new DeckungsartDaten();
+            if (kuehl.Count == 0 || !Z_ProjektKaeltebedarfCtrl.LastgangDeckungLesbar()) return;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT * FROM \"Z_ProjektWaermebedarf\" WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt)).Rows)
+            {
+                if (!kuehl.TryGetValue(Ganz(r["ID"]), out WaermebedarfExternZeile? z)) continue;
+                z.Deckung = DeckungsartDaten.Aus(new Z_ProjektKaeltebedarfModel
+                {
+                    Deckung = StilleDb.Text(StilleDb.Feld(r, "Deckung")),
+                    EerWeg = StilleDb.Text(StilleDb.Feld(r, "EerWeg")),
+                    Eer1 = Zahl(StilleDb.Feld(r, "Eer1")), Taussen1 = Zahl(StilleDb.Feld(r, "Taussen1")),
+                    Eer2 = Zahl(StilleDb.Feld(r, "Eer2")), Taussen2 = Zahl(StilleDb.Feld(r, "Taussen2")),
+                    KuehlIdCarrier = StilleDb.Feld(r, "Kuehl_CarrierId") is object c ? Ganz(c) : null,
+                    KuehlEigenerZaehler = Ganz(StilleDb.Feld(r, "Kuehl_EigenerZaehler")) != 0,
+                });
+            }
+        }
+
+        /// <summary>
+        /// Die Deckungsspalten (wie <see cref="KaeltebedarfDeckungSchema.SPALTEN"/>), die <c>Z_ProjektWaermebedarf</c>
+        /// führt, mit ihrem Wert aus der Deckung; leer ohne die Spalte <c>Deckung</c>. Ohne Deckung (Heizung) sind die Werte leer.
+        /// </summary>
+        private static List<(string Spalte, object Wert)> LastgangDeckungswerte(DeckungsartDaten? deckung)
+        {
+            var werte = new List<(string, object)>();
+            if (!Z_ProjektKaeltebedarfCtrl.LastgangDeckungLesbar()) return werte;
+            var m = new Z_ProjektKaeltebedarfModel();
+            deckung?.InModell(m);
+            foreach (var (spalte, _) in KaeltebedarfDeckungSchema.SPALTEN.Where(s => DataRepository.SpalteVorhanden("Z_ProjektWaermebedarf", s.Name)))
+                werte.Add((spalte, (deckung == null ? null : spalte switch
+                {
+                    "Deckung" => (object?)m.Deckung, "EerWeg" => m.EerWeg, "Eer1" => m.Eer1, "Taussen1" => m.Taussen1, "Eer2" => m.Eer2, "Taussen2" => m.Taussen2,
+                    "Kuehl_CarrierId" => m.KuehlIdCarrier, _ => m.KuehlEigenerZaehler ? 1 : 0,
+                }) ?? DBNull.Value));
+            return werte;
         }
 
         /// <summary>Der Stamm der Wärmelastgänge nach Bezeichner, mit Schutz und (wo geführt) Verwendung.</summary>
@@ -129,7 +175,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt die Liste: Zuordnungen, die nicht mehr darin stehen, gehen (ihre Projektkopie mit den
         /// Stundenwerten, wenn keine andere Zuordnung des Projekts sie nutzt); die übrigen bekommen die
-        /// Kälteart (im Kühlkanal die gewählte, ohne Wahl Raumkälte, sonst keine) und den Kältespeicher.
+        /// Kälteart (im Kühlkanal die gewählte, ohne Wahl Raumkälte, sonst keine), den Kältespeicher und,
+        /// wo die Zuordnung sie führt, die Deckung (im Kühlkanal ohne Deckung die Vorgabe, sonst keine).
         /// </summary>
         internal static void WaermebedarfeSchreiben(int idProjekt, List<WaermebedarfExternZeile> zeilen)
         {
@@ -144,7 +191,8 @@ namespace WindowsFormsApplication1
                 if (v.Ausfuehren("DELETE FROM \"Tab_Waermebedarf\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", alt.IdGanglinie), new DbParam("?", idProjekt)) > 0)
                     v.Ausfuehren("DELETE FROM \"Tab_WaermebedarfDaten\" WHERE \"ID_Ganglinie\" = ?", new DbParam("?", alt.IdGanglinie));
             }
-            foreach (WaermebedarfExternZeile z in zeilen.Where(z => z.IdZ > 0 && (art || speicher)))
+            bool deckung = Z_ProjektKaeltebedarfCtrl.LastgangDeckungLesbar();
+            foreach (WaermebedarfExternZeile z in zeilen.Where(z => z.IdZ > 0 && (art || speicher || deckung)))
             {
                 bool kuehl = string.Equals(z.Kanal, LASTGANG_KUEHLUNG, StringComparison.OrdinalIgnoreCase);
                 // Die Kühlung erkennt der Kern an der gesetzten Kälteart; leer zeigt der Dialog als Raumkälte.
@@ -154,6 +202,11 @@ namespace WindowsFormsApplication1
                 var werte = new List<DbParam>();
                 if (art) { sets.Add("\"Kaelte_Art\" = ?"); werte.Add(new DbParam("?", (object?)kaelte ?? DBNull.Value)); }
                 if (speicher) { sets.Add("\"ID_Pufferspeicher\" = ?"); werte.Add(new DbParam("?", (object?)bindung ?? DBNull.Value)); }
+                foreach (var (spalte, wert) in LastgangDeckungswerte(kuehl ? z.Deckung ?? new DeckungsartDaten() : null))
+                {
+                    sets.Add("\"" + spalte + "\" = ?");
+                    werte.Add(new DbParam("?", wert));
+                }
                 werte.Add(new DbParam("?", z.IdZ));
                 werte.Add(new DbParam("?", idProjekt));
                 v.Ausfuehren("UPDATE \"Z_ProjektWaermebedarf\" SET " + string.Join(", ", sets) + " WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", werte.ToArray());

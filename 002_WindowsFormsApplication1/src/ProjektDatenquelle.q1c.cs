@@ -44,6 +44,7 @@ namespace WindowsFormsApplication1
                 ["SeiteGaben"] = (Func<int, IReadOnlyDictionary<string, object>>)(nr => nr == ASSISTENT_PROJEKTKOPF ? stand.Gaben() : nr == ASSISTENT_GEBAEUDE ? GebaeudeSeiteGaben(stand.Id) : komponenten.SeiteGaben(nr, stand.Id)),
                 // Die Komponentenseite bleibt in der Betriebsart Bearbeiten aktiv: über ihr steht die Projektliste.
                 ["SeiteAktiv"] = (Func<int, bool>)(nr => nr == ASSISTENT_PROJEKTKOPF || (nr == ASSISTENT_GEBAEUDE && stand.Id > 0) || (nr == 0 && betriebsart == ASSISTENT_BEARBEITEN) || komponenten.SeiteAktiv(nr, stand.Id)),
+                ["Pufferwege"] = komponenten.Wege(() => stand.Id),
                 ["HatAenderungen"] = (Func<bool>)(() => stand.Geaendert() || komponenten.Geaendert()),
                 // Weiter geht es vom Projektkopf erst mit gültigem Kopf, wie beim Speichern.
                 ["SeitePruefen"] = (Func<int, string>)(nr => nr == ASSISTENT_PROJEKTKOPF ? stand.Pruefen() : ""),

@@ -187,19 +187,23 @@ namespace WindowsFormsApplication1
             if (neu == alt) return true;
             DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_WP\" = ? WHERE \"ID_Projekt\" = ? AND \"ID_WP\" = ? AND \"ID_Type\" = ?",
                 new DbParam("?", neu), new DbParam("?", idProjekt), new DbParam("?", alt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe));
-            if (Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_WP\" = ?",
-                    new DbParam("?", idProjekt), new DbParam("?", alt))) == 0)
-            {
-                using DbVorgang v = DataRepository.Vorgang();
-                foreach (string tabelle in new[] { KENNLINIEN_PROJEKT, KENNLINIEN_KUEHLUNG }.Where(DataRepository.TabelleVorhanden))
-                    v.Ausfuehren("DELETE FROM \"" + tabelle + "\" WHERE \"ID_WP\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", alt), new DbParam("?", idProjekt));
-                v.Ausfuehren("DELETE FROM \"Tab_WP\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", alt), new DbParam("?", idProjekt));
-                v.Commit();
-            }
+            WaermepumpenkopieOhneAnlageLoeschen(idProjekt, alt);
             WaermepumpeAnlageDaten g = Waermepumpenzeilen(idProjekt, neu).First();
             (z.IdWp, z.Bezeichner, z.Firma, z.Typ, z.Regelung, z.Aufstellung, z.Beschreibung) = (g.IdWp, g.Bezeichner, g.Firma, g.Typ, g.Regelung, g.Aufstellung, g.Beschreibung);
             (z.Baujahr, z.Nennleistung, z.Kuehlleistung, z.HeizstabLeistung) = (g.Baujahr, g.Nennleistung, g.Kuehlleistung, g.HeizstabLeistung);
             return true;
+        }
+
+        /// <summary>Löscht die Projektkopie <paramref name="idWp"/> mit ihren Kennlinien, wenn keine Anlage des Projekts mehr auf sie zeigt.</summary>
+        private static void WaermepumpenkopieOhneAnlageLoeschen(int idProjekt, int idWp)
+        {
+            if (Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_WP\" = ?",
+                    new DbParam("?", idProjekt), new DbParam("?", idWp))) > 0) return;
+            using DbVorgang v = DataRepository.Vorgang();
+            foreach (string tabelle in new[] { KENNLINIEN_PROJEKT, KENNLINIEN_KUEHLUNG }.Where(DataRepository.TabelleVorhanden))
+                v.Ausfuehren("DELETE FROM \"" + tabelle + "\" WHERE \"ID_WP\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", idWp), new DbParam("?", idProjekt));
+            v.Ausfuehren("DELETE FROM \"Tab_WP\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", idWp), new DbParam("?", idProjekt));
+            v.Commit();
         }
 
         /// <summary>

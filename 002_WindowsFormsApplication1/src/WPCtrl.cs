@@ -46,13 +46,14 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Kopiert die Stammwärmepumpe mit ihren Kennlinien in das Projekt und liefert die ID der
-        /// Kopie. Führt das Projekt schon eine Kopie dieses Stammsatzes, wird sie geliefert. 0,
+        /// Kopie. Führt das Projekt schon eine Kopie dieses Stammsatzes, wird sie geliefert, mit
+        /// <paramref name="eigeneKopie"/> (eine weitere Anlage desselben Geräts) dagegen eine neue. 0,
         /// wenn es den Stammsatz nicht gibt oder das Schreiben scheitert.
         /// </summary>
-        public int CopyFromStamm(int idStamm, int idProjekt)
+        public int CopyFromStamm(int idStamm, int idProjekt, bool eigeneKopie = false)
         {
             if (idStamm <= 0 || idProjekt <= 0 || !DataRepository.TabelleVorhanden(TABLE_STAMM)) return 0;
-            object vorhanden = DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_WP\" WHERE \"ID_Stamm\" = ? AND \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1",
+            object vorhanden = eigeneKopie ? null : DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_WP\" WHERE \"ID_Stamm\" = ? AND \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1",
                 new DbParam("?", idStamm), new DbParam("?", idProjekt));
             if (vorhanden != null && !(vorhanden is DBNull)) return Convert.ToInt32(vorhanden, CultureInfo.InvariantCulture);
             DataTable stamm = DataRepository.GetDataTable("SELECT * FROM \"Tab_WP_STAMM\" WHERE \"ID\" = ?", new DbParam("?", idStamm));

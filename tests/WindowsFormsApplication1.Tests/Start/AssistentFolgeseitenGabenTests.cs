@@ -16,9 +16,10 @@ namespace WindowsFormsApplication1.Tests;
 [Collection("Datenbank")]
 public class AssistentFolgeseitenGabenTests
 {
+    // Das Zeilenmodell nimmt die Assistentenseite für ihre Pufferspalte aus den Gaben, bevor sie den Dialog zeigt.
     private static IRenderedComponent<T> Seite<T>(BunitContext ctx, Func<int, IReadOnlyDictionary<string, object>> seiteGaben, int nr)
         where T : Microsoft.AspNetCore.Components.IComponent
-        => ProjektDatenquelleKatalogGabenTests.Zeigen<T>(ctx, seiteGaben(nr)?.ToDictionary(g => g.Key, g => (object?)g.Value));
+        => ProjektDatenquelleKatalogGabenTests.Zeigen<T>(ctx, seiteGaben(nr)?.Where(g => g.Key != EPOS.UI.Seiten.Assistent.AssistentSeite.ZEILENMODELL).ToDictionary(g => g.Key, g => (object?)g.Value));
 
     private static int Zahl(string sql) => Convert.ToInt32(DataRepository.ExecuteScalar(sql));
 

@@ -41,8 +41,9 @@ public class AssistentKatalogwegeTests
         return (Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, 7)!["SeiteGaben"]!;
     }
 
+    // Das Zeilenmodell nimmt die Assistentenseite für ihre Pufferspalte aus den Gaben, bevor sie den Dialog zeigt.
     private static IRenderedComponent<T> Seite<T>(BunitContext ctx, IReadOnlyDictionary<string, object> gaben) where T : Microsoft.AspNetCore.Components.IComponent
-        => ProjektDatenquelleKatalogGabenTests.Zeigen<T>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        => ProjektDatenquelleKatalogGabenTests.Zeigen<T>(ctx, gaben.Where(g => g.Key != EPOS.UI.Seiten.Assistent.AssistentSeite.ZEILENMODELL).ToDictionary(g => g.Key, g => (object?)g.Value));
 
     [Fact]
     public void Katalogseiten_zeichnen_ihren_Katalog_und_Bedarfsseiten_tragen_Art_und_Typstamm()

@@ -75,4 +75,42 @@ public class AssistentPufferseiteGabenTests
         Assert.Empty(wege.NeueErzeuger());
         Assert.True(wege.FrageStellen());
     }
+
+    [Fact]
+    public void Erzeugerseite_zeigt_die_Pufferspalte_fragt_nach_dem_neuen_Kessel_und_verbindet_ihn()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion_STAMM\" (\"ID_Klimaregion\", \"Name\") VALUES (3, 'Potsdam')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Schule Nord', 3)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\") VALUES (3, 7, 3, 'Potsdam')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Heizkessel_STAMM\" (\"ID\", \"Bezeichner\", \"Brennstoff\") VALUES (1, 'Gaskessel 60', 'Erdgas')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher_STAMM\" (\"ID\", \"Bezeichner\", \"Speichertyp\", \"Gesamtvolumen\") VALUES (3, 'Puffer 1000', 'Pufferspeicher', 1000)");
+        var gaben = new ProjektDatenquelle().AssistentGaben(1, 7)!;
+        ((Action<int, bool>)((Func<int, IReadOnlyDictionary<string, object>>)gaben["SeiteGaben"]!)(0)["Geschaltet"])(11, true);
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var seite = ProjektDatenquelleKatalogGabenTests.Zeigen<AssistentSeite>(ctx, gaben);
+        for (int i = 0; i < 12 && seite.Instance.Schritt != 11; i++) seite.FindAll("button").First(b => b.TextContent.Trim() == seite.Instance.WeiterText).Click();
+
+        // Die Kesselseite hat die Pufferspalte; der aufgenommene Kessel bekommt die Pufferfrage.
+        var dialog = seite.FindComponent<HeizkesselDialog>();
+        Assert.Equal(MyResource.Resource.WIZP_SPALTE_PUFFER, dialog.Instance.Zusatzspalte!.Titel);
+        var zeile = seite.InvokeAsync(() => dialog.Instance.Aufnehmen!(1, new EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteErgebnis(0, "", ""))).Result.Zeile;
+        Assert.True(seite.Instance.PufferfrageOffen);
+        var kessel = seite.FindComponent<PufferzuordnungFrage>().Instance.Erzeuger;
+        Assert.Equal(zeile.Id, kessel.ID);
+
+        // „Neu“ aus dem Katalog legt den Puffer an und verbindet ihn; die Spalte nennt ihn, Speichern schreibt die Senke.
+        var wege = seite.Instance.Pufferwege;
+        var (puffer, meldung) = wege.PufferAnlegen("Puffer 1000", "");
+        Assert.Null(meldung);
+        Assert.Null(wege.Verbinden(kessel, puffer!, null));
+        dialog.Instance.Zeilen.Add(zeile);
+        seite.Render();
+        Assert.Contains("Puffer 1000 (", dialog.Find(".epos-projektliste").TextContent);
+        Assert.Null(((Func<(string, string)?>)gaben["Speichern"]!)());
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Z_AnlageSenke\" WHERE \"ID_Anlage\" = " + zeile.Id));
+    }
 }

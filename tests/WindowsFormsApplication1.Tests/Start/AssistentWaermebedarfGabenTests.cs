@@ -69,6 +69,38 @@ public class AssistentWaermebedarfGabenTests
     }
 
     [Fact]
+    public void Kuehlzeile_traegt_ihre_Deckung_auch_nach_dem_Kanalwechsel_und_schreibt_sie_wo_die_Spalte_besteht()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Waermebedarf\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (4, 7, 'Halle'), (5, 7, 'Labor')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_ProjektWaermebedarf\" (\"ID_Projekt\", \"ID_Z\", \"Kaelte_Art\") VALUES (7, 4, 'RAUM'), (7, 5, NULL)");
+        // Ohne die Spalte trägt die gespeicherte Kühlzeile die Vorgabe, die Heizzeile keine Deckung.
+        Assert.Equal("zentral", ProjektDatenquelle.Waermebedarfzeilen(7)[0].Deckung!.Deckungsart);
+        Assert.Null(ProjektDatenquelle.Waermebedarfzeilen(7)[1].Deckung);
+        foreach (string spalte in new[] { "\"Deckung\" TEXT", "\"EerWeg\" TEXT", "\"Eer1\" REAL" })
+            DataRepository.ExecuteNonQuery("ALTER TABLE \"Z_ProjektWaermebedarf\" ADD COLUMN " + spalte);
+        DataRepository.ExecuteNonQuery("UPDATE \"Z_ProjektWaermebedarf\" SET \"Deckung\" = 'split', \"EerWeg\" = 'fest', \"Eer1\" = 3.5 WHERE \"ID_Z\" = 4");
+
+        // Die Seite zeigt die gespeicherte Kühlzeile mit ihrer Deckung; die Heizzeile wird auf Kühlung gestellt.
+        var gaben = new ProjektDatenquelle().AssistentGaben(1, 7)!;
+        using var ctx = Kontext();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermebedarfExternDialog>(ctx,
+            ((Func<int, IReadOnlyDictionary<string, object>>)gaben["SeiteGaben"]!)(3).ToDictionary(g => g.Key, g => (object?)g.Value));
+        Assert.Contains(DeckungsartDaten.Deckungsarten[1].Text, dialog.Instance.Zusammenfassung().Last().Wert);
+        dialog.Find(".epos-projektzeile[title='Labor']").Click();
+        var kanal = dialog.FindAll("select").First(s => s.QuerySelectorAll("option").Length == 2);
+        kanal.Change(kanal.QuerySelectorAll("option")[1].GetAttribute("value"));
+        Assert.Equal(DeckungsartDaten.Deckungsarten[0].Text, dialog.Instance.Zusammenfassung().Last().Wert);
+
+        // Geschrieben: die neue Kühlzeile zentral, die gespeicherte mit ihrer Split-Deckung.
+        Assert.Equal("zentral", DataRepository.ExecuteScalar("SELECT \"Deckung\" FROM \"Z_ProjektWaermebedarf\" WHERE \"ID_Z\" = 5"));
+        var halle = ProjektDatenquelle.Waermebedarfzeilen(7)[0].Deckung!;
+        Assert.Equal(("split", "fest", (double?)3.5), (halle.Deckungsart, halle.EerWeg, halle.Eer1));
+    }
+
+    [Fact]
     public void Heizkessel_bereitet_die_Traegerwahl_nach_dem_Brennstoff_vor_und_nimmt_die_Variante_auf()
     {
         using var db = new TestDatenbank();

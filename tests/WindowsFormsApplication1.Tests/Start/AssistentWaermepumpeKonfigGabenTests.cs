@@ -87,6 +87,26 @@ public class AssistentWaermepumpeKonfigGabenTests
     }
 
     [Fact]
+    public void Dieselbe_Katalogwaermepumpe_zweimal_gibt_zwei_Anlagen_mit_eigener_Kopie()
+    {
+        using var db = new TestDatenbank();
+        var seite = Projekt(out _)(7);
+        var anlegen = (Func<string, WaermepumpeAnlageDaten?>)seite["Anlegen"];
+        var uebernehmen = (Action<WaermepumpeAnlageDaten>)seite["Uebernehmen"];
+        var erste = anlegen("Alpha 8")!;
+        uebernehmen(erste);
+        var zweite = anlegen("Alpha 8")!;
+        uebernehmen(zweite);
+        Assert.NotEqual(erste.IdWp, zweite.IdWp);
+
+        // Die erste zu entfernen lässt die zweite mit ihrer Kopie und deren Kennlinie stehen.
+        ((Action<WaermepumpeAnlageDaten>)seite["Entfernen"])(erste);
+        Assert.Equal(zweite.IdWp, Zahl("SELECT \"ID_WP\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7 AND \"Bezeichner\" = 'Alpha 8'"));
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_WP\" WHERE \"Bezeichner\" = 'Alpha 8'"));
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Kenndaten\" WHERE \"ID_WP\" = " + zweite.IdWp));
+    }
+
+    [Fact]
     public void Simulationsseite_laedt_und_schreibt_die_Konfiguration_der_Anlage()
     {
         using var db = new TestDatenbank();

@@ -649,6 +649,8 @@ public partial class WaermebedarfExternDialog
         if (_gewaehlt is null || index is null) return;
         if (index.Value < 0 || index.Value >= Kanaele.Count) return;
         _gewaehlt.Kanal = Kanaele[index.Value].Schluessel;
+        // Im Kühlkanal trägt die Zeile ihre Deckung (ohne eine die Vorgabe), in den übrigen keine.
+        _gewaehlt.Deckung = IstKuehlzeile(_gewaehlt) ? _gewaehlt.Deckung ?? new DeckungsartDaten() : null;
         Geaendert?.Invoke();
     }
 

@@ -53,6 +53,15 @@ namespace EPOS.UI.Dialoge.Erzeuger
                 __builder.AddAttribute(27, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => ProjektZeileKlick(zeile)));
                 __builder.SetKey(zeile);
                 __builder.AddContent(28, zeile.Bezeichner);
+                // Die zusätzliche Spalte (im Assistenten der Pufferweg des Kessels).
+                if (Zusatzspalte != null)
+                {
+                    __builder.OpenComponent<ZusatzspalteZelle>(980);
+                    __builder.AddComponentParameter(981, "Spalte", Zusatzspalte);
+                    __builder.AddComponentParameter(982, "Zeile", zeile);
+                    __builder.AddComponentParameter(983, "Kurztext", zeile.Bezeichner);
+                    __builder.CloseComponent();
+                }
                 __builder.CloseElement();
             }
             __builder.CloseElement();

@@ -53,6 +53,18 @@ public partial class SolarkollektorenDialog
             __builder.OpenElement(19, "td");
             __builder.AddContent(20, (zeile.AnzahlModule ?? 0).ToString("0", CultureInfo.CurrentCulture));
             __builder.CloseElement();
+            // Die zusätzliche Spalte (im Assistenten der Pufferweg des Kollektors).
+            if (Zusatzspalte != null)
+            {
+                __builder.OpenElement(980, "td");
+                __builder.AddAttribute(981, "class", "epos-spalte-zusatz");
+                __builder.OpenComponent<ZusatzspalteZelle>(982);
+                __builder.AddComponentParameter(983, "Spalte", Zusatzspalte);
+                __builder.AddComponentParameter(984, "Zeile", zeile);
+                __builder.AddComponentParameter(985, "Kurztext", zeile.Bezeichner);
+                __builder.CloseComponent();
+                __builder.CloseElement();
+            }
             __builder.CloseElement();
         }
         __builder.CloseElement();
