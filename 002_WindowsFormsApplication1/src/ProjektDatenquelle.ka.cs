@@ -74,13 +74,13 @@ namespace WindowsFormsApplication1
             return gaben;
         }
 
-        /// <summary>Die Anlage als Satz der Maske, mit den Gerätewerten ihrer Projekt-Kältemaschine.</summary>
+        /// <summary>Die Anlage als Satz der Maske, mit den Gerätewerten ihrer Projekt-Kältemaschine und ihrem Sorptionsantrieb.</summary>
         private static KaeltemaschineAnlageDaten KaeltemaschineAnlageDatenAus(KaeltemaschineAnlageModel a)
         {
             KaeltemaschineModel? km = a.IdKaeltemaschine is int idKm ? KaeltemaschineCtrl.Laden(idKm) : null;
             int stamm = km == null ? 0 : Ganz(DataRepository.ExecuteScalar(
                 "SELECT \"ID_Stamm\" FROM \"Tab_Kaeltemaschine\" WHERE \"ID\" = ?", new DbParam("?", km.Id)));
-            return new KaeltemaschineAnlageDaten
+            var d = new KaeltemaschineAnlageDaten
             {
                 AnlagenId = a.AnlagenId,
                 StammId = stamm,
@@ -106,6 +106,8 @@ namespace WindowsFormsApplication1
                 KreisprozessR744 = a.KreisprozessR744,
                 R744HochdruckMaxBar = a.R744HochdruckMaxBar,
             };
+            SorptionAntriebLesen(d);
+            return d;
         }
 
         /// <summary>
@@ -256,7 +258,7 @@ namespace WindowsFormsApplication1
             if (RueckkuehlwerkSchema.AnlagenspaltenVorhanden())
                 DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Rueckkuehlwerk\" = ? WHERE \"ID\" = ?",
                     new DbParam("?", werk is int w && w > 0 ? w : DBNull.Value), new DbParam("?", d.AnlagenId));
-            return KaeltemaschineKopplungSchreiben(d);
+            return KaeltemaschineKopplungSchreiben(d) ?? SorptionAntriebSchreiben(idProjekt, d);
         }
 
         /// <summary>

@@ -254,18 +254,33 @@ namespace WindowsFormsApplication1
             var profile = DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\" FROM \"Tab_Quellprofil\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
                     new DbParam("?", idProjekt)).Rows.Cast<DataRow>()
                 .Select(z => new QuellprofilZeile(Ganz(z[0]), Text(z[1]))).ToList();
-            return new Dictionary<string, object>
+            return QuellprofilDialogGaben(idProjekt,
+                new QuellprofilDaten { WPName = Text(r["Bezeichner"]), IdQuellprofil = StilleDb.Zahl(StilleDb.Feld(r, "WQ_ID_Quellprofil")) },
+                profile, null);
+        }
+
+        /// <summary>
+        /// Die Gaben des Quellprofildialogs zu <paramref name="daten"/> und den wählbaren
+        /// <paramref name="profile"/>; ein neues Profil trägt die <paramref name="einheit"/>
+        /// (<c>null</c>: ohne Einheit, die Quelltemperatur der Wärmepumpe).
+        /// </summary>
+        internal static Dictionary<string, object> QuellprofilDialogGaben(int idProjekt, QuellprofilDaten daten,
+            IReadOnlyList<QuellprofilZeile> profile, string? einheit)
+        {
+            var gaben = new Dictionary<string, object>
             {
-                [nameof(QuellprofilDialog.Daten)] = new QuellprofilDaten { WPName = Text(r["Bezeichner"]), IdQuellprofil = StilleDb.Zahl(StilleDb.Feld(r, "WQ_ID_Quellprofil")) },
+                [nameof(QuellprofilDialog.Daten)] = daten,
                 [nameof(QuellprofilDialog.Profile)] = profile,
                 [nameof(QuellprofilDialog.ProfilLesen)] = (Func<int, QuellprofilInhalt>)(id => WqProfilLesen(idProjekt, id)),
-                [nameof(QuellprofilDialog.Speichern)] = (Func<QuellprofilInhalt, int>)(inhalt => WqProfilSpeichern(idProjekt, inhalt)),
+                [nameof(QuellprofilDialog.Speichern)] = (Func<QuellprofilInhalt, int>)(inhalt => WqProfilSpeichern(idProjekt, inhalt, einheit)),
                 [nameof(QuellprofilDialog.Werteanzahl)] = (Func<string, int>)QuellprofilCtrl.WerteanzahlZu,
                 [nameof(QuellprofilDialog.CsvSpeichern)] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
                 [nameof(QuellprofilDialog.CsvWaehlen)] = (Func<Task<string?>>)(async () => await Dienste.Datei.Oeffnen(Resource.SIMQ_CSV_DATEIDIALOG_TITEL, "CSV (*.csv)|*.csv")),
                 [nameof(QuellprofilDialog.CsvWege)] = GanglinienFormatwege.Kern(),
                 [nameof(QuellprofilDialog.Jahresbild)] = (Func<string, double[], Task<Zeichnung.Zeichenmodell>>)((art, werte) => Task.FromResult(Quellprofilbild(art, werte))),
             };
+            if (einheit != null) gaben[nameof(QuellprofilDialog.EinheitAnzeige)] = einheit;
+            return gaben;
         }
 
         /// <summary>Ein Profil des Projekts; ohne Profil der leere Inhalt ohne Werte.</summary>
@@ -279,20 +294,24 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Sichert ein Profil im Projekt: ein Profil gleicher Bezeichnung wird überschrieben, sonst
-        /// angelegt. Die Id des Profils, 0 bei Fehler.
+        /// angelegt; mit <paramref name="einheit"/> trägt es diese Einheit. Die Id des Profils, 0 bei Fehler.
         /// </summary>
-        internal static int WqProfilSpeichern(int idProjekt, QuellprofilInhalt inhalt)
+        internal static int WqProfilSpeichern(int idProjekt, QuellprofilInhalt inhalt, string? einheit = null)
         {
             if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(QuellprofilCtrl.TABLE) || string.IsNullOrWhiteSpace(inhalt.Bezeichner)) return 0;
             string werte = string.Join(QuellprofilCtrl.TRENNER.ToString(), (inhalt.Werte ?? Array.Empty<double>()).Select(w => w.ToString("R", CultureInfo.InvariantCulture)));
             int id = Ganz(DataRepository.ExecuteScalar("SELECT MIN(\"ID\") FROM \"Tab_Quellprofil\" WHERE \"ID_Projekt\" = ? AND \"Bezeichner\" = ?",
                 new DbParam("?", idProjekt), new DbParam("?", inhalt.Bezeichner)));
             if (id > 0)
+            {
+                if (einheit != null)
+                    DataRepository.ExecuteNonQuery("UPDATE \"Tab_Quellprofil\" SET \"Einheit\" = ? WHERE \"ID\" = ?", new DbParam("?", einheit), new DbParam("?", id));
                 return DataRepository.ExecuteNonQuery("UPDATE \"Tab_Quellprofil\" SET \"Beschreibung\" = ?, \"Art\" = ?, \"Werte\" = ? WHERE \"ID\" = ?",
                     new DbParam("?", inhalt.Beschreibung ?? ""), new DbParam("?", inhalt.Betriebsart), new DbParam("?", werte), new DbParam("?", id)) == 1 ? id : 0;
-            if (DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Quellprofil\" (\"ID_Projekt\", \"Bezeichner\", \"Beschreibung\", \"Art\", \"Einheit\", \"Werte\") VALUES (?, ?, ?, ?, '', ?)",
+            }
+            if (DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Quellprofil\" (\"ID_Projekt\", \"Bezeichner\", \"Beschreibung\", \"Art\", \"Einheit\", \"Werte\") VALUES (?, ?, ?, ?, ?, ?)",
                     new DbParam("?", idProjekt), new DbParam("?", inhalt.Bezeichner), new DbParam("?", inhalt.Beschreibung ?? ""),
-                    new DbParam("?", inhalt.Betriebsart), new DbParam("?", werte)) != 1) return 0;
+                    new DbParam("?", inhalt.Betriebsart), new DbParam("?", einheit ?? ""), new DbParam("?", werte)) != 1) return 0;
             return Ganz(DataRepository.ExecuteScalar("SELECT MAX(\"ID\") FROM \"Tab_Quellprofil\" WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt)));
         }
 

@@ -65,6 +65,7 @@ namespace WindowsFormsApplication1
                 if (!(rest > 0)) return 0;
                 Angebot[h] = rest;
                 KaeltemaschinenStunde s = Waermepumpe ? KuehlStunde(h, rest) : Maschine.Stunde(h, rest, KaltwasserC);
+                if (s.Sorption != null) Maschine.Sorption.Buchen(h, s.Sorption);
                 double q = Math.Max(0, Math.Min(rest, s.KaelteKwh));
                 Kaelte[h] = q;
                 Strom[h] = s.VerdichterKwh + s.MehrstromKwh;
@@ -217,7 +218,9 @@ namespace WindowsFormsApplication1
         /// Kältemaschinenanlagen je mit ihrer Projekt-Kältemaschine, der Anzahl der Anlage und der
         /// Außentemperatur der Stunden als Rückkühlseite. Der Kaltwasservorlauf ist der Kühlvorlauf
         /// der Anlage, sonst der der Maschine. Ohne Kennlinie gilt die Nennkälteleistung mit dem
-        /// Nenn-EER als einziger Punkt. Dazu die Wärmepumpen im Kühlbetrieb
+        /// Nenn-EER als einziger Punkt. Eine Sorptionsmaschine rechnet mit ihrem Antrieb
+        /// (<see cref="KaeltemaschineSorptionCtrl.LaufBilden"/>: Gerät aus den Katalogdaten, Wärme aus
+        /// dem Antriebsträger oder dem Abwärmeprofil der Anlage). Dazu die Wärmepumpen im Kühlbetrieb
         /// (<see cref="WaermepumpeKuehlLesen"/>).
         /// </summary>
         private static List<Kaeltelauf> KaeltemaschinenLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, IReadOnlyList<Laufanlage> waerme)
@@ -242,9 +245,14 @@ namespace WindowsFormsApplication1
                         Kaelteleistung_kW = m.Nennkaelteleistung_kW,
                         EER = m.Nenn_EER,
                     });
-                Kaeltemaschine km = Kaeltemaschine.AusModell(m, out _);
+                Kaeltemaschine km = Kaeltemaschine.AusModell(m, out bool sorption);
                 km.Anzahl = Math.Max(1, a.Anzahl);
                 km.AussenC = aussen;
+                if (sorption && KaeltemaschineSorptionCtrl.LaufBilden(m, a.AnlagenId) is { } antrieb)
+                {
+                    antrieb.AussenC = aussen;
+                    km.Sorption = antrieb;
+                }
                 liste.Add(new Kaeltelauf
                 {
                     IdAnlage = a.AnlagenId,
@@ -341,6 +349,9 @@ namespace WindowsFormsApplication1
                     new DbParam("@tl", k.Teillaststunden),
                     new DbParam("@lg", k.Laufstunden > 0 ? k.Lastgradsumme / k.Laufstunden : (object)DBNull.Value),
                     new DbParam("@x", k.Waermepumpe ? DBNull.Value : k.StundenExtrapoliert), new DbParam("@sp", spitze));
+                if (k.Maschine?.Sorption != null)
+                    SorptionsantriebSchema.KaeltemaschineSorptionSchreiben(v, SorptionsantriebSchema.ErgebnisspaltenVorhanden(),
+                        new ErgebnisKaeltemaschineModel().MitSorption(k.Maschine.Sorption));
             }
         }
     }
