@@ -49,6 +49,8 @@ namespace WindowsFormsApplication1
             d.SorptionBindung = bindung >= 0 ? bindung : null;
             d.SorptionAbwaermeProfilId = a.Antrieb_ID_Quellprofil;
             d.SorptionTemperaturProfilId = a.Antrieb_ID_Quellprofil_Temp;
+            d.SorptionQuellen = KaeltemaschineSorptionCtrl.QuellenLesen(d.AnlagenId).Select(q => q.QuellAnlageId).ToList();
+            d.SorptionQuellenGelesen = d.SorptionQuellen.ToList();
         }
 
         /// <summary>
@@ -58,6 +60,11 @@ namespace WindowsFormsApplication1
         private static string? SorptionAntriebSchreiben(int idProjekt, KaeltemaschineAnlageDaten d)
         {
             if (d.Geraet?.Sorption != true || d.SorptionWeg == null) return null;
+            // Die Quellen des gekoppelten Wegs zuerst, die Prüfung der Anlage liest sie.
+            var alt = KaeltemaschineSorptionCtrl.QuellenLesen(d.AnlagenId).Select(q => q.QuellAnlageId).ToList();
+            foreach (int q in alt.Except(d.SorptionQuellen)) KaeltemaschineSorptionCtrl.QuelleLoeschen(q, d.AnlagenId);
+            foreach (int q in d.SorptionQuellen.Except(alt))
+                if (KaeltemaschineSorptionCtrl.QuelleAnlegen(q, d.AnlagenId) is { Ok: false } f) return f.Meldung;
             SorptionsErgebnis e = KaeltemaschineSorptionCtrl.AnlageSpeichern(SorptionsanlageAus(d, idProjekt));
             return e.Ok ? null : e.Meldung;
         }
