@@ -102,15 +102,7 @@ namespace WindowsFormsApplication1
             foreach (DataRow r in DataRepository.GetDataTable("SELECT * FROM \"Z_ProjektWaermebedarf\" WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt)).Rows)
             {
                 if (!kuehl.TryGetValue(Ganz(r["ID"]), out WaermebedarfExternZeile? z)) continue;
-                z.Deckung = DeckungsartDaten.Aus(new Z_ProjektKaeltebedarfModel
-                {
-                    Deckung = StilleDb.Text(StilleDb.Feld(r, "Deckung")),
-                    EerWeg = StilleDb.Text(StilleDb.Feld(r, "EerWeg")),
-                    Eer1 = Zahl(StilleDb.Feld(r, "Eer1")), Taussen1 = Zahl(StilleDb.Feld(r, "Taussen1")),
-                    Eer2 = Zahl(StilleDb.Feld(r, "Eer2")), Taussen2 = Zahl(StilleDb.Feld(r, "Taussen2")),
-                    KuehlIdCarrier = StilleDb.Feld(r, "Kuehl_CarrierId") is object c ? Ganz(c) : null,
-                    KuehlEigenerZaehler = Ganz(StilleDb.Feld(r, "Kuehl_EigenerZaehler")) != 0,
-                });
+                z.Deckung = DeckungsartDaten.Aus(Z_ProjektKaeltebedarfCtrl.DeckungAusZeile(r));
             }
         }
 

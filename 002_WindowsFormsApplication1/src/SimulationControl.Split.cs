@@ -47,18 +47,8 @@ namespace WindowsFormsApplication1
             /// </summary>
             internal static Kaeltesplit Aus(DataRow zeile, string name, double[] profil, IReadOnlyList<SolardatenModel> klima)
             {
-                double? Wert(string spalte) => StilleDb.Feld(zeile, spalte) is object w ? StilleDb.Kommazahl(w) : (double?)null;
-                var modell = new Z_ProjektKaeltebedarfModel
-                {
-                    ID_Z = StilleDb.Zahl(StilleDb.Feld(zeile, "ID")),
-                    Bezeichner = name,
-                    KaelteArt = StilleDb.Text(StilleDb.Feld(zeile, "Kaelte_Art")),
-                    Deckung = StilleDb.Text(StilleDb.Feld(zeile, "Deckung")),
-                    EerWeg = StilleDb.Text(StilleDb.Feld(zeile, "EerWeg")),
-                    Eer1 = Wert("Eer1"), Taussen1 = Wert("Taussen1"), Eer2 = Wert("Eer2"), Taussen2 = Wert("Taussen2"),
-                    KuehlIdCarrier = StilleDb.Feld(zeile, "Kuehl_CarrierId") is object c ? StilleDb.Zahl(c) : (int?)null,
-                    KuehlEigenerZaehler = StilleDb.Zahl(StilleDb.Feld(zeile, "Kuehl_EigenerZaehler")) != 0,
-                };
+                Z_ProjektKaeltebedarfModel modell = Z_ProjektKaeltebedarfCtrl.DeckungAusZeile(zeile);
+                modell.Bezeichner = name;
                 Kaeltedeckung d = Kaeltedeckung.AusProfilzeile(modell);
                 if (!d.Split || d.Pruefgrund != null) return null;
                 var s = new Kaeltesplit { IdZuordnung = modell.ID_Z, Bezeichner = name, Deckung = d };

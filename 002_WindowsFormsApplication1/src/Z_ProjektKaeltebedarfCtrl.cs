@@ -65,6 +65,25 @@ namespace WindowsFormsApplication1
         /// <summary>Führen die Lastgangzeilen des Projekts die Deckung (Spalte <c>Deckung</c>)?</summary>
         public static bool LastgangDeckungLesbar() => DataRepository.SpalteVorhanden("Z_ProjektWaermebedarf", "Deckung");
 
+        /// <summary>
+        /// Die Deckung einer Zuordnungszeile (<c>Z_Projekt_Kaeltebedarf</c> oder Kühlzeile von
+        /// <c>Z_ProjektWaermebedarf</c>) als Modell mit Zuordnung und Kälteart; fehlende Spalten bleiben leer.
+        /// </summary>
+        public static Z_ProjektKaeltebedarfModel DeckungAusZeile(DataRow zeile)
+        {
+            double? Wert(string spalte) => StilleDb.Feld(zeile, spalte) is object w ? StilleDb.Kommazahl(w) : (double?)null;
+            return new Z_ProjektKaeltebedarfModel
+            {
+                ID_Z = StilleDb.Zahl(StilleDb.Feld(zeile, "ID")),
+                KaelteArt = StilleDb.Text(StilleDb.Feld(zeile, "Kaelte_Art")),
+                Deckung = StilleDb.Text(StilleDb.Feld(zeile, "Deckung")),
+                EerWeg = StilleDb.Text(StilleDb.Feld(zeile, "EerWeg")),
+                Eer1 = Wert("Eer1"), Taussen1 = Wert("Taussen1"), Eer2 = Wert("Eer2"), Taussen2 = Wert("Taussen2"),
+                KuehlIdCarrier = StilleDb.Feld(zeile, "Kuehl_CarrierId") is object c ? StilleDb.Zahl(c) : (int?)null,
+                KuehlEigenerZaehler = StilleDb.Zahl(StilleDb.Feld(zeile, "Kuehl_EigenerZaehler")) != 0,
+            };
+        }
+
         /// <summary>Die Kältespeicher des Projekts (Pufferspeicher mit Verwendung Kälte), nach Bezeichner.</summary>
         public static List<Kaeltespeicherwahl> WaehlbareKaeltespeicher(int idProjekt)
         {
