@@ -196,7 +196,10 @@ namespace WindowsFormsApplication1
                 EnergietraegerStand? s = Stand();
                 loeschGrund = "";
                 if (s == null || zeile == null) return false;
-                int n = DataRepository.ExecuteNonQuery(
+                string heute = KostenEmissionRechner.Heute();
+                bool geltend = s.Historie.FirstOrDefault(h => string.CompareOrdinal(h.GueltigAb, heute) <= 0)?.GueltigAb == zeile.GueltigAb;
+                using DbVorgang v = DataRepository.Vorgang();
+                int n = v.Ausfuehren(
                     "DELETE FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" IS ? AND \"valid_from\" = ?",
                     new DbParam("?", aktuell), new DbParam("?", katalog ? DBNull.Value : idProjekt), new DbParam("?", zeile.GueltigAb));
                 if (n <= 0)
@@ -204,7 +207,18 @@ namespace WindowsFormsApplication1
                     loeschGrund = string.Format(CultureInfo.CurrentCulture, "Der Preisstand vom {0} steht nicht mehr in der Datenbank.", zeile.GueltigAb);
                     return false;
                 }
+                if (katalog && geltend) KatalogpreisVonHeute(v, aktuell, true);
+                v.Commit();
                 s.Historie = s.Historie.Where(h => h.GueltigAb != zeile.GueltigAb).ToList();
+                if (geltend)
+                {
+                    // War es der Stand, der heute gilt, zeigt die Karte den nun geltenden (in den Einheiten der Anzeige),
+                    // sonst schriebe das Speichern den gelöschten Preis ab heute zurück.
+                    EnergietraegerStand jetzt = Traegeransicht(idProjekt, aktuell).Stand!;
+                    s.Arbeitspreis = jetzt.Arbeitspreis is double ap ? ap * faktorJetzt : null;
+                    s.Grundpreis = jetzt.Grundpreis;
+                    s.Leistungspreis = jetzt.Leistungspreis is double lp ? (monatJetzt ? lp / 12 : lp) : null;
+                }
                 return true;
             });
             gaben[nameof(EnergietraegerDialog.HistorieLoeschenGrund)] = (Func<string>)(() => loeschGrund);

@@ -220,18 +220,24 @@ namespace WindowsFormsApplication1
             v.Ausfuehren("INSERT INTO \"energy_price\" (\"carrier_id\", \"ID_Projekt\", \"valid_from\", \"arbeitspreis\", \"grundpreis\", \"leistungspreis\") VALUES (?, ?, ?, ?, ?, ?)",
                 new DbParam("?", id), new DbParam("?", projekt), new DbParam("?", ab),
                 new DbParam("?", Db(stand.Arbeitspreis)), new DbParam("?", stand.Grundpreis), new DbParam("?", Db(stand.Leistungspreis)));
-            if (idProjekt <= 0)
-            {
-                // Am Träger steht der Katalogstand, der heute gilt, nicht der zuletzt eingetragene.
-                DataTable heute = v.Lese("SELECT \"arbeitspreis\", \"grundpreis\", \"leistungspreis\" FROM \"energy_price\" WHERE \"carrier_id\" = ? "
-                    + "AND \"ID_Projekt\" IS NULL AND \"valid_from\" <= ? ORDER BY \"valid_from\" DESC, \"ID\" DESC LIMIT 1",
-                    new DbParam("?", id), new DbParam("?", KostenEmissionRechner.Heute()));
-                if (heute.Rows.Count > 0)
-                    v.Ausfuehren("UPDATE \"energy_carrier\" SET \"price_work\" = ?, \"price_base\" = ?, \"price_power\" = ? WHERE \"id\" = ?",
-                        new DbParam("?", heute.Rows[0][0]), new DbParam("?", heute.Rows[0][1]), new DbParam("?", heute.Rows[0][2]), new DbParam("?", id));
-            }
+            if (idProjekt <= 0) KatalogpreisVonHeute(v, id, false);
             v.Commit();
             return true;
+        }
+
+        /// <summary>
+        /// Schreibt an den Katalogträger den Katalogstand, der heute gilt, nicht den zuletzt eingetragenen. Gilt heute
+        /// keiner, bleiben seine Preise; mit <paramref name="sonstLeer"/> (der geltende Stand ist gelöscht) stehen keine.
+        /// </summary>
+        private static void KatalogpreisVonHeute(DbVorgang v, int id, bool sonstLeer)
+        {
+            DataTable heute = v.Lese("SELECT \"arbeitspreis\", \"grundpreis\", \"leistungspreis\" FROM \"energy_price\" WHERE \"carrier_id\" = ? "
+                + "AND \"ID_Projekt\" IS NULL AND \"valid_from\" <= ? ORDER BY \"valid_from\" DESC, \"ID\" DESC LIMIT 1",
+                new DbParam("?", id), new DbParam("?", KostenEmissionRechner.Heute()));
+            if (heute.Rows.Count == 0 && !sonstLeer) return;
+            object Wert(int i) => heute.Rows.Count > 0 ? heute.Rows[0][i] : DBNull.Value;
+            v.Ausfuehren("UPDATE \"energy_carrier\" SET \"price_work\" = ?, \"price_base\" = ?, \"price_power\" = ? WHERE \"id\" = ?",
+                new DbParam("?", Wert(0)), new DbParam("?", Wert(1)), new DbParam("?", Wert(2)), new DbParam("?", id));
         }
 
         /// <summary>

@@ -67,4 +67,38 @@ public class PreishistorieGabenTests
         Assert.Equal(0.16, arbeit);
         Assert.Equal(0.16, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"price_work\" FROM \"energy_carrier\" WHERE \"id\" = 4")), 9);
     }
+
+    [Fact]
+    public void Geloeschter_Stand_von_heute_kommt_mit_OK_nicht_zurueck_und_es_gilt_der_verbliebene()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\") VALUES (4, 'Prüfgas')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") VALUES (7, 4)");
+        DateOnly heute = DateOnly.FromDateTime(DateTime.Today);
+        foreach (int projekt in new[] { 7, 0 })
+        {
+            var gaben = ProjektDatenquelle.EnergietraegerGaben(projekt);
+            var laden = (Func<int, EnergietraegerAnsicht>)gaben[nameof(EnergietraegerDialog.TraegerLaden)];
+            var speichern = (Func<bool>)gaben[nameof(EnergietraegerDialog.Speichern)];
+            var loeschen = (Func<PreishistorieZeile, bool>)gaben[nameof(EnergietraegerDialog.HistorieLoeschen)];
+            foreach (var (preis, ab) in new[] { (0.13, heute.AddMonths(-9)), (0.155, heute.AddDays(-31)), (0.22, heute.AddMonths(1)) })
+            {
+                EnergietraegerStand stand = laden(4).Stand!;
+                (stand.Arbeitspreis, stand.GueltigAb) = (preis, ab);
+                Assert.True(speichern());
+            }
+            // Erst der heute geltende Stand, dann der ältere: danach gilt der ältere, zuletzt (nur der künftige bleibt) keiner.
+            foreach (var (ab, bleibt) in new[] { (heute.AddDays(-31), (double?)0.13), (heute.AddMonths(-9), null) })
+            {
+                Assert.True(loeschen(laden(4).Stand!.Historie.Single(z => z.GueltigAb == ab.ToString("yyyy-MM-dd"))));
+                Assert.True(speichern());
+                Assert.Equal(bleibt, laden(4).Stand!.Arbeitspreis);
+                KostenEmissionRechner.PreisSatz(projekt, 4, "Erwartet", out double? arbeit, out _, out _);
+                Assert.Equal(bleibt, arbeit);
+            }
+            Assert.Equal(new[] { 0.22 }, laden(4).Stand!.Historie.Select(z => z.Arbeitspreis!.Value));
+        }
+    }
 }
