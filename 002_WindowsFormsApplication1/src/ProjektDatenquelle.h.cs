@@ -340,7 +340,9 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Startdaten zum Puffer: Bezeichner, Stammsatz, Nutzungen, Vor-/Rücklauf und Schaltschwellen
-        /// aus <c>Tab_Pufferspeicher</c>; ohne Id oder ohne Satz nur das Projekt.
+        /// aus <c>Tab_Pufferspeicher</c>, die Lader (auch als Erzeuger des ersten Schritts) und, wo der
+        /// Puffer ein Klassen-Set führt, seine Klasse (<see cref="PufferAuslegungsklasse.Ableiten"/>);
+        /// ohne Id oder ohne Satz nur das Projekt.
         /// </summary>
         private static PufferAuslegungStartDaten Pufferstart(int idProjekt, int? idPuffer)
         {
@@ -361,6 +363,16 @@ namespace WindowsFormsApplication1
             daten.SolarKollektorflaecheM2 = Pufferkollektorflaeche(id);
             daten.Solarladung = daten.SolarKollektorflaecheM2 > 0;
             (daten.Lader, daten.LaderLeistungKw, daten.IstWaermepumpe) = Pufferlader(idProjekt, id);
+            daten.Erzeuger = daten.Lader;
+            if (PufferSpCtrl.KlassenSetAusZeile(r) is { } set)
+            {
+                var klasse = PufferAuslegungsklasse.Ableiten(new PufferAuslegungsklasse.Gaben
+                {
+                    VerwendungKaelte = set.Kaelte, VorlaufC = daten.VorlaufC, Speichertyp = Text(r["Speichertyp"]),
+                    Heizung = set.Heizung, Brauchwasser = set.Brauchwasser, Prozess = set.Prozess, SolarLader = daten.Solarladung,
+                });
+                (daten.Klasse, daten.KlasseAnzeige) = (klasse.Kurz, PufferAuslegungsklasse.Name(klasse.Klasse).ToString());
+            }
             Aufheizangaben(idProjekt, daten);
             if (PufferSpCtrl.KlassenSetAusZeile(r)?.Kaelte == true)
             {

@@ -118,6 +118,7 @@ namespace SpeicherEngine
             long grob = 1;
             foreach (var d in dimensionen)
                 grob = (long)Math.Min(long.MaxValue / 2, (double)grob * ErsteRunde(d, methode).Count);
+            if (methode == FlottenSuchmethode.Groesse) grob += achsen.Sum(a => FlottenGeraetewahl.Waehle(a).Count);
             bool ohneRaster = methode is FlottenSuchmethode.Keine or FlottenSuchmethode.Bewerten or FlottenSuchmethode.HookeJeeves;
             if (methode is FlottenSuchmethode.Keine or FlottenSuchmethode.Bewerten) grob = 1;
             return new FlottenKandidatenzahl
@@ -149,13 +150,13 @@ namespace SpeicherEngine
             var kandidaten = new List<FlottenKandidatZusammenfassung>();
             var gerechnet = new Dictionary<string, FlottenKandidatZusammenfassung>();
 
-            FlottenKandidatZusammenfassung Bewerten(double[] punkt, FlottenKandidatPhase phase)
+            FlottenKandidatZusammenfassung Bewerten(double[] punkt, FlottenKandidatPhase phase, List<FlottenAuslegungsAchse> mit = null, string geraet = "")
             {
-                string schluessel = string.Join("|", punkt.Select(x => x.ToString("R", CultureInfo.InvariantCulture)));
+                string schluessel = geraet + string.Join("|", punkt.Select(x => x.ToString("R", CultureInfo.InvariantCulture)));
                 if (gerechnet.TryGetValue(schluessel, out var da)) return da;
                 if (gerechnet.Count >= grenze) return null;
                 abbruch.ThrowIfCancellationRequested();
-                var k = Kandidat(konfiguration, achsen, dimensionen, punkt, jahre, prognosen,
+                var k = Kandidat(konfiguration, mit ?? achsen, dimensionen, punkt, jahre, prognosen,
                     string.Format(CultureInfo.InvariantCulture, "K{0:000}", gerechnet.Count + 1), phase);
                 gerechnet[schluessel] = k;
                 kandidaten.Add(k);
@@ -193,6 +194,19 @@ namespace SpeicherEngine
                         if (Bewerten(punkt, FlottenKandidatPhase.FeineRunde) == null) break;
                 }
             }
+            // Die Größensuche rechnet dazu jedes Gerät, das die Karte einer Achse aus ihrer Gerätequelle
+            // nennt, in seiner eigenen Größe; die übrigen Achsen bleiben bei ihrer Vorlage.
+            if (methode == FlottenSuchmethode.Groesse)
+                for (int i = 0; i < achsen.Count; i++)
+                {
+                    var geraete = FlottenGeraetewahl.Waehle(achsen[i]);
+                    for (int g = 0; g < geraete.Count; g++)
+                    {
+                        var mit = new List<FlottenAuslegungsAchse>(achsen) { [i] = MitGeraet(achsen[i], geraete[g].Geraet) };
+                        var punkt = dimensionen.Select(d => d.Art == Art.Kapazitaet ? mit[d.Achse].Vorlage.KapazitaetKWh : mit[d.Achse].Vorlage.EntladeleistungKw).ToArray();
+                        if (Bewerten(punkt, FlottenKandidatPhase.Grob, mit, string.Format(CultureInfo.InvariantCulture, "G{0}.{1}|", i, g)) == null) break;
+                    }
+                }
 
             var besterKandidat = Bester(kandidaten);
             bool nullvariante = besterKandidat == null || besterKandidat.KapitalwertEuro <= 0;
@@ -388,6 +402,21 @@ namespace SpeicherEngine
             };
 
             static int FesteAnzahl(FlottenAuslegungsAchse a) => Math.Max(a.AnzahlVon, a.AnzahlVon == 0 && a.AnzahlBis == 0 ? 0 : 1);
+        }
+
+        /// <summary>
+        /// Die Achse mit einem Gerät der Gerätequelle: die Vorlage mit Name, Anlage, Größe, Wirkungsgraden und
+        /// Hilfsverbrauch des Geräts; hat es eigene Kosten, gelten sie, sonst die der Vorlage.
+        /// </summary>
+        private static FlottenAuslegungsAchse MitGeraet(FlottenAuslegungsAchse a, FlottenEinheit g)
+        {
+            var v = Kopie(a.Vorlage);
+            (v.Name, v.AnlageId, v.KapazitaetKWh, v.LadeleistungKw, v.EntladeleistungKw) = (g.Name, g.AnlageId, g.KapazitaetKWh, g.LadeleistungKw, g.EntladeleistungKw);
+            (v.Ladewirkungsgrad, v.Entladewirkungsgrad, v.HilfsverbrauchKw) = (g.Ladewirkungsgrad, g.Entladewirkungsgrad, g.HilfsverbrauchKw);
+            if (g.EigeneKosten)
+                (v.EigeneKosten, v.InvestitionEuro, v.InvestitionEuroProKWh, v.InvestitionEuroProKw, v.DurchsatzkostenEuroProKWhEntladung)
+                    = (true, g.InvestitionEuro, g.InvestitionEuroProKWh, g.InvestitionEuroProKw, g.DurchsatzkostenEuroProKWhEntladung);
+            return new FlottenAuslegungsAchse { Aktiv = true, ErsetztEinheitId = a.ErsetztEinheitId, Modus = a.Modus, AnzahlVon = a.AnzahlVon, AnzahlBis = a.AnzahlBis, Vorlage = v };
         }
 
         private static bool Besser(FlottenStudienErgebnis a, FlottenStudienErgebnis b) =>

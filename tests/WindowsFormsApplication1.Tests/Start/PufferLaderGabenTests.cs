@@ -1,5 +1,9 @@
 using System.Linq;
+using System.Threading.Tasks;
+using Bunit;
+using EPOS.UI.Dienste;
 using EPOS.UI.Seiten.Pufferspeicher;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -7,7 +11,8 @@ namespace WindowsFormsApplication1.Tests;
 /// <summary>
 /// Die Lader eines Puffers aus den Gaben der Projektquelle: die Erzeuger, die ihn in
 /// <c>Z_AnlageSenke</c> als Senke führen, mit ihrer Leistung; K9e rechnet damit über die Heizreihe.
-/// Ein Prozesspuffer nennt seine Zone Prozess.
+/// Ein Prozesspuffer nennt seine Zone Prozess. Der erste Schritt nennt die Lader als Erzeuger, der
+/// Kopf die Klasse des Puffers.
 /// </summary>
 [Collection("Datenbank")]
 public class PufferLaderGabenTests
@@ -49,6 +54,31 @@ public class PufferLaderGabenTests
         prozess.Daten.Eingabe.Vorlage = "PROZESS";
         prozess.Daten.Eingabe.ProzessErzeugerleistungKw = 30;
         Assert.Equal("Prozess", prozess.Dienste.Rechnen!(prozess.Daten.Eingabe).Zonen.Single().Zone);
+    }
+
+    [Fact]
+    public async Task Erster_Schritt_nennt_die_Lader_als_Erzeuger_und_der_Kopf_die_Klasse()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
+        Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Kita')");
+        Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Nutzung_Heizung\", \"Nutzung_Brauchwasser\") "
+            + "VALUES (2, 5, 'Kombipuffer', 3000, 60, 45, 1, 1)");
+        Sql("INSERT INTO \"Tab_WP\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Nennleistung\") VALUES (7, 5, 'LW 40', 40)");
+        Sql("INSERT INTO \"Tab_Heizkessel\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Ptherm\") VALUES (8, 5, 'Kessel 25', 25)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Anzahl\", \"ID_WP\", \"ID_Kessel\", \"Bezeichner\") "
+            + "VALUES (20, 5, 1, 1, 7, NULL, 'LW 40'), (21, 5, 10, 1, NULL, 8, 'Kessel 25')");
+        Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (20, 'PufferHeizung', 2, 1), (21, 'PufferHeizung', 2, 2)");
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var ansicht = ProjektDatenquelleKatalogGabenTests.Zeigen<PufferAuslegungAnsicht>(ctx, new ProjektDatenquelle().PufferAuslegungGaben(5));
+        await ansicht.InvokeAsync(() => ansicht.FindComponent<PufferUebersicht>().Instance.Oeffnen.InvokeAsync(2));
+
+        // Heizung und Brauchwasser: Kombispeicher K; die Lader stehen mit ihrer Leistung im Kopf und unter den Erzeugern.
+        Assert.Equal("Kombipuffer · K · LW 40 (40 kW), Kessel 25 (25 kW)", ansicht.Find("[data-kopfzeile]").TextContent);
+        Assert.Equal(new[] { "LW 40 (40 kW)", "Kessel 25 (25 kW)" }, ansicht.FindAll(".epos-pausl-erzeuger li").Select(li => li.TextContent));
     }
 
     [Fact]

@@ -461,8 +461,9 @@ public class OptimierungBlock : ComponentBase
         // user's per-axis choice untouched.
         if (!Groessensuche) return;
         // Every axis is forced on before the stock is reloaded, so in the size search no card can
-        // show as fixed and every axis enters the candidate count.
-        foreach (var achse in Achsen) achse.Aktiv = true;
+        // show as fixed and every axis enters the candidate count. The card's capacity and power
+        // ranges are what the search varies.
+        foreach (var achse in Achsen) (achse.Aktiv, achse.Modus) = (true, FlottenAuslegungsmodus.KapazitaetUndLeistung);
         BestandNachziehen();
     }
 
