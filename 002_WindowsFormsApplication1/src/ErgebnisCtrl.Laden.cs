@@ -74,6 +74,11 @@ namespace WindowsFormsApplication1
             e.Photovoltaik = Zeilen<ErgebnisPhotovoltaikModel>("Tab_ErgebnisPhotovoltaik", id).FirstOrDefault();
             if (e.Photovoltaik != null) PhotovoltaikSumme(e.Photovoltaik, id, e.Energiebedarf);
             e.Kaeltemaschinen = Zeilen<ErgebnisKaeltemaschineModel>("Tab_ErgebnisKaeltemaschine", id);
+            // Der Antriebsträger der Sorption steht unter dem Spaltennamen des Schritts 262, ihre Quellen in Tab_ErgebnisSorptionAntrieb.
+            if (e.Kaeltemaschinen.Count > 0)
+                foreach (var (z, r) in e.Kaeltemaschinen.Zip(DataRepository.GetDataTable("SELECT * FROM \"Tab_ErgebnisKaeltemaschine\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"",
+                             new DbParam("@id", id)).Rows.Cast<DataRow>()))
+                    SorptionsantriebSchema.KaeltemaschineSorptionLesen(r, z);
             e.KaelteDezentral = Zeilen<ErgebnisKaelteDezentralModel>(KaeltebedarfSplitAbrechnungSchema.TAB_ERGEBNIS, id);
             // Der Träger des Kältestroms steht unter dem Spaltennamen des Schritts 223, das Modell führt ihn als Kuehl_CarrierId.
             if (e.KaelteDezentral.Count > 0 && DataRepository.SpalteVorhanden(KaeltebedarfSplitAbrechnungSchema.TAB_ERGEBNIS, KaeltebedarfSplitAbrechnungSchema.SPALTE_KUEHL_ID_CARRIER))

@@ -2697,7 +2697,8 @@ namespace WindowsFormsApplication1
                 }
                 foreach (System.Data.DataRow r in tab.Rows)
                 {
-                    if (r["id"] != DBNull.Value)
+                    // Ein Stromträger, den erst sein Name (oder seine Kategorie) als Strom ausweist, bleibt draußen.
+                    if (r["id"] != DBNull.Value && EnergietraegerRueckfall.Kategorie(Convert.ToInt32(r["id"], CultureInfo.InvariantCulture)) != KostenEmissionRechner.PREISMODELL_STROM)
                     {
                         liste.Add(new KeyValuePair<int, string>(
                             Convert.ToInt32(r["id"], CultureInfo.InvariantCulture),

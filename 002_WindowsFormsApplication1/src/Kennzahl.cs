@@ -131,8 +131,9 @@ namespace WindowsFormsApplication1
                 new Kennzahl("energie.netzbezug", "Netzbezug Strom", "Grid electricity", "MWh/a", "Energie", "N1", true,
                     v => Bedarf(v)?.Stromrestbedarf),
                 new Kennzahl("energie.endenergie", "Endenergie", "Final energy", "MWh/a", "Energie", "N1", true,
-                    // Dazu der Strom über eigene Zähler, der neben der Strombilanz läuft.
-                    v => Bedarf(v) == null ? null : (BrennstoffMwh(v) ?? 0) + Math.Max(0, Bedarf(v).Stromrestbedarf) + KaeltestromAbgrenzung.EigeneZaehlerMwh(v.Ergebnis)),
+                    // Dazu der Strom über eigene Zähler, der neben der Strombilanz läuft, und der extern bezogene Sorptionsantrieb.
+                    v => Bedarf(v) == null ? null : (BrennstoffMwh(v) ?? 0) + Math.Max(0, Bedarf(v).Stromrestbedarf) + KaeltestromAbgrenzung.EigeneZaehlerMwh(v.Ergebnis)
+                        + SorptionKennzahlen.AntriebExternMwh(v.Ergebnis)),
 
                 new Kennzahl("energie.wp_deckung", "Deckungsanteil Wärmepumpe", "Heat pump coverage", "%", "Energie", "N1", false,
                     v => v?.Ergebnis?.Waermepumpe?.Waermebedarfsdeckung),

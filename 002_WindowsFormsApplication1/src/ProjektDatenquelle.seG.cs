@@ -456,6 +456,8 @@ namespace WindowsFormsApplication1
                         new Jahresreihe(s.T("CHART_LEGENDE_WAERMEBEDARF_GESAMT"), waermebedarf, Zeichnung.Farbrolle.BEDARF));
                 case "AUTARKIE_LASTGANG_WAERME":
                     return Waermegangbild(b, a, s, true);
+                case "ENERGIEFLUSS":
+                    return FlussLaden(d.IdProjekt).Breit;
                 case "WP_BIVALENZ" when d.Waermepumpe != null && waermebedarf != null:
                 case "WP_LEISTUNG_TEMPERATUR" when d.Waermepumpe != null && waermebedarf != null:
                     return Temperaturbild(b, a, s, waermebedarf);

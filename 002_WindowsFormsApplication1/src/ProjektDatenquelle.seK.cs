@@ -103,6 +103,7 @@ namespace WindowsFormsApplication1
                     {
                         Bezeichner = m.Bezeichner ?? "",
                         Kaeltemaschine = !Wp(m),
+                        Sorption = SorptionKennzahlen.IstSorption(m),
                         Vorlauf = Vorlauf(m),
                         NennleistungKw = Nenn(m),
                         KaelteMwh = m.Kaelteproduktion_MWh,
@@ -122,6 +123,27 @@ namespace WindowsFormsApplication1
                         Eer = Eer(m.Kaelteproduktion_MWh, m.Stromverbrauch_MWh + m.Hilfsstrom_MWh),
                         Kuehltraeger = Anlage(m)?.KuehltraegerId ?? 0,
                         EigenerZaehler = Anlage(m)?.EigenerZaehler ?? false,
+                    }).ToList(),
+                    // Je Sorptionsmaschine ihr Antrieb; die Quellen des gekoppelten Wegs, beim externen der Antriebsträger.
+                    Sorption = SorptionKennzahlen.Geraete(e, SorptionBerichtszeile.Sammeln(d.IdProjekt)).Select(g => new SimulationErgebnisCtrl.KaelteanlageSorptionZeile
+                    {
+                        Bezeichner = g.Bezeichner,
+                        Gekoppelt = g.Gekoppelt,
+                        KaelteMwh = g.Kaelte,
+                        AntriebMwh = g.Antrieb,
+                        AntriebPlanMwh = g.AntriebPlan,
+                        AntriebFehlMwh = g.Fehl,
+                        AntriebVerlustMwh = g.Verlust,
+                        Quellen = (g.Gekoppelt || g.Traeger.Length == 0 ? g.Quellen : new List<SorptionKennzahlen.Quelle> { new(0, g.Traeger, g.Antrieb, null) })
+                            .Select(q => new SimulationErgebnisCtrl.KaelteanlageSorptionQuelle { Bezeichner = q.Name, Mwh = q.WaermeMwh, VorlaufMittelC = q.VorlaufC }).ToList(),
+                        HilfsstromMwh = g.Hilfsstrom,
+                        RueckkuehlungMwh = g.Rueckkuehlung,
+                        Waermeverhaeltnis = g.Waermeverhaeltnis,
+                        Stunden = g.Stunden ?? 0,
+                        Starts = g.Starts ?? 0,
+                        GrenzstundenAntrieb = g.GrenzAntrieb ?? 0,
+                        GrenzstundenKuehlwasser = g.GrenzKuehlwasser ?? 0,
+                        GrenzstundenKaltwasser = g.GrenzKaltwasser ?? 0,
                     }).ToList(),
                 };
             }

@@ -293,7 +293,7 @@ public static class SorptionKennzahlen
     }
 
     /// <summary>Extern gedeckter Sorptionsantrieb [MWh] = Σ Sorption_Antrieb_MWh
-    /// über Sorptionsgeräte ohne Antriebsquellen.</summary>
+    /// über Sorptionsgeräte ohne Antriebsquellen und ohne Brennstoff.</summary>
     public static double AntriebExternMwh(ErgebnisModel e)
     {
         double summe = 0;
@@ -302,8 +302,8 @@ public static class SorptionKennzahlen
             // Skips units whose drive energy is null, zero or negative; the negated comparison
             // also treats null as not above zero.
             if (k == null || !(k.Sorption_Antrieb_MWh > 0)) continue;
-            // Geräte mit Antriebsquellen zählen nicht extern
-            if (k.SorptionAntrieb == null || k.SorptionAntrieb.Count == 0)
+            // Geräte mit Antriebsquellen zählen nicht extern, direkt befeuerte mit ihrem Brennstoff
+            if ((k.SorptionAntrieb == null || k.SorptionAntrieb.Count == 0) && k.Sorption_Brennstoff_MWh == null)
                 summe += k.Sorption_Antrieb_MWh.Value;
         }
         return summe;

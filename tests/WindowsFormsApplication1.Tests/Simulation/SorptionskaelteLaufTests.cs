@@ -20,7 +20,7 @@ public class SorptionskaelteLaufTests
     /// einer Anlage aus 2 × „Sorption LiBr einstufig 35 kW“ des Katalogs, extern angetrieben mit
     /// Fernwärme; gibt den Satz der Anlage und die Gaben der Maske.
     /// </summary>
-    private static (KaeltemaschineAnlageDaten Anlage, IReadOnlyDictionary<string, object?> Gaben) Anlegen()
+    internal static (KaeltemaschineAnlageDaten Anlage, IReadOnlyDictionary<string, object?> Gaben) Anlegen()
     {
         SchemaMigration.Oeffnen();
         SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
