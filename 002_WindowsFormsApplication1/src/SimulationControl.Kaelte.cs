@@ -20,6 +20,8 @@ namespace WindowsFormsApplication1
             public double[] KaelteGebaeude = new double[STUNDEN_JAHR];
             /// <summary>Der Teil des Kältebedarfs aus den Kühllastgängen.</summary>
             public double[] KaelteLastgang = new double[STUNDEN_JAHR];
+            /// <summary>Die gekoppelt angetriebenen Sorptionsmaschinen als Vorstufen an ihren Quellen.</summary>
+            public Antriebssenken Antrieb = new Antriebssenken();
         }
 
         /// <summary>
@@ -35,6 +37,11 @@ namespace WindowsFormsApplication1
             public int Anzahl = 1;
             /// <summary>Die Kältemaschine; <c>null</c> bei einer Wärmepumpe im Kühlbetrieb.</summary>
             public Kaeltemaschine Maschine;
+            /// <summary>
+            /// Die Vorstufe einer gekoppelt angetriebenen Sorptionsmaschine; sie deckt vor der Folge
+            /// (<see cref="AntriebDecken"/>), ihre Reihen sind Bedarf, Kälte und Hilfsstrom der Vorstufe.
+            /// </summary>
+            public Sorptionsvorstufe Vorstufe;
             /// <summary>Die Kühlkennlinien der Wärmepumpe (<c>Tab_Kenndaten_Kuehlung</c>).</summary>
             public KuehlkennlinienSchar Schar;
             /// <summary>Die Temperatur der Kennlinie je Stunde (Außenluft oder der Bezugspunkt der Quelle).</summary>
@@ -62,7 +69,7 @@ namespace WindowsFormsApplication1
             /// </summary>
             public double Decken(int h, double rest)
             {
-                if (!(rest > 0)) return 0;
+                if (!(rest > 0) || Vorstufe != null) return 0;
                 Angebot[h] = rest;
                 KaeltemaschinenStunde s = Waermepumpe ? KuehlStunde(h, rest) : Maschine.Stunde(h, rest, KaltwasserC);
                 if (s.Sorption != null) Maschine.Sorption.Buchen(h, s.Sorption);
@@ -104,16 +111,24 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Kälteseite: der Kältebedarf des Projekts wird je Stunde von den Kältemaschinen in
-        /// der Kältefolge gedeckt, jede bis zu ihrer Leistung in der Stunde; der Rest bleibt
+        /// Die Kälteseite: der Kältebedarf des Projekts wird je Stunde zuerst von den gekoppelt
+        /// angetriebenen Sorptionsmaschinen gedeckt (<see cref="AntriebDecken"/>), was ihnen bleibt
+        /// (<see cref="SimulationKaeltebedarf.BedarfDerKaskade"/>) von den Kältemaschinen in
+        /// der Kältefolge, jede bis zu ihrer Leistung in der Stunde; der Rest bleibt
         /// ungedeckt. Die Kälte der Split-Zeilen (<see cref="Kaeltesplit"/>) deckt ihr Gerät; sie
         /// zählt danach zum Kältebedarf.
         /// </summary>
         static partial void KaelteRechnen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e)
         {
             e.Kaeltebedarf = KaeltebedarfLesen(idProjekt, klima, e);
-            e.Kaeltemaschinen = KaeltemaschinenLesen(idProjekt, klima, e.Anlagen);
-            e.KaelteUngedeckt = KaelteDecken(e.Kaeltebedarf, e.Kaeltemaschinen);
+            e.Kaeltemaschinen = KaeltemaschinenLesen(idProjekt, klima, e.Anlagen, e.Antrieb);
+            var kaelte = new SimulationKaeltebedarf
+            {
+                Kaeltebedarf = e.Kaeltebedarf, Kaeltebedarf_Sorption = new double[STUNDEN_JAHR], Sorptionsvorstufen = e.Antrieb.Vorstufen,
+            };
+            for (int h = 0; h < STUNDEN_JAHR; h++)
+                kaelte.Kaeltebedarf_Sorption[h] = AntriebDecken(e.Antrieb, e.Anlagen, h, e.Kaeltebedarf[h], h < klima.Count ? klima[h].Außen_Temp : double.NaN);
+            e.KaelteUngedeckt = KaelteDecken(kaelte.BedarfDerKaskade(), e.Kaeltemaschinen);
             foreach (Kaeltesplit s in e.KaelteDezentral)
                 for (int h = 0; h < STUNDEN_JAHR; h++) e.Kaeltebedarf[h] += s.Kaelte[h];
         }
@@ -129,6 +144,43 @@ namespace WindowsFormsApplication1
                 for (int h = 0; h < STUNDEN_JAHR; h++) strom[h] += k.Strom[h] + k.Hilfsstrom[h];
             foreach (Kaeltesplit s in e.KaelteDezentral.Where(s => !s.NebenDerStufenrechnung))
                 for (int h = 0; h < STUNDEN_JAHR; h++) strom[h] += s.Strom[h];
+        }
+
+        /// <summary>
+        /// Die Stunde <paramref name="h"/> der gekoppelt angetriebenen Sorptionsmaschinen vor der
+        /// Kältefolge: je Vorstufe ihr Plan am Bedarf, den die Vorstufen davor nicht einplanen; jede
+        /// Quelle gibt ihrem Antrieb, was ihr in der Stunde nach dem Heizen an Leistung bleibt
+        /// (einer kältegeführten Vorstufe <see cref="Antriebssenken.Liefern"/>, einer wärmegeführten
+        /// nur, wenn die Quelle in der Stunde läuft, und nur, was sie verwerten kann,
+        /// <see cref="Antriebssenken.MitnahmeVerwertbar"/>, <see cref="Antriebssenken.LiefernMitnahme"/>),
+        /// und bucht es als ihre Wärme mit ihrem Brennstoff (<see cref="Laufanlage.Decken"/>); die
+        /// Ist-Stufe rechnet die Kälte aus dem gelieferten Antrieb. Gibt die Kälte der Vorstufen
+        /// zurück [kWh].
+        /// </summary>
+        internal static double AntriebDecken(Antriebssenken antrieb, IReadOnlyList<Laufanlage> anlagen, int h, double bedarf, double aussen)
+        {
+            double rest = bedarf, kaelte = 0;
+            foreach (Sorptionsvorstufe v in antrieb.Vorstufen)
+            {
+                Sorptionsplanstunde p = v.PlanStundeRechnen(h, rest, 0);
+                v.PlanStundeUebernehmen(h, rest, 0, p);
+                rest -= p.KaelteRaumKwh + p.KaelteProzessKwh;
+            }
+            foreach (Laufanlage a in anlagen)
+            {
+                int[] quelle = { a.IdAnlage };
+                double frei = a.Gesperrt(h) ? 0 : a.Arbeitspunkt(h, aussen).LeistungKw - a.Waerme[h];
+                if (!(frei > 0) || !antrieb.Bedient(quelle)) continue;
+                double q = antrieb.Liefern(quelle, h, frei);
+                if (a.Waerme[h] + q > 0) q += antrieb.LiefernMitnahme(quelle, h, antrieb.MitnahmeVerwertbar(quelle, h, frei - q));
+                a.Decken(h, q, aussen);
+            }
+            foreach (Sorptionsvorstufe v in antrieb.Vorstufen)
+            {
+                v.NachstufeStundeRechnen(h, v.BedarfRaum[h], 0);
+                kaelte += v.KaelteRaum[h] + v.KaelteProzess[h];
+            }
+            return kaelte;
         }
 
         /// <summary>
@@ -220,10 +272,13 @@ namespace WindowsFormsApplication1
         /// der Anlage, sonst der der Maschine. Ohne Kennlinie gilt die Nennkälteleistung mit dem
         /// Nenn-EER als einziger Punkt. Eine Sorptionsmaschine rechnet mit ihrem Antrieb
         /// (<see cref="KaeltemaschineSorptionCtrl.LaufBilden"/>: Gerät aus den Katalogdaten, Wärme aus
-        /// dem Antriebsträger oder dem Abwärmeprofil der Anlage). Dazu die Wärmepumpen im Kühlbetrieb
+        /// dem Antriebsträger oder dem Abwärmeprofil der Anlage); eine gekoppelt angetriebene
+        /// (<see cref="KaeltemaschineSorptionCtrl.LaufBildenGekoppelt"/>) kommt als
+        /// <see cref="Sorptionsvorstufe"/> mit ihren Quellen und deren Vorlauf in <paramref name="antrieb"/>,
+        /// wärmegeführt als Mitnahme. Dazu die Wärmepumpen im Kühlbetrieb
         /// (<see cref="WaermepumpeKuehlLesen"/>).
         /// </summary>
-        private static List<Kaeltelauf> KaeltemaschinenLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, IReadOnlyList<Laufanlage> waerme)
+        private static List<Kaeltelauf> KaeltemaschinenLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, IReadOnlyList<Laufanlage> waerme, Antriebssenken antrieb)
         {
             var liste = new List<Kaeltelauf>();
             double[] aussen = klima == null ? null : klima.Take(STUNDEN_JAHR).Select(k => k.Außen_Temp).ToArray();
@@ -248,10 +303,25 @@ namespace WindowsFormsApplication1
                 Kaeltemaschine km = Kaeltemaschine.AusModell(m, out bool sorption);
                 km.Anzahl = Math.Max(1, a.Anzahl);
                 km.AussenC = aussen;
-                if (sorption && KaeltemaschineSorptionCtrl.LaufBilden(m, a.AnlagenId) is { } antrieb)
+                Sorptionsvorstufe stufe = null;
+                Sorptionsantrieb lauf = sorption ? KaeltemaschineSorptionCtrl.LaufBilden(m, a.AnlagenId) : null;
+                if (sorption && lauf == null && KaeltemaschineSorptionCtrl.LaufBildenGekoppelt(m, a.AnlagenId, out bool waermegefuehrt) is { } gekoppelt)
                 {
-                    antrieb.AussenC = aussen;
-                    km.Sorption = antrieb;
+                    lauf = gekoppelt;
+                    stufe = new Sorptionsvorstufe
+                    {
+                        AnlagenId = a.AnlagenId, Bezeichner = a.Bezeichner, Maschine = km, Mitnahme = waermegefuehrt, PlanVorlaufC = lauf.AntriebVorlaufC,
+                        KaltwasserC = Enumerable.Repeat(a.KuehlVorlaufC ?? km.Kaltwassertemperatur, STUNDEN_JAHR).ToArray(),
+                        Quellen = KaeltemaschineSorptionCtrl.QuellenLesen(a.AnlagenId).Select(q => q.QuellAnlageId).Distinct().ToList(),
+                    };
+                    foreach (int q in stufe.Quellen)
+                        if (KaeltemaschineSorptionCtrl.QuellVorlauf(q) is double vorlauf) stufe.QuellVorlaufC[q] = vorlauf;
+                    antrieb.Vorstufen.Add(stufe);
+                }
+                if (lauf != null)
+                {
+                    lauf.AussenC = aussen;
+                    km.Sorption = lauf;
                 }
                 liste.Add(new Kaeltelauf
                 {
@@ -260,6 +330,10 @@ namespace WindowsFormsApplication1
                     Anzahl = km.Anzahl,
                     Maschine = km,
                     KaltwasserC = a.KuehlVorlaufC ?? km.Kaltwassertemperatur,
+                    Vorstufe = stufe,
+                    Angebot = stufe?.BedarfRaum ?? new double[STUNDEN_JAHR],
+                    Kaelte = stufe?.Antrieb.Kaelte_stuendlich ?? new double[STUNDEN_JAHR],
+                    Hilfsstrom = stufe?.Strom ?? new double[STUNDEN_JAHR],
                 });
             }
             return liste;
@@ -350,8 +424,8 @@ namespace WindowsFormsApplication1
                     new DbParam("@lg", k.Laufstunden > 0 ? k.Lastgradsumme / k.Laufstunden : (object)DBNull.Value),
                     new DbParam("@x", k.Waermepumpe ? DBNull.Value : k.StundenExtrapoliert), new DbParam("@sp", spitze));
                 if (k.Maschine?.Sorption != null)
-                    SorptionsantriebSchema.KaeltemaschineSorptionSchreiben(v, SorptionsantriebSchema.ErgebnisspaltenVorhanden(),
-                        new ErgebnisKaeltemaschineModel().MitSorption(k.Maschine.Sorption));
+                    SorptionsantriebSchema.KaeltemaschineSorptionSchreiben(v, SorptionsantriebSchema.ErgebnisspaltenVorhanden(), k.Vorstufe != null
+                        ? ErgebnisKaeltemaschineModel.AusSorptionsvorstufe(k.Vorstufe) : new ErgebnisKaeltemaschineModel().MitSorption(k.Maschine.Sorption));
             }
         }
     }

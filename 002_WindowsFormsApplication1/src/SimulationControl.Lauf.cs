@@ -83,6 +83,8 @@ namespace WindowsFormsApplication1
                 }
             }
             abbruch.ThrowIfCancellationRequested();
+            // Die Kälteseite vor Bereitschaft und Stromführung: der gekoppelte Sorptionsantrieb lässt seine Quellen laufen.
+            KaelteRechnen(idProjekt, klima, e);
             BereitschaftZuschlagen(folge, parameter.Bereitschaft);
             if (parameter.BhkwBetriebsart == 1) Stromfuehren(folge, parameter.Strombedarf, klima);
             // Die Leistung jedes Erzeugers: die größte, die sein Arbeitspunkt in einer Stunde mit
@@ -94,7 +96,6 @@ namespace WindowsFormsApplication1
                     double p = a.Arbeitspunkt(h, h < klima.Count ? klima[h].Außen_Temp : double.NaN).LeistungKw;
                     if (p > a.LeistungKw) a.LeistungKw = p;
                 }
-            KaelteRechnen(idProjekt, klima, e);
             DesinfektionMelden(desinfektion, meldungen);
             MeldungenSammeln(e, klima.Count);
             // Die Stromseite: die Verbraucher und der Strom der Wärmeerzeuger, gedeckt von BHKW,

@@ -53,7 +53,9 @@ namespace WindowsFormsApplication1
         /// Rechnet das Jahr des Projekts (<see cref="Laufen"/>) und danach die Kälteseite noch einmal
         /// mit einem Kältespeicher von <paramref name="volumenL"/> Litern (<see cref="SimulationPufferspeicher.InitKaelte"/>,
         /// Vor- und Rücklauf des Puffers) zwischen den Kältemaschinen der Kältefolge und dem zentralen
-        /// Kältebedarf (ohne die Kälte der Split-Geräte): je Stunde decken die Maschinen in ihrer Folge
+        /// Kältebedarf (ohne die Kälte der Split-Geräte): je Stunde decken die Maschinen in ihrer Folge,
+        /// die gekoppelt angetriebenen Sorptionsmaschinen vorweg mit dem Antrieb ihrer Quellen
+        /// (<see cref="AntriebDecken"/>; den Antrieb des Laufs geben die Quellen dafür zurück),
         /// den Bedarf und laden den freien Speicher; was sie nicht decken, gibt der Speicher ab.
         /// Außerhalb des Ladefensters (<paramref name="ladefenster"/>, je Stunde des Tages; ohne es
         /// überall) entlädt der Speicher zuerst und wird nicht geladen. Schreibt kein Ergebnis.
@@ -63,7 +65,11 @@ namespace WindowsFormsApplication1
             var uhr = Stopwatch.StartNew();
             Laufergebnis e = Laufen(idProjekt, null, abbruch);
             var klima = GebaeudeBedarfCtrl.Klimastunden(KlimaregionLesen(idProjekt));
-            List<Kaeltelauf> maschinen = KaeltemaschinenLesen(idProjekt, klima, e.Anlagen);
+            var antrieb = new Antriebssenken();
+            List<Kaeltelauf> maschinen = KaeltemaschinenLesen(idProjekt, klima, e.Anlagen, antrieb);
+            foreach (Sorptionsvorstufe v in e.Antrieb.Vorstufen)
+                foreach (Laufanlage a in e.Anlagen.Where(a => v.IstJeQuelle.ContainsKey(a.IdAnlage)))
+                    for (int h = 0; h < STUNDEN_JAHR; h++) a.Waerme[h] -= v.IstJeQuelle[a.IdAnlage][h];
             var speicher = new SimulationPufferspeicher { Bezeichner = "Probelauf" };
             speicher.InitKaelte(volumenL, vorlaufC, ruecklaufC, 0);
             var r = new Kaelteprobelaufergebnis { VolumenL = volumenL };
@@ -74,7 +80,8 @@ namespace WindowsFormsApplication1
                 bool laden = ladefenster == null || ladefenster.Length < 24 || ladefenster[h % 24];
                 if (!laden) bedarf -= speicher.Entladen(bedarf, h, 3);
                 double frei = laden ? Math.Max(0, speicher.Q_max - speicher.SOC) : 0;
-                double rest = bedarf + frei, gedeckt = 0;
+                double gedeckt = AntriebDecken(antrieb, e.Anlagen, h, bedarf + frei, h < klima.Count ? klima[h].Außen_Temp : double.NaN);
+                double rest = bedarf + frei - gedeckt;
                 foreach (Kaeltelauf k in maschinen)
                 {
                     if (!(rest > 1e-12)) break;

@@ -39,6 +39,27 @@ public class SorptionskaelteLaufTests
         return (d, gaben);
     }
 
+    /// <summary>
+    /// Dieselbe Anlage mit <paramref name="anzahl"/> Maschinen gekoppelt angetrieben aus der Quelle
+    /// <paramref name="quelle"/> (Kessel 11 oder BHKW 20 mit 20 kWel / 40 kWth, 90 %, ohne Platz in der
+    /// Kaskade), kältegeführt oder wärmegeführt, über die Maske gespeichert.
+    /// </summary>
+    private static void Koppeln(int quelle, bool waermegefuehrt, int anzahl)
+    {
+        var (d, gaben) = Anlegen();
+        d.Anzahl = anzahl;
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"Pel\", \"Ptherm\", \"Brennstoff\", \"Wirkungsgrad\") VALUES (6, 1, 20, 40, '1', 90)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_BHKW\") VALUES (20, 1, 11, 'BHKW', 6)");
+        d.SorptionWeg = 1;
+        d.SorptionTraegerId = null;
+        d.SorptionWaermegefuehrt = waermegefuehrt;
+        d.SorptionQuellen = new List<int> { quelle };
+        Assert.Null(((Func<KaeltemaschineAnlageDaten, string>)gaben[nameof(KaeltemaschineAnlageDialog.Speichern)]!)(d));
+    }
+
+    private static double Modulwert(string tabelle, string spalte) =>
+        Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"" + spalte + "\" FROM \"" + tabelle + "\" ORDER BY \"ID\" DESC LIMIT 1"));
+
     private static double Wert(string spalte) =>
         Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"" + spalte + "\" FROM \"Tab_ErgebnisKaeltemaschine\" ORDER BY \"ID\" DESC LIMIT 1"));
 
@@ -85,5 +106,47 @@ public class SorptionskaelteLaufTests
         Assert.Equal(1488, Wert("Sorption_Stunden_Abwaermegrenze"));
         Assert.Equal(1488 * 40 / 1000.0, Wert("Sorption_Antrieb_MWh"), 3);
         Assert.True(Wert("Kaelte_MWh") < 43.8);
+    }
+
+    [Fact]
+    public void Die_kaeltegefuehrt_gekoppelte_Sorptionsmaschine_deckt_mit_der_Waerme_des_Kessels_im_Lauf_und_im_Kaelteprobelauf()
+    {
+        using var db = new TestDatenbank();
+        Koppeln(11, false, 2);
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Heizkessel\" SET \"Ptherm\" = 100 WHERE \"ID\" = 4");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        // Der Kessel (100 kW, 90 %) heizt 9 bzw. 6 kWh je Stunde und gibt dem Antrieb, was die Kälte verlangt.
+        Assert.Equal(43.8, Wert("Kaelte_MWh"), 3);
+        Assert.Equal(43.8, Wert("Sorption_Kaelte_MWh"), 3);
+        double antrieb = Wert("Sorption_Antrieb_MWh");
+        Assert.Equal(43.8 / Wert("Sorption_Waermeverhaeltnis"), antrieb, 3);
+        Assert.Equal(11, Modulwert("Tab_ErgebnisSorptionAntrieb", "ID_Quelle"));
+        Assert.Equal(antrieb, Modulwert("Tab_ErgebnisSorptionAntrieb", "Waerme_MWh"), 6);
+        Assert.Equal(65.7 + antrieb, Modulwert("Tab_ErgebnisHeizkesselModul", "Waermeproduktion"), 6);
+        Assert.Equal((65.7 + antrieb) / 0.9, Modulwert("Tab_ErgebnisHeizkesselModul", "Brennstoffverbrauch"), 6);
+
+        var r = SimulationControl.Kaelteprobelauf(1, 1000, 6, 12, null!, CancellationToken.None);
+        Assert.True(r.Starts > 0 && r.LadungKwh > 0 && r.Ladestunden > 0);
+    }
+
+    [Fact]
+    public void Die_waermegefuehrt_gekoppelte_Sorptionsmaschine_nimmt_die_Waerme_des_BHKW_nur_wenn_es_laeuft()
+    {
+        using var db = new TestDatenbank();
+        Koppeln(20, true, 1);
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Einstellungen\" SET \"Kaskade_3\" = 'BHKW'");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        // Das BHKW heizt nach Wärmepumpe und Kessel nur in den 4380 kalten Stunden 1 kWh je Stunde: die
+        // eine Maschine bekommt seine übrigen 39 kW im Januar und in den ersten 36 Stunden des Juli, sonst nichts.
+        Assert.Equal(744 + 36, Wert("Sorption_Stunden"));
+        double antrieb = Wert("Sorption_Antrieb_MWh");
+        Assert.Equal(780 * 39 / 1000.0, antrieb, 6);
+        Assert.InRange(Wert("Sorption_Kaelte_MWh"), 0.5 * antrieb, 43.8 * 780 / 1488);
+        Assert.Equal(20, Modulwert("Tab_ErgebnisSorptionAntrieb", "ID_Quelle"));
+        Assert.Equal(antrieb, Modulwert("Tab_ErgebnisSorptionAntrieb", "Waerme_MWh"), 6);
+        Assert.Equal(4.38 + antrieb, Modulwert("Tab_ErgebnisBHKW", "Waermeproduktion"), 6);
+        Assert.Equal((4.38 + antrieb) * 1.5 / 0.9, Modulwert("Tab_ErgebnisBHKW", "Gasverbrauch"), 6);
     }
 }
