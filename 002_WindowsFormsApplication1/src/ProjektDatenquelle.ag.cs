@@ -81,15 +81,19 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Nimmt die Anlage aus dem Projekt (<see cref="WizardCtrl.Del_Projekt_ID_Waermeerzeuger"/>);
-        /// eine Wärmepumpenkopie in <c>Tab_WP</c>, auf die danach keine Anlage mehr zeigt, geht mit.
+        /// eine Wärmepumpenkopie in <c>Tab_WP</c>, auf die danach keine Anlage mehr zeigt, geht mit,
+        /// ebenso der Puffer einer Pufferanlage mit den Senkenzeilen seiner Lader (<see cref="PufferEntfernen"/>).
         /// </summary>
         private static bool AnlageEntfernen(int idProjekt, int idAnlage)
         {
             int idWp = Ganz(DataRepository.ExecuteScalar("SELECT \"ID_WP\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                 new DbParam("?", idAnlage), new DbParam("?", idProjekt)));
+            int idPuffer = Ganz(DataRepository.ExecuteScalar("SELECT \"ID_PUFFER\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ? AND \"ID_Type\" = ?",
+                new DbParam("?", idAnlage), new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Pufferspeicher)));
             if (!new WizardCtrl().Del_Projekt_ID_Waermeerzeuger(idProjekt, idAnlage)) return false;
             // Nach der Id, nicht nach dem Bezeichner: eine zweite Anlage desselben Geräts behält ihre Kopie.
             if (idWp > 0) WaermepumpenkopieOhneAnlageLoeschen(idProjekt, idWp);
+            if (idPuffer > 0) PufferEntfernen(idProjekt, new ErzeugerZeile { GeraetId = idPuffer });
             return true;
         }
 
@@ -599,7 +603,13 @@ namespace WindowsFormsApplication1
                     IstNeu = p => W().IstNeu(p),
                     GeladenVonText = p => W().GeladenVonText(p),
                     PufferZu = id => W().PufferZu(id),
-                    PufferAnlegen = (name, ziel) => W().PufferAnlegen(name, ziel),
+                    PufferAnlegen = (name, ziel) =>
+                    {
+                        // Ein Puffer aus der Pufferfrage schaltet seine Komponente ein; abgeschaltet ginge er beim Speichern.
+                        var angelegt = W().PufferAnlegen(name, ziel);
+                        if (angelegt.Item1 != null) _an["Pufferspeicher"] = true;
+                        return angelegt;
+                    },
                     PufferEntfernt = p => W().PufferEntfernt(p),
                     PufferText = e => W().PufferText(e),
                     FrageStellen = () => W().FrageStellen(),

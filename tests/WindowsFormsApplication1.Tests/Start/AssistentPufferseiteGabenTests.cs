@@ -10,7 +10,8 @@ namespace WindowsFormsApplication1.Tests;
 /// <summary>
 /// Die Pufferseite des Projektassistenten (Seite 13) aus den Gaben der Projektquelle: die
 /// Pufferverwaltung der Seite nimmt einen Katalogpuffer auf und entfernt ihn, der Lauf des
-/// Assistenten folgt; ein aus dem Katalog angelegter Puffer wird verbunden und benannt.
+/// Assistenten folgt; ein aus dem Katalog angelegter Puffer wird verbunden und benannt, bleibt
+/// beim Speichern auch bei abgeschalteter Komponente und geht abgeschaltet mit seinen Senken.
 /// </summary>
 [Collection("Datenbank")]
 public class AssistentPufferseiteGabenTests
@@ -112,5 +113,38 @@ public class AssistentPufferseiteGabenTests
         Assert.Contains("Puffer 1000 (", dialog.Find(".epos-projektliste").TextContent);
         Assert.Null(((Func<(string, string)?>)gaben["Speichern"]!)());
         Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Z_AnlageSenke\" WHERE \"ID_Anlage\" = " + zeile.Id));
+    }
+
+    [Fact]
+    public void Puffer_aus_der_Pufferfrage_bleibt_nach_dem_Speichern_und_geht_abgeschaltet_mit_seinen_Senken()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion_STAMM\" (\"ID_Klimaregion\", \"Name\") VALUES (3, 'Potsdam')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Schule Nord', 3)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\") VALUES (3, 7, 3, 'Potsdam')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Nennleistung\") VALUES (4, 7, 'Sole 12', 12)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_WP\") VALUES (7, 1, 'WP Halle', 4)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher_STAMM\" (\"ID\", \"Bezeichner\", \"Speichertyp\", \"Gesamtvolumen\") VALUES (3, 'Puffer 1000', 'Pufferspeicher', 1000)");
+
+        // Die Komponente Pufferspeicher ist aus (wie in jedem neuen Projekt); „Neu“ der Pufferfrage legt an und verbindet.
+        var gaben = new ProjektDatenquelle().AssistentGaben(1, 7)!;
+        var wege = (AssistentPufferwege)gaben["Pufferwege"]!;
+        var (puffer, _) = wege.PufferAnlegen("Puffer 1000", "");
+        var wp = wege.Lader(puffer!).Single(e => e.Bezeichner == "WP Halle");
+        Assert.Null(wege.Verbinden(wp, puffer!, null));
+        Assert.Null(((Func<(string, string)?>)gaben["Speichern"]!)());
+
+        // Wieder geöffnet steht der Puffer mit seiner Verbindung im Projekt.
+        gaben = new ProjektDatenquelle().AssistentGaben(1, 7)!;
+        wege = (AssistentPufferwege)gaben["Pufferwege"]!;
+        Assert.StartsWith("Puffer 1000 (", wege.PufferText(wege.Lader(Assert.Single(wege.Puffer())).Single(e => e.Bezeichner == "WP Halle")));
+
+        // Abgeschaltet und gespeichert geht der Puffer ganz: Anlage, Projektkopie und die Senkenzeile der Wärmepumpe.
+        ((Action<int, bool>)((Func<int, IReadOnlyDictionary<string, object>>)gaben["SeiteGaben"]!)(0)["Geschaltet"])(13, false);
+        Assert.Null(((Func<(string, string)?>)gaben["Speichern"]!)());
+        Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Type\" = 12"));
+        Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_Pufferspeicher\""));
+        Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Z_AnlageSenke\""));
     }
 }

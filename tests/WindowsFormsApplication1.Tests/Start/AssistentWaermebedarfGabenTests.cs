@@ -11,7 +11,7 @@ namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
 /// Teil F: die Wärmebedarfsseite des Assistenten (Seite 3) aus den Lastgängen des Projekts, die
-/// Trägerwahl beim Aufnehmen eines Heizkessels und der Zapfprofilknopf des Brauchwasser-Profildialogs;
+/// Bearbeiten einer Lastgangzeile, die Trägerwahl beim Aufnehmen eines Heizkessels und der Zapfprofilknopf des Brauchwasser-Profildialogs;
 /// jede Ansicht wird aus genau ihren Gaben auf einer neuen Datenbank gebaut.
 /// </summary>
 [Collection("Datenbank")]
@@ -98,6 +98,39 @@ public class AssistentWaermebedarfGabenTests
         Assert.Equal("zentral", DataRepository.ExecuteScalar("SELECT \"Deckung\" FROM \"Z_ProjektWaermebedarf\" WHERE \"ID_Z\" = 5"));
         var halle = ProjektDatenquelle.Waermebedarfzeilen(7)[0].Deckung!;
         Assert.Equal(("split", "fest", (double?)3.5), (halle.Deckungsart, halle.EerWeg, halle.Eer1));
+    }
+
+    [Fact]
+    public void Bearbeiten_einer_Lastgangzeile_oeffnet_das_Blatt_mit_dem_Gang_und_schreibt_die_Deckung()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Waermebedarf\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (4, 7, 'Halle'), (5, 7, 'Labor')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WaermebedarfDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (4, 1, 16), (4, 2, 16), (5, 1, 30)");
+        foreach (string spalte in new[] { "\"Deckung\" TEXT", "\"EerWeg\" TEXT", "\"Eer1\" REAL" })
+            DataRepository.ExecuteNonQuery("ALTER TABLE \"Z_ProjektWaermebedarf\" ADD COLUMN " + spalte);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_ProjektWaermebedarf\" (\"ID_Projekt\", \"ID_Z\", \"Kaelte_Art\", \"Deckung\", \"EerWeg\", \"Eer1\") "
+            + "VALUES (7, 4, NULL, NULL, NULL, NULL), (7, 5, 'RAUM', 'split', 'fest', 3.5)");
+
+        var gaben = new ProjektDatenquelle().AssistentGaben(1, 7)!;
+        using var ctx = Kontext();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermebedarfExternDialog>(ctx,
+            ((Func<int, IReadOnlyDictionary<string, object>>)gaben["SeiteGaben"]!)(3).ToDictionary(g => g.Key, g => (object?)g.Value));
+
+        // Der Stift der Heizzeile und der Kühlzeile öffnet das Blatt mit dem Bild des Gangs.
+        dialog.FindAll(".epos-zeilenstift")[0].Click();
+        Assert.Equal("Halle", dialog.FindComponent<GanglinienGrafik>().Instance.Bezeichner);
+        dialog.Find(".epos-satzueberlagerung-abbrechen").Click();
+        dialog.FindAll(".epos-zeilenstift")[1].Click();
+        Assert.Equal("Labor", dialog.FindComponent<GanglinienGrafik>().Instance.Bezeichner);
+
+        // Die Deckung der Kühlzeile wird auf zentral gestellt, mit OK geschrieben und wieder gelesen.
+        var art = dialog.FindComponent<DeckungsartFelder>().Find("select");
+        art.Change(art.QuerySelectorAll("option")[0].GetAttribute("value"));
+        dialog.Find(".epos-satzueberlagerung-ok").Click();
+        Assert.Equal("zentral", DataRepository.ExecuteScalar("SELECT \"Deckung\" FROM \"Z_ProjektWaermebedarf\" WHERE \"ID_Z\" = 5"));
+        Assert.Equal("zentral", ProjektDatenquelle.Waermebedarfzeilen(7)[1].Deckung!.Deckungsart);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Text.Json;
 using Bunit;
 using EPOS.UI.Dienste;
 using EPOS.UI.Seiten.Start;
@@ -9,7 +10,8 @@ namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
 /// Die Startseite aus den Gaben der Projektquelle: Projektwahl und Klimaregion kommen aus der
-/// Datenbank, das Speichern der Klimaregion schreibt ins Projekt, und ohne Wahl wird nichts geschrieben.
+/// Datenbank, das Speichern der Klimaregion schreibt ins Projekt, und ohne Wahl wird nichts geschrieben;
+/// jede Kachel findet ihr Bild unter den ausgelieferten Inhalten des Programms.
 /// </summary>
 [Collection("Datenbank")]
 public class StartseiteGabenTests
@@ -51,5 +53,17 @@ public class StartseiteGabenTests
         Assert.Equal(2L, DataRepository.ExecuteScalar("SELECT \"ID_Klimaregion\" FROM \"Tab_Projekt\" WHERE \"ID\" = 1"));
         Assert.Equal(2, cut.FindComponent<Suchauswahl>().Instance.Auswahl);
         Assert.Equal("Bremerhaven", StartseiteCtrl.ProjektKlimazone(1));
+    }
+
+    [Fact]
+    public void Jede_Startkachel_findet_ihr_Bild_unter_den_ausgelieferten_Inhalten()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        var kacheln = ((Func<IReadOnlyList<StartKachel>>)new ProjektDatenquelle().StartseiteGaben(0)!["Kacheln"]!)();
+        // Die Wege, die das Programm ausliefert (MapStaticAssets liest dieselbe Liste).
+        using var liste = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "WindowsFormsApplication1.staticwebassets.endpoints.json")));
+        var wege = liste.RootElement.GetProperty("Endpoints").EnumerateArray().Select(e => e.GetProperty("Route").GetString()).ToHashSet();
+        Assert.All(kacheln, k => Assert.Contains(Kachelbilder.Quelle(k.Schluessel), wege));
     }
 }
