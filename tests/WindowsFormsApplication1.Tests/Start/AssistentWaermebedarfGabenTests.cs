@@ -79,8 +79,7 @@ public class AssistentWaermebedarfGabenTests
         // Ohne die Spalte trägt die gespeicherte Kühlzeile die Vorgabe, die Heizzeile keine Deckung.
         Assert.Equal("zentral", ProjektDatenquelle.Waermebedarfzeilen(7)[0].Deckung!.Deckungsart);
         Assert.Null(ProjektDatenquelle.Waermebedarfzeilen(7)[1].Deckung);
-        foreach (string spalte in new[] { "\"Deckung\" TEXT", "\"EerWeg\" TEXT", "\"Eer1\" REAL" })
-            DataRepository.ExecuteNonQuery("ALTER TABLE \"Z_ProjektWaermebedarf\" ADD COLUMN " + spalte);
+        LastgangDeckungSchema.Ausfuehren(null);
         DataRepository.ExecuteNonQuery("UPDATE \"Z_ProjektWaermebedarf\" SET \"Deckung\" = 'split', \"EerWeg\" = 'fest', \"Eer1\" = 3.5 WHERE \"ID_Z\" = 4");
 
         // Die Seite zeigt die gespeicherte Kühlzeile mit ihrer Deckung; die Heizzeile wird auf Kühlung gestellt.
@@ -108,8 +107,7 @@ public class AssistentWaermebedarfGabenTests
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Waermebedarf\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (4, 7, 'Halle'), (5, 7, 'Labor')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WaermebedarfDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (4, 1, 16), (4, 2, 16), (5, 1, 30)");
-        foreach (string spalte in new[] { "\"Deckung\" TEXT", "\"EerWeg\" TEXT", "\"Eer1\" REAL" })
-            DataRepository.ExecuteNonQuery("ALTER TABLE \"Z_ProjektWaermebedarf\" ADD COLUMN " + spalte);
+        LastgangDeckungSchema.Ausfuehren(null);
         DataRepository.ExecuteNonQuery("INSERT INTO \"Z_ProjektWaermebedarf\" (\"ID_Projekt\", \"ID_Z\", \"Kaelte_Art\", \"Deckung\", \"EerWeg\", \"Eer1\") "
             + "VALUES (7, 4, NULL, NULL, NULL, NULL), (7, 5, 'RAUM', 'split', 'fest', 3.5)");
 
