@@ -169,8 +169,9 @@ namespace WindowsFormsApplication1
             foreach (Laufanlage a in anlagen)
             {
                 int[] quelle = { a.IdAnlage };
+                if (!antrieb.Bedient(quelle)) continue;
                 double frei = a.Gesperrt(h) ? 0 : a.Arbeitspunkt(h, aussen).LeistungKw - a.Waerme[h];
-                if (!(frei > 0) || !antrieb.Bedient(quelle)) continue;
+                if (!(frei > 0)) continue;
                 double q = antrieb.Liefern(quelle, h, frei);
                 if (a.Waerme[h] + q > 0) q += antrieb.LiefernMitnahme(quelle, h, antrieb.MitnahmeVerwertbar(quelle, h, frei - q));
                 a.Decken(h, q, aussen);
