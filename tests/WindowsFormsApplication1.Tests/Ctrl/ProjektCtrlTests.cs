@@ -9,7 +9,7 @@ public class ProjektCtrlTests
     public void Projekt_nach_ID_und_Name_Klimazone_und_Antriebstraeger_im_Projekt()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"Bezeichner\") VALUES (' Potsdam ')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"Projektname\", \"ID_Klimaregion\") VALUES ('Schule', 1), ('Schule', NULL), ('Halle', 7)");
 

@@ -21,6 +21,27 @@ public sealed class TestDatenbank : IDisposable
         DataRepository.Zugriff = new Datenbankdatei(Pfad);
     }
 
+    private static byte[] _migriert;
+
+    /// <summary>
+    /// <see cref="SchemaMigration.Oeffnen"/> für eine Datenbank, in der noch nichts steht: gerechnet wird
+    /// nur beim ersten Mal je Testlauf, danach kommt eine Kopie dieses Stands nach allen Schritten.
+    /// Steht schon etwas in der Datenbank, läuft die Migration selbst.
+    /// </summary>
+    public static void Migrieren()
+    {
+        string pfad = DataRepository.GetDBPath();
+        if (File.Exists(pfad) && new FileInfo(pfad).Length > 0)
+            SchemaMigration.Oeffnen();
+        else if (_migriert == null)
+        {
+            SchemaMigration.Oeffnen();
+            _migriert = File.ReadAllBytes(pfad);
+        }
+        else
+            File.WriteAllBytes(pfad, _migriert);
+    }
+
     public string Ordner { get; }
 
     public string Pfad { get; }

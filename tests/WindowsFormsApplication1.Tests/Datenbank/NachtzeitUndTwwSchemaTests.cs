@@ -30,7 +30,7 @@ public class NachtzeitUndTwwSchemaTests
     public void Schritt_305_legt_die_fehlende_Erzeugerart_mit_den_sieben_Werten_an()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("DROP TABLE \"Tab_TwwProjekt\"");
         DataRepository.ExecuteNonQuery("CREATE TABLE \"Tab_TwwProjekt\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"ID_Projekt\" INTEGER) STRICT");
         Assert.False(TwwHerkunftNormSchema.Vollstaendig());

@@ -10,7 +10,7 @@ public class ProjektDatenquelleTests
     public void Projekte_werden_nach_Namen_mit_Klimazone_und_Anlagen_gelesen()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (4, ?)", new DbParam("?", " Potsdam "));
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (1, 'Schule', 4), (2, 'Bad', NULL)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"Bezeichner\") VALUES (1, 'WP 1'), (1, ''), (1, 'Kessel')");

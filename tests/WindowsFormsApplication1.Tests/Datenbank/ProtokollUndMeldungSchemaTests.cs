@@ -9,7 +9,7 @@ public class ProtokollUndMeldungSchemaTests
     public void Schritt_284_legt_fehlende_Tabelle_an_und_die_Bestaetigungen_lassen_sich_speichern()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("DROP TABLE \"Tab_GebaeudeMeldungBestaetigt\"");
         Assert.False(GebaeudeMeldungBestaetigtSchema.Vollstaendig());
         Assert.Empty(GebaeudeMeldungBestaetigtCtrl.Lesen(1));
@@ -32,7 +32,7 @@ public class ProtokollUndMeldungSchemaTests
     public void Katalogabgleich_Protokoll_gibt_die_juengsten_Zeilen_in_zeitlicher_Folge()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_Katalogabgleich\"");
         foreach (var (zeit, fassung) in new[] { ("t1", 1), ("t2", 2), ("t3", 3) })
             DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Katalogabgleich\" (\"Zeitpunkt\", \"Fassung\", \"Tabelle\") VALUES (?, ?, ?)",

@@ -18,7 +18,7 @@ public class KaeltemaschineKatalogGabenTests
     public void Katalog_schreibt_Wahlplaetze_als_Codes_liest_sie_zurueck_und_zeigt_den_Satz()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var gaben = new ProjektDatenquelle().KaeltemaschineKatalogGaben()!;
         var speichern = (Func<KaeltemaschineDaten, KaeltemaschineSpeicherErgebnis>)gaben["Speichern"]!;
         var lies = (Func<int, KaeltemaschineDaten?>)gaben["Lies"]!;

@@ -9,7 +9,7 @@ public class KaeltemaschineLadenTests
     public void Projektmaschine_wird_mit_Kopf_und_Kennlinie_geladen_und_liefert_Teillastlesewerte()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var m = new KaeltemaschineModel
         {
             IdProjekt = 7, Bezeichner = "KM 1", Nennkaelteleistung_kW = 250, Teillast_Weg = "KURVE",

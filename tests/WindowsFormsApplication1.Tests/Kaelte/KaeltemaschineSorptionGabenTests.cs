@@ -15,7 +15,7 @@ public class KaeltemaschineSorptionGabenTests
     public void Sorptionssatz_wird_gespeichert_gelesen_und_liefert_Rueckfall_Zeta_und_Nh3_Zeilen()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var gaben = new ProjektDatenquelle().KaeltemaschineKatalogGaben()!;
         var speichern = (Func<KaeltemaschineDaten, KaeltemaschineSpeicherErgebnis>)gaben["Speichern"]!;
         var lies = (Func<int, KaeltemaschineDaten?>)gaben["Lies"]!;

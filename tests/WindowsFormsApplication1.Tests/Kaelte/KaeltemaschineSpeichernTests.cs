@@ -10,7 +10,7 @@ public class KaeltemaschineSpeichernTests
     public void Katalogsatz_wird_angelegt_unter_seiner_ID_ueberschrieben_und_sonst_abgewiesen()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var m = new KaeltemaschineModel
         {
             Bezeichner = " KWS 100 ", Nennkaelteleistung_kW = 100, Rueckkuehlart = "LUFT",

@@ -9,7 +9,7 @@ public class SperrprofilLesenTests
     public void Sperrfenster_der_Anlage_werden_nach_Reihenfolge_gelesen()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery(
             "INSERT INTO \"Tab_Sperrfenster\" (\"ID_Energieanlage\", \"VonH\", \"DauerH\", \"Reihenfolge\", \"Wochentage\", \"HeizstabGesperrt\") "
             + "VALUES (5, 17, 2, 2, 31, 0), (5, 11.5, 1.5, 1, NULL, NULL), (6, 3, 1, 1, 1, 1)");

@@ -20,7 +20,7 @@ public class SimulationKaelteSplitTests
     {
         using var db = new TestDatenbank();
         SimulationKaelteTests.KaelteAnlegen();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltebedarf\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Monat_1\", \"Monat_7\") VALUES (41, 1, 'Server', 1, 1)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Z_Projekt_Kaeltebedarf\" (\"ID_Projekt\", \"ID_Kaeltebedarf\", \"Summe\") VALUES (1, 41, 8.76)");
         double[] vorher = SimulationControl.KaeltebedarfLesen(1);

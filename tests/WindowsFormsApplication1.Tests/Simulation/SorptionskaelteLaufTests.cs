@@ -22,7 +22,7 @@ public class SorptionskaelteLaufTests
     /// </summary>
     internal static (KaeltemaschineAnlageDaten Anlage, IReadOnlyDictionary<string, object?> Gaben) Anlegen()
     {
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltebedarf\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Monat_1\", \"Monat_7\") VALUES (40, 1, 'Kühlung', 1, 1)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Z_Projekt_Kaeltebedarf\" (\"ID_Projekt\", \"ID_Kaeltebedarf\", \"Summe\") VALUES (1, 40, 43.8)");

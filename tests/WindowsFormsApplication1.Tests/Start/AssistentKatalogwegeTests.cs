@@ -34,7 +34,7 @@ public class AssistentKatalogwegeTests
     /// <summary>Neue Datenbank mit allen Schritten, Projekt 7 in der Klimaregion 3.</summary>
     private static Func<int, IReadOnlyDictionary<string, object>> NeueDatenbank()
     {
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion_STAMM\" (\"ID_Klimaregion\", \"Name\") VALUES (3, 'Potsdam')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (3, 'Potsdam')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Schule Nord', 3)");

@@ -58,7 +58,7 @@ public class AuslegungsmaskenGabenTests
     public void Kaeltemaschinenanlage_oeffnet_ohne_Waermepumpen_Ueberlagerung_und_weist_ein_falsches_Jahr_gleich_ab()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Klinik')");
         using var ctx = Kontext();
         var maske = ProjektDatenquelleKatalogGabenTests.Zeigen<KaeltemaschineAnlageDialog>(ctx, new ProjektDatenquelle().KaeltemaschineAnlageGaben(7));
@@ -81,7 +81,7 @@ public class AuslegungsmaskenGabenTests
     {
         using var db = new TestDatenbank();
         // Step 228 drops the cost columns of the tank catalogue and its copy; the take-over must not name them.
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher_STAMM\" (\"ID\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\") VALUES (40, 'PS 600 Solar', 600, 65)");
         int id = PufferSpCtrl.AuslegungSchreiben(5, null, "", 500, 40, null);

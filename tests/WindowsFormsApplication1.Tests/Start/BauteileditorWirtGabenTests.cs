@@ -18,7 +18,7 @@ public class BauteileditorWirtGabenTests
     public void Neuer_Aufbau_aus_Katalogbaustoffen_gibt_U_am_Bauteil_wird_Projektaufbau_und_Katalogaufbau_mit_seinen_Baustoffen()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
         int beton = Skalar("INSERT INTO \"Tab_Baustoff_STAMM\" (\"Bezeichner\", \"Lambda\", \"Rho\", \"cp\", \"ReadOnly\") VALUES ('Beton 49', 2.0, 2400, 1000, 0) RETURNING \"ID\"");
         int wolle = Skalar("INSERT INTO \"Tab_Baustoff_STAMM\" (\"Bezeichner\", \"Lambda\", \"Rho\", \"cp\", \"ReadOnly\") VALUES ('Wolle 49', 0.035, 30, 1030, 0) RETURNING \"ID\"");
@@ -65,7 +65,7 @@ public class BauteileditorWirtGabenTests
     public void Baualtersklasse_ist_waehlbar_und_bleibt_gesetzt_oder_folgt_dem_Baujahr()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
         var katalog = (Func<string, IReadOnlyDictionary<string, object>?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.KatalogGaben)];
         var neu = katalog("")!;

@@ -14,7 +14,7 @@ public class BauteilkatalogpruefungGabenTests
     public void Katalogpruefung_zaehlt_die_Baustoffe_und_nennt_den_Satz_ohne_Stoffwerte()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Baustoff_STAMM\" (\"Bezeichner\", \"Lambda\") VALUES ('Probestoff 49b', 0.5)");
         long baustoffe = (long)DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Baustoff_STAMM\"")!;
 

@@ -32,7 +32,7 @@ public class BedarfskatalogGabenTests
     /// <summary>Neue Datenbank mit allen Schritten und Projekt 7; die Seitengaben des Assistenten.</summary>
     private static Func<int, IReadOnlyDictionary<string, object>> NeueDatenbank()
     {
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion_STAMM\" (\"ID_Klimaregion\", \"Name\") VALUES (3, 'Potsdam')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Halle', 3)");
         return (Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, 7)!["SeiteGaben"]!;

@@ -16,7 +16,7 @@ public class BedarfsseiteKalenderWegGabenTests
     public void Kaeltegrafik_rechnet_die_ungespeicherte_Summe_und_Brauchwasser_schreibt_Weg_und_Kaltwasser()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Bürohaus')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Betriebskalender\" (\"ID\", \"Bezeichner\") VALUES (4, 'Büro Mo–Fr')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltebedarf_STAMM\" (\"Bezeichner\", \"Monat_1\", \"Monat_7\", \"ReadOnly\") VALUES ('Serverraum', 1, 1, 0)");
@@ -52,7 +52,7 @@ public class BedarfsseiteKalenderWegGabenTests
     public void Inhalt_der_Projektkopie_steht_neben_dem_Katalog_und_ein_neuer_Typ_bringt_seine_Woche()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Bürohaus')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltetyp_STAMM\" (\"Bezeichner\", \"1\") VALUES ('Typ A', 1), ('Typ B', 7)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltebedarf_STAMM\" (\"Bezeichner\", \"Typ\", \"Monat_1\", \"Monat_7\", \"ReadOnly\") VALUES ('Serverraum', 'Typ A', 1, 1, 0)");
@@ -90,7 +90,7 @@ public class BedarfsseiteKalenderWegGabenTests
     public void Kalenderblatt_der_Seite_legt_einen_Kalender_an_den_das_Neulesen_bringt()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Bürohaus')");
         var kaelte = new ProjektDatenquelle().KaeltebedarfGaben(1)!;
         var blatt = ((Func<IReadOnlyDictionary<string, object>>)kaelte[nameof(BedarfsProfileDialog.BetriebskalenderGaben)])();
@@ -102,7 +102,7 @@ public class BedarfsseiteKalenderWegGabenTests
     public void Brauchwasserprofil_des_Katalogs_kommt_mit_Uebernehmen_ins_Projekt()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Wohnhaus')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Brauchwasser_STAMM\" (\"Bezeichner\", " + string.Join(", ", Enumerable.Range(1, 12).Select(m => "\"Monat_" + m + "\""))
             + ") VALUES ('TWW Wohnhaus', " + string.Join(", ", Enumerable.Repeat("0.9", 12)) + ")");

@@ -18,7 +18,7 @@ public class BedarfssimulationGabenTests
     public void Simulation_sichert_den_Verbrauch_und_zeigt_Leistung_und_Energie_des_Profils()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Halle')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Prozesswaerme_STAMM\" (\"Bezeichner\", \"Typ\", " + string.Join(", ", Enumerable.Range(1, 12).Select(m => "\"Monat_" + m + "\""))
             + ", \"ReadOnly\") VALUES ('Trockner', 'Einschicht', " + string.Join(", ", Enumerable.Repeat("10", 12)) + ", 0)");
@@ -49,7 +49,7 @@ public class BedarfssimulationGabenTests
     public void Simulation_auf_dem_Weg_des_Zapfprofils_zeigt_die_Zonen_ohne_gewaehltes_Profil()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Haus')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwNutzungsart_STAMM\" (\"ID\", \"Bezeichner\", \"Bedarf_2\", \"ReadOnly\") VALUES (3, 'Wohnen', 2, 0)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwZone\" (\"ID_Projekt\", \"ID_Nutzungsart\", \"Bezeichner\", \"Bezugsmenge\", \"Niveau\") VALUES (7, 3, 'Haus', 10, 2)");

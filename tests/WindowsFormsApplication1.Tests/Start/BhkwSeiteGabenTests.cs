@@ -22,7 +22,7 @@ public class BhkwSeiteGabenTests
     {
         using var db = new TestDatenbank();
         // With every schema step, as the program opens a new database (the cost columns are gone).
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW_STAMM\" (\"Bezeichner\", \"Firma\", \"Pel\", \"Ptherm\") VALUES ('Kraftwerk 50', 'Motorbau', 50, 80)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Pel\", \"Ptherm\") VALUES (4, 7, 'Modul 20', 20, 40)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Pel\", \"Ptherm\") VALUES (5, 8, 'Fremdmodul', 9, 9)");

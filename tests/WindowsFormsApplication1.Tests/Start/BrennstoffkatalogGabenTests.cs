@@ -14,7 +14,7 @@ public class BrennstoffkatalogGabenTests
     public async Task Neue_Datenbank_liefert_je_Brennstoffart_einen_Satz_und_zwei_gehen_ins_Projekt()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
         var gaben = ProjektDatenquelle.ProjektBrennstoffeGaben(7);
         var stand = (ProjektBrennstoffeStand)gaben[nameof(ProjektBrennstoffeDialog.Stand)]!;

@@ -21,7 +21,7 @@ public class DesinfektionLaufGabenTests
     {
         using var db = new TestDatenbank();
         SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var ohne = SimulationControl.Laufen(1, null, CancellationToken.None);
         var dienste = SimulationAnsichtDienste.Aus(new ProjektDatenquelle().SimulationGaben(1)!.ToDictionary(g => g.Key, g => g.Value!))!;
         Assert.True(dienste.Parameter!.DesinfektionSchreiben!(new Desinfektionsvorgabe(true, 7, 2, 70, 300)));

@@ -14,7 +14,7 @@ public class FeuchtewegeGabenTests
     public void Innendaemmung_faellt_nach_Glaser_durch_und_die_Monatsbilanz_braucht_die_Luftfeuchte_der_Region()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         // Zwei Regionen des Katalogs mit 8760 Stunden, nur die erste mit Luftfeuchte.
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion_STAMM\" (\"ID_Klimaregion\", \"Name\") VALUES (1, 'Feucht'), (2, 'Trocken')");
         using (DbVorgang v = DataRepository.Vorgang())

@@ -25,7 +25,7 @@ public class GanglinienEinlesenGabenTests
     public async Task PV_Ganglinie_wird_gelesen_mit_Nennleistung_angelegt_und_als_CSV_gezeigt()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         string ordner = Directory.CreateTempSubdirectory("ganglinie-").FullName;
         string datei = Path.Combine(ordner, "Dach Sued.csv");
         // Täglich fünf Stunden 2 kW: 365 · 5 · 2 = 3650 kWh, Spitze 2 kW.

@@ -20,7 +20,7 @@ public class GebaeudeFehlendeBauteileGabenTests
     public async Task Eingefuehrte_Flaechen_werden_Bauteile_mit_U_Wert_und_Flaeche()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         string pfad = Path.Combine(Directory.CreateTempSubdirectory("fehlbt-").FullName, "haus.xml");
         File.WriteAllText(pfad, $"""
             <gbXML xmlns="http://www.gbxml.org/schema" version="6.01" areaUnit="SquareMeters">

@@ -18,7 +18,7 @@ public class GebaeudeKenndatenGabenTests
     /// <summary>Neue Datenbank mit allen Schritten, Projekt 7 in einer Region mit 8760 Stunden bei 0 °C.</summary>
     private static IReadOnlyDictionary<string, object> Seite()
     {
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (3, 'Froststadt')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Haus', 3)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "

@@ -18,7 +18,7 @@ public class GebaeudeRueckwegGabenTests
     public void Rueckweg_legt_neuen_Satz_an_und_ueberschreibt_dann_den_Ursprung_mit_Werten_und_Zonen()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Haus')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"Flaeche\", \"ReadOnly\") VALUES ('Buero Nord', 500, 0)");
         var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
@@ -61,7 +61,7 @@ public class GebaeudeRueckwegGabenTests
     public void Modellpruefung_prueft_die_Projektkopie_der_Liste_und_die_Baustoffzuordnungen_lassen_sich_entfernen()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Haus')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"Flaeche\", \"ReadOnly\") VALUES ('Halle', 500, 0)");
         var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
@@ -88,7 +88,7 @@ public class GebaeudeRueckwegGabenTests
     public void Bedarfsblatt_der_Tagesbilanz_zeichnet_die_Heizlast_je_Ansicht_und_die_Zusammenfassung_kennt_den_Jahresbedarf()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (3, 'Froststadt')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Haus', 3)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "
@@ -125,7 +125,7 @@ public class GebaeudeRueckwegGabenTests
     public void Anlage_der_Projektkopie_geht_auf_die_uebrigen_Gebaeude_des_Projekts()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Haus')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"ReadOnly\") VALUES ('Ost', 0), ('West', 0)");
         var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
@@ -148,7 +148,7 @@ public class GebaeudeRueckwegGabenTests
     public void OK_speichert_die_Liste_und_loescht_entfernte_Gebaeude_mit_Zonen_der_Loeschhinweis_zaehlt_Kopien()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Haus')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"ReadOnly\") VALUES ('Halle', 0)");
         var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);

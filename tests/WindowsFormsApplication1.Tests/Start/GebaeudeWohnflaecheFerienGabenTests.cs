@@ -15,7 +15,7 @@ public class GebaeudeWohnflaecheFerienGabenTests
 {
     private static IReadOnlyDictionary<string, object> Seite()
     {
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Haus')");
         return new ProjektDatenquelle().GebaeudeSeiteGaben(7);
     }

@@ -27,7 +27,7 @@ public class GebaeudehuelleGabenTests
     /// <summary>Alle Schritte wie im Programm, Projekt 7 mit Region 3 und ganzjährig 0 °C ohne Sonne.</summary>
     private static IReadOnlyDictionary<string, object> Seite()
     {
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (3, 'Froststadt')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Schule Nord', 3)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "
@@ -91,7 +91,7 @@ public class GebaeudehuelleGabenTests
     public void Gebaeudeverwaltung_zeigt_die_Zonen_und_speichert_ohne_eigene_Flaeche()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         int id = Convert.ToInt32(DataRepository.ExecuteScalar("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"ReadOnly\") VALUES ('Schule', 0) RETURNING \"ID\""));
         DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_Zone_STAMM\" (\"ID_Gebaeude\", \"Bezeichner\", \"Rang\", \"Nutzflaeche\") VALUES ({id}, 'Klassen', 1, 300), ({id}, 'Flur', 2, 80)");
         using var ctx = Kontext();

@@ -42,7 +42,7 @@ public class GebaeudetypGabenTests
     public void Neuer_Typ_speichert_seine_Kurve_und_steht_in_der_Gebaeudeverwaltung()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var (ctx, wurzel) = Gebaeudetypen();
         using var _ = ctx;
 
@@ -71,7 +71,7 @@ public class GebaeudetypGabenTests
     public void Leerer_und_belegter_Name_werden_abgewiesen_ein_verwendeter_Typ_bleibt()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         // Ein Gebäude des Katalogs trägt den Typ „Schule“.
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"Gebaeudetyp\", \"ReadOnly\") VALUES ('Grundschule', 'Schule', 0)");
         var (ctx, wurzel) = Gebaeudetypen();
@@ -96,7 +96,7 @@ public class GebaeudetypGabenTests
     public void Stundenwert_mit_Fehleingabe_wird_nicht_uebernommen()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var (ctx, wurzel) = Gebaeudetypen();
         using var _ = ctx;
 

@@ -20,7 +20,7 @@ public class GeraeteRueckwegGabenTests
 
     private static Rueckwegwege Anlegen()
     {
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW_STAMM\" (\"ID\", \"Bezeichner\", \"Pel\", \"Ptherm\", \"ReadOnly\") VALUES (1, 'Motor 50', 50, 80, 0), (2, 'Werk 20', 20, 40, 1)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\", \"Pel\", \"Ptherm\", \"Vorlauf\") VALUES (4, 7, 1, 'Motor 50', 52, 90, 85), (5, 7, 2, 'Werk 20', 20, 45, 70)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_BHKW\") VALUES (7, 11, 'BHKW Halle', 4), (7, 11, 'BHKW Werk', 5)");

@@ -36,7 +36,7 @@ public class GeraetekatalogGabenTests
         try
         {
             SimulationsjahrTests.ProjektAnlegen("BHKW", "");
-            SchemaMigration.Oeffnen();
+            TestDatenbank.Migrieren();
             DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\") VALUES (3, 'Erdgas')");
             var browser = new ProjektDatenquelle().ErzeugerKatalogGaben("Form_BHKWAdmin")!;
             var editorGaben = (Func<string, bool, Action<string>, IReadOnlyDictionary<string, object>>)browser[nameof(KatalogBrowserDialog.EditorGaben)]!;
@@ -98,7 +98,7 @@ public class GeraetekatalogGabenTests
     public void Bearbeiten_auf_den_Erzeugerseiten_oeffnet_den_Editor_des_Katalogs()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Heizkessel_STAMM\" (\"Bezeichner\", \"Firma\", \"Ptherm\", \"Brennstoff\", \"Beschreibung\", "
             + "\"Bereitschaft_Einheit\", \"Mindestlaufzeit_min\", \"ReadOnly\") VALUES ('Prüfkessel 100', 'Kesselbau', 100, '1', 'alle Felder', '%', 10, 0)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_PV_STAMM\" (\"Bezeichner\", \"Firma\", \"Leistung\", \"U_Leerlauf\", \"ReadOnly\") VALUES ('Prüfmodul 400', 'Modulwerk', 400, 41.3, 0)");
@@ -128,7 +128,7 @@ public class GeraetekatalogGabenTests
     public void Gemeinsame_Gaben_der_Erzeugerseiten_lesen_und_schreiben_das_Projekt()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Heizkessel\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Mindestleistung\") VALUES (5, 7, 'Kessel 60', 12.5)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"ID_Kessel\") VALUES (21, 7, 10, 5)");
         // Investition 1000 + 500, davon ein Zuschuss 200 (zählt nicht), Betrieb 80 je Jahr; eine Position einer anderen Anlage zählt nicht.

@@ -15,7 +15,7 @@ public class KaelteDezentralGabenTests
     public void Split_gedeckte_Kaeltezeile_erscheint_dezentral_in_der_Konfiguration_die_zentrale_nicht()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Klinik')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltebedarf\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (1, 1, 'Serverraum'), (2, 1, 'Büro')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Z_Projekt_Kaeltebedarf\" (\"ID\", \"ID_Projekt\", \"ID_Kaeltebedarf\", \"Summe\") VALUES (1, 1, 1, 12.5), (2, 1, 2, 30)");

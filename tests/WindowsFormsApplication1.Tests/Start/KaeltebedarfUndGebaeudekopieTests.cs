@@ -16,7 +16,7 @@ public class KaeltebedarfUndGebaeudekopieTests
     public void Kaeltebedarf_wird_aus_dem_Katalog_aufgenommen_gespeichert_und_von_der_Simulation_gelesen()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"Projektname\") VALUES ('Bürohaus Süd')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltebedarf_STAMM\" (\"Bezeichner\", \"Monat_1\", \"Monat_7\", \"ReadOnly\") VALUES ('Serverraum', 1, 1, 0)");
         var quelle = new ProjektDatenquelle();
@@ -44,7 +44,7 @@ public class KaeltebedarfUndGebaeudekopieTests
     public void Gebaeude_wird_mit_seinen_Zonen_dupliziert_und_die_Kopie_ist_ein_eigener_Satz()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"Beschreibung\", \"ReadOnly\") VALUES ('Schule 1970', 'Altbau', 1)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Zone_STAMM\" (\"ID_Gebaeude\", \"Bezeichner\", \"Rang\") VALUES (1, 'Klassen', 1), (1, 'Flur', 2)");
         var gaben = new ProjektDatenquelle().GebaeudeAdminGaben()!;

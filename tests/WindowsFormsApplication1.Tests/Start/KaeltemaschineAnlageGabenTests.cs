@@ -20,7 +20,7 @@ public class KaeltemaschineAnlageGabenTests
     /// <summary>Eine neue Datenbank mit Projekt 7, einem Strom- und einem Gasträger im Projekt und einem Katalogsatz; gibt dessen ID.</summary>
     private static int Einrichten()
     {
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Klinik')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\", \"pricing_model\") VALUES (903, 'Erdgas', 'GAS'), (904, 'Netzstrom', 'ELECTRICITY')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") VALUES (7, 903), (7, 904)");

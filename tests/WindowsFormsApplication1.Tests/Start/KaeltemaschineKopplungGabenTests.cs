@@ -21,7 +21,7 @@ public class KaeltemaschineKopplungGabenTests
     public void R744_Anlage_zeigt_die_Vorschau_ueber_der_Senke_und_speichert_Kopplung_und_Ziele()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Markthalle')");
         var stamm = KaeltemaschineStammCtrl.Speichern(new KaeltemaschineModel
         {
@@ -84,7 +84,7 @@ public class KaeltemaschineKopplungGabenTests
     public void Vergleich_des_Katalogs_liest_die_Spalten_des_Satzes_nach_seinem_Geraeteprofil()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var stamm = KaeltemaschineStammCtrl.Speichern(new KaeltemaschineModel
         {
             Bezeichner = "KWS 80", Firma = "Nord", Nennkaelteleistung_kW = 80, Nenn_EER = 3.2, Rueckkuehlart = "WASSER",

@@ -15,7 +15,7 @@ public class KaeltemaschineR744KatalogGabenTests
     public void R744_Blatt_geht_ueber_die_Gaben_als_Codes_hin_und_zurueck()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var gaben = new ProjektDatenquelle().KaeltemaschineKatalogGaben()!;
         var speichern = (Func<KaeltemaschineDaten, KaeltemaschineSpeicherErgebnis>)gaben["Speichern"]!;
         var lies = (Func<int, KaeltemaschineDaten?>)gaben["Lies"]!;

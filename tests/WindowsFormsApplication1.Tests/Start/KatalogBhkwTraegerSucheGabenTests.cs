@@ -63,7 +63,7 @@ public class KatalogBhkwTraegerSucheGabenTests
     public void Energietraeger_wird_geloescht_ein_benutzter_bleibt_und_der_gespeicherte_Preis_steht_sofort_im_Blatt()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Halle')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\") VALUES (1, 'Erdgas'), (2, 'Heizöl')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"Bezeichner\", \"ID_Carrier\") VALUES (5, 'Kessel', 1)");
@@ -102,7 +102,7 @@ public class KatalogBhkwTraegerSucheGabenTests
     public void Suche_engt_die_Baustoffliste_unter_die_Virtualisierungsschwelle_ein()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         using var ctx = Kontext();
         var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<BaustoffKatalogDialog>(ctx, new ProjektDatenquelle().BaustoffKatalogGaben());
         var liste = dialog.FindComponent<Katalogliste>();

@@ -30,7 +30,7 @@ public class KatalogPflegeGabenTests
     public void Baustoff_wird_geaendert_geprueft_und_geloescht_ausgelieferte_und_verwendete_bleiben()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var gaben = new ProjektDatenquelle().BaustoffKatalogGaben()!;
         var speichern = (Func<BaustoffDaten, BaustoffSpeicherErgebnis>)gaben["Speichern"]!;
         var pruefen = (Func<BaustoffDaten, string>)gaben["Pruefen"]!;
@@ -73,7 +73,7 @@ public class KatalogPflegeGabenTests
     public void Bauteilaufbau_ohne_Schichtdicke_wird_abgewiesen_und_ein_eigener_geloescht()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var stoff = new BaustoffCtrl().KatalogAnlegen(new BaustoffModel { Bezeichner = "KS q37", Lambda = 0.99, Rho = 1800, Cp = 1000 });
         var gaben = new ProjektDatenquelle().BauteilaufbauKatalogGaben()!;
         var pruefen = (Func<BauteilaufbauDaten, string?>)gaben["Pruefen"]!;
@@ -97,7 +97,7 @@ public class KatalogPflegeGabenTests
     public void Betriebskalender_speichert_nach_der_Pruefung_weist_ein_falsches_Datum_ab_und_loescht()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var gaben = new ProjektDatenquelle().BetriebskalenderGaben()!;
         var pruefen = (Func<BetriebskalenderDaten, string>)gaben["Pruefen"]!;
         Assert.NotEqual("", pruefen(new BetriebskalenderDaten { Bezeichner = "" }));
@@ -139,7 +139,7 @@ public class KatalogPflegeGabenTests
     public void Kaeltemaschine_eigene_wird_mit_Kennlinie_geloescht()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var gaben = new ProjektDatenquelle().KaeltemaschineKatalogGaben()!;
         var daten = new KaeltemaschineDaten { Bezeichner = "KM q37", Nennkaelteleistung = 50, NennEer = 3.5 };
         daten.Kennlinie.Add(new KaeltemaschinePunktDaten { Rueckkuehltemperatur = 35, Kaltwassertemperatur = 6, Eer = 3.2, Kaelteleistung = 48 });
@@ -156,7 +156,7 @@ public class KatalogPflegeGabenTests
     public void Kennlinienbilder_der_Waermepumpe_und_der_Kaeltemaschine_zeigen_die_Punkte()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP_STAMM\" (\"Bezeichner\", \"ReadOnly\") VALUES ('WP q37', 0)");
         int wp = StilleDb.Zahl(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = 'WP q37'"));
         foreach (var (t, cop, p) in new[] { (-7.0, 2.8, 8.0), (2.0, 3.6, 10.0) })
@@ -179,7 +179,7 @@ public class KatalogPflegeGabenTests
     public void Gebaeudeverwaltung_oeffnet_den_Katalogeditor_zum_Anlegen_und_fuer_die_Zonen()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var gaben = new ProjektDatenquelle().GebaeudeAdminGaben()!;
         var neu = ((Func<IReadOnlyDictionary<string, object?>>)gaben[nameof(GebaeudeAdminDialog.KatalogGaben)]!)();
         Assert.Equal(GebaeudeKatalogModus.Neu, neu[nameof(GebaeudeKatalogDialog.Modus)]);
@@ -193,7 +193,7 @@ public class KatalogPflegeGabenTests
     public void Wechselrichter_Neu_bietet_nur_Felder_mit_Spalte()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var profil = (ModulKatalogProfil)new ProjektDatenquelle().ModulKatalogGaben("Form_AdminWechselrichter")![nameof(ModulKatalogDialog.ProfilVorgabe)]!;
         // η euro steht in Wirkungsgrad, die Grenzen der Strangprüfung in ihren Spalten (Schritt 362); η max und die Teillastwerte haben keine Spalte.
         Assert.Equal(new[] { "BEZEICHNER", "FIRMA", "P_AC_NENN", "P_DC_MAX", "U_DC_MAX", "U_MPP_MIN", "U_MPP_MAX", "I_DC_MAX", "I_SC_MAX",
@@ -204,7 +204,7 @@ public class KatalogPflegeGabenTests
     public void Heizkessel_und_BHKW_Neu_im_Katalogbrowser_legt_an_und_ueberschreibt_eigene()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Heizkessel_STAMM\" (\"Bezeichner\", \"ReadOnly\") VALUES ('Geliefert q37', 1)");
         using var ctx = Kontext();
         var gaben = new ProjektDatenquelle().ErzeugerKatalogGaben("Form_Heizkessel_Admin")!;
@@ -239,7 +239,7 @@ public class KatalogPflegeGabenTests
     public void Heizkessel_Neu_zeigt_keinen_Energietraeger_bis_zur_Wahl_und_speichert_den_gewaehlten()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         using var ctx = Kontext();
         var gaben = new ProjektDatenquelle().ErzeugerKatalogGaben("Form_Heizkessel_Admin")!;
         var e = ((Func<string, bool, Action<string>, IReadOnlyDictionary<string, object>>)gaben[nameof(KatalogBrowserDialog.EditorGaben)]!)("Kessel wahl", true, _ => { });
@@ -256,7 +256,7 @@ public class KatalogPflegeGabenTests
     public void Pufferspeicher_Neu_im_Katalogbrowser_oeffnet_den_Editor_zum_Anlegen()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var gaben = new ProjektDatenquelle().ErzeugerKatalogGaben("Form_PufferSp_Admin")!;
         var editor = (Func<string, bool, Action<string>, IReadOnlyDictionary<string, object>>)gaben[nameof(KatalogBrowserDialog.EditorGaben)]!;
         var e = editor("Puffer q37", true, _ => { });

@@ -20,7 +20,7 @@ public class KatalogRestGabenTests
     public void Wechselrichter_eta_euro_steht_in_der_Spalte_Wirkungsgrad()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var wege = (ModulKatalogWege)new ProjektDatenquelle().ModulKatalogGaben("Form_AdminWechselrichter")![nameof(ModulKatalogDialog.Wege)]!;
         var felder = new List<ModulFeldwert>
         {
@@ -36,7 +36,7 @@ public class KatalogRestGabenTests
     public void Waermepumpe_wird_ueber_den_Schluessel_ihrer_Zeile_geloescht()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP_STAMM\" (\"Bezeichner\", \"ReadOnly\") VALUES ('WP q37', 0)");
         var gaben = new ProjektDatenquelle().WaermepumpeStammGaben()!;
         var zeile = ((Func<IReadOnlyList<Katalogfilterzeile>>)gaben[nameof(WaermepumpeStammDialog.Liste)]!)().Single();

@@ -19,7 +19,7 @@ public class KatalogabweichungGabenTests
     public void Bhkw_Kopie_weicht_nach_Katalogaenderung_ab_und_wird_nur_im_eigenen_Projekt_erneuert()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW_STAMM\" (\"ID\", \"Bezeichner\", \"Firma\", \"Pel\", \"Ptherm\", \"ReadOnly\") VALUES (1, 'Kraftwerk 50', 'Motorbau', 50, 80, 0)");
         var gaben = ProjektDatenquelle.BhkwSeiteGaben(7)!;
         int kopie = ((Func<int, EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteErgebnis, AufnahmeErgebnis>)gaben[nameof(BhkwDialog.Aufnehmen)])(
@@ -47,7 +47,7 @@ public class KatalogabweichungGabenTests
     public void Ganglinienkopie_ohne_ID_Stamm_vergleicht_mit_dem_Katalogsatz_gleichen_Namens()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromganglinie_STAMM\" (\"ID\", \"Bezeichner\", \"Zeitinterval\", \"ReadOnly\") VALUES (4, 'Buero', 60, 0)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_StromganglinieDaten_STAMM\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (4, 0, 1.5), (4, 1, 2.5)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromganglinie\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Zeitinterval\") VALUES (9, 7, 'Buero', 60)");
@@ -64,7 +64,7 @@ public class KatalogabweichungGabenTests
     public void Mehrfachbearbeitung_schreibt_die_freien_Katalogsaetze_und_keinen_ausgelieferten()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW_STAMM\" (\"ID\", \"Bezeichner\", \"Firma\", \"Pel\", \"Ptherm\", \"ReadOnly\") VALUES "
             + "(1, 'Kraftwerk 50', 'Motorbau', 50, 80, 0), (2, 'Kraftwerk 20', 'Motorbau', 20, 40, 0), (3, 'Werksmodul', 'Motorbau', 100, 150, 1)");
         var wege = (Satzbearbeitungswege)ProjektDatenquelle.BhkwSeiteGaben(7)![nameof(BhkwDialog.KatalogsatzWege)];

@@ -33,7 +33,7 @@ public class KiChatGabenTests
     public void Zwei_Fragen_nacheinander_und_Feldwerte_nur_nach_Ja()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         // Die Einwilligung gilt für den Programmlauf; dieser Test beginnt und endet ohne sie.
         var einwilligung = typeof(KiEinwilligung).GetField("_dialogdaten", BindingFlags.NonPublic | BindingFlags.Static)!;
         einwilligung.SetValue(null, false);

@@ -36,7 +36,7 @@ public class KlimaRundreiseGabenTests
     public async Task Der_eigene_Export_gibt_wieder_eingefuehrt_dieselben_Stunden_und_die_Liste_das_Importdatum()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var gaben = new ProjektDatenquelle().KlimadatenGaben()!;
         var importieren = (Func<KlimaImportAuftrag, IProgress<ImportFortschritt>, Task<KlimaImportErgebnis>>)gaben["Importieren"]!;
         string ordner = Directory.CreateTempSubdirectory("klima-").FullName;

@@ -28,7 +28,7 @@ public class KostenEnergietraegerGabenTests
     public async Task Energietraeger_speichert_einen_Preis_in_Liter_umgerechnet_und_die_Kette_haelt_ihre_einzige_Regel()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\", \"einheit\", \"price_work\") VALUES (4, 'Heizöl', 'l', 0.1)");
         var gaben = new ProjektDatenquelle().MenueansichtGaben("ENERGIETRAEGER_VERWALTUNG")!;
         EnergietraegerStand stand = Gabe<Func<int, EnergietraegerAnsicht>>(gaben, nameof(EnergietraegerDialog.TraegerLaden))(4).Stand!;
@@ -57,7 +57,7 @@ public class KostenEnergietraegerGabenTests
     public void Emissionskatalog_schreibt_den_CO2_Faktor_des_Traegers_den_die_Rechnung_liest_und_haelt_die_Pflichtart()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\") VALUES (2, 'Erdgas')");
         var gaben = new ProjektDatenquelle().MenueansichtGaben("ENERGIETRAEGER_VERWALTUNG")!;
         Gabe<Func<int, EnergietraegerAnsicht>>(gaben, nameof(EnergietraegerDialog.TraegerLaden))(2);
@@ -83,7 +83,7 @@ public class KostenEnergietraegerGabenTests
     public void Kostenvorlage_geht_mit_ihren_Positionen_in_die_Anlage_des_Projekts_und_die_Wiederholperiode_nennt_ihre_Jahre()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (3, 'Schule')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_WP\") VALUES (8, 3, 1, 'WP Halle', 1)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_KostenVorlage\" (\"ID\", \"KomponentenID\", \"KategorieID\", \"Name\", \"IstStandard\", \"ReadOnly\") VALUES (5, 1, 2, 'Wartung WP', 1, 0)");
@@ -111,7 +111,7 @@ public class KostenEnergietraegerGabenTests
     public async Task Marktwerte_werden_eingelesen_und_gelten_ab_ihrem_Jahr()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (6, 'Dach')");
         string datei = Path.Combine(db.Ordner, "mw.csv");
         File.WriteAllLines(datei, new[] { "Jahr;Marktwert", "2023;7,20", "2025;4,51", "kaputt" });
@@ -138,7 +138,7 @@ public class KostenEnergietraegerGabenTests
     public async Task Katalogdubletten_bereinigen_nur_Gleiches_Unbenutztes_und_das_Zusammenfuehren_haengt_die_Projektkopie_um()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         foreach (var (id, name, leistung) in new[] { (1, "Vitodens 200", 19.0), (2, "vitodens  200", 19.0), (3, "Vitodens 200", 26.0), (4, "Vitodens 200", 19.0) })
             DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Heizkessel_STAMM\" (\"ID\", \"Bezeichner\", \"Firma\", \"Ptherm\", \"ReadOnly\") VALUES (?, ?, 'Viessmann', ?, 0)",
                 new DbParam("?", id), new DbParam("?", name), new DbParam("?", leistung));
@@ -166,7 +166,7 @@ public class KostenEnergietraegerGabenTests
     public void Nutzungsdauern_kommen_aus_dem_Paket_der_Auslieferungsvorlage_und_eigene_bleiben()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Nutzungsdauer\" (\"Bezeichnung\", \"Jahre\") VALUES ('Wärmepumpe', 25), ('Eigene', 12)");
         string paket = Path.Combine(db.Ordner, "paket.db");
         using (var p = new DbVorgang(new Datenbankdatei(paket).OeffneVerbindung(false)))

@@ -23,7 +23,7 @@ public class KostenverwaltungBezugUebernahmeGabenTests
     /// <summary>Ein Projekt mit Wärmepumpe (12 kW) und BHKW (20 kW el, 40 kW th).</summary>
     private static void Projekt()
     {
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Nordheim')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Nennleistung\") VALUES (1, 1, 'LW 12', 12)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Pel\", \"Ptherm\") VALUES (1, 1, 'BHKW 20/40', 20, 40)");

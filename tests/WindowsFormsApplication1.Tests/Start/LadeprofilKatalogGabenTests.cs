@@ -22,7 +22,7 @@ public class LadeprofilKatalogGabenTests
     public void Anlegen_im_Katalog_speichert_das_Profil_mit_Sonntag_und_Bearbeiten_oeffnet_es_wieder()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
         ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
@@ -68,7 +68,7 @@ public class BedarfskatalogSchlossGabenTests
     public void Schloss_sperrt_den_Satz_und_nennt_den_gesperrten_Typ()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromverbrauchertyp_STAMM\" (\"Bezeichner\", \"ReadOnly\") VALUES ('Bürobetrieb', 1)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromverbraucher_STAMM\" (\"Bezeichner\", \"Typ\", \"ReadOnly\") VALUES ('Pumpe', 'Bürobetrieb', 0)");
         var gaben = new ProjektDatenquelle().MenueansichtGaben("Form_Stromverbraucher_Admin")!;

@@ -38,7 +38,7 @@ public class ProjektDatenquelleBauteilkatalogImportGabenTests
     {
         using var db = new TestDatenbank();
         // Neu wie im Programm: Basisschema und Schemaschritte (der Bauteilkatalog bringt seine Spalten mit Schritt 221).
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         string datei = Katalog(db.Ordner);
         long baustoffe = Anzahl("Tab_Baustoff_STAMM"), aufbauten = Anzahl("Tab_Bauteilaufbau_STAMM");
         var gaben = new ProjektDatenquelle().BauteilkatalogImportGaben();

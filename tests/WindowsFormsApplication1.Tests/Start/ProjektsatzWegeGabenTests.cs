@@ -18,7 +18,7 @@ public class ProjektsatzWegeGabenTests
     public void Blatt_der_Projektkopie_liest_und_schreibt_nur_die_Kopie_des_Projekts()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW_STAMM\" (\"ID\", \"Bezeichner\", \"Pel\", \"Ptherm\", \"Wirkungsgrad_el\", \"Wirkungsgrad_th\", \"Wirkungsgrad\") VALUES (4, 'Katalog 20', 20, 40, 0.3, 0.5, 0.8)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\", \"Pel\", \"Ptherm\", \"Wirkungsgrad_el\", \"Wirkungsgrad_th\", \"Wirkungsgrad\") VALUES (9, 7, 4, 'Modul 20', 20, 40, 0.32, 0.6, 0.92)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Wirkungsgrad_el\", \"Wirkungsgrad_th\", \"Wirkungsgrad\") VALUES (5, 8, 'Fremdmodul', 0.2, 0.2, 0.4)");

@@ -24,7 +24,7 @@ public class PufferEigenschaftenGabenTests
     /// <summary>Projekt 5: Leitspeicher 1 (1000 l, 70/50 °C) auf Rang 1 des Kessels 10, im Verbund mit Puffer 2 (500 l); Puffer 3 für Brauchwasser.</summary>
     private static void Verbund()
     {
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule')");
         Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Nutzung_Heizung\", \"Nutzung_Brauchwasser\", \"Schwelle_Ein\", \"Schwelle_Aus\") VALUES "
             + "(1, 5, 'Leit', 1000, 70, 50, 1, 0, 20, 90), (2, 5, 'Mitglied', 500, NULL, NULL, 1, 0, NULL, NULL), (3, 5, 'Warmwasser', 300, 60, 10, 0, 1, NULL, NULL)");

@@ -85,7 +85,7 @@ public class PufferLaderGabenTests
     public void K12_rechnet_Aufheizleistung_mal_bemessener_Rampe_der_Gebaeude()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
         Sql("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (3, 'Froststadt')");
         Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Haus', 3)");

@@ -16,7 +16,7 @@ public class PvModulPanImportGabenTests
     public async Task PAN_Datei_wird_gelesen_umgerechnet_und_einmal_angelegt()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         string pfad = Path.Combine(Path.GetTempPath(), "s16f-" + Guid.NewGuid().ToString("N") + ".pan");
         File.WriteAllText(pfad, "PVObject_=pvModule\n  PVObject_Commercial=pvCommercial\n    Manufacturer=Firma q\n    Model=Modul q400\n"
             + "    Width=1.000\n    Height=2.000\n  End of PVObject pvCommercial\n  Technol=mtSiMono\n  PNom=400.0\n  Isc=10.000\n  muISC=5.00\n"
@@ -61,7 +61,7 @@ public class PvModulPanImportGabenTests
     public void Nenn_EER_Hinweis_nur_bei_Abweichung_vom_Nennpunkt_ueber_5_Prozent()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var hinweis = (Func<KaeltemaschineDaten, string?>)new ProjektDatenquelle().KaeltemaschineKatalogGaben()![nameof(KaeltemaschineKatalogDialog.NennEerHinweis)]!;
         var d = new KaeltemaschineDaten { Bezeichner = "KM q", Nennkaelteleistung = 100, NennEer = 3.1 };
         // Der erste Punkt der Kennlinie ist der Nennpunkt.

@@ -27,7 +27,7 @@ public class SorptionsantriebGabenTests
     public void Die_Pruefungen_des_Sorptionsantriebs_melden_am_Satz_der_Maske()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Klinik')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\") VALUES (903, 'Erdgas'), (905, 'Fernwärme')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") VALUES (7, 903), (7, 905)");

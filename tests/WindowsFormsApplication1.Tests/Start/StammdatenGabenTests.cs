@@ -33,7 +33,7 @@ public class StammdatenGabenTests
     public void Sonnenschutz_und_Sonneneintragsanteile_zeigen_den_Stamm_und_schreiben_Werte()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         IProjektQuelle quelle = new ProjektDatenquelle();
 
         var ssv = quelle.SonnenschutzKatalogGaben()!;
@@ -57,7 +57,7 @@ public class StammdatenGabenTests
     public void Baustoffkatalog_zeigt_den_Katalog_legt_an_und_dupliziert()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var gaben = new ProjektDatenquelle().BaustoffKatalogGaben()!;
         var speichern = (Func<BaustoffDaten, BaustoffSpeicherErgebnis>)gaben["Speichern"]!;
 
@@ -78,7 +78,7 @@ public class StammdatenGabenTests
     public void Bauteilaufbau_speichert_Schichten_mit_Katalogbaustoff_liest_sie_und_zeigt_den_Aufbau()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var stoff = new BaustoffCtrl().KatalogAnlegen(new BaustoffModel { Bezeichner = "Ziegel q2", Lambda = 0.5, Rho = 1200, Cp = 1000 });
         var gaben = new ProjektDatenquelle().BauteilaufbauKatalogGaben()!;
         var speichern = (Func<BauteilaufbauDaten, BauteilaufbauSpeicherErgebnis>)gaben["Speichern"]!;
@@ -101,7 +101,7 @@ public class StammdatenGabenTests
     public void Betriebskalender_zeigt_den_gespeicherten_Kalender_mit_Faktor_in_Prozent()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var gaben = new ProjektDatenquelle().BetriebskalenderGaben()!;
         var speichern = (Func<BetriebskalenderDaten, string>)gaben["Speichern"]!;
         var neu = new BetriebskalenderDaten { Bezeichner = "Schulkalender", Bundesland = "BY", FerienfaktorProzent = 40 };

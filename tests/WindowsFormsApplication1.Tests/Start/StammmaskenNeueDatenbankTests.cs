@@ -34,7 +34,7 @@ public class StammmaskenNeueDatenbankTests
     public void Gesetzeskatalog_legt_die_erste_Zeile_an_und_zeigt_das_Jahr_ohne_Tausenderpunkt()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         using var ctx = Kontext();
         var dlg = Zeigen<GesetzeskatalogDialog>(ctx, new ProjektDatenquelle().GesetzeskatalogGaben());
 
@@ -58,7 +58,7 @@ public class StammmaskenNeueDatenbankTests
     public void Nutzungsdauer_behaelt_AfA_Instandsetzung_und_Wartung_auch_in_einer_alten_Tabelle()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         // Eine Datenbank vor Schritt 355: die Tabelle mit Bezeichnung und Jahren.
         DataRepository.ExecuteNonQuery("DROP TABLE \"Tab_Nutzungsdauer\"");
         DataRepository.ExecuteNonQuery("CREATE TABLE \"Tab_Nutzungsdauer\" (\"ID\" INTEGER PRIMARY KEY AUTOINCREMENT, \"Bezeichnung\" TEXT, \"Jahre\" REAL)");
@@ -79,7 +79,7 @@ public class StammmaskenNeueDatenbankTests
     public void Klimaimport_ist_nach_Abbruch_mit_Fehleingabe_bei_gueltigen_Werten_wieder_frei()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         using var ctx = Kontext();
         var dlg = Zeigen<KlimadatenDialog>(ctx, new ProjektDatenquelle().KlimadatenGaben());
         AngleSharp.Dom.IElement Feld(string label) => dlg.FindAll("label").First(l => l.TextContent.Contains(label)).QuerySelector("input")!;
@@ -100,7 +100,7 @@ public class StammmaskenNeueDatenbankTests
     public void Bauteilschicht_mit_Fehleingabe_wird_nicht_als_Zahl_gespeichert()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         using var ctx = Kontext();
         var dlg = Zeigen<BauteilaufbauDialog>(ctx, new ProjektDatenquelle().BauteilaufbauKatalogGaben());
         int Aufbauten() => StilleDb.Zahl(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Bauteilaufbau_STAMM\""));

@@ -20,7 +20,7 @@ public class StartseiteGabenTests
     public void Startseite_zeigt_Projekt_und_Klimaregion_und_speichert_die_gewaehlte_Region()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"Bezeichner\") VALUES ('Potsdam'), ('Bremerhaven')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"Projektname\", \"ID_Klimaregion\") VALUES ('Grundschule Nord', 1)");
         var quelle = new ProjektDatenquelle();

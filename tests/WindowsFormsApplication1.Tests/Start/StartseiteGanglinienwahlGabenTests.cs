@@ -22,7 +22,7 @@ public class StartseiteGanglinienwahlGabenTests
     public void Ganglinie_oeffnet_die_Ganglinien_des_Projekts_Profil_bleibt_auf_der_Startseite()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Halle')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_PvGanglinie\" (\"ID_Projekt\", \"Bezeichner\", \"Zeitinterval\") VALUES (7, 'Dach Süd', 60)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solarganglinie\" (\"ID_Projekt\", \"Bezeichner\", \"Zeitinterval\") VALUES (7, 'Kollektor West', 60)");

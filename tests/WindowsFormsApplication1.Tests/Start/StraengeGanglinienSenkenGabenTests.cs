@@ -31,7 +31,7 @@ public class StraengeGanglinienSenkenGabenTests
     public void Straenge_werden_ausgelegt_geprueft_und_mit_der_Anlage_gespeichert()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Dach')");
         Sql("INSERT INTO \"Tab_PV_STAMM\" (\"ID\", \"Bezeichner\", \"Firma\", \"Leistung\", \"U_Mpp\", \"U_Leerlauf\", \"I_Kurzschluss\", \"beta_OC\", \"alpha_SC\") "
             + "VALUES (3, 'Modul 400', 'Sonne', 400, 34, 41, 13, -0.28, 0.05)");
@@ -73,7 +73,7 @@ public class StraengeGanglinienSenkenGabenTests
     public void Pv_Ganglinie_des_offenen_Projekts_meldet_ihre_Abweichung_und_wird_erneuert()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Dach')");
         Sql("INSERT INTO \"Tab_PvGanglinie_STAMM\" (\"ID\", \"Bezeichner\", \"Zeitinterval\", \"ReadOnly\") VALUES (2, 'Messung', 60, 0)");
         for (int h = 1; h <= 4; h++)
@@ -110,7 +110,7 @@ public class StraengeGanglinienSenkenGabenTests
     public void Waermepumpe_holt_Katalogkennlinien_prueft_Temperaturen_und_schreibt_die_Extrapolation()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Halle')");
         Sql("INSERT INTO \"Tab_WP_STAMM\" (\"ID\", \"Bezeichner\", \"Nennleistung\") VALUES (2, 'Luft 10', 10)");
         Sql("INSERT INTO \"Tab_Kenndaten_STAMM\" (\"ID_WP\", \"Vorlauf\", \"Temperatur\", \"COP\", \"Ptherm\") VALUES (2, 35, 2, 3.5, 9), (2, 55, 2, 2.6, 8)");
@@ -148,7 +148,7 @@ public class StraengeGanglinienSenkenGabenTests
     public void Waermesenkenblatt_zaehlt_den_Verbund_und_fragt_nach_fremder_Verwendung_des_Leitspeichers()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Halle')");
         Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\") VALUES (3, 7, 1, 'WP')");
         Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\") VALUES "
@@ -183,7 +183,7 @@ public class StraengeGanglinienSenkenGabenTests
     public void Kaeltemaschinenkatalog_skaliert_ein_Typkennfeld_und_liest_seine_Teillast()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         Sql("INSERT INTO \"Tab_Kaeltemaschine_STAMM\" (\"ID\", \"Bezeichner\", \"Typ\", \"Nennkaelteleistung_kW\", \"Nenn_EER\", \"Rueckkuehlart\", \"Teillast_Weg\", "
             + "\"Teillastkurve_a\", \"Teillastkurve_b\", \"Teillastkurve_c\", \"Teillastkurve_Lastgrad_Min\", \"Verdichterregelung\", \"ReadOnly\") "
             + "VALUES (900, 'TK Luft 100', 'Typkennfeld', 100, 3.0, 'LUFT', 'KURVE', 0.8, 0.6, -0.4, 0.2, 'DREHZAHL', 1)");

@@ -16,7 +16,7 @@ public class StrombedarfLadeprofilGabenTests
 
     private static IReadOnlyDictionary<string, object> Projekt()
     {
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Ladehof'), (2, 'Nachbar')");
         return new ProjektDatenquelle().StrombedarfGaben(1)!;
     }
@@ -93,7 +93,7 @@ public class StrombedarfLadeprofilGabenTests
     public void Gebaeudeferien_gelten_nur_mit_Kalender_und_eigenem_Gebaeude_und_Speichern_schreibt_sie()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Ladehof'), (2, 'Nachbar')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\") VALUES (7, 1, 'Halle Nord'), (8, 2, 'Fremdbau')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Betriebskalender\" (\"ID\", \"Bezeichner\") VALUES (4, 'Büro')");

@@ -17,7 +17,7 @@ public class StromspeicherKatalogimportGabenTests
     public async Task Bibliothek_wird_gelesen_angelegt_und_bei_gleichem_Namen_ueberschrieben()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var wege = (ModulKatalogWege)new ProjektDatenquelle().ModulKatalogGaben("Form_AdminStromspeicher")![nameof(ModulKatalogDialog.Wege)]!;
         var gaben = wege.KatalogImportGaben!();
         var lesen = (Func<string, string, IProgress<ImportFortschritt>, CancellationToken, Task<KatalogLeseErgebnis>>)gaben[nameof(KatalogImportDialog.Lesen)];

@@ -32,7 +32,7 @@ public class TwwZonenbedarfGabenTests
     public void Zone_mit_Personen_gibt_Jahresbedarf_in_Vorschau_Simulation_und_Brauchwasserseite()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Wohnheim')");
         int idG = Convert.ToInt32(Skalar("INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\") VALUES (7, 'Haus A') RETURNING \"ID\""));
         int art = Nutzungsart("Wohnen");
@@ -71,7 +71,7 @@ public class TwwZonenbedarfGabenTests
     public void Simulationsreiter_nennt_nach_Projektwechsel_die_Summen_des_neuen_Projekts()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"Bezeichner\") VALUES ('Potsdam')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"Projektname\", \"ID_Klimaregion\") VALUES ('Eins', 1), ('Zwei', 1)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Z_Projekt_Brauchwasser\" (\"ID_Projekt\", \"ID_Brauchwasser\", \"Summe\") VALUES (1, 0, 5), (2, 0, 12)");
@@ -100,7 +100,7 @@ public class TwwZonenbedarfGabenTests
     public void Verwaltung_listet_beide_Nutzungsarten_und_zeichnet_den_gespeicherten_Tagesgang()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         int buero = Nutzungsart("Büro"), schule = Nutzungsart("Schule");
         var gaben = new ProjektDatenquelle().NutzungsartKatalogGaben()!;
         var tagesgang = ((Func<int, IReadOnlyDictionary<string, object>>)gaben["TagesgangGaben"]!)(schule);

@@ -21,7 +21,7 @@ public class UebersichtVariantenBerichtGabenTests
     /// <summary>Das BHKW-Projekt mit BHKW und 25 Modulen zu 400 W und seinem Ergebnis, dazu die Variante „PV groß“ mit 40 Modulen.</summary>
     private static int ProjektMitVariante()
     {
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (2, 'BHKW Nordheim')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_PV\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Leistung\") VALUES (1, 2, 'Modul 400', 400)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Pel\", \"Ptherm\") VALUES (1, 2, 'BHKW 20/40', 20, 40)");
@@ -73,7 +73,7 @@ public class UebersichtVariantenBerichtGabenTests
     public void Die_Projektliste_im_Kopf_folgt_einer_neuen_und_einer_umbenannten_Variante_sofort()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (2, 'BHKW Nordheim')");
         using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;

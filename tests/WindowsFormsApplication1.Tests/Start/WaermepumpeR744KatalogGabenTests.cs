@@ -16,7 +16,7 @@ public class WaermepumpeR744KatalogGabenTests
     public void R744_Werte_gehen_ueber_die_Gaben_mit_dem_Satz_hin_und_zurueck()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         var gaben = new ProjektDatenquelle().WaermepumpeStammGaben()!;
         var speichern = (Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis>)gaben[nameof(WaermepumpeStammDialog.Speichern)]!;
         var satz = (Func<int, WaermepumpeStammDaten>)gaben[nameof(WaermepumpeStammDialog.Satz)]!;

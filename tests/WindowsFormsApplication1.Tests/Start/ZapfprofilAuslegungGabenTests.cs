@@ -20,7 +20,7 @@ public class ZapfprofilAuslegungGabenTests
     public void Auslegung_oeffnet_aus_dem_Zapfprofil_und_uebernimmt_den_Punkt_der_Summenlinie()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Wohnhaus')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwTagesgang_STAMM\" (\"ID\", \"Bezeichner\") VALUES (1, 'Wohnen')");
         foreach (int typ in new[] { 0, 1, 2 })

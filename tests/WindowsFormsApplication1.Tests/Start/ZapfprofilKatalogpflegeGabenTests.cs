@@ -20,7 +20,7 @@ public class ZapfprofilKatalogpflegeGabenTests
     public void Berichtigung_und_Normteil_kommen_aus_der_Auslieferungsvorlage()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Wohnhaus')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwNutzungsart_STAMM\" (\"ID\", \"Bezeichner\", \"Katalogversion\", \"Bezugsart\", \"Bedarf_2\", \"ReadOnly\", \"Herkunftsart\") "
             + "VALUES (3, 'Wohnen', '2024', 1, 2, 1, 'VERFAHREN'), (4, 'Buero', '2024', 1, 1, 1, 'VERFAHREN')");

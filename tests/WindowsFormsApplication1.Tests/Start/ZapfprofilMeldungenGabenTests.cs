@@ -18,7 +18,7 @@ public class ZapfprofilMeldungenGabenTests
     public void Meldung_der_Vorschau_steht_im_Dialog()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Wohnhaus')");
         int art = ProjektDatenquelle.NutzungsartSpeichern(0, new TwwNutzungsartEntwurfDaten
         {

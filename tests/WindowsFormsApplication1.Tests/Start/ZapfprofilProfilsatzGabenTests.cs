@@ -17,7 +17,7 @@ public class ZapfprofilProfilsatzGabenTests
     public void Profilsatz_geht_mit_Jahressumme_und_Monaten_ins_Projekt_und_in_den_Katalog()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Wohnhaus')");
         var speichern = (Func<TwwEditorModus, TwwNutzungsartEntwurfDaten, TwwNutzungsartSpeicherErgebnis>)new ProjektDatenquelle().NutzungsartKatalogGaben()!["Speichern"]!;
         int art = speichern(TwwEditorModus.Neu, new TwwNutzungsartEntwurfDaten { Bezeichner = "Wohnen" }).Id;

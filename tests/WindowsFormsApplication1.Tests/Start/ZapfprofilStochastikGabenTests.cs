@@ -21,7 +21,7 @@ public class ZapfprofilStochastikGabenTests
     public void Stochastik_rechnet_Jahresreihe_mit_festem_Seed_und_Perzentil_der_Auslegung()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Wohnhaus')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwNutzungsart_STAMM\" (\"ID\", \"Bezeichner\", \"Bezugsart\", \"Bedarf_2\", \"Bezug_Zapftemperatur\", \"Kaltwasser\") VALUES (3, 'Wohnen', 1, 2, 45, 10)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwNutzungsart_STAMM\" (\"ID\", \"Bezeichner\", \"Bezugsart\", \"Bedarf_2\", \"Bezug_Zapftemperatur\", \"Kaltwasser\") VALUES (4, 'Ohne Kategorien', 1, 2, 45, 10)");

@@ -19,7 +19,7 @@ public class ZapfprofilTyptagGabenTests
     public void Eingespieltes_Paket_macht_den_Typtagweg_waehlbar()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Wohnhaus')");
         string gang = string.Join(";", Enumerable.Range(0, 24).Select(h => h < 12 ? "1" : "3"));
         string pfad = Path.Combine(Path.GetTempPath(), "typtage-" + Guid.NewGuid().ToString("N") + ".csv");

@@ -16,7 +16,7 @@ public class ZapfprofilTyptagLaufTests
     public void Typtage_verteilen_die_Jahressumme_in_Vorschau_und_Lauf()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (1, 'Probe')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (5, 'Wohnhaus', 1)");
         // Erstes Halbjahr 0 °C, dann 20 °C; immer heiter (2 Achtel).

@@ -20,7 +20,7 @@ public class ZapfprofilUebergabeGabenTests
     public void Vergleich_nennt_das_Volumen_der_Summenlinie_und_die_Uebergabe_schreibt_das_Projekt_und_meldet_weiter()
     {
         using var db = new TestDatenbank();
-        SchemaMigration.Oeffnen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Wohnhaus')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwTagesgang_STAMM\" (\"ID\", \"Bezeichner\") VALUES (1, 'Wohnen')");
         foreach (int typ in new[] { 0, 1, 2 })
