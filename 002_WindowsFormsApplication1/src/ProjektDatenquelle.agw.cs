@@ -54,6 +54,13 @@ namespace WindowsFormsApplication1
                 [nameof(WaermebedarfExternDialog.Vorschau)] = (Func<string, GanglinienImportOptionen, Task<GanglinienVorschau>>)((pfad, o) =>
                     Task.Run(() => GanglinienDatei.Vorschau(pfad, o, GanglinienImportFormat.Ganglinie))),
                 [nameof(WaermebedarfExternDialog.Kennzahlen)] = (Func<GanglinienWahl, Task<GanglinienKennzahlen?>>)(w => Task.FromResult(Waermebedarfkennzahlen(w))),
+                // Das Bild aus den Stundenwerten des Gangs: der Jahresverlauf, sortiert die Dauerlinie.
+                [nameof(WaermebedarfExternDialog.Bildauftrag)] = (Func<GanglinienWahl, bool, Zeichnung.Zeichenmodell>)((w, sortiert) =>
+                {
+                    double[] kw = GanglinienReihe(w.AusKatalog ? "Tab_WaermebedarfDaten_STAMM" : "Tab_WaermebedarfDaten", w.GanglinieId);
+                    return kw.Length == 0 ? null! : Lastbild(kw, new GebaeudeBildwahl(sortiert ? Lastansicht.Dauerlinie : Lastansicht.Dauerverlauf, -1,
+                        Array.Empty<string>(), Energieeinheit.MWh), w.Bezeichner);
+                }),
                 [nameof(WaermebedarfExternDialog.Geaendert)] = (Action)(() => WaermebedarfeSchreiben(idProjekt, zeilen)),
                 [nameof(WaermebedarfExternDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Waermebedarf, idProjekt),
             };

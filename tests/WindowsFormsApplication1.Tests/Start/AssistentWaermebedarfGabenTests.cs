@@ -132,6 +132,35 @@ public class AssistentWaermebedarfGabenTests
     }
 
     [Fact]
+    public void Blatt_einer_Heiz_und_einer_Kuehlzeile_zeichnet_den_Gang_und_seine_Dauerlinie_aus_den_Stundenwerten()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Waermebedarf\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (4, 7, 'Halle'), (5, 7, 'Labor')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WaermebedarfDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (4, 1, 10), (4, 2, 25), (4, 3, 5), (5, 1, 0), (5, 2, 22), (5, 3, 16)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_ProjektWaermebedarf\" (\"ID_Projekt\", \"ID_Z\", \"Kaelte_Art\") VALUES (7, 4, NULL), (7, 5, 'RAUM')");
+
+        var gaben = new ProjektDatenquelle().AssistentGaben(1, 7)!;
+        using var ctx = Kontext();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermebedarfExternDialog>(ctx,
+            ((Func<int, IReadOnlyDictionary<string, object>>)gaben["SeiteGaben"]!)(3).ToDictionary(g => g.Key, g => (object?)g.Value));
+
+        // Je Zeile zeigt das Blatt den Gang in der Folge der Stunden, sortiert seine Dauerlinie; die Spitze ist die des Blatts.
+        foreach (var (stift, werte, dauer) in new[] { (0, new[] { 10.0, 25, 5 }, new[] { 25.0, 10, 5 }), (1, new[] { 0.0, 22, 16 }, new[] { 22.0, 16, 0 }) })
+        {
+            dialog.FindAll(".epos-zeilenstift")[stift].Click();
+            var grafik = dialog.FindComponent<GanglinienGrafik>();
+            Assert.Equal(werte.Max(), grafik.Instance.Kennzahlen.SpitzeKw);
+            Assert.Equal(werte, grafik.FindComponent<DiagrammSvg>().Instance.Modell!.Reihen.Single().Werte);
+            Assert.DoesNotContain(grafik.Instance.PlatzhalterBild, grafik.Markup);
+            grafik.Find("input.epos-schalter-kasten").Change(true);
+            Assert.Equal(dauer, grafik.FindComponent<DiagrammSvg>().Instance.Modell!.Reihen.Single().Werte);
+            dialog.Find(".epos-satzueberlagerung-abbrechen").Click();
+        }
+    }
+
+    [Fact]
     public void Heizkessel_bereitet_die_Traegerwahl_nach_dem_Brennstoff_vor_und_nimmt_die_Variante_auf()
     {
         using var db = new TestDatenbank();
