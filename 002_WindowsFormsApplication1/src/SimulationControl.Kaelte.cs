@@ -127,7 +127,7 @@ namespace WindowsFormsApplication1
                 Kaeltebedarf = e.Kaeltebedarf, Kaeltebedarf_Sorption = new double[STUNDEN_JAHR], Sorptionsvorstufen = e.Antrieb.Vorstufen,
             };
             for (int h = 0; h < STUNDEN_JAHR; h++)
-                kaelte.Kaeltebedarf_Sorption[h] = AntriebDecken(e.Antrieb, e.Anlagen, h, e.Kaeltebedarf[h], h < klima.Count ? klima[h].Außen_Temp : double.NaN);
+                kaelte.Kaeltebedarf_Sorption[h] = AntriebDecken(e.Antrieb, e.Anlagen, h, e.Kaeltebedarf[h], h < klima.Count ? klima[h].Außen_Temp : double.NaN, e.Solar);
             e.KaelteUngedeckt = KaelteDecken(kaelte.BedarfDerKaskade(), e.Kaeltemaschinen);
             foreach (Kaeltesplit s in e.KaelteDezentral)
                 for (int h = 0; h < STUNDEN_JAHR; h++) e.Kaeltebedarf[h] += s.Kaelte[h];
@@ -149,7 +149,9 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Stunde <paramref name="h"/> der gekoppelt angetriebenen Sorptionsmaschinen vor der
         /// Kältefolge: je Vorstufe ihr Plan am Bedarf, den die Vorstufen davor nicht einplanen; jede
-        /// Quelle gibt ihrem Antrieb, was ihr in der Stunde nach dem Heizen an Leistung bleibt
+        /// Solaranlage von <paramref name="solar"/> gibt ihrem Antrieb zuerst aus ihrem Teil am
+        /// Überschuss der Stunde (nach ihrem Anteil am Ertrag), der Überschuss sinkt darum; dann gibt jede
+        /// Quelle der Kaskade ihrem Antrieb, was ihr in der Stunde nach dem Heizen an Leistung bleibt
         /// (einer kältegeführten Vorstufe <see cref="Antriebssenken.Liefern"/>, einer wärmegeführten
         /// nur, wenn die Quelle in der Stunde läuft, und nur, was sie verwerten kann,
         /// <see cref="Antriebssenken.MitnahmeVerwertbar"/>, <see cref="Antriebssenken.LiefernMitnahme"/>),
@@ -157,7 +159,7 @@ namespace WindowsFormsApplication1
         /// Ist-Stufe rechnet die Kälte aus dem gelieferten Antrieb. Gibt die Kälte der Vorstufen
         /// zurück [kWh].
         /// </summary>
-        internal static double AntriebDecken(Antriebssenken antrieb, IReadOnlyList<Laufanlage> anlagen, int h, double bedarf, double aussen)
+        internal static double AntriebDecken(Antriebssenken antrieb, IReadOnlyList<Laufanlage> anlagen, int h, double bedarf, double aussen, Solarlauf solar = null)
         {
             double rest = bedarf, kaelte = 0;
             foreach (Sorptionsvorstufe v in antrieb.Vorstufen)
@@ -165,6 +167,14 @@ namespace WindowsFormsApplication1
                 Sorptionsplanstunde p = v.PlanStundeRechnen(h, rest, 0);
                 v.PlanStundeUebernehmen(h, rest, 0, p);
                 rest -= p.KaelteRaumKwh + p.KaelteProzessKwh;
+            }
+            double ueberschuss = solar?.Ueberschuss[h] ?? 0;
+            foreach (Solaranlage s in solar?.Anlagen ?? new List<Solaranlage>())
+            {
+                int[] quelle = { s.IdAnlage };
+                if (!antrieb.Bedient(quelle) || !(solar.Ertrag[h] > 0)) continue;
+                double frei = Math.Min(solar.Ueberschuss[h], ueberschuss * (s.Ertrag[h] / solar.Ertrag[h])), q = antrieb.Liefern(quelle, h, frei);
+                solar.Ueberschuss[h] -= q + antrieb.LiefernMitnahme(quelle, h, antrieb.MitnahmeVerwertbar(quelle, h, frei - q));
             }
             foreach (Laufanlage a in anlagen)
             {

@@ -55,7 +55,7 @@ namespace WindowsFormsApplication1
         /// Vor- und Rücklauf des Puffers) zwischen den Kältemaschinen der Kältefolge und dem zentralen
         /// Kältebedarf (ohne die Kälte der Split-Geräte): je Stunde decken die Maschinen in ihrer Folge,
         /// die gekoppelt angetriebenen Sorptionsmaschinen vorweg mit dem Antrieb ihrer Quellen
-        /// (<see cref="AntriebDecken"/>; den Antrieb des Laufs geben die Quellen dafür zurück),
+        /// (<see cref="AntriebDecken"/>; den Antrieb des Laufs geben die Quellen dafür zurück, eine Solaranlage in ihren Überschuss),
         /// den Bedarf und laden den freien Speicher; was sie nicht decken, gibt der Speicher ab.
         /// Außerhalb des Ladefensters (<paramref name="ladefenster"/>, je Stunde des Tages; ohne es
         /// überall) entlädt der Speicher zuerst und wird nicht geladen. Schreibt kein Ergebnis.
@@ -70,6 +70,9 @@ namespace WindowsFormsApplication1
             foreach (Sorptionsvorstufe v in e.Antrieb.Vorstufen)
                 foreach (Laufanlage a in e.Anlagen.Where(a => v.IstJeQuelle.ContainsKey(a.IdAnlage)))
                     for (int h = 0; h < STUNDEN_JAHR; h++) a.Waerme[h] -= v.IstJeQuelle[a.IdAnlage][h];
+            foreach (Solaranlage s in e.Solar?.Anlagen ?? new List<Solaranlage>())
+                foreach (Sorptionsvorstufe v in e.Antrieb.Vorstufen.Where(v => v.IstJeQuelle.ContainsKey(s.IdAnlage)))
+                    for (int h = 0; h < STUNDEN_JAHR; h++) e.Solar.Ueberschuss[h] += v.IstJeQuelle[s.IdAnlage][h];
             var speicher = new SimulationPufferspeicher { Bezeichner = "Probelauf" };
             speicher.InitKaelte(volumenL, vorlaufC, ruecklaufC, 0);
             var r = new Kaelteprobelaufergebnis { VolumenL = volumenL };
@@ -80,7 +83,7 @@ namespace WindowsFormsApplication1
                 bool laden = ladefenster == null || ladefenster.Length < 24 || ladefenster[h % 24];
                 if (!laden) bedarf -= speicher.Entladen(bedarf, h, 3);
                 double frei = laden ? Math.Max(0, speicher.Q_max - speicher.SOC) : 0;
-                double gedeckt = AntriebDecken(antrieb, e.Anlagen, h, bedarf + frei, h < klima.Count ? klima[h].Außen_Temp : double.NaN);
+                double gedeckt = AntriebDecken(antrieb, e.Anlagen, h, bedarf + frei, h < klima.Count ? klima[h].Außen_Temp : double.NaN, e.Solar);
                 double rest = bedarf + frei - gedeckt;
                 foreach (Kaeltelauf k in maschinen)
                 {

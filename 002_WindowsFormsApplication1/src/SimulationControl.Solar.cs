@@ -213,7 +213,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Schreibt die Solarthermie zum Ergebnis: in <c>Tab_ErgebnisSolarthermie</c> zuerst die
-        /// Summe (ohne Anlage; genutzte Wärme = direkt + Pufferladung, Überschuss, Einstrahlung, dazu
+        /// Summe (ohne Anlage; genutzte Wärme = Ertrag ohne Überschuss: direkt, Pufferladung und Sorptionsantrieb; Überschuss, Einstrahlung, dazu
         /// die Aufteilung direkt/Pufferladung/aus dem Puffer), dann je Anlage ihre Kollektoren und
         /// ihren Teil nach ihrem Anteil am Ertrag der Stunde; je Puffer in
         /// <c>Tab_ErgebnisPufferspeicher</c> Ladung, Entladung, Verluste, Inhalt am Jahresende und
@@ -225,7 +225,7 @@ namespace WindowsFormsApplication1
             Solarlauf s = e.Solar;
             if (s == null) return;
             double[] genutzt = new double[STUNDEN_JAHR];
-            for (int h = 0; h < STUNDEN_JAHR; h++) genutzt[h] = s.Direkt[h] + s.Pufferladung[h];
+            for (int h = 0; h < STUNDEN_JAHR; h++) genutzt[h] = s.Ertrag[h] - s.Ueberschuss[h];
             int idSumme = v.EinfuegenUndId(
                 "INSERT INTO \"Tab_ErgebnisSolarthermie\" (\"ID_Ergebnis\", \"Waermeproduktion\", \"Ueberschuss\", \"Einstrahlung\") VALUES (?, ?, ?, ?)",
                 new DbParam("@e", id), new DbParam("@w", Mwh(genutzt)), new DbParam("@u", Mwh(s.Ueberschuss)),

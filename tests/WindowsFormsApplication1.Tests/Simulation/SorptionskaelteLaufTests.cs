@@ -149,4 +149,43 @@ public class SorptionskaelteLaufTests
         Assert.Equal(4.38 + antrieb, Modulwert("Tab_ErgebnisBHKW", "Waermeproduktion"), 6);
         Assert.Equal((4.38 + antrieb) * 1.5 / 0.9, Modulwert("Tab_ErgebnisBHKW", "Gasverbrauch"), 6);
     }
+
+    [Fact]
+    public void Die_Solaranlage_treibt_aus_ihrem_Ueberschuss_neben_dem_Kessel_im_Lauf_und_allein_im_Kaelteprobelauf()
+    {
+        using var db = new TestDatenbank();
+        var (d, gaben) = Anlegen();
+        // 15 × 4 m² mit η0 80 % (ohne Vorlauf und Puffer) geben von 11 bis 13 Uhr 48 kWh: 21 decken die Wärme, 27 sind Überschuss.
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Solar\" SET \"Globalstrahlung\" = CASE WHEN (\"ID\" - 1) % 24 BETWEEN 11 AND 13 THEN 1000 ELSE 0 END");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solarkollektoren\" (\"ID\", \"ID_Projekt\", \"Aperturflaeche\", \"h0\", \"k1\", \"k2\") VALUES (7, 1, 4, 80, 4, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Solar\") VALUES (30, 1, 2, 'Dach', 15, 7)");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Heizkessel\" SET \"Ptherm\" = 100 WHERE \"ID\" = 4");
+        var speichern = (Func<KaeltemaschineAnlageDaten, string>)gaben[nameof(KaeltemaschineAnlageDialog.Speichern)]!;
+        d.SorptionWeg = 1;
+        d.SorptionTraegerId = null;
+        d.SorptionQuellen = new List<int> { 30, 11 };
+        Assert.Null(speichern(d));
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        double Quelle(int id) => Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Waerme_MWh\" FROM \"Tab_ErgebnisSorptionAntrieb\" WHERE \"ID_Quelle\" = ?", new DbParam("@q", id)));
+        double Solar(string spalte) => Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"" + spalte + "\" FROM \"Tab_ErgebnisSolarthermie\" WHERE \"ID_Anlage\" IS NULL"));
+
+        // In den 186 Stunden von 11 bis 13 Uhr im Januar und Juli gibt die Sonne ihre 27 kWh, der Kessel den Rest des Plans.
+        Assert.Equal(43.8, Wert("Sorption_Kaelte_MWh"), 3);
+        double antrieb = Wert("Sorption_Antrieb_MWh");
+        Assert.Equal(43.8 / Wert("Sorption_Waermeverhaeltnis"), antrieb, 3);
+        Assert.Equal(186 * 27 / 1000.0, Quelle(30), 6);
+        Assert.Equal(antrieb - 186 * 27 / 1000.0, Quelle(11), 6);
+        // Der Kessel heizt 65,7 MWh ohne die 547 kalten (9 kWh) und 548 warmen (6 kWh) Sonnenstunden.
+        Assert.Equal(65.7 - 8.211 + Quelle(11), Modulwert("Tab_ErgebnisHeizkesselModul", "Waermeproduktion"), 6);
+        // Ertrag 1095 × 48 kWh: 22,995 MWh decken direkt, der Antrieb nimmt aus dem Überschuss.
+        Assert.Equal(52.56 - 22.995 - 5.022, Solar("Ueberschuss"), 6);
+        Assert.Equal(22.995 + 5.022, Solar("Waermeproduktion"), 6);
+
+        // Allein als Quelle treibt die Sonne auch im Kälteprobelauf: an jedem der 62 Kältetage ein Start um 11 Uhr,
+        // dazu Starts, die den Speicher an anderen Tagen aus dem Überschuss laden; ohne Sonne keiner.
+        d.SorptionQuellen = new List<int> { 30 };
+        Assert.Null(speichern(d));
+        var r = SimulationControl.Kaelteprobelauf(1, 1000, 6, 12, null!, CancellationToken.None);
+        Assert.True(r.Starts >= 62 && r.LadungKwh > 0);
+    }
 }
