@@ -131,6 +131,9 @@ namespace WindowsFormsApplication1
             LadungKwh += wirksam;
             LadungJeQuelle[quelle] =
                 (LadungJeQuelle.TryGetValue(quelle, out double ist) ? ist : 0.0) + wirksam;
+            if (!LadungJeQuelleStunde.TryGetValue(quelle, out double[] reihe))
+                LadungJeQuelleStunde[quelle] = reihe = new double[STUNDEN];
+            reihe[h] += wirksam;
             return wirksam;
         }
 
@@ -190,6 +193,8 @@ namespace WindowsFormsApplication1
 
         public double LadungKwh, EntnahmeKwh, VerlustKwh;
         public readonly Dictionary<int, double> LadungJeQuelle = new Dictionary<int, double>();
+        /// <summary>Die Ladung je Quelle und Stunde [kWh] (der Kälteprobelauf gibt sie den Quellen zurück).</summary>
+        public readonly Dictionary<int, double[]> LadungJeQuelleStunde = new Dictionary<int, double[]>();
 
         /// <summary>
         /// Prüft die Füllstandsbilanz je Stunde und über das Jahr; liefert die

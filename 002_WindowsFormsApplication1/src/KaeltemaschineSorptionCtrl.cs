@@ -345,6 +345,26 @@ namespace WindowsFormsApplication1
                 puffer[0], puf?.Bezeichner ?? "", anlagen);
         }
 
+        /// <summary>
+        /// Der Antriebspuffer der Sorptionsanlage für den Lauf (<see cref="AntriebspufferLesen"/>): Kapazität
+        /// aus Volumen und Spreizung, Bereitschaftsverlust je Stunde, Vorlauf des Puffers, seine Lader mit
+        /// ihrem Vorlauf aus <paramref name="ladeVorlaufC"/>; null ohne gültigen Puffer.
+        /// </summary>
+        public static Antriebspuffer AntriebspufferBilden(int sorptionsAnlageId, IReadOnlyDictionary<int, double> ladeVorlaufC)
+        {
+            if (AntriebspufferLesen(sorptionsAnlageId, out _) is not { } a || WaermesenkeClass.PufferLesen(a.PufferId) is not { } p)
+            {
+                return null;
+            }
+            var puffer = new Antriebspuffer { PufferId = a.PufferId, Bezeichner = a.Bezeichner, KapazitaetKwh = p.Q_max, VerlustProStundeKwh = p.Bereitschaftsverluste / 24, VorlaufC = p.Vorlauf };
+            puffer.Ladequellen.UnionWith(a.Ladequellen);
+            foreach (var q in ladeVorlaufC.Where(q => puffer.GeladenVon(q.Key)))
+            {
+                puffer.LadeVorlaufC[q.Key] = q.Value;
+            }
+            return puffer;
+        }
+
         /// <summary>Die Puffer-Vorprüfung — null bei Freigabe.</summary>
         public static string PufferPruefen(int pufferId)
         {

@@ -51,6 +51,8 @@ namespace WindowsFormsApplication1
             d.SorptionTemperaturProfilId = a.Antrieb_ID_Quellprofil_Temp;
             d.SorptionQuellen = KaeltemaschineSorptionCtrl.QuellenLesen(d.AnlagenId).Select(q => q.QuellAnlageId).ToList();
             d.SorptionQuellenGelesen = d.SorptionQuellen.ToList();
+            (d.SorptionPufferId, IReadOnlyList<int> lader) = KaeltemaschineSorptionCtrl.AntriebspufferRoh(d.AnlagenId);
+            d.SorptionPufferLader = lader.ToList();
         }
 
         /// <summary>
@@ -65,6 +67,9 @@ namespace WindowsFormsApplication1
             foreach (int q in alt.Except(d.SorptionQuellen)) KaeltemaschineSorptionCtrl.QuelleLoeschen(q, d.AnlagenId);
             foreach (int q in d.SorptionQuellen.Except(alt))
                 if (KaeltemaschineSorptionCtrl.QuelleAnlegen(q, d.AnlagenId) is { Ok: false } f) return f.Meldung;
+            // Der Antriebspuffer nach den Quellen (seine Lader sind Quellen); die alten Quellen geben ihre Ladung frei.
+            if (d.SorptionPufferId is int p && KaeltemaschineSorptionCtrl.AntriebspufferVorpruefen(idProjekt, p, d.SorptionPufferLader) is string befund) return befund;
+            if (KaeltemaschineSorptionCtrl.AntriebspufferSchreiben(d.AnlagenId, d.SorptionPufferId, d.SorptionPufferLader, alt) is string fehler) return fehler;
             SorptionsErgebnis e = KaeltemaschineSorptionCtrl.AnlageSpeichern(SorptionsanlageAus(d, idProjekt));
             return e.Ok ? null : e.Meldung;
         }
@@ -89,7 +94,7 @@ namespace WindowsFormsApplication1
                 // Der Quellprofildialog der Wärmepumpenquelle; ein neues Profil trägt die Einheit der Richtung (kW oder °C).
                 QuellprofilGaben = (kw, idProfil) => QuellprofilDialogGaben(idProjekt, new QuellprofilDaten { IdQuellprofil = idProfil },
                     Profile(kw).Select(p => new QuellprofilZeile(p.Item1, p.Item2)).ToList(), kw ? "kW" : "°C"),
-                PufferPruefung = d => d.SorptionPufferId is int p ? KaeltemaschineSorptionCtrl.PufferPruefen(p) : null!,
+                PufferPruefung = d => d.SorptionPufferId is int p ? KaeltemaschineSorptionCtrl.AntriebspufferVorpruefen(idProjekt, p, d.SorptionPufferLader) : null!,
                 AbwaermeMeldung = d => (KaeltemaschineSorptionCtrl.AbwaermePruefen(Anlage(d)), KaeltemaschineSorptionCtrl.AbwaermeHinweis(Anlage(d))),
                 DirektMeldung = d => (KaeltemaschineSorptionCtrl.DirektTraegerPruefen(Anlage(d), Geraet(d)), KaeltemaschineSorptionCtrl.DirektHinweis(Anlage(d), Geraet(d))),
                 Nh3Meldung = d => KaeltemaschineSorptionCtrl.Nh3Hinweis(Geraet(d)) is string h ? new[] { h } : Array.Empty<string>(),

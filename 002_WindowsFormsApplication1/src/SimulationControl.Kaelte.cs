@@ -128,6 +128,7 @@ namespace WindowsFormsApplication1
             };
             for (int h = 0; h < STUNDEN_JAHR; h++)
                 kaelte.Kaeltebedarf_Sorption[h] = AntriebDecken(e.Antrieb, e.Anlagen, h, e.Kaeltebedarf[h], h < klima.Count ? klima[h].Außen_Temp : double.NaN);
+            e.Antrieb.Abschliessen();
             e.KaelteUngedeckt = KaelteDecken(kaelte.BedarfDerKaskade(), e.Kaeltemaschinen);
             foreach (Kaeltesplit s in e.KaelteDezentral)
                 for (int h = 0; h < STUNDEN_JAHR; h++) e.Kaeltebedarf[h] += s.Kaelte[h];
@@ -164,6 +165,8 @@ namespace WindowsFormsApplication1
             {
                 Sorptionsplanstunde p = v.PlanStundeRechnen(h, rest, 0);
                 v.PlanStundeUebernehmen(h, rest, 0, p);
+                // Der Antriebspuffer gibt zu Beginn der Stunde aus seinem Vorrat, was der Plan verlangt.
+                v.Puffer?.Stellen(h, v);
                 rest -= p.KaelteRaumKwh + p.KaelteProzessKwh;
             }
             foreach (Laufanlage a in anlagen)
@@ -317,6 +320,7 @@ namespace WindowsFormsApplication1
                     };
                     foreach (int q in stufe.Quellen)
                         if (KaeltemaschineSorptionCtrl.QuellVorlauf(q) is double vorlauf) stufe.QuellVorlaufC[q] = vorlauf;
+                    stufe.Puffer = KaeltemaschineSorptionCtrl.AntriebspufferBilden(a.AnlagenId, stufe.QuellVorlaufC);
                     antrieb.Vorstufen.Add(stufe);
                 }
                 if (lauf != null)

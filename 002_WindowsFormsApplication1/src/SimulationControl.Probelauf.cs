@@ -70,6 +70,9 @@ namespace WindowsFormsApplication1
             foreach (Sorptionsvorstufe v in e.Antrieb.Vorstufen)
                 foreach (Laufanlage a in e.Anlagen.Where(a => v.IstJeQuelle.ContainsKey(a.IdAnlage)))
                     for (int h = 0; h < STUNDEN_JAHR; h++) a.Waerme[h] -= v.IstJeQuelle[a.IdAnlage][h];
+            foreach (var (quelle, ladung) in e.Antrieb.Vorstufen.Where(v => v.Puffer != null).SelectMany(v => v.Puffer.LadungJeQuelleStunde))
+                foreach (Laufanlage a in e.Anlagen.Where(a => a.IdAnlage == quelle))
+                    for (int h = 0; h < STUNDEN_JAHR; h++) a.Waerme[h] -= ladung[h];
             var speicher = new SimulationPufferspeicher { Bezeichner = "Probelauf" };
             speicher.InitKaelte(volumenL, vorlaufC, ruecklaufC, 0);
             var r = new Kaelteprobelaufergebnis { VolumenL = volumenL };

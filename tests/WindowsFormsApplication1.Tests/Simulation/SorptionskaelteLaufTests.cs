@@ -42,9 +42,9 @@ public class SorptionskaelteLaufTests
     /// <summary>
     /// Dieselbe Anlage mit <paramref name="anzahl"/> Maschinen gekoppelt angetrieben aus der Quelle
     /// <paramref name="quelle"/> (Kessel 11 oder BHKW 20 mit 20 kWel / 40 kWth, 90 %, ohne Platz in der
-    /// Kaskade), kältegeführt oder wärmegeführt, über die Maske gespeichert.
+    /// Kaskade), kältegeführt oder wärmegeführt, über die Maske gespeichert; gibt den Satz und die Gaben.
     /// </summary>
-    private static void Koppeln(int quelle, bool waermegefuehrt, int anzahl)
+    private static (KaeltemaschineAnlageDaten Anlage, IReadOnlyDictionary<string, object?> Gaben) Koppeln(int quelle, bool waermegefuehrt, int anzahl)
     {
         var (d, gaben) = Anlegen();
         d.Anzahl = anzahl;
@@ -55,6 +55,7 @@ public class SorptionskaelteLaufTests
         d.SorptionWaermegefuehrt = waermegefuehrt;
         d.SorptionQuellen = new List<int> { quelle };
         Assert.Null(((Func<KaeltemaschineAnlageDaten, string>)gaben[nameof(KaeltemaschineAnlageDialog.Speichern)]!)(d));
+        return (d, gaben);
     }
 
     private static double Modulwert(string tabelle, string spalte) =>
@@ -148,5 +149,44 @@ public class SorptionskaelteLaufTests
         Assert.Equal(antrieb, Modulwert("Tab_ErgebnisSorptionAntrieb", "Waerme_MWh"), 6);
         Assert.Equal(4.38 + antrieb, Modulwert("Tab_ErgebnisBHKW", "Waermeproduktion"), 6);
         Assert.Equal((4.38 + antrieb) * 1.5 / 0.9, Modulwert("Tab_ErgebnisBHKW", "Gasverbrauch"), 6);
+    }
+
+    [Fact]
+    public void Der_Antriebspuffer_aus_der_Maske_wird_vom_BHKW_geladen_und_treibt_die_Maschine_im_Lauf_und_im_Kaelteprobelauf()
+    {
+        using var db = new TestDatenbank();
+        var (d, gaben) = Koppeln(20, true, 1);
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Einstellungen\" SET \"Kaskade_3\" = 'BHKW'");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Kaeltebedarf\" SET \"Monat_1\" = 0, \"Monat_7\" = 0, \"Monat_8\" = 1");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Bereitschaftsverluste\") "
+            + "VALUES (30, 1, 'Antriebspuffer', 'Heizung', 10000, 85, 70, 2.4)");
+        var speichern = (Func<KaeltemaschineAnlageDaten, string>)gaben[nameof(KaeltemaschineAnlageDialog.Speichern)]!;
+        SorptionAnlageGaben sorption = ((Func<SorptionAnlageGaben>)gaben[nameof(KaeltemaschineAnlageDialog.Sorption)]!)();
+
+        // Gewählt mit dem BHKW als Lader warnt die Maske nicht; gespeichert steht der Puffer beim Wiederöffnen wieder da.
+        Assert.Equal(new[] { (30, "Antriebspuffer") }, sorption.Puffer);
+        d.SorptionPufferId = 30;
+        d.SorptionPufferLader = new List<int> { 20 };
+        Assert.Null(sorption.PufferPruefung!(d));
+        Assert.Null(speichern(d));
+        d = ((Func<IReadOnlyList<KaeltemaschineAnlageDaten>>)gaben[nameof(KaeltemaschineAnlageDialog.Anlagen)]!)().Single();
+        Assert.Equal(30, d.SorptionPufferId);
+        Assert.Equal(new[] { 20 }, d.SorptionPufferLader);
+        Assert.Null(sorption.PufferPruefung!(d));
+        Assert.Null(KaeltemaschineSorptionCtrl.PufferPruefen(30));
+
+        // Das BHKW läuft nur in den 4380 kalten Stunden und füllt den Puffer (174 kWh, Verlust 0,1 kWh je Stunde mal
+        // Füllgrad) mit dem, was ihm nach dem Heizen bleibt; gekühlt wird erst ab August (Stunde 5088), allein aus dem Puffer:
+        // nach 709 Verluststunden zieht die Maschine 62,5 kWh (35 kW bei ζ 0,7 und 12,5 kWh Anfahrverlust), dann 50 kWh,
+        // dann den Rest, der für keinen Lauf mehr reicht.
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        double k = 1 - 0.1 / 174, vorrat = 174 * Math.Pow(k, 709);
+        Assert.Equal(20, Modulwert("Tab_ErgebnisSorptionAntrieb", "ID_Quelle"));
+        Assert.Equal((112.5 + ((vorrat - 62.5) * k - 50) * k) / 1000, Modulwert("Tab_ErgebnisSorptionAntrieb", "Waerme_MWh"), 9);
+        Assert.Equal(0.070, Wert("Sorption_Kaelte_MWh"), 9);
+        Assert.True(Modulwert("Tab_ErgebnisBHKW", "Waermeproduktion") > 4.38 + 0.174);
+
+        // Der Kälteprobelauf baut die Stufe mit ihrem Puffer neu: ohne ihn liefe die Maschine nie.
+        Assert.True(SimulationControl.Kaelteprobelauf(1, 1000, 6, 12, null!, CancellationToken.None).Starts > 0);
     }
 }
