@@ -133,6 +133,42 @@ namespace WindowsFormsApplication1
                 for (int h = 0; h < STUNDEN_JAHR; h++) e.Kaeltebedarf[h] += s.Kaelte[h];
         }
 
+        internal sealed partial class Laufanlage
+        {
+            /// <summary>
+            /// Die Wärme je Stunde, die der Erzeuger vor dem Heizen dem Antrieb einer Sorptionsvorstufe
+            /// vorbehält [kWh] (<see cref="AntriebVorrangLesen"/>); <c>null</c> ohne Vorrang.
+            /// </summary>
+            public double[] Vorbehalt;
+        }
+
+        /// <summary>
+        /// Der Vorrang des Antriebs vor dem Heizen: steht die Zeile Sorptionsantrieb im Wärmesenkenblatt einer
+        /// Quelle vor ihren Heizzeilen (<see cref="Sorptionsvorstufe.Vorrang"/>), behält die Quelle in jeder
+        /// Stunde den Vorrangteil am Plan der kältegeführten Vorstufen (<see cref="Sorptionsvorstufe.VorrangteilKwh"/>)
+        /// ihrem Antrieb vor (<see cref="Laufanlage.Vorbehalt"/>); die Kaskade heizt mit dem Rest ihrer Leistung.
+        /// Der Plan hängt nur am Kältebedarf: eine eigene Lesung der Vorstufen rechnet ihn vor der Kaskade.
+        /// </summary>
+        static partial void AntriebVorrangLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e)
+        {
+            var antrieb = new Antriebssenken();
+            KaeltemaschinenLesen(idProjekt, klima, null, antrieb);
+            List<Laufanlage> vorrang = e.Anlagen.Where(a => antrieb.Vorrang(new[] { a.IdAnlage })).ToList();
+            if (vorrang.Count == 0) return;
+            double[] bedarf = KaeltebedarfLesen(idProjekt, klima, new Laufergebnis { Gebaeudelaeufe = e.Gebaeudelaeufe });
+            foreach (Laufanlage a in vorrang) a.Vorbehalt = new double[STUNDEN_JAHR];
+            for (int h = 0; h < STUNDEN_JAHR; h++)
+            {
+                double aussen = h < klima.Count ? klima[h].Außen_Temp : double.NaN;
+                var vergeben = new Dictionary<int, double>();
+                // Ohne Quellen plant die Stunde nur.
+                AntriebDecken(antrieb, Array.Empty<Laufanlage>(), h, bedarf[h], aussen);
+                foreach (Sorptionsvorstufe v in antrieb.Vorstufen.Where(v => !v.Mitnahme))
+                    v.VorrangteilKwh(h, v.Plan[h], null, (q, _) => e.Anlagen.Where(a => a.IdAnlage == q && !a.Gesperrt(h)).Sum(a => a.Arbeitspunkt(h, aussen).LeistungKw), vergeben);
+                foreach (Laufanlage a in vorrang) a.Vorbehalt[h] = vergeben.GetValueOrDefault(a.IdAnlage);
+            }
+        }
+
         /// <summary>
         /// Der Strom der Kältemaschinen (Verdichter, Takt, Hilfsstrom) und der Split-Geräte geht in
         /// den Strombedarf; ein Split-Gerät mit eigenem Träger und Zähler läuft daneben
@@ -149,7 +185,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Stunde <paramref name="h"/> der gekoppelt angetriebenen Sorptionsmaschinen vor der
         /// Kältefolge: je Vorstufe ihr Plan am Bedarf, den die Vorstufen davor nicht einplanen; jede
-        /// Quelle gibt ihrem Antrieb, was ihr in der Stunde nach dem Heizen an Leistung bleibt
+        /// Quelle, die mit Vorrang (<see cref="Antriebssenken.Vorrang"/>) zuerst, gibt ihrem Antrieb, was ihr
+        /// in der Stunde nach dem Heizen an Leistung bleibt (mit Vorrang ließ das Heizen ihren <see cref="Laufanlage.Vorbehalt"/>)
         /// (einer kältegeführten Vorstufe <see cref="Antriebssenken.Liefern"/>, einer wärmegeführten
         /// nur, wenn die Quelle in der Stunde läuft, und nur, was sie verwerten kann,
         /// <see cref="Antriebssenken.MitnahmeVerwertbar"/>, <see cref="Antriebssenken.LiefernMitnahme"/>),
@@ -166,7 +203,7 @@ namespace WindowsFormsApplication1
                 v.PlanStundeUebernehmen(h, rest, 0, p);
                 rest -= p.KaelteRaumKwh + p.KaelteProzessKwh;
             }
-            foreach (Laufanlage a in anlagen)
+            foreach (Laufanlage a in anlagen.OrderBy(x => !antrieb.Vorrang(new[] { x.IdAnlage })))
             {
                 int[] quelle = { a.IdAnlage };
                 if (!antrieb.Bedient(quelle)) continue;
@@ -317,6 +354,7 @@ namespace WindowsFormsApplication1
                     };
                     foreach (int q in stufe.Quellen)
                         if (KaeltemaschineSorptionCtrl.QuellVorlauf(q) is double vorlauf) stufe.QuellVorlaufC[q] = vorlauf;
+                    stufe.Vorrang.UnionWith(KaeltemaschineSorptionCtrl.QuellenLesen(a.AnlagenId).Where(q => KaeltemaschineSorptionCtrl.AntriebVorrang(q.QuellAnlageId, q.Rang)).Select(q => q.QuellAnlageId));
                     antrieb.Vorstufen.Add(stufe);
                 }
                 if (lauf != null)

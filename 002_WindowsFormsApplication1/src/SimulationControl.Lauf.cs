@@ -60,6 +60,7 @@ namespace WindowsFormsApplication1
             var e = new Laufergebnis { Kaskade = kaskade, Anlagen = folge, Gebaeudelaeufe = gebaeude, Meldungen = meldungen };
             for (int k = 0; k < 3; k++) e.Bedarf[k] = bedarf[k];
             VorrangLesen(idProjekt, klima, e);
+            AntriebVorrangLesen(idProjekt, klima, e);
 
             int[] anfang = new int[12], ende = new int[12];
             new Init().Monatswerte_berechnen(anfang, ende);
@@ -76,7 +77,7 @@ namespace WindowsFormsApplication1
                     foreach (Laufanlage a in folge)
                     {
                         if (!(rest > 0) && !(desinfektion.Offen[h] > 0)) break;
-                        rest -= DesinfektionDecken(desinfektion, a, h, rest, r => a.Decken(h, Deckbar(a, parameter, bedarf, h, r, aussen), aussen));
+                        rest -= DesinfektionDecken(desinfektion, a, h, rest, r => a.Decken(h, Deckbar(a, parameter, bedarf, h, r, aussen), aussen, a.Vorbehalt?[h] ?? 0));
                     }
                     NachrangLaden(e, h, ref rest);
                     e.Ungedeckt[h] = (rest > 0 ? rest : 0) + desinfektion.Offen[h];
@@ -123,6 +124,7 @@ namespace WindowsFormsApplication1
         /// der Strom weiterer Verbraucher und das Schreiben ihrer Ergebnisse und Stundenreihen.
         /// </summary>
         static partial void VorrangLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e);
+        static partial void AntriebVorrangLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e);
         static partial void VorrangDecken(Laufergebnis e, int h, double aussen, ref double rest);
         static partial void NachrangLaden(Laufergebnis e, int h, ref double rest);
         static partial void KaelteRechnen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e);
@@ -180,14 +182,15 @@ namespace WindowsFormsApplication1
             /// Deckt in Stunde <paramref name="h"/> von <paramref name="rest"/> [kWh] so viel, wie
             /// die Leistung der Stunde hergibt, und gibt die gedeckte Wärme zurück. Die Wärmepumpe
             /// braucht Wärme/COP Strom, der Heizstab und der Elektrokessel Wärme/Nutzungsgrad Strom,
-            /// Kessel und BHKW Wärme/Nutzungsgrad Brennstoff (das BHKW für Wärme und Strom).
+            /// Kessel und BHKW Wärme/Nutzungsgrad Brennstoff (das BHKW für Wärme und Strom). Was der Erzeuger
+            /// dem Antrieb vorbehält (<paramref name="vorbehalt"/>), gibt die Leistung nicht her.
             /// </summary>
-            public double Decken(int h, double rest, double aussen)
+            public double Decken(int h, double rest, double aussen, double vorbehalt = 0)
             {
                 if (Gesperrt(h)) return 0;
                 var (p, cop) = Arbeitspunkt(h, aussen);
-                if (!(p > 0) || !(rest > 0)) return 0;
-                double q = Math.Min(rest, p);
+                if (!(p > vorbehalt) || !(rest > 0)) return 0;
+                double q = Math.Min(rest, p - vorbehalt);
                 Waerme[h] += q;
                 switch (Schluessel)
                 {

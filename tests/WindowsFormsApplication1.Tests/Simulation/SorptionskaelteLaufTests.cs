@@ -44,7 +44,7 @@ public class SorptionskaelteLaufTests
     /// <paramref name="quelle"/> (Kessel 11 oder BHKW 20 mit 20 kWel / 40 kWth, 90 %, ohne Platz in der
     /// Kaskade), kältegeführt oder wärmegeführt, über die Maske gespeichert.
     /// </summary>
-    private static void Koppeln(int quelle, bool waermegefuehrt, int anzahl)
+    internal static void Koppeln(int quelle, bool waermegefuehrt, int anzahl)
     {
         var (d, gaben) = Anlegen();
         d.Anzahl = anzahl;
@@ -148,5 +148,35 @@ public class SorptionskaelteLaufTests
         Assert.Equal(antrieb, Modulwert("Tab_ErgebnisSorptionAntrieb", "Waerme_MWh"), 6);
         Assert.Equal(4.38 + antrieb, Modulwert("Tab_ErgebnisBHKW", "Waermeproduktion"), 6);
         Assert.Equal((4.38 + antrieb) * 1.5 / 0.9, Modulwert("Tab_ErgebnisBHKW", "Gasverbrauch"), 6);
+    }
+
+    [Fact]
+    public void Der_Antrieb_vor_den_Heizzeilen_seiner_Quelle_bekommt_seine_Waerme_vor_dem_Heizen_dahinter_was_bleibt()
+    {
+        using var db = new TestDatenbank();
+        Koppeln(11, false, 2);
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Heizkessel\" SET \"Ptherm\" = 60 WHERE \"ID\" = 4");
+        var blatt = (WaermesenkeDienste)ProjektDatenquelle.SenkenblattGaben(1, 11)![nameof(WaermesenkeDialog.Dienste)];
+        SenkenzeileDaten antrieb = blatt.Zeilen().Single(), heizkreis = new() { Ziel = "Heizkreis", Bedarfsart = "Beides" };
+        double Stunde100(int id, string reihe) => SimulationControl.ReihenLesen(id).SingleOrDefault(r => r.Reihe == reihe)?.Werte[100] ?? 0;
+
+        // Stunde 100 (Januar): nach Wärmepumpe (11) und Heizstab (1) bleiben dem Kessel (60 kW) 9 kWh Heizen; der Antrieb
+        // plant 53,7 kWh für 29,44 kWh Kälte. Hinter dem Heizkreis bekommt er, was bleibt: 60 − 9 = 51 kWh, die Kälte reicht nicht.
+        Assert.True(blatt.Schreiben(new[] { heizkreis, antrieb }, Array.Empty<int>()));
+        int nach = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        Assert.Equal((60.0, 0.0), (Stunde100(nach, "ERZEUGER:HEIZKESSEL:11"), Stunde100(nach, "UNGEDECKT")));
+        Assert.Equal(27.07, Stunde100(nach, "KAELTE:MASCHINE:0"), 2);
+        double kaelteNach = Wert("Sorption_Kaelte_MWh");
+
+        // Vor dem Heizkreis bekommt er zuerst seine 53,7 kWh, das Heizen den Rest 6,3 kWh: 9 − 6,3 = 2,7 kWh bleiben ungedeckt,
+        // die Kälte ist gedeckt. Der Kessel bucht Heizen und Antrieb wie zuvor mit seinem Brennstoff.
+        Assert.True(blatt.Schreiben(new[] { antrieb, heizkreis }, Array.Empty<int>()));
+        int vor = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        Assert.Equal(60.0, Stunde100(vor, "ERZEUGER:HEIZKESSEL:11"));
+        Assert.Equal(2.7, Stunde100(vor, "UNGEDECKT"), 3);
+        Assert.Equal(29.435, Stunde100(vor, "KAELTE:MASCHINE:0"), 3);
+        Assert.True(Wert("Sorption_Kaelte_MWh") > kaelteNach);
+        Assert.Equal(Wert("Sorption_Antrieb_MWh"), Modulwert("Tab_ErgebnisSorptionAntrieb", "Waerme_MWh"), 6);
+        Assert.Equal(Modulwert("Tab_ErgebnisHeizkesselModul", "Waermeproduktion") / 0.9, Modulwert("Tab_ErgebnisHeizkesselModul", "Brennstoffverbrauch"), 6);
     }
 }
