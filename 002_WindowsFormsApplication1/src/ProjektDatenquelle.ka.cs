@@ -263,7 +263,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Löscht die Anlage des Projekts samt ihrer Projekt-Kältemaschine (Kopf, Kennlinie,
-        /// R744-Blatt); eine Anlage eines anderen Projekts bleibt.
+        /// R744-Blatt) und den Senkenzeilen der Quellen, die auf sie zeigen
+        /// (<see cref="KaeltemaschineSorptionCtrl.QuellenLoesen"/>); eine Anlage eines anderen Projekts bleibt.
         /// </summary>
         private static void KaeltemaschineAnlageLoeschen(int idProjekt, int anlagenId)
         {
@@ -271,6 +272,7 @@ namespace WindowsFormsApplication1
             if (a == null || a.IdProjekt != idProjekt) return;
             using DbVorgang v = DataRepository.Vorgang();
             v.Ausfuehren("DELETE FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ?", new DbParam("?", anlagenId));
+            KaeltemaschineSorptionCtrl.QuellenLoesen(v, anlagenId);
             if (a.IdKaeltemaschine is int km)
             {
                 v.Ausfuehren("DELETE FROM \"Tab_Kenndaten_Kaeltemaschine\" WHERE \"ID_Kaeltemaschine\" = ?", new DbParam("?", km));

@@ -1,4 +1,5 @@
 using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dialoge.Simulation;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -6,7 +7,7 @@ namespace WindowsFormsApplication1.Tests;
 /// <summary>
 /// Die Sorptionswerte des Kältemaschinenkatalogs durch die Gaben der Projektquelle: eine Absorptionsmaschine
 /// über „Speichern“ geschrieben, über „Lies“ wieder gelesen, ins Projekt übernommen, die Lesegaben der Sorptionsgruppe am Satz,
-/// und ein NH3-Satz ohne Punkte, den der Kern beim Speichern ablehnt.
+/// und ein NH3-Satz ohne Punkte, den der Kern beim Speichern ablehnt; das Entfernen einer gekoppelten Anlage.
 /// </summary>
 [Collection("Datenbank")]
 public class KaeltemaschineSorptionGabenTests
@@ -67,5 +68,21 @@ public class KaeltemaschineSorptionGabenTests
         gelesen.Sorption = null;
         Assert.True(speichern(gelesen).Ok);
         Assert.Null(lies(neu.Id)!.Sorption);
+    }
+
+    [Fact]
+    public void Entfernen_der_Sorptionsanlage_nimmt_die_Senkenzeilen_mit_die_auf_sie_zeigen()
+    {
+        using var db = new TestDatenbank();
+        SorptionskaelteLaufTests.Koppeln(11, false, 1);
+        var blatt = (WaermesenkeDienste)ProjektDatenquelle.SenkenblattGaben(1, 11)![nameof(WaermesenkeDialog.Dienste)];
+        SenkenzeileDaten heizkreis = new() { Ziel = "Heizkreis", Bedarfsart = "Beides" };
+        Assert.True(blatt.Schreiben(new[] { blatt.Zeilen().Single(), heizkreis }, Array.Empty<int>()));
+        int anlage = Convert.ToInt32(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Type\" = 13"));
+
+        // Die Maske entfernt die Anlage (✕ nach dem Anlegen): die Zeile Sorptionsantrieb des Kessels geht mit, sein Heizkreis bleibt.
+        ((Action<int>)new ProjektDatenquelle().KaeltemaschineAnlageGaben(1)![nameof(KaeltemaschineAnlageDialog.Loeschen)]!)(anlage);
+        Assert.Equal(0L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Z_AnlageSenke\" WHERE \"ID_Zielanlage\" = ?", new DbParam("?", anlage)));
+        Assert.Equal(new[] { heizkreis }, blatt.Zeilen());
     }
 }
