@@ -154,7 +154,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Wärmespeicher, die der Solarüberschuss lädt: die Puffer, in die eine Solaranlage des
         /// Projekts über <c>Z_AnlageSenke</c> liefert; ohne solche Zuordnung alle Puffer des
-        /// Projekts außer Kälte- und Quellspeichern. Kapazität aus Gesamtvolumen und der Spreizung
+        /// Projekts außer Kälte- und Quellspeichern; ein Antriebspuffer (<c>Nutzung_Sorption</c>, geladen über die Zeilen
+        /// <c>PufferSorption</c>) gehört der Sorptionsvorstufe, nicht der Solarzone. Kapazität aus Gesamtvolumen und der Spreizung
         /// Vor-/Rücklauf (<see cref="SimulationPufferspeicher.Init"/>), Bereitschaftsverluste
         /// [kWh/Tag], Ladeleistungsgrenze, die Nutzungen Heizung, Brauchwasser, Prozess und die Eigenschaften
         /// des Eigenschaftenblatts (Schwellen, Entladepriorität und -leistung, Schichtung; <see cref="PufferEigenschaftenWerte"/>). Ein
@@ -170,8 +171,8 @@ namespace WindowsFormsApplication1
             if (DataRepository.TabelleVorhanden("Z_AnlageSenke") && DataRepository.SpalteVorhanden("Z_AnlageSenke", "ID_Puffer"))
                 foreach (DataRow z in DataRepository.GetDataTable(
                              "SELECT s.\"ID_Puffer\" FROM \"Z_AnlageSenke\" s INNER JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = s.\"ID_Anlage\" "
-                             + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? AND s.\"ID_Puffer\" > 0",
-                             new DbParam("@p", idProjekt), new DbParam("@t", ANLAGENART_SOLAR)).Rows)
+                             + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? AND s.\"ID_Puffer\" > 0 AND IFNULL(s.\"Ziel\", '') <> ?",
+                             new DbParam("@p", idProjekt), new DbParam("@t", ANLAGENART_SOLAR), new DbParam("@z", "PufferSorption")).Rows)
                     zugeordnet.Add(StilleDb.Zahl(z[0]));
             DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
                 new DbParam("@p", idProjekt));
@@ -183,6 +184,7 @@ namespace WindowsFormsApplication1
                 string verwendung = set?.Verwendung ?? (StilleDb.Text(StilleDb.Feld(r, "Verwendung")) ?? "").Trim();
                 bool tws = PufferSpCtrl.IstTrinkwasserspeicher(StilleDb.Text(StilleDb.Feld(r, "Speichertyp")));
                 if (verwendung == "") verwendung = tws ? SimulationPufferspeicher.VERWENDUNG_BRAUCHWASSER : SimulationPufferspeicher.VERWENDUNG_HEIZUNG;
+                if (StilleDb.Zahl(StilleDb.Feld(r, "Nutzung_Sorption")) == 1) continue;
                 if (zugeordnet.Count > 0 ? !zugeordnet.Contains(id)
                         : verwendung == SimulationPufferspeicher.VERWENDUNG_KAELTE || verwendung == SimulationPufferspeicher.VERWENDUNG_QUELLE)
                     continue;

@@ -230,6 +230,32 @@ public class SorptionskaelteLaufTests
     }
 
     [Fact]
+    public void Die_Solaranlage_laedt_den_Antriebspuffer_und_die_Solarzone_nimmt_ihn_nicht_als_ihren_Puffer()
+    {
+        using var db = new TestDatenbank();
+        var (d, gaben) = Anlegen();
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Solar\" SET \"Globalstrahlung\" = CASE WHEN (\"ID\" - 1) % 24 BETWEEN 11 AND 13 THEN 1000 ELSE 0 END");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solarkollektoren\" (\"ID\", \"ID_Projekt\", \"Aperturflaeche\", \"h0\", \"k1\", \"k2\") VALUES (7, 1, 4, 80, 4, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Solar\") VALUES (30, 1, 2, 'Dach', 15, 7)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Bereitschaftsverluste\") "
+            + "VALUES (30, 1, 'Antriebspuffer', 'Heizung', 10000, 85, 70, 2.4)");
+        d.SorptionWeg = 1;
+        d.SorptionTraegerId = null;
+        d.SorptionQuellen = new List<int> { 30 };
+        d.SorptionPufferId = 30;
+        d.SorptionPufferLader = new List<int> { 30 };
+        Assert.Null(((Func<KaeltemaschineAnlageDaten, string>)gaben[nameof(KaeltemaschineAnlageDialog.Speichern)]!)(d));
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        // Der Ertrag bleibt 1095 × 48 kWh bei η0 (kein Solarpuffer bei 85/70 °C); der Puffer füllt sich aus dem Überschuss
+        // vor dem Juli, so gibt die Sonne dem Antrieb mehr als ihre 186 × 27 kWh aus den Sonnenstunden der Kältemonate.
+        double Solar(string spalte) => Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"" + spalte + "\" FROM \"Tab_ErgebnisSolarthermie\" WHERE \"ID_Anlage\" IS NULL"));
+        Assert.Equal(52.56, Solar("Waermeproduktion") + Solar("Ueberschuss"), 6);
+        Assert.Equal(30, Modulwert("Tab_ErgebnisSorptionAntrieb", "ID_Quelle"));
+        Assert.True(Modulwert("Tab_ErgebnisSorptionAntrieb", "Waerme_MWh") > 186 * 27 / 1000.0 + 0.05);
+    }
+
+    [Fact]
     public void Der_Antrieb_vor_den_Heizzeilen_seiner_Quelle_bekommt_seine_Waerme_vor_dem_Heizen_dahinter_was_bleibt()
     {
         using var db = new TestDatenbank();
