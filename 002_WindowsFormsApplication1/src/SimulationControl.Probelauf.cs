@@ -55,7 +55,7 @@ namespace WindowsFormsApplication1
         /// Vor- und Rücklauf des Puffers) zwischen den Kältemaschinen der Kältefolge und dem zentralen
         /// Kältebedarf (ohne die Kälte der Split-Geräte): je Stunde decken die Maschinen in ihrer Folge,
         /// die gekoppelt angetriebenen Sorptionsmaschinen vorweg mit dem Antrieb ihrer Quellen
-        /// (<see cref="AntriebDecken"/>; den Antrieb des Laufs geben die Quellen dafür zurück, eine Solaranlage in ihren Überschuss),
+        /// (<see cref="AntriebDecken"/>; den Antrieb und die Ladung des Antriebspuffers im Lauf geben die Quellen dafür zurück, eine Solaranlage in ihren Überschuss),
         /// den Bedarf und laden den freien Speicher; was sie nicht decken, gibt der Speicher ab.
         /// Außerhalb des Ladefensters (<paramref name="ladefenster"/>, je Stunde des Tages; ohne es
         /// überall) entlädt der Speicher zuerst und wird nicht geladen. Schreibt kein Ergebnis.
@@ -74,8 +74,12 @@ namespace WindowsFormsApplication1
                 foreach (Sorptionsvorstufe v in e.Antrieb.Vorstufen.Where(v => v.IstJeQuelle.ContainsKey(s.IdAnlage)))
                     for (int h = 0; h < STUNDEN_JAHR; h++) e.Solar.Ueberschuss[h] += v.IstJeQuelle[s.IdAnlage][h];
             foreach (var (quelle, ladung) in e.Antrieb.Vorstufen.Where(v => v.Puffer != null).SelectMany(v => v.Puffer.LadungJeQuelleStunde))
+            {
                 foreach (Laufanlage a in e.Anlagen.Where(a => a.IdAnlage == quelle))
                     for (int h = 0; h < STUNDEN_JAHR; h++) a.Waerme[h] -= ladung[h];
+                if (e.Solar?.Anlagen.Any(s => s.IdAnlage == quelle) == true)
+                    for (int h = 0; h < STUNDEN_JAHR; h++) e.Solar.Ueberschuss[h] += ladung[h];
+            }
             var speicher = new SimulationPufferspeicher { Bezeichner = "Probelauf" };
             speicher.InitKaelte(volumenL, vorlaufC, ruecklaufC, 0);
             var r = new Kaelteprobelaufergebnis { VolumenL = volumenL };
