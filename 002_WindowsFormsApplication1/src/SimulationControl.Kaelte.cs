@@ -127,7 +127,13 @@ namespace WindowsFormsApplication1
                 Kaeltebedarf = e.Kaeltebedarf, Kaeltebedarf_Sorption = new double[STUNDEN_JAHR], Sorptionsvorstufen = e.Antrieb.Vorstufen,
             };
             for (int h = 0; h < STUNDEN_JAHR; h++)
-                kaelte.Kaeltebedarf_Sorption[h] = AntriebDecken(e.Antrieb, e.Anlagen, h, e.Kaeltebedarf[h], h < klima.Count ? klima[h].Außen_Temp : double.NaN, e.Solar);
+            {
+                double aussen = h < klima.Count ? klima[h].Außen_Temp : double.NaN;
+                kaelte.Kaeltebedarf_Sorption[h] = AntriebDecken(e.Antrieb, e.Anlagen, h, e.Kaeltebedarf[h], aussen, e.Solar);
+                // Was eine Quelle ihrem Antrieb vorbehielt und er nicht nahm (etwa weil der Antriebspuffer deckte), heizt sie nach.
+                foreach (Laufanlage a in e.Anlagen.Where(a => a.Vorbehalt != null && e.Ungedeckt[h] > 0 && !a.Gesperrt(h)))
+                    e.Ungedeckt[h] -= a.Decken(h, Math.Min(e.Ungedeckt[h], a.Arbeitspunkt(h, aussen).LeistungKw - a.Waerme[h]), aussen);
+            }
             e.Antrieb.Abschliessen();
             e.KaelteUngedeckt = KaelteDecken(kaelte.BedarfDerKaskade(), e.Kaeltemaschinen);
             foreach (Kaeltesplit s in e.KaelteDezentral)
@@ -147,7 +153,8 @@ namespace WindowsFormsApplication1
         /// Der Vorrang des Antriebs vor dem Heizen: steht die Zeile Sorptionsantrieb im Wärmesenkenblatt einer
         /// Quelle vor ihren Heizzeilen (<see cref="Sorptionsvorstufe.Vorrang"/>), behält die Quelle in jeder
         /// Stunde den Vorrangteil am Plan der kältegeführten Vorstufen (<see cref="Sorptionsvorstufe.VorrangteilKwh"/>)
-        /// ihrem Antrieb vor (<see cref="Laufanlage.Vorbehalt"/>); die Kaskade heizt mit dem Rest ihrer Leistung.
+        /// ihrem Antrieb vor (<see cref="Laufanlage.Vorbehalt"/>); die Kaskade heizt mit dem Rest ihrer Leistung,
+        /// was der Antrieb vom Vorbehalt nicht nimmt, heizt die Quelle in <see cref="KaelteRechnen"/> nach.
         /// Der Plan hängt nur am Kältebedarf: eine eigene Lesung der Vorstufen rechnet ihn vor der Kaskade.
         /// </summary>
         static partial void AntriebVorrangLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e)

@@ -284,4 +284,30 @@ public class SorptionskaelteLaufTests
         Assert.Equal(Wert("Sorption_Antrieb_MWh"), Modulwert("Tab_ErgebnisSorptionAntrieb", "Waerme_MWh"), 6);
         Assert.Equal(Modulwert("Tab_ErgebnisHeizkesselModul", "Waermeproduktion") / 0.9, Modulwert("Tab_ErgebnisHeizkesselModul", "Brennstoffverbrauch"), 6);
     }
+
+    [Fact]
+    public void Was_der_Antriebspuffer_vom_Vorbehalt_der_Quelle_deckt_heizt_die_Quelle_nach()
+    {
+        using var db = new TestDatenbank();
+        var (d, gaben) = Koppeln(11, false, 2);
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Heizkessel\" SET \"Ptherm\" = 55 WHERE \"ID\" = 4");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Solar\" SET \"Globalstrahlung\" = CASE WHEN (\"ID\" - 1) % 24 BETWEEN 11 AND 13 THEN 1000 ELSE 0 END");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solarkollektoren\" (\"ID\", \"ID_Projekt\", \"Aperturflaeche\", \"h0\", \"k1\", \"k2\") VALUES (7, 1, 4, 80, 4, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Solar\") VALUES (30, 1, 2, 'Dach', 15, 7)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Bereitschaftsverluste\") "
+            + "VALUES (30, 1, 'Antriebspuffer', 'Heizung', 10000, 85, 70, 2.4)");
+        d.SorptionQuellen = new List<int> { 11, 30 };
+        d.SorptionPufferId = 30;
+        d.SorptionPufferLader = new List<int> { 30 };
+        Assert.Null(((Func<KaeltemaschineAnlageDaten, string>)gaben[nameof(KaeltemaschineAnlageDialog.Speichern)]!)(d));
+        var blatt = (WaermesenkeDienste)ProjektDatenquelle.SenkenblattGaben(1, 11)![nameof(WaermesenkeDialog.Dienste)];
+        Assert.True(blatt.Schreiben(new[] { blatt.Zeilen().Single(), new SenkenzeileDaten { Ziel = "Heizkreis", Bedarfsart = "Beides" } }, Array.Empty<int>()));
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        // Am 1. Juli um 0 Uhr (Stunde 4344) deckt der im Juni aus dem Solarüberschuss gefüllte Puffer den Plan: der Kessel (55 kW)
+        // hatte ihn seinem Antrieb vorbehalten und heizt nun die 9 kWh nach, die ihm nach Wärmepumpe (11) und Heizstab (1) bleiben.
+        double Stunde(string reihe) => SimulationControl.ReihenLesen(id).Single(r => r.Reihe == reihe).Werte[4344];
+        Assert.Equal(0.0, Stunde("UNGEDECKT"), 9);
+        Assert.Equal(9.0, Stunde("ERZEUGER:HEIZKESSEL:11"), 9);
+    }
 }
