@@ -366,16 +366,17 @@ namespace WindowsFormsApplication1
                 if (sorption && lauf == null && KaeltemaschineSorptionCtrl.LaufBildenGekoppelt(m, a.AnlagenId, out bool waermegefuehrt) is { } gekoppelt)
                 {
                     lauf = gekoppelt;
+                    IReadOnlyList<SorptionsAntriebsquelle> quellen = KaeltemaschineSorptionCtrl.QuellenLesen(a.AnlagenId);
                     stufe = new Sorptionsvorstufe
                     {
                         AnlagenId = a.AnlagenId, Bezeichner = a.Bezeichner, Maschine = km, Mitnahme = waermegefuehrt, PlanVorlaufC = lauf.AntriebVorlaufC,
                         KaltwasserC = Enumerable.Repeat(a.KuehlVorlaufC ?? km.Kaltwassertemperatur, STUNDEN_JAHR).ToArray(),
-                        Quellen = KaeltemaschineSorptionCtrl.QuellenLesen(a.AnlagenId).Select(q => q.QuellAnlageId).Distinct().ToList(),
+                        Quellen = quellen.Select(q => q.QuellAnlageId).Distinct().ToList(),
                     };
                     foreach (int q in stufe.Quellen)
                         if (KaeltemaschineSorptionCtrl.QuellVorlauf(q) is double vorlauf) stufe.QuellVorlaufC[q] = vorlauf;
                     stufe.Puffer = KaeltemaschineSorptionCtrl.AntriebspufferBilden(a.AnlagenId, stufe.QuellVorlaufC);
-                    stufe.Vorrang.UnionWith(KaeltemaschineSorptionCtrl.QuellenLesen(a.AnlagenId).Where(q => KaeltemaschineSorptionCtrl.AntriebVorrang(q.QuellAnlageId, q.Rang)).Select(q => q.QuellAnlageId));
+                    stufe.Vorrang.UnionWith(quellen.Where(q => KaeltemaschineSorptionCtrl.AntriebVorrang(q.QuellAnlageId, q.Rang)).Select(q => q.QuellAnlageId));
                     antrieb.Vorstufen.Add(stufe);
                 }
                 if (lauf != null)
