@@ -46,7 +46,7 @@ namespace WindowsFormsApplication1
                     new Katalogspalte("BEZEICHNER", MyResource.Resource.ResourceManager.GetString("KFLT_SP_BEZEICHNER", MyResource.Resource.Culture) ?? "BEZEICHNER", "",
                         Katalogspaltenart.Text, true, true, Katalogspaltenrang.Immer),
                 }),
-                [nameof(WaermebedarfExternDialog.Katalogzeilen)] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(Waermebedarfkatalog())),
+                [nameof(WaermebedarfExternDialog.Katalogzeilen)] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(WaermebedarfAdminkatalog())),
                 [nameof(WaermebedarfExternDialog.Aufnehmen)] = (Func<string, WaermebedarfExternZeile?>)(name => WaermebedarfAufnehmen(idProjekt, name)),
                 [nameof(WaermebedarfExternDialog.DateiWaehlen)] = (Func<string, Task<string?>>)(async filter => await Dienste.Datei.Oeffnen(R.WBAD_GRP_EINLESEN, filter)),
                 [nameof(WaermebedarfExternDialog.Einlesen)] = (Func<string, SpeicherEngine.GanglinienRaster, GanglinienImportRueckrufe, Task<GanglinienImportErgebnis>>)((pfad, raster, rueck) =>

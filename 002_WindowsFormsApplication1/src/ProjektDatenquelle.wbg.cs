@@ -46,7 +46,7 @@ namespace WindowsFormsApplication1
             };
         }
 
-        /// <summary>Der Stamm wie auf der Assistentenseite, der Bezeichner ist hier der Schlüssel der Auswahl.</summary>
+        /// <summary>Der Stamm der Wärmelastgänge mit dem Bezeichner als Schlüssel der Auswahl, wie die Katalogliste der Verwaltung und der Assistentenseite ihn meldet.</summary>
         private static IReadOnlyList<Katalogfilterzeile> WaermebedarfAdminkatalog()
         {
             IReadOnlyList<Katalogfilterzeile> katalog = Waermebedarfkatalog();

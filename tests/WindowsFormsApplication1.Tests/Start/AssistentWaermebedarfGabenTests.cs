@@ -161,6 +161,35 @@ public class AssistentWaermebedarfGabenTests
     }
 
     [Fact]
+    public void Klick_und_Pfeiltasten_waehlen_die_Katalogzeile_und_Uebernehmen_nimmt_die_gewaehlte_auf()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Waermebedarf_STAMM\" (\"ID\", \"Bezeichner\") VALUES (2, 'heiz_schule'), (3, 'kuehl_labor'), (4, 'grund_halle')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WaermebedarfDaten_STAMM\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (2, 1, 40), (3, 1, 12), (4, 1, 10)");
+
+        var gaben = new ProjektDatenquelle().AssistentGaben(1, 7)!;
+        using var ctx = Kontext();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermebedarfExternDialog>(ctx,
+            ((Func<int, IReadOnlyDictionary<string, object>>)gaben["SeiteGaben"]!)(3).ToDictionary(g => g.Key, g => (object?)g.Value));
+        var liste = dialog.FindComponent<Katalogliste>();
+        string Gewaehlt() => liste.Find(".epos-zeilenzelle--name[aria-current='true']").TextContent.Trim();
+
+        // Ein Klick auf den Namen wählt die Zeile, die Pfeiltasten wandern von ihr aus (nach Bezeichner sortiert).
+        liste.FindAll(".epos-zeilenzelle--name").Single(z => z.TextContent.Trim() == "heiz_schule").Click();
+        Assert.Equal("heiz_schule", Gewaehlt());
+        liste.Find("[tabindex='0']").KeyDown(new Microsoft.AspNetCore.Components.Web.KeyboardEventArgs { Key = "ArrowDown" });
+        Assert.Equal("kuehl_labor", Gewaehlt());
+        liste.Find("[tabindex='0']").KeyDown(new Microsoft.AspNetCore.Components.Web.KeyboardEventArgs { Key = "ArrowUp" });
+        Assert.Equal("heiz_schule", Gewaehlt());
+
+        // „Übernehmen“ nimmt die gewählte Zeile ins Projekt.
+        dialog.Find(".epos-zweispalten-knopf--uebernehmen").Click();
+        Assert.Equal("heiz_schule", DataRepository.ExecuteScalar("SELECT \"Bezeichner\" FROM \"Tab_Waermebedarf\" WHERE \"ID_Projekt\" = 7"));
+    }
+
+    [Fact]
     public void Heizkessel_bereitet_die_Traegerwahl_nach_dem_Brennstoff_vor_und_nimmt_die_Variante_auf()
     {
         using var db = new TestDatenbank();
