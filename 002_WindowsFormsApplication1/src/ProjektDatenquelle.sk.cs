@@ -298,8 +298,39 @@ namespace WindowsFormsApplication1
             foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\" FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
                          new DbParam("?", idProjekt)).Rows)
                 if (WaermesenkeClass.PufferLesen(Ganz(r[0])) is { } p && !WaermesenkeClass.IstKaelteVerwendung(WaermesenkeClass.WirksameVerwendung(p)))
-                    liste.Add(Speicherkachel(p));
+                    liste.Add(Speicherkachel(idProjekt, p));
             return liste;
+        }
+
+        /// <summary>
+        /// Die Kachel eines Wärmespeichers mit dem, was das Projekt zu ihm führt, gelesen wie im Eigenschaftenblatt:
+        /// seine Lader (<see cref="PeLadereihenfolge"/>), als Abnehmer die Kanäle seiner Nutzung (mit seiner Stelle in
+        /// ihrer Entladefolge, <see cref="PeEntladeposition"/>) und die Anlagen mit ihm als Wärmequelle, die Schichtzahl,
+        /// die Schwellen (nachrangig ohne eigene wie die Abschaltschwelle) und Spreizung und Kapazität zum Temperaturpaar.
+        /// </summary>
+        private static SpeicherKachelDaten Speicherkachel(int idProjekt, WaermesenkeClass.PufferInfo p)
+        {
+            SpeicherKachelDaten kachel = Speicherkachel(p);
+            if (PePufferLesen(idProjekt, p.ID) is not { } b) return kachel;
+            var k = CultureInfo.CurrentCulture;
+            var lader = PeLadereihenfolge(idProjekt, p.ID);
+            var quelle = DataRepository.GetDataTable("SELECT \"Bezeichner\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"WQ_Typ\" = ? AND \"WQ_ID_Puffer\" = ? ORDER BY \"ID\"",
+                new DbParam("?", idProjekt), new DbParam("?", WQ_PUFFER), new DbParam("?", p.ID)).Rows.Cast<DataRow>().Select(r => Text(r[0])).ToList();
+            double nachrang = b.SchwelleAusNachrang ?? b.SchwelleAus;
+            kachel.LaderAnzahl = lader.Count;
+            kachel.AbnehmerAnzahl = new[] { b.Heizung, b.Brauchwasser, b.Prozess }.Count(n => n) + quelle.Count;
+            kachel.Schichtung = b.Schicht.Schichten > 1 ? string.Format(k, "{0} {1}", Resource.PSP_LABEL_SCHICHTEN, b.Schicht.Schichten) : "";
+            kachel.Detailzeilen = lader.Select(l => string.Format(k, "{0}. {1} ({2}) · {3} · {4}", l.Nummer, l.Bezeichner, l.Erzeuger, l.Rolle, l.Obergrenze))
+                .Append(PeEntladeposition(idProjekt, p.ID, b.Heizung, b.Brauchwasser, b.Prozess))
+                .Concat(quelle.Select(a => string.Format(k, "{0}: {1}", a, Resource.PSP_ROLLE_WAERMEQUELLE)))
+                .Where(z => z.Length > 0).ToList();
+            kachel.Schwellentext = string.Format(k, "{0} {1} % · {2} {3} % · {4} {5} %", Resource.PSP_LABEL_EINSCHALTSCHWELLE, b.SchwelleEin.ToString("0.#", k),
+                Resource.PSP_LABEL_ABSCHALTSCHWELLE, b.SchwelleAus.ToString("0.#", k), Resource.PSP_LABEL_SCHWELLE_NACHRANGIG, nachrang.ToString("0.#", k));
+            kachel.SchwelleAusNachrang = nachrang;
+            if (p.Q_max > 0)
+                kachel.TemperaturpaarHinweis = string.Format(k, "{0} {1} °C · {2} {3} °C · {4} K · {5:0.0} kWh", Resource.PSP_LABEL_VORLAUF, p.Vorlauf,
+                    Resource.PSP_LABEL_RUECKLAUF, p.Ruecklauf, Math.Abs(p.Vorlauf - p.Ruecklauf), p.Q_max);
+            return kachel;
         }
 
         private static SpeicherKachelDaten Speicherkachel(WaermesenkeClass.PufferInfo p) => new()

@@ -111,4 +111,33 @@ public class PufferEigenschaftenGabenTests
         Assert.NotNull(d.TemperaturenPruefen("50", "50"));
         Assert.Equal((75, 55), d.Systemvorgaben());
     }
+
+    [Fact]
+    public void Die_Speicherkacheln_der_Simulation_zaehlen_Lader_und_Abnehmer_und_zeigen_Schichtung_und_Schwellen()
+    {
+        using var db = new TestDatenbank();
+        Verbund();
+        Sql("UPDATE \"Tab_Pufferspeicher\" SET \"Nutzung_Prozess\" = 1, \"Schichten_Anzahl\" = 4, \"Schwelle_Aus_Nachrang\" = 60 WHERE \"ID\" = 1");
+        Sql("UPDATE \"Tab_Energieanlagen\" SET \"WQ_Typ\" = 'Pufferspeicher', \"WQ_ID_Puffer\" = 3 WHERE \"ID\" = 11");
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var konfig = ProjektDatenquelleKatalogGabenTests.Zeigen<SimulationSeite>(ctx, new ProjektDatenquelle().SimulationGaben(5)).FindComponent<SimulationKonfigSeite>();
+        string Bilanz(int i) => konfig.FindAll(".epos-speicherkachel-bilanz")[i].TextContent;
+
+        // The lead tank: kettle and heat pump load it (Z_AnlageSenke), it discharges into heating and process;
+        // the member has neither loaders nor uses of its own but heating; the hot-water tank feeds hot water and is the heat pump's source.
+        Assert.Equal(string.Format(konfig.Instance.BilanzText, 2, 2), Bilanz(0));
+        Assert.Equal(string.Format(konfig.Instance.BilanzText, 0, 1), Bilanz(1));
+        Assert.Equal(string.Format(konfig.Instance.BilanzText, 0, 2), Bilanz(2));
+        Assert.Contains(Resource.PSP_LABEL_SCHICHTEN + " 4", konfig.FindAll(".epos-speicherkachel")[0].TextContent);
+
+        // Opened, the lead tank lists its loaders with role and limit, its place in the discharge order and its thresholds.
+        konfig.FindAll(".epos-speicherkachel")[0].Click();
+        var zeilen = konfig.FindAll(".epos-speicherkachel-detail .epos-speicherkachel-zeile").Select(z => z.TextContent).ToList();
+        Assert.Equal("1. Kessel (Heizkessel) · " + Resource.PSP_ROLLE_HAUPTSENKE + " · 90 %", zeilen[0]);
+        Assert.Equal("2. WP (Wärmepumpe) · " + Resource.PSP_ROLLE_SENKENSPEICHER + " · 60 %", zeilen[1]);
+        Assert.StartsWith(Resource.PSP_ENTLADE_POSITION + " ", zeilen[2]);
+        Assert.Equal($"{Resource.PSP_LABEL_EINSCHALTSCHWELLE} 20 % · {Resource.PSP_LABEL_ABSCHALTSCHWELLE} 90 % · {Resource.PSP_LABEL_SCHWELLE_NACHRANGIG} 60 %", zeilen[^1]);
+    }
 }
