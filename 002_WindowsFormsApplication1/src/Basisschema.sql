@@ -1021,7 +1021,11 @@ CREATE TABLE "Tab_ErgebnisPufferspeicher" (
     "SOC_Ende" REAL,
     "Tws_Sperrstunden" INTEGER,
     "Tws_Sperrenergie_kWh" REAL,
-    "Ladegrenze_Stunden" INTEGER
+    "Ladegrenze_Stunden" INTEGER,
+    "Entladung_Heizung" REAL,
+    "Entladung_Brauchwasser" REAL,
+    "Entladung_Prozess" REAL,
+    "Entladung_Kuehlung" REAL
 );
 
 CREATE TABLE "Tab_ErgebnisSolarthermie" (

@@ -87,6 +87,11 @@ namespace WindowsFormsApplication1
                     z.Kuehl_CarrierId = r[0] == DBNull.Value ? null : Convert.ToInt32(r[0], CultureInfo.InvariantCulture);
             e.Kaeltelieferung = Zeilen<ErgebnisKaeltelieferungModel>(KaeltelieferungSchema.TAB_ERGEBNIS, id);
             e.Pufferspeicher = Zeilen<ErgebnisPufferspeicherModel>("Tab_ErgebnisPufferspeicher", id);
+            // Die Entladung je Kanal steht in den Spalten des Schritts 423, das Modell führt sie als Entladung_Kanal.
+            if (e.Pufferspeicher.Count > 0 && PufferEntladungKanalSchema.Vollstaendig())
+                foreach (var (z, r) in e.Pufferspeicher.Zip(DataRepository.GetDataTable("SELECT \"Entladung_Heizung\", \"Entladung_Brauchwasser\", \"Entladung_Prozess\", \"Entladung_Kuehlung\" "
+                             + "FROM \"Tab_ErgebnisPufferspeicher\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@id", id)).Rows.Cast<DataRow>()))
+                    for (int k = 0; k < 4; k++) z.Entladung_Kanal[k] = Mwh(r[k]) ?? 0;
             e.Stromspeicher = Zeilen<ErgebnisStromspeicherModel>("Tab_ErgebnisStromspeicher", id);
             // Der Bereitschaftsverbrauch steht in MWh unter dem Spaltennamen des Schritts 239, das Modell führt ihn als EigenverbrauchSystemKwh.
             if (e.Stromspeicher.Count > 0 && DataRepository.SpalteVorhanden("Tab_ErgebnisStromspeicher", ErgebnisreihenSchema.SPALTE_SPEICHER_EIGENVERBRAUCH))

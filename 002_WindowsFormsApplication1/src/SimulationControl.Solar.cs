@@ -218,7 +218,7 @@ namespace WindowsFormsApplication1
         /// Summe (ohne Anlage; genutzte Wärme = Ertrag ohne Überschuss: direkt, Pufferladung und Sorptionsantrieb; Überschuss, Einstrahlung, dazu
         /// die Aufteilung direkt/Pufferladung/aus dem Puffer), dann je Anlage ihre Kollektoren und
         /// ihren Teil nach ihrem Anteil am Ertrag der Stunde; je Puffer in
-        /// <c>Tab_ErgebnisPufferspeicher</c> Ladung, Entladung, Verluste, Inhalt am Jahresende und
+        /// <c>Tab_ErgebnisPufferspeicher</c> Ladung, Entladung (gesamt und je Kanal), Verluste, Inhalt am Jahresende und
         /// Kapazität [kWh], dazu die Stunden der Ladegrenze und beim Trinkwasserspeicher seine
         /// Sperrstunden und Sperrenergie.
         /// </summary>
@@ -256,12 +256,15 @@ namespace WindowsFormsApplication1
             {
                 int idZeile = v.EinfuegenUndId(
                     "INSERT INTO \"Tab_ErgebnisPufferspeicher\" (\"ID_Ergebnis\", \"ID_Puffer\", \"ID_Pufferspeicher\", \"Bezeichner\", \"Verwendung\", "
-                    + "\"Kapazitaet\", \"Ladung_gesamt\", \"Entladung_gesamt\", \"Verluste_gesamt\", \"Verluste_MWh\", \"SOC_Ende\") "
-                    + "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                    + "\"Kapazitaet\", \"Ladung_gesamt\", \"Entladung_gesamt\", \"Verluste_gesamt\", \"Verluste_MWh\", \"SOC_Ende\", "
+                    + "\"Entladung_Heizung\", \"Entladung_Brauchwasser\", \"Entladung_Prozess\", \"Entladung_Kuehlung\") "
+                    + "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
                     new DbParam("@e", id), new DbParam("@p", p.ID_Pufferspeicher), new DbParam("@ps", p.ID_Pufferspeicher),
                     new DbParam("@b", p.Bezeichner), new DbParam("@v", p.Verwendung), new DbParam("@k", p.Q_max),
                     new DbParam("@l", p.Ladung_gesamt), new DbParam("@en", p.Entladung_gesamt), new DbParam("@vg", p.Verluste_gesamt),
-                    new DbParam("@vm", p.Verluste_gesamt / 1000.0), new DbParam("@soc", p.SOC_stuendlich[STUNDEN_JAHR - 1]));
+                    new DbParam("@vm", p.Verluste_gesamt / 1000.0), new DbParam("@soc", p.SOC_stuendlich[STUNDEN_JAHR - 1]),
+                    new DbParam("@k0", p.Entladung_Kanal[0]), new DbParam("@k1", p.Entladung_Kanal[1]),
+                    new DbParam("@k2", p.Entladung_Kanal[2]), new DbParam("@k3", p.Entladung_Kanal[3]));
                 if (p.LadeleistungMax > 0 || p.IstTrinkwasserspeicher)
                     TrinkwasserspeicherSchema.PufferSchreiben(v, ladegrenzeVorhanden, idZeile, new ErgebnisPufferspeicherModel
                     {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using Bunit;
@@ -144,6 +145,38 @@ public class SimulationSolarTests
         var zeile = Assert.Single(ProjektDatenquelle.ErgebnisDatenLaden(1).Waermepumpe.Puffer);
         Assert.Equal(lauf.TwsGesperrtStunden, zeile.TwsSperrstunden);
         Assert.Equal(lauf.TwsGesperrtKwh, zeile.TwsSperrenergieKwh!.Value, 6);
+    }
+
+    /// <summary>
+    /// Zwei Puffer: den Heizungspuffer laden die Kollektoren und die WP (Booster), den
+    /// Trinkwasserspeicher die Kollektoren. Der Lauf schreibt ihre Entladung je Kanal, Laden liest sie,
+    /// und der Energiefluss der Ergebnisseite führt jede Entladung in ihre Senke: nichts bleibt „nicht
+    /// zugeordnet“, und der Wärmeknoten ist der gedeckte Bedarf (dazu, was die Puffer behielten).
+    /// </summary>
+    [Fact]
+    public void Energiefluss_fuehrt_die_Entladung_jedes_Puffers_in_seine_Senken()
+    {
+        using var db = new TestDatenbank();
+        ProjektAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Speichertyp\", \"Gesamtvolumen\", \"Vorlauf\", "
+            + "\"T_Nutz_BW\", \"Bereitschaftsverluste\") VALUES (10, 1, 'Trinkwasser', 'Trinkwasserspeicher', 300, 60, 45, 0.24)");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var fluss = ProjektDatenquelle.FlussLaden(1);
+        var e = new ErgebnisCtrl().Load(1);
+        static string Mwh(double w) => w.ToString("N1", CultureInfo.CurrentCulture) + " MWh";
+        Assert.DoesNotContain(fluss.Knoten, k => k.Name == Energiefluss.T("EF_KN_NICHT_ZUGEORDNET", false));
+        // Die ganze Entladung jedes Puffers geht in die Senke seines Kanals.
+        foreach (var (puffer, senke) in new[] { ("Puffer", "EF_KN_HEIZUNG"), ("Trinkwasser", "EF_KN_WARMWASSER") })
+        {
+            var p = e.Pufferspeicher.Single(x => x.Bezeichner == puffer);
+            Assert.True(p.Entladung_gesamt > 1000);
+            Assert.Equal(Mwh(p.Entladung_gesamt / 1000), fluss.Fluesse.Single(f => f.Von == puffer && f.Nach == Energiefluss.T(senke, false)).Wert);
+        }
+        // Der Wärmeknoten ist der gedeckte Bedarf und was die Puffer behielten (Verluste, Inhalt am Jahresende).
+        var bedarf = e.Energiebedarf;
+        double behalten = e.Pufferspeicher.Sum(p => p.Ladung_gesamt - p.Entladung_gesamt) / 1000;
+        Assert.Equal(Mwh(bedarf.Waermebedarf_Gesamt - bedarf.Waermerestbedarf + behalten), fluss.Knoten.Single(k => k.Name == Energiefluss.T("EF_KN_WAERME", false)).Zufluss);
     }
 
     [Fact]
