@@ -23,12 +23,17 @@ namespace WindowsFormsApplication1
     /// (<c>Tab_Projektvariante</c>), nennt der Kopf ihren Stamm (<c>StammQuelle</c>) und ihren
     /// <c>Bezeichner</c>; die Einfuhr bindet sie an den Stamm, wenn er in der Ziel-Datenbank steht.
     /// Die mitgeführten Varianten eines Stammes (<c>Varianten</c>: ihre Namen; <c>Variantenteile</c>:
-    /// je Bezeichner und Tabellen) liegen in <c>Varianten/&lt;n&gt;/&lt;Tabelle&gt;.json</c>.
+    /// je Bezeichner und Tabellen) liegen in <c>Varianten/&lt;n&gt;/&lt;Tabelle&gt;.json</c>. Die
+    /// Energieträger, die die Zeilen der Projekte nennen, liegen mit ihren Katalogpreisen in
+    /// <see cref="TRAEGER_ORDNER"/> (<see cref="TraegerSchreiben"/>).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
         /// <summary>Der Kopf im Paket.</summary>
         internal const string PAKET_KOPF = "paket.json";
+
+        /// <summary>Der Ordner der Energieträger im Paket: <c>energy_carrier</c> und ihre Katalogpreise <c>energy_price</c>.</summary>
+        private const string TRAEGER_ORDNER = "Traeger/";
 
         /// <summary>Der Dateifilter der Paketwahl (wie der Dialog ihn zeigt).</summary>
         private const string PAKET_FILTER = "WP-Projekt (*.wpx)|*.wpx";
@@ -70,6 +75,7 @@ namespace WindowsFormsApplication1
             if (kopf.Rows.Count == 0) return false;
             int id = Ganz(kopf.Rows[0]["ID"]);
             var (stammQuelle, bezeichner) = Bindung(v, id);
+            var projekte = new List<int> { id };
             using var puffer = new MemoryStream();
             using (var zip = new ZipArchive(puffer, ZipArchiveMode.Create, true))
             {
@@ -82,6 +88,7 @@ namespace WindowsFormsApplication1
                         + "WHERE p.\"Projektname\" = ? AND b.\"ID_Stamm\" = ? ORDER BY p.\"ID\" LIMIT 1", new DbParam("?", (variante ?? "").Trim()), new DbParam("?", id));
                     if (vk.Rows.Count == 0) continue;
                     List<string> vt = ProjektSchreiben(v, zip, Variantenordner(teile.Count), vk, melder);
+                    projekte.Add(Ganz(vk.Rows[0]["ID"]));
                     teile.Add(new JsonObject
                     {
                         ["Bezeichner"] = Bindung(v, Ganz(vk.Rows[0]["ID"])).Bezeichner,
@@ -89,6 +96,7 @@ namespace WindowsFormsApplication1
                     });
                     namen.Add(Text(vk.Rows[0]["Projektname"]));
                 }
+                TraegerSchreiben(v, zip, projekte);
                 var kopfJson = new JsonObject
                 {
                     ["Quellprojekt"] = Text(kopf.Rows[0]["Projektname"]),
@@ -140,6 +148,82 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Ob die Spalte einen Energieträger (<c>energy_carrier</c>) nennt: ihr Fremdschlüssel zeigt
+        /// dorthin, sonst heißt sie <c>carrier_id</c> oder <c>ID_Energieträger</c> oder endet auf
+        /// <c>ID_Carrier</c> oder <c>CarrierId</c> (etwa <c>Antrieb_ID_Carrier</c>, <c>Kuehl_CarrierId</c>).
+        /// </summary>
+        private static bool Traegerspalte(string spalte, Dictionary<string, string> fremd) =>
+            fremd.TryGetValue(spalte, out string? f) ? Gleich(f, "energy_carrier")
+                : Gleich(spalte, "carrier_id") || Gleich(spalte, "ID_Energieträger")
+                  || spalte.EndsWith("ID_Carrier", StringComparison.OrdinalIgnoreCase) || spalte.EndsWith("CarrierId", StringComparison.OrdinalIgnoreCase);
+
+        /// <summary>
+        /// Schreibt die Energieträger, die die Zeilen der <paramref name="projekte"/> nennen
+        /// (<see cref="Traegerspalte"/>), mit ihren Katalogpreisen (<c>energy_price</c> ohne Projekt)
+        /// nach <see cref="TRAEGER_ORDNER"/>; nennen sie keinen, nichts.
+        /// </summary>
+        private static void TraegerSchreiben(DbVorgang v, ZipArchive zip, List<int> projekte)
+        {
+            var ids = new HashSet<long>();
+            List<Projekttabelle> tabellen = Projekttabellen(v);
+            foreach (int p in projekte)
+                foreach (Projekttabelle t in tabellen)
+                    foreach (string sp in t.Spalten.Where(sp => Traegerspalte(sp, t.Fremd)))
+                        foreach (DataRow r in v.Lese("SELECT DISTINCT " + Kennung(sp) + " FROM " + Kennung(t.Name) + " WHERE " + t.Bedingung, new DbParam("?", p)).Rows)
+                            if (Ganz(r[0]) > 0) ids.Add(Ganz(r[0]));
+            if (ids.Count == 0) return;
+            string liste = string.Join(", ", ids.Select(_ => "?"));
+            TabelleSchreiben(zip, TRAEGER_ORDNER + "energy_carrier", v.Lese("SELECT * FROM \"energy_carrier\" WHERE \"id\" IN (" + liste + ") ORDER BY \"id\"",
+                ids.Select(i => new DbParam("?", i)).ToArray()));
+            TabelleSchreiben(zip, TRAEGER_ORDNER + "energy_price", v.Lese("SELECT * FROM \"energy_price\" WHERE \"ID_Projekt\" IS NULL AND \"carrier_id\" IN (" + liste + ") ORDER BY \"ID\"",
+                ids.Select(i => new DbParam("?", i)).ToArray()));
+        }
+
+        /// <summary>
+        /// Die Energieträger des Pakets (<see cref="TRAEGER_ORDNER"/>) in der Ziel-Datenbank: je Id der
+        /// Quelle der Träger gleichen Namens, sonst der Träger, neu angelegt mit seinen Katalogpreisen.
+        /// Ein Paket ohne Träger (älter) gibt keine Zuordnung, seine Zeilen behalten ihre Ids.
+        /// </summary>
+        private static Dictionary<long, long> TraegerZuordnen(DbVorgang v, Dictionary<string, (List<string> Spalten, List<object[]> Zeilen)> katalog)
+        {
+            var zuordnung = new Dictionary<long, long>();
+            if (!katalog.TryGetValue("energy_carrier", out var traeger)) return zuordnung;
+            int idSpalte = traeger.Spalten.FindIndex(sp => Gleich(sp, "id"));
+            int nameSpalte = traeger.Spalten.FindIndex(sp => Gleich(sp, "name"));
+            if (idSpalte < 0 || nameSpalte < 0) throw new InvalidDataException(Resource.TRANSFER_PAKET_UNGUELTIG);
+            foreach (object[] zeile in traeger.Zeilen)
+            {
+                if (zeile[idSpalte] is not long alt) throw new InvalidDataException(Resource.TRANSFER_PAKET_UNGUELTIG);
+                object vorhanden = v.Skalar("SELECT \"id\" FROM \"energy_carrier\" WHERE \"name\" = ? ORDER BY \"id\" LIMIT 1", new DbParam("?", zeile[nameSpalte]));
+                if (vorhanden is not null and not DBNull)
+                {
+                    zuordnung[alt] = Convert.ToInt64(vorhanden, CultureInfo.InvariantCulture);
+                    continue;
+                }
+                long neu = ZeileEinfuegen(v, "energy_carrier", traeger.Spalten, zeile, "name", zeile[nameSpalte]);
+                zuordnung[alt] = neu;
+                if (!katalog.TryGetValue("energy_price", out var preise)) continue;
+                int traegerSpalte = preise.Spalten.FindIndex(sp => Gleich(sp, "carrier_id"));
+                foreach (object[] preis in preise.Zeilen.Where(z => traegerSpalte >= 0 && z[traegerSpalte] is long c && c == alt))
+                    ZeileEinfuegen(v, "energy_price", preise.Spalten, preis, "carrier_id", neu);
+            }
+            return zuordnung;
+        }
+
+        /// <summary>
+        /// Die Zeile mit ihren Trägerspalten (<see cref="Traegerspalte"/>) auf den Trägern der
+        /// Ziel-Datenbank (<paramref name="traeger"/>, <see cref="TraegerZuordnen"/>); ohne Zuordnung die Zeile selbst.
+        /// </summary>
+        private static object[] TraegerUmhaengen(object[] zeile, List<string> spalten, Dictionary<string, string> fremd, Dictionary<long, long> traeger)
+        {
+            if (traeger.Count == 0) return zeile;
+            object[] neu = (object[])zeile.Clone();
+            for (int k = 0; k < spalten.Count; k++)
+                if (neu[k] is long alt && traeger.TryGetValue(alt, out long ziel) && Traegerspalte(spalten[k], fremd)) neu[k] = ziel;
+            return neu;
+        }
+
+        /// <summary>
         /// Liest das Paket <paramref name="pfad"/> als neues Projekt ein, in einem Vorgang (alles
         /// oder nichts): die Zeile in <c>Tab_Projekt</c> unter <paramref name="name"/> (leer: das
         /// Quellprojekt) und die Zeilen der Projekttabellen mit neuen Ids; danach zeigen die Verweise
@@ -147,7 +231,9 @@ namespace WindowsFormsApplication1
         /// (Katalog) bleiben. Ist der Name vergeben, je nach <paramref name="modus"/> ein freier
         /// Name „Name (n)“, das vorhandene Projekt ersetzt oder kein Import. Ein Paket aus einem
         /// neueren Schemastand, ein unlesbares oder eines mit einer Tabelle, die hier keine
-        /// Projekttabelle ist, schreibt nichts. Nennt der Kopf einen Stamm (eine Variante) und steht
+        /// Projekttabelle ist, schreibt nichts. Die Trägerspalten der Zeilen zeigen auf den
+        /// gleichnamigen Energieträger der Ziel-Datenbank, ein fehlender kommt mit seinen
+        /// Katalogpreisen aus dem Paket (<see cref="TraegerZuordnen"/>). Nennt der Kopf einen Stamm (eine Variante) und steht
         /// ein Projekt dieses Namens in der Ziel-Datenbank, wird das neue Projekt als Variante mit
         /// dem Bezeichner des Kopfs an ihn gebunden, sonst ist es ein Stamm. Mitgeführte Varianten
         /// kommen als „Name - Bezeichner“ (vergeben: mit freier Nummer) an das neue Projekt gebunden.
@@ -158,6 +244,7 @@ namespace WindowsFormsApplication1
             string bezeichner;
             var inhalt = new Dictionary<string, (List<string> Spalten, List<object[]> Zeilen)>(StringComparer.OrdinalIgnoreCase);
             var teile = new List<(string Bezeichner, Dictionary<string, (List<string> Spalten, List<object[]> Zeilen)> Inhalt)>();
+            var katalog = new Dictionary<string, (List<string> Spalten, List<object[]> Zeilen)>(StringComparer.OrdinalIgnoreCase);
             try
             {
                 using ZipArchive zip = ZipFile.OpenRead(pfad);
@@ -171,6 +258,8 @@ namespace WindowsFormsApplication1
                         d[t] = TabelleLesen(zip, Variantenordner(n) + t);
                     teile.Add((variantenteile[n].Bezeichner, d));
                 }
+                foreach (string t in new[] { "energy_carrier", "energy_price" })
+                    if (zip.GetEntry(TRAEGER_ORDNER + t + ".json") != null) katalog[t] = TabelleLesen(zip, TRAEGER_ORDNER + t);
             }
             catch (Exception e) when (Lesefehler(e))
             {
@@ -210,7 +299,8 @@ namespace WindowsFormsApplication1
                     else ziel = FreierName(v, ziel);
                 }
 
-                int idNeu = ProjektEinlesen(v, inhalt, ziel, tabellen, melder, bericht);
+                Dictionary<long, long> traeger = TraegerZuordnen(v, katalog);
+                int idNeu = ProjektEinlesen(v, inhalt, ziel, tabellen, traeger, melder, bericht);
                 if (kopf.StammQuelle.Length > 0 && Bindungstabelle(v)
                     && v.Skalar("SELECT \"ID\" FROM \"Tab_Projekt\" WHERE \"Projektname\" = ? AND \"ID\" <> ? ORDER BY \"ID\" LIMIT 1",
                         new DbParam("?", kopf.StammQuelle.Trim()), new DbParam("?", idNeu)) is object stamm and not DBNull)
@@ -221,7 +311,7 @@ namespace WindowsFormsApplication1
                 foreach (var teil in teile)
                 {
                     if (!Bindungstabelle(v)) return ImportErgebnis.Gescheitert(Resource.TRANSFER_PAKET_UNGUELTIG);
-                    int idVariante = ProjektEinlesen(v, teil.Inhalt, FreierName(v, Variantenname(ziel, teil.Bezeichner)), tabellen, melder, bericht);
+                    int idVariante = ProjektEinlesen(v, teil.Inhalt, FreierName(v, Variantenname(ziel, teil.Bezeichner)), tabellen, traeger, melder, bericht);
                     v.Ausfuehren("INSERT INTO \"Tab_Projektvariante\" (\"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\") VALUES (?, ?, ?)",
                         new DbParam("?", idVariante), new DbParam("?", idNeu), new DbParam("?", teil.Bezeichner.Trim()));
                 }
@@ -247,12 +337,13 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Legt ein Projekt des Pakets unter dem Namen <paramref name="ziel"/> an: die Zeile in
         /// <c>Tab_Projekt</c> und die Zeilen der Projekttabellen mit neuen Ids (Kindzeilen an ihren
-        /// eingelesenen Elternzeilen), danach die Verweise und die Klimaregion des Projekts auf die
+        /// eingelesenen Elternzeilen, ihre Trägerspalten auf den Trägern <paramref name="traeger"/>,
+        /// <see cref="TraegerUmhaengen"/>), danach die Verweise und die Klimaregion des Projekts auf die
         /// eingelesenen Zeilen umgeschrieben. Gibt die neue Id; eine Zeile ohne ganze <c>ID</c> oder
         /// ohne eingelesene Elternzeile wirft.
         /// </summary>
         private static int ProjektEinlesen(DbVorgang v, Dictionary<string, (List<string> Spalten, List<object[]> Zeilen)> inhalt, string ziel,
-            Dictionary<string, Projekttabelle> tabellen, IProgress<string> melder, List<string> bericht)
+            Dictionary<string, Projekttabelle> tabellen, Dictionary<long, long> traeger, IProgress<string> melder, List<string> bericht)
         {
             var projektzeile = inhalt[ProjektCtrl.TABLE];
             int idNeu = (int)ZeileEinfuegen(v, ProjektCtrl.TABLE, projektzeile.Spalten, projektzeile.Zeilen[0], "Projektname", ziel);
@@ -275,7 +366,7 @@ namespace WindowsFormsApplication1
                     if (t.Eltern != null && (elternSpalte < 0 || zeile[elternSpalte] is not long e || !neueIds.TryGetValue(t.Eltern, out var elternIds)
                         || !elternIds.TryGetValue(e, out eltern)))
                         throw new InvalidDataException(Resource.TRANSFER_PAKET_UNGUELTIG);
-                    ids[alt] = ZeileEinfuegen(v, t.Name, daten.Spalten, zeile, t.Projektspalte, eltern);
+                    ids[alt] = ZeileEinfuegen(v, t.Name, daten.Spalten, TraegerUmhaengen(zeile, daten.Spalten, t.Fremd, traeger), t.Projektspalte, eltern);
                 }
                 neueIds[t.Name] = ids;
                 bericht.Add(t.Name + ": " + ids.Count.ToString(CultureInfo.InvariantCulture));

@@ -107,6 +107,35 @@ public class ProjektpaketGabenTests
     }
 
     [Fact]
+    public void Die_Energietraeger_des_Projekts_kommen_mit_und_zeigen_auf_die_gleichnamigen_der_Ziel_Datenbank()
+    {
+        string pfad;
+        double?[] preiseQuelle;
+        using var quelle = new TestDatenbank();
+        ProjektTransferDaten daten = Anlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\", \"pricing_model\", \"price_work\") VALUES (1, 'Erdgas', 'gas', 0.08), (2, 'Strom', 'strom', 0.30)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_price\" (\"carrier_id\", \"ID_Projekt\", \"valid_from\", \"arbeitspreis\") VALUES (2, NULL, '2020-01-01', 0.31), (1, 1, '2020-01-01', 0.09)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") VALUES (1, 1), (1, 2)");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Carrier\" = 2 WHERE \"ID\" = 4");
+        pfad = Path.Combine(quelle.Ordner, "Nord.wpx");
+        Assert.True(daten.Exportieren("Schule Nord", Array.Empty<string>(), pfad, Melder));
+        preiseQuelle = new[] { 1, 2 }.Select(c => { KostenEmissionRechner.PreisSatz(1, c, "", out double? a, out _, out _); return a; }).ToArray();
+
+        // Die Ziel-Datenbank führt Erdgas unter anderer Id und kennt Strom nicht; ihr Träger 1 ist Netzstrom.
+        using var ziel = new TestDatenbank();
+        daten = Anlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\", \"price_work\") VALUES (1, 'Netzstrom', 0.5), (7, 'Erdgas', 0.08)");
+        ImportErgebnis ein = daten.Importieren(pfad, "Import", ProjektExportImportCtrl.BeiVorhandenem.NeuerName, Melder);
+        Assert.True(ein.Id > 0, ein.Fehler);
+        long strom = Zahl("SELECT \"id\" FROM \"energy_carrier\" WHERE \"name\" = 'Strom'");
+        Assert.Equal(new[] { 7L, strom }, DataRepository.GetDataTable("SELECT \"ID_Energieträger\" FROM \"energy_project_settings\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
+            new DbParam("?", ein.Id)).Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt64(r[0])));
+        Assert.Equal((7L, strom), (Zahl("SELECT \"carrier_id\" FROM \"energy_price\" WHERE \"ID_Projekt\" = ?", ein.Id), Zahl("SELECT \"ID_Carrier\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ?", ein.Id)));
+        Assert.Equal(preiseQuelle, new[] { 7, (int)strom }.Select(c => { KostenEmissionRechner.PreisSatz(ein.Id, c, "", out double? a, out _, out _); return a; }).ToArray());
+        Assert.Equal(new double?[] { 0.09, 0.31 }, preiseQuelle);
+    }
+
+    [Fact]
     public void Das_zweite_gewaehlte_Paket_kommt_unter_seinem_eigenen_Namen_herein()
     {
         using var db = new TestDatenbank();
