@@ -400,7 +400,10 @@ namespace WindowsFormsApplication1
                     double[] ladung = b.Reihe(SimulationControl.REIHE_LADUNG), aus = b.Reihe(SimulationControl.REIHE_ENTLADUNG);
                     return a.Jahr ? SpeicherJahr(s, ladung, aus, a.Sortiert, zusatz) : SpeicherMonate(s, ladung, aus);
                 case "SOLAR_ERTRAG_BILANZ" when d.Solarthermie != null:
-                    return SolarErtragBilanz(s, d.Solarthermie.DirektMwh, d.Solarthermie.PufferladungMwh, d.Solarthermie.UeberschussMwh);
+                    // Genutzt ist direkt, Pufferladung und Sorptionsantrieb: der Antrieb ist der Rest (direkt und
+                    // Pufferladung stehen auf zwei Stellen gerundet, darum zählt er erst über 0,01 MWh).
+                    double antrieb = d.Solarthermie.WaermeproduktionMwh - d.Solarthermie.DirektMwh - d.Solarthermie.PufferladungMwh;
+                    return SolarErtragBilanz(s, d.Solarthermie.DirektMwh, d.Solarthermie.PufferladungMwh, d.Solarthermie.UeberschussMwh, antrieb > 0.01 ? antrieb : 0);
                 case "BHKW_STROM_BILANZ" when d.Bhkw != null:
                     return BhkwStromBilanz(s, d.Bhkw.StromproduktionMwh, d.Bhkw.EinspeisungMwh);
                 case "UEB_WAERME_BILANZ" when waermebedarf != null:

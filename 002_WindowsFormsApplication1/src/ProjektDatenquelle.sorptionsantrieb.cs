@@ -62,15 +62,25 @@ namespace WindowsFormsApplication1
         private static string? SorptionAntriebSchreiben(int idProjekt, KaeltemaschineAnlageDaten d)
         {
             if (d.Geraet?.Sorption != true || d.SorptionWeg == null) return null;
-            // Die Quellen des gekoppelten Wegs zuerst, die Prüfung der Anlage liest sie.
+            // Die Prüfungen vor dem Schreiben der Quellen, die der Anlage mit den Quellen der Maske:
+            // eine abgelehnte Speicherung lässt die Senkenzeilen der Quellen, wie sie waren.
+            if (d.SorptionPufferId is int p && KaeltemaschineSorptionCtrl.AntriebspufferVorpruefen(idProjekt, p, d.SorptionPufferLader) is string befund) return befund;
+            SorptionsanlageModel anlage = SorptionsanlageAus(d, idProjekt);
+            KaeltemaschineAnlageModel? kopf = KaeltemaschineAnlageCtrl.Laden(d.AnlagenId);
+            KaeltemaschineModel? geraet = kopf?.IdKaeltemaschine is int g ? KaeltemaschineCtrl.Laden(g) : null;
+            var quellen = KaeltemaschineSorptionCtrl.QuellKandidaten(idProjekt).Where(k => d.SorptionQuellen.Contains(k.AnlagenId))
+                .Select(k => new SorptionsAntriebsquelle(0, k.AnlagenId, k.QuellTyp, k.Name, 0)).ToList();
+            if (kopf != null && (KaeltemaschineSorptionCtrl.AnlagePruefen(anlage, geraet, quellen, kopf.KopplungAktiv, KonfigurationCtrl.AnlagenkopplungLesen(idProjekt))
+                    ?? KaeltemaschineSorptionCtrl.AbwaermePruefen(anlage) ?? KaeltemaschineSorptionCtrl.DirektTraegerPruefen(anlage, geraet)) is string pruefung)
+                return pruefung;
+            // Dann die Quellen des gekoppelten Wegs; AnlageSpeichern liest sie für seine Prüfung und Hinweise.
             var alt = KaeltemaschineSorptionCtrl.QuellenLesen(d.AnlagenId).Select(q => q.QuellAnlageId).ToList();
             foreach (int q in alt.Except(d.SorptionQuellen)) KaeltemaschineSorptionCtrl.QuelleLoeschen(q, d.AnlagenId);
             foreach (int q in d.SorptionQuellen.Except(alt))
                 if (KaeltemaschineSorptionCtrl.QuelleAnlegen(q, d.AnlagenId) is { Ok: false } f) return f.Meldung;
             // Der Antriebspuffer nach den Quellen (seine Lader sind Quellen); die alten Quellen geben ihre Ladung frei.
-            if (d.SorptionPufferId is int p && KaeltemaschineSorptionCtrl.AntriebspufferVorpruefen(idProjekt, p, d.SorptionPufferLader) is string befund) return befund;
             if (KaeltemaschineSorptionCtrl.AntriebspufferSchreiben(d.AnlagenId, d.SorptionPufferId, d.SorptionPufferLader, alt) is string fehler) return fehler;
-            SorptionsErgebnis e = KaeltemaschineSorptionCtrl.AnlageSpeichern(SorptionsanlageAus(d, idProjekt));
+            SorptionsErgebnis e = KaeltemaschineSorptionCtrl.AnlageSpeichern(anlage);
             return e.Ok ? null : e.Meldung;
         }
 

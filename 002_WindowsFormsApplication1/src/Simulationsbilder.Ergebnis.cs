@@ -312,16 +312,17 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Der Ertrag, wenn ein Teil über den Puffer läuft: erst der direkte Anteil, dann die
-        /// Ladung des Puffers, dann der Überschuss.
+        /// Der Ertrag, wenn ein Teil über den Puffer oder in den Sorptionsantrieb läuft: erst der
+        /// direkte Anteil, dann die Ladung des Puffers, dann der Antrieb, dann der Überschuss.
         /// </summary>
-        public static Zeichnung.Zeichenmodell SolarErtragBilanz(Simulationsbildsprache s, double direkt, double pufferladung, double ueberschuss)
+        public static Zeichnung.Zeichenmodell SolarErtragBilanz(Simulationsbildsprache s, double direkt, double pufferladung, double ueberschuss, double antrieb = 0)
         {
-            if (!(pufferladung > 0)) return SolarErtragBilanz(s, Positiv(direkt), ueberschuss);
+            if (!(pufferladung > 0) && !(antrieb > 0)) return SolarErtragBilanz(s, Positiv(direkt), ueberschuss);
             var segmente = new List<ChartRenderer.Bilanzsegment>
             {
                 new ChartRenderer.Bilanzsegment(s.T("SIMERG_SEGMENT_SOLAR_DIREKT"), Positiv(direkt), Zeichnung.Farbrolle.WAERME_SOLAR),
                 new ChartRenderer.Bilanzsegment(s.T("SIMERG_SEGMENT_SOLAR_UEBER_PUFFER"), pufferladung, Zeichnung.Farbrolle.SPEICHER_1),
+                new ChartRenderer.Bilanzsegment(AntriebSorptionName(s), Positiv(antrieb), ROLLE_ANTRIEB_SORPTION),
                 new ChartRenderer.Bilanzsegment(s.T("CHART_LEGENDE_UEBERSCHUSS"), Positiv(ueberschuss), Zeichnung.Farbrolle.UEBERSCHUSS),
             };
             return ChartRenderer.BilanzbalkenModell(s.T("SIMERG_BILD_SOLAR_ERTRAG"), s.Hundert(Summe(segmente)), segmente, einheit: MWH_A);

@@ -7,7 +7,8 @@ namespace WindowsFormsApplication1.Tests;
 /// <summary>
 /// Die Sorptionswerte des Kältemaschinenkatalogs durch die Gaben der Projektquelle: eine Absorptionsmaschine
 /// über „Speichern“ geschrieben, über „Lies“ wieder gelesen, ins Projekt übernommen, die Lesegaben der Sorptionsgruppe am Satz,
-/// und ein NH3-Satz ohne Punkte, den der Kern beim Speichern ablehnt; das Entfernen einer gekoppelten Anlage.
+/// und ein NH3-Satz ohne Punkte, den der Kern beim Speichern ablehnt; das Entfernen einer gekoppelten Anlage
+/// und eine abgelehnte Speicherung, die die Quellzeilen lässt, wie sie waren.
 /// </summary>
 [Collection("Datenbank")]
 public class KaeltemaschineSorptionGabenTests
@@ -84,5 +85,23 @@ public class KaeltemaschineSorptionGabenTests
         ((Action<int>)new ProjektDatenquelle().KaeltemaschineAnlageGaben(1)![nameof(KaeltemaschineAnlageDialog.Loeschen)]!)(anlage);
         Assert.Equal(0L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Z_AnlageSenke\" WHERE \"ID_Zielanlage\" = ?", new DbParam("?", anlage)));
         Assert.Equal(new[] { heizkreis }, blatt.Zeilen());
+    }
+
+    [Fact]
+    public void Eine_abgelehnte_Speicherung_der_Maske_laesst_die_Quellzeilen_wie_sie_waren()
+    {
+        using var db = new TestDatenbank();
+        var (d, gaben) = SorptionskaelteLaufTests.Koppeln(11, false, 1);
+        var speichern = (Func<KaeltemaschineAnlageDaten, string>)gaben[nameof(KaeltemaschineAnlageDialog.Speichern)]!;
+        var bhkw = (WaermesenkeDienste)ProjektDatenquelle.SenkenblattGaben(1, 20)![nameof(WaermesenkeDialog.Dienste)];
+
+        // Das BHKW statt des Kessels, dazu 40 °C Antriebsvorlauf unter den 70 °C des Geräts: die Maske lehnt ab,
+        // das Senkenblatt des BHKW bekommt keine Zeile Sorptionsantrieb, der Kessel bleibt die Quelle.
+        d.SorptionQuellen = new List<int> { 20 };
+        d.SorptionVorlauf = 40;
+        Assert.NotNull(speichern(d));
+        Assert.Empty(bhkw.Zeilen());
+        var gelesen = ((Func<IReadOnlyList<KaeltemaschineAnlageDaten>>)gaben[nameof(KaeltemaschineAnlageDialog.Anlagen)]!)().Single();
+        Assert.Equal(new[] { 11 }, gelesen.SorptionQuellen);
     }
 }

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Bunit;
+using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dienste;
 using EPOS.UI.Seiten.Simulation;
 using Microsoft.Extensions.DependencyInjection;
@@ -112,6 +114,31 @@ public class SimulationSolarTests
         Nahe(st.PufferladungMwh + booster, puffer.LadungKwh / 1000);
         Nahe(st.AusPufferMwh, puffer.EntladungKwh / 1000);
         Assert.Equal(puffer.LadungKwh, puffer.EntladungKwh + puffer.VerlusteKwh + puffer.FuellstandEndeProzent / 100 * 11.6, 6);
+    }
+
+    [Fact]
+    public void Der_Ertragsbalken_fuehrt_den_Sorptionsantrieb_und_ergibt_den_Ertrag_der_Kacheln()
+    {
+        using var db = new TestDatenbank();
+        var (d, gaben) = SorptionskaelteLaufTests.Anlegen();
+        // 15 × 4 m² ohne Puffer treiben die Sorptionsmaschine gekoppelt aus ihrem Überschuss.
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Solar\" SET \"Globalstrahlung\" = CASE WHEN (\"ID\" - 1) % 24 BETWEEN 11 AND 13 THEN 1000 ELSE 0 END");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solarkollektoren\" (\"ID\", \"ID_Projekt\", \"Aperturflaeche\", \"h0\", \"k1\", \"k2\") VALUES (7, 1, 4, 80, 4, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Solar\") VALUES (30, 1, 2, 'Dach', 15, 7)");
+        d.SorptionWeg = 1;
+        d.SorptionTraegerId = null;
+        d.SorptionQuellen = new List<int> { 30 };
+        Assert.Null(((Func<KaeltemaschineAnlageDaten, string>)gaben[nameof(KaeltemaschineAnlageDialog.Speichern)]!)(d));
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        // Direkt, Antrieb und Überschuss ergeben den Ertrag der Kachel (genutzt + Überschuss); der Antrieb ist der der Sonne.
+        var st = ProjektDatenquelle.ErgebnisDatenLaden(1).Solarthermie;
+        var balken = ProjektDatenquelle.Ergebnisbilder(1)(new Bildauftrag("SOLAR_ERTRAG_BILANZ")).Reihen.Select(r => r.Werte[0]).ToList();
+        double antrieb = Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Waerme_MWh\" FROM \"Tab_ErgebnisSorptionAntrieb\" WHERE \"ID_Quelle\" = 30"));
+        Assert.True(antrieb > 1);
+        Assert.Equal(3, balken.Count);
+        Assert.Equal(st.WaermeproduktionMwh + st.UeberschussMwh, balken.Sum(), 9);
+        Assert.InRange(balken[1] - antrieb, -0.01, 0.01);
     }
 
     [Fact]
