@@ -28,7 +28,8 @@ namespace WindowsFormsApplication1
         /// deckt der Kessel nur Brauchwasser und Prozesswärme, seine Bereitschaft kostet Brennstoff, das
         /// BHKW folgt seiner Betriebsart, und die Einspeisung hat ihre Grenze (<see cref="LaufparameterLesen"/>); die
         /// Desinfektion kommt zum Brauchwasser und wird zuerst nachgeheizt (<see cref="DesinfektionRechnen"/>).
-        /// Seine Meldungen sammelt <see cref="MeldungenSammeln"/>. Danach die Stromseite: der Strom der Verbraucher und der Wärmeerzeuger wird
+        /// Seine Meldungen sammelt <see cref="MeldungenSammeln"/>, dazu die Hinweise der Antriebspuffer, die der Lauf nicht nutzen kann
+        /// (<see cref="KaeltemaschineSorptionCtrl.AntriebspufferHinweise"/>). Danach die Stromseite: der Strom der Verbraucher und der Wärmeerzeuger wird
         /// je Stunde von BHKW, PV, Speicher und Netz gedeckt (<see cref="StromBilanzieren"/>; PV und Speicher nur,
         /// wenn ihr Platz der Stromfolge belegt ist, <see cref="SimulationFolgen.StromplatzBelegt"/>).
         /// Das Ergebnis steht danach in <c>Tab_Ergebnis</c> mit seinen Kindtabellen.
@@ -98,6 +99,7 @@ namespace WindowsFormsApplication1
                     if (p > a.LeistungKw) a.LeistungKw = p;
                 }
             DesinfektionMelden(desinfektion, meldungen);
+            meldungen.AddRange(KaeltemaschineSorptionCtrl.AntriebspufferHinweise(idProjekt));
             MeldungenSammeln(e, klima.Count);
             // Die Stromseite: die Verbraucher und der Strom der Wärmeerzeuger, gedeckt von BHKW,
             // PV, Speicher und Netz.

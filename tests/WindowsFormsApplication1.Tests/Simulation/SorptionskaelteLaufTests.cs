@@ -256,6 +256,30 @@ public class SorptionskaelteLaufTests
     }
 
     [Fact]
+    public void Der_Antriebspuffer_zugleich_als_Heizpuffer_der_Kollektoren_nennt_der_Lauf_in_seinen_Meldungen()
+    {
+        using var db = new TestDatenbank();
+        var (d, gaben) = Anlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solarkollektoren\" (\"ID\", \"ID_Projekt\", \"Aperturflaeche\", \"h0\", \"k1\", \"k2\") VALUES (7, 1, 4, 80, 4, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_Solar\") VALUES (30, 1, 2, 'Dach', 15, 7)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Bereitschaftsverluste\") "
+            + "VALUES (30, 1, 'Antriebspuffer', 'Heizung', 3000, 85, 70, 2.4)");
+        d.SorptionWeg = 1;
+        d.SorptionTraegerId = null;
+        d.SorptionQuellen = new List<int> { 30, 11 };
+        d.SorptionPufferId = 30;
+        d.SorptionPufferLader = new List<int> { 30 };
+        Assert.Null(((Func<KaeltemaschineAnlageDaten, string>)gaben[nameof(KaeltemaschineAnlageDialog.Speichern)]!)(d));
+
+        // Im Senkenblatt der Kollektoren steht der Antriebspuffer zugleich als Heizpuffer: der Lauf nutzt ihn nicht und sagt warum.
+        var blatt = (WaermesenkeDienste)ProjektDatenquelle.SenkenblattGaben(1, 30)![nameof(WaermesenkeDialog.Dienste)];
+        Assert.True(blatt.Schreiben(blatt.Zeilen().Append(new SenkenzeileDaten { Ziel = "PufferHeizung", IdPuffer = 30 }).ToList(), Array.Empty<int>()));
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        Assert.Contains("Antriebspuffer: " + MyResource.Resource.SOK_MSG_PUFFER_ZUGLEICH_SENKE,
+            ProjektDatenquelle.ErgebnisDatenLaden(1).Laufmeldungen.Split(Environment.NewLine));
+    }
+
+    [Fact]
     public void Der_Antrieb_vor_den_Heizzeilen_seiner_Quelle_bekommt_seine_Waerme_vor_dem_Heizen_dahinter_was_bleibt()
     {
         using var db = new TestDatenbank();
