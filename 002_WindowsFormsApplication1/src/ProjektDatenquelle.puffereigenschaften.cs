@@ -194,11 +194,15 @@ namespace WindowsFormsApplication1
             foreach (DataRow r in DataRepository.GetDataTable("SELECT a.\"Bezeichner\" FROM \"Z_AnlagePufferVerbund\" v JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = v.\"ID_Anlage\" "
                          + "WHERE v.\"ID_Puffer\" = ? ORDER BY a.\"ID\"", new DbParam("?", idPuffer)).Rows)
                 stellen.Add(Zeile(r[0], Resource.PSP_ROLLE_VERBUNDMITGLIED));
-            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"Bezeichner\" FROM \"Tab_Energieanlagen\" WHERE \"WQ_Typ\" = ? AND \"WQ_ID_Puffer\" = ? ORDER BY \"ID\"",
-                         new DbParam("?", WQ_PUFFER), new DbParam("?", idPuffer)).Rows)
-                stellen.Add(Zeile(r[0], Resource.PSP_ROLLE_WAERMEQUELLE));
+            stellen.AddRange(PeWaermequellen(idPuffer));
             return stellen;
         }
+
+        /// <summary>Die Anlagen mit dem Puffer als Wärmequelle (<c>WQ_ID_Puffer</c>), je „Anlage: Wärmequelle“.</summary>
+        private static IReadOnlyList<string> PeWaermequellen(int idPuffer) =>
+            DataRepository.GetDataTable("SELECT \"Bezeichner\" FROM \"Tab_Energieanlagen\" WHERE \"WQ_Typ\" = ? AND \"WQ_ID_Puffer\" = ? ORDER BY \"ID\"",
+                    new DbParam("?", WQ_PUFFER), new DbParam("?", idPuffer)).Rows.Cast<DataRow>()
+                .Select(r => string.Format(CultureInfo.CurrentCulture, "{0}: {1}", Text(r[0]), Resource.PSP_ROLLE_WAERMEQUELLE)).ToList();
 
         /// <summary>
         /// Die Lader des Puffers (Anlagen mit ihm als Senke) in der Folge ihrer Art in der Wärmekaskade des

@@ -314,15 +314,14 @@ namespace WindowsFormsApplication1
             if (PePufferLesen(idProjekt, p.ID) is not { } b) return kachel;
             var k = CultureInfo.CurrentCulture;
             var lader = PeLadereihenfolge(idProjekt, p.ID);
-            var quelle = DataRepository.GetDataTable("SELECT \"Bezeichner\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"WQ_Typ\" = ? AND \"WQ_ID_Puffer\" = ? ORDER BY \"ID\"",
-                new DbParam("?", idProjekt), new DbParam("?", WQ_PUFFER), new DbParam("?", p.ID)).Rows.Cast<DataRow>().Select(r => Text(r[0])).ToList();
+            IReadOnlyList<string> quelle = PeWaermequellen(p.ID);
             double nachrang = b.SchwelleAusNachrang ?? b.SchwelleAus;
             kachel.LaderAnzahl = lader.Count;
             kachel.AbnehmerAnzahl = new[] { b.Heizung, b.Brauchwasser, b.Prozess }.Count(n => n) + quelle.Count;
             kachel.Schichtung = b.Schicht.Schichten > 1 ? string.Format(k, "{0} {1}", Resource.PSP_LABEL_SCHICHTEN, b.Schicht.Schichten) : "";
             kachel.Detailzeilen = lader.Select(l => string.Format(k, "{0}. {1} ({2}) · {3} · {4}", l.Nummer, l.Bezeichner, l.Erzeuger, l.Rolle, l.Obergrenze))
                 .Append(PeEntladeposition(idProjekt, p.ID, b.Heizung, b.Brauchwasser, b.Prozess))
-                .Concat(quelle.Select(a => string.Format(k, "{0}: {1}", a, Resource.PSP_ROLLE_WAERMEQUELLE)))
+                .Concat(quelle)
                 .Where(z => z.Length > 0).ToList();
             kachel.Schwellentext = string.Format(k, "{0} {1} % · {2} {3} % · {4} {5} %", Resource.PSP_LABEL_EINSCHALTSCHWELLE, b.SchwelleEin.ToString("0.#", k),
                 Resource.PSP_LABEL_ABSCHALTSCHWELLE, b.SchwelleAus.ToString("0.#", k), Resource.PSP_LABEL_SCHWELLE_NACHRANGIG, nachrang.ToString("0.#", k));
