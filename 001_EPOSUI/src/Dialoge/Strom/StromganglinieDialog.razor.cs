@@ -722,8 +722,6 @@ namespace EPOS.UI.Dialoge.Strom
                 builder.AddComponentParameter(222, "EinheitStunden", EinheitStunden);
                 builder.AddComponentParameter(223, "Bildtext", Bildtext);
                 builder.AddComponentParameter(224, "PlatzhalterBild", PlatzhalterBild);
-                builder.AddComponentParameter(225, "FarbeSetzen", FarbeSetzen);
-                builder.AddComponentParameter(226, "FarbeZuruecksetzen", FarbeZuruecksetzen);
                 builder.CloseComponent();
                 }
             }
