@@ -321,16 +321,32 @@ namespace WindowsFormsApplication1
             return zeilen;
         }
 
-        /// <summary>Die Seite des Stromlastgangs: die Ganglinien des Projekts und der Stamm als Katalog.</summary>
-        private static IReadOnlyDictionary<string, object> StromlastgangGaben(List<GanglinienProjektZeile> zeilen, Action geaendert, int idProjekt) => new Dictionary<string, object>
+        /// <summary>
+        /// Die Seite des Stromlastgangs: die Ganglinien des Projekts und der Stamm als Katalog, zur gewählten
+        /// Ganglinie Kennzahlen und Bild (<see cref="Stromganglinienansicht"/>; eine noch nicht gespeicherte
+        /// Projektzeile ist die gleichnamige Stammganglinie), Einlesen und Verwaltung wie in der Administration.
+        /// </summary>
+        private static IReadOnlyDictionary<string, object> StromlastgangGaben(List<GanglinienProjektZeile> zeilen, Action geaendert, int idProjekt)
         {
-            [nameof(StromganglinieDialog.Wizard)] = true,
-            [nameof(StromganglinieDialog.Zeilen)] = zeilen,
-            [nameof(StromganglinieDialog.Katalogzeilen)] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(Stromganglinienkatalog())),
-            [nameof(StromganglinieDialog.Katalogprofil)] = Stromganglinienprofil(),
-            [nameof(StromganglinieDialog.Geaendert)] = geaendert,
-            [nameof(StromganglinieDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Stromganglinie, idProjekt),
-        };
+            Dictionary<string, object> verwaltung = new ProjektDatenquelle().StromganglinieAdminGaben()!.ToDictionary(g => g.Key, g => g.Value!);
+            return new Dictionary<string, object>
+            {
+                [nameof(StromganglinieDialog.Wizard)] = true,
+                [nameof(StromganglinieDialog.Zeilen)] = zeilen,
+                [nameof(StromganglinieDialog.Katalogzeilen)] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(Stromganglinienkatalog())),
+                [nameof(StromganglinieDialog.Katalogprofil)] = Stromganglinienprofil(),
+                [nameof(StromganglinieDialog.Geaendert)] = geaendert,
+                [nameof(StromganglinieDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Stromganglinie, idProjekt),
+                [nameof(StromganglinieDialog.Kennzahlen)] = (Func<EPOS.UI.Bausteine.GanglinienWahl, Task<EPOS.UI.Bausteine.GanglinienKennzahlen>>)(w =>
+                    Task.FromResult(Stromganglinienansicht(w.Bezeichner, w.AusKatalog ? 0 : w.GanglinieId).Kennzahlen!)),
+                [nameof(StromganglinieDialog.Bildauftrag)] = (Func<EPOS.UI.Bausteine.GanglinienWahl, bool, Zeichnung.Zeichenmodell>)((w, sortiert) =>
+                    Stromganglinienansicht(w.Bezeichner, w.AusKatalog ? 0 : w.GanglinieId, sortiert).Modell!),
+                [nameof(StromganglinieDialog.DateiWaehlen)] = verwaltung[nameof(StromganglinieAdminDialog.DateiWaehlen)],
+                [nameof(StromganglinieDialog.Einlesen)] = verwaltung[nameof(StromganglinieAdminDialog.Einlesen)],
+                [nameof(StromganglinieDialog.Vorschau)] = verwaltung[nameof(StromganglinieAdminDialog.Vorschau)],
+                [nameof(StromganglinieDialog.Verwaltung)] = verwaltung,
+            };
+        }
 
         /// <summary>
         /// Schreibt die Liste des Stromlastgangs: Ganglinien des Projekts, die nicht mehr in der Liste

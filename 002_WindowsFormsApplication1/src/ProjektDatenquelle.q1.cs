@@ -488,14 +488,17 @@ namespace WindowsFormsApplication1
             };
         }
 
-        /// <summary>Der Jahresgang einer Stammganglinie [kW je Stunde] mit Jahresarbeit, Spitze und Vollbenutzungsstunden.</summary>
-        private static Ganglinienansicht Stromganglinienansicht(string name)
+        /// <summary>
+        /// Der Jahresgang einer Stammganglinie [kW je Stunde] mit Jahresarbeit, Spitze und Vollbenutzungsstunden;
+        /// mit <paramref name="idProjekt"/> der der Projektganglinie dieser Id, <paramref name="sortiert"/> absteigend geordnet.
+        /// </summary>
+        private static Ganglinienansicht Stromganglinienansicht(string name, int idProjekt = 0, bool sortiert = false)
         {
-            int id = StromganglinieStammCtrl.STAMM.StammId(name ?? "");
-            double[] werte = id <= 0 ? Array.Empty<double>() : Stromganglinienwerte(new GanglinienEintrag { Id = id, AusStamm = true }) ?? Array.Empty<double>();
+            int id = idProjekt > 0 ? idProjekt : StromganglinieStammCtrl.STAMM.StammId(name ?? "");
+            double[] werte = id <= 0 ? Array.Empty<double>() : Stromganglinienwerte(new GanglinienEintrag { Id = id, AusStamm = idProjekt <= 0 }) ?? Array.Empty<double>();
             if (werte.Length == 0) return new Ganglinienansicht(null, null);
             var a = new GanglinienAuswertung { Bezeichner = name!, JahresarbeitMwh = werte.Sum() / 1000.0, SpitzeKw = werte.Max() };
-            return new Ganglinienansicht(ChartRenderer.JahresverlaufModell(name!, werte, "kW", Farbrolle.BEDARF),
+            return new Ganglinienansicht(ChartRenderer.JahresverlaufModell(name!, sortiert ? werte.OrderByDescending(w => w).ToArray() : werte, "kW", Farbrolle.BEDARF),
                 new GanglinienKennzahlen(a.JahresarbeitMwh, a.SpitzeKw, a.VollbenutzungsstundenH));
         }
 

@@ -151,4 +151,58 @@ public class AssistentFolgeseitenGabenTests
         ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
         Assert.Contains("Büro 2020", Seite<StromganglinieDialog>(ctx, seiteGaben, 6).Markup);
     }
+
+    [Fact]
+    public void Stromlastgang_zeigt_zur_gewaehlten_Ganglinie_Kennzahlen_und_Bild()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromganglinie_STAMM\" (\"ID\", \"Bezeichner\", \"Zeitinterval\") VALUES (9, 'Büro 2020', 60)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_StromganglinieDaten_STAMM\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (9, 1, 5), (9, 2, 20), (9, 3, 5)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromganglinie\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (4, 7, 'Werkhalle')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_StromganglinieDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (4, 1, 10), (4, 2, 30)");
+
+        var seiteGaben = (Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, 7)!["SeiteGaben"]!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var dialog = Seite<StromganglinieDialog>(ctx, seiteGaben, 6);
+
+        // Die Stammganglinie: 30 kWh, Spitze 20 kW, 1,5 h; sortiert die Dauerlinie.
+        dialog.FindComponent<EPOS.UI.Bausteine.Katalogliste>().FindAll(".epos-zeilenzelle--name").Single(z => z.TextContent.Trim() == "Büro 2020").Click();
+        var grafik = dialog.FindComponent<EPOS.UI.Bausteine.GanglinienGrafik>();
+        Assert.Equal((0.03, 20.0, 1.5), (Math.Round(grafik.Instance.Kennzahlen.JahresarbeitMwh, 9), grafik.Instance.Kennzahlen.SpitzeKw,
+            Math.Round(grafik.Instance.Kennzahlen.VollbenutzungsstundenH!.Value, 9)));
+        Assert.Equal(new[] { 5.0, 20, 5 }, grafik.FindComponent<EPOS.UI.Bausteine.DiagrammSvg>().Instance.Modell!.Reihen.Single().Werte);
+        grafik.Find("input.epos-schalter-kasten").Change(true);
+        Assert.Equal(new[] { 20.0, 5, 5 }, grafik.FindComponent<EPOS.UI.Bausteine.DiagrammSvg>().Instance.Modell!.Reihen.Single().Werte);
+
+        // Die Ganglinie des Projekts aus ihren eigenen Werten; der Schalter bleibt auf sortiert.
+        dialog.Find(".epos-projektzeile").Click();
+        grafik = dialog.FindComponent<EPOS.UI.Bausteine.GanglinienGrafik>();
+        Assert.Equal((0.04, 30.0), (Math.Round(grafik.Instance.Kennzahlen.JahresarbeitMwh, 9), grafik.Instance.Kennzahlen.SpitzeKw));
+        Assert.Equal(new[] { 30.0, 10 }, grafik.FindComponent<EPOS.UI.Bausteine.DiagrammSvg>().Instance.Modell!.Reihen.Single().Werte);
+    }
+
+    [Fact]
+    public void Stromlastgang_bietet_das_Einlesen_und_Bearbeiten_oeffnet_die_Verwaltung()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromganglinie_STAMM\" (\"ID\", \"Bezeichner\", \"Zeitinterval\") VALUES (9, 'Büro 2020', 60)");
+
+        var seiteGaben = (Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, 7)!["SeiteGaben"]!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var dialog = Seite<StromganglinieDialog>(ctx, seiteGaben, 6);
+
+        Assert.NotNull(dialog.Find(".epos-knopf--import"));
+        dialog.FindComponent<EPOS.UI.Bausteine.Katalogliste>().FindAll(".epos-zeilenzelle--name").Single(z => z.TextContent.Trim() == "Büro 2020").Click();
+        dialog.Find(".epos-knopf--bearbeiten-katalog").Click();
+        var verwaltung = dialog.FindComponent<StromganglinieAdminDialog>();
+        Assert.Contains(verwaltung.Instance.Katalog, z => z.Bezeichner == "Büro 2020");
+    }
 }
