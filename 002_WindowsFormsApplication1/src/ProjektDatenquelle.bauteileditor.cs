@@ -350,6 +350,9 @@ namespace WindowsFormsApplication1
             if (b == null) return null;
             IReadOnlyList<Baustoffsynonymeintrag> synonyme = katalog ? BaustoffsynonymCtrl.Lesen(b.ID) : Array.Empty<Baustoffsynonymeintrag>();
             string Zusatz(string schluessel) => b.Zusatz.TryGetValue(schluessel, out object? w) ? Convert.ToString(w, CultureInfo.InvariantCulture) ?? "" : "";
+            // Die Prüfzeile: die Befunde der Katalogprüfung am Baustoff, die Ampel die strengste unter ihnen.
+            var befunde = katalog ? Bauteilkatalogpruefung.Pruefen().AmSatz(Katalogsatzart.Baustoff, b.ID) : Array.Empty<(Katalogpruefregel Regel, Katalogpruefsatz Satz)>();
+            Pruefampel ampel = befunde.Select(x => x.Satz.Ampel).DefaultIfEmpty(Pruefampel.Gruen).Max();
             return new BaustoffreiterDaten(b.ID, katalog, b.Bezeichner ?? "", b.Gruppe ?? "", b.Lambda, b.Rho, b.Cp, b.Herkunft ?? "",
                 Zusatz("Quelle"), Zusatz("Quellkennung"), synonyme.Select(z => z.Materialname).ToList(), new BaustoffVerwendungDaten(0, 0, 0, 0, 0, 0, synonyme.Count))
             {
@@ -360,6 +363,8 @@ namespace WindowsFormsApplication1
                 IdKatalogstoff = katalog ? b.ID : null,
                 MueMin = Bauteilkatalog.Zahl(b.Zusatz, "Mue_Min"),
                 MueMax = Bauteilkatalog.Zahl(b.Zusatz, "Mue_Max"),
+                Ampel = ampel == Pruefampel.Rot ? "ROT" : ampel == Pruefampel.Gelb ? "GELB" : "GRUEN",
+                Pruefhinweise = befunde.Select(x => x.Satz.Text is { Length: > 0 } t ? x.Regel.Titel + ": " + t : x.Regel.Titel).ToList(),
             };
         }
 

@@ -5,7 +5,8 @@ namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
 /// Die Prüfung der Bauteilkataloge aus der Aufbauverwaltung auf neuer Datenbank: jede Regel mit ihrer
-/// Grundmenge (alle Baustoffe des Katalogs) und ein Baustoff ohne Rohdichte als gelber Treffer.
+/// Grundmenge (alle Baustoffe des Katalogs) und ein Baustoff ohne Rohdichte als gelber Treffer, den
+/// auch die Prüfzeile seines Baustoffreiters im Bauteileditor zeigt.
 /// </summary>
 [Collection("Datenbank")]
 public class BauteilkatalogpruefungGabenTests
@@ -24,5 +25,24 @@ public class BauteilkatalogpruefungGabenTests
         Assert.Equal((int)baustoffe, stoffwerte.Grundmenge);
         Assert.Contains(stoffwerte.Saetze, s => s.Name == "Probestoff 49b" && s.Art == "BAUSTOFF");
         Assert.Contains(stoffwerte.Ampel, new[] { "GELB", "ROT" });
+    }
+
+    [Fact]
+    public void Baustoffreiter_zeigt_den_Befund_der_Katalogpruefung_und_ohne_Befund_OK()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        int ohneRho = Convert.ToInt32(DataRepository.ExecuteScalar("INSERT INTO \"Tab_Baustoff_STAMM\" (\"Bezeichner\", \"Lambda\", \"cp\") VALUES ('Probestoff 105a', 0.5, 1000) RETURNING \"ID\""));
+        int vollstaendig = Convert.ToInt32(DataRepository.ExecuteScalar("INSERT INTO \"Tab_Baustoff_STAMM\" (\"Bezeichner\", \"Lambda\", \"Rho\", \"cp\") VALUES ('Probestoff 105b', 0.517, 1234, 987) RETURNING \"ID\""));
+        var baustoff = ProjektDatenquelle.BauteileditorWirt().Baustoff!;
+
+        // Ohne Rohdichte: gelb, mit dem Titel der Regel B_STOFFWERTE in der Prüfzeile.
+        BaustoffreiterDaten befund = baustoff(ohneRho, true)!;
+        Assert.Equal("GELB", befund.Ampel);
+        Assert.Contains(befund.Pruefhinweise, h => h.StartsWith(Bauteilkatalogpruefung.Titel(Bauteilkatalogpruefung.B_STOFFWERTE)));
+
+        BaustoffreiterDaten ok = baustoff(vollstaendig, true)!;
+        Assert.Equal("GRUEN", ok.Ampel);
+        Assert.Empty(ok.Pruefhinweise);
     }
 }
