@@ -108,6 +108,10 @@ namespace WindowsFormsApplication1
                     Bemessungen = KV_BEMESSUNGEN.Select((b, i) => (i + 1, b + " (" + (BemessungKatalog.Finde(b)?.Einheit ?? "") + ")")).ToList(),
                     PositionNeuMoeglich = true,
                     Summen = KvSummen(geladen),
+                    // Beim Stromspeicher die Sätze seiner Vorlagen (Projektkopie, Katalog) zur Kategorie und die Lesezeile des Verschleißes.
+                    Satzvorlagen = KatalogkostensatzCtrl.StromspeicherVorlagenzeilen(id).Where(v => v.Kategorie == kategorie)
+                        .Select(v => new SatzvorlageZeile(v.Satz, KatalogkostensatzCtrl.VorlagenzeileText(v, CultureInfo.CurrentCulture), !v.Ueberdeckt)).ToList(),
+                    CVerLesezeile = Speicherverschleiss.CVerLesezeile(id, CultureInfo.CurrentCulture),
                 };
             }
             var gaben = new Dictionary<string, object>
@@ -127,6 +131,11 @@ namespace WindowsFormsApplication1
                     return KostenProjektPositionenCtrl.Neu(idProjekt, anlage.Komponente > 0 ? anlage.Komponente : 1,
                         kontext.Invest ? KATEGORIE_INVESTITION : KATEGORIE_BETRIEB, name,
                         kontext.Invest ? "KAPITALGEBUNDEN" : "BETRIEBSGEBUNDEN", "BETRAG", id);
+                }),
+                [nameof(KostenKomponenteDialog.SatzvorlageUebernehmen)] = (Func<string, SatzvorlageUebernahme>)(satz =>
+                {
+                    KatalogkostensatzCtrl.Uebernahme u = KatalogkostensatzCtrl.AlsProjektpositionUebernehmen(idProjekt, kontext?.EintragId ?? 0, satz);
+                    return new SatzvorlageUebernahme(u.PositionId, u.Meldung);
                 }),
                 [nameof(KostenKomponenteDialog.PositionLoeschen)] = (Func<KostenPositionZeile, bool>)(z =>
                     z != null && DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_ProjektWerte\" WHERE \"ID\" = ? AND \"ProjektID\" = ?",

@@ -10,8 +10,8 @@ namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
 /// Die Kostenverwaltung eines Projekts über ihre Gaben: ein Satz je kW gilt der Leistung des
-/// Geräts, eine Vorlage kommt mit ihrer Wiederholperiode an die Anlage, und der Positionseditor
-/// behält den getippten Betrag.
+/// Geräts, eine Vorlage kommt mit ihrer Wiederholperiode an die Anlage, ein Stromspeicher zeigt die
+/// Sätze seiner Satzvorlage zum Übernehmen, und der Positionseditor behält den getippten Betrag.
 /// </summary>
 [Collection("Datenbank")]
 public class KostenverwaltungBezugUebernahmeGabenTests
@@ -80,6 +80,36 @@ public class KostenverwaltungBezugUebernahmeGabenTests
         Assert.Equal("Revision", zeile.Bezeichnung);
         Assert.True(Gabe<Func<KostenPositionZeile, bool>>(gaben, nameof(KostenKomponenteDialog.PositionLoeschen))(zeile));
         Assert.Equal(0.0, Wert("SELECT COUNT(*) FROM \"Tab_ProjektWerte\""));
+    }
+
+    [Fact]
+    public void Der_Stromspeicher_zeigt_die_Saetze_seiner_Satzvorlage_und_uebernimmt_einen_als_Position()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Nordheim')");
+        int vorlage = Convert.ToInt32(DataRepository.ExecuteScalar("INSERT INTO \"Tab_KostenVorlage\" (\"KomponentenID\", \"KategorieID\", \"Name\", \"IstStandard\", \"ReadOnly\") "
+            + "VALUES (5, 1, 'Akku Investition', 0, 0) RETURNING \"ID\""));
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_KostenVorlagePosition\" (\"VorlageID\", \"Bezeichnung\", \"Bemessung\", \"Satz\", \"IstErloes\") VALUES "
+            + $"({vorlage}, 'Speichermodule', 'EUR_PRO_KWH_KAPAZITAET', 500, 0), ({vorlage}, 'Wechselrichter', 'EUR_PRO_KW_LEISTUNG', 200, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Energie\", \"Leistung\", \"ID_KostenVorlageInvestition\") "
+            + $"VALUES (5, 1, 'Akku 20', 20, 10, {vorlage})");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_SP\") VALUES (1, 1, 4, 'Akku 20', 5)");
+        var gaben = ProjektDatenquelle.KostenverwaltungProjektGaben(1, 1);
+        var laden = Gabe<Func<KostenKomponenteKontext, KostenKomponenteStand>>(gaben, nameof(KostenKomponenteDialog.Laden));
+
+        // Investition: c_cap und c_pow aus der Satzvorlage der Projektkopie, beide übernehmbar; ohne c_ver die Lesezeile der Vorgabe.
+        KostenKomponenteStand stand = laden(new KostenKomponenteKontext(1, true, null));
+        Assert.Equal(new[] { (KatalogkostensatzCtrl.SATZ_CCAP, true), (KatalogkostensatzCtrl.SATZ_CPOW, true) }, stand.Satzvorlagen.Select(v => (v.Satz, v.Uebernehmbar)));
+        Assert.False(string.IsNullOrEmpty(stand.CVerLesezeile));
+
+        // c_cap wird Position der Anlage: 500 €/kWh als Einheitpreis; danach ist der Satz keine Vorlage mehr zum Übernehmen.
+        SatzvorlageUebernahme u = Gabe<Func<string, SatzvorlageUebernahme>>(gaben, nameof(KostenKomponenteDialog.SatzvorlageUebernehmen))(KatalogkostensatzCtrl.SATZ_CCAP);
+        Assert.True(u.PositionId > 0, u.Meldung);
+        Assert.Equal(500.0, Wert("SELECT \"Einheitpreis\" FROM \"Tab_ProjektWerte\" WHERE \"ID\" = " + u.PositionId));
+        stand = laden(new KostenKomponenteKontext(1, true, null));
+        Assert.Contains(stand.Zeilen, z => z.Id == u.PositionId && z.Satz == 500);
+        Assert.False(stand.Satzvorlagen.Single(v => v.Satz == KatalogkostensatzCtrl.SATZ_CCAP).Uebernehmbar);
     }
 
     [Fact]
