@@ -86,6 +86,14 @@ namespace WindowsFormsApplication1
                             .Concat(summe ? new[] { new DbParam("@summe", werte?.Take(12).Sum() ?? 0d) } : Array.Empty<DbParam>())
                             .Append(new DbParam("@name", name)).ToArray()),
                         string.Format(CultureInfo.CurrentCulture, Resource.KAT_MSG_KATALOGSATZ_GESPEICHERT, name))),
+                // Die Kopie eines Satzes ist ein eigener Satz; ein Stromverbraucher nimmt sein Ladeprofil mit.
+                [nameof(BedarfAdminDialog.Duplizieren)] = (Func<int, string, KatalogSpeicherErgebnis>)((id, name) =>
+                {
+                    KatalogSpeicherErgebnis e = ModulDuplizieren(stamm, id, name);
+                    if (!e.Ok || art != BedarfsArt.Stromverbraucher) return e;
+                    int kopie = Ganz(DataRepository.ExecuteScalar($"SELECT MAX(\"ID\") FROM \"{stamm}\" WHERE \"Bezeichner\" = ?", new DbParam("@name", e.Name)));
+                    return LadeprofilCtrl.KatalogprofilKopieren(id, kopie) ? e : new KatalogSpeicherErgebnis(false, Resource.FLOTTE_UEBERNAHME_FEHLER, e.Name);
+                }),
                 [nameof(BedarfAdminDialog.Loeschen)] = (Func<string, BedarfLoeschAusgang>)(name =>
                 {
                     DataRow? r = Satz(name);

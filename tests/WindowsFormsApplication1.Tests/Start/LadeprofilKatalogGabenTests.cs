@@ -1,6 +1,7 @@
 using Bunit;
 using EPOS.UI.Dialoge.Allgemein;
 using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dienste;
 using Microsoft.Extensions.DependencyInjection;
 using WindowsFormsApplication1.MyResource;
@@ -13,7 +14,7 @@ namespace WindowsFormsApplication1.Tests;
 /// Ladeprofildialog im Katalog, Speichern legt Kopf, Profil und Standzeiten an (Tage wie gespeichert ab
 /// Montag = 1, auch der Sonntag), der Satz erscheint mit „Bearbeiten“ und öffnet mit seinen Werten;
 /// die Vorschau rechnet beide Ankünfte (von Hand: 1 Fahrzeug × 50 km × 18 kWh/100 km = 9 kWh je
-/// Ankunft, je Woche 18 kWh).
+/// Ankunft, je Woche 18 kWh). „Duplizieren“ legt eine eigene Kopie mit dem Ladeprofil des Satzes an.
 /// </summary>
 [Collection("Datenbank")]
 public class LadeprofilKatalogGabenTests
@@ -54,6 +55,27 @@ public class LadeprofilKatalogGabenTests
         Assert.Equal(20, wieder.SofortProzent);
         Assert.Equal(new[] { 1, 7 }, wieder.Standzeiten.Select(z => z.AnkunftTag));
         Assert.Equal(gespeichert.IdStromverbraucher, wieder.IdStromverbraucher);
+    }
+
+    [Fact]
+    public void Duplizieren_legt_den_Stromverbraucher_unter_neuem_Namen_mit_seinem_Ladeprofil_an()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        // Eine der ausgelieferten Ladevorlagen (Schritt 385) mit ihren Standzeiten.
+        var (quelle, name, modell) = LadeprofilCtrl.Katalogvorlagen().First(v => v.Modell.Standzeiten.Count > 0);
+        var gaben = new ProjektDatenquelle().MenueansichtGaben("Form_Stromverbraucher_Admin")!;
+
+        var ergebnis = ((Func<int, string, KatalogSpeicherErgebnis>)gaben["Duplizieren"]!)(quelle, name + " (Kopie)");
+
+        Assert.True(ergebnis.Ok, ergebnis.Meldung);
+        int kopie = LadeprofilCtrl.KatalogId(name + " (Kopie)");
+        Assert.NotEqual(quelle, kopie);
+        Assert.False(LadeprofilCtrl.IstAusgeliefert(kopie));
+        Assert.True(((Func<string, bool>)gaben["IstLadeprofil"]!)(name + " (Kopie)"));
+        LadeprofilModel geladen = LadeprofilCtrl.Laden(kopie, true)!;
+        Assert.Equal(modell.Kapazitaet_kWh, geladen.Kapazitaet_kWh);
+        Assert.Equal(modell.Standzeiten.Select(z => (z.Ankunft_Tag, z.Fahrstrecke_km)), geladen.Standzeiten.Select(z => (z.Ankunft_Tag, z.Fahrstrecke_km)));
     }
 }
 
