@@ -205,10 +205,12 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Laufparameter des Einstellungssatzes (Schritt 363, der Vorheizanteil aus Schritt 215)
-        /// in <paramref name="daten"/>; eine Spalte ohne Wert lässt die Vorgabe stehen.
+        /// in <paramref name="daten"/>; eine Spalte ohne Wert lässt die Vorgabe stehen. Die Wirkung
+        /// der Einstellungen folgt dem Bedarf des Projekts (<see cref="Bedarfswirkung"/>).
         /// </summary>
         private static ParameterDaten LaufparameterLesen(int idProjekt, ParameterDaten daten)
         {
+            daten.Wirkung = Bedarfswirkung(idProjekt);
             if (!DataRepository.TabelleVorhanden(KonfigurationCtrl.TABLE)) return daten;
             DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_Einstellungen\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", idProjekt));
             if (t.Rows.Count == 0) return daten;
@@ -258,6 +260,25 @@ namespace WindowsFormsApplication1
             }
             daten.Aufheizung = aufheizung;
             return daten;
+        }
+
+        /// <summary>
+        /// Worauf die Einstellungen wirken, nach den Bedarfsquellen, die der Lauf liest
+        /// (<see cref="SimulationControl.WaermebedarfLesen"/>): Wärmebedarf hat das Projekt mit
+        /// Heizlastgängen (ohne Kältezeilen), Gebäuden, Brauchwasser- oder Prozesswärmeprofilen oder
+        /// Zonen des Zapfprofils auf dessen Weg; Brauchwasser mit Profilen oder diesen Zonen; das
+        /// Gebäudemodell mit Gebäuden.
+        /// </summary>
+        private static Einstellungswirkung Bedarfswirkung(int idProjekt)
+        {
+            bool Zeilen(string tabelle, string bedingung = "") => DataRepository.TabelleVorhanden(tabelle)
+                && Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"" + tabelle + "\" WHERE \"ID_Projekt\" = ?" + bedingung, new DbParam("?", idProjekt))) > 0;
+            bool zapfprofil = TwwZonenbedarf.Zapfprofilweg(idProjekt);
+            bool brauchwasser = Zeilen("Z_Projekt_Brauchwasser")
+                || zapfprofil && Zeilen(DataRepository.TAB_TWW_ZONE, " AND \"ID_Nutzungsart\" IS NOT NULL AND \"Bezugsmenge\" > 0");
+            bool gebaeude = Zeilen("Tab_Gebaeude");
+            bool heizlast = Zeilen("Z_ProjektWaermebedarf", DataRepository.SpalteVorhanden("Z_ProjektWaermebedarf", "Kaelte_Art") ? " AND IFNULL(\"Kaelte_Art\", '') = ''" : "");
+            return new Einstellungswirkung(heizlast || gebaeude || brauchwasser || Zeilen("Z_Projekt_Prozesswaerme"), brauchwasser, zapfprofil, gebaeude);
         }
 
         /// <summary>

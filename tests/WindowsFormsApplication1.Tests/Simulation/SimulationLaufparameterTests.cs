@@ -49,4 +49,21 @@ public class SimulationLaufparameterTests
         Assert.Equal(0.0, Wert("SELECT \"Eigenverbrauch\" FROM \"Tab_ErgebnisPhotovoltaik\" WHERE \"ID_Ergebnis\" = ?"), 6);
         Assert.Equal(365 * 4 / 1000.0, new ErgebnisCtrl().Load(1).Photovoltaik.AbregelungMwh!.Value, 6);
     }
+
+    /// <summary>
+    /// Die Konfiguration liest mit den Laufparametern, worauf sie wirken: ohne Wärmebedarf wirken
+    /// Netzverluste in % nicht (Hinweis der Ansicht); ein Heizlastgang gibt dem Projekt Wärmebedarf.
+    /// </summary>
+    [Fact]
+    public void Konfiguration_liest_ohne_Waermebedarf_die_Wirkung_fuer_den_Netzverlusthinweis()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (4, 'Lager')");
+        ParameterDaten Laden() => SimulationAnsichtDienste.Aus(new ProjektDatenquelle().SimulationGaben(4)!.ToDictionary(g => g.Key, g => g.Value!))!.Parameter!.Laden!();
+        Assert.Equal(new Einstellungswirkung(false, false, false, false), Laden().Wirkung);
+
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_ProjektWaermebedarf\" (\"ID_Projekt\", \"ID_Z\", \"Faktor\") VALUES (4, 40, 1)");
+        Assert.Equal(new Einstellungswirkung(true, false, false, false), Laden().Wirkung);
+    }
 }
