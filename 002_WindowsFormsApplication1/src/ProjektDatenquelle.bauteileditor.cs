@@ -256,7 +256,7 @@ namespace WindowsFormsApplication1
             };
         }
 
-        /// <summary>Die Herleitung des Aufbaus (am Bauteil, ohne Bauteil nach den Vorgaben seiner Art) als Aufbau-Reiter.</summary>
+        /// <summary>Die Herleitung des Aufbaus (am Bauteil, ohne Bauteil nach den Vorgaben seiner Art) und sein Mindestwärmeschutz als Aufbau-Reiter.</summary>
         private static AufbaureiterDaten Reiter(BauteilaufbauDaten d, BauteilaufbauModel m, bool katalog, BauteilModel? bauteil)
         {
             Aufbauherleitungsergebnis h = Aufbauherleitung.AmBauteil(m, bauteil);
@@ -266,7 +266,8 @@ namespace WindowsFormsApplication1
                 ampel.Length == 0 ? "" : Resource.ResourceManager.GetString("BTE_AMPEL_" + ampel, Resource.Culture) ?? "",
                 "", Resource.ResourceManager.GetString("BTE_DAEMMLAGE_" + h.Daemmlage.ToString().ToUpperInvariant(), Resource.Culture) ?? "",
                 h.Kapazitaet_KJM2K, h.KapazitaetRaumseitig_KJM2K, h.Randbedingung,
-                new AufbauVerwendungDaten(Array.Empty<VerwendungZeileDaten>(), 0, 0, 0, 0));
+                new AufbauVerwendungDaten(Array.Empty<VerwendungZeileDaten>(), 0, 0, 0, 0),
+                Mindestwaermeschutzdaten(Mindestwaermeschutz4108.AmBauteil(m, bauteil)));
         }
 
         /// <summary>Die Zeilen der Herleitung: Übergänge, je Schicht ihr Widerstand, Gesamtwiderstand und U-Wert.</summary>

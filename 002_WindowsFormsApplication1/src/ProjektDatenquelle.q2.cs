@@ -117,6 +117,7 @@ namespace WindowsFormsApplication1
                     RT_M2KW = k.RT_M2KW, RT_Oben_M2KW = k.RT_Oben_M2KW, RT_Unten_M2KW = k.RT_Unten_M2KW,
                     Fehlerschranke = k.Fehlerschranke, U_WM2K = k.U_WM2K, Kapazitaet_KJM2K = k.Kapazitaet_KJM2K,
                     KapazitaetWirksam_KJM2K = k.KapazitaetWirksam_KJM2K, NeigungGrad = k.NeigungGrad, Grund = k.Grund ?? "",
+                    Mindestwaermeschutz = Mindestwaermeschutzdaten(Mindestwaermeschutz4108.Katalog(Aufbaumodell(d))),
                 };
             }),
             ["Pruefen"] = (Func<BauteilaufbauDaten, string?>)(d => BauteilaufbauCtrl.Pruefen(Aufbaumodell(d))),
