@@ -2573,7 +2573,8 @@ CREATE TABLE "Tab_Pufferspeicher" (
     "Schicht_Anteile" TEXT,
     "Frischwassermodul" INTEGER,
     "FWM_Graedigkeit_K" REAL,
-    "Beschreibung" TEXT
+    "Beschreibung" TEXT,
+    "Auslegung_Eingabe" TEXT
 );
 
 CREATE TABLE "Tab_Pufferspeicher_STAMM" (

@@ -73,7 +73,7 @@ namespace WindowsFormsApplication1
         /// </summary>
         private static PufferUebernahmeErgebnis Pufferuebernahme(int idProjekt, PufferAuslegungStartDaten start, PufferAuslegungEingabeDaten ein, PufferUebernahmeDaten wahl)
         {
-            if (start.Kaelte != null) return Kaelteuebernahme(idProjekt, start);
+            if (start.Kaelte != null) return AuslegungMerken(Kaelteuebernahme(idProjekt, start), ein);
             PufferAuslegungErgebnisDaten e;
             try { e = Pufferrechnung(start, ein); }
             catch (Exception ex) { return new PufferUebernahmeErgebnis(false, ex.Message, 0); }
@@ -86,8 +86,26 @@ namespace WindowsFormsApplication1
             DataRow r = DataRepository.GetDataTable("SELECT \"Gesamtvolumen\", \"ID_Stamm\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ?", new DbParam("?", id)).Rows[0];
             start.IdPuffer = id;
             start.IdStamm = Ganz(r["ID_Stamm"]) is int stamm && stamm > 0 ? stamm : null;
-            return new PufferUebernahmeErgebnis(true, string.Format(CultureInfo.CurrentCulture, "{0:N0} l übernommen.", Zahl(r["Gesamtvolumen"]) ?? e.EmpfehlungL), id);
+            return AuslegungMerken(new PufferUebernahmeErgebnis(true, string.Format(CultureInfo.CurrentCulture, "{0:N0} l übernommen.", Zahl(r["Gesamtvolumen"]) ?? e.EmpfehlungL), id), ein);
         }
+
+        /// <summary>
+        /// Schreibt zu einer gelungenen Übernahme die Eingabe der Auslegung in den Puffer
+        /// (<see cref="PufferAuslegungsstandSchema"/>); die Übersicht rechnet ihn damit.
+        /// </summary>
+        private static PufferUebernahmeErgebnis AuslegungMerken(PufferUebernahmeErgebnis u, PufferAuslegungEingabeDaten ein)
+        {
+            if (u.Erfolg && u.IdPuffer > 0 && PufferAuslegungsstandSchema.Vollstaendig())
+                DataRepository.ExecuteNonQuery("UPDATE \"Tab_Pufferspeicher\" SET \"" + PufferAuslegungsstandSchema.SPALTE + "\" = ? WHERE \"ID\" = ?",
+                    new DbParam("?", System.Text.Json.JsonSerializer.Serialize(ein)), new DbParam("?", u.IdPuffer));
+            return u;
+        }
+
+        /// <summary>Die übernommene Eingabe der Auslegung aus der Zeile des Puffers; <c>null</c> ohne sie.</summary>
+        private static PufferAuslegungEingabeDaten? GemerkteAuslegung(DataRow r) =>
+            r.Table.Columns.Contains(PufferAuslegungsstandSchema.SPALTE) && Text(r[PufferAuslegungsstandSchema.SPALTE]) is { Length: > 0 } json
+                ? System.Text.Json.JsonSerializer.Deserialize<PufferAuslegungEingabeDaten>(json)
+                : null;
 
         /// <summary>
         /// Die Rechnung der Auslegung mit den Regeln des Kerns: die Rechengrößen aus Eingabe,
@@ -307,22 +325,67 @@ namespace WindowsFormsApplication1
         private static string Projektbenennung(int idProjekt) =>
             Text(DataRepository.ExecuteScalar("SELECT \"Projektname\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idProjekt)));
 
-        /// <summary>Die Pufferspeicher des Projekts nach Bezeichner mit ihren Ladern; ein Kältespeicher ist markiert.</summary>
+        /// <summary>
+        /// Die Pufferspeicher des Projekts nach Bezeichner mit ihren Ladern; ein Kältespeicher ist markiert.
+        /// Klasse, Empfehlung, bemessendes Kriterium und die Kriterien kommen aus der Auslegung jedes Puffers
+        /// (<see cref="Pufferstart"/>, <see cref="Pufferrechnung"/>) mit seiner übernommenen Eingabe, ohne sie
+        /// mit der seiner Startdaten; ausgelegt ist ein Puffer mit übernommener Auslegung.
+        /// </summary>
         private static PufferUebersichtDaten Pufferuebersicht(int idProjekt)
         {
             var zeilen = new List<PufferUebersichtZeile>();
             if (DataRepository.TabelleVorhanden(PufferSpCtrl.TABLE))
                 foreach (DataRow r in DataRepository.GetDataTable("SELECT * FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = ? ORDER BY \"Bezeichner\", \"ID\"",
                              new DbParam("?", idProjekt)).Rows)
-                    zeilen.Add(new PufferUebersichtZeile
+                {
+                    PufferAuslegungStartDaten start = Pufferstart(idProjekt, Ganz(r["ID"]));
+                    var zeile = new PufferUebersichtZeile
                     {
                         IdPuffer = Ganz(r["ID"]),
                         Name = Text(r["Bezeichner"]),
                         VolumenL = Zahl(r["Gesamtvolumen"]),
                         Kaelte = PufferSpCtrl.KlassenSetAusZeile(r)?.Kaelte == true,
-                        Lader = Pufferlader(idProjekt, Ganz(r["ID"])).Namen,
-                    });
+                        Lader = start.Lader,
+                        Klasse = start.Klasse,
+                        KlasseName = start.KlasseAnzeige,
+                        KlasseHerkunft = start.HerkunftVon("Klassen")?.Text ?? "",
+                        Status = GemerkteAuslegung(r) != null ? "AUSGELEGT" : "NICHT_AUSGELEGT",
+                    };
+                    Uebersichtsauslegung(zeile, start);
+                    zeilen.Add(zeile);
+                }
             return new PufferUebersichtDaten { IdProjekt = idProjekt, Projektname = Projektbenennung(idProjekt), Zeilen = zeilen };
+        }
+
+        /// <summary>
+        /// Empfehlung, bemessendes Kriterium mit seinem Rechenweg und die Kriterien (Volumen, das bemessende
+        /// markiert) einer Zeile der Übersicht; beim Kältespeicher aus der Kältezone (Kriterien KK1–KK3 des
+        /// bemessenden Laders). Ohne Empfehlung steht der Grund da.
+        /// </summary>
+        private static void Uebersichtsauslegung(PufferUebersichtZeile zeile, PufferAuslegungStartDaten start)
+        {
+            static string Liter(double? l) => l is double w ? w.ToString("N0", CultureInfo.CurrentCulture) + " l" : "—";
+            if (start.Kaelte is { } k)
+            {
+                zeile.EmpfehlungL = k.VolumenL;
+                zeile.Grund = k.Zustand;
+                if (k.Saetze.FirstOrDefault(s => s.IstBemessend) is { } satz)
+                {
+                    zeile.Bemessend = satz.Bemessend;
+                    zeile.Kriterien = new[] { ("KK1", satz.Kk1L), ("KK2", satz.Kk2L), ("KK3", satz.Kk3L) }
+                        .Select(c => new PufferUebersichtKriterium(c.Item1, Liter(c.Item2), c.Item1 == satz.Bemessend)).ToList();
+                }
+                return;
+            }
+            PufferAuslegungErgebnisDaten e;
+            try { e = Pufferrechnung(start, start.Eingabe); }
+            catch (Exception ex) { zeile.Grund = ex.Message; return; }
+            zeile.EmpfehlungL = e.Zustand == PufferErgebnisZustand.Gerechnet ? e.EmpfehlungL : null;
+            PufferZoneDaten? bemessend = e.Zonen.Where(z => z.Bemessend.Length > 0).OrderByDescending(z => z.VolumenL).FirstOrDefault();
+            zeile.Bemessend = bemessend == null ? "" : (bemessend.Bemessend + " " + bemessend.BemessendName).Trim();
+            zeile.Grund = zeile.EmpfehlungL == null ? e.Grund : bemessend?.Kriterien.FirstOrDefault(c => c.Kennung == bemessend.Bemessend)?.Rechenweg ?? "";
+            zeile.Kriterien = e.Zonen.SelectMany(z => z.Kriterien.Select(c => new PufferUebersichtKriterium(
+                e.Zonen.Count > 1 ? z.Name + " · " + c.Kennung : c.Kennung, Liter(c.VolumenL), z == bemessend && c.Kennung == z.Bemessend))).ToList();
         }
 
         /// <summary>
@@ -338,17 +401,52 @@ namespace WindowsFormsApplication1
         private static string Ressourcentext(string schluessel) =>
             MyResource.Resource.ResourceManager.GetString(schluessel, MyResource.Resource.Culture) ?? schluessel;
 
+        /// <summary>Die Zirkulationswege der Auswahl (Texte <c>PAUS_WEG_ZIRK_*</c>).</summary>
+        private static readonly string[] ZIRKULATIONSWEGE = { "OHNE", "ANTEIL", "TAG", "ZAPFPROFIL" };
+
         /// <summary>
-        /// Die Startdaten zum Puffer: Bezeichner, Stammsatz, Nutzungen, Vor-/Rücklauf und Schaltschwellen
-        /// aus <c>Tab_Pufferspeicher</c>, die Lader (auch als Erzeuger des ersten Schritts) und, wo der
-        /// Puffer ein Klassen-Set führt, seine Klasse (<see cref="PufferAuslegungsklasse.Ableiten"/>);
-        /// ohne Id oder ohne Satz nur das Projekt.
+        /// Die Startdaten zum Puffer: die Übergabearten (<see cref="Waermeuebergabevorgaben.Arten"/>) und
+        /// Zirkulationswege der Auswahl, die Übergabeart der Gebäude, die Angaben des Zapfprofils
+        /// (<see cref="Zapfangaben"/>); Bezeichner, Stammsatz, Nutzungen, Vor-/Rücklauf und Schaltschwellen
+        /// aus <c>Tab_Pufferspeicher</c>, die übernommene Eingabe der Auslegung, die Lader (auch als Erzeuger
+        /// des ersten Schritts) und, wo der Puffer ein Klassen-Set führt, seine Klasse
+        /// (<see cref="PufferAuslegungsklasse.Ableiten"/>); ohne Id oder ohne Satz nur das Projekt. Die
+        /// Herkunft nennt je Wert, woher er kam (Marken <c>PAUS_QUELLE_*</c>).
         /// </summary>
         private static PufferAuslegungStartDaten Pufferstart(int idProjekt, int? idPuffer)
         {
-            var daten = new PufferAuslegungStartDaten { IdProjekt = idProjekt, Projektname = Projektbenennung(idProjekt), Vorlagen = Puffervorlagen() };
+            var herkunft = new List<PufferHerkunftDaten>();
+            void Herkunft(string feld, string quelle, string text) => herkunft.Add(new PufferHerkunftDaten(feld, quelle, Ressourcentext("PAUS_QUELLE_" + quelle), text));
+            var daten = new PufferAuslegungStartDaten
+            {
+                IdProjekt = idProjekt, Projektname = Projektbenennung(idProjekt), Vorlagen = Puffervorlagen(), Herkunft = herkunft,
+                Uebergabearten = Waermeuebergabevorgaben.Arten.Select(a => new PufferWahlDaten(a, Ressourcentext("PAUS_UEBERGABE_" + a))).ToList(),
+                Zirkulationswege = ZIRKULATIONSWEGE.Select(w => new PufferWahlDaten(w, Ressourcentext("PAUS_WEG_ZIRK_" + w))).ToList(),
+            };
+            if (DataRepository.SpalteVorhanden("Tab_Gebaeude", "Uebergabe_Art")
+                && DataRepository.GetDataTable("SELECT \"Gebaeudename\", \"Uebergabe_Art\" FROM \"Tab_Gebaeude\" WHERE \"ID_Projekt\" = ? AND COALESCE(\"Uebergabe_Art\", '') <> '' ORDER BY \"ID\" LIMIT 1",
+                    new DbParam("?", idProjekt)).Rows is { Count: > 0 } gebaeude && Waermeuebergabevorgaben.Arten.Contains(Text(gebaeude[0][1])))
+            {
+                daten.Eingabe.Uebergabeart = Text(gebaeude[0][1]);
+                Herkunft("Uebergabeart", "GEBAEUDE", "Übergabeart des Gebäudes „" + Text(gebaeude[0][0]) + "“");
+            }
+            Zapfangaben(idProjekt, daten, Herkunft);
             if (idPuffer is not int id || PufferSpCtrl.Detail(id, idProjekt) is not { } m) return daten;
             DataRow r = DataRepository.GetDataTable("SELECT * FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ?", new DbParam("?", id)).Rows[0];
+            if (GemerkteAuslegung(r) is { } gemerkt)
+            {
+                if (string.IsNullOrEmpty(gemerkt.Uebergabeart)) gemerkt.Uebergabeart = daten.Eingabe.Uebergabeart;
+                daten.Eingabe = gemerkt;
+                foreach (var (feld, belegt) in new[]
+                         {
+                             ("Vorlage", true), ("Uebergabeart", !string.IsNullOrEmpty(gemerkt.Uebergabeart)), ("HeizgrenzeC", gemerkt.HeizgrenzeC != null),
+                             ("AuslegungsheizlastKw", gemerkt.AuslegungsheizlastKw != null), ("AnlagenvolumenL", gemerkt.AnlagenvolumenL != null),
+                             ("Sperrfenster", gemerkt.Sperrprofil != PufferSperrprofilWert.Keine), ("MindestlaufzeitMin", gemerkt.MindestlaufzeitMin != null),
+                             ("StartzielJeTag", gemerkt.StartzielJeTag != null), ("Deckungsziel", gemerkt.DeckungszielProzent != null),
+                             ("SchwelleEin", gemerkt.SchwelleEinProzent != null || gemerkt.SchwelleAusProzent != null),
+                         })
+                    if (belegt) Herkunft(feld, "GESPEICHERT", "übernommene Auslegung des Puffers");
+            }
             daten.IdPuffer = id;
             daten.PufferBezeichner = m.Name ?? "";
             daten.IdStamm = Ganz(r["ID_Stamm"]) is int stamm && stamm > 0 ? stamm : null;
@@ -357,11 +455,16 @@ namespace WindowsFormsApplication1
             // Die Tabelle führt die Schwellen in Prozent der Kapazität, die Auslegung als Anteil.
             daten.SchwelleEin = (Zahl(r["Schwelle_Ein"]) ?? 0) / 100;
             daten.SchwelleAus = (Zahl(r["Schwelle_Aus"]) ?? 0) / 100;
+            herkunft.Insert(0, new PufferHerkunftDaten("VorlaufC", "PUFFER", Ressourcentext("PAUS_QUELLE_PUFFER"), "Vor- und Rücklauf des Puffers „" + daten.PufferBezeichner + "“"));
+            herkunft.Insert(0, daten.SchwelleEin > 0 || daten.SchwelleAus > 0
+                ? new PufferHerkunftDaten("SchwelleEin", "PUFFER", Ressourcentext("PAUS_QUELLE_PUFFER"), "Schaltschwellen des Puffers „" + daten.PufferBezeichner + "“")
+                : new PufferHerkunftDaten("SchwelleEin", "PARAMETER", Ressourcentext("PAUS_QUELLE_PARAMETER"), "Puffer.Schwelle_Ein und Puffer.Schwelle_Aus der Parameterdatei"));
             daten.Eingabe.KlasseHeizung = m.Nutzung_Heizung;
             daten.Eingabe.KlasseBrauchwasser = m.Nutzung_Brauchwasser;
             daten.Eingabe.KlasseProzess = m.Nutzung_Prozess;
             daten.SolarKollektorflaecheM2 = Pufferkollektorflaeche(id);
             daten.Solarladung = daten.SolarKollektorflaecheM2 > 0;
+            if (daten.Solarladung) Herkunft("SolarKollektorflaecheM2", "PROJEKT", "Kollektorfläche der Solaranlagen, die in den Puffer laden");
             (daten.Lader, daten.LaderLeistungKw, daten.IstWaermepumpe) = Pufferlader(idProjekt, id);
             daten.Erzeuger = daten.Lader;
             if (PufferSpCtrl.KlassenSetAusZeile(r) is { } set)
@@ -372,6 +475,7 @@ namespace WindowsFormsApplication1
                     Heizung = set.Heizung, Brauchwasser = set.Brauchwasser, Prozess = set.Prozess, SolarLader = daten.Solarladung,
                 });
                 (daten.Klasse, daten.KlasseAnzeige) = (klasse.Kurz, PufferAuslegungsklasse.Name(klasse.Klasse).ToString());
+                Herkunft("Klassen", "PUFFER", klasse.Herkunft.Klartext);
             }
             Aufheizangaben(idProjekt, daten);
             if (PufferSpCtrl.KlassenSetAusZeile(r)?.Kaelte == true)
@@ -380,6 +484,44 @@ namespace WindowsFormsApplication1
                 daten.KaelteVolumenL = daten.Kaelte.VolumenL;
             }
             return daten;
+        }
+
+        /// <summary>
+        /// Die Angaben des Zapfprofils des Projekts (<see cref="ZapfprofilSatz"/>): vorhanden, wenn eine Zone
+        /// mit Nutzungsart und Bezugsmenge einen Bedarf ergibt (<see cref="TwwZonenbedarf.Zonenreihe"/>);
+        /// Topologie Speicher wie die Auslegung des Zapfprofils, Personen die Bezugsmengen der Zonen mit
+        /// Bezugsart Personen, D_max der größte Tagesbedarf [kWh], der Tagesbedarf das Tagesmittel in Litern
+        /// bei Speicher- und Kaltwassertemperatur des Projekts. Nach „Übergeben“ (<c>Tab_TwwProjekt</c>)
+        /// heißt die Herkunft übergeben.
+        /// </summary>
+        private static void Zapfangaben(int idProjekt, PufferAuslegungStartDaten daten, Action<string, string, string> herkunft)
+        {
+            if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(DataRepository.TAB_TWW_ZONE)) return;
+            EPOS.UI.Dialoge.Bedarf.ZapfprofilDaten satz = ZapfprofilSatz(idProjekt);
+            double[]? summe = null;
+            double personen = 0;
+            int zonen = 0;
+            foreach (var z in satz.Eingabe!.Zonen)
+            {
+                if (z.Bezugsmenge is not double menge || TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, menge, (int)z.Niveau) is not { } reihe) continue;
+                summe ??= new double[reihe.Length];
+                for (int h = 0; h < reihe.Length; h++) summe[h] += reihe[h];
+                if (satz.Katalog.FirstOrDefault(k => k.Id == z.IdNutzungsart)?.Bezugsart == 1) personen += menge;
+                zonen++;
+            }
+            if (summe == null) return;
+            int tage = summe.Length / 24;
+            var temperaturen = TrinkwasserspeicherFestwerte.Wirksam(0, null, Speichertemperatur(idProjekt) ?? 60.0, BrauchwasserKaltwasserCtrl.Wirksam(idProjekt), 0);
+            double spreizung = temperaturen.HalteC - temperaturen.KaltwasserC;
+            daten.ZapfVorhanden = true;
+            daten.ZapfTopologie = "SPEICHER";
+            daten.ZapfPersonen = personen > 0 ? personen : null;
+            daten.ZapfDmaxKwh = Enumerable.Range(0, tage).Max(d => Tagessumme(summe, d));
+            daten.ZapfTagesbedarfL = spreizung > 0 ? summe.Sum() / tage * 1000.0 / (TrinkwasserspeicherFestwerte.CW_WH_JE_LITER_K * spreizung) : null;
+            bool uebergeben = DataRepository.TabelleVorhanden("Tab_TwwProjekt") && Ganz(DataRepository.ExecuteScalar(
+                "SELECT COUNT(*) FROM \"Tab_TwwProjekt\" WHERE \"ID_Projekt\" = ? AND (\"Speicher_C\" IS NOT NULL OR \"Erzeugerart\" IS NOT NULL)", new DbParam("?", idProjekt))) > 0;
+            herkunft("Zapfprofil", uebergeben ? "UEBERGEBEN" : "ZAPFPROFIL",
+                string.Format(CultureInfo.CurrentCulture, "Zapfprofil des Projekts: {0} Zonen", zonen));
         }
     }
 }
