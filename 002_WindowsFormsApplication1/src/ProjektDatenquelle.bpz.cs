@@ -28,6 +28,8 @@ namespace WindowsFormsApplication1
             }
             gaben[nameof(BedarfsProfileDialog.ZapfprofilGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() => oeffnen("").Gaben);
             gaben[nameof(BedarfsProfileDialog.ZapfprofilUebernommen)] = (Action<ZapfprofilErgebnisDaten>)(e => probe.Uebernehmen(e));
+            // Die gespeicherten Zonen geben die Option „Zapfprofil“ frei und lassen den Knopf „bearbeiten“ sagen.
+            gaben[nameof(BedarfsProfileDialog.ZapfprofilZonen)] = ZapfprofilSatz(idProjekt).Eingabe.Zonen.Count;
             // Nach der Übergabe der Zapfprofil-Auslegung die Pufferauslegung, wie auf der Simulationsseite.
             gaben[nameof(BedarfsProfileDialog.PufferAuslegungOeffnen)] = (Action)(() => PufferauslegungBrauchwasser(idProjekt));
         }

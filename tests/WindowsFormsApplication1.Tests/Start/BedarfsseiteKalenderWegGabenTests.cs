@@ -1,4 +1,6 @@
+using Bunit;
 using EPOS.UI.Dialoge.Bedarf;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -109,6 +111,26 @@ public class BedarfsseiteKalenderWegGabenTests
         var zeile = ((Func<string, BedarfsProfilZeile>)Brauchwasser(new ProjektDatenquelle())[nameof(BedarfsProfileDialog.Aufnehmen)])("TWW Wohnhaus");
         Assert.Equal(10.8, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Summe\" FROM \"Z_Projekt_Brauchwasser\" WHERE \"ID_Projekt\" = 1")), 6);
         Assert.Equal(zeile.IdZ, Assert.Single((List<BedarfsProfilZeile>)Brauchwasser(new ProjektDatenquelle())["Zeilen"]).IdZ);
+    }
+
+    [Fact]
+    public void Gespeicherte_Zapfzonen_geben_die_Option_Zapfprofil_frei_und_der_Knopf_sagt_bearbeiten()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Wohnhaus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwZone\" (\"ID_Projekt\", \"Bezeichner\", \"Bezugsmenge\") VALUES (1, 'Wohnen', 12), (1, 'Laden', 3)");
+        var gaben = Brauchwasser(new ProjektDatenquelle());
+        Assert.Equal(ZapfprofilWeg.Bestand, gaben[nameof(BedarfsProfileDialog.RechenwegBrauchwasser)]);
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<EPOS.UI.Dienste.IHilfeDienst, EPOS.UI.Dienste.KeineHilfe>();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<BedarfsProfileDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        // Mit zwei Zonen ist „Zapfprofil“ auf dem Weg „Bestand“ wählbar, ohne den Hinweis „keine Zonen“.
+        Assert.DoesNotContain(dialog.FindAll(".epos-zapfprofil-weg [aria-disabled]"), e => e.GetAttribute("aria-disabled") == "true");
+        Assert.DoesNotContain(new ZapfprofilEinstiegTexte().HinweisOhneZonen, dialog.Markup);
+        Assert.Equal(new ZapfprofilEinstiegTexte().KnopfBearbeiten, dialog.Find("button.epos-zapfprofil-knopf").TextContent.Trim());
     }
 
     private static IReadOnlyDictionary<string, object> Brauchwasser(ProjektDatenquelle quelle) =>
