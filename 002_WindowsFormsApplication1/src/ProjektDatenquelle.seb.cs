@@ -62,6 +62,9 @@ namespace WindowsFormsApplication1
                 [nameof(PhotovoltaikDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Photovoltaik, idProjekt),
                 [nameof(PhotovoltaikDialog.KatalogsatzWege)] = Modulsatzwege(ModulKatalogArt.Photovoltaik, Geraeteprofil.Photovoltaik),
                 [nameof(PhotovoltaikDialog.RueckwegWege)] = GeraeteRueckwegWege(Geraeteprofil.Photovoltaik, idProjekt),
+                // Der Vergleich stellt Katalogsatz und Projektkopie Feld für Feld nebeneinander, wie beim Heizkessel.
+                [nameof(PhotovoltaikDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Photovoltaik),
+                [nameof(PhotovoltaikDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Photovoltaik),
             };
             PhotovoltaikStrangGaben(gaben, idProjekt);
             return gaben;

@@ -54,6 +54,9 @@ namespace WindowsFormsApplication1
                 [nameof(StromspeicherDialog.KatalogabweichungWege)] = Geraeteabweichungswege(Geraeteprofil.Stromspeicher, idProjekt),
                 [nameof(StromspeicherDialog.KatalogsatzWege)] = Modulsatzwege(ModulKatalogArt.Stromspeicher, Geraeteprofil.Stromspeicher),
                 [nameof(StromspeicherDialog.RueckwegWege)] = GeraeteRueckwegWege(Geraeteprofil.Stromspeicher, idProjekt),
+                // Der Vergleich stellt Katalogsatz und Projektkopie Feld für Feld nebeneinander, wie beim Heizkessel.
+                [nameof(StromspeicherDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Stromspeicher),
+                [nameof(StromspeicherDialog.VergleichsparameterProjekt)] = Projektparameterweg(Geraeteprofil.Stromspeicher),
             };
         }
 

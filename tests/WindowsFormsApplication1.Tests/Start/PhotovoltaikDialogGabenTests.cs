@@ -51,4 +51,28 @@ public class PhotovoltaikDialogGabenTests
         Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_PV\" WHERE \"ID_Projekt\" = 7 AND \"ID_Stamm\" = 2"));
         Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7 AND \"ID_Type\" = 3"));
     }
+
+    [Fact]
+    public void Vergleich_stellt_das_Projektmodul_neben_das_Katalogmodul_mit_den_Abweichungen()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_PV_STAMM\" (\"ID\", \"Bezeichner\", \"Firma\", \"Leistung\", \"U_Mpp\") VALUES (2, 'Sonnmodul 400', 'Lichtwerk', 400, 37)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_PV\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Firma\", \"Leistung\", \"U_Mpp\") VALUES (5, 7, 'Dachmodul 350', 'Lichtwerk', 350, 37)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PV\", \"PV_Leistung\") VALUES (7, 3, 'PV Süddach', 5, 20)");
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var pv = ProjektDatenquelleKatalogGabenTests.Zeigen<PhotovoltaikDialog>(ctx, ProjektDatenquelle.PhotovoltaikSeiteGaben(7)!.ToDictionary(g => g.Key, g => (object?)g.Value));
+
+        // Die Anlage ist gewählt; dazu das Katalogmodul, dann der Vergleich der beiden.
+        pv.FindAll("li").First(li => li.TextContent == "Sonnmodul 400").Click();
+        pv.Find("button.epos-knopf--vergleichen").Click();
+        var zeilen = pv.FindAll(".epos-vergleich-tabelle tbody tr").Select(z => z.QuerySelectorAll("td").Select(d => d.TextContent).Take(2).ToList()).ToList();
+        Assert.Contains(new List<string> { "350", "400" }, zeilen);
+        Assert.Contains(new List<string> { "37", "37" }, zeilen);
+        Assert.Contains(pv.FindAll(".epos-vergleich-zeile--abweichend td"), d => d.TextContent == "350");
+        Assert.DoesNotContain(pv.FindAll(".epos-vergleich-zeile--abweichend td"), d => d.TextContent == "37");
+    }
 }

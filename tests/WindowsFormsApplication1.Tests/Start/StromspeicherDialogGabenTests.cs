@@ -56,4 +56,28 @@ public class StromspeicherDialogGabenTests
         Assert.False(wege.Speichern!([(5, felder)]).Ok);
         Assert.Equal(12, Zahl("SELECT \"Energie\" FROM \"Tab_Stromspeicher\" WHERE \"ID\" = 5"));
     }
+
+    [Fact]
+    public void Vergleich_stellt_den_Projektspeicher_neben_den_Katalogspeicher_mit_den_Abweichungen()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromspeicher_STAMM\" (\"ID\", \"Bezeichner\", \"Firma\", \"Energie\", \"Leistung\", \"ReadOnly\") VALUES (3, 'Akku 20', 'Voltwerk', 20, 10, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Firma\", \"Energie\", \"Leistung\") VALUES (5, 7, 'Speicher Keller', 'Voltwerk', 8, 10)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_SP\") VALUES (7, 4, 'Speicher Keller', 1, 5)");
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var dlg = ProjektDatenquelleKatalogGabenTests.Zeigen<StromspeicherDialog>(ctx, ProjektDatenquelle.StromspeicherSeiteGaben(7)!.ToDictionary(g => g.Key, g => (object?)g.Value));
+
+        // Erst der Projektspeicher, dann der Katalogspeicher; der Vergleich stellt beide Feld für Feld nebeneinander.
+        dlg.FindAll("li").First(li => li.TextContent == "Speicher Keller").Click();
+        dlg.FindAll("li").First(li => li.TextContent == "Akku 20").Click();
+        dlg.Find("button.epos-knopf--vergleichen").Click();
+        var zeilen = dlg.FindAll(".epos-vergleich-tabelle tbody tr").Select(z => z.QuerySelectorAll("td").Select(d => d.TextContent).Take(2).ToList()).ToList();
+        Assert.Contains(new List<string> { "8", "20" }, zeilen);
+        Assert.Contains(new List<string> { "Voltwerk", "Voltwerk" }, zeilen);
+        Assert.Contains(dlg.FindAll(".epos-vergleich-zeile--abweichend td"), d => d.TextContent == "20");
+        Assert.DoesNotContain(dlg.FindAll(".epos-vergleich-zeile--abweichend td"), d => d.TextContent == "Voltwerk");
+    }
 }

@@ -174,6 +174,14 @@ public partial class PhotovoltaikDialog
             __builder.CloseElement();
         }
 
+        // Der Vergleich des zuletzt gewählten Projektmoduls mit dem zuletzt gewählten Katalogmodul.
+        __builder.OpenComponent<Satzvergleichsknopf>(126);
+        __builder.AddComponentParameter(127, nameof(Satzvergleichsknopf.VergleichProjekt), (System.Func<string, Vergleichssatz?>)VergleichProjektsatz);
+        __builder.AddComponentParameter(128, nameof(Satzvergleichsknopf.VergleichKatalog), (System.Func<string, Vergleichssatz?>)VergleichKatalogsatz);
+        __builder.AddComponentParameter(129, nameof(Satzvergleichsknopf.ProjektGewaehlt), _projektZeile is null ? null : Projektschluessel(_projektZeile));
+        __builder.AddComponentParameter(130, nameof(Satzvergleichsknopf.KatalogGewaehlt), _katalogZeile?.Schluessel);
+        __builder.CloseComponent();
+
         if (_straengeOffen && _projektZeile is { } anlage)
         {
             __builder.OpenRegion(103);

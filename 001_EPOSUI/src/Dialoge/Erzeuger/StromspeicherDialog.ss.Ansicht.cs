@@ -245,6 +245,14 @@ public partial class StromspeicherDialog : ComponentBase, IDisposable
             }
         }
 
+        // Der Vergleich des zuletzt gewählten Projektspeichers mit dem zuletzt gewählten Katalogspeicher.
+        __builder.OpenComponent<Satzvergleichsknopf>(28);
+        __builder.AddComponentParameter(29, nameof(Satzvergleichsknopf.VergleichProjekt), (Func<string, Vergleichssatz?>)VergleichProjektsatz);
+        __builder.AddComponentParameter(30, nameof(Satzvergleichsknopf.VergleichKatalog), (Func<string, Vergleichssatz?>)VergleichKatalogsatz);
+        __builder.AddComponentParameter(31, nameof(Satzvergleichsknopf.ProjektGewaehlt), _projektZeile is null ? null : Projektschluessel(_projektZeile));
+        __builder.AddComponentParameter(32, nameof(Satzvergleichsknopf.KatalogGewaehlt), _katalogZeile?.Schluessel);
+        __builder.CloseComponent();
+
         __builder.CloseElement();
     }
 }
