@@ -121,6 +121,7 @@ namespace WindowsFormsApplication1
             }),
             ["Pruefen"] = (Func<BauteilaufbauDaten, string?>)(d => BauteilaufbauCtrl.Pruefen(Aufbaumodell(d))),
             [nameof(BauteilaufbauDialog.Katalogpruefung)] = (Func<KatalogpruefungDaten?>)Bauteilkatalogpruefliste,
+            [nameof(BauteilaufbauDialog.Katalogbereinigung)] = Bauteilkatalogbereinigungsweg(),
             ["Loeschen"] = (Func<int, BauteilaufbauSpeicherErgebnis>)(id =>
             {
                 BauteilaufbauCtrl.Ergebnis e = new BauteilaufbauCtrl().KatalogLoeschen(id);

@@ -39,4 +39,30 @@ public class BauteilkatalogbereinigungTests
         dicht.Zusatz["Dampfdicht"] = 1L;
         Assert.False(Bauteilkatalogbereinigung.StoffGleich(dicht, Stoff(0.45)));
     }
+
+    [Fact]
+    public void Gleiche_Schichtfolge_geht_in_den_ausgelieferten_Aufbau_auf_mit_Bauteilen_und_Projektkopien()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Baustoff_STAMM\" (\"ID\", \"Bezeichner\", \"Lambda\", \"Rho\", \"cp\", \"ReadOnly\") VALUES (90001, 'Probeziegel', 0.4411, 1411, 1011, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau_STAMM\" (\"ID\", \"Bezeichner\", \"Bauteilart\", \"ReadOnly\") VALUES "
+            + "(90010, 'Wand eigen', 'AUSSENWAND', 0), (90011, 'Wand geliefert', 'AUSSENWAND', 1), (90012, 'Wand dicker', 'AUSSENWAND', 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht_STAMM\" (\"ID_Aufbau\", \"Reihenfolge\", \"ID_Baustoff\", \"Dicke\") VALUES "
+            + "(90010, 1, 90001, 0.24), (90011, 1, 90001, 0.24), (90012, 1, 90001, 0.30)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteil_STAMM\" (\"ID_Aufbau\", \"Bezeichner\") VALUES (90010, 'Nordwand')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau\" (\"ID_Projekt\", \"Bezeichner\", \"ID_Stamm\") VALUES (7, 'Wand eigen', 90010)");
+
+        // Es bleibt der ausgelieferte Aufbau, auch wenn der eigene älter ist; der dickere ist ein anderer.
+        var posten = Bauteilkatalogbereinigung.Vorschau(new[] { Bereinigungsgruppe.AufbauSchichtfolge })[Bereinigungsgruppe.AufbauSchichtfolge];
+        var satz = Assert.Single(posten.Saetze, s => s.Id is >= 90010 and <= 90012);
+        Assert.Equal((90010, 90011), (satz.Id, satz.ZielId));
+
+        Assert.True(Bauteilkatalogbereinigung.Ausfuehren(new[] { Bereinigungsgruppe.AufbauSchichtfolge }).Ok);
+        Assert.Equal(0L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Bauteilaufbau_STAMM\" WHERE \"ID\" = 90010"));
+        Assert.Equal(0L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Bauteilschicht_STAMM\" WHERE \"ID_Aufbau\" = 90010"));
+        Assert.Equal(90011L, DataRepository.ExecuteScalar("SELECT \"ID_Aufbau\" FROM \"Tab_Bauteil_STAMM\" WHERE \"Bezeichner\" = 'Nordwand'"));
+        Assert.Equal(90011L, DataRepository.ExecuteScalar("SELECT \"ID_Stamm\" FROM \"Tab_Bauteilaufbau\" WHERE \"ID_Projekt\" = 7"));
+        Assert.Equal("Wand eigen", Bauteilkatalogbereinigung.Altnamen(Katalogsatzart.Aufbau)[90011]);
+    }
 }
