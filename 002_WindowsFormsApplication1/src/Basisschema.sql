@@ -2067,7 +2067,11 @@ CREATE TABLE "Tab_KostenVorlagePosition" (
     "Sortierung" INTEGER,
     "Bezugsteiler" REAL,
     "NutzungsdauerID" INTEGER,
-    "Wiederholperiode" INTEGER
+    "Wiederholperiode" INTEGER,
+    "ErsatzFuehren" INTEGER,
+    "RestwertAnsetzen" INTEGER,
+    "EmpfehlungVon" REAL,
+    "EmpfehlungBis" REAL
 );
 
 CREATE TABLE "Tab_Nutzungsdauer" (
@@ -2126,7 +2130,12 @@ CREATE TABLE "Tab_ProjektWerte" (
     "IstErloes" INTEGER,
     "Kostenart" TEXT,
     "StartJahr" INTEGER,
-    "Wiederholperiode" INTEGER
+    "Wiederholperiode" INTEGER,
+    "ErsatzFuehren" INTEGER,
+    "RestwertAnsetzen" INTEGER,
+    "EmpfehlungVon" REAL,
+    "EmpfehlungBis" REAL,
+    "NutzungsdauerID" INTEGER
 );
 
 CREATE TABLE "Tab_ProjektWirtschaftlichkeit" (

@@ -12,10 +12,13 @@ namespace WindowsFormsApplication1
         /// ihrem Startjahr) mit der Preissteigerung Betrieb und die Energiekosten mit der
         /// Preissteigerung Energie, je auf t Jahre gesteigert (Preise des Anfangsjahres); die
         /// Nettoreihe trägt die Kosten negativ, die Barwertreihe zinst sie mit dem Zinssatz auf
-        /// das Jahr 0 ab. Ersatz und Restwert bleiben leer.
+        /// das Jahr 0 ab. Dazu je Position mit Nutzungsdauer ihr Ersatz in seinen Jahren und ihr
+        /// Restwert am Ende des Zeitraums (<see cref="ErsatzUndRestwert"/>); der Restwert steht
+        /// abgezinst in <see cref="Zahlungsbild.RestwertBarwert"/>, nicht in den Reihen.
         /// </summary>
         public static Zahlungsbild Rechne(double investition, double zuschuss,
-            WirtschaftlichkeitCtrl.BetriebsTopfe betrieb, double energieJahr, WirtschaftlichkeitParameter p)
+            WirtschaftlichkeitCtrl.BetriebsTopfe betrieb, double energieJahr, WirtschaftlichkeitParameter p,
+            IEnumerable<Ersatzposten> ersatzposten = null)
         {
             int jahre = Math.Max(p.Betrachtungszeitraum, 0);
             double q = 1.0 + p.Zinssatz / 100.0;
@@ -42,13 +45,66 @@ namespace WindowsFormsApplication1
                 bild.NominalReihe[t] = -(bild.BetriebJeJahr[t] + bild.EnergieJeJahr[t]);
                 bild.BarwertReihe[t] = bild.NominalReihe[t] / Math.Pow(q, t);
             }
+            foreach (Ersatzposten posten in ersatzposten ?? Array.Empty<Ersatzposten>())
+            {
+                ErsatzRestwert e = ErsatzUndRestwert(posten, p);
+                for (int t = 1; t <= jahre; t++)
+                {
+                    bild.ErsatzJeJahr[t] += e.ErsatzJeJahr[t];
+                    bild.NominalReihe[t] -= e.ErsatzJeJahr[t];
+                    bild.BarwertReihe[t] = bild.NominalReihe[t] / Math.Pow(q, t);
+                }
+                bild.RestwertBarwert += e.RestwertBarwert;
+            }
             return bild;
         }
 
-        /// <summary>Der Kapitalwert (Nettobarwert) eines Zahlungsbilds: die Summe seiner Barwertreihe.</summary>
+        /// <summary>Eine Investitionsposition für Ersatz und Restwert: Betrag im Jahr 0, Nutzungsdauer in Jahren (0 = ohne) und ihre Kennzeichen.</summary>
+        public sealed record Ersatzposten(double Betrag, int Nutzungsdauer, bool ErsatzFuehren, bool RestwertAnsetzen);
+
+        /// <summary>Ersatz und Restwert einer Position: die Ersatzbeträge je Jahr (nominal) und ihr Barwert, der Restwert im Jahr T und sein Barwert.</summary>
+        public sealed class ErsatzRestwert
+        {
+            public double[] ErsatzJeJahr;
+            public double ErsatzBarwert;
+            public double Restwert;
+            public double RestwertBarwert;
+        }
+
+        /// <summary>
+        /// Ersatz und Restwert einer Position mit Nutzungsdauer n über den Zeitraum T (nach VDI 2067-1):
+        /// mit Ersatzbeschaffung wird sie in den Jahren n, 2n, … vor T neu beschafft, zu ihrem Betrag mit
+        /// der Preissteigerung Investition/Ersatz (<see cref="WirtschaftlichkeitParameter.PreisInvestWirksam"/>)
+        /// auf das Jahr gesteigert; die zuletzt beschaffte gibt am Ende des Zeitraums den Anteil ihrer
+        /// restlichen Nutzungsdauer an ihrem Preis als Restwert zurück (ohne Ersatz die erste, ohne Rest
+        /// keiner). Beide werden mit dem Zinssatz auf das Jahr 0 abgezinst.
+        /// </summary>
+        public static ErsatzRestwert ErsatzUndRestwert(Ersatzposten posten, WirtschaftlichkeitParameter p)
+        {
+            int jahre = Math.Max(p.Betrachtungszeitraum, 0), n = posten.Nutzungsdauer;
+            double q = 1.0 + p.Zinssatz / 100.0, r = 1.0 + p.PreisInvestWirksam / 100.0;
+            var e = new ErsatzRestwert { ErsatzJeJahr = new double[jahre + 1] };
+            if (n <= 0 || jahre == 0) return e;
+            int letzte = 0;
+            for (int t = n; posten.ErsatzFuehren && t < jahre; t += n)
+            {
+                e.ErsatzJeJahr[t] = posten.Betrag * Math.Pow(r, t);
+                e.ErsatzBarwert += e.ErsatzJeJahr[t] / Math.Pow(q, t);
+                letzte = t;
+            }
+            int rest = letzte + n - jahre;
+            if (posten.RestwertAnsetzen && rest > 0)
+            {
+                e.Restwert = posten.Betrag * Math.Pow(r, letzte) * rest / n;
+                e.RestwertBarwert = e.Restwert / Math.Pow(q, jahre);
+            }
+            return e;
+        }
+
+        /// <summary>Der Kapitalwert (Nettobarwert) eines Zahlungsbilds: die Summe seiner Barwertreihe und der Barwert des Restwerts.</summary>
         public static double Kapitalwert(Zahlungsbild bild)
         {
-            double summe = 0.0;
+            double summe = bild?.RestwertBarwert ?? 0.0;
             foreach (double w in bild?.BarwertReihe ?? Array.Empty<double>()) summe += w;
             return summe;
         }

@@ -43,6 +43,8 @@ namespace WindowsFormsApplication1
             public double[] RisikoJeJahr;
             public double[] NominalReihe;
             public double[] BarwertReihe;
+            /// <summary>Der Barwert der Restwerte am Ende des Zeitraums (nicht in den Reihen).</summary>
+            public double RestwertBarwert;
             /// <summary>Die benannten Erlös- und Kostenreihen.</summary>
             public List<ErloesReihe> Reihen = new List<ErloesReihe>();
 

@@ -172,13 +172,20 @@ namespace WindowsFormsApplication1
 
         // ---- Kosten ----------------------------------------------------------------------
 
-        /// <summary>Eine Kostenposition des Projekts mit ihrem wirksamen Betrag.</summary>
-        private sealed record Kostenposten(int IdKomponente, int Kategorie, int IdAnlage, double Betrag, bool Zuschuss, int StartJahr);
+        /// <summary>
+        /// Eine Kostenposition des Projekts mit ihrem wirksamen Betrag; dazu Name, Nutzungsdauer (Jahre)
+        /// und Positionsart, aus der sie kommt, und die Kennzeichen für Ersatz und Restwert.
+        /// </summary>
+        private sealed record Kostenposten(int IdKomponente, int Kategorie, int IdAnlage, double Betrag, bool Zuschuss, int StartJahr,
+            int Id = 0, string Name = "", double? Nutzungsdauer = null, string Positionsart = "", bool ErsatzFuehren = true, bool RestwertAnsetzen = true);
 
         /// <summary>
         /// Die Positionen des Projekts aus <c>Tab_ProjektWerte</c>; der Betrag folgt der Bemessung
         /// (<see cref="BetriebskostenCtrl.Betrag(string, double, double?, double?, bool)"/>), ein Erlös mindert;
         /// eine Betriebsposition mit Wiederholperiode zählt im Mittel je Jahr (<see cref="WiederholAnteil"/>).
+        /// Die Nutzungsdauer kommt aus der Positionsart der Position, sonst aus der der gleichnamigen
+        /// Position ihrer Vorlage, sonst aus der gleichnamigen Nutzungsdauer (<see cref="NutzungsdauerSchema"/>);
+        /// ein leeres Kennzeichen für Ersatz und Restwert folgt der Vorlagenposition, ohne sie gilt es.
         /// </summary>
         private static List<Kostenposten> KostenpostenLesen(int idProjekt)
         {
@@ -186,13 +193,18 @@ namespace WindowsFormsApplication1
             if (!DataRepository.TabelleVorhanden(KostenPositionCtrl.TABLE)) return liste;
             int zeitraum = Parameter(idProjekt).Betrachtungszeitraum;
             foreach (DataRow r in DataRepository.GetDataTable(
-                         "SELECT \"KomponentenID\", \"KategorieID\", \"ID_Anlage\", \"EingegebenerWert\", \"Bemessung\", \"Menge\", \"Einheitpreis\", \"IstErloes\", \"Kostenart\", \"StartJahr\", \"Wiederholperiode\" "
-                         + "FROM \"Tab_ProjektWerte\" WHERE \"ProjektID\" = ? ORDER BY \"ID\"", new DbParam("?", idProjekt)).Rows)
+                         "SELECT w.\"KomponentenID\", w.\"KategorieID\", w.\"ID_Anlage\", w.\"EingegebenerWert\", w.\"Bemessung\", w.\"Menge\", w.\"Einheitpreis\", w.\"IstErloes\", w.\"Kostenart\", w.\"StartJahr\", w.\"Wiederholperiode\", "
+                         + "w.\"ID\", f.\"Bezeichnung\", n.\"Jahre\", n.\"Bezeichnung\", COALESCE(w.\"ErsatzFuehren\", v.\"ErsatzFuehren\"), COALESCE(w.\"RestwertAnsetzen\", v.\"RestwertAnsetzen\") "
+                         + "FROM \"Tab_ProjektWerte\" w LEFT JOIN (SELECT \"StammID\", MAX(\"Bezeichnung\") AS \"Bezeichnung\" FROM \"Tab_Kostenfaktor\" GROUP BY \"StammID\") f ON f.\"StammID\" = w.\"StammID\" "
+                         + "LEFT JOIN \"Tab_KostenVorlagePosition\" v ON v.\"ID\" = (SELECT MIN(x.\"ID\") FROM \"Tab_KostenVorlagePosition\" x WHERE x.\"VorlageID\" = w.\"VorlageID\" AND x.\"Bezeichnung\" = f.\"Bezeichnung\") "
+                         + "LEFT JOIN \"Tab_Nutzungsdauer\" n ON n.\"ID\" = COALESCE(w.\"NutzungsdauerID\", v.\"NutzungsdauerID\", (SELECT MIN(y.\"ID\") FROM \"Tab_Nutzungsdauer\" y WHERE y.\"Bezeichnung\" = f.\"Bezeichnung\")) "
+                         + "WHERE w.\"ProjektID\" = ? ORDER BY w.\"ID\"", new DbParam("?", idProjekt)).Rows)
             {
                 double betrag = BetriebskostenCtrl.Betrag(Text(r[4]), Zahl(r[3]) ?? 0, Zahl(r[5]), Zahl(r[6]), Ganz(r[7]) != 0);
                 if (Ganz(r[1]) == KATEGORIE_BETRIEB) betrag *= WiederholAnteil(Ganz(r[10]), zeitraum);
                 liste.Add(new Kostenposten(Ganz(r[0]), Ganz(r[1]), Ganz(r[2]), betrag,
-                    string.Equals(Text(r[8]), "ZUSCHUSS", StringComparison.Ordinal), Ganz(r[9])));
+                    string.Equals(Text(r[8]), "ZUSCHUSS", StringComparison.Ordinal), Ganz(r[9]),
+                    Ganz(r[11]), Text(r[12]), Zahl(r[13]), Text(r[14]), r[15] == DBNull.Value || Ganz(r[15]) != 0, r[16] == DBNull.Value || Ganz(r[16]) != 0));
             }
             return liste;
         }

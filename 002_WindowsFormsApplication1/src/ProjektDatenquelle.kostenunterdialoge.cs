@@ -23,8 +23,12 @@ namespace WindowsFormsApplication1
             ("BETRIEBSGEBUNDEN", "betriebsgebunden"), ("SONSTIGE", "sonstige"),
         };
 
+        /// <summary>Die Kennzeichen für Ersatz und Restwert: 1 ja (gespeichert 1), 2 nein (gespeichert 0); leer bleibt NULL.</summary>
+        private static readonly (int Id, string Text)[] KENNZEICHEN = { (1, "ja"), (2, "nein") };
+
         /// <summary>
-        /// Hängt Editor, Faktorkatalog und (im Projekt) die Übernahme an die Gaben der Kostenverwaltung;
+        /// Hängt Editor (mit Positionsart, den Kennzeichen für Ersatz und Restwert und dem Empfehlungsbereich),
+        /// Faktorkatalog und (im Projekt) die Übernahme an die Gaben der Kostenverwaltung;
         /// <paramref name="idProjekt"/> 0 heißt Vorlagen (<c>Tab_KostenVorlagePosition</c>), sonst
         /// Projektpositionen (<c>Tab_ProjektWerte</c>).
         /// </summary>
@@ -35,9 +39,11 @@ namespace WindowsFormsApplication1
             int zeitraum = projekt ? Parameter(idProjekt).Betrachtungszeitraum : new WirtschaftlichkeitParameter().Betrachtungszeitraum;
             gaben[nameof(KostenKomponenteDialog.EditorGaben)] = (Func<KostenPositionZeile, IReadOnlyDictionary<string, object?>>)(zeile =>
             {
-                DataTable dt = DataRepository.GetDataTable("SELECT \"Kostenart\", \"IstErloes\", \"Wiederholperiode\" FROM \"" + tabelle + "\" WHERE \"ID\" = ?", new DbParam("?", zeile.Id));
+                DataTable dt = DataRepository.GetDataTable("SELECT \"Kostenart\", \"IstErloes\", \"Wiederholperiode\", \"ErsatzFuehren\", \"RestwertAnsetzen\", \"EmpfehlungVon\", \"EmpfehlungBis\" "
+                    + "FROM \"" + tabelle + "\" WHERE \"ID\" = ?", new DbParam("?", zeile.Id));
                 DataRow? r = dt.Rows.Count > 0 ? dt.Rows[0] : null;
                 int art = Array.FindIndex(KOSTENARTEN, k => k.Schluessel == (r == null ? "" : Text(r[0]).ToUpperInvariant())) + 1;
+                int? Kennzeichen(int spalte) => r == null || r[spalte] == DBNull.Value ? null : Ganz(r[spalte]) != 0 ? 1 : 2;
                 var editor = new Dictionary<string, object?>
                 {
                     [nameof(VorlagenPositionDialog.Kostenarten)] = KOSTENARTEN.Select((k, i) => (i + 1, k.Text)).ToList(),
@@ -47,8 +53,16 @@ namespace WindowsFormsApplication1
                     [nameof(VorlagenPositionDialog.MitWiederholperiode)] = true,
                     [nameof(VorlagenPositionDialog.Wiederholperiode)] = r != null && Ganz(r[2]) > 0 ? Ganz(r[2]) : 1,
                     [nameof(VorlagenPositionDialog.WiederholperiodeHerleitung)] = (Func<int?, string>)(n => WiederholperiodeHerleitung(n, zeitraum)),
+                    [nameof(VorlagenPositionDialog.MitKennzeichen)] = true,
+                    [nameof(VorlagenPositionDialog.Kennzeichen)] = KENNZEICHEN.ToList(),
+                    [nameof(VorlagenPositionDialog.ErsatzAuswahl)] = Kennzeichen(3),
+                    [nameof(VorlagenPositionDialog.RestwertAuswahl)] = Kennzeichen(4),
+                    [nameof(VorlagenPositionDialog.InfoKennzeichen)] = "Leer gilt wie bisher: an einer Projektposition wie an ihrer Vorlagenposition, sonst ja. "
+                        + "Ersatz: nach jeder Nutzungsdauer neu beschafft (Preissteigerung Investition/Ersatz); Restwert: der Anteil der restlichen Nutzungsdauer am Ende des Betrachtungszeitraums.",
+                    [nameof(VorlagenPositionDialog.EmpfehlungVon)] = r == null ? null : Zahl(r[5]),
+                    [nameof(VorlagenPositionDialog.EmpfehlungBis)] = r == null ? null : Zahl(r[6]),
                 };
-                if (!projekt) PositionsartenErgaenzen(editor, zeile.Id);
+                PositionsartenErgaenzen(editor, tabelle, zeile.Id);
                 return editor;
             });
             gaben[nameof(KostenKomponenteDialog.EditorFertig)] = (Action<KostenPositionZeile, VorlagenPositionErgebnis>)((zeile, e) =>
@@ -79,16 +93,24 @@ namespace WindowsFormsApplication1
         internal static double WiederholAnteil(int? periode, int zeitraum) =>
             periode is int n && n > 1 && zeitraum > 0 ? (double)((zeitraum + n - 1) / n) / zeitraum : 1.0;
 
-        /// <summary>Schreibt Bezeichnung, Kostenart, Erlös und Wiederholperiode einer Position; im Projekt geht der Name über den Kostenfaktor.</summary>
+        /// <summary>
+        /// Schreibt Bezeichnung, Kostenart, Erlös, Wiederholperiode, Positionsart, die Kennzeichen für Ersatz und
+        /// Restwert und den Empfehlungsbereich einer Position; im Projekt geht der Name über den Kostenfaktor.
+        /// </summary>
         private static void PositionSchreiben(bool projekt, int id, VorlagenPositionErgebnis e)
         {
             string art = e.Kostenart >= 1 && e.Kostenart <= KOSTENARTEN.Length ? KOSTENARTEN[e.Kostenart - 1].Schluessel : KOSTENARTEN[2].Schluessel;
             object periode = e.Wiederholperiode is int p && p > 0 ? p : DBNull.Value;
+            string tabelle = projekt ? "Tab_ProjektWerte" : "Tab_KostenVorlagePosition";
+            object Kennzeichen(int? wahl) => wahl is int w ? (w == 1 ? 1 : 0) : DBNull.Value;
+            DataRepository.ExecuteNonQuery("UPDATE \"" + tabelle + "\" SET \"ErsatzFuehren\" = ?, \"RestwertAnsetzen\" = ?, \"EmpfehlungVon\" = ?, \"EmpfehlungBis\" = ? WHERE \"ID\" = ?",
+                new DbParam("?", Kennzeichen(e.ErsatzFuehren)), new DbParam("?", Kennzeichen(e.RestwertAnsetzen)),
+                new DbParam("?", (object?)e.EmpfehlungVon ?? DBNull.Value), new DbParam("?", (object?)e.EmpfehlungBis ?? DBNull.Value), new DbParam("?", id));
+            PositionsartSchreiben(tabelle, id, e.Positionsart);
             if (!projekt)
             {
                 DataRepository.ExecuteNonQuery("UPDATE \"Tab_KostenVorlagePosition\" SET \"Bezeichnung\" = ?, \"Kostenart\" = ?, \"IstErloes\" = ?, \"Wiederholperiode\" = ? WHERE \"ID\" = ?",
                     new DbParam("?", (e.Bezeichnung ?? "").Trim()), new DbParam("?", art), new DbParam("?", e.IstErloes ? 1 : 0), new DbParam("?", periode), new DbParam("?", id));
-                PositionsartSchreiben(id, e.Positionsart);
                 return;
             }
             int stamm = KostenfaktorStamm((e.Bezeichnung ?? "").Trim());
@@ -142,7 +164,8 @@ namespace WindowsFormsApplication1
         /// Komponente (ohne eine solche als Positionen der Komponente ohne Anlage). Quelle ist eine
         /// Vorlage der Komponente (Kategorie nach der Wahl) oder eine Anlage eines Projekts;
         /// übernommen werden die Positionen als neue Positionen mit ihrer Wiederholperiode (bezogene
-        /// Bemessungen mit der Bezugsgröße der Anlage; ohne Anlage bleibt ihr Betrag offen).
+        /// Bemessungen mit der Bezugsgröße der Anlage; ohne Anlage bleibt ihr Betrag offen), aus einer
+        /// Vorlage mit dem Verweis auf sie (<c>VorlageID</c>: Positionsart und Kennzeichen folgen ihr).
         /// </summary>
         private static IReadOnlyDictionary<string, object?> UebernahmeGaben(int idProjekt, KostenKomponenteKontext? k)
         {
@@ -226,6 +249,8 @@ namespace WindowsFormsApplication1
                         });
                         if (p.Periode is int periode)
                             DataRepository.ExecuteNonQuery("UPDATE \"Tab_ProjektWerte\" SET \"Wiederholperiode\" = ? WHERE \"ID\" = ?", new DbParam("?", periode), new DbParam("?", idPos));
+                        if (w.AusVorlage)
+                            DataRepository.ExecuteNonQuery("UPDATE \"Tab_ProjektWerte\" SET \"VorlageID\" = ? WHERE \"ID\" = ?", new DbParam("?", w.Vorlage), new DbParam("?", idPos));
                         n++;
                     }
                     return new VorlagenUebernahmeAntwort(n == 0, string.Format(CultureInfo.CurrentCulture, "{0} Positionen übernommen.", n));

@@ -101,6 +101,7 @@ namespace WindowsFormsApplication1
                     };
                     geladen.Add((zeile, Zahl(r[5]) ?? anlage.KWp));
                 }
+                var ersatz = k.Invest ? KvErsatzRestwert(idProjekt, id) : (Array.Empty<ErsatzRestwertZeile>(), null, "Restwert");
                 return new KostenKomponenteStand
                 {
                     Titel = anlage.Name,
@@ -108,6 +109,9 @@ namespace WindowsFormsApplication1
                     Bemessungen = KV_BEMESSUNGEN.Select((b, i) => (i + 1, b + " (" + (BemessungKatalog.Finde(b)?.Einheit ?? "") + ")")).ToList(),
                     PositionNeuMoeglich = true,
                     Summen = KvSummen(geladen),
+                    ErsatzRestwert = ersatz.Zeilen,
+                    ErsatzRestwertHinweis = ersatz.Hinweis,
+                    SpalteRestwert = ersatz.Spalte,
                 };
             }
             var gaben = new Dictionary<string, object>
@@ -198,6 +202,46 @@ namespace WindowsFormsApplication1
                     Kostenart = f.Kostenart, Bemessung = f.Bemessung, Menge = menge, Einheitpreis = absolut ? null : satz,
                 });
             }
+        }
+
+        // ---- Ersatz und Restwert ------------------------------------------------------------
+
+        /// <summary>
+        /// Die Tafel „Ersatz und Restwert“ einer Anlage: je Investitionsposition (ohne Zuschüsse) ihr Betrag,
+        /// ihre Nutzungsdauer, die Ersatzbeschaffungen im Betrachtungszeitraum und ihr Restwert an dessen Ende
+        /// (<see cref="KapitalwertRechner.ErsatzUndRestwert"/>, mit den Vorgaben des Szenarios Erwartet), je mit
+        /// Barwert, und die Positionsart, aus der die Nutzungsdauer kommt; darunter die Summe. Der Hinweis nennt die
+        /// Vorgaben und die Positionen ohne Nutzungsdauer.
+        /// </summary>
+        private static (IReadOnlyList<ErsatzRestwertZeile> Zeilen, string? Hinweis, string Spalte) KvErsatzRestwert(int idProjekt, int idAnlage)
+        {
+            WirtschaftlichkeitParameter p = WirtParameter(idProjekt).FuerSzenario(WirtschaftlichkeitSzenario.ERWARTET);
+            CultureInfo c = CultureInfo.CurrentCulture;
+            var posten = KostenpostenLesen(idProjekt).Where(k => k.IdAnlage == idAnlage && k.Kategorie == KATEGORIE_INVESTITION && !k.Zuschuss).ToList();
+            var zeilen = new List<ErsatzRestwertZeile>();
+            double betrag = 0, ersatz = 0, ersatzBw = 0, restwert = 0, restwertBw = 0;
+            foreach (Kostenposten k in posten)
+            {
+                KapitalwertRechner.Ersatzposten ep = Ersatzposten(k, null);
+                KapitalwertRechner.ErsatzRestwert e = KapitalwertRechner.ErsatzUndRestwert(ep, p);
+                var jahre = Enumerable.Range(1, e.ErsatzJeJahr.Length - 1).Where(t => e.ErsatzJeJahr[t] != 0).ToList();
+                string ersatzText = ep.Nutzungsdauer <= 0 ? "—" : !k.ErsatzFuehren ? "nicht geführt"
+                    : jahre.Count == 0 ? "keine im Zeitraum" : string.Join(", ", jahre.Select(t => string.Format(c, "Jahr {0}: {1}", t, Euro(e.ErsatzJeJahr[t]))));
+                string restwertText = ep.Nutzungsdauer <= 0 ? "—" : !k.RestwertAnsetzen ? "nicht angesetzt" : Euro(e.Restwert);
+                zeilen.Add(new ErsatzRestwertZeile(k.Name, Euro(k.Betrag), ep.Nutzungsdauer > 0 ? ep.Nutzungsdauer.ToString(c) + " a" : "—",
+                    ersatzText, jahre.Count > 0 ? " Barwert " + Euro(e.ErsatzBarwert) : null,
+                    restwertText, e.Restwert != 0 ? " Barwert " + Euro(e.RestwertBarwert) : null,
+                    k.Positionsart.Length > 0 ? "Positionsart „" + k.Positionsart + "“" : "ohne Nutzungsdauer"));
+                (betrag, ersatz, ersatzBw, restwert, restwertBw) = (betrag + k.Betrag, ersatz + e.ErsatzJeJahr.Sum(), ersatzBw + e.ErsatzBarwert, restwert + e.Restwert, restwertBw + e.RestwertBarwert);
+            }
+            if (zeilen.Count > 0)
+                zeilen.Add(new ErsatzRestwertZeile(MyResource.Resource.BK_KOSTEN_SUMME, Euro(betrag), "", Euro(ersatz), " Barwert " + Euro(ersatzBw),
+                    Euro(restwert), " Barwert " + Euro(restwertBw), "", true));
+            var ohne = posten.Where(k => !(k.Nutzungsdauer > 0)).Select(k => k.Name).ToList();
+            string hinweis = string.Format(c, "Betrachtungszeitraum {0} a, Zinssatz {1:N2} %, Preissteigerung Investition/Ersatz {2:N2} %/a.",
+                    p.Betrachtungszeitraum, p.Zinssatz, p.PreisInvestWirksam)
+                + (ohne.Count > 0 ? " Ohne Nutzungsdauer (Positionsart im Positionseditor) weder Ersatz noch Restwert: " + string.Join(", ", ohne) + "." : "");
+            return (zeilen, hinweis, string.Format(c, "Restwert Jahr {0}", p.Betrachtungszeitraum));
         }
 
         /// <summary>Die Gerätekostenspalte der Projektkopie, sonst ihres Katalogsatzes (über <c>ID_Stamm</c>); <c>null</c> ohne Spalte oder Wert.</summary>

@@ -13,7 +13,8 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Die Gaben der PV-Einspeisevergütung eines Projekts (<see cref="PhotovoltaikVerguetungDialog"/>,
     /// aus der Wirtschaftlichkeit und der Kostenverwaltung): die Leistung der PV-Anlagen (kWp), ihre
-    /// Investition und Betriebskosten aus den Kostenpositionen, der Strombedarf des letzten Ergebnisses; das Modell in
+    /// Investition und Betriebskosten aus den Kostenpositionen, der Strombedarf des letzten Ergebnisses, mit einem
+    /// Stromspeicher in diesem Lauf seine Eigenverbrauchsquote und Deckung (<see cref="ErgebnisDatenLaden"/>); das Modell in
     /// <c>Tab_ProjektPvVerguetung</c> (Schritt 369, als JSON); eine Variante ohne eigenes Modell
     /// übernimmt das ihres Stammes, bis „Eigene Werte“ es ihr kopiert. Die Sätze kommen aus dem
     /// Gesetzeskatalog, der Jahresmarktwert Solar aus dessen Schlüssel <see cref="SCHLUESSEL_MARKTWERT"/>
@@ -66,6 +67,12 @@ namespace WindowsFormsApplication1
             };
             // Without an investment the dialog says that it has no levelised cost.
             if (investPv > 0) gaben[nameof(PhotovoltaikVerguetungDialog.InvestPv)] = investPv;
+            // With a battery in the last run its quotas hold (self-use without curtailment, coverage with discharge).
+            if (idErgebnis > 0 && ErgebnisDatenLaden(idProjekt) is { ReiterStromspeicher: true } lauf)
+            {
+                gaben[nameof(PhotovoltaikVerguetungDialog.EvQuoteSpeicher)] = lauf.Autarkie.EigenverbrauchsquoteProzent;
+                if (lauf.Speicher.DeckungMitSpeicherProzent is double deckung) gaben[nameof(PhotovoltaikVerguetungDialog.AutarkieSpeicher)] = deckung;
+            }
             if (stand.Uebernommen)
                 gaben[nameof(PhotovoltaikVerguetungDialog.EigeneWerte)] = Microsoft.AspNetCore.Components.EventCallback.Factory.Create(new object(),
                     () => PvModellSchreiben(idProjekt, modell));

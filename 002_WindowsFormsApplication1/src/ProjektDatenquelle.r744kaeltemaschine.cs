@@ -59,26 +59,26 @@ namespace WindowsFormsApplication1
             zeilen.Select(z => new Z_AnlageSenkeModel { Ziel = (z.Ziel ?? "").Trim(), ID_Zielanlage = z.IdZielanlage > 0 ? z.IdZielanlage : null }).ToList();
 
         /// <summary>
-        /// Die Positionsarten einer Vorlagenposition: die Nutzungsdauern (<c>Tab_Nutzungsdauer</c>,
-        /// ihre Bezeichnung ist die Positionsart) und die der Position zugeordnete
-        /// (<c>Tab_KostenVorlagePosition.NutzungsdauerID</c>, siehe <see cref="NutzungsdauerSchema"/>).
+        /// Die Positionsarten einer Vorlagen- oder Projektposition (<paramref name="tabelle"/>): die Nutzungsdauern
+        /// (<c>Tab_Nutzungsdauer</c>, ihre Bezeichnung ist die Positionsart) und die der Position zugeordnete
+        /// (<c>NutzungsdauerID</c>, siehe <see cref="NutzungsdauerSchema"/>).
         /// Ohne die Spalte bleibt die Auswahl weg.
         /// </summary>
-        private static void PositionsartenErgaenzen(IDictionary<string, object?> gaben, int idPosition)
+        private static void PositionsartenErgaenzen(IDictionary<string, object?> gaben, string tabelle, int idPosition)
         {
-            if (!DataRepository.TabelleVorhanden("Tab_Nutzungsdauer") || !DataRepository.SpalteVorhanden("Tab_KostenVorlagePosition", "NutzungsdauerID")) return;
+            if (!DataRepository.TabelleVorhanden("Tab_Nutzungsdauer") || !DataRepository.SpalteVorhanden(tabelle, "NutzungsdauerID")) return;
             gaben[nameof(VorlagenPositionDialog.Positionsarten)] = DataRepository.GetDataTable(
                     "SELECT \"ID\", \"Bezeichnung\" FROM \"Tab_Nutzungsdauer\" ORDER BY \"Bezeichnung\", \"ID\"").Rows.Cast<DataRow>()
                 .Select(r => (Ganz(r[0]), Text(r[1]))).ToList();
-            int art = Ganz(DataRepository.ExecuteScalar("SELECT \"NutzungsdauerID\" FROM \"Tab_KostenVorlagePosition\" WHERE \"ID\" = ?", new DbParam("?", idPosition)));
+            int art = Ganz(DataRepository.ExecuteScalar("SELECT \"NutzungsdauerID\" FROM \"" + tabelle + "\" WHERE \"ID\" = ?", new DbParam("?", idPosition)));
             gaben[nameof(VorlagenPositionDialog.PositionsartId)] = art > 0 ? art : (int?)null;
         }
 
-        /// <summary>Schreibt die gewählte Positionsart einer Vorlagenposition; ohne Wahl wird sie leer.</summary>
-        private static void PositionsartSchreiben(int idPosition, int? positionsart)
+        /// <summary>Schreibt die gewählte Positionsart einer Vorlagen- oder Projektposition; ohne Wahl wird sie leer.</summary>
+        private static void PositionsartSchreiben(string tabelle, int idPosition, int? positionsart)
         {
-            if (!DataRepository.SpalteVorhanden("Tab_KostenVorlagePosition", "NutzungsdauerID")) return;
-            DataRepository.ExecuteNonQuery("UPDATE \"Tab_KostenVorlagePosition\" SET \"NutzungsdauerID\" = ? WHERE \"ID\" = ?",
+            if (!DataRepository.SpalteVorhanden(tabelle, "NutzungsdauerID")) return;
+            DataRepository.ExecuteNonQuery("UPDATE \"" + tabelle + "\" SET \"NutzungsdauerID\" = ? WHERE \"ID\" = ?",
                 new DbParam("?", positionsart is int a && a > 0 ? a : DBNull.Value), new DbParam("?", idPosition));
         }
         /// <summary>Die R744-Werte eines Kernsatzes für die Maske; <c>null</c> ohne Satz.</summary>

@@ -156,7 +156,8 @@ namespace WindowsFormsApplication1
         /// Betriebskosten ab ihrem Startjahr, die Energiekosten (<see cref="Energiekosten"/>) mit
         /// der Preissteigerung Energie und der Einspeiseerlös (PV und KWK) in gleicher Höhe je Jahr
         /// (mit PV-Vergütung deren Erlös des Jahres),
-        /// der KWKG-Zuschlag der BHKW je Jahr (<see cref="BhkwErloese"/>, Reihe „KWKG_ZUSCHLAG“); dazu
+        /// der KWKG-Zuschlag der BHKW je Jahr (<see cref="BhkwErloese"/>, Reihe „KWKG_ZUSCHLAG“), Ersatz
+        /// und Restwert der Investitionspositionen (<see cref="Ersatzposten"/>); dazu
         /// Kapitalwert, Annuität, die Beträge des ersten Jahres und die Barwerte der Ausgaben und
         /// Einnahmen.
         /// </summary>
@@ -177,7 +178,8 @@ namespace WindowsFormsApplication1
             }
             int idErgebnis = ErgebnisCtrl.LetzteErgebnisId(idProjekt);
             Energierechnung energie = Energiekosten(idProjekt, idErgebnis, p, satz);
-            KapitalwertRechner.Zahlungsbild bild = KapitalwertRechner.Rechne(invest, zuschuss, topfe, energie.KostenEur, p);
+            KapitalwertRechner.Zahlungsbild bild = KapitalwertRechner.Rechne(invest, zuschuss, topfe, energie.KostenEur, p,
+                posten.Where(k => k.Kategorie == KATEGORIE_INVESTITION && !k.Zuschuss).Select(k => Ersatzposten(k, satz)));
             var ergebnis = new WirtschaftlichkeitErgebnis { IdProjekt = idProjekt, IdErgebnis = idErgebnis };
             double[] kwkg = BhkwErloese(idProjekt, ergebnis, p, bild.NominalReihe.Length);
             if (ergebnis.KwkgModule.Count > 0) bild.Reihen.Add(new KapitalwertRechner.ErloesReihe("KWKG_ZUSCHLAG", kwkg));
@@ -191,7 +193,7 @@ namespace WindowsFormsApplication1
                 bild.EinspeiseerloesJeJahr[t] = jahr;
                 bild.NominalReihe[t] += jahr + kwkg[t];
                 bild.BarwertReihe[t] = bild.NominalReihe[t] / abzins;
-                barwertAusgaben += (bild.BetriebJeJahr[t] + bild.EnergieJeJahr[t]) / abzins;
+                barwertAusgaben += (bild.BetriebJeJahr[t] + bild.EnergieJeJahr[t] + bild.ErsatzJeJahr[t]) / abzins;
                 barwertEinnahmen += (jahr + kwkg[t]) / abzins;
             }
             double kapitalwert = KapitalwertRechner.Kapitalwert(bild);
@@ -205,13 +207,25 @@ namespace WindowsFormsApplication1
             ergebnis.EinspeiseerloesJahr = einspeisung;
             ergebnis.EinspeiseerloesPvJahr = energie.EinspeiseerloesEur;
             ergebnis.BarwertAusgaben = barwertAusgaben;
-            ergebnis.BarwertEinnahmen = barwertEinnahmen;
+            ergebnis.BarwertEinnahmen = barwertEinnahmen + bild.RestwertBarwert;
+            ergebnis.ErsatzBarwert = Barwert(bild.ErsatzJeJahr, p.Zinssatz);
+            ergebnis.RestwertBarwert = bild.RestwertBarwert;
             ergebnis.Kapitalwert = kapitalwert;
             ergebnis.AnnuitaetKW = kapitalwert * KapitalwertRechner.Annuitaetsfaktor(p.Zinssatz, p.Betrachtungszeitraum);
             ergebnis.PvVermiedenerBezug = energie.Strompreis is double netz ? energie.PvEigenMWh * 1000.0 * netz : null;
             ergebnis.Fehlgrund = idErgebnis > 0 ? null : Resource.BV_GRUND_KEIN_ERGEBNIS;
             return (ergebnis, bild, energie);
         }
+
+        /// <summary>
+        /// Eine Investitionsposition für Ersatz und Restwert: ihr Betrag mit der Abweichung der Investition
+        /// des Szenarios (%), ihre Nutzungsdauer mit dessen Abweichung (Jahre), auf ganze Jahre gerundet
+        /// (ohne Nutzungsdauer 0: weder Ersatz noch Restwert), und ihre Kennzeichen.
+        /// </summary>
+        private static KapitalwertRechner.Ersatzposten Ersatzposten(Kostenposten k, SzenarioSatz? satz) =>
+            new(k.Betrag * (1.0 + (satz?.InvestWirksam ?? 0.0) / 100.0),
+                k.Nutzungsdauer is double n ? Math.Max(0, (int)Math.Round(n + (satz?.DauerWirksam ?? 0.0))) : 0,
+                k.ErsatzFuehren, k.RestwertAnsetzen);
 
         /// <summary>Die Barwerte der Bestandteile eines Zahlungsbilds: Summe der Reihe je Jahr, abgezinst.</summary>
         private static double Barwert(double[] reihe, double zinssatz)
@@ -226,8 +240,8 @@ namespace WindowsFormsApplication1
         /// leer, wie vor dem ersten Rechnen; sonst die Kennzahltafel und Kacheln des Szenarios
         /// (Erwartet mit dem gespeicherten Barwert und der Annuität der letzten Rechnung), die
         /// Bestandteile des Kapitalwerts (Investition, Zuschüsse, Betrieb, Energie mit Strom,
-        /// Brennstoff und Grundpreisen, Einspeiseerlös und, mit BHKW, KWKG-Zuschlag als Barwerte) und die Bandbreite über alle
-        /// Szenarien.
+        /// Brennstoff und Grundpreisen, Einspeiseerlös und, mit BHKW, KWKG-Zuschlag, wo sie anfallen Ersatz und Restwert,
+        /// als Barwerte) und die Bandbreite über alle Szenarien.
         /// </summary>
         internal static ErgebnisAnsicht WirtAnsicht(int idProjekt, int szenario)
         {
@@ -282,8 +296,11 @@ namespace WindowsFormsApplication1
                         Zeile("grundpreis", Resource.BK_KOSTEN_SP_GRUNDPREIS, -energieBw * anteil(energie.GrundpreisEur)),
                         Zeile("einspeisung", Resource.WD_PARAM_EINSPEISEVERGUETUNG, Barwert(bild.EinspeiseerloesJeJahr, p.Zinssatz)),
                         Zeile("kwkg", Resource.WIRT_ZEILE_KWKG, Barwert(kwkg?.Werte!, p.Zinssatz)),
+                        Zeile("ersatz", Resource.WIRT_ZEILE_ERSATZ, -e.ErsatzBarwert),
+                        Zeile("restwert", Resource.WIRT_ZEILE_RESTWERT, e.RestwertBarwert),
                         Zeile("kapitalwert", Resource.WIRT_ZEILE_NETTOBARWERT, e.Kapitalwert, true),
-                    }.Where(z => z.Schluessel != "kwkg" || kwkg != null).ToList(),
+                    }.Where(z => (z.Schluessel != "kwkg" || kwkg != null) && (z.Schluessel != "ersatz" || e.ErsatzBarwert != 0)
+                        && (z.Schluessel != "restwert" || e.RestwertBarwert != 0)).ToList(),
                 },
                 Bandbreite = new ErgebnisMatrix
                 {
@@ -300,7 +317,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Der Kapitalwertverlauf der Seite: je gewähltem Szenario der kumulierte Barwert über die
         /// Jahre (<see cref="KapitalwertRechner.Zahlungsbild.BarwertReihe"/>); das Jahr, in dem er
-        /// die Null kreuzt, steht in der Zeile darunter. Ohne gerechnetes Ergebnis kein Bild.
+        /// die Null kreuzt, und der Barwert des Restwerts am Ende des Zeitraums (der den Kapitalwert
+        /// schließt) stehen in den Zeilen darunter. Ohne gerechnetes Ergebnis kein Bild.
         /// </summary>
         internal static VerlaufDienste WirtVerlauf(int idProjekt)
         {
@@ -311,7 +329,7 @@ namespace WindowsFormsApplication1
                 var gewaehlt = (wahl?.Szenarien ?? szenarien.Select(s => s.Id).ToList()).Where(i => i >= 0 && i < szenarien.Count).ToList();
                 var farben = new[] { Farbrolle.SERIE_1, Farbrolle.SERIE_2, Farbrolle.SERIE_3 };
                 var reihen = new List<ChartRenderer.Reihe>();
-                string nulldurchgang = "";
+                string nulldurchgang = "", restwert = "";
                 int jahre = 0;
                 foreach (int i in gewaehlt)
                 {
@@ -323,6 +341,9 @@ namespace WindowsFormsApplication1
                     reihen.Add(new ChartRenderer.Reihe(szenarien[i].Name, kumuliert, farben[i % farben.Length]));
                     int kreuz = Array.FindIndex(kumuliert, w => w >= 0);
                     if (i == 0 && kreuz > 0) nulldurchgang = kreuz.ToString(CultureInfo.CurrentCulture) + " a";
+                    if (i == 0 && bild.RestwertBarwert != 0)
+                        restwert = string.Format(CultureInfo.CurrentCulture, "Restwert im Jahr {0}: Barwert {1}; Kapitalwert mit Restwert {2}",
+                            kumuliert.Length - 1, Euro(bild.RestwertBarwert), Euro(summe + bild.RestwertBarwert));
                 }
                 double[] x = Enumerable.Range(0, jahre + 1).Select(t => (double)t).ToArray();
                 return new VerlaufAnsicht
@@ -334,6 +355,7 @@ namespace WindowsFormsApplication1
                     Szenarien = szenarien.Select(s => (s.Id, s.Name)).ToList(),
                     GewaehlteSzenarien = gewaehlt,
                     Nulldurchgangszeile = nulldurchgang,
+                    Restwertzeile = restwert,
                 };
             }
             return new VerlaufDienste

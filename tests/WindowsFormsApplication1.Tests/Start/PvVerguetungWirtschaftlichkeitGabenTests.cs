@@ -58,6 +58,25 @@ public class PvVerguetungWirtschaftlichkeitGabenTests
     }
 
     [Fact]
+    public void Mit_Stromspeicher_im_Lauf_nennen_die_Kennzahlen_dessen_Quoten_mit_Speicher()
+    {
+        using var db = new TestDatenbank();
+        Projekt();
+        // The run curtailed 1 MWh of PV and had a battery that gave back 1,5 MWh; the grid covered 22 of 30 MWh.
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_ErgebnisPhotovoltaik\" SET \"" + ErgebnisreihenSchema.SPALTE_PV_ABREGELUNG + "\" = 1");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_ErgebnisEnergiebedarf\" SET \"Stromrestbedarf\" = 22");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ErgebnisStromspeicher\" (\"ID_Ergebnis\", \"Ladung\", \"Entladung\", \"Verluste\", \"Kapazitaet\") VALUES (1, 1.8, 1.5, 0.3, 10)");
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<PhotovoltaikVerguetungDialog>(ctx,
+            ProjektDatenquelle.PvVerguetungGaben(2).ToDictionary(g => g.Key, g => (object?)g.Value));
+
+        // Self-use 10 − 4 − 1 = 5 of 10 MWh; 30 − 22 = 8 of 30 MWh covered on site.
+        Assert.Contains("EV-Quote " + N(50, "N1") + " % · Autarkie " + N(8.0 / 30 * 100, "N1") + " % (mit Speicher)", dialog.Instance.KennzahlText);
+    }
+
+    [Fact]
     public void Die_eingeschaltete_Verguetung_geht_je_Jahr_in_den_Kapitalwert()
     {
         using var db = new TestDatenbank();
