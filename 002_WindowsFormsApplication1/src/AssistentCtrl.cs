@@ -13,6 +13,8 @@ namespace WindowsFormsApplication1
     public class AssistentCtrl
     {
         private readonly List<AssistentPufferwahl> _geladen;
+        /// <summary>Die Erzeuger, mit denen der Lauf gelesen wurde; was danach ins Projekt kam, nahm der Lauf selbst auf.</summary>
+        private readonly HashSet<WErzeugerModel> _gelesen;
         private readonly Dictionary<WErzeugerModel, PufferSpCtrl.KlassenSet> _verwendung =
             new Dictionary<WErzeugerModel, PufferSpCtrl.KlassenSet>(ReferenceEqualityComparer.Instance);
 
@@ -20,6 +22,7 @@ namespace WindowsFormsApplication1
         public AssistentCtrl(List<WErzeugerModel> erzeuger)
         {
             Erzeuger = erzeuger ?? new List<WErzeugerModel>();
+            _gelesen = new HashSet<WErzeugerModel>(Erzeuger, ReferenceEqualityComparer.Instance);
             _geladen = AssistentPufferzuordnung.AusDatenbank(Erzeuger);
             Pufferwahl = _geladen.Select(w => new AssistentPufferwahl(w.Erzeuger, w.Puffer, w.Ziel)).ToList();
         }
@@ -33,8 +36,12 @@ namespace WindowsFormsApplication1
         /// <summary>Die letzte Meldung, mit der das Schreiben der Pufferzuordnung scheiterte; leer ohne Fehler.</summary>
         public string PufferzuordnungFehler { get; private set; } = "";
 
-        /// <summary>Ist der Erzeuger bereits als Anlage gespeichert (hat er eine Nummer)?</summary>
-        public bool IstGespeichert(WErzeugerModel e) => e != null && e.ID > 0;
+        /// <summary>
+        /// War der Erzeuger schon vor dem Lauf als Anlage gespeichert (hat er eine Nummer und wurde der Lauf mit ihm
+        /// gelesen)? Eine Anlage, die der Lauf aufnahm (etwa ein Puffer aus dem Katalog, dessen Anlage sofort
+        /// geschrieben wird), gilt bis zum Speichern des Laufs als neu.
+        /// </summary>
+        public bool IstGespeichert(WErzeugerModel e) => e != null && e.ID > 0 && _gelesen.Contains(e);
 
         /// <summary>Die im Lauf gesetzte Verwendung des Puffers; null, wenn der Lauf sie nicht geändert hat.</summary>
         public PufferSpCtrl.KlassenSet PufferVerwendung(WErzeugerModel puffer)

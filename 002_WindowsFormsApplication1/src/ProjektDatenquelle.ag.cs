@@ -386,16 +386,20 @@ namespace WindowsFormsApplication1
         /// Verbinden nach der Prüfung von <see cref="AssistentPufferzuordnung.Pruefen"/> und Trennen.
         /// Puffer, die die Pufferverwaltung der Seite (oder <see cref="AssistentPufferwege.PufferAnlegen"/>
         /// aus dem Katalog) ins Projekt nimmt, kommen über <see cref="AssistentPufferwege.PufferZu"/>
-        /// in den Lauf; ein entfernter Puffer verlässt ihn mit seiner Wahl. Neue Erzeuger sind die
-        /// des Projekts, die seit <see cref="AssistentPufferwege.StandMerken"/> hinzukamen.
+        /// in den Lauf und sind bis zum Speichern neu: sie bekommen ihre Verwendung (<see cref="PUFFERVERWENDUNGEN"/>).
+        /// Ein entfernter Puffer verlässt den Lauf mit seiner Wahl; lädt ihn noch ein Erzeuger, fragt die Seite
+        /// vorher mit WIZP_ENTFERNEN_HINWEIS. Der Senkentext eines Erzeugers nennt seinen Pufferweg (WIZP_SENKE_PUFFER).
+        /// Neue Erzeuger sind die des Projekts, die seit <see cref="AssistentPufferwege.StandMerken"/> hinzukamen.
         /// </summary>
         private static AssistentPufferwege Pufferwege(AssistentCtrl lauf, int idProjekt, HashSet<int> gemerkt) => new AssistentPufferwege
         {
             Puffer = () => lauf.Erzeuger.Where(e => e.ID_Type == (int)WErzeugerTypCtrl.WS.Pufferspeicher).ToList(),
             Lader = p => lauf.Erzeuger.Where(e => e.ID_Type != (int)WErzeugerTypCtrl.WS.Pufferspeicher
                 && (AssistentPufferzuordnung.KlassenSet(lauf, p).Kaelte ? AssistentPufferzuordnung.IstKaeltespeicherLader(lauf, e) : AssistentPufferzuordnung.IstWaermeerzeuger(e))).ToList(),
-            Kanaele = p => AssistentPufferzuordnung.Ziele(AssistentPufferzuordnung.KlassenSet(lauf, p))
-                .Select(z => new Pufferkanal(z, MyResource.Resource.ResourceManager.GetString("WIZP_KANAL_" + z.Replace("Puffer", "").ToUpperInvariant(), MyResource.Resource.Culture) ?? z)).ToList(),
+            Kanaele = p => AssistentPufferzuordnung.Ziele(AssistentPufferzuordnung.KlassenSet(lauf, p)).Select(Kanalanzeige).ToList(),
+            Verwendungen = Pufferverwendungen(),
+            Verwendung = p => AssistentPufferzuordnung.Vorbelegung(AssistentPufferzuordnung.KlassenSet(lauf, p)) ?? "",
+            VerwendungSetzen = (p, ziel) => PufferVerwendungSetzen(lauf, p, ziel),
             Ziel = (e, p) => lauf.Pufferwahl.FirstOrDefault(w => ReferenceEquals(w.Erzeuger, e) && ReferenceEquals(w.Puffer, p))?.Ziel,
             Verbinden = (e, p, ziel) =>
             {
@@ -410,12 +414,14 @@ namespace WindowsFormsApplication1
             GeladenVonText = p => lauf.Pufferwahl.Where(w => ReferenceEquals(w.Puffer, p)).Select(w => w.Erzeuger.Bezeichner).ToList() is { Count: > 0 } namen
                 ? string.Join(", ", namen) : MyResource.Resource.WIZP_NIEMAND,
             PufferZu = idPuffer => PufferImLauf(lauf, idProjekt, idPuffer),
-            PufferAnlegen = (name, _) =>
+            PufferAnlegen = (name, ziel) =>
             {
                 int idStamm = DataRepository.TabelleVorhanden(PufferSpStammCtrl.TABLE) ? Ganz(DataRepository.ExecuteScalar(
                     "SELECT \"ID\" FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", name ?? ""))) : 0;
                 if (idStamm <= 0) return (null, MyResource.Resource.WIZP_KATALOG_LEER);
-                return (PufferImLauf(lauf, idProjekt, PufferAufnehmen(idProjekt, idStamm).Zeile.Schluessel), null);
+                WErzeugerModel? puffer = PufferImLauf(lauf, idProjekt, PufferAufnehmen(idProjekt, idStamm).Zeile.Schluessel);
+                PufferVerwendungSetzen(lauf, puffer, ziel);
+                return (puffer, null);
             },
             PufferEntfernt = p =>
             {
@@ -423,8 +429,11 @@ namespace WindowsFormsApplication1
                 lauf.PufferVerwendungSetzen(p, null);
                 lauf.Erzeuger.Remove(p);
             },
-            PufferText = e => lauf.Pufferwahl.Where(w => ReferenceEquals(w.Erzeuger, e)).Select(w => w.Puffer.Bezeichner + " (" + w.Ziel + ")").ToList() is { Count: > 0 } wege
-                ? string.Join(", ", wege) : MyResource.Resource.WIZP_DIREKT,
+            PufferText = e => Pufferweg(lauf, e) is { Length: > 0 } weg ? weg : MyResource.Resource.WIZP_DIREKT,
+            SenkenText = (zeile, e) => Pufferweg(lauf, e) is { Length: > 0 } weg
+                ? string.Join("; ", new[] { zeile, MyResource.Resource.WIZP_SENKE_PUFFER + ": " + weg }.Where(t => !string.IsNullOrEmpty(t))) : zeile,
+            EntfernenHinweis = p => lauf.Pufferwahl.Where(w => ReferenceEquals(w.Puffer, p)).Select(w => w.Erzeuger.Bezeichner).ToList() is { Count: > 0 } lader
+                ? string.Format(System.Globalization.CultureInfo.CurrentCulture, MyResource.Resource.WIZP_ENTFERNEN_HINWEIS, p.Bezeichner, string.Join(", ", lader)) : "",
             FrageStellen = () => lauf.Erzeuger.Any(e => e.ID_Type == (int)WErzeugerTypCtrl.WS.Pufferspeicher) || Pufferkatalog().Count > 0,
             StandMerken = () =>
             {
@@ -441,6 +450,40 @@ namespace WindowsFormsApplication1
                 return neu;
             },
         };
+
+        /// <summary>
+        /// Die Verwendungen, die ein neuer Puffer im Assistenten bekommen kann (<see cref="AssistentPufferwege.Verwendungen"/>):
+        /// Heizung, Brauchwasser, beides (Kombi), Prozess und Kälte; angeboten unter dem Ziel, das ihr Kanal-Set vorbelegt
+        /// (<see cref="AssistentPufferzuordnung.Vorbelegung"/>).
+        /// </summary>
+        private static readonly PufferSpCtrl.KlassenSet[] PUFFERVERWENDUNGEN =
+        {
+            new(true, false, false), new(false, true, false), new(true, true, false), new(false, false, true), new(false, false, false, true),
+        };
+
+        /// <summary>Die Verwendungen als angebotene Ziele mit ihrem Text.</summary>
+        private static IReadOnlyList<Pufferkanal> Pufferverwendungen() =>
+            PUFFERVERWENDUNGEN.Select(v => Kanalanzeige(AssistentPufferzuordnung.Vorbelegung(v))).ToList();
+
+        /// <summary>Ein Pufferziel mit seinem Text (<c>WIZP_KANAL_*</c>, ohne Text das Ziel selbst).</summary>
+        private static Pufferkanal Kanalanzeige(string ziel) =>
+            new(ziel, MyResource.Resource.ResourceManager.GetString("WIZP_KANAL_" + ziel.Replace("Puffer", "").ToUpperInvariant(), MyResource.Resource.Culture) ?? ziel);
+
+        /// <summary>
+        /// Setzt im Lauf die Verwendung, die <paramref name="ziel"/> vorbelegt (<see cref="AssistentCtrl.PufferVerwendungSetzen"/>;
+        /// das Speichern schreibt sie mit <see cref="AssistentPufferzuordnung.VerwendungSchreiben"/>); Verbindungen des Puffers
+        /// über einen Kanal, den die neue Verwendung nicht hat, fallen weg. Ein unbekanntes Ziel ändert nichts.
+        /// </summary>
+        private static void PufferVerwendungSetzen(AssistentCtrl lauf, WErzeugerModel? puffer, string? ziel)
+        {
+            if (puffer == null || PUFFERVERWENDUNGEN.FirstOrDefault(v => AssistentPufferzuordnung.Vorbelegung(v) == ziel) is not { } set) return;
+            lauf.PufferVerwendungSetzen(puffer, set);
+            lauf.Pufferwahl.RemoveAll(w => ReferenceEquals(w.Puffer, puffer) && !AssistentPufferzuordnung.Ziele(set).Contains(w.Ziel));
+        }
+
+        /// <summary>Der Pufferweg eines Erzeugers im Lauf: je gewähltem Puffer „Puffer (Ziel)“; leer ohne Puffer.</summary>
+        private static string Pufferweg(AssistentCtrl lauf, WErzeugerModel e) =>
+            string.Join(", ", lauf.Pufferwahl.Where(w => ReferenceEquals(w.Erzeuger, e)).Select(w => w.Puffer.Bezeichner + " (" + w.Ziel + ")"));
 
         /// <summary>
         /// Nimmt die Erzeuger des Projekts, die der Lauf noch nicht kennt (nach Nummer), in den Lauf;
@@ -601,6 +644,9 @@ namespace WindowsFormsApplication1
                     Verbinden = (e, p, ziel) => W().Verbinden(e, p, ziel),
                     Trennen = (e, p) => W().Trennen(e, p),
                     IstNeu = p => W().IstNeu(p),
+                    Verwendungen = Pufferverwendungen(),
+                    Verwendung = p => W().Verwendung(p),
+                    VerwendungSetzen = (p, ziel) => W().VerwendungSetzen(p, ziel),
                     GeladenVonText = p => W().GeladenVonText(p),
                     PufferZu = id => W().PufferZu(id),
                     PufferAnlegen = (name, ziel) =>
@@ -612,6 +658,8 @@ namespace WindowsFormsApplication1
                     },
                     PufferEntfernt = p => W().PufferEntfernt(p),
                     PufferText = e => W().PufferText(e),
+                    SenkenText = (zeile, e) => W().SenkenText(zeile, e),
+                    EntfernenHinweis = p => W().EntfernenHinweis(p),
                     FrageStellen = () => W().FrageStellen(),
                     StandMerken = () => W().StandMerken(),
                     NeueErzeuger = () => W().NeueErzeuger(),
@@ -667,7 +715,7 @@ namespace WindowsFormsApplication1
             {
                 if (idProjekt <= 0 || idProjekt != _idProjekt) return null;
                 if (_lauf != null) ErzeugerNachlesen(_lauf, idProjekt);
-                if (_lauf != null && !AssistentPufferzuordnung.Anwenden(_lauf, idProjekt, false))
+                if (_lauf != null && (!AssistentPufferzuordnung.VerwendungSchreiben(_lauf, idProjekt) || !AssistentPufferzuordnung.Anwenden(_lauf, idProjekt, false)))
                     return (_lauf.PufferzuordnungFehler, MyResource.Resource.WIZP_SCHRITT_TITEL);
                 foreach (var (gewerk, _) in KOMPONENTEN)
                 {

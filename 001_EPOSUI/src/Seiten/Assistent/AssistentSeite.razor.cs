@@ -654,19 +654,21 @@ public class AssistentSeite : ComponentBase
     }
 
     /// <summary>
-    /// Ersetzt einen nicht leeren Senkentext in den Gaben durch den Text mit dem Pufferweg des Erzeugers.
+    /// Ersetzt den Senkentext in den Gaben (ohne ihn: leer, wie bei den Zeilen) durch den Text mit dem Pufferweg des Erzeugers.
     /// </summary>
     internal static IReadOnlyDictionary<string, object> MitPufferSenken(
         IReadOnlyDictionary<string, object> gaben, WErzeugerModel modell, AssistentPufferwege wege)
     {
-        // Parameters without a model or without a non-empty sink text are returned as the same
-        // instance. Only a real replacement creates a new dictionary, and the caller's dictionary
-        // is never changed.
-        if (gaben == null || modell == null || !gaben.TryGetValue("SenkenText", out var raw)
-            || raw is not string urspruenglich || urspruenglich.Length == 0) return gaben;
+        // Parameters without a model, or whose sink text the buffer route leaves as it is, are
+        // returned as the same instance. Only a real replacement creates a new dictionary, and
+        // the caller's dictionary is never changed.
+        if (gaben == null || modell == null) return gaben;
+        string urspruenglich = gaben.TryGetValue("SenkenText", out var raw) && raw is string text ? text : "";
+        string senken = wege.SenkenText(urspruenglich, modell);
+        if (senken == urspruenglich) return gaben;
         return new Dictionary<string, object>(gaben)
         {
-            ["SenkenText"] = wege.SenkenText(urspruenglich, modell),
+            ["SenkenText"] = senken,
         };
     }
 
