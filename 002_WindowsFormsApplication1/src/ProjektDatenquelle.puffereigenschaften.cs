@@ -15,7 +15,8 @@ namespace WindowsFormsApplication1
     /// <c>Tab_Pufferspeicher</c> (mit den Spalten von Schritt 373, <see cref="PufferEigenschaftenSchema"/>),
     /// die Stellen, die auf ihn verweisen, seine Lader (<c>Z_AnlageSenke</c>) in der Folge der Wärmekaskade,
     /// der Parallelverbund (<c>Z_AnlagePufferVerbund</c> am Speicher auf Rang 1 einer Anlage, dem
-    /// Leitspeicher), die Entladefolge je Kanal, die Prüfungen und die Systemvorgaben (Auslegungstemperaturen
+    /// Leitspeicher; ein Mitglied anderer Verwendung wird nicht mitgerechnet), die Entladefolge je Kanal, die
+    /// Sorptionsmaschinen, die ein Antriebspuffer speist, die Prüfungen und die Systemvorgaben (Auslegungstemperaturen
     /// der Gebäude). Übernommene Eingaben werden vorgemerkt und mit OK der Verwaltung geschrieben; ein neuer
     /// Speicher wird beim Anlegen geschrieben.
     /// </summary>
@@ -42,6 +43,11 @@ namespace WindowsFormsApplication1
                         WaermesenkeClass.PufferName(v.Leit), v.Anlage), PeLadereihenfolge(idProjekt, v.Leit), WaermesenkeClass.PufferName(v.Leit))
                     : null,
                 Automatiktext = id => PeAutomatiktext(idProjekt, id),
+                Sorptionsantrieb = KaeltemaschineSorptionCtrl.AntriebspufferAnzeige,
+                // Ein Mitglied anderer Verwendung zählt im Verbund nicht mit (die Regel der Senkensumme).
+                NichtMitgerechnet = id => PeVerbund(id) is { } v && SenkenVerbundanzeige(idProjekt, v.Leit, new[] { id }) is { NichtMitgerechnet.Count: > 0 }
+                    ? string.Format(CultureInfo.CurrentCulture, "{0} ≠ {1} „{2}“", SpeicherVerwendung(idProjekt, id), SpeicherVerwendung(idProjekt, v.Leit), WaermesenkeClass.PufferName(v.Leit))
+                    : null,
                 Entladeposition = (id, h, b, p) => PeEntladeposition(idProjekt, id, h, b, p),
                 KapazitaetImVerbund = (id, volumen) => PeVerbund(id) is { } v && WaermesenkeClass.PufferLesen(v.Leit) is { } leit
                     ? volumen * 1.16 * Math.Abs(leit.Vorlauf - leit.Ruecklauf) / 1000.0 : (double?)null,

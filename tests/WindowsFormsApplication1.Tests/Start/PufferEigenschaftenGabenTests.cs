@@ -140,4 +140,35 @@ public class PufferEigenschaftenGabenTests
         Assert.StartsWith(Resource.PSP_ENTLADE_POSITION + " ", zeilen[2]);
         Assert.Equal($"{Resource.PSP_LABEL_EINSCHALTSCHWELLE} 20 % · {Resource.PSP_LABEL_ABSCHALTSCHWELLE} 90 % · {Resource.PSP_LABEL_SCHWELLE_NACHRANGIG} 60 %", zeilen[^1]);
     }
+
+    [Fact]
+    public void Das_Blatt_nennt_die_Sorptionsmaschine_des_Antriebspuffers_und_rechnet_ein_Mitglied_anderer_Verwendung_nicht_mit()
+    {
+        using var db = new TestDatenbank();
+        Verbund();
+        // The member now carries hot water beside its heating lead tank; tank 3 is the drive buffer of the absorber, loaded by the kettle.
+        Sql("UPDATE \"Tab_Pufferspeicher\" SET \"Nutzung_Heizung\" = 0, \"Nutzung_Brauchwasser\" = 1 WHERE \"ID\" = 2");
+        Sql("UPDATE \"Tab_Pufferspeicher\" SET \"Nutzung_Sorption\" = 1 WHERE \"ID\" = 3");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\") VALUES (12, 5, " + (int)WErzeugerTypCtrl.WS.Kaelteerzeugung + ", 'Absorber')");
+        Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\", \"ID_Zielanlage\") VALUES (10, 'PufferSorption', 3, 3, NULL), (10, 'Sorptionsantrieb', NULL, 4, 12)");
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        IRenderedComponent<PufferspeicherDialog> Blatt(int zeile)
+        {
+            var dlg = ProjektDatenquelleKatalogGabenTests.Zeigen<PufferspeicherDialog>(ctx,
+                ProjektDatenquelle.PufferverwaltungGaben(5, 0)!.Gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+            dlg.FindAll(".epos-zeilenstift")[zeile].Click();
+            return dlg;
+        }
+
+        // The member of another use reads "not counted" with the uses instead of a group capacity.
+        var mitglied = Blatt(1);
+        Assert.Contains("Nicht mitgerechnet: Brauchwasser ≠ Heizung „Leit“", mitglied.Markup);
+        Assert.DoesNotContain("im Verbund:", mitglied.Markup);
+        Assert.DoesNotContain(string.Format(Resource.SOK_UI_PUFFER_VERWENDUNG, "Absorber"), mitglied.Markup);
+
+        // The drive buffer names the sorption chiller it feeds.
+        Assert.Contains(string.Format(Resource.SOK_UI_PUFFER_VERWENDUNG, "Absorber"), Blatt(2).Markup);
+    }
 }
