@@ -431,6 +431,10 @@ namespace WindowsFormsApplication1
                 IdPuffer = s.ID_Puffer,
                 IdZielanlage = s.ID_Zielanlage ?? 0,
                 Bedarfsart = (s.Bedarfsart ?? "").Trim(),
+                Ladeprio = s.Ladeprio,
+                LadeprioPv = s.Ladeprio_PV,
+                Ladegrenze = s.Ladegrenze > 0 ? s.Ladegrenze : null,
+                Anschlusshoehe = s.Anschlusshoehe >= 0 ? s.Anschlusshoehe : null,
             }).ToList();
 
         /// <summary>Die Speicher im Verbund der Anlage (<c>Z_AnlagePufferVerbund</c>) nach ID.</summary>
@@ -475,6 +479,10 @@ namespace WindowsFormsApplication1
                 ID_Puffer = z.IdPuffer,
                 ID_Zielanlage = z.IdZielanlage > 0 ? z.IdZielanlage : null,
                 Bedarfsart = z.Bedarfsart,
+                Ladeprio = z.Ladeprio,
+                Ladeprio_PV = z.LadeprioPv,
+                Ladegrenze = z.Ladegrenze ?? 0,
+                Anschlusshoehe = z.Anschlusshoehe ?? -1,
             }));
             if (!ok) return false;
             if (DataRepository.TabelleVorhanden("Z_AnlagePufferVerbund"))
@@ -487,9 +495,10 @@ namespace WindowsFormsApplication1
             return true;
         }
 
-        /// <summary>Die Zeilen, wie <c>Z_AnlageSenke</c> sie hält (ohne Ladevorgaben, die keine Spalte haben).</summary>
+        /// <summary>Die Zeilen, wie <c>Z_AnlageSenke</c> sie hält (mit den Ladevorgaben des Schritts 424).</summary>
         private static IEnumerable<SenkenzeileDaten> SenkenGespeichert(IEnumerable<SenkenzeileDaten> zeilen) =>
-            zeilen.Select(z => new SenkenzeileDaten { Ziel = (z.Ziel ?? "").Trim(), IdPuffer = z.IdPuffer, IdZielanlage = z.IdZielanlage, Bedarfsart = (z.Bedarfsart ?? "").Trim() });
+            zeilen.Select(z => new SenkenzeileDaten { Ziel = (z.Ziel ?? "").Trim(), IdPuffer = z.IdPuffer, IdZielanlage = z.IdZielanlage, Bedarfsart = (z.Bedarfsart ?? "").Trim(),
+                Ladeprio = z.Ladeprio, LadeprioPv = z.LadeprioPv, Ladegrenze = z.Ladegrenze > 0 ? z.Ladegrenze : null, Anschlusshoehe = z.Anschlusshoehe >= 0 ? z.Anschlusshoehe : null });
 
         /// <summary>
         /// Das Ergebnis des Blatts: beim Abbruch still; sonst stimmt der gespeicherte Stand mit dem

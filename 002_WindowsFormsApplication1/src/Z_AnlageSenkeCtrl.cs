@@ -28,6 +28,9 @@ namespace WindowsFormsApplication1
         /// <summary>Die Wärmesenken der Anlage nach Rang.</summary>
         public List<Z_AnlageSenkeModel> LesenBestandJeAnlage(int idAnlage) => Lesen(idAnlage, 0, Art.Bestand);
 
+        /// <summary>Die Wärmesenken aller Anlagen des Projekts, nach Anlage und Rang.</summary>
+        public List<Z_AnlageSenkeModel> LesenBestandJeProjekt(int idProjekt) => Lesen(0, idProjekt, Art.Bestand);
+
         /// <summary>Die Kältelieferzeilen der Anlage nach Rang; leer ohne Lieferspalte.</summary>
         public List<Z_AnlageSenkeModel> LesenKaelteJeAnlage(int idAnlage) => Lesen(idAnlage, 0, Art.Kaelte);
 
@@ -118,6 +121,10 @@ namespace WindowsFormsApplication1
                             ("Bedarfsart", string.IsNullOrWhiteSpace(z.Bedarfsart) ? DBNull.Value : z.Bedarfsart.Trim()),
                             ("Kaeltesenke", art == Art.Kaelte ? 1 : 0),
                             ("Kopplungsseite", art == Art.Kopplung && !string.IsNullOrWhiteSpace(z.Kopplungsseite) ? z.Kopplungsseite.Trim() : DBNull.Value),
+                            ("Ladeprio", z.Ladeprio),
+                            ("Ladeprio_PV", z.Ladeprio_PV),
+                            ("Ladegrenze", z.Ladegrenze > 0 ? z.Ladegrenze : DBNull.Value),
+                            ("Anschlusshoehe", z.Anschlusshoehe >= 0 ? z.Anschlusshoehe : DBNull.Value),
                         };
                         var da = werte.Where(w => spalten.Contains(w.Spalte)).ToList();
                         v.Ausfuehren("INSERT INTO \"Z_AnlageSenke\" (" + string.Join(", ", da.Select(w => "\"" + w.Spalte + "\""))
@@ -155,6 +162,10 @@ namespace WindowsFormsApplication1
             Bedarfsart = StilleDb.Text(StilleDb.Feld(r, "Bedarfsart")),
             Kaeltesenke = StilleDb.Zahl(StilleDb.Feld(r, "Kaeltesenke")) == 1,
             Kopplungsseite = StilleDb.Text(StilleDb.Feld(r, "Kopplungsseite")),
+            Ladeprio = StilleDb.Zahl(StilleDb.Feld(r, "Ladeprio")),
+            Ladeprio_PV = StilleDb.Zahl(StilleDb.Feld(r, "Ladeprio_PV")),
+            Ladegrenze = StilleDb.Kommazahl(StilleDb.Feld(r, "Ladegrenze")),
+            Anschlusshoehe = StilleDb.Feld(r, "Anschlusshoehe") is object hoehe ? StilleDb.Kommazahl(hoehe) : -1,
         };
     }
 }

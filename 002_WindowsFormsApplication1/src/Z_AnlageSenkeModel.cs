@@ -26,12 +26,15 @@ namespace WindowsFormsApplication1
         /// <summary>Die belieferte Anlage (etwa ein Sorptionsantrieb).</summary>
         public int? ID_Zielanlage { get; set; }
 
+        /// <summary>Die Ladepriorität; 0 = nach Vorgabe.</summary>
         public int Ladeprio { get; set; }
         public int Ladeprio_PV { get; set; }
+
+        /// <summary>Die Ladeobergrenze des Puffers [%]; 0 ohne eigene Grenze.</summary>
         public double Ladegrenze { get; set; }
 
-        /// <summary>Die relative Höhe des Anschlusses am Puffer (0 = unten).</summary>
-        public double Anschlusshoehe { get; set; }
+        /// <summary>Die relative Höhe des Anschlusses am Puffer (0 = unten); -1 ohne Angabe.</summary>
+        public double Anschlusshoehe { get; set; } = -1;
 
         /// <summary>Ob die Zeile eine Kältesenke beliefert.</summary>
         public bool Kaeltesenke { get; set; }
