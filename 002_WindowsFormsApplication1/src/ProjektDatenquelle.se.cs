@@ -98,13 +98,14 @@ namespace WindowsFormsApplication1
             var kessel = e.Heizkessel?.Module ?? new List<ErgebnisHeizkesselModulModel>();
             double wpWaerme = wp.Sum(m => m.Waermeproduktion), wpStrom = wp.Sum(m => m.Stromverbrauch), stab = wp.Sum(m => m.Heizstab);
             double kesselWaerme = kessel.Sum(m => m.Waermeproduktion), bhkwWaerme = e.BHKW?.Waermeproduktion ?? 0;
-            // Die Nachladung der Puffer ist Wärme der Wärmepumpe, gedeckt hat sie erst der Puffer.
-            double booster = BoosterladungMwh(e), wpGedeckt = wpWaerme + stab - booster;
+            // Die Ladung der Puffer ist Wärme der Wärmepumpe bzw. des Kessels, gedeckt hat sie erst der Puffer.
+            double booster = PufferladungMwh(e.ID, "WAERMEPUMPE", wpWaerme), wpGedeckt = wpWaerme + stab - booster;
+            double kesselLadung = PufferladungMwh(e.ID, "HEIZKESSEL", kesselWaerme), kesselGedeckt = kesselWaerme - kesselLadung;
             // Die Stufen in Deckungsfolge mit ihrer gedeckten Wärme; der Eingang einer Stufe ist
             // ihre Deckung, die der Stufen hinter ihr und der Rest.
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
             var stufen = Deckungsfolge.Ordnen(new List<(string Schluessel, double Mwh)>
-                { ("WAERMEPUMPE", wpGedeckt), ("HEIZKESSEL", kesselWaerme), ("BHKW_WAERME", bhkwWaerme) },
+                { ("WAERMEPUMPE", wpGedeckt), ("HEIZKESSEL", kesselGedeckt), ("BHKW_WAERME", bhkwWaerme) },
                 s => s.Schluessel, Deckungsfolge.Waerme(kaskade));
             double Eingang(string schluessel) =>
                 rest + stufen.SkipWhile(s => s.Schluessel != schluessel).Sum(s => s.Mwh);
@@ -166,10 +167,12 @@ namespace WindowsFormsApplication1
                 d.Heizkessel = new SimulationErgebnisCtrl.HeizkesselErgebnis
                 {
                     StufeneingangMwh = eingang,
-                    GedecktMwh = kesselWaerme,
+                    GedecktMwh = kesselGedeckt,
                     WaermeproduktionMwh = kesselWaerme,
-                    RestwaermeMwh = eingang - kesselWaerme,
-                    DeckungProzent = SimulationRunner.DeckungProzent(kesselWaerme, eingang),
+                    // Die Herleitung der Nutzwärme zieht ab, was der Kessel in die Puffer lud.
+                    SpeicherverlusteMwh = kesselLadung,
+                    RestwaermeMwh = eingang - kesselGedeckt,
+                    DeckungProzent = SimulationRunner.DeckungProzent(kesselGedeckt, eingang),
                     MaxKesselleistungKw = kessel.Sum(m => m.Leistung),
                     Module = kessel.Select(m => new SimulationErgebnisCtrl.KesselModulZeile
                     {

@@ -80,6 +80,7 @@ namespace WindowsFormsApplication1
                         if (!(rest > 0) && !(desinfektion.Offen[h] > 0)) break;
                         rest -= DesinfektionDecken(desinfektion, a, h, rest, r => a.Decken(h, Deckbar(a, parameter, bedarf, h, r, aussen), aussen, a.Vorbehalt?[h] ?? 0));
                     }
+                    KaskadeLaden(e, h, aussen, ref rest);
                     NachrangLaden(e, h, ref rest);
                     e.Ungedeckt[h] = (rest > 0 ? rest : 0) + desinfektion.Offen[h];
                 }
@@ -122,12 +123,13 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Nahtstellen des Laufs, je Teil in seiner eigenen Datei: was vor der Kaskade deckt
-        /// (Solarthermie, Pufferentladung), was nach ihr den Überschuss aufnimmt, die Kälteseite,
+        /// (Solarthermie, Pufferentladung), was nach ihr die Puffer lädt, die Kälteseite,
         /// der Strom weiterer Verbraucher und das Schreiben ihrer Ergebnisse und Stundenreihen.
         /// </summary>
         static partial void VorrangLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e);
         static partial void AntriebVorrangLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e);
         static partial void VorrangDecken(Laufergebnis e, int h, double aussen, ref double rest);
+        static partial void KaskadeLaden(Laufergebnis e, int h, double aussen, ref double rest);
         static partial void NachrangLaden(Laufergebnis e, int h, ref double rest);
         static partial void KaelteRechnen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e);
         static partial void StrombedarfErgaenzen(Laufergebnis e, double[] strom);

@@ -108,10 +108,11 @@ namespace WindowsFormsApplication1
         /// Was ein Erzeuger in Stunde <paramref name="h"/> vom offenen Rest decken darf: der Kessel über
         /// seiner Heizgrenze nur Brauchwasser und Prozesswärme der Stunde, das strom- oder ohne
         /// Einspeisung geführte BHKW nur so viel Wärme, wie sein Strom im Strombedarf der Stunde
-        /// Platz hat, die übrigen den ganzen Rest.
+        /// Platz hat, die übrigen den ganzen Rest; ein Erzeuger ohne direkte Senke (<see cref="Laufanlage.OhneDirektsenke"/>) nichts.
         /// </summary>
         internal static double Deckbar(Laufanlage a, Laufparameter p, double[][] bedarf, int h, double rest, double aussen)
-            => a.Schluessel == "HEIZKESSEL" && aussen > p.Heizgrenze
+            => a.OhneDirektsenke ? 0
+                : a.Schluessel == "HEIZKESSEL" && aussen > p.Heizgrenze
                 ? Math.Min(rest, bedarf[KANAL_BRAUCHWASSER][h] + bedarf[KANAL_PROZESS][h])
                 : a.Schluessel == "BHKW_WAERME" && p.Strombedarf != null && a.Stromkennzahl > 0
                     ? Math.Min(rest, p.Strombedarf[h] / a.Stromkennzahl)

@@ -49,7 +49,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Nach der Kaskade lädt die Booster-Wärmepumpe (die Wärmepumpen der Deckungsfolge, in
-        /// ihrer Folge) einen Puffer der Solarthermie nach, dessen Füllstand unter die
+        /// ihrer Folge) einen Puffer nach, den eine Solaranlage lädt und dessen Füllstand unter die
         /// Einschaltschwelle fiel, bis zur Schwelle der nachrangigen Erzeuger
         /// (<see cref="SimulationPufferspeicher.SchwelleAusNachrang"/>), mit der Leistung, die ihr
         /// in der Stunde bleibt. Den Füllstand liest sie am Lesepunkt des Projekts
@@ -68,7 +68,7 @@ namespace WindowsFormsApplication1
                 string lesepunkt = BoosterLesepunktLesen(idProjekt);
                 if (lesepunkt == null || !e.Anlagen.Any(a => a.Schluessel == "WAERMEPUMPE")) return;
                 e.Nachrang = new Kaskadenkontext { ID_Projekt = idProjekt, BoosterLesepunkt = lesepunkt };
-                e.Nachrang.AlleSpeicher.AddRange(e.Solar.Puffer);
+                e.Nachrang.AlleSpeicher.AddRange(e.Solar.Puffer.Where(p => e.Solar.Kontext.LadenOhnePV.Any(l => l.Speicher == p && l.Erzeugerart == ANLAGENART_SOLAR)));
                 e.NachrangAussen = Aussentemperatur(idProjekt);
             }
             if (e.Nachrang == null) return;

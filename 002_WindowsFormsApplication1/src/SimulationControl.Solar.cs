@@ -30,15 +30,17 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Solarthermie mit ihren Pufferspeichern im Lauf: je Stunde deckt der Solarertrag vor
-        /// der Kaskade, sein Überschuss lädt die Puffer, die Puffer entladen in den offenen Bedarf
+        /// Die Solarthermie mit den Pufferspeichern des Laufs: je Stunde deckt der Solarertrag vor
+        /// der Kaskade, der Überschuss jeder Anlage lädt die Puffer ihrer Senkenliste, die Puffer entladen in den offenen Bedarf
         /// der Kanäle, die sie bedienen; was keiner aufnimmt, ist Überschuss. Reihen in kWh.
         /// </summary>
         internal sealed class Solarlauf
         {
             public List<Solaranlage> Anlagen = new List<Solaranlage>();
-            /// <summary>Die Puffer in der Folge ihrer Id; sie laden nur aus dem Solarüberschuss.</summary>
-            public List<SimulationPufferspeicher> Puffer = new List<SimulationPufferspeicher>();
+            /// <summary>Die Puffer, ihre Lade- und Entladefolgen und die Senkenlisten der Anlagen (<see cref="KaskadenkontextLesen"/>).</summary>
+            public Kaskadenkontext Kontext = new Kaskadenkontext();
+            /// <summary>Die Puffer des Laufs in der Folge ihrer Id.</summary>
+            public List<SimulationPufferspeicher> Puffer => Kontext.AlleSpeicher;
             public double[] Ertrag = new double[STUNDEN_JAHR];
             public double[] Direkt = new double[STUNDEN_JAHR];
             public double[] Pufferladung = new double[STUNDEN_JAHR];
@@ -46,13 +48,12 @@ namespace WindowsFormsApplication1
             public double[] Ueberschuss = new double[STUNDEN_JAHR];
 
             /// <summary>
-            /// Deckt in Stunde <paramref name="h"/> vom Rest [kWh] zuerst mit dem Solarertrag, lädt
-            /// dessen Überschuss in die Puffer und entlädt die Puffer in den offenen Bedarf ihrer
-            /// Kanäle (der Rest verteilt sich auf die Kanäle im Verhältnis ihres Bedarfs
-            /// <paramref name="kanalbedarf"/>); ein Trinkwasserspeicher, dessen oberste Schicht
-            /// unter der Sperrgrenze (<see cref="TrinkwasserspeicherFestwerte.Sperrgrenze"/>) liegt,
-            /// ist gesperrt und zählt die Stunde und den Bedarf, den er nicht gibt. Danach schließen
-            /// die Puffer die Stunde (Verluste). Gibt die gedeckte Wärme zurück.
+            /// Deckt in Stunde <paramref name="h"/> vom Rest [kWh] zuerst mit dem Solarertrag; der
+            /// Überschuss jeder Anlage (nach ihrem Anteil am Ertrag) lädt die Puffer ihrer Ladeaufträge
+            /// in deren Folge, jeden bis zur Obergrenze seines Auftrags (<see cref="Laden"/>). Dann
+            /// entladen die Puffer in den offenen Bedarf ihrer Kanäle (der Rest verteilt sich auf die
+            /// Kanäle im Verhältnis ihres Bedarfs <paramref name="kanalbedarf"/>; <see cref="Entladen"/>).
+            /// Danach schließen die Puffer die Stunde (Verluste). Gibt die gedeckte Wärme zurück.
             /// </summary>
             public double Decken(int h, double[] kanalbedarf, double rest)
             {
@@ -60,39 +61,80 @@ namespace WindowsFormsApplication1
                 double direkt = Math.Min(Ertrag[h], offen);
                 Direkt[h] = direkt;
                 offen -= direkt;
-                double ueber = Ertrag[h] - direkt;
-                foreach (SimulationPufferspeicher p in Puffer)
+                double ueber = 0;
+                foreach (Solaranlage a in Anlagen)
                 {
-                    if (!(ueber > 0)) break;
-                    double geladen = p.Laden(ueber, h);
-                    Pufferladung[h] += geladen;
-                    ueber -= geladen;
+                    double teil = Ertrag[h] > 0 ? (Ertrag[h] - direkt) * a.Ertrag[h] / Ertrag[h] : 0;
+                    foreach (Ladeauftrag l in Kontext.Ladeordnung_Stunde(false).Where(l => l.AnlagenID == a.IdAnlage))
+                    {
+                        if (!(teil > 0)) break;
+                        double geladen = Laden(l, teil, h);
+                        Pufferladung[h] += geladen;
+                        teil -= geladen;
+                    }
+                    ueber += teil;
                 }
                 Ueberschuss[h] = ueber > 0 ? ueber : 0;
 
                 double summe = kanalbedarf.Sum();
-                double[] kanal = kanalbedarf.Select(b => summe > 0 ? b * offen / summe : 0).ToArray();
-                foreach (SimulationPufferspeicher p in Puffer)
-                    for (int k = 0; k < kanal.Length; k++)
+                Entladen(h, kanalbedarf.Select(b => summe > 0 ? b * offen / summe : 0).ToArray());
+                foreach (SimulationPufferspeicher p in Puffer) p.StundeAbschliessen(h);
+                return direkt + AusPuffer[h];
+            }
+
+            /// <summary>
+            /// Lädt aus dem Auftrag <paramref name="l"/> höchstens <paramref name="menge"/> [kWh] in
+            /// seinen Puffer, an seiner Einspeisehöhe (ohne Angabe oben), bis zur Obergrenze des Auftrags
+            /// und dazu, was der Puffer in der Stunde an den offenen Bedarf <paramref name="offen"/>
+            /// seiner Kanäle weitergeben kann (<see cref="SimulationPufferspeicher.Bilanzraum"/>). Gibt die geladene Wärme zurück.
+            /// </summary>
+            internal static double Laden(Ladeauftrag l, double menge, int h, double offen = 0)
+            {
+                l.Speicher.EinspeisehoeheAktuell = l.Einspeisehoehe >= 0 ? l.Einspeisehoehe : SimulationPufferspeicher.HOEHE_OBEN;
+                return l.Speicher.Laden(Math.Min(menge, l.Speicher.Bilanzraum(l.Obergrenze, offen)), h);
+            }
+
+            /// <summary>
+            /// Entlädt die Puffer in Stunde <paramref name="h"/> in den offenen Bedarf je Kanal
+            /// <paramref name="kanal"/> [kWh], je Kanal in seiner Entladefolge (<see cref="Kaskadenkontext.Entladeordnung(int)"/>),
+            /// jeden höchstens bis zu seiner Entnahmegrenze (<see cref="SimulationPufferspeicher.EntnahmeObergrenze"/>), und
+            /// senkt den offenen Bedarf. Ein Trinkwasserspeicher, dessen oberste Schicht unter der Sperrgrenze
+            /// (<see cref="TrinkwasserspeicherFestwerte.Sperrgrenze"/>) liegt, ist gesperrt und zählt die Stunde und den
+            /// Bedarf, den er nicht gibt. Gibt die entladene Wärme zurück.
+            /// </summary>
+            internal double Entladen(int h, double[] kanal)
+            {
+                double summe = 0;
+                for (int k = 0; k < kanal.Length; k++)
+                    foreach (SimulationPufferspeicher p in Kontext.Entladeordnung(k))
                     {
-                        if (!(kanal[k] > 0) || !p.BedientKanal(k)) continue;
+                        if (!(kanal[k] > 0)) break;
                         // Der Trinkwasserspeicher gibt nichts ab, solange sein oberes Wasser unter der Sperrgrenze liegt.
                         if (p.IstTrinkwasserspeicher && p.T_oben < TrinkwasserspeicherFestwerte.Sperrgrenze(p.VL_eff, p.TwsZapfC, p.RL_eff))
                         {
                             p.TwsSperreZaehlen(h, kanal[k]);
                             continue;
                         }
-                        double aus = p.Entladen(kanal[k], h, k);
+                        double aus = p.Entladen(Math.Min(kanal[k], p.EntnahmeObergrenze()), h, k);
                         kanal[k] -= aus;
-                        AusPuffer[h] += aus;
+                        summe += aus;
                     }
-                foreach (SimulationPufferspeicher p in Puffer) p.StundeAbschliessen(h);
-                return direkt + AusPuffer[h];
+                AusPuffer[h] += summe;
+                return summe;
             }
         }
 
+        /// <summary>
+        /// Liest die Solarthermie und die Puffer des Laufs (<see cref="SolarLesen"/>); ein Erzeuger, dessen Senkenliste
+        /// Puffer lädt, aber keine direkte Senke hat, deckt in der Kaskade nichts direkt (<see cref="Laufanlage.OhneDirektsenke"/>).
+        /// </summary>
         static partial void VorrangLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e)
-            => e.Solar = SolarLesen(idProjekt, klima);
+        {
+            e.Solar = SolarLesen(idProjekt, klima);
+            foreach (Laufanlage a in e.Anlagen)
+                a.OhneDirektsenke = e.Solar != null && e.Solar.Kontext.LadenOhnePV.Any(l => l.AnlagenID == a.IdAnlage)
+                    && e.Solar.Kontext.SenkenlisteJeModul.Any(l => l.AnlagenID == a.IdAnlage && !l.HatDirektsenke);
+        }
 
         static partial void VorrangDecken(Laufergebnis e, int h, double aussen, ref double rest)
         {
@@ -102,24 +144,22 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Solaranlagen des Projekts (<c>Tab_Energieanlagen</c> der Art 2 mit ihrer Projektkopie
-        /// in <c>Tab_Solarkollektoren</c>) mit ihrem Ertrag je Stunde und die Wärmespeicher, die
-        /// sie laden; <c>null</c> ohne Solaranlage. Der Ertrag der Stunde ist Aperturfläche mal
+        /// in <c>Tab_Solarkollektoren</c>) mit ihrem Ertrag je Stunde und die Wärmespeicher des Laufs
+        /// (<see cref="KaskadenkontextLesen"/>); <c>null</c> ohne Solaranlage und ohne Puffer. Der Ertrag der Stunde ist Aperturfläche mal
         /// Anzahl mal Globalstrahlung G [W/m²] mal Wirkungsgrad der Kollektorkennlinie
         /// η = η0 − a1·ΔT/G − a2·ΔT²/G (<c>h0</c>, <c>k1</c>, <c>k2</c>; ΔT die mittlere
         /// Arbeitstemperatur über der Außentemperatur), nie negativ. Die Arbeitstemperatur ist das
-        /// Mittel aus Vor- und Rücklauf der Anlage, ohne sie das des ersten Puffers; ohne beide
+        /// Mittel aus Vor- und Rücklauf der Anlage, ohne sie das des ersten Puffers, den sie lädt; ohne beide
         /// gilt η0 allein. Ohne η0 liefert ein Kollektor nichts.
         /// </summary>
         internal static Solarlauf SolarLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima)
         {
-            if (!DataRepository.TabelleVorhanden("Tab_Solarkollektoren")) return null;
-            DataTable t = DataRepository.GetDataTable(
+            DataTable t = !DataRepository.TabelleVorhanden("Tab_Solarkollektoren") ? new DataTable() : DataRepository.GetDataTable(
                 "SELECT a.*, k.* FROM \"Tab_Energieanlagen\" a INNER JOIN \"Tab_Solarkollektoren\" k ON k.\"ID\" = a.\"ID_Solar\" "
                 + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
                 new DbParam("@p", idProjekt), new DbParam("@t", ANLAGENART_SOLAR));
-            if (t.Rows.Count == 0) return null;
-            var lauf = new Solarlauf { Puffer = SolarpufferLesen(idProjekt) };
-            SimulationPufferspeicher erster = lauf.Puffer.FirstOrDefault();
+            var lauf = new Solarlauf { Kontext = KaskadenkontextLesen(idProjekt, t.Rows.Cast<DataRow>().Select(r => StilleDb.Zahl(r[0])).ToList()) };
+            if (t.Rows.Count == 0 && lauf.Puffer.Count == 0) return null;
             foreach (DataRow r in t.Rows)
             {
                 var a = new Solaranlage
@@ -130,6 +170,7 @@ namespace WindowsFormsApplication1
                     Anzahl = Math.Max(1, StilleDb.Zahl(StilleDb.Feld(r, "Anzahl"), 1)),
                 };
                 double flaeche = a.AperturflaecheM2 * a.Anzahl;
+                SimulationPufferspeicher erster = lauf.Kontext.LadenOhnePV.FirstOrDefault(l => l.AnlagenID == a.IdAnlage)?.Speicher;
                 double eta0 = Kesselkennlinie.WirkungsgradAlsFaktor(StilleDb.Kommazahl(StilleDb.Feld(r, "h0")));
                 double a1 = StilleDb.Kommazahl(StilleDb.Feld(r, "k1")), a2 = StilleDb.Kommazahl(StilleDb.Feld(r, "k2"));
                 double vorlauf = StilleDb.Kommazahl(StilleDb.Feld(r, "Vorlauf"), double.NaN);
@@ -152,9 +193,9 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Wärmespeicher, die der Solarüberschuss lädt: die Puffer, in die eine Solaranlage des
-        /// Projekts über <c>Z_AnlageSenke</c> liefert; ohne solche Zuordnung alle Puffer des
-        /// Projekts außer Kälte- und Quellspeichern; ein Antriebspuffer (<c>Nutzung_Sorption</c>, geladen über die Zeilen
+        /// Die Wärmespeicher des Laufs: die Puffer <paramref name="zugeordnet"/>, in die eine Anlage des
+        /// Projekts über <c>Z_AnlageSenke</c> liefert; mit <paramref name="alle"/> (Solaranlagen ohne
+        /// solche Zuordnung) dazu alle Puffer des Projekts außer Kälte- und Quellspeichern; ein Antriebspuffer (<c>Nutzung_Sorption</c>, geladen über die Zeilen
         /// <c>PufferSorption</c>) gehört der Sorptionsvorstufe, nicht der Solarzone. Kapazität aus Gesamtvolumen und der Spreizung
         /// Vor-/Rücklauf (<see cref="SimulationPufferspeicher.Init"/>), Bereitschaftsverluste
         /// [kWh/Tag], Ladeleistungsgrenze, die Nutzungen Heizung, Brauchwasser, Prozess und die Eigenschaften
@@ -163,17 +204,10 @@ namespace WindowsFormsApplication1
         /// mit den wirksamen Halte-, Kaltwasser- und Zapftemperaturen aus seiner Kopie (Vorlauf,
         /// <c>T_Nutz_BW</c>) und dem Zapfprofil des Projekts, in der Mindestzahl der Schichten.
         /// </summary>
-        private static List<SimulationPufferspeicher> SolarpufferLesen(int idProjekt)
+        private static List<SimulationPufferspeicher> SolarpufferLesen(int idProjekt, ICollection<int> zugeordnet, bool alle)
         {
             var liste = new List<SimulationPufferspeicher>();
             if (!DataRepository.TabelleVorhanden(PufferSpCtrl.TABLE)) return liste;
-            var zugeordnet = new HashSet<int>();
-            if (DataRepository.TabelleVorhanden("Z_AnlageSenke") && DataRepository.SpalteVorhanden("Z_AnlageSenke", "ID_Puffer"))
-                foreach (DataRow z in DataRepository.GetDataTable(
-                             "SELECT s.\"ID_Puffer\" FROM \"Z_AnlageSenke\" s INNER JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = s.\"ID_Anlage\" "
-                             + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? AND s.\"ID_Puffer\" > 0 AND IFNULL(s.\"Ziel\", '') <> ?",
-                             new DbParam("@p", idProjekt), new DbParam("@t", ANLAGENART_SOLAR), new DbParam("@z", "PufferSorption")).Rows)
-                    zugeordnet.Add(StilleDb.Zahl(z[0]));
             DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_Pufferspeicher\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
                 new DbParam("@p", idProjekt));
             TrinkwasserspeicherVorbelegung.Temperaturen kette = null;
@@ -185,8 +219,8 @@ namespace WindowsFormsApplication1
                 bool tws = PufferSpCtrl.IstTrinkwasserspeicher(StilleDb.Text(StilleDb.Feld(r, "Speichertyp")));
                 if (verwendung == "") verwendung = tws ? SimulationPufferspeicher.VERWENDUNG_BRAUCHWASSER : SimulationPufferspeicher.VERWENDUNG_HEIZUNG;
                 if (StilleDb.Zahl(StilleDb.Feld(r, "Nutzung_Sorption")) == 1) continue;
-                if (zugeordnet.Count > 0 ? !zugeordnet.Contains(id)
-                        : verwendung == SimulationPufferspeicher.VERWENDUNG_KAELTE || verwendung == SimulationPufferspeicher.VERWENDUNG_QUELLE)
+                if (!zugeordnet.Contains(id)
+                        && (!alle || verwendung == SimulationPufferspeicher.VERWENDUNG_KAELTE || verwendung == SimulationPufferspeicher.VERWENDUNG_QUELLE))
                     continue;
                 var p = new SimulationPufferspeicher
                 {
@@ -214,10 +248,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Schreibt die Solarthermie zum Ergebnis: in <c>Tab_ErgebnisSolarthermie</c> zuerst die
-        /// Summe (ohne Anlage; genutzte Wärme = Ertrag ohne Überschuss: direkt, Pufferladung und Sorptionsantrieb; Überschuss, Einstrahlung, dazu
-        /// die Aufteilung direkt/Pufferladung/aus dem Puffer), dann je Anlage ihre Kollektoren und
-        /// ihren Teil nach ihrem Anteil am Ertrag der Stunde; je Puffer in
+        /// Schreibt die Solarthermie zum Ergebnis, wenn der Lauf Solaranlagen hat (<see cref="SolarthermieSchreiben"/>); je Puffer in
         /// <c>Tab_ErgebnisPufferspeicher</c> Ladung, Entladung (gesamt und je Kanal), Verluste, Inhalt am Jahresende und
         /// Kapazität [kWh], dazu die Stunden der Ladegrenze und beim Trinkwasserspeicher seine
         /// Sperrstunden und Sperrenergie.
@@ -226,6 +257,39 @@ namespace WindowsFormsApplication1
         {
             Solarlauf s = e.Solar;
             if (s == null) return;
+            if (s.Anlagen.Count > 0) SolarthermieSchreiben(v, id, s);
+            bool ladegrenzeVorhanden = TrinkwasserspeicherSchema.ERGEBNISSPALTEN.All(c => DataRepository.SpalteVorhanden(c.Tabelle, c.Spalte));
+            foreach (SimulationPufferspeicher p in s.Puffer)
+            {
+                int idZeile = v.EinfuegenUndId(
+                    "INSERT INTO \"Tab_ErgebnisPufferspeicher\" (\"ID_Ergebnis\", \"ID_Puffer\", \"ID_Pufferspeicher\", \"Bezeichner\", \"Verwendung\", "
+                    + "\"Kapazitaet\", \"Ladung_gesamt\", \"Entladung_gesamt\", \"Verluste_gesamt\", \"Verluste_MWh\", \"SOC_Ende\", "
+                    + "\"Entladung_Heizung\", \"Entladung_Brauchwasser\", \"Entladung_Prozess\", \"Entladung_Kuehlung\") "
+                    + "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                    new DbParam("@e", id), new DbParam("@p", p.ID_Pufferspeicher), new DbParam("@ps", p.ID_Pufferspeicher),
+                    new DbParam("@b", p.Bezeichner), new DbParam("@v", p.Verwendung), new DbParam("@k", p.Q_max),
+                    new DbParam("@l", p.Ladung_gesamt), new DbParam("@en", p.Entladung_gesamt), new DbParam("@vg", p.Verluste_gesamt),
+                    new DbParam("@vm", p.Verluste_gesamt / 1000.0), new DbParam("@soc", p.SOC_stuendlich[STUNDEN_JAHR - 1]),
+                    new DbParam("@k0", p.Entladung_Kanal[0]), new DbParam("@k1", p.Entladung_Kanal[1]),
+                    new DbParam("@k2", p.Entladung_Kanal[2]), new DbParam("@k3", p.Entladung_Kanal[3]));
+                if (p.LadeleistungMax > 0 || p.IstTrinkwasserspeicher)
+                    TrinkwasserspeicherSchema.PufferSchreiben(v, ladegrenzeVorhanden, idZeile, new ErgebnisPufferspeicherModel
+                    {
+                        Ladegrenze_Stunden = p.LadeleistungMax > 0 ? p.LadegrenzeStunden : null,
+                        Tws_Sperrstunden = p.IstTrinkwasserspeicher ? p.TwsGesperrtStunden : null,
+                        Tws_Sperrenergie_kWh = p.IstTrinkwasserspeicher ? p.TwsGesperrtKwh : null,
+                    });
+            }
+        }
+
+        /// <summary>
+        /// Schreibt die Solarthermie in <c>Tab_ErgebnisSolarthermie</c>: zuerst die
+        /// Summe (ohne Anlage; genutzte Wärme = Ertrag ohne Überschuss: direkt, Pufferladung und Sorptionsantrieb; Überschuss, Einstrahlung, dazu
+        /// die Aufteilung direkt/Pufferladung/aus dem Puffer), dann je Anlage ihre Kollektoren und
+        /// ihren Teil nach ihrem Anteil am Ertrag der Stunde.
+        /// </summary>
+        private static void SolarthermieSchreiben(DbVorgang v, int id, Solarlauf s)
+        {
             double[] genutzt = new double[STUNDEN_JAHR];
             for (int h = 0; h < STUNDEN_JAHR; h++) genutzt[h] = s.Ertrag[h] - s.Ueberschuss[h];
             int idSumme = v.EinfuegenUndId(
@@ -250,28 +314,6 @@ namespace WindowsFormsApplication1
                     new DbParam("@e", id), new DbParam("@a", a.IdAnlage), new DbParam("@m", a.Bezeichner),
                     new DbParam("@f", a.AperturflaecheM2), new DbParam("@n", a.Anzahl), new DbParam("@w", teilGenutzt / 1000.0),
                     new DbParam("@u", teilUeber / 1000.0), new DbParam("@s", a.EinstrahlungKwh / 1000.0));
-            }
-            bool ladegrenzeVorhanden = TrinkwasserspeicherSchema.ERGEBNISSPALTEN.All(c => DataRepository.SpalteVorhanden(c.Tabelle, c.Spalte));
-            foreach (SimulationPufferspeicher p in s.Puffer)
-            {
-                int idZeile = v.EinfuegenUndId(
-                    "INSERT INTO \"Tab_ErgebnisPufferspeicher\" (\"ID_Ergebnis\", \"ID_Puffer\", \"ID_Pufferspeicher\", \"Bezeichner\", \"Verwendung\", "
-                    + "\"Kapazitaet\", \"Ladung_gesamt\", \"Entladung_gesamt\", \"Verluste_gesamt\", \"Verluste_MWh\", \"SOC_Ende\", "
-                    + "\"Entladung_Heizung\", \"Entladung_Brauchwasser\", \"Entladung_Prozess\", \"Entladung_Kuehlung\") "
-                    + "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
-                    new DbParam("@e", id), new DbParam("@p", p.ID_Pufferspeicher), new DbParam("@ps", p.ID_Pufferspeicher),
-                    new DbParam("@b", p.Bezeichner), new DbParam("@v", p.Verwendung), new DbParam("@k", p.Q_max),
-                    new DbParam("@l", p.Ladung_gesamt), new DbParam("@en", p.Entladung_gesamt), new DbParam("@vg", p.Verluste_gesamt),
-                    new DbParam("@vm", p.Verluste_gesamt / 1000.0), new DbParam("@soc", p.SOC_stuendlich[STUNDEN_JAHR - 1]),
-                    new DbParam("@k0", p.Entladung_Kanal[0]), new DbParam("@k1", p.Entladung_Kanal[1]),
-                    new DbParam("@k2", p.Entladung_Kanal[2]), new DbParam("@k3", p.Entladung_Kanal[3]));
-                if (p.LadeleistungMax > 0 || p.IstTrinkwasserspeicher)
-                    TrinkwasserspeicherSchema.PufferSchreiben(v, ladegrenzeVorhanden, idZeile, new ErgebnisPufferspeicherModel
-                    {
-                        Ladegrenze_Stunden = p.LadeleistungMax > 0 ? p.LadegrenzeStunden : null,
-                        Tws_Sperrstunden = p.IstTrinkwasserspeicher ? p.TwsGesperrtStunden : null,
-                        Tws_Sperrenergie_kWh = p.IstTrinkwasserspeicher ? p.TwsGesperrtKwh : null,
-                    });
             }
         }
     }
