@@ -13,7 +13,8 @@ namespace WindowsFormsApplication1
     /// Die Gaben des Gebäudedialogs, die zur Liste und zum Katalog hinzukommen: der Hinweis vor dem
     /// Löschen eines Katalogsatzes, das Speichern der Projektliste, das Nachziehen einer Zeile, die
     /// gemerkte Wahl, der Rückweg einer Projektkopie in den Katalog (<c>Tab_Gebaeude_STAMM</c> mit
-    /// ihren Zonen in <c>Tab_Zone_STAMM</c>) und der Jahreswärmebedarf des letzten Bedarfslaufs.
+    /// ihren Zonen in <c>Tab_Zone_STAMM</c>) und der Jahreswärmebedarf des letzten Bedarfslaufs (ohne ihn der des
+    /// zuletzt gespeicherten Laufs, <see cref="GebaeudeJahresbedarfCtrl.Letzter"/>).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -39,8 +40,12 @@ namespace WindowsFormsApplication1
                 return b;
             });
             gaben[nameof(GebaeudeDialog.BedarfBefund)] = (Func<string>)(() => befund);
+            // Ohne Bedarfslauf in dieser Sitzung gilt der Heizwärmebedarf des zuletzt gespeicherten Laufs.
             gaben[nameof(GebaeudeDialog.Jahreswaermebedarf)] = (Func<GebaeudeProjektZeile, GebaeudeJahreswaermebedarf?>)(z =>
-                z != null && GEBAEUDE_JAHRESBEDARF.TryGetValue(z.IdZ, out GebaeudeJahreswaermebedarf? j) ? j : null);
+                z == null ? null
+                : GEBAEUDE_JAHRESBEDARF.TryGetValue(z.IdZ, out GebaeudeJahreswaermebedarf? j) ? j
+                : GebaeudeJahresbedarfCtrl.Letzter(idProjekt, z.IdZ) is { } g ? new GebaeudeJahreswaermebedarf(g.HeizwaermeMwh, g.Zeitpunkt, g.Projektwert)
+                : null);
             gaben[nameof(GebaeudeDialog.KatalogLoeschhinweis)] = (Func<string, string>)GebaeudeKatalogLoeschhinweis;
             gaben[nameof(GebaeudeDialog.ListeSpeichern)] = (Func<string>)(() => GebaeudelisteSpeichern(idProjekt, zeilen));
             gaben[nameof(GebaeudeDialog.ZeileAuffrischen)] = (Action<GebaeudeProjektZeile>)(z => GebaeudezeileAuffrischen(idProjekt, z));

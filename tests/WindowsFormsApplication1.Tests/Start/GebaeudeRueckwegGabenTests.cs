@@ -122,6 +122,28 @@ public class GebaeudeRueckwegGabenTests
     }
 
     [Fact]
+    public void Zusammenfassung_liest_nach_dem_Neustart_den_Jahresbedarf_des_gespeicherten_Laufs()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Haus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"ReadOnly\") VALUES ('Halle', 0)");
+        // Eine fremde Kopie vorweg: die Nummer der neuen Kopie hat in dieser Sitzung noch keinen Bedarfslauf.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\") VALUES (900, 8, 'fremd')");
+        var zeile = ((Func<string, GebaeudeProjektZeile?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.StammSatz)])("Halle")!;
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Ergebnis\" (\"ID\", \"ID_Projekt\", \"Zeitstempel\") VALUES (3, 7, '2024-05-02T10:00:00'), (2, 8, '2024-06-01T10:00:00')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ErgebnisEnergiebedarf\" (\"ID_Ergebnis\", \"Waermebedarf_Heizung\") VALUES (3, 12.5), (2, 99)");
+
+        // Neu geöffnet (wie nach dem Neustart): der Heizwärmebedarf des letzten Laufs des Projekts.
+        GebaeudeJahreswaermebedarf? Lesen() => ((Func<GebaeudeProjektZeile, GebaeudeJahreswaermebedarf?>)
+            new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.Jahreswaermebedarf)])(zeile);
+        Assert.Equal(new GebaeudeJahreswaermebedarf(12.5, new DateTime(2024, 5, 2, 10, 0, 0), true), Lesen());
+        // Trägt der Lauf das Gebäude selbst, gilt sein Wert.
+        DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_ErgebnisGebaeude\" (\"ID_Ergebnis\", \"ID_Gebaeude\", \"Merkplatz\", \"Heizwaerme_Mwh\") VALUES (3, {zeile.IdZ}, 1, 4.2)");
+        Assert.Equal((4.2, false), (Lesen()!.Mwh, Lesen()!.Projektwert));
+    }
+
+    [Fact]
     public void Anlage_der_Projektkopie_geht_auf_die_uebrigen_Gebaeude_des_Projekts()
     {
         using var db = new TestDatenbank();
