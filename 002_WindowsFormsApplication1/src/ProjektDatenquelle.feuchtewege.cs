@@ -12,7 +12,7 @@ namespace WindowsFormsApplication1
     /// (ohne offenes Projekt eine des Katalogs, sonst die des Projekts, durch eine des Katalogs übersteuerbar), das Rechnen des
     /// Aufbaus mit <see cref="Feuchtenachweis"/> (Glaser oder Monatsbilanz mit dem Monatsklima aus
     /// <see cref="FeuchteKlimaCtrl"/>) und, wenn der Region die Luftfeuchte fehlt, die Klimadaten
-    /// (Maske <see cref="KiMaskenziele.KLIMADATEN"/>).
+    /// (Maske <see cref="KiMaskenziele.KLIMADATEN"/>), dazu die Nachweisfreiheit nach DIN 4108-3 §5.3.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -35,11 +35,15 @@ namespace WindowsFormsApplication1
             var ctrl = new BaustoffCtrl();
             BauteilaufbauModel m = a.Katalog ? Aufbaumodell(a.Aufbau) : Projektmodell(a.Aufbau);
             // Das Modell führt einen Katalogbaustoff mit negativer Nummer (Aufbaumodell jeden des Katalogaufbaus).
-            Diffusionsaufbau aufbau = Diffusionsaufbau.AusAufbau(m, id => id < 0 ? ctrl.LesenKatalogsatz(-id)
-                : a.Katalog ? ctrl.LesenKatalogsatz(id) : ctrl.LesenProjektsatz(id));
+            Func<int, BaustoffModel?> lesen = id => id < 0 ? ctrl.LesenKatalogsatz(-id)
+                : a.Katalog ? ctrl.LesenKatalogsatz(id) : ctrl.LesenProjektsatz(id);
+            Diffusionsaufbau aufbau = Diffusionsaufbau.AusAufbau(m, lesen);
+            // Die Nachweisfreiheit nach DIN 4108-3 §5.3 wie NachweisfreiheitCtrl.Pruefen, mit demselben Baustoffleser.
+            NachweisfreiheitDaten nachweis = Nachweisfreiheitsdaten(Nachweisfreiheit4108.Pruefen(Nachweisfreiheitsaufbau.AusAufbau(m, lesen)));
             if (a.Verfahren == 0)
                 return Feuchtereiter(Feuchtenachweis.Rechnen(aufbau, Feuchteverfahren.Glaser,
-                    a.Bauteillage == 1 ? GlaserBauteillage.DachUnverschattetDunkel : GlaserBauteillage.WandOderDecke), aufbau, Resource.FEU_KLIMA_BLOCK, "", "");
+                    a.Bauteillage == 1 ? GlaserBauteillage.DachUnverschattetDunkel : GlaserBauteillage.WandOderDecke), aufbau, Resource.FEU_KLIMA_BLOCK, "", "")
+                    with { Nachweisfreiheit = nachweis };
             // Eine gewählte Region (Katalog oder Prüfregion) liest den Katalog, sonst gilt die Region des Projekts.
             int? region = a.PruefKlimaregion ?? a.IdKlimaregion;
             Monatsklimaergebnis klima = region is int r ? FeuchteKlimaCtrl.Monatsklima(r, true) : FeuchteKlimaCtrl.MonatsklimaProjekt(OffenesProjektId());
@@ -54,7 +58,39 @@ namespace WindowsFormsApplication1
             Feuchteergebnis e = Feuchtenachweis.Rechnen(aufbau, Feuchteverfahren.Monatsbilanz13788, monatsklima: klima.Mittel, innen: innen);
             return Feuchtereiter(e, aufbau, string.Format(CultureInfo.CurrentCulture, Resource.FEU_KLIMA_MONAT, name), sperre,
                 sperre == "KEINE" ? "" : string.Format(CultureInfo.CurrentCulture, Feuchtetext("FEU_SPERRE_" + sperre),
-                    string.Join(", ", klima.Monate), klima.Stunden));
+                    string.Join(", ", klima.Monate), klima.Stunden)) with { Nachweisfreiheit = nachweis };
+        }
+
+        /// <summary>
+        /// Das Urteil der Nachweisfreiheit für den Reiter: Urteil, Bauteilart, maßgebende Regel, Fehlwerte,
+        /// Vorbehalte und die Regelprüfungen; die Texte nach ihren Schlüsseln <c>FEU_NFU_*</c>, <c>FEU_BAUTEILART_*</c>,
+        /// <c>FEU_REGEL_*</c>, <c>FEU_STAND_*</c>, <c>FEU_PRUEFGRUND_*</c>, <c>FEU_FEHLWERT_*</c> und <c>FEU_VORBEHALT_*</c>.
+        /// </summary>
+        private static NachweisfreiheitDaten Nachweisfreiheitsdaten(Nachweisfreiheitsergebnis e)
+        {
+            CultureInfo k = CultureInfo.CurrentCulture;
+            string urteil = e.Urteil switch
+            {
+                Nachweisurteil.KeinNachweisErforderlich => "KEINNACHWEISERFORDERLICH",
+                Nachweisurteil.NachweisErforderlich => "NACHWEISERFORDERLICH",
+                _ => "NICHTBEURTEILBAR",
+            };
+            string Gross(Enum w) => w.ToString().ToUpperInvariant();
+            string Fehltext(Fehlwert? f) => f == null ? "" : string.Format(k, Resource.FEU_FEHLWERT, Feuchtetext("FEU_FEHLWERT_" + Gross(f.Art)), f.Schicht);
+            // Der Vorbehalt „Regelnachweis“ ist der allgemeine.
+            string Vorbehalt(Vorbehalt4108 v) => Feuchtetext("FEU_VORBEHALT_" + (v == Vorbehalt4108.Regelnachweis ? "ALLGEMEIN" : Gross(v)));
+            string Zahl(double? w) => w is double d ? d.ToString("0.###", k) : "";
+            return new NachweisfreiheitDaten(urteil, Feuchtetext("FEU_NFU_" + urteil),
+                e.Aufbau == null ? "" : Feuchtetext("FEU_BAUTEILART_" + Gross(e.Aufbau.Art)),
+                e.Massgebend == null ? "" : Feuchtetext("FEU_REGEL_" + Gross(e.Massgebend.Regel)),
+                e.Massgebend?.Fundstelle ?? "",
+                e.Fehlwerte.Select(Fehltext).ToList(),
+                e.Vorbehalte.Select(Vorbehalt).ToList(),
+                e.Pruefungen.Select(p => new RegelpruefungDaten(Feuchtetext("FEU_REGEL_" + Gross(p.Regel)), p.Fundstelle, Gross(p.Stand),
+                    Feuchtetext("FEU_STAND_" + Gross(p.Stand)), Feuchtetext("FEU_PRUEFGRUND_" + Gross(p.Grund)), Zahl(p.Wert), Zahl(p.Grenze),
+                    p.Schicht, Fehltext(p.Fehlwert))).ToList(),
+                e.PeriodenbilanzUngeeignet,
+                Feuchtetext("FEU_PRUEFGRUND_" + Gross(e.Grund)));
         }
 
         /// <summary>Das Ergebnis des Kerns als Daten des Reiters; die Texte nach ihren Schlüsseln <c>FEU_*</c>.</summary>

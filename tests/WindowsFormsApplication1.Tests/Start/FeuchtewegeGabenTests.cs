@@ -57,5 +57,11 @@ public class FeuchtewegeGabenTests
         Assert.Equal(("LUFTFEUCHTEFEHLT", "NICHTBERECHNET"), (trocken.Sperre, trocken.Urteil));
         // Ohne Oberfläche öffnet der Weg zu den Klimadaten nichts.
         Assert.False(wege.KlimadatenMitFeuchte!());
+
+        // Beide Verfahren nennen die Nachweisfreiheit nach DIN 4108-3 §5.3 der Außenwand mit ihren Regelprüfungen.
+        NachweisfreiheitDaten nachweis = glaser.Nachweisfreiheit;
+        Assert.Equal(("NACHWEISERFORDERLICH", "FEU_BAUTEILART_AUSSENWAND"), (nachweis.Urteil, nachweis.Bauteilart));
+        Assert.Contains(nachweis.Pruefungen, p => p.Regel == "FEU_REGEL_WANDINNENDAEMMUNG");
+        Assert.Equal(nachweis.Urteil, monat.Nachweisfreiheit.Urteil);
     }
 }
