@@ -354,9 +354,14 @@ namespace WindowsFormsApplication1
             // Die Prüfzeile: die Befunde der Katalogprüfung am Baustoff, die Ampel die strengste unter ihnen.
             var befunde = katalog ? Bauteilkatalogpruefung.Pruefen().AmSatz(Katalogsatzart.Baustoff, b.ID) : Array.Empty<(Katalogpruefregel Regel, Katalogpruefsatz Satz)>();
             Pruefampel ampel = befunde.Select(x => x.Satz.Ampel).DefaultIfEmpty(Pruefampel.Gruen).Max();
+            // Die Verwendung eines Projektbaustoffs: je Schicht ihr Aufbau mit der Zahl seiner Bauteile.
+            var verwendung = katalog ? Array.Empty<BaustoffNachzug.Verwendungszeile>() : BaustoffNachzug.Verwendung(b.ID);
+            var aufbauten = verwendung.GroupBy(v => v.IdAufbau).Select(g => g.First()).ToList();
             return new BaustoffreiterDaten(b.ID, katalog, b.Bezeichner ?? "", b.Gruppe ?? "", b.Lambda, b.Rho, b.Cp, b.Herkunft ?? "",
-                Zusatz("Quelle"), Zusatz("Quellkennung"), synonyme.Select(z => z.Materialname).ToList(), new BaustoffVerwendungDaten(0, 0, 0, 0, 0, 0, synonyme.Count))
+                Zusatz("Quelle"), Zusatz("Quellkennung"), synonyme.Select(z => z.Materialname).ToList(),
+                new BaustoffVerwendungDaten(0, aufbauten.Count, aufbauten.Sum(v => v.Bauteile), 0, 0, 0, synonyme.Count))
             {
+                Verwendungszeilen = verwendung.Select(v => new BaustoffVerwendungZeileDaten(v.Aufbau, v.Schicht, v.Bauteile)).ToList(),
                 Synonymzeilen = synonyme.Select(z => new SynonymDaten(z.Id, z.Materialname, z.Sprache, z.Quelle, z.Ausgeliefert)).ToList(),
                 Bearbeitbar = !b.ReadOnly,
                 Schlosstext = b.ReadOnly ? Resource.BTE_BAUSTOFF_SCHLOSS : "",

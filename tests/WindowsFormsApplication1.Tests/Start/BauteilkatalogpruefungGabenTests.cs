@@ -45,4 +45,20 @@ public class BauteilkatalogpruefungGabenTests
         Assert.Equal("GRUEN", ok.Ampel);
         Assert.Empty(ok.Pruefhinweise);
     }
+
+    [Fact]
+    public void Baustoffreiter_eines_Projektbaustoffs_zeigt_die_Aufbauten_mit_Schicht_und_Bauteilen()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        int stoff = Convert.ToInt32(DataRepository.ExecuteScalar("INSERT INTO \"Tab_Baustoff\" (\"ID_Projekt\", \"Bezeichner\", \"Lambda\") VALUES (7, 'Holzfaser', 0.04) RETURNING \"ID\""));
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (31, 7, 'Dach Nord'), (32, 7, 'Wand Süd')");
+        DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_Bauteilschicht\" (\"ID_Aufbau\", \"Reihenfolge\", \"ID_Baustoff\", \"Dicke\") VALUES (31, 2, {stoff}, 0.2), (32, 3, {stoff}, 0.1), (32, 1, 999, 0.01)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteil\" (\"ID_Aufbau\", \"Bezeichner\") VALUES (31, 'D1'), (31, 'D2'), (32, 'W1')");
+
+        BaustoffreiterDaten reiter = ProjektDatenquelle.BauteileditorWirt().Baustoff!(stoff, false)!;
+
+        Assert.Equal(new[] { ("Dach Nord", 2, 2), ("Wand Süd", 3, 1) }, reiter.Verwendungszeilen.Select(z => (z.Aufbau, z.Schicht, z.Bauteile)));
+        Assert.Equal((2, 3), (reiter.Verwendung.Projektaufbauten, reiter.Verwendung.Bauteile));
+    }
 }
