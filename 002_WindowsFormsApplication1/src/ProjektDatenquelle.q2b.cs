@@ -13,7 +13,7 @@ namespace WindowsFormsApplication1
     /// Die Gaben der Verwaltung der Trinkwarmwasser-Nutzungsarten (<c>Form_Brauchwasser_Nutzungsarten</c>):
     /// die Liste und der einzelne Satz aus <c>Tab_TwwNutzungsart_STAMM</c>, die Katalogversion über
     /// <see cref="ZapfprofilCtrl"/>, der Editor mit Speichern (neu, ändern, speichern unter) und das
-    /// Löschen eigener Sätze. Einen Import kennt der Kern nicht; der Schlüssel bleibt aus.
+    /// Löschen eigener Sätze, dazu das Zapfregelblatt. Einen Import kennt der Kern nicht; der Schlüssel bleibt aus.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -52,6 +52,8 @@ namespace WindowsFormsApplication1
             };
             if (DataRepository.TabelleVorhanden(TwwTyptagSchema.TABELLE))
                 gaben[nameof(TwwNutzungsartAdminDialog.TyptagGaben)] = (Func<IReadOnlyDictionary<string, object>>)TwwTyptagGaben;
+            if (TwwZapfregelCtrl.TabelleVorhanden())
+                gaben[nameof(TwwNutzungsartAdminDialog.ZapfregelGaben)] = (Func<IReadOnlyDictionary<string, object>>)TwwZapfregelGaben;
             foreach (var g in TwwKatalogpflegeGaben()) gaben[g.Key] = g.Value;
             return gaben;
         }

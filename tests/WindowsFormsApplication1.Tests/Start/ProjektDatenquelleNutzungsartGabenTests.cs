@@ -44,6 +44,42 @@ public class ProjektDatenquelleNutzungsartGabenTests
         Assert.Null(((Func<int, TwwNutzungsartDetailDaten?>)gaben["Detail"]!)(99));
     }
     [Fact]
+    public void Zapfregeln_oeffnen_das_Blatt_mit_den_Kategorien_und_Anlegen_schreibt_eine_eigene_Regel()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwParameter_STAMM\" (\"Bezeichner\", \"Katalogversion\") VALUES ('Katalog', '2024.1')");
+        var gaben = new ProjektDatenquelle().NutzungsartKatalogGaben()!;
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var wirt = ctx.Render(b =>
+        {
+            b.OpenComponent<TwwNutzungsartAdminDialog>(0);
+            b.AddMultipleAttributes(1, gaben.Select(g => new KeyValuePair<string, object>(g.Key, g.Value!)));
+            b.CloseComponent();
+        });
+        wirt.Find("button.pellabex-tww-zapfregelknopf").Click();
+        var blatt = wirt.FindComponent<ZapfregelBlatt>();
+        Assert.Equal(TwwZapfregelSchema.REGELKATEGORIEN, blatt.Instance.Kategorien.Select(k => k.Code));
+
+        // Dusche (Kategorie 0), 8 l/min über 5 min bei 40 °C: die Regel steht danach in der Katalogversion und im Blatt.
+        var felder = blatt.FindAll("input");
+        felder[0].Input("Dusche kurz");
+        blatt.FindAll("input")[1].Input("8");
+        blatt.FindAll("input")[2].Input("5");
+        blatt.FindAll("input")[3].Input("40");
+        blatt.Find("div.epos-zapfregelblatt-anlegen button").Click();
+        Assert.Equal("", blatt.Instance.Meldung);
+        Assert.Equal(("DUSCHE", "2024.1", 8.0, "EIGEN"), ((string)DataRepository.ExecuteScalar("SELECT \"Kategorie\" FROM \"Tab_TwwZapfregel_STAMM\" WHERE \"Bezeichner\" = 'Dusche kurz'")!,
+            (string)DataRepository.ExecuteScalar("SELECT \"Katalogversion\" FROM \"Tab_TwwZapfregel_STAMM\" WHERE \"Bezeichner\" = 'Dusche kurz'")!,
+            Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Volumenstrom_l_min\" FROM \"Tab_TwwZapfregel_STAMM\" WHERE \"Bezeichner\" = 'Dusche kurz'")),
+            (string)DataRepository.ExecuteScalar("SELECT \"Status\" FROM \"Tab_TwwZapfregel_STAMM\" WHERE \"Bezeichner\" = 'Dusche kurz'")!));
+        Assert.Contains(blatt.Instance.Regeln, r => r.Name == "Dusche kurz" && r.VolumenJeVorgangL == 40 && !r.Auslieferung);
+    }
+
+    [Fact]
     public void Nutzungsart_speichern_aendern_und_loeschen_schreiben_nur_eigene_freie_Saetze()
     {
         using var db = new TestDatenbank();
