@@ -366,6 +366,8 @@ namespace WindowsFormsApplication1
                 BetriebsstundenHeizungH = e.BetriebsstundenHeizungH,
                 MittlereRaumtemperaturC = e.RaumtemperaturC is { Length: > 0 } raum ? raum.Average() : null,
                 RaumtemperaturMonatC = e.RaumtemperaturC is { Length: > 0 } r ? Monatsmittel(r) : Array.Empty<double>(),
+                Aufheizung = Aufheizgruppe(AufheizKennzahlen(idProjekt, g, e), spitze < 0 ? 0 : last[spitze],
+                    last.Length >= 24 ? last.Chunk(24).Max(t => t.Average()) : null),
                 KaelteAbschnitt = kaelte != null,
                 KuehlenergieMwh = kaelte?.Sum() / 1000.0,
                 KuehlMonatswerteMwh = kaelte == null ? Array.Empty<double>() : Monatssummen(kaelte).Select(k => k / 1000.0).ToList(),

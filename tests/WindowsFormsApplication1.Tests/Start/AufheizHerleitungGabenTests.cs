@@ -47,4 +47,32 @@ public class AufheizHerleitungGabenTests
         var editor = konfig.GebaeudeDialogGaben!(8)!;
         Assert.Equal(erwartet, ((Func<IReadOnlyList<string>?>)editor[nameof(GebaeudeKatalogDialog.AufheizHerleitung)])());
     }
+
+    [Fact]
+    public void Bedarfsblatt_zeigt_die_Aufheizung_mit_Bemessung_und_den_Rampen_des_Jahres()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (3, 'Froststadt')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Haus', 3)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "
+            + "WITH RECURSIVE h(n) AS (SELECT 0 UNION ALL SELECT n + 1 FROM h WHERE n < 8759) SELECT 3, 0 FROM h");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Einstellungen\" (\"ID_Projekt\", \"Aufheizung\", \"Aufheiz_Bemessung\", \"Aufheiz_Abzug_K\", "
+            + "\"Aufheiz_Reserve\", \"Aufheiz_Aufschlag_H\", \"Aufheiz_Aufschlag_Prozent\") VALUES (7, 1, 'STUNDE_ABZUG', 3, 0.5, 2, 50)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\", \"Nutzflaeche\", \"Raumhoehe\", "
+            + "\"Flaeche_Außenwand\", \"k_Wert_Außenwand\", \"Luftwechsel_Infiltration\", \"Luftwechsel_Nutzer\", \"Raumsolltemperatur_Tag\", "
+            + "\"Raumsolltemperatur_Nachtabsenkung\", \"Nachtabsenkung_Beginn\", \"Nachtabsenkung_Ende\") VALUES (8, 7, 'Halle', 1000, 3, 100, 0.5, 0, 0, 20, 15, 22, 6)");
+        var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
+        var zeile = ((List<GebaeudeProjektZeile>)seite[nameof(GebaeudeDialog.Zeilen)]).Single(z => z.IdZ == 8);
+
+        var blatt = ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.BedarfGaben)])(zeile)!;
+        var auf = ((GebaeudeBedarfDaten)blatt[nameof(GebaeudeSimulationInhalt.Daten)]).Aufheizung!;
+
+        // Bemessung wie die Herleitung: θe = −3 °C, P_stat = 50 · 23 = 1,15 kW, P_auf = 1,725 kW, n′ = 14.
+        Assert.Equal(("BEMESSEN", false, 14, -3.0), (auf.Zustand, auf.SchalterAus, auf.AufheizzeitMaxH, auf.AussenC));
+        Assert.Equal((1.15, 0.575, 1.725), (Math.Round(auf.AuslegungsheizlastKw!.Value, 9), Math.Round(auf.AufheizzuschlagKw!.Value, 9), auf.LeistungKw!.Value));
+        // Täglich bei 0 °C: n = ⌈1020 · 5 / (1725 − 50 · 20)⌉ = 8, n′ = 12 vor dem Sprung um 6 Uhr; gehoben werden
+        // 22 bis 6 Uhr (die Stunden davor stehen schon auf 20 °C): 8 Stunden je Tag, am ersten Tag nur 0 bis 6 Uhr.
+        Assert.Equal((365, 6 + 364 * 8, 8), (auf.Aufheiztage, auf.AufheizstundenH, auf.AufheizzeitLaengsteH));
+    }
 }
