@@ -27,7 +27,7 @@ namespace WindowsFormsApplication1
             var gaben = new Dictionary<string, object>
             {
                 [nameof(GebaeudeDialog.Zeilen)] = zeilen,
-                [nameof(GebaeudeDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)GebaeudeStammCtrl.Katalogfilterzeilen,
+                [nameof(GebaeudeDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)GebaeudeKatalogkalender.Katalogfilterzeilen,
                 [nameof(GebaeudeDialog.ZeileAnlegen)] = (Func<GebaeudeProjektZeile, string?>)(z => GebaeudeAnlegen(idProjekt, z)),
                 [nameof(GebaeudeDialog.KlimaregionGaben)] = (Func<GebaeudeKlimaregionWeg>)(() => GebaeudeKlimaregion(idProjekt)),
                 [nameof(GebaeudeDialog.ProjektGaben)] = (Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)(z => z.IdZ <= 0 ? null : ProjektkonfigurationGaben(AnlageKopieGaben(new Dictionary<string, object>

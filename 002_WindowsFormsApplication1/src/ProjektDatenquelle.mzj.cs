@@ -193,7 +193,7 @@ namespace WindowsFormsApplication1
             {
                 // Die Verwaltung führt die Wahl über den Gebäudenamen (wie der Schreibweg).
                 [nameof(GebaeudeAdminDialog.Katalogzeilen)] = (Func<IReadOnlyList<Katalogfilterzeile>>)(() =>
-                    GebaeudeStammCtrl.Katalogfilterzeilen().Select(z => { z.Schluessel = z.Bezeichner; return z; }).ToList()),
+                    GebaeudeKatalogkalender.Katalogfilterzeilen().Select(z => { z.Schluessel = z.Bezeichner; return z; }).ToList()),
                 [nameof(GebaeudeAdminDialog.Katalogprofil)] = Katalogfilterprofil.FuerGebaeude(s => Resource.ResourceManager.GetString(s) ?? s),
                 [nameof(GebaeudeAdminDialog.Satz)] = (Func<string, GebaeudeStammblattDaten?>)Gebaeudestammblatt,
                 [nameof(GebaeudeAdminDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
