@@ -22,14 +22,15 @@ namespace WindowsFormsApplication1
         public BauteileditorOrt? Lesen()
         {
             DataTable tT = DataRepository.GetDataTable(
-                "SELECT b.\"ID_Zone\", z.\"Bezeichner\", z.\"ID_Gebaeude\", pg.\"ID_Projekt\", g.\"Raumsolltemperatur_Tag\" "
+                "SELECT b.\"ID_Zone\", z.\"Bezeichner\", z.\"ID_Gebaeude\", COALESCE(pg.\"ID_Projekt\", g.\"ID_Projekt\"), g.\"Raumsolltemperatur_Tag\" "
                 + "FROM \"Tab_Bauteil\" b INNER JOIN \"Tab_Zone\" z ON z.\"ID\" = b.\"ID_Zone\" "
                 + "INNER JOIN \"Tab_Gebaeude\" g ON g.\"ID\" = z.\"ID_Gebaeude\" "
-                + "INNER JOIN \"Z_ProjektGebaeude\" pg ON pg.\"ID\" = g.\"ID_ProjektGebaeude\" WHERE b.\"ID\" = ?",
+                + "LEFT JOIN \"Z_ProjektGebaeude\" pg ON pg.\"ID\" = g.\"ID_ProjektGebaeude\" WHERE b.\"ID\" = ?",
                 new DbParam("@b", IdBauteil));
-            // Null when the component or its zone, building or project link is missing, because
-            // the inner joins drop the row.
-            if (tT == null || tT.Rows.Count == 0) return null;
+            // Null when the component, its zone or building is missing (the inner joins drop the
+            // row) or the building has no project: neither a link in Z_ProjektGebaeude nor its own
+            // ID_Projekt, as the project copies of the building page carry it.
+            if (tT == null || tT.Rows.Count == 0 || tT.Rows[0][3] is DBNull) return null;
             DataRow r = tT.Rows[0];
             int idZone = Convert.ToInt32(r[0], CultureInfo.InvariantCulture);
             int idGebaeude = Convert.ToInt32(r[2], CultureInfo.InvariantCulture);

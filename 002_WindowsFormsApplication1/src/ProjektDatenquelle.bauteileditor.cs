@@ -177,7 +177,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Gaben des Editors zu einem gespeicherten Bauteil (<see cref="BauteileditorCtrl"/>): lesen
         /// wie im Entwurf, schreiben sofort — Zuweisen, Katalogaufbau als Projektaufbau, Aufbau speichern,
-        /// Bauteilfelder und Zurücknehmen. <c>null</c> ohne Bauteil.
+        /// Bauteilfelder (mit g-Wert und Rahmenanteil eines Fensters und der vorgemerkten Raumart eines
+        /// unbeheizten Nachbarn) und Zurücknehmen. <c>null</c> ohne Bauteil.
         /// </summary>
         private static IReadOnlyDictionary<string, object> BauteilEditorgaben(int idBauteil)
         {
@@ -189,9 +190,17 @@ namespace WindowsFormsApplication1
             gaben[nameof(BauteilEditor.Zuweisen)] = (Func<int, BauteileditorErgebnisDaten>)(id => Ergebnis(ctrl.AufbauZuweisen(id)));
             gaben[nameof(BauteilEditor.AlsProjektaufbau)] = (Func<int, BauteileditorErgebnisDaten>)(id => Ergebnis(ctrl.AlsProjektaufbauBearbeiten(id)));
             gaben[nameof(BauteilEditor.Speichern)] = (Func<BauteilaufbauDaten, BauteileditorErgebnisDaten>)(d => Ergebnis(ctrl.ProjektaufbauSpeichern(Projektmodell(d))));
+            // Die Raumart eines unbeheizten Nachbarn merkt der Editor vor dem Schreiben vor; sie gilt für den nächsten Schreibweg.
+            Unbeheiztwerte? raumart = null;
+            Unbeheiztwerte? Raumart() { Unbeheiztwerte? r = raumart; raumart = null; return r; }
+            gaben[nameof(BauteilEditor.RaumartVormerken)] = (Action<string, bool?, bool>)((art, perimeter, fxVorgabe) => raumart = new Unbeheiztwerte(art, perimeter, fxVorgabe));
             gaben[nameof(BauteilEditor.Bauteilfelder)] = (Func<double, double?, double?, string, double?, double?, SonnenschutzSatz, BauteileditorErgebnisDaten>)(
                 (flaeche, neigung, azimut, rand, u, tf, ss) => Ergebnis(ctrl.BauteilfelderSpeichern(flaeche, neigung, azimut, rand, u, tf,
-                    new GebaeudeZonenCtrl.Sonnenschutzwerte(ss?.FcDirekt, ss?.FcDiffus, ss?.Steuerung, ss?.Schwelle, ss?.HeiztagOffen, ss?.Automatik))));
+                    new GebaeudeZonenCtrl.Sonnenschutzwerte(ss?.FcDirekt, ss?.FcDiffus, ss?.Steuerung, ss?.Schwelle, ss?.HeiztagOffen, ss?.Automatik), null, Raumart())));
+            gaben[nameof(BauteilEditor.BauteilfelderMitFenster)] = (Func<double, double?, double?, string, double?, double?, SonnenschutzSatz, FensterSatz, BauteileditorErgebnisDaten>)(
+                (flaeche, neigung, azimut, rand, u, tf, ss, fe) => Ergebnis(ctrl.BauteilfelderSpeichern(flaeche, neigung, azimut, rand, u, tf,
+                    new GebaeudeZonenCtrl.Sonnenschutzwerte(ss?.FcDirekt, ss?.FcDiffus, ss?.Steuerung, ss?.Schwelle, ss?.HeiztagOffen, ss?.Automatik),
+                    new Fensterwerte(fe?.GWert, fe?.Rahmenanteil), Raumart())));
             gaben[nameof(BauteilEditor.Zuruecknehmen)] = (Func<BauteileditorErgebnisDaten>)(() => Ergebnis(ctrl.Zuruecknehmen()));
             return gaben;
         }

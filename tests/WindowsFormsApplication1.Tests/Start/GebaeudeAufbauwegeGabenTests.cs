@@ -1,0 +1,126 @@
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dialoge.Import;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Wege der Aufbauten und Bauteile eines eingeführten Gebäudes durch die Gaben der Gebäudeseite:
+/// ein Haus mit zwei Zonen (Bodenplatte, Wand mit Fenster, eine zweite Wand) aus einer gbXML-Datei,
+/// die Modellprüfung mit Nordrichtung, fehlenden Bauteilen und Schnellzuordnung, das Neulesen mit
+/// Zuordnen eines Katalogaufbaus, die Hülle mit Katalogaufbauten, der Bauteileditor und die
+/// Erdreich-Auskunft.
+/// </summary>
+[Collection("Datenbank")]
+public class GebaeudeAufbauwegeGabenTests
+{
+    private sealed class Dateiwahl(string pfad) : IDateidienst
+    {
+        public string DateiOeffnen(string titel, string filter, string startordner) => null!;
+        public Task<string> Oeffnen(string titel, string filter) => Task.FromResult(pfad);
+        public Task<string> Speichern(string titel, string filter, string vorschlag) => Task.FromResult(pfad);
+        public Task<string> OrdnerWaehlen(string titel) => Task.FromResult(pfad);
+    }
+
+    private static string Ring(params (double X, double Y, double Z)[] p) => "<PlanarGeometry><PolyLoop>" + string.Concat(p.Select(q =>
+        $"<CartesianPoint><Coordinate>{q.X}</Coordinate><Coordinate>{q.Y}</Coordinate><Coordinate>{q.Z}</Coordinate></CartesianPoint>")) + "</PolyLoop></PlanarGeometry>";
+
+    // Ohne CADModelAzimuth gilt die Nordrichtung als angenommen.
+    private static readonly string GBXML = $"""
+        <gbXML xmlns="http://www.gbxml.org/schema" version="6.01" areaUnit="SquareMeters">
+          <Campus id="c1"><Building id="b1"><Name>Haus</Name>
+              <Space id="s1" zoneIdRef="z1"><Name>Wohnen</Name><Area>50</Area><Volume>150</Volume></Space>
+              <Space id="s2" zoneIdRef="z2"><Name>Buero</Name><Area>30</Area><Volume>90</Volume></Space></Building>
+            <Surface id="f1" surfaceType="SlabOnGrade" constructionIdRef="cb"><Name>Bodenplatte</Name><AdjacentSpaceId spaceIdRef="s1"/>
+              {Ring((0, 0, 0), (0, 5, 0), (10, 5, 0), (10, 0, 0))}</Surface>
+            <Surface id="w1" surfaceType="ExteriorWall" constructionIdRef="cw"><Name>Suedwand</Name><AdjacentSpaceId spaceIdRef="s1"/>
+              {Ring((0, 0, 0), (10, 0, 0), (10, 0, 3), (0, 0, 3))}
+              <Opening id="o1" openingType="FixedWindow" constructionIdRef="cf"><Name>Fenster</Name>{Ring((4, 0, 1), (6, 0, 1), (6, 0, 2.5), (4, 0, 2.5))}</Opening></Surface>
+            <Surface id="w2" surfaceType="ExteriorWall" constructionIdRef="cw"><Name>Nordwand</Name><AdjacentSpaceId spaceIdRef="s2"/>
+              {Ring((10, 8, 0), (0, 8, 0), (0, 8, 3), (10, 8, 3))}</Surface>
+          </Campus>
+          <Zone id="z1"><Name>Wohnen</Name></Zone><Zone id="z2"><Name>Buero</Name></Zone>
+          <Construction id="cw"><Name>AW</Name><U-value>0.28</U-value></Construction>
+          <Construction id="cf"><Name>FE</Name><U-value>1.1</U-value></Construction>
+          <Construction id="cb"><Name>BP</Name><U-value>0.35</U-value></Construction>
+        </gbXML>
+        """;
+
+    /// <summary>Liest die Datei, legt das Gebäude wie der Katalogeditor an und nimmt es ins Projekt 7.</summary>
+    private static async Task<(GebaeudeProjektZeile Zeile, string Pfad)> Haus()
+    {
+        TestDatenbank.Migrieren();
+        string pfad = Path.Combine(Directory.CreateTempSubdirectory("aufbauwege-").FullName, "haus.xml");
+        File.WriteAllText(pfad, GBXML);
+        var weg = ((Func<GebaeudeImportweg?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ImportGaben)])()!;
+        await ((Func<string, IProgress<GebaeudeImportFortschritt>, CancellationToken, Task<GebaeudeLesestand>>)weg.Gaben![nameof(GebaeudeImportzustand.Lesen)])(
+            pfad, new Progress<GebaeudeImportFortschritt>(), CancellationToken.None);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Neu')");
+        var editor = weg.Vorbelegen(new GebaeudeImportErgebnis(0, null, "Haus", new Dictionary<string, bool>(), [], false, new Dictionary<string, int?>(),
+            null, null, false, null, null, null, false, null, null, null, null))!;
+        var zonen = (GebaeudeZonenweg)editor[nameof(GebaeudeKatalogDialog.Zonen)];
+        Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(
+            (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)], true, "").Erfolg);
+        Assert.True(zonen.Speichern!(new ZonenstandDaten(zonen.Zonen, []), null, true, false, false, "Haus").Ok);
+        return (weg.Aufnehmen()!, pfad);
+    }
+
+    /// <summary>Legt die Bauteile aller Flächen ohne Bauteil an, wie der Weg der fehlenden Bauteile es tut.</summary>
+    private static void AlleAnlegen(int idGebaeude)
+    {
+        FehlendeBauteileWeg weg = ProjektDatenquelle.FehlendeBauteile(idGebaeude)!;
+        Assert.True(weg.Anlegen(weg.Lesen()!.Flaechen.Select(f => f.Vorbelegung).ToList()).Ok);
+    }
+
+    private static ModellpruefungWeg Pruefung(GebaeudeProjektZeile zeile) =>
+        ((Func<GebaeudeProjektZeile, ModellpruefungWeg?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ModellpruefungGaben)])(zeile)!;
+
+    private static async Task<GebaeudeNeulesestand> Neulesen(GebaeudeProjektZeile zeile, string pfad)
+    {
+        IDateidienst vorher = Dienste.Datei;
+        try
+        {
+            Dienste.Datei = new Dateiwahl(pfad);
+            return (await ((Func<GebaeudeProjektZeile, Task<GebaeudeNeulesestand?>>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.DateiNeuLesen)])(zeile))!;
+        }
+        finally { Dienste.Datei = vorher; }
+    }
+
+    private static int Zahl(string sql, params object[] werte) =>
+        Convert.ToInt32(DataRepository.ExecuteScalar(sql, werte.Select(w => new DbParam("?", w)).ToArray()));
+
+    /// <summary>Ein Katalogaufbau mit einer Schicht (λ = 0,5), deren Dicke ihm an der Wand den U-Wert <paramref name="u"/> gibt.</summary>
+    private static void Katalogaufbau(int id, string name, string art, double u)
+    {
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau_STAMM\" (\"ID\", \"Bezeichner\", \"Bauteilart\", \"ReadOnly\") VALUES (?, ?, ?, 0)",
+            new DbParam("?", id), new DbParam("?", name), new DbParam("?", art));
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht_STAMM\" (\"ID_Aufbau\", \"Reihenfolge\", \"Dicke\", \"Lambda\", \"Rho\", \"cp\") VALUES (?, 1, ?, 0.5, 1200, 1000)",
+            new DbParam("?", id), new DbParam("?", 0.5 * (1 / u - 0.17)));
+    }
+
+    [Fact]
+    public async Task Der_Bauteileditor_schreibt_g_Wert_Rahmenanteil_und_die_Raumart()
+    {
+        using var db = new TestDatenbank();
+        var (zeile, _) = await Haus();
+        AlleAnlegen(zeile.IdZ);
+        int fenster = Zahl("SELECT \"ID\" FROM \"Tab_Bauteil\" WHERE \"Bauteilart\" = 'FENSTER'");
+        int wand = Zahl("SELECT \"ID_Bauteil\" FROM \"Tab_Bauteilflaeche\" WHERE \"Bauteilkennung\" = 'w2'");
+        var wirt = ProjektDatenquelle.BauteileditorWirt();
+
+        var fe = wirt.Bauteil!(fenster);
+        var mitFenster = (Func<double, double?, double?, string, double?, double?, SonnenschutzSatz, FensterSatz, BauteileditorErgebnisDaten>)fe[nameof(BauteilEditor.BauteilfelderMitFenster)];
+        Assert.True(mitFenster(3.0, 90, 180, "AUSSENLUFT", 1.1, null, null!, new FensterSatz(0.5, 0.25)).Ok);
+        BauteilkopfDaten kopf = ((Func<BauteileditorDaten?>)wirt.Bauteil!(fenster)[nameof(BauteilEditor.Lies)])()!.Bauteil;
+        Assert.Equal((0.5, 0.25), (kopf.GWert, kopf.Rahmenanteil));
+
+        var wa = wirt.Bauteil!(wand);
+        ((Action<string, bool?, bool>)wa[nameof(BauteilEditor.RaumartVormerken)])("KELLER", true, false);
+        Assert.True(((Func<double, double?, double?, string, double?, double?, SonnenschutzSatz, BauteileditorErgebnisDaten>)wa[nameof(BauteilEditor.Bauteilfelder)])(
+            30.0, 90, 0, "UNBEHEIZT", 0.28, 0.6, null!).Ok);
+        kopf = ((Func<BauteileditorDaten?>)wirt.Bauteil!(wand)[nameof(BauteilEditor.Lies)])()!.Bauteil;
+        Assert.Equal(("KELLER", (bool?)true), (kopf.UnbeheiztArt, kopf.KellerPerimeterdaemmung));
+    }
+
+}
