@@ -49,6 +49,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.GebaeudeNeulesen)] = (Func<GebaeudeKatalogDaten>)(() => GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name, Beschreibung = z.Beschreibung })),
                     [nameof(GebaeudeKatalogDialog.Baualtersklassen)] = Baualtersklassen(),
                     [nameof(GebaeudeKatalogDialog.Aufheizzeit)] = Aufheizzeitvorschlag(idProjekt, z.IdZ),
+                    [nameof(GebaeudeKatalogDialog.ErdreichAuskunft)] = (Func<GebaeudeKatalogDaten, ErdreichAuskunftDaten?>)Erdreichauskunft,
                     // Die Mehrzonenliste steht schon in der Datenbank, auch wenn der Editor danach verworfen wird: die Zeile zählt ihre Zonen neu.
                     [nameof(GebaeudeKatalogDialog.MehrzonenGeschrieben)] = (Action)(() => GebaeudezeileAuffrischen(idProjekt, z)),
                 }, idProjekt, z.IdZ), idProjekt)),
@@ -62,6 +63,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Zonen)] = KatalogZonenweg(name),
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                     [nameof(GebaeudeKatalogDialog.Baualtersklassen)] = Baualtersklassen(),
+                    [nameof(GebaeudeKatalogDialog.ErdreichAuskunft)] = (Func<GebaeudeKatalogDaten, ErdreichAuskunftDaten?>)Erdreichauskunft,
                 }),
                 [nameof(GebaeudeDialog.StammDetail)] = (Func<string, GebaeudeStammDetail?>)StammDetailLesen,
                 [nameof(GebaeudeDialog.StammSatz)] = KatalogsatzHinzufuegen(idProjekt),

@@ -123,4 +123,24 @@ public class GebaeudeAufbauwegeGabenTests
         Assert.Equal(("KELLER", (bool?)true), (kopf.UnbeheiztArt, kopf.KellerPerimeterdaemmung));
     }
 
+    [Fact]
+    public void Die_Erdreich_Auskunft_rechnet_B_Strich_und_U_g_der_Grundflaeche()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Neu')");
+        var katalog = ((Func<string, IReadOnlyDictionary<string, object>?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.KatalogGaben)])("")!;
+        var auskunft = (Func<GebaeudeKatalogDaten, ErdreichAuskunftDaten?>)katalog[nameof(GebaeudeKatalogDialog.ErdreichAuskunft)];
+
+        // 100 m², U = 0,4: P = 4·√100 = 40 m, B' = 100/20 = 5 m; R_f = 2,5 − 0,21 = 2,29,
+        // d_t = 0,3 + 2·(0,17 + 2,29 + 0,04) = 5,3 m ≥ B': U_g = 2/(0,457·5 + 5,3) = 0,2637 W/(m²K).
+        ErdreichAuskunftDaten d = auskunft(new GebaeudeKatalogDaten { Grundflaeche = 100, UWertGrundflaeche = 0.4 })!;
+        Assert.Equal(5.0, d.BStrichM!.Value, 9);
+        Assert.Equal(2.0 / (0.457 * 5 + 5.3), d.UgWM2K, 9);
+        // 400 m², U = 2: B' = 400/40 = 10 m; R_f = 0,29, d_t = 0,3 + 2·0,5 = 1,3 m < B':
+        // U_g = 4/(10π + 1,3)·ln(10π/1,3 + 1) = 0,4010 W/(m²K).
+        d = auskunft(new GebaeudeKatalogDaten { Grundflaeche = 400, UWertGrundflaeche = 2 })!;
+        Assert.Equal(4 / (10 * Math.PI + 1.3) * Math.Log(10 * Math.PI / 1.3 + 1), d.UgWM2K, 9);
+        Assert.Null(auskunft(new GebaeudeKatalogDaten { Grundflaeche = 100 }));
+    }
 }
