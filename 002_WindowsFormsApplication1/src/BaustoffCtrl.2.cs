@@ -117,21 +117,25 @@ namespace WindowsFormsApplication1
                 spalten.Add(spalte);
                 werte.Add(new DbParam("@z", wert));
             }
-            using (DbVorgang v = DataRepository.Vorgang())
+            // Im offenen Vorgang der Vorgangsklammer (etwa einer Übernahme mit Rücknahme) wird in ihm geschrieben.
+            DbVorgang? laufend = Vorgangsklammer.Aktueller;
+            DbVorgang v = laufend ?? DataRepository.Vorgang();
+            try
             {
-                try
-                {
-                    int id = v.EinfuegenUndId("INSERT INTO \"Tab_Baustoff\" (" + string.Join(", ", spalten.Select(c => "\"" + c + "\""))
-                        + ") VALUES (" + string.Join(", ", spalten.Select(_ => "?")) + ")", werte.ToArray());
-                    v.Commit();
-                    return id;
-                }
-                catch (Exception ex)
-                {
-                    try { v.Rollback(); } catch { }
-                    Console.WriteLine("Fehler beim Kopieren des Baustoffs aus dem Katalog: " + ex.Message);
-                    return 0;
-                }
+                int id = v.EinfuegenUndId("INSERT INTO \"Tab_Baustoff\" (" + string.Join(", ", spalten.Select(c => "\"" + c + "\""))
+                    + ") VALUES (" + string.Join(", ", spalten.Select(_ => "?")) + ")", werte.ToArray());
+                if (laufend == null) v.Commit();
+                return id;
+            }
+            catch (Exception ex)
+            {
+                if (laufend == null) try { v.Rollback(); } catch { }
+                Console.WriteLine("Fehler beim Kopieren des Baustoffs aus dem Katalog: " + ex.Message);
+                return 0;
+            }
+            finally
+            {
+                if (laufend == null) v.Dispose();
             }
         }
     }

@@ -240,19 +240,25 @@ namespace WindowsFormsApplication1
             kopie.ReadOnly = false;
             kopie.Bezeichner = FreierName(new HashSet<string>(LesenJeProjekt(idProjekt).Select(a => a.Bezeichner ?? ""), StringComparer.Ordinal),
                 k.Bezeichner);
+            // Im offenen Vorgang der Vorgangsklammer (etwa einer Übernahme mit Rücknahme) wird in ihm geschrieben.
+            DbVorgang? laufend = Vorgangsklammer.Aktueller;
+            DbVorgang v = laufend ?? DataRepository.Vorgang();
             try
             {
-                using DbVorgang v = DataRepository.Vorgang();
                 int id = ProjektaufbauEinfuegen(v, idProjekt, kopie);
                 if (mitStamm) v.Ausfuehren("UPDATE \"Tab_Bauteilaufbau\" SET \"ID_Stamm\" = ? WHERE \"ID\" = ?",
                     new DbParam("@s", idKatalogaufbau), new DbParam("@id", id));
-                v.Commit();
+                if (laufend == null) v.Commit();
                 return id;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Fehler beim Kopieren des Aufbaus aus dem Katalog: " + ex.Message);
                 return 0;
+            }
+            finally
+            {
+                if (laufend == null) v.Dispose();
             }
         }
 

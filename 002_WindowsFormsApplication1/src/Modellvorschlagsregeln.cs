@@ -67,7 +67,7 @@ namespace WindowsFormsApplication1
             // FirstOrDefault on a value tuple returns the default tuple, so an empty result shows
             // up as a null K, not as a null tuple.
             if (projekt.K != null)
-                return new Pruefvorschlag(Vorschlagsart.Aufbau, Vorschlagsherkunft.Projekt,
+                return new Pruefvorschlag(Vorschlagsart.Aufbau, Vorschlagsherkunft.Projektaufbau,
                     Modellpruefung.Ressource("MP_VORSCHLAG_PROJEKTAUFBAU", projekt.K.Bezeichner), projekt.K.Id, null, null, null,
                     null, projekt.K.UAm(b), null, null, null, null, null, false, null);
 
@@ -95,7 +95,7 @@ namespace WindowsFormsApplication1
                 if (wahl.HasValue && wahl.Value.Item1 != null && wahl.Value.Item2 != null)
                 {
                     var treffer = wahl.Value;
-                    return new Pruefvorschlag(Vorschlagsart.Aufbau, Vorschlagsherkunft.Katalog,
+                    return new Pruefvorschlag(Vorschlagsart.Aufbau, Vorschlagsherkunft.Katalogaufbau,
                         Modellpruefung.Ressource("MP_VORSCHLAG_KATALOGAUFBAU", treffer.Item1.Bezeichner, Zahl(treffer.Item2.U))
                             + "; " + treffer.Item2.Begruendung + zusatz,
                         treffer.Item1.Id, null, null, null, null, treffer.Item2.U, null, null, null, null, klassenU, false, null);
@@ -106,7 +106,7 @@ namespace WindowsFormsApplication1
             // group and class.
             var aus_katalog = Katalogwahl(s, b, ziel, gruppe, klasse);
             if (aus_katalog.Item1 != null)
-                return new Pruefvorschlag(Vorschlagsart.Aufbau, Vorschlagsherkunft.Katalog,
+                return new Pruefvorschlag(Vorschlagsart.Aufbau, Vorschlagsherkunft.Katalogaufbau,
                     Modellpruefung.Ressource("MP_VORSCHLAG_KATALOGAUFBAU",
                         aus_katalog.Item1.Bezeichner, Zahl(aus_katalog.Item2))
                         + (TrifftGruppe(aus_katalog.Item1, gruppe) ? NameZusatz(b, gruppe) : "") + zusatz,
@@ -261,7 +261,7 @@ namespace WindowsFormsApplication1
             var gruppe = Aufbaugruppenabgleich.Abgleichen(b.Bezeichner);
             var aus_katalog = Katalogwahl(s, b, uKlasse, gruppe, Aufbauklasse(b));
             if (aus_katalog.Item1 != null)
-                return new Pruefvorschlag(Vorschlagsart.KlassenU, Vorschlagsherkunft.Katalog,
+                return new Pruefvorschlag(Vorschlagsart.KlassenU, Vorschlagsherkunft.Katalogaufbau,
                     Modellpruefung.Ressource("MP_VORSCHLAG_KATALOGAUFBAU",
                         aus_katalog.Item1.Bezeichner, Zahl(aus_katalog.Item2)) + zusatz,
                     aus_katalog.Item1.Id, null, null, b.Bauteilart, null, aus_katalog.Item2, null, null, null, null, uKlasse, false, null);

@@ -260,13 +260,15 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Zonen der Projektkopie für die Zonenliste des Gebäudekatalogdialogs: Zonen und Bauteile
         /// nach <see cref="GebaeudeZonenCtrl.LesenJeGebaeude"/>, ein Bauteil mit Aufbau mit dessen
-        /// Bezeichner und U-Wert aus <c>Tab_Bauteilaufbau</c>, dazu die Luftströme zwischen den Zonen.
+        /// Bezeichner und U-Wert aus <c>Tab_Bauteilaufbau</c>, dazu die Luftströme zwischen den Zonen, die
+        /// Katalog- und Projektaufbauten zur Wahl mit Übernahme, Rang und Schnellzuordnung.
         /// </summary>
         public static GebaeudeZonenweg GebaeudeZonenweg(int idGebaeude)
         {
             if (idGebaeude <= 0 || !DataRepository.TabelleVorhanden("Tab_Zone")) return new GebaeudeZonenweg();
             var ctrl = new GebaeudeZonenCtrl();
             List<ZoneModel> zonen = ctrl.LesenJeGebaeude(idGebaeude);
+            int idProjekt = Ganz(DataRepository.ExecuteScalar("SELECT \"ID_Projekt\" FROM \"Tab_Gebaeude\" WHERE \"ID\" = ?", new DbParam("?", idGebaeude)));
             var aufbauten = new Dictionary<int, (string Name, double? U)>();
             var ids = zonen.SelectMany(z => z.Bauteile).Where(b => b.ID_Aufbau is > 0).Select(b => b.ID_Aufbau!.Value).Distinct().ToList();
             if (ids.Count > 0 && DataRepository.TabelleVorhanden("Tab_Bauteilaufbau"))
@@ -280,6 +282,9 @@ namespace WindowsFormsApplication1
                     .Select(l => new ZonenluftstromDaten { IdZoneA = l.ID_ZoneA, IdZoneB = l.ID_ZoneB, Volumenstrom = l.Volumenstrom }).ToList(),
                 Speichern = ProjektzonenSpeichern(idGebaeude), Neulesen = ProjektzonenNeulesen(idGebaeude),
                 FehlendeBauteile = () => FehlendeBauteile(idGebaeude)!,
+                Katalogaufbauten = Katalogaufbauwahl(), Projektaufbauten = Projektaufbauwahl(idProjekt),
+                AufbauUebernehmen = AufbauAusKatalog(idProjekt), Aufbaurang = Aufbaurang(idGebaeude),
+                Schnellzuordnung = Arbeitsschnellzuordnung(idGebaeude),
             };
         }
 

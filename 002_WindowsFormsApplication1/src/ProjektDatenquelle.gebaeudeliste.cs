@@ -93,7 +93,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Der Weg des Prüfungsblatts über die Modellprüfung <see cref="ModellpruefungCtrl"/> eines Gebäudes:
         /// Prüfen, Übernehmen (je Gruppe, alle, eine Auswahl), Verwerfen einer Auswahl, Zurücknehmen und das
-        /// Eintragen der U-Herkunft. Nordrichtung, Schnellzuordnung und fehlende Bauteile führt er nicht.
+        /// Eintragen der U-Herkunft; dazu die Bestätigung der Nordrichtung (die jüngste Quelle der Einfuhr
+        /// gilt danach als eingegeben), die Schnellzuordnung der Aufbauten und der Weg der fehlenden Bauteile.
         /// </summary>
         private static ModellpruefungWeg Modellpruefungsweg(ModellpruefungCtrl ctrl, string name)
         {
@@ -113,6 +114,16 @@ namespace WindowsFormsApplication1
                 UebernehmenAuswahl = a => Ausgang(ctrl.Uebernehmen(a.Gruppe, In(a))),
                 VerwerfenAuswahl = a => Ausgang(ctrl.Verwerfen(a.Gruppe, In(a))),
                 UHerkunftSetzen = vonHand => Ausgang(ctrl.UHerkunftSetzen(vonHand)),
+                NordrichtungBestaetigen = () =>
+                {
+                    int n = GebaeudeZonenanschluss.NordherkunftVorhanden() ? DataRepository.ExecuteNonQuery(
+                        "UPDATE \"Tab_Importquelle\" SET \"Nordwinkel_Herkunft\" = ? WHERE \"ID\" = "
+                        + "(SELECT \"ID\" FROM \"Tab_Importquelle\" WHERE \"ID_Gebaeude\" = ? ORDER BY \"ID\" DESC LIMIT 1)",
+                        new DbParam("?", NordwinkelherkunftWerte.EINGABE), new DbParam("?", ctrl.IdGebaeude)) : 0;
+                    return new ModellpruefungAusgang(n > 0, n > 0 ? Resource.MPB_MSG_NORD_BESTAETIGT : Resource.MPB_HINWEIS_NORD, Stand(ctrl.Pruefen())!);
+                },
+                Schnellzuordnung = () => Schnellzuordnungsweg(ctrl.IdGebaeude),
+                FehlendeBauteile = () => FehlendeBauteile(ctrl.IdGebaeude)!,
             };
         }
 

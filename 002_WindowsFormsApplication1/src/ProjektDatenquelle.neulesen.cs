@@ -94,13 +94,19 @@ namespace WindowsFormsApplication1
 
             string hinweis = (gleicheDatei ? R.GEB_NL_PASSEND : R.GEB_NL_HASH_ABWEICHEND)
                 + (unterschiede.Count > 0 ? ": " + string.Join("; ", unterschiede) : "");
+            double nordwinkel = abbild.NordwinkelWirksamGrad ?? 0d;
             return new GebaeudeNeulesestand
             {
-                Ansicht = NeulesenAnsicht(idGebaeude, g, abbild.NordwinkelWirksamGrad ?? 0d, zonen),
+                Ansicht = NeulesenAnsicht(idGebaeude, g, nordwinkel, zonen),
                 Hinweis = hinweis,
                 Zustand = unterschiede.Count > 0 || !gleicheDatei ? WarnStufe.Warnung : WarnStufe.Hinweis,
                 Zonenhinweis = g.Raeume.Any(r => !zonenJeName.ContainsKey(r.Name ?? "")) ? R.GEB_NL_ZONENREGEL : "",
                 AndereDateiAnbieten = true,
+                // Die Wege auf dem gelesenen Stand: Zuordnen eines Katalogaufbaus, die Ansicht aus den
+                // gespeicherten Bauteilen neu, die Flächen ohne Bauteil anlegen oder anhängen.
+                AufbauZuordnen = AufbauZuordnenWeg(idGebaeude),
+                AnsichtNeuLesen = () => NeulesenAnsicht(idGebaeude, g, nordwinkel, GebaeudeZonenweg(idGebaeude).Zonen),
+                FehlendeBauteile = () => FehlendeBauteile(idGebaeude)!,
             };
         }
 
@@ -145,9 +151,11 @@ namespace WindowsFormsApplication1
                     punkte.Count == 0 ? 0d : punkte.Min(p => p.X), punkte.Count == 0 ? 0d : punkte.Min(p => p.Y),
                     punkte.Count == 0 ? 0d : punkte.Max(p => p.X), punkte.Count == 0 ? 0d : punkte.Max(p => p.Y), raeume));
             }
-            Dictionary<string, BauteilsteckbriefDaten> steckbriefe = NeulesenSteckbriefe(idGebaeude);
+            IReadOnlyList<Aufbaukandidat> katalog = AufbauzuordnungCtrl.Katalog();
+            Dictionary<string, BauteilsteckbriefDaten> steckbriefe = NeulesenSteckbriefe(idGebaeude, katalog, Gebaeudeklasse(idGebaeude));
             return new GebaeudeAnsichtDaten
             {
+                Aufbaukatalog = Ansichtsaufbaukatalog(katalog),
                 Geschosse = geschosse,
                 Zonen = zonen.Select((z, i) => new GebaeudeAnsichtZone(GebaeudeAnsichtStand.Schluessel(z.Id), z.Bezeichner ?? "", i, z.IstBeheizt, false, false)).ToList(),
                 ZonenIds = zonen.ToDictionary(z => GebaeudeAnsichtStand.Schluessel(z.Id), z => z.Id, StringComparer.Ordinal),
@@ -160,19 +168,21 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Steckbriefe aus den gespeicherten Bauteilflächen der Projektkopie, je Bauteilkennung:
-        /// Name (Flächenname, sonst Typname), Art, Fläche (Summe), Neigung, Azimut, der Aufbau (Typname)
+        /// Name (Flächenname, sonst Typname), Art, Fläche (Summe), Neigung, Azimut, der Aufbau (der zugeordnete
+        /// Projektaufbau, sonst der Typname), mit <paramref name="katalog"/> die gereihten Katalogvorschläge
         /// und, mit einem Bauteil, dessen Nummer und U-Wert. Die Stufe: mit Aufbau B, mit U-Wert allein C,
         /// ohne Bauteil ohne Bauteil.
         /// </summary>
-        internal static Dictionary<string, BauteilsteckbriefDaten> NeulesenSteckbriefe(int idGebaeude)
+        internal static Dictionary<string, BauteilsteckbriefDaten> NeulesenSteckbriefe(int idGebaeude, IReadOnlyList<Aufbaukandidat>? katalog = null, char? klasse = null)
         {
             var k = CultureInfo.CurrentCulture;
             var ergebnis = new Dictionary<string, BauteilsteckbriefDaten>(StringComparer.Ordinal);
             if (!DataRepository.TabelleVorhanden("Tab_Bauteilflaeche")) return ergebnis;
             DataTable t = DataRepository.GetDataTable(
                 "SELECT f.\"Bauteilkennung\", f.\"Flaechenname\", f.\"Typname\", f.\"ArtVermutet\", f.\"FlaecheM2\", f.\"NeigungGrad\", f.\"AzimutGrad\", "
-                + "b.\"ID\", b.\"U_Wert\", b.\"ID_Aufbau\", b.\"Bauteilart\", b.\"Randbedingung\" "
+                + "b.\"ID\", b.\"U_Wert\", b.\"ID_Aufbau\", b.\"Bauteilart\", b.\"Randbedingung\", a.\"Bezeichner\", b.\"Bezeichner\" "
                 + "FROM \"Tab_Bauteilflaeche\" f LEFT JOIN \"Tab_Bauteil\" b ON b.\"ID\" = f.\"ID_Bauteil\" "
+                + "LEFT JOIN \"Tab_Bauteilaufbau\" a ON a.\"ID\" = b.\"ID_Aufbau\" "
                 + "WHERE f.\"ID_Gebaeude\" = ? AND f.\"Bauteilkennung\" IS NOT NULL ORDER BY f.\"ID\"",
                 new DbParam("?", idGebaeude));
             foreach (var gruppe in t.Rows.Cast<DataRow>().GroupBy(r => Text(r[0])))
@@ -183,19 +193,26 @@ namespace WindowsFormsApplication1
                 bool aufbau = r[9] is not DBNull;
                 string typ = Text(r[2]);
                 Aufbaustufe stufe = idBauteil == null ? Aufbaustufe.OhneBauteil : aufbau ? Aufbaustufe.B : u.HasValue ? Aufbaustufe.C : Aufbaustufe.OhneBauteil;
+                string art = Text(r[10]).Length > 0 ? Text(r[10]) : Text(r[3]);
                 ergebnis[gruppe.Key] = new BauteilsteckbriefDaten
                 {
                     Kennung = gruppe.Key,
                     Name = Text(r[1]).Length > 0 ? Text(r[1]) : typ,
                     IdBauteil = idBauteil,
                     Stufe = stufe,
-                    Art = Text(r[10]).Length > 0 ? Text(r[10]) : Text(r[3]),
+                    Art = art,
+                    ArtSchluessel = art,
+                    // Die gereihten Katalogaufbauten zur Art, zum Namen und zum U-Wert des Bauteils.
+                    Vorschlaege = katalog == null || art.Length == 0 ? [] : AufbauzuordnungCtrl.Vorschlaege(katalog, art,
+                        Modellvorschlagsregeln.Aufbauklasse(new BauteilModel { Bauteilart = art, Randbedingung = Text(r[11]), Neigung = Zahl(r[5]) }),
+                        Text(r[13]).Length > 0 ? Text(r[13]) : typ, u, klasseGebaeude: klasse).Select(k => k.Id).ToList(),
+                    AufbauSchluessel = aufbau ? Ganz(r[9]).ToString(CultureInfo.InvariantCulture) : "",
                     Randbedingung = Text(r[11]),
                     Flaeche = gruppe.Sum(x => Zahl(x[4]) ?? 0d).ToString("N2", k) + " m²",
                     Neigung = (Zahl(r[5]) ?? 0d).ToString("0.#", k) + "°",
                     Azimut = (Zahl(r[6]) ?? 0d).ToString("0.#", k) + "°",
                     UWert = u?.ToString("N3", k) ?? "",
-                    Aufbau = typ,
+                    Aufbau = aufbau && Text(r[12]).Length > 0 ? Text(r[12]) : typ,
                     Schichten = aufbau ? NeulesenSchichten(Ganz(r[9])) : [],
                 };
             }

@@ -100,6 +100,111 @@ public class GebaeudeAufbauwegeGabenTests
     }
 
     [Fact]
+    public async Task Fehlende_Bauteile_werden_im_Neulesen_und_in_der_Pruefung_angelegt_und_die_Ansicht_zeigt_sie()
+    {
+        using var db = new TestDatenbank();
+        var (zeile, pfad) = await Haus();
+        Assert.NotNull(Pruefung(zeile).FehlendeBauteile!());
+
+        GebaeudeNeulesestand stand = await Neulesen(zeile, pfad);
+        Assert.Null(stand.Ansicht!.Steckbriefe["w2"].IdBauteil);
+        FehlendeBauteileWeg weg = stand.FehlendeBauteile!();
+        FlaecheOhneBauteilZeile nordwand = weg.Lesen()!.Flaechen.Single(f => f.Vorbelegung.Quellkennung == "w2");
+        Assert.True(weg.Anlegen([nordwand.Vorbelegung]).Ok);
+
+        GebaeudeAnsichtDaten neu = stand.AnsichtNeuLesen!()!;
+        int id = Zahl("SELECT \"ID_Bauteil\" FROM \"Tab_Bauteilflaeche\" WHERE \"Bauteilkennung\" = ?", "w2");
+        Assert.Equal((id, Aufbaustufe.C), (neu.Steckbriefe["w2"].IdBauteil, neu.Steckbriefe["w2"].Stufe));
+        Assert.Equal(id, neu.BauteilIds["w2"]);
+    }
+
+    [Fact]
+    public async Task Ein_Katalogaufbau_wird_im_Neulesen_zugeordnet_und_die_Ansicht_traegt_ihn()
+    {
+        using var db = new TestDatenbank();
+        var (zeile, pfad) = await Haus();
+        AlleAnlegen(zeile.IdZ);
+        Katalogaufbau(501, "Ziegel 36,5", "AUSSENWAND", 0.30);
+        Katalogaufbau(502, "Holzbalkendach", "DACH", 0.20);
+
+        GebaeudeNeulesestand stand = await Neulesen(zeile, pfad);
+        Assert.Contains(stand.Ansicht!.Aufbaukatalog, a => a.Id == 501 && a.Art == "AUSSENWAND");
+        Assert.Equal([501], stand.Ansicht.Steckbriefe["w2"].Vorschlaege);
+        var (ok, _) = stand.AufbauZuordnen!([stand.Ansicht.BauteilIds["w2"]], 501);
+        Assert.True(ok);
+
+        BauteilsteckbriefDaten w2 = stand.AnsichtNeuLesen!()!.Steckbriefe["w2"];
+        Assert.Equal((Aufbaustufe.B, "Ziegel 36,5"), (w2.Stufe, w2.Aufbau));
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Bauteilaufbau\" WHERE \"ID_Projekt\" = 7 AND \"ID\" = ?", int.Parse(w2.AufbauSchluessel)));
+    }
+
+    [Fact]
+    public async Task Die_bestaetigte_Nordrichtung_nimmt_den_Befund_und_traegt_die_Eingabe()
+    {
+        using var db = new TestDatenbank();
+        var (zeile, _) = await Haus();
+        ModellpruefungWeg weg = Pruefung(zeile);
+        static bool Angenommen(ModellpruefungStand s) => s.Gruppen.SelectMany(g => g.Befunde).Any(b => b.Code == "NORDRICHTUNG_ANGENOMMEN");
+        Assert.True(Angenommen(weg.Pruefen()));
+
+        ModellpruefungAusgang a = weg.NordrichtungBestaetigen!();
+        Assert.True(a.Ok);
+        Assert.False(Angenommen(a.Stand));
+        Assert.Equal("EINGABE", Convert.ToString(DataRepository.ExecuteScalar(
+            "SELECT \"Nordwinkel_Herkunft\" FROM \"Tab_Importquelle\" WHERE \"ID_Gebaeude\" = ?", new DbParam("?", zeile.IdZ))));
+    }
+
+    [Fact]
+    public async Task Die_Schnellzuordnung_schlaegt_vor_uebernimmt_und_nimmt_zurueck()
+    {
+        using var db = new TestDatenbank();
+        var (zeile, _) = await Haus();
+        // Die Bauteile haben U-Werte aus der Datei, aber keinen Aufbau.
+        AlleAnlegen(zeile.IdZ);
+        Katalogaufbau(501, "Ziegel 36,5", "AUSSENWAND", 0.30);
+        AufbauSchnellzuordnungWeg weg = Pruefung(zeile).Schnellzuordnung!();
+
+        // Süd- und Nordwand bilden je eine Gruppe; beiden schlägt sie den Ziegel vor (U = 0,30 am Ziel 0,28).
+        var waende = weg.Lesen!(Aufbaugruppierungsart.ArtNameTypgruppe)!.Gruppen.Where(g => g.Art == "AUSSENWAND").ToList();
+        Assert.Equal(2, waende.Count);
+        Assert.All(waende, g => Assert.Equal((true, 0.30), (g.HatVorschlag, Math.Round(g.VorschlagU!.Value, 2))));
+        // Ohne eigene Wahl gilt der Vorschlag der Gruppe.
+        AufbauSchnellAusgang a = weg.Uebernehmen(Aufbaugruppierungsart.ArtNameTypgruppe,
+            waende.Select(g => new AufbauSchnellwahlDaten(g.Schluessel, Aufbaugeltungsweite.Gruppe, null)).ToList());
+        Assert.True(a.Ok, a.Meldung + " " + string.Join(" ", a.Hinweise));
+        const string MIT_AUFBAU = "SELECT COUNT(*) FROM \"Tab_Bauteil\" WHERE \"Bauteilart\" = 'AUSSENWAND' AND \"ID_Aufbau\" IS NOT NULL";
+        Assert.Equal(2, Zahl(MIT_AUFBAU));
+        Assert.True(weg.KannZuruecknehmen());
+
+        Assert.True(weg.Zuruecknehmen(Aufbaugruppierungsart.ArtNameTypgruppe).Ok);
+        Assert.Equal(0, Zahl(MIT_AUFBAU));
+    }
+
+    [Fact]
+    public async Task Die_Huelle_bietet_Katalogaufbauten_gereiht_und_uebernimmt_einen_ins_Projekt()
+    {
+        using var db = new TestDatenbank();
+        var (zeile, _) = await Haus();
+        Katalogaufbau(501, "Holzständerwand", "AUSSENWAND", 0.20);
+        Katalogaufbau(502, "Ziegel Nordwand", "AUSSENWAND", 0.45);
+        Katalogaufbau(503, "Bodenplatte gedämmt", "BODENPLATTE", 0.30);
+        AlleAnlegen(zeile.IdZ);
+
+        GebaeudeZonenweg zonen = ProjektDatenquelle.GebaeudeZonenweg(zeile.IdZ);
+        Assert.Equal([501, 502, 503], zonen.Katalogaufbauten.Select(a => a.Id).Order());
+        int z = zonen.Zonen.ToList().FindIndex(x => x.Bauteile.Any(b => b.Bezeichner == "Nordwand"));
+        int i = zonen.Zonen[z].Bauteile.FindIndex(b => b.Bezeichner == "Nordwand");
+        // Die Nordwand nennt „Nordwand“: der Ziegel mit dem Namensteil steht vorn, die Bodenplatte fehlt.
+        Assert.Equal([502, 501], zonen.Aufbaurang!(zonen.Zonen, $"{z}:{i}"));
+
+        AufbauUebernahmeErgebnis e = zonen.AufbauUebernehmen!(502);
+        Assert.True(e.Ok);
+        Assert.Equal(("Ziegel Nordwand", false), (e.Wahl.Text, e.Wahl.Katalog));
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Bauteilaufbau\" WHERE \"ID_Projekt\" = 7 AND \"ID\" = ?", e.Wahl.Id));
+        Assert.Contains(ProjektDatenquelle.GebaeudeZonenweg(zeile.IdZ).Projektaufbauten, a => a.Id == e.Wahl.Id);
+    }
+
+    [Fact]
     public async Task Der_Bauteileditor_schreibt_g_Wert_Rahmenanteil_und_die_Raumart()
     {
         using var db = new TestDatenbank();

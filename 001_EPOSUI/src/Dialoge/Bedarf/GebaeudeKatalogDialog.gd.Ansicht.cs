@@ -194,6 +194,9 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
                 b.AddComponentParameter(60, "Lueckenzaehlung", (Func<Lueckenzaehler>)(() => Lueckenzahl()!));
                 b.AddComponentParameter(61, "Beheben", EventCallback.Factory.Create<BehebungAuftrag>(this, HuelleBeheben));
                 b.AddComponentParameter(62, "Projektaufbauten", (IReadOnlyList<AufbauWahl>)_projektaufbauten);
+                // Die Katalogaufbauten des Zonenwegs, vorn die für das Bauteil gereihten.
+                b.AddComponentParameter(62, "Katalogaufbauten", Zonen?.Katalogaufbauten ?? Array.Empty<AufbauWahl>());
+                b.AddComponentParameter(62, "Aufbaurang", HuelleAufbaurang);
                 b.AddComponentParameter(63, "Uebergang", (RenderFragment)HuellschrittRendern);
                 b.AddComponentParameter(64, "Sprung", SprungFuer("huelle"));
                 b.AddComponentParameter(65, "Ansicht", _ansicht);
