@@ -65,6 +65,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeImportzustand.AufbauquelleWaehlen)] = (Func<string, GebaeudeProjektdateiDaten>)(s => EinfuhrAufbauquelleWaehlen(zusatz, s)!),
                     [nameof(GebaeudeImportzustand.EinzonenprofilWaehlen)] = (Action<bool>)(setzen => zusatz.EinzonenprofilSetzen = setzen),
                     [nameof(GebaeudeImportzustand.Uebernehmen)] = (Func<GebaeudeImportErgebnis, Task<string>>)(_ => Task.FromResult<string>(null!)),
+                    [nameof(GebaeudeImportzustand.Raumnutzung)] = Raumnutzungsweg(),
                 },
                 Vorbelegen = e => vorbelegt = abbild?.Gebaeude.ElementAtOrDefault(e.GebaeudeIndex) is not { } g ? null : new Dictionary<string, object>
                 {
@@ -84,6 +85,7 @@ namespace WindowsFormsApplication1
                         Speichern = KatalogZonenweg("").Speichern,
                     },
                     [nameof(GebaeudeKatalogDialog.ImportZonenschluessel)] = planschluessel,
+                    [nameof(GebaeudeKatalogDialog.Raumnutzung)] = Raumnutzungsweg(),
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 },
                 EditorGaben = () => vorbelegt,
