@@ -280,6 +280,7 @@ namespace WindowsFormsApplication1
                     .Select(l => new ZonenluftstromDaten { IdZoneA = l.ID_ZoneA, IdZoneB = l.ID_ZoneB, Volumenstrom = l.Volumenstrom }).ToList(),
                 Speichern = ProjektzonenSpeichern(idGebaeude), Neulesen = ProjektzonenNeulesen(idGebaeude),
                 FehlendeBauteile = () => FehlendeBauteile(idGebaeude)!,
+                Ansicht = Flaechenansichtweg(idGebaeude),
             };
         }
 

@@ -214,6 +214,8 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
                 b.AddComponentParameter(79, "KonditionierungGeaendert", EventCallback.Factory.Create<int>(this, _ => { _nutzungFassung++; BereichGeaendert(); }));
                 // Die Nebenblätter der Hülle (b Schnellzuordnung, c fehlende Bauteile) öffnet der Dialog.
                 b.AddComponentParameter(80, "NebenwegOeffnen", EventCallback.Factory.Create<(string, string)>(this, BlattOeffnenAsync));
+                // Die Ansicht aus der Datei (Neu lesen) liest der Wirt des Dialogs.
+                b.AddComponentParameter(81, "AnsichtAusDatei", AnsichtAusDatei);
                 b.AddComponentReferenceCapture(77, HuelleBereichSetzen);
                 b.CloseComponent();
                 break;
