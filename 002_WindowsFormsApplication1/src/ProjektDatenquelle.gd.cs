@@ -396,6 +396,9 @@ namespace WindowsFormsApplication1
                 [nameof(GebaeudeSimulationInhalt.CsvSpeichern)] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,
                 [nameof(GebaeudeSimulationInhalt.ExportSpeichern)] = (Func<string, string, Task<EPOS.UI.Dialoge.Export.KlimaExportErgebnis>>)ExporttextSpeichern,
             };
+            if (Normlauf4108Ctrl.SchemaVorhanden())
+                gaben[nameof(GebaeudeSimulationInhalt.Nachweis4108Gaben)] = (Func<IReadOnlyDictionary<string, object>>)(() =>
+                    Nachweis4108Gaben(idProjekt, Normlauf4108Ctrl.ZonenDesProjekts(idProjekt).FirstOrDefault(z => z.IdGebaeude == zeile.IdZ)?.IdZone)!);
             if (GebaeudeZeitreihenCtrl.Satz(e, kopf?.Name ?? "", "", flaeche) is { } reihen)
             {
                 gaben[nameof(GebaeudeSimulationInhalt.Zeitreihen)] = reihen;
