@@ -14,8 +14,8 @@ namespace WindowsFormsApplication1
     /// Heizzone des Heizungs- und Prozesspuffers (<see cref="HeizzoneRechner"/>, Kriterien der
     /// Vorlage), die Solarzone (<see cref="SolarzoneRechner"/>), die Bemessung, der
     /// Katalogvorschlag, die Kennzahlen und die Prüfungen der Klasse; für einen Kältespeicher die
-    /// Kältezone (<see cref="KaeltezoneRechner"/>, Teildatei <c>.hkz</c>). Die Warmwasserzone und
-    /// die Klassenwahl haben im Kern keine Rechenregel; die Seite lässt sie aus. Das Kälte-Ladefenster rechnet die Kältezone neu (<see cref="KaelteLadefensterSetzen"/>).
+    /// Kältezone (<see cref="KaeltezoneRechner"/>, Teildatei <c>.hkz</c>). Die Warmwasserzone hat im
+    /// Kern keine Rechenregel; die Seite lässt sie aus. Klassenwahl und Nachbarstufen: Teildateien <c>.pufferklassenwahl</c>, <c>.puffernachbarstufen</c>. Das Kälte-Ladefenster rechnet die Kältezone neu (<see cref="KaelteLadefensterSetzen"/>).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -64,6 +64,8 @@ namespace WindowsFormsApplication1
                 Uebernehmen = (ein, wahl) => Pufferuebernahme(idProjekt, start, ein, wahl),
                 KaelteLadefenster = (von, bis) => KaelteLadefensterSetzen(idProjekt, start, von, bis),
                 Probelauf = ein => System.Threading.Tasks.Task.Run(() => Pufferprobelauf(idProjekt, start, ein)),
+                KlasseSetzen = wert => PufferklasseSetzen(start, wert),
+                Nachbarstufen = ein => Puffernachbarstufen(idProjekt, start, ein),
             };
         }
 
