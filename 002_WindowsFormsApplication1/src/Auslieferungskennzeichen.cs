@@ -22,6 +22,9 @@ namespace WindowsFormsApplication1
             [BedarfStammCtrl.KopfTabelle(BedarfsArt.Prozesswaerme)] = BedarfStammCtrl.KopfTabelle(BedarfsArt.Prozesswaerme),
             [BedarfStammCtrl.KopfTabelle(BedarfsArt.Kaelte)] = BedarfStammCtrl.KopfTabelle(BedarfsArt.Kaelte),
             [BedarfStammCtrl.KopfTabelle(BedarfsArt.Stromverbraucher)] = BedarfStammCtrl.KopfTabelle(BedarfsArt.Stromverbraucher),
+            // Die Kopftabellen der PV- und Solarganglinien unter ihrem eigenen Namen.
+            ["Tab_PvGanglinie_STAMM"] = "Tab_PvGanglinie_STAMM",
+            ["Tab_Solarganglinie_STAMM"] = "Tab_Solarganglinie_STAMM",
         };
 
         /// <summary>

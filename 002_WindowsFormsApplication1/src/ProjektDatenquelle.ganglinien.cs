@@ -99,7 +99,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Katalogwege: Sätze mit Zeitraster und Jahresarbeit (PV: Nennleistung), Verwendung in Projekten,
-        /// Löschen und Einlesen: die gewählte Datei wird gelesen, der Satz entsteht erst beim Einlesen
+        /// Löschen, Schloss (Auslieferungskennzeichen), die gewählte Datei mit dem System anzeigen und Einlesen: die gewählte Datei wird gelesen, der Satz entsteht erst beim Einlesen
         /// (ProjektDatenquelle.ganglinienkatalogimport.cs), bei der PV mit der Nennleistung.
         /// </summary>
         private static GanglinienKatalogwege Ganglinienwege(Ganglinienart art, string bildtitel) => new()
@@ -110,6 +110,8 @@ namespace WindowsFormsApplication1
             Verwendung = () => Task.FromResult(Ganglinienverwendung(art)),
             HatProjektzuordnung = name => Task.FromResult(Ganglinienverwendung(art).ContainsKey(name ?? "")),
             Loeschen = name => Task.FromResult(GanglinieStammLoeschen(art, name)),
+            Schloss = Katalogschlossweg(art.KopfStamm),
+            MitSystemOeffnen = pfad => Task.FromResult(MitSystemOeffnen(pfad)),
             DateiWaehlen = filter => Dienste.Datei.Oeffnen(R.IMPORT_GRP_EINLESEN, filter)!,
             Lesen = (pfad, rueck) => GanglinieEinlesen(art.Ziel, pfad, SpeicherEngine.GanglinienRaster.Default, rueck, anlegen: false),
             Vorschau = (pfad, o) => Task.Run(() => GanglinienDatei.Vorschau(pfad, o, GanglinienImportFormat.Ganglinie)),

@@ -27,16 +27,19 @@ namespace WindowsFormsApplication1
         private static void BedarfskatalogSchlossErgaenzen(BedarfsArt art, string stamm, IDictionary<string, object> gaben)
         {
             if (!DataRepository.SpalteVorhanden(stamm, "ReadOnly")) return;
-            gaben[nameof(BedarfAdminDialog.Schloss)] = new EPOS.UI.Bausteine.Schlossweg((zeilen, sperren) =>
-                Auslieferungskennzeichen.Setzen(stamm, zeilen.Select(z => z.Id).ToList(), sperren).Geaendert > 0
-                    ? new EPOS.UI.Bausteine.Schlossausgang(true, "", "")
-                    : new EPOS.UI.Bausteine.Schlossausgang(false, "", Resource.ADM_SCHLOSS_UNVERAENDERT));
+            gaben[nameof(BedarfAdminDialog.Schloss)] = Katalogschlossweg(stamm);
             var (typStamm, spalte) = BedarfStammCtrl.TypKatalog(art);
             if (DataRepository.SpalteVorhanden(typStamm, "ReadOnly"))
                 gaben[nameof(BedarfAdminDialog.TypGesperrt)] = (Func<string, bool>)(typ => Ganz(DataRepository.ExecuteScalar(
                     "SELECT COUNT(*) FROM \"" + typStamm + "\" WHERE \"" + spalte + "\" = ? AND COALESCE(\"ReadOnly\", 0) <> 0",
                     new DbParam("?", typ ?? ""))) > 0);
         }
+
+        /// <summary>Das Schloss eines Stammkatalogs: setzt oder löst <c>ReadOnly</c> der gewählten Sätze (<see cref="Auslieferungskennzeichen"/>).</summary>
+        private static EPOS.UI.Bausteine.Schlossweg Katalogschlossweg(string stamm) => new((zeilen, sperren) =>
+            Auslieferungskennzeichen.Setzen(stamm, zeilen.Select(z => z.Id).ToList(), sperren).Geaendert > 0
+                ? new EPOS.UI.Bausteine.Schlossausgang(true, "", "")
+                : new EPOS.UI.Bausteine.Schlossausgang(false, "", Resource.ADM_SCHLOSS_UNVERAENDERT));
 
         /// <summary>Ergänzt die Gaben des Bedarfskatalogs der Stromverbraucher um das Ladeprofil.</summary>
         private static void LadeprofilKatalogErgaenzen(IDictionary<string, object> gaben)

@@ -53,6 +53,7 @@ namespace WindowsFormsApplication1
                     Loeschen = name => Erzeugersatz(tabelle, name, () => DataRepository.ExecuteNonQuery($"DELETE FROM \"{tabelle}\" WHERE \"Bezeichner\" = ?", new DbParam("@name", name)),
                         Resource.ADM_MSG_GELOESCHT),
                     Speichern = KatalogfelderSpeicherweg(k.Profil),
+                    Duplizieren = (id, name) => ModulDuplizieren(tabelle, id, name),
                 },
             };
             // Jede Art bringt ihren Katalogeditor mit („Neu…“ und Bearbeiten).
