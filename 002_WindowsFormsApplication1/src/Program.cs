@@ -27,6 +27,7 @@ namespace WindowsFormsApplication1
             Entwicklermodus.Ermitteln(args);
             Sprache.Nummer = Dienste.Einstellungen.LiesZahl(Wirtsrahmen.EINSTELLUNG_SPRACHE, 0);
             EinstellungenCtrl.DiagrammfarbenAnwenden();
+            ProjektDatenquelle.FarbwahlAnmelden();
             SchemaMigration.Oeffnen();
             Dienste.Projekt = new ProjektKontextCtrl();
             var seitendialoge = new EPOS.UI.Dienste.Seitendialogdienst();

@@ -22,9 +22,11 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Liest den Datensatz des Auftrags und legt ihn als Region unter der Bezeichnung (sonst dem
         /// Ortsnamen) an. Ein vergebener Name, eine unlesbare Datei oder ein Schreibfehler schreiben
-        /// nichts und nennen den Grund.
+        /// nichts und nennen den Grund; ein Abbruch (<paramref name="abbruch"/>) vor dem Abschluss des
+        /// Vorgangs ebenso (<c>KLIMA_MSG_ABGEBROCHEN</c>).
         /// </summary>
-        internal static async Task<KlimaImportErgebnis> KlimaImportieren(KlimaImportAuftrag auftrag, IProgress<ImportFortschritt> fortschritt)
+        internal static async Task<KlimaImportErgebnis> KlimaImportieren(KlimaImportAuftrag auftrag, IProgress<ImportFortschritt> fortschritt,
+            CancellationToken abbruch = default)
         {
             var erg = new KlimaImportErgebnis();
             if (auftrag == null) return erg;
@@ -37,8 +39,17 @@ namespace WindowsFormsApplication1
                 return erg;
             }
             var anteil = new Progress<double>(a => fortschritt?.Report(new ImportFortschritt("KLIMA_LBL_IMPORT_KOPF", a * 0.5)));
-            KlimaImportAblauf.Lesesatz satz = await Task.Run(() => KlimaImportAblauf.DatensatzLesen(auftrag, auftrag.Longitude, auftrag.Latitude,
-                new PvgisNichtErreichbar(), null!, anteil, CancellationToken.None));
+            KlimaImportAblauf.Lesesatz satz;
+            try
+            {
+                satz = await Task.Run(() => KlimaImportAblauf.DatensatzLesen(auftrag, auftrag.Longitude, auftrag.Latitude,
+                    new PvgisNichtErreichbar(), null!, anteil, abbruch));
+            }
+            catch (OperationCanceledException)
+            {
+                erg.Meldung = R.KLIMA_MSG_ABGEBROCHEN;
+                return erg;
+            }
             if (satz.Ausgang == KlimaImportAusgang.Abgebrochen)
             {
                 erg.Meldung = satz.Meldung;
@@ -63,6 +74,7 @@ namespace WindowsFormsApplication1
                     new DbParam("?", KlimaImportAblauf.Quellenschluessel(auftrag.Quelle)),
                     new DbParam("?", satz.Szenario.Length > 0 ? satz.Szenario : DBNull.Value),
                     new DbParam("?", satz.Bezugsjahr.HasValue ? satz.Bezugsjahr.Value : DBNull.Value));
+                abbruch.ThrowIfCancellationRequested();
                 new AccessRepository().SaveTmyData(satz.Stunden, name, KLIMA_STUNDEN, id, v);
                 KlimaImportdatumSetzen(v, id);
                 fortschritt?.Report(new ImportFortschritt("KLIMA_LBL_IMPORT_KOPF", 0.8));
@@ -78,16 +90,50 @@ namespace WindowsFormsApplication1
                         BezugspunktLongitude = auftrag.Longitude,
                     });
                 }
+                abbruch.ThrowIfCancellationRequested();
                 v.Commit();
                 erg.Id = id;
                 erg.Stundenwerte = satz.Stunden.Count;
                 erg.Ausgang = KlimaImportAusgang.Erfolg;
                 fortschritt?.Report(new ImportFortschritt("KLIMA_LBL_IMPORT_KOPF", 1.0));
             }
+            catch (OperationCanceledException)
+            {
+                erg.Meldung = R.KLIMA_MSG_ABGEBROCHEN;
+            }
             catch (Exception e) when (e is not OutOfMemoryException)
             {
                 erg.Meldung = R.KLIMA_MSG_IMPORT_FEHLER + " " + e.Message;
             }
+            return erg;
+        }
+
+        /// <summary>
+        /// Die Vorschau eines Auftrags („Suchen“): liest den Datensatz wie das Einlesen
+        /// (<see cref="KlimaImportAblauf.DatensatzLesen"/>), ohne etwas zu schreiben, und nennt seine
+        /// Kennzahlen (<see cref="KlimaKennzahlen.Rechnen"/>), den Bestand der Parameter
+        /// (<see cref="KlimaParameterbestand.Fuer"/>) und bei einer Datei diese als Bezugspunkt. Eine
+        /// unlesbare Quelle gibt den Ausgang Abgebrochen mit der Meldung, eine ohne Datensatz den Grund.
+        /// </summary>
+        internal static async Task<KlimaVorschauErgebnis> KlimaRegionErmitteln(KlimaImportAuftrag auftrag)
+        {
+            KlimaImportAblauf.Lesesatz satz = await Task.Run(() => KlimaImportAblauf.DatensatzLesen(auftrag, auftrag.Longitude, auftrag.Latitude,
+                new PvgisNichtErreichbar(), null!, null!, CancellationToken.None));
+            var erg = new KlimaVorschauErgebnis
+            {
+                Ausgang = satz.Ausgang, Meldung = satz.Meldung, Quelle = auftrag.Quelle, Szenario = auftrag.Szenario, Bezugsjahr = satz.Bezugsjahr,
+                AusfuehrungGefunden = satz.Gefunden, Grund = satz.Grund, Schluessel = KlimaImportAblauf.Vorschauschluessel(auftrag), Satz = satz,
+            };
+            if (!satz.Gefunden) return erg;
+            erg.Kennzahlen = KlimaKennzahlen.Rechnen(satz.Stunden, null, satz.Rohwerte);
+            erg.RohwerteGespeichert = KlimaRohwerteSchema.SchemaVollstaendig();
+            erg.Parameterbestand = KlimaParameterbestand.Fuer(auftrag.Quelle, satz.Stunden, erg.RohwerteGespeichert);
+            if (auftrag.Art == KlimaImportArt.AusDatei)
+                erg.Bezugspunkt = new KlimaBezugspunkt
+                {
+                    Art = KlimaBezugspunktArt.Dateistandort,
+                    Name = Path.GetFileName(auftrag.Quelle switch { KlimaQuelle.EpwDatei => auftrag.EpwPfad, KlimaQuelle.TryDatei => auftrag.TryPfad, _ => auftrag.ExportPfad }) ?? "",
+                };
             return erg;
         }
 

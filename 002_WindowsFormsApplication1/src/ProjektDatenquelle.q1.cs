@@ -355,10 +355,12 @@ namespace WindowsFormsApplication1
         /// Die Klimadaten: die Regionen des Katalogs (<c>Tab_Klimaregion_STAMM</c>, Schlüssel ist der
         /// Name), ihre Ansicht (ProjektDatenquelle.klia.cs), ihre Exportdaten (<see cref="KlimaExportCtrl"/>), der Sommerklimatyp
         /// (<see cref="SommerklimaregionCtrl"/>, von der Karte gewählt: Herkunft MANUELL), die Dateiwahl
-        /// des Programms, das Einlesen einer Datei und das Löschen (ProjektDatenquelle.kli.cs).
+        /// des Programms, die Vorschau (Suchen), das Einlesen einer Datei mit Abbruch und das Löschen
+        /// (ProjektDatenquelle.kli.cs) und die Farbwahl der Diagramme (<see cref="DiagrammfarbeSchreiben"/>).
         /// </summary>
         public IReadOnlyDictionary<string, object?>? KlimadatenGaben()
         {
+            System.Threading.CancellationTokenSource? einfuhr = null;
             return new Dictionary<string, object?>
             {
                 ["Regionen"] = (Func<Task<IReadOnlyList<Katalogfilterzeile>>>)(() => Task.FromResult(Klimaregionen())),
@@ -370,7 +372,15 @@ namespace WindowsFormsApplication1
                     return Task.FromResult(id > 0 ? SommerklimaregionCtrl.KatalogSetzen(id, region, GebaeudeZonenCtrl.HERKUNFT_MANUELL) : SommerklimaSetzergebnis.NichtGefunden);
                 }),
                 ["DateiWaehlen"] = (Func<string, Task<string?>>)(async filter => await Dienste.Datei.Oeffnen(R.KLIMA_IMPORT_TITEL, filter)),
-                ["Importieren"] = (Func<KlimaImportAuftrag, IProgress<ImportFortschritt>, Task<KlimaImportErgebnis>>)KlimaImportieren,
+                ["Importieren"] = (Func<KlimaImportAuftrag, IProgress<ImportFortschritt>, Task<KlimaImportErgebnis>>)((auftrag, fortschritt) =>
+                {
+                    einfuhr = new System.Threading.CancellationTokenSource();
+                    return KlimaImportieren(auftrag, fortschritt, einfuhr.Token);
+                }),
+                ["Abbrechen"] = (Action)(() => einfuhr?.Cancel()),
+                ["RegionErmitteln"] = (Func<KlimaImportAuftrag, Task<KlimaVorschauErgebnis>>)KlimaRegionErmitteln,
+                ["FarbeSetzen"] = (Func<Zeichnung.Farbrolle, Zeichnung.Farbe, Task>)((rolle, farbe) => DiagrammfarbeSchreiben(rolle, farbe)),
+                ["FarbeZuruecksetzen"] = (Func<Zeichnung.Farbrolle, Task>)(rolle => DiagrammfarbeSchreiben(rolle, null)),
                 ["Loeschen"] = (Func<string, Task<bool>>)(name => Task.FromResult(KlimaregionLoeschen(name))),
                 ["ExportSpeichern"] = (Func<string, string, Task<EPOS.UI.Dialoge.Export.KlimaExportErgebnis>>)ExporttextSpeichern,
                 ["CsvSpeichern"] = (Func<Zeichnung.Zeichenmodell, string, Zeitraster, Task>)GanglinienCsvSpeichern,

@@ -61,6 +61,13 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Meldet die Farbwahl der Diagramme (<see cref="EPOS.UI.Bausteine.Farbwahlkanal"/>) beim Start an: eine
+        /// gewählte Farbe schreibt <see cref="DiagrammfarbeSchreiben"/>, das Zurücksetzen nimmt sie heraus.
+        /// </summary>
+        internal static void FarbwahlAnmelden() => EPOS.UI.Bausteine.Farbwahlkanal.Anmelden(
+            (rolle, farbe) => DiagrammfarbeSchreiben(rolle, farbe), rolle => DiagrammfarbeSchreiben(rolle, null));
+
+        /// <summary>
         /// Schreibt die Farbe einer Rolle in die Diagrammfarben der Einstellungen
         /// (<see cref="EinstellungenCtrl.SCHLUESSEL_DIAGRAMMFARBEN"/>, „NAME=#RRGGBB;…“) und wendet sie an;
         /// ohne Farbe (oder mit der Vorgabe der Rolle) fällt der Eintrag weg, die Rolle folgt der Vorgabe.
