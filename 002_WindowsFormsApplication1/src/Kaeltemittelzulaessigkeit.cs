@@ -172,7 +172,7 @@ namespace WindowsFormsApplication1
                     if (nurAnlage > 0 && idAnlage != nurAnlage) continue;
                     // Dialog-Projektion der WP-Zeile (§6.4): bearbeitete Felder vor der Auswertung,
                     // ohne Schreibzugriff auf Tab_WP.
-                    string code = (ersetzen ? kaeltemittelWp ?? "" : StilleDb.Text(StilleDb.Feld(zeile, "Kaeltemittel"))).Trim();
+                    string code = (ersetzen ? kaeltemittelWp ?? "" : StilleDb.Text(StilleDb.Feld(zeile, "Kaeltemittel")) ?? "").Trim();
                     // Heat pumps without a refrigerant code produce no row at all, unlike
                     // chillers, which are listed with an empty code.
                     if (code.Length == 0) continue;

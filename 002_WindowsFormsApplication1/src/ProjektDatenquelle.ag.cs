@@ -201,6 +201,8 @@ namespace WindowsFormsApplication1
                     Sperrung = !(r[16] is DBNull) && Ganz(r[16]) != 0,
                     SperrzeitVon = r[17] is DBNull ? null : Ganz(r[17]),
                     SperrzeitBis = r[18] is DBNull ? null : Ganz(r[18]),
+                    // Das Urteil der Kältemittel-Zulässigkeit über die Anlage der Kopie.
+                    ZulaessigkeitRechnen = kaeltemittel => KaeltemittelZulaessigkeitszeile.Anlage(idProjekt, WaermepumpenAnlage(idProjekt, Ganz(r[0])), false, kaeltemittel!),
                 });
             for (int i = 0; i < zeilen.Count; i++) BivalenzSetzen(zeilen[i], t.Rows[i], 19);
             return zeilen;

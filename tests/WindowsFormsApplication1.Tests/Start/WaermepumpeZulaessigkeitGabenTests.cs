@@ -1,0 +1,36 @@
+using EPOS.UI.Dialoge.Waermepumpe;
+using WindowsFormsApplication1.MyResource;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Zulässigkeitszeile des Kältemittels in den Anlagenfeldern einer Wärmepumpe (Assistent,
+/// Seite 7): das Urteil über die Anlage der Projektkopie, ohne Inbetriebnahmejahr dessen Fehlen, ohne
+/// Kältemittel dessen Fehlen.
+/// </summary>
+[Collection("Datenbank")]
+public class WaermepumpeZulaessigkeitGabenTests
+{
+    [Fact]
+    public void Anlagenzeile_nennt_die_Zulaessigkeit_ihres_Kaeltemittels()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
+        Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        Sql("INSERT INTO \"Tab_WP\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Nennleistung\", \"Kaeltemittel\") VALUES (4, 7, 'Sole 12', 12, 'R290'), (5, 7, 'Alt 10', 10, NULL)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_WP\") VALUES (7, 1, 'WP Halle', 4), (7, 1, 'WP Alt', 5)");
+        var seite = ((Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, 7)!["SeiteGaben"]!)(7);
+        var zeilen = (List<WaermepumpeAnlageDaten>)seite["Zeilen"];
+        var halle = zeilen.Single(z => z.IdWp == 4);
+        Assert.Equal(Resource.KM_ZUL_OHNE_JAHR, halle.ZulaessigkeitRechnen!(halle.Kaeltemittel));
+
+        Sql("UPDATE \"Tab_Projekt\" SET \"Inbetriebnahmejahr\" = 2026 WHERE \"ID\" = 7");
+        string zeile = halle.ZulaessigkeitRechnen(halle.Kaeltemittel)!;
+        Assert.DoesNotContain(zeile, new[] { Resource.KM_ZUL_OHNE_JAHR, Resource.KM_ZUL_OHNE_KAELTEMITTEL, Resource.KM_ZUL_NICHT_GEPRUEFT });
+        // Eine Wärmepumpe ohne Kältemittel sagt es, statt ungeprüft zu bleiben.
+        var alt = zeilen.Single(z => z.IdWp == 5);
+        Assert.Equal(Resource.KM_ZUL_OHNE_KAELTEMITTEL, alt.ZulaessigkeitRechnen!(alt.Kaeltemittel));
+    }
+}
