@@ -26,9 +26,10 @@ namespace WindowsFormsApplication1
     {
         /// <summary>
         /// Die Stromspeicherauslegung des Projekts: Projekttext und Dienste. Ohne Projekt <c>null</c>.
-        /// Vorprüfung, Peakziel-Vorschlag, Projektflotte, Simulationslauf und Leistungspreis-Rückschrieb
-        /// stehen in <c>ProjektDatenquelle.stromspeicherauslegung.cs</c>; Peakziel-Bestimmung, Reihenvorschau,
-        /// CSV-Rückschrieb, Einspeisegrenze, Schreibschutz und Farben bleiben aus: der Kern trägt sie nicht.
+        /// Vorprüfung, Peakziel-Vorschlag und -Bestimmung, Reihenvorschau, Projektflotte, Simulationslauf und
+        /// Leistungspreis-Rückschrieb stehen in <c>ProjektDatenquelle.stromspeicherauslegung.cs</c>; die CSV der
+        /// Kandidaten und des Vergleichs schreibt <see cref="ExporttextSpeichern"/>. Einspeisegrenze, Schreibschutz
+        /// und Farben bleiben aus: der Kern trägt sie nicht.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? StromspeicherAuslegungGaben(int idProjekt)
         {
@@ -64,6 +65,19 @@ namespace WindowsFormsApplication1
                 Vorpruefen = e => SpeicherVorpruefung(idProjekt, e, true),
                 VorpruefenSchnell = e => SpeicherVorpruefung(idProjekt, e, false),
                 PeakZielVorschlag = e => PeakZielVorschlagRechnen(idProjekt, e),
+                PeakZielBestimmen = (e, melden) =>
+                {
+                    var quelle = new CancellationTokenSource();
+                    lauf = quelle;
+                    return Task.Run(() => PeakZielBestimmenRechnen(idProjekt, e, melden, quelle.Token));
+                },
+                ZeitreiheVorschau = (e, rolle) => SpeicherReihenvorschauBilden(idProjekt, e, rolle),
+                Csv = async text =>
+                {
+                    var ergebnis = await ExporttextSpeichern(text, "Stromspeicher.csv");
+                    return new Rueckmeldung(ergebnis.Erfolg, ergebnis.Erfolg ? Resource.KEXP_MSG_GESPEICHERT + " " + ergebnis.Text
+                        : ergebnis.Abbruch ? "" : Resource.KEXP_MSG_FEHLER + " " + ergebnis.Text);
+                },
                 Simulationslauf = async melden =>
                 {
                     var quelle = new CancellationTokenSource();

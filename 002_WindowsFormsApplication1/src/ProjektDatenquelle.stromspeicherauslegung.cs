@@ -122,6 +122,102 @@ namespace WindowsFormsApplication1
             };
         }
 
+        /// <summary>Höchstzahl der Läufe der Peakziel-Bestimmung.</summary>
+        private const int PEAKZIEL_LAEUFE = 20;
+
+        /// <summary>
+        /// Bestimmt das Peakziel in Läufen der Flotte über das erste Projektjahr
+        /// (<see cref="FlottenSimulation.Rechnen"/>, Betriebsziel wie eingestellt, ohne Peakziel
+        /// Lastspitzenkappung, festes Ziel): der erste Lauf mit dem Vorschlag
+        /// (<see cref="PeakZielVorschlagRechnen"/>, darunter reicht die Entladeleistung nicht); hält die
+        /// Flotte ein Ziel nicht, zielt der nächste Lauf auf die verbliebene Spitze, danach auf die Mitte
+        /// zwischen dem höchsten nicht gehaltenen und dem kleinsten gehaltenen Ziel. Gehalten ist ein Ziel,
+        /// wenn der Netzbezug es um nicht mehr als die Toleranz (0,1 kW, ab 100 kW Spitze 0,1 %)
+        /// übersteigt; konvergiert, wenn beide Grenzen um höchstens die Toleranz auseinanderliegen oder
+        /// schon der Vorschlag gehalten wird. Das Ergebnis ist das kleinste gehaltene Ziel mit seiner
+        /// verbliebenen Spitze; jeder Lauf meldet Ziel und Spitze. Ohne Lastreihe oder Einheit ein Fehler.
+        /// </summary>
+        internal static FlottenPeakZielErgebnis PeakZielBestimmenRechnen(int idProjekt, SpeicherOptimierungEingaben eingaben,
+            Action<double?, string>? melden, CancellationToken abbruch)
+        {
+            var a = eingaben?.Auslegung ?? new SpeicherAuslegungKonfiguration();
+            FlottenStudieKonfiguration k = a.Flotte == null ? new FlottenStudieKonfiguration() : SpeicherAuslegungKopie.Von(a.Flotte);
+            k.Einheiten ??= new List<FlottenEinheit>();
+            k.Optionen ??= new FlottenSimulationOptionen();
+            if (k.Einheiten.Count == 0) throw new InvalidOperationException(R.FLOTTE_MSG_KEINE_EINHEITEN);
+            var jahre = Projektjahre(idProjekt, a);
+            if (jahre.Count == 0 || jahre[0].Intervalle == 0) throw new InvalidOperationException(R.FLOTTE_MSG_PROJEKT_UNVOLLSTAENDIG);
+            FlottenPeakZielVorschlag vorschlag = PeakZielVorschlagRechnen(idProjekt, eingaben!);
+            if (!MIT_PEAKZIEL.Contains(k.Optionen.Betriebsziel)) k.Optionen.Betriebsziel = FlottenBetriebsziel.Peakshaving;
+            k.Optionen.PeakZielAdaptiv = false;
+            double toleranz = Math.Max(0.1, vorschlag.ReferenzspitzeKw * 0.001);
+            var kultur = CultureInfo.CurrentCulture;
+            double ziel = vorschlag.PeakZielKw;
+            double? gehalten = null, verbleibend = null, verfehlt = null;
+            int laeufe = 0;
+            bool konvergiert = false;
+            while (laeufe < PEAKZIEL_LAEUFE)
+            {
+                abbruch.ThrowIfCancellationRequested();
+                k.Optionen.WirtschaftlicherPeakZielwertKw = ziel;
+                FlottenLaufergebnis lauf = FlottenSimulation.Rechnen(k, jahre[0], a.FlottenPrognosen);
+                laeufe++;
+                var stand = new FlottenPeakZielFortschritt
+                {
+                    Lauf = laeufe, HoechsteLaeufe = PEAKZIEL_LAEUFE, PeakZielKw = ziel,
+                    ErreichteSpitzeKw = lauf.NetzbezugKw.Length > 0 ? lauf.NetzbezugKw.Max() : 0,
+                };
+                melden?.Invoke((double)stand.Lauf / stand.HoechsteLaeufe, string.Format(kultur, "Lauf {0}: Ziel {1:0.#} kW, erreichte Spitze {2:0.#} kW",
+                    stand.Lauf, stand.PeakZielKw, stand.ErreichteSpitzeKw));
+                if (stand.ErreichteSpitzeKw <= ziel + toleranz) (gehalten, verbleibend) = (ziel, stand.ErreichteSpitzeKw);
+                else verfehlt = ziel;
+                if (gehalten is double g && (verfehlt is not double v0 || g - v0 <= toleranz))
+                {
+                    konvergiert = true;
+                    break;
+                }
+                ziel = gehalten is double oben ? (verfehlt!.Value + oben) / 2 : Math.Max(stand.ErreichteSpitzeKw, ziel + toleranz);
+            }
+            double ergebnis = gehalten ?? ziel;
+            string herleitung = string.Format(kultur, "{0} Läufe: Ziel {1:0.#} kW, verbleibende Spitze {2:0.#} kW; {3}; Referenzspitze {4:0.#} kW, Grundlast {5:0.#} kW",
+                laeufe, ergebnis, verbleibend ?? ergebnis,
+                verfehlt is double nicht ? string.Format(kultur, "{0:0.#} kW hält die Flotte nicht", nicht) : string.Format(kultur, "der Vorschlag {0} hält", vorschlag.Herleitung),
+                vorschlag.ReferenzspitzeKw, vorschlag.TagesminimumMaxKw);
+            melden?.Invoke(1, "");
+            return new FlottenPeakZielErgebnis
+            {
+                PeakZielKw = ergebnis,
+                VerbleibendeSpitzeKw = verbleibend ?? ergebnis,
+                ReferenzspitzeKw = vorschlag.ReferenzspitzeKw,
+                GrundlastKw = vorschlag.TagesminimumMaxKw,
+                Laeufe = laeufe,
+                Konvergiert = konvergiert,
+                Herleitung = herleitung,
+            };
+        }
+
+        /// <summary>
+        /// Die Vorschau einer Zeitreihe der Eingaben: Last, PV oder Bezugspreis des ersten Projektjahrs
+        /// (<see cref="Projektjahre"/>) als Jahresgang; ohne Werte der Grund (keine Datei, keine PV-Reihe
+        /// des Projekts, leer).
+        /// </summary>
+        internal static SpeicherReihenvorschau SpeicherReihenvorschauBilden(int idProjekt, SpeicherOptimierungEingaben eingaben, SpeicherZeitreihenRolle rolle)
+        {
+            var a = eingaben?.Auslegung ?? new SpeicherAuslegungKonfiguration();
+            FlottenProjektjahr? jahr = Projektjahre(idProjekt, a).FirstOrDefault();
+            var (titel, achse, einheit, werte, farbe, quelle) = rolle switch
+            {
+                SpeicherZeitreihenRolle.LastVorgeben => (R.SPAUS_VORSCHAU_TITEL_LAST, R.SPAUS_VORSCHAU_ACHSE_LEISTUNG, "kW", jahr?.LastKw, Zeichnung.Farbrolle.STROM, a.Lastquelle),
+                SpeicherZeitreihenRolle.PvVorgeben => (R.SPAUS_VORSCHAU_TITEL_PV, R.SPAUS_VORSCHAU_ACHSE_LEISTUNG, "kW", jahr?.PvKw, Zeichnung.Farbrolle.STROM_PV, a.PvQuelle),
+                _ => (R.SPAUS_VORSCHAU_TITEL_BEZUG, R.SPAUS_VORSCHAU_ACHSE_PREIS, "€/kWh", jahr?.BezugspreisEuroProKWh, Zeichnung.Farbrolle.KOSTENPROFIL, a.Preisquelle),
+            };
+            var vorschau = new SpeicherReihenvorschau { Titel = titel, Einheit = einheit };
+            if (werte is { Length: > 0 }) vorschau.Modell = Zeichnung.ChartRenderer.JahresverlaufModell(titel, werte, achse, farbe);
+            else vorschau.Grund = quelle == SpeicherAuslegungQuelle.Datei ? R.SPAUS_VORSCHAU_GRUND_KEINE_DATEI
+                : rolle == SpeicherZeitreihenRolle.PvVorgeben ? R.SPAUS_VORSCHAU_GRUND_KEINE_PV : R.SPAUS_VORSCHAU_GRUND_LEER;
+            return vorschau;
+        }
+
         /// <summary>Legt die Flotte als Projektflotte ab (eine vorhandene wird ersetzt), mit dem Zeitpunkt; leer bei Erfolg, sonst der Fehler.</summary>
         internal static string ProjektflotteAblegen(int idProjekt, FlottenStudieKonfiguration flotte)
         {
