@@ -14,7 +14,8 @@ namespace WindowsFormsApplication1
         /// Der Gebäudelauf eines Projektgebäudes: aus dem Gebäude <paramref name="g"/>, seinen Zonen
         /// (ohne gelesene Zonen aus <c>Tab_Zone</c>) und dem Klima der Region
         /// <paramref name="idKlimaregion"/> (<c>Tab_Solar</c>; oder die schon gelesenen Stunden
-        /// <paramref name="klimastunden"/>) je Zone den Eingang gebaut und den Zonenlauf gerechnet.
+        /// <paramref name="klimastunden"/>) je Zone den Eingang gebaut, mit den Konditionierungskalendern der Zone
+        /// (<see cref="Konditionierungdatenweg.Konditionierung"/>), und den Zonenlauf gerechnet.
         /// <c>null</c> ohne Gebäude; ein Lauf, den das Modell ablehnt (etwa ein unvollständiges
         /// Klimajahr), gibt ein Ergebnis mit <see cref="GebaeudeBedarfErgebnis.Erfolgreich"/> false.
         /// <paramref name="vorLauf"/> ändert die Eingänge vor dem Zonenlauf (die Aufheizrampe der Simulation).
@@ -31,8 +32,8 @@ namespace WindowsFormsApplication1
             var klima = new GebaeudeKlima(klimastunden ?? Klimastunden(idKlimaregion), wochenende,
                 double.NaN, double.NaN, Zeitbezug.Stundenanfang);
             var eingaenge = zonen is { Count: > 0 }
-                ? zonen.Select(z => GebaeudeModellEingang.Bauen(g, klima, z)).ToList()
-                : new List<GebaeudeModellEingang> { GebaeudeModellEingang.Bauen(g, klima) };
+                ? zonen.Select(z => GebaeudeModellEingang.Bauen(g, klima, z, Konditionierungdatenweg.Konditionierung(g, z.ZonenId))).ToList()
+                : new List<GebaeudeModellEingang> { GebaeudeModellEingang.Bauen(g, klima, satz: Konditionierungdatenweg.Konditionierung(g, 0)) };
             vorLauf?.Invoke(g, eingaenge);
             GebaeudeModellErgebnis lauf;
             try

@@ -205,9 +205,9 @@ internal sealed partial class GebaeudeModellEingang
             else
             {
                 uaJeArt[(int)GebaeudeBilanz.ArtVon(b)] += ua;
-                // ρ·c·d in J/(m²K), over 3600 in Wh/(m²K).
+                // ρ·c·d in J/(m²K), over 3600 in Wh/(m²K); a layer without ρ or c (still air) adds nothing.
                 foreach (Schicht s in b.Schichten)
-                    cSpeicher += s.Rohdichte_KgM3 * s.Waermekapazitaet_JkgK * s.Dicke_M * b.Flaeche_M2 / 3600.0;
+                    cSpeicher += Bauteilreduktion.FlaechenbezogeneKapazitaet(s) * b.Flaeche_M2 / 3600.0;
             }
         }
         // Ohne Zonen trägt das Gebäude seine Hülle selbst (Einzonenmodell): U·A je Fläche wie ein

@@ -43,6 +43,26 @@ namespace WindowsFormsApplication1
             return new Heizsatz(tage);
         }
 
+        /// <summary>
+        /// Das Konditionierungsinstrument der Zone <paramref name="idZone"/> des Gebäudes (ohne Zone
+        /// das des Gebäudes) für den Gebäudelauf: je Größe der Kalender der Zone, ohne eigenen der des
+        /// Gebäudes, mit seinen Perioden; ihre Feiertage legt das Raster des Projekts (<see cref="Raster"/>).
+        /// <c>null</c>, wo weder Zone noch Gebäude einen Kalender tragen.
+        /// </summary>
+        internal static Konditionierungssatz Konditionierung(ProjektGebaeudeModel gebaeude, int idZone)
+        {
+            if (gebaeude == null) return null;
+            var ctrl = new KonditionierungCtrl();
+            var zone = idZone > 0 ? ctrl.Kalender(new KonditionierungCtrl.Eigner(gebaeude.ID_Gebaeude, idZone), out _)
+                : new System.Collections.Generic.Dictionary<Konditionierungsgroesse, Konditionierungskalender>();
+            var haus = ctrl.Kalender(KonditionierungCtrl.Eigner.Gebaeude(gebaeude.ID_Gebaeude), out _);
+            if (zone.Count == 0 && haus.Count == 0) return null;
+            var satz = new Konditionierungssatz { Raster = Raster(gebaeude.ID_Projekt) };
+            foreach (Konditionierungsgroesse g in Konditionierungsgroessen.Alle)
+                if (zone.TryGetValue(g, out var k) || haus.TryGetValue(g, out k)) satz.Setzen(g, k);
+            return satz;
+        }
+
         /// <summary>Ob der Tag im Zeitraum liegt; ein Zeitraum mit Beginn nach dem Ende reicht über den Jahreswechsel.</summary>
         internal static bool ImZeitraum(int tag, int beginn, int ende)
             => beginn <= ende ? tag >= beginn && tag <= ende : tag >= beginn || tag <= ende;

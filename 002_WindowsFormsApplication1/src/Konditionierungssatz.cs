@@ -14,6 +14,12 @@ internal sealed class Konditionierungssatz
     /// <summary>Die Nachtauskühlung; <c>null</c> ohne.</summary>
     internal Nachtauskuehlvorgabe? Nachtauskuehlung { get; private set; }
 
+    /// <summary>
+    /// Das Kalenderraster, in dem die Feiertagsregeln der Perioden ihren Tag finden; <c>null</c>:
+    /// das des Bezugsjahrs <see cref="Konditionierungdatenweg.BEZUGSJAHR_VORGABE"/>.
+    /// </summary>
+    internal Gemeinjahrkalender? Raster { get; init; }
+
     /// <summary>Setzt den Kalender der Größe <paramref name="groesse"/>; er muss zu ihr gehören.</summary>
     internal void Setzen(Konditionierungsgroesse groesse, Konditionierungskalender kalender)
     {
@@ -36,10 +42,11 @@ internal sealed class Konditionierungssatz
 
     /// <summary>
     /// Die Jahresreihe einer Größe mit <paramref name="stunden"/> Stunden, der erste Tag am
-    /// Wochentag <paramref name="wochentag0"/> (0 = Montag): die Grundangabe des Kalenders je
-    /// Stunde, mal seinem Nennwert, wenn er einen trägt (abgeschaltete Stunden 0); ohne Kalender
-    /// der Matrixwert für Lasten und Lüftung; abgeschaltete Stunden eines Sollwerts NaN; sonst <c>null</c>. Die Regeln der Perioden des
-    /// Kalenders gehen hier nicht ein.
+    /// Wochentag <paramref name="wochentag0"/> (0 = Montag): je Stunde die Angabe des Kalenders
+    /// an ihrem Tag (die der ranghöchsten Periode, die auf ihn fällt, sonst die Grundangabe;
+    /// <see cref="Konditionierungskalender.Auswerten"/> im <see cref="Raster"/>), mal seinem
+    /// Nennwert, wenn er einen trägt (abgeschaltete Stunden 0); ohne Kalender der Matrixwert für
+    /// Lasten und Lüftung; abgeschaltete Stunden eines Sollwerts NaN; sonst <c>null</c>.
     /// </summary>
     internal double[]? Jahresreihe(Konditionierungsgroesse groesse, int wochentag0, int stunden)
     {
@@ -49,13 +56,14 @@ internal sealed class Konditionierungssatz
             bool matrix = groesse is Konditionierungsgroesse.Geraete or Konditionierungsgroesse.Personen or Konditionierungsgroesse.Lueftung;
             return matrix && Matrixwert is double m ? Enumerable.Repeat(m, stunden).ToArray() : null;
         }
-        IReadOnlyList<double> woche = k.Standardwoche;
+        Gemeinjahrkalender raster = (Raster ?? Gemeinjahrkalender.AusJahr(Konditionierungdatenweg.BEZUGSJAHR_VORGABE))
+            with { W0 = (wochentag0 % 7 + 7) % 7 };
+        double[] jahr = k.Auswerten(raster);
         bool sollwert = groesse is Konditionierungsgroesse.Heizsoll or Konditionierungsgroesse.Kuehlsoll;
         var reihe = new double[stunden];
         for (int h = 0; h < stunden; h++)
         {
-            int tag = ((wochentag0 + h / 24) % 7 + 7) % 7;
-            double w = k.Grundangabe.Stundenwert(tag, h % 24, woche);
+            double w = jahr[h % jahr.Length];
             // A switched-off hour carries no load or air change; a setpoint stays NaN (no setpoint).
             if (double.IsNaN(w) && !sollwert) w = 0;
             reihe[h] = k.Nennwert is double nenn ? w * nenn : w;

@@ -84,8 +84,8 @@ namespace WindowsFormsApplication1
                 if (ohneManuell) g.Aufheizzeit_Manuell_H = null;
                 var zonen = g.Zonen ??= ProjektGebaeudeCtrl.Zonen(g.ID_Gebaeude);
                 var eingaenge = zonen is { Count: > 0 }
-                    ? zonen.Select(z => GebaeudeModellEingang.Bauen(g, klima, z)).ToList()
-                    : new List<GebaeudeModellEingang> { GebaeudeModellEingang.Bauen(g, klima) };
+                    ? zonen.Select(z => GebaeudeModellEingang.Bauen(g, klima, z, Konditionierungdatenweg.Konditionierung(g, z.ZonenId))).ToList()
+                    : new List<GebaeudeModellEingang> { GebaeudeModellEingang.Bauen(g, klima, satz: Konditionierungdatenweg.Konditionierung(g, 0)) };
                 if (Bemessen(g, eingaenge, kaelteste, a, heizkreis) is { } b) liste.Add(b);
             }
             return liste;

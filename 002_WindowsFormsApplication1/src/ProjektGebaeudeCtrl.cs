@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 
 namespace WindowsFormsApplication1
@@ -40,7 +41,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Zonen eines Gebäudes aus <c>Tab_Zone</c> mit ihren Bauteilen aus <c>Tab_Bauteil</c>
-        /// (gelesen wie <see cref="GebaeudeZonenCtrl.LesenJeGebaeude"/>); <c>null</c> ohne Tabelle
+        /// (gelesen wie <see cref="GebaeudeZonenCtrl.LesenJeGebaeude"/>) und den Schichten ihrer
+        /// Projektaufbauten (<see cref="BauteilaufbauCtrl.LesenProjektsatz"/>); <c>null</c> ohne Tabelle
         /// oder ohne Zone, dann rechnet das Gebäude mit seinen eigenen Vorgaben.
         /// </summary>
         internal static IReadOnlyList<GebaeudeZonensatz> Zonen(int idGebaeude)
@@ -48,6 +50,10 @@ namespace WindowsFormsApplication1
             if (idGebaeude <= 0 || !DataRepository.TabelleVorhanden("Tab_Zone")) return null;
             List<ZoneModel> zonen = new GebaeudeZonenCtrl().LesenJeGebaeude(idGebaeude);
             if (zonen.Count == 0) return null;
+            var aufbauCtrl = new BauteilaufbauCtrl();
+            var aufbauten = new Dictionary<int, BauteilaufbauModel>();
+            foreach (int idAufbau in zonen.SelectMany(z => z.Bauteile ?? new List<BauteilModel>()).Select(b => b.ID_Aufbau ?? 0).Where(a => a > 0).Distinct())
+                if (aufbauCtrl.LesenProjektsatz(idAufbau) is { } aufbau) aufbauten[idAufbau] = aufbau;
             var saetze = new List<GebaeudeZonensatz>();
             for (int i = 0; i < zonen.Count; i++)
             {
@@ -64,7 +70,7 @@ namespace WindowsFormsApplication1
                     Waermerueckgewinnung: z.Waermerueckgewinnung);
                 var bauteile = new List<BauteilEingang>();
                 foreach (BauteilModel b in z.Bauteile ?? new List<BauteilModel>())
-                    bauteile.Add(Bauteil(b));
+                    bauteile.Add(Bauteil(b, aufbauten));
                 saetze.Add(new GebaeudeZonensatz(z.ID, z.Bezeichner, bauteile, z.Nutzflaeche ?? double.NaN, eingaben, i));
             }
             return saetze;
@@ -73,10 +79,21 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Ein Bauteil aus seiner Zeile: Art und Randbedingung nach ihrem Text (unbekannt: sonstiges
         /// Bauteil an Außenluft), Fenster, Türen und Vorhangfassaden in der Fenstergruppe, Innenwände
-        /// und Bauteile nach innen in der Innengruppe.
+        /// und Bauteile nach innen in der Innengruppe; die Rechenschichten seines Aufbaus aus
+        /// <paramref name="aufbauten"/> (<see cref="GebaeudeZonenabbildung.AlsBauteil"/>), ohne Aufbau
+        /// oder mit einer Schicht, die sich nicht rechnen lässt, keine.
         /// </summary>
-        internal static BauteilEingang Bauteil(BauteilModel b)
+        internal static BauteilEingang Bauteil(BauteilModel b, IReadOnlyDictionary<int, BauteilaufbauModel> aufbauten = null)
         {
+            IReadOnlyList<Schicht> schichten;
+            try
+            {
+                schichten = GebaeudeZonenabbildung.AlsBauteil(b, aufbauten, b.Bezeichner ?? "").Schichten;
+            }
+            catch (GebaeudeModellException)
+            {
+                schichten = Array.Empty<Schicht>();
+            }
             Bauteilart art = Enum.TryParse((b.Bauteilart ?? "").Trim(), true, out Bauteilart a) ? a : Bauteilart.Sonstiges;
             Bauteilrand rand = Enum.TryParse((b.Randbedingung ?? "").Trim(), true, out Bauteilrand r) ? r : Bauteilrand.Aussenluft;
             Bauteilgruppe gruppe = art is Bauteilart.Fenster or Bauteilart.Vorhangfassade ? Bauteilgruppe.Fenster
@@ -84,7 +101,7 @@ namespace WindowsFormsApplication1
                 : Bauteilgruppe.Aussen;
             return new BauteilEingang
             {
-                Art = art, Rand = rand, Gruppe = gruppe, Flaeche_M2 = b.Flaeche, U_WM2K = b.U_Wert, GWert = b.g_Wert,
+                Schichten = schichten, Art = art, Rand = rand, Gruppe = gruppe, Flaeche_M2 = b.Flaeche, U_WM2K = b.U_Wert, GWert = b.g_Wert,
                 Rahmenanteil = b.Rahmenanteil, Temperaturfaktor = b.Temperaturfaktor, PsiL_WK = b.Psi_L,
                 NeigungGrad = b.Neigung ?? BauteilEingang.VorgabeNeigung(art), AzimutGrad = b.Azimut ?? 0,
                 Bezeichnung = b.Bezeichner,

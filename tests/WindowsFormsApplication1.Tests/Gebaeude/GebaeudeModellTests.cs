@@ -181,6 +181,85 @@ public class GebaeudeBedarfRechnenTests
         // An incomplete climate year is refused.
         Assert.False(GebaeudeBedarfCtrl.Rechnen(7, 3, ctrl.items[0], new List<SolardatenModel>()).Erfolgreich);
     }
+
+    private static int Zone(int idG, string name) => Convert.ToInt32(DataRepository.ExecuteScalar(
+        "INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\", \"Raumhoehe\", \"IstBeheizt\") VALUES (?, ?, 100, 2.5, 1) RETURNING \"ID\"",
+        new DbParam("@g", idG), new DbParam("@n", name)));
+
+    private static void Wand(int idZ, object idAufbau) => DataRepository.ExecuteNonQuery(
+        "INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"ID_Aufbau\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\", \"U_Wert\") VALUES (?, ?, 'AUSSENWAND', 'AUSSENLUFT', 120, 0.3)",
+        new DbParam("@z", idZ), new DbParam("@a", idAufbau));
+
+    private static void Klima(string temperatur) => DataRepository.ExecuteNonQuery(
+        "INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "
+        + "WITH RECURSIVE h(n) AS (SELECT 0 UNION ALL SELECT n + 1 FROM h WHERE n < 8759) SELECT 3, " + temperatur + " FROM h");
+
+    [Fact]
+    public void Rechnen_legt_die_Schichten_des_Aufbaus_in_den_Speicherknoten()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Convert.ToInt32(DataRepository.ExecuteScalar(
+            "INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\", \"Raumsolltemperatur_Tag\") VALUES (7, 'Haus', 20) RETURNING \"ID\""));
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Baustoff\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Lambda\", \"Rho\", \"cp\") "
+            + "VALUES (1, 7, 'Beton', 2.0, 2400, 1000), (2, 7, 'Daemmung', 0.035, 30, 1500)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Bauteilart\") VALUES (4, 7, 'Massiv', 'AUSSENWAND')");
+        // From outside: insulation, still air (no ρ, c), concrete.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht\" (\"ID_Aufbau\", \"Reihenfolge\", \"ID_Baustoff\", \"Dicke\", \"IstLuftschicht\") "
+            + "VALUES (4, 1, 2, 0.12, 0), (4, 2, NULL, 0.02, 1), (4, 3, 1, 0.2, 0)");
+        Wand(Zone(idG, "Schwer"), 4);
+        Wand(Zone(idG, "Leicht"), DBNull.Value);
+        // Twelve hours at −10 °C, twelve at +10 °C, every day.
+        Klima("CASE WHEN n % 24 < 12 THEN -10 ELSE 10 END");
+
+        var ctrl = new ProjektGebaeudeCtrl();
+        ctrl.ReadAll(7);
+        double[] c = null!;
+        var erg = GebaeudeBedarfCtrl.Rechnen(7, 3, ctrl.items[0], null, (_, e) => c = e.Select(x => x.Parameter.C_AW_WhK).ToArray());
+
+        // (2400·1000·0.2 + 30·1500·0.12) J/(m²K) · 120 m² / 3600 = 16180 Wh/K; the light wall has none.
+        Assert.Equal(new[] { 16180.0, 0.0 }, c.Select(x => Math.Round(x, 6)));
+        double[] schwer = erg.Zonen[0].HeizlastKw!, leicht = erg.Zonen[1].HeizlastKw!;
+        // Light: H = 0.3·120 + 0.34·0.7·250 = 95.5 W/K, at −10 °C 95.5·30 = 2865 W; the heavy wall evens the day out.
+        Assert.Equal(2.865, leicht.Max(), 6);
+        Assert.True(schwer.Max() < leicht.Max() - 0.3);
+        // Over a day in summer the light zone swings 95.5·20 = 1910 W, the heavy one much less.
+        double Spanne(double[] last) => last.Skip(200 * 24).Take(24).Max() - last.Skip(200 * 24).Take(24).Min();
+        Assert.Equal(1.91, Spanne(leicht), 6);
+        Assert.True(Spanne(schwer) < Spanne(leicht) - 0.5);
+        Assert.Equal(leicht.Sum(), schwer.Sum(), leicht.Sum() * 0.01);
+    }
+
+    [Fact]
+    public void Rechnen_nimmt_die_Kalender_der_Zone_mit_ihren_Perioden_nach_Rang()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Convert.ToInt32(DataRepository.ExecuteScalar(
+            "INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\") VALUES (7, 'Schule') RETURNING \"ID\""));
+        int buero = Zone(idG, "Buero"), lager = Zone(idG, "Lager");
+        Wand(buero, DBNull.Value);
+        Wand(lager, DBNull.Value);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Konditionierungskalender\" (\"ID\", \"ID_Gebaeude\", \"ID_Zone\", \"Groesse\", \"Wert\") VALUES "
+            + "(1, ?, ?, 'HEIZSOLL', 20), (2, ?, NULL, 'HEIZSOLL', 18)", new DbParam("@g", idG), new DbParam("@z", buero), new DbParam("@g2", idG));
+        // Holidays on days 30–50 at 16 °C; the closure on days 32–45 at 12 °C outranks them.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Konditionierungsperiode\" (\"ID_Kalender\", \"Rang\", \"Art\", \"Bezeichner\", \"Beginn\", \"Ende\", \"Wert\") VALUES "
+            + "(1, 1, 'FERIEN', 'Winterferien', 30, 50, 16), (1, 2, 'BETRIEBSPAUSE', 'Schliessung', 32, 45, 12)");
+        Klima("-5");
+
+        var ctrl = new ProjektGebaeudeCtrl();
+        ctrl.ReadAll(7);
+        var erg = GebaeudeBedarfCtrl.Rechnen(7, 3, ctrl.items[0], null);
+
+        GebaeudeBedarfZone b = erg.Zonen[0], l = erg.Zonen[1];
+        int Stunde(int tag) => (tag - 1) * 24 + 12;
+        Assert.Equal(new[] { 20.0, 16.0, 12.0, 12.0, 16.0, 20.0 },
+            new[] { 29, 30, 32, 45, 46, 51 }.Select(t => b.HeizsollwertC![Stunde(t)]));
+        // The zone without its own calendar takes the building's.
+        Assert.All(new[] { 1, 38, 200 }, t => Assert.Equal(18.0, l.HeizsollwertC![Stunde(t)]));
+        // H = 95.5 W/K at −5 °C: 95.5·17 = 1623.5 W in the closure, 95.5·25 = 2387.5 W outside.
+        Assert.Equal((1.6235, 2.3875), (Math.Round(b.HeizlastKw![Stunde(38)], 9), Math.Round(b.HeizlastKw[Stunde(60)], 9)));
+    }
 }
 
 public class NormlaufEingangTests
