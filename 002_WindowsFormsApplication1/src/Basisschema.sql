@@ -231,7 +231,8 @@ CREATE TABLE "Tab_Bauteilschicht" (
     "Lambda" REAL,
     "Rho" REAL,
     "IstLuftschicht" INTEGER,
-    "Anzahl" INTEGER
+    "Anzahl" INTEGER,
+    "cp" REAL
 );
 
 CREATE TABLE "Tab_Bauteilschicht_STAMM" (

@@ -201,12 +201,11 @@ public class GebaeudeBedarfRechnenTests
         SchemaMigration.BasisschemaAnlegen();
         int idG = Convert.ToInt32(DataRepository.ExecuteScalar(
             "INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\", \"Raumsolltemperatur_Tag\") VALUES (7, 'Haus', 20) RETURNING \"ID\""));
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Baustoff\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Lambda\", \"Rho\", \"cp\") "
-            + "VALUES (1, 7, 'Beton', 2.0, 2400, 1000), (2, 7, 'Daemmung', 0.035, 30, 1500)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Baustoff\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Lambda\", \"Rho\", \"cp\") VALUES (1, 7, 'Beton', 2.0, 2400, 1000)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Bauteilart\") VALUES (4, 7, 'Massiv', 'AUSSENWAND')");
-        // From outside: insulation, still air (no ρ, c), concrete.
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht\" (\"ID_Aufbau\", \"Reihenfolge\", \"ID_Baustoff\", \"Dicke\", \"IstLuftschicht\") "
-            + "VALUES (4, 1, 2, 0.12, 0), (4, 2, NULL, 0.02, 1), (4, 3, 1, 0.2, 0)");
+        // From outside: insulation with its own values, still air (no ρ, c), concrete from its material.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht\" (\"ID_Aufbau\", \"Reihenfolge\", \"ID_Baustoff\", \"Dicke\", \"Lambda\", \"Rho\", \"cp\", \"IstLuftschicht\") "
+            + "VALUES (4, 1, NULL, 0.12, 0.035, 30, 1500, 0), (4, 2, NULL, 0.02, NULL, NULL, NULL, 1), (4, 3, 1, 0.2, NULL, NULL, NULL, 0)");
         Wand(Zone(idG, "Schwer"), 4);
         Wand(Zone(idG, "Leicht"), DBNull.Value);
         // Twelve hours at −10 °C, twelve at +10 °C, every day.
