@@ -81,7 +81,8 @@ namespace WindowsFormsApplication1
         /// Bauteil an Außenluft), Fenster, Türen und Vorhangfassaden in der Fenstergruppe, Innenwände
         /// und Bauteile nach innen in der Innengruppe; die Rechenschichten seines Aufbaus aus
         /// <paramref name="aufbauten"/> (<see cref="GebaeudeZonenabbildung.AlsBauteil"/>), ohne Aufbau
-        /// oder mit einer Schicht, die sich nicht rechnen lässt, keine.
+        /// oder mit einer Schicht, die sich nicht rechnen lässt, keine; der U-Wert der eingetragene,
+        /// sonst der aus den Schichten (<see cref="Waermebrueckenzuschlag.UWirksam"/>).
         /// </summary>
         internal static BauteilEingang Bauteil(BauteilModel b, IReadOnlyDictionary<int, BauteilaufbauModel> aufbauten = null)
         {
@@ -101,7 +102,7 @@ namespace WindowsFormsApplication1
                 : Bauteilgruppe.Aussen;
             return new BauteilEingang
             {
-                Schichten = schichten, Art = art, Rand = rand, Gruppe = gruppe, Flaeche_M2 = b.Flaeche, U_WM2K = b.U_Wert, GWert = b.g_Wert,
+                Schichten = schichten, Art = art, Rand = rand, Gruppe = gruppe, Flaeche_M2 = b.Flaeche, U_WM2K = Waermebrueckenzuschlag.UWirksam(b, aufbauten), GWert = b.g_Wert,
                 Rahmenanteil = b.Rahmenanteil, Temperaturfaktor = b.Temperaturfaktor, PsiL_WK = b.Psi_L,
                 NeigungGrad = b.Neigung ?? BauteilEingang.VorgabeNeigung(art), AzimutGrad = b.Azimut ?? 0,
                 Bezeichnung = b.Bezeichner,

@@ -186,9 +186,9 @@ public class GebaeudeBedarfRechnenTests
         "INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\", \"Raumhoehe\", \"IstBeheizt\") VALUES (?, ?, 100, 2.5, 1) RETURNING \"ID\"",
         new DbParam("@g", idG), new DbParam("@n", name)));
 
-    private static void Wand(int idZ, object idAufbau) => DataRepository.ExecuteNonQuery(
-        "INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"ID_Aufbau\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\", \"U_Wert\") VALUES (?, ?, 'AUSSENWAND', 'AUSSENLUFT', 120, 0.3)",
-        new DbParam("@z", idZ), new DbParam("@a", idAufbau));
+    private static void Wand(int idZ, object idAufbau, object u) => DataRepository.ExecuteNonQuery(
+        "INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"ID_Aufbau\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\", \"U_Wert\") VALUES (?, ?, 'AUSSENWAND', 'AUSSENLUFT', 120, ?)",
+        new DbParam("@z", idZ), new DbParam("@a", idAufbau), new DbParam("@u", u));
 
     private static void Klima(string temperatur) => DataRepository.ExecuteNonQuery(
         "INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "
@@ -205,9 +205,11 @@ public class GebaeudeBedarfRechnenTests
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Bauteilart\") VALUES (4, 7, 'Massiv', 'AUSSENWAND')");
         // From outside: insulation with its own values, still air (no ρ, c), concrete from its material.
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht\" (\"ID_Aufbau\", \"Reihenfolge\", \"ID_Baustoff\", \"Dicke\", \"Lambda\", \"Rho\", \"cp\", \"IstLuftschicht\") "
-            + "VALUES (4, 1, NULL, 0.12, 0.035, 30, 1500, 0), (4, 2, NULL, 0.02, NULL, NULL, NULL, 1), (4, 3, 1, 0.2, NULL, NULL, NULL, 0)");
-        Wand(Zone(idG, "Schwer"), 4);
-        Wand(Zone(idG, "Leicht"), DBNull.Value);
+            + "VALUES (4, 1, NULL, 0.14, 0.035, 30, 1500, 0), (4, 2, NULL, 0.025, NULL, NULL, NULL, 1), (4, 3, 1, 0.2, NULL, NULL, NULL, 0)");
+        // The heavy wall takes its U-value from the layers: RT = 0.13 + 0.14/0.035 + 0.18 + 0.2/2 + 0.04 = 4.45 m²K/W;
+        // the light one carries the same value entered.
+        Wand(Zone(idG, "Schwer"), 4, DBNull.Value);
+        Wand(Zone(idG, "Leicht"), DBNull.Value, 1 / 4.45);
         // Twelve hours at −10 °C, twelve at +10 °C, every day.
         Klima("CASE WHEN n % 24 < 12 THEN -10 ELSE 10 END");
 
@@ -216,16 +218,17 @@ public class GebaeudeBedarfRechnenTests
         double[] c = null!;
         var erg = GebaeudeBedarfCtrl.Rechnen(7, 3, ctrl.items[0], null, (_, e) => c = e.Select(x => x.Parameter.C_AW_WhK).ToArray());
 
-        // (2400·1000·0.2 + 30·1500·0.12) J/(m²K) · 120 m² / 3600 = 16180 Wh/K; the light wall has none.
-        Assert.Equal(new[] { 16180.0, 0.0 }, c.Select(x => Math.Round(x, 6)));
+        // (2400·1000·0.2 + 30·1500·0.14) J/(m²K) · 120 m² / 3600 = 16210 Wh/K; the light wall has none.
+        Assert.Equal(new[] { 16210.0, 0.0 }, c.Select(x => Math.Round(x, 6)));
         double[] schwer = erg.Zonen[0].HeizlastKw!, leicht = erg.Zonen[1].HeizlastKw!;
-        // Light: H = 0.3·120 + 0.34·0.7·250 = 95.5 W/K, at −10 °C 95.5·30 = 2865 W; the heavy wall evens the day out.
-        Assert.Equal(2.865, leicht.Max(), 6);
-        Assert.True(schwer.Max() < leicht.Max() - 0.3);
-        // Over a day in summer the light zone swings 95.5·20 = 1910 W, the heavy one much less.
+        // Light: H = 120/4.45 + 0.34·0.7·250 = 86.466 W/K, at −10 °C H·30 = 2594 W; the heavy wall evens the day out.
+        double h = 120 / 4.45 + 0.34 * 0.7 * 250;
+        Assert.Equal(h * 30 / 1000, leicht.Max(), 6);
+        Assert.True(schwer.Max() < leicht.Max() - 0.2);
+        // Over a day in summer the light zone swings H·20 = 1729 W, the heavy one much less.
         double Spanne(double[] last) => last.Skip(200 * 24).Take(24).Max() - last.Skip(200 * 24).Take(24).Min();
-        Assert.Equal(1.91, Spanne(leicht), 6);
-        Assert.True(Spanne(schwer) < Spanne(leicht) - 0.5);
+        Assert.Equal(h * 20 / 1000, Spanne(leicht), 6);
+        Assert.True(Spanne(schwer) < Spanne(leicht) - 0.4);
         Assert.Equal(leicht.Sum(), schwer.Sum(), leicht.Sum() * 0.01);
     }
 
@@ -237,8 +240,8 @@ public class GebaeudeBedarfRechnenTests
         int idG = Convert.ToInt32(DataRepository.ExecuteScalar(
             "INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\") VALUES (7, 'Schule') RETURNING \"ID\""));
         int buero = Zone(idG, "Buero"), lager = Zone(idG, "Lager");
-        Wand(buero, DBNull.Value);
-        Wand(lager, DBNull.Value);
+        Wand(buero, DBNull.Value, 0.3);
+        Wand(lager, DBNull.Value, 0.3);
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Konditionierungskalender\" (\"ID\", \"ID_Gebaeude\", \"ID_Zone\", \"Groesse\", \"Wert\") VALUES "
             + "(1, ?, ?, 'HEIZSOLL', 20), (2, ?, NULL, 'HEIZSOLL', 18)", new DbParam("@g", idG), new DbParam("@z", buero), new DbParam("@g2", idG));
         // Holidays on days 30–50 at 16 °C; the closure on days 32–45 at 12 °C outranks them.
