@@ -3458,7 +3458,8 @@ CREATE TABLE "Tab_TwwParameter_STAMM" (
     "Bezeichner" TEXT,
     "Katalogversion" TEXT,
     "Herkunftsart" TEXT CHECK ("Herkunftsart" IN ('VERFAHREN','EIGENKONSTRUKTION','FREI','IMPORT','FIKTIV','NORM')),
-    "ReadOnly" INTEGER
+    "ReadOnly" INTEGER,
+    "Wert" REAL
 ) STRICT;
 
 CREATE TABLE "Tab_TwwProjekt" (

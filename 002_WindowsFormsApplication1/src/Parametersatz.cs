@@ -23,6 +23,25 @@ internal sealed class Parametersatz
         _herkunft = new Dictionary<string, Provenienz>(herkunft ?? new Dictionary<string, Provenienz>(), StringComparer.Ordinal);
     }
 
+    /// <summary>
+    /// Der Satz der Katalogversion, in der projektiert wird (<see cref="ZapfprofilCtrl.AktuelleKatalogversion"/>):
+    /// je Zeile von <c>Tab_TwwParameter_STAMM</c> dieser Version mit Wert (Schritt 439) der Bezeichner als Schlüssel.
+    /// Ohne Version oder Werte ein leerer Satz.
+    /// </summary>
+    internal static Parametersatz Aktuell()
+    {
+        using DbVorgang v = DataRepository.Vorgang();
+        string? version = ZapfprofilCtrl.AktuelleKatalogversion(v);
+        var werte = new Dictionary<string, double>(StringComparer.Ordinal);
+        if (version != null && DataRepository.SpalteVorhanden(ZapfprofilCtrl.TAB_PARAMETER, "Wert"))
+            foreach (System.Data.DataRow r in v.Lese("SELECT \"Bezeichner\", \"Wert\" FROM \"" + ZapfprofilCtrl.TAB_PARAMETER
+                + "\" WHERE trim(\"Katalogversion\") = ? AND \"Wert\" IS NOT NULL AND \"Bezeichner\" IS NOT NULL ORDER BY \"ID\"",
+                new DbParam("?", version)).Rows)
+                werte[Convert.ToString(r["Bezeichner"], System.Globalization.CultureInfo.InvariantCulture)!.Trim()] =
+                    Convert.ToDouble(r["Wert"], System.Globalization.CultureInfo.InvariantCulture);
+        return new Parametersatz(version, werte);
+    }
+
     /// <summary>Die Katalogversion, aus der die Werte stammen.</summary>
     internal string Katalogversion { get; }
 

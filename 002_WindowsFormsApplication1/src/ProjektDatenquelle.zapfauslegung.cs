@@ -15,6 +15,9 @@ namespace WindowsFormsApplication1
     /// muss den größten Abstand zwischen Ladelinie und Zapflinie tragen; sein Volumen folgt aus der
     /// Spreizung zwischen Speicher- und Kaltwassertemperatur (<see cref="TrinkwasserspeicherFestwerte"/>).
     /// Das Ensemble der stochastischen Rechnung (Lastspitzen aus Realisierungen) ergänzt <see cref="ZapfprofilEnsemble"/>.
+    /// Statt des Auslegungstags gilt, wo gewählt, der Tag des Bedarfstagkonstruktors (<see cref="Konstruktortag"/>).
+    /// Mit einer Erzeugerleistung empfiehlt die Prüfung nach A100 (<see cref="A100Pruefung"/>) den Punkt oder lehnt ab;
+    /// die Summenlinie bleibt Bild und Vergleich.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -30,6 +33,8 @@ namespace WindowsFormsApplication1
                 Quelle = ZapfprofilBedarfstagquelle.Stundenprofil, LadeAuto = kopie.Gebaeude?.LadeAuto ?? true, LadeManuellKw = kopie.Gebaeude?.LadeManuellKw,
                 LadefensterH = kopie.Gebaeude?.LadefensterH, LadefensterBeginnH = kopie.Gebaeude?.LadefensterBeginnH,
             };
+            Parametersatz ps = Parametersatz.Aktuell();
+            IReadOnlyList<Zapfregel> regeln = TwwZapfregelCtrl.Regeln(ps);
             return new Dictionary<string, object>
             {
                 // Ohne gespeichertes Ergebnis wird beim Öffnen gerechnet (ZapfprofilAuslegungStartDaten.Ergebnis).
@@ -39,7 +44,20 @@ namespace WindowsFormsApplication1
                     Ergebnis = ZapfprofilSummenlinie(kopie, start, speicherC, kaltC),
                     Kontext = Projektbenennung(idProjekt),
                     KaltwasserAuslegungC = kaltC,
+                    Regeln = regeln.Select(r => new ZapfprofilRegelDaten
+                    {
+                        Name = r.Name, Kategorie = r.Kategorie, VolumenJeVorgangL = r.VolumenstromLJeMin * r.DauerMin, ZapftemperaturC = r.ZapftemperaturC,
+                    }).ToList(),
+                    Bezugsarten = Enum.GetValues<ZapfBezugsart>().Select(b => new ZapfprofilKatalogeintragDaten { Id = (int)b, Name = Bezugsname(b) }).ToList(),
+                    Vorlagen = Konstruktorvorlagen(ps.Katalogversion),
+                    Vorlagenkategorien = TwwZapfregelSchema.VORLAGENKATEGORIEN
+                        .Select(k => new ZapfgruppeDaten(k, Resource.ResourceManager.GetString("ZPG_VORLKAT_" + k, Resource.Culture) ?? k)).ToList(),
+                    Regelkategorien = Zapfregelkategorien(),
+                    NameVorschlag = Resource.ZPG_AUS_KON_NAME_STAMM,
                 },
+                [nameof(ZapfprofilAuslegungDialog.Konstruieren)] = (Func<IReadOnlyList<ZapfprofilKonstruktorZeileDaten>, string, double?, int?, ZapfprofilKonstruktorErgebnis>)(
+                    (zeilen, name, menge, art) => Konstruieren(zeilen, name, menge, art, regeln, kaltC)),
+                [nameof(ZapfprofilAuslegungDialog.VorlageUebernehmen)] = (Func<int, double?, ZapfprofilVorlageUebernahme>)VorlageUebernehmen,
                 [nameof(ZapfprofilAuslegungDialog.Rechnen)] = (Func<ZapfprofilAuslegungEingabeDaten, ZapfprofilAuslegungDaten>)(a =>
                     ZapfprofilSummenlinie(kopie, a, speicherC, kaltC)),
                 [nameof(ZapfprofilAuslegungDialog.Uebergeben)] = (Func<ZapfprofilAuslegungEingabeDaten, System.Threading.Tasks.Task<string>>)(a => ZapfprofilUebergeben(idProjekt, kopie, a)),
@@ -114,13 +132,28 @@ namespace WindowsFormsApplication1
                 summe ??= new double[reihe.Length];
                 for (int h = 0; h < reihe.Length; h++) summe[h] += reihe[h];
             }
-            if (summe == null)
+            // Der im Konstruktor gebaute Tag geht dem Auslegungstag der Zonen vor.
+            double faktor = 1;
+            string bezugHinweis = "";
+            Bedarfstag? konstruiert = a.Quelle == ZapfprofilBedarfstagquelle.Konstruktor
+                ? Konstruktortag(eingabe, a.Entwurf, kaltwasserC, out faktor, out bezugHinweis) : null;
+            if (summe == null && konstruiert == null)
                 return new ZapfprofilAuslegungDaten { Zustand = ZapfprofilAuslegungZustand.Offen, Grund = Resource.ZPG_ZONE_UNVOLLSTAENDIG };
 
-            int tage = summe.Length / 24, tag = 0;
-            for (int d = 1; d < tage; d++)
-                if (Tagessumme(summe, d) > Tagessumme(summe, tag)) tag = d;
-            double[] stunden = summe.Skip(tag * 24).Take(24).ToArray();
+            int tag = 0;
+            double[] stunden, minuten;
+            if (konstruiert != null)
+            {
+                minuten = konstruiert.MinutenKwh.ToArray();
+                stunden = Enumerable.Range(0, 24).Select(h => minuten.Skip(h * 60).Take(60).Sum()).ToArray();
+            }
+            else
+            {
+                for (int d = 1; d < summe!.Length / 24; d++)
+                    if (Tagessumme(summe, d) > Tagessumme(summe, tag)) tag = d;
+                stunden = summe.Skip(tag * 24).Take(24).ToArray();
+                minuten = stunden.SelectMany(s => Enumerable.Repeat(s / 60, 60)).ToArray();
+            }
             double bedarf = stunden.Sum();
 
             double laenge = a.LadefensterH is > 0 and <= 24 ? a.LadefensterH.Value : 24;
@@ -147,14 +180,17 @@ namespace WindowsFormsApplication1
             double kapazitaet = hoechst - tiefst;
             double spreizung = temperaturen.HalteC - temperaturen.KaltwasserC;
             double volumen = kapazitaet * 1000.0 / (TrinkwasserspeicherFestwerte.CW_WH_JE_LITER_K * spreizung);
-            string datum = new DateTime(2001, 1, 1).AddDays(tag).ToString("dd.MM.", CultureInfo.CurrentCulture);
+            string datum = konstruiert != null ? konstruiert.Bezeichner : new DateTime(2001, 1, 1).AddDays(tag).ToString("dd.MM.", CultureInfo.CurrentCulture);
+            A100Pruefung.Befund? a100 = a.ErzeugerKw == null ? null : A100Pruefen(minuten, a, temperaturen);
 
             var gruppe = new ZapfprofilAuslegungsgruppeDaten
             {
                 Zonen = namen,
                 Topologie = Resource.ZPG_AUS_SPEICHERART_LADESPEICHER,
                 Speicher = true,
-                Bedarfstag = datum + " · " + bedarf.ToString("N1", CultureInfo.CurrentCulture) + " kWh",
+                Bedarfstag = MitAnzeige(datum + " · " + bedarf.ToString("N1", CultureInfo.CurrentCulture) + " kWh", stunden, temperaturen.KaltwasserC),
+                BedarfstagWahl = konstruiert == null ? "" : Resource.ZPG_AUS_QUELLE_KONSTRUKTOR + ": " + konstruiert.Bezeichner
+                    + (faktor != 1 ? " · × " + faktor.ToString("0.###", CultureInfo.CurrentCulture) : "") + (bezugHinweis.Length > 0 ? " · " + bezugHinweis : ""),
                 SpeicherC = temperaturen.HalteC,
                 SpeicherCHerkunft = a.SpeicherC != null || speicherProjektC != null ? "" : "60 °C",
                 Hauptwert = new ZapfprofilKarteDaten { Stand = deckt ? ZapfprofilKartenstand.Gerechnet : ZapfprofilKartenstand.NichtRechenbar },
@@ -165,7 +201,7 @@ namespace WindowsFormsApplication1
                         new(Resource.ZPG_AUS_LBL_BEDARFSTAG, zapflinie, Zeichnung.Farbrolle.WARMWASSER),
                         new(Resource.ZPG_AUS_LBL_LADELEISTUNG, ladelinie, Zeichnung.Farbrolle.SPEICHERLADUNG),
                     }, Enumerable.Range(0, 25).Select(h => (double)h).ToArray(), 3, 1, "h", "kWh"),
-                Empfehlung = new ZapfprofilEmpfehlungDaten
+                Empfehlung = a100 != null ? A100Empfehlung(a100) : new ZapfprofilEmpfehlungDaten
                 {
                     Rechenbar = deckt && spreizung > 0,
                     Speicher = true,
@@ -178,9 +214,64 @@ namespace WindowsFormsApplication1
             {
                 Zustand = ZapfprofilAuslegungZustand.Gerechnet,
                 Gruppen = new List<ZapfprofilAuslegungsgruppeDaten> { gruppe },
-                Punktgruppe = deckt ? gruppe : null,
+                Punktgruppe = (a100 != null ? a100.Empfehlung != null : deckt) ? gruppe : null,
+                HerkunftSichtbar = a100 != null,
+                Herkunft = a100?.Protokoll.Eintraege.Select(Herkunftszeile).ToList() ?? new List<ZapfprofilHerkunftZeile>(),
+                UebertemperaturGesetztK = a100?.Protokoll.Eintraege.LastOrDefault(e => e.Feld == "Auslegung.Uebertemperatur")?.Wert,
             };
         }
+
+        /// <summary>
+        /// Die Prüfung nach A100 (<see cref="A100Pruefung"/>) mit den Angaben der Auslegung: Speicherart, Bauform,
+        /// Werkstoff, Erzeugerart, Trägheit und Übertemperatur des Erzeugers, Fühlerhöhe, Erzeuger- und
+        /// Übertragerleistung; das Volumen des zuletzt gewählten Punkts wählt den Ladungsfaktor liegender Speicher.
+        /// </summary>
+        private static A100Pruefung.Befund A100Pruefen(double[] minuten, ZapfprofilAuslegungEingabeDaten a,
+            TrinkwasserspeicherFestwerte.Temperaturen temperaturen)
+        {
+            var stand = new ProjektStand
+            {
+                Speicherart = a.Speicherart == ZapfprofilSpeicherart.Gemischt ? ZapfSpeicherart.Speicher : ZapfSpeicherart.Ladespeicher,
+                SpeicherLiegend = a.Speicherbauform switch { ZapfprofilSpeicherbauform.Liegend => true, ZapfprofilSpeicherbauform.Stehend => false, _ => null },
+                AuslegungVolumenL = a.PunktVolumenL,
+                Traegheit = a is { TraegheitWasserKg: double w, TraegheitMasseKg: double m, TraegheitWaermekapazitaet: double c, TraegheitUmgebungC: double u }
+                    ? new Erzeugertraegheit(w, m, c, u) : null,
+                HeizmittelUebertemperaturK = a.HeizmittelUebertemperaturK,
+            };
+            ZapfErzeugerart? art = a.Erzeugerart switch
+            {
+                ZapfprofilErzeugerart.Kessel => ZapfErzeugerart.Standkessel, ZapfprofilErzeugerart.Waermepumpe => ZapfErzeugerart.Waermepumpe,
+                ZapfprofilErzeugerart.Bhkw => ZapfErzeugerart.Bhkw, ZapfprofilErzeugerart.Pelletkessel => ZapfErzeugerart.Pelletkessel,
+                ZapfprofilErzeugerart.Hackschnitzelkessel => ZapfErzeugerart.Hackschnitzelkessel, ZapfprofilErzeugerart.Holzkessel => ZapfErzeugerart.Holzkessel,
+                ZapfprofilErzeugerart.Wandgeraet => ZapfErzeugerart.WandgeraetAlu, _ => null,
+            };
+            bool? edelstahl = a.Werkstoff switch { ZapfprofilWerkstoff.Edelstahl => true, ZapfprofilWerkstoff.Stahl => false, _ => null };
+            return A100Pruefung.Pruefen(minuten, stand, art, a.ErzeugerKw, a.UebertragerKw, a.SensorhoeheAnteil, edelstahl,
+                temperaturen.HalteC, temperaturen.KaltwasserC, Parametersatz.Aktuell());
+        }
+
+        /// <summary>Die Empfehlung der Gruppe aus dem Befund: Volumen, Ladeleistung und Nenninhalt oder der Grund der Ablehnung.</summary>
+        private static ZapfprofilEmpfehlungDaten A100Empfehlung(A100Pruefung.Befund b) => new()
+        {
+            Rechenbar = b.Empfehlung != null,
+            Grund = b.Ablehnung?.Klartext ?? "",
+            Speicher = true,
+            VolumenL = b.Empfehlung?.VolumenL,
+            LeistungKw = b.Empfehlung?.LeistungKw,
+            NenninhaltL = b.Empfehlung?.NenninhaltL,
+            Vermerk = b.Empfehlung?.Vermerk ?? "",
+        };
+
+        /// <summary>Ein Eintrag der Herkunft als Zeile der Herkunftstafel.</summary>
+        private static ZapfprofilHerkunftZeile Herkunftszeile(Herkunftseintrag e) => new()
+        {
+            Groesse = e.Feld,
+            Wert = e.Wert.ToString("0.###", CultureInfo.CurrentCulture) + (e.Einheit is "" or "-" ? "" : " " + e.Einheit),
+            Zone = e.Zone.Length > 0 ? e.Zone : Resource.ZPG_HERKUNFT_ZONE_PROJEKT,
+            Stand = e.Status == Wertstatus.Vorgabe ? Resource.ZPG_HERKUNFT_STAND_VORGABE : Resource.ZPG_HERKUNFT_STAND_UEBERSCHRIEBEN,
+            Quelle = e.Herkunft?.Quelle ?? (e.Status == Wertstatus.Vorgabe ? Resource.ZPG_HERKUNFT_OHNE : Resource.ZPG_HERKUNFT_QUELLE_ANWENDER),
+            Vermerk = e.Vermerk?.Klartext ?? "",
+        };
 
         private static double Tagessumme(double[] reihe, int tag)
         {

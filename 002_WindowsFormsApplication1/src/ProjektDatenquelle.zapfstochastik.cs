@@ -71,6 +71,8 @@ namespace WindowsFormsApplication1
                     Ergebnis = stochastisch ? null : start.Ergebnis,
                     Kontext = start.Kontext,
                     KaltwasserAuslegungC = start.KaltwasserAuslegungC,
+                    Regeln = start.Regeln, RegelnGrund = start.RegelnGrund, Bezugsarten = start.Bezugsarten, Vorlagen = start.Vorlagen,
+                    Vorlagenkategorien = start.Vorlagenkategorien, Regelkategorien = start.Regelkategorien, NameVorschlag = start.NameVorschlag,
                     Perzentile = ZAPF_PERZENTILE.ToList(),
                     PerzentilVorgabe = ZAPF_PERZENTIL_VORGABE,
                     RealisierungenMindestens = TwwZapfstochastik.REALISIERUNGEN_MINDESTENS,

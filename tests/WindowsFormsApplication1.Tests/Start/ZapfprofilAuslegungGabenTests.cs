@@ -60,4 +60,55 @@ public class ZapfprofilAuslegungGabenTests
         Assert.Equal(144.0, dialog.Instance.Eingabe.Auslegung!.PunktVolumenL);
         Assert.Contains("144 l", dialog.Markup);
     }
+
+    /// <summary>
+    /// Ein Bedarfstag aus Zapfregeln: „Dusche“ (10 l/min, 5 min, 40 °C) dreimal von 6 bis 7 und dreimal von 18
+    /// bis 19 Uhr, je 150 l · 1,16 · 30 K = 5,22 kWh. Über den Tag geladen (10,44/24 kW) braucht er um 6 Uhr
+    /// 2,61 kWh Vorrat und um 7 Uhr fehlen 2,175: 4,785 kWh / 58 Wh/l = 82,5, also 83 l.
+    /// Nach A100 (Ladungsfaktor 0,8, Fühler 0,2, Verzögerung 30 min) deckt ein Erzeuger mit 2 kW den Zapfblock
+    /// erst nach einer halben Stunde: 5,22 − 2 · 0,5 = 4,22 kWh / (58 · 0,8 · 0,8) = 113,7, also 114 l;
+    /// mit 0,4 kW (9,6 kWh am Tag) deckt er den Tag nicht und die Auslegung lehnt ab.
+    /// </summary>
+    [Fact]
+    public void Konstruierter_Bedarfstag_geht_in_die_Auslegung_und_A100_empfiehlt_oder_lehnt_nach_der_Erzeugerleistung_ab()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Wohnhaus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwNutzungsart_STAMM\" (\"ID\", \"Bezeichner\", \"Bezugsart\", \"Bedarf_2\") VALUES (3, 'Wohnen', 1, 2)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwZone\" (\"ID_Projekt\", \"Bezeichner\", \"ID_Nutzungsart\", \"Bezugsmenge\", \"Niveau\") VALUES (5, 'Haus', 3, 10, 2)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwParameter_STAMM\" (\"Bezeichner\", \"Katalogversion\", \"Wert\") VALUES " +
+            "('A100.Ladungsfaktor', 'K1', 0.8), ('A100.Sensorhoehe', 'K1', 0.2), ('A100.Verzoegerung', 'K1', 30)");
+        TwwZapfregelCtrl.Anlegen(new ZapfregelEntwurf("Dusche", "DUSCHE", 10, 5, 40));
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var gaben = ProjektDatenquelle.ZapfprofilOeffnenWeg(5)("").Gaben!;
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<ZapfprofilDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.FindAll("button").First(b => b.TextContent == dialog.Instance.Texte.KnopfAuslegung).Click();
+        var auslegung = dialog.FindComponent<ZapfprofilAuslegungDialog>();
+        auslegung.FindAll("button").First(b => b.TextContent == auslegung.Instance.Texte.KnopfKonstruieren).Click();
+
+        // Im Konstruktor: die erste Zeile 6–7 Uhr mit drei Duschen, eine zweite 18–19 Uhr.
+        var konstruktor = auslegung.FindComponent<BedarfstagKonstruktor>();
+        Assert.Equal("Dusche", konstruktor.Instance.Zeilen[0].Regel);
+        konstruktor.FindAll("button").First(b => b.TextContent == auslegung.Instance.Texte.KonstruktorZeileNeu).Click();
+        (konstruktor.Instance.Zeilen[0].EndeH, konstruktor.Instance.Zeilen[0].Anzahl) = (7, 3);
+        (konstruktor.Instance.Zeilen[1].BeginnH, konstruktor.Instance.Zeilen[1].EndeH, konstruktor.Instance.Zeilen[1].Anzahl) = (18, 19, 3);
+        konstruktor.FindAll("button").First(b => b.TextContent == auslegung.Instance.OkText).Click();
+
+        auslegung.WaitForAssertion(() => Assert.Equal(83.0, auslegung.Instance.AktuellesErgebnis!.Punktgruppe!.Empfehlung.VolumenL));
+        Assert.Equal(ZapfprofilBedarfstagquelle.Konstruktor, auslegung.Instance.Eingabe.Quelle);
+
+        var rechnen = auslegung.Instance.Rechnen!;
+        var a = auslegung.Instance.Eingabe.Kopie();
+        a.ErzeugerKw = 2;
+        var empfehlung = rechnen(a).Punktgruppe!.Empfehlung;
+        Assert.Equal((114.0, 2.0), (empfehlung.VolumenL!.Value, empfehlung.LeistungKw!.Value));
+        a.ErzeugerKw = 0.4;
+        var abgelehnt = rechnen(a);
+        Assert.Null(abgelehnt.Punktgruppe);
+        Assert.Contains("LADELEISTUNG_ZU_KLEIN", abgelehnt.Gruppen[0].Empfehlung.Grund);
+    }
 }
