@@ -17,6 +17,7 @@ namespace WindowsFormsApplication1
         private static readonly IReadOnlyDictionary<string, string> Tabellen = new Dictionary<string, string>(StringComparer.Ordinal)
         {
             [KaeltemittelCtrl.KATALOG_SCHLUESSEL] = KaeltemittelCtrl.TABLE,
+            [WPCtrl.TABLE_STAMM] = WPCtrl.TABLE_STAMM,
             // Die Kopftabellen der Bedarfskataloge unter ihrem eigenen Namen.
             [BedarfStammCtrl.KopfTabelle(BedarfsArt.Brauchwasser)] = BedarfStammCtrl.KopfTabelle(BedarfsArt.Brauchwasser),
             [BedarfStammCtrl.KopfTabelle(BedarfsArt.Prozesswaerme)] = BedarfStammCtrl.KopfTabelle(BedarfsArt.Prozesswaerme),

@@ -12,9 +12,9 @@ namespace WindowsFormsApplication1
     /// Projekt-Kältemaschine (<see cref="KaeltemaschineCtrl"/>), der Katalog
     /// (<see cref="KaeltemaschineStammCtrl"/>), Prüfen, Speichern, Übernahme aus dem Katalog,
     /// Löschen, die Stromträger, die Kältefolge, die Wahl des Rückkühlwerks aus seinem Katalog
-    /// (<see cref="RueckkuehlwerkStammCtrl"/>) und das Inbetriebnahmejahr. Wärmepumpen im
-    /// Kühlbetrieb, Kosten, Bilder und Typkennfelder bleiben ohne Gabe; die Maske blendet
-    /// sie dann aus. Die Kopplung trägt <c>ProjektDatenquelle.kaeltemaschinenkopplung.cs</c>, den Sorptionsantrieb
+    /// (<see cref="RueckkuehlwerkStammCtrl"/>) und das Inbetriebnahmejahr. Die Wärmepumpen im
+    /// Kühlbetrieb trägt <c>ProjektDatenquelle.kuehlwaermepumpen.cs</c>; Kosten, Bilder und
+    /// Typkennfelder bleiben ohne Gabe, die Maske blendet sie dann aus. Die Kopplung trägt <c>ProjektDatenquelle.kaeltemaschinenkopplung.cs</c>, den Sorptionsantrieb
     /// <c>ProjektDatenquelle.sorptionsantrieb.cs</c>.
     /// </summary>
     public sealed partial class ProjektDatenquelle
@@ -60,6 +60,7 @@ namespace WindowsFormsApplication1
                     (IReadOnlyDictionary<string, object>)RueckkuehlwerkGaben()!);
             }
             KaeltemaschineKopplungEintragen(gaben, idProjekt);
+            KuehlWaermepumpenEintragen(gaben, idProjekt);
             // Without the column of step K1 the project has no commissioning year and the mask no field for it.
             if (DataRepository.SpalteVorhanden("Tab_Projekt", KaeltemittelSchema.SPALTE_INBETRIEBNAHMEJAHR))
             {
