@@ -65,6 +65,29 @@ namespace WindowsFormsApplication1
             d.ReiterKaelteanlage = km.Count > 0;
             if (d.ReiterKaelteanlage)
             {
+                // Die Lieferungen je Anlage und Senke (Tab_ErgebnisKaeltelieferung), die Quelle nach ihrer Zeile im Lauf.
+                var lieferung = (e.Kaeltelieferung ?? new List<ErgebnisKaeltelieferungModel>()).Select(l => new SimulationErgebnisCtrl.KaelteanlageLieferZeile
+                {
+                    Quelle = l.ID_Anlage is int a && idAnlagen.IndexOf(a) is int i && i >= 0 && i < km.Count ? km[i].Bezeichner ?? ""
+                        : erzeuger.FirstOrDefault(x => x.AnlagenId == l.ID_Anlage)?.Bezeichner ?? "",
+                    Quellart = l.Quellart,
+                    Senke = l.Senke,
+                    SenkeName = l.Senke switch
+                    {
+                        "Raumkuehlung" => MyResource.Resource.KSL_SENKE_RAUM,
+                        "Prozesskaelte" => MyResource.Resource.KSL_SENKE_PROZESS,
+                        _ => l.Senke,
+                    },
+                    Mwh = l.Kaelte_MWh,
+                    Stunden = l.Stunden,
+                }).ToList();
+                List<string> Versorgt(ErgebnisKaeltemaschineModel m)
+                {
+                    int i = km.IndexOf(m);
+                    return (e.Kaeltelieferung ?? new List<ErgebnisKaeltelieferungModel>())
+                        .Where(l => i < idAnlagen.Count && l.ID_Anlage == idAnlagen[i] && l.Quellart == KaeltelieferungSchema.QUELLART_ANLAGE)
+                        .Select(l => lieferung[e.Kaeltelieferung.IndexOf(l)].SenkeName).Distinct().ToList();
+                }
                 var posten = km.Select(m =>
                 {
                     string schluessel = Wp(m) ? Kaelteanlagebilanz.WP_KUEHLBETRIEB : Kaelteanlagebilanz.KAELTEMASCHINE;
@@ -99,6 +122,8 @@ namespace WindowsFormsApplication1
                     TaktstromMwh = takt,
                     EerJahreswert = Eer(kaelte, strom + hilfs),
                     DeckungJeErzeuger = posten,
+                    MitLieferzuordnung = lieferung.Count > 0,
+                    Lieferung = lieferung,
                     Erzeuger = km.Select(m => new SimulationErgebnisCtrl.KaelteanlageErzeugerZeile
                     {
                         Bezeichner = m.Bezeichner ?? "",
@@ -113,6 +138,7 @@ namespace WindowsFormsApplication1
                         Taktstunden = m.Taktstunden,
                         TaktstromKwh = (m.Taktstrom_MWh ?? 0) * 1000.0,
                         Teillaststunden = m.Teillaststunden,
+                        Versorgt = Versorgt(m),
                     }).ToList(),
                     Kuehlbetrieb = km.Where(Wp).Select(m => new SimulationErgebnisCtrl.KaelteanlageKuehlbetriebZeile
                     {

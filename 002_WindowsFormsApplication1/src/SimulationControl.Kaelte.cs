@@ -20,6 +20,10 @@ namespace WindowsFormsApplication1
             public double[] KaelteGebaeude = new double[STUNDEN_JAHR];
             /// <summary>Der Teil des Kältebedarfs aus den Kühllastgängen.</summary>
             public double[] KaelteLastgang = new double[STUNDEN_JAHR];
+            /// <summary>Der Teil des Kältebedarfs der Prozesszeilen (Kälteart PROZESS); der Rest ist Raumkühlung.</summary>
+            public double[] KaelteProzess = new double[STUNDEN_JAHR];
+            /// <summary>Die Kältelieferungen der Erzeuger an Raum- und Prozesskälte; leer ohne Kälte-Lieferzeilen.</summary>
+            public Kaeltelieferung Kaeltelieferung = new Kaeltelieferung();
             /// <summary>Die gekoppelt angetriebenen Sorptionsmaschinen als Vorstufen an ihren Quellen.</summary>
             public Antriebssenken Antrieb = new Antriebssenken();
         }
@@ -114,7 +118,8 @@ namespace WindowsFormsApplication1
         /// Die Kälteseite: der Kältebedarf des Projekts wird je Stunde zuerst von den gekoppelt
         /// angetriebenen Sorptionsmaschinen gedeckt (<see cref="AntriebDecken"/>), was ihnen bleibt
         /// (<see cref="SimulationKaeltebedarf.BedarfDerKaskade"/>) von den Kältemaschinen in
-        /// der Kältefolge, jede bis zu ihrer Leistung in der Stunde; der Rest bleibt
+        /// der Kältefolge, jede bis zu ihrer Leistung in der Stunde und nur die Senken, die ihr die
+        /// Kälte-Lieferzeilen zuordnen (<see cref="KaelteversorgungCtrl.Zuordnung"/>); der Rest bleibt
         /// ungedeckt. Die Kälte der Split-Zeilen (<see cref="Kaeltesplit"/>) deckt ihr Gerät; sie
         /// zählt danach zum Kältebedarf.
         /// </summary>
@@ -135,7 +140,8 @@ namespace WindowsFormsApplication1
                     e.Ungedeckt[h] -= a.Decken(h, Math.Min(e.Ungedeckt[h], a.Arbeitspunkt(h, aussen).LeistungKw - a.Waerme[h]), aussen);
             }
             e.Antrieb.Abschliessen();
-            e.KaelteUngedeckt = KaelteDecken(kaelte.BedarfDerKaskade(), e.Kaeltemaschinen);
+            Kaeltezuordnung zuordnung = KaelteversorgungCtrl.Zuordnung(KaelteversorgungCtrl.Lieferzeilen(idProjekt), e.Kaeltemaschinen.Select(k => k.IdAnlage).ToList());
+            e.KaelteUngedeckt = KaelteDecken(kaelte.BedarfDerKaskade(), e.Kaeltemaschinen, e.KaelteProzess, zuordnung, zuordnung == null ? null : e.Kaeltelieferung);
             foreach (Kaeltesplit s in e.KaelteDezentral)
                 for (int h = 0; h < STUNDEN_JAHR; h++) e.Kaeltebedarf[h] += s.Kaelte[h];
         }
@@ -243,19 +249,32 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Deckt den Bedarf je Stunde in der Folge der Maschinen; gibt den ungedeckten Rest je
-        /// Stunde zurück.
+        /// Stunde zurück. Der Prozessteil der Stunde ist <paramref name="prozess"/> (höchstens der
+        /// Bedarf), der Rest Raumkühlung; mit <paramref name="zuordnung"/> bekommt jede Maschine nur
+        /// die Senken ihres Rechts angeboten und teilt, was sie deckt, nach dem Angebot auf die
+        /// Senken; <paramref name="lieferung"/> bucht es je Anlage und Senke.
         /// </summary>
-        internal static double[] KaelteDecken(double[] bedarf, IReadOnlyList<Kaeltelauf> folge)
+        internal static double[] KaelteDecken(double[] bedarf, IReadOnlyList<Kaeltelauf> folge, double[] prozess = null,
+            Kaeltezuordnung zuordnung = null, Kaeltelieferung lieferung = null)
         {
             var ungedeckt = new double[STUNDEN_JAHR];
             for (int h = 0; h < STUNDEN_JAHR; h++)
             {
                 double rest = h < bedarf.Length ? Math.Max(0, bedarf[h]) : 0;
-                foreach (Kaeltelauf k in folge)
+                double p = prozess != null && h < prozess.Length ? Math.Clamp(prozess[h], 0, rest) : 0, r = rest - p;
+                for (int i = 0; i < folge.Count; i++)
                 {
-                    if (!(rest > 1e-12)) break;
-                    rest -= k.Decken(h, rest);
+                    if (!(r + p > 1e-12)) break;
+                    Kaeltezuordnung.Erzeugerrecht recht = zuordnung != null && i < zuordnung.Erzeuger.Length ? zuordnung.Erzeuger[i] : null;
+                    double raum = recht == null || recht.Raum ? r : 0, proz = recht == null || recht.Prozess ? p : 0;
+                    if (!(raum + proz > 1e-12)) continue;
+                    double q = folge[i].Decken(h, raum + proz), qRaum = q * raum / (raum + proz);
+                    r -= qRaum;
+                    p -= q - qRaum;
+                    lieferung?.Buchen(KaeltelieferungSchluessel.Lieferung(folge[i].IdAnlage, false), h, qRaum);
+                    lieferung?.Buchen(KaeltelieferungSchluessel.Lieferung(folge[i].IdAnlage, true), h, q - qRaum);
                 }
+                rest = r + p;
                 ungedeckt[h] = rest > 1e-12 ? rest : 0;
             }
             return ungedeckt;
@@ -269,13 +288,14 @@ namespace WindowsFormsApplication1
         /// steht sie in <see cref="Laufergebnis.KaelteDezentral"/>). Dazu die Kühllastgänge (<see cref="KuehllastgaengeAddieren"/>)
         /// und mit dem Klima der Kühlbedarf der Gebäudeläufe (<see cref="GebaeudeBedarfErgebnis.KuehlbedarfKwh"/>;
         /// die Läufe aus <paramref name="e"/>, wenn der Lauf sie schon gerechnet hat);
-        /// beide Teile stehen, mit <paramref name="e"/>, auch einzeln im Laufergebnis.
+        /// beide Teile stehen, mit <paramref name="e"/>, auch einzeln im Laufergebnis, ebenso der Teil der
+        /// Kältezeilen und Kühllastgänge der Kälteart PROZESS (<see cref="Laufergebnis.KaelteProzess"/>).
         /// </summary>
         internal static double[] KaeltebedarfLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima = null, Laufergebnis e = null)
         {
             var reihe = new double[STUNDEN_JAHR];
             double[] lastgang = e?.KaelteLastgang ?? new double[STUNDEN_JAHR], gebaeude = e?.KaelteGebaeude ?? new double[STUNDEN_JAHR];
-            KuehllastgaengeAddieren(idProjekt, lastgang);
+            KuehllastgaengeAddieren(idProjekt, lastgang, e?.KaelteProzess);
             GebaeudeAddieren(e?.Gebaeudelaeufe ?? Gebaeudelaeufe(idProjekt, klima), g => g.KuehlbedarfKwh, gebaeude);
             for (int h = 0; h < STUNDEN_JAHR; h++) reihe[h] += lastgang[h] + gebaeude[h];
             var (kopie, _, zuordnung, bezug) = BedarfStammCtrl.ProjektTabellen(BedarfsArt.Kaelte);
@@ -288,10 +308,16 @@ namespace WindowsFormsApplication1
             {
                 var v = BedarfsVorschauCtrl.ProjektVorschau(BedarfsArt.Kaelte, idProjekt, new[] { name }, null, null, null);
                 if (!v.Erfolgreich || v.KaelteStunde == null) continue;
-                Kaeltesplit split = Kaeltesplit.Aus(t.Rows.Cast<DataRow>().First(r => StilleDb.Text(r[0]) == name), name, v.KaelteStunde, klima);
+                DataRow erste = t.Rows.Cast<DataRow>().First(r => StilleDb.Text(r[0]) == name);
+                Kaeltesplit split = Kaeltesplit.Aus(erste, name, v.KaelteStunde, klima);
                 if (split != null) { e?.KaelteDezentral.Add(split); continue; }
+                bool prozess = t.Columns.Contains(KaelteArtSchema.SPALTE) && KaelteArtSchema.IstProzess(StilleDb.Text(erste[KaelteArtSchema.SPALTE]));
                 for (int h = 0; h < STUNDEN_JAHR && h < v.KaelteStunde.Length; h++)
-                    if (v.KaelteStunde[h] > 0) reihe[h] += v.KaelteStunde[h];
+                    if (v.KaelteStunde[h] > 0)
+                    {
+                        reihe[h] += v.KaelteStunde[h];
+                        if (prozess && e != null) e.KaelteProzess[h] += v.KaelteStunde[h];
+                    }
             }
             return reihe;
         }
@@ -299,18 +325,20 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Lastgänge des Projekts mit Kühlung (<c>Z_ProjektWaermebedarf</c> mit gesetzter
         /// Kälteart): ihre Stundenwerte aus <c>Tab_WaermebedarfDaten</c> mal Faktor, wie die
-        /// Wärmeseite ihre Heizlastgänge liest (<see cref="LastgaengeAddieren"/>).
+        /// Wärmeseite ihre Heizlastgänge liest (<see cref="LastgaengeAddieren"/>); die der Kälteart
+        /// PROZESS auch in <paramref name="prozess"/>.
         /// </summary>
-        private static void KuehllastgaengeAddieren(int idProjekt, double[] reihe)
+        private static void KuehllastgaengeAddieren(int idProjekt, double[] reihe, double[] prozess = null)
         {
             if (!DataRepository.TabelleVorhanden("Z_ProjektWaermebedarf") || !DataRepository.TabelleVorhanden("Tab_WaermebedarfDaten")
                 || !DataRepository.SpalteVorhanden("Z_ProjektWaermebedarf", "Kaelte_Art")) return;
             DataTable z = DataRepository.GetDataTable(
-                "SELECT \"ID_Z\", \"Faktor\" FROM \"Z_ProjektWaermebedarf\" WHERE \"ID_Projekt\" = ? AND IFNULL(\"Kaelte_Art\", '') <> '' ORDER BY \"ID\"",
+                "SELECT \"ID_Z\", \"Faktor\", \"Kaelte_Art\" FROM \"Z_ProjektWaermebedarf\" WHERE \"ID_Projekt\" = ? AND IFNULL(\"Kaelte_Art\", '') <> '' ORDER BY \"ID\"",
                 new DbParam("@p", idProjekt));
             foreach (DataRow r in z.Rows)
             {
                 double faktor = StilleDb.Kommazahl(r["Faktor"], 1.0);
+                bool istProzess = prozess != null && KaelteArtSchema.IstProzess(StilleDb.Text(r["Kaelte_Art"]));
                 DataTable d = DataRepository.GetDataTable(
                     "SELECT \"Stunde\", \"Wert\" FROM \"Tab_WaermebedarfDaten\" WHERE \"ID_Ganglinie\" = ? ORDER BY \"Stunde\", \"ID\"",
                     new DbParam("@g", StilleDb.Zahl(r["ID_Z"])));
@@ -318,7 +346,11 @@ namespace WindowsFormsApplication1
                 {
                     int h = StilleDb.Zahl(w["Stunde"]) - 1;
                     double wert = StilleDb.Kommazahl(w["Wert"]);
-                    if (h >= 0 && h < STUNDEN_JAHR && wert > 0) reihe[h] += wert * faktor;
+                    if (h >= 0 && h < STUNDEN_JAHR && wert > 0)
+                    {
+                        reihe[h] += wert * faktor;
+                        if (istProzess) prozess[h] += wert * faktor;
+                    }
                 }
             }
         }
@@ -452,7 +484,8 @@ namespace WindowsFormsApplication1
         /// (Verdichter mit Taktverlust, Hilfsstrom), ihre Unterdeckung (was ihr angeboten war und
         /// sie nicht gedeckt hat) und die Zähler der Stunden in <c>Tab_ErgebnisKaeltemaschine</c>;
         /// eine Wärmepumpe im Kühlbetrieb ebenso, ohne Kältemaschine und ohne Takt, Starts und
-        /// Extrapolation, die ihr Lauf nicht zählt. Die Split-Zeilen schreibt <see cref="KaelteDezentralSchreiben"/>.
+        /// Extrapolation, die ihr Lauf nicht zählt. Die Lieferungen je Anlage und Senke stehen in
+        /// <c>Tab_ErgebnisKaeltelieferung</c>. Die Split-Zeilen schreibt <see cref="KaelteDezentralSchreiben"/>.
         /// </summary>
         static partial void KaelteErgebnisSchreiben(DbVorgang v, int id, Laufergebnis e)
         {
@@ -487,6 +520,18 @@ namespace WindowsFormsApplication1
                 if (k.Maschine?.Sorption != null)
                     SorptionsantriebSchema.KaeltemaschineSorptionSchreiben(v, SorptionsantriebSchema.ErgebnisspaltenVorhanden(), k.Vorstufe != null
                         ? ErgebnisKaeltemaschineModel.AusSorptionsvorstufe(k.Vorstufe) : new ErgebnisKaeltemaschineModel().MitSorption(k.Maschine.Sorption));
+            }
+            if (!KaeltelieferungSchema.Vollstaendig()) return;
+            foreach (KaeltelieferungPosten p in e.Kaeltelieferung.Posten)
+            {
+                ErgebnisKaeltelieferungModel l = ErgebnisKaeltelieferungModel.Aus(p);
+                v.Ausfuehren(
+                    "INSERT INTO \"" + KaeltelieferungSchema.TAB_ERGEBNIS + "\" (\"ID_Ergebnis\", \"Quellart\", \"ID_Anlage\", \"ID_Puffer_Quelle\", \"Kopplung\", "
+                    + "\"Senke\", \"ID_Puffer_Senke\", \"Kaelte_MWh\", \"Stunden\") VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                    new DbParam("@e", id), new DbParam("@q", l.Quellart), new DbParam("@a", (object)l.ID_Anlage ?? DBNull.Value),
+                    new DbParam("@pq", (object)l.ID_Puffer_Quelle ?? DBNull.Value), new DbParam("@k", l.Quellart == KaeltelieferungSchema.QUELLART_KOPPLUNG ? 1 : 0),
+                    new DbParam("@s", l.Senke), new DbParam("@ps", (object)l.ID_Puffer_Senke ?? DBNull.Value),
+                    new DbParam("@m", l.Kaelte_MWh), new DbParam("@h", l.Stunden));
             }
         }
     }

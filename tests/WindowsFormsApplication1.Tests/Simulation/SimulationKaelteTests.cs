@@ -141,6 +141,43 @@ public class SimulationKaelteTests
         Assert.Equal(b.Sum(x => Math.Min(x, 3)) / 1000, k.Erzeuger[1].KaelteMwh, 6);
     }
     /// <summary>
+    /// Die Kälte-Lieferzeilen ordnen „KM B“ (3 kW) der Raumkühlung und „KM A“ (2 kW) der Prozesskälte zu; ein
+    /// Prozesslastgang hat 10 Stunden zu 2 kWh. B deckt nur den Raum, A nur den Prozess; die Lieferungen stehen
+    /// in Tab_ErgebnisKaeltelieferung und in der Gruppe Kältelieferung des Reiters.
+    /// </summary>
+    [Fact]
+    public void Jede_Kaeltemaschine_deckt_nur_ihre_Senke_und_die_Lieferungen_stehen_im_Ergebnis()
+    {
+        using var db = new TestDatenbank();
+        KaelteAnlegen();
+        KaeltelieferungSchema.Ausfuehren(null);
+        double[] raum = SimulationControl.KaeltebedarfLesen(1);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_ProjektWaermebedarf\" (\"ID_Projekt\", \"ID_Z\", \"Faktor\", \"Kaelte_Art\") VALUES (1, 60, 1, 'PROZESS')");
+        for (int h = 1; h <= 10; h++)
+            DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WaermebedarfDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (60, ?, 2)", new DbParam("@h", h));
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"Rang\", \"Kaeltesenke\") VALUES (21, 'Raumkuehlung', 1, 1), (20, 'Prozesskaelte', 1, 1)");
+
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var k = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage;
+        double b = raum.Sum(x => Math.Min(x, 3)) / 1000;
+        Assert.Equal(new[] { "KM B", "KM A" }, k.Erzeuger.Select(z => z.Bezeichner));
+        Assert.Equal(b, k.Erzeuger[0].KaelteMwh, 6);
+        Assert.Equal(0.02, k.Erzeuger[1].KaelteMwh, 6);
+        Assert.Equal(raum.Sum(x => Math.Max(x - 3, 0)) / 1000, k.UngedecktMwh, 6);
+        Assert.True(k.MitLieferzuordnung);
+        Assert.Equal(new[] { ("KM A", "Prozesskaelte", 10), ("KM B", "Raumkuehlung", raum.Count(x => x > 0)) },
+            k.Lieferung.Select(l => (l.Quelle, l.Senke, l.Stunden)));
+        Assert.Equal(0.02, k.Lieferung[0].Mwh, 6);
+        Assert.Equal(b, k.Lieferung[1].Mwh, 6);
+        Assert.Equal(new[] { MyResource.Resource.KSL_SENKE_PROZESS }, k.Erzeuger[1].Versorgt);
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        Assert.Contains("data-tabelle=\"kaeltelieferung\"", ctx.Render<KaelteanlageReiter>(p => p.Add(r => r.Daten, k)).Markup);
+    }
+
+    /// <summary>
     /// Ein Lastgang mit Kälteart (10 Stunden zu 2 kWh, Faktor 1,5) geht in den Kältebedarf, nicht
     /// in die Heizung, und steht im Ergebnis als Kältebedarf aus Lastgängen (Schritt 257).
     /// </summary>
