@@ -541,8 +541,9 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Anteile am Wärmebedarf aus den Reihen [MWh]: je Erzeuger seine Wärme (die
-        /// Solarthermie mit der Entladung der Puffer, die nur aus ihr laden), der ungedeckte Rest,
-        /// die Kaskade des Projekts für die Folge.
+        /// Solarthermie mit der Entladung der Puffer, die nur aus ihr laden), die genutzte Wärme der
+        /// Kälte-Wärme-Kopplungen der Kältemaschinen und der Wärmepumpen (Gruppe Kopplung des Reiters
+        /// Kälteanlage), der ungedeckte Rest, die Kaskade des Projekts für die Folge.
         /// </summary>
         private static Waermeanteile Anteile(Bilddaten b)
         {
@@ -556,6 +557,8 @@ namespace WindowsFormsApplication1
                 Bhkw = Mwh(BHKW_WAERME), MitBhkw = Mwh(BHKW_WAERME) > 0,
                 Solarthermie = solar, MitSolarthermie = solar > 0,
                 Rest = (b.Reihe(SimulationControl.REIHE_UNGEDECKT)?.Sum() ?? 0) / 1000.0,
+                Kopplung = b.Daten.Kaelteanlage?.Kopplung.Where(k => !k.Waermepumpe).Sum(k => k.WaermeMwh) ?? 0,
+                KopplungWaermepumpe = b.Daten.Kaelteanlage?.Kopplung.Where(k => k.Waermepumpe).Sum(k => k.WaermeMwh) ?? 0,
                 Kaskade = KonfigurationCtrl.KaskadeLesen(b.Daten.IdProjekt),
             };
         }

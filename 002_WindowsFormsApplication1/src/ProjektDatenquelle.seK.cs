@@ -28,7 +28,9 @@ namespace WindowsFormsApplication1
             if (!(eb?.KaelteErhoben ?? false) && km.Count == 0) return;
 
             double bedarf = eb?.Kaeltebedarf_Gesamt ?? 0, rest = eb?.Kaelterestbedarf ?? 0, last = eb?.Kaeltelast_Max ?? 0;
-            double kaelte = km.Sum(m => m.Kaelteproduktion_MWh);
+            // Die Kopplungen (Spalten Kopplung_* der Kältemaschinen und Wärmepumpenmodule) decken vor der Kältefolge.
+            List<KopplungKennzahlen.Geraet> kopplung = KopplungKennzahlen.Geraete(e);
+            double kaelte = km.Sum(m => m.Kaelteproduktion_MWh) + kopplung.Sum(g => g.Kaelte);
             double strom = km.Sum(m => m.Stromverbrauch_MWh), hilfs = km.Sum(m => m.Hilfsstrom_MWh);
             double takt = km.Sum(m => m.Taktstrom_MWh ?? 0);
             double? Eer(double k, double s) => s > 0 ? k / s : (double?)null;
@@ -72,12 +74,7 @@ namespace WindowsFormsApplication1
                         : erzeuger.FirstOrDefault(x => x.AnlagenId == l.ID_Anlage)?.Bezeichner ?? "",
                     Quellart = l.Quellart,
                     Senke = l.Senke,
-                    SenkeName = l.Senke switch
-                    {
-                        "Raumkuehlung" => MyResource.Resource.KSL_SENKE_RAUM,
-                        "Prozesskaelte" => MyResource.Resource.KSL_SENKE_PROZESS,
-                        _ => l.Senke,
-                    },
+                    SenkeName = KaelteSenkeName(l.Senke),
                     Mwh = l.Kaelte_MWh,
                     Stunden = l.Stunden,
                 }).ToList();
@@ -101,6 +98,14 @@ namespace WindowsFormsApplication1
                         Mwh = m.Kaelteproduktion_MWh,
                     };
                 }).ToList();
+                posten.InsertRange(0, kopplung.Select((g, i) => new SimulationErgebnisCtrl.KaelteanlagePosten
+                {
+                    Schluessel = Kaelteanlagebilanz.KOPPLUNG,
+                    Reihe = Kaelteanlagebilanz.KOPPLUNG + "_" + i,
+                    Bezeichner = g.Bezeichner,
+                    Folge = i,
+                    Mwh = g.Kaelte,
+                }));
                 if (rest > 0)
                     posten.Add(new SimulationErgebnisCtrl.KaelteanlagePosten
                     {
@@ -122,7 +127,8 @@ namespace WindowsFormsApplication1
                     TaktstromMwh = takt,
                     EerJahreswert = Eer(kaelte, strom + hilfs),
                     DeckungJeErzeuger = posten,
-                    MitLieferzuordnung = lieferung.Count > 0,
+                    MitLieferzuordnung = lieferung.Any(l => l.Quellart == KaeltelieferungSchema.QUELLART_ANLAGE),
+                    Kopplung = kopplung.Select(g => KopplungZeile(g, e, idAnlagen, km)).ToList(),
                     Lieferung = lieferung,
                     Erzeuger = km.Select(m => new SimulationErgebnisCtrl.KaelteanlageErzeugerZeile
                     {
@@ -199,6 +205,55 @@ namespace WindowsFormsApplication1
                     Eer(m.Kaelteproduktion_MWh, m.Stromverbrauch_MWh))).ToList(),
             };
             KaelteDezentralLaden(d, e);
+        }
+
+        /// <summary>Der Anzeigename einer Kältesenke; eine unbekannte mit ihrem Schlüssel.</summary>
+        private static string KaelteSenkeName(string senke) => senke switch
+        {
+            "Raumkuehlung" => MyResource.Resource.KSL_SENKE_RAUM,
+            "Prozesskaelte" => MyResource.Resource.KSL_SENKE_PROZESS,
+            _ => senke ?? "",
+        };
+
+        /// <summary>
+        /// Die Zeile einer Kopplung im Reiter: ihre Kennzahlen (<see cref="KopplungKennzahlen"/>) und die Ziele, die ihre
+        /// Anlage jetzt führt; die Anlage nach der Ergebniszeile gleicher Stelle und gleichen Namens.
+        /// </summary>
+        private static SimulationErgebnisCtrl.KaelteanlageKopplungZeile KopplungZeile(KopplungKennzahlen.Geraet g, ErgebnisModel e,
+            IReadOnlyList<int> idAnlagen, List<ErgebnisKaeltemaschineModel> km)
+        {
+            int i = km.FindIndex(m => m.Bezeichner == g.Bezeichner && m.Kopplung_Stunden.HasValue);
+            var module = e.Waermepumpe?.Module ?? new List<ErgebnisWaermepumpeModulModel>();
+            int j = module.FindIndex(m => m.Modul == g.Bezeichner && m.Kopplung_Stunden.HasValue);
+            List<int> wpAnlagen = g.IstWaermepumpe ? ErgebnisCtrl.Zeilen<ErgebnisAnlage>("Tab_ErgebnisWaermepumpeModul", e.ID).Select(z => z.ID_Anlage).ToList() : new List<int>();
+            int anlage = g.IstWaermepumpe ? (j >= 0 && j < wpAnlagen.Count ? wpAnlagen[j] : 0)
+                : i >= 0 && i < idAnlagen.Count ? idAnlagen[i] : 0;
+            Kopplungsziele ziele = KaeltemaschineAnlageCtrl.KopplungszieleLesen(anlage);
+            string waerme = (ziele.Waermeziel?.Ziel ?? "").Trim() switch
+            {
+                "Prozesswaerme" => MyResource.Resource.KMK_KWN_ZIEL_PROZESSWAERME,
+                "Heizkreis" => (ziele.Waermeziel.Bedarfsart ?? "").Trim() switch
+                {
+                    "Heizung" => MyResource.Resource.KMK_KWN_ZIEL_HK_HEIZUNG,
+                    "Warmwasser" or "Brauchwasser" => MyResource.Resource.KMK_KWN_ZIEL_HK_WARMWASSER,
+                    _ => MyResource.Resource.KMK_KWN_ZIEL_HK_BEIDES,
+                },
+                var z => z,
+            };
+            return new SimulationErgebnisCtrl.KaelteanlageKopplungZeile
+            {
+                Bezeichner = g.Bezeichner,
+                Waermepumpe = g.IstWaermepumpe,
+                Kaelteziel = ziele.Kaelteziel == null ? "" : KaelteSenkeName(ziele.Kaelteziel.Ziel?.Trim()),
+                Waermeziel = waerme,
+                KaelteMwh = g.Kaelte,
+                WaermeMwh = g.Waerme,
+                StromMwh = g.Strom + g.Hilfsstrom,
+                UeberschussWaermeMwh = g.UeberschussWaerme,
+                UeberschussKaelteMwh = g.UeberschussKaelte,
+                Gesamtleistungszahl = g.Gesamtleistungszahl,
+                Kopplungsstunden = g.Stunden,
+            };
         }
     }
 }

@@ -50,7 +50,7 @@ namespace WindowsFormsApplication1
             public KuehlkennlinienSchar Schar;
             /// <summary>Die Temperatur der Kennlinie je Stunde (Außenluft oder der Bezugspunkt der Quelle).</summary>
             public double[] QuelleC;
-            /// <summary>Der Teil der Stunde, den das Heizen der Wärmepumpe frei lässt; <c>null</c>: die ganze Stunde.</summary>
+            /// <summary>Der Teil der Stunde, den das Heizen der Wärmepumpe und die Kopplung frei lassen; <c>null</c>: die ganze Stunde.</summary>
             public double[] Restzeit;
             /// <summary>Der Hilfsstrom als Anteil am Verdichterstrom (Wärmepumpe).</summary>
             public double Hilfsanteil;
@@ -67,15 +67,16 @@ namespace WindowsFormsApplication1
 
             /// <summary>
             /// Deckt in Stunde <paramref name="h"/> von <paramref name="rest"/> [kWh], was die
-            /// Maschine im Kennfeldpunkt der Stunde hergibt (<see cref="Kaeltemaschine.Stunde"/>),
-            /// und gibt die gedeckte Kälte zurück. Reicht ihre Leistung nicht, zählt die Stunde an
+            /// Maschine im Kennfeldpunkt der Stunde hergibt (<see cref="Kaeltemaschine.Stunde"/>; mit
+            /// <see cref="Restzeit"/> nur deren Teil ihrer Leistung), und gibt die gedeckte Kälte zurück. Reicht ihre Leistung nicht, zählt die Stunde an
             /// der Leistungsgrenze.
             /// </summary>
             public double Decken(int h, double rest)
             {
                 if (!(rest > 0) || Vorstufe != null) return 0;
                 Angebot[h] = rest;
-                KaeltemaschinenStunde s = Waermepumpe ? KuehlStunde(h, rest) : Maschine.Stunde(h, rest, KaltwasserC);
+                KaeltemaschinenStunde s = Waermepumpe ? KuehlStunde(h, rest) : Maschine.Stunde(h, Restzeit == null ? rest
+                    : Math.Min(rest, Restzeit[h] * Maschine.Stunde(h, rest, KaltwasserC).KapazitaetKw), KaltwasserC);
                 if (s.Sorption != null) Maschine.Sorption.Buchen(h, s.Sorption);
                 double q = Math.Max(0, Math.Min(rest, s.KaelteKwh));
                 Kaelte[h] = q;
@@ -115,7 +116,8 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Kälteseite: der Kältebedarf des Projekts wird je Stunde zuerst von den gekoppelt
+        /// Die Kälteseite: der Kältebedarf des Projekts wird je Stunde zuerst von den Kälte-Wärme-Kopplungen
+        /// (<see cref="KopplungRechnen"/>, vor der Kaskade gerechnet), dann von den gekoppelt
         /// angetriebenen Sorptionsmaschinen gedeckt (<see cref="AntriebDecken"/>), was ihnen bleibt
         /// (<see cref="SimulationKaeltebedarf.BedarfDerKaskade"/>) von den Kältemaschinen in
         /// der Kältefolge, jede bis zu ihrer Leistung in der Stunde und nur die Senken, die ihr die
@@ -130,11 +132,13 @@ namespace WindowsFormsApplication1
             var kaelte = new SimulationKaeltebedarf
             {
                 Kaeltebedarf = e.Kaeltebedarf, Kaeltebedarf_Sorption = new double[STUNDEN_JAHR], Sorptionsvorstufen = e.Antrieb.Vorstufen,
+                Kaeltebedarf_Kopplung = e.KaelteKopplung,
             };
+            KopplungAbziehen(e);
             for (int h = 0; h < STUNDEN_JAHR; h++)
             {
                 double aussen = h < klima.Count ? klima[h].Außen_Temp : double.NaN;
-                kaelte.Kaeltebedarf_Sorption[h] = AntriebDecken(e.Antrieb, e.Anlagen, h, e.Kaeltebedarf[h], aussen, e.Solar);
+                kaelte.Kaeltebedarf_Sorption[h] = AntriebDecken(e.Antrieb, e.Anlagen, h, Math.Max(0, e.Kaeltebedarf[h] - e.KaelteKopplung[h]), aussen, e.Solar);
                 // Was eine Quelle ihrem Antrieb vorbehielt und er nicht nahm (etwa weil der Antriebspuffer deckte), heizt sie nach.
                 foreach (Laufanlage a in e.Anlagen.Where(a => a.Vorbehalt != null && e.Ungedeckt[h] > 0 && !a.Gesperrt(h)))
                     e.Ungedeckt[h] -= a.Decken(h, Math.Min(e.Ungedeckt[h], a.Arbeitspunkt(h, aussen).LeistungKw - a.Waerme[h]), aussen);
@@ -184,7 +188,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Der Strom der Kältemaschinen (Verdichter, Takt, Hilfsstrom) und der Split-Geräte geht in
+        /// Der Strom der Kältemaschinen (Verdichter, Takt, Hilfsstrom), der Kopplungen und der Split-Geräte geht in
         /// den Strombedarf; ein Split-Gerät mit eigenem Träger und Zähler läuft daneben
         /// (<see cref="Kaeltesplit.NebenDerStufenrechnung"/>).
         /// </summary>
@@ -194,6 +198,8 @@ namespace WindowsFormsApplication1
                 for (int h = 0; h < STUNDEN_JAHR; h++) strom[h] += k.Strom[h] + k.Hilfsstrom[h];
             foreach (Kaeltesplit s in e.KaelteDezentral.Where(s => !s.NebenDerStufenrechnung))
                 for (int h = 0; h < STUNDEN_JAHR; h++) strom[h] += s.Strom[h];
+            foreach (Kopplungsvorstufe v in e.Kopplungen.Where(v => !v.NebenDerStufenrechnung))
+                for (int h = 0; h < STUNDEN_JAHR; h++) strom[h] += v.Stromverbrauch_Kopplung_stuendlich[h] + v.Hilfsstrom_Kopplung_stuendlich[h];
         }
 
         /// <summary>
@@ -383,16 +389,7 @@ namespace WindowsFormsApplication1
                 if (a.Art != KaeltefolgeStufe.Kaeltemaschine) continue;
                 KaeltemaschineModel m = a.IdGeraet > 0 ? KaeltemaschineCtrl.LadenStill(a.IdGeraet) : null;
                 if (m == null) continue;
-                if (KaeltemaschinenKennlinie.Aus(m.Kennlinie).Leer && m.Nennkaelteleistung_kW > 0 && m.Nenn_EER > 0)
-                    m.Kennlinie.Add(new KaeltemaschineKenndatenModel
-                    {
-                        Kaltwassertemperatur = m.Kuehl_Vorlauf ?? Kaeltemaschine.KALTWASSER_VORGABE_C,
-                        Kaelteleistung_kW = m.Nennkaelteleistung_kW,
-                        EER = m.Nenn_EER,
-                    });
-                Kaeltemaschine km = Kaeltemaschine.AusModell(m, out bool sorption);
-                km.Anzahl = Math.Max(1, a.Anzahl);
-                km.AussenC = aussen;
+                Kaeltemaschine km = KaeltemaschineBilden(m, a.Anzahl, aussen, out bool sorption);
                 Sorptionsvorstufe stufe = null;
                 Sorptionsantrieb lauf = sorption ? KaeltemaschineSorptionCtrl.LaufBilden(m, a.AnlagenId) : null;
                 if (sorption && lauf == null && KaeltemaschineSorptionCtrl.LaufBildenGekoppelt(m, a.AnlagenId, out bool waermegefuehrt) is { } gekoppelt)
@@ -430,6 +427,25 @@ namespace WindowsFormsApplication1
                 });
             }
             return liste;
+        }
+
+        /// <summary>
+        /// Die Maschine einer Kältemaschinenanlage im Lauf: ohne Kennlinie gilt die Nennkälteleistung mit dem
+        /// Nenn-EER als einziger Punkt; die Anzahl der Anlage (mindestens eine) und die Außentemperatur der Stunden.
+        /// </summary>
+        private static Kaeltemaschine KaeltemaschineBilden(KaeltemaschineModel m, int anzahl, double[] aussen, out bool sorption)
+        {
+            if (KaeltemaschinenKennlinie.Aus(m.Kennlinie).Leer && m.Nennkaelteleistung_kW > 0 && m.Nenn_EER > 0)
+                m.Kennlinie.Add(new KaeltemaschineKenndatenModel
+                {
+                    Kaltwassertemperatur = m.Kuehl_Vorlauf ?? Kaeltemaschine.KALTWASSER_VORGABE_C,
+                    Kaelteleistung_kW = m.Nennkaelteleistung_kW,
+                    EER = m.Nenn_EER,
+                });
+            Kaeltemaschine km = Kaeltemaschine.AusModell(m, out sorption);
+            km.Anzahl = Math.Max(1, anzahl);
+            km.AussenC = aussen;
+            return km;
         }
 
         /// <summary>
@@ -521,6 +537,7 @@ namespace WindowsFormsApplication1
                     SorptionsantriebSchema.KaeltemaschineSorptionSchreiben(v, SorptionsantriebSchema.ErgebnisspaltenVorhanden(), k.Vorstufe != null
                         ? ErgebnisKaeltemaschineModel.AusSorptionsvorstufe(k.Vorstufe) : new ErgebnisKaeltemaschineModel().MitSorption(k.Maschine.Sorption));
             }
+            KopplungErgebnisSchreiben(v, id, e);
             if (!KaeltelieferungSchema.Vollstaendig()) return;
             foreach (KaeltelieferungPosten p in e.Kaeltelieferung.Posten)
             {

@@ -60,6 +60,8 @@ namespace WindowsFormsApplication1
 
             var e = new Laufergebnis { Kaskade = kaskade, Anlagen = folge, Gebaeudelaeufe = gebaeude, Meldungen = meldungen };
             for (int k = 0; k < 3; k++) e.Bedarf[k] = bedarf[k];
+            // Die Kälte-Wärme-Kopplung vor der Kaskade: ihre Wärme geht vom Bedarf der Kanäle ab.
+            KopplungRechnen(idProjekt, klima, e);
             VorrangLesen(idProjekt, klima, e);
             AntriebVorrangLesen(idProjekt, klima, e);
 
@@ -126,6 +128,7 @@ namespace WindowsFormsApplication1
         /// (Solarthermie, Pufferentladung), was nach ihr die Puffer lädt, die Kälteseite,
         /// der Strom weiterer Verbraucher und das Schreiben ihrer Ergebnisse und Stundenreihen.
         /// </summary>
+        static partial void KopplungRechnen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e);
         static partial void VorrangLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e);
         static partial void AntriebVorrangLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e);
         static partial void VorrangDecken(Laufergebnis e, int h, double aussen, ref double rest);
@@ -512,12 +515,14 @@ namespace WindowsFormsApplication1
                 new DbParam("@p", idProjekt), new DbParam("@z", DateTime.Now.ToString("s", CultureInfo.InvariantCulture)),
                 new DbParam("@b", MyResource.Resource.SIM_ERGEBNIS));
             double[] gesamt = new double[STUNDEN_JAHR];
-            for (int h = 0; h < STUNDEN_JAHR; h++) gesamt[h] = e.Bedarf[0][h] + e.Bedarf[1][h] + e.Bedarf[2][h];
+            // Der Bedarf vor der Kälte-Wärme-Kopplung; ohne Kopplung ist es der der Kaskade.
+            double[][] bedarf = { e.BedarfVorKopplung(0), e.BedarfVorKopplung(1), e.BedarfVorKopplung(2) };
+            for (int h = 0; h < STUNDEN_JAHR; h++) gesamt[h] = bedarf[0][h] + bedarf[1][h] + bedarf[2][h];
             v.Ausfuehren(
                 "INSERT INTO \"Tab_ErgebnisEnergiebedarf\" (\"ID_Ergebnis\", \"Waermebedarf_Heizung\", \"Waermebedarf_Brauchwasser\", "
                 + "\"Waermebedarf_Prozess\", \"Waermebedarf_Gesamt\", \"Waermelast_Max\", \"Waermerestbedarf\") VALUES (?, ?, ?, ?, ?, ?, ?)",
-                new DbParam("@e", id), new DbParam("@h", Mwh(e.Bedarf[0])), new DbParam("@b", Mwh(e.Bedarf[1])),
-                new DbParam("@pr", Mwh(e.Bedarf[2])), new DbParam("@g", Mwh(gesamt)), new DbParam("@max", gesamt.Max()),
+                new DbParam("@e", id), new DbParam("@h", Mwh(bedarf[0])), new DbParam("@b", Mwh(bedarf[1])),
+                new DbParam("@pr", Mwh(bedarf[2])), new DbParam("@g", Mwh(gesamt)), new DbParam("@max", gesamt.Max()),
                 new DbParam("@r", Mwh(e.Ungedeckt)));
 
             foreach (var wp in e.Anlagen.Where(a => a.Schluessel == "WAERMEPUMPE"))

@@ -50,7 +50,7 @@ namespace WindowsFormsApplication1
         /// </summary>
         static partial void ReihenSchreiben(DbVorgang v, int id, Laufergebnis e)
         {
-            for (int k = 0; k < 3; k++) ReiheSchreiben(v, id, REIHE_BEDARF + k, null, e.Bedarf[k]);
+            for (int k = 0; k < 3; k++) ReiheSchreiben(v, id, REIHE_BEDARF + k, null, e.BedarfVorKopplung(k));
             var bezug = new SortedDictionary<int, double[]>();
             foreach (Laufanlage a in e.Anlagen)
             {

@@ -178,6 +178,52 @@ public class SimulationKaelteTests
     }
 
     /// <summary>
+    /// Die Wärmepumpe „WP“ (Wasser-Wasser, Heizkennlinie bei 35 °C: COP 2 / 10 kW bei −10 °C, COP 4 / 14 kW bei 10 °C)
+    /// ist gekoppelt, kältegeführt, Kälteziel Raumkühlung, Wärmeziel Heizkreis/Heizung (20 kWh je Stunde). Beim
+    /// Kaltwasser 7 °C (Verdampfereintritt 7 °C) gibt sie 13,4 kW bei COP 3,7, also 13,4 · 2,7 / 3,7 kW Kälte; jede Stunde
+    /// nimmt sie davon, was der Kältebedarf braucht, die Wärme ist Kälte · 3,7 / 2,7. Die Kältemaschinen decken den Rest,
+    /// die Kaskade heizt um die Kopplungswärme weniger; der Reiter zeigt die Gruppe Kopplung.
+    /// </summary>
+    [Fact]
+    public void Gekoppelte_Waermepumpe_deckt_vor_Kaskade_und_Kaeltefolge_und_die_Kopplung_steht_im_Ergebnis()
+    {
+        using var db = new TestDatenbank();
+        KaelteAnlegen();
+        KaelteWaermeKopplungSchema.Ausfuehren(null);
+        KaelteWaermeKopplungWpSchema.Ausfuehren(null);
+        double[] b = SimulationControl.KaeltebedarfLesen(1);
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_WP\" SET \"Typ\" = 'Wasser-Wasser', \"Kuehl_Vorlauf\" = 7 WHERE \"ID\" = 2");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Kopplung_Aktiv\" = 1, \"Kopplung_Fuehrung\" = 'KAELTE' WHERE \"ID\" = 10");
+        Assert.Null(WaermepumpeKopplungCtrl.KopplungszieleSchreiben(10, "Heizkreis", "Heizung", "Raumkuehlung"));
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        var k = d.Kaelteanlage;
+        var kopplung = Assert.Single(k.Kopplung);
+        double leistung = 13.4 * 2.7 / 3.7, kaelte = b.Sum(x => Math.Min(x, leistung)) / 1000;
+        Assert.True(kopplung.Waermepumpe);
+        Assert.Equal(kaelte, kopplung.KaelteMwh, 6);
+        Assert.Equal(kaelte * 3.7 / 2.7, kopplung.WaermeMwh, 6);
+        Assert.Equal(kaelte / 2.7, kopplung.StromMwh, 6);
+        Assert.Equal(b.Count(x => x > 0), kopplung.Kopplungsstunden);
+        // Die Kältefolge deckt nur, was die Kopplung ließ; der Bedarf bleibt der ganze.
+        Assert.Equal(43.8, k.KaeltebedarfMwh, 6);
+        Assert.Equal(b.Sum(x => Math.Min(Math.Max(x - leistung, 0), 3)) / 1000, k.Erzeuger[0].KaelteMwh, 6);
+        Assert.Equal(k.KaeltebedarfMwh, k.KaelteerzeugungMwh + k.UngedecktMwh, 6);
+        Assert.Contains(k.DeckungJeErzeuger, p => p.Schluessel == Kaelteanlagebilanz.KOPPLUNG && p.Bezeichner == "WP");
+        // Der Wärmebedarf bleibt der ganze (175,2 MWh Heizung und 8,76 MWh Brauchwasser); die Kaskade deckt ihn ohne die Kopplungswärme.
+        Assert.Equal(183.96, d.Uebersicht.WaermebedarfMwh, 6);
+        Assert.Equal(183.96, d.Waermepumpe.GedecktMwh + d.Heizkessel.GedecktMwh + d.Uebersicht.RestwaermeMwh + kopplung.WaermeMwh, 6);
+        // Die Wärmedeckung der Übersicht führt die Kopplungswärme der Wärmepumpe als eigenen Anteil.
+        Assert.Equal(kopplung.WaermeMwh, d.Uebersicht.WaermeLegende.Single(r => r.Name == MyResource.Resource.SIM_ERZEUGERNAME_WP_KOPPLUNG).Mwh, 6);
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        Assert.Contains(MyResource.Resource.SIMERG_GRP_KOPPLUNG, ctx.Render<KaelteanlageReiter>(p => p.Add(r => r.Daten, k)).Markup);
+    }
+
+    /// <summary>
     /// Ein Lastgang mit Kälteart (10 Stunden zu 2 kWh, Faktor 1,5) geht in den Kältebedarf, nicht
     /// in die Heizung, und steht im Ergebnis als Kältebedarf aus Lastgängen (Schritt 257).
     /// </summary>
