@@ -29,6 +29,7 @@ namespace WindowsFormsApplication1
                     [nameof(ZapfprofilDialog.Vorschau)] = (Func<ZapfprofilEingabeDaten, ZapfprofilVorschauDaten>)(e => ZapfprofilVorschau(idProjekt, e)),
                     [nameof(ZapfprofilDialog.Auslegungskurz)] = (Func<ZapfprofilEingabeDaten, ZapfprofilAuslegungKurzDaten>)(e => ZapfprofilAuslegungKurz(idProjekt, e)),
                     [nameof(ZapfprofilDialog.AuslegungGaben)] = (Func<ZapfprofilEingabeDaten, bool, IReadOnlyDictionary<string, object>>)((e, _) => ZapfprofilAuslegungGaben(idProjekt, e)),
+                    [nameof(ZapfprofilDialog.Pruefen)] = (Func<ZapfprofilEingabeDaten, IReadOnlyList<ZapfprofilMeldung>>)ZapfprofilPruefen,
                 }, idProjekt), idProjekt), idProjekt),
                 Uebernehmen = e => ZapfprofilZonenSchreiben(idProjekt, e.Eingabe),
             };
@@ -105,6 +106,25 @@ namespace WindowsFormsApplication1
                 v.Ausfuehren("INSERT INTO \"Tab_TwwProjekt\" (\"ID_Projekt\", \"Weg\") VALUES (?, 'GENERATOR')", new DbParam("?", idProjekt));
             v.Commit();
             return "";
+        }
+
+        /// <summary>
+        /// Die Prüfung der Zonen des Zapfprofils: je Zone ohne Nutzungsart oder ohne Bezugsmenge über
+        /// null eine Warnung mit ihrer Position (die Vorschau zählt sie 0).
+        /// </summary>
+        private static IReadOnlyList<ZapfprofilMeldung> ZapfprofilPruefen(ZapfprofilEingabeDaten eingabe)
+        {
+            var meldungen = new List<ZapfprofilMeldung>();
+            for (int i = 0; i < eingabe.Zonen.Count; i++)
+            {
+                ZapfprofilZoneDaten z = eingabe.Zonen[i];
+                string? kennung = z.IdNutzungsart <= 0 ? nameof(MyResource.Resource.ZPG_MSG_ZONE_OHNE_NUTZUNGSART)
+                    : z.Bezugsmenge is not > 0 ? nameof(MyResource.Resource.ZPG_MSG_ZONE_OHNE_BEZUGSMENGE) : null;
+                if (kennung != null)
+                    meldungen.Add(new ZapfprofilMeldung(kennung, z.Name ?? "", string.Format(MyResource.Resource.ResourceManager.GetString(kennung) ?? kennung, z.Name),
+                        ZapfprofilMeldungsart.Warnung, "", i));
+            }
+            return meldungen;
         }
 
         /// <summary>
