@@ -2025,6 +2025,16 @@ CREATE TABLE "Tab_Konditionierungsvorgabe" (
     "Bedingt_K" REAL
 );
 
+CREATE TABLE "Tab_Konditionierungsvorlage" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "Bezeichner" TEXT,
+    "Beschreibung" TEXT,
+    "Nutzung" TEXT,
+    "Groesse" TEXT,
+    "ReadOnly" INTEGER,
+    "Spalte" TEXT
+);
+
 CREATE TABLE "Tab_Konditionierungswoche" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Zone" INTEGER,

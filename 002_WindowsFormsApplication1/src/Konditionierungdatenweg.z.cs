@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using EPOS.UI.Dialoge.Bedarf;
 
 namespace WindowsFormsApplication1
@@ -9,7 +10,9 @@ namespace WindowsFormsApplication1
         /// für die der Kern die Arbeit hat: Bezugsjahr und Wochentag des 1. Januar aus dem
         /// Kalenderraster des Projekts und das Nutzungsprofil einer Gebäudeart aus der Vorbelegung
         /// der Raumnutzung (Katalog und Zuordnungen), dazu die Nutzungsprofile (Liste, Lesen und
-        /// Speichern als neues Profil). Die übrigen Glieder bleiben ohne Wert.
+        /// Speichern als neues Profil), das Wochenbild, das Teppichbild eines Kalenders und die Woche eines Profils, die Vorlagen der
+        /// Kalender (<c>Tab_Konditionierungsvorlage</c>) mit Speichern, Übernehmen und Verwalten. Die
+        /// übrigen Glieder bleiben ohne Wert.
         /// </summary>
         public static KonditionierungWeg Weg(int idProjekt)
         {
@@ -23,6 +26,20 @@ namespace WindowsFormsApplication1
                 Profile = Profile,
                 ProfilLesen = ProfilLesen,
                 ProfilSpeichern = (name, daten) => ProfilSpeichern(name, daten),
+                WochenVorschau = Wochenbild,
+                Profilwoche = Profilwoche,
+                Teppichbild = (_, kalender) => Teppichbild(kalender, Gemeinjahrkalender.AusJahr(jahr)),
+                Handlungen = new HashSet<KonditionierungHandlung>
+                {
+                    KonditionierungHandlung.AlsVorlageSpeichern, KonditionierungHandlung.VorlageUebernehmen, KonditionierungHandlung.VorlageKopieren,
+                },
+                Vorlagen = Vorlagen,
+                VorlageLesen = VorlageLesen,
+                VorlageSpeichern = VorlageSpeichern,
+                VorlageUmbenennen = VorlageUmbenennen,
+                VorlageDuplizieren = VorlageDuplizieren,
+                VorlageLoeschen = VorlageLoeschen,
+                VorlageKopieren = VorlageKopieren,
             };
         }
     }

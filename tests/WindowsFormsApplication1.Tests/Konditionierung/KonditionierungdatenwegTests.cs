@@ -25,4 +25,64 @@ public class KonditionierungdatenwegTests
         Assert.Null(weg.ProfilDerGebaeudeart("Schule"));
         Assert.Equal(Konditionierungdatenweg.BEZUGSJAHR_VORGABE, Konditionierungdatenweg.Weg(0).Bezugsjahr);
     }
+
+    [Fact]
+    public void Weg_zeichnet_die_Woche_und_nimmt_das_Wochenende_aus_dem_Nutzungsprofil()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Raumnutzungsprofil\" (\"ID\", \"Nummer\", \"Bezeichner\", \"Nutzungstage_Woche\", \"Nutzung_Von\", \"Nutzung_Bis\", \"Heiz_Soll\") "
+            + "VALUES (3, '1', 'Einzelbüro', '1111100', 7, 18, 21)");
+        var weg = Konditionierungdatenweg.Weg(0);
+        var kb = new EPOS.UI.Dialoge.Bedarf.KonditionierungBearbeitung(new EPOS.UI.Dialoge.Bedarf.GebaeudeArbeitsstand(), () => weg,
+            () => new EPOS.UI.Dialoge.Bedarf.KonditionierungTexte());
+
+        // Samstag und Sonntag tragen keine Nutzungsstunde; Montag 7 bis 18 Uhr ist genutzt.
+        Assert.True(kb.MitProfilWochenende);
+        Assert.Equal(new[] { 5, 6 }, kb.ProfilWochenendtage(3));
+        double[] woche = weg.Profilwoche!(3)!;
+        Assert.Equal((0.0, 1.0, 1.0, 0.0, 11.0 * 5), (woche[6], woche[7], woche[17], woche[18], woche.Sum()));
+        // Die Woche einer Größe zeichnet der Weg als Stundenprofil, die Karte bekommt ihr Bild.
+        kb.Anlegen(EPOS.UI.Dialoge.Bedarf.KonditionierungGroesse.Heizen);
+        var kalender = kb.Kalender(EPOS.UI.Dialoge.Bedarf.KonditionierungGroesse.Heizen)!;
+        (kalender.Angabe, kalender.Woche) = (EPOS.UI.Dialoge.Bedarf.KonditionierungAngabe.Woche, woche.Select(w => 17 + 4 * w).ToArray());
+        Assert.NotEmpty(kb.Vorschau(EPOS.UI.Dialoge.Bedarf.KonditionierungGroesse.Heizen)!.Befehle);
+    }
+
+    [Fact]
+    public void Vorlage_wird_gespeichert_verwaltet_in_einen_Kalender_kopiert_und_geloescht()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        var weg = Konditionierungdatenweg.Weg(0);
+        var arbeit = new EPOS.UI.Dialoge.Bedarf.GebaeudeArbeitsstand();
+        var kb = new EPOS.UI.Dialoge.Bedarf.KonditionierungBearbeitung(arbeit, () => weg, () => new EPOS.UI.Dialoge.Bedarf.KonditionierungTexte());
+        var heizen = EPOS.UI.Dialoge.Bedarf.KonditionierungGroesse.Heizen;
+        var kuehlen = EPOS.UI.Dialoge.Bedarf.KonditionierungGroesse.Kuehlen;
+        kb.Anlegen(heizen);
+        kb.Kalender(heizen)!.Wert = 21;
+
+        Assert.True(kb.MitVerwaltung && kb.Bietet(EPOS.UI.Dialoge.Bedarf.KonditionierungHandlung.AlsVorlageSpeichern));
+        var gespeichert = kb.AlsVorlageSpeichern(heizen, new EPOS.UI.Dialoge.Bedarf.KonditionierungVorlageEingabe("Büro", "Mo–Fr", "BUERO"));
+        Assert.True(gespeichert.Ok, gespeichert.Meldung);
+        Assert.True(kb.AlsVorlageSpeichern(heizen, new EPOS.UI.Dialoge.Bedarf.KonditionierungVorlageEingabe("büro", "", null)).AmNamen);
+        long id = gespeichert.Vorlage!.Id;
+        Assert.True(kb.VorlageUmbenennen(id, "Büro Nord").Ok);
+        Assert.True(kb.VorlageDuplizieren(id).Ok);
+        Assert.Equal(new[] { "Büro Nord", "Büro Nord (2)" }, kb.Vorlagen(heizen).Select(v => v.Name));
+
+        // Heizen wird zu Kühlen umgeformt: der genutzte Heizwert wird der Komfortsollwert.
+        Assert.True(kb.VorlageKopieren(kb.Vorlagen(heizen)[0], kuehlen, "Büro kühl", 26, double.NaN).Ok);
+        var kuehlVorlage = Assert.Single(kb.Vorlagen(kuehlen));
+        var zone = new EPOS.UI.Dialoge.Bedarf.ZoneDaten { Id = 4 };
+        arbeit.Zonen.Add(zone);
+        var inZone = new EPOS.UI.Dialoge.Bedarf.KonditionierungBearbeitung(arbeit, zone, () => weg, () => new EPOS.UI.Dialoge.Bedarf.KonditionierungTexte());
+        inZone.VorlageWaehlen(kuehlen, kuehlVorlage.Id);
+        Assert.Equal((true, 26.0), (inZone.Angelegt(kuehlen), inZone.Kalender(kuehlen)!.Wert!.Value));
+
+        Assert.True(kb.VorlageLoeschen(id).Ok);
+        Assert.Equal(new[] { "Büro Nord (2)" }, kb.Vorlagen(heizen).Select(v => v.Name));
+        Assert.Equal(2L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Konditionierungsvorlage\""));
+    }
+
 }
