@@ -280,6 +280,7 @@ namespace WindowsFormsApplication1
                     .Select(l => new ZonenluftstromDaten { IdZoneA = l.ID_ZoneA, IdZoneB = l.ID_ZoneB, Volumenstrom = l.Volumenstrom }).ToList(),
                 Speichern = ProjektzonenSpeichern(idGebaeude), Neulesen = ProjektzonenNeulesen(idGebaeude),
                 FehlendeBauteile = () => FehlendeBauteile(idGebaeude)!,
+                Sonneneintragsanteile = SonneneintragsanteileCtrl.Satz(),
             };
         }
 
@@ -372,6 +373,7 @@ namespace WindowsFormsApplication1
                 KaeltelastMaxKw = kaelte is { Length: > 0 } ? kaelte.Max() : null,
                 KuehlstundenH = kaelte?.Count(w => w > 0),
                 KomfortProzent = e.KomfortProzent,
+                KomfortMitBand = e.Lauf == null ? null : (unten, oben) => GebaeudebilanzAuskunft.KomfortProzent(e.Lauf, unten, oben),
                 Bilanz = Bilanzposten(e.Bilanz),
                 SolarJeOrientierung = Solarposten(e.Bilanz),
                 BilanzFlaecheDa = e.Bilanz is { Nutzflaeche_M2: > 0 },

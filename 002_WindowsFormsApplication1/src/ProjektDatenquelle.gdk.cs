@@ -34,6 +34,7 @@ namespace WindowsFormsApplication1
             {
                 Zonen = Zonenmodelle(DataRepository.GetDataTable(Zonenabfrage(TAB_ZONE_STAMM), new DbParam("?", geoeffnet))).Select(z => Zonensatz(z, new Dictionary<int, (string, double?)>())).ToList(),
                 Katalog = true,
+                Sonneneintragsanteile = SonneneintragsanteileCtrl.Satz(),
                 Speichern = (stand, satzname, _, vollstaendig, _, ursprung) =>
                     ZonenSchreiben(TAB_ZONE_STAMM, Katalognummer(satzname, ursprung, geoeffnet), stand, vollstaendig),
             };

@@ -51,6 +51,14 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Aufheizzeit)] = Aufheizzeitvorschlag(idProjekt, z.IdZ),
                     // Die Mehrzonenliste steht schon in der Datenbank, auch wenn der Editor danach verworfen wird: die Zeile zählt ihre Zonen neu.
                     [nameof(GebaeudeKatalogDialog.MehrzonenGeschrieben)] = (Action)(() => GebaeudezeileAuffrischen(idProjekt, z)),
+                    // Die bestätigten Meldungen der Projektkopie (Tab_GebaeudeMeldungBestaetigt).
+                    [nameof(GebaeudeKatalogDialog.Bestaetigungen)] = new EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.GebaeudeBestaetigungsweg(
+                        id => GebaeudeMeldungBestaetigtCtrl.Lesen(id), (id, bestaetigt) => GebaeudeMeldungBestaetigtCtrl.Speichern(id, bestaetigt)),
+                    [nameof(GebaeudeKatalogDialog.SonneneintragsanteileGaben)] = (Func<IReadOnlyDictionary<string, object?>>)(() => SonneneintragsanteileGaben()!),
+                    [nameof(GebaeudeKatalogDialog.SonneneintragsanteileLesen)] = (Func<Sonneneintragsanteile4108>)SonneneintragsanteileCtrl.Satz,
+                    [nameof(GebaeudeKatalogDialog.WochenVorschau)] = (Func<double[], Zeichnung.Zeichenmodell>)Konditionierungdatenweg.Wochenbild,
+                    [nameof(GebaeudeKatalogDialog.UebergabeHerleitung)] = (Func<GebaeudeKatalogDaten, UebergabeHerleitungDaten?>)(stand =>
+                        UebergabeHerleitung(idProjekt, stand, GebaeudeZonenweg(z.IdZ).Zonen)),
                 }, idProjekt, z.IdZ), idProjekt)),
                 [nameof(GebaeudeDialog.KatalogGaben)] = (Func<string, IReadOnlyDictionary<string, object>?>)(name => new Dictionary<string, object>
                 {
@@ -62,6 +70,12 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Zonen)] = KatalogZonenweg(name),
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                     [nameof(GebaeudeKatalogDialog.Baualtersklassen)] = Baualtersklassen(),
+                    [nameof(GebaeudeKatalogDialog.Gebaeudetypen)] = (Func<IReadOnlyList<string>>)Gebaeudetypnamen,
+                    [nameof(GebaeudeKatalogDialog.SonneneintragsanteileGaben)] = (Func<IReadOnlyDictionary<string, object?>>)(() => SonneneintragsanteileGaben()!),
+                    [nameof(GebaeudeKatalogDialog.SonneneintragsanteileLesen)] = (Func<Sonneneintragsanteile4108>)SonneneintragsanteileCtrl.Satz,
+                    [nameof(GebaeudeKatalogDialog.WochenVorschau)] = (Func<double[], Zeichnung.Zeichenmodell>)Konditionierungdatenweg.Wochenbild,
+                    [nameof(GebaeudeKatalogDialog.UebergabeHerleitung)] = (Func<GebaeudeKatalogDaten, UebergabeHerleitungDaten?>)(stand =>
+                        UebergabeHerleitung(idProjekt, stand, KatalogZonenweg(name).Zonen)),
                 }),
                 [nameof(GebaeudeDialog.StammDetail)] = (Func<string, GebaeudeStammDetail?>)StammDetailLesen,
                 [nameof(GebaeudeDialog.StammSatz)] = KatalogsatzHinzufuegen(idProjekt),

@@ -13,7 +13,8 @@ namespace WindowsFormsApplication1
     /// (<c>Tab_Einstellungen</c>): die Projektkonfiguration des Anlagenbilds (Stufe der
     /// Anlagenkopplung und Aufheizvorgabe, Schritt 363) und die Konfiguration des Brauchwasserblatts
     /// (Zirkulation, Schritt 377, und Desinfektion, Schritt 363). Dieselben Spalten liest und schreibt
-    /// die Simulationsansicht; beide Ansichten teilen sich die Wege. Dazu die Fahrplankarte der Erzeuger.
+    /// die Simulationsansicht; beide Ansichten teilen sich die Wege. Dazu die Fahrplankarte der Erzeuger
+    /// und das Öffnen ihrer Masken.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -24,9 +25,26 @@ namespace WindowsFormsApplication1
             gaben[nameof(GebaeudeKatalogDialog.ProjektkonfigurationSchreiben)] = (Func<int, GebaeudeProjektkonfiguration, string>)ProjektkonfigurationSchreiben;
             gaben[nameof(GebaeudeKatalogDialog.BrauchwasserKonfigSchreiben)] = (Func<BrauchwasserKonfigDaten, string?>)(k => BrauchwasserKonfigSchreiben(idProjekt, k));
             gaben[nameof(GebaeudeKatalogDialog.FahrplanLesen)] = (Func<int, FahrplanKarteDaten?>)Fahrplankarte;
+            gaben[nameof(GebaeudeKatalogDialog.ErzeugerOeffnen)] = (Func<int, string, string>)ErzeugerOeffnen;
             gaben[nameof(GebaeudeKatalogDialog.AufheizHerleitung)] = (Func<IReadOnlyList<string>?>)(() => AufheizHerleitung(idProjekt));
             return gaben;
         }
+
+        /// <summary>
+        /// Die Maske, die einen Erzeuger des Projekts öffnet, nach der Spalte seiner Kopie in
+        /// <c>Tab_Energieanlagen</c> (Namen von <see cref="KiMaskenziele"/>).
+        /// </summary>
+        private static readonly (string Spalte, string Maske)[] ERZEUGERMASKEN =
+        {
+            ("ID_WP", "Form_WP_Anlage"), ("ID_Kessel", "Form_Heizkessel"), ("ID_BHKW", "Form_BHKWEing"), ("ID_Kaeltemaschine", "KaeltemaschineAnlage"),
+        };
+
+        /// <summary>
+        /// Öffnet die Maske eines Erzeugers (ihr Name aus <see cref="ERZEUGERMASKEN"/>) über ihr Ziel und
+        /// Argument in <see cref="KiMaskenziele"/>; leer, wenn geöffnet, sonst der Grund.
+        /// </summary>
+        internal static string ErzeugerOeffnen(int idProjekt, string maske) =>
+            Dienste.Navigation.OeffneMaske(KiMaskenziele.Ziel(maske), KiMaskenziele.Argument(maske)) ? "" : MyResource.Resource.WURZEL_NICHT_GEFUEHRT;
 
         /// <summary>
         /// Die Fahrplankarte des Projekts: je Erzeuger (<c>Tab_Energieanlagen</c> ohne Puffer, PV, Stromspeicher und
@@ -65,7 +83,8 @@ namespace WindowsFormsApplication1
                     Kaelteseite = Ganz(Feld("ID_Kaeltemaschine")) > 0 || Ganz(Feld("ID_Type")) == (int)WErzeugerTypCtrl.WS.Kaelteerzeugung,
                     Fenster = fenster,
                 };
-                zeilen.Add(new FahrplanErzeugerZeile(kern.IdAnlage, null!, kern.Bezeichner, kern.Altfenster, kern.AltfensterVon, kern.AltfensterBis,
+                string? erzeugermaske = ERZEUGERMASKEN.FirstOrDefault(e => Ganz(Feld(e.Spalte)) > 0).Maske;
+                zeilen.Add(new FahrplanErzeugerZeile(kern.IdAnlage, erzeugermaske!, kern.Bezeichner, kern.Altfenster, kern.AltfensterVon, kern.AltfensterBis,
                     fenster.Select(f => new FahrplanSperrfenster(f.VonH, f.DauerH, f.Wochentage)).ToList(), kern.WochenstundenAus, kern.WochenstundenTeil,
                     kern.ZeitprogrammGepflegt, kern.VorlaufMaxC, kern.AbschaltpunktC, kern.TraegtFahrplan, kern.Kaelteseite));
             }

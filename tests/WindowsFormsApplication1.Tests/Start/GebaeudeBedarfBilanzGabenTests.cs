@@ -47,4 +47,33 @@ public class GebaeudeBedarfBilanzGabenTests
         Assert.Equal(20.0, blatt.HuelleWirksam.Single(h => h.Art == GebaeudeHuellart.DACH).HtWk!.Value, 9);
         Assert.Equal(20.0, blatt.HuelleWirksam.Single(h => h.Art == GebaeudeHuellart.FENSTER).FlaecheM2!.Value, 9);
     }
+
+    [Fact]
+    public void Bedarfsblatt_rechnet_den_Komfort_im_gewaehlten_Band()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (3, 'Froststadt')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Haus', 3)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "
+            + "WITH RECURSIVE h(n) AS (SELECT 0 UNION ALL SELECT n + 1 FROM h WHERE n < 8759) SELECT 3, 0 FROM h");
+        var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
+        var katalog = (Func<string, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.KatalogGaben)];
+        var speichern = (Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)katalog("")![nameof(GebaeudeKatalogDialog.Speichern)];
+        Assert.True(speichern(new GebaeudeKatalogDaten
+        {
+            Name = "Haus", Verwendung = GebaeudeStammCtrl.VERWENDUNG_WOHN, WohnflaecheGesamt = 100, Raumhoehe = 2.5,
+            FlaecheAussenwand = 100, UWertAussenwand = 0.5, Dachflaeche = 80, UWertDachflaeche = 0.25,
+        }, true, "").Erfolg);
+        var zeile = ((Func<string, GebaeudeProjektZeile?>)seite[nameof(GebaeudeDialog.StammSatz)])("Haus")!;
+        // Zu wenig Heizleistung: der Raum bleibt um einige Kelvin unter dem Sollwert.
+        DataRepository.ExecuteNonQuery($"UPDATE \"Tab_Gebaeude\" SET \"Heizleistung_Max\" = 2 WHERE \"ID\" = {zeile.IdZ}");
+
+        var blatt = (GebaeudeBedarfDaten)((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.BedarfGaben)])(zeile)![nameof(GebaeudeSimulationInhalt.Daten)];
+
+        // Das Band 1 K / 1 K ist der Anteil der Eingabe; ein weites Band fasst die kalten Stunden.
+        Assert.Equal(blatt.KomfortProzent, blatt.KomfortMitBand!(1, 1));
+        Assert.True(blatt.KomfortMitBand(1, 1) < 10, blatt.KomfortMitBand(1, 1).ToString());
+        Assert.Equal(100.0, blatt.KomfortMitBand(10, 10)!.Value, 6);
+    }
 }

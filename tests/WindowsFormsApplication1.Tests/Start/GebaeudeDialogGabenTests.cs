@@ -221,4 +221,113 @@ public class GebaeudeDialogGabenTests
         Assert.Equal("1111100", Skalar($"SELECT \"Nutzungstage_Woche\" FROM \"Tab_Raumnutzungsprofil\" WHERE \"ID\" = {neu}"));
         Assert.Null(weg.ProfilSpeichern("eigene klasse", d).Id);
     }
+
+    /// <summary>Ein Navigationsziel, das die geöffneten Masken mitschreibt.</summary>
+    private sealed class Ziel : INavigationsZiel
+    {
+        public List<string> Geoeffnet { get; } = new();
+        public bool OeffneMaske(string maske, params object[] argumente) { Geoeffnet.Add(maske + " " + string.Join(";", argumente)); return true; }
+        public void Auffrischen() { }
+    }
+
+    /// <summary>Die Gaben des Projekteditors zu einem Gebäude des Projekts 7 mit einer Zone.</summary>
+    private static (IReadOnlyDictionary<string, object> Gaben, int IdG) Projekteditor(IReadOnlyDictionary<string, object> seite)
+    {
+        int idG = Convert.ToInt32(Skalar("INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\", \"Raumsolltemperatur_Tag\", \"Flaeche_Außenwand\", \"k_Wert_Außenwand\", "
+            + "\"Nutzflaeche\", \"Raumhoehe\") VALUES (7, 'Turnhalle Ost', 20, 200, 0.5, 100, 3) RETURNING \"ID\""));
+        var zeile = new GebaeudeProjektZeile { IdZ = idG, Name = "Turnhalle Ost", HatProjektkopie = true };
+        return (((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(zeile)!, idG);
+    }
+
+    [Fact]
+    public void Projekteditor_liest_bestaetigte_Meldungen_und_schreibt_ihren_Widerruf()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        var (gaben, idG) = Projekteditor(Seite());
+        var weg = (EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.GebaeudeBestaetigungsweg)gaben[nameof(GebaeudeKatalogDialog.Bestaetigungen)];
+        Assert.Null(weg.Speichern(idG, new Dictionary<string, string> { ["HUELLE.FENSTER"] = "0 m²", ["ZONE.1"] = "leer" }));
+
+        using var ctx = Kontext();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        Assert.Equal(new[] { "HUELLE.FENSTER", "ZONE.1" }, dialog.Instance.BestaetigteMeldungen.Keys.OrderBy(k => k));
+        dialog.InvokeAsync(() => dialog.Instance.BestaetigungAufheben("ZONE.1"));
+        dialog.FindComponents<EPOS.UI.Bausteine.SpeichernLeiste>().Last().Find("button.epos-knopf--primaer").Click();
+        Assert.Equal("", dialog.Instance.Meldung);
+        Assert.Equal(new[] { "HUELLE.FENSTER" }, GebaeudeMeldungBestaetigtCtrl.Lesen(idG).Keys);
+    }
+
+    [Fact]
+    public void Anteile_pflegen_oeffnet_die_Sonneneintragsanteile_und_der_Katalogsatz_bietet_die_Gebaeudetypen()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeudetyp_STAMM\" (\"Bezeichner\", \"Kurven\", \"ReadOnly\") VALUES ('Verwaltung', 8, 0), ('Altenheim', 8, 0)");
+        var seite = Seite();
+        var (gaben, _) = Projekteditor(seite);
+        Assert.NotNull(((GebaeudeZonenweg)gaben[nameof(GebaeudeKatalogDialog.Zonen)]).Sonneneintragsanteile);
+
+        using var ctx = Kontext();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.InvokeAsync(() => dialog.FindComponent<EPOS.UI.Bausteine.Bereichsleiste>().Instance.AktivChanged.InvokeAsync("huelle"));
+        dialog.InvokeAsync(() => dialog.FindComponent<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BereichHuelle>().Instance.AnteilePflegen.InvokeAsync());
+        Assert.True(dialog.Instance.AnteileOffen);
+        dialog.FindComponent<SonneneintragsanteileDialog>();
+
+        // Ein Katalogsatz, aus dem Projekt bearbeitet, wählt aus den Gebäudetypen.
+        var katalog = ((Func<string, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.KatalogGaben)])("")!;
+        Assert.Equal(new[] { "Altenheim", "Verwaltung" }, ((Func<IReadOnlyList<string>>)katalog[nameof(GebaeudeKatalogDialog.Gebaeudetypen)])());
+        // Der Typ gilt der Tagesbilanz; sie steht in der Hülle.
+        ((GebaeudeKatalogDaten)katalog[nameof(GebaeudeKatalogDialog.Daten)]).Rechenweg = "TAGESBILANZ";
+        var neu = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, katalog.ToDictionary(g => g.Key, g => (object?)g.Value));
+        neu.InvokeAsync(() => neu.FindComponent<EPOS.UI.Bausteine.Bereichsleiste>().Instance.AktivChanged.InvokeAsync("huelle"));
+        var typ = neu.FindComponents<EPOS.UI.Standards.Auswahlfeld>().Single(f => f.Instance.Bezeichnung == neu.Instance.LabelGebaeudetyp);
+        Assert.Equal(new[] { "Altenheim", "Verwaltung" }, typ.Instance.Eintraege.Select(e => e.Name));
+    }
+
+    [Fact]
+    public void Herleitung_der_Waermeuebergabe_nimmt_das_Klima_des_Projekts_und_den_Leitwert_des_Gebaeudes()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (3, 'Froststadt')");
+        // Die ersten zwei Tage um −12 °C (Tag −10, Nacht −14), danach 5 °C.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "
+            + "WITH RECURSIVE h(n) AS (SELECT 0 UNION ALL SELECT n + 1 FROM h WHERE n < 8759) "
+            + "SELECT 3, CASE WHEN n < 48 THEN (CASE WHEN n % 24 < 12 THEN -14 ELSE -10 END) ELSE 5 END FROM h");
+        var seite = Seite();
+        var (gaben, idG) = Projekteditor(seite);
+        var herleitung = (Func<GebaeudeKatalogDaten, UebergabeHerleitungDaten?>)gaben[nameof(GebaeudeKatalogDialog.UebergabeHerleitung)];
+        var stand = (GebaeudeKatalogDaten)gaben[nameof(GebaeudeKatalogDialog.Daten)];
+
+        var h = herleitung(stand)!;
+        Assert.Equal(-12.0, h.AuslegungAussenC!.Value, 9);
+        // H_ges, wie ihn die Projektliste zeigt, mal (20 °C − (−12 °C)).
+        var zeilen = (List<GebaeudeProjektZeile>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.Zeilen)];
+        double hges = zeilen.Single(z => z.IdZ == idG).HgesWK!.Value;
+        Assert.Equal(hges * 32 / 1000, h.AuslegungsheizlastKw!.Value, 6);
+        // Eine eigene Auslegungsaußentemperatur geht der hergeleiteten in der Heizlast vor.
+        stand.AuslegungAussentemperatur = -16;
+        Assert.Equal(hges * 36 / 1000, herleitung(stand)!.AuslegungsheizlastKw!.Value, 6);
+    }
+
+    [Fact]
+    public void Fahrplankarte_oeffnet_die_Maske_des_Erzeugers()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        var (gaben, _) = Projekteditor(Seite());
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_Kessel\") VALUES (7, 2, 'Gaskessel', 4)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_WP\") VALUES (7, 1, 'Sole-WP', 5)");
+        var karte = ((Func<int, EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.FahrplanKarteDaten?>)gaben[nameof(GebaeudeKatalogDialog.FahrplanLesen)])(7)!;
+        Assert.Equal(new[] { "Form_Heizkessel", "Form_WP_Anlage" }, karte.Erzeuger.Select(z => z.Art));
+
+        var ziel = new Ziel();
+        var vorher = Navigationsziel.Aktuell;
+        Navigationsziel.Aktuell = ziel;
+        try { Assert.Equal("", ((Func<int, string, string>)gaben[nameof(GebaeudeKatalogDialog.ErzeugerOeffnen)])(7, karte.Erzeuger[0].Art)); }
+        finally { Navigationsziel.Aktuell = vorher; }
+        // Der Kessel des Projekts steht im Reiter der Erzeuger der Startseite.
+        Assert.Equal(new[] { "STARTSEITE ERZEUGER" }, ziel.Geoeffnet);
+    }
 }
