@@ -286,6 +286,7 @@ namespace WindowsFormsApplication1
                 AufbauUebernehmen = AufbauAusKatalog(idProjekt), Aufbaurang = Aufbaurang(idGebaeude),
                 Schnellzuordnung = Arbeitsschnellzuordnung(idGebaeude),
                 Ansicht = Flaechenansichtweg(idGebaeude),
+                Sonneneintragsanteile = SonneneintragsanteileCtrl.Satz(),
             };
         }
 
@@ -380,6 +381,7 @@ namespace WindowsFormsApplication1
                 KaeltelastMaxKw = kaelte is { Length: > 0 } ? kaelte.Max() : null,
                 KuehlstundenH = kaelte?.Count(w => w > 0),
                 KomfortProzent = e.KomfortProzent,
+                KomfortMitBand = e.Lauf == null ? null : (unten, oben) => GebaeudebilanzAuskunft.KomfortProzent(e.Lauf, unten, oben),
                 Bilanz = Bilanzposten(e.Bilanz),
                 SolarJeOrientierung = Solarposten(e.Bilanz),
                 BilanzFlaecheDa = e.Bilanz is { Nutzflaeche_M2: > 0 },
