@@ -161,6 +161,8 @@ namespace WindowsFormsApplication1
                 Bestandteile = Nebeneinander(ansichten.Select(a => (a.Name, a.Ansicht.Bestandteile)).ToList()),
                 Bandbreite = eigen.Bandbreite,
                 Zahlungsstaende = ansichten.Select(a => (a.Id, a.Name)).ToList(),
+                Zahlungsreihen = ansichten.SelectMany(a => a.Ansicht.Zahlungsreihen).ToList(),
+                Szenarioabdeckung = eigen.Szenarioabdeckung,
             };
         }
 

@@ -311,7 +311,65 @@ namespace WindowsFormsApplication1
                         new MatrixZeile { Schluessel = "annuitaet", Titel = Resource.WIRT_ZEILE_ANNUITAET, Zellen = bandbreite.Select(b => Wert(b.Ergebnis.AnnuitaetKW)).ToList() },
                     },
                 },
+                Szenarioabdeckung = Szenarioabdeckung(idProjekt),
+                Zahlungsstaende = new[] { (idProjekt, projekt) },
+                Zahlungsreihen = Zahlungsreihen(idProjekt),
             };
+        }
+
+        /// <summary>
+        /// Die Zahlungsreihen des Projekts je Szenario: das Mehrjahresbild (<see cref="Mehrjahresbild.Baue"/>)
+        /// des Zahlungsbilds mit dem kumulierten Barwert, je Jahr eine Zeile und je Kostenart eine Spalte
+        /// (Investition und Ersatz, Betrieb, Energie, Einspeisung, KWKG, dazu Netto, Barwert und kumuliert);
+        /// darunter der Barwert des Restwerts und der Kapitalwert, den er mit dem kumulierten Wert des letzten Jahres schließt.
+        /// </summary>
+        internal static IReadOnlyList<ZahlungsreihenTafel> Zahlungsreihen(int idProjekt)
+        {
+            var tafeln = new List<ZahlungsreihenTafel>();
+            for (int i = 0; i < WirtschaftlichkeitSzenario.Alle.Length; i++)
+            {
+                KapitalwertRechner.Zahlungsbild bild = Zahlungsrechnung(idProjekt, WirtschaftlichkeitSzenario.Alle[i]).Bild;
+                var kumuliert = new double[bild.BarwertReihe.Length];
+                double summe = 0.0;
+                for (int t = 0; t < kumuliert.Length; t++) kumuliert[t] = summe += bild.BarwertReihe[t];
+                Mehrjahresbild? mj = Mehrjahresbild.Baue(new VerlaufSerie
+                {
+                    IdProjekt = idProjekt, IstStamm = true, Bild = bild, Kumuliert = kumuliert, RestwertBarwert = bild.RestwertBarwert,
+                });
+                if (mj == null) continue;
+                tafeln.Add(new ZahlungsreihenTafel
+                {
+                    IdStand = idProjekt,
+                    Szenario = i,
+                    Tafel = new ErgebnisMatrix
+                    {
+                        Spalten = new[] { Resource.WIRT_MJ_JAHR }.Concat(mj.Spalten.Select(s => s.Titel)).ToList(),
+                        Zeilen = Enumerable.Range(0, mj.Jahre + 1).Select(t => new MatrixZeile
+                        {
+                            Schluessel = t.ToString(CultureInfo.InvariantCulture),
+                            Titel = t.ToString(CultureInfo.CurrentCulture),
+                            Zellen = mj.Spalten.Select(s => Euro(s.Wert(t))).ToList(),
+                        }).ToList(),
+                    },
+                    Unterzeile = Resource.WIRT_MJ_RESTWERT_T + ": " + Euro(mj.RestwertBarwert) + " · "
+                        + Resource.WIRT_ZEILE_NETTOBARWERT + ": " + Euro(mj.Kapitalwert),
+                });
+            }
+            return tafeln;
+        }
+
+        /// <summary>
+        /// Was Best und Worst abdecken: die Träger des Projekts mit ihren Preisen (<see cref="Traegerpreissatz.Lies"/>;
+        /// ihre Kosten ändern Menge und Preissteigerung Energie der Szenarien) und, mit eingeschalteter
+        /// PV-Vergütung (<see cref="PvStandLesen"/>), die PV, deren Erlös der Ertrag des Szenarios ändert; leer ohne beides.
+        /// </summary>
+        internal static string Szenarioabdeckung(int idProjekt)
+        {
+            var namen = Traegerpreissatz.Lies(idProjekt)
+                .Where(s => s.ArbeitGuenstig.HasValue || s.ArbeitUnguenstig.HasValue || s.GrundGuenstig.HasValue || s.GrundUnguenstig.HasValue)
+                .Select(s => s.Name).Where(n => n.Length > 0).ToList();
+            if (PvStandLesen(idProjekt).Modell is { Aktiv: true }) namen.Add(Resource.WIRT_REIHE_PV);
+            return namen.Count == 0 ? "" : Resource.WIRT_SZ_ABDECKUNG + ": " + string.Join(", ", namen);
         }
 
         /// <summary>
