@@ -13,7 +13,8 @@ namespace WindowsFormsApplication1
     /// Projektkopie (<c>Tab_WP</c>) und des Katalogs (<c>Tab_WP_STAMM</c>), das Speichern und Löschen
     /// eines Katalogsatzes, „In Stamm übernehmen“, die Kennlinien (<c>Tab_Kenndaten</c>, Katalog
     /// <c>Tab_Kenndaten_STAMM</c>) und das Schreiben der bearbeiteten Zeilen beim Speichern des Assistenten
-    /// (Heizstableistung der Kopie; Heizstab, Vor-/Rücklauf, Energieträger und Sperrzeit der Anlage);
+    /// (Heizstableistung der Kopie; Heizstab, Vor-/Rücklauf, Energieträger und Sperrzeit der Anlage)
+    /// und der Arbeitspunkt der Anlage bei ihrem Vorlauf (<see cref="Kennlinienarbeitspunkt.Rechnen"/>);
     /// dieselben Werte lädt und schreibt die Simulationsseite je Anlage (<see cref="SimulationParameter"/>).
     /// </summary>
     public sealed partial class ProjektDatenquelle
@@ -59,6 +60,11 @@ namespace WindowsFormsApplication1
                     [nameof(WaermepumpeAnlageFelder.UebernahmeVorschau)] = (Func<int, WaermepumpeUebernahmeVorschau>)(id => WaermepumpenUebernahmeVorschau(idProjekt, id)),
                     [nameof(WaermepumpeAnlageFelder.InStammUebernehmen)] = (Func<int, bool, KatalogSpeicherErgebnis>)((id, mitKennlinien) =>
                         WaermepumpenInStammUebernehmen(idProjekt, id, mitKennlinien)),
+                    // Heizleistung und COP bei diesem Vorlauf am Normpunkt der Quelle, aus den Kennlinien der Kopie.
+                    [nameof(WaermepumpeAnlageFelder.Arbeitspunkt)] = (Func<int, int, string, WaermepumpeArbeitspunkt>)((id, vorlauf, typ) =>
+                        Kennlinienarbeitspunkt.Rechnen(id, vorlauf, typ) is { } punkt
+                            ? new WaermepumpeArbeitspunkt(vorlauf, punkt.Heizleistung, punkt.Cop)
+                            : new WaermepumpeArbeitspunkt(vorlauf, null, null)),
                 }, idProjekt, z)),
                 [nameof(WaermepumpenDialog.ProjektSatz)] = (Func<WaermepumpeAnlageDaten, WaermepumpeStammDaten?>)(z => WaermepumpenSatz(WPCtrl.TABLE, z.IdWp, idProjekt)),
                 [nameof(WaermepumpenDialog.KatalogSatz)] = (Func<int, WaermepumpeStammDaten?>)(id => WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0)),

@@ -87,6 +87,23 @@ public class AssistentWaermepumpeKonfigGabenTests
     }
 
     [Fact]
+    public void Die_Anlagenfelder_zeigen_Heizleistung_und_COP_im_Arbeitspunkt_bei_45_Grad()
+    {
+        using var db = new TestDatenbank();
+        var seite = Projekt(out _)(7);
+        var z = ((List<WaermepumpeAnlageDaten>)seite["Zeilen"]).Single();
+        var anlage = ((Func<WaermepumpeAnlageDaten, IReadOnlyDictionary<string, object>?>)seite["AnlageGaben"])(z)!;
+
+        // B0 between the curves W35 (12 kW, COP 4,5) and W55 (11 kW, COP 3) halfway: 11,5 kW and COP 3,75.
+        var punkt = ((Func<int, int, string, WaermepumpeArbeitspunkt>)anlage["Arbeitspunkt"])(4, 45, "Sole-Wasser");
+        Assert.Equal(45, punkt.VorlaufC);
+        Assert.Equal(11.5, punkt.HeizleistungKw!.Value, 9);
+        Assert.Equal(3.75, punkt.Cop!.Value, 9);
+        // Without a source kind there is no norm point, and the rows stay empty.
+        Assert.Equal(new WaermepumpeArbeitspunkt(45, null, null), ((Func<int, int, string, WaermepumpeArbeitspunkt>)anlage["Arbeitspunkt"])(4, 45, ""));
+    }
+
+    [Fact]
     public void Dieselbe_Katalogwaermepumpe_zweimal_gibt_zwei_Anlagen_mit_eigener_Kopie()
     {
         using var db = new TestDatenbank();
