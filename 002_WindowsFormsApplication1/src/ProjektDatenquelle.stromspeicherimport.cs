@@ -50,9 +50,9 @@ namespace WindowsFormsApplication1
                         return Task.FromResult(new KatalogLeseErgebnis(saetze.Select(StromspeicherKatalogzeile).ToList(), meldungen));
                     }),
                 [nameof(KatalogImportDialog.Vorpruefen)] = (Func<IReadOnlyList<int>, IReadOnlyDictionary<int, string>, Task<KatalogVorpruefung>>)(
-                    (wahl, namen) => Task.FromResult(StromspeicherVorpruefen(saetze, wahl, namen))),
+                    (wahl, namen) => Task.FromResult(KatalogImportVorpruefen("Tab_Stromspeicher_STAMM", STROMSPEICHER_VERGLEICHSSPALTEN, saetze, wahl, namen))),
                 [nameof(KatalogImportDialog.Ausfuehren)] = (Func<int, List<KonfliktEntscheidung>, IReadOnlyDictionary<int, string>, IProgress<ImportFortschritt>, CancellationToken, Task<ImportBilanz>>)(
-                    (markiert, entscheidungen, namen, fortschritt, abbruch) => Task.FromResult(StromspeicherUebernehmen(markiert, entscheidungen, fortschritt, abbruch))),
+                    (markiert, entscheidungen, namen, fortschritt, abbruch) => Task.FromResult(KatalogImportUebernehmen(markiert, entscheidungen, fortschritt, abbruch))),
                 [nameof(KatalogImportDialog.Sammelmeldung)] = (Func<ImportBilanz, string>)VdiAuswahlFilter.LadeMeldung,
                 [nameof(KatalogImportDialog.Meldungstext)] = (Func<PruefMeldung, string>)(m => Importtext(m.Schluessel, m.Werte)),
                 [nameof(KatalogImportDialog.Fortschrittstext)] = (Func<ImportFortschritt, string>)(f => Importtext(f.Schluessel, f.Werte)),
@@ -91,12 +91,14 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Vorprüfung der gewählten Sätze (Stellen in <paramref name="saetze"/>, umbenannt nach
-        /// <paramref name="namen"/>): je Satz der Bestandssatz gleichen Namens in Vergleichsform mit den
-        /// Vergleichswerten, die abweichen, ein im Bestand mehrfacher und ein in der Wahl doppelter Name.
+        /// <paramref name="namen"/>) gegen die Stammtabelle <paramref name="tabelle"/>: je Satz der Bestandssatz
+        /// gleichen Namens in Vergleichsform mit den Vergleichswerten, die von ihrer Spalte
+        /// (<paramref name="spalten"/>) abweichen, ein im Bestand mehrfacher und ein in der Wahl doppelter Name.
         /// </summary>
-        internal static KatalogVorpruefung StromspeicherVorpruefen(IReadOnlyList<StromspeicherKatalogSatz> saetze, IReadOnlyList<int> wahl, IReadOnlyDictionary<int, string> namen)
+        internal static KatalogVorpruefung KatalogImportVorpruefen(string tabelle, IReadOnlyDictionary<string, string> spalten,
+            IReadOnlyList<KatalogImportSatz> saetze, IReadOnlyList<int> wahl, IReadOnlyDictionary<int, string> namen)
         {
-            DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_Stromspeicher_STAMM\" ORDER BY \"ID\"");
+            DataTable t = DataRepository.GetDataTable("SELECT * FROM \"" + tabelle + "\" ORDER BY \"ID\"");
             var gewaehlt = wahl.Where(i => i >= 0 && i < saetze.Count)
                 .Select(i => (Satz: saetze[i], Name: (namen != null && namen.TryGetValue(i, out string n) && n.Trim().Length > 0 ? n : saetze[i].Name).Trim()))
                 .ToList();
@@ -111,7 +113,7 @@ namespace WindowsFormsApplication1
                     NameMehrfachInDb = gleich.Count > 1,
                     NameDoppeltInAuswahl = gewaehlt.Count(a => DublettenPruefung.NormalisiereName(a.Name) == norm) > 1,
                     AbweichendeSpalten = gleich.Take(1).SelectMany(r => g.Satz.Vergleichswerte(g.Name)
-                        .Where(w => STROMSPEICHER_VERGLEICHSSPALTEN.TryGetValue(w.Key, out string spalte) && !PvGleich(w.Value, r[spalte]))
+                        .Where(w => spalten.TryGetValue(w.Key, out string spalte) && !PvGleich(w.Value, r[spalte]))
                         .Select(w => w.Key)).ToList(),
                     Vorhanden = gleich.Select(r => new KatalogSatz
                     {
@@ -126,14 +128,14 @@ namespace WindowsFormsApplication1
         /// Schreibt die Entscheidungen: Anlegen unter dem (umbenannten) Namen oder dem neuen Namen,
         /// Überschreiben des Bestandssatzes der Prüfung; Auslassen zählt als übersprungen.
         /// </summary>
-        internal static ImportBilanz StromspeicherUebernehmen(int markiert, List<KonfliktEntscheidung> entscheidungen, IProgress<ImportFortschritt> fortschritt, CancellationToken abbruch)
+        internal static ImportBilanz KatalogImportUebernehmen(int markiert, List<KonfliktEntscheidung> entscheidungen, IProgress<ImportFortschritt> fortschritt, CancellationToken abbruch)
         {
             var bilanz = new ImportBilanz { Markiert = markiert };
             for (int i = 0; i < entscheidungen.Count; i++)
             {
                 abbruch.ThrowIfCancellationRequested();
                 KonfliktEntscheidung e = entscheidungen[i];
-                if (e?.Pruefung?.Kandidat?.Tag is not StromspeicherKatalogSatz satz)
+                if (e?.Pruefung?.Kandidat?.Tag is not KatalogImportSatz satz)
                 {
                     bilanz.Fehler++;
                     continue;

@@ -91,6 +91,7 @@ namespace WindowsFormsApplication1
                     [nameof(WaermepumpeStammDialog.KennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
                         WaermepumpenKennlinienAbgleichen(KENNLINIEN_STAMM, id, 0, stand)),
                     [nameof(WaermepumpeStammDialog.R744Gaben)] = WaermepumpeR744KatalogGaben()!,
+                    [nameof(WaermepumpeStammDialog.ImportGaben)] = (Func<IReadOnlyDictionary<string, object>?>)WaermepumpeR744ImportGaben,
                 }),
                 [nameof(WaermepumpenDialog.KatalogKennlinien)] = (Func<int, IReadOnlyList<KennlinienZeile>?>)(id => WaermepumpenKennlinien(KENNLINIEN_STAMM, id, 0)),
                 [nameof(WaermepumpenDialog.KatalogKennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>

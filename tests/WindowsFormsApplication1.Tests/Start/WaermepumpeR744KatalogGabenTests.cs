@@ -1,4 +1,5 @@
 using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dialoge.Import;
 using EPOS.UI.Dialoge.Waermepumpe;
 using Xunit;
 
@@ -43,5 +44,42 @@ public class WaermepumpeR744KatalogGabenTests
         gelesen.R744Entfernen = true;
         Assert.True(speichern(gelesen, false).Ok);
         Assert.Null(WaermepumpeR744Ctrl.Laden(wp.Id, true));
+    }
+
+    [Fact]
+    public async Task Das_Import_eines_R744_Datenblatts_zeigt_die_Vorschau_und_legt_die_Waermepumpe_an()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        var importGaben = (Func<IReadOnlyDictionary<string, object>?>)new ProjektDatenquelle().WaermepumpeStammGaben()![nameof(WaermepumpeStammDialog.ImportGaben)]!;
+        var gaben = importGaben()!;
+        var lesen = (Func<string, string, IProgress<ImportFortschritt>, CancellationToken, Task<KatalogLeseErgebnis>>)gaben[nameof(KatalogImportDialog.Lesen)];
+        var vorpruefen = (Func<IReadOnlyList<int>, IReadOnlyDictionary<int, string>, Task<KatalogVorpruefung>>)gaben[nameof(KatalogImportDialog.Vorpruefen)];
+        var ausfuehren = (Func<int, List<KonfliktEntscheidung>, IReadOnlyDictionary<int, string>, IProgress<ImportFortschritt>, CancellationToken, Task<ImportBilanz>>)gaben[nameof(KatalogImportDialog.Ausfuehren)];
+        var keine = new Dictionary<int, string>();
+        var fortschritt = new Progress<ImportFortschritt>();
+
+        // One sheet without points (rated values as presets) and one line that is not a point of any set.
+        string datei = Path.Combine(db.Ordner, "co2.csv");
+        File.WriteAllLines(datei, new[]
+        {
+            "# R744-Datenblatt", "7;65;30;40;3", "BEZEICHNER;CO2 Luft 40", "FORM;R744", "FIRMA;Kältewerk", "TYP;Luft-Wasser",
+            "NENNLEISTUNG;40", "HOCHDRUCK_MAX;120", "NENN_VORLAUF;65",
+        });
+        KatalogLeseErgebnis gelesen = await lesen("", datei, fortschritt, default);
+        KatalogZeile zeile = Assert.Single(gelesen.Zeilen);
+        Assert.Equal(("CO2 Luft 40", "Kältewerk", (double?)40, "Luft-Wasser", "0"), (zeile.Name, zeile.Firma, zeile.Filterwert, zeile.Wert("TYP"), zeile.Wert("KENNFELDPUNKTE")));
+        Assert.Equal(SpeicherEngine.PruefStufe.Warnung, Assert.Single(gelesen.Meldungen, m => m.Stufe == SpeicherEngine.PruefStufe.Warnung).Stufe);
+
+        var neu = await vorpruefen(new[] { 0 }, keine);
+        Assert.False(neu.Konfliktbehaftet);
+        Assert.Equal(1, (await ausfuehren(1, neu.AllesImportieren, keine, fortschritt, default)).Gespeichert);
+        int id = Convert.ToInt32(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = 'CO2 Luft 40'"));
+        WaermepumpeR744Model r744 = WaermepumpeR744Ctrl.Laden(id, true);
+        Assert.Equal(("R744", 120.0, 65.0), (r744.Kreisprozess_Weg, r744.Hochdruck_Max_bar, r744.Nenn_Vorlauf_C));
+
+        // The same sheet again meets the set of the same name.
+        await lesen("", datei, fortschritt, default);
+        Assert.True((await vorpruefen(new[] { 0 }, keine)).Konfliktbehaftet);
     }
 }
