@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Text;
+using EPOS.UI.Dialoge.Erzeuger;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -25,6 +26,25 @@ public class RueckkuehlwerkSchemaTests
         var a = Assert.Single(v.Saetze);
         Assert.Equal(("TROCKEN", "FEST", "DREHZAHL", "REIHE"), (a.Bauart, a.Annaeherung_Weg, a.Ventilator_Regelung, a.Freikuehlung_Schaltung));
         Assert.Equal(new[] { "Bauart", "Annaeherung_Weg" }, v.Meldungen.Select(m => m.Feld));
+    }
+
+    [Fact]
+    public void Eine_neue_Datenbank_fuehrt_die_drei_Vorlagen_im_Rueckkuehlwerkskatalog()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.Oeffnen();
+        var lies = (Func<int, RueckkuehlwerkDaten>)new ProjektDatenquelle().RueckkuehlwerkGaben()!["Lies"]!;
+        var saetze = DataRepository.GetDataTable("SELECT \"ID\", \"ReadOnly\" FROM \"Tab_Rueckkuehlwerk_STAMM\" ORDER BY \"ID\"").Rows.Cast<System.Data.DataRow>()
+            .Select(r => (Daten: lies(Convert.ToInt32(r[0])), ReadOnly: Convert.ToInt32(r[1]))).ToList();
+        Assert.Equal(new[] { RueckkuehlwerkVorlagen.NAME_NASSKUEHLTURM, RueckkuehlwerkVorlagen.NAME_TROCKENKUEHLER, RueckkuehlwerkVorlagen.NAME_HYBRIDKUEHLER },
+            saetze.Select(s => s.Daten.Bezeichner));
+        Assert.Equal(new double?[] { 500, 200, 300 }, saetze.Select(s => s.Daten.NennleistungKw));
+        Assert.All(saetze, s => Assert.Equal(1, s.ReadOnly));
+
+        // A catalogue that already holds sets is left as it is on the next start.
+        DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_Rueckkuehlwerk_STAMM\" WHERE \"ID\" > " + saetze[0].Daten.Id);
+        SchemaMigration.Oeffnen();
+        Assert.Equal(1, Convert.ToInt32(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Rueckkuehlwerk_STAMM\"")));
     }
 
     [Fact]
