@@ -781,6 +781,20 @@ CREATE TABLE "Tab_Brennstoff_Stamm" (
     "Katalog_Pruefsumme" TEXT
 );
 
+CREATE TABLE "Tab_BrennstoffBestandteil" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Projekt" INTEGER,
+    "ID_Energietraeger" INTEGER,
+    "Energiesteuer" REAL,
+    "Energiesteuer_Aktiv" INTEGER,
+    "CO2" REAL,
+    "CO2_Aktiv" INTEGER,
+    "Netzentgelt" REAL,
+    "Netzentgelt_Aktiv" INTEGER,
+    "Vertrieb" REAL,
+    "Vertrieb_Aktiv" INTEGER
+);
+
 CREATE TABLE "Tab_Einstellungen" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Projekt" INTEGER,
@@ -2984,6 +2998,31 @@ CREATE TABLE "Tab_Stromspeicher_STAMM" (
     "Degradation" REAL,
     "Ladezustand" REAL,
     "Zyklen_Zugesichert" INTEGER
+);
+
+CREATE TABLE "Tab_StrompreisZerlegung" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "ID_Projekt" INTEGER,
+    "ID_Energietraeger" INTEGER,
+    "Beschaffung" REAL,
+    "Beschaffung_Aktiv" INTEGER,
+    "Vertrieb" REAL,
+    "Vertrieb_Aktiv" INTEGER,
+    "Netzentgelt" REAL,
+    "Netzentgelt_Aktiv" INTEGER,
+    "Stromsteuer" REAL,
+    "Stromsteuer_Aktiv" INTEGER,
+    "Konzession" REAL,
+    "Konzession_Aktiv" INTEGER,
+    "Umlagen" REAL,
+    "Umlagen_Aktiv" INTEGER,
+    "Umlage_KWKG" REAL,
+    "Umlage_KWKG_Aktiv" INTEGER,
+    "Umlage_Offshore" REAL,
+    "Umlage_Offshore_Aktiv" INTEGER,
+    "Umlage_StromNEV19" REAL,
+    "Umlage_StromNEV19_Aktiv" INTEGER,
+    "Umlagen_Einzeln" INTEGER
 );
 
 CREATE TABLE "Tab_Stromverbraucher" (

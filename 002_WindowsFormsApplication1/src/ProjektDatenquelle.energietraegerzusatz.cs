@@ -11,7 +11,8 @@ namespace WindowsFormsApplication1
 {
     /// <summary>
     /// Die übrigen Gaben des Energieträgerdialogs (<see cref="EnergietraegerDialog"/>): Preisbasis und
-    /// Leistungsmodus, die Umrechnungsregeln der Einheitenkette, Lücken und ihre Übernahme aus einem
+    /// Leistungsmodus, die Umrechnungsregeln der Einheitenkette, die Preisbestandteile (Summe und Rest,
+    /// „In Arbeitspreis übernehmen“, Speichern), Lücken und ihre Übernahme aus einem
     /// anderen Träger, Katalogwerte ins Projekt, die Preishistorie, Varianten, das Entfernen aus dem
     /// Projekt, die Emissionswerte und die Unterdialoge Kostenprofil, Spotpreise, saisonale
     /// Leistungspreise und Emissionskatalog (Tabellen aus <see cref="EnergietraegerReihenSchema"/>).
@@ -62,6 +63,8 @@ namespace WindowsFormsApplication1
                     a.Stand.EinheitArbeitspreis = alt.EinheitArbeitspreis;
                     a.Stand.LeistungsModusMonat = alt.LeistungsModusMonat;
                     a.Stand.EinheitLeistungspreis = alt.EinheitLeistungspreis;
+                    a.Stand.Zerlegung = alt.Zerlegung;
+                    a.Stand.Bestandteile = alt.Bestandteile;
                 }
                 else
                 {
@@ -81,6 +84,7 @@ namespace WindowsFormsApplication1
                     KarteSpotStatus = strom ? SpotStatus(id, idProjekt) : "",
                 };
                 EnergietraegerAbleiten(meine.Stand!, faktorJetzt);
+                meine = MitPreisblock(meine, idProjekt, id, faktorJetzt);
                 return meine;
             }
 
@@ -90,6 +94,7 @@ namespace WindowsFormsApplication1
             gaben[nameof(EnergietraegerDialog.Nachrechnen)] = (Func<EnergietraegerAnsicht>)(() =>
             {
                 if (meine.Stand != null) EnergietraegerAbleiten(meine.Stand, faktorJetzt);
+                meine = MitPreisblock(meine, idProjekt, aktuell, faktorJetzt);
                 return meine;
             });
             gaben[nameof(EnergietraegerDialog.Speichern)] = (Func<bool>)(() =>
@@ -108,6 +113,7 @@ namespace WindowsFormsApplication1
                     new DbParam("?", aktuell), new DbParam("?", katalog ? DBNull.Value : idProjekt), new DbParam("?", ab))) > 0;
                 int regeln = RegelnSchreiben(aktuell, s.Regeln);
                 int emissionen = EmissionenSchreiben(aktuell, s);
+                bool bestandteile = PreisbestandteileSchreiben(idProjekt, aktuell, s);
                 if (!speichern())
                 {
                     (s.Arbeitspreis, s.Leistungspreis) = (arbeit, leistung);
@@ -119,6 +125,7 @@ namespace WindowsFormsApplication1
                 if (stand && (faktorJetzt != 1 || monatJetzt)) teile.Add("Die Preise sind in €/kWh und €/(kW·a) umgerechnet gespeichert.");
                 if (emissionen > 0) teile.Add(string.Format(CultureInfo.CurrentCulture, "{0} Emissionswerte geschrieben.", emissionen));
                 if (regeln > 0) teile.Add(string.Format(CultureInfo.CurrentCulture, "{0} Umrechnungsregeln geschrieben.", regeln));
+                if (bestandteile) teile.Add("Preisbestandteile geschrieben.");
                 hinweis = string.Join(" ", teile);
                 Laden(aktuell);
                 return true;
@@ -172,6 +179,13 @@ namespace WindowsFormsApplication1
                 s.Arbeitspreis = Zahl(k.Rows[0][0]) is double ap ? ap * faktorJetzt : null;
                 if (Zahl(k.Rows[0][1]) is double gp) s.Grundpreis = gp;
                 s.Leistungspreis = Zahl(k.Rows[0][2]) is double lp ? (monatJetzt ? lp / 12 : lp) : null;
+            });
+
+            // „In Arbeitspreis übernehmen“: die Summe der zählenden Bestandteile (ct/kWh) als Arbeitspreis in der Einheit der Anzeige.
+            gaben[nameof(EnergietraegerDialog.InArbeitspreis)] = Microsoft.AspNetCore.Components.EventCallback.Factory.Create(new object(), () =>
+            {
+                EnergietraegerStand? s = Stand();
+                if (s != null && PreisbestandteilSumme(s) is double summe) s.Arbeitspreis = summe / 100.0 * faktorJetzt;
             });
 
             gaben[nameof(EnergietraegerDialog.LueckenWahl)] = (Func<string, Uebernahmewahl>)(groesse => LueckenWahl(groesse, aktuell));

@@ -156,6 +156,7 @@ namespace WindowsFormsApplication1
         /// Die Karte eines Trägers mit der Preishistorie (im Katalog die Stände ohne Projekt): im Katalog
         /// seine heute geltenden Preise; im Projekt der heute geltende Preisstand des Projekts (der jüngste
         /// mit „gültig ab“ bis heute; leer: der Katalogpreis als Platzhalter). Ein künftiger Stand gilt ab seinem Datum.
+        /// Dazu die Preisbestandteile eines Brennstoffs oder die Zerlegung eines Strompreises (<see cref="PreisbestandteileLesen"/>).
         /// </summary>
         private static EnergietraegerAnsicht Traegeransicht(int idProjekt, int id)
         {
@@ -182,6 +183,7 @@ namespace WindowsFormsApplication1
                 + "ORDER BY \"valid_from\" DESC, \"ID\" DESC", new DbParam("?", id), new DbParam("?", idProjekt > 0 ? idProjekt : DBNull.Value));
             stand.Historie = eigen.Rows.Cast<DataRow>().Select(r => new PreishistorieZeile(
                 Text(r[0]), null, Text(k[1]), Zahl(r[1]), Zahl(r[2]), Zahl(r[3]))).ToList();
+            PreisbestandteileLesen(idProjekt, id, stand);
             if (idProjekt <= 0)
             {
                 stand.Arbeitspreis = kArbeit;
