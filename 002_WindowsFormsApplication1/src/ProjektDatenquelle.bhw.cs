@@ -28,9 +28,14 @@ namespace WindowsFormsApplication1
 
         private static bool KwkgSpaltenVorhanden() => KWKG_SPALTEN.All(s => DataRepository.SpalteVorhanden("Tab_BHKW", s));
 
-        /// <summary>Ergänzt die Anlagen um ihre gespeicherten KWKG-Angaben.</summary>
+        /// <summary>Ergänzt die Anlagen um ihre gespeicherten KWKG-Angaben und Steuerwahlen (<see cref="PreisbestandteilSchema.STEUERWAHL"/>).</summary>
         private static void KwkgAngabenLesen(IEnumerable<KwkgAnlagenAngabe> anlagen)
         {
+            if (PreisbestandteilSchema.SteuerwahlVorhanden(WirtschaftlichkeitVorgabenSchema.BHKW))
+                foreach (KwkgAnlagenAngabe a in anlagen)
+                    foreach (DataRow r in DataRepository.GetDataTable("SELECT \"Energiesteuer_Wahl\", \"Aufteilung_Methode\" FROM \"Tab_BHKW\" WHERE \"ID\" = ?",
+                                 new DbParam("?", a.IdBhkw)).Rows)
+                        (a.EnergiesteuerWahl, a.AufteilungMethode) = (Text(r[0]), Text(r[1]));
             if (!KwkgSpaltenVorhanden()) return;
             foreach (KwkgAnlagenAngabe a in anlagen)
             {
@@ -51,10 +56,13 @@ namespace WindowsFormsApplication1
             }
         }
 
-        /// <summary>Schreibt die KWKG-Angaben einer Anlage an ihr BHKW; <c>false</c> ohne die Spalten oder ohne BHKW.</summary>
+        /// <summary>Schreibt die KWKG-Angaben und Steuerwahlen einer Anlage an ihr BHKW; <c>false</c> ohne die Spalten oder ohne BHKW.</summary>
         internal static bool KwkgAngabeSpeichern(KwkgAnlagenAngabe a)
         {
             if (a == null || a.IdBhkw <= 0 || !KwkgSpaltenVorhanden()) return false;
+            if (PreisbestandteilSchema.SteuerwahlVorhanden(WirtschaftlichkeitVorgabenSchema.BHKW))
+                DataRepository.ExecuteNonQuery("UPDATE \"Tab_BHKW\" SET \"Energiesteuer_Wahl\" = ?, \"Aufteilung_Methode\" = ? WHERE \"ID\" = ?",
+                    new DbParam("?", a.EnergiesteuerWahl ?? ""), new DbParam("?", a.AufteilungMethode ?? ""), new DbParam("?", a.IdBhkw));
             object Db(object? w) => w ?? DBNull.Value;
             string? Tag(DateTime? d) => d?.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             var werte = new object[]
@@ -128,6 +136,85 @@ namespace WindowsFormsApplication1
             }
             e.KwkgErloesJahr1 = kwkgJeJahr.Length > 1 ? kwkgJeJahr[1] : 0.0;
             return kwkgJeJahr;
+        }
+
+        /// <summary>
+        /// Die Steuern der BHKW eines Ergebnisses (<see cref="SteuerRechner"/>) mit den Wahlen der Vorgaben und
+        /// je Anlage (leer: die des Projekts): je Modul Strom und Wärme und sein Anteil daran am Brennstoff der BHKW
+        /// (<c>Tab_ErgebnisBHKW.Gasverbrauch</c>), der selbst genutzte KWK-Strom (<see cref="BhkwErloese"/>) und der
+        /// Netzbezug der Wärmeerzeuger; Sätze aus dem Gesetzeskatalog im Jahr der Inbetriebnahme. Die Beträge des
+        /// ersten Jahres, Nachweise, Vorschau und Herkunft kommen an das Ergebnis; Energiesteuer-Entlastung,
+        /// Stromsteuer-Entlastung und, als Erlös gebucht, die Stromsteuerbefreiung laufen als Reihen
+        /// (<c>ENERGIESTEUER_GUTSCHRIFT</c>, <c>STROMSTEUER_ENTLASTUNG</c>, <c>STROMSTEUER_BEFREIUNG</c>) in gleicher Höhe je
+        /// Jahr durch das Zahlungsbild; ihre Summe je Jahr ist der Rückgabewert.
+        /// </summary>
+        private static double[] BhkwSteuern(int idProjekt, WirtschaftlichkeitErgebnis e, WirtschaftlichkeitParameter p, Energierechnung energie,
+            KapitalwertRechner.Zahlungsbild bild)
+        {
+            var summe = new double[bild.NominalReihe.Length];
+            if (e.IdErgebnis <= 0 || e.KwkgModule.Count == 0) return summe;
+            var anlagen = new Dictionary<int, KwkgAnlagenAngabe>();
+            foreach (KwkgAnlagenAngabe a in new ProjektDatenquelle().BhkwDaten(idProjekt)?.Anlagen ?? new List<KwkgAnlagenAngabe>()) anlagen[a.IdBhkw] = a;
+            DataTable module = DataRepository.GetDataTable(
+                "SELECT a.\"Bezeichner\", a.\"ID_BHKW\", m.\"Stromproduktion\", m.\"Waermeproduktion\" FROM \"Tab_ErgebnisBHKWModul\" m "
+                + "INNER JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = m.\"ID_Anlage\" WHERE m.\"ID_Ergebnis\" = ? ORDER BY m.\"ID\"",
+                new DbParam("?", e.IdErgebnis));
+            double brennstoff = Zahl(DataRepository.ExecuteScalar(
+                "SELECT SUM(IFNULL(\"Gasverbrauch\", 0)) FROM \"Tab_ErgebnisBHKW\" WHERE \"ID_Ergebnis\" = ?", new DbParam("?", e.IdErgebnis))) ?? 0.0;
+            double erzeugung = module.Rows.Cast<DataRow>().Sum(r => (Zahl(r[2]) ?? 0.0) + (Zahl(r[3]) ?? 0.0));
+            var ein = new SteuerEingabe
+            {
+                RaeumlicherZusammenhang = p.RaeumlicherZusammenhang,
+                HocheffizienzNachweis = p.HocheffizienzNachweis,
+                JahresnutzungsgradProzent = p.Jahresnutzungsgrad,
+                KwkEigenMWh = e.KwkgModule.Sum(m => m.EigenMWh),
+                NetzbezugMWh = Math.Max(0.0, energie.WaermestromMWh - energie.PvEigenMWh - energie.BhkwEigenMWh),
+                Unternehmensart = p.Unternehmensart,
+                EnergiesteuerWahl = p.EnergiesteuerWahl,
+                AufteilungMethode = p.AufteilungMethode,
+            };
+            foreach (DataRow r in module.Rows)
+            {
+                anlagen.TryGetValue(Ganz(r[1]), out KwkgAnlagenAngabe? a);
+                double strom = Zahl(r[2]) ?? 0.0, waerme = Zahl(r[3]) ?? 0.0;
+                var s = new SteuerAnlage
+                {
+                    Bezeichner = a?.Bezeichner ?? Text(r[0]),
+                    PelKW = a?.PelKW ?? 0.0,
+                    StromMWh = strom,
+                    WaermeMWh = waerme,
+                    BrennstoffMWh = erzeugung > 0 ? brennstoff * (strom + waerme) / erzeugung : 0.0,
+                    EnergiesteuerWahl = a?.EnergiesteuerWahl ?? "",
+                    AufteilungMethode = a?.AufteilungMethode ?? "",
+                };
+                SteuerRechner.Schluessel(s, a?.Heizoel ?? false);
+                ein.Anlagen.Add(s);
+            }
+            var herkunft = new List<GesetzParameter>();
+            SteuerErgebnis st = SteuerRechner.Rechne(ein, new GesetzKatalog().Fuer, p.KwkgInbetriebnahme?.Year ?? DateTime.Now.Year, e.EnergiesteuerVorschau, herkunft);
+            e.EnergiesteuerJahr1 = st.EnergiesteuerEur;
+            e.Energiesteuer53Jahr1 = st.Energiesteuer53Eur;
+            e.Energiesteuer54Jahr1 = st.Energiesteuer54Eur;
+            e.Energiesteuer54SockelJahr1 = st.Energiesteuer54SockelEur;
+            e.EnergiesteuerAufgeteilt = ein.Anlagen.Any(a => (a.AufteilungMethode is { Length: > 0 } m ? m : ein.AufteilungMethode) == "ENERGETISCH");
+            e.EnergiesteuerNachweise.AddRange(st.EnergiesteuerNachweise);
+            e.StromsteuerBefreiungJahr1 = st.StromsteuerBefreiungEur;
+            e.StromsteuerBefreiungAlsErloes = p.StromsteuerBefreiungAlsErloes;
+            e.StromsteuerEntlastungJahr1 = st.StromsteuerEntlastungEur;
+            e.ProduzierendesGewerbe = p.Unternehmensart == "PROD_GEWERBE";
+            e.SteuerHerkunft = SteuerRechner.Herkunft(herkunft, CultureInfo.CurrentCulture);
+            foreach (var (name, betrag) in new[]
+                     {
+                         ("ENERGIESTEUER_GUTSCHRIFT", st.EnergiesteuerEur), ("STROMSTEUER_ENTLASTUNG", st.StromsteuerEntlastungEur),
+                         ("STROMSTEUER_BEFREIUNG", p.StromsteuerBefreiungAlsErloes ? st.StromsteuerBefreiungEur : 0.0),
+                     })
+            {
+                if (betrag == 0) continue;
+                var werte = new double[summe.Length];
+                for (int t = 1; t < werte.Length; t++) summe[t] += werte[t] = betrag;
+                bild.Reihen.Add(new KapitalwertRechner.ErloesReihe(name, werte));
+            }
+            return summe;
         }
     }
 }

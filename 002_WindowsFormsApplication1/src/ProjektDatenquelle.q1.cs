@@ -80,12 +80,12 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Die Klassen, die der Kern liest: EEG (<see cref="EegSatzRechner"/>, <c>EEG_*</c>), FGAS
-        /// (<see cref="Kaeltemittelregeln"/>) und KWKG (<c>KWKG_*</c>).</summary>
-        private static readonly string[] GESETZ_KLASSEN = { "EEG", "FGAS", "KWKG" };
+        /// (<see cref="Kaeltemittelregeln"/>), KWKG (<c>KWKG_*</c>), ENERGIESTEUER und STROMSTEUER (<see cref="SteuerRechner"/>).</summary>
+        private static readonly string[] GESETZ_KLASSEN = { "EEG", "FGAS", "KWKG", "ENERGIESTEUER", "STROMSTEUER" };
 
         /// <summary>Die Einheiten der Schlüssel, die der Kern liest (<c>…_CT</c> ct/kWh, <c>…_KW</c> kW,
-        /// <c>…_H</c> h, <c>…_PROZENT</c> %), und „-“ für Werte ohne Einheit.</summary>
-        private static readonly string[] GESETZ_EINHEITEN = { "-", "%", "ct/kWh", "h", "kW" };
+        /// <c>…_H</c> h, <c>…_PROZENT</c> %, Energiesteuersätze €/MWh, Sockelbeträge €), und „-“ für Werte ohne Einheit.</summary>
+        private static readonly string[] GESETZ_EINHEITEN = { "-", "%", "ct/kWh", "h", "kW", "€/MWh", "€" };
 
         /// <summary>Die Klassen des Gesetzeskatalogs; Schlüssel und Bezeichnung sind die Klasse.</summary>
         private static IReadOnlyList<(string Schluessel, string Bezeichnung)> Gesetzesklassen() =>

@@ -156,7 +156,8 @@ namespace WindowsFormsApplication1
         /// Betriebskosten ab ihrem Startjahr, die Energiekosten (<see cref="Energiekosten"/>) mit
         /// der Preissteigerung Energie und der Einspeiseerlös (PV und KWK) in gleicher Höhe je Jahr
         /// (mit PV-Vergütung deren Erlös des Jahres),
-        /// der KWKG-Zuschlag der BHKW je Jahr (<see cref="BhkwErloese"/>, Reihe „KWKG_ZUSCHLAG“), Ersatz
+        /// der KWKG-Zuschlag der BHKW je Jahr (<see cref="BhkwErloese"/>, Reihe „KWKG_ZUSCHLAG“), ihre
+        /// Steuerentlastungen (<see cref="BhkwSteuern"/>), Ersatz
         /// und Restwert der Investitionspositionen (<see cref="Ersatzposten"/>); dazu
         /// Kapitalwert, Annuität, die Beträge des ersten Jahres und die Barwerte der Ausgaben und
         /// Einnahmen.
@@ -183,6 +184,7 @@ namespace WindowsFormsApplication1
             var ergebnis = new WirtschaftlichkeitErgebnis { IdProjekt = idProjekt, IdErgebnis = idErgebnis };
             double[] kwkg = BhkwErloese(idProjekt, ergebnis, p, bild.NominalReihe.Length);
             if (ergebnis.KwkgModule.Count > 0) bild.Reihen.Add(new KapitalwertRechner.ErloesReihe("KWKG_ZUSCHLAG", kwkg));
+            double[] steuern = BhkwSteuern(idProjekt, ergebnis, p, energie, bild);
             double einspeisung = energie.EinspeiseerloesEur + ergebnis.EinspeiseerloesKwkJahr;
             double q = 1.0 + p.Zinssatz / 100.0;
             double barwertAusgaben = bild.Investition, barwertEinnahmen = 0.0;
@@ -191,10 +193,10 @@ namespace WindowsFormsApplication1
                 double abzins = Math.Pow(q, t);
                 double jahr = energie.PvErloesJeJahr is { } pv && t - 1 < pv.Length ? pv[t - 1] + ergebnis.EinspeiseerloesKwkJahr : einspeisung;
                 bild.EinspeiseerloesJeJahr[t] = jahr;
-                bild.NominalReihe[t] += jahr + kwkg[t];
+                bild.NominalReihe[t] += jahr + kwkg[t] + steuern[t];
                 bild.BarwertReihe[t] = bild.NominalReihe[t] / abzins;
                 barwertAusgaben += (bild.BetriebJeJahr[t] + bild.EnergieJeJahr[t] + bild.ErsatzJeJahr[t]) / abzins;
-                barwertEinnahmen += (jahr + kwkg[t]) / abzins;
+                barwertEinnahmen += (jahr + kwkg[t] + steuern[t]) / abzins;
             }
             double kapitalwert = KapitalwertRechner.Kapitalwert(bild);
             ergebnis.IstStamm = true;
@@ -240,7 +242,7 @@ namespace WindowsFormsApplication1
         /// leer, wie vor dem ersten Rechnen; sonst die Kennzahltafel und Kacheln des Szenarios
         /// (Erwartet mit dem gespeicherten Barwert und der Annuität der letzten Rechnung), die
         /// Bestandteile des Kapitalwerts (Investition, Zuschüsse, Betrieb, Energie mit Strom,
-        /// Brennstoff und Grundpreisen, Einspeiseerlös und, mit BHKW, KWKG-Zuschlag, wo sie anfallen Ersatz und Restwert,
+        /// Brennstoff und Grundpreisen, Einspeiseerlös und, mit BHKW, KWKG-Zuschlag und Steuerentlastungen, wo sie anfallen Ersatz und Restwert,
         /// als Barwerte) und die Bandbreite über alle Szenarien.
         /// </summary>
         internal static ErgebnisAnsicht WirtAnsicht(int idProjekt, int szenario)
@@ -262,6 +264,7 @@ namespace WindowsFormsApplication1
             double energieBw = Barwert(bild.EnergieJeJahr, p.Zinssatz);
             KapitalwertRechner.ErloesReihe? kwkg = bild.Reihen.FirstOrDefault(r => r.Name == "KWKG_ZUSCHLAG");
             double anteil(double teil) => energie.KostenEur > 0 ? teil / energie.KostenEur : 0.0;
+            double Steuerbarwert(string reihe) => Barwert(bild.Reihen.FirstOrDefault(r => r.Name == reihe)?.Werte!, p.Zinssatz);
             var bandbreite = WirtschaftlichkeitSzenario.Alle.Select(s => (s, Zahlungsrechnung(idProjekt, s).Ergebnis)).ToList();
             return new ErgebnisAnsicht
             {
@@ -296,10 +299,14 @@ namespace WindowsFormsApplication1
                         Zeile("grundpreis", Resource.BK_KOSTEN_SP_GRUNDPREIS, -energieBw * anteil(energie.GrundpreisEur)),
                         Zeile("einspeisung", Resource.WD_PARAM_EINSPEISEVERGUETUNG, Barwert(bild.EinspeiseerloesJeJahr, p.Zinssatz)),
                         Zeile("kwkg", Resource.WIRT_ZEILE_KWKG, Barwert(kwkg?.Werte!, p.Zinssatz)),
+                        Zeile("ENERGIESTEUER_GUTSCHRIFT", Resource.WIRT_REIHE_ENERGIESTEUER, Steuerbarwert("ENERGIESTEUER_GUTSCHRIFT")),
+                        Zeile("STROMSTEUER_ENTLASTUNG", Resource.WIRT_REIHE_STROMSTEUER_ENTLASTUNG, Steuerbarwert("STROMSTEUER_ENTLASTUNG")),
+                        Zeile("STROMSTEUER_BEFREIUNG", Resource.WIRT_REIHE_STROMSTEUER_BEFREIUNG, Steuerbarwert("STROMSTEUER_BEFREIUNG")),
                         Zeile("ersatz", Resource.WIRT_ZEILE_ERSATZ, -e.ErsatzBarwert),
                         Zeile("restwert", Resource.WIRT_ZEILE_RESTWERT, e.RestwertBarwert),
                         Zeile("kapitalwert", Resource.WIRT_ZEILE_NETTOBARWERT, e.Kapitalwert, true),
-                    }.Where(z => (z.Schluessel != "kwkg" || kwkg != null) && (z.Schluessel != "ersatz" || e.ErsatzBarwert != 0)
+                    }.Where(z => (z.Schluessel != "kwkg" || kwkg != null) && (!z.Schluessel.Contains("STEUER") || bild.HatReihe(z.Schluessel))
+                        && (z.Schluessel != "ersatz" || e.ErsatzBarwert != 0)
                         && (z.Schluessel != "restwert" || e.RestwertBarwert != 0)).ToList(),
                 },
                 Bandbreite = new ErgebnisMatrix
@@ -431,7 +438,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Liest die übrigen Vorgaben des Projekts (<see cref="WirtschaftlichkeitVorgabenSchema"/>):
-        /// Einspeisevergütungen, KWKG-Stichtag und -Inbetriebnahme und die Szenariosätze Best/Worst.
+        /// Einspeisevergütungen, KWKG-Stichtag und -Inbetriebnahme, die Szenariosätze Best/Worst und die
+        /// Steuerwahlen (<see cref="PreisbestandteilSchema.STEUERWAHL"/>; leer gilt die Vorgabe).
         /// </summary>
         private static void WirtVorgabenLesen(WirtschaftlichkeitParameter p, int idProjekt)
         {
@@ -448,14 +456,35 @@ namespace WindowsFormsApplication1
             p.KwkgInbetriebnahme = Datum(r[3]);
             p.SatzBest = Satz(r[4], WirtschaftlichkeitSzenario.BEST);
             p.SatzWorst = Satz(r[5], WirtschaftlichkeitSzenario.WORST);
+            if (!PreisbestandteilSchema.SteuerwahlVorhanden(WirtschaftlichkeitVorgabenSchema.PROJEKT)) return;
+            DataRow w = DataRepository.GetDataTable(
+                "SELECT \"Unternehmensart\", \"Energiesteuer_Wahl\", \"Aufteilung_Methode\", \"Jahresnutzungsgrad\", \"Hocheffizienz_Nachweis\", "
+                + "\"Raeumlicher_Zusammenhang\", \"Stromsteuer_Befreiung_Modus\" FROM \"Tab_ProjektWirtschaftlichkeit\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1",
+                new DbParam("?", idProjekt)).Rows[0];
+            string Wahl(object wert, string vorgabe) => Text(wert) is { Length: > 0 } t ? t : vorgabe;
+            p.Unternehmensart = Wahl(w[0], p.Unternehmensart);
+            p.EnergiesteuerWahl = Wahl(w[1], p.EnergiesteuerWahl);
+            p.AufteilungMethode = Wahl(w[2], p.AufteilungMethode);
+            p.Jahresnutzungsgrad = Zahl(w[3]);
+            p.HocheffizienzNachweis = Ganz(w[4]) != 0;
+            p.RaeumlicherZusammenhang = Ganz(w[5]) != 0;
+            p.StromsteuerBefreiungModus = Wahl(w[6], p.StromsteuerBefreiungModus);
         }
 
-        /// <summary>Schreibt die übrigen Vorgaben an die Zeile des Projekts (die <see cref="SpeichereVorgaben"/> angelegt hat).</summary>
+        /// <summary>Schreibt die übrigen Vorgaben, auch die Steuerwahlen, an die Zeile des Projekts (die <see cref="SpeichereVorgaben"/> angelegt hat).</summary>
         private static bool WirtVorgabenSchreiben(WirtschaftlichkeitParameter p)
         {
             if (!WirtschaftlichkeitVorgabenSchema.SPALTEN.Where(s => s.Tabelle == WirtschaftlichkeitVorgabenSchema.PROJEKT)
                     .All(s => DataRepository.SpalteVorhanden(s.Tabelle, s.Name))) return true;
             object Db(object? w) => w ?? DBNull.Value;
+            if (PreisbestandteilSchema.SteuerwahlVorhanden(WirtschaftlichkeitVorgabenSchema.PROJEKT)
+                && DataRepository.ExecuteNonQuery(
+                    "UPDATE \"Tab_ProjektWirtschaftlichkeit\" SET \"Unternehmensart\" = ?, \"Energiesteuer_Wahl\" = ?, \"Aufteilung_Methode\" = ?, \"Jahresnutzungsgrad\" = ?, "
+                    + "\"Hocheffizienz_Nachweis\" = ?, \"Raeumlicher_Zusammenhang\" = ?, \"Stromsteuer_Befreiung_Modus\" = ? WHERE \"ID_Projekt\" = ?",
+                    new DbParam("?", Db(p.Unternehmensart)), new DbParam("?", Db(p.EnergiesteuerWahl)), new DbParam("?", Db(p.AufteilungMethode)),
+                    new DbParam("?", Db(p.Jahresnutzungsgrad)), new DbParam("?", p.HocheffizienzNachweis ? 1 : 0),
+                    new DbParam("?", p.RaeumlicherZusammenhang ? 1 : 0), new DbParam("?", Db(p.StromsteuerBefreiungModus)), new DbParam("?", p.IdStamm)) == 0)
+                return false;
             return DataRepository.ExecuteNonQuery(
                 "UPDATE \"Tab_ProjektWirtschaftlichkeit\" SET \"Einspeiseverguetung\" = ?, \"EinspeiseverguetungKWK\" = ?, \"KWKG_Stichtag\" = ?, "
                 + "\"KWKG_Inbetriebnahme\" = ?, \"Szenario_Best\" = ?, \"Szenario_Worst\" = ? WHERE \"ID_Projekt\" = ?",
