@@ -286,6 +286,7 @@ namespace WindowsFormsApplication1
                 AufbauUebernehmen = AufbauAusKatalog(idProjekt), Aufbaurang = Aufbaurang(idGebaeude),
                 Schnellzuordnung = Arbeitsschnellzuordnung(idGebaeude),
                 Ansicht = Flaechenansichtweg(idGebaeude),
+                Mehrzonen = Mehrzonenweg(idGebaeude),
             };
         }
 
