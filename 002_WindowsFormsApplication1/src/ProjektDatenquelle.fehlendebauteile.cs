@@ -40,11 +40,15 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Die Flächen ohne Bauteil mit Zone als Zeilen, vorbelegt mit Art, Fläche, Lage und U-Wert.</summary>
-        private static FehlendeBauteileStand FehlendeBauteileStandBilden(int idGebaeude)
+        private static FehlendeBauteileStand FehlendeBauteileStandBilden(int idGebaeude) =>
+            FehlendeBauteileStandBilden(Flaechenluecken.AusGespeichert(idGebaeude),
+                new GebaeudeZonenCtrl().LesenJeGebaeude(idGebaeude).ToDictionary(z => z.ID, z => z.Bezeichner ?? ""));
+
+        /// <summary>Die Lücken mit einer der Zonen (Nummer und Name) als Zeilen des Stands.</summary>
+        private static FehlendeBauteileStand FehlendeBauteileStandBilden(IEnumerable<Flaechenluecke> luecken, IReadOnlyDictionary<int, string> zonen)
         {
-            var zonen = new GebaeudeZonenCtrl().LesenJeGebaeude(idGebaeude).ToDictionary(z => z.ID, z => z.Bezeichner ?? "");
             var zeilen = new List<FlaecheOhneBauteilZeile>();
-            foreach (Flaechenluecke l in Flaechenluecken.AusGespeichert(idGebaeude))
+            foreach (Flaechenluecke l in luecken)
             {
                 if (l.IdZone is not int idZone || !zonen.TryGetValue(idZone, out string? zone)) continue;
                 Bauteilvorbelegung v = FehlendeBauteileCtrl.AusFlaeche(l, idZone, l.Flaechenname ?? l.Typname);

@@ -49,7 +49,7 @@ namespace WindowsFormsApplication1
                         EinfuhrProjektdateiEntfernen(zusatz);
                         return Task.FromResult(Lesestand(zusatz.Pfad = pfad, out abbild));
                     }),
-                    [nameof(GebaeudeImportzustand.Zuordnen)] = (Func<GebaeudeZuordnungsanfrage, GebaeudeImportStand>)(a => Importstand(abbild!.Gebaeude[zusatz.Index = a.GebaeudeIndex]) with
+                    [nameof(GebaeudeImportzustand.Zuordnen)] = (Func<GebaeudeZuordnungsanfrage, GebaeudeImportStand>)(a => Importstand(abbild!.Gebaeude[zusatz.Index = (zusatz.Anfrage = a).GebaeudeIndex]) with
                     {
                         Meldungen = EinfuhrFlaechenrichtungen(abbild, a.GebaeudeIndex), ProjektdateiMoeglich = abbild is GbxmlAbbild, Projektdatei = zusatz.Projektdatei,
                         Zonierung = EinfuhrZonierung(abbild.Gebaeude[a.GebaeudeIndex], a.Planschritte),
@@ -66,6 +66,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeImportzustand.EinzonenprofilWaehlen)] = (Action<bool>)(setzen => zusatz.EinzonenprofilSetzen = setzen),
                     [nameof(GebaeudeImportzustand.Uebernehmen)] = (Func<GebaeudeImportErgebnis, Task<string>>)(_ => Task.FromResult<string>(null!)),
                     [nameof(GebaeudeImportzustand.Raumnutzung)] = Raumnutzungsweg(),
+                    [nameof(GebaeudeImportzustand.FehlendeBauteile)] = (Func<Action<GebaeudeBauteilanlage>, FehlendeBauteileWeg>)(anlage => EinfuhrFehlendeBauteile(() => abbild, zusatz, anlage)),
                 },
                 Vorbelegen = e => vorbelegt = abbild?.Gebaeude.ElementAtOrDefault(e.GebaeudeIndex) is not { } g ? null : new Dictionary<string, object>
                 {
@@ -89,7 +90,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 },
                 EditorGaben = () => vorbelegt,
-                Aufnehmen = () => gespeichert == null ? null : EinfuhrEinzonenprofil(EinfuhrZonenprofile(EinfuhrHerkunftSchreiben(KatalogsatzHinzufuegen(idProjekt)(gespeichert), abbild, zusatz)), abbild, zusatz),
+                Aufnehmen = () => gespeichert == null ? null : EinfuhrEinzonenprofil(EinfuhrZonenprofile(EinfuhrBauteileAnlegen(EinfuhrHerkunftSchreiben(KatalogsatzHinzufuegen(idProjekt)(gespeichert), abbild, zusatz), zusatz)), abbild, zusatz),
             };
         }
 

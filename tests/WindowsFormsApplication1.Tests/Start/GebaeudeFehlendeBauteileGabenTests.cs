@@ -60,4 +60,65 @@ public class GebaeudeFehlendeBauteileGabenTests
             "SELECT SUM(\"U_Wert\" * \"Flaeche\") FROM \"Tab_Bauteil\" WHERE \"ID_Zone\" = ?", new DbParam("@z", zone.Id))), 6);
         Assert.Null(ProjektDatenquelle.GebaeudeZonenweg(zeile.IdZ).FehlendeBauteile!());
     }
+    [Fact]
+    public async Task Die_Importmaske_legt_fehlende_Bauteile_ueber_ihren_Stand_an_und_die_Aufnahme_schreibt_sie()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        string pfad = Path.Combine(Directory.CreateTempSubdirectory("fehlbt-").FullName, "haus.xml");
+        File.WriteAllText(pfad, $"""
+            <gbXML xmlns="http://www.gbxml.org/schema" version="6.01" areaUnit="SquareMeters">
+              <Campus id="c1"><Building id="b1"><Name>Huelle</Name><Space id="s1"><Name>Raum</Name><Area>100</Area><Volume>300</Volume></Space></Building>
+                <Surface id="w1" surfaceType="ExteriorWall" constructionIdRef="cw"><Name>Suedwand</Name><AdjacentSpaceId spaceIdRef="s1"/>
+                  {Ring((0, 0, 0), (10, 0, 0), (10, 0, 3), (0, 0, 3))}
+                  <Opening id="o1" openingType="FixedWindow" constructionIdRef="cf"><Name>Fenster</Name>{Ring((4, 0, 1), (6, 0, 1), (6, 0, 2.5), (4, 0, 2.5))}</Opening></Surface>
+              </Campus>
+              <Construction id="cw"><Name>AW</Name><U-value>0.28</U-value></Construction>
+              <Construction id="cf"><Name>FE</Name><U-value>1.1</U-value></Construction>
+            </gbXML>
+            """);
+        var weg = ((Func<GebaeudeImportweg?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ImportGaben)])()!;
+        await ((Func<string, IProgress<GebaeudeImportFortschritt>, CancellationToken, Task<GebaeudeLesestand>>)weg.Gaben![nameof(GebaeudeImportzustand.Lesen)])(
+            pfad, new Progress<GebaeudeImportFortschritt>(), CancellationToken.None);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Neu')");
+
+        // Wie die Maske: jede Anlage kommt in ihren Stand, und die Zuordnung wird mit allen Anlagen neu angefragt.
+        var zuordnen = (Func<GebaeudeZuordnungsanfrage, GebaeudeImportStand>)weg.Gaben[nameof(GebaeudeImportzustand.Zuordnen)];
+        var anlagen = new List<GebaeudeBauteilanlage>();
+        void Anfragen() => zuordnen(new(0, null, new Dictionary<string, bool>(), new Dictionary<string, double?>(), new Dictionary<string, int?>(),
+            null, null, false, null, null, null, false, null, null, null, anlagen.Count > 0 ? anlagen.ToList() : null, null));
+        Anfragen();
+        FehlendeBauteileWeg fehlend = ((Func<Action<GebaeudeBauteilanlage>, FehlendeBauteileWeg>)weg.Gaben[nameof(GebaeudeImportzustand.FehlendeBauteile)])(a =>
+        {
+            if (a is not null) anlagen.Add(a); else anlagen.RemoveAt(anlagen.Count - 1);
+            Anfragen();
+        });
+        FehlendeBauteileStand stand = fehlend.Lesen()!;
+        Assert.True(stand.MitQuelle);
+        Assert.Equal(new[] { ("AUSSENWAND", "Raum", 27.0, (double?)0.28), ("FENSTER", "Raum", 3.0, 1.1) },
+            stand.Flaechen.Select(f => (f.Vorbelegung!.Bauteilart, f.Zone, Math.Round(f.Vorbelegung.Flaeche, 6), f.Vorbelegung.U)).OrderBy(x => x.Bauteilart));
+
+        // Die Wand wird angelegt: sie fehlt danach in der Liste; die Rücknahme bringt sie wieder, die zweite Anlage bleibt.
+        FlaecheOhneBauteilZeile wand = stand.Flaechen.Single(f => f.Vorbelegung!.Bauteilart == "AUSSENWAND");
+        Assert.True(fehlend.Anlegen([wand.Vorbelegung!]).Ok);
+        Assert.Equal(["FENSTER"], fehlend.Lesen()!.Flaechen.Select(f => f.Vorbelegung!.Bauteilart));
+        Assert.True(fehlend.Zuruecknehmen().Ok);
+        Assert.Equal(2, fehlend.Lesen()!.Flaechen.Count);
+        Assert.True(fehlend.Anlegen([wand.Vorbelegung!]).Ok);
+
+        var editor = weg.Vorbelegen(new GebaeudeImportErgebnis(0, null, "Huelle", new Dictionary<string, bool>(), [], false, new Dictionary<string, int?>(),
+            null, null, false, null, null, null, false, null, null, null, null))!;
+        var katalog = (GebaeudeZonenweg)editor[nameof(GebaeudeKatalogDialog.Zonen)];
+        Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(
+            (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)], true, "").Erfolg);
+        Assert.True(katalog.Speichern!(new ZonenstandDaten(katalog.Zonen, []), null, true, false, false, "Huelle").Ok);
+        GebaeudeProjektZeile zeile = weg.Aufnehmen()!;
+
+        // Die Aufnahme legt die Wand (27 m², U 0,28) in der Zone an und bindet ihre Fläche; nur das Fenster fehlt noch.
+        Assert.Equal("AUSSENWAND|27.0|0.28|Raum|1", DataRepository.ExecuteScalar(
+            "SELECT b.\"Bauteilart\" || '|' || b.\"Flaeche\" || '|' || b.\"U_Wert\" || '|' || z.\"Bezeichner\" || '|' "
+            + "|| (SELECT COUNT(*) FROM \"Tab_Bauteilflaeche\" f WHERE f.\"ID_Bauteil\" = b.\"ID\") FROM \"Tab_Bauteil\" b JOIN \"Tab_Zone\" z ON z.\"ID\" = b.\"ID_Zone\" "
+            + $"WHERE z.\"ID_Gebaeude\" = {zeile.IdZ}"));
+        Assert.Equal(["FENSTER"], ProjektDatenquelle.GebaeudeZonenweg(zeile.IdZ).FehlendeBauteile!().Lesen()!.Flaechen.Select(f => f.Vorbelegung!.Bauteilart));
+    }
 }
