@@ -287,6 +287,7 @@ namespace WindowsFormsApplication1
                 Schnellzuordnung = Arbeitsschnellzuordnung(idGebaeude),
                 Ansicht = Flaechenansichtweg(idGebaeude),
                 Sonneneintragsanteile = SonneneintragsanteileCtrl.Satz(),
+                Mehrzonen = Mehrzonenweg(idGebaeude),
             };
         }
 
