@@ -143,6 +143,16 @@ namespace WindowsFormsApplication1
             // Strombezug: der Netzbezug ist der einzige Posten.
             double[] netz = Reihe(SimulationControl.REIHE_NETZBEZUG);
             if (netz.Sum() > 0) d.Stromgang.Bezugsposten = new[] { MyResource.Resource.SIMAUT_LBL_NETZBEZUG };
+            // Der Energiebezug des BHKW: sein Brennstoff je Brennstoffart (die Art steht hinter der Anlage im Namen der Reihe).
+            if (d.Bhkw != null)
+                d.Bhkw.Energiebezug = Mit(SimulationControl.REIHE_ERZEUGERBRENNSTOFF + BHKW_WAERME + ":")
+                    .GroupBy(r => StilleDb.Zahl(r.Reihe.Split(':').Last())).OrderBy(g => g.Key)
+                    .Select(g => new SimulationErgebnisCtrl.EnergiebezugPosten
+                    {
+                        Name = Simulationsbilder.BrennstoffName(s, g.Key),
+                        Brennstoffart = g.Key,
+                        Kwh = Stundensumme(g.Select(r => r.Werte)),
+                    }).ToList();
             // Der Strom der Kältemaschinen ist ein Verbraucher des Stromgangs (ohne Stromseite ist keiner gesetzt).
             if (d.Stromgang.Verbraucher.Count > 0)
             {
@@ -378,11 +388,22 @@ namespace WindowsFormsApplication1
                 case "BEDARF_KANAL_BILANZ" when d.Bedarf != null:
                     return BedarfKanalBilanz(s, d.Bedarf.KanalMwh, d.Bedarf.Kanalnamen);
                 case "BEDARF_KANAL_MONATE" when d.Bedarf != null:
-                    return BedarfKanalMonate(s, kanal => b.Reihe(SimulationControl.REIHE_BEDARF + kanal), d.Bedarf.Kanalnamen, waermebedarf);
+                    return a.Jahr ? BedarfKanalJahr(s, kanal => b.Reihe(SimulationControl.REIHE_BEDARF + kanal), d.Bedarf.Kanalnamen, waermebedarf, a.Sortiert, zusatz)
+                        : BedarfKanalMonate(s, kanal => b.Reihe(SimulationControl.REIHE_BEDARF + kanal), d.Bedarf.Kanalnamen, waermebedarf);
+                case "BEDARF_KAELTE_BILANZ" when kaeltebedarf != null:
+                    var herkunft = Kaelteherkunft(b, kaeltebedarf);
+                    double Herkunft(string schluessel) => herkunft.FirstOrDefault(p => p.Schluessel == schluessel)?.Mwh ?? 0;
+                    return BedarfKaelteBilanz(s, Herkunft("GEBAEUDE"), Herkunft("LASTGANG"), Herkunft("PROFIL"), kaeltebedarf.Sum() / 1000.0);
+                case "BEDARF_KAELTE_MONATE" when kaeltebedarf != null:
+                    return a.Jahr ? BedarfKaelteJahr(s, Kaelteherkunft(b, kaeltebedarf), kaeltebedarf, a.Sortiert, zusatz)
+                        : BedarfKaelteMonate(s, Kaelteherkunft(b, kaeltebedarf), kaeltebedarf);
                 case "WP_BILANZ" when d.Waermepumpe != null:
                     return WpBilanz(s, d.Waermepumpe.GedecktMwh, d.Waermepumpe.RestwaermeMwh);
                 case "WP_PRODUKTION_BILANZ" when d.Waermepumpe != null:
                     return WpProduktionBilanz(s, d.Waermepumpe.WaermeproduktionMwh, d.Waermepumpe.StromverbrauchMwh);
+                case "WP_MONATE" when bezug && d.Waermepumpe != null:
+                    double[] wpStrom = b.Summe(SimulationControl.REIHE_ERZEUGERSTROM + WAERMEPUMPE + ":"), stabStrom = b.Summe(SimulationControl.REIHE_ERZEUGERSTROM + HEIZSTAB + ":");
+                    return a.Jahr ? WpStromJahr(s, wpStrom, stabStrom, a.Sortiert, zusatz) : WpStromMonate(s, wpStrom, stabStrom);
                 case "WP_MONATE" when d.Waermepumpe != null:
                     double[] wp = b.Summe(SimulationControl.REIHE_ERZEUGER + WAERMEPUMPE + ":"), stab = b.Summe(SimulationControl.REIHE_ERZEUGER + HEIZSTAB + ":");
                     return a.Jahr ? WpJahr(s, waermebedarf, wp, stab, a.Sortiert, WpTemperaturen(b, zusatz)) : WpMonate(s, waermebedarf, wp, stab);
@@ -413,6 +434,17 @@ namespace WindowsFormsApplication1
                     return SolarBilanz(s, Anteile(b), d.Solarthermie.AusPufferMwh);
                 case "BHKW_BILANZ" when d.Bhkw != null:
                     return BhkwBilanz(s, Anteile(b));
+                case "BHKW_UMWANDLUNG" when d.Bhkw != null:
+                    return BhkwUmwandlung(s, d.BhkwBrennstoffe.Sum(z => z.Wert), d.Bhkw.WaermeproduktionMwh, d.Bhkw.StromproduktionMwh);
+                case "BHKW_MONATE" when bezug && d.Bhkw != null:
+                    return Bezugsbild(Simulationsbilder.EnergiebezugPosten(d.Bhkw.Energiebezug), a, s, true);
+                case "BHKW_MONATE" when a.Groesse == Bildauftrag.GROESSE_STROM && d.Bhkw != null:
+                    // Der Reststrom ist der Strombedarf, den der selbst genutzte BHKW-Strom nicht deckt.
+                    double[] bhkwStrom = b.Reihe(SimulationControl.REIHE_BHKW), bhkwEin = b.Reihe(SimulationControl.REIHE_BHKW_EINSPEISUNG);
+                    double[] reststrom = strombedarf?.Select((x, h) => Math.Max(0, x - Math.Max(0, (bhkwStrom != null && h < bhkwStrom.Length ? bhkwStrom[h] : 0)
+                        - (bhkwEin != null && h < bhkwEin.Length ? bhkwEin[h] : 0)))).ToArray();
+                    return a.Jahr ? BhkwStromJahr(s, bhkwStrom, bhkwEin, reststrom, strombedarf, a.Sortiert, zusatz)
+                        : BhkwStromMonate(s, bhkwStrom, bhkwEin, reststrom, strombedarf);
                 case "SOLAR_MONATE" when deckung && d.Solarthermie != null:
                 case "BHKW_MONATE" when deckung && d.Bhkw != null:
                     string eigen = a.Bild == "SOLAR_MONATE" ? SOLARTHERMIE : BHKW_WAERME;
@@ -569,6 +601,20 @@ namespace WindowsFormsApplication1
             double summe = posten.Sum(p => p.Item2.Wert);
             return posten.Where(p => p.Item2.Wert > 0).Select(p => new Ringanteil(p.Item2.Name, p.Item2.Wert, summe > 0 ? p.Item2.Wert / summe * 100.0 : 0,
                 p.Item2.Ungedeckt, p.Item2.Rolle, "")).ToList();
+        }
+
+        /// <summary>
+        /// Der Kältebedarf nach Herkunft je Stunde: Gebäude und Kühllastgänge aus ihren Reihen, die
+        /// Kältezeilen (Profil) als Rest des Kältebedarfs; ein Posten ohne Kälte bleibt draußen.
+        /// </summary>
+        private static List<SimulationErgebnisCtrl.KaelteherkunftPosten> Kaelteherkunft(Bilddaten b, double[] bedarf)
+        {
+            double[] gebaeude = b.Reihe(SimulationControl.REIHE_KAELTE_GEBAEUDE) ?? new double[bedarf.Length];
+            double[] lastgang = b.Reihe(SimulationControl.REIHE_KAELTE_LASTGANG) ?? new double[bedarf.Length];
+            double[] profil = bedarf.Select((x, h) => Math.Max(0, x - (h < gebaeude.Length ? gebaeude[h] : 0) - (h < lastgang.Length ? lastgang[h] : 0))).ToArray();
+            return new[] { ("GEBAEUDE", gebaeude), ("LASTGANG", lastgang), ("PROFIL", profil) }
+                .Select(t => new SimulationErgebnisCtrl.KaelteherkunftPosten { Schluessel = t.Item1, Kwh = t.Item2, Mwh = t.Item2.Sum() / 1000.0 })
+                .Where(p => p.Mwh > 0).ToList();
         }
 
         /// <summary>Der Energiebezug der Wärmeerzeuger je Brennstoff aus den Reihen <c>BEZUG:</c>.</summary>

@@ -175,6 +175,9 @@ namespace WindowsFormsApplication1
             }
 
             if (d.Bedarf == null) return;
+            // Die Herkunft des Kältebedarfs: Gebäude und Kühllastgänge, wie der Lauf sie getrennt schreibt, der Rest aus den Kältezeilen.
+            double gebaeude = eb?.KaeltebedarfGebaeudeMwh ?? 0, lastgang = eb?.KaeltebedarfLastgangMwh ?? 0;
+            double profil = Math.Max(0, bedarf - gebaeude - lastgang);
             d.Bedarf.Kaelte = new KaelteDaten
             {
                 KaeltebedarfMwh = bedarf,
@@ -185,10 +188,14 @@ namespace WindowsFormsApplication1
                 KaeltestromMwh = strom + hilfs,
                 EerJahreswert = Eer(kaelte, strom + hilfs),
                 MitKaelteerzeuger = km.Count > 0,
-                ProfilMwh = bedarf,
-                Herkunft = bedarf > 0
-                    ? new[] { new KaelteherkunftZeile(MyResource.Resource.CHART_LEGENDE_KAELTE_PROFIL, bedarf, false, "PROFIL") }
-                    : Array.Empty<KaelteherkunftZeile>(),
+                GebaeudeMwh = gebaeude,
+                ProfilMwh = profil,
+                Herkunft = new[]
+                {
+                    new KaelteherkunftZeile(MyResource.Resource.CHART_LEGENDE_KAELTE_GEBAEUDE, gebaeude, false, "GEBAEUDE"),
+                    new KaelteherkunftZeile(MyResource.Resource.CHART_LEGENDE_KAELTE_LASTGANG, lastgang, false, "LASTGANG"),
+                    new KaelteherkunftZeile(MyResource.Resource.CHART_LEGENDE_KAELTE_PROFIL, profil, false, "PROFIL"),
+                }.Where(z => z.Mwh > 0).ToArray(),
                 Teillast = km.Where(m => !Wp(m)).Select(m => new KaeltemaschineTeillastKachel(
                     m.Bezeichner ?? "",
                     (m.Taktstrom_MWh ?? 0) * 1000.0,

@@ -14,7 +14,8 @@ namespace WindowsFormsApplication1
         /// Die Namen der Stundenreihen in <see cref="TAB_REIHEN"/>. Der Bedarf je Kanal hängt den
         /// Kanal an (<c>BEDARF:0</c>), ein Erzeuger seinen Schlüssel der Deckungsfolge und seine
         /// Anlage (<c>ERZEUGER:WAERMEPUMPE:10</c>, sein Strom unter <c>ERZEUGERSTROM:</c>, der Brennstoff
-        /// eines Kessels unter <c>ERZEUGERBRENNSTOFF:</c>), der
+        /// eines Kessels unter <c>ERZEUGERBRENNSTOFF:</c>, der eines BHKW mit seiner Brennstoffart
+        /// dahinter, <c>ERZEUGERBRENNSTOFF:BHKW_WAERME:12:1</c>), der
         /// Energiebezug der Wärmeerzeuger die Brennstoffart (<c>BEZUG:1</c>, Strom unter
         /// <see cref="KesselBereitschaft.BRENNSTOFF_STROM"/>), ein Wärmespeicher seinen Schlüssel
         /// (<c>SPEICHER:</c>).
@@ -31,6 +32,12 @@ namespace WindowsFormsApplication1
         internal const string REIHE_KAELTEBEDARF = "KAELTE:BEDARF", REIHE_KAELTE_UNGEDECKT = "KAELTE:UNGEDECKT",
             REIHE_KAELTEMASCHINE = "KAELTE:MASCHINE:", REIHE_KAELTESTROM = "KAELTE:STROM:";
 
+        /// <summary>Die Teile des Kältebedarfs nach Herkunft: Gebäude und Kühllastgänge (der Rest kommt aus den Kältezeilen).</summary>
+        internal const string REIHE_KAELTE_GEBAEUDE = "KAELTE:GEBAEUDE", REIHE_KAELTE_LASTGANG = "KAELTE:LASTGANG";
+
+        /// <summary>Der ins Netz eingespeiste Strom des BHKW.</summary>
+        internal const string REIHE_BHKW_EINSPEISUNG = "STROM:BHKW_EINSPEISUNG";
+
         /// <summary>Die Reihen der Strombilanz (<see cref="Strombilanz"/>) und der Verbraucher.</summary>
         internal const string REIHE_STROMBEDARF = "STROM:BEDARF", REIHE_STROMVERBRAUCHER = "STROM:VERBRAUCHER",
             REIHE_PV = "STROM:PV", REIHE_PV_DIREKT = "STROM:PV_DIREKT", REIHE_BHKW = "STROM:BHKW",
@@ -43,7 +50,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt die Stundenreihen des Laufs: den Wärmebedarf je Kanal, je Erzeuger seine Wärme
         /// an den Bedarf (ohne die Nachladung der Puffer, <see cref="Laufanlage.Pufferladung"/>),
-        /// seinen Strom und (außer dem BHKW) seinen Brennstoff, den ungedeckten Rest, den Energiebezug der Wärmeerzeuger je
+        /// (außer dem BHKW) seinen Strom, seinen Brennstoff, den ungedeckten Rest, den Energiebezug der Wärmeerzeuger je
         /// Brennstoff (Brennstoff von Kessel und BHKW, Strom von Wärmepumpe, Heizstab und
         /// Elektrokessel), die Solarthermie mit ihren Puffern (<see cref="SolarReihenSchreiben"/>),
         /// die Kälteseite (<see cref="KaelteReihenSchreiben"/>) und die Strombilanz.
@@ -59,7 +66,11 @@ namespace WindowsFormsApplication1
                     : a.Bezeichner;
                 string schluessel = a.Schluessel + ":" + a.IdAnlage;
                 ReiheSchreiben(v, id, REIHE_ERZEUGER + schluessel, name, a.Waerme.Select((w, h) => w - a.Pufferladung[h]).ToArray());
-                if (a.Schluessel == "BHKW_WAERME") continue;
+                if (a.Schluessel == "BHKW_WAERME")
+                {
+                    ReiheSchreiben(v, id, REIHE_ERZEUGERBRENNSTOFF + schluessel + ":" + StilleDb.Zahl(a.Brennstoff), name, a.Brennstoffeinsatz);
+                    continue;
+                }
                 ReiheSchreiben(v, id, REIHE_ERZEUGERSTROM + schluessel, name, a.Strom);
                 ReiheSchreiben(v, id, REIHE_ERZEUGERBRENNSTOFF + schluessel, name, a.Brennstoffeinsatz);
                 Addieren(bezug, KesselBereitschaft.BRENNSTOFF_STROM, a.Strom);
@@ -79,6 +90,7 @@ namespace WindowsFormsApplication1
             ReiheSchreiben(v, id, REIHE_PV_DIREKT, null, s.PvDirekt);
             ReiheSchreiben(v, id, REIHE_BHKW, null, s.Bhkw);
             ReiheSchreiben(v, id, REIHE_BHKW_DIREKT, null, s.BhkwDirekt);
+            ReiheSchreiben(v, id, REIHE_BHKW_EINSPEISUNG, null, s.BhkwEinspeisung);
             ReiheSchreiben(v, id, REIHE_LADUNG, null, s.Ladung);
             ReiheSchreiben(v, id, REIHE_ENTLADUNG, null, s.Entladung);
             ReiheSchreiben(v, id, REIHE_NETZBEZUG, null, s.Netzbezug);
@@ -110,6 +122,8 @@ namespace WindowsFormsApplication1
         private static void KaelteReihenSchreiben(DbVorgang v, int id, Laufergebnis e)
         {
             ReiheSchreiben(v, id, REIHE_KAELTEBEDARF, null, e.Kaeltebedarf);
+            ReiheSchreiben(v, id, REIHE_KAELTE_GEBAEUDE, null, e.KaelteGebaeude);
+            ReiheSchreiben(v, id, REIHE_KAELTE_LASTGANG, null, e.KaelteLastgang);
             for (int i = 0; i < e.Kaeltemaschinen.Count; i++)
             {
                 Kaeltelauf k = e.Kaeltemaschinen[i];

@@ -34,7 +34,7 @@ namespace WindowsFormsApplication1
         {
             var reihen = new List<ChartRenderer.Reihe>();
             Monatsreihe(reihen, s.T("SIMERG_SEGMENT_EIGENVERBRAUCH"), Genutzt(stromproduktion, einspeisung), Zeichnung.Farbrolle.STROM_BHKW);
-            Monatsreihe(reihen, s.T(""), reststrom, Zeichnung.Farbrolle.REST);
+            Monatsreihe(reihen, s.T("SIMDET_BHKW_SERIE_RESTSTROM"), reststrom, Zeichnung.Farbrolle.REST);
             Monatsreihe(reihen, s.T("SIMDET_BHKW_SERIE_EINSPEISUNG"), einspeisung, Zeichnung.Farbrolle.UEBERSCHUSS);
             return Monatsbild(s, reihen, s.T("SIMDET_BHKW_SERIE_STROMBEDARF"), strombedarf);
         }
@@ -44,7 +44,7 @@ namespace WindowsFormsApplication1
         {
             var stapel = new List<Jahresreihe>();
             if (zusatz?.Steht(REIHE_ERZEUGER) ?? true) stapel.Add(new Jahresreihe(s.T("SIMERG_SEGMENT_EIGENVERBRAUCH"), Genutzt(stromproduktion, einspeisung), Zeichnung.Farbrolle.STROM_BHKW));
-            if (zusatz?.Steht(REIHE_REST) ?? true) stapel.Add(new Jahresreihe(s.T(""), reststrom, Zeichnung.Farbrolle.REST));
+            if (zusatz?.Steht(REIHE_REST) ?? true) stapel.Add(new Jahresreihe(s.T("SIMDET_BHKW_SERIE_RESTSTROM"), reststrom, Zeichnung.Farbrolle.REST));
             if (zusatz == null) stapel.Add(new Jahresreihe(s.T("SIMDET_BHKW_SERIE_EINSPEISUNG"), einspeisung, Zeichnung.Farbrolle.UEBERSCHUSS));
             Jahresreihe bedarf = zusatz?.Steht(REIHE_SUMME) ?? true ? new Jahresreihe(s.T("SIMDET_BHKW_SERIE_STROMBEDARF"), strombedarf, Zeichnung.Farbrolle.BEDARF) : null;
             return Jahresbild(s, stapel, bedarf, null, sortiert, zusatz);

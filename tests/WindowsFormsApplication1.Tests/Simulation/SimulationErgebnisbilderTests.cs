@@ -109,6 +109,58 @@ public class SimulationErgebnisbilderTests
         Assert.Equal(Mwh("STROM:BEDARF"), ProjektDatenquelle.ErgebnisDatenLaden(1).Uebersicht.StrombedarfMwh, 6);
     }
 
+    /// <summary>Die Werte der Reihe eines Bildes nach ihrem Namen (ihr Schlüssel in der Bildsprache).</summary>
+    private static double[] Werte(WindowsFormsApplication1.Zeichnung.Zeichenmodell bild, string schluessel) =>
+        bild.Reihen.First(r => r.Name == Simulationsbildsprache.Anzeige.T(schluessel)).Werte;
+
+    [Fact]
+    public void Energiebezug_der_Waermepumpe_zeigt_ihren_Strom_und_der_Bedarf_je_Art_im_Jahr_die_Stunden()
+    {
+        using var db = new TestDatenbank();
+        var reihen = Rechnen();
+        var bild = ProjektDatenquelle.Ergebnisbilder(1);
+
+        // Energiebezug Strom: je Monat der Strom der Wärmepumpe und des Heizstabs, nicht ihre Wärme.
+        var bezug = bild(new Bildauftrag("WP_MONATE", Groesse: Bildauftrag.GROESSE_BEZUG));
+        Assert.Equal(reihen["ERZEUGERSTROM:WAERMEPUMPE:10"].Sum() / 1000, Werte(bezug, "SIMERG_REIHE_STROM_WP").Sum(), 6);
+        Assert.Equal(reihen["ERZEUGERSTROM:HEIZSTAB:10"].Sum() / 1000, Werte(bezug, "SIMERG_REIHE_STROM_HEIZSTAB").Sum(), 6);
+        var jahr = bild(new Bildauftrag("WP_MONATE", Jahr: true, Groesse: Bildauftrag.GROESSE_BEZUG));
+        Assert.Equal(reihen["ERZEUGERSTROM:WAERMEPUMPE:10"].Sum(), Werte(jahr, "SIMERG_REIHE_STROM_WP").Sum(), 6);
+
+        // Wärme je Bedarfsart im Jahr: die Stunden je Kanal (Heizung 20 kWh, Brauchwasser 1 kWh), nicht die Monate.
+        var kanal = bild(new Bildauftrag("BEDARF_KANAL_MONATE", Jahr: true));
+        Assert.Contains(kanal.Reihen, r => r.Werte.Length >= 8760 && System.Math.Abs(r.Werte.Sum() - reihen["BEDARF:0"].Sum()) < 1e-6);
+        var sortiert = bild(new Bildauftrag("BEDARF_KANAL_MONATE", Sortiert: true, Jahr: true));
+        Assert.Contains(sortiert.Reihen, r => r.Werte.Length >= 8760);
+    }
+
+    /// <summary>
+    /// Ein BHKW (20 kW thermisch, 10 kW elektrisch, η 90 %, Gas) allein vor 21 kWh Wärme und der Stromganglinie
+    /// von 4 kW: es läuft jede Stunde, 4 kWh seines Stroms nutzt das Projekt, 6 kWh gehen ins Netz.
+    /// </summary>
+    [Fact]
+    public void Bhkw_Bilder_zeigen_Umwandlung_Strombedarfsdeckung_und_Energiebezug()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("BHKW", "");
+        Sql("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"Pel\", \"Ptherm\", \"Brennstoff\", \"Wirkungsgrad\") VALUES (6, 1, 10, 20, '1', 90)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_BHKW\") VALUES (12, 1, 11, 'BHKW', 1, 6)");
+        Sql("INSERT INTO \"Tab_Stromganglinie\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (7, 1, 'S')");
+        Sql("WITH RECURSIVE n(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM n WHERE i < 8759) "
+            + "INSERT INTO \"Tab_StromganglinieDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") SELECT 7, i + 1, 4 FROM n");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var bild = ProjektDatenquelle.Ergebnisbilder(1);
+        double gas = (175.2 + 87.6) / 0.9;
+
+        Assert.NotNull(bild(new Bildauftrag("BHKW_UMWANDLUNG")));
+        var strom = bild(new Bildauftrag("BHKW_MONATE", Groesse: Bildauftrag.GROESSE_STROM));
+        Assert.Equal(4 * 8.76, Werte(strom, "SIMERG_SEGMENT_EIGENVERBRAUCH").Sum(), 6);
+        Assert.Equal(6 * 8.76, Werte(strom, "SIMDET_BHKW_SERIE_EINSPEISUNG").Sum(), 6);
+        var bezug = bild(new Bildauftrag("BHKW_MONATE", Groesse: Bildauftrag.GROESSE_BEZUG));
+        Assert.Equal(gas, Werte(bezug, "SIMERG_BRENNSTOFF_GAS").Sum(), 6);
+        Assert.Equal(gas, ProjektDatenquelle.ErgebnisDatenLaden(1).Bhkw.Energiebezug.Single().Kwh.Sum() / 1000, 6);
+    }
+
     [Fact]
     public void Schemaschritt_stellt_gespeicherte_Ergebnisse_auf_den_Strombedarf_der_Verbraucher_um()
     {

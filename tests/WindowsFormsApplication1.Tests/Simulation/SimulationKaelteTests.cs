@@ -198,4 +198,33 @@ public class SimulationKaelteTests
         var e = new ErgebnisCtrl().Load(1).Energiebedarf;
         Assert.Equal((43.83, 0.0, 0.03), (Math.Round(e.Kaeltebedarf_Gesamt!.Value, 6), e.KaeltebedarfGebaeudeMwh!.Value, e.KaeltebedarfLastgangMwh!.Value));
     }
+
+
+    /// <summary>
+    /// Mit dem Kühllastgang (10 Stunden zu 3 kWh) neben der Kältezeile (43,8 MWh) führt der Bedarfsreiter die
+    /// Kälte nach Herkunft getrennt, und die Bilder „Kälte je Herkunft“ zeichnen beide Teile.
+    /// </summary>
+    [Fact]
+    public void Kaeltebedarf_je_Herkunft_trennt_Lastgang_und_Kaeltezeilen_in_Liste_und_Bildern()
+    {
+        using var db = new TestDatenbank();
+        KaelteAnlegen();
+        ErgebnisHerkunftPufferwegSchema.Ausfuehren(null);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_ProjektWaermebedarf\" (\"ID_Projekt\", \"ID_Z\", \"Faktor\", \"Kaelte_Art\") VALUES (1, 60, 1.5, 'RAUM')");
+        for (int h = 1; h <= 10; h++)
+            DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WaermebedarfDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (60, ?, 2)", new DbParam("@h", h));
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var herkunft = ProjektDatenquelle.ErgebnisDatenLaden(1).Bedarf.Kaelte.Herkunft;
+        Assert.Equal(new[] { ("LASTGANG", 0.03), ("PROFIL", 43.8) }, herkunft.Select(z => (z.Schluessel, Math.Round(z.Mwh, 6))));
+        var bild = ProjektDatenquelle.Ergebnisbilder(1);
+        Assert.NotNull(bild(new Bildauftrag("BEDARF_KAELTE_BILANZ")));
+        var monate = bild(new Bildauftrag("BEDARF_KAELTE_MONATE"));
+        string Name(string schluessel) => Simulationsbildsprache.Anzeige.T(schluessel);
+        Assert.Equal(0.03, monate.Reihen.First(r => r.Name == Name("CHART_LEGENDE_KAELTE_LASTGANG")).Werte.Sum(), 6);
+        Assert.Equal(43.8, monate.Reihen.First(r => r.Name == Name("CHART_LEGENDE_KAELTE_PROFIL")).Werte.Sum(), 6);
+        var jahr = bild(new Bildauftrag("BEDARF_KAELTE_MONATE", Jahr: true, Reihen: new[] { "LASTGANG" }));
+        Assert.Equal(30.0, jahr.Reihen.First(r => r.Name == Name("CHART_LEGENDE_KAELTE_LASTGANG")).Werte.Sum(), 6);
+        Assert.DoesNotContain(jahr.Reihen, r => r.Name == Name("CHART_LEGENDE_KAELTE_PROFIL"));
+    }
 }
