@@ -1025,7 +1025,8 @@ CREATE TABLE "Tab_ErgebnisPufferspeicher" (
     "Entladung_Heizung" REAL,
     "Entladung_Brauchwasser" REAL,
     "Entladung_Prozess" REAL,
-    "Entladung_Kuehlung" REAL
+    "Entladung_Kuehlung" REAL,
+    "FWM_Nachheizstunden" INTEGER
 );
 
 CREATE TABLE "Tab_ErgebnisSolarthermie" (

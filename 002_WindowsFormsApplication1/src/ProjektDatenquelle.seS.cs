@@ -82,7 +82,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Wärmespeicher des Ergebnisses als Pufferzeilen der Wärmepumpe: Kapazität, Ladung,
         /// Entladung, Verluste [kWh], Vollzyklen (Ladung je Kapazität), Füllstand am Jahresende, die
-        /// Stunden der Ladegrenze und die Sperre des Trinkwasserspeichers.
+        /// Stunden der Ladegrenze, die Sperre des Trinkwasserspeichers und die Nachheizstunden des Frischwassermoduls.
         /// </summary>
         private static void PufferzeilenLaden(SimulationErgebnisDaten d, ErgebnisModel e)
         {
@@ -108,6 +108,7 @@ namespace WindowsFormsApplication1
                     LadegrenzeStunden = p.Ladegrenze_Stunden,
                     TwsSperrstunden = p.Tws_Sperrstunden,
                     TwsSperrenergieKwh = p.Tws_Sperrenergie_kWh,
+                    Nachheizstunden = StilleDb.Feld(t.Rows[i], FrischwassermodulSchema.SPALTE) is object fwm && fwm is not DBNull ? StilleDb.Zahl(fwm) : -1,
                 });
             }
         }

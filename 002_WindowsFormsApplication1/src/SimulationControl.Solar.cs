@@ -100,7 +100,9 @@ namespace WindowsFormsApplication1
             /// jeden höchstens bis zu seiner Entnahmegrenze (<see cref="SimulationPufferspeicher.EntnahmeObergrenze"/>), und
             /// senkt den offenen Bedarf. Ein Trinkwasserspeicher, dessen oberste Schicht unter der Sperrgrenze
             /// (<see cref="TrinkwasserspeicherFestwerte.Sperrgrenze"/>) liegt, ist gesperrt und zählt die Stunde und den
-            /// Bedarf, den er nicht gibt. Gibt die entladene Wärme zurück.
+            /// Bedarf, den er nicht gibt. Ein Puffer mit Frischwassermodul gibt Brauchwasser nur bis zu seiner
+            /// Entnahmefähigkeit über der Mindesttemperatur (<see cref="SimulationPufferspeicher.FrischwasserEntnahmefaehigkeit"/>)
+            /// und zählt die Stunden, in denen sie nicht reicht. Gibt die entladene Wärme zurück.
             /// </summary>
             internal double Entladen(int h, double[] kanal)
             {
@@ -115,7 +117,14 @@ namespace WindowsFormsApplication1
                             p.TwsSperreZaehlen(h, kanal[k]);
                             continue;
                         }
-                        double aus = p.Entladen(Math.Min(kanal[k], p.EntnahmeObergrenze()), h, k);
+                        double grenze = p.EntnahmeObergrenze();
+                        // Das Frischwassermodul gibt Brauchwasser nur aus dem Wasser über seiner Mindesttemperatur; was fehlt, heizt die Kaskade nach.
+                        if (k == Kanal.BRAUCHWASSER && p.Frischwassermodul)
+                        {
+                            grenze = Math.Min(grenze, p.FrischwasserEntnahmefaehigkeit());
+                            if (grenze < kanal[k]) p.FwmNachheizstunden++;
+                        }
+                        double aus = p.Entladen(Math.Min(kanal[k], grenze), h, k);
                         kanal[k] -= aus;
                         summe += aus;
                     }
@@ -235,6 +244,13 @@ namespace WindowsFormsApplication1
                 p.LadeleistungMax = StilleDb.Kommazahl(StilleDb.Feld(r, "Ladeleistung_Max"));
                 PufferEigenschaftenWerte.BetriebSetzen(p, r);
                 if (set != null) p.KlassenSetSetzen(set.Heizung, set.Brauchwasser, set.Prozess);
+                // Das Frischwassermodul braucht oben die Zapftemperatur des Projekts plus seine Grädigkeit.
+                if (StilleDb.Zahl(StilleDb.Feld(r, "Frischwassermodul")) == 1)
+                {
+                    kette ??= TrinkwasserspeicherVorbelegung.Ermitteln(idProjekt);
+                    p.Frischwassermodul = true;
+                    p.FwmMindestC = kette.ZapfC + Math.Max(0, StilleDb.Kommazahl(StilleDb.Feld(r, "FWM_Graedigkeit_K")));
+                }
                 if (tws)
                 {
                     kette ??= TrinkwasserspeicherVorbelegung.Ermitteln(idProjekt);
@@ -250,8 +266,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt die Solarthermie zum Ergebnis, wenn der Lauf Solaranlagen hat (<see cref="SolarthermieSchreiben"/>); je Puffer in
         /// <c>Tab_ErgebnisPufferspeicher</c> Ladung, Entladung (gesamt und je Kanal), Verluste, Inhalt am Jahresende und
-        /// Kapazität [kWh], dazu die Stunden der Ladegrenze und beim Trinkwasserspeicher seine
-        /// Sperrstunden und Sperrenergie.
+        /// Kapazität [kWh], dazu die Stunden der Ladegrenze, beim Trinkwasserspeicher seine
+        /// Sperrstunden und Sperrenergie und mit Frischwassermodul dessen Nachheizstunden.
         /// </summary>
         static partial void VorrangErgebnisSchreiben(DbVorgang v, int id, Laufergebnis e)
         {
@@ -272,6 +288,9 @@ namespace WindowsFormsApplication1
                     new DbParam("@vm", p.Verluste_gesamt / 1000.0), new DbParam("@soc", p.SOC_stuendlich[STUNDEN_JAHR - 1]),
                     new DbParam("@k0", p.Entladung_Kanal[0]), new DbParam("@k1", p.Entladung_Kanal[1]),
                     new DbParam("@k2", p.Entladung_Kanal[2]), new DbParam("@k3", p.Entladung_Kanal[3]));
+                if (p.Frischwassermodul && FrischwassermodulSchema.Vollstaendig())
+                    v.Ausfuehren("UPDATE \"Tab_ErgebnisPufferspeicher\" SET \"" + FrischwassermodulSchema.SPALTE + "\" = ? WHERE \"ID\" = ?",
+                        new DbParam("@n", p.FwmNachheizstunden), new DbParam("@id", idZeile));
                 if (p.LadeleistungMax > 0 || p.IstTrinkwasserspeicher)
                     TrinkwasserspeicherSchema.PufferSchreiben(v, ladegrenzeVorhanden, idZeile, new ErgebnisPufferspeicherModel
                     {

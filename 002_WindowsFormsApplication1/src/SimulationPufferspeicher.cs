@@ -130,6 +130,8 @@ public class SimulationPufferspeicher
     public double EinspeisehoeheAktuell = 1.0;
     public double AufstellraumC = 20.0;
     public double FwmMindestC = double.NaN;
+    // Stunden, in denen das Frischwassermodul den Brauchwasserbedarf nicht ganz geben konnte (nachgeheizt).
+    public int FwmNachheizstunden = 0;
     // Summe der temperaturabhaengigen Bereitschaftsverluste.
     public double BereitschaftTemperaturKwh = 0;
     // Mittel und Minimum der obersten Schichttemperatur.

@@ -175,6 +175,42 @@ public class SimulationSolarTests
     }
 
     /// <summary>
+    /// Der Puffer (500 l, 70/40 °C) dient dem Brauchwasser über ein Frischwassermodul mit 5 K Grädigkeit: er gibt
+    /// Brauchwasser nur, solange seine oberste Schicht die Zapftemperatur des Projekts plus 5 K hält; die übrigen
+    /// Stunden mit Brauchwasser heizt die Kaskade nach, ihre Zahl steht im Ergebnis und in der Pufferzeile.
+    /// </summary>
+    [Fact]
+    public void Frischwassermodul_gibt_Brauchwasser_nur_ueber_seiner_Mindesttemperatur_und_zaehlt_die_Nachheizstunden()
+    {
+        using var db = new TestDatenbank();
+        ProjektAnlegen();
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Pufferspeicher\" SET \"Vorlauf\" = 70, \"Nutzung_Heizung\" = NULL, \"Nutzung_Brauchwasser\" = 1, "
+            + "\"Frischwassermodul\" = 1, \"FWM_Graedigkeit_K\" = 5 WHERE \"ID\" = 9");
+        var klima = GebaeudeBedarfCtrl.Klimastunden(1);
+        double[][] bedarf = SimulationControl.WaermebedarfLesen(1, klima);
+        var s = SimulationControl.SolarLesen(1, klima);
+        var p = s.Puffer.Single();
+        Assert.Equal(TrinkwasserspeicherVorbelegung.Ermitteln(1).ZapfC + 5, p.FwmMindestC, 9);
+        var mitModul = new double[8760];
+        for (int h = 0; h < 8760; h++)
+        {
+            s.Decken(h, new[] { bedarf[0][h], bedarf[1][h], bedarf[2][h] }, bedarf[0][h] + bedarf[1][h] + bedarf[2][h]);
+            mitModul[h] = p.T_oben;
+        }
+        // Gibt der Puffer Brauchwasser, hielt er oben die Mindesttemperatur; die Stunden außerhalb der Mittagssonne
+        // (sie deckt direkt), in denen er nicht die ganze Kilowattstunde gab, heizt die Kaskade nach.
+        Assert.True(s.AusPuffer.Any(x => x > 0));
+        Assert.All(Enumerable.Range(1, 8759).Where(h => s.AusPuffer[h] > 0), h => Assert.True(mitModul[h - 1] >= p.FwmMindestC - 1e-9, h.ToString()));
+        Assert.Equal(Enumerable.Range(0, 8760).Count(h => s.Direkt[h] == 0 && s.AusPuffer[h] < bedarf[1][h] - 1e-9), p.FwmNachheizstunden);
+
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var lauf = SimulationControl.Laufen(1, null, CancellationToken.None).Solar.Puffer.Single();
+        var zeile = Assert.Single(ProjektDatenquelle.ErgebnisDatenLaden(1).Waermepumpe.Puffer);
+        Assert.True(lauf.FwmNachheizstunden > 0);
+        Assert.Equal(lauf.FwmNachheizstunden, zeile.Nachheizstunden);
+    }
+
+    /// <summary>
     /// Zwei Puffer: den Heizungspuffer laden die Kollektoren und die WP (Booster), den
     /// Trinkwasserspeicher die Kollektoren. Der Lauf schreibt ihre Entladung je Kanal, Laden liest sie,
     /// und der Energiefluss der Ergebnisseite führt jede Entladung in ihre Senke: nichts bleibt „nicht
