@@ -76,22 +76,48 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Ergänzt den Kältebereich um die dezentral (Deckung „split“) versorgten Kältebedarfszeilen:
-        /// Bezeichner, Quelle Profil, Jahressumme, EER-Weg, Träger und Zähler des Kältestroms, dazu
+        /// Ergänzt den Kältebereich um die dezentral (Deckung „split“) versorgten Kältebedarfszeilen und Kühllastgänge:
+        /// Bezeichner, Quelle Profil oder Lastgang, Jahressumme, EER-Weg, Träger und Zähler des Kältestroms, dazu
         /// die Summe der dezentralen und die Zeile der zentral gedeckten Zuordnungen.
         /// </summary>
         private static KaeltebereichDaten KaeltebereichDezentral(int idProjekt, KaeltebereichDaten k)
         {
             var alle = Kaeltedeckungszeilen(idProjekt);
-            var split = alle.Where(t => Kaeltedeckung.AusProfilzeile(t.Modell).Split).ToList();
+            var lastgaenge = Kuehllastgangzeilen(idProjekt);
+            var split = alle.Where(t => Kaeltedeckung.AusProfilzeile(t.Modell).Split).Select(t => (Profil: true, t.Modell, t.Summe))
+                .Concat(lastgaenge.Where(t => Kaeltedeckung.AusLastgang(t.Lastgang).Split).Select(t => (Profil: false, t.Modell, t.Summe))).ToList();
             if (split.Count == 0) return k;
-            k.Dezentral = split.Select(t => new KaelteDezentralAnzeige(true, t.Modell.ID_Z, t.Modell.Bezeichner, Resource.SIMKONF_KAELTE_DEZ_QUELLE_PROFIL, t.Summe,
+            k.Dezentral = split.Select(t => new KaelteDezentralAnzeige(t.Profil, t.Modell.ID_Z, t.Modell.Bezeichner,
+                t.Profil ? Resource.SIMKONF_KAELTE_DEZ_QUELLE_PROFIL : Resource.SIMKONF_KAELTE_DEZ_QUELLE_LASTGANG, t.Summe,
                 Eertext(t.Modell), t.Modell.KuehlIdCarrier is int c && c > 0 ? Traegername(c) : "",
                 t.Modell.KuehlEigenerZaehler ? Resource.SIMKONF_KAELTE_DEZ_ZAEHLER_EIGEN : Resource.SIMKONF_KAELTE_DEZ_ZAEHLER_ANTEILIG)).ToList();
-            double dezentral = split.Sum(t => t.Summe ?? 0), gesamt = alle.Sum(t => t.Summe ?? 0);
+            double dezentral = split.Sum(t => t.Summe ?? 0), gesamt = alle.Sum(t => t.Summe ?? 0) + lastgaenge.Sum(t => t.Summe ?? 0);
             k.DezentralSumme = string.Format(CultureInfo.CurrentCulture, Resource.SIMKONF_KAELTE_DEZ_SUMME, dezentral.ToString("N2", CultureInfo.CurrentCulture), split.Count);
-            k.ZentralZeile = string.Format(CultureInfo.CurrentCulture, Resource.SIMKONF_KAELTE_DEZ_ZENTRAL, (gesamt - dezentral).ToString("N2", CultureInfo.CurrentCulture), alle.Count - split.Count);
+            k.ZentralZeile = string.Format(CultureInfo.CurrentCulture, Resource.SIMKONF_KAELTE_DEZ_ZENTRAL, (gesamt - dezentral).ToString("N2", CultureInfo.CurrentCulture),
+                alle.Count + lastgaenge.Count - split.Count);
             return k;
+        }
+
+        /// <summary>
+        /// Die Kühllastgänge des Projekts (<c>Z_ProjektWaermebedarf</c> mit Kälteart): ihre Deckung, als Lastgang
+        /// (<see cref="Z_ProjektKaeltebedarfCtrl.LastgangAusZeile"/>) und ihre Jahressumme [MWh] (Stundenwerte mal Faktor);
+        /// leer ohne die Spalten.
+        /// </summary>
+        private static List<(Z_ProjektKaeltebedarfModel Modell, Z_ProjWaermebedarfModel Lastgang, double? Summe)> Kuehllastgangzeilen(int idProjekt)
+        {
+            var liste = new List<(Z_ProjektKaeltebedarfModel, Z_ProjWaermebedarfModel, double?)>();
+            if (idProjekt <= 0 || !Z_ProjektKaeltebedarfCtrl.LastgangDeckungLesbar() || !KaelteArtSchema.LastgangLesbar()
+                || !DataRepository.TabelleVorhanden("Tab_WaermebedarfDaten")) return liste;
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT z.*, g.\"Bezeichner\" AS \"Lastgangname\", IFNULL(z.\"Faktor\", 1) * (SELECT SUM(d.\"Wert\") "
+                         + "FROM \"Tab_WaermebedarfDaten\" d WHERE d.\"ID_Ganglinie\" = z.\"ID_Z\" AND d.\"Wert\" > 0) / 1000.0 AS \"Lastgangsumme\" "
+                         + "FROM \"Z_ProjektWaermebedarf\" z LEFT JOIN \"Tab_Waermebedarf\" g ON g.\"ID\" = z.\"ID_Z\" "
+                         + "WHERE z.\"ID_Projekt\" = ? AND IFNULL(z.\"Kaelte_Art\", '') <> '' ORDER BY z.\"ID\"", new DbParam("?", idProjekt)).Rows)
+            {
+                Z_ProjektKaeltebedarfModel m = Z_ProjektKaeltebedarfCtrl.DeckungAusZeile(r);
+                m.Bezeichner = Text(r["Lastgangname"]);
+                liste.Add((m, Z_ProjektKaeltebedarfCtrl.LastgangAusZeile(r, m.Bezeichner), Zahl(r["Lastgangsumme"])));
+            }
+            return liste;
         }
 
         /// <summary>Der EER-Weg einer Split-Zeile: fest mit dem ersten, linear mit beiden Stützpunkten.</summary>

@@ -295,9 +295,12 @@ namespace WindowsFormsApplication1
         {
             var reihe = new double[STUNDEN_JAHR];
             double[] lastgang = e?.KaelteLastgang ?? new double[STUNDEN_JAHR], gebaeude = e?.KaelteGebaeude ?? new double[STUNDEN_JAHR];
-            KuehllastgaengeAddieren(idProjekt, lastgang, e?.KaelteProzess);
+            KuehllastgaengeAddieren(idProjekt, lastgang, e?.KaelteProzess, e?.KaelteDezentral, klima);
             GebaeudeAddieren(e?.Gebaeudelaeufe ?? Gebaeudelaeufe(idProjekt, klima), g => g.KuehlbedarfKwh, gebaeude);
             for (int h = 0; h < STUNDEN_JAHR; h++) reihe[h] += lastgang[h] + gebaeude[h];
+            // Die Kälte der Split-Lastgänge zählt zur Herkunft Lastgang, nicht zum Bedarf der Kältefolge.
+            foreach (Kaeltesplit s in e?.KaelteDezentral.Where(s => s.Quelle == KaeltebedarfSplitAbrechnungSchema.QUELLE_LASTGANG) ?? Enumerable.Empty<Kaeltesplit>())
+                for (int h = 0; h < STUNDEN_JAHR; h++) lastgang[h] += s.Kaelte[h];
             var (kopie, _, zuordnung, bezug) = BedarfStammCtrl.ProjektTabellen(BedarfsArt.Kaelte);
             if (!DataRepository.TabelleVorhanden(zuordnung) || !DataRepository.TabelleVorhanden(kopie)) return reihe;
             DataTable t = DataRepository.GetDataTable(
@@ -326,19 +329,27 @@ namespace WindowsFormsApplication1
         /// Die Lastgänge des Projekts mit Kühlung (<c>Z_ProjektWaermebedarf</c> mit gesetzter
         /// Kälteart): ihre Stundenwerte aus <c>Tab_WaermebedarfDaten</c> mal Faktor, wie die
         /// Wärmeseite ihre Heizlastgänge liest (<see cref="LastgaengeAddieren"/>); die der Kälteart
-        /// PROZESS auch in <paramref name="prozess"/>.
+        /// PROZESS auch in <paramref name="prozess"/>. Ein Lastgang mit Deckung „split“, deren Prüfung
+        /// besteht (<see cref="Kaeltedeckung.AusLastgang"/>), bleibt draußen; mit <paramref name="split"/>
+        /// steht er dort als <see cref="Kaeltesplit"/>.
         /// </summary>
-        private static void KuehllastgaengeAddieren(int idProjekt, double[] reihe, double[] prozess = null)
+        private static void KuehllastgaengeAddieren(int idProjekt, double[] reihe, double[] prozess = null, List<Kaeltesplit> split = null,
+            IReadOnlyList<SolardatenModel> klima = null)
         {
             if (!DataRepository.TabelleVorhanden("Z_ProjektWaermebedarf") || !DataRepository.TabelleVorhanden("Tab_WaermebedarfDaten")
                 || !DataRepository.SpalteVorhanden("Z_ProjektWaermebedarf", "Kaelte_Art")) return;
             DataTable z = DataRepository.GetDataTable(
-                "SELECT \"ID_Z\", \"Faktor\", \"Kaelte_Art\" FROM \"Z_ProjektWaermebedarf\" WHERE \"ID_Projekt\" = ? AND IFNULL(\"Kaelte_Art\", '') <> '' ORDER BY \"ID\"",
+                "SELECT z.*, g.\"Bezeichner\" AS \"Lastgangname\" FROM \"Z_ProjektWaermebedarf\" z LEFT JOIN \"Tab_Waermebedarf\" g ON g.\"ID\" = z.\"ID_Z\" "
+                + "WHERE z.\"ID_Projekt\" = ? AND IFNULL(z.\"Kaelte_Art\", '') <> '' ORDER BY z.\"ID\"",
                 new DbParam("@p", idProjekt));
             foreach (DataRow r in z.Rows)
             {
                 double faktor = StilleDb.Kommazahl(r["Faktor"], 1.0);
                 bool istProzess = prozess != null && KaelteArtSchema.IstProzess(StilleDb.Text(r["Kaelte_Art"]));
+                Z_ProjWaermebedarfModel lastgang = Z_ProjektKaeltebedarfCtrl.LastgangAusZeile(r, StilleDb.Text(r["Lastgangname"]));
+                Kaeltedeckung deckung = Kaeltedeckung.AusLastgang(lastgang);
+                bool dezentral = deckung.Split && deckung.Pruefgrund == null;
+                var profil = new double[STUNDEN_JAHR];
                 DataTable d = DataRepository.GetDataTable(
                     "SELECT \"Stunde\", \"Wert\" FROM \"Tab_WaermebedarfDaten\" WHERE \"ID_Ganglinie\" = ? ORDER BY \"Stunde\", \"ID\"",
                     new DbParam("@g", StilleDb.Zahl(r["ID_Z"])));
@@ -348,10 +359,14 @@ namespace WindowsFormsApplication1
                     double wert = StilleDb.Kommazahl(w["Wert"]);
                     if (h >= 0 && h < STUNDEN_JAHR && wert > 0)
                     {
+                        profil[h] += wert * faktor;
+                        if (dezentral) continue;
                         reihe[h] += wert * faktor;
                         if (istProzess) prozess[h] += wert * faktor;
                     }
                 }
+                if (dezentral)
+                    split?.Add(Kaeltesplit.Aus(deckung, lastgang.m_ID_Z, deckung.Bezeichner, profil, klima, KaeltebedarfSplitAbrechnungSchema.QUELLE_LASTGANG));
             }
         }
 

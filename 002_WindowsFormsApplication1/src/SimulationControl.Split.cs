@@ -18,7 +18,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Eine Kältezeile des Projekts (<c>Z_Projekt_Kaeltebedarf</c>), deren Raum ein Split-Gerät
+        /// Eine Kältezeile des Projekts (<c>Z_Projekt_Kaeltebedarf</c>) oder ein Kühllastgang, deren Raum ein Split-Gerät
         /// kühlt (<see cref="Kaeltedeckung.Split"/>): je Stunde ihre Kälte [kWh] aus dem Profil der
         /// Zeile und der Strom des Geräts, die Kälte durch die Leistungszahl bei der Außentemperatur
         /// der Stunde (<see cref="Kaeltedeckung.Eer"/>). Ohne Außentemperatur gilt beim linearen Weg
@@ -32,6 +32,8 @@ namespace WindowsFormsApplication1
             public Kaeltedeckung Deckung;
             public double[] Kaelte = new double[STUNDEN_JAHR];
             public double[] Strom = new double[STUNDEN_JAHR];
+            /// <summary>Woher die Zeile kommt: Kältezeile (<c>profil</c>) oder Kühllastgang (<c>lastgang</c>).</summary>
+            public string Quelle = KaeltebedarfSplitAbrechnungSchema.QUELLE_PROFIL;
 
             /// <summary>
             /// Mit eigenem Träger und Zähler (<see cref="KaeltestromAbgrenzung.EigenerZaehler"/>) läuft
@@ -51,7 +53,13 @@ namespace WindowsFormsApplication1
                 modell.Bezeichner = name;
                 Kaeltedeckung d = Kaeltedeckung.AusProfilzeile(modell);
                 if (!d.Split || d.Pruefgrund != null) return null;
-                var s = new Kaeltesplit { IdZuordnung = modell.ID_Z, Bezeichner = name, Deckung = d };
+                return Aus(d, modell.ID_Z, name, profil, klima, KaeltebedarfSplitAbrechnungSchema.QUELLE_PROFIL);
+            }
+
+            /// <summary>Die Split-Zeile der geprüften Deckung <paramref name="d"/> mit dem Stundenprofil <paramref name="profil"/> [kWh].</summary>
+            internal static Kaeltesplit Aus(Kaeltedeckung d, int idZuordnung, string name, double[] profil, IReadOnlyList<SolardatenModel> klima, string quelle)
+            {
+                var s = new Kaeltesplit { IdZuordnung = idZuordnung, Bezeichner = name, Deckung = d, Quelle = quelle };
                 for (int h = 0; h < STUNDEN_JAHR && h < profil.Length; h++)
                 {
                     if (!(profil[h] > 0)) continue;
@@ -95,7 +103,7 @@ namespace WindowsFormsApplication1
                     "INSERT INTO \"" + KaeltebedarfSplitAbrechnungSchema.TAB_ERGEBNIS + "\" (\"ID_Ergebnis\", \"Quelle\", \"ID_Zuordnung\", \"Bezeichner\", "
                     + "\"Kaelte_MWh\", \"Strom_MWh\", \"Kaelte_Spitze_kW\", \"Jahres_EER\", \"Kaeltestrom_Netzbezug_MWh\", \"Kuehl_ID_Carrier\", "
                     + "\"Kuehl_EigenerZaehler\", \"Stromspitze_kW\") VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
-                    new DbParam("@e", id), new DbParam("@q", KaeltebedarfSplitAbrechnungSchema.QUELLE_PROFIL), new DbParam("@z", s.IdZuordnung),
+                    new DbParam("@e", id), new DbParam("@q", s.Quelle), new DbParam("@z", s.IdZuordnung),
                     new DbParam("@b", s.Bezeichner), new DbParam("@k", kaelte), new DbParam("@s", strom), new DbParam("@ks", s.Kaelte.Max()),
                     new DbParam("@j", strom > 0 ? kaelte / strom : (object)DBNull.Value), new DbParam("@n", netz / 1000.0),
                     new DbParam("@c", s.Deckung.KuehlIdCarrier is int c && c > 0 ? c : (object)DBNull.Value),

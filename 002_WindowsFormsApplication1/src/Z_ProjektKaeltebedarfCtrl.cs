@@ -66,6 +66,20 @@ namespace WindowsFormsApplication1
         public static bool LastgangDeckungLesbar() => DataRepository.SpalteVorhanden("Z_ProjektWaermebedarf", "Deckung");
 
         /// <summary>
+        /// Ein Kühllastgang aus seiner Zeile in <c>Z_ProjektWaermebedarf</c> (Spalten wie <see cref="DeckungAusZeile"/>)
+        /// mit dem Namen <paramref name="name"/>, im Kühlkanal.
+        /// </summary>
+        public static Z_ProjWaermebedarfModel LastgangAusZeile(DataRow zeile, string name)
+        {
+            Z_ProjektKaeltebedarfModel m = DeckungAusZeile(zeile);
+            return new Z_ProjWaermebedarfModel
+            {
+                m_ID_Z = m.ID_Z, m_szBezeichner = name ?? "", Kanal = KANAL_KUEHLUNG, KaelteArt = m.KaelteArt, Deckung = m.Deckung, EerWeg = m.EerWeg,
+                Eer1 = m.Eer1, Taussen1 = m.Taussen1, Eer2 = m.Eer2, Taussen2 = m.Taussen2, KuehlIdCarrier = m.KuehlIdCarrier, KuehlEigenerZaehler = m.KuehlEigenerZaehler,
+            };
+        }
+
+        /// <summary>
         /// Die Deckung einer Zuordnungszeile (<c>Z_Projekt_Kaeltebedarf</c> oder Kühlzeile von
         /// <c>Z_ProjektWaermebedarf</c>) als Modell mit Zuordnung und Kälteart; fehlende Spalten bleiben leer.
         /// </summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Seiten.Simulation;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -64,6 +65,49 @@ public class SimulationKaelteSplitTests
         var zeile = DataRepository.GetDataTable("SELECT \"Quelle\", \"Bezeichner\", \"ID_Zuordnung\" FROM \"Tab_ErgebnisKaelteDezentral\"").Rows;
         Assert.Equal(1, zeile.Count);
         Assert.Equal(("profil", "Server", 2L), ((string)zeile[0][0], (string)zeile[0][1], Convert.ToInt64(zeile[0][2])));
+    }
+
+    /// <summary>
+    /// Zwei Kühllastgänge neben der Kältezeile (43,8 MWh): „Serverraum“ (10 Stunden zu 2 kWh, Faktor 1,5) wird im
+    /// Lastgangdialog Split mit festem EER 4, „Halle“ (10 Stunden zu 1 kWh) bleibt zentral. Der Split-Lastgang geht
+    /// nicht an die Kältemaschinen, sein Gerät deckt ihn (Strom 30 kWh / 4), er steht in der dezentralen Tabelle der
+    /// Konfiguration und im Ergebnis mit Quelle Lastgang; die Herkunft Lastgang zählt beide.
+    /// </summary>
+    [Fact]
+    public void Split_Lastgang_deckt_sein_Geraet_und_verlaesst_die_Kaeltefolge()
+    {
+        using var db = new TestDatenbank();
+        SimulationKaelteTests.KaelteAnlegen();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Waermebedarf\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (60, 1, 'Serverraum'), (61, 1, 'Halle')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_ProjektWaermebedarf\" (\"ID_Projekt\", \"ID_Z\", \"Faktor\", \"Kaelte_Art\") VALUES (1, 60, 1.5, 'RAUM'), (1, 61, 1, 'RAUM')");
+        for (int h = 1; h <= 10; h++)
+            DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WaermebedarfDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (60, ?, 2), (61, ?, 1)",
+                new DbParam("@h", h), new DbParam("@i", 4000 + h));
+        Assert.Equal(43.84, SimulationControl.KaeltebedarfLesen(1).Sum() / 1000, 6);
+
+        // Im Lastgangdialog: „Serverraum“ wird Split mit festem EER 4.
+        var gaben = ProjektDatenquelle.WaermebedarfSeiteGaben(1)!;
+        var zeile = ((List<WaermebedarfExternZeile>)gaben[nameof(WaermebedarfExternDialog.Zeilen)]).Single(z => z.Bezeichner == "Serverraum");
+        zeile.Deckung!.DeckungSetzen("split");
+        zeile.Deckung.EerWegSetzen("fest");
+        zeile.Deckung.Eer1 = 4;
+        ((Action)gaben[nameof(WaermebedarfExternDialog.Geaendert)])();
+        Assert.Equal(43.81, SimulationControl.KaeltebedarfLesen(1).Sum() / 1000, 6);
+
+        var dienste = (SimulationAnsichtDienste)new ProjektDatenquelle().SimulationGaben(1)![SimulationAnsichtDienste.PARAMETER]!;
+        var konfig = (SimulationKonfigDienste)dienste.Konfiguration!["Dienste"]!;
+        var dezentral = Assert.Single(konfig.Laden!(1).Kaeltebereich.Dezentral);
+        Assert.Equal((false, "Serverraum", (double?)0.03), (dezentral.Profil, dezentral.Bezeichner, dezentral.SummeMwh));
+
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        Assert.Equal(43.81, d.Kaelteanlage.KaelteerzeugungMwh + d.Kaelteanlage.UngedecktMwh, 6);
+        Assert.Equal((0.03, 0.03 / 4), (Math.Round(d.Bedarf.Kaelte.DezentralMwh, 9), Math.Round(d.Bedarf.Kaelte.DezentralStromMwh, 9)));
+        Assert.Equal(43.84, d.Bedarf.Kaelte.KaeltebedarfMwh, 6);
+        var ergebnis = DataRepository.GetDataTable("SELECT \"Quelle\", \"Bezeichner\" FROM \"Tab_ErgebnisKaelteDezentral\"").Rows;
+        Assert.Equal(("lastgang", "Serverraum"), ((string)Assert.Single(ergebnis.Cast<System.Data.DataRow>())[0], (string)ergebnis[0][1]));
+        Assert.Equal(0.04, d.Bedarf.Kaelte.Herkunft.Single(z => z.Schluessel == "LASTGANG").Mwh, 6);
     }
 
     /// <summary>
