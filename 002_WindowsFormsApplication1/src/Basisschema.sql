@@ -1040,7 +1040,8 @@ CREATE TABLE "Tab_ErgebnisPufferspeicher" (
     "Entladung_Heizung" REAL,
     "Entladung_Brauchwasser" REAL,
     "Entladung_Prozess" REAL,
-    "Entladung_Kuehlung" REAL
+    "Entladung_Kuehlung" REAL,
+    "FWM_Nachheizstunden" INTEGER
 );
 
 CREATE TABLE "Tab_ErgebnisSolarthermie" (
