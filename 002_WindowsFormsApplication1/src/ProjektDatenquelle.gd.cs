@@ -191,6 +191,7 @@ namespace WindowsFormsApplication1
             foreach (Gebaeudespalte s in GEBAEUDESPALTEN)
                 if (StilleDb.Feld(t.Rows[0], s.Spalte) is { } wert) s.Setzen(satz, wert);
             NutzungssollwerteZeigen(satz);
+            if (tabelle == GebaeudeStammCtrl.TABLE_PROJ) NutzungskalenderZeigen(satz);
             return satz;
         }
 
@@ -210,6 +211,7 @@ namespace WindowsFormsApplication1
                     werte.Add(new DbParam("?", idProjekt));
                     int n = DataRepository.ExecuteNonQuery("UPDATE \"Tab_Gebaeude\" SET " + string.Join(", ", spalten.Select(s => "\"" + s + "\" = ?"))
                         + " WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", werte.ToArray());
+                    if (n == 1) NutzungskalenderSchreiben(idGebaeude, daten.Konditionierung);
                     return new GebaeudeKatalogErgebnis(n == 1, n == 1 ? "" : Resource.GEBK_MSG_FEHLER);
                 }
                 string name = (daten.Name ?? "").Trim();

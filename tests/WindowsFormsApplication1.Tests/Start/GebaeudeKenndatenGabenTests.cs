@@ -112,6 +112,42 @@ public class GebaeudeKenndatenGabenTests
     }
 
     [Fact]
+    public void Eine_Periode_des_Heizkalenders_kommt_nach_dem_Wiederoeffnen_zurueck_und_gilt_im_Lauf()
+    {
+        using var db = new TestDatenbank();
+        var seite = Seite();
+        GebaeudeProjektZeile zeile = Aufnehmen(seite, BueroNord("Schule"));
+        IReadOnlyDictionary<string, object> Editor() => ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(zeile)!;
+        var editor = Editor();
+        var satz = (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)];
+        // Der Reiter Nutzung legt am Gebäude den Heizkalender mit 20 °C an, darin die Schließung an den Tagen 32–45 mit 12 °C.
+        var heizen = new KonditionierungSpalte();
+        heizen.Tag.Wert = 20;
+        heizen.Kalender = new KonditionierungKalender
+        {
+            Zustand = KonditionierungZustand.Angelegt, Angabe = KonditionierungAngabe.Wert, Wert = 20,
+            Perioden = new[] { new KonditionierungPeriode { Name = "Schliessung", Art = KonditionierungPeriodenart.Betriebspause, Von = 32, Bis = 45,
+                Angabe = KonditionierungAngabe.Wert, Wert = 12, Rang = 1, Eigenband = true } },
+        };
+        satz.Konditionierung = new KonditionierungDaten(new Dictionary<KonditionierungGroesse, KonditionierungSpalte> { [KonditionierungGroesse.Heizen] = heizen }) { Fassung = 1 };
+        Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(satz, false, "").Erfolg);
+
+        // Wieder geöffnet steht der Kalender angelegt mit seiner Periode im Reiter.
+        var kalender = ((GebaeudeKatalogDaten)Editor()[nameof(GebaeudeKatalogDialog.Daten)]).Konditionierung!.Spalte(KonditionierungGroesse.Heizen)!.Kalender;
+        Assert.Equal((KonditionierungZustand.Angelegt, KonditionierungAngabe.Wert, 20.0), (kalender.Zustand, kalender.Angabe, kalender.Wert!.Value));
+        var p = Assert.Single(kalender.Perioden);
+        Assert.Equal(("Schliessung", KonditionierungPeriodenart.Betriebspause, 32, 45, KonditionierungAngabe.Wert, 12.0, 1),
+            (p.Name, p.Art, p.Von!.Value, p.Bis!.Value, p.Angabe, p.Wert!.Value, p.Rang));
+
+        // Der Lauf heizt in den Wochen der Schließung auf 12 °C, davor und danach auf 20 °C: bei 0 °C außen ohne Gewinne
+        // H_ges·12 K = 642,3·12 = 7707,6 W gegen 642,3·20 = 12846 W.
+        var erg = GebaeudeBedarfCtrl.Rechnen(7, 3, GebaeudeStammCtrl.LiesProjektkopie(zeile.IdZ)!, null);
+        int Stunde(int tag) => (tag - 1) * 24 + 12;
+        Assert.Equal(new[] { 20.0, 12.0, 12.0, 20.0 }, new[] { 31, 32, 45, 46 }.Select(t => erg.HeizsollwertC[Stunde(t)]));
+        Assert.Equal((7.7076, 12.846), (Math.Round(erg.Stundenwerte[Stunde(40)], 4), Math.Round(erg.Stundenwerte[Stunde(60)], 4)));
+    }
+
+    [Fact]
     public void Ohne_Nachtfenster_senkt_der_Nachtwert_von_22_bis_6_Uhr()
     {
         using var db = new TestDatenbank();

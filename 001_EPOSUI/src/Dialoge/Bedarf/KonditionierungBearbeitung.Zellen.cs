@@ -23,7 +23,7 @@ public sealed partial class KonditionierungBearbeitung
     /// <summary>
     /// Die Größe des Kerns zu einer Größe der Matrix; null für Größen außerhalb der Matrix.
     /// </summary>
-    private static Konditionierungsgroesse? Kerngroesse(KonditionierungGroesse g) => g switch
+    internal static Konditionierungsgroesse? Kerngroesse(KonditionierungGroesse g) => g switch
     {
         KonditionierungGroesse.Heizen => Konditionierungsgroesse.Heizsoll,
         KonditionierungGroesse.Kuehlen => Konditionierungsgroesse.Kuehlsoll,
