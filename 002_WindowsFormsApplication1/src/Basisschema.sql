@@ -2026,6 +2026,16 @@ CREATE TABLE "Tab_Konditionierungsvorgabe" (
     "Bedingt_K" REAL
 );
 
+CREATE TABLE "Tab_Konditionierungsvorlage" (
+    "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
+    "Bezeichner" TEXT,
+    "Beschreibung" TEXT,
+    "Nutzung" TEXT,
+    "Groesse" TEXT,
+    "ReadOnly" INTEGER,
+    "Spalte" TEXT
+);
+
 CREATE TABLE "Tab_Konditionierungswoche" (
     "ID" INTEGER PRIMARY KEY AUTOINCREMENT,
     "ID_Zone" INTEGER,
@@ -3459,7 +3469,8 @@ CREATE TABLE "Tab_TwwParameter_STAMM" (
     "Bezeichner" TEXT,
     "Katalogversion" TEXT,
     "Herkunftsart" TEXT CHECK ("Herkunftsart" IN ('VERFAHREN','EIGENKONSTRUKTION','FREI','IMPORT','FIKTIV','NORM')),
-    "ReadOnly" INTEGER
+    "ReadOnly" INTEGER,
+    "Wert" REAL
 ) STRICT;
 
 CREATE TABLE "Tab_TwwProjekt" (
