@@ -11,8 +11,8 @@ namespace WindowsFormsApplication1
         /// Kalenderraster des Projekts und das Nutzungsprofil einer Gebäudeart aus der Vorbelegung
         /// der Raumnutzung (Katalog und Zuordnungen), dazu die Nutzungsprofile (Liste, Lesen und
         /// Speichern als neues Profil), das Wochenbild, das Teppichbild eines Kalenders und die Woche eines Profils, die Vorlagen der
-        /// Kalender (<c>Tab_Konditionierungsvorlage</c>) mit Speichern, Übernehmen und Verwalten. Die
-        /// übrigen Glieder bleiben ohne Wert.
+        /// Kalender (<c>Tab_Konditionierungsvorlage</c>) mit Speichern, Übernehmen und Verwalten und das
+        /// Anlegen eines Kalenders mit Grundangabe, Standardwoche und Perioden. Die übrigen Glieder bleiben ohne Wert.
         /// </summary>
         public static KonditionierungWeg Weg(int idProjekt)
         {
@@ -32,6 +32,10 @@ namespace WindowsFormsApplication1
                 Handlungen = new HashSet<KonditionierungHandlung>
                 {
                     KonditionierungHandlung.AlsVorlageSpeichern, KonditionierungHandlung.VorlageUebernehmen, KonditionierungHandlung.VorlageKopieren,
+                    // Kalender und Perioden des Gebäudes schreibt das Speichern der Projektkopie (ProjektDatenquelle.NutzungskalenderSchreiben).
+                    KonditionierungHandlung.Anlegen, KonditionierungHandlung.Verwerfen, KonditionierungHandlung.Grundangabe,
+                    KonditionierungHandlung.Standardwoche, KonditionierungHandlung.Zeitfenster, KonditionierungHandlung.PeriodeSetzen,
+                    KonditionierungHandlung.PeriodeLoeschen, KonditionierungHandlung.RangVerschieben,
                 },
                 Vorlagen = Vorlagen,
                 VorlageLesen = VorlageLesen,

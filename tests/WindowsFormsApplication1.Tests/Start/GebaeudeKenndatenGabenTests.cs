@@ -120,16 +120,17 @@ public class GebaeudeKenndatenGabenTests
         IReadOnlyDictionary<string, object> Editor() => ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(zeile)!;
         var editor = Editor();
         var satz = (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)];
-        // Der Reiter Nutzung legt am Gebäude den Heizkalender mit 20 °C an, darin die Schließung an den Tagen 32–45 mit 12 °C.
-        var heizen = new KonditionierungSpalte();
-        heizen.Tag.Wert = 20;
-        heizen.Kalender = new KonditionierungKalender
+        // Der Reiter Nutzung legt mit dem Weg des Editors am Gebäude den Heizkalender mit 20 °C an, darin die Schließung an den
+        // Tagen 32–45 mit 12 °C.
+        var weg = (KonditionierungWeg)editor[nameof(GebaeudeKatalogDialog.Konditionierung)];
+        Assert.All(new[] { KonditionierungHandlung.Anlegen, KonditionierungHandlung.Grundangabe, KonditionierungHandlung.PeriodeSetzen }, h => Assert.True(weg.Bietet(h)));
+        var reiter = new KonditionierungBearbeitung(new GebaeudeArbeitsstand { Stand = satz }, () => weg, () => new KonditionierungTexte());
+        reiter.Anlegen(KonditionierungGroesse.Heizen);
+        reiter.GrundangabeSetzen(KonditionierungGroesse.Heizen, 20);
+        Assert.True(reiter.PeriodeSetzen(KonditionierungGroesse.Heizen, null, new KonditionierungPeriode
         {
-            Zustand = KonditionierungZustand.Angelegt, Angabe = KonditionierungAngabe.Wert, Wert = 20,
-            Perioden = new[] { new KonditionierungPeriode { Name = "Schliessung", Art = KonditionierungPeriodenart.Betriebspause, Von = 32, Bis = 45,
-                Angabe = KonditionierungAngabe.Wert, Wert = 12, Rang = 1, Eigenband = true } },
-        };
-        satz.Konditionierung = new KonditionierungDaten(new Dictionary<KonditionierungGroesse, KonditionierungSpalte> { [KonditionierungGroesse.Heizen] = heizen }) { Fassung = 1 };
+            Name = "Schliessung", Art = KonditionierungPeriodenart.Betriebspause, Von = 32, Bis = 45, Angabe = KonditionierungAngabe.Wert, Wert = 12,
+        }));
         Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(satz, false, "").Erfolg);
 
         // Wieder geöffnet steht der Kalender angelegt mit seiner Periode im Reiter.
