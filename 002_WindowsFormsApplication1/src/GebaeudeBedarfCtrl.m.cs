@@ -52,6 +52,9 @@ namespace WindowsFormsApplication1
             ergebnis.HeizsollwertC = lauf.Heizsollwert;
             ergebnis.Stundenwerte = lauf.HeizlastW?.Select(w => w / 1000.0).ToArray();
             ergebnis.KuehlbedarfKwh = lauf.KuehlbedarfKwh;
+            ergebnis.Gekoppelt = lauf.Heizkreis != null;
+            ergebnis.VorlaufC = lauf.Heizkreis?.VorlaufC;
+            ergebnis.RuecklaufC = lauf.Heizkreis?.RuecklaufC;
             ergebnis.Bilanz = lauf.Bilanz;
             // A single zone stands alone in the list; several come from the zone results.
             if (lauf.Zonen.Count == 0)

@@ -85,6 +85,11 @@ internal sealed partial class GebaeudeModellEingang
     /// <summary>Höchste Heizleistung in W; unendlich ohne Grenze.</summary>
     internal double HeizleistungMax_W { get; init; } = double.PositiveInfinity;
 
+    /// <summary>
+    /// Die Heizkurve des Heizkreises (<see cref="HeizkurveBauen"/>); <c>null</c> ohne rechnenden Heizkreis.
+    /// </summary>
+    internal Heizkurve? Heizkurve { get; init; }
+
     /// <summary>Höchste Kühlleistung in W; unendlich ohne Grenze.</summary>
     internal double KuehlleistungMax_W { get; init; } = double.PositiveInfinity;
 
@@ -302,8 +307,31 @@ internal sealed partial class GebaeudeModellEingang
             Heizsollwert_C = beheizt ? heizSatz ?? Sollwerte(g, ein, klima.Wochenende, n) : null,
             KuehlSollwert_C = (ein?.KuehlungAktiv ?? g.Kuehlung_Aktiv) ? ein?.KuehlSollwert ?? g.Kuehl_Sollwert : null,
             HeizleistungMax_W = (ein?.HeizleistungMaxKw ?? g.Heizleistung_Max) is double hk ? hk * 1000.0 : double.PositiveInfinity,
+            Heizkurve = beheizt ? HeizkurveBauen(g, ein, aussen) : null,
             KuehlleistungMax_W = (ein?.KuehlleistungMaxKw ?? g.Kuehlleistung_Max) is double kk ? kk * 1000.0 : double.PositiveInfinity,
         };
+    }
+
+    /// <summary>
+    /// Die Heizkurve des Gebäudes, wenn Heizkreis und Heizkurve eingeschaltet sind und die
+    /// Übergabeart einen Kreis rechnet: Exponent, Auslegung Vorlauf/Rücklauf (eigene Werte, sonst
+    /// die der Übergabeart, <see cref="Waermeuebergabevorgaben"/>), Auslegungsraumtemperatur (sonst
+    /// das Soll am Tag), Auslegungsaußentemperatur (sonst die kälteste Stunde des Klimajahrs),
+    /// Niveau und Steilheit (sonst die Vorgaben). Sonst <c>null</c>.
+    /// </summary>
+    private static Heizkurve? HeizkurveBauen(ProjektGebaeudeModel g, Zoneneingaben? ein, double[] aussen)
+    {
+        string art = g.Uebergabe_Art;
+        if (!g.Heizkreis_Aktiv || !g.Heizkurve_Aktiv || !Waermeuebergabevorgaben.ArtRechnet(art) || aussen.Length == 0) return null;
+        double raum = g.Auslegung_Raumtemperatur ?? ein?.SollTag ?? g.Raumsolltemperatur_Tag
+            ?? GebaeudeRegelungSchema.HeizsollwertNeu(g.Wohngebaeude_Nicht_Wohngebaeude);
+        var k = new Uebergabekennwerte(g.Uebergabe_Leistung_Nenn is double kw ? kw * 1000.0 : double.PositiveInfinity,
+            g.Uebergabe_Exponent ?? Waermeuebergabevorgaben.Exponent(art)!.Value,
+            g.Auslegung_Vorlauf ?? Waermeuebergabevorgaben.Vorlauf(art)!.Value,
+            g.Auslegung_Ruecklauf ?? Waermeuebergabevorgaben.Ruecklauf(art)!.Value, raum);
+        return new Heizkurve(k, g.Auslegung_Aussentemperatur ?? aussen.Min(),
+            g.Heizkurve_Niveau ?? Waermeuebergabevorgaben.HeizkurveNiveau,
+            g.Heizkurve_Steilheit ?? Waermeuebergabevorgaben.HeizkurveSteilheit);
     }
 
     /// <summary>

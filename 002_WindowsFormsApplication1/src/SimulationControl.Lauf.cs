@@ -56,7 +56,9 @@ namespace WindowsFormsApplication1
             Desinfektionsdeckung desinfektion = DesinfektionRechnen(idProjekt, parameter.Desinfektion, meldungen);
             for (int h = 0; h < STUNDEN_JAHR; h++) bedarf[KANAL_BRAUCHWASSER][h] += desinfektion.Bedarf[h];
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
-            List<Laufanlage> folge = Deckungsreihe(AnlagenLesen(idProjekt), kaskade);
+            // Der Heizkreis des Projekts: Vor- und Rücklauf der Gebäude mit Heizkurve, nach ihrer Heizlast gewichtet.
+            HeizkreisProjekt heizkreis = HeizkreisProjekt.Bilden(gebaeude.Select(g => g.Lauf).ToList());
+            List<Laufanlage> folge = Deckungsreihe(AnlagenLesen(idProjekt, heizkreis?.VorlaufC), kaskade);
 
             var e = new Laufergebnis { Kaskade = kaskade, Anlagen = folge, Gebaeudelaeufe = gebaeude, Meldungen = meldungen };
             for (int k = 0; k < 3; k++) e.Bedarf[k] = bedarf[k];
@@ -355,7 +357,7 @@ namespace WindowsFormsApplication1
         /// je Wärmepumpe ihr Kennlinienbetrieb und, mit Heizstableistung, ihr Heizstab; je
         /// Heizkessel und BHKW ihre Nennleistung mal Anzahl.
         /// </summary>
-        private static List<Laufanlage> AnlagenLesen(int idProjekt)
+        private static List<Laufanlage> AnlagenLesen(int idProjekt, double[] kreisVorlauf = null)
         {
             var liste = new List<Laufanlage>();
             DataTable t = DataRepository.GetDataTable(
@@ -369,7 +371,7 @@ namespace WindowsFormsApplication1
                 int anzahl = Math.Max(1, StilleDb.Zahl(r["Anzahl"], 1));
                 switch (StilleDb.Zahl(r["ID_Type"]))
                 {
-                    case ANLAGENART_WP: WaermepumpeLesen(r, id, name, anzahl, liste); break;
+                    case ANLAGENART_WP: WaermepumpeLesen(r, id, name, anzahl, liste, kreisVorlauf); break;
                     case ANLAGENART_KESSEL: KesselLesen(r, id, name, anzahl, liste); break;
                     case ANLAGENART_BHKW: BhkwLesen(r, id, name, anzahl, liste); break;
                 }
@@ -391,9 +393,10 @@ namespace WindowsFormsApplication1
         /// und Wasser: die gespeicherte Quelle nach <see cref="Quellreihe"/>, sonst der Normpunkt der Quelle), mal Anzahl, mit dem COP der Kennlinie. Ohne
         /// Vorlauf oder passende Kennlinie deckt sie nichts. Ihr Heizstab (Leistung in
         /// <c>Tab_WP.Heizstab</c>, abschaltbar über <c>Tab_Energieanlagen.Heizstab</c>, wo die
-        /// Spalten geführt werden) deckt mit Nutzungsgrad 1.
+        /// Spalten geführt werden) deckt mit Nutzungsgrad 1. In Stunden, in denen der Heizkreis des
+        /// Projekts einen Vorlauf hat (<paramref name="kreisVorlauf"/>), arbeitet sie bei diesem Vorlauf.
         /// </summary>
-        private static void WaermepumpeLesen(DataRow r, int id, string name, int anzahl, List<Laufanlage> liste)
+        private static void WaermepumpeLesen(DataRow r, int id, string name, int anzahl, List<Laufanlage> liste, double[] kreisVorlauf = null)
         {
             DataRow wp = Geraet("Tab_WP", r["ID_WP"]);
             if (wp == null) return;
@@ -405,18 +408,23 @@ namespace WindowsFormsApplication1
             var rechner = new SimulationWaermepumpe();
             int iA = -1, iB = -1;
             double q = 0;
+            bool extrapolieren = KonfigurationCtrl.WpExtrapolationLesen(StilleDb.Zahl(r["ID_Projekt"]));
             bool geboten = vorlauf > 0 && normpunkt.HasValue
-                && wahl.Abfragen(vorlauf, KonfigurationCtrl.WpExtrapolationLesen(StilleDb.Zahl(r["ID_Projekt"])), out iA, out iB, out q) == SimulationWaermepumpe.WaehlAbruf.Geboten;
+                && wahl.Abfragen(vorlauf, extrapolieren, out iA, out iB, out q) == SimulationWaermepumpe.WaehlAbruf.Geboten;
             liste.Add(new Laufanlage
             {
                 IdAnlage = id, Bezeichner = name, Schluessel = "WAERMEPUMPE", Art = "Wärmepumpe", Quelle = quellreihe,
                 Arbeitspunkt = (h, aussen) =>
                 {
-                    if (!geboten) return (double.NaN, double.NaN);
+                    int a = iA, b = iB;
+                    double anteil = q;
+                    bool imKreis = kreisVorlauf != null && h < kreisVorlauf.Length && !double.IsNaN(kreisVorlauf[h]);
+                    if (imKreis ? !normpunkt.HasValue || wahl.Abfragen(kreisVorlauf[h], extrapolieren, out a, out b, out anteil) != SimulationWaermepumpe.WaehlAbruf.Geboten : !geboten)
+                        return (double.NaN, double.NaN);
                     double quelle = quellreihe != null ? quellreihe[h] : normpunkt.Value.Kennung == 'A' ? aussen : normpunkt.Value.Quelle;
-                    double[] dat = iB >= 0
-                        ? rechner.KennlinieInterpoliertAuswerten(quelle, null, wahl.Kurven[iB], wahl.Kurven[iB + 1], q, h)
-                        : rechner.berechne_wptherm(quelle, null, wahl.Kurven[iA], h);
+                    double[] dat = b >= 0
+                        ? rechner.KennlinieInterpoliertAuswerten(quelle, null, wahl.Kurven[b], wahl.Kurven[b + 1], anteil, h)
+                        : rechner.berechne_wptherm(quelle, null, wahl.Kurven[a], h);
                     return dat[0] == 0 ? (double.NaN, double.NaN) : (dat[2] * anzahl, dat[1]);
                 },
             });

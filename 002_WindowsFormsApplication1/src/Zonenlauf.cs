@@ -65,6 +65,18 @@ internal static class Zonenlauf
             begrenztK[h] = s.Begrenzt && s.KuehlanforderungW > 0;
         }
         bool kuehlung = e.KuehlSollwert_C.HasValue;
+        // Der Heizkreis: in Stunden mit Heizleistung Vor- und Rücklauf auf der Heizkurve beim Soll der Stunde.
+        Kreisergebnis? heizkreis = null;
+        if (e.Heizkurve is { } kurve)
+        {
+            heizkreis = new Kreisergebnis();
+            for (int h = 0; h < STUNDEN; h++)
+            {
+                bool an = heiz[h] > 0 && !double.IsNaN(soll[h]);
+                heizkreis.VorlaufC[h] = an ? kurve.VorlaufC(soll[h], e.Aussentemperatur_C![h]) : double.NaN;
+                heizkreis.RuecklaufC[h] = an ? kurve.RuecklaufSollC(soll[h], e.Aussentemperatur_C![h]) : double.NaN;
+            }
+        }
         var ergebnis = new GebaeudeModellErgebnis
         {
             Raumtemperatur = raum,
@@ -74,6 +86,7 @@ internal static class Zonenlauf
             Kuehlsollwertreihe = kuehlung ? Enumerable.Repeat(e.KuehlSollwert_C!.Value, STUNDEN).ToArray() : null,
             Nutzung = e.Nutzung,
             HeizlastW = heiz,
+            Heizkreis = heizkreis,
             KuehlbedarfKwh = kuehlung ? kuehlKwh : null,
             FahrplanBegrenzt = begrenztH,
             KuehlFahrplanBegrenzt = kuehlung ? begrenztK : null,
@@ -173,6 +186,9 @@ internal static class Zonenlauf
             OperativeTemperatur = Mittel(x => x.OperativeTemperatur),
             Heizsollwert = Mittel(x => x.Heizsollwert),
             HeizlastW = Summe(x => x.HeizlastW),
+            // Vor- und Rücklauf des Gebäudes: die Zonen mit Heizkreis nach ihrer Heizlast gewichtet.
+            Heizkreis = HeizkreisProjekt.Bilden(zonen) is { } kreis
+                ? new Kreisergebnis { VorlaufC = kreis.VorlaufC, RuecklaufC = kreis.RuecklaufC } : null,
             KuehlbedarfKwh = Summe(x => x.KuehlbedarfKwh),
             StundenMitSommerlueftung = zonen.Max(x => x.StundenMitSommerlueftung),
             Bilanz = GebaeudeBilanz.Summe(zonen.Select(x => x.Bilanz!).ToList()),

@@ -1,0 +1,52 @@
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Der Heizkreis im Lauf: der Gebäudelauf rechnet Vor- und Rücklauf auf der Heizkurve des
+/// Gebäudes, und die Wärmepumpe arbeitet in der Stunde bei diesem Vorlauf.
+/// </summary>
+[Collection("Datenbank")]
+public class HeizkreisLaufTests
+{
+    [Fact]
+    public void Gebaeudelauf_fuehrt_Vor_und_Ruecklauf_der_Heizkurve_und_die_Waermepumpe_arbeitet_dabei()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
+        Sql("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (3, 'K')");
+        Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Haus', 3)");
+        // Erste Jahreshälfte 0 °C, zweite −10 °C (die Auslegung).
+        Sql("INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "
+            + "WITH RECURSIVE h(n) AS (SELECT 0 UNION ALL SELECT n + 1 FROM h WHERE n < 8759) SELECT 3, CASE WHEN n < 4380 THEN 0 ELSE -10 END FROM h");
+        // Heizkörper 55/45 °C bei 20 °C Raum und −10 °C außen, Exponent 1, Soll immer 20 °C.
+        Sql("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\", \"Nutzflaeche\", \"Raumhoehe\", "
+            + "\"Flaeche_Außenwand\", \"k_Wert_Außenwand\", \"Luftwechsel_Infiltration\", \"Luftwechsel_Nutzer\", \"Raumsolltemperatur_Tag\", "
+            + "\"Heizkreis_Aktiv\", \"Heizkurve_Aktiv\", \"Uebergabe_Art\", \"Uebergabe_Exponent\", \"Auslegung_Vorlauf\", \"Auslegung_Ruecklauf\", "
+            + "\"Auslegung_Raumtemperatur\", \"Auslegung_Aussentemperatur\") "
+            + "VALUES (8, 7, 'Halle', 1000, 3, 100, 0.5, 0, 0, 20, 1, 1, 'RADIATOR', 1, 55, 45, 20, -10)");
+        // Luft-Wasser-Wärmepumpe: COP 4 bei 35 °C und 2 bei 55 °C Vorlauf; die Anlage steht auf 55 °C.
+        Sql("INSERT INTO \"Tab_WP\" (\"ID\", \"ID_Projekt\", \"Typ\") VALUES (2, 7, 'Luft-Wasser')");
+        Sql("INSERT INTO \"Tab_Kenndaten\" (\"ID_WP\", \"Vorlauf\", \"Temperatur\", \"COP\", \"Ptherm\") "
+            + "VALUES (2, 35, -20, 4, 20), (2, 35, 20, 4, 20), (2, 55, -20, 2, 20), (2, 55, 20, 2, 20)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_WP\", \"Vorlauf\") VALUES (10, 7, 1, 'WP', 1, 2, 55)");
+        Sql("INSERT INTO \"Tab_Einstellungen\" (\"ID_Projekt\", \"Kaskade_1\") VALUES (7, 'Wärmepumpe')");
+
+        var e = SimulationControl.Laufen(7, null, CancellationToken.None);
+
+        GebaeudeBedarfErgebnis g = e.Gebaeudelaeufe.Single();
+        Assert.True(g.Gekoppelt);
+        // Bei 0 °C: q = 20/30, Vorlauf 20 + q·30 + q·5 = 43,33 °C, Rücklauf 20 + q·30 − q·5 = 36,67 °C;
+        // bei −10 °C die Auslegung 55/45 °C.
+        Assert.Equal(20 + 20 + 10 / 3.0, g.VorlaufC[100], 9);
+        Assert.Equal(20 + 20 - 10 / 3.0, g.RuecklaufC[100], 9);
+        Assert.Equal((55.0, 45.0), (g.VorlaufC[6000], g.RuecklaufC[6000]));
+        // Die Wärmepumpe bei 43,33 °C: COP 4 − 2·(43,33 − 35)/20 = 3,1667; bei 55 °C: 2.
+        SimulationControl.Laufanlage wp = e.Anlagen.Single(a => a.Schluessel == "WAERMEPUMPE");
+        Assert.Equal(4 - 2 * (25 / 3.0) / 20, wp.Waerme[100] / wp.Strom[100], 9);
+        Assert.Equal(2.0, wp.Waerme[6000] / wp.Strom[6000], 9);
+    }
+}
