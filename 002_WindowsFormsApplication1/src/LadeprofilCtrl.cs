@@ -243,7 +243,9 @@ public static class LadeprofilCtrl
             // otherwise appear as two charging groups.
             if (!gesehen.Add(z.m_ID_Stromverbraucher)) continue;
             if (!IstLadeprofil(z.m_ID_Stromverbraucher, false)) continue;
-            treffer.Add(new Zuordnung(z.m_ID_Stromverbraucher, z.m_szVerbraucher,
+            // Die Zuordnung trägt ihren Namen nicht immer; dann gilt der des Stromverbrauchers.
+            string name = string.IsNullOrEmpty(z.m_szVerbraucher) ? Kopf(z.m_ID_Stromverbraucher, false)?.Bezeichner ?? "" : z.m_szVerbraucher;
+            treffer.Add(new Zuordnung(z.m_ID_Stromverbraucher, name,
                                       z.ID_Betriebskalender, z.ID_Gebaeude_Ferien));
         }
         return treffer;

@@ -321,6 +321,8 @@ namespace WindowsFormsApplication1
                     }, StilleDb.Zahl(r[6]))).ToList(),
                 };
 
+            // Die Ladeblöcke des PV-Reiters: die Ladegruppen des Laufs.
+            d.Laden = SimulationControl.LadeansichtLesen(idErgebnis, d.Bhkw != null);
             d.ReiterStromspeicher = sp.Rows.Count > 0;
             if (d.ReiterStromspeicher)
                 d.Speicher = new SpeicherErgebnisDaten

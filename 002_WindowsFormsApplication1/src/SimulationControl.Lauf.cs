@@ -38,7 +38,12 @@ namespace WindowsFormsApplication1
         /// </summary>
         /// <returns>Die Id des neuen Ergebnisses; 0 ohne gültiges Projekt.</returns>
         public int Rechnen(int idProjekt, Action<double?, string> fortschritt, CancellationToken abbruch)
-            => idProjekt <= 0 ? 0 : ErgebnisSchreiben(idProjekt, Laufen(idProjekt, fortschritt, abbruch));
+        {
+            if (idProjekt <= 0) return 0;
+            Laufergebnis e = Laufen(idProjekt, fortschritt, abbruch);
+            ladestufe = e.Ladestufe;
+            return ErgebnisSchreiben(idProjekt, e);
+        }
 
         /// <summary>Rechnet das Jahr wie <see cref="Rechnen"/>, ohne etwas zu schreiben.</summary>
         internal static Laufergebnis Laufen(int idProjekt, Action<double?, string> fortschritt, CancellationToken abbruch)
@@ -106,7 +111,8 @@ namespace WindowsFormsApplication1
             MeldungenSammeln(e, klima.Count);
             // Die Stromseite: die Verbraucher und der Strom der Wärmeerzeuger, gedeckt von BHKW,
             // PV, Speicher und Netz.
-            e.Stromverbraucher = StrombedarfLesen(idProjekt);
+            e.Ladestufe = Ladestufe.Fuer(idProjekt);
+            e.Stromverbraucher = StrombedarfLesen(idProjekt, e.Ladestufe?.Gruppen.Select(g => g.Gruppe.Id).ToHashSet());
             double[] strom = (double[])e.Stromverbraucher.Clone(), bhkwStrom = new double[STUNDEN_JAHR];
             foreach (Laufanlage a in folge)
                 for (int h = 0; h < STUNDEN_JAHR; h++)
@@ -117,6 +123,7 @@ namespace WindowsFormsApplication1
             double[] pv = new double[STUNDEN_JAHR];
             foreach (PvAnlage a in e.Pv)
                 for (int h = 0; h < STUNDEN_JAHR; h++) pv[h] += a.Ertrag[h];
+            LadestufeRechnen(e, strom, pv, bhkwStrom);
             e.Strom = StromBilanzieren(strom, pv, bhkwStrom, SimulationFolgen.StromplatzBelegt(idProjekt, "SPEICHER") ? SpeicherLesen(idProjekt) : new List<SpeicherEngine.FlottenEinheit>(), EinspeisegrenzeKw(parameter.Einspeisung, e.Pv));
             abbruch.ThrowIfCancellationRequested();
             fortschritt?.Invoke(1.0, MyResource.Resource.SIMERG_LAUF_LAEUFT);
@@ -312,7 +319,7 @@ namespace WindowsFormsApplication1
             }
         }
 
-        private static void ProfileAddieren(int idProjekt, string zuordnung, string bezug, Bedarfsprofilkopie.Tabellen t, double[] reihe)
+        private static void ProfileAddieren(int idProjekt, string zuordnung, string bezug, Bedarfsprofilkopie.Tabellen t, double[] reihe, ISet<int> ohne = null)
         {
             if (!DataRepository.TabelleVorhanden(zuordnung)) return;
             DataTable z = DataRepository.GetDataTable(
@@ -321,6 +328,7 @@ namespace WindowsFormsApplication1
             foreach (DataRow r in z.Rows)
             {
                 int idKopie = StilleDb.Zahl(r[bezug]);
+                if (ohne != null && ohne.Contains(idKopie)) continue;
                 double summeKwh = StilleDb.Kommazahl(r["Summe"]) * 1000.0;
                 Profilverteilen(summeKwh, Bedarfsprofilkopie.Monate(t, idKopie), Bedarfsprofilkopie.Woche(t, idKopie), reihe);
             }
@@ -568,6 +576,7 @@ namespace WindowsFormsApplication1
                         new DbParam("@e", id), new DbParam("@a", b.IdAnlage), new DbParam("@w", Mwh(b.Waerme)), new DbParam("@s", Mwh(b.Strom)));
             }
             if (e.Strom != null) StromErgebnisSchreiben(v, id, e.Strom, e.Stromverbraucher, e.Pv);
+            LadegruppenSchreiben(v, id, idProjekt, e);
             VorrangErgebnisSchreiben(v, id, e);
             KaelteErgebnisSchreiben(v, id, e);
             ReihenSchreiben(v, id, e);

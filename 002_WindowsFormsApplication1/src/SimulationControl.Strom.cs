@@ -109,9 +109,10 @@ namespace WindowsFormsApplication1
         /// Der Strombedarf der Verbraucher des Projekts je Stunde [kWh]: die Stromganglinien des
         /// Projekts (<c>Tab_Stromganglinie</c>, Werte nach Stunde; feinere Intervalle werden zur
         /// Stunde gemittelt) und die Stromverbraucher (<c>Z_Projekt_Stromverbraucher</c>,
-        /// Jahressumme [MWh] nach Monats- und Wochenprofil verteilt, auch die mit Ladeprofil).
+        /// Jahressumme [MWh] nach Monats- und Wochenprofil verteilt; ohne die Verbraucher in
+        /// <paramref name="ohne"/>, die Ladegruppen der Ladestufe, deren Leistung die Ladestufe rechnet).
         /// </summary>
-        internal static double[] StrombedarfLesen(int idProjekt)
+        internal static double[] StrombedarfLesen(int idProjekt, ISet<int> ohne = null)
         {
             var reihe = new double[STUNDEN_JAHR];
             if (DataRepository.TabelleVorhanden("Tab_Stromganglinie") && DataRepository.TabelleVorhanden("Tab_StromganglinieDaten"))
@@ -131,7 +132,7 @@ namespace WindowsFormsApplication1
                     }
                 }
             }
-            ProfileAddieren(idProjekt, "Z_Projekt_Stromverbraucher", "ID_Stromverbraucher", Stromverbraucher, reihe);
+            ProfileAddieren(idProjekt, "Z_Projekt_Stromverbraucher", "ID_Stromverbraucher", Stromverbraucher, reihe, ohne);
             return reihe;
         }
 
