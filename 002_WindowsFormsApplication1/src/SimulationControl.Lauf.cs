@@ -63,7 +63,7 @@ namespace WindowsFormsApplication1
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
             // Der Heizkreis des Projekts: Vor- und Rücklauf der Gebäude mit Heizkurve, nach ihrer Heizlast gewichtet.
             HeizkreisProjekt heizkreis = HeizkreisProjekt.Bilden(gebaeude.Select(g => g.Lauf).ToList());
-            List<Laufanlage> folge = Deckungsreihe(AnlagenLesen(idProjekt, heizkreis?.VorlaufC), kaskade);
+            List<Laufanlage> folge = Deckungsreihe(AnlagenLesen(idProjekt, heizkreis), kaskade);
 
             var e = new Laufergebnis { Kaskade = kaskade, Anlagen = folge, Gebaeudelaeufe = gebaeude, Meldungen = meldungen };
             for (int k = 0; k < 3; k++) e.Bedarf[k] = bedarf[k];
@@ -209,6 +209,7 @@ namespace WindowsFormsApplication1
                 {
                     case "WAERMEPUMPE":
                         if (cop > 0) Strom[h] += q / cop;
+                        R744Merken(h, aussen, q, cop > 0 ? q / cop : 0);
                         break;
                     case "BHKW_WAERME":
                         double el = q * Stromkennzahl;
@@ -365,7 +366,7 @@ namespace WindowsFormsApplication1
         /// je Wärmepumpe ihr Kennlinienbetrieb und, mit Heizstableistung, ihr Heizstab; je
         /// Heizkessel und BHKW ihre Nennleistung mal Anzahl.
         /// </summary>
-        private static List<Laufanlage> AnlagenLesen(int idProjekt, double[] kreisVorlauf = null)
+        private static List<Laufanlage> AnlagenLesen(int idProjekt, HeizkreisProjekt kreis = null)
         {
             var liste = new List<Laufanlage>();
             DataTable t = DataRepository.GetDataTable(
@@ -379,7 +380,7 @@ namespace WindowsFormsApplication1
                 int anzahl = Math.Max(1, StilleDb.Zahl(r["Anzahl"], 1));
                 switch (StilleDb.Zahl(r["ID_Type"]))
                 {
-                    case ANLAGENART_WP: WaermepumpeLesen(r, id, name, anzahl, liste, kreisVorlauf); break;
+                    case ANLAGENART_WP: WaermepumpeLesen(r, id, name, anzahl, liste, kreis); break;
                     case ANLAGENART_KESSEL: KesselLesen(r, id, name, anzahl, liste); break;
                     case ANLAGENART_BHKW: BhkwLesen(r, id, name, anzahl, liste); break;
                 }
@@ -402,10 +403,12 @@ namespace WindowsFormsApplication1
         /// Vorlauf oder passende Kennlinie deckt sie nichts. Ihr Heizstab (Leistung in
         /// <c>Tab_WP.Heizstab</c>, abschaltbar über <c>Tab_Energieanlagen.Heizstab</c>, wo die
         /// Spalten geführt werden) deckt mit Nutzungsgrad 1. In Stunden, in denen der Heizkreis des
-        /// Projekts einen Vorlauf hat (<paramref name="kreisVorlauf"/>), arbeitet sie bei diesem Vorlauf.
+        /// Projekts einen Vorlauf hat (<paramref name="kreis"/>), arbeitet sie bei diesem Vorlauf; eine
+        /// R744-Wärmepumpe mit Kreisprozess rechnet auf ihm (<see cref="R744Einrichten"/>).
         /// </summary>
-        private static void WaermepumpeLesen(DataRow r, int id, string name, int anzahl, List<Laufanlage> liste, double[] kreisVorlauf = null)
+        private static void WaermepumpeLesen(DataRow r, int id, string name, int anzahl, List<Laufanlage> liste, HeizkreisProjekt kreis = null)
         {
+            double[] kreisVorlauf = kreis?.VorlaufC;
             DataRow wp = Geraet("Tab_WP", r["ID_WP"]);
             if (wp == null) return;
             double vorlauf = StilleDb.Kommazahl(StilleDb.Feld(r, "Vorlauf"), double.NaN);
@@ -419,7 +422,7 @@ namespace WindowsFormsApplication1
             bool extrapolieren = KonfigurationCtrl.WpExtrapolationLesen(StilleDb.Zahl(r["ID_Projekt"]));
             bool geboten = vorlauf > 0 && normpunkt.HasValue
                 && wahl.Abfragen(vorlauf, extrapolieren, out iA, out iB, out q) == SimulationWaermepumpe.WaehlAbruf.Geboten;
-            liste.Add(new Laufanlage
+            var anlage = new Laufanlage
             {
                 IdAnlage = id, Bezeichner = name, Schluessel = "WAERMEPUMPE", Art = "Wärmepumpe", Quelle = quellreihe,
                 Arbeitspunkt = (h, aussen) =>
@@ -435,7 +438,10 @@ namespace WindowsFormsApplication1
                         : rechner.berechne_wptherm(quelle, null, wahl.Kurven[a], h);
                     return dat[0] == 0 ? (double.NaN, double.NaN) : (dat[2] * anzahl, dat[1]);
                 },
-            });
+            };
+            R744Einrichten(anlage, StilleDb.Zahl(r["ID_WP"]), anzahl, vorlauf, kreis,
+                (h, aussen) => quellreihe != null ? quellreihe[h] : normpunkt is { Kennung: not 'A' } n ? n.Quelle : aussen);
+            liste.Add(anlage);
             double stab = StilleDb.Kommazahl(StilleDb.Feld(wp, "Heizstab"));
             bool stabAn = !r.Table.Columns.Contains("Heizstab") || StilleDb.Zahl(r["Heizstab"], 1) != 0;
             if (stab > 0 && stabAn)
@@ -539,13 +545,14 @@ namespace WindowsFormsApplication1
             foreach (var wp in e.Anlagen.Where(a => a.Schluessel == "WAERMEPUMPE"))
             {
                 Laufanlage stab = e.Anlagen.FirstOrDefault(a => a.Schluessel == "HEIZSTAB" && a.IdAnlage == wp.IdAnlage);
-                v.Ausfuehren(
+                int idModul = v.EinfuegenUndId(
                     "INSERT INTO \"Tab_ErgebnisWaermepumpeModul\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Modul\", \"Waermeproduktion\", "
                     + "\"Strom\", \"Stromverbrauch\", \"Heizstab\", \"Leistung\", \"Laufstunden\") VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?)",
                     new DbParam("@e", id), new DbParam("@a", wp.IdAnlage), new DbParam("@m", wp.Bezeichner),
                     new DbParam("@w", Mwh(wp.Waerme)), new DbParam("@s", Mwh(wp.Strom)), new DbParam("@sv", Mwh(wp.Strom)),
                     new DbParam("@hs", stab == null ? 0.0 : Mwh(stab.Strom)), new DbParam("@l", wp.LeistungKw),
                     new DbParam("@lh", Betrieb(wp.Waerme).Stunden));
+                R744Schreiben(v, idModul, wp);
             }
             foreach (var k in e.Anlagen.Where(a => a.Schluessel == "HEIZKESSEL"))
             {
