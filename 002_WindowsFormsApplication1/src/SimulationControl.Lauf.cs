@@ -38,7 +38,12 @@ namespace WindowsFormsApplication1
         /// </summary>
         /// <returns>Die Id des neuen Ergebnisses; 0 ohne gültiges Projekt.</returns>
         public int Rechnen(int idProjekt, Action<double?, string> fortschritt, CancellationToken abbruch)
-            => idProjekt <= 0 ? 0 : ErgebnisSchreiben(idProjekt, Laufen(idProjekt, fortschritt, abbruch));
+        {
+            if (idProjekt <= 0) return 0;
+            Laufergebnis e = Laufen(idProjekt, fortschritt, abbruch);
+            ladestufe = e.Ladestufe;
+            return ErgebnisSchreiben(idProjekt, e);
+        }
 
         /// <summary>Rechnet das Jahr wie <see cref="Rechnen"/>, ohne etwas zu schreiben.</summary>
         internal static Laufergebnis Laufen(int idProjekt, Action<double?, string> fortschritt, CancellationToken abbruch)
@@ -56,7 +61,9 @@ namespace WindowsFormsApplication1
             Desinfektionsdeckung desinfektion = DesinfektionRechnen(idProjekt, parameter.Desinfektion, meldungen);
             for (int h = 0; h < STUNDEN_JAHR; h++) bedarf[KANAL_BRAUCHWASSER][h] += desinfektion.Bedarf[h];
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
-            List<Laufanlage> folge = Deckungsreihe(AnlagenLesen(idProjekt), kaskade);
+            // Der Heizkreis des Projekts: Vor- und Rücklauf der Gebäude mit Heizkurve, nach ihrer Heizlast gewichtet.
+            HeizkreisProjekt heizkreis = HeizkreisProjekt.Bilden(gebaeude.Select(g => g.Lauf).ToList());
+            List<Laufanlage> folge = Deckungsreihe(AnlagenLesen(idProjekt, heizkreis), kaskade);
 
             var e = new Laufergebnis { Kaskade = kaskade, Anlagen = folge, Gebaeudelaeufe = gebaeude, Meldungen = meldungen };
             for (int k = 0; k < 3; k++) e.Bedarf[k] = bedarf[k];
@@ -106,7 +113,8 @@ namespace WindowsFormsApplication1
             MeldungenSammeln(e, klima.Count);
             // Die Stromseite: die Verbraucher und der Strom der Wärmeerzeuger, gedeckt von BHKW,
             // PV, Speicher und Netz.
-            e.Stromverbraucher = StrombedarfLesen(idProjekt);
+            e.Ladestufe = Ladestufe.Fuer(idProjekt);
+            e.Stromverbraucher = StrombedarfLesen(idProjekt, e.Ladestufe?.Gruppen.Select(g => g.Gruppe.Id).ToHashSet());
             double[] strom = (double[])e.Stromverbraucher.Clone(), bhkwStrom = new double[STUNDEN_JAHR];
             foreach (Laufanlage a in folge)
                 for (int h = 0; h < STUNDEN_JAHR; h++)
@@ -117,6 +125,7 @@ namespace WindowsFormsApplication1
             double[] pv = new double[STUNDEN_JAHR];
             foreach (PvAnlage a in e.Pv)
                 for (int h = 0; h < STUNDEN_JAHR; h++) pv[h] += a.Ertrag[h];
+            LadestufeRechnen(e, strom, pv, bhkwStrom);
             e.Strom = StromBilanzieren(strom, pv, bhkwStrom, SimulationFolgen.StromplatzBelegt(idProjekt, "SPEICHER") ? SpeicherLesen(idProjekt) : new List<SpeicherEngine.FlottenEinheit>(), EinspeisegrenzeKw(parameter.Einspeisung, e.Pv));
             abbruch.ThrowIfCancellationRequested();
             fortschritt?.Invoke(1.0, MyResource.Resource.SIMERG_LAUF_LAEUFT);
@@ -203,6 +212,7 @@ namespace WindowsFormsApplication1
                 {
                     case "WAERMEPUMPE":
                         if (cop > 0) Strom[h] += q / cop;
+                        R744Merken(h, aussen, q, cop > 0 ? q / cop : 0);
                         break;
                     case "BHKW_WAERME":
                         double el = q * Stromkennzahl;
@@ -313,7 +323,7 @@ namespace WindowsFormsApplication1
             }
         }
 
-        private static void ProfileAddieren(int idProjekt, string zuordnung, string bezug, Bedarfsprofilkopie.Tabellen t, double[] reihe)
+        private static void ProfileAddieren(int idProjekt, string zuordnung, string bezug, Bedarfsprofilkopie.Tabellen t, double[] reihe, ISet<int> ohne = null)
         {
             if (!DataRepository.TabelleVorhanden(zuordnung)) return;
             DataTable z = DataRepository.GetDataTable(
@@ -322,6 +332,7 @@ namespace WindowsFormsApplication1
             foreach (DataRow r in z.Rows)
             {
                 int idKopie = StilleDb.Zahl(r[bezug]);
+                if (ohne != null && ohne.Contains(idKopie)) continue;
                 double summeKwh = StilleDb.Kommazahl(r["Summe"]) * 1000.0;
                 Profilverteilen(summeKwh, Bedarfsprofilkopie.Monate(t, idKopie), Bedarfsprofilkopie.Woche(t, idKopie), reihe);
             }
@@ -358,7 +369,7 @@ namespace WindowsFormsApplication1
         /// je Wärmepumpe ihr Kennlinienbetrieb und, mit Heizstableistung, ihr Heizstab; je
         /// Heizkessel und BHKW ihre Nennleistung mal Anzahl.
         /// </summary>
-        private static List<Laufanlage> AnlagenLesen(int idProjekt)
+        private static List<Laufanlage> AnlagenLesen(int idProjekt, HeizkreisProjekt kreis = null)
         {
             var liste = new List<Laufanlage>();
             DataTable t = DataRepository.GetDataTable(
@@ -372,7 +383,7 @@ namespace WindowsFormsApplication1
                 int anzahl = Math.Max(1, StilleDb.Zahl(r["Anzahl"], 1));
                 switch (StilleDb.Zahl(r["ID_Type"]))
                 {
-                    case ANLAGENART_WP: WaermepumpeLesen(r, id, name, anzahl, liste); break;
+                    case ANLAGENART_WP: WaermepumpeLesen(r, id, name, anzahl, liste, kreis); break;
                     case ANLAGENART_KESSEL: KesselLesen(r, id, name, anzahl, liste); break;
                     case ANLAGENART_BHKW: BhkwLesen(r, id, name, anzahl, liste); break;
                 }
@@ -394,10 +405,13 @@ namespace WindowsFormsApplication1
         /// und Wasser: die gespeicherte Quelle nach <see cref="Quellreihe"/>, sonst der Normpunkt der Quelle), mal Anzahl, mit dem COP der Kennlinie. Ohne
         /// Vorlauf oder passende Kennlinie deckt sie nichts. Ihr Heizstab (Leistung in
         /// <c>Tab_WP.Heizstab</c>, abschaltbar über <c>Tab_Energieanlagen.Heizstab</c>, wo die
-        /// Spalten geführt werden) deckt mit Nutzungsgrad 1.
+        /// Spalten geführt werden) deckt mit Nutzungsgrad 1. In Stunden, in denen der Heizkreis des
+        /// Projekts einen Vorlauf hat (<paramref name="kreis"/>), arbeitet sie bei diesem Vorlauf; eine
+        /// R744-Wärmepumpe mit Kreisprozess rechnet auf ihm (<see cref="R744Einrichten"/>).
         /// </summary>
-        private static void WaermepumpeLesen(DataRow r, int id, string name, int anzahl, List<Laufanlage> liste)
+        private static void WaermepumpeLesen(DataRow r, int id, string name, int anzahl, List<Laufanlage> liste, HeizkreisProjekt kreis = null)
         {
+            double[] kreisVorlauf = kreis?.VorlaufC;
             DataRow wp = Geraet("Tab_WP", r["ID_WP"]);
             if (wp == null) return;
             double vorlauf = StilleDb.Kommazahl(StilleDb.Feld(r, "Vorlauf"), double.NaN);
@@ -408,21 +422,29 @@ namespace WindowsFormsApplication1
             var rechner = new SimulationWaermepumpe();
             int iA = -1, iB = -1;
             double q = 0;
+            bool extrapolieren = KonfigurationCtrl.WpExtrapolationLesen(StilleDb.Zahl(r["ID_Projekt"]));
             bool geboten = vorlauf > 0 && normpunkt.HasValue
-                && wahl.Abfragen(vorlauf, KonfigurationCtrl.WpExtrapolationLesen(StilleDb.Zahl(r["ID_Projekt"])), out iA, out iB, out q) == SimulationWaermepumpe.WaehlAbruf.Geboten;
-            liste.Add(new Laufanlage
+                && wahl.Abfragen(vorlauf, extrapolieren, out iA, out iB, out q) == SimulationWaermepumpe.WaehlAbruf.Geboten;
+            var anlage = new Laufanlage
             {
                 IdAnlage = id, Bezeichner = name, Schluessel = "WAERMEPUMPE", Art = "Wärmepumpe", Quelle = quellreihe,
                 Arbeitspunkt = (h, aussen) =>
                 {
-                    if (!geboten) return (double.NaN, double.NaN);
+                    int a = iA, b = iB;
+                    double anteil = q;
+                    bool imKreis = kreisVorlauf != null && h < kreisVorlauf.Length && !double.IsNaN(kreisVorlauf[h]);
+                    if (imKreis ? !normpunkt.HasValue || wahl.Abfragen(kreisVorlauf[h], extrapolieren, out a, out b, out anteil) != SimulationWaermepumpe.WaehlAbruf.Geboten : !geboten)
+                        return (double.NaN, double.NaN);
                     double quelle = quellreihe != null ? quellreihe[h] : normpunkt.Value.Kennung == 'A' ? aussen : normpunkt.Value.Quelle;
-                    double[] dat = iB >= 0
-                        ? rechner.KennlinieInterpoliertAuswerten(quelle, null, wahl.Kurven[iB], wahl.Kurven[iB + 1], q, h)
-                        : rechner.berechne_wptherm(quelle, null, wahl.Kurven[iA], h);
+                    double[] dat = b >= 0
+                        ? rechner.KennlinieInterpoliertAuswerten(quelle, null, wahl.Kurven[b], wahl.Kurven[b + 1], anteil, h)
+                        : rechner.berechne_wptherm(quelle, null, wahl.Kurven[a], h);
                     return dat[0] == 0 ? (double.NaN, double.NaN) : (dat[2] * anzahl, dat[1]);
                 },
-            });
+            };
+            R744Einrichten(anlage, StilleDb.Zahl(r["ID_WP"]), anzahl, vorlauf, kreis,
+                (h, aussen) => quellreihe != null ? quellreihe[h] : normpunkt is { Kennung: not 'A' } n ? n.Quelle : aussen);
+            liste.Add(anlage);
             double stab = StilleDb.Kommazahl(StilleDb.Feld(wp, "Heizstab"));
             bool stabAn = !r.Table.Columns.Contains("Heizstab") || StilleDb.Zahl(r["Heizstab"], 1) != 0;
             if (stab > 0 && stabAn)
@@ -528,13 +550,14 @@ namespace WindowsFormsApplication1
             foreach (var wp in e.Anlagen.Where(a => a.Schluessel == "WAERMEPUMPE"))
             {
                 Laufanlage stab = e.Anlagen.FirstOrDefault(a => a.Schluessel == "HEIZSTAB" && a.IdAnlage == wp.IdAnlage);
-                v.Ausfuehren(
+                int idModul = v.EinfuegenUndId(
                     "INSERT INTO \"Tab_ErgebnisWaermepumpeModul\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Modul\", \"Waermeproduktion\", "
                     + "\"Strom\", \"Stromverbrauch\", \"Heizstab\", \"Leistung\", \"Laufstunden\") VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?)",
                     new DbParam("@e", id), new DbParam("@a", wp.IdAnlage), new DbParam("@m", wp.Bezeichner),
                     new DbParam("@w", Mwh(wp.Waerme)), new DbParam("@s", Mwh(wp.Strom)), new DbParam("@sv", Mwh(wp.Strom)),
                     new DbParam("@hs", stab == null ? 0.0 : Mwh(stab.Strom)), new DbParam("@l", wp.LeistungKw),
                     new DbParam("@lh", Betrieb(wp.Waerme).Stunden));
+                R744Schreiben(v, idModul, wp);
             }
             foreach (var k in e.Anlagen.Where(a => a.Schluessel == "HEIZKESSEL"))
             {
@@ -565,6 +588,7 @@ namespace WindowsFormsApplication1
                         new DbParam("@e", id), new DbParam("@a", b.IdAnlage), new DbParam("@w", Mwh(b.Waerme)), new DbParam("@s", Mwh(b.Strom)));
             }
             if (e.Strom != null) StromErgebnisSchreiben(v, id, e.Strom, e.Stromverbraucher, e.Pv);
+            LadegruppenSchreiben(v, id, idProjekt, e);
             VorrangErgebnisSchreiben(v, id, e);
             KaelteErgebnisSchreiben(v, id, e);
             ReihenSchreiben(v, id, e);
