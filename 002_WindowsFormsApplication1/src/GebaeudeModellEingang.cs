@@ -172,7 +172,7 @@ internal sealed partial class GebaeudeModellEingang
         Zoneneingaben? ein = zone?.Eingaben;
         double flaeche = ein?.Nutzflaeche
             ?? (zone != null && !double.IsNaN(zone.Nutzflaeche_M2) ? zone.Nutzflaeche_M2 : g.Nutzflaeche);
-        double volumen = ein?.Volumen ?? flaeche * (ein?.Raumhoehe ?? g.Raumhoehe);
+        double volumen = ein?.Volumen ?? flaeche * (ein?.Raumhoehe ?? g.Raumhoehe ?? 0);
         bool beheizt = ein?.IstBeheizt ?? true;
 
         // A short climate year leaves a short series, which the zone run reports as KlimaFehlt.

@@ -14,7 +14,8 @@ namespace WindowsFormsApplication1
         public string Gebaeudename { get; set; } = "";
         public string Wohngebaeude_Nicht_Wohngebaeude { get; set; }
         public double Nutzflaeche { get; set; }
-        public double Raumhoehe { get; set; }
+        /// <summary>Die Raumhöhe des Gebäudes in m; <c>null</c> ohne Angabe (ein Gebäude mit Zonen führt sie je Zone).</summary>
+        public double? Raumhoehe { get; set; }
         public double Fensterdurchlassgrad { get; set; }
 
         /// <summary>Der Heizsollwert am Tag in °C; <c>null</c> ohne Angabe (dann gilt der Katalogwert der Verwendung).</summary>
