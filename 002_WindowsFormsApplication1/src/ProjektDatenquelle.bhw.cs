@@ -80,6 +80,15 @@ namespace WindowsFormsApplication1
             (projekte ?? Array.Empty<int>()).Where(id => id > 0).Distinct()
                 .Select(id => Zahlungsrechnung(id, WirtschaftlichkeitSzenario.ERWARTET).Ergebnis).ToList();
 
+        /// <summary>Die KWKG-Angaben der BHKW des Projekts je <c>ID_BHKW</c> (<see cref="BhkwDaten"/>), einmal gelesen
+        /// für Erlöse und Steuern.</summary>
+        private static Dictionary<int, KwkgAnlagenAngabe> BhkwAnlagenangaben(int idProjekt)
+        {
+            var anlagen = new Dictionary<int, KwkgAnlagenAngabe>();
+            foreach (KwkgAnlagenAngabe a in new ProjektDatenquelle().BhkwDaten(idProjekt)?.Anlagen ?? new List<KwkgAnlagenAngabe>()) anlagen[a.IdBhkw] = a;
+            return anlagen;
+        }
+
         /// <summary>
         /// Die Erlöse der BHKW eines Ergebnisses: die Module, ihre Stunden und der Einspeiseerlös KWK
         /// des ersten Jahres kommen an das Ergebnis, der KWKG-Zuschlag je Jahr (Länge
@@ -89,12 +98,10 @@ namespace WindowsFormsApplication1
         /// (<see cref="KwkgJahresbetrag.VerguetetH"/>) zählen gegen das Kontingent; ist es
         /// aufgebraucht, endet der Zuschlag.
         /// </summary>
-        private static double[] BhkwErloese(int idProjekt, WirtschaftlichkeitErgebnis e, WirtschaftlichkeitParameter p, int laenge)
+        private static double[] BhkwErloese(IReadOnlyDictionary<int, KwkgAnlagenAngabe> anlagen, WirtschaftlichkeitErgebnis e, WirtschaftlichkeitParameter p, int laenge)
         {
             var kwkgJeJahr = new double[laenge];
             if (e.IdErgebnis <= 0) return kwkgJeJahr;
-            var anlagen = new Dictionary<int, KwkgAnlagenAngabe>();
-            foreach (KwkgAnlagenAngabe a in new ProjektDatenquelle().BhkwDaten(idProjekt)?.Anlagen ?? new List<KwkgAnlagenAngabe>()) anlagen[a.IdBhkw] = a;
             DataTable module = DataRepository.GetDataTable(
                 "SELECT a.\"Bezeichner\", a.\"ID_BHKW\", m.\"Stromproduktion\" FROM \"Tab_ErgebnisBHKWModul\" m "
                 + "INNER JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = m.\"ID_Anlage\" WHERE m.\"ID_Ergebnis\" = ? ORDER BY m.\"ID\"",
@@ -148,13 +155,11 @@ namespace WindowsFormsApplication1
         /// (<c>ENERGIESTEUER_GUTSCHRIFT</c>, <c>STROMSTEUER_ENTLASTUNG</c>, <c>STROMSTEUER_BEFREIUNG</c>) in gleicher Höhe je
         /// Jahr durch das Zahlungsbild; ihre Summe je Jahr ist der Rückgabewert.
         /// </summary>
-        private static double[] BhkwSteuern(int idProjekt, WirtschaftlichkeitErgebnis e, WirtschaftlichkeitParameter p, Energierechnung energie,
+        private static double[] BhkwSteuern(IReadOnlyDictionary<int, KwkgAnlagenAngabe> anlagen, WirtschaftlichkeitErgebnis e, WirtschaftlichkeitParameter p, Energierechnung energie,
             KapitalwertRechner.Zahlungsbild bild)
         {
             var summe = new double[bild.NominalReihe.Length];
             if (e.IdErgebnis <= 0 || e.KwkgModule.Count == 0) return summe;
-            var anlagen = new Dictionary<int, KwkgAnlagenAngabe>();
-            foreach (KwkgAnlagenAngabe a in new ProjektDatenquelle().BhkwDaten(idProjekt)?.Anlagen ?? new List<KwkgAnlagenAngabe>()) anlagen[a.IdBhkw] = a;
             DataTable module = DataRepository.GetDataTable(
                 "SELECT a.\"Bezeichner\", a.\"ID_BHKW\", m.\"Stromproduktion\", m.\"Waermeproduktion\" FROM \"Tab_ErgebnisBHKWModul\" m "
                 + "INNER JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = m.\"ID_Anlage\" WHERE m.\"ID_Ergebnis\" = ? ORDER BY m.\"ID\"",

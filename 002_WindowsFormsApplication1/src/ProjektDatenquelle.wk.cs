@@ -182,9 +182,10 @@ namespace WindowsFormsApplication1
             KapitalwertRechner.Zahlungsbild bild = KapitalwertRechner.Rechne(invest, zuschuss, topfe, energie.KostenEur, p,
                 posten.Where(k => k.Kategorie == KATEGORIE_INVESTITION && !k.Zuschuss).Select(k => Ersatzposten(k, satz)));
             var ergebnis = new WirtschaftlichkeitErgebnis { IdProjekt = idProjekt, IdErgebnis = idErgebnis };
-            double[] kwkg = BhkwErloese(idProjekt, ergebnis, p, bild.NominalReihe.Length);
+            Dictionary<int, KwkgAnlagenAngabe> anlagen = idErgebnis > 0 ? BhkwAnlagenangaben(idProjekt) : new Dictionary<int, KwkgAnlagenAngabe>();
+            double[] kwkg = BhkwErloese(anlagen, ergebnis, p, bild.NominalReihe.Length);
             if (ergebnis.KwkgModule.Count > 0) bild.Reihen.Add(new KapitalwertRechner.ErloesReihe("KWKG_ZUSCHLAG", kwkg));
-            double[] steuern = BhkwSteuern(idProjekt, ergebnis, p, energie, bild);
+            double[] steuern = BhkwSteuern(anlagen, ergebnis, p, energie, bild);
             double einspeisung = energie.EinspeiseerloesEur + ergebnis.EinspeiseerloesKwkJahr;
             double q = 1.0 + p.Zinssatz / 100.0;
             double barwertAusgaben = bild.Investition, barwertEinnahmen = 0.0;
