@@ -108,6 +108,12 @@ namespace WindowsFormsApplication1
 
         /// <summary>Ein bestehender Ordner, den der Anwender wählt; <c>null</c> bei Abbruch.</summary>
         Task<string> OrdnerWaehlen(string titel);
+
+        /// <summary>
+        /// Eine bestehende Datei oder ein Ordner, dessen Dateien der Anwender zusammen öffnen will;
+        /// <c>null</c> bei Abbruch. Ohne eigene Wahl die einer Datei.
+        /// </summary>
+        Task<string> DateiOderOrdner(string titel, string filter) => Oeffnen(titel, filter);
     }
 
     /// <summary>

@@ -58,7 +58,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// „Projekte exportieren und importieren“: die Projekte, die Sicherung der Datenbank vor
-        /// dem Import (<see cref="Datenbanksicherung"/>) und die Wege der Projektpakete (.pp.cs).
+        /// dem Import (<see cref="Datenbanksicherung"/>) und die Wege der Projektpakete (.pp.cs, Sammelimport .sammelimport.cs).
         /// </summary>
         public ProjektTransferDaten? TransferDaten()
         {
@@ -74,6 +74,9 @@ namespace WindowsFormsApplication1
                 Vorschau = Paketvorschau,
                 Exportieren = PaketExportieren,
                 Importieren = PaketImportieren,
+                PaketeLesen = PaketeZumLesen,
+                ImportierenMehrere = PaketeImportieren,
+                BerichtSchreiben = ImportberichtSchreiben,
             };
         }
 

@@ -20,6 +20,9 @@ public enum Dateiwahlart
 
     /// <summary>Ein bestehender Ordner.</summary>
     Ordner,
+
+    /// <summary>Eine bestehende Datei oder ein bestehender Ordner (dessen Dateien).</summary>
+    DateiOderOrdner,
 }
 
 /// <summary>
@@ -197,7 +200,9 @@ public partial class Seitendialoge : ComponentBase
                 fehler = string.Format(texte.dateiFehlt, pfad);
                 return null;
             case Dateiwahlart.Ordner:
+            case Dateiwahlart.DateiOderOrdner:
                 if (Directory.Exists(pfad)) return Path.TrimEndingDirectorySeparator(pfad);
+                if (art == Dateiwahlart.DateiOderOrdner && File.Exists(pfad)) return pfad;
                 fehler = string.Format(texte.ordnerFehlt, pfad);
                 return null;
             default:

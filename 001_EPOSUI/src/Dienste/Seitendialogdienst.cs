@@ -52,6 +52,8 @@ public sealed class Seitendialogdienst : IDateidienst, IDialogdienst
 
     public Task<string> OrdnerWaehlen(string titel) => Fragen(Dateiwahlart.Ordner, titel, null, null);
 
+    public Task<string> DateiOderOrdner(string titel, string filter) => Fragen(Dateiwahlart.DateiOderOrdner, titel, filter, null);
+
     private static Task<string> Fragen(Dateiwahlart art, string? titel, string? filter, string? vorschlag)
     {
         Seitendialoge? seite = Aktuell;

@@ -89,6 +89,15 @@ public class DateiwahlEinfuhrAusfuhrTests
             Assert.Null(await ordnerwahl);
             Assert.Empty(seite.FindAll(".epos-dateiwahl-pfad"));
 
+            // Datei oder Ordner (mehrere Pakete): beides nimmt sie, einen fehlenden Pfad nicht.
+            Task<string> beides = dienst.DateiOderOrdner("Pakete", "");
+            seite.WaitForElement(".epos-dateiwahl-pfad").Input(Path.Combine(ordner, "fehlt"));
+            seite.Find(".epos-dateiwahl-ok").Click();
+            Assert.False(beides.IsCompleted);
+            seite.Find(".epos-dateiwahl-pfad").Input(ordner);
+            seite.Find(".epos-dateiwahl-ok").Click();
+            Assert.Equal(ordner, await beides);
+
             // Meldung, Warnung und Arbeitsanzeige stehen auf der Seite.
             dienst.Meldung("Paket geschrieben", "Ausfuhr");
             dienst.Warnung("Datei gesperrt", "");

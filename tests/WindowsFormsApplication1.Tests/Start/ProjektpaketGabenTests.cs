@@ -155,13 +155,58 @@ public class ProjektpaketGabenTests
             foreach (string pfad in new[] { nord, halle })
             {
                 Dienste.Datei = new Dateiwahl(pfad);
-                dialog.FindAll("button").First(k => k.TextContent == "Datei wählen…").Click();
+                dialog.Find(".epos-transfer-dateien").Click();
             }
         }
         finally { Dienste.Datei = vorher; }
         dialog.WaitForAssertion(() => Assert.Contains("Halle", dialog.FindAll(".epos-transfer-import").Count > 0 ? dialog.Markup : ""));
         dialog.Find(".epos-transfer-import").Click();
         dialog.WaitForAssertion(() => Assert.Equal(1L, Zahl("SELECT COUNT(*) FROM \"Tab_Projekt\" WHERE \"Projektname\" = ?", "Halle (2)")));
+    }
+
+    [Fact]
+    public void Der_Sammelimport_liest_die_Pakete_des_Ordners_Stamm_vor_Variante_und_schreibt_den_Bericht()
+    {
+        using var quelle = new TestDatenbank();
+        ProjektTransferDaten daten = Anlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (50, 'Schule Nord - Dämmung')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projektvariante\" (\"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\") VALUES (50, 1, 'Dämmung')");
+        // Die Variante steht im Ordner vor ihrem Stamm; eingelesen wird der Stamm zuerst.
+        string ordner = Path.Combine(quelle.Ordner, "Pakete");
+        Directory.CreateDirectory(ordner);
+        Assert.True(daten.Exportieren("Schule Nord - Dämmung", Array.Empty<string>(), Path.Combine(ordner, "A_Variante.wpx"), Melder)
+            && daten.Exportieren("Schule Nord", Array.Empty<string>(), Path.Combine(ordner, "B_Stamm.wpx"), Melder));
+
+        using var ziel = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        daten = new ProjektDatenquelle().TransferDaten()!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var dialog = ctx.Render<ProjektTransferDialog>(p => p.Add(d => d.Daten, daten));
+        dialog.FindAll(".epos-reiter-knopf").First(k => k.TextContent == "Importieren").Click();
+        var vorher = Dienste.Datei;
+        try
+        {
+            Dienste.Datei = new Dateiwahl(ordner);
+            dialog.Find(".epos-transfer-dateien").Click();
+        }
+        finally { Dienste.Datei = vorher; }
+        dialog.WaitForAssertion(() => Assert.Contains("A_Variante.wpx", dialog.Markup));
+        dialog.Find(".epos-transfer-import").Click();
+        string bericht = Path.Combine(ordner, "B_Stamm_Importbericht.txt");
+        dialog.WaitForAssertion(() => Assert.True(File.Exists(bericht)));
+        long stamm = Zahl("SELECT \"ID\" FROM \"Tab_Projekt\" WHERE \"Projektname\" = 'Schule Nord'");
+        long variante = Zahl("SELECT \"ID\" FROM \"Tab_Projekt\" WHERE \"Projektname\" = 'Schule Nord - Dämmung'");
+        Assert.Equal(((int)stamm, "Dämmung"), ProjektDatenquelle.Variantenbindungen()[(int)variante] is var b ? (b.StammId, b.Bezeichner) : default);
+        Assert.Contains("A_Variante.wpx", File.ReadAllText(bericht));
+
+        // Ein zweiter Lauf mit „Abbrechen“ überspringt beide, mit „Neuer Name“ kommen beide umbenannt herein.
+        SammelImportBilanz nochmal = daten.ImportierenMehrere!(new[] { Path.Combine(ordner, "B_Stamm.wpx"), Path.Combine(ordner, "A_Variante.wpx") },
+            ProjektExportImportCtrl.BeiVorhandenem.Abbrechen, new Progress<ImportFortschritt>());
+        Assert.Equal((2, 0, false), (nochmal.Uebersprungen, nochmal.Fehler, nochmal.EtwasGeschrieben));
+        nochmal = daten.ImportierenMehrere!(new[] { Path.Combine(ordner, "B_Stamm.wpx") }, ProjektExportImportCtrl.BeiVorhandenem.NeuerName, new Progress<ImportFortschritt>());
+        Assert.Equal((1, 3L), (nochmal.Umbenannt, Zahl("SELECT COUNT(*) FROM \"Tab_Projekt\"")));
     }
 
     [Fact]

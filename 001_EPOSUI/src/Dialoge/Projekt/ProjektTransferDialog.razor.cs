@@ -502,6 +502,8 @@ public class ProjektTransferDialog : ComponentBase, IDisposable
         _bericht.Clear(); _status = "";
         // The single-file state is cleared, so a path from an earlier pick cannot be imported
         // alongside the new list.
+        // Ein vom früheren Paket vorbelegter Zielname geht mit ihm.
+        if (_zielname == _vorschau?.Quellprojekt) _zielname = "";
         _pakete.Clear(); _vorschau = null; _paketpfad = ""; 
         var koffer = new List<WindowsFormsApplication1.Paketkopf>();
         // Each header comes from the caller's own reader if one is given; otherwise it is built
