@@ -90,6 +90,19 @@ internal sealed partial class GebaeudeModellEingang
     /// </summary>
     internal Heizkurve? Heizkurve { get; init; }
 
+    /// <summary>
+    /// Die Nennkennwerte der Wärmeübergabe des Heizkreises (<see cref="UebergabeBauen"/>), mit oder
+    /// ohne Heizkurve; <c>null</c> ohne rechnenden Heizkreis. Ohne Heizkurve fährt der Kreis mit
+    /// Auslegungsvorlauf und -rücklauf.
+    /// </summary>
+    internal Uebergabekennwerte? Uebergabe { get; init; }
+
+    /// <summary>
+    /// Das Proportionalband des Raumreglers in K (<see cref="GebaeudeStepper.Schritt"/>); 0 ohne
+    /// rechnenden Heizkreis (der Regler hält dann das Soll).
+    /// </summary>
+    internal double ProportionalbandK { get; init; }
+
     /// <summary>Höchste Kühlleistung in W; unendlich ohne Grenze.</summary>
     internal double KuehlleistungMax_W { get; init; } = double.PositiveInfinity;
 
@@ -267,6 +280,8 @@ internal sealed partial class GebaeudeModellEingang
             for (int h = 0; h < n; h++) innere[h] = (geraete?[h] ?? 0) + (personen?[h] ?? 0);
         }
         double gExt = uaFenster + waermebruecken + (lueftungSatz != null ? 0 : LUFT_WH_M3K * luftwechsel * volumen);
+        // Der Leitwert des Beharrungszustands: Luft–Speicher und Speicher–Außen je 2·UA geben UA.
+        Uebergabekennwerte? uebergabe = beheizt ? UebergabeBauen(g, ein, aussen, gExt + uaOpak) : null;
 
         return new GebaeudeModellEingang
         {
@@ -307,31 +322,64 @@ internal sealed partial class GebaeudeModellEingang
             Heizsollwert_C = beheizt ? heizSatz ?? Sollwerte(g, ein, klima.Wochenende, n) : null,
             KuehlSollwert_C = (ein?.KuehlungAktiv ?? g.Kuehlung_Aktiv) ? ein?.KuehlSollwert ?? g.Kuehl_Sollwert : null,
             HeizleistungMax_W = (ein?.HeizleistungMaxKw ?? g.Heizleistung_Max) is double hk ? hk * 1000.0 : double.PositiveInfinity,
-            Heizkurve = beheizt ? HeizkurveBauen(g, ein, aussen) : null,
+            Heizkurve = beheizt ? HeizkurveBauen(g, uebergabe, aussen) : null,
+            Uebergabe = uebergabe,
+            ProportionalbandK = uebergabe != null ? ein?.ReglerProportionalbandK ?? g.Regler_Proportionalband ?? Waermeuebergabevorgaben.Proportionalband : 0,
             KuehlleistungMax_W = (ein?.KuehlleistungMaxKw ?? g.Kuehlleistung_Max) is double kk ? kk * 1000.0 : double.PositiveInfinity,
         };
     }
 
     /// <summary>
-    /// Die Heizkurve des Gebäudes, wenn Heizkreis und Heizkurve eingeschaltet sind und die
-    /// Übergabeart einen Kreis rechnet: Exponent, Auslegung Vorlauf/Rücklauf (eigene Werte, sonst
+    /// Die Nennkennwerte der Wärmeübergabe, wenn der Heizkreis eingeschaltet ist und die
+    /// Übergabeart einen Kreis rechnet: Nennleistung (die eigene, sonst die Auslegungsheizlast
+    /// Leitwert <paramref name="leitwertWK"/> mal Auslegungsraum- minus Auslegungsaußentemperatur,
+    /// wie die Herleitung des Editors), Exponent, Auslegung Vorlauf/Rücklauf (eigene Werte, sonst
     /// die der Übergabeart, <see cref="Waermeuebergabevorgaben"/>), Auslegungsraumtemperatur (sonst
-    /// das Soll am Tag), Auslegungsaußentemperatur (sonst die kälteste Stunde des Klimajahrs),
-    /// Niveau und Steilheit (sonst die Vorgaben). Sonst <c>null</c>.
+    /// das Soll am Tag). Sonst <c>null</c>.
     /// </summary>
-    private static Heizkurve? HeizkurveBauen(ProjektGebaeudeModel g, Zoneneingaben? ein, double[] aussen)
+    private static Uebergabekennwerte? UebergabeBauen(ProjektGebaeudeModel g, Zoneneingaben? ein, double[] aussen, double leitwertWK)
     {
         string art = g.Uebergabe_Art;
-        if (!g.Heizkreis_Aktiv || !g.Heizkurve_Aktiv || !Waermeuebergabevorgaben.ArtRechnet(art) || aussen.Length == 0) return null;
+        if (!g.Heizkreis_Aktiv || !Waermeuebergabevorgaben.ArtRechnet(art) || aussen.Length == 0) return null;
         double raum = g.Auslegung_Raumtemperatur ?? ein?.SollTag ?? g.Raumsolltemperatur_Tag
             ?? GebaeudeRegelungSchema.HeizsollwertNeu(g.Wohngebaeude_Nicht_Wohngebaeude);
-        var k = new Uebergabekennwerte(g.Uebergabe_Leistung_Nenn is double kw ? kw * 1000.0 : double.PositiveInfinity,
+        double nenn = g.Uebergabe_Leistung_Nenn is double kw ? kw * 1000.0 : leitwertWK * (raum - AuslegungAussenC(g, aussen));
+        return new Uebergabekennwerte(nenn > 0 ? nenn : double.PositiveInfinity,
             g.Uebergabe_Exponent ?? Waermeuebergabevorgaben.Exponent(art)!.Value,
             g.Auslegung_Vorlauf ?? Waermeuebergabevorgaben.Vorlauf(art)!.Value,
             g.Auslegung_Ruecklauf ?? Waermeuebergabevorgaben.Ruecklauf(art)!.Value, raum);
-        return new Heizkurve(k, g.Auslegung_Aussentemperatur ?? aussen.Min(),
+    }
+
+    /// <summary>
+    /// Die Heizkurve des Gebäudes, wenn die Heizkurve eingeschaltet ist und der Heizkreis rechnet
+    /// (<paramref name="k"/>): Auslegungsaußentemperatur (<see cref="AuslegungAussenC(ProjektGebaeudeModel, IReadOnlyList{double})"/>),
+    /// Niveau und Steilheit (sonst die Vorgaben). Sonst <c>null</c>.
+    /// </summary>
+    private static Heizkurve? HeizkurveBauen(ProjektGebaeudeModel g, Uebergabekennwerte? k, double[] aussen)
+    {
+        if (k == null || !g.Heizkurve_Aktiv) return null;
+        return new Heizkurve(k, AuslegungAussenC(g, aussen),
             g.Heizkurve_Niveau ?? Waermeuebergabevorgaben.HeizkurveNiveau,
             g.Heizkurve_Steilheit ?? Waermeuebergabevorgaben.HeizkurveSteilheit);
+    }
+
+    /// <summary>Die Auslegungsaußentemperatur: die eigene, sonst die hergeleitete des Klimajahrs.</summary>
+    private static double AuslegungAussenC(ProjektGebaeudeModel g, IReadOnlyList<double> aussen) =>
+        g.Auslegung_Aussentemperatur ?? AuslegungAussenC(aussen) ?? aussen.Min();
+
+    /// <summary>
+    /// Die hergeleitete Auslegungsaußentemperatur: das tiefste Mittel zweier aufeinanderfolgender
+    /// Tage der Klimastunden; <c>null</c> mit weniger als zwei Tagen.
+    /// </summary>
+    internal static double? AuslegungAussenC(IReadOnlyList<double> aussen)
+    {
+        double? tief = null;
+        for (int tag = 0; (tag + 2) * 24 <= aussen.Count; tag++)
+        {
+            double mittel = aussen.Skip(tag * 24).Take(48).Average();
+            if (tief is not double t || mittel < t) tief = mittel;
+        }
+        return tief;
     }
 
     /// <summary>

@@ -37,9 +37,12 @@ internal sealed class GebaeudeStepper
     /// frei; liegt sie unter <paramref name="heizSollC"/>, wird geheizt, über
     /// <paramref name="kuehlSollC"/> (NaN: keine Kühlung) gekühlt, jeweils höchstens mit der
     /// gegebenen Leistung. Der Speicher hängt an <paramref name="speicherAussenC"/> (NaN: an der Außenluft).
+    /// Mit Proportionalband <paramref name="bandK"/> und Nennleistung <paramref name="nennW"/> der
+    /// Übergabe heizt ein P-Regler: Φ = Φ_N·(Soll − θ)/X_p, die Raumluft bleibt unter dem Soll.
     /// </summary>
     internal Stundenergebnis Schritt(double aussenC, double gewinnW, double zusatzleitwertWK,
-        double heizSollC, double kuehlSollC, double heizMaxW, double kuehlMaxW, double speicherAussenC = double.NaN)
+        double heizSollC, double kuehlSollC, double heizMaxW, double kuehlMaxW, double speicherAussenC = double.NaN,
+        double bandK = 0, double nennW = double.PositiveInfinity)
     {
         double gL = _gExt + Math.Max(zusatzleitwertWK, 0);
         double eqC = double.IsNaN(speicherAussenC) ? aussenC : speicherAussenC;
@@ -50,6 +53,9 @@ internal sealed class GebaeudeStepper
         if (steigung > 0 && !double.IsNaN(heizSollC) && luft0 < heizSollC)
         {
             anforderungHeizen = (heizSollC - luft0) / steigung;
+            // Der P-Regler bei θ = θ0 + s·Φ: Φ = Φ_N·(Soll − θ0)/(X_p + Φ_N·s).
+            if (bandK > 0 && nennW > 0 && !double.IsPositiveInfinity(nennW))
+                anforderungHeizen = nennW * (heizSollC - luft0) / (bandK + nennW * steigung);
             phi = Math.Min(anforderungHeizen, Math.Max(heizMaxW, 0));
         }
         else if (steigung > 0 && !double.IsNaN(kuehlSollC) && luft0 > kuehlSollC)

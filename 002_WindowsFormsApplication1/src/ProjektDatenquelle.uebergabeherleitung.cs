@@ -21,12 +21,7 @@ namespace WindowsFormsApplication1
         internal static UebergabeHerleitungDaten UebergabeHerleitung(int idProjekt, GebaeudeKatalogDaten stand, IReadOnlyList<ZoneDaten> zonen)
         {
             List<SolardatenModel> klima = GebaeudeBedarfCtrl.Klimastunden(KopfLesen(idProjekt)?.IdKlimaregion ?? 0);
-            double? aussen = null;
-            for (int tag = 0; (tag + 2) * 24 <= klima.Count; tag++)
-            {
-                double mittel = klima.Skip(tag * 24).Take(48).Average(k => k.Außen_Temp);
-                if (aussen is not double tief || mittel < tief) aussen = mittel;
-            }
+            double? aussen = GebaeudeModellEingang.AuslegungAussenC(klima.Select(k => k.Außen_Temp).ToList());
             double raum = stand.AuslegungRaumtemperatur ?? stand.SollTag ?? GebaeudeRegelungSchema.HeizsollwertNeu(stand.Verwendung);
             double? last = Hges(stand, zonen) is double h && (stand.AuslegungAussentemperatur ?? aussen) is double auslegung
                 ? h * (raum - auslegung) / 1000.0 : null;

@@ -65,16 +65,18 @@ internal static class Zonenlauf
             begrenztK[h] = s.Begrenzt && s.KuehlanforderungW > 0;
         }
         bool kuehlung = e.KuehlSollwert_C.HasValue;
-        // Der Heizkreis: in Stunden mit Heizleistung Vor- und Rücklauf auf der Heizkurve beim Soll der Stunde.
+        // Der Heizkreis: in Stunden mit Heizleistung Vor- und Rücklauf auf der Heizkurve beim Soll der
+        // Stunde, ohne Heizkurve Auslegungsvorlauf und -rücklauf der Übergabe.
         Kreisergebnis? heizkreis = null;
-        if (e.Heizkurve is { } kurve)
+        if (e.Uebergabe is { } k)
         {
             heizkreis = new Kreisergebnis();
+            Heizkurve? kurve = e.Heizkurve;
             for (int h = 0; h < STUNDEN; h++)
             {
                 bool an = heiz[h] > 0 && !double.IsNaN(soll[h]);
-                heizkreis.VorlaufC[h] = an ? kurve.VorlaufC(soll[h], e.Aussentemperatur_C![h]) : double.NaN;
-                heizkreis.RuecklaufC[h] = an ? kurve.RuecklaufSollC(soll[h], e.Aussentemperatur_C![h]) : double.NaN;
+                heizkreis.VorlaufC[h] = !an ? double.NaN : kurve != null ? kurve.VorlaufC(soll[h], e.Aussentemperatur_C![h]) : k.AuslegungVorlaufC;
+                heizkreis.RuecklaufC[h] = !an ? double.NaN : kurve != null ? kurve.RuecklaufSollC(soll[h], e.Aussentemperatur_C![h]) : k.AuslegungRuecklaufC;
             }
         }
         var ergebnis = new GebaeudeModellErgebnis
@@ -139,7 +141,7 @@ internal static class Zonenlauf
         if (e.ThetaEqZaehlerJeArt != null && e.UaSummeBilanz_WK > 0)
             eq = e.ThetaEqZaehlerJeArt.Sum(t => t[h]) / e.UaSummeBilanz_WK;
         return stepper.Schritt(aussen, e.GewinnW(h), zusatz, heizSoll, e.KuehlSollwert_C ?? double.NaN,
-            e.HeizleistungMax_W, e.KuehlleistungMax_W, eq);
+            e.HeizleistungMax_W, e.KuehlleistungMax_W, eq, e.ProportionalbandK, e.Uebergabe?.PhiNW ?? double.PositiveInfinity);
     }
 
     /// <summary>
