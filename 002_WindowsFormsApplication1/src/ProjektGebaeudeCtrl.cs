@@ -65,7 +65,7 @@ namespace WindowsFormsApplication1
                     Maximaleraumtemperatur: z.Maximaleraumtemperatur, HeizungStrahlungsanteil: z.Heizung_Strahlungsanteil,
                     HeizleistungMaxKw: z.Heizleistung_Max, LuftwechselInfiltration: z.Luftwechsel_Infiltration,
                     LuftwechselNutzer: z.Luftwechsel_Nutzer, InterneWaermegewinne: z.Interne_Waermegewinne,
-                    Bewohner: z.Bewohner, KuehlungAktiv: z.Kuehlung_Aktiv, KuehlSollwert: z.Kuehl_Sollwert,
+                    Bewohner: z.Bewohner, ReglerProportionalbandK: z.Regler_Proportionalband, KuehlungAktiv: z.Kuehlung_Aktiv, KuehlSollwert: z.Kuehl_Sollwert,
                     KuehlSollwertNacht: z.Kuehl_Sollwert_Nacht, KuehlleistungMaxKw: z.Kuehlleistung_Max,
                     Waermerueckgewinnung: z.Waermerueckgewinnung);
                 var bauteile = new List<BauteilEingang>();
