@@ -1208,7 +1208,8 @@ CREATE TABLE "Tab_Gebaeude" (
     "Ferienbeginn_4" REAL,
     "Ferienende_4" REAL,
     "Beschreibung" TEXT,
-    "Gebaeudeart" TEXT
+    "Gebaeudeart" TEXT,
+    "Gebaeudetyp" TEXT
 );
 
 CREATE TABLE "Tab_Gebaeude_STAMM" (

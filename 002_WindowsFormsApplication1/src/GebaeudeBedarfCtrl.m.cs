@@ -63,7 +63,29 @@ namespace WindowsFormsApplication1
             else
                 foreach (GebaeudeZonenergebnis z in lauf.Zonen)
                     ergebnis.Zonen.Add(Zone(z.Bezeichnung, z.Nutzflaeche_M2, z.Ergebnis));
+            Tagesbilanz(idProjekt, g, klima, ergebnis);
             return ergebnis;
+        }
+
+        /// <summary>
+        /// Rechnet das Gebäude (ohne Zonen) auch nach der Tagesbilanz (<see cref="GebaeudeTagesbilanz"/>, mit den Kurven
+        /// seines Gebäudetyps und seinen Ferien): beim Rechenweg Tagesbilanz gilt sie als Stundenwerte (auch der einen
+        /// Zone) und der Zweiknotenlauf wird der Vergleich; sonst ist sie der Vergleich.
+        /// </summary>
+        private static void Tagesbilanz(int idProjekt, ProjektGebaeudeModel g, GebaeudeKlima klima, GebaeudeBedarfErgebnis ergebnis)
+        {
+            double[,] kurven = string.IsNullOrEmpty(g.Gebaeudetyp) || !DataRepository.TabelleVorhanden(GebaeudetypSchema.TABELLE)
+                ? null : ProjektDatenquelle.Gebaeudetyp(g.Gebaeudetyp)?.Verteilung;
+            double[] tagesbilanz = GebaeudeTagesbilanz.Stundenwerte(g, klima.Stunden, klima.Wochenende,
+                Gebaeudeferien.Lesen(idProjekt, g.ID_Gebaeude)?.WirksameZeitraeume(), kurven);
+            if (tagesbilanz == null || Gebaeuderechenweg.IstVdi6007(g.Gebaeude_Modell))
+            {
+                ergebnis.Vergleichswerte = tagesbilanz;
+                return;
+            }
+            ergebnis.Vergleichswerte = ergebnis.Stundenwerte;
+            ergebnis.Stundenwerte = tagesbilanz;
+            if (ergebnis.Zonen.Count == 1) ergebnis.Zonen[0].HeizlastKw = tagesbilanz;
         }
 
         private static GebaeudeBedarfZone Zone(string name, double flaeche, GebaeudeModellErgebnis lauf) => new()

@@ -35,8 +35,14 @@ namespace WindowsFormsApplication1
         /// <summary>Heizsollwert je Stunde in °C.</summary>
         public double[] HeizsollwertC;
 
-        /// <summary>Heizleistung je Stunde in kW.</summary>
+        /// <summary>Heizleistung je Stunde in kW nach dem gewählten Rechenweg.</summary>
         public double[] Stundenwerte;
+
+        /// <summary>
+        /// Heizleistung je Stunde in kW nach dem anderen Rechenweg (beim Rechenweg Tagesbilanz das Zweiknotenmodell,
+        /// sonst die Tagesbilanz); <c>null</c>, wo die Tagesbilanz nicht rechnet (Gebäude mit Zonen).
+        /// </summary>
+        public double[] Vergleichswerte;
 
         /// <summary>Kühlbedarf je Stunde in kWh; <c>null</c> ohne Kühlung.</summary>
         public double[] KuehlbedarfKwh;

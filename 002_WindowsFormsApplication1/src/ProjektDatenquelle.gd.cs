@@ -389,6 +389,7 @@ namespace WindowsFormsApplication1
                 SolarJeOrientierung = Solarposten(e.Bilanz),
                 BilanzFlaecheDa = e.Bilanz is { Nutzflaeche_M2: > 0 },
                 Huelle = Huellposten(e.Bilanz),
+                Vergleich = Rechenwegvergleich(e, g, flaeche),
                 Zonen = e.Zonen.Select(z => new GebaeudeBedarfZoneDaten
                 {
                     Name = z.Name ?? "",

@@ -62,7 +62,7 @@ namespace WindowsFormsApplication1
         /// Der Satz des Typs mit dem Namen: je Kurve die 24 Stundenwerte (fehlende 0), die Namen der
         /// Kurven aus <c>GTYP_KURVE_L1…L8</c> (acht Kurven) oder <c>GTYP_KURVE_K1…K5</c> (fünf); <c>null</c> ohne Satz.
         /// </summary>
-        private static GebaeudetypDaten? Gebaeudetyp(string name)
+        internal static GebaeudetypDaten? Gebaeudetyp(string name)
         {
             DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_Gebaeudetyp_STAMM\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("@name", name ?? ""));
             if (t.Rows.Count == 0) return null;

@@ -123,6 +123,14 @@ namespace WindowsFormsApplication1
         /// <summary>Höchste zulässige Raumtemperatur in °C; <c>null</c> oder 0 ohne Angabe.</summary>
         public double? Maximaleraumtemperatur { get; set; }
 
+        // Die Angaben der Tagesbilanz (GebaeudeTagesbilanz).
+        /// <summary>Die wirksame Wärmespeicherfähigkeit je m² Nutzfläche in Wh/(m²K); <c>null</c> oder 0 ohne Angabe.</summary>
+        public int? Bauweise { get; set; }
+        /// <summary>Die inneren Wärmegewinne des Gebäudes in W/m² Nutzfläche; <c>null</c> ohne Angabe.</summary>
+        public double? Interne_Waermegewinne { get; set; }
+        /// <summary>Der Gebäudetyp (<c>Tab_Gebaeudetyp_STAMM.Bezeichner</c>), dessen Kurven die Tageslast auf die Stunden verteilen.</summary>
+        public string Gebaeudetyp { get; set; }
+
         /// <summary>Die Zonen des Gebäudes; <c>null</c>, solange keine gesetzt sind.</summary>
         internal IReadOnlyList<GebaeudeZonensatz> Zonen { get; set; }
 

@@ -1,0 +1,54 @@
+using EPOS.UI.Dialoge.Bedarf;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Das Bedarfsblatt eines Gebäudes mit dem Rechenweg Tagesbilanz auf neuer Datenbank: es rechnet nach der
+/// Tagesbilanz mit den Kurven seines Gebäudetyps, und der Vergleich zeigt den Lauf nach VDI 6007.
+/// </summary>
+[Collection("Datenbank")]
+public class GebaeudeTagesbilanzGabenTests
+{
+    [Fact]
+    public void Rechenweg_Tagesbilanz_rechnet_nach_der_Tagesbilanz_und_vergleicht_mit_VDI_6007()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (3, 'Froststadt')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Haus', 3)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "
+            + "WITH RECURSIVE h(n) AS (SELECT 0 UNION ALL SELECT n + 1 FROM h WHERE n < 8759) SELECT 3, 0 FROM h");
+        // Acht Kurven, alle Stunden 1, nur die Stunde 8 des Montags doppelt: der Montag hat die Summe 25.
+        var werte = Enumerable.Repeat("1", 8 * 24).ToArray();
+        werte[7] = "2";
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeudetyp_STAMM\" (\"Bezeichner\", \"Kurven\", \"Werte\") VALUES ('Wohnen', 8, ?)",
+            new DbParam("@w", string.Join(";", werte)));
+        var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
+        var katalog = (Func<string, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.KatalogGaben)];
+        var speichern = (Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)katalog("")![nameof(GebaeudeKatalogDialog.Speichern)];
+        Assert.True(speichern(new GebaeudeKatalogDaten
+        {
+            Name = "Haus", Verwendung = GebaeudeStammCtrl.VERWENDUNG_WOHN, Rechenweg = "TAGESBILANZ", Typ = "Wohnen",
+            WohnflaecheGesamt = 100, Raumhoehe = 2.5, Luftwechselrate = 0.5, SollTag = 20,
+            FlaecheAussenwand = 100, UWertAussenwand = 0.5, Dachflaeche = 80, UWertDachflaeche = 0.25,
+        }, true, "").Erfolg);
+        var zeile = ((Func<string, GebaeudeProjektZeile?>)seite[nameof(GebaeudeDialog.StammSatz)])("Haus")!;
+
+        var blatt = (GebaeudeBedarfDaten)((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.BedarfGaben)])(zeile)![nameof(GebaeudeSimulationInhalt.Daten)];
+
+        // Bei 0 °C ohne Sonne, Gewinne und Speicher hält der Raum 20 °C: H = 0,83·0,5·100 + 0,95·0,25·80
+        // + 100·2,5·1,2·0,5/3,6 = 102,1667 W/K, am Tag 24 · 20 K · H = 49,04 kWh, im Jahr 365 Tage.
+        double tagKwh = 24 * 20 * (0.83 * 0.5 * 100 + 0.95 * 0.25 * 80 + 100 * 2.5 * 1.2 * 0.5 / 3.6) / 1000;
+        Assert.False(blatt.IstVdi6007);
+        Assert.Equal(365 * tagKwh / 1000, blatt.HeizwaermeMwh, 6);
+        // Die Spitze ist die doppelte Stunde des Montags: 2/25 der Tageslast.
+        Assert.Equal(tagKwh * 2 / 25, blatt.MaxLastKw, 6);
+        Assert.Equal(8, blatt.MaxLastStundeH);
+        // Der Vergleich ist der Zweiknotenlauf nach VDI 6007 desselben Gebäudes.
+        Assert.NotNull(blatt.Vergleich);
+        Assert.True(blatt.Vergleich!.IstVdi6007);
+        Assert.True(blatt.Vergleich.HeizwaermeMwh > 0);
+        Assert.NotEqual(blatt.HeizwaermeMwh, blatt.Vergleich.HeizwaermeMwh, 3);
+    }
+}
