@@ -389,6 +389,7 @@ namespace WindowsFormsApplication1
                 SolarJeOrientierung = Solarposten(e.Bilanz),
                 BilanzFlaecheDa = e.Bilanz is { Nutzflaeche_M2: > 0 },
                 Huelle = Huellposten(e.Bilanz),
+                SpitzeTagesmittelKw = last.Length >= 24 ? last.Chunk(24).Max(t => t.Average()) : null,
                 Vergleich = Rechenwegvergleich(e, g, flaeche),
                 Zonen = e.Zonen.Select(z => new GebaeudeBedarfZoneDaten
                 {

@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Gruppe „Vergleich der Rechenwege“ des Bedarfsblatts: dasselbe Gebäude nach dem anderen Rechenweg
         /// (<see cref="GebaeudeBedarfErgebnis.Vergleichswerte"/>: beim Rechenweg Tagesbilanz der Zweiknotenlauf nach
-        /// VDI 6007, sonst die Tagesbilanz) mit Heizwärme, Monatswerten und Höchstlast; <c>null</c> ohne Vergleichswerte.
+        /// VDI 6007, sonst die Tagesbilanz) mit Heizwärme, Monatswerten, Höchstlast und höchstem Tagesmittel; <c>null</c> ohne Vergleichswerte.
         /// </summary>
         private static GebaeudeBedarfDaten? Rechenwegvergleich(GebaeudeBedarfErgebnis e, ProjektGebaeudeModel g, double flaeche)
         {
@@ -26,6 +26,7 @@ namespace WindowsFormsApplication1
                 MonatswerteMwh = Monatssummen(last).Select(k => k / 1000.0).ToList(),
                 MaxLastKw = last[spitze],
                 MaxLastStundeH = spitze + 1,
+                SpitzeTagesmittelKw = last.Length >= 24 ? last.Chunk(24).Max(t => t.Average()) : null,
             };
         }
     }

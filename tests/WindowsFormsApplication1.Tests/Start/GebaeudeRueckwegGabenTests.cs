@@ -115,10 +115,10 @@ public class GebaeudeRueckwegGabenTests
         Assert.Equal(new[] { "aussen", "raum" }, (IReadOnlyList<string>)blatt[nameof(GebaeudeSimulationInhalt.WaermeReihen)]);
         var mitRaum = bild(new GebaeudeBildwahl(Lastansicht.Dauerverlauf, -1, new[] { "raum" }, Energieeinheit.MWh))!;
         Assert.Contains(mitRaum.Reihen, r => r.Name == WindowsFormsApplication1.MyResource.Resource.GEXP_R_RAUM && r.Werte.Length == 8760);
-        // Das Jahresbild der Bilanz stapelt die Gewinne zur Heizwärme des Laufs.
+        // Das Jahresbild der Bilanz stapelt die Gewinne zur Heizwärme des Zweiknotenlaufs, hier der Vergleich nach VDI 6007.
         var bilanz = ((Func<GebaeudeGrafikwahl, WindowsFormsApplication1.Zeichnung.Zeichenmodell?>)blatt[nameof(GebaeudeSimulationInhalt.BildauftragBilanz)])(
             new GebaeudeGrafikwahl(GebaeudeGrafikart.Jahr, false, -1, false))!;
-        Assert.Contains(bilanz.Reihen, r => Math.Abs(r.Werte[0] - daten.HeizwaermeMwh * 1000) < 1e-6);
+        Assert.Contains(bilanz.Reihen, r => Math.Abs(r.Werte[0] - daten.Vergleich!.HeizwaermeMwh * 1000) < 1e-6);
     }
 
     [Fact]

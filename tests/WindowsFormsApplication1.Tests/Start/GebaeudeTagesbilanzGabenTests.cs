@@ -24,6 +24,8 @@ public class GebaeudeTagesbilanzGabenTests
         werte[7] = "2";
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeudetyp_STAMM\" (\"Bezeichner\", \"Kurven\", \"Werte\") VALUES ('Wohnen', 8, ?)",
             new DbParam("@w", string.Join(";", werte)));
+        // Eine fremde Kopie vorweg: die Nummer der neuen Kopie trifft keinen Bedarfslauf anderer Tests dieser Sitzung.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\") VALUES (700, 8, 'fremd')");
         var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
         var katalog = (Func<string, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.KatalogGaben)];
         var speichern = (Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)katalog("")![nameof(GebaeudeKatalogDialog.Speichern)];
