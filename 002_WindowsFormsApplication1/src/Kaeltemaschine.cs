@@ -102,7 +102,8 @@ public sealed partial class Kaeltemaschine
     /// <summary>
     /// Die Stunde des Laufs: Sorptions- und R744-Geräte rechnen mit ihrem eigenen Modell, die
     /// Kompressionsmaschine im Kennfeld an der Außentemperatur der Stunde (ohne Reihe an der
-    /// höchsten Rückkühltemperatur des Kennfelds).
+    /// höchsten Rückkühltemperatur des Kennfelds); mit integrierter Freikühlung oder eigenem
+    /// Rückkühlwerk nach <see cref="FreiUndRueckgekuehlt"/>.
     /// </summary>
     public KaeltemaschinenStunde Stunde(int h, double kaelteKwh, double kaltwasserC)
     {
@@ -123,6 +124,8 @@ public sealed partial class Kaeltemaschine
                 false, r.KaelteKwh > 0d ? n : 0)
             { R744 = new R744Stundenwert(r) };
         }
+        if (IntegrierteFreikuehlungWirksam || Rueckkuehlwerk != null)
+            return FreiUndRueckgekuehlt(kaelteKwh, KaltwasserAmVorlauf(kaltwasserC), rueck);
         return VerdichterstundeBei(kaelteKwh, KaltwasserAmVorlauf(kaltwasserC), rueck);
     }
 

@@ -138,6 +138,7 @@ namespace WindowsFormsApplication1
                         Vorlauf = Vorlauf(m),
                         NennleistungKw = Nenn(m),
                         KaelteMwh = m.Kaelteproduktion_MWh,
+                        FreiMwh = m.FreieKuehlung_MWh,
                         StromMwh = m.Stromverbrauch_MWh + m.Hilfsstrom_MWh,
                         Eer = Eer(m.Kaelteproduktion_MWh, m.Stromverbrauch_MWh + m.Hilfsstrom_MWh),
                         Starts = m.Starts ?? 0,
@@ -155,6 +156,15 @@ namespace WindowsFormsApplication1
                         Eer = Eer(m.Kaelteproduktion_MWh, m.Stromverbrauch_MWh + m.Hilfsstrom_MWh),
                         Kuehltraeger = Anlage(m)?.KuehltraegerId ?? 0,
                         EigenerZaehler = Anlage(m)?.EigenerZaehler ?? false,
+                    }).ToList(),
+                    // Je Kältemaschine mit eigenem Rückkühlwerk dessen Kennzahlen (Schritt 444).
+                    Rueckkuehlung = km.Where(m => m.Ventilatorstrom_MWh.HasValue).Select(m => new SimulationErgebnisCtrl.KaelteanlageRueckkuehlZeile
+                    {
+                        Bezeichner = m.Bezeichner ?? "",
+                        VentilatorstromMwh = m.Ventilatorstrom_MWh ?? 0,
+                        TemperaturMittelC = m.Rueckkuehltemperatur_Mittel,
+                        WasserM3 = m.Wasser_m3 ?? 0,
+                        StundenNass = m.Stunden_Nass ?? 0,
                     }).ToList(),
                     // Je Sorptionsmaschine ihr Antrieb; die Quellen des gekoppelten Wegs, beim externen der Antriebsträger.
                     Sorption = SorptionKennzahlen.Geraete(e, SorptionBerichtszeile.Sammeln(d.IdProjekt)).Select(g => new SimulationErgebnisCtrl.KaelteanlageSorptionZeile

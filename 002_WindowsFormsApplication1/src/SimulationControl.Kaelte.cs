@@ -64,6 +64,11 @@ namespace WindowsFormsApplication1
             public double Taktstrom;
             public int Starts, Taktstunden, Teillaststunden, Laufstunden, StundenGrenze, StundenExtrapoliert;
             public double Lastgradsumme;
+            /// <summary>Die Kälte der integrierten Freikühlung [kWh] und ihre Stunden.</summary>
+            public double FreiKwh;
+            public int FreiStunden;
+            /// <summary>Die Stunden des eigenen Rückkühlwerks, in denen die Maschine lief.</summary>
+            public List<RueckkuehlwerkStunde> Rueckkuehlung = new List<RueckkuehlwerkStunde>();
 
             /// <summary>
             /// Deckt in Stunde <paramref name="h"/> von <paramref name="rest"/> [kWh], was die
@@ -87,7 +92,14 @@ namespace WindowsFormsApplication1
                 if (s.Takt) Taktstunden++;
                 if (s.Extrapoliert) StundenExtrapoliert++;
                 if (rest - q > 1e-9) StundenGrenze++;
-                if (q > 0)
+                if (s.TeilFreiKwh > 0)
+                {
+                    FreiKwh += s.TeilFreiKwh;
+                    FreiStunden++;
+                }
+                if (s.MitRueckkuehlwerk && q > 0) Rueckkuehlung.Add(s.Rueckkuehlung);
+                // Eine Stunde ganz aus der Freikühlung läuft ohne Verdichter und zählt nicht als Lauf- oder Teillaststunde.
+                if (q > 0 && s.VerdichterKaelteKwh > 0)
                 {
                     Laufstunden++;
                     Lastgradsumme += s.Lastgrad;
@@ -405,6 +417,8 @@ namespace WindowsFormsApplication1
                 KaeltemaschineModel m = a.IdGeraet > 0 ? KaeltemaschineCtrl.LadenStill(a.IdGeraet) : null;
                 if (m == null) continue;
                 Kaeltemaschine km = KaeltemaschineBilden(m, a.Anzahl, aussen, out bool sorption);
+                if (KaeltemaschineAnlageCtrl.Laden(a.AnlagenId)?.IdRueckkuehlwerk is int werk && werk > 0)
+                    km.Rueckkuehlwerk = RueckkuehlwerkCtrl.LadenStill(werk);
                 Sorptionsvorstufe stufe = null;
                 Sorptionsantrieb lauf = sorption ? KaeltemaschineSorptionCtrl.LaufBilden(m, a.AnlagenId) : null;
                 if (sorption && lauf == null && KaeltemaschineSorptionCtrl.LaufBildenGekoppelt(m, a.AnlagenId, out bool waermegefuehrt) is { } gekoppelt)
@@ -548,6 +562,7 @@ namespace WindowsFormsApplication1
                     new DbParam("@tl", k.Teillaststunden),
                     new DbParam("@lg", k.Laufstunden > 0 ? k.Lastgradsumme / k.Laufstunden : (object)DBNull.Value),
                     new DbParam("@x", k.Waermepumpe ? DBNull.Value : k.StundenExtrapoliert), new DbParam("@sp", spitze));
+                KaelteFreikuehlungErgebnisSchema.Schreiben(v, k.FreiKwh, k.FreiStunden, k.Rueckkuehlung);
                 if (k.Maschine?.Sorption != null)
                     SorptionsantriebSchema.KaeltemaschineSorptionSchreiben(v, SorptionsantriebSchema.ErgebnisspaltenVorhanden(), k.Vorstufe != null
                         ? ErgebnisKaeltemaschineModel.AusSorptionsvorstufe(k.Vorstufe) : new ErgebnisKaeltemaschineModel().MitSorption(k.Maschine.Sorption));
