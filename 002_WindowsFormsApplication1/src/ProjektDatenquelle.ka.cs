@@ -147,6 +147,7 @@ namespace WindowsFormsApplication1
                 FkLeistung = m.Freikuehlung_Leistung_kW,
                 FkAussen = m.Freikuehlung_Aussen_C,
                 FkRuecklauf = m.Freikuehlung_Ruecklauf_C,
+                FkNennleistung = FreikuehlungVorschau.Nennleistung(m.Nennkaelteleistung_kW, m.Kennlinie.Where(p => p != null).Select(p => p.Kaelteleistung_kW)),
             };
         }
 

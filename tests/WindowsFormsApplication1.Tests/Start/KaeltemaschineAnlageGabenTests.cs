@@ -118,4 +118,24 @@ public class KaeltemaschineAnlageGabenTests
         Assert.Equal((1.0, 1.0, 1.0), (Skalar("SELECT COUNT(*) FROM \"Tab_Energieanlagen\""),
             Skalar("SELECT COUNT(*) FROM \"Tab_Kaeltemaschine\""), Skalar("SELECT COUNT(*) FROM \"Tab_Kenndaten_Kaeltemaschine\"")));
     }
+
+    /// <summary>
+    /// Die Freikühlungszeile der Anlage liest die Grenzen aus den Gerätewerten des Katalogs: mit Datenblattpunkt 80 kW bei
+    /// 0 °C und 13 °C Rücklauf (80/13 kW/K) deckt die Freikühlung bei 7 °C Vorlauf und 5 K Spreizung die volle Last unter
+    /// 7 + 5 − 13 = −1 °C; ohne die Nennleistung in den Gerätewerten stand dort „ohne Vorschau“.
+    /// </summary>
+    [Fact]
+    public void Freikuehlungszeile_der_Anlage_rechnet_mit_der_Nennleistung_des_Geraets()
+    {
+        using var db = new TestDatenbank();
+        int stamm = Einrichten();
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Kaeltemaschine_STAMM\" SET \"Freikuehlung_Leistung_kW\" = 80, \"Freikuehlung_Aussen_C\" = 0, "
+            + "\"Freikuehlung_Ruecklauf_C\" = 13 WHERE \"ID\" = ?", new DbParam("@id", stamm));
+        var gaben = new ProjektDatenquelle().KaeltemaschineAnlageGaben(7)!;
+        var geraet = ((Func<int, KaeltemaschineGeraetwerte>)gaben[nameof(KaeltemaschineAnlageDialog.Katalogwerte)]!)(stamm);
+        var texte = new KaeltemaschineFreikuehlungTexte();
+
+        Assert.Equal(FreikuehlungVorschau.Text(FreikuehlungVorschau.Rechnen(80, 0, 13, 80, 7)!, texte), FreikuehlungVorschau.Lesezeile(geraet, 7, texte));
+        Assert.Equal(-1, FreikuehlungVorschau.AusGeraet(geraet, 7)!.Grenze100, 9);
+    }
 }
