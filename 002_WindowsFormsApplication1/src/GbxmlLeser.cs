@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1;
 /// Postleitzahl und Nordwinkel (<c>CADModelAzimuth</c>) des Campus, je <c>Building</c> ein Gebäude mit
 /// seinen Räumen (<c>Space</c>: Kennung, Name, Fläche, Volumen, Geschoss, Zone nach <c>zoneIdRef</c> mit dem
 /// Namen der <c>Zone</c>, Raumtyp nach <c>spaceType</c>, beheizt nach <c>conditionType</c>) und je <c>Surface</c> ein Bauteil
-/// mit Umriss und Öffnungen. Elemente werden, wie beim <see cref="GbxmlZeitplanleser"/>,
+/// mit Umriss, Öffnungen und je angrenzendem Raum einer Raumgrenze. Elemente werden, wie beim <see cref="GbxmlZeitplanleser"/>,
 /// nach ihrem lokalen Namen gefunden (mit dessen Kind, Attr und Text). Eine Datei, die kein XML ist, wirft; eine, deren Wurzel nicht
 /// <c>gbXML</c> heißt, gibt ein Abbild ohne Gebäude.
 /// </summary>
@@ -99,6 +99,18 @@ internal static class GbxmlLeser
         };
         foreach (XElement n in Kinder(f, "AdjacentSpaceId"))
             if (Attr(n, "spaceIdRef") is { } raum) bauteil.Nachbarn.Add(new AbbildNachbar(raum, null));
+        // Je angrenzender Raum eine Raumgrenze der Datei mit dem Umriss der Fläche (ihre Normale nach
+        // Newell); dem zweiten Raum weist sie zur Gegenseite. Aus ihnen entstehen die Raumgrundrisse.
+        double[] normale = Polygonnetz.Newell(bauteil.RandpunkteM);
+        bauteil.Grenzen.AddRange(bauteil.Nachbarn.Select((n, i) => new AbbildGrenze
+        {
+            Kennung = bauteil.Kennung,
+            RaumKennung = n.Kennung,
+            RandpunkteM = bauteil.RandpunkteM,
+            Normale = i == 0 ? normale : normale.Select(x => -x).ToArray(),
+            Gegenseite = i > 0,
+            Herkunft = Grenzherkunft.Fachwerk,
+        }));
         return bauteil;
     }
 

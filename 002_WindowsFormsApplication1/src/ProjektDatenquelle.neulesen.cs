@@ -95,6 +95,7 @@ namespace WindowsFormsApplication1
             string hinweis = (gleicheDatei ? R.GEB_NL_PASSEND : R.GEB_NL_HASH_ABWEICHEND)
                 + (unterschiede.Count > 0 ? ": " + string.Join("; ", unterschiede) : "");
             double nordwinkel = abbild.NordwinkelWirksamGrad ?? 0d;
+            IReadOnlyList<Raumgrundriss> grundrisse = GebaeudeRaumgrundrisse.Bilden(abbild, abbild.Gebaeude.IndexOf(g));
             return new GebaeudeNeulesestand
             {
                 Ansicht = NeulesenAnsicht(idGebaeude, g, nordwinkel, zonen),
@@ -102,12 +103,37 @@ namespace WindowsFormsApplication1
                 Zustand = unterschiede.Count > 0 || !gleicheDatei ? WarnStufe.Warnung : WarnStufe.Hinweis,
                 Zonenhinweis = g.Raeume.Any(r => !zonenJeName.ContainsKey(r.Name ?? "")) ? R.GEB_NL_ZONENREGEL : "",
                 AndereDateiAnbieten = true,
+                // Die Raumgrundrisse der Datei (GebaeudeRaumgrundrisse.Bilden) trägt der Nachtrag an der Projektkopie ein.
+                GrundrissRaeume = grundrisse.Count,
+                GrundrissNachtragen = grundrisse.Count == 0 ? null : () => Task.FromResult(NeulesenGrundrissSchreiben(idGebaeude, grundrisse, zonenJeName)),
                 // Die Wege auf dem gelesenen Stand: Zuordnen eines Katalogaufbaus, die Ansicht aus den
                 // gespeicherten Bauteilen neu, die Flächen ohne Bauteil anlegen oder anhängen.
                 AufbauZuordnen = AufbauZuordnenWeg(idGebaeude),
                 AnsichtNeuLesen = () => NeulesenAnsicht(idGebaeude, g, nordwinkel, GebaeudeZonenweg(idGebaeude).Zonen),
                 FehlendeBauteile = () => FehlendeBauteile(idGebaeude)!,
             };
+        }
+
+        /// <summary>
+        /// Schreibt die Raumgrundrisse an die Projektkopie (<c>Tab_Raumgrundriss</c>, die bisherigen ersetzt):
+        /// je Raum in der Zone seines Namens, und bindet die gespeicherten Flächen des Raums an ihn. Gibt den
+        /// Hinweis mit der Zahl der erfassten Räume.
+        /// </summary>
+        private static string NeulesenGrundrissSchreiben(int idGebaeude, IReadOnlyList<Raumgrundriss> grundrisse, IReadOnlyDictionary<string, ZoneDaten> zonenJeName)
+        {
+            using DbVorgang v = DataRepository.Vorgang();
+            v.Ausfuehren("DELETE FROM \"Tab_Raumgrundriss\" WHERE \"ID_Gebaeude\" = ?", new DbParam("@g", idGebaeude));
+            foreach (Raumgrundriss g in grundrisse)
+            {
+                object zone = zonenJeName.TryGetValue(g.Raumname ?? "", out ZoneDaten? z) ? z.Id : DBNull.Value;
+                int id = v.EinfuegenUndId("INSERT INTO \"Tab_Raumgrundriss\" (\"ID_Gebaeude\", \"ID_Zone\", \"Quellkennung\", \"Raumname\", \"Ringflaeche_m2\") "
+                    + "VALUES (?, ?, ?, ?, ?)", new DbParam("@g", idGebaeude), new DbParam("@z", zone), new DbParam("@k", g.Quellkennung),
+                    new DbParam("@n", (object?)g.Raumname ?? DBNull.Value), new DbParam("@f", g.RingflaecheM2));
+                v.Ausfuehren("UPDATE \"Tab_Bauteilflaeche\" SET \"ID_Raumgrundriss\" = ? WHERE \"ID_Gebaeude\" = ? AND \"Raumkennung\" = ?",
+                    new DbParam("@r", id), new DbParam("@g", idGebaeude), new DbParam("@k", Quellkennung.Kuerzen(g.Quellkennung)));
+            }
+            v.Commit();
+            return R.GEB_NL_GRUNDRISS_GESCHRIEBEN + ": " + grundrisse.Count.ToString(CultureInfo.CurrentCulture);
         }
 
         /// <summary>

@@ -38,11 +38,9 @@ public class GebaeudeNeulesenGabenTests
           </Campus></gbXML>
         """;
 
-    [Fact]
-    public async Task Neulesen_vergleicht_die_Datei_mit_der_Projektkopie_und_die_Ansicht_traegt_den_Steckbrief_der_Wand()
+    /// <summary>Führt die Datei <see cref="GBXML"/> über die Importmaske ein und nimmt sie ins Projekt 7 auf.</summary>
+    private static async Task<(string Pfad, GebaeudeProjektZeile Zeile)> Aufgenommen()
     {
-        using var db = new TestDatenbank();
-        SchemaMigration.BasisschemaAnlegen();
         string pfad = Path.Combine(Directory.CreateTempSubdirectory("neulesen-").FullName, "halle.xml");
         File.WriteAllText(pfad, GBXML);
         var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
@@ -56,7 +54,15 @@ public class GebaeudeNeulesenGabenTests
         Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(
             (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)], true, "").Erfolg);
         Assert.True(zonen.Speichern!(new ZonenstandDaten(zonen.Zonen, []), null, true, false, false, "Werkhalle").Ok);
-        GebaeudeProjektZeile zeile = weg.Aufnehmen()!;
+        return (pfad, weg.Aufnehmen()!);
+    }
+
+    [Fact]
+    public async Task Neulesen_vergleicht_die_Datei_mit_der_Projektkopie_und_die_Ansicht_traegt_den_Steckbrief_der_Wand()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        (string pfad, GebaeudeProjektZeile zeile) = await Aufgenommen();
         // Der Nutzer hat zur Wand ein Bauteil angelegt; die Fläche trägt es.
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteil\" (\"ID\", \"Bezeichner\", \"U_Wert\") VALUES (31, 'AW', 0.24)");
         DataRepository.ExecuteNonQuery($"UPDATE \"Tab_Bauteilflaeche\" SET \"ID_Bauteil\" = 31 WHERE \"Bauteilkennung\" = 'w1' AND \"ID_Gebaeude\" = {zeile.IdZ}");
@@ -92,5 +98,30 @@ public class GebaeudeNeulesenGabenTests
             Assert.Equal(Aufbaustufe.OhneBauteil, ansicht.StufeVon("f1"));
         }
         finally { Dienste.Datei = vorher; }
+    }
+
+    [Fact]
+    public async Task Grundriss_nachtragen_schreibt_die_Raumgrundrisse_der_Datei_und_nennt_die_Zahl_der_Raeume()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        (string pfad, GebaeudeProjektZeile zeile) = await Aufgenommen();
+        IDateidienst vorher = Dienste.Datei;
+        try
+        {
+            Dienste.Datei = new Dateiwahl(pfad);
+            GebaeudeNeulesestand stand = (await ((Func<GebaeudeProjektZeile, Task<GebaeudeNeulesestand?>>)new ProjektDatenquelle()
+                .GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.DateiNeuLesen)])(zeile))!;
+            // Die Halle hat ihren Boden (10 m × 5 m) als Raumgrenze der Datei und aus Volumen/Fläche 3 m Höhe.
+            Assert.Equal(1, stand.GrundrissRaeume);
+            Assert.Equal(MyResource.Resource.GEB_NL_GRUNDRISS_GESCHRIEBEN + ": 1", await stand.GrundrissNachtragen!());
+        }
+        finally { Dienste.Datei = vorher; }
+        var grundriss = DataRepository.GetDataTable("SELECT r.\"ID\", r.\"Quellkennung\", r.\"Raumname\", r.\"Ringflaeche_m2\", z.\"Bezeichner\" FROM \"Tab_Raumgrundriss\" r "
+            + "LEFT JOIN \"Tab_Zone\" z ON z.\"ID\" = r.\"ID_Zone\" WHERE r.\"ID_Gebaeude\" = ?", new DbParam("?", zeile.IdZ)).Rows.Cast<System.Data.DataRow>().Single();
+        Assert.Equal(("s1", "Halle", 50d, "Halle"), ((string)grundriss[1], (string)grundriss[2], Convert.ToDouble(grundriss[3]), (string)grundriss[4]));
+        // Die Flächen des Raums sind an seinen Grundriss gebunden.
+        Assert.Equal(new[] { Convert.ToInt64(grundriss[0]) }, DataRepository.GetDataTable("SELECT DISTINCT \"ID_Raumgrundriss\" FROM \"Tab_Bauteilflaeche\" WHERE \"ID_Gebaeude\" = ?",
+            new DbParam("?", zeile.IdZ)).Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt64(r[0])).ToArray());
     }
 }
