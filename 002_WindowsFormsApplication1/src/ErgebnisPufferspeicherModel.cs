@@ -10,6 +10,8 @@ namespace WindowsFormsApplication1
         public string Verwendung;
         /// <summary>Der Speicher dient als Wärmequelle einer Wärmepumpe.</summary>
         public bool IstQuellrolle;
+        /// <summary>Die Kapazität des Speichers.</summary>
+        public double Kapazitaet;
         public double Ladung_gesamt;
         public double Entladung_gesamt;
         /// <summary>Entladung je Deckungskanal.</summary>

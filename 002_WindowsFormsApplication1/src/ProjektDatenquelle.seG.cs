@@ -216,6 +216,7 @@ namespace WindowsFormsApplication1
                     k.Strombezug.Add(new SimulationErgebnisCtrl.KaelteanlageStromPosten { Schluessel = p.Schluessel, Kwh = reihe(SimulationControl.REIHE_KAELTESTROM_DEZENTRAL) });
                 }
             }
+            for (int i = 0; i < k.Speicher.Count; i++) k.Speicher[i].FuellstandKwh = reihe(SimulationControl.REIHE_KAELTESPEICHER + i);
             var deckung = k.DeckungJeErzeuger.Where(p => p.Kwh.Length > 0).ToList();
             d.KaeltegangDeckungsposten = deckung.Select(p => p.Reihe).ToList();
             d.KaeltegangDeckungsnamen = deckung.Select(p => Simulationsbilder.KaelteanlagePostenName(s, p)).ToList();
@@ -367,6 +368,8 @@ namespace WindowsFormsApplication1
                 case "UEB_KAELTE_BILANZ" when kaelte.Count > 0:
                 case "RING_KAELTE" when kaelte.Count > 0:
                     return UebersichtKaelteBilanz(s, kaelte);
+                case "KAELTEANLAGE_SPEICHER" when d.Kaelteanlage?.Speicher.Count > 0:
+                    return KaelteanlageSpeicherFuellstand(s, d.Kaelteanlage.Speicher);
                 case "KAELTEANLAGE_PRODUKTION" when d.Kaelteanlage != null:
                     var k = d.Kaelteanlage;
                     return KaelteanlageProduktion(s, k.KaelteerzeugungMwh, k.VerdichterstromMwh, k.HilfsstromMwh, k.TaktstromMwh);

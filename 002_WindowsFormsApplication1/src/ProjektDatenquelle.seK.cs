@@ -177,6 +177,17 @@ namespace WindowsFormsApplication1
                         GrenzstundenKuehlwasser = g.GrenzKuehlwasser ?? 0,
                         GrenzstundenKaltwasser = g.GrenzKaltwasser ?? 0,
                     }).ToList(),
+                    // Die Kältespeicher des Laufs: ihre Zeilen in Tab_ErgebnisPufferspeicher mit der Verwendung Kälte.
+                    Speicher = (e.Pufferspeicher ?? new List<ErgebnisPufferspeicherModel>()).Where(p => p.Verwendung == SimulationPufferspeicher.VERWENDUNG_KAELTE)
+                        .Select(p => new SimulationErgebnisCtrl.KaelteanlageSpeicherZeile
+                        {
+                            Bezeichner = p.Bezeichner ?? "",
+                            KapazitaetKwh = p.Kapazitaet,
+                            LadungMwh = p.Ladung_gesamt / 1000.0,
+                            EntladungMwh = p.Entladung_gesamt / 1000.0,
+                            VerlusteMwh = p.Verluste_gesamt / 1000.0,
+                            Vollzyklen = p.Kapazitaet > 0 ? p.Ladung_gesamt / p.Kapazitaet : 0,
+                        }).ToList(),
                 };
             }
 

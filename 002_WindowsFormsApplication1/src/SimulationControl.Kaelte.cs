@@ -121,7 +121,8 @@ namespace WindowsFormsApplication1
         /// angetriebenen Sorptionsmaschinen gedeckt (<see cref="AntriebDecken"/>), was ihnen bleibt
         /// (<see cref="SimulationKaeltebedarf.BedarfDerKaskade"/>) von den Kältemaschinen in
         /// der Kältefolge, jede bis zu ihrer Leistung in der Stunde und nur die Senken, die ihr die
-        /// Kälte-Lieferzeilen zuordnen (<see cref="KaelteversorgungCtrl.Zuordnung"/>); der Rest bleibt
+        /// Kälte-Lieferzeilen zuordnen (<see cref="KaelteversorgungCtrl.Zuordnung"/>); zwischen ihnen und dem Bedarf
+        /// stehen die Kältespeicher (<see cref="KaeltespeicherLesen"/>, <see cref="KaeltespeicherStunde"/>). Der Rest bleibt
         /// ungedeckt. Die Kälte der Split-Zeilen (<see cref="Kaeltesplit"/>) deckt ihr Gerät; sie
         /// zählt danach zum Kältebedarf.
         /// </summary>
@@ -145,7 +146,8 @@ namespace WindowsFormsApplication1
             }
             e.Antrieb.Abschliessen();
             Kaeltezuordnung zuordnung = KaelteversorgungCtrl.Zuordnung(KaelteversorgungCtrl.Lieferzeilen(idProjekt), e.Kaeltemaschinen.Select(k => k.IdAnlage).ToList());
-            e.KaelteUngedeckt = KaelteDecken(kaelte.BedarfDerKaskade(), e.Kaeltemaschinen, e.KaelteProzess, zuordnung, zuordnung == null ? null : e.Kaeltelieferung);
+            e.Kaeltespeicher = KaeltespeicherLesen(idProjekt);
+            e.KaelteUngedeckt = KaelteDecken(kaelte.BedarfDerKaskade(), e.Kaeltemaschinen, e.KaelteProzess, zuordnung, zuordnung == null ? null : e.Kaeltelieferung, e.Kaeltespeicher);
             foreach (Kaeltesplit s in e.KaelteDezentral)
                 for (int h = 0; h < STUNDEN_JAHR; h++) e.Kaeltebedarf[h] += s.Kaelte[h];
         }
@@ -261,26 +263,35 @@ namespace WindowsFormsApplication1
         /// Senken; <paramref name="lieferung"/> bucht es je Anlage und Senke.
         /// </summary>
         internal static double[] KaelteDecken(double[] bedarf, IReadOnlyList<Kaeltelauf> folge, double[] prozess = null,
-            Kaeltezuordnung zuordnung = null, Kaeltelieferung lieferung = null)
+            Kaeltezuordnung zuordnung = null, Kaeltelieferung lieferung = null, IReadOnlyList<SimulationPufferspeicher> speicher = null)
         {
             var ungedeckt = new double[STUNDEN_JAHR];
             for (int h = 0; h < STUNDEN_JAHR; h++)
             {
                 double rest = h < bedarf.Length ? Math.Max(0, bedarf[h]) : 0;
-                double p = prozess != null && h < prozess.Length ? Math.Clamp(prozess[h], 0, rest) : 0, r = rest - p;
-                for (int i = 0; i < folge.Count; i++)
+                double prozessteil = prozess != null && h < prozess.Length ? Math.Clamp(prozess[h], 0, rest) : 0;
+                // Die Folge deckt das Angebot der Stunde; was über dem Bedarf liegt, lädt einen Kältespeicher und zählt zur Raumkühlung.
+                double Folge(double angebot)
                 {
-                    if (!(r + p > 1e-12)) break;
-                    Kaeltezuordnung.Erzeugerrecht recht = zuordnung != null && i < zuordnung.Erzeuger.Length ? zuordnung.Erzeuger[i] : null;
-                    double raum = recht == null || recht.Raum ? r : 0, proz = recht == null || recht.Prozess ? p : 0;
-                    if (!(raum + proz > 1e-12)) continue;
-                    double q = folge[i].Decken(h, raum + proz), qRaum = q * raum / (raum + proz);
-                    r -= qRaum;
-                    p -= q - qRaum;
-                    lieferung?.Buchen(KaeltelieferungSchluessel.Lieferung(folge[i].IdAnlage, false), h, qRaum);
-                    lieferung?.Buchen(KaeltelieferungSchluessel.Lieferung(folge[i].IdAnlage, true), h, q - qRaum);
+                    double p = Math.Min(prozessteil, angebot), r = angebot - p;
+                    for (int i = 0; i < folge.Count; i++)
+                    {
+                        if (!(r + p > 1e-12)) break;
+                        Kaeltezuordnung.Erzeugerrecht recht = zuordnung != null && i < zuordnung.Erzeuger.Length ? zuordnung.Erzeuger[i] : null;
+                        double raum = recht == null || recht.Raum ? r : 0, proz = recht == null || recht.Prozess ? p : 0;
+                        if (!(raum + proz > 1e-12)) continue;
+                        double q = folge[i].Decken(h, raum + proz), qRaum = q * raum / (raum + proz);
+                        r -= qRaum;
+                        p -= q - qRaum;
+                        lieferung?.Buchen(KaeltelieferungSchluessel.Lieferung(folge[i].IdAnlage, false), h, qRaum);
+                        lieferung?.Buchen(KaeltelieferungSchluessel.Lieferung(folge[i].IdAnlage, true), h, q - qRaum);
+                    }
+                    return angebot - (r + p);
                 }
-                rest = r + p;
+                // Die Kältespeicher stehen zwischen der Folge und dem Bedarf, der erste am Bedarf.
+                double Kette(int i, double b) => speicher == null || i >= speicher.Count ? Folge(b)
+                    : KaeltespeicherStunde(speicher[i], h, b, true, x => Kette(i + 1, x), out _);
+                rest -= Kette(0, rest);
                 ungedeckt[h] = rest > 1e-12 ? rest : 0;
             }
             return ungedeckt;
@@ -553,6 +564,7 @@ namespace WindowsFormsApplication1
                         ? ErgebnisKaeltemaschineModel.AusSorptionsvorstufe(k.Vorstufe) : new ErgebnisKaeltemaschineModel().MitSorption(k.Maschine.Sorption));
             }
             KopplungErgebnisSchreiben(v, id, e);
+            KaeltespeicherSchreiben(v, id, e);
             if (!KaeltelieferungSchema.Vollstaendig()) return;
             foreach (KaeltelieferungPosten p in e.Kaeltelieferung.Posten)
             {

@@ -88,20 +88,20 @@ namespace WindowsFormsApplication1
                 abbruch.ThrowIfCancellationRequested();
                 double bedarf = Math.Max(0, e.Kaeltebedarf[h] - e.KaelteDezentral.Sum(s => s.Kaelte[h]));
                 bool laden = ladefenster == null || ladefenster.Length < 24 || ladefenster[h % 24];
-                if (!laden) bedarf -= speicher.Entladen(bedarf, h, 3);
-                double frei = laden ? Math.Max(0, speicher.Q_max - speicher.SOC) : 0;
-                double gedeckt = AntriebDecken(antrieb, e.Anlagen, h, bedarf + frei, h < klima.Count ? klima[h].Außen_Temp : double.NaN, e.Solar);
-                double rest = bedarf + frei - gedeckt;
-                foreach (Kaeltelauf k in maschinen)
+                KaeltespeicherStunde(speicher, h, bedarf, laden, angebot =>
                 {
-                    if (!(rest > 1e-12)) break;
-                    double q = k.Decken(h, rest);
-                    rest -= q;
-                    gedeckt += q;
-                }
-                if (gedeckt > bedarf && speicher.Laden(gedeckt - bedarf, h) > 0) r.Ladestunden++;
-                else if (gedeckt < bedarf) speicher.Entladen(bedarf - gedeckt, h, 3);
-                speicher.StundeAbschliessen(h);
+                    double gedeckt = AntriebDecken(antrieb, e.Anlagen, h, angebot, h < klima.Count ? klima[h].Außen_Temp : double.NaN, e.Solar);
+                    double rest = angebot - gedeckt;
+                    foreach (Kaeltelauf k in maschinen)
+                    {
+                        if (!(rest > 1e-12)) break;
+                        double q = k.Decken(h, rest);
+                        rest -= q;
+                        gedeckt += q;
+                    }
+                    return gedeckt;
+                }, out bool geladen);
+                if (geladen) r.Ladestunden++;
             }
             r.Starts = maschinen.Sum(k => Betrieb(k.Kaelte).Starts + k.Starts);
             r.LadungKwh = speicher.Ladung_gesamt;

@@ -131,6 +131,8 @@ namespace WindowsFormsApplication1
                 ReiheSchreiben(v, id, REIHE_KAELTESTROM + i, k.Bezeichner, k.Strom.Zip(k.Hilfsstrom, (a, b) => a + b).ToArray());
             }
             ReiheSchreiben(v, id, REIHE_KAELTE_UNGEDECKT, null, e.KaelteUngedeckt);
+            for (int i = 0; i < e.Kaeltespeicher.Count; i++)
+                ReiheSchreiben(v, id, REIHE_KAELTESPEICHER + i, e.Kaeltespeicher[i].Bezeichner, e.Kaeltespeicher[i].SOC_stuendlich);
             KaelteDezentralReihenSchreiben(v, id, e);
         }
 

@@ -37,6 +37,32 @@ public class SimulationKaelteTests
         Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_Kaeltemaschine\", \"Kaelte_Rang\") VALUES (21, 1, 13, 'KM B', 31, 1)");
     }
 
+    /// <summary>
+    /// Ein Kältespeicher (1000 l, 6/12 °C, also 6,96 kWh) steht im Lauf zwischen den beiden Kältemaschinen
+    /// und dem Bedarf: was die Maschinen über dem Bedarf leisten können, lädt ihn, über ihrer Leistung
+    /// entlädt er. Die Gruppe der Kältespeicher zeigt Ladung und Entladung; die Maschinen leisten den
+    /// gedeckten Bedarf und die Ladung, weniger die Entladung, und es bleibt weniger ungedeckt als ohne Speicher.
+    /// </summary>
+    [Fact]
+    public void Kaeltespeicher_laedt_und_entlaedt_zwischen_Kaeltemaschinen_und_Bedarf()
+    {
+        using var db = new TestDatenbank();
+        KaelteAnlegen();
+        double[] b = SimulationControl.KaeltebedarfLesen(1);
+        double ohne = b.Sum(x => Math.Max(x - 5, 0)) / 1000;
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\") "
+            + "VALUES (50, 1, 'Eisspeicher', 'Kaelte', 1000, 6, 12)");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var k = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage;
+        var sp = Assert.Single(k.Speicher);
+        Assert.Equal(("Eisspeicher", 6.96), (sp.Bezeichner, Math.Round(sp.KapazitaetKwh, 9)));
+        Assert.True(sp.LadungMwh > 0 && sp.EntladungMwh > 0);
+        Assert.Equal(8760, sp.FuellstandKwh.Length);
+        Assert.Equal(k.KaeltebedarfMwh - k.UngedecktMwh + sp.LadungMwh - sp.EntladungMwh, k.KaelteerzeugungMwh, 6);
+        Assert.True(k.UngedecktMwh < ohne - 1e-6);
+    }
+
     [Fact]
     public void Kaeltemaschinen_decken_in_der_Kaeltefolge_und_ihr_Strom_geht_in_die_Strombilanz()
     {
