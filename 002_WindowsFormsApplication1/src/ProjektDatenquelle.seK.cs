@@ -64,6 +64,12 @@ namespace WindowsFormsApplication1
                     .Select(r => r.Schluessel == "ELEKTROKESSEL" ? r with { Vorhanden = d.Kennzahlen.KesselStromverbrauchMwh > 0 } : r).ToList();
             }
 
+            // Die Stunden mit Ladewunsch eines Kältespeichers als Quelle: die des Moduls der Wärmepumpe, deren Quelle er ist.
+            var module = e.Waermepumpe?.Module ?? new List<ErgebnisWaermepumpeModulModel>();
+            var wpAnlagen = ErgebnisCtrl.Zeilen<ErgebnisAnlage>("Tab_ErgebnisWaermepumpeModul", e.ID).Select(z => z.ID_Anlage).ToList();
+            int? Ladewunsch(int idPuffer) => module.Where((m, i) => i < wpAnlagen.Count && m.Quelle_Ladewunsch_Stunden.HasValue
+                && Kaeltespeicherquelle.KaeltespeicherDerAnlage(d.IdProjekt, wpAnlagen[i]) == idPuffer).Select(m => m.Quelle_Ladewunsch_Stunden).FirstOrDefault();
+
             d.ReiterKaelteanlage = km.Count > 0;
             if (d.ReiterKaelteanlage)
             {
@@ -187,6 +193,7 @@ namespace WindowsFormsApplication1
                             EntladungMwh = p.Entladung_gesamt / 1000.0,
                             VerlusteMwh = p.Verluste_gesamt / 1000.0,
                             Vollzyklen = p.Kapazitaet > 0 ? p.Ladung_gesamt / p.Kapazitaet : 0,
+                            LadewunschStunden = Ladewunsch(p.ID_Pufferspeicher),
                         }).ToList(),
                 };
             }

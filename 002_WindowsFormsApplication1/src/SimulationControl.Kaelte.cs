@@ -129,6 +129,7 @@ namespace WindowsFormsApplication1
         static partial void KaelteRechnen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e)
         {
             e.Kaeltebedarf = KaeltebedarfLesen(idProjekt, klima, e);
+            KaeltequellenUeberlauf(e);
             e.Kaeltemaschinen = KaeltemaschinenLesen(idProjekt, klima, e.Anlagen, e.Antrieb);
             var kaelte = new SimulationKaeltebedarf
             {
@@ -323,7 +324,9 @@ namespace WindowsFormsApplication1
             DataTable t = DataRepository.GetDataTable(
                 "SELECT k.\"Bezeichner\", z.* FROM \"" + zuordnung + "\" z INNER JOIN \"" + kopie + "\" k ON k.\"ID\" = z.\"" + bezug + "\""
                 + " WHERE z.\"ID_Projekt\" = ? ORDER BY z.\"ID\"", new DbParam("@p", idProjekt));
-            var namen = t.Rows.Cast<DataRow>().Select(r => StilleDb.Text(r[0]) ?? "").Where(n => n.Length > 0).Distinct().ToList();
+            // Die Prozesskälte, die ein Kältespeicher als Quelle einer Wärmepumpe aufnimmt, geht nicht an die Kältefolge.
+            var gebunden = GebundeneKaeltezeilen(idProjekt).Select(z => z.Name).ToHashSet();
+            var namen = t.Rows.Cast<DataRow>().Select(r => StilleDb.Text(r[0]) ?? "").Where(n => n.Length > 0 && !gebunden.Contains(n)).Distinct().ToList();
             foreach (string name in namen)
             {
                 var v = BedarfsVorschauCtrl.ProjektVorschau(BedarfsArt.Kaelte, idProjekt, new[] { name }, null, null, null);

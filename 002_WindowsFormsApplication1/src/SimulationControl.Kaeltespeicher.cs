@@ -55,20 +55,30 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Schreibt je Kältespeicher des Laufs seine Zeile in <c>Tab_ErgebnisPufferspeicher</c> (Verwendung Kälte):
-        /// Kapazität, Ladung, Entladung, Verluste und Inhalt am Jahresende [kWh].
+        /// Schreibt je Kältespeicher des Laufs seine Zeile (<see cref="KaeltespeicherZeileSchreiben"/>).
         /// </summary>
         private static void KaeltespeicherSchreiben(DbVorgang v, int id, Laufergebnis e)
         {
             foreach (SimulationPufferspeicher p in e.Kaeltespeicher)
-                v.Ausfuehren(
-                    "INSERT INTO \"Tab_ErgebnisPufferspeicher\" (\"ID_Ergebnis\", \"ID_Puffer\", \"ID_Pufferspeicher\", \"Bezeichner\", \"Verwendung\", "
-                    + "\"Kapazitaet\", \"Ladung_gesamt\", \"Entladung_gesamt\", \"Verluste_gesamt\", \"Verluste_MWh\", \"SOC_Ende\") "
-                    + "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
-                    new DbParam("@e", id), new DbParam("@p", p.ID_Pufferspeicher), new DbParam("@ps", p.ID_Pufferspeicher),
-                    new DbParam("@b", p.Bezeichner), new DbParam("@v", p.Verwendung), new DbParam("@k", p.Q_max),
-                    new DbParam("@l", p.Ladung_gesamt), new DbParam("@en", p.Entladung_gesamt), new DbParam("@vg", p.Verluste_gesamt),
-                    new DbParam("@vm", p.Verluste_gesamt / 1000.0), new DbParam("@soc", p.SOC_stuendlich[STUNDEN_JAHR - 1]));
+                KaeltespeicherZeileSchreiben(v, id, p.ID_Pufferspeicher, p.Bezeichner, p.Q_max, p.Ladung_gesamt, p.Entladung_gesamt,
+                    p.Verluste_gesamt, p.SOC_stuendlich[STUNDEN_JAHR - 1]);
+        }
+
+        /// <summary>
+        /// Schreibt einen Kältespeicher in <c>Tab_ErgebnisPufferspeicher</c> (Verwendung Kälte): Kapazität, Ladung,
+        /// Entladung, Verluste und Inhalt am Jahresende an Kälte [kWh].
+        /// </summary>
+        private static void KaeltespeicherZeileSchreiben(DbVorgang v, int id, int idPuffer, string bezeichner, double kapazitaet,
+            double ladung, double entladung, double verluste, double ende)
+        {
+            v.Ausfuehren(
+                "INSERT INTO \"Tab_ErgebnisPufferspeicher\" (\"ID_Ergebnis\", \"ID_Puffer\", \"ID_Pufferspeicher\", \"Bezeichner\", \"Verwendung\", "
+                + "\"Kapazitaet\", \"Ladung_gesamt\", \"Entladung_gesamt\", \"Verluste_gesamt\", \"Verluste_MWh\", \"SOC_Ende\") "
+                + "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                new DbParam("@e", id), new DbParam("@p", idPuffer), new DbParam("@ps", idPuffer),
+                new DbParam("@b", bezeichner), new DbParam("@v", SimulationPufferspeicher.VERWENDUNG_KAELTE), new DbParam("@k", kapazitaet),
+                new DbParam("@l", ladung), new DbParam("@en", entladung), new DbParam("@vg", verluste),
+                new DbParam("@vm", verluste / 1000.0), new DbParam("@soc", ende));
         }
     }
 }

@@ -83,6 +83,7 @@ namespace WindowsFormsApplication1
                 {
                     double rest = bedarf[0][h] + bedarf[1][h] + bedarf[2][h] - desinfektion.Bedarf[h];
                     double aussen = h < klima.Count ? klima[h].Außen_Temp : double.NaN;
+                    KaeltequellenStunde(folge, h, false);
                     VorrangDecken(e, h, aussen, ref rest);
                     foreach (Laufanlage a in folge)
                     {
@@ -91,6 +92,7 @@ namespace WindowsFormsApplication1
                     }
                     KaskadeLaden(e, h, aussen, ref rest);
                     NachrangLaden(e, h, ref rest);
+                    KaeltequellenStunde(folge, h, true);
                     e.Ungedeckt[h] = (rest > 0 ? rest : 0) + desinfektion.Offen[h];
                 }
             }
@@ -444,6 +446,7 @@ namespace WindowsFormsApplication1
             };
             R744Einrichten(anlage, StilleDb.Zahl(r["ID_WP"]), anzahl, vorlauf, kreis,
                 (h, aussen) => quellreihe != null ? quellreihe[h] : normpunkt is { Kennung: not 'A' } n ? n.Quelle : aussen);
+            KaeltequelleEinrichten(anlage, r, quellreihe);
             liste.Add(anlage);
             double stab = StilleDb.Kommazahl(StilleDb.Feld(wp, "Heizstab"));
             bool stabAn = !r.Table.Columns.Contains("Heizstab") || StilleDb.Zahl(r["Heizstab"], 1) != 0;
@@ -558,6 +561,7 @@ namespace WindowsFormsApplication1
                     new DbParam("@hs", stab == null ? 0.0 : Mwh(stab.Strom)), new DbParam("@l", wp.LeistungKw),
                     new DbParam("@lh", Betrieb(wp.Waerme).Stunden));
                 R744Schreiben(v, idModul, wp);
+                KaeltequelleSchreiben(v, id, idModul, wp);
             }
             foreach (var k in e.Anlagen.Where(a => a.Schluessel == "HEIZKESSEL"))
             {

@@ -63,6 +63,43 @@ public class SimulationKaelteTests
         Assert.True(k.UngedecktMwh < ohne - 1e-6);
     }
 
+    /// <summary>
+    /// Die Wärmepumpe (jetzt Sole-Wasser) bekommt im Quellblatt den Kältespeicher „Quellspeicher“ (2000 l, 6/12 °C,
+    /// 13,92 kWh) als Quelle; an ihn ist eine Prozesskältezeile von 8,76 MWh gebunden. Er regeneriert aus ihr, die
+    /// Wärmepumpe zieht aus ihm ihre Quellwärme (Wärme weniger Strom) bei seiner Temperatur weniger 3 K, und nur so
+    /// viel, wie er hergibt; die Prozesszeile geht nicht an die Kältemaschinen. Die Kachel zeigt Ladung, Entladung
+    /// und die Stunden mit Ladewunsch.
+    /// </summary>
+    [Fact]
+    public void Kaeltespeicher_als_Quelle_regeneriert_aus_Prozesskaelte_und_speist_die_Waermepumpe()
+    {
+        using var db = new TestDatenbank();
+        KaelteAnlegen();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_WP\" SET \"Typ\" = 'Sole-Wasser' WHERE \"ID\" = 2");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\") "
+            + "VALUES (51, 1, 'Quellspeicher', 'Kaelte', 2000, 6, 12)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltebedarf\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Monat_1\", \"Monat_7\") VALUES (42, 1, 'Prozess', 1, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_Projekt_Kaeltebedarf\" (\"ID_Projekt\", \"ID_Kaeltebedarf\", \"Summe\", \"Kaelte_Art\", \"ID_Pufferspeicher\") VALUES (1, 42, 8.76, 'PROZESS', 51)");
+        Assert.Equal(Rueckmeldung.Still, ProjektDatenquelle.WqPufferSchreiben(1, 10, new EPOS.UI.Dialoge.Simulation.QuellePufferspeicherDaten { IdPuffer = 51 }));
+        Assert.Equal(43.8, SimulationControl.KaeltebedarfLesen(1).Sum() / 1000, 6);
+
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        var sp = Assert.Single(d.Kaelteanlage.Speicher);
+        Assert.Equal(("Quellspeicher", 13.92), (sp.Bezeichner, Math.Round(sp.KapazitaetKwh, 9)));
+        Assert.True(sp.LadewunschStunden > 0);
+        Assert.True(sp.EntladungMwh > 0 && sp.EntladungMwh <= 8.76 + 1e-9);
+        // Die Quellwärme der Wärmepumpe ist die Ladung des Speichers; was er mehr aufnahm, als sie ihm entzog, steht am Ende in ihm.
+        var wp = d.Waermepumpe.Module.Single();
+        Assert.Equal(wp.WaermeproduktionMwh - wp.StrombedarfMwh, sp.LadungMwh, 6);
+        double ende = Convert.ToDouble(DataRepository.GetDataTable("SELECT \"SOC_Ende\" FROM \"Tab_ErgebnisPufferspeicher\"").Rows[0][0]);
+        Assert.Equal(sp.LadungMwh - sp.EntladungMwh, ende / 1000, 6);
+        // Die Quelle folgt dem Speicher zwischen 6 − 3 und 12 − 3 °C.
+        double[] quelle = SimulationControl.ReihenLesen(id).Single(r => r.Reihe == SimulationControl.REIHE_QUELLTEMPERATUR + 10).Werte;
+        Assert.True(quelle.Min() >= 3 - 1e-9 && quelle.Max() <= 9 + 1e-9 && quelle.Max() - quelle.Min() > 1);
+    }
+
     [Fact]
     public void Kaeltemaschinen_decken_in_der_Kaeltefolge_und_ihr_Strom_geht_in_die_Strombilanz()
     {
