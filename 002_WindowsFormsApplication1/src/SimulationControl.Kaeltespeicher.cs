@@ -6,7 +6,7 @@ namespace WindowsFormsApplication1
 {
     public partial class SimulationControl
     {
-        /// <summary>Die Stundenreihe des Füllstands je Kältespeicher [kWh], nach seiner Folge im Ergebnis (<c>KAELTE:SPEICHER:0</c>).</summary>
+        /// <summary>Die Stundenreihe des Inhalts an Kälte je Kältespeicher [kWh], nach seiner Folge im Ergebnis (<c>KAELTE:SPEICHER:0</c>).</summary>
         internal const string REIHE_KAELTESPEICHER = "KAELTE:SPEICHER:";
 
         /// <summary>Die Kältespeicher des Laufs.</summary>

@@ -131,8 +131,12 @@ namespace WindowsFormsApplication1
                 ReiheSchreiben(v, id, REIHE_KAELTESTROM + i, k.Bezeichner, k.Strom.Zip(k.Hilfsstrom, (a, b) => a + b).ToArray());
             }
             ReiheSchreiben(v, id, REIHE_KAELTE_UNGEDECKT, null, e.KaelteUngedeckt);
-            for (int i = 0; i < e.Kaeltespeicher.Count; i++)
-                ReiheSchreiben(v, id, REIHE_KAELTESPEICHER + i, e.Kaeltespeicher[i].Bezeichner, e.Kaeltespeicher[i].SOC_stuendlich);
+            // In der Folge ihrer Ergebniszeilen: zuerst die Quellen der Wärmepumpen (ihr Inhalt an Kälte), dann die Kältespeicher der Kältefolge.
+            var speicher = e.Anlagen.Where(a => a.Schluessel == "WAERMEPUMPE" && a.Kaeltequelle != null)
+                .Select(a => (a.Kaeltequelle.Bezeichner, Kwh: a.Kaeltequelle.SOC_stuendlich.Select(soc => a.Kaeltequelle.Q_max - soc).ToArray()))
+                .Concat(e.Kaeltespeicher.Select(p => (p.Bezeichner, Kwh: p.SOC_stuendlich))).ToList();
+            for (int i = 0; i < speicher.Count; i++)
+                ReiheSchreiben(v, id, REIHE_KAELTESPEICHER + i, speicher[i].Bezeichner, speicher[i].Kwh);
             KaelteDezentralReihenSchreiben(v, id, e);
         }
 

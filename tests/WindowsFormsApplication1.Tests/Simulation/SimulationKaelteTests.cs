@@ -95,6 +95,7 @@ public class SimulationKaelteTests
         Assert.Equal(wp.WaermeproduktionMwh - wp.StrombedarfMwh, sp.LadungMwh, 6);
         double ende = Convert.ToDouble(DataRepository.GetDataTable("SELECT \"SOC_Ende\" FROM \"Tab_ErgebnisPufferspeicher\"").Rows[0][0]);
         Assert.Equal(sp.LadungMwh - sp.EntladungMwh, ende / 1000, 6);
+        Assert.Equal(ende, sp.FuellstandKwh[8759], 6);
         // Die Quelle folgt dem Speicher zwischen 6 − 3 und 12 − 3 °C.
         double[] quelle = SimulationControl.ReihenLesen(id).Single(r => r.Reihe == SimulationControl.REIHE_QUELLTEMPERATUR + 10).Werte;
         Assert.True(quelle.Min() >= 3 - 1e-9 && quelle.Max() <= 9 + 1e-9 && quelle.Max() - quelle.Min() > 1);
