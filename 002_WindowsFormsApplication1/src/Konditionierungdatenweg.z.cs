@@ -10,9 +10,9 @@ namespace WindowsFormsApplication1
         /// für die der Kern die Arbeit hat: Bezugsjahr und Wochentag des 1. Januar aus dem
         /// Kalenderraster des Projekts und das Nutzungsprofil einer Gebäudeart aus der Vorbelegung
         /// der Raumnutzung (Katalog und Zuordnungen), dazu die Nutzungsprofile (Liste, Lesen und
-        /// Speichern als neues Profil), das Wochenbild, das Teppichbild eines Kalenders und die Woche eines Profils, die Vorlagen der
+        /// Speichern als neues Profil), das Wochenbild, das Teppichbild eines Kalenders und die Woche eines Profils (Lesen und Schreiben), die Vorlagen der
         /// Kalender (<c>Tab_Konditionierungsvorlage</c>) mit Speichern, Übernehmen und Verwalten und das
-        /// Anlegen eines Kalenders mit Grundangabe, Standardwoche und Perioden. Die übrigen Glieder bleiben ohne Wert.
+        /// Anlegen eines Kalenders mit Grundangabe, Standardwoche und Perioden samt Kalenderbedienung und Übertragung. Die übrigen Glieder bleiben ohne Wert.
         /// </summary>
         public static KonditionierungWeg Weg(int idProjekt)
         {
@@ -28,6 +28,7 @@ namespace WindowsFormsApplication1
                 ProfilSpeichern = (name, daten) => ProfilSpeichern(name, daten),
                 WochenVorschau = Wochenbild,
                 Profilwoche = Profilwoche,
+                ProfilwocheSchreiben = ProfilwocheSchreiben,
                 Teppichbild = (_, kalender) => Teppichbild(kalender, Gemeinjahrkalender.AusJahr(jahr)),
                 Handlungen = new HashSet<KonditionierungHandlung>
                 {
@@ -36,6 +37,8 @@ namespace WindowsFormsApplication1
                     KonditionierungHandlung.Anlegen, KonditionierungHandlung.Verwerfen, KonditionierungHandlung.Grundangabe,
                     KonditionierungHandlung.Standardwoche, KonditionierungHandlung.Zeitfenster, KonditionierungHandlung.PeriodeSetzen,
                     KonditionierungHandlung.PeriodeLoeschen, KonditionierungHandlung.RangVerschieben,
+                    // Die Kalenderbedienung samt Übertragung (auch von und zu Nutzungsprofilen).
+                    KonditionierungHandlung.ZuordnungSetzen,
                 },
                 Vorlagen = Vorlagen,
                 VorlageLesen = VorlageLesen,

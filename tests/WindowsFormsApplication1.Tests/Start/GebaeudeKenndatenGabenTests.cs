@@ -126,7 +126,6 @@ public class GebaeudeKenndatenGabenTests
         Assert.All(new[] { KonditionierungHandlung.Anlegen, KonditionierungHandlung.Grundangabe, KonditionierungHandlung.PeriodeSetzen }, h => Assert.True(weg.Bietet(h)));
         var reiter = new KonditionierungBearbeitung(new GebaeudeArbeitsstand { Stand = satz }, () => weg, () => new KonditionierungTexte());
         reiter.Anlegen(KonditionierungGroesse.Heizen);
-        reiter.GrundangabeSetzen(KonditionierungGroesse.Heizen, 20);
         Assert.True(reiter.PeriodeSetzen(KonditionierungGroesse.Heizen, null, new KonditionierungPeriode
         {
             Name = "Schliessung", Art = KonditionierungPeriodenart.Betriebspause, Von = 32, Bis = 45, Angabe = KonditionierungAngabe.Wert, Wert = 12,
@@ -146,6 +145,47 @@ public class GebaeudeKenndatenGabenTests
         int Stunde(int tag) => (tag - 1) * 24 + 12;
         Assert.Equal(new[] { 20.0, 12.0, 12.0, 20.0 }, new[] { 31, 32, 45, 46 }.Select(t => erg.HeizsollwertC[Stunde(t)]));
         Assert.Equal((7.7076, 12.846), (Math.Round(erg.Stundenwerte[Stunde(40)], 4), Math.Round(erg.Stundenwerte[Stunde(60)], 4)));
+    }
+
+    [Fact]
+    public void Der_Kalender_eines_Nutzungsprofils_geht_ans_Gebaeude_und_als_neues_Profil_zurueck()
+    {
+        using var db = new TestDatenbank();
+        var seite = Seite();
+        GebaeudeProjektZeile zeile = Aufnehmen(seite, BueroNord("Schule"));
+        IReadOnlyDictionary<string, object> Editor() => ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(zeile)!;
+        // Ein eigenes Profil: Montag bis Freitag 8–18 Uhr genutzt, 21 °C, außerhalb 16 °C.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Raumnutzungsprofil\" (\"Bezeichner\", \"ReadOnly\", \"Nutzung_Von\", \"Nutzung_Bis\", "
+            + "\"Nutzungstage_Woche\", \"Heiz_Soll\", \"Heiz_Soll_Ausserhalb\") VALUES ('Klassenraum', 0, 8, 18, '1111100', 21, 16)");
+        long idProfil = Convert.ToInt64(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_Raumnutzungsprofil\" WHERE \"Bezeichner\" = 'Klassenraum'"));
+        var editor = Editor();
+        var satz = (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)];
+        var weg = (KonditionierungWeg)editor[nameof(GebaeudeKatalogDialog.Konditionierung)];
+        var reiter = new KonditionierungBearbeitung(new GebaeudeArbeitsstand { Stand = satz }, () => weg, () => new KonditionierungTexte());
+        Assert.True(reiter.MitUebertragung);
+        Assert.Contains(reiter.Quellprofile(), p => p.Id == idProfil);
+
+        // Das Profil als Quelle: der Heizkalender des Gebäudes bekommt seine Woche.
+        var hin = new KalenderUebertragungsanfrage(new KonditionierungOrt(KonditionierungGroesse.Heizen), new[] { new KonditionierungOrt(KonditionierungGroesse.Heizen) },
+            KalenderUebertragungsteil.Kalender) { QuellProfil = idProfil };
+        Assert.Equal(KalenderUebertragungsbefund.Neu, Assert.Single(reiter.UebertragungProbe(hin).Zeilen).Befund);
+        Assert.True(reiter.UebertragungAusfuehren(hin));
+        Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(satz, false, "").Erfolg);
+        var kalender = ((GebaeudeKatalogDaten)Editor()[nameof(GebaeudeKatalogDialog.Daten)]).Konditionierung!.Spalte(KonditionierungGroesse.Heizen)!.Kalender;
+        Assert.Equal(KonditionierungAngabe.Woche, kalender.Angabe);
+        Assert.Equal(new[] { 16.0, 21.0, 21.0, 16.0, 16.0 }, new[] { 7, 8, 17, 18, 5 * 24 + 10 }.Select(h => kalender.Woche![h]));
+
+        // Zurück: der Kalender des Gebäudes als neues Profil „Klassenraum eigen“, das Vorbild bleibt.
+        reiter.StandardwocheSetzen(KonditionierungGroesse.Heizen, Enumerable.Range(0, 168).Select(h => h / 24 < 6 && h % 24 is >= 7 and < 15 ? 22.0 : double.NaN).ToArray());
+        var zurueck = new KalenderUebertragungsanfrage(new KonditionierungOrt(KonditionierungGroesse.Heizen), Array.Empty<KonditionierungOrt>(),
+            KalenderUebertragungsteil.Kalender) { Profile = new[] { new KalenderProfilauftrag(idProfil, KonditionierungGroesse.Heizen, false, "Klassenraum eigen") } };
+        Assert.Equal(KalenderUebertragungsbefund.Neu, Assert.Single(reiter.UebertragungProbe(zurueck).Zeilen).Befund);
+        Assert.True(reiter.UebertragungAusfuehren(zurueck));
+        var neu = DataRepository.GetDataTable("SELECT \"Nutzungstage_Woche\", \"Nutzung_Von\", \"Nutzung_Bis\", \"Heiz_Soll\", \"Heiz_Aus_Ausserhalb\", \"ReadOnly\" "
+            + "FROM \"Tab_Raumnutzungsprofil\" WHERE \"Bezeichner\" = 'Klassenraum eigen'").Rows[0];
+        Assert.Equal(("1111110", 7L, 15L, 22.0, 1L, 0L), ((string)neu[0], Convert.ToInt64(neu[1]), Convert.ToInt64(neu[2]), Convert.ToDouble(neu[3]),
+            Convert.ToInt64(neu[4]), Convert.ToInt64(neu[5])));
+        Assert.Equal("1111100", DataRepository.ExecuteScalar("SELECT \"Nutzungstage_Woche\" FROM \"Tab_Raumnutzungsprofil\" WHERE \"ID\" = ?", new DbParam("?", idProfil)));
     }
 
     [Fact]

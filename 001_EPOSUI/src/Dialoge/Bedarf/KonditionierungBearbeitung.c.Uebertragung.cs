@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using EPOS.UI.Bausteine;
 
 namespace EPOS.UI.Dialoge.Bedarf;
 
@@ -16,23 +17,37 @@ public sealed partial class KonditionierungBearbeitung
 
     /// <summary>
     /// Die Probe einer Übertragung: je Ziel eine Zeile mit dem Weg, dem Befund (neu, ersetzt,
-    /// unverändert, gesperrt mit Grund) und den Tagen und Betriebsstunden des neuen Kalenders. Ein
-    /// Profilziel ist gesperrt: ein ausgeliefertes ohnehin, die übrigen, weil der Weg keine Profile
-    /// schreibt. Nicht in Ordnung, wenn die Quelle ein Profil ist oder keinen Kalender trägt.
+    /// unverändert, gesperrt mit Grund) und den Tagen und Betriebsstunden des neuen Kalenders. Eine
+    /// Profilquelle gibt ihren Kalender aus der Woche des Profils (<see cref="Profilkalender"/>); ein
+    /// Profilziel bekommt die neue Woche, gesperrt ist ein ausgeliefertes beim Überschreiben und jedes,
+    /// wenn der Weg keine Profile schreibt. Nicht in Ordnung, wenn die Quelle keinen Kalender trägt.
     /// </summary>
     public KalenderUebertragungsergebnis UebertragungProbe(KalenderUebertragungsanfrage anfrage) =>
-        Uebertragung(anfrage, out _);
+        Uebertragung(anfrage, out _, out _);
 
     /// <summary>
     /// Führt eine Übertragung aus, wie ihre Probe sie zeigt: jedes Ziel, das sich ändert, erhält
-    /// den neuen Kalender als angelegten, alles als ein Schritt. False, wenn die Probe nicht in
+    /// den neuen Kalender als angelegten, alles als ein Schritt; ein Profilziel schreibt der Weg
+    /// (<see cref="KonditionierungWeg.ProfilwocheSchreiben"/>). False, wenn die Probe nicht in
     /// Ordnung ist oder kein Ziel sich ändert.
     /// </summary>
     public bool UebertragungAusfuehren(KalenderUebertragungsanfrage anfrage)
     {
-        var probe = Uebertragung(anfrage, out var neu);
+        var probe = Uebertragung(anfrage, out var neu, out var profile);
         if (!probe.Aendert)
             return false;
+        foreach (var (auftrag, kalender) in profile)
+        {
+            if (Weg.ProfilwocheSchreiben!(auftrag.IdProfil, auftrag.Ueberschreiben, auftrag.NeuerName, auftrag.Groesse, kalender.Woche!) is { } fehler)
+            {
+                Melden?.Invoke(fehler, WarnStufe.Warnung);
+                return false;
+            }
+        }
+        if (profile.Count > 0)
+            ProfileNeuLaden();
+        if (neu.Count == 0)
+            return true;
         Merken();
         _uebertragungsschritt = LetzteSchrittnummer;
         foreach (var (ort, kalender) in neu)
@@ -43,13 +58,15 @@ public sealed partial class KonditionierungBearbeitung
 
     /// <summary>Die Probe mit den neuen Kalendern der Ziele, die sich ändern.</summary>
     private KalenderUebertragungsergebnis Uebertragung(KalenderUebertragungsanfrage anfrage,
-        out List<(KonditionierungOrt Ort, KonditionierungKalender Kalender)> neu)
+        out List<(KonditionierungOrt Ort, KonditionierungKalender Kalender)> neu,
+        out List<(KalenderProfilauftrag Auftrag, KonditionierungKalender Kalender)> profile)
     {
         neu = new List<(KonditionierungOrt, KonditionierungKalender)>();
+        profile = new List<(KalenderProfilauftrag, KonditionierungKalender)>();
         var texte = new KalenderUebertragenTexte();
-        if (anfrage == null || anfrage.QuellProfil != null)
+        if (anfrage == null)
             return KalenderUebertragungsergebnis.Fehler(texte.SperreAbgelehnt);
-        var quelle = KalenderAmOrt(anfrage.Quelle);
+        var quelle = anfrage.QuellProfil is long qp ? Profilkalender(qp, anfrage.Quelle.Groesse) : KalenderAmOrt(anfrage.Quelle);
         if (quelle is not { Zustand: KonditionierungZustand.Angelegt })
             return KalenderUebertragungsergebnis.Fehler(texte.SperreWerteFehlen);
 
@@ -75,11 +92,21 @@ public sealed partial class KonditionierungBearbeitung
         foreach (var p in anfrage.Profilziele)
         {
             bool ausgeliefert = Profile().FirstOrDefault(x => x.Id == p.IdProfil)?.Ausgeliefert ?? true;
-            zeilen.Add(new KalenderUebertragungszeile(null!, Profile().FirstOrDefault(x => x.Id == p.IdProfil)?.Name ?? "",
-                p.Groesse, Uebertragungsweg(anfrage.Quelle.Groesse, p.Groesse) ?? KalenderUebertragungsweg.NurStruktur,
-                KalenderUebertragungsbefund.Gesperrt,
-                ausgeliefert ? KalenderSperrgrund.AusgeliefertesProfil : KalenderSperrgrund.Abgelehnt,
-                ausgeliefert ? texte.SperreAusgeliefert : texte.SperreAbgelehnt, 0, 0, Array.Empty<string>(), false, false));
+            var weg = Uebertragungsweg(anfrage.Quelle.Groesse, p.Groesse) ?? KalenderUebertragungsweg.NurStruktur;
+            var bisher = Profilkalender(p.IdProfil, p.Groesse);
+            // Das Profil trägt nur eine Woche: der neue Kalender ohne Woche ist nicht zu schreiben.
+            var kalender = Uebertragen(quelle, bisher, new KonditionierungOrt(p.Groesse, null), weg, anfrage);
+            var (grund, meldung) = ausgeliefert && p.Ueberschreiben ? (KalenderSperrgrund.AusgeliefertesProfil, texte.SperreAusgeliefert)
+                : Weg.ProfilwocheSchreiben == null || kalender.Angabe != KonditionierungAngabe.Woche ? (KalenderSperrgrund.Abgelehnt, texte.SperreAbgelehnt)
+                : (KalenderSperrgrund.Keiner, "");
+            var befund = grund != KalenderSperrgrund.Keiner ? KalenderUebertragungsbefund.Gesperrt
+                : !p.Ueberschreiben || bisher == null ? KalenderUebertragungsbefund.Neu
+                : GleicheWoche(bisher.Woche, kalender.Woche) ? KalenderUebertragungsbefund.Unveraendert : KalenderUebertragungsbefund.Replaziert;
+            if (befund is KalenderUebertragungsbefund.Neu or KalenderUebertragungsbefund.Replaziert)
+                profile.Add((p, kalender));
+            int stunden = befund == KalenderUebertragungsbefund.Gesperrt ? 0 : kalender.Woche!.Count(x => !double.IsNaN(x) && x > 0);
+            zeilen.Add(new KalenderUebertragungszeile(null!, p.Ueberschreiben ? Profile().FirstOrDefault(x => x.Id == p.IdProfil)?.Name ?? "" : p.NeuerName ?? "",
+                p.Groesse, weg, befund, grund, meldung, 0, stunden, Array.Empty<string>(), false, false));
         }
         return new KalenderUebertragungsergebnis(true, "", null, zeilen);
     }
@@ -91,7 +118,7 @@ public sealed partial class KonditionierungBearbeitung
     private (KalenderSperrgrund Grund, string Meldung) Zielsperre(KalenderUebertragungsanfrage anfrage, KonditionierungOrt ziel,
         KalenderUebertragungsweg weg, KalenderUebertragenTexte texte)
     {
-        if (ziel == anfrage.Quelle)
+        if (ziel == anfrage.Quelle && anfrage.QuellProfil == null)
             return (KalenderSperrgrund.ZielIstQuelle, texte.SperreZielIstQuelle);
         int? zone = ziel.Zone is long z ? (int)z : null;
         if (Uebertragungsortsperre(zone, ziel.Groesse) is { } sperre)
@@ -209,6 +236,25 @@ public sealed partial class KonditionierungBearbeitung
     private static bool GleicherKalender(KonditionierungKalender a, KonditionierungKalender b) =>
         a.Zustand == b.Zustand && a.Angabe == b.Angabe && Nullable.Equals(a.Wert, b.Wert) && GleicheWoche(a.Woche, b.Woche)
         && GleichePerioden(a.Perioden, b.Perioden) && a.Wochen.SequenceEqual(b.Wochen);
+
+    /// <summary>
+    /// Der Kalender eines Nutzungsprofils für eine Größe, wie das Profil ihn trägt: seine Woche über den
+    /// Weg (Nutzungstage und Nutzungszeit), in den genutzten Stunden der Tageswert der Größe (ohne ihn der
+    /// Nennwert), sonst der Wert außerhalb der Nutzung (aus: keiner; ohne Wert wie am Tag). Null, wenn der
+    /// Weg das Profil nicht liest oder das Profil die Größe nicht belegt.
+    /// </summary>
+    private KonditionierungKalender? Profilkalender(long id, KonditionierungGroesse g)
+    {
+        if (!MitWeg || Weg.Profilwoche?.Invoke(id) is not { Length: WOCHENSTUNDEN } genutzt
+            || Weg.ProfilLesen?.Invoke(id)?.Spalte(g) is not { } s || (s.Tag.Wert ?? s.Nennwert.Wert) is not double tag)
+            return null;
+        double nacht = s.Nacht.Aus ? double.NaN : s.Nacht.Wert ?? tag;
+        return new KonditionierungKalender
+        {
+            Zustand = KonditionierungZustand.Angelegt, Angabe = KonditionierungAngabe.Woche,
+            Woche = genutzt.Select(x => x > 0 ? tag : nacht).ToArray(),
+        };
+    }
 
     /// <summary>Die Konditionierung eines Orts: ohne Zone die des Gebäudes, in dieser Bearbeitung die bearbeitete.</summary>
     private KonditionierungDaten? DatenAmOrt(long? zone) => zone is long z
