@@ -138,8 +138,8 @@ namespace EPOS.UI.Dialoge.Bedarf
         private string Befundtext(KalenderUebertragungsbefund b)
             => b switch
             {
-                KalenderUebertragungsbefund.Ersetzt => Texte.BefundErsetzt,
-                KalenderUebertragungsbefund.Ergaenzt => Texte.BefundErgaenzt,
+                KalenderUebertragungsbefund.Ersetzt or KalenderUebertragungsbefund.Replaziert => Texte.BefundErsetzt,
+                KalenderUebertragungsbefund.Ergaenzt or KalenderUebertragungsbefund.Neu => Texte.BefundErgaenzt,
                 KalenderUebertragungsbefund.Unveraendert => Texte.BefundUnveraendert,
                 _ => Texte.BefundGesperrt,
             };
