@@ -10,7 +10,7 @@ namespace WindowsFormsApplication1
         /// für die der Kern die Arbeit hat: Bezugsjahr und Wochentag des 1. Januar aus dem
         /// Kalenderraster des Projekts und das Nutzungsprofil einer Gebäudeart aus der Vorbelegung
         /// der Raumnutzung (Katalog und Zuordnungen), dazu die Nutzungsprofile (Liste, Lesen und
-        /// Speichern als neues Profil), das Wochenbild, das Teppichbild eines Kalenders und die Woche eines Profils, die Vorlagen der
+        /// Speichern als neues Profil), das Wochenbild, das Teppichbild eines Kalenders, die inneren Lasten eines Stands und die Woche eines Profils, die Vorlagen der
         /// Kalender (<c>Tab_Konditionierungsvorlage</c>) mit Speichern, Übernehmen und Verwalten und das
         /// Anlegen eines Kalenders mit Grundangabe, Standardwoche und Perioden. Die übrigen Glieder bleiben ohne Wert.
         /// </summary>
@@ -29,6 +29,7 @@ namespace WindowsFormsApplication1
                 WochenVorschau = Wochenbild,
                 Profilwoche = Profilwoche,
                 Teppichbild = (_, kalender) => Teppichbild(kalender, Gemeinjahrkalender.AusJahr(jahr)),
+                Lasten = (stand, zone) => Lasten(stand, zone, Gemeinjahrkalender.AusJahr(jahr)),
                 Handlungen = new HashSet<KonditionierungHandlung>
                 {
                     KonditionierungHandlung.AlsVorlageSpeichern, KonditionierungHandlung.VorlageUebernehmen, KonditionierungHandlung.VorlageKopieren,

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -85,4 +86,31 @@ public class KonditionierungdatenwegTests
         Assert.Equal(2L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Konditionierungsvorlage\""));
     }
 
+    [Fact]
+    public void Lasten_nehmen_Flaeche_und_Flaeche_je_Nutzer_aus_dem_Stand_und_mitteln_die_Geraete_ueber_das_Jahr()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        var weg = Konditionierungdatenweg.Weg(0);
+        var geraete = new EPOS.UI.Dialoge.Bedarf.KonditionierungSpalte();
+        (geraete.Nennwert.Wert, geraete.Tag.Wert, geraete.Nacht.Wert, geraete.Nacht.Von, geraete.Nacht.Bis) = (600, 50, 0, 22, 6);
+        var arbeit = new EPOS.UI.Dialoge.Bedarf.GebaeudeArbeitsstand
+        {
+            Stand = new EPOS.UI.Dialoge.Bedarf.GebaeudeKatalogDaten
+            {
+                WohnflaecheGesamt = 150, FlaecheNutzer = 15,
+                Konditionierung = new EPOS.UI.Dialoge.Bedarf.KonditionierungDaten(
+                    new Dictionary<EPOS.UI.Dialoge.Bedarf.KonditionierungGroesse, EPOS.UI.Dialoge.Bedarf.KonditionierungSpalte>
+                    { [EPOS.UI.Dialoge.Bedarf.KonditionierungGroesse.Geraete] = geraete }),
+            },
+        };
+        var kb = new EPOS.UI.Dialoge.Bedarf.KonditionierungBearbeitung(arbeit, () => weg, () => new EPOS.UI.Dialoge.Bedarf.KonditionierungTexte());
+
+        // 150 m² durch 15 m² je Nutzer sind 10 Personen zu 70 W; Geräte 600 W zu 50 %, werktags außer 22–6 Uhr, am Wochenende
+        // (im Bezugsjahr 104 Tage) ganztags: (261 · 16 + 104 · 24) · 0,5 / 8760 · 600 W = 228,49 W.
+        var lasten = weg.Lasten!(kb.Eingabestand(), null)!;
+        Assert.Equal((10.0, 70.0, 700.0, 150.0), (lasten.Personenzahl!.Value, lasten.LeistungJePersonW, lasten.PersonenNennwertW, lasten.NutzflaecheM2!.Value));
+        Assert.Equal(600.0, lasten.GeraeteNennwertW);
+        Assert.Equal(3336.0 / 8760 * 600, lasten.GeraeteJahresmittelW, 6);
+    }
 }

@@ -384,17 +384,27 @@ public sealed partial class KonditionierungBearbeitung
 
     /// <summary>
     /// Der Stand der Eingaben zum Rechnen der Lasten: die Konditionierung des Gebäudes und die der Zonen,
-    /// die eine tragen, nach ihrer Kennung.
+    /// die eine tragen, nach ihrer Kennung, dazu die Nutzflächen und Nutzungsprofile von Gebäude und Zonen und die Fläche je Nutzer.
     /// </summary>
     public KonditionierungStand Eingabestand()
     {
         var zonen = new Dictionary<long, KonditionierungDaten>();
-        foreach (var z in Arbeit.Zonen)
+        var angaben = new Dictionary<long, (double? Nutzflaeche, string? Profil)>();
+        var kennwerte = Arbeit.Kennwerte;
+        for (int i = 0; i < Arbeit.Zonen.Count; i++)
         {
+            var z = Arbeit.Zonen[i];
             if (z.Konditionierung is { } k)
                 zonen[z.Id] = k;
+            angaben[z.Id] = (kennwerte[i].Nutzflaeche, z.Nutzungsprofil);
         }
-        return new KonditionierungStand(Arbeit.Stand.Konditionierung, zonen);
+        return new KonditionierungStand(Arbeit.Stand.Konditionierung, zonen)
+        {
+            Nutzflaeche = Arbeit.NutzflaecheWirksam ?? Arbeit.Stand.WohnflaecheGesamt,
+            FlaecheJePerson = Arbeit.Stand.FlaecheNutzer,
+            Profil = IstZone ? null : Vorgabenprofil()?.Name,
+            Zonenangaben = angaben,
+        };
     }
 
     /// <summary>

@@ -206,4 +206,18 @@ public sealed class KonditionierungDaten
 /// Nummer.
 /// </summary>
 public sealed record KonditionierungStand(KonditionierungDaten? Gebaeude,
-    IReadOnlyDictionary<long, KonditionierungDaten> Zonen);
+    IReadOnlyDictionary<long, KonditionierungDaten> Zonen)
+{
+    /// <summary>Die Nutzfläche des Gebäudes in m²; null ohne Angabe.</summary>
+    public double? Nutzflaeche { get; init; }
+
+    /// <summary>Die Fläche je Nutzer des Gebäudes in m²; null ohne Angabe.</summary>
+    public double? FlaecheJePerson { get; init; }
+
+    /// <summary>Der Name des Nutzungsprofils des Gebäudes; null ohne.</summary>
+    public string? Profil { get; init; }
+
+    /// <summary>Je Zone nach ihrer Nummer die Nutzfläche in m² und der Name ihres Nutzungsprofils.</summary>
+    public IReadOnlyDictionary<long, (double? Nutzflaeche, string? Profil)> Zonenangaben { get; init; } =
+        new Dictionary<long, (double? Nutzflaeche, string? Profil)>();
+}

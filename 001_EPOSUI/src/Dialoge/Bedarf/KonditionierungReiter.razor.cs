@@ -201,7 +201,7 @@ namespace EPOS.UI.Dialoge.Bedarf
                 }
                 try
                 {
-                    return Bearbeitung.Weg.Lasten(Bearbeitung.Eingabestand(), null);
+                    return Bearbeitung.Weg.Lasten(Bearbeitung.Eingabestand(), Bearbeitung.Zone?.Id);
                 }
                 catch (Exception)
                 {
