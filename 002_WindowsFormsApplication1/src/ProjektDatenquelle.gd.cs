@@ -263,7 +263,7 @@ namespace WindowsFormsApplication1
         /// Die Zonen der Projektkopie für die Zonenliste des Gebäudekatalogdialogs: Zonen und Bauteile
         /// nach <see cref="GebaeudeZonenCtrl.LesenJeGebaeude"/>, ein Bauteil mit Aufbau mit dessen
         /// Bezeichner und U-Wert aus <c>Tab_Bauteilaufbau</c>, dazu die Luftströme zwischen den Zonen, die
-        /// Katalog- und Projektaufbauten zur Wahl mit Übernahme, Rang und Schnellzuordnung.
+        /// Katalog- und Projektaufbauten zur Wahl mit Übernahme, Rang und Schnellzuordnung und die Übernahme einer Zone aus dem Rechenkern (<see cref="Zonenuebernahme"/>).
         /// </summary>
         public static GebaeudeZonenweg GebaeudeZonenweg(int idGebaeude)
         {
@@ -290,6 +290,7 @@ namespace WindowsFormsApplication1
                 Ansicht = Flaechenansichtweg(idGebaeude),
                 Sonneneintragsanteile = SonneneintragsanteileCtrl.Satz(),
                 Mehrzonen = Mehrzonenweg(idGebaeude),
+                Uebernehmen = _ => System.Threading.Tasks.Task.Run(() => Zonenuebernahme(idProjekt, idGebaeude)),
             };
         }
 

@@ -312,6 +312,31 @@ public class GebaeudeDialogGabenTests
     }
 
     [Fact]
+    public void Uebernahme_aus_dem_Rechenkern_schlaegt_die_gerechnete_Zone_des_Gebaeudes_vor()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (3, 'Froststadt')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "
+            + "WITH RECURSIVE h(n) AS (SELECT 0 UNION ALL SELECT n + 1 FROM h WHERE n < 8759) SELECT 3, 0 FROM h");
+        var seite = Seite();
+        var (gaben, idG) = Projekteditor(seite);
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Gebaeude\" SET \"Heizleistung_Max\" = 12 WHERE \"ID\" = ?", new DbParam("?", idG));
+        var zonen = (GebaeudeZonenweg)gaben[nameof(GebaeudeKatalogDialog.Zonen)];
+
+        var v = zonen.Uebernehmen!((GebaeudeKatalogDaten)gaben[nameof(GebaeudeKatalogDialog.Daten)]).Result;
+        Assert.True(v.Ok, v.Meldung);
+        // Die Zone des Einzonenmodells: 100 m² wie die Projektliste (Faktor 1), 3 m hoch, 300 m³, höchstens 12 kW.
+        Assert.Equal((1.0, 100.0, 100.0, 3.0, 300.0), (v.Faktor, v.NutzflaecheGebaeude, v.Zone.Nutzflaeche!.Value, v.Zone.Raumhoehe!.Value, v.Zone.Volumen!.Value));
+        Assert.Equal((12.0, (double?)null, false), (v.HeizgrenzeKw!.Value, v.KuehlgrenzeKw, v.Verbrauchsangabe));
+        // Die Angabe ist der Heizwärmebedarf des Bedarfsblatts je m².
+        var bedarf = (GebaeudeBedarfDaten)((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.BedarfGaben)])(
+            new GebaeudeProjektZeile { IdZ = idG, Name = "Turnhalle Ost", HatProjektkopie = true })![nameof(GebaeudeSimulationInhalt.Daten)];
+        Assert.True(v.Angabe > 0);
+        Assert.Equal(bedarf.HeizwaermeMwh * 1000 / 100, v.Angabe, 6);
+    }
+
+    [Fact]
     public void Fahrplankarte_oeffnet_die_Maske_des_Erzeugers()
     {
         using var db = new TestDatenbank();
