@@ -126,6 +126,7 @@ public class GebaeudeKenndatenGabenTests
         Assert.All(new[] { KonditionierungHandlung.Anlegen, KonditionierungHandlung.Grundangabe, KonditionierungHandlung.PeriodeSetzen }, h => Assert.True(weg.Bietet(h)));
         var reiter = new KonditionierungBearbeitung(new GebaeudeArbeitsstand { Stand = satz }, () => weg, () => new KonditionierungTexte());
         reiter.Anlegen(KonditionierungGroesse.Heizen);
+        reiter.GrundangabeSetzen(KonditionierungGroesse.Heizen, 20);
         Assert.True(reiter.PeriodeSetzen(KonditionierungGroesse.Heizen, null, new KonditionierungPeriode
         {
             Name = "Schliessung", Art = KonditionierungPeriodenart.Betriebspause, Von = 32, Bis = 45, Angabe = KonditionierungAngabe.Wert, Wert = 12,
