@@ -46,6 +46,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.BrauchwasserstandLaden)] = (Func<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BrauchwasserstandDaten?>)(() => Brauchwasserstand(idProjekt)),
                     [nameof(GebaeudeKatalogDialog.BrauchwasserFerienKopieren)] = (Func<int, string?>)(id => BrauchwasserFerienKopieren(idProjekt, id)),
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
+                    [nameof(GebaeudeKatalogDialog.Gebaeudetypen)] = (Func<IReadOnlyList<string>>)Gebaeudetypnamen,
                     // Nach einer Prüfung, die die Projektkopie geändert hat (etwa das Feiertagsland), liest der Editor sie neu.
                     [nameof(GebaeudeKatalogDialog.GebaeudeNeulesen)] = (Func<GebaeudeKatalogDaten>)(() => GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name, Beschreibung = z.Beschreibung })),
                     [nameof(GebaeudeKatalogDialog.Baualtersklassen)] = Baualtersklassen(),

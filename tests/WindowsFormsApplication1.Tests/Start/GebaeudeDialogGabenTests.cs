@@ -266,6 +266,8 @@ public class GebaeudeDialogGabenTests
         var seite = Seite();
         var (gaben, _) = Projekteditor(seite);
         Assert.NotNull(((GebaeudeZonenweg)gaben[nameof(GebaeudeKatalogDialog.Zonen)]).Sonneneintragsanteile);
+        // Auch die Projektkopie wählt aus den Gebäudetypen; die Tagesbilanz rechnet mit ihrem Typ.
+        Assert.Equal(new[] { "Altenheim", "Verwaltung" }, ((Func<IReadOnlyList<string>>)gaben[nameof(GebaeudeKatalogDialog.Gebaeudetypen)])());
 
         using var ctx = Kontext();
         var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
