@@ -362,6 +362,7 @@ namespace WindowsFormsApplication1
             double flaeche = e.Zonen.Sum(z => z.NutzflaecheM2);
             double[] last = e.Stundenwerte ?? Array.Empty<double>();
             int spitze = last.Length == 0 ? -1 : Array.IndexOf(last, last.Max());
+            double? tagesmittel = SpitzeTagesmittel(last);
             double[]? kaelte = e.KuehlbedarfKwh;
             var daten = new GebaeudeBedarfDaten
             {
@@ -377,8 +378,7 @@ namespace WindowsFormsApplication1
                 BetriebsstundenHeizungH = e.BetriebsstundenHeizungH,
                 MittlereRaumtemperaturC = e.RaumtemperaturC is { Length: > 0 } raum ? raum.Average() : null,
                 RaumtemperaturMonatC = e.RaumtemperaturC is { Length: > 0 } r ? Monatsmittel(r) : Array.Empty<double>(),
-                Aufheizung = Aufheizgruppe(AufheizKennzahlen(idProjekt, g, e), spitze < 0 ? 0 : last[spitze],
-                    last.Length >= 24 ? last.Chunk(24).Max(t => t.Average()) : null),
+                Aufheizung = Aufheizgruppe(AufheizKennzahlen(idProjekt, g, e), spitze < 0 ? 0 : last[spitze], tagesmittel),
                 KaelteAbschnitt = kaelte != null,
                 KuehlenergieMwh = kaelte?.Sum() / 1000.0,
                 KuehlMonatswerteMwh = kaelte == null ? Array.Empty<double>() : Monatssummen(kaelte).Select(k => k / 1000.0).ToList(),
@@ -390,7 +390,7 @@ namespace WindowsFormsApplication1
                 SolarJeOrientierung = Solarposten(e.Bilanz),
                 BilanzFlaecheDa = e.Bilanz is { Nutzflaeche_M2: > 0 },
                 Huelle = Huellposten(e.Bilanz),
-                SpitzeTagesmittelKw = last.Length >= 24 ? last.Chunk(24).Max(t => t.Average()) : null,
+                SpitzeTagesmittelKw = tagesmittel,
                 Vergleich = Rechenwegvergleich(e, g, flaeche),
                 Zonen = e.Zonen.Select(z => new GebaeudeBedarfZoneDaten
                 {
@@ -460,6 +460,10 @@ namespace WindowsFormsApplication1
                 double flaeche = b.FlaecheJeArt_M2[a];
                 return new GebaeudeHuellposten(HUELLARTEN[a], flaeche, ht is { } h && flaeche > 0 ? h / flaeche : null, ht);
             }).ToList();
+
+        /// <summary>Das höchste Tagesmittel der Stundenwerte; <c>null</c> unter einem Tag.</summary>
+        private static double? SpitzeTagesmittel(double[] stunden) =>
+            stunden.Length >= 24 ? stunden.Chunk(24).Max(t => t.Average()) : null;
 
         /// <summary>Die Summe der Stundenwerte je Monat (ein kürzeres Jahr füllt nur seine Monate).</summary>
         private static List<double> Monatssummen(double[] stunden)

@@ -26,7 +26,7 @@ namespace WindowsFormsApplication1
                 MonatswerteMwh = Monatssummen(last).Select(k => k / 1000.0).ToList(),
                 MaxLastKw = last[spitze],
                 MaxLastStundeH = spitze + 1,
-                SpitzeTagesmittelKw = last.Length >= 24 ? last.Chunk(24).Max(t => t.Average()) : null,
+                SpitzeTagesmittelKw = SpitzeTagesmittel(last),
             };
         }
     }
