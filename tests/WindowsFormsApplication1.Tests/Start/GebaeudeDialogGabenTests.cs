@@ -2,6 +2,7 @@ using Bunit;
 using EPOS.UI.Dialoge.Bedarf;
 using EPOS.UI.Dienste;
 using Microsoft.Extensions.DependencyInjection;
+using WindowsFormsApplication1.MyResource;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -356,5 +357,34 @@ public class GebaeudeDialogGabenTests
         finally { Navigationsziel.Aktuell = vorher; }
         // Der Kessel des Projekts steht im Reiter der Erzeuger der Startseite.
         Assert.Equal(new[] { "STARTSEITE ERZEUGER" }, ziel.Geoeffnet);
+    }
+
+    [Fact]
+    public void Die_Kalenderkarte_speichert_eine_Vorlage_und_die_Verwaltung_fuehrt_zum_Kalender_zurueck()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        var (gaben, _) = Projekteditor(Seite());
+        using var ctx = Kontext();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.InvokeAsync(() => dialog.FindComponent<EPOS.UI.Bausteine.Bereichsleiste>().Instance.AktivChanged.InvokeAsync("nutzung"));
+        dialog.FindAll("button").Single(k => k.TextContent.Trim() == Resource.GBB_NUTZ_F2_K3_KNOPF).Click();
+        dialog.Find("button.epos-kond-kal-anlegen").Click();
+        var einzeln = dialog.FindComponents<EPOS.UI.Bausteine.Klappgruppe>().Single(k => k.Instance.Titel == Resource.KOND_LBL_JK_KLAPPE_EINZELN);
+        einzeln.Find("button").Click();
+
+        // Unter den Einzelheiten des Heizkalenders steht die Kalenderkarte: als Vorlage speichern.
+        dialog.Find("button.epos-kond-als-vorlage").Click();
+        var name = dialog.FindComponents<EPOS.UI.Standards.Textfeld>().First(f => f.Instance.Bezeichnung == new KonditionierungTexte().LabelVorlageName);
+        dialog.InvokeAsync(() => name.Instance.WertChanged.InvokeAsync("Büro"));
+        dialog.FindAll(".epos-kond-vorlage-speichern button").Single(k => k.TextContent.Trim() == Resource.KOND_BTN_SPEICHERN).Click();
+        Assert.Equal(1L, Convert.ToInt64(Skalar("SELECT COUNT(*) FROM \"Tab_Konditionierungsvorlage\" WHERE \"Bezeichner\" = 'Büro'")));
+
+        // Die Verwaltung schreibt sofort; ihre Leiste schließt sie und zeigt den Kalender wieder.
+        dialog.Find("button.epos-kond-verwalten").Click();
+        dialog.FindComponent<KonditionierungVorlagenverwaltung>();
+        dialog.FindComponents<EPOS.UI.Bausteine.SpeichernLeiste>().Single(l => l.Instance.OkText == Resource.KOND_BTN_SCHLIESSEN).Find("button.epos-knopf--primaer").Click();
+        Assert.Empty(dialog.FindComponents<KonditionierungVorlagenverwaltung>());
+        dialog.Find("button.epos-kond-verwalten");
     }
 }

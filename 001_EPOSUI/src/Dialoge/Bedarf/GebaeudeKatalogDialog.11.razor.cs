@@ -31,6 +31,12 @@ public partial class GebaeudeKatalogDialog
 			builder.AddComponentParameter(5, "JaText", ZonenTexte.Ja);
 			builder.AddComponentParameter(6, "NeinText", ZonenTexte.Nein);
 			builder.CloseComponent();
+			// The manager writes at once, so the bar only closes it and returns to the calendar.
+			builder.OpenComponent<SpeichernLeiste>(7);
+			builder.AddComponentParameter(8, "OkText", Resource.KOND_BTN_SCHLIESSEN);
+			builder.AddComponentParameter(9, "MitAbbrechen", false);
+			builder.AddComponentParameter(10, "Ergebnis", EventCallback.Factory.Create<bool>(this, _ => VorlagenVerwaltenZurueck()));
+			builder.CloseComponent();
 		}
 	}
 

@@ -16,7 +16,7 @@ public partial class KonditionierungReiter : ComponentBase
     /// <summary>
     /// Die Einzelheiten der Kalenderkarte einer Größe: die Werte je Stunde, der Zustand
     /// (auf der Zone je Größe), die Vorgabenleiste oder das Kopieren aus einer anderen Quelle,
-    /// darunter die Wochenleiste.
+    /// darunter die Wochenleiste und die Kalenderkarte mit den Vorlagen.
     /// </summary>
     private RenderFragment KalenderEinzelheiten(GebaeudebereichTexte t, KonditionierungGroesse g) => __builder =>
     {
@@ -187,6 +187,9 @@ public partial class KonditionierungReiter : ComponentBase
         // The week strip is added after the actions block closes, so it sits below the details for
         // both zones and non-zones.
         __builder.AddContent(91, Wochenleiste(t, g));
+        // Below it the calendar card of the size, without its own details: the template choice,
+        // saving as a template and the preview.
+        __builder.AddContent(92, KarteInhalt(g, false));
         __builder.CloseElement();
     };
 
