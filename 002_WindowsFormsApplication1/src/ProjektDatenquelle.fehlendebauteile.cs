@@ -23,9 +23,10 @@ namespace WindowsFormsApplication1
             // Der Stand wird einmal je Lesestand gebildet; jeder Schritt des Kerns liest neu.
             int lesestand = 0;
             FehlendeBauteileStand? stand = null;
+            Lueckenstand? luecken = null;
             FehlendeBauteileAusgang Ausgang(string? fehler)
             {
-                if (fehler is null) { lesestand++; stand = null; }
+                if (fehler is null) { lesestand++; stand = null; luecken = null; }
                 return new FehlendeBauteileAusgang(fehler is null, fehler ?? "");
             }
             return new FehlendeBauteileWeg
@@ -36,6 +37,7 @@ namespace WindowsFormsApplication1
                 Zuruecknehmen = () => Ausgang(ctrl.Zuruecknehmen()),
                 KannZuruecknehmen = () => ctrl.KannZuruecknehmen,
                 Lesestand = () => lesestand,
+                Lueckenstand = () => luecken ??= Lueckenstand.Lesen(idGebaeude),
             };
         }
 

@@ -121,4 +121,36 @@ public class GebaeudeFehlendeBauteileGabenTests
             + $"WHERE z.\"ID_Gebaeude\" = {zeile.IdZ}"));
         Assert.Equal(["FENSTER"], ProjektDatenquelle.GebaeudeZonenweg(zeile.IdZ).FehlendeBauteile!().Lesen()!.Flaechen.Select(f => f.Vorbelegung!.Bauteilart));
     }
+    [Fact]
+    public async Task Die_Zaehler_der_Pruefung_kommen_aus_dem_Lueckenstand_auch_fuer_die_Flaeche_ohne_Raum()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        string pfad = Path.Combine(Directory.CreateTempSubdirectory("fehlbt-").FullName, "haus.xml");
+        File.WriteAllText(pfad, $"""
+            <gbXML xmlns="http://www.gbxml.org/schema" version="6.01" areaUnit="SquareMeters">
+              <Campus id="c1"><Building id="b1"><Name>Huelle</Name><Space id="s1"><Name>Raum</Name><Area>100</Area><Volume>300</Volume></Space></Building>
+                <Surface id="w1" surfaceType="ExteriorWall"><Name>Suedwand</Name><AdjacentSpaceId spaceIdRef="s1"/>{Ring((0, 0, 0), (10, 0, 0), (10, 0, 3), (0, 0, 3))}</Surface>
+                <Surface id="w2" surfaceType="ExteriorWall"><Name>Ohne Raum</Name>{Ring((0, 20, 0), (4, 20, 0), (4, 20, 3), (0, 20, 3))}</Surface>
+              </Campus>
+            </gbXML>
+            """);
+        var weg = ((Func<GebaeudeImportweg?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ImportGaben)])()!;
+        await ((Func<string, IProgress<GebaeudeImportFortschritt>, CancellationToken, Task<GebaeudeLesestand>>)weg.Gaben![nameof(GebaeudeImportzustand.Lesen)])(
+            pfad, new Progress<GebaeudeImportFortschritt>(), CancellationToken.None);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Neu')");
+        var editor = weg.Vorbelegen(new GebaeudeImportErgebnis(0, null, "Huelle", new Dictionary<string, bool>(), [], false, new Dictionary<string, int?>(),
+            null, null, false, null, null, null, false, null, null, null, null))!;
+        var katalog = (GebaeudeZonenweg)editor[nameof(GebaeudeKatalogDialog.Zonen)];
+        Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(
+            (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)], true, "").Erfolg);
+        Assert.True(katalog.Speichern!(new ZonenstandDaten(katalog.Zonen, []), null, true, false, false, "Huelle").Ok);
+        GebaeudeProjektZeile zeile = weg.Aufnehmen()!;
+
+        // Die Liste zeigt nur die Wand mit Zone; der Zähler zählt auch die Wand ohne Raum (30 + 12 m²).
+        FehlendeBauteileWeg fehlend = ProjektDatenquelle.GebaeudeZonenweg(zeile.IdZ).FehlendeBauteile!();
+        FehlendeBauteileStand stand = fehlend.Lesen()!;
+        Lueckenzaehler zaehler = fehlend.Zaehler(stand);
+        Assert.Equal((1, 2, 42.0), (stand.Flaechen.Count, zaehler.FlaechenOhneBauteil, zaehler.FlaechenOhneBauteilM2));
+    }
 }
