@@ -40,6 +40,7 @@ namespace WindowsFormsApplication1
             bauer.Services.AddRazorComponents().AddInteractiveServerComponents();
             bauer.Services.AddSingleton<EPOS.UI.Dienste.IProjektQuelle, ProjektDatenquelle>();
             bauer.Services.AddScoped<EPOS.UI.Dienste.IHilfeDienst, EPOS.UI.Dienste.WikiHilfe>();
+            bauer.Services.AddScoped<EPOS.UI.Dienste.IZwischenablage, EPOS.UI.Dienste.Browserzwischenablage>();
             bauer.Services.AddSingleton(_ => ProjektDatenquelle.BauteileditorWirt());
 
             var programm = bauer.Build();
