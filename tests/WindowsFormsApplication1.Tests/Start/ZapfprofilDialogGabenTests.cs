@@ -40,6 +40,8 @@ public class ZapfprofilDialogGabenTests
         string? antwort = null;
         var gaben = o.Gaben.ToDictionary(g => g.Key, g => (object?)g.Value);
         gaben[nameof(ZapfprofilDialog.Geschlossen)] = EventCallback.Factory.Create<ZapfprofilErgebnisDaten>(this, e => antwort = o.Uebernehmen(e));
+        // Without the debounce the preview is computed at once; a late timer would otherwise hold the dispatcher and leave a click queued.
+        gaben[nameof(ZapfprofilDialog.EntprellungMs)] = 0;
         var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<ZapfprofilDialog>(ctx, gaben);
         // Only the project's zone shows, with its use type from the catalogue and its quantity.
         Assert.Contains("Schule Nord", dialog.Find(".epos-kontextzeile").TextContent);
