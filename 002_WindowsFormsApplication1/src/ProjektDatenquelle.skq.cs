@@ -378,7 +378,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Gaben des Wärmesenkenblatts eines Wärmeerzeugers: seine Senken nach Rang, die
-        /// Wärmespeicher des Projekts, der Speicherverbund am Leitspeicher und das Schreiben.
+        /// Wärmespeicher des Projekts, der Speicherverbund am Leitspeicher, mit einer PV-Anlage im Projekt die PV-Priorität (PV-Modus), und das Schreiben.
         /// </summary>
         internal static IReadOnlyDictionary<string, object>? SenkenblattGaben(int idProjekt, int idAnlage)
         {
@@ -408,7 +408,7 @@ namespace WindowsFormsApplication1
             };
             return new Dictionary<string, object>
             {
-                [nameof(WaermesenkeDialog.Daten)] = new WaermesenkeDaten { AnlagenName = Text(r["Bezeichner"]), VerbundMitglieder = verbund.Count > 0 ? verbund : null },
+                [nameof(WaermesenkeDialog.Daten)] = new WaermesenkeDaten { AnlagenName = Text(r["Bezeichner"]), PvModus = LadeprofilCtrl.Projektquellen(idProjekt).HatPv, VerbundMitglieder = verbund.Count > 0 ? verbund : null },
                 [nameof(WaermesenkeDialog.Dienste)] = dienste,
                 [nameof(WaermesenkeDialog.VerwendungZuZiel)] = (Func<string, string>)SenkenVerwendung,
                 [nameof(WaermesenkeDialog.VerwaltungGaben)] = (Func<string, EPOS.UI.Dialoge.Erzeuger.PufferverwaltungEinstieg>)(verwendung => PufferverwaltungGaben(idProjekt, 0) is { } e

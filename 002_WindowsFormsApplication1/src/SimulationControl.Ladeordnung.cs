@@ -24,8 +24,10 @@ namespace WindowsFormsApplication1
         /// <see cref="Ladeauftrag"/> mit Ladeprio (die der Zeile, ohne sie der Platz der Erzeugerart in der
         /// Kaskade, außerhalb der Kaskade die Vorgabe), Einspeisehöhe und Obergrenze (die Ladegrenze der Zeile,
         /// ohne sie lädt der erste Lader eines Puffers bis zur Abschaltschwelle, jeder weitere bis zur Schwelle
-        /// der nachrangigen Erzeuger), geordnet nach Ladeprio, Anlage und Rang; und je Kanal die Entladefolge der
-        /// Puffer, die ihn bedienen: zuerst die mit Entladepriorität (kleinere zuerst), dann nach Id.
+        /// der nachrangigen Erzeuger), geordnet nach Ladeprio, Anlage und Rang; für die Stunden mit PV-Überschuss
+        /// (<see cref="Kaskadenkontext.LadenMitPV"/>) dieselben Aufträge nach der PV-Priorität der Zeile (ohne sie nach
+        /// der Ladeprio), ein Auftrag mit PV-Priorität bis zu seiner PV-Obergrenze, jeder andere bis zu seiner Obergrenze;
+        /// und je Kanal die Entladefolge der Puffer, die ihn bedienen: zuerst die mit Entladepriorität (kleinere zuerst), dann nach Id.
         /// </summary>
         internal static Kaskadenkontext KaskadenkontextLesen(int idProjekt, IReadOnlyCollection<int> solaranlagen)
         {
@@ -57,33 +59,37 @@ namespace WindowsFormsApplication1
 
             List<string> kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt).ToList();
             var auftraege = new List<Ladeauftrag>();
-            void Auftrag(int idAnlage, int art, int rang, SimulationPufferspeicher p, int ladeprio, double grenzeProzent, double einspeisehoehe)
+            var pvPrio = new Dictionary<Ladeauftrag, int>();
+            void Auftrag(int idAnlage, int art, int rang, SimulationPufferspeicher p, int ladeprio, double grenzeProzent, double einspeisehoehe, int ladeprioPv = 0)
             {
                 var a = new Ladeauftrag { AnlagenID = idAnlage, Erzeugerart = art, Rang = rang, Speicher = p, Obergrenze = grenzeProzent / 100.0, Einspeisehoehe = einspeisehoehe };
                 int platz = kaskade.IndexOf(ProjektDatenquelle.KASKADENART[art]) + 1;
                 if (ladeprio > 0 || platz > 0) a.Ladeprio = ladeprio > 0 ? ladeprio : platz;
                 auftraege.Add(a);
+                pvPrio[a] = Math.Max(ladeprioPv, 0);
             }
             foreach (Senkenliste l in kontext.SenkenlisteJeModul)
                 foreach (Senkenzeile z in l.Zeilen.Where(z => z.IstPuffersenke))
                     if (kontext.AlleSpeicher.FirstOrDefault(p => p.ID_Pufferspeicher == z.IDPuffer) is { } p)
-                        Auftrag(l.AnlagenID, typen[l.AnlagenID], z.Rang, p, z.Ladeprio, z.LadegrenzeProzent, hoehe[z]);
+                        Auftrag(l.AnlagenID, typen[l.AnlagenID], z.Rang, p, z.Ladeprio, z.LadegrenzeProzent, hoehe[z], z.LadeprioPV);
             if (alle)
                 foreach (int id in solaranlagen)
                     for (int i = 0; i < kontext.AlleSpeicher.Count; i++) Auftrag(id, ANLAGENART_SOLAR, i + 1, kontext.AlleSpeicher[i], 0, 0, -1);
             kontext.LadenOhnePV = auftraege.OrderBy(a => a.Ladeprio).ThenBy(a => a.AnlagenID).ThenBy(a => a.Rang).ToList();
             foreach (Ladeauftrag a in kontext.LadenOhnePV.Where(a => !(a.Obergrenze > 0)))
                 a.Obergrenze = kontext.LadenOhnePV.First(b => b.Speicher == a.Speicher) == a ? a.Speicher.SchwelleAus : a.Speicher.SchwelleAusNachrang;
+            foreach (Ladeauftrag a in auftraege.Where(a => pvPrio[a] == 0)) a.ObergrenzePV = a.Obergrenze;
+            kontext.LadenMitPV = kontext.LadenOhnePV.OrderBy(a => pvPrio[a] > 0 ? pvPrio[a] : a.Ladeprio).ToList();
             for (int k = 0; k < Kanal.ANZAHL; k++)
                 kontext.Entladen[k] = kontext.AlleSpeicher.Where(p => p.BedientKanal(k)).OrderBy(p => p.Entladeprio > 0 ? p.Entladeprio : int.MaxValue).ToList();
             return kontext;
         }
 
         /// <summary>
-        /// Nach der Kaskade laden die Erzeuger die Puffer ihrer Ladeaufträge in der Ladefolge
-        /// (<see cref="Kaskadenkontext.Ladeordnung_Stunde"/>; einen PV-Überschuss kennt die Wärmeseite des Laufs nicht) mit der
+        /// Nach der Kaskade laden die Erzeuger die Puffer ihrer Ladeaufträge in der Ladefolge der Stunde
+        /// (<see cref="Kaskadenkontext.Ladeordnung_Stunde"/>; mit PV-Überschuss, <see cref="PvUeberschuss"/>, die nach der PV-Priorität) mit der
         /// Leistung, die ihnen nach ihren direkten Senken (und dem Vorbehalt des Sorptionsantriebs) bleibt, bis
-        /// zur Obergrenze des Auftrags und dazu, was der Puffer gleich an den offenen Rest seiner Kanäle gibt
+        /// zur Obergrenze des Auftrags in der Stunde (<see cref="Ladeauftrag.ObergrenzeStunde"/>) und dazu, was der Puffer gleich an den offenen Rest seiner Kanäle gibt
         /// (<see cref="Solarlauf.Laden"/>, <see cref="Kanalabzug.OffenFuerSpeicher"/>; der Rest verteilt sich im Verhältnis
         /// des Bedarfs auf die Kanäle); die Puffer entladen in diesen Rest (<see cref="Solarlauf.Entladen"/>), und was das
         /// an Platz freigab, lädt der Erzeuger bis zur Obergrenze nach.
@@ -96,21 +102,29 @@ namespace WindowsFormsApplication1
             if (e.Solar == null || e.Solar.Kontext.LadenOhnePV.Count == 0) return;
             double summe = e.Bedarf[0][h] + e.Bedarf[1][h] + e.Bedarf[2][h], offen = rest;
             double[] kanal = e.Bedarf.Select(b => summe > 0 && offen > 0 ? b[h] * offen / summe : 0).ToArray();
-            foreach (Ladeauftrag l in e.Solar.Kontext.Ladeordnung_Stunde(false))
+            bool pv = PvUeberschuss(e, h);
+            foreach (Ladeauftrag l in e.Solar.Kontext.Ladeordnung_Stunde(pv))
             {
                 Laufanlage a = e.Anlagen.FirstOrDefault(x => x.IdAnlage == l.AnlagenID && x.Schluessel != "HEIZSTAB");
                 SimulationPufferspeicher p = l.Speicher;
                 if (a == null || a.Gesperrt(h) || p.HystereseFortschreiben()) continue;
                 double frei = a.Arbeitspunkt(h, aussen).LeistungKw - a.Waerme[h] - (a.Vorbehalt?[h] ?? 0);
                 if (!(frei > 0)) continue;
-                double geladen = Solarlauf.Laden(l, frei, h, Kanalabzug.OffenFuerSpeicher(p, kanal));
+                double geladen = Solarlauf.Laden(l, frei, h, Kanalabzug.OffenFuerSpeicher(p, kanal), pv);
                 rest -= e.Solar.Entladen(h, kanal);
                 // Was die Entladung an Platz freigab, lädt der Erzeuger bis zur Obergrenze nach.
-                geladen += Solarlauf.Laden(l, frei - geladen, h);
+                geladen += Solarlauf.Laden(l, frei - geladen, h, 0, pv);
                 if (geladen > 0) a.Pufferladung[h] += a.Decken(h, geladen, aussen);
-                if (Rechenrand.SchwelleErreicht(p.SOC, p.Q_max * l.Obergrenze)) p.LaedtGerade = false;
+                if (Rechenrand.SchwelleErreicht(p.SOC, p.Q_max * l.ObergrenzeStunde(pv))) p.LaedtGerade = false;
             }
             foreach (SimulationPufferspeicher p in e.Solar.Puffer) p.SOC_stuendlich[h] = p.SOC;
         }
+
+        /// <summary>
+        /// Hat die Stunde PV-Überschuss? Der Ertrag der PV-Anlagen des Laufs übersteigt den Strombedarf der Verbraucher
+        /// und den Strom, den die Wärmeerzeuger (ohne BHKW) in der Stunde bis dahin ziehen.
+        /// </summary>
+        internal static bool PvUeberschuss(Laufergebnis e, int h) =>
+            e.Pv.Sum(a => a.Ertrag[h]) > e.Stromverbraucher[h] + e.Anlagen.Where(a => a.Schluessel != "BHKW_WAERME").Sum(a => a.Strom[h]);
     }
 }

@@ -67,6 +67,10 @@ namespace WindowsFormsApplication1
 
             var e = new Laufergebnis { Kaskade = kaskade, Anlagen = folge, Gebaeudelaeufe = gebaeude, Meldungen = meldungen };
             for (int k = 0; k < 3; k++) e.Bedarf[k] = bedarf[k];
+            // Strombedarf der Verbraucher und PV-Ertrag vor der Kaskade: eine Stunde mit PV-Überschuss lädt die Puffer nach der PV-Priorität.
+            e.Ladestufe = Ladestufe.Fuer(idProjekt);
+            e.Stromverbraucher = StrombedarfLesen(idProjekt, e.Ladestufe?.Gruppen.Select(g => g.Gruppe.Id).ToHashSet());
+            e.Pv = SimulationFolgen.StromplatzBelegt(idProjekt, "PV") ? PvAnlagenLesen(idProjekt, klima) : new List<PvAnlage>();
             // Die Kälte-Wärme-Kopplung vor der Kaskade: ihre Wärme geht vom Bedarf der Kanäle ab.
             KopplungRechnen(idProjekt, klima, e);
             VorrangLesen(idProjekt, klima, e);
@@ -115,15 +119,12 @@ namespace WindowsFormsApplication1
             MeldungenSammeln(e, klima.Count);
             // Die Stromseite: die Verbraucher und der Strom der Wärmeerzeuger, gedeckt von BHKW,
             // PV, Speicher und Netz.
-            e.Ladestufe = Ladestufe.Fuer(idProjekt);
-            e.Stromverbraucher = StrombedarfLesen(idProjekt, e.Ladestufe?.Gruppen.Select(g => g.Gruppe.Id).ToHashSet());
             double[] strom = (double[])e.Stromverbraucher.Clone(), bhkwStrom = new double[STUNDEN_JAHR];
             foreach (Laufanlage a in folge)
                 for (int h = 0; h < STUNDEN_JAHR; h++)
                     if (a.Schluessel == "BHKW_WAERME") bhkwStrom[h] += a.Strom[h];
                     else strom[h] += a.Strom[h];
             StrombedarfErgaenzen(e, strom);
-            e.Pv = SimulationFolgen.StromplatzBelegt(idProjekt, "PV") ? PvAnlagenLesen(idProjekt, klima) : new List<PvAnlage>();
             double[] pv = new double[STUNDEN_JAHR];
             foreach (PvAnlage a in e.Pv)
                 for (int h = 0; h < STUNDEN_JAHR; h++) pv[h] += a.Ertrag[h];

@@ -86,12 +86,13 @@ namespace WindowsFormsApplication1
             /// Lädt aus dem Auftrag <paramref name="l"/> höchstens <paramref name="menge"/> [kWh] in
             /// seinen Puffer, an seiner Einspeisehöhe (ohne Angabe oben), bis zur Obergrenze des Auftrags
             /// und dazu, was der Puffer in der Stunde an den offenen Bedarf <paramref name="offen"/>
-            /// seiner Kanäle weitergeben kann (<see cref="SimulationPufferspeicher.Bilanzraum"/>). Gibt die geladene Wärme zurück.
+            /// seiner Kanäle weitergeben kann (<see cref="SimulationPufferspeicher.Bilanzraum"/>); mit <paramref name="pvUeberschuss"/>
+            /// bis zur PV-Obergrenze (<see cref="Ladeauftrag.ObergrenzeStunde"/>). Gibt die geladene Wärme zurück.
             /// </summary>
-            internal static double Laden(Ladeauftrag l, double menge, int h, double offen = 0)
+            internal static double Laden(Ladeauftrag l, double menge, int h, double offen = 0, bool pvUeberschuss = false)
             {
                 l.Speicher.EinspeisehoeheAktuell = l.Einspeisehoehe >= 0 ? l.Einspeisehoehe : SimulationPufferspeicher.HOEHE_OBEN;
-                return l.Speicher.Laden(Math.Min(menge, l.Speicher.Bilanzraum(l.Obergrenze, offen)), h);
+                return l.Speicher.Laden(Math.Min(menge, l.Speicher.Bilanzraum(l.ObergrenzeStunde(pvUeberschuss), offen)), h);
             }
 
             /// <summary>

@@ -138,4 +138,42 @@ public class SimulationPufferladungTests
         var auftrag = Assert.Single(SimulationControl.KaskadenkontextLesen(1, System.Array.Empty<int>()).Ladeordnung_Stunde(false));
         Assert.Equal((11, 8, 3, 0.5, 0.25), (auftrag.AnlagenID, auftrag.Speicher.ID_Pufferspeicher, auftrag.Ladeprio, auftrag.Obergrenze, auftrag.Einspeisehoehe));
     }
+    [Fact]
+    public void In_Stunden_mit_PV_Ueberschuss_laedt_die_Waermepumpe_mit_PV_Prioritaet_zuerst_bis_zur_PV_Obergrenze()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        SenkenLadevorgabenSchema.Ausfuehren(null);
+        // Wärmepumpe und Kessel je 30 kW, ohne Heizstab; Bedarf 6 kWh je Stunde; 10 kWp PV mit 1000 W/m² nur um 12 Uhr, ohne Verbraucher.
+        Sql("UPDATE \"Tab_WP\" SET \"Heizstab\" = 0");
+        Sql("UPDATE \"Tab_Kenndaten\" SET \"Ptherm\" = 30");
+        Sql("UPDATE \"Tab_Heizkessel\" SET \"Ptherm\" = 30");
+        Sql("UPDATE \"Z_ProjektWaermebedarf\" SET \"Faktor\" = 0.5");
+        Sql("UPDATE \"Tab_Solar\" SET \"Globalstrahlung\" = CASE WHEN (\"ID\" - 1) % 24 = 12 THEN 1000 ELSE 0 END");
+        Sql("INSERT INTO \"Tab_PV\" (\"ID\", \"ID_Projekt\", \"Leistung\") VALUES (6, 1, 250)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PV\", \"PV_Leistung\") VALUES (12, 1, 3, 'PV', 6, 40)");
+        // Kombipuffer 23,2 kWh, Ein 15 % (3,48 kWh); beide laden ihn bis 50 % (11,6 kWh), der Kessel mit Priorität 2, die Wärmepumpe mit 3, bei PV-Überschuss mit 1.
+        Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", "
+            + "\"Nutzung_Heizung\", \"Nutzung_Brauchwasser\", \"Schwelle_Ein\", \"Schwelle_Aus\") VALUES (8, 1, 'Kombi', 1000, 60, 40, 1, 1, 15, 90)");
+        var wp = ProjektDatenquelle.SenkenblattGaben(1, 10)!;
+        Assert.True(((WaermesenkeDaten)wp[nameof(WaermesenkeDialog.Daten)]).PvModus);
+        Assert.True(((WaermesenkeDienste)wp[nameof(WaermesenkeDialog.Dienste)]).Schreiben(
+            new[] { new SenkenzeileDaten { Ziel = "PufferKombi", IdPuffer = 8, Ladeprio = 3, LadeprioPv = 1, Ladegrenze = 50 } }, System.Array.Empty<int>()));
+        Assert.True(((WaermesenkeDienste)ProjektDatenquelle.SenkenblattGaben(1, 11)![nameof(WaermesenkeDialog.Dienste)]).Schreiben(
+            new[] { new SenkenzeileDaten { Ziel = "PufferKombi", IdPuffer = 8, Ladeprio = 2, Ladegrenze = 50 } }, System.Array.Empty<int>()));
+
+        var e = SimulationControl.Laufen(1, null, CancellationToken.None);
+        var p = e.Solar.Puffer.Single();
+        var pumpe = e.Anlagen.Single(a => a.Schluessel == "WAERMEPUMPE");
+        var kessel = e.Anlagen.Single(a => a.Schluessel == "HEIZKESSEL");
+        // Um 12 Uhr lädt die Wärmepumpe vor dem Kessel bis 95 % (22,04 kWh), in den anderen Stunden der Kessel bis 50 % (11,6 kWh).
+        int pvStunden = 0;
+        for (int h = 0; h < 8760; h++)
+        {
+            bool pv = h % 24 == 12;
+            if (pumpe.Pufferladung[h] > 0) { Assert.True(pv, "Stunde " + h); Assert.Equal(22.04, p.SOC_stuendlich[h], 9); pvStunden++; }
+            if (kessel.Pufferladung[h] > 0) { Assert.False(pv, "Stunde " + h); Assert.Equal(11.6, p.SOC_stuendlich[h], 9); }
+        }
+        Assert.True(pvStunden > 0);
+    }
 }
