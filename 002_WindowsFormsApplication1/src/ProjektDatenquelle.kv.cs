@@ -16,7 +16,8 @@ namespace WindowsFormsApplication1
     /// Projektkopie (<see cref="KatalogkostensatzCtrl.Satz"/>), sonst die Gerätekosten der Kopie
     /// oder ihres Katalogsatzes (<see cref="KatalogkostenSaatSchema.GEWERKE"/>, etwa die
     /// Modulkosten der PV je kWp mal der Leistung der Anlage, Module mal Modulleistung wie in der Simulation);
-    /// ein Satz je kW gilt der Leistung des Geräts (Wärmepumpe, Kessel, BHKW elektrisch, Kältemaschine).
+    /// ein Satz je kW gilt der Leistung des Geräts (Wärmepumpe, Kessel, BHKW elektrisch, Kältemaschine, Stromspeicher),
+    /// ein Satz je kWh Kapazität der des Stromspeichers.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -32,11 +33,19 @@ namespace WindowsFormsApplication1
         /// <summary>Die Leistung des Geräts je Komponente (Tabelle der Projektkopie und Spalte in kW): Bezugsgröße der Sätze je kW.</summary>
         private static readonly (int Komponente, string Tabelle, string Spalte)[] KV_LEISTUNG =
         {
-            (1, "Tab_WP", "Nennleistung"), (2, "Tab_Heizkessel", "Ptherm"), (7, "Tab_BHKW", "Pel"), (11, "Tab_Kaeltemaschine", "Nennkaelteleistung_kW"),
+            (1, "Tab_WP", "Nennleistung"), (2, "Tab_Heizkessel", "Ptherm"), (5, "Tab_Stromspeicher", "Leistung"), (7, "Tab_BHKW", "Pel"), (11, "Tab_Kaeltemaschine", "Nennkaelteleistung_kW"),
         };
 
-        /// <summary>Eine Anlage mit ihrem Gewerk, ihrem Gerät (Projektkopie) und ihrer Bezugsgröße (kWp der PV, sonst die Leistung des Geräts in kW).</summary>
-        private sealed record KvAnlage(int Id, string Name, int Komponente, int Geraet, double? KWp);
+        /// <summary>
+        /// Eine Anlage mit ihrem Gewerk, ihrem Gerät (Projektkopie) und ihrer Bezugsgröße (kWp der PV, sonst die Leistung des Geräts in kW),
+        /// beim Stromspeicher dazu seine Kapazität in kWh.
+        /// </summary>
+        private sealed record KvAnlage(int Id, string Name, int Komponente, int Geraet, double? KWp, double? KWh = null)
+        {
+            /// <summary>Die Menge einer Bemessung: die Bezugsgröße; beim Stromspeicher je kWh Kapazität seine Kapazität, je kW seine Leistung, sonst keine.</summary>
+            public double? Menge(string bemessung) => Komponente != 5 ? KWp
+                : bemessung == "EUR_PRO_KWH_KAPAZITAET" ? KWh : bemessung == "EUR_PRO_KW_LEISTUNG" ? KWp : null;
+        }
 
         private static KvAnlage? KvAnlageLesen(int idProjekt, int idAnlage)
         {
@@ -55,10 +64,11 @@ namespace WindowsFormsApplication1
                 if (Ganz(r[i + 1]) > 0)
                 {
                     int komponente = KV_GERAETE[i].Komponente, geraet = Ganz(r[i + 1]);
-                    // The heat pump, boiler, CHP (electric) and chiller are rated by the power of their device.
+                    // The heat pump, boiler, CHP (electric), battery and chiller are rated by the power of their device.
                     foreach (var l in KV_LEISTUNG.Where(l => l.Komponente == komponente && DataRepository.SpalteVorhanden(l.Tabelle, l.Spalte)))
                         kwp = Zahl(DataRepository.ExecuteScalar("SELECT \"" + l.Spalte + "\" FROM \"" + l.Tabelle + "\" WHERE \"ID\" = ?", new DbParam("?", geraet)));
-                    return new KvAnlage(idAnlage, Text(r[0]), komponente, geraet, kwp);
+                    double? kwh = komponente == 5 ? Zahl(DataRepository.ExecuteScalar("SELECT \"Energie\" FROM \"Tab_Stromspeicher\" WHERE \"ID\" = ?", new DbParam("?", geraet))) : null;
+                    return new KvAnlage(idAnlage, Text(r[0]), komponente, geraet, kwp, kwh);
                 }
             return new KvAnlage(idAnlage, Text(r[0]), kwp > 0 ? 3 : 0, 0, kwp);
         }
@@ -87,7 +97,8 @@ namespace WindowsFormsApplication1
                 {
                     string bemessung = Text(r[2]).Length > 0 ? Text(r[2]) : "BETRAG";
                     bool absolut = BemessungKatalog.Finde(bemessung)?.Absolut ?? true;
-                    double betrag = BetriebskostenCtrl.Betrag(bemessung, Zahl(r[4]) ?? 0, Zahl(r[5]), Zahl(r[3]), Ganz(r[6]) != 0);
+                    double? menge = Zahl(r[5]) ?? anlage.Menge(bemessung);
+                    double betrag = BetriebskostenCtrl.Betrag(bemessung, Zahl(r[4]) ?? 0, menge, Zahl(r[3]), Ganz(r[6]) != 0);
                     int stelle = Array.IndexOf(KV_BEMESSUNGEN, bemessung);
                     var zeile = new KostenPositionZeile
                     {
@@ -99,7 +110,7 @@ namespace WindowsFormsApplication1
                         BetragText = Euro(betrag),
                         Schreibbar = true,
                     };
-                    geladen.Add((zeile, Zahl(r[5]) ?? anlage.KWp));
+                    geladen.Add((zeile, menge));
                 }
                 var ersatz = k.Invest ? KvErsatzRestwert(idProjekt, id) : (Array.Empty<ErsatzRestwertZeile>(), null, "Restwert");
                 return new KostenKomponenteStand
@@ -202,7 +213,7 @@ namespace WindowsFormsApplication1
                 if (!(satz > 0)) continue;
                 vorlage = null;
                 bool absolut = BemessungKatalog.Finde(f.Bemessung)?.Absolut ?? true;
-                double? menge = absolut ? null : anlage.KWp;
+                double? menge = absolut ? null : anlage.Menge(f.Bemessung);
                 if (!absolut && !(menge > 0)) continue;
                 int id = KostenProjektPositionenCtrl.Neu(idProjekt, anlage.Komponente, KATEGORIE_INVESTITION, f.Bezeichnung, f.Kostenart, f.Bemessung, anlage.Id);
                 if (id <= 0) continue;

@@ -31,6 +31,20 @@ public class KostenverwaltungBezugUebernahmeGabenTests
             + "(1, 1, 1, 'Wärmepumpe', 1, NULL), (2, 1, 11, 'BHKW', NULL, 1)");
     }
 
+    /// <summary>Ein Projekt mit Stromspeicher (20 kWh, 12 kW), dessen Projektkopie die Investitionsvorlage mit Speichermodulen 450 €/kWh und Wechselrichter 180 €/kW trägt.</summary>
+    private static void Stromspeicherprojekt()
+    {
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Nordheim')");
+        int vorlage = Convert.ToInt32(DataRepository.ExecuteScalar("INSERT INTO \"Tab_KostenVorlage\" (\"KomponentenID\", \"KategorieID\", \"Name\", \"IstStandard\", \"ReadOnly\") "
+            + "VALUES (5, 1, 'Akku Investition', 0, 0) RETURNING \"ID\""));
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_KostenVorlagePosition\" (\"VorlageID\", \"Bezeichnung\", \"Bemessung\", \"Satz\", \"IstErloes\") VALUES "
+            + $"({vorlage}, 'Speichermodule', 'EUR_PRO_KWH_KAPAZITAET', 450, 0), ({vorlage}, 'Wechselrichter', 'EUR_PRO_KW_LEISTUNG', 180, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Energie\", \"Leistung\", \"ID_KostenVorlageInvestition\") "
+            + $"VALUES (5, 1, 'Akku 20', 20, 12, {vorlage})");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_SP\") VALUES (1, 1, 4, 'Akku 20', 5)");
+    }
+
     [Fact]
     public void Ein_Satz_je_kW_gilt_der_Leistung_der_Waermepumpe_und_der_elektrischen_des_BHKW()
     {
@@ -86,15 +100,7 @@ public class KostenverwaltungBezugUebernahmeGabenTests
     public void Der_Stromspeicher_zeigt_die_Saetze_seiner_Satzvorlage_und_uebernimmt_einen_als_Position()
     {
         using var db = new TestDatenbank();
-        TestDatenbank.Migrieren();
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Nordheim')");
-        int vorlage = Convert.ToInt32(DataRepository.ExecuteScalar("INSERT INTO \"Tab_KostenVorlage\" (\"KomponentenID\", \"KategorieID\", \"Name\", \"IstStandard\", \"ReadOnly\") "
-            + "VALUES (5, 1, 'Akku Investition', 0, 0) RETURNING \"ID\""));
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_KostenVorlagePosition\" (\"VorlageID\", \"Bezeichnung\", \"Bemessung\", \"Satz\", \"IstErloes\") VALUES "
-            + $"({vorlage}, 'Speichermodule', 'EUR_PRO_KWH_KAPAZITAET', 500, 0), ({vorlage}, 'Wechselrichter', 'EUR_PRO_KW_LEISTUNG', 200, 0)");
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Energie\", \"Leistung\", \"ID_KostenVorlageInvestition\") "
-            + $"VALUES (5, 1, 'Akku 20', 20, 10, {vorlage})");
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_SP\") VALUES (1, 1, 4, 'Akku 20', 5)");
+        Stromspeicherprojekt();
         var gaben = ProjektDatenquelle.KostenverwaltungProjektGaben(1, 1);
         var laden = Gabe<Func<KostenKomponenteKontext, KostenKomponenteStand>>(gaben, nameof(KostenKomponenteDialog.Laden));
 
@@ -103,13 +109,33 @@ public class KostenverwaltungBezugUebernahmeGabenTests
         Assert.Equal(new[] { (KatalogkostensatzCtrl.SATZ_CCAP, true), (KatalogkostensatzCtrl.SATZ_CPOW, true) }, stand.Satzvorlagen.Select(v => (v.Satz, v.Uebernehmbar)));
         Assert.False(string.IsNullOrEmpty(stand.CVerLesezeile));
 
-        // c_cap wird Position der Anlage: 500 €/kWh als Einheitpreis; danach ist der Satz keine Vorlage mehr zum Übernehmen.
+        // c_cap wird Position der Anlage: 450 €/kWh als Einheitpreis; danach ist der Satz keine Vorlage mehr zum Übernehmen.
         SatzvorlageUebernahme u = Gabe<Func<string, SatzvorlageUebernahme>>(gaben, nameof(KostenKomponenteDialog.SatzvorlageUebernehmen))(KatalogkostensatzCtrl.SATZ_CCAP);
         Assert.True(u.PositionId > 0, u.Meldung);
-        Assert.Equal(500.0, Wert("SELECT \"Einheitpreis\" FROM \"Tab_ProjektWerte\" WHERE \"ID\" = " + u.PositionId));
+        Assert.Equal(450.0, Wert("SELECT \"Einheitpreis\" FROM \"Tab_ProjektWerte\" WHERE \"ID\" = " + u.PositionId));
         stand = laden(new KostenKomponenteKontext(1, true, null));
-        Assert.Contains(stand.Zeilen, z => z.Id == u.PositionId && z.Satz == 500);
+        Assert.Contains(stand.Zeilen, z => z.Id == u.PositionId && z.Satz == 450);
         Assert.False(stand.Satzvorlagen.Single(v => v.Satz == KatalogkostensatzCtrl.SATZ_CCAP).Uebernehmbar);
+    }
+
+    [Fact]
+    public void Die_uebernommenen_Saetze_des_Stromspeichers_gelten_seiner_Kapazitaet_und_seiner_Leistung()
+    {
+        using var db = new TestDatenbank();
+        Stromspeicherprojekt();
+        var gaben = ProjektDatenquelle.KostenverwaltungProjektGaben(1, 1);
+        var laden = Gabe<Func<KostenKomponenteKontext, KostenKomponenteStand>>(gaben, nameof(KostenKomponenteDialog.Laden));
+        var uebernehmen = Gabe<Func<string, SatzvorlageUebernahme>>(gaben, nameof(KostenKomponenteDialog.SatzvorlageUebernehmen));
+        laden(new KostenKomponenteKontext(1, true, null));
+        int cap = uebernehmen(KatalogkostensatzCtrl.SATZ_CCAP).PositionId, pow = uebernehmen(KatalogkostensatzCtrl.SATZ_CPOW).PositionId;
+
+        // Wieder geladen zeigen die Zeilen 20 kWh × 450 € und 12 kW × 180 €; „Speichern“ schreibt Menge und Betrag.
+        KostenKomponenteStand stand = laden(new KostenKomponenteKontext(1, true, null));
+        Assert.Equal(new[] { 9000.0, 2160.0 }.Select(b => b.ToString("N0", CultureInfo.CurrentCulture) + " €"),
+            new[] { cap, pow }.Select(id => stand.Zeilen.Single(z => z.Id == id).BetragText));
+        Assert.True(Gabe<Func<bool>>(gaben, nameof(KostenKomponenteDialog.Speichern))());
+        Assert.Equal((20.0, 9000.0), (Wert("SELECT \"Menge\" FROM \"Tab_ProjektWerte\" WHERE \"ID\" = " + cap), Wert("SELECT \"EingegebenerWert\" FROM \"Tab_ProjektWerte\" WHERE \"ID\" = " + cap)));
+        Assert.Equal((12.0, 2160.0), (Wert("SELECT \"Menge\" FROM \"Tab_ProjektWerte\" WHERE \"ID\" = " + pow), Wert("SELECT \"EingegebenerWert\" FROM \"Tab_ProjektWerte\" WHERE \"ID\" = " + pow)));
     }
 
     [Fact]
