@@ -23,6 +23,14 @@ public class AssistentFolgeseitenGabenTests
 
     private static int Zahl(string sql) => Convert.ToInt32(DataRepository.ExecuteScalar(sql));
 
+    private sealed class Dateiwahl(string pfad) : IDateidienst
+    {
+        public string DateiOeffnen(string titel, string filter, string startordner) => pfad;
+        public Task<string> Oeffnen(string titel, string filter) => Task.FromResult(pfad);
+        public Task<string> Speichern(string titel, string filter, string vorschlag) => Task.FromResult(pfad);
+        public Task<string> OrdnerWaehlen(string titel) => Task.FromResult(pfad);
+    }
+
     [Fact]
     public void Komponentenauswahl_Waermepumpen_und_Puffer_zeigen_das_Projekt_und_schreiben_zurueck()
     {
@@ -204,5 +212,42 @@ public class AssistentFolgeseitenGabenTests
         dialog.Find(".epos-knopf--bearbeiten-katalog").Click();
         var verwaltung = dialog.FindComponent<StromganglinieAdminDialog>();
         Assert.Contains(verwaltung.Instance.Katalog, z => z.Bezeichner == "Büro 2020");
+    }
+    [Fact]
+    public void Stromlastgang_liest_eine_Stundendatei_als_Stunden_und_eine_Viertelstundendatei_mit_ihrer_Summe_ein()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        string ordner = Directory.CreateTempSubdirectory("stromlast-").FullName;
+        string stunden = Path.Combine(ordner, "Halle Stunden.csv"), viertel = Path.Combine(ordner, "Halle Viertel.csv");
+        // Stündlich 1 kW, von 8 bis 18 Uhr 3 kW: 8760 + 365 · 10 · 2 = 16.060 kWh.
+        File.WriteAllLines(stunden, Enumerable.Range(0, 8760).Select(h => h % 24 is >= 8 and < 18 ? "3" : "1"));
+        // Viertelstündlich 2, 2, 2 und 6 kW: je Stunde 3 kWh, 26.280 kWh.
+        File.WriteAllLines(viertel, Enumerable.Range(0, 35040).Select(i => i % 4 == 3 ? "6" : "2"));
+
+        var seiteGaben = (Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, 7)!["SeiteGaben"]!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var dialog = Seite<StromganglinieDialog>(ctx, seiteGaben, 6);
+        var vorher = Dienste.Datei;
+        try
+        {
+            foreach (var (datei, name, summe) in new[] { (stunden, "Halle Stunden", 16060.0), (viertel, "Halle Viertel", 26280.0) })
+            {
+                Dienste.Datei = new Dateiwahl(datei);
+                dialog.Find(".epos-knopf--import").Click();
+                dialog.WaitForAssertion(() => dialog.FindComponent<GanglinieImportOptionenDialog>());
+                dialog.FindComponent<GanglinieImportOptionenDialog>().FindAll("button").First(b => b.TextContent.Trim() == WindowsFormsApplication1.MyResource.Resource.SIM_BTN_OK).Click();
+                dialog.WaitForAssertion(() =>
+                {
+                    var r = DataRepository.GetDataTable("SELECT COUNT(*), SUM(d.\"Wert\") FROM \"Tab_StromganglinieDaten_STAMM\" d "
+                        + "INNER JOIN \"Tab_Stromganglinie_STAMM\" s ON s.\"ID\" = d.\"ID_Ganglinie\" WHERE s.\"Bezeichner\" = ?", new DbParam("?", name)).Rows[0];
+                    Assert.Equal((8760, summe), (Convert.ToInt32(r[0]), r[1] is DBNull ? 0 : Math.Round(Convert.ToDouble(r[1]), 6)));
+                });
+            }
+        }
+        finally { Dienste.Datei = vorher; }
     }
 }

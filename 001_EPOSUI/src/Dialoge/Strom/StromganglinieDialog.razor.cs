@@ -1106,8 +1106,8 @@ namespace EPOS.UI.Dialoge.Strom
             _kennzahlen = null;
             }
 
-        /// <summary>Import: Datei wählen, einlesen lassen, Ergebnis melden und
-        /// bei Erfolg den Katalog neu laden.</summary>
+        /// <summary>Import: Datei wählen, einlesen lassen (das Raster ermittelt die Datei: Stunden oder
+        /// Viertelstunden), Ergebnis melden und bei Erfolg den Katalog neu laden.</summary>
         private async Task BeiImportieren()
             {
             // Does nothing while an import is running, or before the import component has been
@@ -1117,7 +1117,7 @@ namespace EPOS.UI.Dialoge.Strom
             // An empty or null file name means the user cancelled, and nothing is reported.
             var datei = await DateiWaehlen!(Dateifilter);
             if (string.IsNullOrEmpty(datei)) return;
-            var ergebnis = await _import.Starten(datei, SpeicherEngine.GanglinienRaster.Variabel);
+            var ergebnis = await _import.Starten(datei, SpeicherEngine.GanglinienRaster.Default);
             // A null result means nothing was imported, and there is nothing to report.
             if (ergebnis == null) return;
             if (!string.IsNullOrEmpty(ergebnis.Meldung))
