@@ -103,7 +103,9 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Ansicht mit dem Preisblock der Karte: der Arbeitspreis in ct/kWh (der eigene, sonst der des Katalogs),
         /// Summe der Bestandteile und Rest zum Arbeitspreis, der Vorschlag für Vertrieb bzw. Beschaffung als Rest und
-        /// die Schnellwahl des CO₂-Bestandteils (CO₂-Preis der Vorgaben des Projekts mal CO₂-Faktor des Trägers).
+        /// die Schnellwahl des CO₂-Bestandteils (CO₂-Preis der Vorgaben des Projekts mal CO₂-Faktor des Trägers) und, bei Erdgas
+        /// und Heizöl, der Energiesteuer: Regelsatz, § 53a und § 54 des Trägers aus dem Gesetzeskatalog im laufenden Jahr
+        /// (die Schlüssel der BHKW-Steuern, <see cref="SteuerRechner.Schluessel"/>; €/MWh durch 10 in ct/kWh).
         /// </summary>
         private static EnergietraegerAnsicht MitPreisblock(EnergietraegerAnsicht a, int idProjekt, int id, double faktor)
         {
@@ -124,6 +126,14 @@ namespace WindowsFormsApplication1
                 && (s.Emission("CO2") ?? EmissionsVorgaben.CO2_WAERME_KG_JE_KWH * 1000.0) is double g)
                 co2 = new Schnellwahlsatz("BEHG", preis * g / 10000.0,
                     string.Format(kultur, "{0:N0} €/t × {1:N0} g/kWh", preis, g), true, (preis * g / 10000.0).ToString("0.####", kultur) + " ct/kWh");
+            var steuer = new SteuerAnlage();
+            string kategorie = s.Bestandteile != null ? EnergietraegerRueckfall.Kategorie(id) : "";
+            GesetzKatalog? gesetze = kategorie is "GASEOUS_FUEL" or "LIQUID_FUEL" ? new GesetzKatalog() : null;
+            if (gesetze != null) SteuerRechner.Schluessel(steuer, kategorie == "LIQUID_FUEL");
+            Schnellwahlsatz? Steuersatz(string schluessel, string text, bool empfohlen) =>
+                gesetze?.Fuer(schluessel, DateTime.Now.Year) is { Wert: double eur } p
+                    ? new Schnellwahlsatz(text, eur / 10.0, SteuerRechner.Herkunft(new[] { p }, kultur), empfohlen, (eur / 10.0).ToString("0.####", kultur) + " ct/kWh")
+                    : null;
             return new EnergietraegerAnsicht
             {
                 Stand = s, StammName = a.StammName, StammGruppe = a.StammGruppe, MitStromkarten = a.MitStromkarten, MitKostenprofil = a.MitKostenprofil,
@@ -133,6 +143,9 @@ namespace WindowsFormsApplication1
                 BeschaffungVorschlag = s.Zerlegung != null ? vorschlag : null,
                 BestandteilAnzeige = s.Bestandteile != null ? anzeige : a.BestandteilAnzeige,
                 VertriebVorschlag = s.Bestandteile != null ? vorschlag : null,
+                SatzRegel = Steuersatz(steuer.SchluesselSatzVoll, "Regelsatz", true),
+                Satz53a = Steuersatz(steuer.SchluesselSatz53a, "§ 53a EnergieStG", false),
+                Satz54 = Steuersatz(steuer.SchluesselSatz54, "§ 54 EnergieStG", false),
                 SatzCo2 = co2,
             };
         }

@@ -1,6 +1,9 @@
 using System.Globalization;
+using Bunit;
 using EPOS.UI.Dialoge.Kosten;
+using EPOS.UI.Dienste;
 using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -76,5 +79,27 @@ public class PreisbestandteileGabenTests
         z.UmlagenEinzeln = true;
         Assert.Equal(Ct(8.936), nachrechnen().ZerlegungAnzeige.SummeText);
         Assert.Equal(30 - 8.936, nachrechnen().BeschaffungVorschlag!.Value, 9);
+    }
+    [Fact]
+    public void Die_Schnellwahl_eines_Gastraegers_zeigt_die_Energiesteuersaetze_des_Gesetzeskatalogs_und_uebernimmt_einen()
+    {
+        using var db = new TestDatenbank();
+        Traeger();
+        // Regelsatz 5,50 €/MWh, § 53a 4,42 €/MWh und § 54 4,12 €/MWh für Erdgas: 0,55, 0,442 und 0,412 ct/kWh.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gesetzesparameter\" (\"Schluessel\", \"Klasse\", \"JahrVon\", \"Wert\", \"Einheit\", \"Generation\") VALUES "
+            + "('ENERGIESTEUER_ERDGAS', 'ENERGIESTEUER', 2020, 5.5, '€/MWh', 1), ('ENERGIESTEUER_53A_ERDGAS', 'ENERGIESTEUER', 2020, 4.42, '€/MWh', 1), "
+            + "('ENERGIESTEUER_54_ERDGAS', 'ENERGIESTEUER', 2020, 4.12, '€/MWh', 1)");
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<EnergietraegerDialog>(ctx,
+            ProjektDatenquelle.EnergietraegerGaben(7).ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.FindAll("button").First(b => b.TextContent.Contains("Erdgas")).Click();
+        var bestandteile = dialog.FindComponent<BrennstoffBestandteile>();
+        bestandteile.FindAll("button").First(b => b.TextContent.Trim() == bestandteile.Instance.SchnellwahlText).Click();
+
+        Assert.Equal(new[] { Ct(0.55), Ct(0.442), Ct(0.412) }, bestandteile.FindAll(".epos-schnellwahl-ziel").Select(z => z.TextContent).Take(3));
+        bestandteile.FindAll(".epos-schnellwahl-knopf").First(b => b.TextContent.Contains("53a")).Click();
+        Assert.Equal((0.442, true), (bestandteile.Instance.Stand.Energiesteuer!.Value, bestandteile.Instance.Stand.EnergiesteuerAktiv));
     }
 }
