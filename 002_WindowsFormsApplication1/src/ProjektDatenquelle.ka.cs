@@ -108,8 +108,43 @@ namespace WindowsFormsApplication1
                 R744HochdruckMaxBar = a.R744HochdruckMaxBar,
             };
             SorptionAntriebLesen(d);
+            d.Kaeltesenken = KaeltesenkenStandLesen(a.AnlagenId, a.IdProjekt);
             return d;
         }
+
+        /// <summary>
+        /// Die Gruppe „Kältesenken“ der Anlage: ihre Lieferzeilen (<see cref="Z_AnlageSenkeCtrl.LesenKaelteJeAnlage"/>),
+        /// die wählbaren Kältespeicher des Projekts und die Prüfung (<see cref="KaeltesenkenCtrl.KaeltesenkenPruefen"/>);
+        /// <c>null</c> ohne Lieferspalte.
+        /// </summary>
+        private static KaeltesenkenStand? KaeltesenkenStandLesen(int idAnlage, int idProjekt)
+        {
+            if (!Z_AnlageSenkeCtrl.LieferspalteVorhanden()) return null;
+            List<KaeltesenkeZeile> zeilen = new Z_AnlageSenkeCtrl().LesenKaelteJeAnlage(idAnlage).Select(s => new KaeltesenkeZeile
+            {
+                Ziel = (s.Ziel ?? "").Trim(), SpeicherId = s.ID_Puffer,
+                Ladeprio = s.Ladeprio > 0 ? s.Ladeprio : null, Ladegrenze = s.Ladegrenze > 0 ? s.Ladegrenze : null,
+            }).ToList();
+            return new KaeltesenkenStand
+            {
+                IdAnlage = idAnlage,
+                Zeilen = zeilen,
+                Gelesen = zeilen.Select(z => z.Kopie()).ToList(),
+                Gaben = new KaeltesenkenGaben
+                {
+                    Pruefen = (id, liste, _) => KaeltesenkenCtrl.KaeltesenkenPruefen(id, Senkenzeilen(liste)) is var p
+                        ? new KaeltesenkenMeldungen(p.Fehler, p.Warnungen) : KaeltesenkenMeldungen.Keine,
+                    Speicher = Z_ProjektKaeltebedarfCtrl.WaehlbareKaeltespeicher(idProjekt).Select(k => new KaeltespeicherEintrag(k.Id, k.Bezeichner)).ToList(),
+                },
+            };
+        }
+
+        /// <summary>Die Zeilen der Gruppe „Kältesenken“ als Lieferzeilen, in ihrer Reihenfolge als Rang.</summary>
+        private static List<Z_AnlageSenkeModel> Senkenzeilen(IEnumerable<KaeltesenkeZeile> zeilen) => zeilen.Select((z, i) => new Z_AnlageSenkeModel
+        {
+            Rang = i + 1, Ziel = z.Ziel, ID_Puffer = z.IstSpeicher ? z.SpeicherId : 0,
+            Ladeprio = z.Ladeprio ?? 0, Ladegrenze = z.Ladegrenze ?? 0, Kaeltesenke = true,
+        }).ToList();
 
         /// <summary>
         /// Die Gerätewerte einer Kältemaschine (Katalog oder Projektkopie): die Rückkühlart als
@@ -241,7 +276,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt die Eingaben der Anlage in ihre Zeile des Projekts: geprüft, dann Name, Anzahl,
         /// Stromträger, Zähler, Kühlvorlauf, Hilfsstromanteil und, mit seiner Spalte, das gewählte
-        /// Rückkühlwerk, danach die Kopplung. <c>null</c> bei Erfolg, sonst die Meldung.
+        /// Rückkühlwerk, geändert die Kältesenken, danach die Kopplung. <c>null</c> bei Erfolg, sonst die Meldung.
         /// </summary>
         private static string? KaeltemaschineAnlageSpeichern(int idProjekt, KaeltemaschineAnlageDaten d)
         {
@@ -260,6 +295,10 @@ namespace WindowsFormsApplication1
             if (RueckkuehlwerkSchema.AnlagenspaltenVorhanden())
                 DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Rueckkuehlwerk\" = ? WHERE \"ID\" = ?",
                     new DbParam("?", werk is int w && w > 0 ? w : DBNull.Value), new DbParam("?", d.AnlagenId));
+            // Geänderte Kältesenken gehen geprüft in die Lieferzeilen der Anlage; ein Prüffehler ist die Meldung.
+            if (d.Kaeltesenken is { Geaendert: true } senken
+                && KaeltesenkenCtrl.KaeltesenkenSpeichern(d.AnlagenId, Senkenzeilen(senken.Zeilen)) is { InOrdnung: false } pruefung)
+                return string.Join(" ", pruefung.Fehler);
             return KaeltemaschineKopplungSchreiben(d) ?? SorptionAntriebSchreiben(idProjekt, d);
         }
 

@@ -138,4 +138,36 @@ public class KaeltemaschineAnlageGabenTests
         Assert.Equal(FreikuehlungVorschau.Text(FreikuehlungVorschau.Rechnen(80, 0, 13, 80, 7)!, texte), FreikuehlungVorschau.Lesezeile(geraet, 7, texte));
         Assert.Equal(-1, FreikuehlungVorschau.AusGeraet(geraet, 7)!.Grenze100, 9);
     }
+
+    /// <summary>
+    /// Die Gruppe „Kältesenken“ der Maske liest die Lieferzeilen der Anlage; eine Wahl in ihr wird geprüft
+    /// (ein Speicher, der kein Kältespeicher des Projekts ist, schreibt nichts), gespeichert und wieder gezeigt.
+    /// Bisher setzte die Projektquelle den Stand nicht, die Gruppe fehlte und jede Anlage nahm alle Kälte.
+    /// </summary>
+    [Fact]
+    public async Task Kaeltesenken_der_Anlage_werden_in_der_Maske_gewaehlt_geprueft_gespeichert_und_wieder_gezeigt()
+    {
+        using var db = new TestDatenbank();
+        int stamm = Einrichten();
+        var gaben = new ProjektDatenquelle().KaeltemaschineAnlageGaben(7)!;
+        int id = ((Func<int, string, int>)gaben["Anlegen"]!)(stamm, "KM Prozess 5");
+        var speichern = (Func<KaeltemaschineAnlageDaten, string>)gaben["Speichern"]!;
+
+        var anlagen = (Func<IReadOnlyList<KaeltemaschineAnlageDaten>>)gaben["Anlagen"]!;
+        KaeltemaschineAnlageDaten d = anlagen().Single();
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        var maske = ctx.Render<KaeltemaschineKonfiguration>(p => p.Add(k => k.Daten, d));
+        var gruppe = maske.FindComponent<KaeltesenkenGruppe>();
+
+        d.Kaeltesenken!.Zeilen = [new KaeltesenkeZeile { Ziel = "PufferKaelte", SpeicherId = 999 }];
+        Assert.NotNull(speichern(d));
+        Assert.Equal(0, Skalar("SELECT COUNT(*) FROM \"Z_AnlageSenke\""));
+
+        await maske.InvokeAsync(() => gruppe.Instance.BeiWahl([KaeltesenkenGruppe.EINTRAG_PROZESS]));
+        Assert.Null(speichern(d));
+        Assert.Equal("Prozesskaelte", DataRepository.ExecuteScalar("SELECT \"Ziel\" FROM \"Z_AnlageSenke\" WHERE \"Kaeltesenke\" = 1 AND \"ID_Anlage\" = " + id));
+        var gelesen = anlagen().Single().Kaeltesenken!;
+        Assert.Equal(("Prozesskaelte", false), (Assert.Single(gelesen.Zeilen).Ziel, gelesen.Geaendert));
+    }
 }
