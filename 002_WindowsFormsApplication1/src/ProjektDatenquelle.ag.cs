@@ -210,7 +210,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Bedarfe der Art im Projekt: eine Zeile je Zuordnung (<see cref="BedarfStammCtrl.ProjektTabellen"/>)
-        /// mit Summe, Kalender und dem Namen ihrer Projektkopie, die Prozesswärme mit deren Temperaturen.
+        /// mit Summe, Kalender und dem Namen ihrer Projektkopie, die Prozesswärme mit deren Temperaturen, die Kälte mit ihrer Kälteart.
         /// </summary>
         private static List<BedarfsProfilZeile> Bedarfszeilen(BedarfsArt art, int idProjekt, int nurZuordnung = 0)
         {
@@ -234,7 +234,7 @@ namespace WindowsFormsApplication1
                 if (art == BedarfsArt.Prozesswaerme) (z.Vorlauf, z.Ruecklauf) = ProzesswaermeStammCtrl.ProjektTemperaturpaar(z.IdStamm);
                 zeilen.Add(z);
             }
-            if (art == BedarfsArt.Kaelte) KaeltedeckungLesen(idProjekt, zeilen);
+            if (art == BedarfsArt.Kaelte) { KaeltedeckungLesen(idProjekt, zeilen); KaelteartLesen(idProjekt, zeilen); }
             return zeilen;
         }
 
@@ -274,7 +274,7 @@ namespace WindowsFormsApplication1
                     return Bedarfszeilen(art, idProjekt, id).First();
                 });
             if (art == BedarfsArt.Brauchwasser) ZapfprofilGabenSetzen(gaben, idProjekt);
-            if (art == BedarfsArt.Kaelte) KaeltedeckungTraegerGaben(idProjekt, gaben);
+            if (art == BedarfsArt.Kaelte) { KaeltedeckungTraegerGaben(idProjekt, gaben); KaelteartGaben(gaben); }
             BedarfsseiteErgaenzen(art, idProjekt, gaben);
             BedarfssimulationGaben(art, idProjekt, zeilen, gaben);
             GebaeudeferienGaben(art, idProjekt, zeilen, gaben);
@@ -284,7 +284,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt die Liste der Seite: Zuordnungen, die nicht mehr in der Liste stehen, gehen (ihre
         /// Projektkopie mit, wenn keine andere Zuordnung sie nutzt); die übrigen bekommen Summe und
-        /// Kalender, die Prozesswärme ihre geänderten Temperaturen. Leer bei Erfolg.
+        /// Kalender, die Prozesswärme ihre geänderten Temperaturen, die Kälte ihre Kälteart. Leer bei Erfolg.
         /// </summary>
         private static string BedarfeSchreiben(BedarfsArt art, int idProjekt, List<BedarfsProfilZeile> zeilen)
         {
@@ -308,7 +308,7 @@ namespace WindowsFormsApplication1
             foreach (BedarfsProfilZeile z in zeilen.Where(z => art == BedarfsArt.Prozesswaerme && z.TemperaturGeaendert))
                 if (ProzesswaermeStammCtrl.ProjektTemperaturSetzen(z.IdStamm, z.Vorlauf, z.Ruecklauf)) z.TemperaturGeaendert = false;
             BedarfsinhalteSchreiben(art, zeilen);
-            if (art == BedarfsArt.Kaelte) KaeltedeckungSchreiben(idProjekt, zeilen);
+            if (art == BedarfsArt.Kaelte) { KaeltedeckungSchreiben(idProjekt, zeilen); KaelteartSchreiben(idProjekt, zeilen); }
             return "";
         }
 

@@ -48,6 +48,44 @@ namespace WindowsFormsApplication1
             v.Commit();
         }
 
+        /// <summary>
+        /// Die Kältearten zur Wahl der Bedarfsseite (Raum- und Prozesskälte), wo die Zuordnungen der Kälteprofile
+        /// die Kälteart führen (<see cref="KaelteArtSchema.ProfilLesbar"/>).
+        /// </summary>
+        private static void KaelteartGaben(Dictionary<string, object> gaben)
+        {
+            if (!KaelteArtSchema.ProfilLesbar()) return;
+            gaben[nameof(BedarfsProfileDialog.KaelteArten)] = (IReadOnlyList<(string, string)>)new[]
+                { ("RAUM", Resource.KAELTE_ART_RAUM), (KaelteArtSchema.PROZESS, Resource.KAELTE_ART_PROZESS) };
+        }
+
+        /// <summary>
+        /// Die Kälteart der Zeilen aus ihrer Zuordnung, ohne eigene der Vorschlag ihrer Projektkopie
+        /// (<see cref="KaeltebedarfsprofilVorlagenSchema.ArtVorschlag"/>), sonst Raumkälte.
+        /// </summary>
+        private static void KaelteartLesen(int idProjekt, List<BedarfsProfilZeile> zeilen)
+        {
+            if (zeilen.Count == 0 || !KaelteArtSchema.ProfilLesbar()) return;
+            bool vorschlag = DataRepository.SpalteVorhanden(KaeltebedarfsprofilVorlagenSchema.TAB_KOPF, KaelteArtSchema.SPALTE);
+            var jeZuordnung = zeilen.ToDictionary(z => z.IdZ);
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT z.\"ID\", z.\"Kaelte_Art\", " + (vorschlag ? "k.\"Kaelte_Art\"" : "NULL")
+                         + " FROM \"Z_Projekt_Kaeltebedarf\" z LEFT JOIN \"Tab_Kaeltebedarf\" k ON k.\"ID\" = z.\"ID_Kaeltebedarf\" WHERE z.\"ID_Projekt\" = ?",
+                         new DbParam("?", idProjekt)).Rows)
+                if (jeZuordnung.TryGetValue(Ganz(r[0]), out BedarfsProfilZeile? z))
+                    z.KaelteArt = KaeltebedarfsprofilVorlagenSchema.ArtVorschlag(r[1]) ?? KaeltebedarfsprofilVorlagenSchema.ArtVorschlag(r[2]) ?? "RAUM";
+        }
+
+        /// <summary>Schreibt die Kälteart der Zeilen (ohne Wahl Raumkälte) in ihre Zuordnung, wie die Simulation sie liest.</summary>
+        private static void KaelteartSchreiben(int idProjekt, IEnumerable<BedarfsProfilZeile> zeilen)
+        {
+            if (!KaelteArtSchema.ProfilLesbar()) return;
+            using DbVorgang v = DataRepository.Vorgang();
+            foreach (BedarfsProfilZeile z in zeilen)
+                v.Ausfuehren("UPDATE \"Z_Projekt_Kaeltebedarf\" SET \"Kaelte_Art\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                    new DbParam("?", KaelteArtSchema.IstProzess(z.KaelteArt) ? KaelteArtSchema.PROZESS : "RAUM"), new DbParam("?", z.IdZ), new DbParam("?", idProjekt));
+            v.Commit();
+        }
+
         /// <summary>Je Zuordnung das Modell der Deckung und die Summe [MWh]; leer ohne die Spalten.</summary>
         private static List<(Z_ProjektKaeltebedarfModel Modell, double? Summe)> Kaeltedeckungszeilen(int idProjekt)
         {

@@ -1,6 +1,8 @@
 using EPOS.UI.Dialoge.Bedarf;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Standards;
+using Bunit;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -38,6 +40,41 @@ public class KaeltebedarfUndGebaeudekopieTests
         var wieder = (List<BedarfsProfilZeile>)quelle.KaeltebedarfGaben(1)!["Zeilen"];
         Assert.Equal(("Serverraum", 43.8), (wieder.Single().Name, wieder.Single().Summe));
         Assert.Equal(43.8, SimulationControl.KaeltebedarfLesen(1).Sum() / 1000, 6);
+    }
+
+    /// <summary>
+    /// Die Kälteart, in der Bedarfsseite gewählt, steht danach in der Zuordnung, die Seite zeigt sie wieder, und die
+    /// Simulation zählt die Zeile als Prozesskälte (43,8 MWh); bisher bot die Seite keine Kälteart und ließ die Spalte leer.
+    /// </summary>
+    [Fact]
+    public void Kaelteart_aus_der_Bedarfsseite_wird_gespeichert_und_als_Prozesskaelte_gezaehlt()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"Projektname\") VALUES ('Werk')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltebedarf_STAMM\" (\"Bezeichner\", \"Monat_1\", \"Monat_7\", \"ReadOnly\") VALUES ('Prozesskälte', 1, 1, 0)");
+        var gaben = new ProjektDatenquelle().KaeltebedarfGaben(1)!;
+        var zeile = ((Func<string, BedarfsProfilZeile>)gaben["Aufnehmen"])("Prozesskälte");
+        zeile.Summe = 43.8;
+        ((List<BedarfsProfilZeile>)gaben["Zeilen"]).Add(zeile);
+        Assert.Equal("", ((Func<string>)gaben["Speichern"])());
+
+        gaben = new ProjektDatenquelle().KaeltebedarfGaben(1)!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<EPOS.UI.Dienste.IHilfeDienst, EPOS.UI.Dienste.KeineHilfe>();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<BedarfsProfileDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.Find(".epos-zeilenstift").Click();
+        var feld = dialog.FindComponents<Auswahlfeld>().Single(f => f.Instance.Eintraege.Any(e => e.Name == MyResource.Resource.KAELTE_ART_PROZESS));
+        Assert.Equal(0, feld.Instance.Auswahl);
+        feld.Find("select").Change("1");
+        Assert.Equal("", ((Func<string>)gaben["Speichern"])());
+
+        Assert.Equal("PROZESS", DataRepository.ExecuteScalar("SELECT \"Kaelte_Art\" FROM \"Z_Projekt_Kaeltebedarf\""));
+        Assert.Equal("PROZESS", ((List<BedarfsProfilZeile>)new ProjektDatenquelle().KaeltebedarfGaben(1)!["Zeilen"]).Single().KaelteArt);
+        var lauf = new SimulationControl.Laufergebnis();
+        SimulationControl.KaeltebedarfLesen(1, null, lauf);
+        Assert.Equal(43.8, lauf.KaelteProzess.Sum() / 1000, 6);
     }
 
     [Fact]
