@@ -274,7 +274,7 @@ namespace WindowsFormsApplication1
                     return Bedarfszeilen(art, idProjekt, id).First();
                 });
             if (art == BedarfsArt.Brauchwasser) ZapfprofilGabenSetzen(gaben, idProjekt);
-            if (art == BedarfsArt.Kaelte) { KaeltedeckungTraegerGaben(idProjekt, gaben); KaelteartGaben(gaben); }
+            if (art == BedarfsArt.Kaelte) { KaeltedeckungTraegerGaben(idProjekt, gaben); KaelteartGaben(idProjekt, gaben); }
             BedarfsseiteErgaenzen(art, idProjekt, gaben);
             BedarfssimulationGaben(art, idProjekt, zeilen, gaben);
             GebaeudeferienGaben(art, idProjekt, zeilen, gaben);

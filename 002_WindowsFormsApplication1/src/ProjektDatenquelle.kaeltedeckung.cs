@@ -50,39 +50,56 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Kältearten zur Wahl der Bedarfsseite (Raum- und Prozesskälte), wo die Zuordnungen der Kälteprofile
-        /// die Kälteart führen (<see cref="KaelteArtSchema.ProfilLesbar"/>).
+        /// die Kälteart führen (<see cref="KaelteArtSchema.ProfilLesbar"/>), und die Kältespeicher des Projekts, an die
+        /// Prozesskälte gebunden wird, wo sie die Bindung führen.
         /// </summary>
-        private static void KaelteartGaben(Dictionary<string, object> gaben)
+        private static void KaelteartGaben(int idProjekt, Dictionary<string, object> gaben)
         {
             if (!KaelteArtSchema.ProfilLesbar()) return;
             gaben[nameof(BedarfsProfileDialog.KaelteArten)] = (IReadOnlyList<(string, string)>)new[]
                 { ("RAUM", Resource.KAELTE_ART_RAUM), (KaelteArtSchema.PROZESS, Resource.KAELTE_ART_PROZESS) };
+            if (KaelteWaermeKopplungSpeicherSchema.BindungProfilLesbar())
+                gaben[nameof(BedarfsProfileDialog.Kaeltespeicher)] = (IReadOnlyList<(int, string)>)Z_ProjektKaeltebedarfCtrl.WaehlbareKaeltespeicher(idProjekt)
+                    .Select(k => (k.Id, k.Bezeichner)).ToList();
         }
 
         /// <summary>
         /// Die Kälteart der Zeilen aus ihrer Zuordnung, ohne eigene der Vorschlag ihrer Projektkopie
-        /// (<see cref="KaeltebedarfsprofilVorlagenSchema.ArtVorschlag"/>), sonst Raumkälte.
+        /// (<see cref="KaeltebedarfsprofilVorlagenSchema.ArtVorschlag"/>), sonst Raumkälte, dazu ihr gebundener Kältespeicher.
         /// </summary>
         private static void KaelteartLesen(int idProjekt, List<BedarfsProfilZeile> zeilen)
         {
             if (zeilen.Count == 0 || !KaelteArtSchema.ProfilLesbar()) return;
-            bool vorschlag = DataRepository.SpalteVorhanden(KaeltebedarfsprofilVorlagenSchema.TAB_KOPF, KaelteArtSchema.SPALTE);
+            bool vorschlag = DataRepository.SpalteVorhanden(KaeltebedarfsprofilVorlagenSchema.TAB_KOPF, KaelteArtSchema.SPALTE),
+                speicher = KaelteWaermeKopplungSpeicherSchema.BindungProfilLesbar();
             var jeZuordnung = zeilen.ToDictionary(z => z.IdZ);
-            foreach (DataRow r in DataRepository.GetDataTable("SELECT z.\"ID\", z.\"Kaelte_Art\", " + (vorschlag ? "k.\"Kaelte_Art\"" : "NULL")
-                         + " FROM \"Z_Projekt_Kaeltebedarf\" z LEFT JOIN \"Tab_Kaeltebedarf\" k ON k.\"ID\" = z.\"ID_Kaeltebedarf\" WHERE z.\"ID_Projekt\" = ?",
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT z.\"ID\", z.\"Kaelte_Art\", " + (vorschlag ? "k.\"Kaelte_Art\"" : "NULL") + ", "
+                         + (speicher ? "z.\"ID_Pufferspeicher\"" : "NULL") + " FROM \"Z_Projekt_Kaeltebedarf\" z LEFT JOIN \"Tab_Kaeltebedarf\" k ON k.\"ID\" = z.\"ID_Kaeltebedarf\" WHERE z.\"ID_Projekt\" = ?",
                          new DbParam("?", idProjekt)).Rows)
                 if (jeZuordnung.TryGetValue(Ganz(r[0]), out BedarfsProfilZeile? z))
+                {
                     z.KaelteArt = KaeltebedarfsprofilVorlagenSchema.ArtVorschlag(r[1]) ?? KaeltebedarfsprofilVorlagenSchema.ArtVorschlag(r[2]) ?? "RAUM";
+                    z.IdKaeltespeicher = r[3] is DBNull || Ganz(r[3]) <= 0 ? null : Ganz(r[3]);
+                }
         }
 
-        /// <summary>Schreibt die Kälteart der Zeilen (ohne Wahl Raumkälte) in ihre Zuordnung, wie die Simulation sie liest.</summary>
+        /// <summary>
+        /// Schreibt die Kälteart der Zeilen (ohne Wahl Raumkälte) in ihre Zuordnung, wie die Simulation sie liest, und,
+        /// wo die Zuordnung die Bindung führt, den Kältespeicher der Prozesskälte (sonst keinen).
+        /// </summary>
         private static void KaelteartSchreiben(int idProjekt, IEnumerable<BedarfsProfilZeile> zeilen)
         {
             if (!KaelteArtSchema.ProfilLesbar()) return;
+            bool speicher = KaelteWaermeKopplungSpeicherSchema.BindungProfilLesbar();
             using DbVorgang v = DataRepository.Vorgang();
             foreach (BedarfsProfilZeile z in zeilen)
-                v.Ausfuehren("UPDATE \"Z_Projekt_Kaeltebedarf\" SET \"Kaelte_Art\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
-                    new DbParam("?", KaelteArtSchema.IstProzess(z.KaelteArt) ? KaelteArtSchema.PROZESS : "RAUM"), new DbParam("?", z.IdZ), new DbParam("?", idProjekt));
+            {
+                bool prozess = KaelteArtSchema.IstProzess(z.KaelteArt);
+                v.Ausfuehren("UPDATE \"Z_Projekt_Kaeltebedarf\" SET \"Kaelte_Art\" = ?" + (speicher ? ", \"ID_Pufferspeicher\" = ?" : "") + " WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                    new[] { new DbParam("?", prozess ? KaelteArtSchema.PROZESS : "RAUM") }
+                        .Concat(speicher ? new[] { new DbParam("?", prozess && z.IdKaeltespeicher is int id ? id : (object)DBNull.Value) } : Array.Empty<DbParam>())
+                        .Append(new DbParam("?", z.IdZ)).Append(new DbParam("?", idProjekt)).ToArray());
+            }
             v.Commit();
         }
 

@@ -77,6 +77,40 @@ public class KaeltebedarfUndGebaeudekopieTests
         Assert.Equal(43.8, lauf.KaelteProzess.Sum() / 1000, 6);
     }
 
+    /// <summary>
+    /// Ein Prozesskälteprofil, in der Bedarfsseite an den Kältespeicher gebunden, den eine Wärmepumpe als Quelle nimmt,
+    /// ist dessen Regeneration im Lauf (43,8 MWh) und geht nicht an die Kältemaschinen; bisher schrieb die Seite die
+    /// Bindung nicht und der Speicher blieb ohne Regeneration.
+    /// </summary>
+    [Fact]
+    public void Kaeltespeicher_aus_der_Bedarfsseite_wird_gebunden_und_vom_Profil_regeneriert()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"Projektname\") VALUES ('Werk')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\") "
+            + "VALUES (30, 1, 'Eisspeicher', 'Kaelte', 1000, 6, 12)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"WQ_Typ\", \"WQ_ID_Puffer\") VALUES (1, 1, 'WP', 'Pufferspeicher', 30)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltebedarf_STAMM\" (\"Bezeichner\", \"Monat_1\", \"Monat_7\", \"Kaelte_Art\", \"ReadOnly\") VALUES ('Prozesskälte', 1, 1, 'PROZESS', 0)");
+        var gaben = new ProjektDatenquelle().KaeltebedarfGaben(1)!;
+        var zeile = ((Func<string, BedarfsProfilZeile>)gaben["Aufnehmen"])("Prozesskälte");
+        zeile.Summe = 43.8;
+        ((List<BedarfsProfilZeile>)gaben["Zeilen"]).Add(zeile);
+        Assert.Equal("PROZESS", zeile.KaelteArt);
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<EPOS.UI.Dienste.IHilfeDienst, EPOS.UI.Dienste.KeineHilfe>();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<BedarfsProfileDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.Find(".epos-zeilenstift").Click();
+        dialog.FindComponents<Auswahlfeld>().Single(f => f.Instance.Eintraege.Any(e => e.Name == "Eisspeicher")).Find("select").Change("30");
+        Assert.Equal("", ((Func<string>)gaben["Speichern"])());
+
+        Assert.Equal(30L, DataRepository.ExecuteScalar("SELECT \"ID_Pufferspeicher\" FROM \"Z_Projekt_Kaeltebedarf\""));
+        Assert.Equal(43.8, SimulationControl.GebundeneProzesskaelte(1, 30).Sum() / 1000, 6);
+        Assert.Equal(0, SimulationControl.KaeltebedarfLesen(1).Sum(), 6);
+    }
+
     [Fact]
     public void Gebaeude_wird_mit_seinen_Zonen_dupliziert_und_die_Kopie_ist_ein_eigener_Satz()
     {
