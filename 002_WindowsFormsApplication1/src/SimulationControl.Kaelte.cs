@@ -293,7 +293,8 @@ namespace WindowsFormsApplication1
                         Kaeltezuordnung.Erzeugerrecht recht = zuordnung != null && i < zuordnung.Erzeuger.Length ? zuordnung.Erzeuger[i] : null;
                         double raum = recht == null || recht.Raum ? r : 0, proz = recht == null || recht.Prozess ? p : 0;
                         if (!(raum + proz > 1e-12)) continue;
-                        double q = folge[i].Decken(h, raum + proz), qRaum = q * raum / (raum + proz);
+                        // Ohne Prozessteil ist alles Raum: der Bruch gäbe sonst Rundungsreste, die als Lieferung zählten.
+                        double q = folge[i].Decken(h, raum + proz), qRaum = proz > 0 ? q * raum / (raum + proz) : q;
                         r -= qRaum;
                         p -= q - qRaum;
                         lieferung?.Buchen(KaeltelieferungSchluessel.Lieferung(folge[i].IdAnlage, false), h, qRaum);

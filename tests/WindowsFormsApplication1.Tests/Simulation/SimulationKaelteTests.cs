@@ -242,6 +242,30 @@ public class SimulationKaelteTests
     }
 
     /// <summary>
+    /// Die Kältefolge bucht je Maschine nur die Senken, die sie beliefert: „1“ (nur Raum, 3 kW) deckt den Raumteil ganz,
+    /// „2“ (Raum und Prozess) den Prozessteil. Bisher buchte der Rundungsrest der Aufteilung (Kälte · Raum / Raum) Posten
+    /// von 0,00 MWh mit Stunden (1 an den Prozess, 2 an den Raum).
+    /// </summary>
+    [Fact]
+    public void Kaeltelieferung_bucht_keine_Rundungsreste_der_Aufteilung()
+    {
+        SimulationControl.Kaeltelauf Lauf(int id)
+        {
+            var km = Kaeltemaschine.AusModell(new KaeltemaschineModel
+                { Kennlinie = { new KaeltemaschineKenndatenModel { Kaltwassertemperatur = 6, Kaelteleistung_kW = 3, EER = 2.5 } } }, out _);
+            km.AussenC = new double[8760];
+            return new() { IdAnlage = id, KaltwasserC = 6, Maschine = km };
+        }
+        double[] bedarf = new double[8760], prozess = new double[8760];
+        for (int h = 1; h < 200; h++) (bedarf[h], prozess[h]) = (1 + h * 0.01, 1);
+        var lieferung = new Kaeltelieferung();
+        var zuordnung = new Kaeltezuordnung { Erzeuger = [new() { Raum = true }, new() { Raum = true, Prozess = true }] };
+
+        SimulationControl.KaelteDecken(bedarf, [Lauf(1), Lauf(2)], prozess, zuordnung, lieferung);
+        Assert.Equal(new[] { (1, "Raumkuehlung"), (2, "Prozesskaelte") }, lieferung.Posten.Select(p => (p.Schluessel.IdAnlage, p.Schluessel.Senke)));
+    }
+
+    /// <summary>
     /// Die Wärmepumpe „WP“ (Wasser-Wasser, Heizkennlinie bei 35 °C: COP 2 / 10 kW bei −10 °C, COP 4 / 14 kW bei 10 °C)
     /// ist gekoppelt, kältegeführt, Kälteziel Raumkühlung, Wärmeziel Heizkreis/Heizung (20 kWh je Stunde). Beim
     /// Kaltwasser 7 °C (Verdampfereintritt 7 °C) gibt sie 13,4 kW bei COP 3,7, also 13,4 · 2,7 / 3,7 kW Kälte; jede Stunde
