@@ -377,7 +377,7 @@ namespace WindowsFormsApplication1
                     return a.Jahr ? UebersichtJahr(s, UebersichtKaeltePosten(s, kaelte), s.T("CHART_LEGENDE_KAELTEBEDARF"), kaeltebedarf, a.Sortiert, zusatz)
                         : UebersichtMonate(s, UebersichtKaeltePosten(s, kaelte), s.T("CHART_LEGENDE_KAELTEBEDARF"), kaeltebedarf);
                 case "UEB_WAERME_MONATE":
-                    var erzeuger = Erzeugerreihen(b);
+                    var erzeuger = Erzeugerreihen(b).Concat(Erzeugerreihen(b, SimulationControl.REIHE_KOPPLUNG)).ToList();
                     return a.Jahr ? UebersichtWaermeJahr(s, erzeuger, waermebedarf, a.Sortiert) : UebersichtWaermeMonate(s, erzeuger, waermebedarf);
                 case "UEB_STROM_MONATE":
                     var strom = UebersichtStromPosten(s, b.Reihe(SimulationControl.REIHE_PV_DIREKT), b.Reihe(SimulationControl.REIHE_BHKW_DIREKT),
@@ -568,10 +568,13 @@ namespace WindowsFormsApplication1
                 einheit: "kW", xEinheit: "°C");
         }
 
-        /// <summary>Die Wärmeerzeuger der Reihen je Schlüssel (alle Anlagen eines Schlüssels summiert).</summary>
-        private static List<Erzeugerreihe> Erzeugerreihen(Bilddaten b) =>
-            b.Mit(SimulationControl.REIHE_ERZEUGER)
-                .GroupBy(r => r.Reihe.Substring(SimulationControl.REIHE_ERZEUGER.Length).Split(':')[0])
+        /// <summary>
+        /// Die Wärmeerzeuger der Reihen je Schlüssel (alle Anlagen eines Schlüssels summiert); mit <paramref name="praefix"/>
+        /// <see cref="SimulationControl.REIHE_KOPPLUNG"/> die genutzte Wärme der Kopplungen.
+        /// </summary>
+        private static List<Erzeugerreihe> Erzeugerreihen(Bilddaten b, string praefix = SimulationControl.REIHE_ERZEUGER) =>
+            b.Mit(praefix)
+                .GroupBy(r => r.Reihe.Substring(praefix.Length).Split(':')[0])
                 .Select(g => new Erzeugerreihe(g.Key, null, Stundensumme(g.Select(r => r.Werte)))).ToList();
 
         /// <summary>

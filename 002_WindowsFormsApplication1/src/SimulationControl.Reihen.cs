@@ -18,9 +18,10 @@ namespace WindowsFormsApplication1
         /// dahinter, <c>ERZEUGERBRENNSTOFF:BHKW_WAERME:12:1</c>), der
         /// Energiebezug der Wärmeerzeuger die Brennstoffart (<c>BEZUG:1</c>, Strom unter
         /// <see cref="KesselBereitschaft.BRENNSTOFF_STROM"/>), ein Wärmespeicher seinen Schlüssel
-        /// (<c>SPEICHER:</c>).
+        /// (<c>SPEICHER:</c>), eine Kälte-Wärme-Kopplung ihre genutzte Wärme unter dem Schlüssel ihres Postens und
+        /// ihrer Anlage (<c>KOPPLUNG:KOPPLUNG_WP:10</c>).
         /// </summary>
-        internal const string REIHE_BEDARF = "BEDARF:", REIHE_UNGEDECKT = "UNGEDECKT", REIHE_ERZEUGER = "ERZEUGER:",
+        internal const string REIHE_BEDARF = "BEDARF:", REIHE_UNGEDECKT = "UNGEDECKT", REIHE_ERZEUGER = "ERZEUGER:", REIHE_KOPPLUNG = "KOPPLUNG:",
             REIHE_ERZEUGERSTROM = "ERZEUGERSTROM:", REIHE_ERZEUGERBRENNSTOFF = "ERZEUGERBRENNSTOFF:", REIHE_BEZUG = "BEZUG:", REIHE_SPEICHER = "SPEICHER:",
             REIHE_UEBERSCHUSS = "UEBERSCHUSS";
 
@@ -52,7 +53,7 @@ namespace WindowsFormsApplication1
         /// an den Bedarf (ohne die Nachladung der Puffer, <see cref="Laufanlage.Pufferladung"/>),
         /// (außer dem BHKW) seinen Strom, seinen Brennstoff, den ungedeckten Rest, den Energiebezug der Wärmeerzeuger je
         /// Brennstoff (Brennstoff von Kessel und BHKW, Strom von Wärmepumpe, Heizstab und
-        /// Elektrokessel), die Solarthermie mit ihren Puffern (<see cref="SolarReihenSchreiben"/>),
+        /// Elektrokessel), die genutzte Wärme der Kopplungen, die Solarthermie mit ihren Puffern (<see cref="SolarReihenSchreiben"/>),
         /// die Kälteseite (<see cref="KaelteReihenSchreiben"/>) und die Strombilanz.
         /// </summary>
         static partial void ReihenSchreiben(DbVorgang v, int id, Laufergebnis e)
@@ -79,6 +80,8 @@ namespace WindowsFormsApplication1
                 Addieren(bezug, StilleDb.Zahl(a.Brennstoff), a.Brennstoffeinsatz);
             foreach (var b in bezug) ReiheSchreiben(v, id, REIHE_BEZUG + b.Key, null, b.Value);
             ReiheSchreiben(v, id, REIHE_UNGEDECKT, null, e.Ungedeckt);
+            foreach (Kopplungsvorstufe k in e.Kopplungen)
+                ReiheSchreiben(v, id, REIHE_KOPPLUNG + (k.IstWaermepumpe ? "KOPPLUNG_WP:" : "KOPPLUNG_KM:") + k.AnlagenID, k.Bezeichner, k.Waerme_stuendlich);
             SolarReihenSchreiben(v, id, e.Solar);
             KaelteReihenSchreiben(v, id, e);
 

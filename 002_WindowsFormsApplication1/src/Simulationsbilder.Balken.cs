@@ -12,6 +12,8 @@ namespace WindowsFormsApplication1
                 case HEIZKESSEL: return s.T("SIM_ERZEUGERNAME_HEIZKESSEL");
                 case SOLARTHERMIE: return s.T("SIM_ERZEUGERNAME_SOLARTHERMIE");
                 case BHKW_WAERME: return s.T("SIM_ERZEUGERNAME_BHKW");
+                case "KOPPLUNG_KM": return s.T("SIM_ERZEUGERNAME_KM_ABWAERME");
+                case "KOPPLUNG_WP": return s.T("SIM_ERZEUGERNAME_WP_KOPPLUNG");
             }
             return schluessel ?? "";
         }

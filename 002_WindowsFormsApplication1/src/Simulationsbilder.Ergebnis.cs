@@ -448,6 +448,8 @@ namespace WindowsFormsApplication1
                 [HEIZKESSEL] = Zeichnung.Farbrolle.WAERME_KESSEL,
                 [SOLARTHERMIE] = Zeichnung.Farbrolle.WAERME_SOLAR,
                 [BHKW_WAERME] = Zeichnung.Farbrolle.WAERME_BHKW,
+                ["KOPPLUNG_KM"] = Zeichnung.Farbrolle.KAELTE,
+                ["KOPPLUNG_WP"] = Zeichnung.Farbrolle.KAELTE,
             };
         /// <summary>Kanalbilanz: Heizung, Trinkwarmwasser, Prozesswärme.</summary>
         private static readonly Zeichnung.Farbrolle[] R_KANAL = { Zeichnung.Farbrolle.HEIZWAERME, Zeichnung.Farbrolle.WARMWASSER, Zeichnung.Farbrolle.PROZESSWAERME };

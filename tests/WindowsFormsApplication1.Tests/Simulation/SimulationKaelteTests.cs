@@ -270,7 +270,7 @@ public class SimulationKaelteTests
     /// ist gekoppelt, kältegeführt, Kälteziel Raumkühlung, Wärmeziel Heizkreis/Heizung (20 kWh je Stunde). Beim
     /// Kaltwasser 7 °C (Verdampfereintritt 7 °C) gibt sie 13,4 kW bei COP 3,7, also 13,4 · 2,7 / 3,7 kW Kälte; jede Stunde
     /// nimmt sie davon, was der Kältebedarf braucht, die Wärme ist Kälte · 3,7 / 2,7. Die Kältemaschinen decken den Rest,
-    /// die Kaskade heizt um die Kopplungswärme weniger; der Reiter zeigt die Gruppe Kopplung.
+    /// die Kaskade heizt um die Kopplungswärme weniger; der Reiter zeigt die Gruppe Kopplung, die Monatssäulen der Wärme die Kopplungswärme.
     /// </summary>
     [Fact]
     public void Gekoppelte_Waermepumpe_deckt_vor_Kaskade_und_Kaeltefolge_und_die_Kopplung_steht_im_Ergebnis()
@@ -304,6 +304,9 @@ public class SimulationKaelteTests
         Assert.Equal(183.96, d.Waermepumpe.GedecktMwh + d.Heizkessel.GedecktMwh + d.Uebersicht.RestwaermeMwh + kopplung.WaermeMwh, 6);
         // Die Wärmedeckung der Übersicht führt die Kopplungswärme der Wärmepumpe als eigenen Anteil.
         Assert.Equal(kopplung.WaermeMwh, d.Uebersicht.WaermeLegende.Single(r => r.Name == MyResource.Resource.SIM_ERZEUGERNAME_WP_KOPPLUNG).Mwh, 6);
+        // Die Monatssäulen der Wärme in der Übersicht tragen sie ebenso; bisher fehlte sie dort.
+        var monate = ProjektDatenquelle.Ergebnisbilder(1)(new Bildauftrag("UEB_WAERME_MONATE"));
+        Assert.Equal(kopplung.WaermeMwh, monate.Reihen.Single(r => r.Name == MyResource.Resource.SIM_ERZEUGERNAME_WP_KOPPLUNG).Werte.Sum(), 6);
 
         using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
