@@ -242,11 +242,35 @@ public class SimulationKaelteTests
     }
 
     /// <summary>
+    /// Die Kältefolge bucht je Maschine nur die Senken, die sie beliefert: „1“ (nur Raum, 3 kW) deckt den Raumteil ganz,
+    /// „2“ (Raum und Prozess) den Prozessteil. Bisher buchte der Rundungsrest der Aufteilung (Kälte · Raum / Raum) Posten
+    /// von 0,00 MWh mit Stunden (1 an den Prozess, 2 an den Raum).
+    /// </summary>
+    [Fact]
+    public void Kaeltelieferung_bucht_keine_Rundungsreste_der_Aufteilung()
+    {
+        SimulationControl.Kaeltelauf Lauf(int id)
+        {
+            var km = Kaeltemaschine.AusModell(new KaeltemaschineModel
+                { Kennlinie = { new KaeltemaschineKenndatenModel { Kaltwassertemperatur = 6, Kaelteleistung_kW = 3, EER = 2.5 } } }, out _);
+            km.AussenC = new double[8760];
+            return new() { IdAnlage = id, KaltwasserC = 6, Maschine = km };
+        }
+        double[] bedarf = new double[8760], prozess = new double[8760];
+        for (int h = 1; h < 200; h++) (bedarf[h], prozess[h]) = (1 + h * 0.01, 1);
+        var lieferung = new Kaeltelieferung();
+        var zuordnung = new Kaeltezuordnung { Erzeuger = [new() { Raum = true }, new() { Raum = true, Prozess = true }] };
+
+        SimulationControl.KaelteDecken(bedarf, [Lauf(1), Lauf(2)], prozess, zuordnung, lieferung);
+        Assert.Equal(new[] { (1, "Raumkuehlung"), (2, "Prozesskaelte") }, lieferung.Posten.Select(p => (p.Schluessel.IdAnlage, p.Schluessel.Senke)));
+    }
+
+    /// <summary>
     /// Die Wärmepumpe „WP“ (Wasser-Wasser, Heizkennlinie bei 35 °C: COP 2 / 10 kW bei −10 °C, COP 4 / 14 kW bei 10 °C)
     /// ist gekoppelt, kältegeführt, Kälteziel Raumkühlung, Wärmeziel Heizkreis/Heizung (20 kWh je Stunde). Beim
     /// Kaltwasser 7 °C (Verdampfereintritt 7 °C) gibt sie 13,4 kW bei COP 3,7, also 13,4 · 2,7 / 3,7 kW Kälte; jede Stunde
     /// nimmt sie davon, was der Kältebedarf braucht, die Wärme ist Kälte · 3,7 / 2,7. Die Kältemaschinen decken den Rest,
-    /// die Kaskade heizt um die Kopplungswärme weniger; der Reiter zeigt die Gruppe Kopplung.
+    /// die Kaskade heizt um die Kopplungswärme weniger; der Reiter zeigt die Gruppe Kopplung, die Monatssäulen der Wärme die Kopplungswärme.
     /// </summary>
     [Fact]
     public void Gekoppelte_Waermepumpe_deckt_vor_Kaskade_und_Kaeltefolge_und_die_Kopplung_steht_im_Ergebnis()
@@ -280,6 +304,9 @@ public class SimulationKaelteTests
         Assert.Equal(183.96, d.Waermepumpe.GedecktMwh + d.Heizkessel.GedecktMwh + d.Uebersicht.RestwaermeMwh + kopplung.WaermeMwh, 6);
         // Die Wärmedeckung der Übersicht führt die Kopplungswärme der Wärmepumpe als eigenen Anteil.
         Assert.Equal(kopplung.WaermeMwh, d.Uebersicht.WaermeLegende.Single(r => r.Name == MyResource.Resource.SIM_ERZEUGERNAME_WP_KOPPLUNG).Mwh, 6);
+        // Die Monatssäulen der Wärme in der Übersicht tragen sie ebenso; bisher fehlte sie dort.
+        var monate = ProjektDatenquelle.Ergebnisbilder(1)(new Bildauftrag("UEB_WAERME_MONATE"));
+        Assert.Equal(kopplung.WaermeMwh, monate.Reihen.Single(r => r.Name == MyResource.Resource.SIM_ERZEUGERNAME_WP_KOPPLUNG).Werte.Sum(), 6);
 
         using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
