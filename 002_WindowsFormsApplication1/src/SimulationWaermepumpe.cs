@@ -41,7 +41,7 @@ namespace WindowsFormsApplication1
             Geboten,
             /// <summary>Keine Kennlinien vorhanden.</summary>
             Leer,
-            /// <summary>Der Vorlauf liegt außerhalb der Kurven und Extrapolation ist nicht erlaubt.</summary>
+            /// <summary>Der Vorlauf liegt über den Kurven und Extrapolation ist nicht erlaubt.</summary>
             Ausserhalb,
         }
 
@@ -51,8 +51,9 @@ namespace WindowsFormsApplication1
             public _Kenndaten[] Kurven = Array.Empty<_Kenndaten>();
 
             /// <summary>
-            /// Wählt für einen Vorlauf die Kurve <paramref name="iA"/> (gleicher Vorlauf, bzw. beim
-            /// Extrapolieren die nächste Randkurve; dann ist <paramref name="iB"/> −1) oder das
+            /// Wählt für einen Vorlauf die Kurve <paramref name="iA"/> (gleicher Vorlauf, unter der
+            /// untersten Kurve diese, bzw. beim Extrapolieren die nächste Randkurve; dann ist
+            /// <paramref name="iB"/> −1) oder das
             /// Kurvenpaar <paramref name="iB"/>/<paramref name="iB"/>+1 mit dem Anteil
             /// <paramref name="q"/> der oberen Kurve.
             /// </summary>
@@ -81,7 +82,8 @@ namespace WindowsFormsApplication1
                         return WaehlAbruf.Geboten;
                     }
                 }
-                if (!extrapolieren)
+                // Unter der untersten Kurve läuft die Wärmepumpe auf ihr; über der obersten nur beim Extrapolieren.
+                if (!extrapolieren && !(vorlauf < Kurven[0].Vorlauf))
                     return WaehlAbruf.Ausserhalb;
                 iA = vorlauf < Kurven[0].Vorlauf ? 0 : Kurven.Length - 1;
                 return WaehlAbruf.Geboten;

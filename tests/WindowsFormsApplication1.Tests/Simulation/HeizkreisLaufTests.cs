@@ -103,4 +103,23 @@ public class HeizkreisLaufTests
         SimulationControl.Laufanlage wp = e.Anlagen.Single(a => a.Schluessel == "WAERMEPUMPE");
         Assert.Equal(2.0, wp.Waerme[100] / wp.Strom[100], 9);
     }
+    [Fact]
+    public void Unter_der_untersten_Kennlinie_deckt_die_Waermepumpe_auf_ihr()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        Halle("1", "NULL", "NULL", "55");
+        // Die milde Jahreshälfte 10 °C statt 0 °C.
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Solar\" SET \"Temperatur\" = 10 WHERE \"Temperatur\" = 0");
+
+        var e = SimulationControl.Laufen(7, null, CancellationToken.None);
+
+        // Bei 10 °C: q = 10/30, Vorlauf 20 + q·30 + q·5 = 31,67 °C, unter der Kurve 35 °C; die Wärmepumpe
+        // läuft auf ihr mit COP 4 und deckt die 0,5 kW der Halle (UA 50 W/K · 10 K) ohne Unterdeckung.
+        GebaeudeBedarfErgebnis g = e.Gebaeudelaeufe.Single();
+        Assert.Equal(20 + 10 + 5 / 3.0, g.VorlaufC[100], 9);
+        SimulationControl.Laufanlage wp = e.Anlagen.Single(a => a.Schluessel == "WAERMEPUMPE");
+        Assert.Equal(4.0, wp.Waerme[100] / wp.Strom[100], 9);
+        Assert.Equal(0.0, e.Ungedeckt.Sum(), 9);
+    }
 }

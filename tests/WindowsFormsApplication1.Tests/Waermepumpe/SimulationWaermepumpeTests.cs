@@ -30,6 +30,9 @@ public class SimulationWaermepumpeTests
         Assert.Equal((-1, 0), (iA, iB));
         Assert.Equal(0.5, q, 9);
 
+        // Unter der untersten Kurve gilt sie, über der obersten nur beim Extrapolieren.
+        Assert.Equal(SimulationWaermepumpe.WaehlAbruf.Geboten, Wahl.Abfragen(30, false, out iA, out iB, out _));
+        Assert.Equal((0, -1), (iA, iB));
         Assert.Equal(SimulationWaermepumpe.WaehlAbruf.Ausserhalb, Wahl.Abfragen(65, false, out _, out _, out _));
         Assert.Equal(SimulationWaermepumpe.WaehlAbruf.Geboten, Wahl.Abfragen(65, true, out iA, out _, out _));
         Assert.Equal(1, iA);
