@@ -8,7 +8,7 @@ namespace WindowsFormsApplication1
 {
     /// <summary>
     /// Die Wärmepumpen eines Projekts (<c>Tab_WP</c> mit den Kennlinien in <c>Tab_Kenndaten</c>
-    /// und <c>Tab_Kenndaten_Kuehlung</c>): lesen, aus dem Stamm kopieren, aus dem Projekt
+    /// und <c>Tab_Kenndaten_Kuehlung</c> und dem R744-Kreisprozess in <c>Tab_WP_R744</c>): lesen, aus dem Stamm kopieren, aus dem Projekt
     /// löschen und die Gerätewerte und die Kühlkonfiguration einer Projektkopie schreiben.
     /// </summary>
     public class WPCtrl
@@ -16,12 +16,9 @@ namespace WindowsFormsApplication1
         public const string TABLE = "Tab_WP";
         public const string TABLE_STAMM = "Tab_WP_STAMM";
 
-        /// <summary>Die Kennlinientabellen: Projekt, Stamm.</summary>
-        private static readonly (string Projekt, string Stamm)[] KENNLINIEN =
-        {
-            ("Tab_Kenndaten", "Tab_Kenndaten_STAMM"),
-            ("Tab_Kenndaten_Kuehlung", "Tab_Kenndaten_Kuehlung_STAMM"),
-        };
+        /// <summary>Die Kindtabellen des Geräteprofils (Kennlinien, R744-Kreisprozess): Projekt, Stamm.</summary>
+        private static readonly (string Projekt, string Stamm)[] KINDTABELLEN =
+            Geraeteprofil.Waermepumpe.Kinder.Select(k => (k.Projekttabelle, k.Stammtabelle)).ToArray();
 
         /// <summary>Ausgang eines Schreibens: Erfolg und, wenn nicht, die Meldung.</summary>
         public sealed record Ergebnis(bool Ok, string Meldung);
@@ -45,7 +42,7 @@ namespace WindowsFormsApplication1
         public void ReadAll(string filter) => Lesen(TABLE, filter, _items);
 
         /// <summary>
-        /// Kopiert die Stammwärmepumpe mit ihren Kennlinien in das Projekt und liefert die ID der
+        /// Kopiert die Stammwärmepumpe mit ihren Kennlinien und ihrem R744-Kreisprozess in das Projekt und liefert die ID der
         /// Kopie. Führt das Projekt schon eine Kopie dieses Stammsatzes, wird sie geliefert, mit
         /// <paramref name="eigeneKopie"/> (eine weitere Anlage desselben Geräts) dagegen eine neue. 0,
         /// wenn es den Stammsatz nicht gibt oder das Schreiben scheitert.
@@ -67,7 +64,7 @@ namespace WindowsFormsApplication1
                         ["ID_Projekt"] = idProjekt,
                         ["ID_Stamm"] = idStamm,
                     });
-                    foreach (var (projekt, stammtabelle) in KENNLINIEN)
+                    foreach (var (projekt, stammtabelle) in KINDTABELLEN)
                     {
                         if (!Vorhanden(v, projekt) || !Vorhanden(v, stammtabelle)) continue;
                         DataTable punkte = v.Lese("SELECT * FROM \"" + stammtabelle + "\" WHERE \"ID_WP\" = ? ORDER BY \"ID\"", new DbParam("?", idStamm));
@@ -94,7 +91,7 @@ namespace WindowsFormsApplication1
             {
                 try
                 {
-                    foreach (var (projekt, _) in KENNLINIEN)
+                    foreach (var (projekt, _) in KINDTABELLEN)
                         if (Vorhanden(v, projekt))
                             v.Ausfuehren("DELETE FROM \"" + projekt + "\" WHERE \"ID_WP\" IN (SELECT \"ID\" FROM \"Tab_WP\" WHERE \"Bezeichner\" = ? AND \"ID_Projekt\" = ?)",
                                 new DbParam("?", bezeichner), new DbParam("?", idProjekt));

@@ -82,4 +82,29 @@ public class WaermepumpeR744KatalogGabenTests
         await lesen("", datei, fortschritt, default);
         Assert.True((await vorpruefen(new[] { 0 }, keine)).Konfliktbehaftet);
     }
+    [Fact]
+    public void Eine_R744_Waermepumpe_geht_mit_ihrem_Kreisprozess_ins_Projekt_und_rechnet_darauf()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        var speichern = (Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis>)new ProjektDatenquelle().WaermepumpeStammGaben()![nameof(WaermepumpeStammDialog.Speichern)]!;
+        Assert.True(speichern(new WaermepumpeStammDaten
+        {
+            Name = "CO2 Luft 40", Typ = "Luft-Wasser", Nennleistung = 40, Kaeltemittel = "R744",
+            R744 = new WaermepumpeR744Daten { Kreisprozess = true, HochdruckMax = 120 },
+        }, true).Ok);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'CO2')");
+
+        // Seite 7 des Assistenten, auf Seite 0 eingeschaltet: Anlegen kopiert den Katalogsatz, Übernehmen trägt ihn als Anlage ein.
+        var seiteGaben = (Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, 7)!["SeiteGaben"]!;
+        ((Action<int, bool>)seiteGaben(0)["Geschaltet"])(7, true);
+        var seite = seiteGaben(7);
+        var z = ((Func<string, WaermepumpeAnlageDaten?>)seite["Anlegen"])("CO2 Luft 40")!;
+        ((Action<WaermepumpeAnlageDaten>)seite["Uebernehmen"])(z);
+        int anlage = Convert.ToInt32(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_WP\" = ?", new DbParam("?", z.IdWp)));
+
+        // Die Kopie trägt den Kreisprozess, und der Lauf rechnet auf ihm.
+        Assert.Equal((true, 120.0), (WaermepumpeR744Ctrl.Laden(z.IdWp, false).KreisprozessAktiv, WaermepumpeR744Ctrl.Laden(z.IdWp, false).Hochdruck_Max_bar));
+        Assert.True(WaermepumpeR744Lauf.Rechenbar(z.IdWp, anlage));
+    }
 }
