@@ -109,7 +109,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Der Satz <paramref name="id"/> aus <c>Tab_WP</c> (nur die Kopie des Projekts
         /// <paramref name="idProjekt"/>) oder <c>Tab_WP_STAMM</c> (mit seinem Schreibschutz),
-        /// mit seinen R744-Werten; <c>null</c>, wenn es ihn nicht gibt.
+        /// mit seinen R744-Werten und den wählbaren Kältemitteln (<see cref="KaeltemittelCtrl.Liste"/>); <c>null</c>, wenn es ihn nicht gibt.
         /// </summary>
         private static WaermepumpeStammDaten? WaermepumpenSatz(string tabelle, int id, int idProjekt)
         {
@@ -137,6 +137,9 @@ namespace WindowsFormsApplication1
                 MindestleistungKw = Zahl(r[11]),
                 TaktverlustfaktorCd = Zahl(r[12]),
                 Kaeltemittel = Text(r[13]),
+                // Die Wahl des Kältemittels aus seinem Katalog, wie beim Katalog der Kältemaschinen.
+                Kaeltemittelliste = KaeltemittelCtrl.Liste().Select(k => new KaeltemittelEintrag
+                    { Id = k.Id, Code = k.Code, Bezeichner = k.Bezeichnung ?? k.Code, Lesewerte = KaeltemittelZulaessigkeitszeile.Lesewerte(k) }).ToList(),
                 NurLesen = Ganz(r[14]) != 0,
                 R744 = WaermepumpeR744Werte(WaermepumpeR744Ctrl.Laden(Ganz(r[0]), stamm)),
             };

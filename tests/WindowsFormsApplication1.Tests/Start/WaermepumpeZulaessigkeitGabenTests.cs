@@ -1,3 +1,4 @@
+using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Waermepumpe;
 using WindowsFormsApplication1.MyResource;
 using Xunit;
@@ -32,5 +33,34 @@ public class WaermepumpeZulaessigkeitGabenTests
         // Eine Wärmepumpe ohne Kältemittel sagt es, statt ungeprüft zu bleiben.
         var alt = zeilen.Single(z => z.IdWp == 5);
         Assert.Equal(Resource.KM_ZUL_OHNE_KAELTEMITTEL, alt.ZulaessigkeitRechnen!(alt.Kaeltemittel));
+    }
+    [Fact]
+    public void Das_Kaeltemittel_des_Katalogsatzes_wird_gewaehlt_gespeichert_und_in_der_Anlagenzeile_genannt()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        var stamm = new ProjektDatenquelle().WaermepumpeStammGaben()!;
+        var speichern = (Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis>)stamm[nameof(WaermepumpeStammDialog.Speichern)]!;
+        var satz = (Func<int, WaermepumpeStammDaten>)stamm[nameof(WaermepumpeStammDialog.Satz)]!;
+        var wp = new WaermepumpeStammDaten { Name = "LW 8", Typ = "Luft-Wasser", Nennleistung = 8 };
+        Assert.True(speichern(wp, true).Ok);
+
+        // Das Blatt bietet den Kältemittelkatalog an; die Wahl geht mit dem Satz und kommt zurück.
+        WaermepumpeStammDaten blatt = satz(wp.Id);
+        blatt.Kaeltemittel = blatt.Kaeltemittelliste.Single(e => e.Code == "R290").Code;
+        Assert.True(speichern(blatt, false).Ok);
+        Assert.Equal("R290", satz(wp.Id).Kaeltemittel);
+
+        // Im Projekt mit dem Inbetriebnahmejahr der Kältemaschinenanlage nennt die Zeile der Anlage das Kältemittel.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
+        ((Func<int?, string>)new ProjektDatenquelle().KaeltemaschineAnlageGaben(7)!["InbetriebnahmejahrSetzen"]!)(2027);
+        var seiteGaben = (Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, 7)!["SeiteGaben"]!;
+        ((Action<int, bool>)seiteGaben(0)["Geschaltet"])(7, true);
+        var z = ((Func<string, WaermepumpeAnlageDaten?>)seiteGaben(7)["Anlegen"])("LW 8")!;
+        ((Action<WaermepumpeAnlageDaten>)seiteGaben(7)["Uebernehmen"])(z);
+        int anlage = Convert.ToInt32(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_WP\" = ?", new DbParam("?", z.IdWp)));
+        KaeltemittelErzeugerpruefung p = KaeltemittelProjektpruefung.PruefenAnlage(7, anlage);
+        Assert.Equal("R290", p.Code);
+        Assert.Equal(KaeltemittelZulaessigkeitszeile.Text(2027, p), z.ZulaessigkeitRechnen!(z.Kaeltemittel));
     }
 }
