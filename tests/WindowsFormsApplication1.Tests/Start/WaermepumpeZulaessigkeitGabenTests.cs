@@ -34,6 +34,7 @@ public class WaermepumpeZulaessigkeitGabenTests
         var alt = zeilen.Single(z => z.IdWp == 5);
         Assert.Equal(Resource.KM_ZUL_OHNE_KAELTEMITTEL, alt.ZulaessigkeitRechnen!(alt.Kaeltemittel));
     }
+
     [Fact]
     public void Das_Kaeltemittel_des_Katalogsatzes_wird_gewaehlt_gespeichert_und_in_der_Anlagenzeile_genannt()
     {
@@ -50,6 +51,8 @@ public class WaermepumpeZulaessigkeitGabenTests
         blatt.Kaeltemittel = blatt.Kaeltemittelliste.Single(e => e.Code == "R290").Code;
         Assert.True(speichern(blatt, false).Ok);
         Assert.Equal("R290", satz(wp.Id).Kaeltemittel);
+        // Die Bauart (Geräteklasse der Prüfung) führt das Blatt nicht.
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_WP_STAMM\" SET \"Bauart\" = 'Monoblock'");
 
         // Im Projekt mit dem Inbetriebnahmejahr der Kältemaschinenanlage nennt die Zeile der Anlage das Kältemittel.
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
@@ -60,7 +63,7 @@ public class WaermepumpeZulaessigkeitGabenTests
         ((Action<WaermepumpeAnlageDaten>)seiteGaben(7)["Uebernehmen"])(z);
         int anlage = Convert.ToInt32(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_WP\" = ?", new DbParam("?", z.IdWp)));
         KaeltemittelErzeugerpruefung p = KaeltemittelProjektpruefung.PruefenAnlage(7, anlage);
-        Assert.Equal("R290", p.Code);
-        Assert.Equal(KaeltemittelZulaessigkeitszeile.Text(2027, p), z.ZulaessigkeitRechnen!(z.Kaeltemittel));
+        Assert.Equal(("R290", KaeltemittelErgebnisklasse.Zulaessig), (p.Code, p.Ergebnis.Klasse));
+        Assert.Equal(string.Format(Resource.KM_ZUL_ZULAESSIG, "R290", "2027"), z.ZulaessigkeitRechnen!(z.Kaeltemittel));
     }
 }
