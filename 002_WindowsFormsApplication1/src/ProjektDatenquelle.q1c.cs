@@ -116,6 +116,7 @@ namespace WindowsFormsApplication1
                 // Die Seite wählt aus dem Katalog: die Zeile des Projekts zeigt sie als ihren Katalogsatz.
                 _klimaGelesen = kopf.IdKlimaregion;
                 _stammGelesen = kopf.IdKlimaregion = KlimaregionStamm(_klimaGelesen);
+                kopf.Inbetriebnahmejahr = KaeltemittelProjektpruefung.Inbetriebnahmejahr(idProjekt);
                 _kopf = kopf;
                 _gemerkt = Abdruck(kopf);
             }
@@ -172,6 +173,10 @@ namespace WindowsFormsApplication1
                         if (DataRepository.SpalteVorhanden(ProjektCtrl.TABLE, SPALTE_KUNDE))
                             v.Ausfuehren("UPDATE \"Tab_Projekt\" SET \"Kunde\" = ? WHERE \"ID\" = ?",
                                 new DbParam("?", _kopf.Kunde ?? ""), new DbParam("?", _id));
+                        // Das Inbetriebnahmejahr, gegen das die Kältemittelprüfung die Erzeuger des Projekts urteilt.
+                        if (DataRepository.SpalteVorhanden(ProjektCtrl.TABLE, KaeltemittelSchema.SPALTE_INBETRIEBNAHMEJAHR))
+                            v.Ausfuehren("UPDATE \"Tab_Projekt\" SET \"Inbetriebnahmejahr\" = ? WHERE \"ID\" = ?",
+                                new DbParam("?", (object?)_kopf.Inbetriebnahmejahr ?? DBNull.Value), new DbParam("?", _id));
                         _klimaGelesen = klima;
                         _stammGelesen = stammKlima;
                         v.Commit();

@@ -21,7 +21,7 @@ namespace WindowsFormsApplication1
     {
         /// <summary>Die Spalten eines Wärmepumpensatzes, die Projektkopie und Katalog gleich führen.</summary>
         private const string WP_SATZFELDER = "\"ID\", \"Bezeichner\", \"Firma\", \"Beschreibung\", \"Typ\", \"Regelung\", \"Aufstellung\", \"Baujahr\", "
-            + "\"Nennleistung\", \"Heizstab\", \"Kuehlleistung\", \"Mindestleistung_kW\", \"Taktverlustfaktor_Cd\", \"Kaeltemittel\"";
+            + "\"Nennleistung\", \"Heizstab\", \"Kuehlleistung\", \"Mindestleistung_kW\", \"Taktverlustfaktor_Cd\", \"Kaeltemittel\", \"Bauart\"";
 
         /// <summary>Die Kennlinien (Wärme) der Projektkopien.</summary>
         private const string KENNLINIEN_PROJEKT = "Tab_Kenndaten";
@@ -140,7 +140,8 @@ namespace WindowsFormsApplication1
                 // Die Wahl des Kältemittels aus seinem Katalog, wie beim Katalog der Kältemaschinen.
                 Kaeltemittelliste = KaeltemittelCtrl.Liste().Select(k => new KaeltemittelEintrag
                     { Id = k.Id, Code = k.Code, Bezeichner = k.Bezeichnung ?? k.Code, Lesewerte = KaeltemittelZulaessigkeitszeile.Lesewerte(k) }).ToList(),
-                NurLesen = Ganz(r[14]) != 0,
+                Bauart = Text(r[14]),
+                NurLesen = Ganz(r[15]) != 0,
                 R744 = WaermepumpeR744Werte(WaermepumpeR744Ctrl.Laden(Ganz(r[0]), stamm)),
             };
         }
@@ -165,10 +166,10 @@ namespace WindowsFormsApplication1
                 new("?", name), new("?", satz.Firma ?? ""), new("?", satz.Beschreibung ?? ""), new("?", satz.Typ ?? ""),
                 new("?", satz.Regelung ?? ""), new("?", satz.Aufstellung ?? ""), new("?", Wert(satz.Baujahr)), new("?", Wert(satz.Nennleistung)),
                 new("?", Wert(satz.Heizstab)), new("?", satz.Kuehlleistung), new("?", Wert(satz.MindestleistungKw)),
-                new("?", Wert(satz.TaktverlustfaktorCd)), new("?", satz.Kaeltemittel ?? ""),
+                new("?", Wert(satz.TaktverlustfaktorCd)), new("?", satz.Kaeltemittel ?? ""), new("?", satz.Bauart ?? ""),
             };
             const string SPALTEN = "\"Bezeichner\", \"Firma\", \"Beschreibung\", \"Typ\", \"Regelung\", \"Aufstellung\", \"Baujahr\", \"Nennleistung\", "
-                + "\"Heizstab\", \"Kuehlleistung\", \"Mindestleistung_kW\", \"Taktverlustfaktor_Cd\", \"Kaeltemittel\"";
+                + "\"Heizstab\", \"Kuehlleistung\", \"Mindestleistung_kW\", \"Taktverlustfaktor_Cd\", \"Kaeltemittel\", \"Bauart\"";
             if (WaermepumpeR744Fehler(satz) is string r744) return new KatalogSpeicherErgebnis(false, r744, name);
             using DbVorgang v = DataRepository.Vorgang();
             if (satz.Id > 0)

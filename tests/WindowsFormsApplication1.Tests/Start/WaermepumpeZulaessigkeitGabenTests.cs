@@ -1,5 +1,6 @@
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Waermepumpe;
+using EPOS.UI.Seiten.Assistent;
 using WindowsFormsApplication1.MyResource;
 using Xunit;
 
@@ -46,23 +47,29 @@ public class WaermepumpeZulaessigkeitGabenTests
         var wp = new WaermepumpeStammDaten { Name = "LW 8", Typ = "Luft-Wasser", Nennleistung = 8 };
         Assert.True(speichern(wp, true).Ok);
 
-        // Das Blatt bietet den Kältemittelkatalog an; die Wahl geht mit dem Satz und kommt zurück.
+        // Das Blatt bietet den Kältemittelkatalog und die Bauart an; die Wahl geht mit dem Satz und kommt zurück.
         WaermepumpeStammDaten blatt = satz(wp.Id);
         blatt.Kaeltemittel = blatt.Kaeltemittelliste.Single(e => e.Code == "R290").Code;
+        blatt.Bauart = WaermepumpeStammFelder.BAUARTEN[0];
         Assert.True(speichern(blatt, false).Ok);
-        Assert.Equal("R290", satz(wp.Id).Kaeltemittel);
-        // Die Bauart (Geräteklasse der Prüfung) führt das Blatt nicht.
-        DataRepository.ExecuteNonQuery("UPDATE \"Tab_WP_STAMM\" SET \"Bauart\" = 'Monoblock'");
+        Assert.Equal(("R290", "Monoblock"), (satz(wp.Id).Kaeltemittel, satz(wp.Id).Bauart));
 
-        // Im Projekt mit dem Inbetriebnahmejahr der Kältemaschinenanlage nennt die Zeile der Anlage das Kältemittel.
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Schule Nord')");
-        ((Func<int?, string>)new ProjektDatenquelle().KaeltemaschineAnlageGaben(7)!["InbetriebnahmejahrSetzen"]!)(2027);
-        var seiteGaben = (Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, 7)!["SeiteGaben"]!;
+        // Der Projektkopf des Assistenten trägt das Inbetriebnahmejahr und zeigt es wieder.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion_STAMM\" (\"ID_Klimaregion\", \"Name\") VALUES (3, 'Potsdam')");
+        var neu = new ProjektDatenquelle().AssistentGaben(0, 0)!;
+        var kopf = (ProjektKopfDaten)((Func<int, IReadOnlyDictionary<string, object>>)neu["SeiteGaben"]!)(1)["Daten"];
+        (kopf.Name, kopf.IdKlimaregion, kopf.Inbetriebnahmejahr) = ("Schule Nord", 3, 2027);
+        Assert.Null(((Func<(string, string)?>)neu["Speichern"]!)());
+        int projekt = new ProjektDatenquelle().Projekte().Single().Id;
+        var seiteGaben = (Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, projekt)!["SeiteGaben"]!;
+        Assert.Equal(2027, ((ProjektKopfDaten)seiteGaben(1)["Daten"]).Inbetriebnahmejahr);
+
+        // Die Zeile der Anlage nennt das Kältemittel.
         ((Action<int, bool>)seiteGaben(0)["Geschaltet"])(7, true);
         var z = ((Func<string, WaermepumpeAnlageDaten?>)seiteGaben(7)["Anlegen"])("LW 8")!;
         ((Action<WaermepumpeAnlageDaten>)seiteGaben(7)["Uebernehmen"])(z);
         int anlage = Convert.ToInt32(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_WP\" = ?", new DbParam("?", z.IdWp)));
-        KaeltemittelErzeugerpruefung p = KaeltemittelProjektpruefung.PruefenAnlage(7, anlage);
+        KaeltemittelErzeugerpruefung p = KaeltemittelProjektpruefung.PruefenAnlage(projekt, anlage);
         Assert.Equal(("R290", KaeltemittelErgebnisklasse.Zulaessig), (p.Code, p.Ergebnis.Klasse));
         Assert.Equal(string.Format(Resource.KM_ZUL_ZULAESSIG, "R290", "2027"), z.ZulaessigkeitRechnen!(z.Kaeltemittel));
     }

@@ -16,6 +16,8 @@ public sealed class WaermepumpeStammDaten
     public string Typ { get; set; } = "";
     public string Regelung { get; set; } = "";
     public string Aufstellung { get; set; } = "";
+    /// <summary>Bauart (Monoblock, Kompakt, Split): die Geräteklasse der Kältemittelprüfung einer Luft-Wasser-Wärmepumpe.</summary>
+    public string Bauart { get; set; } = "";
     public int? Baujahr { get; set; }
 
     /// <summary>Nennleistung [kW].</summary>

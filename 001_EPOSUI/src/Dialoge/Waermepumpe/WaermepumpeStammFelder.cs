@@ -31,6 +31,7 @@ public class WaermepumpeStammFelder : ComponentBase
         new(texte.LabelTyp, daten.Typ, ""),
         new(texte.LabelRegelung, daten.Regelung, ""),
         new(texte.LabelAufstellung, daten.Aufstellung, ""),
+        new(texte.LabelBauart, daten.Bauart, ""),
         new(texte.LabelBaujahr, daten.Baujahr?.ToString(CultureInfo.CurrentCulture) ?? "", ""),
         new(texte.LabelNennleistung, Zahl(daten.Nennleistung), texte.EinheitKw),
         new(texte.LabelHeizstab, Zahl(daten.Heizstab), texte.EinheitKw),
@@ -190,6 +191,12 @@ public class WaermepumpeStammFelder : ComponentBase
         return Melden();
     }
 
+    private Task BeiBauart(int? index)
+    {
+        Daten.Bauart = Wert(BAUARTEN, Daten.Bauart, index);
+        return Melden();
+    }
+
     private Task BeiBaujahr(int? jahr)
     {
         Daten.Baujahr = jahr;
@@ -310,6 +317,11 @@ public class WaermepumpeStammFelder : ComponentBase
     public static readonly IReadOnlyList<string> AUFSTELLUNGEN =
         ["Außenaufstellung", "Innen- oder Außenaufstellung", "Innenaufstellung", "ohne Typenbeschreibung"];
 
+    /// <summary>Die Bauarten, nach denen die Kältemittelprüfung eine Luft-Wasser-Wärmepumpe einordnet.</summary>
+    public static readonly IReadOnlyList<string> BAUARTEN =
+        [WindowsFormsApplication1.Kaeltemittelregeln.WP_BAUART_MONOBLOCK, WindowsFormsApplication1.Kaeltemittelregeln.WP_BAUART_KOMPAKT,
+         WindowsFormsApplication1.Kaeltemittelregeln.WP_BAUART_SPLIT];
+
     public static readonly IReadOnlyList<int> BAUJAHRE = [2025, 2024, 2023, 2022, 2021, 2020, 2019, 2018, 2017, 2016];
 
     /// <summary>
@@ -390,6 +402,16 @@ public class WaermepumpeStammFelder : ComponentBase
                 feld.AddComponentParameter(59, "Auswahl", Index(Aufstellungen, Daten.Aufstellung));
                 feld.AddComponentParameter(60, "Aktiv", Aktiv);
                 feld.AddComponentParameter(61, "AuswahlChanged", EventCallback.Factory.Create<int?>(this, BeiAufstellung));
+                feld.CloseComponent();
+            });
+            Rahmen(raster, 172, "Bauart", feld =>
+            {
+                feld.OpenComponent<Auswahlfeld>(176);
+                feld.AddComponentParameter(177, "Bezeichnung", Texte.LabelBauart);
+                feld.AddComponentParameter(178, "Eintraege", Eintraege(BAUARTEN, Daten.Bauart));
+                feld.AddComponentParameter(179, "Auswahl", Index(BAUARTEN, Daten.Bauart));
+                feld.AddComponentParameter(180, "Aktiv", Aktiv);
+                feld.AddComponentParameter(181, "AuswahlChanged", EventCallback.Factory.Create<int?>(this, BeiBauart));
                 feld.CloseComponent();
             });
             Rahmen(raster, 63, "Baujahr", feld =>

@@ -14,6 +14,7 @@ public sealed class WaermepumpeStammFelderTexte
     public string LabelTyp { get; set; } = Resource.WPS_LBL_TYP;
     public string LabelRegelung { get; set; } = Resource.WPS_LBL_REGELUNG;
     public string LabelAufstellung { get; set; } = Resource.WPS_LBL_AUFSTELLUNG;
+    public string LabelBauart { get; set; } = Resource.WPK_LBL_BAUART;
     public string LabelBaujahr { get; set; } = Resource.WPS_LBL_BAUJAHR;
     public string LabelNennleistung { get; set; } = Resource.WPS_LBL_NENNLEISTUNG;
     public string LabelHeizstab { get; set; } = Resource.WPS_LBL_HEIZSTAB;

@@ -78,6 +78,10 @@ public class ProjektKopfSeite : ComponentBase, IDisposable
    /// </summary>
    [Parameter] public string LabelBearbeiter { get; set; } = "Bearbeiter";
    /// <summary>
+   /// Beschriftung des Inbetriebnahmejahrs (Bezugsjahr der Kältemittelprüfung).
+   /// </summary>
+   [Parameter] public string LabelInbetriebnahmejahr { get; set; } = "Inbetriebnahmejahr";
+   /// <summary>
    /// Beschriftung des Änderungsdatums.
    /// </summary>
    [Parameter] public string LabelAenderung { get; set; } = "Änderungsdatum";
@@ -285,6 +289,12 @@ public class ProjektKopfSeite : ComponentBase, IDisposable
          raster.AddComponentParameter(35, "Wert", Daten.Bearbeiter);
          raster.AddComponentParameter(36, "WertChanged", EventCallback.Factory.Create<string>(this, w => Daten.Bearbeiter = w));
          raster.AddComponentParameter(37, "Vorlagenfeld", "projekt.bearbeiter");
+         raster.CloseComponent();
+
+         raster.OpenComponent<Ganzzahlfeld>(62);
+         raster.AddComponentParameter(63, "Bezeichnung", LabelInbetriebnahmejahr);
+         raster.AddComponentParameter(64, "Wert", Daten.Inbetriebnahmejahr);
+         raster.AddComponentParameter(65, "WertChanged", EventCallback.Factory.Create<int?>(this, w => Daten.Inbetriebnahmejahr = w));
          raster.CloseComponent();
 
          raster.OpenComponent<Textfeld>(38);
