@@ -1,4 +1,6 @@
+using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Waermepumpe;
+using EPOS.UI.Seiten.Assistent;
 using WindowsFormsApplication1.MyResource;
 using Xunit;
 
@@ -32,5 +34,43 @@ public class WaermepumpeZulaessigkeitGabenTests
         // Eine Wärmepumpe ohne Kältemittel sagt es, statt ungeprüft zu bleiben.
         var alt = zeilen.Single(z => z.IdWp == 5);
         Assert.Equal(Resource.KM_ZUL_OHNE_KAELTEMITTEL, alt.ZulaessigkeitRechnen!(alt.Kaeltemittel));
+    }
+
+    [Fact]
+    public void Das_Kaeltemittel_des_Katalogsatzes_wird_gewaehlt_gespeichert_und_in_der_Anlagenzeile_genannt()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        var stamm = new ProjektDatenquelle().WaermepumpeStammGaben()!;
+        var speichern = (Func<WaermepumpeStammDaten, bool, KatalogSpeicherErgebnis>)stamm[nameof(WaermepumpeStammDialog.Speichern)]!;
+        var satz = (Func<int, WaermepumpeStammDaten>)stamm[nameof(WaermepumpeStammDialog.Satz)]!;
+        var wp = new WaermepumpeStammDaten { Name = "LW 8", Typ = "Luft-Wasser", Nennleistung = 8 };
+        Assert.True(speichern(wp, true).Ok);
+
+        // Das Blatt bietet den Kältemittelkatalog und die Bauart an; die Wahl geht mit dem Satz und kommt zurück.
+        WaermepumpeStammDaten blatt = satz(wp.Id);
+        blatt.Kaeltemittel = blatt.Kaeltemittelliste.Single(e => e.Code == "R290").Code;
+        blatt.Bauart = WaermepumpeStammFelder.BAUARTEN[0];
+        Assert.True(speichern(blatt, false).Ok);
+        Assert.Equal(("R290", "Monoblock"), (satz(wp.Id).Kaeltemittel, satz(wp.Id).Bauart));
+
+        // Der Projektkopf des Assistenten trägt das Inbetriebnahmejahr und zeigt es wieder.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion_STAMM\" (\"ID_Klimaregion\", \"Name\") VALUES (3, 'Potsdam')");
+        var neu = new ProjektDatenquelle().AssistentGaben(0, 0)!;
+        var kopf = (ProjektKopfDaten)((Func<int, IReadOnlyDictionary<string, object>>)neu["SeiteGaben"]!)(1)["Daten"];
+        (kopf.Name, kopf.IdKlimaregion, kopf.Inbetriebnahmejahr) = ("Schule Nord", 3, 2027);
+        Assert.Null(((Func<(string, string)?>)neu["Speichern"]!)());
+        int projekt = new ProjektDatenquelle().Projekte().Single().Id;
+        var seiteGaben = (Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, projekt)!["SeiteGaben"]!;
+        Assert.Equal(2027, ((ProjektKopfDaten)seiteGaben(1)["Daten"]).Inbetriebnahmejahr);
+
+        // Die Zeile der Anlage nennt das Kältemittel.
+        ((Action<int, bool>)seiteGaben(0)["Geschaltet"])(7, true);
+        var z = ((Func<string, WaermepumpeAnlageDaten?>)seiteGaben(7)["Anlegen"])("LW 8")!;
+        ((Action<WaermepumpeAnlageDaten>)seiteGaben(7)["Uebernehmen"])(z);
+        int anlage = Convert.ToInt32(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_WP\" = ?", new DbParam("?", z.IdWp)));
+        KaeltemittelErzeugerpruefung p = KaeltemittelProjektpruefung.PruefenAnlage(projekt, anlage);
+        Assert.Equal(("R290", KaeltemittelErgebnisklasse.Zulaessig), (p.Code, p.Ergebnis.Klasse));
+        Assert.Equal(string.Format(Resource.KM_ZUL_ZULAESSIG, "R290", "2027"), z.ZulaessigkeitRechnen!(z.Kaeltemittel));
     }
 }
