@@ -5,19 +5,24 @@ namespace WindowsFormsApplication1.Tests;
 [Collection("Datenbank")]
 public class GebaeudeKatalogkalenderTests
 {
+    /// <summary>
+    /// Die Kalender tragen die Nummer der Projektkopie (<c>Tab_Gebaeude</c>); gezählt werden sie beim Katalogsatz
+    /// ihres Ursprungs (<c>ID_Stamm</c>): die Kopie 1 stammt vom „Amt“ (2), die Kopien 7 und 8 von der „Schule“ (1).
+    /// </summary>
     [Fact]
-    public void Katalogzeilen_zaehlen_die_Kalender_je_Gebaeude_samt_Zonen()
+    public void Katalogzeilen_zaehlen_die_Kalender_der_Projektkopien_je_Katalogsatz_samt_Zonen()
     {
         using var db = new TestDatenbank();
         Assert.Empty(Konditionierungdatenweg.KalenderJeKatalogbau());
         SchemaMigration.BasisschemaAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"ID\", \"Gebaeudename\", \"ReadOnly\") VALUES (1, 'Schule', 1), (2, 'Amt', 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Stamm\") VALUES (1, 2), (7, 1), (8, 1)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Konditionierungskalender\" (\"ID_Gebaeude\", \"ID_Zone\", \"Groesse\") VALUES "
-            + "(1, NULL, 'HEIZSOLL'), (1, 4, 'HEIZSOLL'), (NULL, 5, 'LUEFTUNG')");
+            + "(7, NULL, 'HEIZSOLL'), (7, 4, 'HEIZSOLL'), (8, NULL, 'KUEHLSOLL'), (1, NULL, 'HEIZSOLL'), (NULL, 5, 'LUEFTUNG')");
 
         var zeilen = GebaeudeKatalogkalender.Katalogfilterzeilen();
 
-        Assert.Equal(new[] { ("Amt", 0d, false), ("Schule", 2d, true) },
+        Assert.Equal(new[] { ("Amt", 1d, false), ("Schule", 3d, true) },
             zeilen.Select(z => (z.Bezeichner, z.Zahl("KONDKALENDER") ?? -1, z.Geschuetzt)));
     }
 
@@ -28,7 +33,8 @@ public class GebaeudeKatalogkalenderTests
         TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Haus')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"ID\", \"Gebaeudename\", \"ReadOnly\") VALUES (1, 'Schule', 0)");
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Konditionierungskalender\" (\"ID_Gebaeude\", \"ID_Zone\", \"Groesse\") VALUES (1, NULL, 'HEIZSOLL'), (1, 4, 'KUEHLSOLL')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"ID_Stamm\") VALUES (3, 7, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Konditionierungskalender\" (\"ID_Gebaeude\", \"ID_Zone\", \"Groesse\") VALUES (3, NULL, 'HEIZSOLL'), (3, 4, 'KUEHLSOLL')");
 
         var seite = (Func<IReadOnlyList<Katalogfilterzeile>>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(EPOS.UI.Dialoge.Bedarf.GebaeudeDialog.Katalogzeilen)];
         var verwaltung = (Func<IReadOnlyList<Katalogfilterzeile>>)new ProjektDatenquelle().GebaeudeAdminGaben()![nameof(EPOS.UI.Dialoge.Bedarf.GebaeudeAdminDialog.Katalogzeilen)]!;
