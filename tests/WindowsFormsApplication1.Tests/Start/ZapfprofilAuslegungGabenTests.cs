@@ -65,8 +65,9 @@ public class ZapfprofilAuslegungGabenTests
     /// Ein Bedarfstag aus Zapfregeln: „Dusche“ (10 l/min, 5 min, 40 °C) dreimal von 6 bis 7 und dreimal von 18
     /// bis 19 Uhr, je 150 l · 1,16 · 30 K = 5,22 kWh. Über den Tag geladen (10,44/24 kW) braucht er um 6 Uhr
     /// 2,61 kWh Vorrat und um 7 Uhr fehlen 2,175: 4,785 kWh / 58 Wh/l = 82,5, also 83 l.
-    /// Nach A100 (Ladungsfaktor 0,8, Fühler 0,2, Verzögerung 30 min) deckt ein Erzeuger mit 2 kW den Zapfblock
-    /// erst nach einer halben Stunde: 5,22 − 2 · 0,5 = 4,22 kWh / (58 · 0,8 · 0,8) = 113,7, also 114 l;
+    /// Auf neuer Datenbank tragen die ausgelieferten Parameter die Katalogversion der Regel und die Prüfung nach A100
+    /// (Ladungsfaktor 0,9, Fühler 0,3, Verzögerung 10 min): ein Erzeuger mit 2 kW lädt ab 6:10 Uhr, der Zapfblock
+    /// braucht 5,22 − 2 · 50/60 = 3,553 kWh / (58 · 0,9 · 0,7) = 97,2, also 98 l;
     /// mit 0,4 kW (9,6 kWh am Tag) deckt er den Tag nicht und die Auslegung lehnt ab.
     /// </summary>
     [Fact]
@@ -77,8 +78,6 @@ public class ZapfprofilAuslegungGabenTests
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Wohnhaus')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwNutzungsart_STAMM\" (\"ID\", \"Bezeichner\", \"Bezugsart\", \"Bedarf_2\") VALUES (3, 'Wohnen', 1, 2)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwZone\" (\"ID_Projekt\", \"Bezeichner\", \"ID_Nutzungsart\", \"Bezugsmenge\", \"Niveau\") VALUES (5, 'Haus', 3, 10, 2)");
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwParameter_STAMM\" (\"Bezeichner\", \"Katalogversion\", \"Wert\") VALUES " +
-            "('A100.Ladungsfaktor', 'K1', 0.8), ('A100.Sensorhoehe', 'K1', 0.2), ('A100.Verzoegerung', 'K1', 30)");
         TwwZapfregelCtrl.Anlegen(new ZapfregelEntwurf("Dusche", "DUSCHE", 10, 5, 40));
 
         using var ctx = new BunitContext();
@@ -105,7 +104,7 @@ public class ZapfprofilAuslegungGabenTests
         var a = auslegung.Instance.Eingabe.Kopie();
         a.ErzeugerKw = 2;
         var empfehlung = rechnen(a).Punktgruppe!.Empfehlung;
-        Assert.Equal((114.0, 2.0), (empfehlung.VolumenL!.Value, empfehlung.LeistungKw!.Value));
+        Assert.Equal((98.0, 2.0), (empfehlung.VolumenL!.Value, empfehlung.LeistungKw!.Value));
         a.ErzeugerKw = 0.4;
         var abgelehnt = rechnen(a);
         Assert.Null(abgelehnt.Punktgruppe);
