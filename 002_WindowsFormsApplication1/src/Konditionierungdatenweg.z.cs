@@ -34,10 +34,11 @@ namespace WindowsFormsApplication1
                 Handlungen = new HashSet<KonditionierungHandlung>
                 {
                     KonditionierungHandlung.AlsVorlageSpeichern, KonditionierungHandlung.VorlageUebernehmen, KonditionierungHandlung.VorlageKopieren,
-                    // Kalender und Perioden des Gebäudes schreibt das Speichern der Projektkopie (ProjektDatenquelle.NutzungskalenderSchreiben).
+                    // Kalender und Perioden des Gebäudes und seiner Zonen schreibt das Speichern der Projektkopie (ProjektDatenquelle.NutzungskalenderSchreiben).
                     KonditionierungHandlung.Anlegen, KonditionierungHandlung.Verwerfen, KonditionierungHandlung.Grundangabe,
                     KonditionierungHandlung.Standardwoche, KonditionierungHandlung.Zeitfenster, KonditionierungHandlung.PeriodeSetzen,
                     KonditionierungHandlung.PeriodeLoeschen, KonditionierungHandlung.RangVerschieben,
+                    KonditionierungHandlung.WochenendeSetzen, KonditionierungHandlung.ProfilPinsel,
                     // Die Kalenderbedienung samt Übertragung (auch von und zu Nutzungsprofilen).
                     KonditionierungHandlung.ZuordnungSetzen,
                 },

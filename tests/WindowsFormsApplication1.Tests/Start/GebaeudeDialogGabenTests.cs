@@ -387,4 +387,41 @@ public class GebaeudeDialogGabenTests
         Assert.Empty(dialog.FindComponents<KonditionierungVorlagenverwaltung>());
         dialog.Find("button.epos-kond-verwalten");
     }
+
+    [Fact]
+    public void Wochenende_aus_Nutzungsprofil_und_Profilpinsel_wirken_im_Kalender_des_Projektgebaeudes()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        // Ein Hort, genutzt Montag bis Donnerstag: Freitag bis Sonntag sind sein Wochenende.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Raumnutzungsprofil\" (\"Bezeichner\", \"ReadOnly\", \"Nutzung_Von\", \"Nutzung_Bis\", "
+            + "\"Nutzungstage_Woche\", \"Heiz_Soll\") VALUES ('Hort', 0, 8, 16, '1111000', 21)");
+        var (gaben, _) = Projekteditor(Seite());
+        using var ctx = Kontext();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.InvokeAsync(() => dialog.FindComponent<EPOS.UI.Bausteine.Bereichsleiste>().Instance.AktivChanged.InvokeAsync("nutzung"));
+        dialog.FindAll("button").Single(k => k.TextContent.Trim() == Resource.GBB_NUTZ_F2_K3_KNOPF).Click();
+        dialog.Find("button.epos-kond-kal-anlegen").Click();
+        dialog.FindComponents<EPOS.UI.Bausteine.Klappgruppe>().Single(k => k.Instance.Titel == Resource.KOND_LBL_JK_KLAPPE_EINZELN).Find("button").Click();
+        var texte = new KonditionierungTexte();
+
+        // „Wochenende aus Nutzungsprofil“: der Hort gewählt und übernommen, der Freitag gehört zum Wochenende.
+        dialog.FindComponents<EPOS.UI.Bausteine.Klappgruppe>().Single(k => k.Instance.Titel == texte.LabelJkKlappeKarten).Find("button").Click();
+        var wahl = dialog.FindComponents<EPOS.UI.Standards.Auswahlfeld>().Single(f => f.Instance.Bezeichnung == texte.LabelJkAusProfil);
+        dialog.InvokeAsync(() => wahl.Instance.AuswahlChanged.InvokeAsync(wahl.Instance.Eintraege.Single(e => e.Name.Contains("Hort")).Id));
+        dialog.Find("button.epos-kalb-profilwochenende-uebernehmen").Click();
+        Assert.Equal("true", dialog.Find("button.epos-kalb-wochenendtag[data-tag='4']").GetAttribute("aria-pressed"));
+
+        // Der Pinsel malt 18 °C von Montag 0 bis 2 Uhr in die Woche des Grundwerts 20 °C.
+        var grund = dialog.FindComponents<EPOS.UI.Standards.Zahlenfeld>().First(f => f.Instance.Bezeichnung == texte.LabelGrundangabe);
+        dialog.InvokeAsync(() => grund.Instance.WertChanged.InvokeAsync(20));
+        var pinsel = dialog.FindComponents<EPOS.UI.Standards.Zahlenfeld>().Single(f => f.Instance.Bezeichnung == texte.LabelKalbPinsel);
+        dialog.InvokeAsync(() => pinsel.Instance.WertChanged.InvokeAsync(18));
+        var abschnitt = dialog.FindComponent<KalenderbedienungAbschnitt>();
+        AngleSharp.Dom.IElement Zelle(int stunde) => abschnitt.Find($"button.epos-kalb-zelle[data-tag='0'][data-stunde='{stunde}']");
+        dialog.WaitForAssertion(() => Assert.Equal("20", Zelle(3).TextContent.Trim()));
+        Zelle(0).Click();
+        Zelle(2).Click();
+        Assert.Equal(("18", "20"), (Zelle(1).TextContent.Trim(), Zelle(3).TextContent.Trim()));
+    }
 }
