@@ -51,7 +51,7 @@ public class KonditionierungdatenwegTests
     }
 
     [Fact]
-    public void Vorlage_wird_gespeichert_verwaltet_in_einen_Kalender_kopiert_und_geloescht()
+    public void Vorlage_wird_gespeichert_gezeichnet_verwaltet_in_einen_Kalender_kopiert_und_geloescht()
     {
         using var db = new TestDatenbank();
         TestDatenbank.Migrieren();
@@ -68,6 +68,8 @@ public class KonditionierungdatenwegTests
         Assert.True(gespeichert.Ok, gespeichert.Meldung);
         Assert.True(kb.AlsVorlageSpeichern(heizen, new EPOS.UI.Dialoge.Bedarf.KonditionierungVorlageEingabe("büro", "", null)).AmNamen);
         long id = gespeichert.Vorlage!.Id;
+        // Die Verwaltung zeichnet die Woche der Vorlage auch aus ihrem Grundwert.
+        Assert.NotEmpty(kb.Vorschau(heizen, id)!.Befehle);
         Assert.True(kb.VorlageUmbenennen(id, "Büro Nord").Ok);
         Assert.True(kb.VorlageDuplizieren(id).Ok);
         Assert.Equal(new[] { "Büro Nord", "Büro Nord (2)" }, kb.Vorlagen(heizen).Select(v => v.Name));

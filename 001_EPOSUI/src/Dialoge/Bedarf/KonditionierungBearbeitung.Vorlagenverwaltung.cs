@@ -18,13 +18,13 @@ public sealed partial class KonditionierungBearbeitung
     /// <summary>Der Komfortsollwert, den das Kopieren in den Kühlkalender vorschlägt (°C).</summary>
     private const double KOMFORT_KUEHLEN = 26;
 
-    /// <summary>Das Bild der Woche einer Vorlage; null ohne Vorschauweg, Vorlage oder Stundenwoche.</summary>
+    /// <summary>Das Bild der Woche einer Vorlage (Woche, Grundwert oder „aus“ wie auf der Karte); null ohne Vorschauweg, Vorlage oder Angabe.</summary>
     public Zeichenmodell? Vorschau(KonditionierungGroesse g, long id)
     {
         var vorlage = Vorlagen(g).FirstOrDefault(v => v.Id == id);
         if (vorlage == null || Weg.WochenVorschau is not { } bild
             || Weg.VorlageLesen?.Invoke(vorlage) is not { } spalte
-            || spalte.Kalender.Woche is not { Length: 168 } woche)
+            || Stundenwerte(spalte.Kalender) is not { } woche)
             return null;
         return bild(woche);
     }
