@@ -262,7 +262,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Zonen der Projektkopie für die Zonenliste des Gebäudekatalogdialogs: Zonen und Bauteile
         /// nach <see cref="GebaeudeZonenCtrl.LesenJeGebaeude"/>, ein Bauteil mit Aufbau mit dessen
-        /// Bezeichner und U-Wert aus <c>Tab_Bauteilaufbau</c>, dazu die Luftströme zwischen den Zonen, die
+        /// Bezeichner und U-Wert aus <c>Tab_Bauteilaufbau</c>, je Zone ihre Sollwertkalender, dazu die Luftströme zwischen den Zonen, die
         /// Katalog- und Projektaufbauten zur Wahl mit Übernahme, Rang und Schnellzuordnung und die Übernahme einer Zone aus dem Rechenkern (<see cref="Zonenuebernahme"/>).
         /// </summary>
         public static GebaeudeZonenweg GebaeudeZonenweg(int idGebaeude)
@@ -279,7 +279,11 @@ namespace WindowsFormsApplication1
                     aufbauten[Ganz(r[0])] = (Text(r[1]), r[2] is DBNull ? null : Convert.ToDouble(r[2], CultureInfo.InvariantCulture));
             return new GebaeudeZonenweg
             {
-                Zonen = zonen.Select(z => Zonensatz(z, aufbauten)).ToList(),
+                Zonen = zonen.Select(z => Zonensatz(z, aufbauten)).Select(z =>
+                {
+                    z.Konditionierung = NutzungskalenderZeigen(new KonditionierungCtrl.Eigner(idGebaeude, z.Id), z.Konditionierung);
+                    return z;
+                }).ToList(),
                 Luftstroeme = ctrl.LuftstroemeJeGebaeude(idGebaeude)
                     .Select(l => new ZonenluftstromDaten { IdZoneA = l.ID_ZoneA, IdZoneB = l.ID_ZoneB, Volumenstrom = l.Volumenstrom }).ToList(),
                 Speichern = ProjektzonenSpeichern(idGebaeude), Neulesen = ProjektzonenNeulesen(idGebaeude),

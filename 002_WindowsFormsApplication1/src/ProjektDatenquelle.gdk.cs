@@ -131,7 +131,8 @@ namespace WindowsFormsApplication1
         /// bleiben), jede andere angelegt (hinter den vorhandenen). Ist der Stand vollständig
         /// (<paramref name="vollstaendig"/>), gehen die Zonen, die er nicht nennt, und die Reihenfolge
         /// folgt ihm. In <c>Tab_Zone</c> folgen die Bauteile jeder geschriebenen Zone ihrer Liste und
-        /// die Luftströme des Gebäudes dem Stand. Das Ergebnis ordnet die alten Nummern den vergebenen zu.
+        /// die Luftströme des Gebäudes dem Stand, danach die Sollwertkalender jeder geschriebenen Zone
+        /// (<see cref="NutzungskalenderSchreiben"/>). Das Ergebnis ordnet die alten Nummern den vergebenen zu.
         /// </summary>
         private static ZonenSchreibergebnis ZonenSchreiben(string tabelle, int idGebaeude, ZonenstandDaten stand, bool vollstaendig)
         {
@@ -176,6 +177,8 @@ namespace WindowsFormsApplication1
                 luftIds = LuftstroemeSchreiben(v, idGebaeude, stand.Luftstroeme, zonenIds);
             }
             v.Commit();
+            if (projekt)
+                foreach (var (z, id) in geschrieben) NutzungskalenderSchreiben(idGebaeude, z.Konditionierung, id);
             return new ZonenSchreibergebnis("", zonenIds, bauteilIds, luftIds);
         }
 

@@ -6,7 +6,7 @@ using EPOS.UI.Dialoge.Bedarf;
 namespace WindowsFormsApplication1
 {
     /// <summary>
-    /// Die Kalender, die der Reiter Nutzung am Gebäude einer Projektkopie anlegt, mit ihren Perioden:
+    /// Die Kalender, die der Reiter Nutzung am Gebäude einer Projektkopie und an ihren Zonen anlegt, mit ihren Perioden:
     /// beim Speichern in <c>Tab_Konditionierungskalender</c> und <c>Tab_Konditionierungsperiode</c>
     /// (wie die Aufnahme einer Projektdatei sie schreibt, <see cref="ZonenplanCtrl.ProjektdateiUebernehmen"/>,
     /// und der Gebäudelauf sie liest, <see cref="KonditionierungCtrl"/>), beim Öffnen zurück in den Reiter.
@@ -25,10 +25,11 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Schreibt die Sollwertkalender einer bearbeiteten Konditionierung (Fassung über 0) als Kalender des
-        /// Gebäudes <paramref name="idGebaeude"/> (ohne Zone): ein angelegter ersetzt den bisherigen der Größe,
-        /// ohne angelegten entfällt er samt Perioden. Eine unbearbeitete Konditionierung lässt die Tabellen, wie sie sind.
+        /// Gebäudes <paramref name="idGebaeude"/> (ohne Zone), mit <paramref name="idZone"/> als Kalender der Zone:
+        /// ein angelegter ersetzt den bisherigen der Größe, ohne angelegten entfällt er samt Perioden. Eine
+        /// unbearbeitete Konditionierung lässt die Tabellen, wie sie sind.
         /// </summary>
-        private static void NutzungskalenderSchreiben(int idGebaeude, KonditionierungDaten? daten)
+        private static void NutzungskalenderSchreiben(int idGebaeude, KonditionierungDaten? daten, int? idZone = null)
         {
             if (daten is not { Fassung: > 0 } || !KonditionierungSchema.Lesbar()
                 || !DataRepository.TabelleVorhanden("Tab_Konditionierungsperiode"))
@@ -44,12 +45,13 @@ namespace WindowsFormsApplication1
                         groessen.Add(new Groessenkonditionierung { Groesse = kern, Kalender = Kernkalender(kern, k) });
                         continue;
                     }
-                    var eigner = new[] { new DbParam("?", idGebaeude), new DbParam("?", Konditionierungsgroessen.Kennwort(kern)) };
+                    var eigner = new[] { new DbParam("?", idZone ?? idGebaeude), new DbParam("?", Konditionierungsgroessen.Kennwort(kern)) };
+                    string wo = idZone.HasValue ? "\"ID_Zone\" = ?" : "\"ID_Gebaeude\" = ? AND \"ID_Zone\" IS NULL";
                     v.Ausfuehren("DELETE FROM \"Tab_Konditionierungsperiode\" WHERE \"ID_Kalender\" IN (SELECT \"ID\" FROM \"Tab_Konditionierungskalender\" "
-                        + "WHERE \"ID_Gebaeude\" = ? AND \"ID_Zone\" IS NULL AND \"Groesse\" = ?)", eigner);
-                    v.Ausfuehren("DELETE FROM \"Tab_Konditionierungskalender\" WHERE \"ID_Gebaeude\" = ? AND \"ID_Zone\" IS NULL AND \"Groesse\" = ?", eigner);
+                        + "WHERE " + wo + " AND \"Groesse\" = ?)", eigner);
+                    v.Ausfuehren("DELETE FROM \"Tab_Konditionierungskalender\" WHERE " + wo + " AND \"Groesse\" = ?", eigner);
                 }
-                ZonenplanCtrl.ProjektdateiUebernehmen(idGebaeude, null, new Zonenkonditionierung { Groessen = groessen },
+                ZonenplanCtrl.ProjektdateiUebernehmen(idGebaeude, idZone, new Zonenkonditionierung { Groessen = groessen },
                     null, null, null, null, true);
             }
             v.Commit();
@@ -57,28 +59,33 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Umkehrung von <see cref="NutzungskalenderSchreiben"/> beim Öffnen: die Sollwertkalender des
-        /// Gebäudes aus den Tabellen als angelegte Kalender der Konditionierung des Satzes (eine fehlende Spalte
-        /// wird angelegt, die Zellen bleiben); ohne Kalender bleibt der Satz, wie er ist.
+        /// Gebäudes aus den Tabellen als angelegte Kalender der Konditionierung des Satzes.
         /// </summary>
         private static void NutzungskalenderZeigen(GebaeudeKatalogDaten d)
         {
-            if (d.Id <= 0 || !KonditionierungSchema.Lesbar()) return;
-            Dictionary<Konditionierungsgroesse, Konditionierungskalender> gelesen =
-                new KonditionierungCtrl().Kalender(KonditionierungCtrl.Eigner.Gebaeude(d.Id), out _);
+            if (d.Id > 0) d.Konditionierung = NutzungskalenderZeigen(KonditionierungCtrl.Eigner.Gebaeude(d.Id), d.Konditionierung);
+        }
+
+        /// <summary>
+        /// Die Sollwertkalender eines Eigners (Gebäude oder Zone) aus den Tabellen als angelegte Kalender der
+        /// Konditionierung <paramref name="daten"/> (eine fehlende Spalte wird angelegt, die Zellen bleiben);
+        /// ohne Kalender bleibt sie, wie sie ist.
+        /// </summary>
+        private static KonditionierungDaten? NutzungskalenderZeigen(KonditionierungCtrl.Eigner eigner, KonditionierungDaten? daten)
+        {
+            if (!KonditionierungSchema.Lesbar()) return daten;
+            Dictionary<Konditionierungsgroesse, Konditionierungskalender> gelesen = new KonditionierungCtrl().Kalender(eigner, out _);
             var kalender = Sollwertkalender().Where(x => gelesen.ContainsKey(x.Kern)).ToList();
-            if (kalender.Count == 0) return;
+            if (kalender.Count == 0) return daten;
             var spalten = new Dictionary<KonditionierungGroesse, KonditionierungSpalte>();
             foreach (KonditionierungGroesse g in Enum.GetValues<KonditionierungGroesse>())
-                if (d.Konditionierung?.Spalte(g) is { } s) spalten[g] = s;
+                if (daten?.Spalte(g) is { } s) spalten[g] = s;
             foreach (var (groesse, kern) in kalender)
             {
                 if (!spalten.TryGetValue(groesse, out KonditionierungSpalte? s)) spalten[groesse] = s = new KonditionierungSpalte();
                 s.Kalender = Reiterkalender(gelesen[kern]);
             }
-            d.Konditionierung = new KonditionierungDaten(spalten)
-            {
-                Fassung = d.Konditionierung?.Fassung ?? 0, Wochenendtage = d.Konditionierung?.Wochenendtage,
-            };
+            return new KonditionierungDaten(spalten) { Fassung = daten?.Fassung ?? 0, Wochenendtage = daten?.Wochenendtage };
         }
 
         /// <summary>

@@ -190,6 +190,38 @@ public class GebaeudeKenndatenGabenTests
     }
 
     [Fact]
+    public void Der_Kalender_eines_Nutzungsprofils_geht_in_eine_Zone_und_kommt_nach_OK_wieder()
+    {
+        using var db = new TestDatenbank();
+        var seite = Seite();
+        GebaeudeProjektZeile zeile = Aufnehmen(seite, BueroNord("Kita"));
+        IReadOnlyDictionary<string, object> Editor() => ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(zeile)!;
+        // Ein Gruppenraum: Montag bis Freitag 7–17 Uhr genutzt, 21 °C, außerhalb 17 °C.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Raumnutzungsprofil\" (\"Bezeichner\", \"ReadOnly\", \"Nutzung_Von\", \"Nutzung_Bis\", "
+            + "\"Nutzungstage_Woche\", \"Heiz_Soll\", \"Heiz_Soll_Ausserhalb\") VALUES ('Gruppenraum', 0, 7, 17, '1111100', 21, 17)");
+        long idProfil = Convert.ToInt64(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_Raumnutzungsprofil\" WHERE \"Bezeichner\" = 'Gruppenraum'"));
+        var zonenweg = (GebaeudeZonenweg)Editor()[nameof(GebaeudeKatalogDialog.Zonen)];
+        Assert.True(zonenweg.Speichern!(new ZonenstandDaten(new[] { new ZoneDaten { Bezeichner = "Gruppe", Nutzflaeche = 50 } }, Array.Empty<ZonenluftstromDaten>()),
+            null, false, false, false, "").Ok);
+
+        // Die Zone im Reiter Nutzung: „Kalender übertragen“ mit dem Profil als Quelle füllt ihren Heizkalender, OK sichert die Zonen.
+        var editor = Editor();
+        var arbeit = new GebaeudeArbeitsstand { Stand = (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)] };
+        arbeit.ZonenLaden(((GebaeudeZonenweg)editor[nameof(GebaeudeKatalogDialog.Zonen)]).Zonen, true, null);
+        var weg = (KonditionierungWeg)editor[nameof(GebaeudeKatalogDialog.Konditionierung)];
+        var zone = arbeit.Zonen.Single();
+        var reiter = new KonditionierungBearbeitung(arbeit, zone, () => weg, () => new KonditionierungTexte());
+        var hin = new KalenderUebertragungsanfrage(new KonditionierungOrt(KonditionierungGroesse.Heizen),
+            new[] { new KonditionierungOrt(KonditionierungGroesse.Heizen, zone.Id) }, KalenderUebertragungsteil.Kalender) { QuellProfil = idProfil };
+        Assert.True(reiter.UebertragungAusfuehren(hin));
+        Assert.True(((GebaeudeZonenweg)editor[nameof(GebaeudeKatalogDialog.Zonen)]).Speichern!(arbeit.Zonenstand(false), null, false, false, false, "").Ok);
+
+        var kalender = ((GebaeudeZonenweg)Editor()[nameof(GebaeudeKatalogDialog.Zonen)]).Zonen.Single().Konditionierung!.Spalte(KonditionierungGroesse.Heizen)!.Kalender;
+        Assert.Equal((KonditionierungZustand.Angelegt, KonditionierungAngabe.Woche), (kalender.Zustand, kalender.Angabe));
+        Assert.Equal(new[] { 17.0, 21.0, 21.0, 17.0, 17.0 }, new[] { 6, 7, 16, 17, 5 * 24 + 10 }.Select(h => kalender.Woche![h]));
+    }
+
+    [Fact]
     public void Ohne_Nachtfenster_senkt_der_Nachtwert_von_22_bis_6_Uhr()
     {
         using var db = new TestDatenbank();
