@@ -9,8 +9,13 @@ namespace WindowsFormsApplication1;
 /// in der Katalogversion <see cref="KATALOGVERSION"/>, damit eine neue Datenbank eine Katalogversion trägt
 /// (<see cref="ZapfprofilCtrl.AktuelleKatalogversion"/>: Zapfregeln, Bedarfstag-Vorlagen) und die Prüfung nach
 /// A100 (<see cref="A100Pruefung"/>) ihre Parameter in der schlichten Form findet: die starren Schlüssel für
-/// Fühlerhöhe, Ladungsfaktor, Verzögerung und Übertemperatur (75 °C Ladetemperatur gegen 0,5 · (10 + 60) °C),
-/// U-Werte der Übertrager und die Übertragerfläche je Liter Speicher. Nur eine Tabelle ohne Katalogversion wird gefüllt.
+/// Fühlerhöhe, Ladungsfaktor, Verzögerung und Übertemperatur, U-Werte der Übertrager und die Übertragerfläche je
+/// Liter Speicher. Nur eine Tabelle ohne Katalogversion wird gefüllt.
+/// Herkunft der Werte: die Übertemperatur von 40 K ist das Beispiel der Rechnung in
+/// <see cref="A100Normwahl.Uebertemperatur"/> (Ladetemperatur 75 °C gegen 0,5 · (10 + 60) °C, die Rückfalltemperaturen
+/// von <see cref="TrinkwasserspeicherFestwerte.Wirksam"/>). Für die übrigen Schlüssel nennen Code, Kommentare und Tests
+/// keinen Wert; sie sind schlichte, frei gewählte Werte ohne Fundstelle in der A100. Eine später geladene
+/// Katalogversion (etwa aus einem Lieferpaket) löst sie ab, denn die neueste Zeile entscheidet.
 /// </summary>
 public static class TwwParameterSaatSchema
 {
