@@ -39,8 +39,8 @@ namespace WindowsFormsApplication1
                     (Func<int, bool, KennlinienBilder>)stamm[nameof(WaermepumpeStammDialog.Bilder)]!,
                     (Func<int, bool>)stamm[nameof(WaermepumpeStammDialog.HatKuehlung)]!,
                     stamm[nameof(WaermepumpeStammDialog.R744Gaben)] as WaermepumpeR744Gaben,
-                    (Func<int, IReadOnlyList<KennlinienZeile>>)stamm[nameof(WaermepumpeStammDialog.Kennlinien)]!,
-                    (Func<int, IReadOnlyList<KennlinienZeile>, bool>)stamm[nameof(WaermepumpeStammDialog.KennlinienAbgleichen)]!);
+                    (Func<int, bool, IReadOnlyList<KennlinienZeile>>)stamm[nameof(WaermepumpeStammDialog.Kennlinien)]!,
+                    (Func<int, bool, IReadOnlyList<KennlinienZeile>, bool>)stamm[nameof(WaermepumpeStammDialog.KennlinienAbgleichen)]!);
             gaben[nameof(KaeltemaschineAnlageDialog.SchlossWaermepumpe)] = new Schlossweg((zeilen, sperren) =>
                 Auslieferungskennzeichen.Setzen(WPCtrl.TABLE_STAMM, zeilen.Select(z => z.Id).ToList(), sperren).Geaendert > 0
                     ? new Schlossausgang(true, "", "") : new Schlossausgang(false, "", MyResource.Resource.ADM_SCHLOSS_UNVERAENDERT));

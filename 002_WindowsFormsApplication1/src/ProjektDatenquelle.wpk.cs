@@ -84,12 +84,15 @@ namespace WindowsFormsApplication1
                     }),
                     [nameof(WaermepumpeStammDialog.Loeschen)] = (Func<string, bool>)(name => WaermepumpenKatalogLoeschen(Ganz(DataRepository.ExecuteScalar(
                         "SELECT \"ID\" FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", name ?? "")))).Length == 0),
-                    [nameof(WaermepumpeStammDialog.HatKuehlung)] = (Func<int, bool>)(id => DataRepository.TabelleVorhanden(KENNLINIEN_KUEHLUNG_STAMM)
+                    // Kühlung hat ein Gerät mit Kühlleistung oder mit Kühlkennlinie.
+                    [nameof(WaermepumpeStammDialog.HatKuehlung)] = (Func<int, bool>)(id => WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0)?.Kuehlleistung > 0
+                        || DataRepository.TabelleVorhanden(KENNLINIEN_KUEHLUNG_STAMM)
                         && Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"" + KENNLINIEN_KUEHLUNG_STAMM + "\" WHERE \"ID_WP\" = ?", new DbParam("?", id))) > 0),
-                    [nameof(WaermepumpeStammDialog.Kennlinien)] = (Func<int, IReadOnlyList<KennlinienZeile>>)(id => WaermepumpenKennlinien(KENNLINIEN_STAMM, id, 0)),
+                    [nameof(WaermepumpeStammDialog.Kennlinien)] = (Func<int, bool, IReadOnlyList<KennlinienZeile>>)((id, kuehlung) =>
+                        WaermepumpenKennlinien(kuehlung ? KENNLINIEN_KUEHLUNG_STAMM : KENNLINIEN_STAMM, id, 0)),
                     [nameof(WaermepumpeStammDialog.Bilder)] = (Func<int, bool, KennlinienBilder>)((id, kuehlung) => WaermepumpenBilder(id, kuehlung)),
-                    [nameof(WaermepumpeStammDialog.KennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
-                        WaermepumpenKennlinienAbgleichen(KENNLINIEN_STAMM, id, 0, stand)),
+                    [nameof(WaermepumpeStammDialog.KennlinienAbgleichen)] = (Func<int, bool, IReadOnlyList<KennlinienZeile>, bool>)((id, kuehlung, stand) =>
+                        WaermepumpenKennlinienAbgleichen(kuehlung ? KENNLINIEN_KUEHLUNG_STAMM : KENNLINIEN_STAMM, id, 0, stand)),
                     [nameof(WaermepumpeStammDialog.R744Gaben)] = WaermepumpeR744KatalogGaben()!,
                     [nameof(WaermepumpeStammDialog.ImportGaben)] = (Func<IReadOnlyDictionary<string, object>?>)WaermepumpeR744ImportGaben,
                 }),
@@ -284,20 +287,26 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Punkte der Wärmekennlinie der Wärmepumpe <paramref name="idWp"/> (im Projekt nur die der
-        /// Kopie des Projekts), nach Vorlauf und Quellentemperatur; Vorlauf und Temperatur gerundet.
+        /// Die Punkte der Wärme- oder Kühlkennlinie (<c>EER</c> und <c>Pkaelte</c> als Leistungszahl und
+        /// Leistung) der Wärmepumpe <paramref name="idWp"/> (im Projekt nur die der Kopie des Projekts),
+        /// nach Vorlauf und Quellentemperatur; Vorlauf und Temperatur gerundet.
         /// </summary>
         private static List<KennlinienZeile> WaermepumpenKennlinien(string tabelle, int idWp, int idProjekt)
         {
             var zeilen = new List<KennlinienZeile>();
             if (idWp <= 0 || !DataRepository.TabelleVorhanden(tabelle)) return zeilen;
-            bool projekt = tabelle == KENNLINIEN_PROJEKT;
-            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Vorlauf\", \"Temperatur\", \"COP\", \"Ptherm\" FROM \"" + tabelle + "\" WHERE \"ID_WP\" = ?"
+            bool projekt = tabelle is KENNLINIEN_PROJEKT or KENNLINIEN_KUEHLUNG;
+            var (zahl, leistung) = Kennlinienspalten(tabelle);
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Vorlauf\", \"Temperatur\", " + zahl + ", " + leistung + " FROM \"" + tabelle + "\" WHERE \"ID_WP\" = ?"
                          + (projekt ? " AND \"ID_Projekt\" = ?" : "") + " ORDER BY \"Vorlauf\", \"Temperatur\", \"ID\"",
                          projekt ? new[] { new DbParam("?", idWp), new DbParam("?", idProjekt) } : new[] { new DbParam("?", idWp) }).Rows)
                 zeilen.Add(new KennlinienZeile { Id = Ganz(r[0]), Vorlauf = Gerundet(r[1]) ?? 0, Temperatur = Gerundet(r[2]), Cop = Zahl(r[3]), Ptherm = Zahl(r[4]) });
             return zeilen;
         }
+
+        /// <summary>Die Spalten von Leistungszahl und Leistung einer Kennlinientabelle: COP und Ptherm, bei Kühlung EER und Pkaelte.</summary>
+        private static (string Zahl, string Leistung) Kennlinienspalten(string tabelle) =>
+            tabelle is KENNLINIEN_KUEHLUNG or KENNLINIEN_KUEHLUNG_STAMM ? ("\"EER\"", "\"Pkaelte\"") : ("\"COP\"", "\"Ptherm\"");
 
         /// <summary>
         /// Bringt die Kennlinie der Wärmepumpe auf den Stand <paramref name="stand"/>: Punkte, die nicht
@@ -307,7 +316,8 @@ namespace WindowsFormsApplication1
         private static bool WaermepumpenKennlinienAbgleichen(string tabelle, int idWp, int idProjekt, IReadOnlyList<KennlinienZeile> stand)
         {
             if (idWp <= 0 || stand == null || !DataRepository.TabelleVorhanden(tabelle)) return false;
-            bool projekt = tabelle == KENNLINIEN_PROJEKT;
+            bool projekt = tabelle is KENNLINIEN_PROJEKT or KENNLINIEN_KUEHLUNG;
+            var (zahl, leistung) = Kennlinienspalten(tabelle);
             if (!projekt && (WaermepumpenSatz(WPCtrl.TABLE_STAMM, idWp, 0) is not { NurLesen: false }
                     || Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"" + tabelle + "\" WHERE \"ID_WP\" = ? AND \"ReadOnly\" <> 0", new DbParam("?", idWp))) > 0))
                 return false;
@@ -321,12 +331,12 @@ namespace WindowsFormsApplication1
             {
                 var werte = new List<DbParam> { new("?", z.Vorlauf), new("?", Wert(z.Temperatur)), new("?", Wert(z.Cop)), new("?", Wert(z.Ptherm)) };
                 // Ein Punkt, den es nicht mehr gibt (ein zurückgesetzter Stand), wird neu angelegt.
-                if (z.Id > 0 && v.Ausfuehren("UPDATE \"" + tabelle + "\" SET \"Vorlauf\" = ?, \"Temperatur\" = ?, \"COP\" = ?, \"Ptherm\" = ? WHERE \"ID\" = ? AND \"ID_WP\" = ?",
+                if (z.Id > 0 && v.Ausfuehren("UPDATE \"" + tabelle + "\" SET \"Vorlauf\" = ?, \"Temperatur\" = ?, " + zahl + " = ?, " + leistung + " = ? WHERE \"ID\" = ? AND \"ID_WP\" = ?",
                         werte.Concat(new[] { new DbParam("?", z.Id), new DbParam("?", idWp) }).ToArray()) > 0)
                     continue;
                 werte.Add(new DbParam("?", idWp));
                 if (projekt) werte.Add(new DbParam("?", idProjekt));
-                z.Id = v.EinfuegenUndId("INSERT INTO \"" + tabelle + "\" (\"Vorlauf\", \"Temperatur\", \"COP\", \"Ptherm\", \"ID_WP\"" + (projekt ? ", \"ID_Projekt\"" : "")
+                z.Id = v.EinfuegenUndId("INSERT INTO \"" + tabelle + "\" (\"Vorlauf\", \"Temperatur\", " + zahl + ", " + leistung + ", \"ID_WP\"" + (projekt ? ", \"ID_Projekt\"" : "")
                     + ") VALUES (?, ?, ?, ?, ?" + (projekt ? ", ?" : "") + ")", werte.ToArray());
             }
             v.Commit();

@@ -1,5 +1,10 @@
+using Bunit;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Erzeuger;
+using EPOS.UI.Dialoge.Waermepumpe;
+using EPOS.UI.Dienste;
+using EPOS.UI.Standards;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -39,5 +44,45 @@ public class KaeltemaschineAnlageWaermepumpeTests
         ((Action<object>)gaben[nameof(KaeltemaschineAnlageDialog.WpUebernahmeZuruecknehmen)]!)(u.Merker);
         Assert.Empty(liste());
         Assert.Equal(0L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_WP\" WHERE \"ID_Projekt\" = 7"));
+    }
+
+    /// <summary>
+    /// Die Kühlkennlinie aus dem Stammblatt des Katalogs: „Sole WP 13“ hat nur eine Kühlleistung; das Blatt zeigt
+    /// die Wahl Wärme/Kühlung, der Editor der Kühlung (Spalten EER und Kälteleistung) schreibt den Punkt 7/30 °C
+    /// (10 kW, EER 5) nach <c>Tab_Kenndaten_Kuehlung_STAMM</c>; die Kältemaschinen-Anlage bietet die Wärmepumpe an,
+    /// und nach der Übernahme steht sie mit diesen Werten und ohne Sperrgrund im Kühlbetrieb.
+    /// </summary>
+    [Fact]
+    public void Eine_im_Stammblatt_eingegebene_Kuehlkennlinie_bringt_die_Waermepumpe_in_die_Kaelteanlage()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Kälte')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP_STAMM\" (\"ID\", \"Bezeichner\", \"Typ\", \"Kuehlleistung\") VALUES (3, 'Sole WP 13', 'Sole-Wasser', 13)");
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var blatt = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermepumpeStammDialog>(ctx, new ProjektDatenquelle().WaermepumpeStammGaben());
+        blatt.FindComponents<Optionsgruppe>().Single(o => o.Instance.Eintraege.Contains((1, "Kühlung"))).Find("input[value='1']").Change(true);
+        blatt.FindAll("button.epos-textknopf").Single(k => k.TextContent == "Kennliniendaten...").Click();
+        var editor = blatt.FindComponent<KennlinienEditorDialog>();
+        Task Ganzzahl(string feld, int wert) => editor.InvokeAsync(() => editor.FindComponents<Ganzzahlfeld>().Single(f => f.Instance.Bezeichnung == feld).Instance.WertChanged.InvokeAsync(wert));
+        Task Zahl(string feld, double wert) => editor.InvokeAsync(() => editor.FindComponents<Zahlenfeld>().Single(f => f.Instance.Bezeichnung == feld).Instance.WertChanged.InvokeAsync(wert));
+        Ganzzahl(editor.Instance.LabelNeuerVorlauf, 7);
+        editor.FindAll("button").Single(k => k.TextContent == editor.Instance.BtnNeuVorlaufText).Click();
+        Ganzzahl(editor.Instance.LabelTemperatur, 30);
+        Zahl("EER", 5);
+        Zahl(MyResource.Resource.WPS_ACHSE_PKUEHL, 10);
+        editor.FindAll("button").Single(k => k.TextContent == editor.Instance.BtnItemNeuText).Click();
+        editor.FindAll("button").Single(k => k.TextContent == editor.Instance.OkText).Click();
+        Assert.Equal(new object[] { 7.0, 30.0, 5.0, 10.0 }, DataRepository.GetDataTable(
+            "SELECT \"Vorlauf\", \"Temperatur\", \"EER\", \"Pkaelte\" FROM \"Tab_Kenndaten_Kuehlung_STAMM\" WHERE \"ID_WP\" = 3").Rows.Cast<System.Data.DataRow>().Single().ItemArray);
+
+        var gaben = new ProjektDatenquelle().KaeltemaschineAnlageGaben(7)!;
+        Assert.Contains(((Func<IReadOnlyList<Katalogfilterzeile>>)gaben[nameof(KaeltemaschineAnlageDialog.Katalogzeilen)]!)(), z => z.Schluessel == KuehlerzeugerKatalogCtrl.WpSchluessel(3));
+        Assert.True(((Func<int, KuehlWpUebernahme>)gaben[nameof(KaeltemaschineAnlageDialog.WaermepumpeUebernehmen)]!)(3).Ok);
+        KuehlWaermepumpeZeile zeile = Assert.Single(((Func<IReadOnlyList<KuehlWaermepumpeZeile>>)gaben[nameof(KaeltemaschineAnlageDialog.KuehlWaermepumpen)]!)());
+        Assert.Equal((10.0, 5.0, ""), (zeile.KuehlleistungKw, zeile.Eer, zeile.Zulaessigkeit));
     }
 }

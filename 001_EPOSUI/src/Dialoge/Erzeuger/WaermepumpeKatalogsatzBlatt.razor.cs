@@ -32,10 +32,10 @@ public class WaermepumpeKatalogsatzBlatt : ComponentBase
     private string _reiter = "COP";
 
     /// <summary>Kühlen statt Heizen gewählt — gilt nur, wenn das Gerät
-    /// Kennlinien für beides hat.</summary>
+    /// Kühlung hat.</summary>
     private bool _kuehlung;
 
-    /// <summary>Das Gerät hat Kennlinien für Heizen und Kühlen — nur dann
+    /// <summary>Das Gerät hat Kühlung (Kühlleistung oder Kühlkennlinien) — nur dann
     /// zeigt die Kennlinien-Gruppe die Auswahl.</summary>
     private bool _hatKuehlung;
 
@@ -396,6 +396,8 @@ public class WaermepumpeKatalogsatzBlatt : ComponentBase
         builder.AddComponentParameter(4, "TitelText", "");
         builder.AddComponentParameter(5, "Geschlossen",
             EventCallback.Factory.Create<IReadOnlyList<KennlinienZeile>>(this, KenndatenFertig));
+        if (_kuehlung)
+            foreach (var (folge, name, text) in WaermepumpeStammDialog.KuehlSpalten) builder.AddComponentParameter(6 + folge, name, text);
         builder.CloseComponent();
     }
 
@@ -430,9 +432,9 @@ public class WaermepumpeKatalogsatzBlatt : ComponentBase
             : Katalogladung.SatzDazu(() => Uebersicht(name), name, ref _satzFehler)
               ?? Array.Empty<WindowsFormsApplication1.Parameterwert>();
 
-        // Heizen oder Kühlen, falls beides vorliegt. Die Bilder folgen der Auswahl.
+        // Heizen oder Kühlen, falls das Gerät Kühlung hat. Die Bilder folgen der Auswahl.
         _hatKuehlung = Gaben.HatKuehlung?.Invoke(StammId) ?? false;
-        // Without cooling curves the heating/cooling choice is hidden. Resetting it here makes
+        // Without cooling the heating/cooling choice is hidden. Resetting it here makes
         // sure the images are never requested for cooling on a device that has none, for example
         // after switching from a set that had cooling.
         if (!_hatKuehlung) _kuehlung = false;
@@ -544,7 +546,7 @@ public class WaermepumpeKatalogsatzBlatt : ComponentBase
         // The rows are copied, so edits in the dialog do not reach the source until
         // KenndatenFertig reconciles them. If loading fails, _kennlinien stays null and the dialog
         // does not open.
-        try   { _kennlinien = Gaben.Kennlinien(StammId).Select(z => z.Kopie()).ToList(); }
+        try   { _kennlinien = Gaben.Kennlinien(StammId, _kuehlung).Select(z => z.Kopie()).ToList(); }
         catch (Exception ex) { Melden(ex.Message, WarnStufe.Warnung); }
     }
 
@@ -557,7 +559,7 @@ public class WaermepumpeKatalogsatzBlatt : ComponentBase
         _kennlinien = null;
         // A null result means the dialog was cancelled. A read-only set is never written back.
         if (stand is null || Daten.NurLesen) return;
-        try   { Gaben.KennlinienAbgleichen?.Invoke(StammId, stand); }
+        try   { Gaben.KennlinienAbgleichen?.Invoke(StammId, _kuehlung, stand); }
         catch (Exception ex) { Melden(ex.Message, WarnStufe.Warnung); return; }
         // The images are redrawn only after a successful reconcile; the return in the catch skips
         // this.

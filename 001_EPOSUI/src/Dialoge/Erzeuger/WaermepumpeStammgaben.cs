@@ -14,5 +14,5 @@ public sealed record WaermepumpeStammgaben(
     Func<int, bool, KennlinienBilder>? Bilder = null,
     Func<int, bool>? HatKuehlung = null,
     WaermepumpeR744Gaben? R744 = null,
-    Func<int, IReadOnlyList<KennlinienZeile>>? Kennlinien = null,
-    Func<int, IReadOnlyList<KennlinienZeile>, bool>? KennlinienAbgleichen = null);
+    Func<int, bool, IReadOnlyList<KennlinienZeile>>? Kennlinien = null,
+    Func<int, bool, IReadOnlyList<KennlinienZeile>, bool>? KennlinienAbgleichen = null);

@@ -513,6 +513,9 @@ public class WaermepumpeStammDialog : Farbwahlwirt, IDisposable
                 editor.AddComponentParameter(221, "NurLesen", Daten.NurLesen);
                 editor.AddComponentParameter(222, "TitelText", "");
                 editor.AddComponentParameter(223, "Geschlossen", EventCallback.Factory.Create<IReadOnlyList<KennlinienZeile>>(this, KenndatenFertig));
+                // Die Kühlkennlinie führt EER und Kälteleistung in den Spalten von COP und Wärmeleistung.
+                if (_kuehlung)
+                    foreach (var (folge, name, text) in KuehlSpalten) editor.AddComponentParameter(224 + folge, name, text);
                 editor.CloseComponent();
             }
         }));
@@ -737,14 +740,16 @@ public class WaermepumpeStammDialog : Farbwahlwirt, IDisposable
     [Parameter] public Func<int, bool> HatKuehlung { get; set; } = default!;
 
     /// <summary>
-    /// Die Zeilen des Kennlinienblatts der Wärmepumpe mit der angegebenen Id.
+    /// Die Zeilen des Kennlinienblatts der Wärmepumpe mit der angegebenen Id, Heizen oder Kühlen
+    /// (<c>true</c>) nach der Betriebsartwahl.
     /// </summary>
-    [Parameter] public Func<int, IReadOnlyList<KennlinienZeile>> Kennlinien { get; set; } = default!;
+    [Parameter] public Func<int, bool, IReadOnlyList<KennlinienZeile>> Kennlinien { get; set; } = default!;
 
     /// <summary>
-    /// Schreibt die Datenzeilen des Kennlinienblatts zurück — gibt <c>true</c> auf Erfolg.
+    /// Schreibt die Datenzeilen des Kennlinienblatts zurück, Heizen oder Kühlen (<c>true</c>) —
+    /// gibt <c>true</c> auf Erfolg.
     /// </summary>
-    [Parameter] public Func<int, IReadOnlyList<KennlinienZeile>, bool> KennlinienAbgleichen { get; set; } = default!;
+    [Parameter] public Func<int, bool, IReadOnlyList<KennlinienZeile>, bool> KennlinienAbgleichen { get; set; } = default!;
 
     /// <summary>
     /// Gewählt ist die Kühlung; die Bilder hängen daran.
@@ -1329,15 +1334,23 @@ public class WaermepumpeStammDialog : Farbwahlwirt, IDisposable
             _meldungStufe = WarnStufe.Hinweis;
         }
         // The editor works on copies, so cancelling leaves the loaded rows untouched.
-        _kennlinien = Kennlinien(_gewaehlteId).Select(z => z.Kopie()).ToList();
+        _kennlinien = Kennlinien(_gewaehlteId, _kuehlung).Select(z => z.Kopie()).ToList();
     }
+
+    /// <summary>Die Beschriftungen des Kennlinien-Editors für die Kühlkennlinie.</summary>
+    internal static readonly (int Folge, string Name, string Text)[] KuehlSpalten =
+    {
+        (0, nameof(KennlinienEditorDialog.LabelCop), "EER"), (1, nameof(KennlinienEditorDialog.SpalteCop), "EER"),
+        (2, nameof(KennlinienEditorDialog.LabelPtherm), MyResource.Resource.WPS_ACHSE_PKUEHL),
+        (3, nameof(KennlinienEditorDialog.SpaltePtherm), MyResource.Resource.WPS_ACHSE_PKUEHL),
+    };
 
     private void KenndatenFertig(IReadOnlyList<KennlinienZeile>? stand)
     {
         _kennlinien = null;
         // A cancelled editor (null) or a read-only record writes nothing back.
         if (stand == null || Daten.NurLesen) return;
-        KennlinienAbgleichen?.Invoke(_gewaehlteId, stand);
+        KennlinienAbgleichen?.Invoke(_gewaehlteId, _kuehlung, stand);
         // The images are redrawn after writing, so they show the changed curves.
         BilderNeuZeichnen();
     }
