@@ -10,7 +10,7 @@ namespace WindowsFormsApplication1
 {
     /// <summary>
     /// Die übrigen Wege der Anlagenfelder einer Wärmepumpe (<see cref="WaermepumpeAnlageFelder"/>) und des
-    /// Stammdialogs (<see cref="WaermepumpeStammDialog.GesperrtDurch"/>): die Kennlinienbilder der Anlage
+    /// Stammdialogs (<see cref="WaermepumpeStammDialog.GesperrtDurch"/>): die Vorlaufstufen der Projektkennlinie, die Kennlinienbilder der Anlage
     /// (die des Projekts, ohne sie die des Katalogsatzes mit dem Angebot, sie zu übernehmen), das
     /// Übernehmen der Katalogkennlinien, der Katalogsatz der Kopie, die Prüfung von Vor- und Rücklauf,
     /// der Rücklauf aus der Spreizung des Puffers, den die Anlage lädt, und die Projekteinstellung
@@ -23,6 +23,8 @@ namespace WindowsFormsApplication1
         private static Dictionary<string, object> WaermepumpeAnlagenwege(Dictionary<string, object> gaben, int idProjekt, WaermepumpeAnlageDaten z)
         {
             gaben[nameof(WaermepumpeAnlageFelder.Bilder)] = (Func<int, KennlinienBilder>)(id => WaermepumpeAnlageBilder(idProjekt, id));
+            gaben[nameof(WaermepumpeAnlageFelder.Vorlaeufe)] = (Func<int, IReadOnlyList<int>>)(id =>
+                WaermepumpenKennlinien(KENNLINIEN_PROJEKT, id, idProjekt).Select(k => k.Vorlauf).Distinct().OrderBy(v => v).ToList());
             gaben[nameof(WaermepumpeAnlageFelder.KennlinienUebernehmen)] = (Func<int, int>)(id => WaermepumpeKennlinienNachholen(idProjekt, id));
             gaben[nameof(WaermepumpeAnlageFelder.Stammdaten)] = (Func<int, WaermepumpeStammDaten>)(id =>
                 WaermepumpenSatz(WPCtrl.TABLE_STAMM, WaermepumpenStammDerKopie(idProjekt, id, WaermepumpenSatz(WPCtrl.TABLE, id, idProjekt)?.Name ?? ""), 0)!);

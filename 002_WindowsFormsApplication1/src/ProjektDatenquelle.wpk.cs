@@ -52,8 +52,6 @@ namespace WindowsFormsApplication1
                     [nameof(WaermepumpeAnlageFelder.KostenBereit)] = (Func<bool>)(() => WaermepumpenAnlage(idProjekt, z.IdWp) > 0),
                     [nameof(WaermepumpeAnlageFelder.Kostensumme)] = (Func<(double, double)>)(() => Anlagenkosten(idProjekt)(WaermepumpenAnlage(idProjekt, z.IdWp))),
                     [nameof(WaermepumpeAnlageFelder.ProjektkopieVorhanden)] = (Func<int, bool>)(id => WaermepumpenSatz(WPCtrl.TABLE, id, idProjekt) != null),
-                    [nameof(WaermepumpeAnlageFelder.Vorlaeufe)] = (Func<int, IReadOnlyList<int>>)(id =>
-                        WaermepumpenKennlinien(KENNLINIEN_PROJEKT, id, idProjekt).Select(k => k.Vorlauf).Distinct().OrderBy(v => v).ToList()),
                     [nameof(WaermepumpeAnlageFelder.Kennlinien)] = (Func<int, IReadOnlyList<KennlinienZeile>>)(id => WaermepumpenKennlinien(KENNLINIEN_PROJEKT, id, idProjekt)),
                     [nameof(WaermepumpeAnlageFelder.KennlinienAbgleichen)] = (Func<int, IReadOnlyList<KennlinienZeile>, bool>)((id, stand) =>
                         WaermepumpenKennlinienAbgleichen(KENNLINIEN_PROJEKT, id, idProjekt, stand)),

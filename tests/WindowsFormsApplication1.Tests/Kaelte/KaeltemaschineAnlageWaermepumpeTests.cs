@@ -85,4 +85,35 @@ public class KaeltemaschineAnlageWaermepumpeTests
         KuehlWaermepumpeZeile zeile = Assert.Single(((Func<IReadOnlyList<KuehlWaermepumpeZeile>>)gaben[nameof(KaeltemaschineAnlageDialog.KuehlWaermepumpen)]!)());
         Assert.Equal((10.0, 5.0, ""), (zeile.KuehlleistungKw, zeile.Eer, zeile.Zulaessigkeit));
     }
+
+    /// <summary>
+    /// Der Stift einer übernommenen Wärmepumpe in der Kältemaschinen-Anlage: die Anlagenfelder bieten die
+    /// Vorlaufstufen der Heizkennlinie der Kopie (35 und 55 °C) wie auf der Simulationsseite; mit 55 °C (und der
+    /// Sperrzeit) besteht die Prüfung, und das Schreiben trägt den Vorlauf in die Anlage.
+    /// </summary>
+    [Fact]
+    public void Der_Stift_der_Kaelteanlage_bietet_die_Vorlaeufe_der_Waermepumpe_und_speichert_den_gewaehlten()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Kälte')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP_STAMM\" (\"ID\", \"Bezeichner\", \"Typ\", \"Heizstab\") VALUES (3, 'WP Kühl', 'Luft-Wasser', 3)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kenndaten_STAMM\" (\"ID_WP\", \"Vorlauf\", \"Temperatur\", \"COP\", \"Ptherm\") VALUES (3, 35, 2, 3.8, 8), (3, 55, 2, 2.6, 7)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kenndaten_Kuehlung_STAMM\" (\"ID_WP\", \"Vorlauf\", \"Temperatur\", \"EER\", \"Pkaelte\") VALUES (3, 7, 35, 3.5, 12)");
+        var gaben = new ProjektDatenquelle().KaeltemaschineAnlageGaben(7)!;
+        KuehlWpUebernahme u = ((Func<int, KuehlWpUebernahme>)gaben[nameof(KaeltemaschineAnlageDialog.WaermepumpeUebernehmen)]!)(3);
+        WaermepumpeAnlagegaben stift = ((Func<int, WaermepumpeAnlagegaben>)gaben[nameof(KaeltemaschineAnlageDialog.WaermepumpeAnlageGaben)]!)(u.IdWp);
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var felder = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermepumpeAnlageFelder>(ctx, stift.Gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        var vorlauf = felder.FindComponents<Auswahlfeld>().Single(f => f.Instance.Bezeichnung == felder.Instance.LabelVorlauf);
+        Assert.Equal(new[] { 35, 55 }, vorlauf.Instance.Eintraege.Select(e => e.Id));
+        felder.InvokeAsync(() => vorlauf.Instance.AuswahlChanged.InvokeAsync(55));
+        (felder.Instance.Daten.SperrzeitVon, felder.Instance.Daten.SperrzeitBis) = (22, 23);
+        Assert.Null(felder.Instance.Pruefen());
+        Assert.Equal("", stift.Schreiben());
+        Assert.Equal(55, Convert.ToInt32(DataRepository.ExecuteScalar("SELECT \"Vorlauf\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ?", new DbParam("?", stift.IdAnlage))));
+    }
 }
