@@ -381,7 +381,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Schreibt eine Zeile: die Heizstableistung in die Projektkopie (<c>Tab_WP.Heizstab</c>),
+        /// Schreibt eine Zeile: Heizstab- und Kühlleistung in die Projektkopie (<c>Tab_WP.Heizstab</c>, <c>Kuehlleistung</c>),
         /// Heizstab an/aus, Vor- und Rücklauf, Energieträger, Sperrzeit, Bivalenz und Einbindung in die Anlage
         /// <paramref name="idAnlage"/> (0: in alle Anlagen des Projekts mit der Kopie). Der Vorlauf
         /// ist der eingetragene Höchstvorlauf (<see cref="WaermepumpeAnlageDaten.VorlaufMax"/>, das
@@ -391,8 +391,8 @@ namespace WindowsFormsApplication1
         private static int WaermepumpeZeileSchreiben(DbVorgang v, int idProjekt, WaermepumpeAnlageDaten z, int idAnlage)
         {
             object Wert(int? w) => w.HasValue ? w.Value : DBNull.Value;
-            v.Ausfuehren("UPDATE \"Tab_WP\" SET \"Heizstab\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
-                new DbParam("?", Wert(z.HeizstabLeistung)), new DbParam("?", z.IdWp), new DbParam("?", idProjekt));
+            v.Ausfuehren("UPDATE \"Tab_WP\" SET \"Heizstab\" = ?, \"Kuehlleistung\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                new DbParam("?", Wert(z.HeizstabLeistung)), new DbParam("?", z.Kuehlleistung ?? (object)DBNull.Value), new DbParam("?", z.IdWp), new DbParam("?", idProjekt));
             return v.Ausfuehren("UPDATE \"Tab_Energieanlagen\" SET \"Heizstab\" = ?, \"Vorlauf\" = ?, \"Ruecklauf\" = ?, \"ID_Carrier\" = ?, \"Sperrung\" = ?, "
                 + "\"Sperrzeit_von\" = ?, \"Sperrzeit_bis\" = ?, \"Bivalent\" = ?, \"Betriebsart\" = ?, \"Abschaltpunkt\" = ?, \"Vorwaermbetrieb\" = ?, \"Einbindung\" = ? "
                 + "WHERE \"ID_Projekt\" = ? AND \"ID_Type\" = ? AND " + (idAnlage > 0 ? "\"ID\"" : "\"ID_WP\"") + " = ?",

@@ -86,6 +86,23 @@ public class AssistentWaermepumpeKonfigGabenTests
         Assert.Equal((0, 0), (Zahl("SELECT COUNT(*) FROM \"Tab_WP\" WHERE \"ID\" = 4"), Zahl("SELECT COUNT(*) FROM \"Tab_Kenndaten\" WHERE \"ID_WP\" = 4")));
     }
 
+    /// <summary>
+    /// Die Kühlleistung, in den Anlagenfeldern der Projektkopie eingetragen, schreibt das Speichern des Assistenten
+    /// in die Kopie, und „In Stamm übernehmen“ bringt sie in den Katalogsatz (dort ist das Feld schreibgeschützt).
+    /// </summary>
+    [Fact]
+    public void Die_Kuehlleistung_der_Anlagenfelder_kommt_mit_In_Stamm_uebernehmen_in_den_Katalog()
+    {
+        using var db = new TestDatenbank();
+        var seiteGaben = Projekt(out var gaben);
+        var z = ((List<WaermepumpeAnlageDaten>)seiteGaben(7)["Zeilen"]).Single();
+        var anlage = ((Func<WaermepumpeAnlageDaten, IReadOnlyDictionary<string, object>?>)seiteGaben(7)["AnlageGaben"])(z)!;
+        z.Kuehlleistung = 9.5;
+        Assert.Null(((Func<(string, string)?>)gaben["Speichern"]!)());
+        Assert.True(((Func<int, bool, KatalogSpeicherErgebnis>)anlage["InStammUebernehmen"])(4, false).Ok);
+        Assert.Equal(9.5, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Kuehlleistung\" FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = 'Sole 12'")));
+    }
+
     [Fact]
     public void Die_Anlagenfelder_zeigen_Heizleistung_und_COP_im_Arbeitspunkt_bei_45_Grad()
     {
