@@ -389,7 +389,7 @@ public class GebaeudeDialogGabenTests
     }
 
     [Fact]
-    public void Wochenende_aus_Nutzungsprofil_und_Profilpinsel_wirken_im_Kalender_des_Projektgebaeudes()
+    public async Task Wochenende_aus_Nutzungsprofil_und_Profilpinsel_wirken_im_Kalender_des_Projektgebaeudes()
     {
         using var db = new TestDatenbank();
         TestDatenbank.Migrieren();
@@ -408,15 +408,15 @@ public class GebaeudeDialogGabenTests
         // „Wochenende aus Nutzungsprofil“: der Hort gewählt und übernommen, der Freitag gehört zum Wochenende.
         dialog.FindComponents<EPOS.UI.Bausteine.Klappgruppe>().Single(k => k.Instance.Titel == texte.LabelJkKlappeKarten).Find("button").Click();
         var wahl = dialog.FindComponents<EPOS.UI.Standards.Auswahlfeld>().Single(f => f.Instance.Bezeichnung == texte.LabelJkAusProfil);
-        dialog.InvokeAsync(() => wahl.Instance.AuswahlChanged.InvokeAsync(wahl.Instance.Eintraege.Single(e => e.Name.Contains("Hort")).Id));
+        await dialog.InvokeAsync(() => wahl.Instance.AuswahlChanged.InvokeAsync(wahl.Instance.Eintraege.Single(e => e.Name.Contains("Hort")).Id));
         dialog.Find("button.epos-kalb-profilwochenende-uebernehmen").Click();
         Assert.Equal("true", dialog.Find("button.epos-kalb-wochenendtag[data-tag='4']").GetAttribute("aria-pressed"));
 
         // Der Pinsel malt 18 °C von Montag 0 bis 2 Uhr in die Woche des Grundwerts 20 °C.
         var grund = dialog.FindComponents<EPOS.UI.Standards.Zahlenfeld>().First(f => f.Instance.Bezeichnung == texte.LabelGrundangabe);
-        dialog.InvokeAsync(() => grund.Instance.WertChanged.InvokeAsync(20));
+        await dialog.InvokeAsync(() => grund.Instance.WertChanged.InvokeAsync(20));
         var pinsel = dialog.FindComponents<EPOS.UI.Standards.Zahlenfeld>().Single(f => f.Instance.Bezeichnung == texte.LabelKalbPinsel);
-        dialog.InvokeAsync(() => pinsel.Instance.WertChanged.InvokeAsync(18));
+        await dialog.InvokeAsync(() => pinsel.Instance.WertChanged.InvokeAsync(18));
         var abschnitt = dialog.FindComponent<KalenderbedienungAbschnitt>();
         AngleSharp.Dom.IElement Zelle(int stunde) => abschnitt.Find($"button.epos-kalb-zelle[data-tag='0'][data-stunde='{stunde}']");
         dialog.WaitForAssertion(() => Assert.Equal("20", Zelle(3).TextContent.Trim()));
