@@ -25,7 +25,8 @@ namespace WindowsFormsApplication1
     /// <c>SpezWaermeverlusteC</c> und <c>SolareGewinneC</c> geben das Hundertfache von W/K und W
     /// (<see cref="MASSSTAB"/>). Die übrigen Leistungsgrößen gehen darum im selben Maßstab in <c>TaeglHeizlastWG</c>:
     /// innere Gewinne = <c>Interne_Waermegewinne</c> [W/m²] · Nutzfläche · 100, Speicherfähigkeit =
-    /// <c>Bauweise</c> [Wh/(m²K)] · Nutzfläche · 100 (ohne Angabe 0, dann ohne Speicher). Ihr Ergebnis ist das
+    /// <c>Bauweise</c> [Wh/(m²K)] · Nutzfläche · 100, ohne Angabe nach der <c>Bauart</c> des Editors
+    /// (<see cref="Gebaeudebauweise.BauweiseAusBauart"/>: leicht 20, schwer 50, sehr schwer 100 Wh/(m²K)). Ihr Ergebnis ist das
     /// Hundertfache der Tageswärme in Wh: geteilt durch 100 und 1000 die Tageslast in kWh. Gesamt- und Wohnfläche
     /// sind beide die Nutzfläche (Faktor 1). Die Stundenwerte sind kWh je Stunde, also mittlere kW.
     /// </para>
@@ -74,7 +75,8 @@ namespace WindowsFormsApplication1
             double ostWest = (g.Fensterflaeche_Ost ?? 0) + (g.Fensterflaeche_West ?? 0);
             double fenster = (g.Fensterflaeche_Nord ?? 0) + ostWest + (g.Fensterflaeche_Sued ?? 0);
             double innere = (g.Interne_Waermegewinne ?? 0) * flaeche * MASSSTAB;
-            double kapazitaet = (g.Bauweise ?? 0) * flaeche * MASSSTAB;
+            double kapazitaet = (g.Bauweise is > 0 ? g.Bauweise.Value * flaeche
+                : Gebaeudebauweise.BauweiseAusBauart(g.Bauart ?? Gebaeudebauweise.LEICHT, flaeche)) * MASSSTAB;
             double maxRaum = g.Maximaleraumtemperatur is double m && m > 0 ? m : double.PositiveInfinity;
             int wochentag0 = Math.Max(GebaeudeModellEingang.WochentagDesErstenTags(wochenende), 0);
 

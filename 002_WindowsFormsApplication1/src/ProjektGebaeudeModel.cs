@@ -126,6 +126,8 @@ namespace WindowsFormsApplication1
         // Die Angaben der Tagesbilanz (GebaeudeTagesbilanz).
         /// <summary>Die wirksame Wärmespeicherfähigkeit je m² Nutzfläche in Wh/(m²K); <c>null</c> oder 0 ohne Angabe.</summary>
         public int? Bauweise { get; set; }
+        /// <summary>Die Bauart des Gebäudeeditors als Listenplatz (<see cref="Gebaeudebauweise"/>); ohne <see cref="Bauweise"/> gibt sie der Tagesbilanz die Speicherfähigkeit.</summary>
+        public int? Bauart { get; set; }
         /// <summary>Die inneren Wärmegewinne des Gebäudes in W/m² Nutzfläche; <c>null</c> ohne Angabe.</summary>
         public double? Interne_Waermegewinne { get; set; }
         /// <summary>Der Gebäudetyp (<c>Tab_Gebaeudetyp_STAMM.Bezeichner</c>), dessen Kurven die Tageslast auf die Stunden verteilen.</summary>

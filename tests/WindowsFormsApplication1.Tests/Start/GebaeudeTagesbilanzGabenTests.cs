@@ -53,4 +53,45 @@ public class GebaeudeTagesbilanzGabenTests
         Assert.True(blatt.Vergleich.HeizwaermeMwh > 0);
         Assert.NotEqual(blatt.HeizwaermeMwh, blatt.Vergleich.HeizwaermeMwh, 3);
     }
+
+    [Fact]
+    public void Tagesbilanz_speichert_nach_der_Bauart_des_Editors_heizt_in_jedem_Frostmonat_und_schwer_glaettet_die_Last()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"Bezeichner\") VALUES (3, 'Froststadt')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Haus', 3)");
+        // Bis Ende Oktober 0 °C und jeder zweite Tag 300 W/m² auf Süd; November und Dezember trüb bei 10 °C.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\", \"Sol_Sued\") "
+            + "WITH RECURSIVE h(n) AS (SELECT 0 UNION ALL SELECT n + 1 FROM h WHERE n < 8759) "
+            + "SELECT 3, CASE WHEN n < 7296 THEN 0 ELSE 10 END, CASE WHEN n < 7296 AND (n / 24) % 2 = 0 THEN 300 ELSE 0 END FROM h");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\") VALUES (700, 8, 'fremd')");
+        var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
+        var speichern = (Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)((Func<string, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.KatalogGaben)])("")![nameof(GebaeudeKatalogDialog.Speichern)];
+        var daten = new GebaeudeKatalogDaten
+        {
+            Name = "Haus", Verwendung = GebaeudeStammCtrl.VERWENDUNG_WOHN, Rechenweg = "TAGESBILANZ", Bauart = Gebaeudebauweise.SEHR_SCHWER,
+            WohnflaecheGesamt = 100, Raumhoehe = 2.5, Luftwechselrate = 0.5, SollTag = 20, FensterflaecheSued = 10, Fensterdurchlassgrad = 0.6,
+            FlaecheAussenwand = 100, UWertAussenwand = 0.5, Dachflaeche = 80, UWertDachflaeche = 0.25,
+        };
+        GebaeudeBedarfDaten Blatt(bool neu, string ursprung)
+        {
+            Assert.True(speichern(daten, neu, ursprung).Erfolg);
+            var zeile = ((Func<string, GebaeudeProjektZeile?>)seite[nameof(GebaeudeDialog.StammSatz)])("Haus")!;
+            return (GebaeudeBedarfDaten)((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.BedarfGaben)])(zeile)![nameof(GebaeudeSimulationInhalt.Daten)];
+        }
+
+        var schwer = Blatt(true, "");
+        // Jeder Monat bis Oktober hat Frost-Tage ohne Sonne: es wird geheizt.
+        Assert.All(schwer.MonatswerteMwh.Take(10), m => Assert.True(m > 0));
+        // Der Dezember ist eingeschwungen (der Speicher hat sich im November entladen): 31 · 24 h · 10 K · H mit
+        // H = 0,83·0,5·100 + 0,95·0,25·80 + 100·2,5·1,2·0,5/3,6 = 102,1667 W/K, also 0,7601 MWh.
+        Assert.Equal(31 * 24 * 10 * (0.83 * 0.5 * 100 + 0.95 * 0.25 * 80 + 100 * 2.5 * 1.2 * 0.5 / 3.6) / 1e6, schwer.MonatswerteMwh[11], 4);
+
+        // Leicht trägt die Sonne des Vortags kaum in den trüben Tag: seine Spitze liegt höher.
+        daten.Bauart = Gebaeudebauweise.LEICHT;
+        var leicht = Blatt(false, "Haus");
+        Assert.True(schwer.MaxLastKw < leicht.MaxLastKw, $"schwer {schwer.MaxLastKw} kW, leicht {leicht.MaxLastKw} kW");
+        Assert.True(schwer.SpitzeTagesmittelKw < leicht.SpitzeTagesmittelKw);
+    }
 }
