@@ -100,7 +100,7 @@ namespace WindowsFormsApplication1
             return gaben;
         }
 
-        /// <summary>Die gemeinsamen Lese- und Rechenwege des Editors zu einem Bauteil im Projekt.</summary>
+        /// <summary>Die gemeinsamen Lese- und Rechenwege des Editors zu einem Bauteil im Projekt, mit dem Feuchtenachweis.</summary>
         private static Dictionary<string, object> Editorgaben(int idProjekt, Func<BauteilDaten> bauteil, string zone, int idNeu) => new()
         {
             [nameof(BauteilEditor.Lies)] = (Func<BauteileditorDaten?>)(() => Editordaten(idProjekt, bauteil(), zone, idNeu)),
@@ -113,6 +113,7 @@ namespace WindowsFormsApplication1
             [nameof(BauteilEditor.Pruefen)] = (Func<BauteilaufbauDaten, string>)(d => BauteilaufbauCtrl.Pruefen(Projektmodell(d)) ?? ""),
             [nameof(BauteilEditor.AlsKatalogaufbau)] = (Func<BauteilaufbauDaten, string, BauteileditorErgebnisDaten>)((d, name) =>
                 Ergebnis(new BauteileditorCtrl(0).AlsKatalogaufbauSpeichern(Projektmodell(d), name))),
+            [nameof(BauteilEditor.Feuchtewege)] = Feuchtewege(),
         };
 
         /// <summary>Kopf, Aufbauwahl und Aufbau des Bauteils für den Editor.</summary>

@@ -1,4 +1,7 @@
+using Bunit;
 using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dienste;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -63,5 +66,39 @@ public class FeuchtewegeGabenTests
         Assert.Equal(("NACHWEISERFORDERLICH", "FEU_BAUTEILART_AUSSENWAND"), (nachweis.Urteil, nachweis.Bauteilart));
         Assert.Contains(nachweis.Pruefungen, p => p.Regel == "FEU_REGEL_WANDINNENDAEMMUNG");
         Assert.Equal(nachweis.Urteil, monat.Nachweisfreiheit.Urteil);
+    }
+
+    [Fact]
+    public void Feuchtereiter_rechnet_am_Projektbauteil_im_Gebaeudeeditor()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Kita Nordheim')");
+        int idG = Convert.ToInt32(DataRepository.ExecuteScalar("INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\") VALUES (7, 'Kita Haus') RETURNING \"ID\""));
+        int idZ = Convert.ToInt32(DataRepository.ExecuteScalar($"INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\") VALUES ({idG}, 'Gruppe', 50) RETURNING \"ID\""));
+        // Der Projektaufbau einer Außenwand: 20 cm Beton aus einem Projektbaustoff.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Baustoff\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Lambda\", \"Rho\", \"cp\") VALUES (1, 7, 'Beton', 2.0, 2400, 1000)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Bauteilart\") VALUES (4, 7, 'Betonwand', 'AUSSENWAND')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht\" (\"ID_Aufbau\", \"Reihenfolge\", \"ID_Baustoff\", \"Dicke\") VALUES (4, 1, 1, 0.2)");
+        DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"ID_Aufbau\", \"Bezeichner\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\") "
+            + $"VALUES ({idZ}, 4, 'Nordwand', 'AUSSENWAND', 'AUSSENLUFT', 30)");
+        var gaben = ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ProjektGaben)])(
+            new GebaeudeProjektZeile { IdZ = idG, Name = "Kita Haus", HatProjektkopie = true })!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        ctx.Services.AddSingleton(ProjektDatenquelle.BauteileditorWirt());
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.InvokeAsync(() => dialog.FindComponent<EPOS.UI.Bausteine.Bereichsleiste>().Instance.AktivChanged.InvokeAsync("huelle"));
+        // Die Nordwand in der Hülle bearbeiten: der Bauteileditor öffnet mit ihrem Projektaufbau.
+        var huelle = dialog.FindComponent<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BereichHuelle>();
+        dialog.InvokeAsync(() => huelle.Instance.BauteilBearbeiten.InvokeAsync(EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.GebaeudebereichDaten.Kennung(0, 0)));
+
+        var editor = dialog.FindComponent<BauteilEditor>();
+        Assert.True(editor.FindComponents<EPOS.UI.Bausteine.Reiterblatt>().Single(r => r.Instance.Schluessel == "feuchte").Instance.Bedienbar);
+        editor.FindAll("button[role=tab]").First(k => k.TextContent.Contains(WindowsFormsApplication1.MyResource.Resource.FEU_REITER)).Click();
+        FeuchtereiterDaten ergebnis = editor.FindComponent<FeuchteReiter>().Instance.Ergebnis;
+        Assert.Equal("FEU_BAUTEILART_AUSSENWAND", ergebnis.Nachweisfreiheit.Bauteilart);
+        Assert.Equal(new[] { "Beton" }, ergebnis.Schichten.Select(x => x.Bezeichnung));
     }
 }
