@@ -144,5 +144,35 @@ public class GebaeudeZonenGabenTests
         Assert.Equal(1L, Skalar("SELECT COUNT(*) FROM \"Tab_Gebaeude_STAMM\""));
     }
 
+    [Fact]
+    public void Im_Gebaeudeeditor_des_Projekts_entfernte_Zone_ist_nach_OK_aus_Tab_Zone()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        var seite = Seite();
+        int idG = Id("INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\") VALUES (7, 'Haus') RETURNING \"ID\"");
+        Id($"INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\", \"Bezeichner\", \"Rang\", \"Nutzflaeche\") VALUES ({idG}, 'Wohnen', 1, 100) RETURNING \"ID\"");
+        int idB = Id($"INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\", \"Bezeichner\", \"Rang\", \"Nutzflaeche\") VALUES ({idG}, 'Bad', 2, 8) RETURNING \"ID\"");
+        DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"Bezeichner\", \"Flaeche\") VALUES ({idB}, 'Fliesenwand', 5)");
+
+        var gaben = ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(
+            new GebaeudeProjektZeile { IdZ = idG, Name = "Haus", HatProjektkopie = true })!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        var leiste = dialog.FindComponent<EPOS.UI.Bausteine.Bereichsleiste>();
+        dialog.InvokeAsync(() => leiste.Instance.AktivChanged.InvokeAsync("huelle"));
+        // „Zone entfernen“ am Bad, die Nachfrage mit Ja, dann OK.
+        var huelle = dialog.FindComponent<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BereichHuelle>();
+        dialog.InvokeAsync(() => huelle.Instance.ZoneEntfernen.InvokeAsync(idB));
+        dialog.FindComponent<EPOS.UI.Bausteine.Rueckfrage>().Find("button.epos-knopf--primaer").Click();
+        dialog.FindComponents<EPOS.UI.Bausteine.SpeichernLeiste>().Last().Find("button.epos-knopf--primaer").Click();
+
+        Assert.Equal("", dialog.Instance.Meldung);
+        Assert.Equal(new[] { "Wohnen" }, GebaeudeZonenweg(idG).Zonen.Select(z => z.Bezeichner));
+        Assert.Equal(0L, Skalar($"SELECT COUNT(*) FROM \"Tab_Bauteil\" WHERE \"ID_Zone\" = {idB}"));
+    }
+
     private static GebaeudeZonenweg GebaeudeZonenweg(int idGebaeude) => ProjektDatenquelle.GebaeudeZonenweg(idGebaeude);
 }

@@ -85,6 +85,9 @@ public sealed partial class GebaeudeArbeitsstand
         return liste;
     }
 
+    /// <summary>Ob eine Zone, die geladen oder zuletzt gesichert wurde, seither entfernt ist.</summary>
+    public bool ZonenEntfernt => _zonenBasis.Any(b => Zonen.All(z => z.Id != b.Id));
+
     private static bool GleicherGrundriss(ZoneDaten a, ZoneDaten b)
     {
         if (a.Nutzflaeche != b.Nutzflaeche || a.Raumhoehe != b.Raumhoehe || a.Volumen != b.Volumen

@@ -403,10 +403,11 @@ namespace EPOS.UI.Dialoge.Bedarf
             var ergebnis = Katalogladung.Schreiben(
                 () =>
                 {
-                    // The catalog is written when air flows are forced (after save-as) or when any
-                    // floor-plan edit touches an existing zone. Otherwise the zones are saved
-                    // under the project system's name. An empty name is passed as null.
-                    var katalogSchreiben = alleLuft || _arbeit.GrundrissBearbeitungen().Any(z => !z.Neu);
+                    // The catalog is written when air flows are forced (after save-as), when a zone
+                    // was removed (only the complete state takes it out) or when any floor-plan edit
+                    // touches an existing zone. Otherwise the zones are saved under the project
+                    // system's name. An empty name is passed as null.
+                    var katalogSchreiben = alleLuft || _arbeit.ZonenEntfernt || _arbeit.GrundrissBearbeitungen().Any(z => !z.Neu);
                     return Zonen.Speichern(
                         _arbeit.Zonenstand(katalogSchreiben),
                         katalogSchreiben
