@@ -95,10 +95,12 @@ internal sealed class GebaeudeStepper
     {
         double a11 = _cL + gL + _gR, a22 = _cM + _gR + _gAW;
         double det = a11 * a22 - _gR * _gR;
-        // A node without capacity and without any conductance has no defined temperature; the
-        // state is then kept.
-        if (!(det > 0)) return (LuftC, SpeicherC, 0);
         double b1 = _cL * LuftC + phiW + gL * aussenC;
+        // A store without capacity and without any conductance (a zone without components) has no
+        // defined temperature and keeps it; the air is then solved alone. Without any conductance
+        // at all the state is kept.
+        if (!(a22 > 0)) return a11 > 0 ? (b1 / a11, SpeicherC, 1 / a11) : (LuftC, SpeicherC, 0);
+        if (!(det > 0)) return (LuftC, SpeicherC, 0);
         double b2 = _cM * SpeicherC + _gAW * eqC;
         double luft = (b1 * a22 + _gR * b2) / det;
         double speicher = (a11 * b2 + _gR * b1) / det;

@@ -233,6 +233,25 @@ public class GebaeudeBedarfRechnenTests
     }
 
     [Fact]
+    public void Rechnen_heizt_zwei_Zonen_ohne_Bauteile_gegen_ihre_Lueftung()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Convert.ToInt32(DataRepository.ExecuteScalar(
+            "INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\", \"Raumsolltemperatur_Tag\") VALUES (7, 'Haus', 20) RETURNING \"ID\""));
+        Zone(idG, "Gruppe");
+        Zone(idG, "Buero");
+        Klima("-5");
+
+        var ctrl = new ProjektGebaeudeCtrl();
+        ctrl.ReadAll(7);
+        var erg = GebaeudeBedarfCtrl.Rechnen(7, 3, ctrl.items[0], null);
+
+        // Je Zone nur die Lüftung: 0,34 · 0,7 · 250 m³ · 25 K = 1487,5 W; beide Zonen 2975 W.
+        Assert.Equal(2 * 0.34 * 0.7 * 250 * 25, erg.Lauf.HeizlastW![100], 6);
+    }
+
+    [Fact]
     public void Rechnen_nimmt_die_Kalender_der_Zone_mit_ihren_Perioden_nach_Rang()
     {
         using var db = new TestDatenbank();
