@@ -72,19 +72,50 @@ public class FeuchtewegeGabenTests
     public void Feuchtereiter_rechnet_am_Projektbauteil_im_Gebaeudeeditor()
     {
         using var db = new TestDatenbank();
+        using var ctx = new BunitContext();
+        var editor = EditorDerNordwand(ctx, "'AUSSENWAND'");
+
+        Assert.True(editor.FindComponents<EPOS.UI.Bausteine.Reiterblatt>().Single(r => r.Instance.Schluessel == "feuchte").Instance.Bedienbar);
+        editor.FindAll("button[role=tab]").First(k => k.TextContent.Contains(WindowsFormsApplication1.MyResource.Resource.FEU_REITER)).Click();
+        FeuchtereiterDaten ergebnis = editor.FindComponent<FeuchteReiter>().Instance.Ergebnis;
+        Assert.Equal("FEU_BAUTEILART_AUSSENWAND", ergebnis.Nachweisfreiheit.Bauteilart);
+        Assert.Equal(new[] { "Beton" }, ergebnis.Schichten.Select(x => x.Bezeichnung));
+    }
+
+    [Fact]
+    public void Im_Gebaeudeeditor_gewaehlte_Bauteilart_zeigt_Kopf_und_Feuchtereiter_ohne_Wiederoeffnen()
+    {
+        using var db = new TestDatenbank();
+        using var ctx = new BunitContext();
+        // Bauteil und Projektaufbau ohne Bauteilart, wie sie ein neues Bauteil hinterlässt.
+        var editor = EditorDerNordwand(ctx, "NULL");
+
+        // Am Reiter Bauteil „Außenwand“ wählen.
+        var art = editor.FindComponents<EPOS.UI.Standards.Auswahlfeld>().Single(f => f.Instance.Bezeichnung == new BauteilDialogTexte().LabelArt);
+        editor.InvokeAsync(() => art.Instance.AuswahlChanged.InvokeAsync(DbWerte.BAUTEILARTEN.ToList().IndexOf("AUSSENWAND")));
+
+        Assert.Contains(WindowsFormsApplication1.MyResource.Resource.BTA_ART_AUSSENWAND, editor.Find(".epos-bauteileditor-kopf").TextContent);
+        editor.FindAll("button[role=tab]").First(k => k.TextContent.Contains(WindowsFormsApplication1.MyResource.Resource.FEU_REITER)).Click();
+        Assert.Equal("FEU_BAUTEILART_AUSSENWAND", editor.FindComponent<FeuchteReiter>().Instance.Ergebnis.Nachweisfreiheit.Bauteilart);
+    }
+
+    /// <summary>
+    /// Der Bauteileditor der Nordwand (30 m², Projektaufbau 20 cm Beton aus einem Projektbaustoff), in der Hülle
+    /// des Gebäudeeditors eines Projekts bearbeitet; Bauteil und Aufbau tragen die Bauteilart <paramref name="art"/> (SQL).
+    /// </summary>
+    private static IRenderedComponent<BauteilEditor> EditorDerNordwand(BunitContext ctx, string art)
+    {
         TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Kita Nordheim')");
         int idG = Convert.ToInt32(DataRepository.ExecuteScalar("INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\") VALUES (7, 'Kita Haus') RETURNING \"ID\""));
         int idZ = Convert.ToInt32(DataRepository.ExecuteScalar($"INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\") VALUES ({idG}, 'Gruppe', 50) RETURNING \"ID\""));
-        // Der Projektaufbau einer Außenwand: 20 cm Beton aus einem Projektbaustoff.
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Baustoff\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Lambda\", \"Rho\", \"cp\") VALUES (1, 7, 'Beton', 2.0, 2400, 1000)");
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Bauteilart\") VALUES (4, 7, 'Betonwand', 'AUSSENWAND')");
+        DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_Bauteilaufbau\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Bauteilart\") VALUES (4, 7, 'Betonwand', {art})");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht\" (\"ID_Aufbau\", \"Reihenfolge\", \"ID_Baustoff\", \"Dicke\") VALUES (4, 1, 1, 0.2)");
         DataRepository.ExecuteNonQuery($"INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"ID_Aufbau\", \"Bezeichner\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\") "
-            + $"VALUES ({idZ}, 4, 'Nordwand', 'AUSSENWAND', 'AUSSENLUFT', 30)");
+            + $"VALUES ({idZ}, 4, 'Nordwand', {art}, 'AUSSENLUFT', 30)");
         var gaben = ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ProjektGaben)])(
             new GebaeudeProjektZeile { IdZ = idG, Name = "Kita Haus", HatProjektkopie = true })!;
-        using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
         ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
         ctx.Services.AddSingleton(ProjektDatenquelle.BauteileditorWirt());
@@ -93,12 +124,6 @@ public class FeuchtewegeGabenTests
         // Die Nordwand in der Hülle bearbeiten: der Bauteileditor öffnet mit ihrem Projektaufbau.
         var huelle = dialog.FindComponent<EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BereichHuelle>();
         dialog.InvokeAsync(() => huelle.Instance.BauteilBearbeiten.InvokeAsync(EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.GebaeudebereichDaten.Kennung(0, 0)));
-
-        var editor = dialog.FindComponent<BauteilEditor>();
-        Assert.True(editor.FindComponents<EPOS.UI.Bausteine.Reiterblatt>().Single(r => r.Instance.Schluessel == "feuchte").Instance.Bedienbar);
-        editor.FindAll("button[role=tab]").First(k => k.TextContent.Contains(WindowsFormsApplication1.MyResource.Resource.FEU_REITER)).Click();
-        FeuchtereiterDaten ergebnis = editor.FindComponent<FeuchteReiter>().Instance.Ergebnis;
-        Assert.Equal("FEU_BAUTEILART_AUSSENWAND", ergebnis.Nachweisfreiheit.Bauteilart);
-        Assert.Equal(new[] { "Beton" }, ergebnis.Schichten.Select(x => x.Bezeichnung));
+        return dialog.FindComponent<BauteilEditor>();
     }
 }

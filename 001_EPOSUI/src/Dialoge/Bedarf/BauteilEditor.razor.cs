@@ -350,7 +350,8 @@ public partial class BauteilEditor : ComponentBase, IDisposable
             builder.AddContent(7, kopf.Bezeichner);
             builder.CloseElement();
             builder.AddMarkupContent(8, " · ");
-            builder.AddContent(9, kopf.BauteilartText);
+            // The part type chosen on the Bauteil tab shows at once, not only after reopening.
+            builder.AddContent(9, Art == kopf.Bauteilart ? kopf.BauteilartText : WindowsFormsApplication1.BauteilaufbauCtrl.BauteilartText(Art ?? ""));
             builder.AddMarkupContent(10, " · ");
             builder.AddContent(11, kopf.Zone);
             builder.AddMarkupContent(12, "\r\n            ");
