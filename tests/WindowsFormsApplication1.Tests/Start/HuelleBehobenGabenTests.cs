@@ -41,4 +41,45 @@ public class HuelleBehobenGabenTests
         dialog.WaitForAssertion(() => Assert.Equal("BTI_BEHOBEN", dialog.Find(".epos-bauteilinspektor-behoben").TextContent));
         Assert.Null(dialog.Find(".epos-bauteilinspektor").GetAttribute("data-behebung"));
     }
+
+    [Fact]
+    public void Ein_im_Bauteileditor_gewaehlter_Katalogaufbau_wird_mit_OK_Aufbau_des_Bauteils()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Praxis')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\") VALUES (3, 7, 'Praxis')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Zone\" (\"ID\", \"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\", \"Raumhoehe\", \"Rang\") VALUES (5, 3, 'Praxis', 100, 3, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteil\" (\"ID\", \"ID_Zone\", \"Bezeichner\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\", \"Neigung\", \"Azimut\", \"U_Wert\", \"Rang\") VALUES (9, 5, 'Südwand', 'AUSSENWAND', 'AUSSENLUFT', 60, 90, 180, 0.35, 1)");
+        // Eine Schicht mit λ = 0,5 und d = 0,5·(1/0,25 − 0,17) gibt der Wand U = 0,25.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau_STAMM\" (\"ID\", \"Bezeichner\", \"Bauteilart\", \"ReadOnly\") VALUES (501, 'Ziegelwand WDVS', 'AUSSENWAND', 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht_STAMM\" (\"ID_Aufbau\", \"Reihenfolge\", \"Dicke\", \"Lambda\", \"Rho\", \"cp\") VALUES (501, 1, ?, 0.5, 1200, 1000)",
+            new DbParam("?", 0.5 * (1 / 0.25 - 0.17)));
+        var gaben = ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ProjektGaben)])(
+            new GebaeudeProjektZeile { IdZ = 3, Name = "Praxis" })!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        ctx.Services.AddSingleton(ProjektDatenquelle.BauteileditorWirt());
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.InvokeAsync(() => dialog.FindComponent<EPOS.UI.Bausteine.Bereichsleiste>().Instance.AktivChanged.InvokeAsync("huelle"));
+        dialog.Find(".epos-arbeitsflaeche-aufklappen").Click();
+        dialog.Find(".epos-arbeitsflaeche-bauteilzeile td").Click();
+        dialog.Find(".epos-gebg-huelle-bearbeiten").Click();
+        dialog.WaitForAssertion(() => dialog.FindComponent<BauteilEditor>());
+
+        // Im Bauteileditor: der Katalogaufbau gewählt, „Als Projektaufbau“, Übernehmen.
+        var editor = dialog.FindComponent<BauteilEditor>();
+        var wahl = editor.FindComponents<EPOS.UI.Standards.Auswahlfeld>().Single(f => f.Instance.Bezeichnung == "BTE_LBL_AUFBAU");
+        int eintrag = wahl.Instance.Eintraege.Single(e => e.Name.Contains("Ziegelwand WDVS", StringComparison.Ordinal)).Id;
+        dialog.InvokeAsync(() => wahl.Instance.AuswahlChanged.InvokeAsync(eintrag));
+        dialog.Find(".epos-bauteileditor-alsprojekt").Click();
+        dialog.Find("[data-test=bauteileditor-uebernehmen]").Click();
+        dialog.FindComponents<EPOS.UI.Bausteine.SpeichernLeiste>().Last().Find("button.epos-knopf--primaer").Click();
+
+        // OK nimmt den Katalogaufbau als Projektaufbau ins Projekt und setzt ihn aufs Bauteil; sein U gilt der Hülle.
+        var zeile = DataRepository.GetDataTable("SELECT a.\"Bezeichner\", a.\"ID_Projekt\", b.\"U_Wert\" FROM \"Tab_Bauteil\" b JOIN \"Tab_Bauteilaufbau\" a ON a.\"ID\" = b.\"ID_Aufbau\" WHERE b.\"ID\" = 9").Rows.Cast<System.Data.DataRow>().Single();
+        Assert.Equal(("Ziegelwand WDVS", 7L), ((string)zeile[0], Convert.ToInt64(zeile[1])));
+        Assert.Equal(0.25, Convert.ToDouble(zeile[2]), 3);
+    }
 }

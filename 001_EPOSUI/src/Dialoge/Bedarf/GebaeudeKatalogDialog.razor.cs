@@ -95,11 +95,16 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
          s.Bauteil.IdAufbau = id;
          return new BauteileditorErgebnisDaten(true, null, id, HaustechnikKommentare.NichtZerlegbar, false);
       });
-      // Unlike Zuweisen, there is no consistency check here before the id is set.
+      // Unlike Zuweisen, there is no consistency check here before the id is set. Die Nummer ist die
+      // eines Katalogaufbaus: das Bauteil merkt ihn als Stammaufbau vor, OK übernimmt ihn ins Projekt.
       haus["AlsProjektaufbau"] = (Func<int, BauteileditorErgebnisDaten>)(id =>
       {
-         s.Bauteil.IdAufbau = id;
-         return new BauteileditorErgebnisDaten(true, null, id, default, false);
+         var wahl = s.Aufbauwahl.FirstOrDefault(w => w.Katalog && w.Id == id);
+         s.Bauteil.IdAufbau = null;
+         s.Bauteil.IdAufbauStamm = id;
+         s.Bauteil.AufbauText = wahl?.Text;
+         s.Bauteil.UAufbau = wahl?.UWert;
+         return Vorgemerkt(s);
       });
       haus["Bauteilfelder"] = (Func<double, double?, double?, string?, double?, double?, SonnenschutzSatz?, BauteileditorErgebnisDaten>)((flaeche, neigung, azimut, rand, u, tf, ss) => Felder(s, flaeche, neigung, azimut, rand, u, tf, ss, null));
       haus["BauteilfelderMitFenster"] = (Func<double, double?, double?, string?, double?, double?, SonnenschutzSatz?, FensterSatz?, BauteileditorErgebnisDaten>)((flaeche, neigung, azimut, rand, u, tf, ss, fe) => Felder(s, flaeche, neigung, azimut, rand, u, tf, ss, fe));
