@@ -226,9 +226,13 @@ namespace WindowsFormsApplication1
                     Flaechen = flaechen.Flaechen.Select(f => f.Bauteilkennung != null && aufbau.TryGetValue(f.Bauteilkennung, out string? name) ? f with { Typname = name } : f).ToList(),
                 };
             }
+            // Je Raum Name und Fläche: der Grundriss der Datei, ein Raum ohne Umriss mit der Fläche, die die Datei nennt.
+            var grundrisse = GebaeudeRaumgrundrisse.Bilden(abbild, zusatz.Index).ToList();
+            grundrisse.AddRange(g.Raeume.Where(r => r.FlaecheM2 is > 0 && !grundrisse.Any(x => x.Quellkennung == r.Kennung))
+                .Select(r => new Raumgrundriss { Quellkennung = r.Kennung, Raumname = r.Name, RingflaecheM2 = r.FlaecheM2!.Value }));
             using DbVorgang v = DataRepository.Vorgang();
             GebaeudeImportCtrl.Herkunftsergebnis r = new GebaeudeImportCtrl().SchreibeHerkunft(zeile.IdZ,
-                new GebaeudeQuelle(abbild.Format, datei.Name, EinfuhrPruefsumme(datei), datei.Exists ? datei.Length : 0), zuordnungen, v, Array.Empty<Raumgrundriss>(), flaechen, Array.Empty<Bauteilflaechenzeile>());
+                new GebaeudeQuelle(abbild.Format, datei.Name, EinfuhrPruefsumme(datei), datei.Exists ? datei.Length : 0), zuordnungen, v, grundrisse, flaechen, Array.Empty<Bauteilflaechenzeile>());
             if (!r.Ok) return zeile;
             if (GebaeudeZonenanschluss.NordherkunftVorhanden())
                 v.Ausfuehren("UPDATE \"Tab_Importquelle\" SET \"Nordwinkel_Herkunft\" = ? WHERE \"ID\" = ?",

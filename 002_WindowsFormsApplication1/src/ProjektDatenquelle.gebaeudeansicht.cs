@@ -11,13 +11,13 @@ namespace WindowsFormsApplication1
     /// Die Gebäudeansicht der Hülle einer eingeführten Projektkopie aus ihren gespeicherten Flächen
     /// (<c>Tab_Bauteilflaeche</c>): je Raum (Raumkennung) seine Zone, der Bodenumriss, Fläche und Höhe,
     /// die Summen je Zone (<see cref="ZonenRaumsumme.Summen"/>) und das Umhängen eines Raums in eine
-    /// andere Zone, das die Zone seiner Flächen und seiner Quellzuordnung schreibt.
+    /// andere Zone, das die Zone seiner Flächen, seines Grundrisses, seiner Quellzuordnung und seiner Bauteile schreibt.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
         /// <summary>Ein Raum der gespeicherten Flächen: Kennung, Zone, Geschoss, Bodenumrisse, Bodenfläche, Höhe und Flächen.</summary>
         private sealed record Flaechenraum(string Kennung, int? IdZone, string Geschoss, List<List<double[]>> Boeden, double FlaecheM2, double HoeheM,
-            List<(string? Bauteil, double Neigung, List<double[]> Punkte)> Flaechen);
+            List<(string? Bauteil, double Neigung, List<double[]> Punkte)> Flaechen, string Name);
 
         /// <summary>Der Weg der Ansicht; <c>null</c>, wenn die Projektkopie keine Fläche mit Raumkennung trägt.</summary>
         private static GebaeudeAnsichtweg? Flaechenansichtweg(int idGebaeude)
@@ -34,14 +34,16 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Räume der Projektkopie aus ihren Flächen, nach Kennung: Zone der ersten Fläche, Bodenumrisse
-        /// (Neigung über 135°) mit ihrer Fläche, die Höhe als Spanne der Punkte aller Flächen des Raums.
+        /// (Neigung über 135°), die Höhe als Spanne der Punkte aller Flächen des Raums; Name und Fläche aus
+        /// seinem Raumgrundriss (<c>Tab_Raumgrundriss</c>), ohne ihn die Kennung und die Fläche der Bodenumrisse.
         /// </summary>
         private static List<Flaechenraum> FlaechenraeumeLesen(int idGebaeude)
         {
             if (!DataRepository.TabelleVorhanden("Tab_Bauteilflaeche")) return new List<Flaechenraum>();
             DataTable t = DataRepository.GetDataTable(
-                "SELECT \"Raumkennung\", \"ID_Zone\", \"Geschoss\", \"Bauteilkennung\", \"NeigungGrad\", \"FlaecheM2\", \"PolygonJson\" FROM \"Tab_Bauteilflaeche\" "
-                + "WHERE \"ID_Gebaeude\" = ? AND \"Raumkennung\" IS NOT NULL AND \"Raumkennung\" <> '' ORDER BY \"ID\"", new DbParam("?", idGebaeude));
+                "SELECT f.\"Raumkennung\", f.\"ID_Zone\", f.\"Geschoss\", f.\"Bauteilkennung\", f.\"NeigungGrad\", f.\"FlaecheM2\", f.\"PolygonJson\", g.\"Raumname\", g.\"Ringflaeche_m2\" "
+                + "FROM \"Tab_Bauteilflaeche\" f LEFT JOIN \"Tab_Raumgrundriss\" g ON g.\"ID\" = f.\"ID_Raumgrundriss\" "
+                + "WHERE f.\"ID_Gebaeude\" = ? AND f.\"Raumkennung\" IS NOT NULL AND f.\"Raumkennung\" <> '' ORDER BY f.\"ID\"", new DbParam("?", idGebaeude));
             var raeume = new List<Flaechenraum>();
             foreach (var raum in t.Rows.Cast<DataRow>().GroupBy(r => Text(r[0])))
             {
@@ -50,8 +52,8 @@ namespace WindowsFormsApplication1
                 var hoehen = flaechen.SelectMany(f => f.Punkte).Where(p => p.Length >= 3).Select(p => p[2]).ToList();
                 DataRow erste = raum.First();
                 raeume.Add(new Flaechenraum(raum.Key, erste[1] is DBNull ? null : Ganz(erste[1]), Text(erste[2]), boeden.Select(f => f.Punkte).ToList(),
-                    boeden.Sum(f => f.Flaeche), hoehen.Count == 0 ? 0d : hoehen.Max() - hoehen.Min(),
-                    flaechen.Select(f => (f.Bauteil, f.Neigung, f.Punkte)).ToList()));
+                    Zahl(erste[8]) ?? boeden.Sum(f => f.Flaeche), hoehen.Count == 0 ? 0d : hoehen.Max() - hoehen.Min(),
+                    flaechen.Select(f => (f.Bauteil, f.Neigung, f.Punkte)).ToList(), erste[7] is DBNull ? raum.Key : Text(erste[7])));
             }
             return raeume;
         }
@@ -75,7 +77,7 @@ namespace WindowsFormsApplication1
                     ZoneDaten? zone = zonen.FirstOrDefault(z => z.Id == idZone);
                     IReadOnlyList<IReadOnlyList<GebaeudeAnsichtPunkt>> polygone = r.Boeden
                         .Select(p => (IReadOnlyList<GebaeudeAnsichtPunkt>)p.Select(x => new GebaeudeAnsichtPunkt(x[0], x[1])).ToList()).ToList();
-                    raeume.Add(new GebaeudeAnsichtRaum(r.Kennung, r.Kennung, zone == null ? "" : GebaeudeAnsichtStand.Schluessel(zone.Id), zone?.IstBeheizt ?? false,
+                    raeume.Add(new GebaeudeAnsichtRaum(r.Kennung, r.Name, zone == null ? "" : GebaeudeAnsichtStand.Schluessel(zone.Id), zone?.IstBeheizt ?? false,
                         polygone.Count == 0, r.FlaecheM2.ToString("N2", k), polygone) { HoeheM = r.HoeheM > 0 ? r.HoeheM : null, FlaecheM2 = r.FlaecheM2 });
                     var waende = r.Flaechen.Where(f => f.Neigung is > 45d and < 135d && f.Bauteil != null).ToList();
                     koerper.Add(new GebaeudeAnsichtKoerperraum(r.Kennung)
@@ -104,7 +106,8 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Schreibt die Umhängungen: je Raum die Zone seiner Flächen und seiner Quellzuordnung (Zone 0: ohne Zone);
+        /// Schreibt die Umhängungen: je Raum die Zone seiner Flächen, seines Grundrisses, seiner Quellzuordnung und der
+        /// Bauteile, deren Flächen alle in ihm liegen (Zone 0: ohne Zone, die Bauteile bleiben);
         /// leer bei Erfolg, sonst die Meldung.
         /// </summary>
         private static string RaumzonenSchreiben(int idGebaeude, IReadOnlyDictionary<string, int> umhaengungen)
@@ -113,8 +116,16 @@ namespace WindowsFormsApplication1
             foreach (var (raum, idZone) in umhaengungen)
             {
                 object zone = idZone > 0 ? idZone : DBNull.Value;
+                // Die Bauteile, deren Flächen alle im Raum liegen, gehen mit ihm in die Zone.
+                if (idZone > 0)
+                    v.Ausfuehren("UPDATE \"Tab_Bauteil\" SET \"ID_Zone\" = ? WHERE \"ID\" IN (SELECT \"ID_Bauteil\" FROM \"Tab_Bauteilflaeche\" WHERE \"ID_Gebaeude\" = ? AND \"Raumkennung\" = ?) "
+                        + "AND \"ID\" NOT IN (SELECT \"ID_Bauteil\" FROM \"Tab_Bauteilflaeche\" WHERE \"ID_Gebaeude\" = ? AND \"Raumkennung\" <> ? AND \"ID_Bauteil\" IS NOT NULL)",
+                        new DbParam("?", idZone), new DbParam("?", idGebaeude), new DbParam("?", raum), new DbParam("?", idGebaeude), new DbParam("?", raum));
                 v.Ausfuehren("UPDATE \"Tab_Bauteilflaeche\" SET \"ID_Zone\" = ? WHERE \"ID_Gebaeude\" = ? AND \"Raumkennung\" = ?",
                     new DbParam("?", zone), new DbParam("?", idGebaeude), new DbParam("?", raum));
+                if (DataRepository.TabelleVorhanden("Tab_Raumgrundriss"))
+                    v.Ausfuehren("UPDATE \"Tab_Raumgrundriss\" SET \"ID_Zone\" = ? WHERE \"ID_Gebaeude\" = ? AND \"Quellkennung\" = ?",
+                        new DbParam("?", zone), new DbParam("?", idGebaeude), new DbParam("?", raum));
                 if (DataRepository.TabelleVorhanden("Tab_Importzuordnung"))
                     v.Ausfuehren("UPDATE \"Tab_Importzuordnung\" SET \"ID_Zone\" = ? WHERE \"Quellkennung\" = ? AND \"ID_Bauteil\" IS NULL AND \"ID_Importquelle\" IN "
                         + "(SELECT \"ID\" FROM \"Tab_Importquelle\" WHERE \"ID_Gebaeude\" = ?)", new DbParam("?", zone), new DbParam("?", raum), new DbParam("?", idGebaeude));

@@ -229,6 +229,30 @@ public class GebaeudeAufbauwegeGabenTests
     }
 
     [Fact]
+    public async Task Die_Ansicht_zeigt_die_Raeume_mit_Namen_und_Flaeche_und_ein_umgehaengter_Raum_nimmt_seine_Bauteile_mit()
+    {
+        using var db = new TestDatenbank();
+        var (zeile, _) = await Haus();
+        AlleAnlegen(zeile.IdZ);
+        GebaeudeZonenweg zonen = ProjektDatenquelle.GebaeudeZonenweg(zeile.IdZ);
+        int wohnen = zonen.Zonen.Single(z => z.Bezeichner == "Wohnen").Id, buero = zonen.Zonen.Single(z => z.Bezeichner == "Buero").Id;
+        GebaeudeAnsichtweg ansicht = zonen.Ansicht!;
+
+        // Das Büro hat keinen Boden: Name und Fläche nennt die Datei (Wohnen 50, Buero 30 m²).
+        GebaeudeAnsichtRaum s2 = ansicht.Bilden!(zonen.Zonen, new Dictionary<string, int>()).Raum("s2")!;
+        Assert.Equal(("Buero", 30.0), (s2.Name, s2.FlaecheM2!.Value));
+        var summen = ansicht.Raumsummen!(new Dictionary<string, int>());
+        Assert.Equal((50.0, 30.0), (summen[wohnen].FlaecheM2, summen[buero].FlaecheM2));
+
+        // Das Büro nach Wohnen: 50 + 30 = 80 m², das Büro ohne Raum; die Nordwand geht mit.
+        Assert.Equal("", ansicht.Schreiben!(new Dictionary<string, int> { ["s2"] = wohnen }));
+        summen = ansicht.Raumsummen(new Dictionary<string, int>());
+        Assert.Equal(80.0, summen[wohnen].FlaecheM2);
+        Assert.False(summen.ContainsKey(buero));
+        Assert.Equal(wohnen, Zahl("SELECT b.\"ID_Zone\" FROM \"Tab_Bauteil\" b JOIN \"Tab_Bauteilflaeche\" f ON f.\"ID_Bauteil\" = b.\"ID\" WHERE f.\"Bauteilkennung\" = 'w2'"));
+    }
+
+    [Fact]
     public void Die_Erdreich_Auskunft_rechnet_B_Strich_und_U_g_der_Grundflaeche()
     {
         using var db = new TestDatenbank();
