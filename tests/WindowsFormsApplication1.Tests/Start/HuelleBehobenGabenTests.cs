@@ -82,4 +82,31 @@ public class HuelleBehobenGabenTests
         Assert.Equal(("Ziegelwand WDVS", 7L), ((string)zeile[0], Convert.ToInt64(zeile[1])));
         Assert.Equal(0.25, Convert.ToDouble(zeile[2]), 3);
     }
+
+    [Fact]
+    public void Die_Huelle_mit_Zonen_nennt_die_Erdreich_Auskunft_ihrer_Bodenplatten()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Praxis')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\") VALUES (3, 7, 'Praxis')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Zone\" (\"ID\", \"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\", \"Raumhoehe\", \"Rang\") VALUES (5, 3, 'Wohnen', 50, 3, 1), (6, 3, 'Praxis', 40, 3, 2)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"Bezeichner\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\", \"Neigung\", \"Azimut\", \"U_Wert\", \"Rang\") VALUES "
+            + "(5, 'Bodenplatte Wohnen', 'BODENPLATTE', 'ERDREICH', 50, 180, 0, 0.3, 1), (6, 'Bodenplatte Praxis', 'BODENPLATTE', 'ERDREICH', 30, 180, 0, 0.4, 1)");
+        var gaben = new Dictionary<string, object>(((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ProjektGaben)])(
+            new GebaeudeProjektZeile { IdZ = 3, Name = "Praxis" })!);
+        var auskunft = (Func<GebaeudeKatalogDaten, ErdreichAuskunftDaten?>)gaben[nameof(GebaeudeKatalogDialog.ErdreichAuskunft)];
+        var gefragt = new List<(double?, double?)>();
+        gaben[nameof(GebaeudeKatalogDialog.ErdreichAuskunft)] = (Func<GebaeudeKatalogDaten, ErdreichAuskunftDaten?>)(d => { gefragt.Add((d.Grundflaeche, d.UWertGrundflaeche)); return auskunft(d); });
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.InvokeAsync(() => dialog.FindComponent<EPOS.UI.Bausteine.Bereichsleiste>().Instance.AktivChanged.InvokeAsync("huelle"));
+
+        // Die Bodenplatten beider Zonen: 80 m² mit U = (50·0,3 + 30·0,4)/80 = 0,3375.
+        Assert.Contains(dialog.FindComponents<EPOS.UI.Bausteine.Herleitungszeile>(), z => z.Instance.Text == "GEBK_ZEILE_ERDREICH_RECHNUNG");
+        var (flaeche, u) = gefragt.Last();
+        Assert.Equal((80.0, 0.3375), (flaeche!.Value, Math.Round(u!.Value, 4)));
+    }
 }

@@ -176,6 +176,10 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
         builder.CloseElement();
         builder.CloseElement();
         Herleitung(builder, 382, Summenregelzeile);
+        // Die Grundfläche der Zonen (ihre Bauteile am Erdreich) nennt ihre Erdreich-Auskunft wie die Hülle ohne Zonen.
+        if (Zonensummen.Zeilen(_arbeit.Zonen).FirstOrDefault(z => z.Bauteil == Huellbauteil.Grundflaeche) is { } boden
+            && _arbeit.ErdreichAuskunftZeile(Texte, ErdreichAuskunft?.Invoke(new GebaeudeKatalogDaten { Grundflaeche = boden.Groesse, UWertGrundflaeche = boden.Kennwert })) is { Length: > 0 } erdreich)
+            Herleitung(builder, 590, erdreich);
     }
 
     private void FreieHuelleRendern(RenderTreeBuilder builder)
