@@ -109,4 +109,31 @@ public class HuelleBehobenGabenTests
         var (flaeche, u) = gefragt.Last();
         Assert.Equal((80.0, 0.3375), (flaeche!.Value, Math.Round(u!.Value, 4)));
     }
+
+    [Fact]
+    public void Der_Bauteileditor_nennt_den_U_Wert_eines_eingefuehrten_Fensters()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Praxis')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\") VALUES (3, 7, 'Praxis')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Zone\" (\"ID\", \"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\", \"Raumhoehe\", \"Rang\") VALUES (5, 3, 'Wohnen', 50, 3, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"Bezeichner\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\", \"Neigung\", \"Azimut\", \"U_Wert\", \"U_Herkunft\", \"Rang\") VALUES (5, 'Fenster', 'FENSTER', 'AUSSENLUFT', 3, 90, 180, 1.1, 'VORGABE', 1)");
+        var gaben = ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ProjektGaben)])(
+            new GebaeudeProjektZeile { IdZ = 3, Name = "Praxis" })!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        ctx.Services.AddSingleton(ProjektDatenquelle.BauteileditorWirt());
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.InvokeAsync(() => dialog.FindComponent<EPOS.UI.Bausteine.Bereichsleiste>().Instance.AktivChanged.InvokeAsync("huelle"));
+        dialog.Find(".epos-arbeitsflaeche-aufklappen").Click();
+        dialog.Find(".epos-arbeitsflaeche-bauteilzeile td").Click();
+        dialog.Find(".epos-gebg-huelle-bearbeiten").Click();
+        dialog.WaitForAssertion(() => dialog.FindComponent<BauteilEditor>());
+
+        // Das leere Feld lässt den U-Wert stehen und nennt ihn.
+        var u = dialog.FindComponent<BauteilEditor>().FindComponents<EPOS.UI.Standards.Zahlenfeld>().Single(f => f.Instance.Bezeichnung == "BTE_LBL_UWERT");
+        Assert.Equal((null, 1.1.ToString("0.0##", System.Globalization.CultureInfo.CurrentCulture)), (u.Instance.Wert, u.Instance.Platzhalter));
+    }
 }

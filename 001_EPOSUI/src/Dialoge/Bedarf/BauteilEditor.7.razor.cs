@@ -276,7 +276,9 @@ public partial class BauteilEditor
         builder.OpenComponent<Zahlenfeld>(163);
         builder.AddComponentParameter(164, "Bezeichnung", Resource.BTE_LBL_UWERT);
         builder.AddComponentParameter(165, "Min", (double?)0d);
-        builder.AddComponentParameter(166, "Platzhalter", Resource.BTE_PLATZHALTER_U);
+        // Das leere Feld lässt den U-Wert des Bauteils stehen; der Platzhalter nennt ihn.
+        builder.AddComponentParameter(166, "Platzhalter", _daten?.Bauteil.UWert is double uBauteil
+            ? uBauteil.ToString("0.0##", CultureInfo.CurrentCulture) : Resource.BTE_PLATZHALTER_U);
         builder.AddComponentParameter(167, "Wert", _u);
         // The U-value has a lower bound of 0 but no upper bound. An empty field leaves _u null,
         // and the placeholder is shown.
