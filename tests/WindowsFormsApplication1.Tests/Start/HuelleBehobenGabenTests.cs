@@ -84,6 +84,40 @@ public class HuelleBehobenGabenTests
     }
 
     [Fact]
+    public void Ein_im_Bauteileditor_zugewiesener_Projektaufbau_wird_mit_OK_Aufbau_des_Bauteils()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Praxis')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\") VALUES (3, 7, 'Praxis')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Zone\" (\"ID\", \"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\", \"Raumhoehe\", \"Rang\") VALUES (5, 3, 'Praxis', 100, 3, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteil\" (\"ID\", \"ID_Zone\", \"Bezeichner\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\", \"Neigung\", \"Azimut\", \"U_Wert\", \"Rang\") VALUES (9, 5, 'Südwand', 'AUSSENWAND', 'AUSSENLUFT', 60, 90, 180, 0.35, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Bauteilart\") VALUES (44, 7, 'Kalksandsteinwand MW', 'AUSSENWAND')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht\" (\"ID_Aufbau\", \"Reihenfolge\", \"Dicke\", \"Lambda\", \"Rho\", \"cp\") VALUES (44, 1, 0.3, 0.1, 1200, 1000)");
+        var gaben = ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ProjektGaben)])(
+            new GebaeudeProjektZeile { IdZ = 3, Name = "Praxis" })!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        ctx.Services.AddSingleton(ProjektDatenquelle.BauteileditorWirt());
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.InvokeAsync(() => dialog.FindComponent<EPOS.UI.Bausteine.Bereichsleiste>().Instance.AktivChanged.InvokeAsync("huelle"));
+        dialog.Find(".epos-arbeitsflaeche-aufklappen").Click();
+        dialog.Find(".epos-arbeitsflaeche-bauteilzeile td").Click();
+        dialog.Find(".epos-gebg-huelle-bearbeiten").Click();
+        dialog.WaitForAssertion(() => dialog.FindComponent<BauteilEditor>());
+
+        // Im Bauteileditor: der Projektaufbau gewählt, „Zuweisen“ (bisher brach die Rückmeldung ohne Meldung das Fenster ab), Übernehmen, OK.
+        var wahl = dialog.FindComponent<BauteilEditor>().FindComponents<EPOS.UI.Standards.Auswahlfeld>().Single(f => f.Instance.Bezeichnung == "BTE_LBL_AUFBAU");
+        dialog.InvokeAsync(() => wahl.Instance.AuswahlChanged.InvokeAsync(wahl.Instance.Eintraege.Single(e => e.Name.Contains("Kalksandsteinwand", StringComparison.Ordinal)).Id));
+        dialog.Find(".epos-bauteileditor-zuweisen").Click();
+        dialog.Find("[data-test=bauteileditor-uebernehmen]").Click();
+        dialog.FindComponents<EPOS.UI.Bausteine.SpeichernLeiste>().Last().Find("button.epos-knopf--primaer").Click();
+
+        Assert.Equal(44L, Convert.ToInt64(DataRepository.GetDataTable("SELECT \"ID_Aufbau\" FROM \"Tab_Bauteil\" WHERE \"ID\" = 9").Rows[0][0]));
+    }
+
+    [Fact]
     public void Die_Huelle_mit_Zonen_nennt_die_Erdreich_Auskunft_ihrer_Bodenplatten()
     {
         using var db = new TestDatenbank();

@@ -93,7 +93,7 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
          if (!_arbeit.EntwurfSchluessig(id, s.Bauteil))
             return FormularHuelle.Ungeloest(string.Format(System.Globalization.CultureInfo.CurrentCulture, MyResource.Resource.BTE_MSG_ENTWURF_UNSCHLUESSIG, s.Bauteil.AngabeBezeichnung(id)));
          s.Bauteil.IdAufbau = id;
-         return new BauteileditorErgebnisDaten(true, null, id, HaustechnikKommentare.NichtZerlegbar, false);
+         return Vorgemerkt(s);
       });
       // Unlike Zuweisen, there is no consistency check here before the id is set. Die Nummer ist die
       // eines Katalogaufbaus: das Bauteil merkt ihn als Stammaufbau vor, OK übernimmt ihn ins Projekt.
