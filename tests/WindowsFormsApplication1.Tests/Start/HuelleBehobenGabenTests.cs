@@ -46,27 +46,14 @@ public class HuelleBehobenGabenTests
     public void Ein_im_Bauteileditor_gewaehlter_Katalogaufbau_wird_mit_OK_Aufbau_des_Bauteils()
     {
         using var db = new TestDatenbank();
-        TestDatenbank.Migrieren();
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Praxis')");
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\") VALUES (3, 7, 'Praxis')");
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Zone\" (\"ID\", \"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\", \"Raumhoehe\", \"Rang\") VALUES (5, 3, 'Praxis', 100, 3, 1)");
+        PraxisAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteil\" (\"ID\", \"ID_Zone\", \"Bezeichner\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\", \"Neigung\", \"Azimut\", \"U_Wert\", \"Rang\") VALUES (9, 5, 'Südwand', 'AUSSENWAND', 'AUSSENLUFT', 60, 90, 180, 0.35, 1)");
         // Eine Schicht mit λ = 0,5 und d = 0,5·(1/0,25 − 0,17) gibt der Wand U = 0,25.
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau_STAMM\" (\"ID\", \"Bezeichner\", \"Bauteilart\", \"ReadOnly\") VALUES (501, 'Ziegelwand WDVS', 'AUSSENWAND', 0)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht_STAMM\" (\"ID_Aufbau\", \"Reihenfolge\", \"Dicke\", \"Lambda\", \"Rho\", \"cp\") VALUES (501, 1, ?, 0.5, 1200, 1000)",
             new DbParam("?", 0.5 * (1 / 0.25 - 0.17)));
-        var gaben = ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ProjektGaben)])(
-            new GebaeudeProjektZeile { IdZ = 3, Name = "Praxis" })!;
         using var ctx = new BunitContext();
-        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
-        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
-        ctx.Services.AddSingleton(ProjektDatenquelle.BauteileditorWirt());
-        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
-        dialog.InvokeAsync(() => dialog.FindComponent<EPOS.UI.Bausteine.Bereichsleiste>().Instance.AktivChanged.InvokeAsync("huelle"));
-        dialog.Find(".epos-arbeitsflaeche-aufklappen").Click();
-        dialog.Find(".epos-arbeitsflaeche-bauteilzeile td").Click();
-        dialog.Find(".epos-gebg-huelle-bearbeiten").Click();
-        dialog.WaitForAssertion(() => dialog.FindComponent<BauteilEditor>());
+        var dialog = BauteileditorDerPraxis(ctx);
 
         // Im Bauteileditor: der Katalogaufbau gewählt, „Als Projektaufbau“, Übernehmen.
         var editor = dialog.FindComponent<BauteilEditor>();
@@ -87,25 +74,12 @@ public class HuelleBehobenGabenTests
     public void Ein_im_Bauteileditor_zugewiesener_Projektaufbau_wird_mit_OK_Aufbau_des_Bauteils()
     {
         using var db = new TestDatenbank();
-        TestDatenbank.Migrieren();
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Praxis')");
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\") VALUES (3, 7, 'Praxis')");
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Zone\" (\"ID\", \"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\", \"Raumhoehe\", \"Rang\") VALUES (5, 3, 'Praxis', 100, 3, 1)");
+        PraxisAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteil\" (\"ID\", \"ID_Zone\", \"Bezeichner\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\", \"Neigung\", \"Azimut\", \"U_Wert\", \"Rang\") VALUES (9, 5, 'Südwand', 'AUSSENWAND', 'AUSSENLUFT', 60, 90, 180, 0.35, 1)");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Bauteilart\") VALUES (44, 7, 'Kalksandsteinwand MW', 'AUSSENWAND')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht\" (\"ID_Aufbau\", \"Reihenfolge\", \"Dicke\", \"Lambda\", \"Rho\", \"cp\") VALUES (44, 1, 0.3, 0.1, 1200, 1000)");
-        var gaben = ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ProjektGaben)])(
-            new GebaeudeProjektZeile { IdZ = 3, Name = "Praxis" })!;
         using var ctx = new BunitContext();
-        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
-        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
-        ctx.Services.AddSingleton(ProjektDatenquelle.BauteileditorWirt());
-        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
-        dialog.InvokeAsync(() => dialog.FindComponent<EPOS.UI.Bausteine.Bereichsleiste>().Instance.AktivChanged.InvokeAsync("huelle"));
-        dialog.Find(".epos-arbeitsflaeche-aufklappen").Click();
-        dialog.Find(".epos-arbeitsflaeche-bauteilzeile td").Click();
-        dialog.Find(".epos-gebg-huelle-bearbeiten").Click();
-        dialog.WaitForAssertion(() => dialog.FindComponent<BauteilEditor>());
+        var dialog = BauteileditorDerPraxis(ctx);
 
         // Im Bauteileditor: der Projektaufbau gewählt, „Zuweisen“ (bisher brach die Rückmeldung ohne Meldung das Fenster ab), Übernehmen, OK.
         var wahl = dialog.FindComponent<BauteilEditor>().FindComponents<EPOS.UI.Standards.Auswahlfeld>().Single(f => f.Instance.Bezeichnung == "BTE_LBL_AUFBAU");
@@ -148,14 +122,30 @@ public class HuelleBehobenGabenTests
     public void Der_Bauteileditor_nennt_den_U_Wert_eines_eingefuehrten_Fensters()
     {
         using var db = new TestDatenbank();
+        PraxisAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"Bezeichner\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\", \"Neigung\", \"Azimut\", \"U_Wert\", \"U_Herkunft\", \"Rang\") VALUES (5, 'Fenster', 'FENSTER', 'AUSSENLUFT', 3, 90, 180, 1.1, 'VORGABE', 1)");
+        using var ctx = new BunitContext();
+        var dialog = BauteileditorDerPraxis(ctx);
+
+        // Das leere Feld lässt den U-Wert stehen und nennt ihn.
+        var u = dialog.FindComponent<BauteilEditor>().FindComponents<EPOS.UI.Standards.Zahlenfeld>().Single(f => f.Instance.Bezeichnung == "BTE_LBL_UWERT");
+        Assert.Equal((null, 1.1.ToString("0.0##", System.Globalization.CultureInfo.CurrentCulture)), (u.Instance.Wert, u.Instance.Platzhalter));
+    }
+
+    /// <summary>Das Projekt 7 „Praxis“ auf der migrierten Datenbank mit dem Gebäude 3 und seiner Zone 5.</summary>
+    private static void PraxisAnlegen()
+    {
         TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Praxis')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\") VALUES (3, 7, 'Praxis')");
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Zone\" (\"ID\", \"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\", \"Raumhoehe\", \"Rang\") VALUES (5, 3, 'Wohnen', 50, 3, 1)");
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"Bezeichner\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\", \"Neigung\", \"Azimut\", \"U_Wert\", \"U_Herkunft\", \"Rang\") VALUES (5, 'Fenster', 'FENSTER', 'AUSSENLUFT', 3, 90, 180, 1.1, 'VORGABE', 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Zone\" (\"ID\", \"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\", \"Raumhoehe\", \"Rang\") VALUES (5, 3, 'Praxis', 100, 3, 1)");
+    }
+
+    /// <summary>Der Gebäudeeditor der Projektkopie „Praxis“ aus den Projektgaben der Gebäudeseite, in der Hülle der Bauteileditor ihres ersten Bauteils.</summary>
+    private static IRenderedComponent<GebaeudeKatalogDialog> BauteileditorDerPraxis(BunitContext ctx)
+    {
         var gaben = ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ProjektGaben)])(
             new GebaeudeProjektZeile { IdZ = 3, Name = "Praxis" })!;
-        using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
         ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
         ctx.Services.AddSingleton(ProjektDatenquelle.BauteileditorWirt());
@@ -165,9 +155,6 @@ public class HuelleBehobenGabenTests
         dialog.Find(".epos-arbeitsflaeche-bauteilzeile td").Click();
         dialog.Find(".epos-gebg-huelle-bearbeiten").Click();
         dialog.WaitForAssertion(() => dialog.FindComponent<BauteilEditor>());
-
-        // Das leere Feld lässt den U-Wert stehen und nennt ihn.
-        var u = dialog.FindComponent<BauteilEditor>().FindComponents<EPOS.UI.Standards.Zahlenfeld>().Single(f => f.Instance.Bezeichnung == "BTE_LBL_UWERT");
-        Assert.Equal((null, 1.1.ToString("0.0##", System.Globalization.CultureInfo.CurrentCulture)), (u.Instance.Wert, u.Instance.Platzhalter));
+        return dialog;
     }
 }
