@@ -39,6 +39,9 @@ internal sealed record Bauteilflaechenzeile(
 
 	/// <summary>U-Wert des Aufbaus der Fläche aus der Datei in W/(m²·K); null ohne Angabe.</summary>
 	internal double? UWert { get; init; }
+
+	/// <summary>g-Wert des Fenstertyps der Fläche aus der Datei; null ohne Angabe.</summary>
+	internal double? GWert { get; init; }
 }
 
 internal sealed record Bauteilflaechensatz(IReadOnlyList<Raumkoerperzeile> Koerper, IReadOnlyList<Bauteilflaechenzeile> Flaechen)

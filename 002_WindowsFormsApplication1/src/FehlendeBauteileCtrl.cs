@@ -149,7 +149,7 @@ namespace WindowsFormsApplication1
                 Geschoss: l.Geschoss,
                 IdFlaechen: l.IdFlaechen.Count > 0 ? l.IdFlaechen : null,
                 Annahme: null, Quellkennungen: null,
-                Flaechenname: l.Flaechenname, Typname: l.Typname, Rang: l.Rang);
+                Flaechenname: l.Flaechenname, Typname: l.Typname, Rang: l.Rang, GWert: l.GWert);
 
         /// <summary>
         /// Die Bauteile einer Zone, an die ein vorbelegtes Bauteil angehängt werden *darf*:
@@ -819,6 +819,7 @@ namespace WindowsFormsApplication1
                 Flaeche = Math.Round(b.Flaeche, 6),
                 U_Wert = b.U,
                 U_Herkunft = b.U is not null ? "VORGABE" : null,
+                g_Wert = b.GWert,
                 // Bei einer Trägerzone wird die Neigung gespiegelt, wie in Getragen().
                 Neigung = b.IdTraegerzone is not null ? b.Neigung is not null ? 180.0 - b.Neigung : null : b.Neigung,
                 Azimut = b.Azimut,

@@ -115,6 +115,9 @@ namespace WindowsFormsApplication1
         /// <summary>U-Wert des Aufbaus der Fläche aus der Datei in W/(m²·K); null ohne Angabe.</summary>
         internal double? UWert { get; init; }
 
+        /// <summary>g-Wert des Fenstertyps der Fläche aus der Datei; null ohne Angabe.</summary>
+        internal double? GWert { get; init; }
+
         /// <summary>Die Prioritätsgruppe (<c>r1</c>/<c>r2</c>) der
         /// Fläche: im Lauf nicht geschlossen (r1) oder eines
         /// vorhandenen Flächentyps (r2). Hängt allein von

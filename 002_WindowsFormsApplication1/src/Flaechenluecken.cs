@@ -324,6 +324,7 @@ internal static class Flaechenluecken
                 Flaechenname = z.Flaechenname ?? partner?.Flaechenname,
                 Typname = z.Typname ?? partner?.Typname,
                 UWert = z.UWert ?? partner?.UWert,
+                GWert = z.GWert ?? partner?.GWert,
             });
         }
         return ausgang;

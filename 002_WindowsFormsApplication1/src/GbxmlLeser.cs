@@ -60,14 +60,15 @@ internal static class GbxmlLeser
         foreach (XElement c in Kinder(wurzel, "Construction"))
             if (Attr(c, "id") is { } id)
                 aufbauten.TryAdd(id, new AbbildAufbau { Kennung = id, Name = Text(Kind(c, "Name")) ?? id, UWertWm2K = Zahl(Kind(c, "U-value")) });
+        var fenstertypen = Kinder(wurzel, "WindowType").Where(t => Attr(t, "id") != null).GroupBy(t => Attr(t, "id")!).ToDictionary(t => t.Key, t => t.First());
         foreach (XElement f in Kinder(campus, "Surface"))
         {
-            AbbildBauteil bauteil = Flaeche(f, aufbauten);
+            AbbildBauteil bauteil = Flaeche(f, aufbauten, fenstertypen);
             string? raum = bauteil.Nachbarn.FirstOrDefault()?.Kennung;
             // Eine Fläche gehört zum Gebäude ihres ersten Raums, ohne Raum zum ersten Gebäude.
             AbbildGebaeude? ziel = abbild.Gebaeude.FirstOrDefault(g => g.Raeume.Any(r => r.Kennung == raum)) ?? abbild.Gebaeude.FirstOrDefault();
             if (ziel is null) break;
-            foreach (XElement o in Kinder(f, "Opening")) bauteil.Oeffnungen.Add(Flaeche(o, aufbauten));
+            foreach (XElement o in Kinder(f, "Opening")) bauteil.Oeffnungen.Add(Flaeche(o, aufbauten, fenstertypen));
             ziel.Bauteile.Add(bauteil);
         }
         return abbild;
@@ -76,13 +77,16 @@ internal static class GbxmlLeser
     /// <summary>
     /// Eine <c>Surface</c> oder <c>Opening</c> als Bauteil: Kennung, Name, Art der Datei als Quelltyp,
     /// der Aufbau (<c>constructionIdRef</c>) mit U-Wert und Namen als Typname (ohne Aufbau die Art),
-    /// die angrenzenden Räume und der Umriss der <c>PlanarGeometry</c> in Modellkoordinaten; die
-    /// Himmelsrichtung entsteht erst aus dem Umriss und dem Nordwinkel.
+    /// einer Öffnung der Fenstertyp (<c>windowTypeIdRef</c>) mit U-Wert (ohne den des Aufbaus) und g-Wert
+    /// (<c>SolarHeatGainCoeff</c>, als Anteil), die angrenzenden Räume und der Umriss der <c>PlanarGeometry</c>
+    /// in Modellkoordinaten; die Himmelsrichtung entsteht erst aus dem Umriss und dem Nordwinkel.
     /// </summary>
-    private static AbbildBauteil Flaeche(XElement f, IReadOnlyDictionary<string, AbbildAufbau> aufbauten)
+    private static AbbildBauteil Flaeche(XElement f, IReadOnlyDictionary<string, AbbildAufbau> aufbauten, IReadOnlyDictionary<string, XElement> fenstertypen)
     {
         string art = Attr(f, "surfaceType") ?? Attr(f, "openingType") ?? "";
         AbbildAufbau? aufbau = Attr(f, "constructionIdRef") is { } kennung && aufbauten.TryGetValue(kennung, out AbbildAufbau? a) ? a : null;
+        XElement? fenstertyp = Attr(f, "windowTypeIdRef") is { } typ && fenstertypen.TryGetValue(typ, out XElement? t) ? t : null;
+        XElement? g = Kind(fenstertyp, "SolarHeatGainCoeff");
         var bauteil = new AbbildBauteil
         {
             Kennung = Attr(f, "id") ?? "",
@@ -92,7 +96,9 @@ internal static class GbxmlLeser
             Randbedingung = lage.Rand,
             Typname = aufbau?.Name ?? art,
             Aufbau = aufbau!,
-            UWertWm2K = aufbau?.UWertWm2K,
+            UWertWm2K = aufbau?.UWertWm2K ?? Zahl(Kind(fenstertyp, "U-value")),
+            FenstertypKennung = Attr(fenstertyp, "id"),
+            GWert = Zahl(g) / (Attr(g, "unit") == "Percent" ? 100 : 1),
             RandpunkteM = Kinder(Kind(Kind(f, "PlanarGeometry"), "PolyLoop"), "CartesianPoint")
                 .Select(p => Kinder(p, "Coordinate").Select(c => Zahl(c) ?? 0d).ToArray())
                 .Where(p => p.Length == 3).ToList(),

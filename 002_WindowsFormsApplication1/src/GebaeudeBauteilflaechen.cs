@@ -199,7 +199,7 @@ internal static class GebaeudeBauteilflaechen
                 raum?.GeschossName ?? raum?.GeschossKennung ?? b.GeschossKennung,
                 PunkteJson(ring), PunktJson(normaleNorm), Neigung(neigung), Azimut(azimut),
                 Math.Max(0d, Math.Round(flaeche, 6)), gruppe.ToString(), null, false, "DATEI", null)
-            { Flaechenname = NameOderNull(b.Name), Typname = NameOderNull(b.Typname), UWert = b.UWertWm2K });
+            { Flaechenname = NameOderNull(b.Name), Typname = NameOderNull(b.Typname), UWert = b.UWertWm2K, GWert = b.GWert });
             // Marks the component as having a row, so body-derived rows are not added for it
             // later.
             mitFlaeche.Add(b.Kennung);

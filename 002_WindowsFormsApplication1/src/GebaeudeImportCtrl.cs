@@ -56,6 +56,7 @@ namespace WindowsFormsApplication1
                     Flaechenname = Text(r, "Flaechenname"),
                     Typname = Text(r, "Typname"),
                     UWert = StilleDb.Feld(r, "U_Wert") is { } u ? StilleDb.Kommazahl(u) : null,
+                    GWert = StilleDb.Feld(r, "g_Wert") is { } g ? StilleDb.Kommazahl(g) : null,
                 });
             }
             return liste;

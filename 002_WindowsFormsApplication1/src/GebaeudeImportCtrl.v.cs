@@ -116,6 +116,7 @@ namespace WindowsFormsApplication1
                 var neu = new Dictionary<string, int>(StringComparer.Ordinal);
                 var eltern = new List<(int Id, string Elternkennung)>();
                 bool mitU = BauteilflaecheUWertSchema.Vollstaendig();
+                bool mitG = BauteilflaecheGWertSchema.Vollstaendig();
                 foreach (Bauteilflaechenzeile f in flaechen.Flaechen)
                 {
                     if (f == null) continue;
@@ -138,6 +139,10 @@ namespace WindowsFormsApplication1
                     if (mitU && f.UWert is double u)
                         v.Ausfuehren("UPDATE \"Tab_Bauteilflaeche\" SET \"U_Wert\" = ? WHERE \"ID\" = ?",
                             new DbParam("@u", u), new DbParam("@i", id));
+                    // Der g-Wert des Fenstertyps aus der Datei (Schritt 464), für das Fenster, das er anlegt.
+                    if (mitG && f.GWert is double gw)
+                        v.Ausfuehren("UPDATE \"Tab_Bauteilflaeche\" SET \"g_Wert\" = ? WHERE \"ID\" = ?",
+                            new DbParam("@gw", gw), new DbParam("@i", id));
                     if (!string.IsNullOrEmpty(f.Quellkennung)) neu.TryAdd(f.Quellkennung, id);
                     if (!string.IsNullOrEmpty(f.Elternkennung)) eltern.Add((id, f.Elternkennung));
                 }

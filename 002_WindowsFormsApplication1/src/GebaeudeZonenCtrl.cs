@@ -233,7 +233,7 @@ namespace WindowsFormsApplication1
                 ("U_Herkunft", UHerkunftNeu(b)), ("Psi_L", b.Psi_L), ("Psi_L_Herkunft", b.Psi_L_Herkunft),
                 ("Temperaturfaktor", b.Temperaturfaktor), ("Temperaturfaktor_Herkunft", b.Temperaturfaktor_Herkunft),
                 ("Herkunft", b.Herkunft), ("Flaechenherkunft", b.Flaechenherkunft), ("Quellkennung", b.Quellkennung),
-                ("Rang", b.Rang)
+                ("Rang", b.Rang), ("g_Wert", b.g_Wert)
             }.Where(w => vorhanden.Contains(w.Spalte)).ToList();
             string sql = "INSERT INTO \"Tab_Bauteil\" (" + string.Join(", ", werte.Select(w => "\"" + w.Spalte + "\""))
                 + ") VALUES (" + string.Join(", ", werte.Select(_ => "?")) + ")";

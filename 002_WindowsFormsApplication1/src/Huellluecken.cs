@@ -27,7 +27,8 @@ namespace WindowsFormsApplication1
         IReadOnlyList<string>? Quellkennungen = null,
         string? Flaechenname = null,
         string? Typname = null,
-        Lueckenrang Rang = Lueckenrang.P1);
+        Lueckenrang Rang = Lueckenrang.P1,
+        double? GWert = null);
 
     /// <summary>
     /// Eine einzelne Vorbelegungs-Lücke einer Zone.

@@ -7,14 +7,30 @@ namespace WindowsFormsApplication1.Tests;
 /// <summary>
 /// Der Weg „fehlende Bauteile“ eines eingeführten Gebäudes durch die Gaben: der Zonenweg der
 /// Projektkopie bildet aus den Flächen der Datei die Zeilen mit Art, Randbedingung, Fläche (Wand ohne
-/// Fenster) und dem U-Wert des Aufbaus (Schritt 404); die so angelegten und gespeicherten Bauteile
-/// binden ihre Flächen, danach fehlt nichts mehr.
+/// Fenster) und dem U-Wert des Aufbaus (Schritt 404), ein Fenster mit U- und g-Wert seines Fenstertyps
+/// (Schritt 464); die so angelegten und gespeicherten Bauteile binden ihre Flächen, danach fehlt nichts mehr.
 /// </summary>
 [Collection("Datenbank")]
 public class GebaeudeFehlendeBauteileGabenTests
 {
     private static string Ring(params (double X, double Y, double Z)[] p) => "<PlanarGeometry><PolyLoop>" + string.Concat(p.Select(q =>
         $"<CartesianPoint><Coordinate>{q.X}</Coordinate><Coordinate>{q.Y}</Coordinate><Coordinate>{q.Z}</Coordinate></CartesianPoint>")) + "</PolyLoop></PlanarGeometry>";
+
+    /// <summary>Führt die Datei über die Gaben der Gebäudeseite ein, speichert Editor und Zonen wie vorbelegt und nimmt das Gebäude ins Projekt 7 auf.</summary>
+    private static async Task<GebaeudeProjektZeile> Aufnehmen(string pfad)
+    {
+        var weg = ((Func<GebaeudeImportweg?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ImportGaben)])()!;
+        await ((Func<string, IProgress<GebaeudeImportFortschritt>, CancellationToken, Task<GebaeudeLesestand>>)weg.Gaben![nameof(GebaeudeImportzustand.Lesen)])(
+            pfad, new Progress<GebaeudeImportFortschritt>(), CancellationToken.None);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Neu')");
+        var editor = weg.Vorbelegen(new GebaeudeImportErgebnis(0, null, "Huelle", new Dictionary<string, bool>(), [], false, new Dictionary<string, int?>(),
+            null, null, false, null, null, null, false, null, null, null, null))!;
+        var katalog = (GebaeudeZonenweg)editor[nameof(GebaeudeKatalogDialog.Zonen)];
+        Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(
+            (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)], true, "").Erfolg);
+        Assert.True(katalog.Speichern!(new ZonenstandDaten(katalog.Zonen, []), null, true, false, false, "Huelle").Ok);
+        return weg.Aufnehmen()!;
+    }
 
     [Fact]
     public async Task Eingefuehrte_Flaechen_werden_Bauteile_mit_U_Wert_und_Flaeche()
@@ -33,17 +49,7 @@ public class GebaeudeFehlendeBauteileGabenTests
               <Construction id="cf"><Name>FE</Name><U-value>1.1</U-value></Construction>
             </gbXML>
             """);
-        var weg = ((Func<GebaeudeImportweg?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ImportGaben)])()!;
-        await ((Func<string, IProgress<GebaeudeImportFortschritt>, CancellationToken, Task<GebaeudeLesestand>>)weg.Gaben![nameof(GebaeudeImportzustand.Lesen)])(
-            pfad, new Progress<GebaeudeImportFortschritt>(), CancellationToken.None);
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Neu')");
-        var editor = weg.Vorbelegen(new GebaeudeImportErgebnis(0, null, "Huelle", new Dictionary<string, bool>(), [], false, new Dictionary<string, int?>(),
-            null, null, false, null, null, null, false, null, null, null, null))!;
-        var katalog = (GebaeudeZonenweg)editor[nameof(GebaeudeKatalogDialog.Zonen)];
-        Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(
-            (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)], true, "").Erfolg);
-        Assert.True(katalog.Speichern!(new ZonenstandDaten(katalog.Zonen, []), null, true, false, false, "Huelle").Ok);
-        GebaeudeProjektZeile zeile = weg.Aufnehmen()!;
+        GebaeudeProjektZeile zeile = await Aufnehmen(pfad);
 
         GebaeudeZonenweg zonen = ProjektDatenquelle.GebaeudeZonenweg(zeile.IdZ);
         FehlendeBauteileStand stand = zonen.FehlendeBauteile!().Lesen()!;
@@ -59,6 +65,38 @@ public class GebaeudeFehlendeBauteileGabenTests
         Assert.Equal(3.0 * 1.1 + 27.0 * 0.28, Convert.ToDouble(DataRepository.ExecuteScalar(
             "SELECT SUM(\"U_Wert\" * \"Flaeche\") FROM \"Tab_Bauteil\" WHERE \"ID_Zone\" = ?", new DbParam("@z", zone.Id))), 6);
         Assert.Null(ProjektDatenquelle.GebaeudeZonenweg(zeile.IdZ).FehlendeBauteile!());
+    }
+    [Fact]
+    public async Task Ein_eingefuehrtes_Fenster_bekommt_U_und_g_seines_Fenstertyps_und_gibt_Sonnengewinn()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        string pfad = Path.Combine(Directory.CreateTempSubdirectory("fehlbt-").FullName, "haus.xml");
+        File.WriteAllText(pfad, $"""
+            <gbXML xmlns="http://www.gbxml.org/schema" version="6.01" areaUnit="SquareMeters">
+              <Campus id="c1"><Building id="b1"><Name>Huelle</Name><Space id="s1"><Name>Raum</Name><Area>100</Area><Volume>300</Volume></Space></Building>
+                <Surface id="w1" surfaceType="ExteriorWall"><Name>Suedwand</Name><AdjacentSpaceId spaceIdRef="s1"/>
+                  {Ring((0, 0, 0), (10, 0, 0), (10, 0, 3), (0, 0, 3))}
+                  <Opening id="o1" openingType="FixedWindow" windowTypeIdRef="wt"><Name>Fenster</Name>{Ring((4, 0, 1), (6, 0, 1), (6, 0, 2.5), (4, 0, 2.5))}</Opening></Surface>
+              </Campus>
+              <WindowType id="wt"><Name>Dreifach</Name><U-value unit="WPerSquareMeterK">1.1</U-value><SolarHeatGainCoeff unit="Fraction">0.6</SolarHeatGainCoeff></WindowType>
+            </gbXML>
+            """);
+        GebaeudeProjektZeile zeile = await Aufnehmen(pfad);
+
+        // „Fehlende Bauteile“ legt das Fenster mit U und g des Fenstertyps an.
+        FehlendeBauteileWeg fehlend = ProjektDatenquelle.GebaeudeZonenweg(zeile.IdZ).FehlendeBauteile!();
+        FlaecheOhneBauteilZeile fenster = fehlend.Lesen()!.Flaechen.Single(f => f.Vorbelegung!.Bauteilart == "FENSTER");
+        Assert.True(fehlend.Anlegen([fenster.Vorbelegung!]).Ok);
+        Assert.Equal("3.0|1.1|0.6", DataRepository.ExecuteScalar(
+            "SELECT \"Flaeche\" || '|' || \"U_Wert\" || '|' || \"g_Wert\" FROM \"Tab_Bauteil\" WHERE \"Bauteilart\" = 'FENSTER'"));
+
+        // Im Gebäudemodell: 100 W/m² auf Süd geben 3 m² · (1 − 0,3) · 0,6 · 0,9 · 100 = 113,4 W.
+        var ctrl = new ProjektGebaeudeCtrl();
+        ctrl.ReadAll(7);
+        var klima = new GebaeudeKlima(Enumerable.Range(0, 24).Select(_ => new SolardatenModel { Sol_Sued = 100 }).ToList(), new bool[1], double.NaN, double.NaN, Zeitbezug.Stundenanfang);
+        var eingang = GebaeudeModellEingang.Bauen(ctrl.items[0], klima, ProjektGebaeudeCtrl.Zonen(zeile.IdZ)[0]);
+        Assert.Equal(113.4, eingang.SolarJeOrientierung_W![(int)GebaeudeBilanz.Orientierung.Sued][12], 6);
     }
     [Fact]
     public async Task Die_Importmaske_legt_fehlende_Bauteile_ueber_ihren_Stand_an_und_die_Aufnahme_schreibt_sie()
@@ -135,17 +173,7 @@ public class GebaeudeFehlendeBauteileGabenTests
               </Campus>
             </gbXML>
             """);
-        var weg = ((Func<GebaeudeImportweg?>)new ProjektDatenquelle().GebaeudeSeiteGaben(7)[nameof(GebaeudeDialog.ImportGaben)])()!;
-        await ((Func<string, IProgress<GebaeudeImportFortschritt>, CancellationToken, Task<GebaeudeLesestand>>)weg.Gaben![nameof(GebaeudeImportzustand.Lesen)])(
-            pfad, new Progress<GebaeudeImportFortschritt>(), CancellationToken.None);
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Neu')");
-        var editor = weg.Vorbelegen(new GebaeudeImportErgebnis(0, null, "Huelle", new Dictionary<string, bool>(), [], false, new Dictionary<string, int?>(),
-            null, null, false, null, null, null, false, null, null, null, null))!;
-        var katalog = (GebaeudeZonenweg)editor[nameof(GebaeudeKatalogDialog.Zonen)];
-        Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(
-            (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)], true, "").Erfolg);
-        Assert.True(katalog.Speichern!(new ZonenstandDaten(katalog.Zonen, []), null, true, false, false, "Huelle").Ok);
-        GebaeudeProjektZeile zeile = weg.Aufnehmen()!;
+        GebaeudeProjektZeile zeile = await Aufnehmen(pfad);
 
         // Die Liste zeigt nur die Wand mit Zone; der Zähler zählt auch die Wand ohne Raum (30 + 12 m²).
         FehlendeBauteileWeg fehlend = ProjektDatenquelle.GebaeudeZonenweg(zeile.IdZ).FehlendeBauteile!();

@@ -72,6 +72,7 @@ namespace EPOS.UI.Dialoge.Bedarf
             b.Azimut = v.Azimut;
             b.IdNachbarzone = v.IdNachbarzone;
             b.UWert = v.U;
+            b.GWert = v.GWert;
             b.Quellkennung = v.Quellkennung;
         }
 
