@@ -1,5 +1,7 @@
 using System.Globalization;
+using System.Runtime.CompilerServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using Bunit;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Bedarf;
@@ -38,6 +40,10 @@ public class DateiwahlEinfuhrAusfuhrTests
         return ordner;
     }
 
+    /// <summary>Der Wurzelordner der Quellen (drei Ordner über dem dieser Datei).</summary>
+    private static string Quellordner([CallerFilePath] string datei = "") =>
+        Path.GetFullPath(Path.Combine(Path.GetDirectoryName(datei)!, "..", "..", ".."));
+
     private static async Task<T> Mit<T>(string? pfad, Func<Task<T>> weg)
     {
         var vorher = Dienste.Datei;
@@ -61,6 +67,12 @@ public class DateiwahlEinfuhrAusfuhrTests
         var dienst = new Seitendialogdienst();
         try
         {
+            // Die Dateiwahl steht über den Überlagerungen der Masken (epos.css), aus denen sie gefragt wird.
+            string css = File.ReadAllText(Path.Combine(Quellordner(), "wwwroot", "_content", "EPOS.UI", "epos.css"));
+            int maske = int.Parse(Regex.Match(css, @"\.epos-ueberlagerung \{[^}]*z-index:\s*(\d+)").Groups[1].Value);
+            int wahl = int.Parse(Regex.Match(seite.Find(".epos-seitendialoge").GetAttribute("style")!, @"z-index:(\d+)").Groups[1].Value);
+            Assert.True(wahl > maske, $"Dateiwahl {wahl}, Überlagerung der Maske {maske}");
+
             // Öffnen: ein fehlender Pfad bleibt mit seiner Meldung offen, eine bestehende Datei antwortet.
             Task<string> oeffnen = dienst.Oeffnen("Wählen", "CSV (*.csv)|*.csv");
             seite.WaitForElement(".epos-dateiwahl-pfad").Input(Path.Combine(ordner, "fehlt.csv"));
