@@ -83,7 +83,8 @@ namespace WindowsFormsApplication1
                     [nameof(WaermepumpeStammDialog.Loeschen)] = (Func<string, bool>)(name => WaermepumpenKatalogLoeschen(Ganz(DataRepository.ExecuteScalar(
                         "SELECT \"ID\" FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", name ?? "")))).Length == 0),
                     // Kühlung hat ein Gerät mit Kühlleistung oder mit Kühlkennlinie.
-                    [nameof(WaermepumpeStammDialog.HatKuehlung)] = (Func<int, bool>)(id => WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0)?.Kuehlleistung > 0
+                    [nameof(WaermepumpeStammDialog.HatKuehlung)] = (Func<int, bool>)(id => Zahl(DataRepository.ExecuteScalar(
+                        "SELECT \"Kuehlleistung\" FROM \"" + WPCtrl.TABLE_STAMM + "\" WHERE \"ID\" = ?", new DbParam("?", id))) > 0
                         || DataRepository.TabelleVorhanden(KENNLINIEN_KUEHLUNG_STAMM)
                         && Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"" + KENNLINIEN_KUEHLUNG_STAMM + "\" WHERE \"ID_WP\" = ?", new DbParam("?", id))) > 0),
                     [nameof(WaermepumpeStammDialog.Kennlinien)] = (Func<int, bool, IReadOnlyList<KennlinienZeile>>)((id, kuehlung) =>
