@@ -57,8 +57,9 @@ namespace WindowsFormsApplication1
                 {
                     if (!AnlageEntfernen(idProjekt, z.Id)) throw new InvalidOperationException(z.Bezeichner);
                 }),
-                // Bearbeiten öffnet den Editor des Katalogbrowsers, das Blatt zeigt die Felder seines Stammblatts.
+                // Bearbeiten und Neu öffnen den Editor des Katalogbrowsers, das Blatt zeigt die Felder seines Stammblatts.
                 [nameof(HeizkesselDialog.EditorGaben)] = (Func<string, IReadOnlyDictionary<string, object?>>)(name => Heizkesseleditor(name, false)),
+                [nameof(HeizkesselDialog.NeuGaben)] = (Func<IReadOnlyDictionary<string, object?>>)(() => Heizkesseleditor("", true)),
                 [nameof(HeizkesselDialog.Katalogfelder)] = Katalogfelderweg(KatalogBrowserArt.Heizkessel, Geraeteprofil.Heizkessel),
                 [nameof(HeizkesselDialog.KatalogfelderSpeichern)] = KatalogfelderSpeicherweg(Geraeteprofil.Heizkessel),
                 [nameof(HeizkesselDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Heizkessel),

@@ -75,4 +75,30 @@ public class HeizkesselDialogGabenTests
         var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<HeizkesselDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
         Assert.Contains("Erdgas H", dialog.Markup);
     }
+
+    [Fact]
+    public void Neu_auf_der_Kesselseite_legt_einen_Kessel_an_den_die_Seite_ins_Projekt_nimmt()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+
+        // Auf der neuen Datenbank ist der Katalog leer; „Neu“ öffnet den Kesseleditor zum Anlegen.
+        var gaben = ProjektDatenquelle.HeizkesselSeiteGaben(7)!;
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<HeizkesselDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.FindAll("button").Single(b => b.TextContent == WindowsFormsApplication1.MyResource.Resource.AUSWAHL_BTN_NEU).Click();
+        var editor = dialog.FindComponent<HeizkesselKatalogDialog>();
+        Assert.Equal(KatalogModus.Neu, editor.Instance.Modus);
+        (editor.Instance.Daten.Name, editor.Instance.Daten.Ptherm, editor.Instance.Daten.Brennstoff) = ("Kessel Neu", 60, 1);
+        editor.FindAll("button").Single(b => b.TextContent == editor.Instance.BtnSpeichernText).Click();
+        Assert.Contains(dialog.FindAll("li"), l => l.TextContent == "Kessel Neu");
+
+        // Der angelegte Kessel geht wie jeder Katalogkessel ins Projekt.
+        int idStamm = Zahl("SELECT \"ID\" FROM \"Tab_Heizkessel_STAMM\" WHERE \"Bezeichner\" = 'Kessel Neu'");
+        ((Func<int, EnergietraegerVarianteErgebnis, AufnahmeErgebnis>)gaben["Aufnehmen"])(idStamm, new EnergietraegerVarianteErgebnis(3, "Erdgas", ""));
+        Assert.Equal(60, Zahl("SELECT \"Ptherm\" FROM \"Tab_Heizkessel\" WHERE \"ID_Projekt\" = 7 AND \"ID_Stamm\" = " + idStamm));
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = 7 AND \"ID_Type\" = 10"));
+    }
 }

@@ -13,7 +13,7 @@ namespace EPOS.UI.Dialoge.Erzeuger
         /// <summary>
         /// Die Ansicht des Dialogs aus seinen Teilen: Titel und Kopfband, die Meldungen, links die
         /// Kessel des Projekts (Wahl einer Zeile, Entfernen), rechts der Katalog (Wahl, Übernehmen ins
-        /// Projekt), darunter der gewählte Satz mit seinen Angaben, für eine Projektzeile die
+        /// Projekt, Neu), darunter der gewählte Satz mit seinen Angaben, für eine Projektzeile die
         /// Energieträgervariante und die Auslegungsfelder, auf Wunsch alle Daten zum Speichern; am Ende
         /// die Leiste mit Speichern, OK und Abbrechen, darüber bei der Aufnahme die Wahl der
         /// Energieträgervariante. Die Wurzel nimmt den Fokus und die Tasten.
@@ -96,6 +96,8 @@ namespace EPOS.UI.Dialoge.Erzeuger
             Knopf(__builder, 49, LabelHinzu, KatalogZiele().Count == 0, BeiHinzu);
             // Bearbeiten: ein offener Satz geht in den Katalogeditor, ein ausgelieferter in den vergrößerten Satz.
             Knopf(__builder, 50, BtnBearbeitenText, KatalogZiele().Count == 0, () => _ = BeiKatalogBearbeiten());
+            // Neu: ein Kessel wird im Katalogeditor angelegt und steht dann im Katalog zur Übernahme.
+            if (NeuGaben != null) Knopf(__builder, 51, MyResource.Resource.AUSWAHL_BTN_NEU, false, BeiNeu);
             __builder.CloseElement();
 
             // Der gewählte Satz.
