@@ -212,6 +212,27 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Die Reihen des Schritts „Bedarf“: je Wärmekanal mit Bedarf Spitze und Jahresarbeit des Wärmebedarfs
+        /// des Projekts wie in der Simulation (<see cref="SimulationControl.WaermebedarfLesen"/>: Lastgänge,
+        /// Gebäude, Brauchwasser, Prozesswärme); die Spitze der Heizreihe ist die Auslegungsheizlast der Eingabe.
+        /// </summary>
+        private static void Bedarfsreihen(int idProjekt, PufferAuslegungStartDaten daten, Action<string, string, string> herkunft)
+        {
+            var klima = GebaeudeBedarfCtrl.Klimastunden(Ganz(DataRepository.ExecuteScalar(
+                "SELECT \"ID_Klimaregion\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idProjekt))));
+            double[][] bedarf = SimulationControl.WaermebedarfLesen(idProjekt, klima);
+            string[] kanaele = { MyResource.Resource.KANAL_HEIZUNG_ANZEIGE, MyResource.Resource.KANAL_BRAUCHWASSER_ANZEIGE, MyResource.Resource.KANAL_PROZESS_ANZEIGE };
+            daten.Reihen = Enumerable.Range(0, bedarf.Length).Where(k => bedarf[k].Any(w => w > 0))
+                .Select(k => new PufferReiheDaten(kanaele[k], bedarf[k].Max(), bedarf[k].Sum())).ToList();
+            if (daten.Reihen.Count == 0) return;
+            herkunft("Reihen", "REIHE", "Wärmebedarf des Projekts wie in der Simulation");
+            double spitze = bedarf[SimulationControl.KANAL_HEIZUNG].Max();
+            if (!(spitze > 0)) return;
+            daten.Eingabe.AuslegungsheizlastKw = spitze;
+            herkunft("AuslegungsheizlastKw", "REIHE", "Spitze der Heizreihe des Projekts");
+        }
+
+        /// <summary>
         /// Der Eingang der Rechnung: Vorlage, Klasse, Ziele und eingetragene Schwellen (Prozent) aus
         /// der Eingabe; Temperaturen, die Schwellen des Puffers (0 heißt: aus der Parameterdatei),
         /// Lader, Zapfprofil und Solarladung aus den Startdaten.
@@ -433,6 +454,7 @@ namespace WindowsFormsApplication1
                 Herkunft("Uebergabeart", "GEBAEUDE", "Übergabeart des Gebäudes „" + Text(gebaeude[0][0]) + "“");
             }
             Zapfangaben(idProjekt, daten, Herkunft);
+            Bedarfsreihen(idProjekt, daten, Herkunft);
             if (idPuffer is not int id || PufferSpCtrl.Detail(id, idProjekt) is not { } m) return daten;
             DataRow r = DataRepository.GetDataTable("SELECT * FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ?", new DbParam("?", id)).Rows[0];
             if (GemerkteAuslegung(r) is { } gemerkt)

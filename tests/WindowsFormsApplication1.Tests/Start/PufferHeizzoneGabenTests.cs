@@ -76,4 +76,28 @@ public class PufferHeizzoneGabenTests
         Assert.Equal((27.0, 35), HeizzoneRechner.Sperrfensterwaerme(reihe, 1.5, 11));
         Assert.Null(HeizzoneRechner.Sperrfensterwaerme(null, 2, null));
     }
+
+    [Fact]
+    public void Bedarf_zeigt_den_Lastgang_des_Projekts_und_bemisst_mit_seiner_Spitze()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Halle')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", "
+            + "\"Schwelle_Ein\", \"Schwelle_Aus\", \"Nutzung_Heizung\") VALUES (2, 5, 'Heizpuffer', 500, 55, 45, 10, 90, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_ProjektWaermebedarf\" (\"ID_Projekt\", \"ID_Z\", \"Faktor\") VALUES (5, 9, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WaermebedarfDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (9, 1, 40), (9, 2, 5), (9, 3, 5)");
+        var ablauf = ((PufferUebersichtDienste)new ProjektDatenquelle().PufferAuslegungGaben(5)!["UebersichtDienste"]!).Oeffnen(2);
+
+        // Der Schritt Bedarf zeigt die Heizreihe mit Spitze und Jahresarbeit; die Spitze ist die Heizlast.
+        var reihe = Assert.Single(ablauf.Daten.Reihen);
+        Assert.Equal((40.0, 50.0), (reihe.SpitzeKw, reihe.JahrKwh));
+        Assert.Equal(40, ablauf.Daten.Eingabe.AuslegungsheizlastKw);
+        Assert.Equal("REIHE", ablauf.Daten.HerkunftVon("AuslegungsheizlastKw")!.Quelle);
+
+        // Mit dem Sperrprofil 2 × 2 h bemisst K4: 40 kW · 2 h = 80 kWh über 1,16 Wh/(l·K) · 10 K · 0,8.
+        ablauf.Daten.Eingabe.Sperrprofil = PufferSperrprofilWert.ZweiMalZwei;
+        var e = ablauf.Dienste.Rechnen!(ablauf.Daten.Eingabe);
+        Assert.Equal(("K4", Math.Ceiling(80_000 / (1.16 * 10 * 0.8))), (e.Bemessend, e.EmpfehlungL));
+    }
 }
