@@ -7,7 +7,7 @@ namespace WindowsFormsApplication1
     public static class BhkwWirkungsgrad
     {
         /// <summary>
-        /// Gesamtwirkungsgrad in % als Summe der Teile; ein fehlender Teil zählt 0, fehlen beide: <c>null</c>.
+        /// Gesamtwirkungsgrad (Faktor) als Summe der Teile; ein fehlender Teil zählt 0, fehlen beide: <c>null</c>.
         /// </summary>
         public static double? Gesamt(double? elektrisch, double? thermisch)
         {
@@ -15,7 +15,7 @@ namespace WindowsFormsApplication1
             return (elektrisch ?? 0) + (thermisch ?? 0);
         }
 
-        /// <summary>Elektrischer und thermischer Teil eines Gesamtwirkungsgrads [%]; <c>null</c>, wo keine Aufteilung möglich ist.</summary>
+        /// <summary>Elektrischer und thermischer Teil eines Gesamtwirkungsgrads (Faktor); <c>null</c>, wo keine Aufteilung möglich ist.</summary>
         public readonly record struct Aufteilung(double? El, double? Th);
 
         /// <summary>
@@ -29,11 +29,11 @@ namespace WindowsFormsApplication1
             return new Aufteilung(g * el / (el + th), g * th / (el + th));
         }
 
-        /// <summary>Der Bereich des Gesamtwirkungsgrads [%]; über 100 % nur mit Brennwertnutzung (bezogen auf den Heizwert).</summary>
-        public static readonly GeraetegrenzWerte.Bereich GESAMT = new(0, 110);
+        /// <summary>Der Bereich des Gesamtwirkungsgrads (Faktor); über 1 nur mit Brennwertnutzung (bezogen auf den Heizwert).</summary>
+        public static readonly GeraetegrenzWerte.Bereich GESAMT = new(0, 1.1);
 
         /// <summary>
-        /// Prüft elektrischen und thermischen Wirkungsgrad: jeder Teil liegt in 0 bis 100 %, ihre
+        /// Prüft elektrischen und thermischen Wirkungsgrad: jeder Teil liegt in 0 bis 1, ihre
         /// Summe in <see cref="GESAMT"/>. Die Meldung des ersten Verstoßes; <c>null</c>, wenn alles passt.
         /// </summary>
         public static string Pruefen(double? elektrisch, double? thermisch)

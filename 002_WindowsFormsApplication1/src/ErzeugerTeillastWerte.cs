@@ -12,8 +12,8 @@ namespace WindowsFormsApplication1
         /// <summary>Die Teillastfelder eines BHKW.</summary>
         public sealed record BhkwFelder(double? WirkungsgradEl50, double? WirkungsgradTh50, double? AnfahrverlustKwh, int? MindestlaufzeitMin);
 
-        /// <summary>Der Bereich der Wirkungsgrade [%].</summary>
-        public static readonly GeraetegrenzWerte.Bereich WIRKUNGSGRAD = new(0, 100);
+        /// <summary>Der Bereich der Wirkungsgrade (Faktor, wie sie der Editor fragt und speichert).</summary>
+        public static readonly GeraetegrenzWerte.Bereich WIRKUNGSGRAD = new(0, 1);
 
         /// <summary>Der Bereich des Verlusts je Anfahrt [kWh].</summary>
         public static readonly GeraetegrenzWerte.Bereich ANFAHRVERLUST = new(0, 10000);

@@ -63,9 +63,9 @@ namespace WindowsFormsApplication1
                     Feld("PTHERM", BrowserFeldArt.Zahl, "kW");
                     Feld("BRENNSTOFF", BrowserFeldArt.Auswahl);
                     Feld("BRENNWERT", BrowserFeldArt.Schalter);
-                    Feld("WIRKUNGSGRAD_GAS", BrowserFeldArt.Zahl, "%");
-                    Feld("WIRKUNGSGRAD_OEL", BrowserFeldArt.Zahl, "%");
-                    Feld("WIRKUNGSGRAD_TEILLAST30", BrowserFeldArt.Zahl, "%");
+                    Feld("WIRKUNGSGRAD_GAS", BrowserFeldArt.Zahl);
+                    Feld("WIRKUNGSGRAD_OEL", BrowserFeldArt.Zahl);
+                    Feld("WIRKUNGSGRAD_TEILLAST30", BrowserFeldArt.Zahl);
                     Feld("KENNLINIE_BRENNWERT", BrowserFeldArt.Auswahl);
                     Feld("VORLAUF", BrowserFeldArt.Zahl, "°C");
                     Feld("RUECKLAUF", BrowserFeldArt.Zahl, "°C");
@@ -87,12 +87,12 @@ namespace WindowsFormsApplication1
                     Feld("RUECKLAUF", BrowserFeldArt.Zahl, "°C");
                     Feld("RUECKLAUF_MAX", BrowserFeldArt.Zahl, "°C");
                     Feld("BRENNSTOFF", BrowserFeldArt.Auswahl);
-                    Feld("WIRKUNGSGRAD_EL", BrowserFeldArt.Zahl, "%", "BHKWK_LBL_WIRKUNGSGRAD_EL");
-                    Feld("WIRKUNGSGRAD_TH", BrowserFeldArt.Zahl, "%", "BHKWK_LBL_WIRKUNGSGRAD_TH");
+                    Feld("WIRKUNGSGRAD_EL", BrowserFeldArt.Zahl, "", "BHKWK_LBL_WIRKUNGSGRAD_EL");
+                    Feld("WIRKUNGSGRAD_TH", BrowserFeldArt.Zahl, "", "BHKWK_LBL_WIRKUNGSGRAD_TH");
                     // der Gesamtwirkungsgrad folgt aus den beiden Teilen
-                    Feld("WIRKUNGSGRAD", BrowserFeldArt.Zahl, "%", "BHKWK_LBL_WIRKUNGSGRAD", editierbar: false);
-                    Feld("WIRKUNGSGRAD_EL_TEILLAST50", BrowserFeldArt.Zahl, "%");
-                    Feld("WIRKUNGSGRAD_TH_TEILLAST50", BrowserFeldArt.Zahl, "%");
+                    Feld("WIRKUNGSGRAD", BrowserFeldArt.Zahl, "", "BHKWK_LBL_WIRKUNGSGRAD", editierbar: false);
+                    Feld("WIRKUNGSGRAD_EL_TEILLAST50", BrowserFeldArt.Zahl);
+                    Feld("WIRKUNGSGRAD_TH_TEILLAST50", BrowserFeldArt.Zahl);
                     Feld("ANFAHRVERLUST", BrowserFeldArt.Zahl, "kWh", "BHKWK_LBL_ANFAHRVERLUST");
                     Feld("MINDESTLAUFZEIT", BrowserFeldArt.Ganzzahl, "min", "BHKWK_LBL_MINDESTLAUFZEIT");
                     Feld("MOTORTYP", BrowserFeldArt.Text, "", "BHKWK_LBL_MOTORTYP");

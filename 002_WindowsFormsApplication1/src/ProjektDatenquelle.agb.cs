@@ -34,7 +34,7 @@ namespace WindowsFormsApplication1
                     foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Firma\", \"Ptherm\", \"Brennstoff\", \"ReadOnly\" FROM \"Tab_Heizkessel_STAMM\" ORDER BY \"Bezeichner\"").Rows)
                         liste.Add(new Katalogfilterzeile(Ganz(r[0]), Text(r[1])) { Geschuetzt = Ganz(r[5]) != 0 }
                             .MitText("FIRMA", Text(r[2])).MitZahl("PTHERM", r[3] is DBNull ? null : Convert.ToDouble(r[3], System.Globalization.CultureInfo.InvariantCulture), 1)
-                            .MitText("BRENNSTOFF", Text(r[4])));
+                            .MitText("BRENNSTOFF", Brennstofftext(r[4])));
                     return liste;
                 }),
                 [nameof(HeizkesselDialog.Uebernehmen)] = (Action<ErzeugerZeile>)(z =>

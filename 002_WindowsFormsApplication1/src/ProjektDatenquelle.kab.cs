@@ -41,7 +41,7 @@ namespace WindowsFormsApplication1
                                  + "FROM \"Tab_BHKW_STAMM\" ORDER BY \"Bezeichner\", \"ID\"").Rows)
                     {
                         var zeile = new Katalogfilterzeile(Ganz(r[0]), Text(r[1]))
-                            .MitText("HERSTELLER", Text(r[2])).MitText("BRENNSTOFF", Text(r[3]))
+                            .MitText("HERSTELLER", Text(r[2])).MitText("BRENNSTOFF", Brennstofftext(r[3]))
                             .MitZahl("LEISTUNG_EL", Zahl(r[4]), 1).MitZahl("LEISTUNG_TH", Zahl(r[5]), 1);
                         zeile.Geschuetzt = Ganz(r[6]) != 0;
                         // Die Seite führt die Wahl über den Bezeichner (wie der Katalogbrowser).

@@ -144,8 +144,8 @@ namespace WindowsFormsApplication1
                     .MitText("HERSTELLER", Text(Spalte(r, "Firma") ?? Spalte(r, "Hersteller")));
                 zeilen.Add(art switch
                 {
-                    KatalogBrowserArt.Heizkessel => z.MitText("BRENNSTOFF", Text(Spalte(r, "Brennstoff"))).MitZahl("NENNLEISTUNG", Zahl(Spalte(r, "Ptherm")), 1),
-                    KatalogBrowserArt.Bhkw => z.MitText("BRENNSTOFF", Text(Spalte(r, "Brennstoff")))
+                    KatalogBrowserArt.Heizkessel => z.MitText("BRENNSTOFF", Brennstofftext(Spalte(r, "Brennstoff"))).MitZahl("NENNLEISTUNG", Zahl(Spalte(r, "Ptherm")), 1),
+                    KatalogBrowserArt.Bhkw => z.MitText("BRENNSTOFF", Brennstofftext(Spalte(r, "Brennstoff")))
                         .MitZahl("LEISTUNG_EL", Zahl(Spalte(r, "Pel")), 1).MitZahl("LEISTUNG_TH", Zahl(Spalte(r, "Ptherm")), 1),
                     KatalogBrowserArt.Solarkollektoren => z.MitZahl("FLAECHE", Zahl(Spalte(r, "Aperturflaeche")), 2),
                     _ => z.MitZahl("VOLUMEN", Zahl(Spalte(r, "Gesamtvolumen")), 0),
@@ -174,7 +174,9 @@ namespace WindowsFormsApplication1
             {
                 string? spalte = Erzeugerspalte(profil, t, f.Schluessel);
                 if (spalte == null) continue;
-                var feld = new BrowserFeldwert { Schluessel = f.Schluessel, Bezeichnung = f.Feldname, Art = f.Art, Einheit = f.Einheit, Editierbar = f.Editierbar };
+                // Der Brennstoff steht als Nummer seiner Art; das Blatt zeigt und wählt ihn mit Namen wie der Editor.
+                var feld = new BrowserFeldwert { Schluessel = f.Schluessel, Bezeichnung = f.Feldname, Art = f.Art, Einheit = f.Einheit, Editierbar = f.Editierbar,
+                    Optionen = f.Schluessel == "BRENNSTOFF" ? Brennstoffarten().Select(b => (b.Item1.ToString(CultureInfo.InvariantCulture), b.Item2)).ToList() : [] };
                 object wert = r[spalte];
                 BrowserFeldwertWandler.Setzen(feld, wert is DBNull ? null : f.Art == BrowserFeldArt.Schalter ? Ganz(wert) != 0 : wert);
                 felder.Add(feld);

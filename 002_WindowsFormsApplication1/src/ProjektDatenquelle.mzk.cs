@@ -37,6 +37,10 @@ namespace WindowsFormsApplication1
         private static int? Brennstoffnummer(object? wert) => wert == null ? null
             : int.TryParse(Convert.ToString(wert, CultureInfo.InvariantCulture), NumberStyles.Integer, CultureInfo.InvariantCulture, out int n) ? n : null;
 
+        /// <summary>Der Name der Brennstoffart zur gespeicherten Nummer, wie ihn der Editor zeigt; ohne Nummer der Wert, wie er steht.</summary>
+        private static string Brennstofftext(object? wert) => Brennstoffnummer(wert) is int n
+            ? Simulationsbilder.BrennstoffName(Simulationsbildsprache.Anzeige, n) : Text(wert);
+
         /// <summary>
         /// Schreibt die Werte (nur Spalten der Tabelle): mit <paramref name="alt"/> in diesen Satz,
         /// wenn er nicht ausgeliefert ist, sonst als neuen eigenen Satz unter einem freien Namen.

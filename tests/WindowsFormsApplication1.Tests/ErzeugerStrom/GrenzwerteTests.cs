@@ -34,9 +34,9 @@ public class GrenzwerteTests
     public void Bhkw_Teillast_meldet_den_ersten_Verstoss()
     {
         Assert.Null(ErzeugerTeillastWerte.BhkwVerstoss(new ErzeugerTeillastWerte.BhkwFelder(null, null, null, null)));
-        Assert.Null(ErzeugerTeillastWerte.BhkwVerstoss(new ErzeugerTeillastWerte.BhkwFelder(30, 50, 2, 60)));
-        Assert.NotNull(ErzeugerTeillastWerte.BhkwVerstoss(new ErzeugerTeillastWerte.BhkwFelder(30, 50, -1, 60)));
-        Assert.NotNull(ErzeugerTeillastWerte.BhkwVerstoss(new ErzeugerTeillastWerte.BhkwFelder(30, 50, 2, 2000)));
+        Assert.Null(ErzeugerTeillastWerte.BhkwVerstoss(new ErzeugerTeillastWerte.BhkwFelder(0.30, 0.50, 2, 60)));
+        Assert.NotNull(ErzeugerTeillastWerte.BhkwVerstoss(new ErzeugerTeillastWerte.BhkwFelder(0.30, 0.50, -1, 60)));
+        Assert.NotNull(ErzeugerTeillastWerte.BhkwVerstoss(new ErzeugerTeillastWerte.BhkwFelder(0.30, 0.50, 2, 2000)));
     }
 
     [Fact]
@@ -48,9 +48,9 @@ public class GrenzwerteTests
         Assert.Null(BhkwWirkungsgrad.Aufteilen(90, null, 100).El);
         Assert.Null(BhkwWirkungsgrad.Aufteilen(90, 0, 0).Th);
 
-        Assert.Null(BhkwWirkungsgrad.Pruefen(35, 55));
+        Assert.Null(BhkwWirkungsgrad.Pruefen(0.35, 0.55));
         Assert.Null(BhkwWirkungsgrad.Pruefen(null, null));
-        Assert.NotNull(BhkwWirkungsgrad.Pruefen(120, null));
-        Assert.NotNull(BhkwWirkungsgrad.Pruefen(60, 60));
+        Assert.NotNull(BhkwWirkungsgrad.Pruefen(1.2, null));
+        Assert.NotNull(BhkwWirkungsgrad.Pruefen(0.6, 0.6));
     }
 }

@@ -162,4 +162,48 @@ public class GeraetekatalogGabenTests
     /// <summary>Die Gaben der Pufferverwaltung des Projekts.</summary>
     private static IReadOnlyDictionary<string, object> PufferTestgaben(int idProjekt) =>
         ProjektDatenquelle.PufferverwaltungGaben(idProjekt, 0)!.Gaben;
+
+    [Fact]
+    public void Kesselblatt_und_Listen_zeigen_Wirkungsgrade_als_Faktor_und_den_Brennstoff_mit_Namen()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Heizkessel_STAMM\" (\"Bezeichner\", \"Ptherm\", \"Brennstoff\", \"Wirkungsgrad_Gas\", \"ReadOnly\") VALUES ('Kessel Alpha', 60, '1', 0.92, 0)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW_STAMM\" (\"Bezeichner\", \"Brennstoff\", \"ReadOnly\") VALUES ('BHKW Eins', '6', 0)");
+        string gas = Simulationsbilder.BrennstoffName(Simulationsbildsprache.Anzeige, 1), oel = Simulationsbilder.BrennstoffName(Simulationsbildsprache.Anzeige, 6);
+
+        // Das Blatt des Katalogbrowsers: der Wirkungsgrad ohne Prozentzeichen, der Brennstoff mit Namen wie im Editor.
+        var wege = (KatalogBrowserWege)new ProjektDatenquelle().ErzeugerKatalogGaben("Form_Heizkessel_Admin")![nameof(KatalogBrowserDialog.Wege)]!;
+        var felder = wege.Detail("Kessel Alpha");
+        Assert.Equal(("0,92", ""), (felder.Single(f => f.Schluessel == "WIRKUNGSGRAD_GAS").Wert.Replace('.', ','), felder.Single(f => f.Schluessel == "WIRKUNGSGRAD_GAS").Einheit));
+        Assert.Equal(gas, felder.Single(f => f.Schluessel == "BRENNSTOFF").Anzeigetext);
+
+        // Die Listen des Browsers und der Assistentenseiten nennen den Brennstoff mit Namen.
+        Assert.Equal(gas, wege.Katalogzeilen().Single().Text("BRENNSTOFF"));
+        Assert.Equal(gas, ((Func<IReadOnlyList<Katalogfilterzeile>>)ProjektDatenquelle.HeizkesselSeiteGaben(7)![nameof(HeizkesselDialog.Katalogzeilen)])().Single().Text("BRENNSTOFF"));
+        Assert.Equal(oel, ((Func<IReadOnlyList<Katalogfilterzeile>>)ProjektDatenquelle.BhkwSeiteGaben(7)![nameof(BhkwDialog.Katalogzeilen)])().Single().Text("BRENNSTOFF"));
+    }
+
+    [Fact]
+    public void Der_BHKW_Editor_weist_Wirkungsgrade_ueber_eins_ab_und_legt_Faktoren_an()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        using var ctx = Kontext();
+        var gaben = new ProjektDatenquelle().ErzeugerKatalogGaben("Form_BHKWAdmin")!;
+        var e = ((Func<string, bool, Action<string>, IReadOnlyDictionary<string, object>>)gaben[nameof(KatalogBrowserDialog.EditorGaben)]!)("BHKW Eins", true, _ => { });
+        var dialog = ctx.Render(((Microsoft.AspNetCore.Components.RenderFragment<IReadOnlyDictionary<string, object>>)gaben[nameof(KatalogBrowserDialog.EditorInhalt)]!)(e))
+            .FindComponent<BhkwKatalogDialog>();
+        void Speichern(double el, double th)
+        {
+            (dialog.Instance.Daten.Pel, dialog.Instance.Daten.Ptherm, dialog.Instance.Daten.WirkungsgradEl, dialog.Instance.Daten.WirkungsgradTh) = (20, 40, el, th);
+            dialog.FindAll("button").Single(b => b.TextContent == dialog.Instance.BtnSpeichernText).Click();
+        }
+
+        // 15 und 16 sind keine Faktoren: nichts wird angelegt; 0,30 und 0,60 legen an.
+        Speichern(15, 16);
+        Assert.Equal(0, Zahl("SELECT COUNT(*) FROM \"Tab_BHKW_STAMM\""));
+        Speichern(0.30, 0.60);
+        Assert.Equal(0.9, Zahl("SELECT \"Wirkungsgrad\" FROM \"Tab_BHKW_STAMM\" WHERE \"Bezeichner\" = 'BHKW Eins'"), 9);
+    }
 }

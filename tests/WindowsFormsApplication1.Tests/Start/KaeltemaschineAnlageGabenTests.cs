@@ -170,4 +170,18 @@ public class KaeltemaschineAnlageGabenTests
         var gelesen = anlagen().Single().Kaeltesenken!;
         Assert.Equal(("Prozesskaelte", false), (Assert.Single(gelesen.Zeilen).Ziel, gelesen.Geaendert));
     }
+
+    [Fact]
+    public void Die_Liste_der_Anlage_nennt_die_Rueckkuehlart_in_ihrer_Spalte()
+    {
+        using var db = new TestDatenbank();
+        Einrichten();
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var maske = ProjektDatenquelleKatalogGabenTests.Zeigen<KaeltemaschineAnlageDialog>(ctx, new ProjektDatenquelle().KaeltemaschineAnlageGaben(7)!);
+        var koepfe = maske.FindAll("th").Select(t => t.TextContent.Trim()).ToList();
+        Assert.Contains(Resource.KM_LBL_RUECKKUEHLART, koepfe);
+        Assert.Single(koepfe, k => k == Resource.KMA_SP_ART);
+    }
 }

@@ -30,7 +30,7 @@ public sealed class KaeltemaschineAnlageTexte
     public string SpalteAnzahl { get; set; } = Resource.KMA_SP_ANZAHL;
     public string SpalteLeistung { get; set; } = Resource.KMA_SP_LEISTUNG;
     public string SpalteEer { get; set; } = Resource.KMA_SP_EER;
-    public string SpalteRueckkuehlart { get; set; } = Resource.KMA_SP_ART;
+    public string SpalteRueckkuehlart { get; set; } = Resource.KM_LBL_RUECKKUEHLART;
     public string SpalteTraeger { get; set; } = Resource.KMA_LBL_TRAEGER;
     public string SpalteZaehler { get; set; } = Resource.KMA_LBL_ZAEHLER;
     public string Summe { get; set; } = Resource.KMA_SUMME;
