@@ -34,7 +34,7 @@ namespace WindowsFormsApplication1
                     foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Firma\", \"Ptherm\", \"Brennstoff\", \"ReadOnly\" FROM \"Tab_Heizkessel_STAMM\" ORDER BY \"Bezeichner\"").Rows)
                         liste.Add(new Katalogfilterzeile(Ganz(r[0]), Text(r[1])) { Geschuetzt = Ganz(r[5]) != 0 }
                             .MitText("FIRMA", Text(r[2])).MitZahl("PTHERM", r[3] is DBNull ? null : Convert.ToDouble(r[3], System.Globalization.CultureInfo.InvariantCulture), 1)
-                            .MitText("BRENNSTOFF", Text(r[4])));
+                            .MitText("BRENNSTOFF", Brennstofftext(r[4])));
                     return liste;
                 }),
                 [nameof(HeizkesselDialog.Uebernehmen)] = (Action<ErzeugerZeile>)(z =>
@@ -57,8 +57,9 @@ namespace WindowsFormsApplication1
                 {
                     if (!AnlageEntfernen(idProjekt, z.Id)) throw new InvalidOperationException(z.Bezeichner);
                 }),
-                // Bearbeiten öffnet den Editor des Katalogbrowsers, das Blatt zeigt die Felder seines Stammblatts.
+                // Bearbeiten und Neu öffnen den Editor des Katalogbrowsers, das Blatt zeigt die Felder seines Stammblatts.
                 [nameof(HeizkesselDialog.EditorGaben)] = (Func<string, IReadOnlyDictionary<string, object?>>)(name => Heizkesseleditor(name, false)),
+                [nameof(HeizkesselDialog.NeuGaben)] = (Func<IReadOnlyDictionary<string, object?>>)(() => Heizkesseleditor("", true)),
                 [nameof(HeizkesselDialog.Katalogfelder)] = Katalogfelderweg(KatalogBrowserArt.Heizkessel, Geraeteprofil.Heizkessel),
                 [nameof(HeizkesselDialog.KatalogfelderSpeichern)] = KatalogfelderSpeicherweg(Geraeteprofil.Heizkessel),
                 [nameof(HeizkesselDialog.Vergleichsparameter)] = Katalogparameterweg(Geraeteprofil.Heizkessel),
