@@ -11,7 +11,8 @@ namespace WindowsFormsApplication1
     /// in einem der Formate, die der Kern liest: der Klimaexport des Programms
     /// (<see cref="KlimaExportLeser"/>) oder eine EPW-Datei (<see cref="EpwLeser"/>). Die Region
     /// entsteht in einem Vorgang: ihre Zeile in <c>Tab_Klimaregion_STAMM</c>, die 8760 Stunden in
-    /// <c>Tab_Solar_STAMM</c> (<see cref="AccessRepository.SaveTmyData"/>) und, wo die Tabelle steht,
+    /// <c>Tab_Solar_STAMM</c> (<see cref="AccessRepository.SaveTmyData"/>, mit Sonnenwinkel und
+    /// Fassadenwerten aus <see cref="Sonnenstand"/>) und, wo die Tabelle steht,
     /// die Rohwerte und die Herkunft (<see cref="KlimaRohwerteSchema"/>).
     /// </summary>
     public sealed partial class ProjektDatenquelle
@@ -75,6 +76,7 @@ namespace WindowsFormsApplication1
                     new DbParam("?", satz.Szenario.Length > 0 ? satz.Szenario : DBNull.Value),
                     new DbParam("?", satz.Bezugsjahr.HasValue ? satz.Bezugsjahr.Value : DBNull.Value));
                 abbruch.ThrowIfCancellationRequested();
+                Sonnenstand.Ergaenzen(satz.Stunden, auftrag.Latitude, auftrag.Longitude);
                 new AccessRepository().SaveTmyData(satz.Stunden, name, KLIMA_STUNDEN, id, v);
                 KlimaImportdatumSetzen(v, id);
                 fortschritt?.Report(new ImportFortschritt("KLIMA_LBL_IMPORT_KOPF", 0.8));

@@ -138,8 +138,6 @@ public class WaermelastgangKlimaansichtTests
             Assert.Equal(-5.0, a.Tiefstwert);
             Assert.Equal(18.0, a.Hoechstwert);
             Assert.Equal(52.5, a.Latitude);
-            // Die Datei führt keinen Sonnenwinkel: kein Bild statt einer Nulllinie.
-            Assert.Null(a.ModellSonnenwinkel);
             KlimaReihenwerte global = a.Reihenbestand.Single(r => r.Reihe.Schluessel == KlimaReihenkatalog.R_GLOBAL);
             Assert.True(global.Gefuehrt);
             Assert.Equal(8760, global.Werte.Length);
