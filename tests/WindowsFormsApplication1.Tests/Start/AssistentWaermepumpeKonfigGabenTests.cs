@@ -103,6 +103,28 @@ public class AssistentWaermepumpeKonfigGabenTests
         Assert.Equal(9.5, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Kuehlleistung\" FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = 'Sole 12'")));
     }
 
+    /// <summary>
+    /// Eine im Assistenten übernommene Wärmepumpe hat keine Sperrzeit; ihre Konfiguration schließt mit OK ohne Von und Bis.
+    /// </summary>
+    [Fact]
+    public void Eine_uebernommene_Waermepumpe_schliesst_ihre_Konfiguration_ohne_Sperrzeiten()
+    {
+        using var db = new TestDatenbank();
+        var seite = Projekt(out _)(7);
+        var z = ((Func<string, WaermepumpeAnlageDaten?>)seite["Anlegen"])("Alpha 8")!;
+        ((Action<WaermepumpeAnlageDaten>)seite["Uebernehmen"])(z);
+        Assert.Equal((false, (int?)null, (int?)null), (z.Sperrung, z.SperrzeitVon, z.SperrzeitBis));
+        var anlage = ((Func<WaermepumpeAnlageDaten, IReadOnlyDictionary<string, object>?>)seite["AnlageGaben"])(z)!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var felder = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermepumpeAnlageFelder>(ctx, anlage.ToDictionary(g => g.Key, g => (object?)g.Value));
+        felder.FindAll("button").First(b => b.TextContent == felder.Instance.BtnKonfigurationText).Click();
+        Assert.True(felder.Instance.KonfigurationOffen);
+        felder.FindAll("button").First(b => b.TextContent == felder.Instance.OkText).Click();
+        Assert.False(felder.Instance.KonfigurationOffen);
+    }
+
     [Fact]
     public void Die_Anlagenfelder_zeigen_Heizleistung_und_COP_im_Arbeitspunkt_bei_45_Grad()
     {

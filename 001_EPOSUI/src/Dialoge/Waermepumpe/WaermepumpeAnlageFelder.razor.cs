@@ -519,9 +519,10 @@ namespace EPOS.UI.Dialoge.Waermepumpe
             // The operating mode is required only in bivalent operation.
             if (string.IsNullOrEmpty(Daten.Betriebsart) && Daten.BivalenterBetrieb)
                 return (WarnungBetriebsart, MANGEL_BETRIEBSART);
-            if (Daten.SperrzeitVon == null)
+            // Von und Bis gelten nur mit eingeschalteter Sperrzeit, wie in den Betriebszeitenregeln und im Lauf.
+            if (Daten.Sperrung && Daten.SperrzeitVon == null)
                 return (string.Format(WarnungFeldFormat, KonfigTexte.LabelVon), MANGEL_VON);
-            if (Daten.SperrzeitBis == null)
+            if (Daten.Sperrung && Daten.SperrzeitBis == null)
                 return (string.Format(WarnungFeldFormat, KonfigTexte.LabelBis), MANGEL_BIS);
 
             foreach (var fenster in Daten.Sperrfenster ?? new List<SperrfensterZeile>())
