@@ -13,7 +13,7 @@ namespace WindowsFormsApplication1
     /// Projektkopie (<c>Tab_WP</c>) und des Katalogs (<c>Tab_WP_STAMM</c>), das Speichern und Löschen
     /// eines Katalogsatzes, „In Stamm übernehmen“, die Kennlinien (<c>Tab_Kenndaten</c>, Katalog
     /// <c>Tab_Kenndaten_STAMM</c>) und das Schreiben der bearbeiteten Zeilen beim Speichern des Assistenten
-    /// (Heizstableistung der Kopie; Heizstab, Vor-/Rücklauf, Energieträger und Sperrzeit der Anlage)
+    /// (Gerätefelder und Kältemittel der Kopie; Heizstab, Vor-/Rücklauf, Energieträger und Sperrzeit der Anlage)
     /// und der Arbeitspunkt der Anlage bei ihrem Vorlauf (<see cref="Kennlinienarbeitspunkt.Rechnen"/>);
     /// dieselben Werte lädt und schreibt die Simulationsseite je Anlage (<see cref="SimulationParameter"/>).
     /// </summary>
@@ -139,14 +139,16 @@ namespace WindowsFormsApplication1
                 MindestleistungKw = Zahl(r[11]),
                 TaktverlustfaktorCd = Zahl(r[12]),
                 Kaeltemittel = Text(r[13]),
-                // Die Wahl des Kältemittels aus seinem Katalog, wie beim Katalog der Kältemaschinen.
-                Kaeltemittelliste = KaeltemittelCtrl.Liste().Select(k => new KaeltemittelEintrag
-                    { Id = k.Id, Code = k.Code, Bezeichner = k.Bezeichnung ?? k.Code, Lesewerte = KaeltemittelZulaessigkeitszeile.Lesewerte(k) }).ToList(),
+                Kaeltemittelliste = Kaeltemittelwahl(),
                 Bauart = Text(r[14]),
                 NurLesen = Ganz(r[15]) != 0,
                 R744 = WaermepumpeR744Werte(WaermepumpeR744Ctrl.Laden(Ganz(r[0]), stamm)),
             };
         }
+
+        /// <summary>Die Wahl des Kältemittels aus seinem Katalog, wie beim Katalog der Kältemaschinen.</summary>
+        private static List<KaeltemittelEintrag> Kaeltemittelwahl() => KaeltemittelCtrl.Liste().Select(k => new KaeltemittelEintrag
+            { Id = k.Id, Code = k.Code, Bezeichner = k.Bezeichnung ?? k.Code, Lesewerte = KaeltemittelZulaessigkeitszeile.Lesewerte(k) }).ToList();
 
         /// <summary>
         /// Schreibt einen Katalogsatz nach <c>Tab_WP_STAMM</c>: ein vorhandener Satz (Id) wird
@@ -347,9 +349,11 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Die Werte einer Zeile, die das Projekt führt (Kopie und Anlage).</summary>
-        private static (int?, bool, int?, int?, int, bool, int?, int?, (bool, string, double?, bool, string?)) WaermepumpenWerte(WaermepumpeAnlageDaten z) =>
+        private static (int?, bool, int?, int?, int, bool, int?, int?, (bool, string, double?, bool, string?), (string, string, string, string, string, int?, int?, double?, string?))
+            WaermepumpenWerte(WaermepumpeAnlageDaten z) =>
             (z.HeizstabLeistung, z.Heizstab, z.Vorlauf, z.Ruecklauf, z.CarrierId, z.Sperrung, z.SperrzeitVon, z.SperrzeitBis,
-                (z.BivalenterBetrieb, z.Betriebsart, z.Abschaltpunkt, z.Vorwaermbetrieb, z.Einbindung));
+                (z.BivalenterBetrieb, z.Betriebsart, z.Abschaltpunkt, z.Vorwaermbetrieb, z.Einbindung),
+                (z.Firma, z.Beschreibung, z.Typ, z.Regelung, z.Aufstellung, z.Baujahr, z.Nennleistung, z.Kuehlleistung, z.Kaeltemittel));
 
         /// <summary>Die Spalten der Bivalenz und Einbindung einer Anlage (<see cref="WaermepumpeBivalenzSchema"/>), in der Folge von <see cref="BivalenzSetzen"/>.</summary>
         private const string BIVALENZ_SPALTEN = "\"Bivalent\", \"Betriebsart\", \"Abschaltpunkt\", \"Vorwaermbetrieb\", \"Einbindung\"";
@@ -386,7 +390,9 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Schreibt eine Zeile: Heizstab- und Kühlleistung in die Projektkopie (<c>Tab_WP.Heizstab</c>, <c>Kuehlleistung</c>),
+        /// Schreibt eine Zeile: die Gerätefelder der Anlagenfelder (Firma, Beschreibung, Typ, Regelung, Aufstellung, Baujahr,
+        /// Nennleistung, Heizstab- und Kühlleistung) und das Kältemittel der Konfiguration in die Projektkopie (<c>Tab_WP</c>;
+        /// eine Nennleistung, die gerundet gleich bleibt, behält ihre Nachkommastellen),
         /// Heizstab an/aus, Vor- und Rücklauf, Energieträger, Sperrzeit, Bivalenz und Einbindung in die Anlage
         /// <paramref name="idAnlage"/> (0: in alle Anlagen des Projekts mit der Kopie). Der Vorlauf
         /// ist der eingetragene Höchstvorlauf (<see cref="WaermepumpeAnlageDaten.VorlaufMax"/>, das
@@ -396,8 +402,13 @@ namespace WindowsFormsApplication1
         private static int WaermepumpeZeileSchreiben(DbVorgang v, int idProjekt, WaermepumpeAnlageDaten z, int idAnlage)
         {
             object Wert(int? w) => w.HasValue ? w.Value : DBNull.Value;
-            v.Ausfuehren("UPDATE \"Tab_WP\" SET \"Heizstab\" = ?, \"Kuehlleistung\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
-                new DbParam("?", Wert(z.HeizstabLeistung)), new DbParam("?", z.Kuehlleistung ?? (object)DBNull.Value), new DbParam("?", z.IdWp), new DbParam("?", idProjekt));
+            v.Ausfuehren("UPDATE \"Tab_WP\" SET \"Firma\" = ?, \"Beschreibung\" = ?, \"Typ\" = ?, \"Regelung\" = ?, \"Aufstellung\" = ?, \"Baujahr\" = ?, "
+                + "\"Nennleistung\" = CASE WHEN ROUND(\"Nennleistung\") = ? THEN \"Nennleistung\" ELSE ? END, \"Heizstab\" = ?, \"Kuehlleistung\" = ?, \"Kaeltemittel\" = ? "
+                + "WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                new DbParam("?", z.Firma ?? ""), new DbParam("?", z.Beschreibung ?? ""), new DbParam("?", z.Typ ?? ""), new DbParam("?", z.Regelung ?? ""),
+                new DbParam("?", z.Aufstellung ?? ""), new DbParam("?", Wert(z.Baujahr)), new DbParam("?", Wert(z.Nennleistung)), new DbParam("?", Wert(z.Nennleistung)),
+                new DbParam("?", Wert(z.HeizstabLeistung)), new DbParam("?", z.Kuehlleistung ?? (object)DBNull.Value), new DbParam("?", z.Kaeltemittel ?? (object)DBNull.Value),
+                new DbParam("?", z.IdWp), new DbParam("?", idProjekt));
             return v.Ausfuehren("UPDATE \"Tab_Energieanlagen\" SET \"Heizstab\" = ?, \"Vorlauf\" = ?, \"Ruecklauf\" = ?, \"ID_Carrier\" = ?, \"Sperrung\" = ?, "
                 + "\"Sperrzeit_von\" = ?, \"Sperrzeit_bis\" = ?, \"Bivalent\" = ?, \"Betriebsart\" = ?, \"Abschaltpunkt\" = ?, \"Vorwaermbetrieb\" = ?, \"Einbindung\" = ? "
                 + "WHERE \"ID_Projekt\" = ? AND \"ID_Type\" = ? AND " + (idAnlage > 0 ? "\"ID\"" : "\"ID_WP\"") + " = ?",

@@ -36,6 +36,35 @@ public class WaermepumpeZulaessigkeitGabenTests
         Assert.Equal(Resource.KM_ZUL_OHNE_KAELTEMITTEL, alt.ZulaessigkeitRechnen!(alt.Kaeltemittel));
     }
 
+    /// <summary>
+    /// Die Konfiguration der Anlage bietet den Kältemittelkatalog mit dem Kältemittel der Projektkopie gewählt; die
+    /// Zulässigkeitszeile nennt das gewählte, und eine andere Wahl schreibt das Speichern in die Kopie.
+    /// </summary>
+    [Fact]
+    public void Die_Konfiguration_der_Anlage_bietet_die_Kaeltemittel_mit_dem_der_Kopie_gewaehlt()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
+        Sql("INSERT INTO \"Tab_Klimaregion_STAMM\" (\"ID_Klimaregion\", \"Name\") VALUES (3, 'Potsdam')");
+        Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"Inbetriebnahmejahr\", \"ID_Klimaregion\") VALUES (7, 'Haus Ost', 2027, 3)");
+        Sql("INSERT INTO \"Tab_Klimaregion\" (\"ID\", \"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\") VALUES (3, 7, 3, 'Potsdam')");
+        Sql("INSERT INTO \"Tab_WP\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Typ\", \"Bauart\", \"Nennleistung\", \"Kaeltemittel\") VALUES (4, 7, 'WP Gamma', 'Luft-Wasser', 'Monoblock', 10, 'R290')");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_WP\") VALUES (7, 1, 'WP Gamma', 4)");
+        var gaben = new ProjektDatenquelle().AssistentGaben(1, 7)!;
+        var z = ((List<WaermepumpeAnlageDaten>)((Func<int, IReadOnlyDictionary<string, object>>)gaben["SeiteGaben"]!)(7)["Zeilen"]).Single();
+        Assert.Equal("R290", z.Kaeltemittel);
+        Assert.Contains(z.Kaeltemittelliste, e => e.Code == "R410A");
+        Assert.Equal(string.Format(Resource.KM_ZUL_ZULAESSIG, "R290", "2027"), z.ZulaessigkeitRechnen!(z.Kaeltemittel));
+
+        // Die Zeile urteilt über die Wahl der Maske, nicht über den gespeicherten Stand.
+        WaermepumpeKonfiguration.SchnellwahlAnwenden(z, null);
+        Assert.Equal(Resource.KM_ZUL_OHNE_KAELTEMITTEL, z.ZulaessigkeitRechnen(z.Kaeltemittel));
+        WaermepumpeKonfiguration.SchnellwahlAnwenden(z, "R410A");
+        Assert.Null(((Func<(string, string)?>)gaben["Speichern"]!)());
+        Assert.Equal("R410A", DataRepository.ExecuteScalar("SELECT \"Kaeltemittel\" FROM \"Tab_WP\" WHERE \"ID\" = 4"));
+    }
+
     [Fact]
     public void Das_Kaeltemittel_des_Katalogsatzes_wird_gewaehlt_gespeichert_und_in_der_Anlagenzeile_genannt()
     {
