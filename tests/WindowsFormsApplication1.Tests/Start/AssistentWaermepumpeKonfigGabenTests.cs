@@ -103,6 +103,50 @@ public class AssistentWaermepumpeKonfigGabenTests
         Assert.Equal(9.5, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Kuehlleistung\" FROM \"Tab_WP_STAMM\" WHERE \"Bezeichner\" = 'Sole 12'")));
     }
 
+    /// <summary>
+    /// Hersteller, Regelung, Baujahr und Nennleistung der Anlagenfelder schreibt das Speichern des Assistenten in die
+    /// Projektkopie, und die Seite zeigt sie wieder; eine unveränderte Nennleistung behält ihre Nachkommastellen.
+    /// </summary>
+    [Fact]
+    public void Die_Geraetefelder_der_Anlagenfelder_schreibt_das_Speichern_in_die_Projektkopie()
+    {
+        using var db = new TestDatenbank();
+        var seiteGaben = Projekt(out var gaben);
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_WP\" SET \"Nennleistung\" = 12.4 WHERE \"ID\" = 4");
+        var speichern = (Func<(string, string)?>)gaben["Speichern"]!;
+        var z = ((List<WaermepumpeAnlageDaten>)seiteGaben(7)["Zeilen"]).Single();
+        (z.Firma, z.Regelung, z.Baujahr) = ("Suedwerk AG", "stetig", 2023);
+        Assert.True(((Func<bool>)gaben["HatAenderungen"]!)());
+        Assert.Null(speichern());
+        Assert.Equal(12.4, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Nennleistung\" FROM \"Tab_WP\" WHERE \"ID\" = 4")));
+        z.Nennleistung = 11;
+        Assert.Null(speichern());
+        var wieder = ((List<WaermepumpeAnlageDaten>)((Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, 7)!["SeiteGaben"]!)(7)["Zeilen"]).Single();
+        Assert.Equal(("Suedwerk AG", "stetig", (int?)2023, (int?)11), (wieder.Firma, wieder.Regelung, wieder.Baujahr, wieder.Nennleistung));
+    }
+
+    /// <summary>
+    /// Eine im Assistenten übernommene Wärmepumpe hat keine Sperrzeit; ihre Konfiguration schließt mit OK ohne Von und Bis.
+    /// </summary>
+    [Fact]
+    public void Eine_uebernommene_Waermepumpe_schliesst_ihre_Konfiguration_ohne_Sperrzeiten()
+    {
+        using var db = new TestDatenbank();
+        var seite = Projekt(out _)(7);
+        var z = ((Func<string, WaermepumpeAnlageDaten?>)seite["Anlegen"])("Alpha 8")!;
+        ((Action<WaermepumpeAnlageDaten>)seite["Uebernehmen"])(z);
+        Assert.Equal((false, (int?)null, (int?)null), (z.Sperrung, z.SperrzeitVon, z.SperrzeitBis));
+        var anlage = ((Func<WaermepumpeAnlageDaten, IReadOnlyDictionary<string, object>?>)seite["AnlageGaben"])(z)!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var felder = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermepumpeAnlageFelder>(ctx, anlage.ToDictionary(g => g.Key, g => (object?)g.Value));
+        felder.FindAll("button").First(b => b.TextContent == felder.Instance.BtnKonfigurationText).Click();
+        Assert.True(felder.Instance.KonfigurationOffen);
+        felder.FindAll("button").First(b => b.TextContent == felder.Instance.OkText).Click();
+        Assert.False(felder.Instance.KonfigurationOffen);
+    }
+
     [Fact]
     public void Die_Anlagenfelder_zeigen_Heizleistung_und_COP_im_Arbeitspunkt_bei_45_Grad()
     {
