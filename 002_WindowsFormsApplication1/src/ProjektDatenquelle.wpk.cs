@@ -72,6 +72,7 @@ namespace WindowsFormsApplication1
                 [nameof(WaermepumpenDialog.NeuGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() => new Dictionary<string, object>
                 {
                     [nameof(WaermepumpeStammDialog.NeuBeimStart)] = true,
+                    [nameof(WaermepumpeStammDialog.Kaeltemittelliste)] = WaermepumpenKaeltemittel(),
                     [nameof(WaermepumpeStammDialog.GesperrtDurch)] = (Func<string, string?>)WaermepumpeGesperrtDurch,
                     [nameof(WaermepumpeStammDialog.Liste)] = gaben[nameof(WaermepumpenDialog.Katalog)],
                     [nameof(WaermepumpeStammDialog.Satz)] = (Func<int, WaermepumpeStammDaten>)(id => WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0)!),
@@ -139,14 +140,16 @@ namespace WindowsFormsApplication1
                 MindestleistungKw = Zahl(r[11]),
                 TaktverlustfaktorCd = Zahl(r[12]),
                 Kaeltemittel = Text(r[13]),
-                // Die Wahl des Kältemittels aus seinem Katalog, wie beim Katalog der Kältemaschinen.
-                Kaeltemittelliste = KaeltemittelCtrl.Liste().Select(k => new KaeltemittelEintrag
-                    { Id = k.Id, Code = k.Code, Bezeichner = k.Bezeichnung ?? k.Code, Lesewerte = KaeltemittelZulaessigkeitszeile.Lesewerte(k) }).ToList(),
+                Kaeltemittelliste = WaermepumpenKaeltemittel(),
                 Bauart = Text(r[14]),
                 NurLesen = Ganz(r[15]) != 0,
                 R744 = WaermepumpeR744Werte(WaermepumpeR744Ctrl.Laden(Ganz(r[0]), stamm)),
             };
         }
+
+        /// <summary>Die Wahl des Kältemittels eines Wärmepumpensatzes aus seinem Katalog, wie beim Katalog der Kältemaschinen.</summary>
+        private static List<KaeltemittelEintrag> WaermepumpenKaeltemittel() => KaeltemittelCtrl.Liste().Select(k => new KaeltemittelEintrag
+            { Id = k.Id, Code = k.Code, Bezeichner = k.Bezeichnung ?? k.Code, Lesewerte = KaeltemittelZulaessigkeitszeile.Lesewerte(k) }).ToList();
 
         /// <summary>
         /// Schreibt einen Katalogsatz nach <c>Tab_WP_STAMM</c>: ein vorhandener Satz (Id) wird

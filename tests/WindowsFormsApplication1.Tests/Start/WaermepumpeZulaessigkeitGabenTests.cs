@@ -1,6 +1,10 @@
+using Bunit;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Waermepumpe;
+using EPOS.UI.Dienste;
 using EPOS.UI.Seiten.Assistent;
+using EPOS.UI.Standards;
+using Microsoft.Extensions.DependencyInjection;
 using WindowsFormsApplication1.MyResource;
 using Xunit;
 
@@ -72,5 +76,24 @@ public class WaermepumpeZulaessigkeitGabenTests
         KaeltemittelErzeugerpruefung p = KaeltemittelProjektpruefung.PruefenAnlage(projekt, anlage);
         Assert.Equal(("R290", KaeltemittelErgebnisklasse.Zulaessig), (p.Code, p.Ergebnis.Klasse));
         Assert.Equal(string.Format(Resource.KM_ZUL_ZULAESSIG, "R290", "2027"), z.ZulaessigkeitRechnen!(z.Kaeltemittel));
+    }
+
+    /// <summary>
+    /// „Neu“ im leeren Wärmepumpenkatalog (Stammdaten aus dem Menü) bietet die Kältemittel des Katalogs an.
+    /// Bisher nahm das neue Blatt nur die Liste eines vorher geladenen Satzes; ohne ihn blieb nur „kein Kältemittel“.
+    /// </summary>
+    [Fact]
+    public void Neu_im_leeren_Katalog_bietet_die_Kaeltemittel_an()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        Assert.Equal(0, Convert.ToInt32(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_WP_STAMM\"")));
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var blatt = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermepumpeStammDialog>(ctx, new ProjektDatenquelle().WaermepumpeStammGaben());
+        blatt.FindAll("button.epos-knopf").Single(k => k.TextContent == blatt.Instance.BtnNeuText).Click();
+        var wahl = blatt.FindComponents<Auswahlfeld>().Single(f => f.Instance.Bezeichnung == Resource.WPS_LBL_KAELTEMITTEL);
+        Assert.Contains(wahl.Instance.Eintraege, e => e.Item2.Contains("R290"));
     }
 }

@@ -85,6 +85,12 @@ public class WaermepumpeStammDialog : Farbwahlwirt, IDisposable
     [Parameter] public EventCallback<bool> Geschlossen { get; set; }
     [Parameter] public string? Vorwahl { get; set; }
     [Parameter] public bool NeuBeimStart { get; set; }
+
+    /// <summary>
+    /// Die wählbaren Kältemittel eines neuen Satzes (Neu), wie beim Katalog der Kältemaschinen;
+    /// ohne sie nimmt er die des zuletzt geladenen Satzes.
+    /// </summary>
+    [Parameter] public IReadOnlyList<KaeltemittelEintrag>? Kaeltemittelliste { get; set; }
     [Parameter] public Katalogfiltertexte Filtertexte { get; set; } = new();
 
     [Parameter] public IReadOnlyList<string> Typen { get; set; } =
@@ -1131,9 +1137,9 @@ public class WaermepumpeStammDialog : Farbwahlwirt, IDisposable
         _hatKuehlung = false;
         _kuehlung = false;
         _bilder = KennlinienBilder.Leer;
-        // The refrigerant list is carried over into the empty record. The AI mask and the field
-        // components read it from Daten.
-        Daten = new WaermepumpeStammDaten { Kaeltemittelliste = Daten.Kaeltemittelliste };
+        // Der neue Satz bekommt die wählbaren Kältemittel (ohne sie die des geladenen Satzes), auch
+        // bei leerem Katalog; KI-Maske und Felder lesen sie aus Daten.
+        Daten = new WaermepumpeStammDaten { Kaeltemittelliste = Kaeltemittelliste ?? Daten.Kaeltemittelliste };
     }
 
     private void BeiLoeschen()
