@@ -19,13 +19,18 @@ namespace WindowsFormsApplication1
     {
         /// <summary>
         /// Die Konfiguration der Anlage mit ihren Kopplungseingaben (Spalten der Anlage und Ziele aus
-        /// <c>Z_AnlageSenke</c>) und dem Mehrleiterhaken ihres Geräts; ohne das Schema der Kopplung bleibt <see cref="WaermepumpeAnlageDaten.KopplungGeladen"/>
+        /// <c>Z_AnlageSenke</c>), ihren Kältesenken (<see cref="KaeltesenkenStandLesen"/>, wie die Kältemaschinenanlage)
+        /// und dem Mehrleiterhaken ihres Geräts; ohne das Schema der Kopplung bleibt <see cref="WaermepumpeAnlageDaten.KopplungGeladen"/>
         /// aus und die Maske zeigt keine Kopplung.
         /// </summary>
         private static WaermepumpeAnlageDaten? WaermepumpeKonfigurationMitKopplung(int idProjekt, int idAnlage)
         {
             WaermepumpeAnlageDaten? d = WaermepumpeKonfigurationLesen(idProjekt, idAnlage);
-            if (d != null) KuehlungLesen(d, idAnlage);
+            if (d != null)
+            {
+                KuehlungLesen(d, idAnlage);
+                d.Kaeltesenken = KaeltesenkenStandLesen(idAnlage, idProjekt);
+            }
             if (d == null || WaermepumpeKopplungCtrl.EingabenLesen(idAnlage) is not { } e) return d;
             d.KopplungGeladen = true;
             d.Mehrleiter = WaermepumpeMehrleiterWerte.Lesen(d.IdWp);
@@ -42,8 +47,8 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Schreibt die Konfiguration und, wenn sie geladen war, die Kopplung der Anlage. Die Kopplung
-        /// wird vorher geprüft, damit eine abgelehnte Kopplung nichts schreibt.
+        /// Schreibt die Konfiguration, geändert die Kältesenken und, wenn sie geladen war, die Kopplung der Anlage.
+        /// Die Kopplung wird vorher geprüft, damit eine abgelehnte Kopplung nichts schreibt.
         /// </summary>
         private static AnlagenkonfigErgebnis WaermepumpeKonfigurationMitKopplungSchreiben(int idProjekt, int idAnlage, WaermepumpeAnlageDaten d)
         {
@@ -53,6 +58,10 @@ namespace WindowsFormsApplication1
             AnlagenkonfigErgebnis ergebnis = WaermepumpeKonfigurationSchreiben(idProjekt, idAnlage, d!);
             if (ergebnis.Ok && KuehlungSchreiben(idProjekt, idAnlage, d!) is { } kuehlfehler)
                 return new AnlagenkonfigErgebnis(false, kuehlfehler);
+            // Geänderte Kältesenken gehen geprüft in die Lieferzeilen der Anlage; ein Prüffehler ist die Meldung.
+            if (ergebnis.Ok && d!.Kaeltesenken is { Geaendert: true } senken
+                && KaeltesenkenCtrl.KaeltesenkenSpeichern(idAnlage, Senkenzeilen(senken.Zeilen)) is { InOrdnung: false } pruefung)
+                return new AnlagenkonfigErgebnis(false, string.Join(" ", pruefung.Fehler));
             if (!ergebnis.Ok || e == null) return ergebnis;
             string? meldung = WaermepumpeKopplungCtrl.EingabenSchreiben(idAnlage, e);
             return meldung == null ? ergebnis : new AnlagenkonfigErgebnis(false, meldung);

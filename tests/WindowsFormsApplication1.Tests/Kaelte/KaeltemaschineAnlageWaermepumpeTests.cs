@@ -116,4 +116,35 @@ public class KaeltemaschineAnlageWaermepumpeTests
         Assert.Equal("", stift.Schreiben());
         Assert.Equal(55, Convert.ToInt32(DataRepository.ExecuteScalar("SELECT \"Vorlauf\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ?", new DbParam("?", stift.IdAnlage))));
     }
+
+    /// <summary>
+    /// Die Gruppe „Kältesenken“ im Kühlbetrieb der „Konfiguration…“ einer Wärmepumpe (ihr Stift in der Kälteanlage):
+    /// sie erscheint mit den Lieferzeilen der Anlage, eine Wahl wird geprüft, gespeichert und wieder gezeigt. Bisher setzte
+    /// die Projektquelle den Stand nicht, die Gruppe fehlte.
+    /// </summary>
+    [Fact]
+    public async Task Die_Kaeltesenken_der_Waermepumpe_werden_im_Kuehlbetrieb_gewaehlt_gespeichert_und_wieder_gezeigt()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Kälte')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP_STAMM\" (\"ID\", \"Bezeichner\", \"Typ\") VALUES (3, 'WP Kühl', 'Luft-Wasser')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kenndaten_Kuehlung_STAMM\" (\"ID_WP\", \"Vorlauf\", \"Temperatur\", \"EER\", \"Pkaelte\") VALUES (3, 7, 35, 3.5, 12)");
+        var gaben = new ProjektDatenquelle().KaeltemaschineAnlageGaben(7)!;
+        int idWp = ((Func<int, KuehlWpUebernahme>)gaben[nameof(KaeltemaschineAnlageDialog.WaermepumpeUebernehmen)]!)(3).IdWp;
+        var stift = (Func<int, WaermepumpeAnlagegaben>)gaben[nameof(KaeltemaschineAnlageDialog.WaermepumpeAnlageGaben)]!;
+        WaermepumpeAnlagegaben g = stift(idWp);
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var felder = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermepumpeAnlageFelder>(ctx, g.Gaben.ToDictionary(x => x.Key, x => (object?)x.Value));
+        felder.FindAll("button").Single(k => k.TextContent == felder.Instance.BtnKonfigurationText).Click();
+        var gruppe = felder.FindComponent<KaeltesenkenGruppe>();
+        await felder.InvokeAsync(() => gruppe.Instance.BeiWahl([KaeltesenkenGruppe.EINTRAG_PROZESS]));
+        Assert.Equal("", g.Schreiben());
+        Assert.Equal("Prozesskaelte", DataRepository.ExecuteScalar("SELECT \"Ziel\" FROM \"Z_AnlageSenke\" WHERE \"Kaeltesenke\" = 1 AND \"ID_Anlage\" = ?", new DbParam("?", g.IdAnlage)));
+        var wieder = ((WaermepumpeAnlageDaten)stift(idWp).Gaben[nameof(WaermepumpeAnlageFelder.Daten)]).Kaeltesenken!;
+        Assert.Equal(("Prozesskaelte", false), (Assert.Single(wieder.Zeilen).Ziel, wieder.Geaendert));
+    }
 }
