@@ -384,7 +384,8 @@ namespace WindowsFormsApplication1
             if (idProjekt <= 0 || idStamm <= 0)
                 return new Uebernahme(false, 0, "", false, Array.Empty<int>(), false, Resource.KMA_MSG_WP_FEHLER);
 
-            // CopyFromStamm schreibt die Kennlinien ins Projekt und liefert die Kopie-Id.
+            // CopyFromStamm schreibt die Kennlinien einer neuen Kopie ins Projekt und liefert die Kopie-Id;
+            // eine vorhandene Kopie liefert es unverändert.
             var wpCtrl = new WPCtrl();
             // Vorhandene Kopien merken: liefert CopyFromStamm eine davon, ist die Kopie nicht neu.
             var davor = ProjektkopienIds(idProjekt);
@@ -397,6 +398,8 @@ namespace WindowsFormsApplication1
             bool schonKopiert = idWp > 0 && davor.Contains(idWp);
             if (idWp <= 0)
                 return new Uebernahme(false, 0, "", false, Array.Empty<int>(), false, Resource.KMA_MSG_WP_FEHLER);
+            // Eine vorhandene Kopie ohne Kühlkennlinie bekommt die des Katalogs, denn der Kühlbetrieb rechnet mit ihr.
+            if (schonKopiert) WPCtrl.KuehlkennlinienNachtragen(idStamm, idWp, idProjekt);
 
             DataTable nameTable = StilleDb.Tabelle(
                 "SELECT Bezeichner FROM Tab_WP WHERE ID = ?",

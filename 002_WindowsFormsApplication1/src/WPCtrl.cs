@@ -83,6 +83,26 @@ namespace WindowsFormsApplication1
             }
         }
 
+        /// <summary>
+        /// Bringt die Kühlkennlinien des Stammsatzes in eine Projektkopie, die noch keine führt (etwa eine Kopie
+        /// von vor der Eingabe der Kühlkennlinie im Katalog, die <see cref="CopyFromStamm"/> unverändert liefert);
+        /// die Zahl der kopierten Punkte.
+        /// </summary>
+        public static int KuehlkennlinienNachtragen(int idStamm, int idWp, int idProjekt)
+        {
+            if (idStamm <= 0 || idWp <= 0 || !DataRepository.TabelleVorhanden(KenndatenKuehlungCtrl.TABLE)
+                || !DataRepository.TabelleVorhanden(KenndatenKuehlungCtrl.TABLE_PROJ)
+                || KenndatenKuehlungCtrl.ZeilenProjekt(idWp).Count > 0) return 0;
+            using (DbVorgang v = DataRepository.Vorgang())
+            {
+                DataTable punkte = v.Lese("SELECT * FROM \"" + KenndatenKuehlungCtrl.TABLE + "\" WHERE \"ID_WP\" = ? ORDER BY \"ID\"", new DbParam("?", idStamm));
+                foreach (DataRow p in punkte.Rows)
+                    ZeileKopieren(v, p, KenndatenKuehlungCtrl.TABLE_PROJ, new Dictionary<string, object> { ["ID_WP"] = idWp, ["ID_Projekt"] = idProjekt });
+                v.Commit();
+                return punkte.Rows.Count;
+            }
+        }
+
         /// <summary>Löscht die Projektgeräte des Bezeichners samt ihren Kennlinien; <c>true</c>, wenn eines gelöscht wurde.</summary>
         public bool DeleteFromProjekt(string bezeichner, int idProjekt)
         {

@@ -147,4 +147,28 @@ public class KaeltemaschineAnlageWaermepumpeTests
         var wieder = ((WaermepumpeAnlageDaten)stift(idWp).Gaben[nameof(WaermepumpeAnlageFelder.Daten)]).Kaeltesenken!;
         Assert.Equal(("Prozesskaelte", false), (Assert.Single(wieder.Zeilen).Ziel, wieder.Geaendert));
     }
+
+    /// <summary>
+    /// Führt das Projekt die Wärmepumpe schon aus der Zeit vor ihrer Kühlkennlinie (Kopie mit Anlage), bringt die
+    /// Übernahme in der Kälteanlage (KMA_MSG_WP_SCHON_IM_PROJEKT) die Kühlkennlinie des Katalogs in diese Kopie: die
+    /// Liste zeigt Kühlleistung und EER beim Bezugspunkt. Bisher lieferte CopyFromStamm die Kopie unverändert, der
+    /// Kühlbetrieb war ohne Kennlinie.
+    /// </summary>
+    [Fact]
+    public void Die_Uebernahme_einer_schon_kopierten_Waermepumpe_bringt_ihr_die_Kuehlkennlinie_des_Katalogs()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Kälte')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP_STAMM\" (\"ID\", \"Bezeichner\", \"Typ\") VALUES (3, 'LW 8', 'Luft-Wasser')");
+        int kopie = new WPCtrl().CopyFromStamm(3, 7);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_WP\") VALUES (7, 1, 'LW 8', ?)", new DbParam("?", kopie));
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kenndaten_Kuehlung_STAMM\" (\"ID_WP\", \"Vorlauf\", \"Temperatur\", \"EER\", \"Pkaelte\") VALUES (3, 7, 35, 3.5, 12)");
+
+        var gaben = new ProjektDatenquelle().KaeltemaschineAnlageGaben(7)!;
+        KuehlWpUebernahme u = ((Func<int, KuehlWpUebernahme>)gaben[nameof(KaeltemaschineAnlageDialog.WaermepumpeUebernehmen)]!)(3);
+        Assert.Equal((true, kopie, true), (u.Ok, u.IdWp, u.SchonImProjekt));
+        KuehlWaermepumpeZeile zeile = Assert.Single(((Func<IReadOnlyList<KuehlWaermepumpeZeile>>)gaben[nameof(KaeltemaschineAnlageDialog.KuehlWaermepumpen)]!)());
+        Assert.Equal((12.0, 3.5, ""), (zeile.KuehlleistungKw, zeile.Eer, zeile.Zulaessigkeit));
+    }
 }
