@@ -72,6 +72,7 @@ namespace WindowsFormsApplication1
                 [nameof(WaermepumpenDialog.NeuGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() => new Dictionary<string, object>
                 {
                     [nameof(WaermepumpeStammDialog.NeuBeimStart)] = true,
+                    [nameof(WaermepumpeStammDialog.Kaeltemittelliste)] = Kaeltemittelwahl(),
                     [nameof(WaermepumpeStammDialog.GesperrtDurch)] = (Func<string, string?>)WaermepumpeGesperrtDurch,
                     [nameof(WaermepumpeStammDialog.Liste)] = gaben[nameof(WaermepumpenDialog.Katalog)],
                     [nameof(WaermepumpeStammDialog.Satz)] = (Func<int, WaermepumpeStammDaten>)(id => WaermepumpenSatz(WPCtrl.TABLE_STAMM, id, 0)!),
