@@ -250,7 +250,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Nimmt den Katalogsatz <paramref name="stammId"/> ins Projekt: Kopf, Kennlinie, R744-Blatt und Sorptionssatz
         /// als Projekt-Kältemaschine mit Verweis auf den Satz, dazu die Anlage mit dem Namen, einer
-        /// Maschine und dem Stromträger des Projekts. Gibt die ID der Anlage; 0, wenn es den Satz nicht gibt.
+        /// Maschine und dem Stromträger des Projekts (ohne ihn dem des Katalogs, <see cref="StromtraegerZuordnen"/>).
+        /// Gibt die ID der Anlage; 0, wenn es den Satz nicht gibt.
         /// </summary>
         private static int KaeltemaschineAnlageAnlegen(int idProjekt, int stammId, string name, int stromtraeger)
         {
@@ -270,6 +271,7 @@ namespace WindowsFormsApplication1
                 new DbParam("?", string.IsNullOrWhiteSpace(name) ? m.Bezeichner ?? "" : name.Trim()), new DbParam("?", km),
                 new DbParam("?", stromtraeger > 0 ? stromtraeger : DBNull.Value));
             v.Commit();
+            StromtraegerZuordnen(idProjekt);
             return anlage;
         }
 

@@ -274,7 +274,8 @@ namespace WindowsFormsApplication1
         /// Übernimmt die Einheiten als Stromspeicheranlagen des Projekts nach der Vorschau von
         /// <see cref="SpeicherFlottenStudieCtrl"/>: eine Einheit aus einer Anlage des Projekts
         /// ändert deren Speicher (Energie, Leistung) und Stückzahl, jede andere legt Speicher und
-        /// Energieanlage an. Alles oder nichts; eine fremde Anlage bricht die Übernahme ab.
+        /// Energieanlage an; ohne Stromträger bekommt das Projekt den des Katalogs (<see cref="StromtraegerZuordnen"/>).
+        /// Alles oder nichts; eine fremde Anlage bricht die Übernahme ab.
         /// </summary>
         private static FlottenUebernahmeErgebnis EinheitenUebernehmen(int idProjekt, IReadOnlyList<FlottenEinheit> einheiten, IReadOnlyList<int> stueckzahlen)
         {
@@ -322,6 +323,7 @@ namespace WindowsFormsApplication1
                     return new FlottenUebernahmeErgebnis { Meldung = Resource.FLOTTE_UEBERNAHME_FEHLER + " " + ausnahme.Message };
                 }
             }
+            StromtraegerZuordnen(idProjekt);
             return new FlottenUebernahmeErgebnis
             {
                 Erfolg = true, Angelegt = plan.Angelegt, Geaendert = plan.Geaendert, Hinweise = plan.Hinweise, Anlagen = angelegt,

@@ -103,7 +103,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Nimmt den Katalogsatz in das Projekt: seine Kopie in <c>Tab_Stromspeicher</c> und eine
-        /// Anlage darauf, in einem Vorgang. Ohne Katalogsatz ein Fehler. Die Kosten stehen seit Schritt 229
+        /// Anlage darauf, in einem Vorgang; ohne Stromträger bekommt das Projekt den des Katalogs
+        /// (<see cref="StromtraegerZuordnen"/>). Ohne Katalogsatz ein Fehler. Die Kosten stehen seit Schritt 229
         /// in der Satzvorlage; die Kopie findet die des Katalogs über <c>ID_Stamm</c>.
         /// </summary>
         private static AufnahmeErgebnis SpeicherAufnehmen(int idProjekt, int idStamm)
@@ -120,6 +121,7 @@ namespace WindowsFormsApplication1
                     new DbParam("?", idProjekt), new DbParam("?", SpeicherTyp()), new DbParam("?", r[0]), new DbParam("?", speicher));
                 v.Commit();
             }
+            StromtraegerZuordnen(idProjekt);
             return new AufnahmeErgebnis(Stromspeicherzeilen(idProjekt, anlage).First());
         }
 

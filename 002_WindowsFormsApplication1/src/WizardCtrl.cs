@@ -11,7 +11,8 @@ namespace WindowsFormsApplication1
     {
         /// <summary>
         /// Legt die Wärmepumpen-Erzeuger im Projekt an (Typ, Bezeichner, Gerät, Energieträger) und
-        /// trägt die neue ID in das Modell ein. Alles oder nichts: <c>false</c>, wenn einer fehlt
+        /// trägt die neue ID in das Modell ein; fehlt dem Projekt ein Stromträger, bekommt es den des Katalogs
+        /// (<see cref="ProjektDatenquelle.StromtraegerZuordnen"/>). Alles oder nichts: <c>false</c>, wenn einer fehlt
         /// oder das Schreiben scheitert.
         /// </summary>
         public bool Add_WP_Waermeerzeuger(int idProjekt, List<WErzeugerModel> erzeuger)
@@ -40,6 +41,7 @@ namespace WindowsFormsApplication1
                 }
             }
             foreach (var (modell, id) in neu) { modell.ID = id; modell.ID_Projekt = idProjekt; }
+            ProjektDatenquelle.StromtraegerZuordnen(idProjekt);
             return true;
         }
 

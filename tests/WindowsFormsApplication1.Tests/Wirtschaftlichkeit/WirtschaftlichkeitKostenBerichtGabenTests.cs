@@ -205,6 +205,28 @@ public class WirtschaftlichkeitKostenBerichtGabenTests
     }
 
     [Fact]
+    public void Waermepumpe_aus_dem_Assistenten_bringt_dem_Projekt_den_Stromtraeger_und_ihr_Strom_kostet_seinen_Preis()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd - WP')");
+        // Catalogue carriers as the carrier management writes them (no pricing model); the project, a copy of a gas boiler project, has only gas.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\", \"einheit\", \"price_work\", \"price_base\") VALUES (1, 'Erdgas', 'kWh', 0.1, 180), (2, 'Strom', 'kWh', 0.3, 100)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") VALUES (5, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WP_STAMM\" (\"ID\", \"Bezeichner\", \"Nennleistung\") VALUES (1, 'LW 28', 28)");
+        var seiten = (Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, 5)!["SeiteGaben"]!;
+        ((Action<int, bool>)seiten(0)["Geschaltet"])(7, true);
+        var wp = ((Func<string, EPOS.UI.Dialoge.Waermepumpe.WaermepumpeAnlageDaten?>)seiten(7)["Anlegen"])("LW 28")!;
+        ((Action<EPOS.UI.Dialoge.Waermepumpe.WaermepumpeAnlageDaten>)seiten(7)["Uebernehmen"])(wp);
+
+        // 10 MWh of the heat pump at 0.30 €/kWh and the base price of 100 €/a.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Ergebnis\" (\"ID\", \"ID_Projekt\") VALUES (1, 5)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ErgebnisWaermepumpeModul\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Stromverbrauch\") SELECT 1, \"ID\", 10 FROM \"Tab_Energieanlagen\" WHERE \"ID_WP\" > 0");
+        Assert.Equal(3100.0, ProjektDatenquelle.Zahlungsrechnung(5, WirtschaftlichkeitSzenario.ERWARTET).Ergebnis.EnergiekostenJahr!.Value, 6);
+        Assert.Contains(((Func<KostenStand>)Seite(new ProjektDatenquelle(), BerichteKostenSeite.SEITE_KOSTEN)["Laden"])().Traeger, t => t.Zellen[0] == "Strom");
+    }
+
+    [Fact]
     public void BHKW_Wirtschaftlichkeit_behaelt_alle_Eingaben_und_rechnet_den_KWKG_Zuschlag_bis_zum_Kontingent()
     {
         using var db = new TestDatenbank();
