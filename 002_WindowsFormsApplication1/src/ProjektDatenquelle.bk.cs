@@ -120,7 +120,7 @@ namespace WindowsFormsApplication1
                     return new Dictionary<string, object>
                     {
                         [nameof(EnergieSeite.Laden)] = (Func<UebersichtStand>)(() => UebersichtLaden(idProjekt)),
-                        [nameof(EnergieSeite.ZusammenfassungLaden)] = (Func<UebersichtStand, EnergieZusammenfassung>)(stand => EnergieLaden(idProjekt)),
+                        [nameof(EnergieSeite.ZusammenfassungLaden)] = (Func<UebersichtStand, EnergieZusammenfassung>)(stand => EnergieLaden(idProjekt, stand)),
                         [nameof(EnergieSeite.ErgebnisGaben)] = new Dictionary<string, object>
                         {
                             [nameof(UebersichtErgebnisse.Laden)] = (Func<UebersichtStand, UebersichtErgebnisStand>)(stand => ErgebnisvergleichLaden(idProjekt)),
@@ -606,21 +606,28 @@ namespace WindowsFormsApplication1
         private static ErgebnisVergleichZelle Zelle(Kennzahl k, double wert) =>
             new ErgebnisVergleichZelle { Wert = wert, Text = wert.ToString(k.Format, CultureInfo.CurrentCulture) + " " + k.Einheit };
 
-        /// <summary>Die Energiematrix des Projekts; ohne Ergebnis ohne Zeilen (die Seite zeigt dann keine Matrix).</summary>
-        internal static EnergieZusammenfassung EnergieLaden(int idProjekt)
+        /// <summary>
+        /// Die Energiematrix der gewählten Versionen des Stands (<see cref="Vergleichsstaende"/>: der Stamm als
+        /// Referenz zuerst, dann jede gewählte Version), je Energiekennzahl mit Wert eine Zeile, eine Zelle vom
+        /// Stamm abweichend mit ihrer Abweichung; ohne Ergebnis in allen Versionen ohne Zeilen (die Seite zeigt dann keine Matrix).
+        /// </summary>
+        internal static EnergieZusammenfassung EnergieLaden(int idProjekt, UebersichtStand? stand = null)
         {
-            var kennzahlen = Energiekennzahlen(idProjekt);
-            if (kennzahlen.Count == 0) return new EnergieZusammenfassung();
-            VarianteZeile stamm = Stammzeile(idProjekt);
+            var staende = Vergleichsstaende(idProjekt, stand);
+            var simuliert = staende.Select(s => s.Daten.Ergebnis != null).ToList();
+            if (!simuliert.Contains(true)) return new EnergieZusammenfassung();
             return new EnergieZusammenfassung
             {
-                Versionsspalten = new[] { new VersionsSpalte(stamm.Projektname, stamm.SimStand) },
-                Zeilen = kennzahlen.Select(e => new EnergieMatrixZeile
-                {
-                    Schluessel = e.Kennzahl.Schluessel,
-                    Titel = e.Kennzahl.LabelDe,
-                    Zellen = new[] { Zelle(e.Kennzahl, e.Wert) },
-                }).ToList(),
+                Versionsspalten = staende.Select(s => new VersionsSpalte(s.Name, Simulationszeitpunkt(s.Id) ?? Resource.BK_ERG_KEINE_SIMULATION)).ToList(),
+                Zeilen = KennzahlenKatalog.Alle().Where(k => k.Gruppe == "Energie")
+                    .Select(k => (Kennzahl: k, Werte: staende.Select(s => s.Daten.Ergebnis == null ? null : Kennwert(k, s.Daten)).ToList()))
+                    .Where(z => z.Werte.Any(w => w != null))
+                    .Select(z => new EnergieMatrixZeile
+                    {
+                        Schluessel = z.Kennzahl.Schluessel,
+                        Titel = z.Kennzahl.LabelDe,
+                        Zellen = Vergleichszellen(z.Kennzahl, z.Werte, simuliert, CultureInfo.CurrentCulture),
+                    }).ToList(),
             };
         }
 

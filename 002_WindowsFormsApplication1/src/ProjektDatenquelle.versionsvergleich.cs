@@ -163,7 +163,6 @@ namespace WindowsFormsApplication1
                 foreach (Kennzahl kz in gruppe)
                 {
                     var werte = staende.Select(s => s.Daten.Ergebnis == null ? null : Kennwert(kz, s.Daten)).ToList();
-                    double? bezug = werte[0];
                     zeilen.Add(new ErgebnisVergleichZeile
                     {
                         Schluessel = kz.Schluessel,
@@ -171,18 +170,7 @@ namespace WindowsFormsApplication1
                         Kennzahl = kz.LabelDe,
                         Einheit = kz.Einheit,
                         OhneWert = UebersichtErgebnisAnzeige.OhneWert(werte),
-                        Zellen = werte.Select((w, i) =>
-                        {
-                            bool ab = i > 0 && w is double x && bezug is double y && Math.Abs(x - y) > 1e-9 * Math.Max(1, Math.Abs(y));
-                            return new ErgebnisVergleichZelle
-                            {
-                                Wert = w,
-                                NichtSimuliert = !simuliert[i],
-                                Text = w is double v ? v.ToString(kz.Format, k) + " " + kz.Einheit : "",
-                                WeichtAb = ab,
-                                Abweichung = ab ? Energievergleich.Prozent(bezug, w, k) : "",
-                            };
-                        }).ToList(),
+                        Zellen = Vergleichszellen(kz, werte, simuliert, k),
                     });
                 }
                 gruppen.Add(new ErgebnisVergleichGruppe { Schluessel = gruppe.Key, Titel = gruppe.Key, Zeilen = zeilen, Zustand = ErgebnisGruppenZustand.Offen });
@@ -204,6 +192,22 @@ namespace WindowsFormsApplication1
                 FlussVersionen = versionen,
             };
         }
+
+        /// <summary>Die Zellen einer Kennzahl je Version: ihr Wert und, vom Stamm (der ersten) abweichend, die Abweichung in Prozent.</summary>
+        private static List<ErgebnisVergleichZelle> Vergleichszellen(Kennzahl kz, IReadOnlyList<double?> werte, IReadOnlyList<bool> simuliert, CultureInfo k) =>
+            werte.Select((w, i) =>
+            {
+                double? bezug = werte[0];
+                bool ab = i > 0 && w is double x && bezug is double y && Math.Abs(x - y) > 1e-9 * Math.Max(1, Math.Abs(y));
+                return new ErgebnisVergleichZelle
+                {
+                    Wert = w,
+                    NichtSimuliert = !simuliert[i],
+                    Text = w is double v ? v.ToString(kz.Format, k) + " " + kz.Einheit : "",
+                    WeichtAb = ab,
+                    Abweichung = ab ? Energievergleich.Prozent(bezug, w, k) : "",
+                };
+            }).ToList();
 
         /// <summary>Der Wert einer Kennzahl; eine Rechnung, die am Ergebnis scheitert, gibt keinen.</summary>
         private static double? Kennwert(Kennzahl kz, VariantenDaten v)

@@ -175,6 +175,21 @@ public class BerichteVorlagenVergleichGabenTests
     }
 
     [Fact]
+    public void Energie_im_Vergleich_zeigt_mit_offener_Variante_den_Stamm_und_jede_gewaehlte_Version_in_Spalten()
+    {
+        MitDiensten(db =>
+        {
+            var g = Seite(new ProjektDatenquelle(), 6, BerichteKostenSeite.SEITE_ENERGIE);
+            ((Action<IReadOnlyList<int>>)g["VergleichGewaehlt"])(new[] { 5, 6 });
+            var matrix = ((Func<UebersichtStand, EnergieZusammenfassung>)g["ZusammenfassungLaden"])(((Func<UebersichtStand>)g["Laden"])());
+            Assert.Equal(new[] { "Schule Süd", "Schule Süd - Klein" }, matrix.Versionsspalten.Select(v => v.Name));
+            var waerme = matrix.Zeilen.Single(z => z.Schluessel == "energie.waermebedarf").Zellen;
+            Assert.Equal(new double?[] { 40, 30 }, waerme.Select(z => z.Wert));
+            Assert.Equal((false, true), (waerme[0].WeichtAb, waerme[1].WeichtAb));
+        });
+    }
+
+    [Fact]
     public void Wirtschaftlichkeit_vergleicht_gegen_die_gewaehlte_Referenz_und_schreibt_Wirkungen_und_Verlauf()
     {
         MitDiensten(db =>
