@@ -55,7 +55,7 @@ namespace WindowsFormsApplication1
         private const string BAUSTEIN_WIRTSCHAFT = "WIRTSCHAFTLICHKEIT";
 
         /// <summary>
-        /// Die Gaben des Reiters zum Projekt: die Gaben je Seite und der Name des Stammprojekts.
+        /// Die Gaben des Reiters zum Projekt: die Gaben je Seite und der Name des Stammprojekts (bei einer Variante ihr Stamm).
         /// Ohne Projekt (Id 0) oder für ein unbekanntes liefern die Seitengaben <c>null</c>; der
         /// Reiter zeigt dann seinen Hinweis, dass ein Stammprojekt fehlt. Ohne Datenbank <c>null</c>.
         /// </summary>
@@ -65,7 +65,7 @@ namespace WindowsFormsApplication1
             return new Dictionary<string, object?>
             {
                 [nameof(BerichteKostenSeite.SeitenGaben)] = (Func<string, IReadOnlyDictionary<string, object>>)(seite => SeitenGabenErgaenzt(idProjekt, seite, SeitenGaben(idProjekt, seite))),
-                [nameof(BerichteKostenSeite.Stamm)] = (Func<string>)(() => idProjekt > 0 ? Projektbenennung(idProjekt) : ""),
+                [nameof(BerichteKostenSeite.Stamm)] = (Func<string>)(() => idProjekt > 0 ? VariantenStamm(idProjekt)?.Name ?? "" : ""),
             };
         }
 

@@ -34,7 +34,7 @@ namespace WindowsFormsApplication1
             return new Dictionary<string, object?>
             {
                 [nameof(BerichteKostenSeite.SeitenGaben)] = (Func<string, IReadOnlyDictionary<string, object>>)(seite => SeitenGabenErgaenzt(offen(), seite, SeitenGaben(offen(), seite))),
-                [nameof(BerichteKostenSeite.Stamm)] = (Func<string>)(() => offen() > 0 ? Projektbenennung(offen()) : ""),
+                [nameof(BerichteKostenSeite.Stamm)] = (Func<string>)(() => offen() > 0 ? VariantenStamm(offen())?.Name ?? "" : ""),
             };
         }
 

@@ -190,6 +190,18 @@ public class BerichteVorlagenVergleichGabenTests
     }
 
     [Fact]
+    public void Die_Leiste_nennt_mit_offener_Variante_ihr_Stammprojekt()
+    {
+        MitDiensten(db =>
+        {
+            var quelle = new ProjektDatenquelle();
+            Assert.Equal("Schule Süd", ((Func<string>)quelle.BerichteKostenGaben(6)!["Stamm"]!)());
+            var start = (IReadOnlyDictionary<string, object?>)quelle.StartseiteGaben(6)!["BerichteGaben"]!;
+            Assert.Equal("Schule Süd", ((Func<string>)start["Stamm"]!)());
+        });
+    }
+
+    [Fact]
     public void Wirtschaftlichkeit_vergleicht_gegen_die_gewaehlte_Referenz_und_schreibt_Wirkungen_und_Verlauf()
     {
         MitDiensten(db =>
