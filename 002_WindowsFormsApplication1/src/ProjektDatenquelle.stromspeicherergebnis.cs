@@ -373,14 +373,14 @@ namespace WindowsFormsApplication1
         internal static double? AmortisationStatisch(double investition, double ueberschuss) =>
             ueberschuss > 0 ? investition / ueberschuss : null;
 
-        /// <summary>Dynamische Amortisation: das erste Jahr, in dem die abgezinsten Überschüsse die Investition decken; <c>null</c> innerhalb der Konten nie.</summary>
+        /// <summary>Dynamische Amortisation: das erste Jahr, in dem die abgezinsten Überschüsse die Investition decken; <c>null</c> ohne Überschuss oder innerhalb der Konten nie.</summary>
         internal static int? AmortisationDynamisch(double investition, IReadOnlyList<FlottenJahreskonto> konten, double zins)
         {
             double summe = 0;
             for (int y = 1; y <= konten.Count; y++)
             {
                 summe += konten[y - 1].NettoCashflowEuro / Math.Pow(1 + zins, y);
-                if (summe >= investition) return y;
+                if (summe > 0 && summe >= investition) return y;
             }
             return null;
         }

@@ -37,6 +37,23 @@ public class StromspeicherReiterGabenTests
     }
 
     [Fact]
+    public void Ohne_Investition_und_Ueberschuss_amortisiert_der_Speicher_auch_dynamisch_nicht()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Heizkessel", "");
+        // Verbraucher 8,76 MWh und ein Speicher ohne PV und ohne Kosten: nichts zu laden, nichts investiert.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromverbraucher\" (\"ID\", \"ID_Projekt\", \"Monat_1\", \"Monat_2\", \"Monat_3\", \"Monat_4\", \"Monat_5\", \"Monat_6\", "
+            + "\"Monat_7\", \"Monat_8\", \"Monat_9\", \"Monat_10\", \"Monat_11\", \"Monat_12\") VALUES (7, 1, 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_Projekt_Stromverbraucher\" (\"ID_Projekt\", \"ID_Stromverbraucher\", \"Summe\") VALUES (1, 7, 8.76)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Energie\", \"Leistung\") VALUES (8, 1, 'Klein', 10, 5)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_SP\") VALUES (13, 1, 4, 'Klein', 1, 8)");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var kennzahlen = Gaben().Laden(1).Speicher.Kennzahlen;
+        Assert.Equal((Resource.SP_ERG_NICHT_AMORTISIERBAR, Resource.SP_ERG_UEBER_NUTZUNGSDAUER),
+            (kennzahlen.Single(z => z.Bezeichnung == Resource.SP_ERG_AMORT_STATISCH).Wert, kennzahlen.Single(z => z.Bezeichnung == Resource.SP_ERG_AMORT_DYNAMISCH).Wert));
+    }
+
+    [Fact]
     public async Task Reiter_Felder_und_Vergleich_zweier_Anlagen_aus_dem_Lauf()
     {
         using var db = new TestDatenbank();
