@@ -110,6 +110,72 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Die statische Amortisation einer Zahlungsreihe (Jahr 0 zuerst, nominal): das Jahr, in dem ihre
+        /// Summe nicht mehr negativ ist, innerhalb des Jahres linear geteilt (−22 950 € und dann 2 637,83 €
+        /// je Jahr geben 8,7 Jahre); 0, wenn sie schon im Jahr 0 nicht negativ ist; <c>null</c>, wenn sie im Zeitraum negativ bleibt.
+        /// </summary>
+        public static double? Amortisation(IReadOnlyList<double> reihe)
+        {
+            double summe = 0.0;
+            for (int t = 0; t < reihe.Count; t++)
+            {
+                double vorher = summe;
+                summe += reihe[t];
+                if (summe >= 0.0) return t == 0 ? 0.0 : t - 1 - vorher / reihe[t];
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Der interne Zinsfuß einer Zahlungsreihe (Jahr 0 zuerst, nominal) als Anteil: der Zins, bei dem ihr
+        /// Barwert null ist, gesucht von 0 an aufwärts bis 1000 %, dann abwärts bis −99 % (bei mehreren der
+        /// erste so gefundene); <c>null</c>, wenn keiner gefunden wurde (ohne Vorzeichenwechsel nie).
+        /// <paramref name="wechsel"/> zählt die Vorzeichenwechsel der Reihe (Beträge unter einem halben Cent
+        /// zählen nicht); mehr als einer lässt mehrere Zinsfüße zu.
+        /// </summary>
+        public static double? InternerZinsfuss(IReadOnlyList<double> reihe, out int wechsel)
+        {
+            wechsel = 0;
+            int vorzeichen = 0;
+            foreach (double w in reihe)
+            {
+                if (Math.Abs(w) < 0.005) continue;
+                if (vorzeichen != 0 && Math.Sign(w) != vorzeichen) wechsel++;
+                vorzeichen = Math.Sign(w);
+            }
+            if (wechsel == 0) return null;
+            double Barwert(double zins)
+            {
+                double summe = 0.0;
+                for (int t = 0; t < reihe.Count; t++) summe += reihe[t] / Math.Pow(1.0 + zins, t);
+                return summe;
+            }
+            // In Schritten von einem Prozentpunkt bis zum ersten Vorzeichenwechsel des Barwerts, dann halbiert.
+            double? Suche(double schritt, int schritte)
+            {
+                double a = 0.0, fa = Barwert(a);
+                for (int i = 1; i <= schritte; i++)
+                {
+                    double b = i * schritt, fb = Barwert(b);
+                    if (fa == 0.0) return a;
+                    if (Math.Sign(fa) != Math.Sign(fb))
+                    {
+                        for (int n = 0; n < 60; n++)
+                        {
+                            double m = (a + b) / 2.0, fm = Barwert(m);
+                            if (Math.Sign(fm) == Math.Sign(fa)) (a, fa) = (m, fm);
+                            else b = m;
+                        }
+                        return (a + b) / 2.0;
+                    }
+                    (a, fa) = (b, fb);
+                }
+                return null;
+            }
+            return Suche(0.01, 1000) ?? Suche(-0.01, 99);
+        }
+
+        /// <summary>
         /// Der Annuitätenfaktor (q − 1)·qᵀ / (qᵀ − 1) mit q = 1 + Zinssatz/100; ohne Zins 1/T,
         /// ohne Zeitraum 0.
         /// </summary>

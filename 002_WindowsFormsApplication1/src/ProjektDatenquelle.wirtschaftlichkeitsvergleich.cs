@@ -130,7 +130,9 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Ansicht des Szenarios: allein die des Projekts (<see cref="WirtAnsicht"/>); mit
         /// mehreren Versionen (in der Sicht „Paar“ A und B) die Kennzahlen und Bestandteile je
-        /// Version nebeneinander und die Differenz des Kapitalwerts zur Referenz.
+        /// Version nebeneinander, die Differenz des Kapitalwerts zur Referenz und, gegen sie
+        /// (<see cref="GegenReferenz"/>), statische Amortisation und interner Zinsfuß, dieser mit mehr
+        /// als einem Vorzeichenwechsel der Differenzreihe als mehrdeutig gekennzeichnet.
         /// </summary>
         internal ErgebnisAnsicht WirtVergleichAnsicht(int idProjekt, int szenario)
         {
@@ -152,9 +154,21 @@ namespace WindowsFormsApplication1
                 Zellen = ansichten.Select(a => a.Id == referenz ? Resource.WIRT_ZEILE_STAMM_REFERENZ
                     : Kw(a.Id) is double x && bezug is double y ? Euro(x - y) : "").ToList(),
             };
+            var k = CultureInfo.CurrentCulture;
+            var gegen = ansichten.Select(a => a.Id == referenz || Kw(a.Id) == null || bezug == null ? null : GegenReferenz(a.Id, referenz, name)).ToList();
+            MatrixZeile Gegenzeile(string schluessel, string titel, Func<WirtschaftlichkeitErgebnis, string> text) => new MatrixZeile
+            {
+                Schluessel = schluessel,
+                Titel = titel,
+                Zellen = ansichten.Select((a, i) => a.Id == referenz ? Resource.WIRT_ZEILE_STAMM_REFERENZ : gegen[i] is { } e ? text(e) : "").ToList(),
+            };
+            var amortisation = Gegenzeile("amortisation", Resource.WIRT_ZEILE_AMORTISATION,
+                e => e.AmortisationJahre is double j ? j.ToString("N1", k) + " a" : "–");
+            var irr = Gegenzeile("irr", Resource.WIRT_ZEILE_IRR, e => (e.IRR is double r ? r.ToString("P1", k) : "–")
+                + (e.IrrMehrdeutig ? string.Format(k, " (mehrdeutig: {0} Vorzeichenwechsel)", e.IrrVorzeichenwechsel) : ""));
             return new ErgebnisAnsicht
             {
-                Kennzahltafel = new ErgebnisMatrix { Spalten = kennzahlen.Spalten, Zeilen = kennzahlen.Zeilen.Append(diff).ToList() },
+                Kennzahltafel = new ErgebnisMatrix { Spalten = kennzahlen.Spalten, Zeilen = kennzahlen.Zeilen.Append(diff).Append(amortisation).Append(irr).ToList() },
                 Kacheln = eigen.Kacheln,
                 Szenariozeile = eigen.Szenariozeile,
                 BestandteileTitel = eigen.BestandteileTitel,

@@ -221,6 +221,28 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Die Rechnung einer Version gegen ihre Referenz im Szenario: ihr Ergebnis (<see cref="Zahlungsrechnung"/>) mit
+        /// der statischen Amortisation (<see cref="KapitalwertRechner.Amortisation"/>) und dem internen Zinsfuß
+        /// (<see cref="KapitalwertRechner.InternerZinsfuss"/>) der Differenz ihrer Zahlungsreihe zu der der Referenz
+        /// (nominal je Jahr, für den Zinsfuß mit dem Restwert am Ende des Zeitraums).
+        /// </summary>
+        internal static WirtschaftlichkeitErgebnis GegenReferenz(int idProjekt, int idReferenz, string szenario)
+        {
+            var (e, bild, _) = Zahlungsrechnung(idProjekt, szenario);
+            KapitalwertRechner.Zahlungsbild bezug = Zahlungsrechnung(idReferenz, szenario).Bild;
+            double Wert(KapitalwertRechner.Zahlungsbild b, int t) => t < b.NominalReihe.Length ? b.NominalReihe[t] : 0.0;
+            double Restwert(KapitalwertRechner.Zahlungsbild b, int id) =>
+                b.RestwertBarwert * Math.Pow(1.0 + WirtParameter(id).FuerSzenario(szenario).Zinssatz / 100.0, b.NominalReihe.Length - 1);
+            var differenz = Enumerable.Range(0, Math.Max(bild.NominalReihe.Length, bezug.NominalReihe.Length)).Select(t => Wert(bild, t) - Wert(bezug, t)).ToArray();
+            e.AmortisationJahre = KapitalwertRechner.Amortisation(differenz);
+            differenz[bild.NominalReihe.Length - 1] += Restwert(bild, idProjekt);
+            differenz[bezug.NominalReihe.Length - 1] -= Restwert(bezug, idReferenz);
+            e.IRR = KapitalwertRechner.InternerZinsfuss(differenz, out int wechsel);
+            e.IrrVorzeichenwechsel = wechsel;
+            return e;
+        }
+
+        /// <summary>
         /// Eine Investitionsposition für Ersatz und Restwert: ihr Betrag mit der Abweichung der Investition
         /// des Szenarios (%), ihre Nutzungsdauer mit dessen Abweichung (Jahre), auf ganze Jahre gerundet
         /// (ohne Nutzungsdauer 0: weder Ersatz noch Restwert), und ihre Kennzeichen.

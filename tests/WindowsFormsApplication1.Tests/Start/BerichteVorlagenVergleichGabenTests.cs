@@ -202,6 +202,31 @@ public class BerichteVorlagenVergleichGabenTests
     }
 
     [Fact]
+    public void Wirtschaftlichkeit_zeigt_Amortisation_und_internen_Zinsfuss_gegen_die_Referenz_und_kennzeichnet_zwei_Vorzeichenwechsel()
+    {
+        MitDiensten(db =>
+        {
+            // The root invests 6 000 € more than the variant and saves its 1 000 €/a of operation:
+            // 6.0 years static; the internal rate r of −6 000 + 1 000 €/a over 10 years solves
+            // Σ 1 000/(1+r)^t = 6 000, by hand r = 10.558 %.
+            DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ProjektWerte\" (\"ProjektID\", \"KategorieID\", \"KomponentenID\", \"EingegebenerWert\", \"Bemessung\") VALUES (6, 2, 1, 1000, 'BETRAG')");
+            var quelle = new ProjektDatenquelle();
+            var g = Seite(quelle, 6, BerichteKostenSeite.SEITE_WIRTSCHAFT);
+            ((Action<IReadOnlyList<int>>)g["VergleichGewaehlt"])(new[] { 5, 6 });
+            Assert.True(((Func<IReadOnlyList<int>, Action<Laufschritt>, Task<LaufErgebnis>>)g["Berechnen"])(new[] { 5 }, _ => { }).Result.Erfolg);
+            var k = CultureInfo.CurrentCulture;
+            string[] Zeile(string schluessel) => ((Func<int, WirtschaftlichkeitStand>)g["ReferenzGewaehlt"])(6).Ansicht.Kennzahltafel.Zeilen.Single(z => z.Schluessel == schluessel).Zellen.ToArray();
+            Assert.Equal(new[] { 6.0.ToString("N1", k) + " a", R.WIRT_ZEILE_STAMM_REFERENZ }, Zeile("amortisation"));
+            Assert.Equal(new[] { 0.10558.ToString("P1", k), R.WIRT_ZEILE_STAMM_REFERENZ }, Zeile("irr"));
+
+            // 2 500 €/a more operation of the root in year 10 turn the difference negative again
+            // (−6 000, 1 000 ×9, −1 500): two sign changes, by hand r = 5.835 %, flagged.
+            DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ProjektWerte\" (\"ProjektID\", \"KategorieID\", \"KomponentenID\", \"EingegebenerWert\", \"Bemessung\", \"StartJahr\") VALUES (5, 2, 1, 2500, 'BETRAG', 10)");
+            Assert.Equal(0.05835.ToString("P1", k) + " (mehrdeutig: 2 Vorzeichenwechsel)", Zeile("irr")[0]);
+        });
+    }
+
+    [Fact]
     public void Wirtschaftlichkeit_vergleicht_gegen_die_gewaehlte_Referenz_und_schreibt_Wirkungen_und_Verlauf()
     {
         MitDiensten(db =>
