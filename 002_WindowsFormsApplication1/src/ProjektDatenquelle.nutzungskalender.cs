@@ -26,7 +26,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt die Sollwertkalender einer bearbeiteten Konditionierung (Fassung über 0) als Kalender des
         /// Gebäudes <paramref name="idGebaeude"/> (ohne Zone), mit <paramref name="idZone"/> als Kalender der Zone:
-        /// ein angelegter ersetzt den bisherigen der Größe, ohne angelegten entfällt er samt Perioden. Eine
+        /// ein angelegter ersetzt den bisherigen der Größe, ohne angelegten entfällt er samt Perioden. Die
+        /// Wochenendtage der Konditionierung gehen an jeden Kalender des Eigners (Schritt 480). Eine
         /// unbearbeitete Konditionierung lässt die Tabellen, wie sie sind.
         /// </summary>
         private static void NutzungskalenderSchreiben(int idGebaeude, KonditionierungDaten? daten, int? idZone = null)
@@ -35,6 +36,8 @@ namespace WindowsFormsApplication1
                 || !DataRepository.TabelleVorhanden("Tab_Konditionierungsperiode"))
                 return;
             var groessen = new List<Groessenkonditionierung>();
+            bool mitWochenende = KonditionierungskalenderWochenendeSchema.Vollstaendig();
+            string wo = idZone.HasValue ? "\"ID_Zone\" = ?" : "\"ID_Gebaeude\" = ? AND \"ID_Zone\" IS NULL";
             using DbVorgang v = DataRepository.Vorgang();
             using (Vorgangsklammer.Setzen(v))
             {
@@ -46,13 +49,15 @@ namespace WindowsFormsApplication1
                         continue;
                     }
                     var eigner = new[] { new DbParam("?", idZone ?? idGebaeude), new DbParam("?", Konditionierungsgroessen.Kennwort(kern)) };
-                    string wo = idZone.HasValue ? "\"ID_Zone\" = ?" : "\"ID_Gebaeude\" = ? AND \"ID_Zone\" IS NULL";
                     v.Ausfuehren("DELETE FROM \"Tab_Konditionierungsperiode\" WHERE \"ID_Kalender\" IN (SELECT \"ID\" FROM \"Tab_Konditionierungskalender\" "
                         + "WHERE " + wo + " AND \"Groesse\" = ?)", eigner);
                     v.Ausfuehren("DELETE FROM \"Tab_Konditionierungskalender\" WHERE " + wo + " AND \"Groesse\" = ?", eigner);
                 }
                 ZonenplanCtrl.ProjektdateiUebernehmen(idGebaeude, idZone, new Zonenkonditionierung { Groessen = groessen },
                     null, null, null, null, true);
+                if (mitWochenende)
+                    v.Ausfuehren("UPDATE \"Tab_Konditionierungskalender\" SET \"Wochenendtage\" = ? WHERE " + wo,
+                        new DbParam("?", daten.Wochenendtage is { } tage ? string.Join(",", tage) : (object)DBNull.Value), new DbParam("?", idZone ?? idGebaeude));
             }
             v.Commit();
         }
@@ -68,8 +73,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Sollwertkalender eines Eigners (Gebäude oder Zone) aus den Tabellen als angelegte Kalender der
-        /// Konditionierung <paramref name="daten"/> (eine fehlende Spalte wird angelegt, die Zellen bleiben);
-        /// ohne Kalender bleibt sie, wie sie ist.
+        /// Konditionierung <paramref name="daten"/> (eine fehlende Spalte wird angelegt, die Zellen bleiben), mit
+        /// den Wochenendtagen, die an ihnen stehen; ohne Kalender bleibt sie, wie sie ist.
         /// </summary>
         private static KonditionierungDaten? NutzungskalenderZeigen(KonditionierungCtrl.Eigner eigner, KonditionierungDaten? daten)
         {
@@ -85,7 +90,19 @@ namespace WindowsFormsApplication1
                 if (!spalten.TryGetValue(groesse, out KonditionierungSpalte? s)) spalten[groesse] = s = new KonditionierungSpalte();
                 s.Kalender = Reiterkalender(gelesen[kern]);
             }
-            return new KonditionierungDaten(spalten) { Fassung = daten?.Fassung ?? 0, Wochenendtage = daten?.Wochenendtage };
+            return new KonditionierungDaten(spalten) { Fassung = daten?.Fassung ?? 0, Wochenendtage = Wochenendtage(eigner) ?? daten?.Wochenendtage };
+        }
+
+        /// <summary>Die Wochenendtage an den Kalendern des Eigners (0 = Montag … 6 = Sonntag); <c>null</c> ohne Angabe.</summary>
+        private static IReadOnlyList<int>? Wochenendtage(KonditionierungCtrl.Eigner eigner)
+        {
+            if (!KonditionierungskalenderWochenendeSchema.Vollstaendig()) return null;
+            string wo = eigner.IdZone.HasValue ? "\"ID_Zone\" = ?" : "\"ID_Gebaeude\" = ? AND \"ID_Zone\" IS NULL";
+            object? wert = DataRepository.ExecuteScalar("SELECT \"Wochenendtage\" FROM \"Tab_Konditionierungskalender\" WHERE " + wo
+                + " AND \"Wochenendtage\" IS NOT NULL ORDER BY \"ID\" LIMIT 1", new DbParam("?", (object?)eigner.IdZone ?? eigner.IdGebaeude ?? 0));
+            return wert is string text
+                ? text.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(t => int.TryParse(t, out int tag) ? tag : -1).Where(t => t is >= 0 and <= 6).ToList()
+                : null;
         }
 
         /// <summary>

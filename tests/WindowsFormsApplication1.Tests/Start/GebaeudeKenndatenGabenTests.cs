@@ -222,6 +222,38 @@ public class GebaeudeKenndatenGabenTests
     }
 
     [Fact]
+    public void Das_Wochenende_aus_einem_Nutzungsprofil_steht_nach_OK_an_Gebaeude_und_Zone_wieder()
+    {
+        using var db = new TestDatenbank();
+        var seite = Seite();
+        GebaeudeProjektZeile zeile = Aufnehmen(seite, BueroNord("Kita"));
+        IReadOnlyDictionary<string, object> Editor() => ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(zeile)!;
+        // Die Kita-Woche: Montag bis Donnerstag genutzt, Freitag bis Sonntag ist Wochenende.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Raumnutzungsprofil\" (\"Bezeichner\", \"ReadOnly\", \"Nutzung_Von\", \"Nutzung_Bis\", "
+            + "\"Nutzungstage_Woche\", \"Heiz_Soll\") VALUES ('Kita Woche', 0, 7, 17, '1111000', 21)");
+        long idProfil = Convert.ToInt64(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_Raumnutzungsprofil\" WHERE \"Bezeichner\" = 'Kita Woche'"));
+        Assert.True(((GebaeudeZonenweg)Editor()[nameof(GebaeudeKatalogDialog.Zonen)]).Speichern!(new ZonenstandDaten(new[] { new ZoneDaten { Bezeichner = "Gruppe", Nutzflaeche = 50 } },
+            Array.Empty<ZonenluftstromDaten>()), null, false, false, false, "").Ok);
+
+        // „Wochenende aus Nutzungsprofil“ am Heizkalender des Gebäudes, dann OK.
+        var editor = Editor();
+        var satz = (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)];
+        var weg = (KonditionierungWeg)editor[nameof(GebaeudeKatalogDialog.Konditionierung)];
+        var reiter = new KonditionierungBearbeitung(new GebaeudeArbeitsstand { Stand = satz }, () => weg, () => new KonditionierungTexte());
+        reiter.Anlegen(KonditionierungGroesse.Heizen);
+        reiter.GrundangabeSetzen(KonditionierungGroesse.Heizen, 20);
+        Assert.True(reiter.WochenendeSetzen(reiter.ProfilWochenendtage(idProfil)));
+        Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(satz, false, "").Erfolg);
+
+        // Wieder geöffnet tragen Gebäude und Zone (mit dem Wochenende des Gebäudes) Freitag, Samstag und Sonntag.
+        editor = Editor();
+        var arbeit = new GebaeudeArbeitsstand { Stand = (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)] };
+        arbeit.ZonenLaden(((GebaeudeZonenweg)editor[nameof(GebaeudeKatalogDialog.Zonen)]).Zonen, true, null);
+        Assert.Equal(new[] { 4, 5, 6 }, new KonditionierungBearbeitung(arbeit, () => weg, () => new KonditionierungTexte()).MatrixWochenendtage);
+        Assert.Equal(new[] { 4, 5, 6 }, new KonditionierungBearbeitung(arbeit, arbeit.Zonen.Single(), () => weg, () => new KonditionierungTexte()).MatrixWochenendtage);
+    }
+
+    [Fact]
     public void Ohne_Nachtfenster_senkt_der_Nachtwert_von_22_bis_6_Uhr()
     {
         using var db = new TestDatenbank();
