@@ -39,6 +39,8 @@ namespace WindowsFormsApplication1
                     KonditionierungHandlung.Standardwoche, KonditionierungHandlung.Zeitfenster, KonditionierungHandlung.PeriodeSetzen,
                     KonditionierungHandlung.PeriodeLoeschen, KonditionierungHandlung.RangVerschieben,
                     KonditionierungHandlung.WochenendeSetzen, KonditionierungHandlung.ProfilPinsel,
+                    // Eine benannte Woche geht mit der Periode, die sie nutzt, in deren Woche (Tab_Konditionierungsperiode.Woche).
+                    KonditionierungHandlung.TagKopieren, KonditionierungHandlung.WocheAnlegen,
                     // Die Kalenderbedienung samt Übertragung (auch von und zu Nutzungsprofilen).
                     KonditionierungHandlung.ZuordnungSetzen,
                 },

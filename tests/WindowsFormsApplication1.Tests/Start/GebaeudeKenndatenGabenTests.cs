@@ -254,6 +254,38 @@ public class GebaeudeKenndatenGabenTests
     }
 
     [Fact]
+    public void Ein_kopierter_Tag_und_eine_angelegte_Woche_in_einer_Periode_kommen_nach_OK_wieder()
+    {
+        using var db = new TestDatenbank();
+        var seite = Seite();
+        GebaeudeProjektZeile zeile = Aufnehmen(seite, BueroNord("Kita"));
+        IReadOnlyDictionary<string, object> Editor() => ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(zeile)!;
+        var editor = Editor();
+        var satz = (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)];
+        var weg = (KonditionierungWeg)editor[nameof(GebaeudeKatalogDialog.Konditionierung)];
+        // Die Kalenderbedienung sperrt ihre Knöpfe, wo der Weg die Handlung nicht bietet.
+        Assert.All(new[] { KonditionierungHandlung.TagKopieren, KonditionierungHandlung.WocheAnlegen }, h => Assert.True(weg.Bietet(h)));
+        var reiter = new KonditionierungBearbeitung(new GebaeudeArbeitsstand { Stand = satz }, () => weg, () => new KonditionierungTexte());
+        reiter.Anlegen(KonditionierungGroesse.Heizen);
+        reiter.GrundangabeSetzen(KonditionierungGroesse.Heizen, 20);
+        // Montag 0–6 Uhr 16 °C, „Tag kopieren“ bringt den Montag auf den Dienstag.
+        Assert.True(reiter.ProfilPinseln(KonditionierungGroesse.Heizen, null, new KalenderPinselstrich(0, 0, 0, 6, 16), null));
+        Assert.True(reiter.TagKopieren(KonditionierungGroesse.Heizen, null, 0, KonditionierungGroesse.Heizen, null, new[] { 1 }, null, null));
+        // „Woche anlegen“: die Ferienwoche, ganz auf 12 °C gemalt, gilt an den Tagen 32–45.
+        Assert.True(reiter.WocheAnlegen(KonditionierungGroesse.Heizen, "Ferienwoche", null, null));
+        Assert.True(reiter.ProfilPinseln(KonditionierungGroesse.Heizen, null, new KalenderPinselstrich(0, 6, 0, 24, 12), 1));
+        Assert.True(reiter.ZuordnungSetzen(null, new KalenderZeilenschluessel("Winterferien", 32, 45),
+            new KalenderWirkungsangabe(KalenderWirkung.Wochenprofil, "Ferienwoche"), new[] { KonditionierungGroesse.Heizen }));
+        Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(satz, false, "").Erfolg);
+
+        var kalender = ((GebaeudeKatalogDaten)Editor()[nameof(GebaeudeKatalogDialog.Daten)]).Konditionierung!.Spalte(KonditionierungGroesse.Heizen)!.Kalender;
+        Assert.Equal((16.0, 20.0, 20.0), (kalender.Woche![24 + 5], kalender.Woche[24 + 6], kalender.Woche[2 * 24]));
+        var p = Assert.Single(kalender.Perioden);
+        Assert.Equal(("Winterferien", 32, 45, KonditionierungAngabe.Woche), (p.Name, p.Von!.Value, p.Bis!.Value, p.Angabe));
+        Assert.All(p.Woche!, w => Assert.Equal(12.0, w));
+    }
+
+    [Fact]
     public void Ohne_Nachtfenster_senkt_der_Nachtwert_von_22_bis_6_Uhr()
     {
         using var db = new TestDatenbank();
