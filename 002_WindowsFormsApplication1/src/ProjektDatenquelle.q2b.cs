@@ -147,7 +147,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Der Editor zu einem Satz: ändern nur bei einem eigenen Satz, speichern unter als Kopie mit
         /// demselben Namen, neu als Kopie des gewählten Satzes ohne Namen oder, ohne Wahl, als leerer
-        /// Entwurf mit Monatsfaktoren 1. Die Wahllisten sind die Bezugsarten und die Tagesgangsätze des
+        /// Entwurf mit Monatsfaktoren 1 in der aktuellen Katalogversion. Die Wahllisten sind die Bezugsarten und die Tagesgangsätze des
         /// Katalogs (sie entstehen im Tagesgangeditor einer Nutzungsart, <see cref="TagesgangGaben"/>),
         /// die Bilanzgrenzen die des Jahresmesswerts im Zapfprofil (<see cref="ZapfprofilBilanzgrenze"/>,
         /// 1–3) und die Kalenderarten (<see cref="ZapfKalenderart"/>).
@@ -184,7 +184,9 @@ namespace WindowsFormsApplication1
             if (dt.Rows.Count == 0)
             {
                 if (modus != TwwEditorModus.Neu) return null;
-                daten.Entwurf = new TwwNutzungsartEntwurfDaten { Monatsfaktoren = Enumerable.Repeat<double?>(1.0, 12).ToArray() };
+                string? version;
+                using (DbVorgang v = DataRepository.Vorgang()) version = ZapfprofilCtrl.AktuelleKatalogversion(v);
+                daten.Entwurf = new TwwNutzungsartEntwurfDaten { Katalogversion = version ?? "", Monatsfaktoren = Enumerable.Repeat<double?>(1.0, 12).ToArray() };
                 return daten;
             }
             DataRow r = dt.Rows[0];

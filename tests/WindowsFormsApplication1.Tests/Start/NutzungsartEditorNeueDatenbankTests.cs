@@ -50,6 +50,30 @@ public class NutzungsartEditorNeueDatenbankTests
     }
 
     [Fact]
+    public void Eine_neue_Nutzungsart_traegt_die_aktuelle_Katalogversion_und_speichert_ohne_sie_einzutippen()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        var gaben = new ProjektDatenquelle().NutzungsartKatalogGaben()!;
+        var daten = ((Func<int, TwwEditorModus, TwwNutzungsartEditorDaten?>)gaben["EditorLaden"]!)(0, TwwEditorModus.Neu)!;
+        var e = daten.Entwurf!;
+        (e.Bezeichner, e.Bezugsart, e.Zapftemperatur, e.Kaltwasser, e.Bilanzgrenze, e.Kalenderart) =
+            ("Kita", daten.Bezugsarten[0].Id, 45, 10, daten.Bilanzgrenzen[0].Id, daten.Kalenderarten[0].Id);
+        e.Bedarf = new double?[] { 10, 15, 20 };
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var editor = ctx.Render<TwwNutzungsartEditor>(p => p
+            .Add(x => x.Daten, daten)
+            .Add(x => x.Speichern, (Func<TwwEditorModus, TwwNutzungsartEntwurfDaten, TwwNutzungsartSpeicherErgebnis>)gaben["Speichern"]!));
+        editor.FindAll("button").First(b => b.TextContent.Contains(editor.Instance.OkText)).Click();
+
+        Assert.Equal("", editor.Instance.Meldung);
+        Assert.Equal(TwwParameterSaatSchema.KATALOGVERSION, DataRepository.ExecuteScalar("SELECT \"Katalogversion\" FROM \"Tab_TwwNutzungsart_STAMM\" WHERE \"Bezeichner\" = 'Kita'"));
+    }
+
+    [Fact]
     public void Zapfprofil_speichert_die_Zone_mit_ihrer_Nutzungsart()
     {
         using var db = new TestDatenbank();
