@@ -105,7 +105,9 @@ namespace WindowsFormsApplication1
         /// Summe der Bestandteile und Rest zum Arbeitspreis, der Vorschlag für Vertrieb bzw. Beschaffung als Rest und
         /// die Schnellwahl des CO₂-Bestandteils (CO₂-Preis der Vorgaben des Projekts mal CO₂-Faktor des Trägers) und, bei Erdgas
         /// und Heizöl, der Energiesteuer: Regelsatz, § 53a und § 54 des Trägers aus dem Gesetzeskatalog im laufenden Jahr
-        /// (die Schlüssel der BHKW-Steuern, <see cref="SteuerRechner.Schluessel"/>; €/MWh durch 10 in ct/kWh).
+        /// (die Schlüssel der BHKW-Steuern, <see cref="SteuerRechner.Schluessel"/>; €/MWh durch 10 in ct/kWh), bei Strom
+        /// der Stromsteuer: Regelsatz und ermäßigter Satz (<c>STROMSTEUER_REGEL</c>, <c>_REDUZIERT</c> in ct/kWh, wie
+        /// <see cref="SteuerRechner"/> sie liest).
         /// </summary>
         private static EnergietraegerAnsicht MitPreisblock(EnergietraegerAnsicht a, int idProjekt, int id, double faktor)
         {
@@ -128,11 +130,17 @@ namespace WindowsFormsApplication1
                     string.Format(kultur, "{0:N0} €/t × {1:N0} g/kWh", preis, g), true, (preis * g / 10000.0).ToString("0.####", kultur) + " ct/kWh");
             var steuer = new SteuerAnlage();
             string kategorie = s.Bestandteile != null ? EnergietraegerRueckfall.Kategorie(id) : "";
-            GesetzKatalog? gesetze = kategorie is "GASEOUS_FUEL" or "LIQUID_FUEL" ? new GesetzKatalog() : null;
-            if (gesetze != null) SteuerRechner.Schluessel(steuer, kategorie == "LIQUID_FUEL");
+            GesetzKatalog? gesetze = kategorie is "GASEOUS_FUEL" or "LIQUID_FUEL" || s.Zerlegung != null ? new GesetzKatalog() : null;
+            if (kategorie is "GASEOUS_FUEL" or "LIQUID_FUEL") SteuerRechner.Schluessel(steuer, kategorie == "LIQUID_FUEL");
             Schnellwahlsatz? Steuersatz(string schluessel, string text, bool empfohlen) =>
                 gesetze?.Fuer(schluessel, DateTime.Now.Year) is { Wert: double eur } p
                     ? new Schnellwahlsatz(text, eur / 10.0, SteuerRechner.Herkunft(new[] { p }, kultur), empfohlen, (eur / 10.0).ToString("0.####", kultur) + " ct/kWh")
+                    : null;
+            // Die Stromsteuer steht im Katalog schon in ct/kWh; die Karte zeigt den Satz in der Beschriftung ihres Knopfs.
+            Schnellwahlsatz? Stromsteuer(string schluessel, string text, bool empfohlen) =>
+                s.Zerlegung != null && gesetze?.Fuer(schluessel, DateTime.Now.Year) is { Wert: double satz } p
+                    ? new Schnellwahlsatz(text + " " + satz.ToString("0.####", kultur) + " ct/kWh", satz, SteuerRechner.Herkunft(new[] { p }, kultur), empfohlen,
+                        satz.ToString("0.####", kultur) + " ct/kWh")
                     : null;
             return new EnergietraegerAnsicht
             {
@@ -141,6 +149,8 @@ namespace WindowsFormsApplication1
                 ArbeitspreisCtKwh = ct ?? 0.0,
                 ZerlegungAnzeige = s.Zerlegung != null ? anzeige : a.ZerlegungAnzeige,
                 BeschaffungVorschlag = s.Zerlegung != null ? vorschlag : null,
+                SatzRegelfall = Stromsteuer("STROMSTEUER_REGEL", "Regelsatz", true),
+                SatzReduziert = Stromsteuer("STROMSTEUER_REDUZIERT", "§ 9b StromStG", false),
                 BestandteilAnzeige = s.Bestandteile != null ? anzeige : a.BestandteilAnzeige,
                 VertriebVorschlag = s.Bestandteile != null ? vorschlag : null,
                 SatzRegel = Steuersatz(steuer.SchluesselSatzVoll, "Regelsatz", true),

@@ -102,4 +102,25 @@ public class PreisbestandteileGabenTests
         bestandteile.FindAll(".epos-schnellwahl-knopf").First(b => b.TextContent.Contains("53a")).Click();
         Assert.Equal((0.442, true), (bestandteile.Instance.Stand.Energiesteuer!.Value, bestandteile.Instance.Stand.EnergiesteuerAktiv));
     }
+
+    [Fact]
+    public void Die_Schnellwahl_eines_Stromtraegers_zeigt_die_Stromsteuersaetze_des_Gesetzeskatalogs_und_uebernimmt_einen()
+    {
+        using var db = new TestDatenbank();
+        Traeger();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gesetzesparameter\" (\"Schluessel\", \"Klasse\", \"JahrVon\", \"Wert\", \"Einheit\", \"Generation\") VALUES "
+            + "('STROMSTEUER_REGEL', 'STROMSTEUER', 2020, 2.05, 'ct/kWh', 1), ('STROMSTEUER_REDUZIERT', 'STROMSTEUER', 2020, 1.537, 'ct/kWh', 1)");
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<EnergietraegerDialog>(ctx,
+            ProjektDatenquelle.EnergietraegerGaben(7).ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.FindAll("button").First(b => b.TextContent.Contains("Strom Netz")).Click();
+        var details = dialog.FindComponent<StrompreisDetails>();
+
+        var knoepfe = details.FindAll(".epos-schnellwahl-knopf").Where(b => b.TextContent.Contains("StromStG") || b.TextContent.Contains("Regelsatz")).ToList();
+        Assert.Equal(new[] { "Regelsatz " + Ct(2.05), "§ 9b StromStG " + Ct(1.537) }, knoepfe.Select(b => b.TextContent.Trim()));
+        knoepfe[1].Click();
+        Assert.Equal((1.537, true), (details.Instance.Stand.Stromsteuer, details.Instance.Stand.StromsteuerAktiv));
+    }
 }
