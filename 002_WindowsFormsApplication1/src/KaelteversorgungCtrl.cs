@@ -83,7 +83,9 @@ namespace WindowsFormsApplication1
             return erg;
         }
 
-        private static void ZielspeicherSetzen(int idProjekt, Sorptionsanlage e,
+        /// Der Zielspeicher einer Anlage mit der Grenze seiner Zeile „PufferKaelte“;
+        /// so liest auch der Jahreslauf, welchen Kaeltespeicher eine Kaeltemaschine laedt.
+        internal static void ZielspeicherSetzen(int idProjekt, Sorptionsanlage e,
                                                 List<Z_AnlageSenkeModel> lieferzeilen,
                                                 KaeltefolgeStand stand)
         {

@@ -36,7 +36,9 @@ namespace WindowsFormsApplication1
             double? Eer(double k, double s) => s > 0 ? k / s : (double?)null;
             double? deckung = bedarf > 0 ? SimulationRunner.DeckungProzent(bedarf - rest, bedarf) : (double?)null;
             // Eine Zeile ohne Kältemaschine ist eine Wärmepumpe im Kühlbetrieb; ihre Anlage steht in ID_Anlage.
-            var erzeuger = Kaeltefolge.Lesen(d.IdProjekt).Erzeuger;
+            KaeltefolgeStand stand = Kaeltefolge.Lesen(d.IdProjekt);
+            var erzeuger = stand.Erzeuger;
+            string Speichername(int id) => stand.Kaeltespeicher.FirstOrDefault(p => p.ID == id)?.Bezeichner ?? "";
             var idAnlagen = ErgebnisCtrl.Zeilen<ErgebnisAnlage>("Tab_ErgebnisKaeltemaschine", e.ID).Select(z => z.ID_Anlage).ToList();
             bool Wp(ErgebnisKaeltemaschineModel m) => m.ID_Kaeltemaschine == null;
             KaelteerzeugerEintrag Anlage(ErgebnisKaeltemaschineModel m)
@@ -73,14 +75,14 @@ namespace WindowsFormsApplication1
             d.ReiterKaelteanlage = km.Count > 0;
             if (d.ReiterKaelteanlage)
             {
-                // Die Lieferungen je Anlage und Senke (Tab_ErgebnisKaeltelieferung), die Quelle nach ihrer Zeile im Lauf.
+                // Die Lieferungen je Anlage und Senke (Tab_ErgebnisKaeltelieferung), die Quelle nach ihrer Zeile im Lauf, ein Kältespeicher mit seinem Namen.
                 var lieferung = (e.Kaeltelieferung ?? new List<ErgebnisKaeltelieferungModel>()).Select(l => new SimulationErgebnisCtrl.KaelteanlageLieferZeile
                 {
-                    Quelle = l.ID_Anlage is int a && idAnlagen.IndexOf(a) is int i && i >= 0 && i < km.Count ? km[i].Bezeichner ?? ""
+                    Quelle = l.ID_Puffer_Quelle is int q ? Speichername(q) : l.ID_Anlage is int a && idAnlagen.IndexOf(a) is int i && i >= 0 && i < km.Count ? km[i].Bezeichner ?? ""
                         : erzeuger.FirstOrDefault(x => x.AnlagenId == l.ID_Anlage)?.Bezeichner ?? "",
                     Quellart = l.Quellart,
                     Senke = l.Senke,
-                    SenkeName = KaelteSenkeName(l.Senke),
+                    SenkeName = l.ID_Puffer_Senke is int z ? string.Format(MyResource.Resource.KSL_SENKE_SPEICHER, Speichername(z)) : KaelteSenkeName(l.Senke),
                     Mwh = l.Kaelte_MWh,
                     Stunden = l.Stunden,
                 }).ToList();

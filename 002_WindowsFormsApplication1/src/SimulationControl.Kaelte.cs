@@ -69,6 +69,12 @@ namespace WindowsFormsApplication1
             public int FreiStunden;
             /// <summary>Die Stunden des eigenen Rückkühlwerks, in denen die Maschine lief.</summary>
             public List<RueckkuehlwerkStunde> Rueckkuehlung = new List<RueckkuehlwerkStunde>();
+            /// <summary>
+            /// Der Kältespeicher, den die Anlage als Senke „PufferKaelte“ lädt (<see cref="KaelteversorgungCtrl.ZielspeicherSetzen"/>),
+            /// und die Ladegrenze seiner Zeile [%, 0: bis voll]; ohne diese Senke <c>null</c>.
+            /// </summary>
+            public SimulationPufferspeicher Zielspeicher;
+            public double Ladegrenze;
 
             /// <summary>
             /// Deckt in Stunde <paramref name="h"/> von <paramref name="rest"/> [kWh], was die
@@ -133,8 +139,8 @@ namespace WindowsFormsApplication1
         /// angetriebenen Sorptionsmaschinen gedeckt (<see cref="AntriebDecken"/>), was ihnen bleibt
         /// (<see cref="SimulationKaeltebedarf.BedarfDerKaskade"/>) von den Kältemaschinen in
         /// der Kältefolge, jede bis zu ihrer Leistung in der Stunde und nur die Senken, die ihr die
-        /// Kälte-Lieferzeilen zuordnen (<see cref="KaelteversorgungCtrl.Zuordnung"/>); zwischen ihnen und dem Bedarf
-        /// stehen die Kältespeicher (<see cref="KaeltespeicherLesen"/>, <see cref="KaeltespeicherStunde"/>). Der Rest bleibt
+        /// Kälte-Lieferzeilen zuordnen (<see cref="KaelteversorgungCtrl.Zuordnung"/>); einen Kältespeicher (<see cref="KaeltespeicherLesen"/>)
+        /// lädt nur die Anlage, die ihn als Senke führt (<see cref="Kaeltelauf.Zielspeicher"/>), und er gibt, was die Folge nicht deckt. Der Rest bleibt
         /// ungedeckt. Die Kälte der Split-Zeilen (<see cref="Kaeltesplit"/>) deckt ihr Gerät; sie
         /// zählt danach zum Kältebedarf.
         /// </summary>
@@ -158,8 +164,18 @@ namespace WindowsFormsApplication1
                     e.Ungedeckt[h] -= a.Decken(h, Math.Min(e.Ungedeckt[h], a.Arbeitspunkt(h, aussen).LeistungKw - a.Waerme[h]), aussen);
             }
             e.Antrieb.Abschliessen();
-            Kaeltezuordnung zuordnung = KaelteversorgungCtrl.Zuordnung(KaelteversorgungCtrl.Lieferzeilen(idProjekt), e.Kaeltemaschinen.Select(k => k.IdAnlage).ToList());
+            List<Z_AnlageSenkeModel> zeilen = KaelteversorgungCtrl.Lieferzeilen(idProjekt);
+            Kaeltezuordnung zuordnung = KaelteversorgungCtrl.Zuordnung(zeilen, e.Kaeltemaschinen.Select(k => k.IdAnlage).ToList());
             e.Kaeltespeicher = KaeltespeicherLesen(idProjekt);
+            KaeltefolgeStand stand = Kaeltefolge.Lesen(idProjekt);
+            foreach (Kaeltelauf k in e.Kaeltemaschinen)
+            {
+                // Der Zielspeicher der Anlage aus ihrer Zeile „PufferKaelte“, wie ihn die Sorptionsseite liest.
+                var ziel = new KaelteversorgungCtrl.Sorptionsanlage { AnlagenId = k.IdAnlage };
+                KaelteversorgungCtrl.ZielspeicherSetzen(idProjekt, ziel, zeilen, stand);
+                k.Zielspeicher = e.Kaeltespeicher.FirstOrDefault(p => ziel.Zielspeicher > 0 && p.ID_Pufferspeicher == ziel.Zielspeicher);
+                k.Ladegrenze = ziel.Ladegrenze;
+            }
             e.KaelteUngedeckt = KaelteDecken(kaelte.BedarfDerKaskade(), e.Kaeltemaschinen, e.KaelteProzess, zuordnung, zuordnung == null ? null : e.Kaeltelieferung, e.Kaeltespeicher);
             foreach (Kaeltesplit s in e.KaelteDezentral)
                 for (int h = 0; h < STUNDEN_JAHR; h++) e.Kaeltebedarf[h] += s.Kaelte[h];
@@ -273,7 +289,9 @@ namespace WindowsFormsApplication1
         /// Stunde zurück. Der Prozessteil der Stunde ist <paramref name="prozess"/> (höchstens der
         /// Bedarf), der Rest Raumkühlung; mit <paramref name="zuordnung"/> bekommt jede Maschine nur
         /// die Senken ihres Rechts angeboten und teilt, was sie deckt, nach dem Angebot auf die
-        /// Senken; <paramref name="lieferung"/> bucht es je Anlage und Senke.
+        /// Senken; was ihr danach bleibt, lädt ihren <see cref="Kaeltelauf.Zielspeicher"/> bis zur Ladegrenze.
+        /// Die Kältespeicher <paramref name="speicher"/> geben in ihrer Folge, was die Maschinen nicht deckten.
+        /// <paramref name="lieferung"/> bucht je Anlage und Senke, die Ladung unter „PufferKaelte“ mit dem Speicher, die Entladung je Speicher.
         /// </summary>
         internal static double[] KaelteDecken(double[] bedarf, IReadOnlyList<Kaeltelauf> folge, double[] prozess = null,
             Kaeltezuordnung zuordnung = null, Kaeltelieferung lieferung = null, IReadOnlyList<SimulationPufferspeicher> speicher = null)
@@ -282,31 +300,33 @@ namespace WindowsFormsApplication1
             for (int h = 0; h < STUNDEN_JAHR; h++)
             {
                 double rest = h < bedarf.Length ? Math.Max(0, bedarf[h]) : 0;
-                double prozessteil = prozess != null && h < prozess.Length ? Math.Clamp(prozess[h], 0, rest) : 0;
-                // Die Folge deckt das Angebot der Stunde; was über dem Bedarf liegt, lädt einen Kältespeicher und zählt zur Raumkühlung.
-                double Folge(double angebot)
+                double p = prozess != null && h < prozess.Length ? Math.Clamp(prozess[h], 0, rest) : 0, r = rest - p;
+                for (int i = 0; i < folge.Count; i++)
                 {
-                    double p = Math.Min(prozessteil, angebot), r = angebot - p;
-                    for (int i = 0; i < folge.Count; i++)
-                    {
-                        if (!(r + p > 1e-12)) break;
-                        Kaeltezuordnung.Erzeugerrecht recht = zuordnung != null && i < zuordnung.Erzeuger.Length ? zuordnung.Erzeuger[i] : null;
-                        double raum = recht == null || recht.Raum ? r : 0, proz = recht == null || recht.Prozess ? p : 0;
-                        if (!(raum + proz > 1e-12)) continue;
-                        // Ohne Prozessteil ist alles Raum: der Bruch gäbe sonst Rundungsreste, die als Lieferung zählten.
-                        double q = folge[i].Decken(h, raum + proz), qRaum = proz > 0 ? q * raum / (raum + proz) : q;
-                        r -= qRaum;
-                        p -= q - qRaum;
-                        lieferung?.Buchen(KaeltelieferungSchluessel.Lieferung(folge[i].IdAnlage, false), h, qRaum);
-                        lieferung?.Buchen(KaeltelieferungSchluessel.Lieferung(folge[i].IdAnlage, true), h, q - qRaum);
-                    }
-                    return angebot - (r + p);
+                    Kaeltezuordnung.Erzeugerrecht recht = zuordnung != null && i < zuordnung.Erzeuger.Length ? zuordnung.Erzeuger[i] : null;
+                    double raum = recht == null || recht.Raum ? r : 0, proz = recht == null || recht.Prozess ? p : 0;
+                    SimulationPufferspeicher s = folge[i].Zielspeicher;
+                    double frei = s == null ? 0 : Math.Max(0, s.Q_max * (folge[i].Ladegrenze > 0 ? folge[i].Ladegrenze / 100 : 1) - s.SOC);
+                    if (!(raum + proz + frei > 1e-12)) continue;
+                    // Ohne Prozessteil ist alles Raum: der Bruch gäbe sonst Rundungsreste, die als Lieferung zählten.
+                    double q = folge[i].Decken(h, raum + proz + frei), direkt = Math.Min(q, raum + proz), qRaum = proz > 0 ? direkt * raum / (raum + proz) : direkt;
+                    r -= qRaum;
+                    p -= direkt - qRaum;
+                    lieferung?.Buchen(KaeltelieferungSchluessel.Lieferung(folge[i].IdAnlage, false), h, qRaum);
+                    lieferung?.Buchen(KaeltelieferungSchluessel.Lieferung(folge[i].IdAnlage, true), h, direkt - qRaum);
+                    double geladen = q > direkt ? s.Laden(q - direkt, h) : 0;
+                    lieferung?.Buchen(KaeltelieferungSchluessel.Ladung(folge[i].IdAnlage, s?.ID_Pufferspeicher ?? 0), h, geladen);
                 }
-                // Die Kältespeicher stehen zwischen der Folge und dem Bedarf, der erste am Bedarf.
-                double Kette(int i, double b) => speicher == null || i >= speicher.Count ? Folge(b)
-                    : KaeltespeicherStunde(speicher[i], h, b, true, x => Kette(i + 1, x), out _);
-                rest -= Kette(0, rest);
-                ungedeckt[h] = rest > 1e-12 ? rest : 0;
+                foreach (SimulationPufferspeicher s in speicher ?? Array.Empty<SimulationPufferspeicher>())
+                {
+                    double d = s.Entladen(r + p, h, 3), dRaum = p > 0 ? d * r / (r + p) : d;
+                    r -= dRaum;
+                    p -= d - dRaum;
+                    lieferung?.Buchen(KaeltelieferungSchluessel.Entladung(s.ID_Pufferspeicher, false), h, dRaum);
+                    lieferung?.Buchen(KaeltelieferungSchluessel.Entladung(s.ID_Pufferspeicher, true), h, d - dRaum);
+                    s.StundeAbschliessen(h);
+                }
+                ungedeckt[h] = r + p > 1e-12 ? r + p : 0;
             }
             return ungedeckt;
         }

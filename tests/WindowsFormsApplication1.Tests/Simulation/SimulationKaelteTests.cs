@@ -38,8 +38,8 @@ public class SimulationKaelteTests
     }
 
     /// <summary>
-    /// Ein Kältespeicher (1000 l, 6/12 °C, also 6,96 kWh) steht im Lauf zwischen den beiden Kältemaschinen
-    /// und dem Bedarf: was die Maschinen über dem Bedarf leisten können, lädt ihn, über ihrer Leistung
+    /// Ein Kältespeicher (1000 l, 6/12 °C, also 6,96 kWh) ist Senke beider Kältemaschinen und steht im Lauf zwischen
+    /// ihnen und dem Bedarf: was die Maschinen über dem Bedarf leisten können, lädt ihn, über ihrer Leistung
     /// entlädt er. Die Gruppe der Kältespeicher zeigt Ladung und Entladung; die Maschinen leisten den
     /// gedeckten Bedarf und die Ladung, weniger die Entladung, und es bleibt weniger ungedeckt als ohne Speicher.
     /// </summary>
@@ -52,6 +52,8 @@ public class SimulationKaelteTests
         double ohne = b.Sum(x => Math.Max(x - 5, 0)) / 1000;
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\") "
             + "VALUES (50, 1, 'Eisspeicher', 'Kaelte', 1000, 6, 12)");
+        KaeltelieferungSchema.Ausfuehren(null);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\", \"Kaeltesenke\") VALUES (20, 'PufferKaelte', 50, 1, 1), (21, 'PufferKaelte', 50, 1, 1)");
         new SimulationControl().Rechnen(1, null, CancellationToken.None);
 
         var k = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage;
@@ -61,6 +63,34 @@ public class SimulationKaelteTests
         Assert.Equal(8760, sp.FuellstandKwh.Length);
         Assert.Equal(k.KaeltebedarfMwh - k.UngedecktMwh + sp.LadungMwh - sp.EntladungMwh, k.KaelteerzeugungMwh, 6);
         Assert.True(k.UngedecktMwh < ohne - 1e-6);
+    }
+
+    /// <summary>
+    /// Der Kältespeicher (6,96 kWh) ist in der Gruppe Kältesenken nur Senke von „KM A“, mit Ladegrenze 50 %; „KM B“ beliefert
+    /// nur den Raum. Nur A lädt ihn, höchstens auf 3,48 kWh, gebucht unter PufferKaelte mit dem Speicher; was er gibt, steht als
+    /// Lieferung des Speichers. Bisher lud jede Maschine mit Raumrecht jeden Kältespeicher bis voll und buchte es als Raumkühlung.
+    /// </summary>
+    [Fact]
+    public void Einen_Kaeltespeicher_laedt_nur_die_Kaeltemaschine_mit_ihm_als_Senke_bis_zu_ihrer_Ladegrenze()
+    {
+        using var db = new TestDatenbank();
+        KaelteAnlegen();
+        KaeltelieferungSchema.Ausfuehren(null);
+        SenkenLadevorgabenSchema.Ausfuehren(null);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\") "
+            + "VALUES (50, 1, 'Eisspeicher', 'Kaelte', 1000, 6, 12)");
+        Assert.True(KaeltesenkenCtrl.KaeltesenkenSpeichern(20, [new() { Rang = 1, Ziel = "Raumkuehlung", Kaeltesenke = true },
+            new() { Rang = 2, Ziel = "PufferKaelte", ID_Puffer = 50, Ladegrenze = 50, Kaeltesenke = true }]).InOrdnung);
+        Assert.True(KaeltesenkenCtrl.KaeltesenkenSpeichern(21, [new() { Rang = 1, Ziel = "Raumkuehlung", Kaeltesenke = true }]).InOrdnung);
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var k = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage;
+        var sp = Assert.Single(k.Speicher);
+        Assert.Equal(3.48, sp.FuellstandKwh.Max(), 9);
+        var ladung = Assert.Single(k.Lieferung, l => l.Senke == "PufferKaelte");
+        Assert.Equal("KM A", ladung.Quelle);
+        Assert.Equal(sp.LadungMwh, ladung.Mwh, 9);
+        Assert.Equal(sp.EntladungMwh, k.Lieferung.Where(l => l.Quelle == "Eisspeicher").Sum(l => l.Mwh), 9);
     }
 
     /// <summary>
