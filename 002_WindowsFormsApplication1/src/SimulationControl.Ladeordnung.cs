@@ -94,7 +94,8 @@ namespace WindowsFormsApplication1
         /// des Bedarfs auf die Kanäle); die Puffer entladen in diesen Rest (<see cref="Solarlauf.Entladen"/>), und was das
         /// an Platz freigab, lädt der Erzeuger bis zur Obergrenze nach.
         /// Ein Puffer lädt mit Hysterese (<see cref="SimulationPufferspeicher.HystereseFortschreiben"/>): erreicht er die
-        /// Obergrenze eines Auftrags, lädt ihn kein Erzeuger mehr, bis er auf die Einschaltschwelle fällt. Die Ladung
+        /// Obergrenze eines Auftrags, lädt ihn kein Auftrag mit dieser oder kleinerer Obergrenze mehr, bis er auf die
+        /// Einschaltschwelle fällt (<see cref="SimulationPufferspeicher.Ladeende"/>); ein Auftrag mit höherer lädt unter der Abschaltschwelle weiter. Die Ladung
         /// ist Wärme des Erzeugers (<see cref="Laufanlage.Pufferladung"/>); der Füllstand der Stunde nimmt sie auf.
         /// </summary>
         static partial void KaskadeLaden(Laufergebnis e, int h, double aussen, ref double rest)
@@ -107,7 +108,10 @@ namespace WindowsFormsApplication1
             {
                 Laufanlage a = e.Anlagen.FirstOrDefault(x => x.IdAnlage == l.AnlagenID && x.Schluessel != "HEIZSTAB");
                 SimulationPufferspeicher p = l.Speicher;
-                if (a == null || a.Gesperrt(h) || p.HystereseFortschreiben()) continue;
+                if (a == null || a.Gesperrt(h)) continue;
+                bool aus = p.HystereseFortschreiben();
+                if (!aus) p.Ladeende = 1;
+                else if (!(l.ObergrenzeStunde(pv) > p.Ladeende) || p.AbschaltschwelleErreicht()) continue;
                 double frei = a.Arbeitspunkt(h, aussen).LeistungKw - a.Waerme[h] - (a.Vorbehalt?[h] ?? 0);
                 if (!(frei > 0)) continue;
                 double geladen = Solarlauf.Laden(l, frei, h, Kanalabzug.OffenFuerSpeicher(p, kanal), pv);
@@ -115,7 +119,7 @@ namespace WindowsFormsApplication1
                 // Was die Entladung an Platz freigab, lädt der Erzeuger bis zur Obergrenze nach.
                 geladen += Solarlauf.Laden(l, frei - geladen, h, 0, pv);
                 if (geladen > 0) a.Pufferladung[h] += a.Decken(h, geladen, aussen);
-                if (Rechenrand.SchwelleErreicht(p.SOC, p.Q_max * l.ObergrenzeStunde(pv))) p.LaedtGerade = false;
+                if (Rechenrand.SchwelleErreicht(p.SOC, p.Q_max * l.ObergrenzeStunde(pv))) (p.LaedtGerade, p.Ladeende) = (false, l.ObergrenzeStunde(pv));
             }
             foreach (SimulationPufferspeicher p in e.Solar.Puffer) p.SOC_stuendlich[h] = p.SOC;
         }

@@ -59,6 +59,8 @@ public class SimulationPufferspeicher
     public double SchwelleAus = 0.95;
     public double SchwelleAusNachrang = 0.95;
     public bool LaedtGerade = true;
+    // Die Obergrenze (Anteil), an der ein Ladeauftrag der Kaskade das Laden beendete; ein Auftrag mit hoeherer Obergrenze laedt weiter (1: keiner).
+    public double Ladeende = 1;
 
     // Kanalweite Verbrauchergrenze: der Puffer entnimmt pro Stunde nur bis zu EntladeleistungMax, unabhaengig von Kanal oder Ziel.
     public double EntladeleistungMax = 0;
