@@ -173,14 +173,15 @@ namespace WindowsFormsApplication1
         /// <c>Energie</c> [kWh] und Lade-/Entladeleistung <c>Leistung</c> [kW] mal Anzahl; der
         /// Rundwirkungsgrad <c>Wirkungsgrad_RT</c> des Katalogsatzes teilt sich gleich auf Laden
         /// und Entladen (ohne Angabe gelten die Vorgaben der Einheit), sein Bereitschaftsverbrauch
-        /// <c>Standby_Verbrauch</c> [W] mal Anzahl läuft als Hilfsverbrauch [kW] mit.
+        /// <c>Standby_Verbrauch</c> [W] mal Anzahl läuft als Hilfsverbrauch [kW] mit; die Selbstentladung
+        /// <c>Selbstentladung_Prozent_Monat</c> der Projektkopie zehrt den Inhalt.
         /// </summary>
         internal static List<FlottenEinheit> SpeicherLesen(int idProjekt)
         {
             var liste = new List<FlottenEinheit>();
             if (!DataRepository.TabelleVorhanden("Tab_Stromspeicher")) return liste;
             DataTable t = DataRepository.GetDataTable(
-                "SELECT a.\"ID\", a.\"Bezeichner\", a.\"Anzahl\", s.\"Energie\", s.\"Leistung\", s.\"ID_Stamm\" FROM \"Tab_Energieanlagen\" a "
+                "SELECT a.\"ID\", a.\"Bezeichner\", a.\"Anzahl\", s.\"Energie\", s.\"Leistung\", s.\"ID_Stamm\", s.\"Selbstentladung_Prozent_Monat\" FROM \"Tab_Energieanlagen\" a "
                 + "INNER JOIN \"Tab_Stromspeicher\" s ON s.\"ID\" = a.\"ID_SP\" WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
                 new DbParam("@p", idProjekt), new DbParam("@t", ANLAGENART_STROMSPEICHER));
             foreach (DataRow r in t.Rows)
@@ -194,6 +195,7 @@ namespace WindowsFormsApplication1
                     KapazitaetKWh = StilleDb.Kommazahl(r["Energie"]) * anzahl,
                     LadeleistungKw = StilleDb.Kommazahl(r["Leistung"]) * anzahl,
                     EntladeleistungKw = StilleDb.Kommazahl(r["Leistung"]) * anzahl,
+                    SelbstentladungJeMonat = StilleDb.Kommazahl(r["Selbstentladung_Prozent_Monat"]) / 100.0,
                 };
                 DataRow stamm = DataRepository.TabelleVorhanden("Tab_Stromspeicher_STAMM") ? Geraet("Tab_Stromspeicher_STAMM", r["ID_Stamm"]) : null;
                 double rt = Kesselkennlinie.WirkungsgradAlsFaktor(StilleDb.Kommazahl(stamm == null ? null : StilleDb.Feld(stamm, "Wirkungsgrad_RT")));

@@ -130,6 +130,8 @@ namespace SpeicherEngine
         public double PeakReserveKWh { get; set; }
         /// <summary>Dauernder Eigenverbrauch der Einheit aus dem Netz.</summary>
         public double HilfsverbrauchKw { get; set; }
+        /// <summary>Selbstentladung als Anteil des Inhalts je Monat (8760/12 Stunden); sie zehrt den Inhalt über die Intervalle, auch unter SocMin.</summary>
+        public double SelbstentladungJeMonat { get; set; }
         public double GrenzverschleissEuroProKWhEntladung { get; set; }
         public List<FlottenRainflowPunkt> RainflowKurve { get; set; } = new List<FlottenRainflowPunkt>();
         /// <summary>Nur mit eigenen Kosten zählen Investition, Betrieb, Ersatz und Restwert dieser Einheit.</summary>

@@ -7,8 +7,9 @@ namespace SpeicherEngine
     /// <summary>
     /// Zeitschrittsimulation einer Speicherflotte gegen Last und Erzeugung eines Projektjahres.
     /// Leistungen sind wechselstromseitig: Laden mit p kW erhöht den Inhalt um p·Δt·η_Laden,
-    /// Entladen mit p kW senkt ihn um p·Δt/η_Entladen. Der Inhalt bleibt zwischen SocMin und
-    /// SocMax der Kapazität.
+    /// Entladen mit p kW senkt ihn um p·Δt/η_Entladen, die Selbstentladung zehrt den Inhalt zu Beginn
+    /// des Intervalls um ihren Anteil. Der Inhalt bleibt zwischen SocMin und SocMax der Kapazität; unter SocMin
+    /// sinkt er nur durch die Selbstentladung.
     /// </summary>
     public static class FlottenSimulation
     {
@@ -238,7 +239,7 @@ namespace SpeicherEngine
             public readonly List<FlottenEinheit> Einheiten;
             public readonly double[][] Energie, Laden, Entladen;
             public int FehlendePrognosen;
-            private readonly double[] _min, _max, _reserve;
+            private readonly double[] _min, _max, _reserve, _halt;
             private readonly int[] _reihenfolge;
             private readonly FlottenSimulationOptionen _o;
             private readonly FlottenProjektjahr _jahr;
@@ -260,6 +261,7 @@ namespace SpeicherEngine
                 _min = new double[m];
                 _max = new double[m];
                 _reserve = new double[m];
+                _halt = new double[m];
                 for (int u = 0; u < m; u++)
                 {
                     var e = einheiten[u];
@@ -267,6 +269,8 @@ namespace SpeicherEngine
                     _min[u] = c * Math.Clamp(e.SocMin, 0, 1);
                     _max[u] = Math.Max(_min[u], c * Math.Clamp(e.SocMax, 0, 1));
                     _reserve[u] = Math.Max(0, e.PeakReserveKWh);
+                    // Was der Inhalt nach der Selbstentladung eines Intervalls behält: (1 − Anteil je Monat) hoch Δt / 730 h.
+                    _halt[u] = Math.Pow(1 - Math.Clamp(e.SelbstentladungJeMonat, 0, 1), dt * 12 / 8760);
                     Energie[u] = new double[n + 1];
                     Energie[u][0] = Math.Clamp(c * e.SocStart, _min[u], _max[u]);
                     Laden[u] = new double[n];
@@ -296,7 +300,7 @@ namespace SpeicherEngine
                 for (int u = 0; u < m; u++)
                 {
                     var e = Einheiten[u];
-                    double jetzt = Energie[u][t] + Laden[u][t] * _dt * Wirkung(e.Ladewirkungsgrad) - Entladen[u][t] * _dt / Wirkung(e.Entladewirkungsgrad);
+                    double jetzt = Energie[u][t] * _halt[u] + Laden[u][t] * _dt * Wirkung(e.Ladewirkungsgrad) - Entladen[u][t] * _dt / Wirkung(e.Entladewirkungsgrad);
                     if (entladen)
                     {
                         double unten = _min[u] + (reserve ? _reserve[u] : 0);
@@ -359,15 +363,16 @@ namespace SpeicherEngine
 
             private static double Wirkung(double eta) => eta > 0 ? eta : 1;
 
-            /// <summary>Der Inhalt am Ende des Intervalls t aus dem Inhalt am Anfang und den Leistungen.</summary>
+            /// <summary>Der Inhalt am Ende des Intervalls t aus dem Inhalt am Anfang nach der Selbstentladung und den Leistungen.</summary>
             private void Fortschreiben(int t)
             {
                 for (int u = 0; u < Einheiten.Count; u++)
                 {
                     var e = Einheiten[u];
-                    double ende = Energie[u][t] + Laden[u][t] * _dt * Wirkung(e.Ladewirkungsgrad)
+                    double ende = Energie[u][t] * _halt[u] + Laden[u][t] * _dt * Wirkung(e.Ladewirkungsgrad)
                         - Entladen[u][t] * _dt / Wirkung(e.Entladewirkungsgrad);
-                    Energie[u][t + 1] = Math.Clamp(ende, _min[u], _max[u]);
+                    // Unter SocMin sinkt der Inhalt nur durch die Selbstentladung.
+                    Energie[u][t + 1] = Math.Clamp(ende, Math.Min(_min[u], Energie[u][t] * _halt[u]), _max[u]);
                 }
             }
 

@@ -50,4 +50,20 @@ public class SpeicherKennzahlLaufTests
         // 10 W über 8760 Stunden.
         Assert.Equal(0.0876, K("energie.speicher_standby"), 9);
     }
+
+    /// <summary>
+    /// Ein Speicher 10 kWh/5 kW, dessen Projektkopie 2 % Selbstentladung je Monat trägt, ruht ohne Last und PV bei 50 % (5 kWh):
+    /// nach dem Januar (744 h) hat er 5 · 0,98^(744/730) = 4,8981 kWh.
+    /// Bisher las der Lauf die Selbstentladung nicht, der Inhalt blieb 5 kWh.
+    /// </summary>
+    [Fact]
+    public void Die_Selbstentladung_der_Projektkopie_zehrt_den_Inhalt_des_ruhenden_Speichers()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"Energie\", \"Leistung\", \"Selbstentladung_Prozent_Monat\") VALUES (8, 1, 10, 5, 2)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_SP\") VALUES (13, 1, 4, 'Akku', 8)");
+        var s = SimulationControl.StromBilanzieren(new double[8760], null, null, SimulationControl.SpeicherLesen(1));
+        Assert.Equal(4.898101867, s.Speicherlauf.EnergieKWh[0][744], 9);
+    }
 }
