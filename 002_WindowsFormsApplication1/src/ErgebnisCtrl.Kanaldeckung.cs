@@ -39,8 +39,8 @@ namespace WindowsFormsApplication1
         /// Die Deckung je Wärmekanal der Erzeuger (<c>Deckung_Kanal</c>) in Prozent des gesamten
         /// Wärmebedarfs, aus den Stundenreihen des Laufs: der Lauf deckt je Stunde den Bedarf aller
         /// Kanäle zusammen, also fällt die Wärme eines Erzeugers in der Stunde im Verhältnis ihres
-        /// Bedarfs auf die Kanäle. Die Wärmepumpe führt ihren Heizstab mit, die Solarthermie die
-        /// Entladung ihrer Puffer (sie laden nur aus dem Solarüberschuss).
+        /// Bedarfs auf die Kanäle. Die Wärmepumpe führt ihren Heizstab mit, jeder Erzeuger seinen Teil an
+        /// der Entladung der Puffer, die er lud (<see cref="SimulationControl.REIHE_AUSPUFFER"/>).
         /// </summary>
         private static void KanaldeckungSetzen(ErgebnisModel e)
         {
@@ -71,11 +71,11 @@ namespace WindowsFormsApplication1
                 return d;
             }
 
-            string erzeuger = SimulationControl.REIHE_ERZEUGER;
-            if (e.Waermepumpe != null) e.Waermepumpe.Deckung_Kanal = Deckung(erzeuger + "WAERMEPUMPE:", erzeuger + "HEIZSTAB:");
-            if (e.Heizkessel != null) e.Heizkessel.Deckung_Kanal = Deckung(erzeuger + "HEIZKESSEL:");
-            if (e.BHKW != null) e.BHKW.Deckung_Kanal = Deckung(erzeuger + "BHKW_WAERME:");
-            if (e.Solarthermie != null) e.Solarthermie.Deckung_Kanal = Deckung(erzeuger + "SOLARTHERMIE:", SimulationControl.REIHE_SPEICHER);
+            string erzeuger = SimulationControl.REIHE_ERZEUGER, aus = SimulationControl.REIHE_AUSPUFFER;
+            if (e.Waermepumpe != null) e.Waermepumpe.Deckung_Kanal = Deckung(erzeuger + "WAERMEPUMPE:", erzeuger + "HEIZSTAB:", aus + "WAERMEPUMPE:");
+            if (e.Heizkessel != null) e.Heizkessel.Deckung_Kanal = Deckung(erzeuger + "HEIZKESSEL:", aus + "HEIZKESSEL:");
+            if (e.BHKW != null) e.BHKW.Deckung_Kanal = Deckung(erzeuger + "BHKW_WAERME:", aus + "BHKW_WAERME:");
+            if (e.Solarthermie != null) e.Solarthermie.Deckung_Kanal = Deckung(erzeuger + "SOLARTHERMIE:", aus + "SOLARTHERMIE:");
         }
     }
 }

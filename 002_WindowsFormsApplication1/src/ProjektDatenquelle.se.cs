@@ -98,9 +98,12 @@ namespace WindowsFormsApplication1
             var kessel = e.Heizkessel?.Module ?? new List<ErgebnisHeizkesselModulModel>();
             double wpWaerme = wp.Sum(m => m.Waermeproduktion), wpStrom = wp.Sum(m => m.Stromverbrauch), stab = wp.Sum(m => m.Heizstab);
             double kesselWaerme = kessel.Sum(m => m.Waermeproduktion), bhkwWaerme = e.BHKW?.Waermeproduktion ?? 0;
-            // Die Ladung der Puffer ist Wärme der Wärmepumpe bzw. des Kessels, gedeckt hat sie erst der Puffer.
-            double booster = PufferladungMwh(e.ID, "WAERMEPUMPE", wpWaerme), wpGedeckt = wpWaerme + stab - booster;
-            double kesselLadung = PufferladungMwh(e.ID, "HEIZKESSEL", kesselWaerme), kesselGedeckt = kesselWaerme - kesselLadung;
+            // Die Ladung der Puffer ist Wärme der Wärmepumpe bzw. des Kessels; sie deckt mit ihrem Teil an der
+            // Entladung der Puffer, der Rest sind Verluste des Puffers (und sein Inhalt am Jahresende).
+            var reihen = SimulationControl.ReihenLesen(e.ID);
+            double wpAus = AusPufferMwh(reihen, "WAERMEPUMPE"), wpVerlust = PufferladungMwh(reihen, "WAERMEPUMPE", wpWaerme) - wpAus;
+            double kesselAus = AusPufferMwh(reihen, "HEIZKESSEL"), kesselVerlust = PufferladungMwh(reihen, "HEIZKESSEL", kesselWaerme) - kesselAus;
+            double wpGedeckt = wpWaerme + stab - wpVerlust, kesselGedeckt = kesselWaerme - kesselVerlust;
             // Die Stufen in Deckungsfolge mit ihrer gedeckten Wärme; der Eingang einer Stufe ist
             // ihre Deckung, die der Stufen hinter ihr und der Rest.
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
@@ -141,8 +144,9 @@ namespace WindowsFormsApplication1
                     DeckungProzent = SimulationRunner.DeckungProzent(wpGedeckt, eingang),
                     WaermeproduktionMwh = wpWaerme,
                     HeizstabWaermeproduktionMwh = stab,
-                    // Die Herleitung der Nutzwärme zieht ab, was die WP in den Puffer lud.
-                    SpeicherverlusteMwh = booster,
+                    AusPufferMwh = wpAus,
+                    // Die Herleitung der Nutzwärme zieht ab, was von der Ladung der WP im Puffer blieb.
+                    SpeicherverlusteMwh = wpVerlust,
                     StromverbrauchMwh = wpStrom,
                     HeizstabStromverbrauchMwh = stab,
                     JazWaermepumpe = Jahresarbeitszahl.Waermepumpe(wpWaerme, wpStrom),
@@ -169,8 +173,9 @@ namespace WindowsFormsApplication1
                     StufeneingangMwh = eingang,
                     GedecktMwh = kesselGedeckt,
                     WaermeproduktionMwh = kesselWaerme,
-                    // Die Herleitung der Nutzwärme zieht ab, was der Kessel in die Puffer lud.
-                    SpeicherverlusteMwh = kesselLadung,
+                    AusPufferAndereMwh = kesselAus,
+                    // Die Herleitung der Nutzwärme zieht ab, was von der Ladung des Kessels in den Puffern blieb.
+                    SpeicherverlusteMwh = kesselVerlust,
                     RestwaermeMwh = eingang - kesselGedeckt,
                     DeckungProzent = SimulationRunner.DeckungProzent(kesselGedeckt, eingang),
                     MaxKesselleistungKw = kessel.Sum(m => m.Leistung),

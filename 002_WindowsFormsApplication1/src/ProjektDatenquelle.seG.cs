@@ -42,8 +42,9 @@ namespace WindowsFormsApplication1
             string Schluessel(SimulationControl.Ergebnisreihe r, string vorsatz) => r.Reihe.Substring(vorsatz.Length).Split(':')[0];
 
             // Wärmegang
+            IReadOnlyList<string> folge = Deckungsfolge.Waerme(KonfigurationCtrl.KaskadeLesen(d.IdProjekt));
             var erzeuger = Deckungsfolge.Ordnen(Mit(SimulationControl.REIHE_ERZEUGER).ToList(),
-                r => Schluessel(r, SimulationControl.REIHE_ERZEUGER), Deckungsfolge.Waerme(KonfigurationCtrl.KaskadeLesen(d.IdProjekt)));
+                r => Schluessel(r, SimulationControl.REIHE_ERZEUGER), folge);
             var gang = erzeuger.Select(r => new Ganglinienreihe(r.Reihe,
                 r.Bezeichnung.Length > 0 ? r.Bezeichnung : Simulationsbilder.Erzeugername(Schluessel(r, SimulationControl.REIHE_ERZEUGER), s),
                 r.Werte.Sum() > 0)).ToList();
@@ -53,18 +54,13 @@ namespace WindowsFormsApplication1
                 r.Bezeichnung.Length > 0 ? r.Bezeichnung : r.Reihe.Substring(SimulationControl.REIHE_SPEICHER.Length), r.Werte.Sum() > 0)).ToList();
             double[][] kanal = Enumerable.Range(0, 3).Select(k => Reihe(SimulationControl.REIHE_BEDARF + k)).ToArray();
             // Die Stufen der Wärmepumpe (mit Heizstab) und der Kessel: die Wärme ihrer Anlagen je
-            // Stunde, geteilt auf die Kanäle nach deren Anteil am Bedarf der Stunde; beim Kessel
-            // dazu Betriebsstunden und Starts der Stufe.
-            double[] Stufe(params string[] schluessel)
-            {
-                var summe = new double[0];
-                foreach (var r in erzeuger.Where(r => schluessel.Contains(Schluessel(r, SimulationControl.REIHE_ERZEUGER))))
-                {
-                    if (summe.Length < r.Werte.Length) Array.Resize(ref summe, r.Werte.Length);
-                    for (int h = 0; h < r.Werte.Length; h++) summe[h] += r.Werte[h];
-                }
-                return summe;
-            }
+            // Stunde an den Bedarf (direkt und ihr Teil an der Entladung der Puffer), geteilt auf die Kanäle
+            // nach deren Anteil am Bedarf der Stunde; beim Kessel dazu Betriebsstunden und Starts der
+            // Stufe aus ihrer Erzeugung (direkt und Ladung der Puffer).
+            string[] gedeckt = { SimulationControl.REIHE_ERZEUGER, SimulationControl.REIHE_AUSPUFFER };
+            string[] erzeugt = { SimulationControl.REIHE_ERZEUGER, SimulationControl.REIHE_PUFFERLADUNG };
+            double[] Stufe(string[] vorsaetze, params string[] schluessel) =>
+                Stundensumme(vorsaetze.SelectMany(v => Mit(v).Where(r => schluessel.Contains(Schluessel(r, v)))).Select(r => r.Werte)) ?? new double[0];
             double[] Kanaele(double[] waerme)
             {
                 var mwh = new double[3];
@@ -76,12 +72,11 @@ namespace WindowsFormsApplication1
                 }
                 return mwh;
             }
-            if (d.Waermepumpe != null) d.Waermepumpe.GedecktKanalMwh = Kanaele(Stufe("WAERMEPUMPE", "HEIZSTAB"));
+            if (d.Waermepumpe != null) d.Waermepumpe.GedecktKanalMwh = Kanaele(Stufe(gedeckt, "WAERMEPUMPE", "HEIZSTAB"));
             if (d.Heizkessel != null)
             {
-                double[] kessel = Stufe("HEIZKESSEL");
-                d.Heizkessel.GedecktKanalMwh = Kanaele(kessel);
-                (d.Heizkessel.Laufstunden, d.Heizkessel.Starts) = SimulationControl.Betrieb(kessel);
+                d.Heizkessel.GedecktKanalMwh = Kanaele(Stufe(gedeckt, "HEIZKESSEL"));
+                (d.Heizkessel.Laufstunden, d.Heizkessel.Starts) = SimulationControl.Betrieb(Stufe(erzeugt, "HEIZKESSEL"));
             }
             var bedarfsarten = new List<(int, string)>();
             if (kanal.Any(k => k.Sum() > 0)) bedarfsarten.Add((-1, MyResource.Resource.SIMERG_LBL_GESAMT_WAERMEBEDARF));
@@ -119,13 +114,13 @@ namespace WindowsFormsApplication1
 
             // Der Bivalenzpunkt: die höchste Außentemperatur einer Stunde, in der die Wärmepumpe
             // läuft und hinter ihr in der Deckungsfolge (Heizstab, Kessel …) oder als ungedeckter
-            // Rest noch Wärme fehlt; darunter deckt sie den Wärmebedarf nicht mehr allein.
+            // Rest noch Wärme fehlt; darunter deckt sie den Wärmebedarf nicht mehr allein. Es zählt
+            // die Erzeugung (direkt und Ladung der Puffer).
             if (d.Waermepumpe != null && SimulationControl.Aussentemperatur(d.IdProjekt) is double[] aussen)
             {
-                double[] wp = Stufe(WAERMEPUMPE);
-                var hinter = erzeuger.SkipWhile(r => Schluessel(r, SimulationControl.REIHE_ERZEUGER) != WAERMEPUMPE)
-                    .Where(r => Schluessel(r, SimulationControl.REIHE_ERZEUGER) is not (WAERMEPUMPE or GANG_SOLARTHERMIE))
-                    .Select(r => r.Werte).Append(Reihe(SimulationControl.REIHE_UNGEDECKT)).ToList();
+                double[] wp = Stufe(erzeugt, WAERMEPUMPE);
+                var hinter = folge.SkipWhile(k => k != WAERMEPUMPE).Where(k => k is not (WAERMEPUMPE or GANG_SOLARTHERMIE))
+                    .Select(k => Stufe(erzeugt, k)).Append(Reihe(SimulationControl.REIHE_UNGEDECKT)).ToList();
                 var bivalent = Enumerable.Range(0, Math.Min(aussen.Length, wp.Length))
                     .Where(h => wp[h] > 0 && hinter.Any(r => h < r.Length && r[h] > 0)).ToList();
                 d.Waermepumpe.BivalenzpunktVorhanden = bivalent.Count > 0;
@@ -180,10 +175,10 @@ namespace WindowsFormsApplication1
             a.WaermebedarfKwh = waermebedarf.Sum();
             a.WaermeLastgangReihen = new[] { new Ganglinienreihe("WAERMEBEDARF", MyResource.Resource.SIMAUT_LBL_WAERMEBEDARF, a.WaermebedarfKwh > 0) }
                 .Concat(gang).Concat(speicher).ToList();
-            // Die Puffer laden nur aus dem Solarüberschuss: ihre Entladung zählt zur solaren Deckung.
+            // Die solare Deckung: direkt und der Teil der Solaranlagen an der Entladung der Puffer.
             var solar = erzeuger.Where(r => Schluessel(r, SimulationControl.REIHE_ERZEUGER) == GANG_SOLARTHERMIE).ToList();
             if (solar.Count > 0)
-                a.DeckungMonatProzent = Monatsdeckung(solar.Concat(Mit(SimulationControl.REIHE_SPEICHER)).Select(r => r.Werte), waermebedarf);
+                a.DeckungMonatProzent = Monatsdeckung(solar.Concat(Mit(SimulationControl.REIHE_AUSPUFFER + GANG_SOLARTHERMIE + ":")).Select(r => r.Werte), waermebedarf);
 
             KaeltegangLaden(d, Reihe, s);
         }
@@ -408,7 +403,7 @@ namespace WindowsFormsApplication1
                     double[] wpStrom = b.Summe(SimulationControl.REIHE_ERZEUGERSTROM + WAERMEPUMPE + ":"), stabStrom = b.Summe(SimulationControl.REIHE_ERZEUGERSTROM + HEIZSTAB + ":");
                     return a.Jahr ? WpStromJahr(s, wpStrom, stabStrom, a.Sortiert, zusatz) : WpStromMonate(s, wpStrom, stabStrom);
                 case "WP_MONATE" when d.Waermepumpe != null:
-                    double[] wp = b.Summe(SimulationControl.REIHE_ERZEUGER + WAERMEPUMPE + ":"), stab = b.Summe(SimulationControl.REIHE_ERZEUGER + HEIZSTAB + ":");
+                    double[] wp = Erzeugerreihen(b).FirstOrDefault(r => r.Schluessel == WAERMEPUMPE)?.Stunden, stab = b.Summe(SimulationControl.REIHE_ERZEUGER + HEIZSTAB + ":");
                     return a.Jahr ? WpJahr(s, waermebedarf, wp, stab, a.Sortiert, WpTemperaturen(b, zusatz)) : WpMonate(s, waermebedarf, wp, stab);
                 case "PV_BEDARF_BILANZ" when d.Photovoltaik != null:
                     return PvBedarfBilanz(s, d.Photovoltaik.Bedarfsteile);
@@ -451,16 +446,13 @@ namespace WindowsFormsApplication1
                 case "SOLAR_MONATE" when deckung && d.Solarthermie != null:
                 case "BHKW_MONATE" when deckung && d.Bhkw != null:
                     string eigen = a.Bild == "SOLAR_MONATE" ? SOLARTHERMIE : BHKW_WAERME;
-                    // Die Puffer laden nur aus dem Solarüberschuss: ihre Entladung ist solare Wärme.
-                    var teile = Erzeugerreihen(b).Select(e => e.Schluessel == SOLARTHERMIE
-                        ? e with { Stunden = Stundensumme(new[] { e.Stunden, b.Summe(SimulationControl.REIHE_SPEICHER) }) } : e).ToList();
+                    var teile = Erzeugerreihen(b);
                     double[] eigenKwh = teile.FirstOrDefault(e => e.Schluessel == eigen)?.Stunden, andere = Andere(teile, eigen);
                     return a.Jahr ? ErzeugerJahr(s, eigen, eigenKwh, andere, waermebedarf, sortiert: a.Sortiert, zusatz: zusatz)
                         : ErzeugerMonate(s, eigen, eigenKwh, andere, waermebedarf);
                 case "KESSEL_MONATE" when deckung && d.Heizkessel != null:
-                    double[] kessel = b.Summe(SimulationControl.REIHE_ERZEUGER + HEIZKESSEL + ":");
-                    double[] uebrige = Stundensumme(b.Mit(SimulationControl.REIHE_ERZEUGER).Concat(b.Mit(SimulationControl.REIHE_SPEICHER))
-                        .Where(r => !r.Reihe.StartsWith(SimulationControl.REIHE_ERZEUGER + HEIZKESSEL + ":", StringComparison.Ordinal)).Select(r => r.Werte));
+                    var jeErzeuger = Erzeugerreihen(b);
+                    double[] kessel = jeErzeuger.FirstOrDefault(r => r.Schluessel == HEIZKESSEL)?.Stunden, uebrige = Andere(jeErzeuger, HEIZKESSEL);
                     double[] ungedeckt = b.Reihe(SimulationControl.REIHE_UNGEDECKT);
                     return a.Jahr ? KesselJahr(s, kessel, uebrige, ungedeckt, waermebedarf, a.Sortiert, zusatz) : KesselMonate(s, kessel, uebrige, ungedeckt, waermebedarf);
                 case "KESSEL_BILANZ" when d.Heizkessel != null && d.Uebersicht != null:
@@ -486,7 +478,7 @@ namespace WindowsFormsApplication1
                     return Autarkiebild(b, a, s, strombedarf);
                 case "WAERME_AUTARKIE_MONATE" when waermebedarf != null && b.Summe(SimulationControl.REIHE_ERZEUGER + SOLARTHERMIE + ":") != null:
                     double[] solarDirekt = b.Summe(SimulationControl.REIHE_ERZEUGER + SOLARTHERMIE + ":");
-                    double[] ausPuffer = b.Summe(SimulationControl.REIHE_SPEICHER) ?? new double[solarDirekt.Length];
+                    double[] ausPuffer = b.Summe(SimulationControl.REIHE_AUSPUFFER + SOLARTHERMIE + ":") ?? new double[solarDirekt.Length];
                     if (a.Jahr)
                         return WaermeAutarkieJahr(s, new SolarWaermeMonate { BedarfStuendlichKwh = waermebedarf, DirektStuendlichKwh = solarDirekt, SpeicherStuendlichKwh = ausPuffer }, a.Sortiert);
                     return GangMonate(s, null, new[] { new Jahresreihe(s.T("CHART_LEGENDE_SOLAR_DIREKT"), solarDirekt, Zeichnung.Farbrolle.WAERME_SOLAR),
@@ -548,7 +540,9 @@ namespace WindowsFormsApplication1
         {
             double[] aussen = SimulationControl.Aussentemperatur(b.Daten.IdProjekt);
             if (aussen == null) return null;
-            double[] wp = b.Summe(SimulationControl.REIHE_ERZEUGER + WAERMEPUMPE + ":"), stab = b.Summe(SimulationControl.REIHE_ERZEUGER + HEIZSTAB + ":");
+            // Die Wärmepumpe mit ihrer Erzeugung (direkt und Ladung der Puffer).
+            double[] wp = Erzeugerreihen(b, SimulationControl.REIHE_ERZEUGER, SimulationControl.REIHE_PUFFERLADUNG).FirstOrDefault(r => r.Schluessel == WAERMEPUMPE)?.Stunden;
+            double[] stab = b.Summe(SimulationControl.REIHE_ERZEUGER + HEIZSTAB + ":");
             int n = Math.Min(aussen.Length, bedarf.Length);
             var grade = Enumerable.Range(0, n).GroupBy(h => (int)Math.Floor(aussen[h])).OrderBy(g => g.Key).ToList();
             bool bivalenz = a.Bild == "WP_BIVALENZ";
@@ -569,24 +563,27 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Wärmeerzeuger der Reihen je Schlüssel (alle Anlagen eines Schlüssels summiert); mit <paramref name="praefix"/>
-        /// <see cref="SimulationControl.REIHE_KOPPLUNG"/> die genutzte Wärme der Kopplungen.
+        /// Die Wärmeerzeuger der Reihen je Schlüssel (alle Anlagen eines Schlüssels summiert), ohne <paramref name="vorsaetze"/>
+        /// ihre Wärme an den Bedarf (direkt und ihr Teil an der Entladung der Puffer, <see cref="SimulationControl.REIHE_AUSPUFFER"/>);
+        /// mit <see cref="SimulationControl.REIHE_KOPPLUNG"/> die genutzte Wärme der Kopplungen.
         /// </summary>
-        private static List<Erzeugerreihe> Erzeugerreihen(Bilddaten b, string praefix = SimulationControl.REIHE_ERZEUGER) =>
-            b.Mit(praefix)
-                .GroupBy(r => r.Reihe.Substring(praefix.Length).Split(':')[0])
+        private static List<Erzeugerreihe> Erzeugerreihen(Bilddaten b, params string[] vorsaetze) =>
+            (vorsaetze.Length > 0 ? vorsaetze : new[] { SimulationControl.REIHE_ERZEUGER, SimulationControl.REIHE_AUSPUFFER })
+                .SelectMany(v => b.Mit(v).Select(r => (Schluessel: r.Reihe.Substring(v.Length).Split(':')[0], r.Werte)))
+                .GroupBy(r => r.Schluessel)
                 .Select(g => new Erzeugerreihe(g.Key, null, Stundensumme(g.Select(r => r.Werte)))).ToList();
 
         /// <summary>
-        /// Die Anteile am Wärmebedarf aus den Reihen [MWh]: je Erzeuger seine Wärme (die
-        /// Solarthermie mit der Entladung der Puffer, die nur aus ihr laden), die genutzte Wärme der
+        /// Die Anteile am Wärmebedarf aus den Reihen [MWh]: je Erzeuger seine Wärme (direkt und sein
+        /// Teil an der Entladung der Puffer, die er lud), die genutzte Wärme der
         /// Kälte-Wärme-Kopplungen der Kältemaschinen und der Wärmepumpen (Gruppe Kopplung des Reiters
         /// Kälteanlage), der ungedeckte Rest, die Kaskade des Projekts für die Folge.
         /// </summary>
         private static Waermeanteile Anteile(Bilddaten b)
         {
-            double Mwh(string schluessel) => (b.Summe(SimulationControl.REIHE_ERZEUGER + schluessel + ":")?.Sum() ?? 0) / 1000.0;
-            double solar = Mwh(SOLARTHERMIE) + (b.Summe(SimulationControl.REIHE_SPEICHER)?.Sum() ?? 0) / 1000.0;
+            double Mwh(string schluessel) => ((b.Summe(SimulationControl.REIHE_ERZEUGER + schluessel + ":")?.Sum() ?? 0)
+                + (b.Summe(SimulationControl.REIHE_AUSPUFFER + schluessel + ":")?.Sum() ?? 0)) / 1000.0;
+            double solar = Mwh(SOLARTHERMIE);
             return new Waermeanteile
             {
                 Waermepumpe = Mwh(WAERMEPUMPE), MitWaermepumpe = Mwh(WAERMEPUMPE) > 0,

@@ -17,8 +17,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Füllt den Reiter Solarthermie: die Solarthermie deckt vor der Kaskade, ihr Stufeneingang
         /// ist der ganze Wärmebedarf. Genutzt ist, was direkt deckt oder in den Puffer lädt; an den
-        /// Senken kommt an, was direkt deckt oder aus dem Puffer entladen wird; der Pufferrest
-        /// (Verluste und Inhalt am Jahresende) ist die Differenz von Ladung und Entladung.
+        /// Senken kommt an, was direkt deckt oder aus dem Puffer entladen wird (ihr Teil an der Entladung); der Pufferrest
+        /// (ihr Teil an Verlusten und Inhalt am Jahresende) ist die Differenz von Ladung und Entladung.
         /// </summary>
         static partial void SolarErgebnisLaden(SimulationErgebnisDaten d, ErgebnisModel e)
         {
@@ -49,7 +49,7 @@ namespace WindowsFormsApplication1
                 DirektMwh = direkt,
                 PufferladungMwh = ladung,
                 AusPufferMwh = aus,
-                PufferRestMwh = ladung + BoosterladungMwh(e) - aus,
+                PufferRestMwh = ladung - aus,
                 AnSenkenMwh = anSenken,
                 RestwaermeMwh = bedarf - anSenken,
                 DeckungBekannt = bedarf > 0,

@@ -86,7 +86,7 @@ namespace WindowsFormsApplication1
                     if (a.Schluessel != "WAERMEPUMPE" || a.Gesperrt(h)) continue;
                     double frei = a.Arbeitspunkt(h, aussen).LeistungKw - a.Waerme[h];
                     if (!(frei > 0)) continue;
-                    double geladen = p.Laden(Math.Min(menge, frei), h);
+                    double geladen = Solarlauf.Buchen(p, a.IdAnlage, h, p.Laden(Math.Min(menge, frei), h));
                     if (!(geladen > 0)) break;
                     a.Pufferladung[h] += a.Decken(h, geladen, aussen);
                     menge -= geladen;

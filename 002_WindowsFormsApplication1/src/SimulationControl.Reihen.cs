@@ -19,11 +19,12 @@ namespace WindowsFormsApplication1
         /// Energiebezug der Wärmeerzeuger die Brennstoffart (<c>BEZUG:1</c>, Strom unter
         /// <see cref="KesselBereitschaft.BRENNSTOFF_STROM"/>), ein Wärmespeicher seinen Schlüssel
         /// (<c>SPEICHER:</c>), eine Kälte-Wärme-Kopplung ihre genutzte Wärme unter dem Schlüssel ihres Postens und
-        /// ihrer Anlage (<c>KOPPLUNG:KOPPLUNG_WP:10</c>).
+        /// ihrer Anlage (<c>KOPPLUNG:KOPPLUNG_WP:10</c>). Wie <c>ERZEUGER:</c> benannt stehen je Erzeuger (und
+        /// Solaranlage) seine Ladung der Puffer (<c>PUFFERLADUNG:</c>) und sein Teil an ihrer Entladung (<c>AUSPUFFER:</c>).
         /// </summary>
         internal const string REIHE_BEDARF = "BEDARF:", REIHE_UNGEDECKT = "UNGEDECKT", REIHE_ERZEUGER = "ERZEUGER:", REIHE_KOPPLUNG = "KOPPLUNG:",
             REIHE_ERZEUGERSTROM = "ERZEUGERSTROM:", REIHE_ERZEUGERBRENNSTOFF = "ERZEUGERBRENNSTOFF:", REIHE_BEZUG = "BEZUG:", REIHE_SPEICHER = "SPEICHER:",
-            REIHE_UEBERSCHUSS = "UEBERSCHUSS";
+            REIHE_UEBERSCHUSS = "UEBERSCHUSS", REIHE_PUFFERLADUNG = "PUFFERLADUNG:", REIHE_AUSPUFFER = "AUSPUFFER:";
 
         /// <summary>
         /// Die Reihen der Kälteseite: Bedarf, ungedeckter Rest und je Kältemaschine (nach ihrer
@@ -50,7 +51,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Schreibt die Stundenreihen des Laufs: den Wärmebedarf je Kanal, je Erzeuger seine Wärme
-        /// an den Bedarf (ohne die Nachladung der Puffer, <see cref="Laufanlage.Pufferladung"/>),
+        /// an den Bedarf (ohne die Nachladung der Puffer, <see cref="Laufanlage.Pufferladung"/>), diese Nachladung und
+        /// seinen Teil an der Entladung der Puffer (<see cref="Solarlauf.EntladungJeAnlage"/>),
         /// (außer dem BHKW) seinen Strom, seinen Brennstoff, den ungedeckten Rest, den Energiebezug der Wärmeerzeuger je
         /// Brennstoff (Brennstoff von Kessel und BHKW, Strom von Wärmepumpe, Heizstab und
         /// Elektrokessel), die genutzte Wärme der Kopplungen, die Solarthermie mit ihren Puffern (<see cref="SolarReihenSchreiben"/>),
@@ -60,6 +62,7 @@ namespace WindowsFormsApplication1
         {
             for (int k = 0; k < 3; k++) ReiheSchreiben(v, id, REIHE_BEDARF + k, null, e.BedarfVorKopplung(k));
             var bezug = new SortedDictionary<int, double[]>();
+            var ausPuffer = new Dictionary<int, double[]>(e.Solar?.EntladungJeAnlage() ?? new Dictionary<int, double[]>());
             foreach (Laufanlage a in e.Anlagen)
             {
                 string name = a.Schluessel == "HEIZSTAB"
@@ -67,6 +70,9 @@ namespace WindowsFormsApplication1
                     : a.Bezeichner;
                 string schluessel = a.Schluessel + ":" + a.IdAnlage;
                 ReiheSchreiben(v, id, REIHE_ERZEUGER + schluessel, name, a.Waerme.Select((w, h) => w - a.Pufferladung[h]).ToArray());
+                ReiheSchreiben(v, id, REIHE_PUFFERLADUNG + schluessel, name, a.Pufferladung);
+                // Der Puffer kennt seine Lader nach Anlage; gebucht ist beim ersten Erzeuger der Anlage, der kein Heizstab ist.
+                if (a.Schluessel != "HEIZSTAB" && ausPuffer.Remove(a.IdAnlage, out double[] aus)) ReiheSchreiben(v, id, REIHE_AUSPUFFER + schluessel, name, aus);
                 if (a.Schluessel == "BHKW_WAERME")
                 {
                     ReiheSchreiben(v, id, REIHE_ERZEUGERBRENNSTOFF + schluessel + ":" + StilleDb.Zahl(a.Brennstoff), name, a.Brennstoffeinsatz);
@@ -82,7 +88,7 @@ namespace WindowsFormsApplication1
             ReiheSchreiben(v, id, REIHE_UNGEDECKT, null, e.Ungedeckt);
             foreach (Kopplungsvorstufe k in e.Kopplungen)
                 ReiheSchreiben(v, id, REIHE_KOPPLUNG + (k.IstWaermepumpe ? "KOPPLUNG_WP:" : "KOPPLUNG_KM:") + k.AnlagenID, k.Bezeichner, k.Waerme_stuendlich);
-            SolarReihenSchreiben(v, id, e.Solar);
+            SolarReihenSchreiben(v, id, e.Solar, ausPuffer);
             KaelteReihenSchreiben(v, id, e);
 
             Strombilanz s = e.Strom;
@@ -102,11 +108,11 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Reihen der Solarthermie: je Anlage ihr Teil an der direkten Deckung (nach ihrem
-        /// Anteil am Ertrag der Stunde), je Puffer seine Entladung in den Bedarf, dazu der
-        /// Überschuss. Mit dem ungedeckten Rest und den Erzeugern der Kaskade ergeben sie den
-        /// Wärmebedarf der Stunde.
+        /// Anteil am Ertrag der Stunde) und ihr Teil an der Entladung der Puffer (<paramref name="ausPuffer"/>), je Puffer
+        /// seine Entladung in den Bedarf, dazu der Überschuss. Mit dem ungedeckten Rest und den Erzeugern der Kaskade
+        /// ergeben direkte Deckung und Entladung den Wärmebedarf der Stunde.
         /// </summary>
-        private static void SolarReihenSchreiben(DbVorgang v, int id, Solarlauf s)
+        private static void SolarReihenSchreiben(DbVorgang v, int id, Solarlauf s, Dictionary<int, double[]> ausPuffer)
         {
             if (s == null) return;
             foreach (Solaranlage a in s.Anlagen)
@@ -115,6 +121,7 @@ namespace WindowsFormsApplication1
                 for (int h = 0; h < STUNDEN_JAHR; h++)
                     if (s.Ertrag[h] > 0) direkt[h] = s.Direkt[h] * a.Ertrag[h] / s.Ertrag[h];
                 ReiheSchreiben(v, id, REIHE_ERZEUGER + "SOLARTHERMIE:" + a.IdAnlage, a.Bezeichner, direkt);
+                if (ausPuffer.TryGetValue(a.IdAnlage, out double[] aus)) ReiheSchreiben(v, id, REIHE_AUSPUFFER + "SOLARTHERMIE:" + a.IdAnlage, a.Bezeichner, aus);
             }
             foreach (SimulationPufferspeicher p in s.Puffer)
                 ReiheSchreiben(v, id, REIHE_SPEICHER + p.ID_Pufferspeicher, p.Bezeichner, p.Entladung_stuendlich);

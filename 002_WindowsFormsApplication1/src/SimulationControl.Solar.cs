@@ -92,7 +92,53 @@ namespace WindowsFormsApplication1
             internal static double Laden(Ladeauftrag l, double menge, int h, double offen = 0, bool pvUeberschuss = false)
             {
                 l.Speicher.EinspeisehoeheAktuell = l.Einspeisehoehe >= 0 ? l.Einspeisehoehe : SimulationPufferspeicher.HOEHE_OBEN;
-                return l.Speicher.Laden(Math.Min(menge, l.Speicher.Bilanzraum(l.ObergrenzeStunde(pvUeberschuss), offen)), h);
+                return Buchen(l.Speicher, l.AnlagenID, h, l.Speicher.Laden(Math.Min(menge, l.Speicher.Bilanzraum(l.ObergrenzeStunde(pvUeberschuss), offen)), h));
+            }
+
+            /// <summary>
+            /// Bucht die Ladung <paramref name="kwh"/>, die die Anlage <paramref name="idAnlage"/> in Stunde <paramref name="h"/>
+            /// in den Puffer <paramref name="p"/> gab (<see cref="SimulationPufferspeicher.LadungJeAnlage"/>), und gibt sie zurück.
+            /// </summary>
+            internal static double Buchen(SimulationPufferspeicher p, int idAnlage, int h, double kwh)
+            {
+                if (!(kwh > 0) || h < 0 || h >= STUNDEN_JAHR) return kwh;
+                if (!p.LadungJeAnlage.TryGetValue(idAnlage, out double[] reihe)) p.LadungJeAnlage[idAnlage] = reihe = new double[STUNDEN_JAHR];
+                reihe[h] += kwh;
+                return kwh;
+            }
+
+            private Dictionary<int, double[]> _entladungJeAnlage;
+
+            /// <summary>
+            /// Die Entladung der Puffer je ladender Anlage und Stunde [kWh] (Schlüssel: Anlagen-ID, Erzeuger wie
+            /// Solaranlage): in jeder Stunde teilen sich Entladung und Inhalt eines Puffers auf seine Lader im
+            /// Verhältnis dessen, was jeder in ihm hat (sein Inhalt am Ende der Vorstunde und seine Ladung der Stunde);
+            /// so trägt jeder Lader auch die Verluste nach seinem Anteil. Nach dem Lauf einmal gerechnet.
+            /// </summary>
+            public Dictionary<int, double[]> EntladungJeAnlage()
+            {
+                if (_entladungJeAnlage != null) return _entladungJeAnlage;
+                var aus = new Dictionary<int, double[]>();
+                foreach (SimulationPufferspeicher p in Puffer)
+                {
+                    int[] ids = p.LadungJeAnlage.Keys.ToArray();
+                    var inhalt = new double[ids.Length];
+                    foreach (int id in ids)
+                        if (!aus.ContainsKey(id)) aus[id] = new double[STUNDEN_JAHR];
+                    for (int h = 0; h < STUNDEN_JAHR; h++)
+                    {
+                        double summe = 0;
+                        for (int i = 0; i < ids.Length; i++) summe += inhalt[i] += p.LadungJeAnlage[ids[i]][h];
+                        if (!(summe > 0)) continue;
+                        for (int i = 0; i < ids.Length; i++)
+                        {
+                            double anteil = inhalt[i] / summe;
+                            aus[ids[i]][h] += p.Entladung_stuendlich[h] * anteil;
+                            inhalt[i] = p.SOC_stuendlich[h] * anteil;
+                        }
+                    }
+                }
+                return _entladungJeAnlage = aus;
             }
 
             /// <summary>
@@ -305,7 +351,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt die Solarthermie in <c>Tab_ErgebnisSolarthermie</c>: zuerst die
         /// Summe (ohne Anlage; genutzte Wärme = Ertrag ohne Überschuss: direkt, Pufferladung und Sorptionsantrieb; Überschuss, Einstrahlung, dazu
-        /// die Aufteilung direkt/Pufferladung/aus dem Puffer), dann je Anlage ihre Kollektoren und
+        /// die Aufteilung direkt/Pufferladung/aus dem Puffer, dieses ihr Teil an der Entladung, <see cref="Solarlauf.EntladungJeAnlage"/>), dann je Anlage ihre Kollektoren und
         /// ihren Teil nach ihrem Anteil am Ertrag der Stunde.
         /// </summary>
         private static void SolarthermieSchreiben(DbVorgang v, int id, Solarlauf s)
@@ -317,7 +363,7 @@ namespace WindowsFormsApplication1
                 new DbParam("@e", id), new DbParam("@w", Mwh(genutzt)), new DbParam("@u", Mwh(s.Ueberschuss)),
                 new DbParam("@s", s.Anlagen.Sum(a => a.EinstrahlungKwh) / 1000.0));
             ErgebnisHerkunftPufferwegSchema.SolarSchreiben(v, ErgebnisHerkunftPufferwegSchema.SolarVorhanden(), idSumme,
-                new ErgebnisSolarthermieModel { DirektMwh = Mwh(s.Direkt), PufferladungMwh = Mwh(s.Pufferladung), AusPufferMwh = Mwh(s.AusPuffer) });
+                new ErgebnisSolarthermieModel { DirektMwh = Mwh(s.Direkt), PufferladungMwh = Mwh(s.Pufferladung), AusPufferMwh = s.Anlagen.Sum(a => s.EntladungJeAnlage().TryGetValue(a.IdAnlage, out double[] r) ? r.Sum() : 0) / 1000.0 });
             foreach (Solaranlage a in s.Anlagen)
             {
                 double teilGenutzt = 0, teilUeber = 0;

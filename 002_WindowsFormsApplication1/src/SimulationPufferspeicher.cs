@@ -84,6 +84,8 @@ public class SimulationPufferspeicher
     public double[] SOC_stuendlich = new double[8760];
     public double[] Ladung_stuendlich = new double[8760];
     public double[] Entladung_stuendlich = new double[8760];
+    // Ladung je ladender Anlage (Schluessel: Anlagen-ID) und Stunde: aus ihr teilt SimulationControl.Solarlauf.EntladungJeAnlage die Entladung auf die Lader.
+    public readonly System.Collections.Generic.Dictionary<int, double[]> LadungJeAnlage = new System.Collections.Generic.Dictionary<int, double[]>();
     public readonly double[] Entladung_Kanal = new double[4];
     public readonly Kanalganglinie Entladung_KanalStuendlich = new Kanalganglinie();
     public double[] Durchsatz_Ladung_stuendlich = new double[8760];
@@ -345,6 +347,7 @@ public class SimulationPufferspeicher
         Array.Clear(SOC_stuendlich, 0, SOC_stuendlich.Length);
         Array.Clear(Ladung_stuendlich, 0, Ladung_stuendlich.Length);
         Array.Clear(Entladung_stuendlich, 0, Entladung_stuendlich.Length);
+        LadungJeAnlage.Clear();
         Reserviert = 0;
         Durchsatz_Ladung_gesamt = 0;
         Durchsatz_Entladung_gesamt = 0;

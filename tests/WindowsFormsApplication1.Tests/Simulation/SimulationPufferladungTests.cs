@@ -47,10 +47,47 @@ public class SimulationPufferladungTests
         Assert.Equal(p.Ladung_gesamt, p.Entladung_gesamt + p.SOC_Ende, 6);
         Assert.Equal(p.Ladung_gesamt / 1000, Assert.Single(e.Heizkessel.Module).Waermeproduktion, 9);
         Assert.Equal(0.0, e.Energiebedarf.Waermerestbedarf, 9);
-        // Der Reiter des Kessels zieht die Ladung von seiner Nutzwärme ab: er deckt nur über den Puffer.
+        // Der Reiter des Kessels zählt, was der Puffer von ihm gab; ab zieht er den Inhalt am Jahresende (ohne Verluste).
         var kessel = ProjektDatenquelle.ErgebnisDatenLaden(1).Heizkessel;
-        Assert.Equal(p.Ladung_gesamt / 1000, kessel.SpeicherverlusteMwh, 9);
-        Assert.Equal(0.0, kessel.GedecktMwh, 9);
+        Assert.Equal(p.SOC_Ende / 1000, kessel.SpeicherverlusteMwh, 9);
+        Assert.Equal(p.Entladung_gesamt / 1000, kessel.GedecktMwh, 9);
+    }
+
+    [Fact]
+    public void Die_Waerme_aus_dem_Puffer_zaehlt_in_Uebersicht_und_Reiter_fuer_den_Erzeuger_der_sie_lud()
+    {
+        using var db = new TestDatenbank();
+        // Wärmepumpe (ohne Heizstab) und Kessel laden nur den Puffer 9 (500 l, Heizung und Brauchwasser, mit Verlusten), das Dach lädt ihn dazu.
+        SimulationSolarTests.ProjektAnlegen();
+        Sql("UPDATE \"Tab_WP\" SET \"Heizstab\" = 0");
+        Sql("UPDATE \"Tab_Pufferspeicher\" SET \"Nutzung_Brauchwasser\" = 1");
+        Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (10, 'PufferKombi', 9, 1), (11, 'PufferKombi', 9, 1)");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        var (wp, kessel, st) = (d.Waermepumpe, d.Heizkessel, d.Solarthermie);
+        var p = Assert.Single(d.Waermepumpe.Puffer);
+        static void Nahe(double a, double b) => Assert.InRange(a - b, -0.015, 0.015);
+        // Die Entladung des Puffers teilt sich auf seine drei Lader; jeder Reiter zieht nur ab, was von seiner Ladung im Puffer blieb.
+        Assert.True(wp.AusPufferMwh > 0 && kessel.AusPufferAndereMwh > 0 && st.AusPufferMwh > 0);
+        Nahe(p.EntladungKwh / 1000, wp.AusPufferMwh + kessel.AusPufferAndereMwh + st.AusPufferMwh);
+        Nahe((p.VerlusteKwh + p.FuellstandEndeProzent / 100 * p.KapazitaetKwh) / 1000, wp.SpeicherverlusteMwh + kessel.SpeicherverlusteMwh + st.PufferRestMwh);
+        Assert.Equal(wp.WaermeproduktionMwh - wp.SpeicherverlusteMwh, wp.GedecktMwh, 9);
+        Assert.Equal(kessel.WaermeproduktionMwh - kessel.SpeicherverlusteMwh, kessel.GedecktMwh, 9);
+        Assert.Equal(wp.GedecktMwh / wp.StufeneingangMwh * 100, wp.DeckungProzent, 9);
+        Nahe(d.Bedarf.WaermebedarfGesamtMwh, st.AnSenkenMwh + wp.GedecktMwh + kessel.GedecktMwh + d.Uebersicht.RestwaermeMwh);
+        // Stunden und Starts des Kessels sind die seines Laufs; die Wärmepumpe läuft bei 10 °C mit dem Kessel.
+        var modul = Assert.Single(new ErgebnisCtrl().Load(1).Heizkessel.Module);
+        Assert.True(kessel.Starts > 0);
+        Assert.Equal((modul.Laufstunden, modul.Starts), (kessel.Laufstunden, kessel.Starts));
+        Assert.True(wp.BivalenzpunktVorhanden);
+        Assert.Equal(10.0, wp.Bivalenzpunkt);
+        // Die Übersicht nennt jeden mit seiner Wärme, die Solarthermie nur mit der des Dachs.
+        var legende = d.Uebersicht.WaermeLegende;
+        double Posten(Zeichnung.Farbrolle rolle) => legende.Single(r => r.Rolle == rolle).Mwh;
+        Assert.Equal(wp.GedecktMwh, Posten(Zeichnung.Farbrolle.WAERME_WP), 6);
+        Assert.Equal(kessel.GedecktMwh, Posten(Zeichnung.Farbrolle.WAERME_KESSEL), 6);
+        Nahe(st.AnSenkenMwh, Posten(Zeichnung.Farbrolle.WAERME_SOLAR));
     }
 
     [Fact]

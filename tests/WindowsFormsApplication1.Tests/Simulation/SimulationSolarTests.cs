@@ -107,13 +107,12 @@ public class SimulationSolarTests
 
         var puffer = Assert.Single(d.Waermepumpe.Puffer);
         Assert.Equal(11.6, puffer.KapazitaetKwh, 9);
-        // Die WP lädt den Puffer nach („Davor“ ohne Angabe): ihre Herleitung zieht die Nachladung ab, sie ist seine übrige Ladung.
+        // Die WP lädt den Puffer nach („Davor“ ohne Angabe): was der Puffer von dieser Nachladung gibt, ist ihre Wärme, den Rest zieht ihre Herleitung ab.
         var w = d.Waermepumpe;
-        double booster = w.SpeicherverlusteMwh;
-        Assert.True(booster > 0);
-        Assert.Equal(w.WaermeproduktionMwh + w.HeizstabWaermeproduktionMwh - booster, w.GedecktMwh, 9);
-        Nahe(st.PufferladungMwh + booster, puffer.LadungKwh / 1000);
-        Nahe(st.AusPufferMwh, puffer.EntladungKwh / 1000);
+        Assert.True(w.AusPufferMwh > 0 && w.SpeicherverlusteMwh > 0);
+        Assert.Equal(w.WaermeproduktionMwh + w.HeizstabWaermeproduktionMwh - w.SpeicherverlusteMwh, w.GedecktMwh, 9);
+        Nahe(st.PufferladungMwh + w.AusPufferMwh + w.SpeicherverlusteMwh, puffer.LadungKwh / 1000);
+        Nahe(st.AusPufferMwh + w.AusPufferMwh, puffer.EntladungKwh / 1000);
         Assert.Equal(puffer.LadungKwh, puffer.EntladungKwh + puffer.VerlusteKwh + puffer.FuellstandEndeProzent / 100 * 11.6, 6);
     }
 
