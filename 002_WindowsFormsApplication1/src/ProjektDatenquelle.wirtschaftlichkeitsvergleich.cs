@@ -144,7 +144,9 @@ namespace WindowsFormsApplication1
             if (ids.Count < 2) return eigen;
             var ansichten = ids.Select(id => (Id: id, Name: Projektbenennung(id), Ansicht: WirtAnsicht(id, szenario))).ToList();
             string name = WirtschaftlichkeitSzenario.Alle[Math.Clamp(szenario, 0, WirtschaftlichkeitSzenario.Alle.Length - 1)];
-            double? Kw(int id) => WirtErgebnis(id) == null ? null : Zahlungsrechnung(id, name).Ergebnis.Kapitalwert;
+            // Die Rechnung je Version einmal: Differenz des Kapitalwerts, Amortisation und Zinsfuß lesen sie.
+            var rechnung = ids.Distinct().Where(id => WirtErgebnis(id) != null).ToDictionary(id => id, id => Zahlungsrechnung(id, name));
+            double? Kw(int id) => rechnung.TryGetValue(id, out var r) ? r.Ergebnis.Kapitalwert : null;
             double? bezug = Kw(referenz);
             var kennzahlen = Nebeneinander(ansichten.Select(a => (a.Name, a.Ansicht.Kennzahltafel)).ToList());
             var diff = new MatrixZeile
@@ -155,7 +157,7 @@ namespace WindowsFormsApplication1
                     : Kw(a.Id) is double x && bezug is double y ? Euro(x - y) : "").ToList(),
             };
             var k = CultureInfo.CurrentCulture;
-            var gegen = ansichten.Select(a => a.Id == referenz || Kw(a.Id) == null || bezug == null ? null : GegenReferenz(a.Id, referenz, name)).ToList();
+            var gegen = ansichten.Select(a => a.Id == referenz || Kw(a.Id) == null || bezug == null ? null : GegenReferenz(rechnung[a.Id].Ergebnis, rechnung[a.Id].Bild, rechnung[referenz].Bild, a.Id, referenz, name)).ToList();
             MatrixZeile Gegenzeile(string schluessel, string titel, Func<WirtschaftlichkeitErgebnis, string> text) => new MatrixZeile
             {
                 Schluessel = schluessel,

@@ -221,15 +221,14 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Rechnung einer Version gegen ihre Referenz im Szenario: ihr Ergebnis (<see cref="Zahlungsrechnung"/>) mit
-        /// der statischen Amortisation (<see cref="KapitalwertRechner.Amortisation"/>) und dem internen Zinsfuß
+        /// Die Rechnung einer Version gegen ihre Referenz im Szenario: ihr Ergebnis <paramref name="e"/> und Zahlungsbild (<see cref="Zahlungsrechnung"/>)
+        /// mit der statischen Amortisation (<see cref="KapitalwertRechner.Amortisation"/>) und dem internen Zinsfuß
         /// (<see cref="KapitalwertRechner.InternerZinsfuss"/>) der Differenz ihrer Zahlungsreihe zu der der Referenz
-        /// (nominal je Jahr, für den Zinsfuß mit dem Restwert am Ende des Zeitraums).
+        /// <paramref name="bezug"/> (nominal je Jahr, für den Zinsfuß mit dem Restwert am Ende des Zeitraums).
         /// </summary>
-        internal static WirtschaftlichkeitErgebnis GegenReferenz(int idProjekt, int idReferenz, string szenario)
+        internal static WirtschaftlichkeitErgebnis GegenReferenz(WirtschaftlichkeitErgebnis e, KapitalwertRechner.Zahlungsbild bild,
+            KapitalwertRechner.Zahlungsbild bezug, int idProjekt, int idReferenz, string szenario)
         {
-            var (e, bild, _) = Zahlungsrechnung(idProjekt, szenario);
-            KapitalwertRechner.Zahlungsbild bezug = Zahlungsrechnung(idReferenz, szenario).Bild;
             double Wert(KapitalwertRechner.Zahlungsbild b, int t) => t < b.NominalReihe.Length ? b.NominalReihe[t] : 0.0;
             double Restwert(KapitalwertRechner.Zahlungsbild b, int id) =>
                 b.RestwertBarwert * Math.Pow(1.0 + WirtParameter(id).FuerSzenario(szenario).Zinssatz / 100.0, b.NominalReihe.Length - 1);
