@@ -51,6 +51,7 @@ namespace WindowsFormsApplication1
             ZapfprofilTyptageLesen(idProjekt, eingabe);
             if (TwwZonenbedarf.Zapfprofilweg(idProjekt)) eingabe.Weg = ZapfprofilWeg.Generator;
             var katalog = new List<ZapfprofilNutzungsartDaten>();
+            Parametersatz ps = Parametersatz.Aktuell();
             if (DataRepository.TabelleVorhanden(TAB_TWW_NUTZUNGSART))
                 foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Bezugsart\", \"Katalogversion\" FROM \"" + TAB_TWW_NUTZUNGSART
                              + "\" ORDER BY \"Bezeichner\", \"ID\"").Rows)
@@ -60,6 +61,13 @@ namespace WindowsFormsApplication1
                 Eingabe = eingabe,
                 Katalog = katalog,
                 Kontext = new ZapfprofilKontextDaten { Projekt = Projektbenennung(idProjekt) },
+                // Die Vorgaben der Zirkulation: Kennwerte der Katalogversion, die Laufzeit des Brauchwasserblatts.
+                Vorgaben = new ZapfprofilVorgabenDaten
+                {
+                    ZirkKennwertLage1 = ps.Enthaelt("Zirkulation.Kennwert.Lage1") ? ps.Wert("Zirkulation.Kennwert.Lage1") : null,
+                    ZirkKennwertLage2 = ps.Enthaelt("Zirkulation.Kennwert.Lage2") ? ps.Wert("Zirkulation.Kennwert.Lage2") : null,
+                    ZirkLaufzeitH = ZirkulationLaufzeitH(idProjekt),
+                },
             };
         }
 
@@ -131,16 +139,19 @@ namespace WindowsFormsApplication1
         /// Die Vorschau des Zapfprofils: je Zone ihr Jahresbedarf nach <see cref="TwwZonenbedarf"/>
         /// (Rechenweg Katalog) und ihr Anteil, dazu die Summe; eine Zone ohne Nutzungsart, Menge
         /// oder Bedarf zählt 0. Mit dem Weg „Typtage“ ist die Reihe die der Typtage (gleiche Summe),
-        /// ihre Meldungen stehen als Warnungen des Profils da.
+        /// ihre Meldungen stehen als Warnungen des Profils da. Die Ansichten (Gebäude mit Zirkulation, je
+        /// Zone) tragen Kennzahlen und Tagesgänge (<see cref="ZapfprofilAnsichten"/>).
         /// </summary>
         private static ZapfprofilVorschauDaten ZapfprofilVorschau(int idProjekt, ZapfprofilEingabeDaten eingabe)
         {
             TwwZonenbedarf.Typtagklima? klima = eingabe.TyptageAktiv ? TwwZonenbedarf.TyptagklimaLesen(idProjekt) : null;
             var saetze = new List<ZapfSatz>();
-            var kwh = eingabe.Zonen.Select(z => ZapfprofilZonenreihe(eingabe, z, klima, saetze)?.Sum() ?? 0).ToList();
+            var reihen = eingabe.Zonen.Select(z => ZapfprofilZonenreihe(eingabe, z, klima, saetze)).ToList();
+            var kwh = reihen.Select(r => r?.Sum() ?? 0).ToList();
             // Die Wahl der Typtage gilt für das ganze Profil: ihre Meldungen stehen je Text einmal, ohne Zone.
             var meldungen = saetze.GroupBy(s => s.Klartext).Select(g => new ZapfprofilMeldung(ZapfSatz.VORSATZ + g.First().Schluessel, "", g.Key, ZapfprofilMeldungsart.Warnung)).ToList();
             double summe = kwh.Sum();
+            List<ZapfprofilAnsichtDaten> ansichten = ZapfprofilAnsichten(idProjekt, eingabe, reihen);
             return new ZapfprofilVorschauDaten
             {
                 Zustand = ZapfprofilVorschauZustand.Gerechnet,
@@ -149,10 +160,8 @@ namespace WindowsFormsApplication1
                 {
                     Position = i, JahresbedarfZapfungKwh = w, Anteil = summe > 0 ? w / summe : null, Rechenweg = ZapfprofilZonenrechenweg.Katalog,
                 }).ToList(),
-                Summe = new ZapfprofilAnsichtDaten
-                {
-                    Kennzahlen = new ZapfprofilKennzahlenDaten { JahresbedarfZapfungKwh = summe, JahresbedarfGesamtKwh = summe, TagesmittelZapfungKwh = summe / 365 },
-                },
+                Ansichten = ansichten,
+                Summe = ansichten[0],
             };
         }
     }

@@ -117,17 +117,20 @@ namespace WindowsFormsApplication1
         /// L(t) mit der Ladeleistung im Ladefenster. Ohne eigene Ladeleistung (<c>LadeAuto</c>) ist sie
         /// der Tagesbedarf geteilt durch die Länge des Fensters; eine Leistung, die den Tag im Fenster
         /// nicht deckt, gibt keinen Punkt. Die Kapazität ist max(L − Q) − min(L − Q) über die Stunden
-        /// (mit t = 0), das Volumen Kapazität / (c_w · (Speicher − Kaltwasser)).
+        /// (mit t = 0), das Volumen Kapazität / (c_w · (Speicher − Kaltwasser)). Zonen ohne Reihe (ohne Bezugsmenge,
+        /// Nutzungsart oder Bedarf) nennt die Gruppe als außerhalb; ohne konstruierten Tag warnt sie, dass die
+        /// Minuten aus gleich geteilten Stunden die Minutenspitze unterschätzen.
         /// </summary>
         internal static ZapfprofilAuslegungDaten ZapfprofilSummenlinie(ZapfprofilEingabeDaten eingabe, ZapfprofilAuslegungEingabeDaten a,
             double? speicherProjektC, double kaltwasserC)
         {
             var namen = new List<string>();
+            var ausserhalb = new List<string>();
             double[]? summe = null;
             foreach (ZapfprofilZoneDaten z in eingabe.Zonen)
             {
                 double[]? reihe = z.Bezugsmenge is double m ? TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, m, (int)z.Niveau) : null;
-                if (reihe == null) continue;
+                if (reihe == null) { ausserhalb.Add(z.Name ?? ""); continue; }
                 namen.Add(z.Name ?? "");
                 summe ??= new double[reihe.Length];
                 for (int h = 0; h < reihe.Length; h++) summe[h] += reihe[h];
@@ -188,6 +191,9 @@ namespace WindowsFormsApplication1
                 Zonen = namen,
                 Topologie = Resource.ZPG_AUS_SPEICHERART_LADESPEICHER,
                 Speicher = true,
+                // Ohne konstruierten Tag sind die Minuten die gleichmäßig geteilte Stunde: die Minutenspitze ist unterschätzt.
+                SpitzenUnterschaetzt = konstruiert == null,
+                ZonenAusserhalb = ausserhalb,
                 Bedarfstag = MitAnzeige(datum + " · " + bedarf.ToString("N1", CultureInfo.CurrentCulture) + " kWh", stunden, temperaturen.KaltwasserC),
                 BedarfstagWahl = konstruiert == null ? "" : Resource.ZPG_AUS_QUELLE_KONSTRUKTOR + ": " + konstruiert.Bezeichner
                     + (faktor != 1 ? " · × " + faktor.ToString("0.###", CultureInfo.CurrentCulture) : "") + (bezugHinweis.Length > 0 ? " · " + bezugHinweis : ""),

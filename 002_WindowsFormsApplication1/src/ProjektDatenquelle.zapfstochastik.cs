@@ -269,11 +269,16 @@ namespace WindowsFormsApplication1
                 OhneNachweis = volumen.Count(double.IsPositiveInfinity),
                 Streuband = ZAPF_PERZENTILE.Select(p => (p, TwwZapfstochastik.Perzentil(volumen, p))).ToList(),
                 Minimum = volumen.Min(), Maximum = volumen.Max(), Einheiten = zonen.Count,
+                // Die Spitze je Einheit (Zone) und nach der Wurzelregel hochgerechnet: je Einheit · √N.
+                SpitzeJeEinheitKw = TwwZapfstochastik.Perzentil(minutenspitzen, perzentil) / zonen.Count,
+                SpitzeJeEinheitZone = string.Join(", ", zonen.Select(z => z.Name)),
+                WurzelNKw = TwwZapfstochastik.Perzentil(minutenspitzen, perzentil) / zonen.Count * Math.Sqrt(zonen.Count),
             };
             ZapfprofilAuslegungsgruppeDaten g = det.Gruppen[0];
             var gruppe = new ZapfprofilAuslegungsgruppeDaten
             {
-                Zonen = g.Zonen, Topologie = g.Topologie, Speicher = g.Speicher, Bedarfstag = g.Bedarfstag, SpeicherC = g.SpeicherC,
+                Zonen = g.Zonen, ZonenAusserhalb = g.ZonenAusserhalb, SpitzenUnterschaetzt = g.SpitzenUnterschaetzt,
+                Topologie = g.Topologie, Speicher = g.Speicher, Bedarfstag = g.Bedarfstag, SpeicherC = g.SpeicherC,
                 SpeicherCHerkunft = g.SpeicherCHerkunft, Hauptwert = g.Hauptwert, LadezeitH = g.LadezeitH, SummenlinieModell = g.SummenlinieModell,
                 Empfehlung = g.Empfehlung, PerzentilErgebnis = ergebnis, Perzentil = new ZapfprofilKarteDaten { Stand = ZapfprofilKartenstand.Gerechnet },
                 Vergleich = ZapfprofilVergleichMitEnsemble(g.Vergleich, ergebnis),

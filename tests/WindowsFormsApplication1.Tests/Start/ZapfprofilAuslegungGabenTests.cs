@@ -110,4 +110,31 @@ public class ZapfprofilAuslegungGabenTests
         Assert.Null(abgelehnt.Punktgruppe);
         Assert.Contains("LADELEISTUNG_ZU_KLEIN", abgelehnt.Gruppen[0].Empfehlung.Grund);
     }
+    /// <summary>
+    /// Ohne konstruierten Tag sind die Minuten des Auslegungstags die gleich geteilten Stunden: die Auslegung warnt,
+    /// dass die Minutenspitze unterschätzt ist, und nennt die Zone ohne Bezugsmenge, die sie auslässt.
+    /// </summary>
+    [Fact]
+    public void Die_Auslegung_warnt_vor_der_Minutenspitze_aus_geteilten_Stunden_und_nennt_die_Zone_ohne_Bezugsmenge()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Wohnhaus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwNutzungsart_STAMM\" (\"ID\", \"Bezeichner\", \"Bezugsart\", \"Bedarf_2\") VALUES (3, 'Wohnen', 1, 2)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwZone\" (\"ID_Projekt\", \"Bezeichner\", \"ID_Nutzungsart\", \"Bezugsmenge\", \"Niveau\") VALUES (5, 'Haus', 3, 10, 2), (5, 'Anbau', 3, NULL, 2)");
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var gaben = ProjektDatenquelle.ZapfprofilOeffnenWeg(5)("").Gaben!;
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<ZapfprofilDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.FindAll("button").First(b => b.TextContent == dialog.Instance.Texte.KnopfAuslegung).Click();
+        var auslegung = dialog.FindComponent<ZapfprofilAuslegungDialog>();
+        Assert.Contains(auslegung.FindComponents<EPOS.UI.Bausteine.Warnbanner>(), w => w.Instance.Text == auslegung.Instance.Texte.BannerSpitzen);
+        // Der Hinweis steht unter der Normkarte; die Zone ohne Bezugsmenge ist sein Argument (die Texte sind die Schlüssel).
+        var gruppe = auslegung.Instance.AktuellesErgebnis!.Gruppen[0];
+        Assert.Equal(new[] { "Haus" }, gruppe.Zonen);
+        Assert.Equal(new[] { "Anbau" }, gruppe.ZonenAusserhalb);
+        Assert.Contains(auslegung.FindAll("p.epos-leisezeile"), p => p.TextContent.StartsWith(auslegung.Instance.Texte.ZonenAusserhalb));
+    }
 }

@@ -179,6 +179,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         Region(b, 47, MessungZeichnen);
         Region(b, 48, JahresreiheZeichnen);
         Region(b, 49, TyptageZeichnen);
+        Region(b, 51, VorschauZeichnen);
     }
 
     /// <summary>
