@@ -23,6 +23,16 @@ namespace WindowsFormsApplication1
         public double Leistung;
         /// <summary>Betriebsstunden [h] und Starts im Jahr.</summary>
         public int Laufstunden, Starts;
+        /// <summary>Der Betrieb nach der Kennlinie (Schritt 481): ob der Kessel eine Teillast- bzw. Taktkennlinie hat, sein
+        /// Wirkungsgrad bei 30 % (Vorgabe: ohne ihn der Nennwirkungsgrad), Wirkungsgrad im Betrieb und mittlere Last (Faktoren),
+        /// Teillast-Mehrbrennstoff [kWh], Taktstunden [h] und Anfahrverlust [kWh].</summary>
+        public bool Kennlinie, Teillastvorgabe;
+        public double Teillastwirkungsgrad, Wirkungsgrad_Betrieb, Laststufe, Teillast_Mehrbrennstoff, Anfahrverlust;
+        public int Taktstunden;
+        /// <summary>Mit Brennwertkennlinie: mittlerer Rücklauf [°C], Anteil der Stunden und der Wärme mit Brennwertnutzung [%],
+        /// Brennwert-Mehrbrennstoff [kWh].</summary>
+        public bool Brennwertkennlinie;
+        public double Ruecklauf_Mittel, Brennwert_Stunden, Brennwert_Waerme, Brennwert_Mehrbrennstoff;
         /// <summary>Anteil des Kesselstroms aus PV [MWh] (Elektrokessel).</summary>
         public double? Strom_PV_MWh;
     }

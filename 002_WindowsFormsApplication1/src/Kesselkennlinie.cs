@@ -42,6 +42,12 @@ namespace WindowsFormsApplication1
             return erst > 0 ? erst : sonst;
         }
 
+        /// <summary>
+        /// Taupunkt des Abgases [°C] und Brennwertgewinn (Anteil am Heizwert, Hs/Hi − 1) eines Brennwertkessels:
+        /// bei Öl 47 °C und 0,06, sonst (Gas) 57 °C und 0,11.
+        /// </summary>
+        public static (double TaupunktC, double Gewinn) Brennwert(int brennstoff) => IstOel(brennstoff) ? (47, 0.06) : (57, 0.11);
+
         /// <summary>Die Brennstoffart ist Öl (6 bis 9 und 18 bis 22).</summary>
         public static bool IstOel(int brennstoff) => brennstoff >= 6 && brennstoff <= 9 || brennstoff >= 18 && brennstoff <= 22;
     }

@@ -208,7 +208,7 @@ namespace WindowsFormsApplication1
         /// Der Wirkungsgrad am Lastpunkt <paramref name="last"/> [%]: linear zwischen dem Wert bei
         /// <paramref name="teillast"/> % und dem Nennwert; ohne Teillastwert der Nennwert.
         /// </summary>
-        private static double Kennlinienwert(double nenn, double? teil, double teillast, double last) =>
+        internal static double Kennlinienwert(double nenn, double? teil, double teillast, double last) =>
             teil is double t ? t + (nenn - t) * (last - teillast) / (100 - teillast) : nenn;
 
         /// <summary>

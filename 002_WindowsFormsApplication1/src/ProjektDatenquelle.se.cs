@@ -188,6 +188,7 @@ namespace WindowsFormsApplication1
                         JahresnutzungsgradProzent = m.Jahresnutzungsgrad * 100.0,
                     }).ToList(),
                 };
+                KesselbetriebLaden(d, e);
                 // Je Brennstoff der Kessel sein Einsatz; definiert ist ein Brennstoff, wenn ein Kessel einen hat.
                 d.KesselBrennstoffe = kessel.Where(m => StilleDb.Zahl(m.Brennstoff) > 0).GroupBy(m => StilleDb.Zahl(m.Brennstoff)).OrderBy(g => g.Key)
                     .Select(g => new Brennstoffzeile(Simulationsbilder.BrennstoffName(Simulationsbildsprache.Anzeige, g.Key), g.Sum(m => m.Verbrauch), g.Sum(m => m.Verbrauch) > 0))

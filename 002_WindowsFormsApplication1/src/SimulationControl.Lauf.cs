@@ -103,6 +103,7 @@ namespace WindowsFormsApplication1
             abbruch.ThrowIfCancellationRequested();
             // Die Kälteseite vor Bereitschaft und Stromführung: der gekoppelte Sorptionsantrieb lässt seine Quellen laufen.
             KaelteRechnen(idProjekt, klima, e);
+            KesselbetriebRechnen(folge);
             BereitschaftZuschlagen(folge, parameter.Bereitschaft);
             if (parameter.BhkwBetriebsart == 1) Stromfuehren(folge, parameter.Strombedarf, klima);
             // Die Leistung jedes Erzeugers: die größte, die sein Arbeitspunkt in einer Stunde mit
@@ -387,7 +388,7 @@ namespace WindowsFormsApplication1
                 switch (StilleDb.Zahl(r["ID_Type"]))
                 {
                     case ANLAGENART_WP: WaermepumpeLesen(r, id, name, anzahl, liste, kreis); break;
-                    case ANLAGENART_KESSEL: KesselLesen(r, id, name, anzahl, liste); break;
+                    case ANLAGENART_KESSEL: KesselLesen(r, id, name, anzahl, liste, kreis); break;
                     case ANLAGENART_BHKW: BhkwLesen(r, id, name, anzahl, liste); break;
                 }
                 SperreLesen(r, id, liste);
@@ -462,9 +463,10 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Der Kessel deckt bis zu seiner Nennleistung mal Anzahl; sein Nutzungsgrad ist der
         /// Nennwirkungsgrad zu seinem Brennstoff (<see cref="Kesselkennlinie.Nennwirkungsgrad"/>),
-        /// ohne Angabe 1. Ein Kessel mit dem Brennstoff Strom ist ein Elektrokessel.
+        /// ohne Angabe 1. Ein Kessel mit dem Brennstoff Strom ist ein Elektrokessel; jeder andere
+        /// führt seine Kennlinie (<see cref="Kessellauf"/>) mit dem Rücklauf des Heizkreises <paramref name="kreis"/>.
         /// </summary>
-        private static void KesselLesen(DataRow r, int id, string name, int anzahl, List<Laufanlage> liste)
+        private static void KesselLesen(DataRow r, int id, string name, int anzahl, List<Laufanlage> liste, HeizkreisProjekt kreis = null)
         {
             DataRow k = Geraet("Tab_Heizkessel", r["ID_Kessel"]);
             if (k == null) return;
@@ -481,6 +483,7 @@ namespace WindowsFormsApplication1
                 Brennstoff = StilleDb.Text(StilleDb.Feld(k, "Brennstoff")) ?? "",
                 BereitschaftKw = KesselBereitschaftKw(k, p, anzahl),
                 Arbeitspunkt = (h, aussen) => (p, double.NaN),
+                Kessel = SimulationSPK.IstStromkesselBrennstoff(brennstoff) ? null : Kessellauf.Lesen(k, p, kreis?.RuecklaufC),
             });
         }
 
@@ -598,6 +601,7 @@ namespace WindowsFormsApplication1
             KaelteErgebnisSchreiben(v, id, e);
             ReihenSchreiben(v, id, e);
             MeldungenSchreiben(v, id, e);
+            KesselbetriebSchreiben(v, id, e);
             v.Commit();
             return id;
         }

@@ -1,0 +1,108 @@
+using System;
+using System.Linq;
+using System.Threading;
+using Bunit;
+using EPOS.UI.Dienste;
+using EPOS.UI.Seiten.Simulation;
+using Microsoft.Extensions.DependencyInjection;
+using WindowsFormsApplication1.MyResource;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Der Kessel im Lauf nach seiner Kennlinie: Teillast, Takten unter der Mindestleistung mit Anfahrverlust und
+/// Brennwertkennlinie; der Reiter Heizkessel zeigt, was daraus wird.
+/// </summary>
+[Collection("Datenbank")]
+public class KesselbetriebTests
+{
+    private static void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
+
+    private static string Reiter(SimulationErgebnisCtrl.HeizkesselErgebnis daten)
+    {
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        return ctx.Render<HeizkesselReiter>(p => p.Add(r => r.Daten, daten)).Markup;
+    }
+
+    /// <summary>
+    /// Gaskessel 8 kW allein (erste Stufe), η 0,95, η30 0,88, Mindestleistung 2,4 kW (30 %), Anfahrverlust 0,5 kWh,
+    /// Mindestlaufzeit 30 min; bis Juni 4 kWh je Stunde (50 % Last: η = 0,88 + 0,07 · 20/70 = 0,90), danach 1 kWh
+    /// (12,5 %: η30 0,88, unter der Mindestleistung ein Start zu 1,2 kWh).
+    /// </summary>
+    [Fact]
+    public void Der_Kessel_brennt_nach_Teillastkennlinie_taktet_mit_Anfahrverlust_und_der_Reiter_zeigt_den_Betrieb()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Heizkessel", "");
+        SchemaMigration.Ausfuehren();
+        Sql("DELETE FROM \"Z_Projekt_Brauchwasser\"");
+        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = CASE WHEN \"Stunde\" <= 4380 THEN 2 ELSE 0.5 END");
+        Sql("UPDATE \"Tab_Heizkessel\" SET \"Wirkungsgrad_Gas\" = 0.95, \"Wirkungsgrad_Teillast30\" = 0.88, \"Mindestleistung\" = 2.4, "
+            + "\"Anfahrverlust_kWh\" = 0.5, \"Mindestlaufzeit_min\" = 30");
+
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+
+        double[] brennstoff = SimulationControl.ReihenLesen(id).Single(r => r.Reihe.StartsWith(SimulationControl.REIHE_ERZEUGERBRENNSTOFF + "HEIZKESSEL", StringComparison.Ordinal)).Werte;
+        Assert.Equal(4 / 0.9, brennstoff[0], 9);
+        Assert.Equal(1 / 0.88 + 0.5, brennstoff[5000], 9);
+        double jahr = 4380 * (4 / 0.9) + 4380 * (1 / 0.88 + 0.5);
+        Assert.Equal(jahr / 1000, d.KesselBrennstoffe.Sum(z => z.Wert), 6);
+
+        var hk = d.Heizkessel;
+        var modul = hk.Module.Single();
+        Assert.True(hk.MitKennlinie && modul.MitKennlinie && !modul.TeillastVorgabe);
+        Assert.Equal(88.0, modul.TeillastwirkungsgradProzent, 9);
+        Assert.Equal(4380 * 5 / jahr * 100, hk.WirkungsgradBetriebProzent, 6);
+        Assert.Equal(4380 * 5 / (8760 * 8.0) * 100, modul.LaststufeProzent, 6);
+        Assert.Equal(4380 * (4 / 0.9 - 4 / 0.95 + 1 / 0.88 - 1 / 0.95), hk.TeillastMehrbrennstoffKwh, 6);
+        Assert.Equal(4380, hk.Taktstunden);
+        Assert.Equal(2190.0, hk.AnfahrverlustKwh, 6);
+        Assert.True(hk.StufeneingangIstGesamtbedarf);
+        var reiter = new HeizkesselReiter { Daten = hk };
+        Assert.Equal((4380 * 5 / jahr * 100).ToString("N1"), reiter.Kacheln.Last().Wert);
+        string markup = Reiter(hk);
+        foreach (string text in new[] { Resource.SIMERG_LBL_GESAMTWAERMEBEDARF, Resource.SIMERG_LBL_WIRKUNGSGRAD_BETRIEB, Resource.SIM_SPALTE_LASTSTUFE,
+                     Resource.SIMERG_LBL_TEILLAST_MEHRBRENNSTOFF, Resource.SIMERG_LBL_TAKTSTUNDEN, Resource.SIMERG_LBL_ANFAHRVERLUST })
+            Assert.Contains(text, markup);
+        Assert.DoesNotContain(Resource.SIMERG_LBL_RESTWAERMEBEDARF_STUFENEINGANG, markup);
+    }
+
+    /// <summary>
+    /// Zwei Brennwert-Gaskessel zu 8 kW, η 0,95, Auslegungsrücklauf 60 °C (über dem Taupunkt 57 °C), vor 20 kWh je
+    /// Stunde: der erste mit Brennwertkennlinie hat in keiner Stunde den Brennwertgewinn (0,11) und brennt 8/0,84,
+    /// der zweite ohne Kennlinie rechnet mit 0,95 und zeigt keine Brennwertwerte.
+    /// </summary>
+    [Fact]
+    public void Die_Brennwertkennlinie_nimmt_den_Gewinn_ueber_dem_Taupunkt_und_der_Reiter_zeigt_Ruecklauf_und_Anteile()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Heizkessel", "");
+        SchemaMigration.Ausfuehren();
+        Sql("DELETE FROM \"Z_Projekt_Brauchwasser\"");
+        Sql("UPDATE \"Tab_Heizkessel\" SET \"Wirkungsgrad_Gas\" = 0.95, \"Brennwert\" = 1, \"Kennlinie_Brennwert\" = 1, \"Ruecklauf\" = 60");
+        Sql("INSERT INTO \"Tab_Heizkessel\" (\"ID\", \"ID_Projekt\", \"Ptherm\", \"Brennstoff\", \"Wirkungsgrad_Gas\", \"Brennwert\", \"Kennlinie_Brennwert\", \"Ruecklauf\") "
+            + "VALUES (5, 1, 8, '1', 0.95, 1, 0, 60)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_Kessel\") VALUES (12, 1, 10, 'Ohne Kennlinie', 5)");
+
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var hk = ProjektDatenquelle.ErgebnisDatenLaden(1).Heizkessel;
+
+        Assert.True(hk.MitBrennwertkennlinie);
+        Assert.Equal(60.0, hk.RuecklaufMittelC, 9);
+        Assert.Equal(0.0, hk.BrennwertStundenProzent, 9);
+        Assert.Equal(0.0, hk.BrennwertWaermeProzent, 9);
+        Assert.Equal(8760 * (8 / 0.84 - 8 / 0.95), hk.BrennwertMehrbrennstoffKwh, 6);
+        Assert.Equal(100 * 0.84, hk.Module[0].JahresnutzungsgradProzent, 6);
+        Assert.True(hk.Module[0].MitBrennwertkennlinie);
+        Assert.Equal(60.0, hk.Module[0].RuecklaufMittelC, 9);
+        Assert.False(hk.Module[1].MitBrennwertkennlinie);
+        Assert.Equal(95.0, hk.Module[1].JahresnutzungsgradProzent, 6);
+        string markup = Reiter(hk);
+        Assert.Contains(Resource.SIMERG_LBL_RUECKLAUF_MITTEL, markup);
+        Assert.Contains(Resource.SIMERG_LBL_BRENNWERT_MEHRBRENNSTOFF, markup);
+    }
+}
