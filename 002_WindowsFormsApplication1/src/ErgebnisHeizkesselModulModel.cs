@@ -23,7 +23,7 @@ namespace WindowsFormsApplication1
         public double Leistung;
         /// <summary>Betriebsstunden [h] und Starts im Jahr.</summary>
         public int Laufstunden, Starts;
-        /// <summary>Der Betrieb nach der Kennlinie (Schritt 481): ob der Kessel eine Teillast- bzw. Taktkennlinie hat, sein
+        /// <summary>Der Betrieb nach der Kennlinie (Schritt 481): ob der Kessel nach seiner Kennlinie lief, sein
         /// Wirkungsgrad bei 30 % (Vorgabe: ohne ihn der Nennwirkungsgrad), Wirkungsgrad im Betrieb und mittlere Last (Faktoren),
         /// Teillast-Mehrbrennstoff [kWh], Taktstunden [h] und Anfahrverlust [kWh].</summary>
         public bool Kennlinie, Teillastvorgabe;

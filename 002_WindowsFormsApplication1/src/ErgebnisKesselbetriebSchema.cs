@@ -5,7 +5,7 @@ namespace WindowsFormsApplication1;
 
 /// <summary>
 /// Schemaschritt 481: der Betrieb jedes Kessels nach seiner Kennlinie im Ergebnis (<c>Tab_ErgebnisHeizkesselModul</c>):
-/// ob er eine Teillast- bzw. Takt- und eine Brennwertkennlinie hat, sein Wirkungsgrad bei 30 % (ohne ihn der
+/// ob er nach seiner Kennlinie lief (jeder Kessel außer dem Elektrokessel) und eine Brennwertkennlinie hat, sein Wirkungsgrad bei 30 % (ohne ihn der
 /// Nennwirkungsgrad als Vorgabe), Wirkungsgrad im Betrieb und mittlere Last (Faktoren), Teillast-Mehrbrennstoff
 /// [kWh/a], Taktstunden [h/a], Anfahrverlust [kWh/a], mittlerer Rücklauf [°C], Brennwertanteile der Stunden und
 /// der Wärme [%] und Brennwert-Mehrbrennstoff [kWh/a] (<see cref="SimulationControl"/>, Kesselbetrieb).

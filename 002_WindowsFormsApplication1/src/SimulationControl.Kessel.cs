@@ -34,9 +34,6 @@ namespace WindowsFormsApplication1
             public int Stunden, Taktstunden, Brennwertstunden, Ruecklaufstunden;
             public double WaermeKwh, BrennstoffKwh, TeillastMehrKwh, AnfahrverlustSummeKwh, BrennwertWaermeKwh, BrennwertMehrKwh, RuecklaufSumme, RuecklaufWaermeKwh;
 
-            /// <summary>Hat der Kessel eine Teillast- oder Taktkennlinie (Wirkungsgrad bei 30 % oder Mindestleistung)?</summary>
-            public bool MitKennlinie => Teillast30.HasValue || MindestleistungKw > 0;
-
             /// <summary>Die Kennlinie der Kopie <paramref name="k"/>; ohne Mindestlaufzeit gelten 30 min.</summary>
             public static Kessellauf Lesen(DataRow k, double leistungKw, double[] kreisRuecklauf)
             {
@@ -102,8 +99,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt den Betrieb jedes Kessels nach seiner Kennlinie in seine Zeile in <c>Tab_ErgebnisHeizkesselModul</c>
         /// (Schritt <see cref="ErgebnisKesselbetriebSchema.SCHRITT"/>): Wirkungsgrad im Betrieb (Wärme durch Brennstoff
-        /// der Stunden mit Wärme) und Laststufe (Wärme durch Stunden mal Leistung), ohne Wert bei 30 % der
-        /// Nennwirkungsgrad als Vorgabe; die Brennwertanteile in Prozent der Stunden mit Rücklauf bzw. ihrer Wärme.
+        /// der Stunden mit Wärme) und Laststufe (Wärme durch Stunden mal Leistung) jedes Kessels, der nach seiner Kennlinie lief,
+        /// ohne Wert bei 30 % mit dem Nennwirkungsgrad als Vorgabe; die Brennwertanteile in Prozent der Stunden mit Rücklauf bzw. ihrer Wärme.
         /// </summary>
         private static void KesselbetriebSchreiben(DbVorgang v, int id, Laufergebnis e)
         {
@@ -115,7 +112,7 @@ namespace WindowsFormsApplication1
                     + "\"Wirkungsgrad_Betrieb\" = ?, \"Laststufe\" = ?, \"Teillast_Mehrbrennstoff\" = ?, \"Taktstunden\" = ?, \"Anfahrverlust\" = ?, "
                     + "\"Brennwertkennlinie\" = ?, \"Ruecklauf_Mittel\" = ?, \"Brennwert_Stunden\" = ?, \"Brennwert_Waerme\" = ?, \"Brennwert_Mehrbrennstoff\" = ? "
                     + "WHERE \"ID_Ergebnis\" = ? AND \"ID_Anlage\" = ?",
-                    new DbParam("@k", k.MitKennlinie ? 1 : 0), new DbParam("@t", k.Teillast30 ?? a.Nutzungsgrad),
+                    new DbParam("@k", 1), new DbParam("@t", k.Teillast30 ?? a.Nutzungsgrad),
                     new DbParam("@tv", k.Teillast30.HasValue ? 0 : 1), new DbParam("@wb", k.WaermeKwh / k.BrennstoffKwh),
                     new DbParam("@ls", k.LeistungKw > 0 ? k.WaermeKwh / (k.Stunden * k.LeistungKw) : 0),
                     new DbParam("@tm", k.TeillastMehrKwh), new DbParam("@ts", k.Taktstunden), new DbParam("@av", k.AnfahrverlustSummeKwh),
