@@ -37,6 +37,11 @@ namespace WindowsFormsApplication1
             if (DataRepository.GetDataTable("SELECT \"Waermebedarf_Heizung\", \"Waermebedarf_Brauchwasser\", \"Waermebedarf_Prozess\" "
                     + "FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("@id", id)).Rows.Cast<DataRow>().FirstOrDefault() is DataRow kanal)
                 for (int k = 0; k < 3; k++) e.Energiebedarf.Waermebedarf_Kanal[k] = Mwh(kanal[k]) ?? 0;
+            // Die Prozesskälte steht unter dem Spaltennamen des Schritts 247, das Modell führt sie als KaeltebedarfProzessMwh.
+            if (KaelteWaermeKopplungErgebnisSchema.ProzesskaelteVorhanden()
+                && DataRepository.ExecuteScalar("SELECT \"Kaeltebedarf_Prozess_MWh\" FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\" LIMIT 1",
+                    new DbParam("@id", id)) is object prozess && prozess != DBNull.Value)
+                e.Energiebedarf.KaeltebedarfProzessMwh = Convert.ToDouble(prozess, CultureInfo.InvariantCulture);
             e.Gebaeude = Zeilen<ErgebnisGebaeudeModel>("Tab_ErgebnisGebaeude", id);
             // Der Kältebedarf nach Herkunft steht unter den Spaltennamen des Schritts 257, das Modell führt ihn als KaeltebedarfGebaeudeMwh/KaeltebedarfLastgangMwh.
             if (ErgebnisHerkunftPufferwegSchema.EnergieVorhanden()

@@ -26,5 +26,7 @@ namespace WindowsFormsApplication1
         public double? Tws_Sperrenergie_kWh;
         /// <summary>Ladung aus der Kopplung [MWh].</summary>
         public double? Ladung_Kopplung_MWh;
+        /// <summary>Kälte, die der Kältespeicher als Quelle nicht aufnahm (Überlauf an die Kältefolge) [MWh].</summary>
+        public double? Kaelteueberlauf_MWh;
     }
 }

@@ -13,6 +13,11 @@ namespace WindowsFormsApplication1
         public double Hilfsstrom_MWh;
         public double FreieKuehlung_MWh;
         public int FreieKuehlung_Stunden;
+        /// <summary>Davon die teilweise Freikühlung (Verdichter in derselben Stunde) und ihre Stunden.</summary>
+        public double? FreieKuehlung_Teil_MWh;
+        public int? FreieKuehlung_Teil_Stunden;
+        /// <summary>Stunden, in denen das eigene Rückkühlwerk mehr Wärme abführen sollte, als seine Nennleistung hergibt.</summary>
+        public int? Stunden_Ueberlast;
         public int Taktstunden;
         public double Unterdeckung_MWh;
         public int Stunden_Leistungsgrenze;

@@ -125,7 +125,8 @@ public sealed partial class Kaeltemaschine
             { R744 = new R744Stundenwert(r) };
         }
         if (IntegrierteFreikuehlungWirksam || Rueckkuehlwerk != null)
-            return FreiUndRueckgekuehlt(kaelteKwh, KaltwasserAmVorlauf(kaltwasserC), rueck);
+            return FreiUndRueckgekuehlt(kaelteKwh, KaltwasserAmVorlauf(kaltwasserC), rueck,
+                FeuchteProzent != null && h >= 0 && h < FeuchteProzent.Length ? FeuchteProzent[h] : double.NaN);
         return VerdichterstundeBei(kaelteKwh, KaltwasserAmVorlauf(kaltwasserC), rueck);
     }
 

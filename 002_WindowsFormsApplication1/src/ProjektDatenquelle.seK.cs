@@ -121,6 +121,8 @@ namespace WindowsFormsApplication1
                         Reihe = Simulationsbilder.REIHE_UNGEDECKT,
                         Mwh = rest,
                     });
+                var sorptionszeilen = SorptionBerichtszeile.Sammeln(d.IdProjekt);
+                double prozess = eb?.KaeltebedarfProzessMwh ?? 0;
                 d.Kaelteanlage = new SimulationErgebnisCtrl.KaelteanlageErgebnis
                 {
                     KaeltebedarfMwh = bedarf,
@@ -136,6 +138,8 @@ namespace WindowsFormsApplication1
                     EerJahreswert = Eer(kaelte, strom + hilfs),
                     DeckungJeErzeuger = posten,
                     MitLieferzuordnung = lieferung.Any(l => l.Quellart == KaeltelieferungSchema.QUELLART_ANLAGE),
+                    // Raum- und Prozesskälte zugleich, wie der Lauf den Prozessteil schreibt (Schritt 247).
+                    RaumUndProzess = prozess > 0 && bedarf - prozess > 1e-9,
                     Kopplung = kopplung.Select(g => KopplungZeile(g, e, idAnlagen, km)).ToList(),
                     Lieferung = lieferung,
                     Erzeuger = km.Select(m => new SimulationErgebnisCtrl.KaelteanlageErzeugerZeile
@@ -143,6 +147,8 @@ namespace WindowsFormsApplication1
                         Bezeichner = m.Bezeichner ?? "",
                         Kaeltemaschine = !Wp(m),
                         Sorption = SorptionKennzahlen.IstSorption(m),
+                        // Eine gekoppelt angetriebene Sorptionsmaschine deckt als Vorstufe vor der Kältefolge.
+                        VorDerKaeltefolge = SorptionKennzahlen.IstSorption(m) && SorptionKennzahlen.IstGekoppelt(m, SorptionKennzahlen.Zeile(m, sorptionszeilen)),
                         Vorlauf = Vorlauf(m),
                         NennleistungKw = Nenn(m),
                         KaelteMwh = m.Kaelteproduktion_MWh,
@@ -160,7 +166,10 @@ namespace WindowsFormsApplication1
                         Bezeichner = m.Bezeichner ?? "",
                         Vorlauf = Vorlauf(m),
                         KaelteMwh = m.Kaelteproduktion_MWh,
+                        FreiMwh = m.FreieKuehlung_MWh,
+                        FreiStunden = m.FreieKuehlung_Stunden,
                         StromMwh = m.Stromverbrauch_MWh + m.Hilfsstrom_MWh,
+                        NetzbezugMwh = m.Kaeltestrom_Netzbezug_MWh ?? 0,
                         Eer = Eer(m.Kaelteproduktion_MWh, m.Stromverbrauch_MWh + m.Hilfsstrom_MWh),
                         Kuehltraeger = Anlage(m)?.KuehltraegerId ?? 0,
                         EigenerZaehler = Anlage(m)?.EigenerZaehler ?? false,
@@ -173,9 +182,12 @@ namespace WindowsFormsApplication1
                         TemperaturMittelC = m.Rueckkuehltemperatur_Mittel,
                         WasserM3 = m.Wasser_m3 ?? 0,
                         StundenNass = m.Stunden_Nass ?? 0,
+                        StundenUeberlast = m.Stunden_Ueberlast ?? 0,
+                        TeilFreiMwh = m.FreieKuehlung_Teil_MWh ?? 0,
+                        TeilFreiStunden = m.FreieKuehlung_Teil_Stunden ?? 0,
                     }).ToList(),
                     // Je Sorptionsmaschine ihr Antrieb; die Quellen des gekoppelten Wegs, beim externen der Antriebsträger.
-                    Sorption = SorptionKennzahlen.Geraete(e, SorptionBerichtszeile.Sammeln(d.IdProjekt)).Select(g => new SimulationErgebnisCtrl.KaelteanlageSorptionZeile
+                    Sorption = SorptionKennzahlen.Geraete(e, sorptionszeilen).Select(g => new SimulationErgebnisCtrl.KaelteanlageSorptionZeile
                     {
                         Bezeichner = g.Bezeichner,
                         Gekoppelt = g.Gekoppelt,
@@ -205,7 +217,15 @@ namespace WindowsFormsApplication1
                             EntladungMwh = p.Entladung_gesamt / 1000.0,
                             VerlusteMwh = p.Verluste_gesamt / 1000.0,
                             Vollzyklen = p.Kapazitaet > 0 ? p.Ladung_gesamt / p.Kapazitaet : 0,
+                            KaelteueberlaufMwh = p.Kaelteueberlauf_MWh ?? 0,
+                            LadungKopplungMwh = p.Ladung_Kopplung_MWh,
                             LadewunschStunden = Ladewunsch(p.ID_Pufferspeicher),
+                            // Wer den Speicher lud: die Ladungen der Lieferung mit ihm als Senke, je Quelle.
+                            Lader = lieferung.Where((l, i) => e.Kaeltelieferung[i].ID_Puffer_Senke == p.ID_Pufferspeicher)
+                                .GroupBy(l => (l.Quelle, l.Quellart)).Select(g => new SimulationErgebnisCtrl.KaelteanlageLadung
+                                {
+                                    Bezeichner = g.Key.Quelle, Quellart = g.Key.Quellart, Mwh = g.Sum(l => l.Mwh),
+                                }).ToList(),
                         }).ToList(),
                 };
             }

@@ -67,6 +67,9 @@ namespace WindowsFormsApplication1
             /// <summary>Die Kälte der integrierten Freikühlung [kWh] und ihre Stunden.</summary>
             public double FreiKwh;
             public int FreiStunden;
+            /// <summary>Davon die Kälte und Stunden, in denen neben der Freikühlung der Verdichter lief (teilweise Freikühlung).</summary>
+            public double TeilFreiKwh;
+            public int TeilFreiStunden;
             /// <summary>Die Stunden des eigenen Rückkühlwerks, in denen die Maschine lief.</summary>
             public List<RueckkuehlwerkStunde> Rueckkuehlung = new List<RueckkuehlwerkStunde>();
             /// <summary>
@@ -102,6 +105,11 @@ namespace WindowsFormsApplication1
                 {
                     FreiKwh += s.TeilFreiKwh;
                     FreiStunden++;
+                    if (s.VerdichterKaelteKwh > 1e-9)
+                    {
+                        TeilFreiKwh += s.TeilFreiKwh;
+                        TeilFreiStunden++;
+                    }
                 }
                 if (s.MitRueckkuehlwerk && q > 0) Rueckkuehlung.Add(s.Rueckkuehlung);
                 // Eine Stunde ganz aus der Freikühlung läuft ohne Verdichter und zählt nicht als Lauf- oder Teillaststunde.
@@ -453,7 +461,10 @@ namespace WindowsFormsApplication1
                 if (m == null) continue;
                 Kaeltemaschine km = KaeltemaschineBilden(m, a.Anzahl, aussen, out bool sorption);
                 if (KaeltemaschineAnlageCtrl.Laden(a.AnlagenId)?.IdRueckkuehlwerk is int werk && werk > 0)
+                {
                     km.Rueckkuehlwerk = RueckkuehlwerkCtrl.LadenStill(werk);
+                    km.FeuchteProzent = klima?.Take(STUNDEN_JAHR).Select(k => k.Luftfeuchte).ToArray();
+                }
                 Sorptionsvorstufe stufe = null;
                 Sorptionsantrieb lauf = sorption ? KaeltemaschineSorptionCtrl.LaufBilden(m, a.AnlagenId) : null;
                 if (sorption && lauf == null && KaeltemaschineSorptionCtrl.LaufBildenGekoppelt(m, a.AnlagenId, out bool waermegefuehrt) is { } gekoppelt)
@@ -564,7 +575,9 @@ namespace WindowsFormsApplication1
         /// (Verdichter mit Taktverlust, Hilfsstrom), ihre Unterdeckung (was ihr angeboten war und
         /// sie nicht gedeckt hat) und die Zähler der Stunden in <c>Tab_ErgebnisKaeltemaschine</c>;
         /// eine Wärmepumpe im Kühlbetrieb ebenso, ohne Kältemaschine und ohne Takt, Starts und
-        /// Extrapolation, die ihr Lauf nicht zählt. Die Lieferungen je Anlage und Senke stehen in
+        /// Extrapolation, die ihr Lauf nicht zählt; je Erzeuger dazu teilweise Freikühlung, Überlaststunden des Rückkühlwerks
+        /// und Netzbezug (<see cref="KaelteReiterErgebnisSchema"/>), den Prozessteil des Bedarfs in <c>Kaeltebedarf_Prozess_MWh</c>.
+        /// Die Lieferungen je Anlage und Senke stehen in
         /// <c>Tab_ErgebnisKaeltelieferung</c>. Die Split-Zeilen schreibt <see cref="KaelteDezentralSchreiben"/>.
         /// </summary>
         static partial void KaelteErgebnisSchreiben(DbVorgang v, int id, Laufergebnis e)
@@ -575,6 +588,9 @@ namespace WindowsFormsApplication1
                 "UPDATE \"Tab_ErgebnisEnergiebedarf\" SET \"Kaeltebedarf_Gesamt\" = ?, \"Kaeltelast_Max\" = ?, \"Kaelterestbedarf\" = ? WHERE \"ID_Ergebnis\" = ?",
                 new DbParam("@b", Mwh(e.Kaeltebedarf)), new DbParam("@m", e.Kaeltebedarf.Max()),
                 new DbParam("@r", Mwh(e.KaelteUngedeckt)), new DbParam("@id", id));
+            if (KaelteWaermeKopplungErgebnisSchema.ProzesskaelteVorhanden())
+                v.Ausfuehren("UPDATE \"Tab_ErgebnisEnergiebedarf\" SET \"Kaeltebedarf_Prozess_MWh\" = ? WHERE \"ID_Ergebnis\" = ?",
+                    new DbParam("@p", Mwh(e.KaelteProzess)), new DbParam("@id", id));
             object zeile = v.Skalar("SELECT \"ID\" FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("@id", id));
             if (zeile != null && zeile != DBNull.Value)
                 ErgebnisHerkunftPufferwegSchema.EnergieSchreiben(v, ErgebnisHerkunftPufferwegSchema.EnergieVorhanden(), Convert.ToInt32(zeile),
@@ -598,6 +614,10 @@ namespace WindowsFormsApplication1
                     new DbParam("@lg", k.Laufstunden > 0 ? k.Lastgradsumme / k.Laufstunden : (object)DBNull.Value),
                     new DbParam("@x", k.Waermepumpe ? DBNull.Value : k.StundenExtrapoliert), new DbParam("@sp", spitze));
                 KaelteFreikuehlungErgebnisSchema.Schreiben(v, k.FreiKwh, k.FreiStunden, k.Rueckkuehlung);
+                double netz = 0;
+                for (int h = 0; h < STUNDEN_JAHR && e.Strom != null; h++)
+                    if (e.Strom.Bedarf[h] > 0) netz += (k.Strom[h] + k.Hilfsstrom[h]) * Math.Min(1, e.Strom.Netzbezug[h] / e.Strom.Bedarf[h]);
+                KaelteReiterErgebnisSchema.Schreiben(v, k.TeilFreiKwh, k.TeilFreiStunden, k.Rueckkuehlung.Count(r => r.Ueberlast), netz);
                 if (k.Maschine?.Sorption != null)
                     SorptionsantriebSchema.KaeltemaschineSorptionSchreiben(v, SorptionsantriebSchema.ErgebnisspaltenVorhanden(), k.Vorstufe != null
                         ? ErgebnisKaeltemaschineModel.AusSorptionsvorstufe(k.Vorstufe) : new ErgebnisKaeltemaschineModel().MitSorption(k.Maschine.Sorption));

@@ -61,15 +61,15 @@ namespace WindowsFormsApplication1
         {
             foreach (SimulationPufferspeicher p in e.Kaeltespeicher)
                 KaeltespeicherZeileSchreiben(v, id, p.ID_Pufferspeicher, p.Bezeichner, p.Q_max, p.Ladung_gesamt, p.Entladung_gesamt,
-                    p.Verluste_gesamt, p.SOC_stuendlich[STUNDEN_JAHR - 1]);
+                    p.Verluste_gesamt, p.SOC_stuendlich[STUNDEN_JAHR - 1], p.KaelteueberlaufKwh);
         }
 
         /// <summary>
         /// Schreibt einen Kältespeicher in <c>Tab_ErgebnisPufferspeicher</c> (Verwendung Kälte): Kapazität, Ladung,
-        /// Entladung, Verluste und Inhalt am Jahresende an Kälte [kWh].
+        /// Entladung, Verluste und Inhalt am Jahresende an Kälte [kWh], dazu den Überlauf (Kälte, die er nicht aufnahm) in MWh.
         /// </summary>
         private static void KaeltespeicherZeileSchreiben(DbVorgang v, int id, int idPuffer, string bezeichner, double kapazitaet,
-            double ladung, double entladung, double verluste, double ende)
+            double ladung, double entladung, double verluste, double ende, double ueberlauf)
         {
             v.Ausfuehren(
                 "INSERT INTO \"Tab_ErgebnisPufferspeicher\" (\"ID_Ergebnis\", \"ID_Puffer\", \"ID_Pufferspeicher\", \"Bezeichner\", \"Verwendung\", "
@@ -79,6 +79,9 @@ namespace WindowsFormsApplication1
                 new DbParam("@b", bezeichner), new DbParam("@v", SimulationPufferspeicher.VERWENDUNG_KAELTE), new DbParam("@k", kapazitaet),
                 new DbParam("@l", ladung), new DbParam("@en", entladung), new DbParam("@vg", verluste),
                 new DbParam("@vm", verluste / 1000.0), new DbParam("@soc", ende));
+            if (KaelteWaermeKopplungErgebnisSchema.PufferspaltenVorhanden())
+                v.Ausfuehren("UPDATE \"Tab_ErgebnisPufferspeicher\" SET \"Kaelteueberlauf_MWh\" = ? WHERE rowid = last_insert_rowid()",
+                    new DbParam("@u", ueberlauf / 1000.0));
         }
     }
 }

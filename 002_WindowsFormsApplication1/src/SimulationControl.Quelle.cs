@@ -142,7 +142,7 @@ namespace WindowsFormsApplication1
             KaelteWaermeKopplungSpeicherSchema.LadewunschSchreiben(v, KaelteWaermeKopplungSpeicherSchema.LadewunschVorhanden(), idModul,
                 new ErgebnisWaermepumpeModulModel { Quelle_Ladewunsch_Stunden = q.QuelleLadewunschStunden });
             KaeltespeicherZeileSchreiben(v, id, q.ID_Pufferspeicher, q.Bezeichner, q.Q_max, q.Entladung_gesamt, Kaeltespeicherquelle.AufgenommenKwh(q),
-                q.Verluste_gesamt, q.Q_max - q.SOC_stuendlich[STUNDEN_JAHR - 1]);
+                q.Verluste_gesamt, q.Q_max - q.SOC_stuendlich[STUNDEN_JAHR - 1], q.KaelteueberlaufKwh);
         }
 
         /// <summary>

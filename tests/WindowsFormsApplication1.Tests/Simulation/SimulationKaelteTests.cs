@@ -90,6 +90,10 @@ public class SimulationKaelteTests
         var ladung = Assert.Single(k.Lieferung, l => l.Senke == "PufferKaelte");
         Assert.Equal("KM A", ladung.Quelle);
         Assert.Equal(sp.LadungMwh, ladung.Mwh, 9);
+        // Die Gruppe des Speichers nennt, wer ihn lud.
+        var lader = Assert.Single(sp.Lader);
+        Assert.Equal("KM A", lader.Bezeichner);
+        Assert.Equal(sp.LadungMwh, lader.Mwh, 9);
         Assert.Equal(sp.EntladungMwh, k.Lieferung.Where(l => l.Quelle == "Eisspeicher").Sum(l => l.Mwh), 9);
     }
 
@@ -126,6 +130,11 @@ public class SimulationKaelteTests
         double ende = Convert.ToDouble(DataRepository.GetDataTable("SELECT \"SOC_Ende\" FROM \"Tab_ErgebnisPufferspeicher\"").Rows[0][0]);
         Assert.Equal(sp.LadungMwh - sp.EntladungMwh, ende / 1000, 6);
         Assert.Equal(ende, sp.FuellstandKwh[8759], 6);
+        // Was er von der Prozesskälte nicht aufnahm, ist sein Überlauf; er geht als Prozesskälte an die Kältefolge,
+        // neben der Raumkälte (der Hinweis „Raum und Prozess gemeinsam“ ohne Lieferzuordnung).
+        Assert.True(sp.KaelteueberlaufMwh > 0);
+        Assert.Equal(8.76 - sp.EntladungMwh, sp.KaelteueberlaufMwh, 6);
+        Assert.True(d.Kaelteanlage.RaumUndProzess);
         // Die Quelle folgt dem Speicher zwischen 6 − 3 und 12 − 3 °C.
         double[] quelle = SimulationControl.ReihenLesen(id).Single(r => r.Reihe == SimulationControl.REIHE_QUELLTEMPERATUR + 10).Werte;
         Assert.True(quelle.Min() >= 3 - 1e-9 && quelle.Max() <= 9 + 1e-9 && quelle.Max() - quelle.Min() > 1);
@@ -198,6 +207,7 @@ public class SimulationKaelteTests
     {
         using var db = new TestDatenbank();
         KaelteAnlegen();
+        TestDatenbank.Migrieren();
         DataRepository.ExecuteNonQuery("UPDATE \"Tab_WP\" SET \"Kuehlbetrieb\" = 1, \"Kuehl_Hilfsstromanteil\" = 0.1 WHERE \"ID\" = 2");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kenndaten_Kuehlung\" (\"ID_WP\", \"Vorlauf\", \"Temperatur\", \"EER\", \"Pkaelte\") VALUES (2, 7, -10, 6, 4), (2, 7, 20, 3, 4)");
         DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Kaelte_Rang\" = 0, \"Kuehl_Vorlauf\" = 7 WHERE \"ID\" = 10");
@@ -217,6 +227,8 @@ public class SimulationKaelteTests
         // Strom = Kälte/EER mit 10 % Hilfsstrom; er geht in die Strombilanz (ohne Wärmepumpe und Heizstab in der Kaskade).
         double strom = (wp.Take(halb).Sum() / 5.5 + wp.Skip(halb).Sum() / 4) * 1.1 / 1000;
         Assert.Equal(strom, kb.StromMwh, 6);
+        // Ohne PV und BHKW kommt ihr ganzer Kältestrom aus dem Netz.
+        Assert.Equal(strom, kb.NetzbezugMwh, 6);
         Assert.Equal(b.Sum(x => Math.Min(Math.Max(x - 4, 0), 3)) / 1000, k.Erzeuger[1].KaelteMwh, 6);
         Assert.Equal(k.KaeltebedarfMwh, k.KaelteerzeugungMwh + k.UngedecktMwh, 6);
         Assert.Equal(k.KaeltestromMwh, d.Uebersicht.StrombedarfMwh, 6);

@@ -126,6 +126,8 @@ public class SorptionskaelteLaufTests
         Assert.Equal(antrieb, Modulwert("Tab_ErgebnisSorptionAntrieb", "Waerme_MWh"), 6);
         Assert.Equal(65.7 + antrieb, Modulwert("Tab_ErgebnisHeizkesselModul", "Waermeproduktion"), 6);
         Assert.Equal((65.7 + antrieb) / 0.9, Modulwert("Tab_ErgebnisHeizkesselModul", "Brennstoffverbrauch"), 6);
+        // Als Vorstufe vor der Kältefolge steht sie nicht mit einer Nullzeile in der Teillast.
+        Assert.True(ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage.Erzeuger.Single().VorDerKaeltefolge);
 
         var r = SimulationControl.Kaelteprobelauf(1, 1000, 6, 12, null!, CancellationToken.None);
         Assert.True(r.Starts > 0 && r.LadungKwh > 0 && r.Ladestunden > 0);
