@@ -174,8 +174,8 @@ namespace WindowsFormsApplication1
                         Kuehltraeger = Anlage(m)?.KuehltraegerId ?? 0,
                         EigenerZaehler = Anlage(m)?.EigenerZaehler ?? false,
                     }).ToList(),
-                    // Je Kältemaschine mit eigenem Rückkühlwerk dessen Kennzahlen (Schritt 444).
-                    Rueckkuehlung = km.Where(m => m.Ventilatorstrom_MWh.HasValue).Select(m => new SimulationErgebnisCtrl.KaelteanlageRueckkuehlZeile
+                    // Je Kältemaschine mit eigenem Rückkühlwerk dessen Kennzahlen (Schritt 444), eine mit teilweiser Freikühlung auch ohne Werk.
+                    Rueckkuehlung = km.Where(m => m.Ventilatorstrom_MWh.HasValue || m.FreieKuehlung_Teil_MWh > 0).Select(m => new SimulationErgebnisCtrl.KaelteanlageRueckkuehlZeile
                     {
                         Bezeichner = m.Bezeichner ?? "",
                         VentilatorstromMwh = m.Ventilatorstrom_MWh ?? 0,

@@ -35,8 +35,8 @@ public class SimulationKaelteFreikuehlungTests
         new SimulationControl().Rechnen(1, null, CancellationToken.None);
         var k = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage;
 
-        double freiB = 0, stromB = 0, stromA = 0;
-        int laufA = 0;
+        double freiB = 0, stromB = 0, stromA = 0, teilB = 0;
+        int laufA = 0, teilStunden = 0;
         for (int h = 0; h < b.Length; h++)
         {
             double aussen = h < 4380 ? -5 : 10;
@@ -46,6 +46,7 @@ public class SimulationKaelteFreikuehlungTests
                 double moeglich = 0.25 * (6 + 5 * lastB / 3 - aussen);
                 double frei = Math.Min(lastB, moeglich);
                 freiB += frei;
+                if (frei > 0 && lastB - frei > 1e-9) { teilB += frei; teilStunden++; }
                 stromB += (lastB - frei) / 2.5 + 0.1 * frei / moeglich;
             }
             double lastA = Math.Min(Math.Max(b[h] - 3, 0), 2);
@@ -61,8 +62,12 @@ public class SimulationKaelteFreikuehlungTests
         Assert.Equal(freiB / 1000, zeileB.FreiMwh, 9);
         Assert.Equal(stromB / 1000, zeileB.StromMwh, 9);
         Assert.Equal(stromA / 1000, zeileA.StromMwh, 9);
-        var rueckkuehlung = Assert.Single(k.Rueckkuehlung);
-        Assert.Equal("KM A", rueckkuehlung.Bezeichner);
+        var rueckkuehlung = k.Rueckkuehlung.Single(z => z.Bezeichner == "KM A");
+        // „KM B“ ohne Werk steht mit ihrer teilweisen Freikühlung (Verdichter in derselben Stunde) in der Gruppe.
+        var teil = k.Rueckkuehlung.Single(z => z.Bezeichner == "KM B");
+        Assert.True(teilStunden > 0);
+        Assert.Equal(teilB / 1000, teil.TeilFreiMwh, 9);
+        Assert.Equal(teilStunden, teil.TeilFreiStunden);
         Assert.Equal(laufA * 4 * 0.008 / 1000, rueckkuehlung.VentilatorstromMwh, 12);
         Assert.Equal(0.0, rueckkuehlung.WasserM3);
     }
