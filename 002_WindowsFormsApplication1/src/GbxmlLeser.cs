@@ -31,6 +31,8 @@ internal static class GbxmlLeser
         abbild.Plz = Text(Kind(ort, "ZipcodeOrPostalCode"));
         abbild.NordwinkelGrad = Zahl(Kind(ort, "CADModelAzimuth"));
         var zonen = Kinder(wurzel, "Zone").Where(z => Attr(z, "id") != null).GroupBy(z => Attr(z, "id")!).ToDictionary(z => z.Key, z => Text(Kind(z.First(), "Name")) ?? z.Key);
+        var zonenelemente = Kinder(wurzel, "Zone").Where(z => Attr(z, "id") != null).GroupBy(z => Attr(z, "id")!).ToDictionary(z => z.Key, z => z.First());
+        var plaene = GbxmlZeitplanleser.Lesen(wurzel, t => abbild.Temperatureinheit == "F" ? (t - 32d) / 1.8 : t, (_, _, _) => { });
         foreach (XElement b in Kinder(campus, "Building"))
         {
             var gebaeude = new AbbildGebaeude
@@ -53,6 +55,13 @@ internal static class GbxmlLeser
                     Raumtyp = Attr(s, "spaceType"),
                     // Ohne Angabe gilt ein Raum als beheizt; sonst, wenn seine Konditionierung Heizen nennt.
                     Beheizt = Attr(s, "conditionType") is not { } kond || kond.Contains("Heated", StringComparison.Ordinal),
+                    Personen = Attr(Kind(s, "PeopleNumber"), "unit") == "SquareMPerPerson" ? null : Zahl(Kind(s, "PeopleNumber")),
+                    FlaecheJePersonM2 = Attr(Kind(s, "PeopleNumber"), "unit") == "SquareMPerPerson" ? Zahl(Kind(s, "PeopleNumber")) : null,
+                    LichtWm2 = Zahl(Kind(s, "LightPowerPerArea")),
+                    GeraeteWm2 = Zahl(Kind(s, "EquipPowerPerArea")),
+                    SollHeizenC = Zahl(Kind(Zone(s, zonenelemente), "DesignHeatT")),
+                    SollKuehlenC = Zahl(Kind(Zone(s, zonenelemente), "DesignCoolT")),
+                    GbxmlLasten = Lasten(s, Zone(s, zonenelemente), plaene),
                 });
             abbild.Gebaeude.Add(gebaeude);
         }
@@ -72,6 +81,32 @@ internal static class GbxmlLeser
             ziel.Bauteile.Add(bauteil);
         }
         return abbild;
+    }
+
+    /// <summary>Die <c>Zone</c> eines Raums nach seinem <c>zoneIdRef</c>; ohne <c>null</c>.</summary>
+    private static XElement? Zone(XElement raum, IReadOnlyDictionary<string, XElement> zonen) =>
+        Attr(raum, "zoneIdRef") is { } zone ? zonen.GetValueOrDefault(zone) : null;
+
+    /// <summary>
+    /// Die Lasten eines Raums über Personen, Geräte und Licht hinaus: Wärme je Person (<c>PeopleHeatGain</c>
+    /// mit <c>heatGainType</c>), die Zeitpläne der Personen, Geräte und des Lichts am <c>Space</c>, dazu aus
+    /// seiner <c>Zone</c> Luftwechsel (<c>AirChangesPerHour</c>), Außenluft je Person und Fläche
+    /// (<c>OAFlowPerPerson</c>, <c>OAFlowPerArea</c>) und die Pläne für Heizen, Kühlen und Lüften
+    /// (<c>heatSchedIdRef</c>, <c>coolSchedIdRef</c>, <c>fanSchedIdRef</c>); ohne Umrechnung der Einheiten.
+    /// </summary>
+    private static GbxmlRaumlasten Lasten(XElement raum, XElement? zone, IReadOnlyDictionary<string, GbxmlZeitplan> plaene)
+    {
+        GbxmlZeitplan? Plan(XElement? e, string verweis) => Attr(e, verweis) is { } id ? plaene.GetValueOrDefault(id) : null;
+        XElement? waerme = Kind(raum, "PeopleHeatGain");
+        return new GbxmlRaumlasten
+        {
+            WaermeJePersonW = Zahl(waerme), WaermeArt = Attr(waerme, "heatGainType"),
+            ZonenLuftwechselJeH = Zahl(Kind(zone, "AirChangesPerHour")),
+            AussenluftJePersonM3h = Zahl(Kind(zone, "OAFlowPerPerson")),
+            AussenluftJeFlaecheM3hM2 = Zahl(Kind(zone, "OAFlowPerArea")),
+            PersonenPlan = Plan(raum, "peopleScheduleIdRef"), GeraetePlan = Plan(raum, "equipmentScheduleIdRef"), LichtPlan = Plan(raum, "lightScheduleIdRef"),
+            HeizPlan = Plan(zone, "heatSchedIdRef"), KuehlPlan = Plan(zone, "coolSchedIdRef"), LueftungPlan = Plan(zone, "fanSchedIdRef"),
+        };
     }
 
     /// <summary>

@@ -183,15 +183,23 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Übernimmt nach der Aufnahme das Profil jeder Zone des neuen Projektgebäudes, das der Katalog
         /// führt (aus dem Plan oder der Wahl im Editor), mit seinen Kalendern
-        /// (<see cref="ZonenplanCtrl.NutzungUebernehmen"/>; vorhandene Kalender bleiben). Gibt die Zeile weiter.
+        /// (<see cref="ZonenplanCtrl.NutzungUebernehmen"/>; vorhandene Kalender bleiben), danach die Kalender,
+        /// die die Lasten und Zeitpläne der Räume der Zone in der Datei ergeben (<see cref="GbxmlKonditionierung.Bilden"/>;
+        /// sie ersetzen die des Profils derselben Größe). Gibt die Zeile weiter.
         /// </summary>
-        private static GebaeudeProjektZeile? EinfuhrZonenprofile(GebaeudeProjektZeile? zeile)
+        private static GebaeudeProjektZeile? EinfuhrZonenprofile(GebaeudeProjektZeile? zeile, GebaeudeAbbild? abbild, Einfuhrzusatz zusatz)
         {
             if (zeile is not { IdZ: > 0 }) return zeile;
             Raumnutzungsvorbelegung v = Raumnutzungsvorbelegung.Lesen();
+            AbbildGebaeude? g = abbild?.Gebaeude.ElementAtOrDefault(zusatz.Index);
+            var raumzonen = g == null ? [] : EinfuhrRaumzonen(g, zusatz.Planschritte);
             foreach (ZoneDaten z in GebaeudeZonenweg(zeile.IdZ).Zonen)
+            {
                 if (v.AusText(z.Nutzungsprofil) is { NichtImKatalog: false } profil)
                     ZonenplanCtrl.NutzungUebernehmen(zeile.IdZ, z.Id, profil, z.Nutzflaeche, z.Raumhoehe, false, null, false);
+                if (GbxmlKonditionierung.Bilden(z.Bezeichner, g?.Raeume.Where(r => raumzonen.GetValueOrDefault(r.Kennung) == z.Bezeichner) ?? [], z.Nutzflaeche, z.Volumen) is { } k)
+                    ZonenplanCtrl.ProjektdateiUebernehmen(zeile.IdZ, z.Id, k, null, null, null, null, false);
+            }
             return zeile;
         }
     }

@@ -90,7 +90,7 @@ namespace WindowsFormsApplication1
                     [nameof(GebaeudeKatalogDialog.Gebaeudearten)] = (Func<IReadOnlyList<string>>)Gebaeudearten,
                 },
                 EditorGaben = () => vorbelegt,
-                Aufnehmen = () => gespeichert == null ? null : EinfuhrEinzonenprofil(EinfuhrZonenprofile(EinfuhrBauteileAnlegen(EinfuhrHerkunftSchreiben(KatalogsatzHinzufuegen(idProjekt)(gespeichert), abbild, zusatz), zusatz)), abbild, zusatz),
+                Aufnehmen = () => gespeichert == null ? null : EinfuhrEinzonenprofil(EinfuhrZonenprofile(EinfuhrBauteileAnlegen(EinfuhrHerkunftSchreiben(KatalogsatzHinzufuegen(idProjekt)(gespeichert), abbild, zusatz), zusatz), abbild, zusatz), abbild, zusatz),
             };
         }
 
