@@ -33,7 +33,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Der Zonenplan des Gebäudes nach den Schritten: ANLEGEN, LOESCHEN (die Räume werden frei),
-        /// ZUORDNEN, AUFHEBEN, UMBENENNEN, NUTZUNG, PROFIL (je Raum) und HAKEN; andere Arten ändern ihn
+        /// ZUORDNEN, AUFHEBEN, UMBENENNEN, NUTZUNG, PROFIL und PROFIL_ZURUECK (je Raum) und HAKEN; andere Arten ändern ihn
         /// nicht. Das Profil einer Zone ist das ihrer Räume aus den Schritten, sonst die mehrheitliche
         /// Nutzung ihrer Räume nach ihrem Raumtyp. Daneben je Planzone die Nummer ihrer Editorzone
         /// (negativ, fest je Schlüssel).
@@ -81,6 +81,9 @@ namespace WindowsFormsApplication1
                     case "PROFIL" when !string.IsNullOrEmpty(s.Nutzung):
                         betroffen.ForEach(r => profil[r] = s.Nutzung);
                         break;
+                    case "PROFIL_ZURUECK":
+                        betroffen.ForEach(r => profil.Remove(r));
+                        break;
                     case "HAKEN":
                         betroffen.ForEach(r => beheizt[r] = s.Beheizt);
                         break;
@@ -108,6 +111,7 @@ namespace WindowsFormsApplication1
                     };
                 }).ToList(),
                 NichtZugeordnet = raeume.Where(r => zone[r.Kennung] == "").Select(Raum).ToList(),
+                Profilzuordnung = EinfuhrProfilzuordnung(raeume, profil, v),
                 Platziert = raeume.Count(r => zone[r.Kennung] != ""),
                 // Keine Zone trägt eine Geschossebene: GESCHOSS teilt den Plan hier nicht.
                 Einzonig = true,
