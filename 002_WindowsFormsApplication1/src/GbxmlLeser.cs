@@ -78,6 +78,9 @@ internal static class GbxmlLeser
             AbbildGebaeude? ziel = abbild.Gebaeude.FirstOrDefault(g => g.Raeume.Any(r => r.Kennung == raum)) ?? abbild.Gebaeude.FirstOrDefault();
             if (ziel is null) break;
             foreach (XElement o in Kinder(f, "Opening")) bauteil.Oeffnungen.Add(Flaeche(o, aufbauten, fenstertypen));
+            // Netto ist die Bruttofläche ohne ihre Öffnungen.
+            bauteil.LochflaecheM2 = bauteil.Oeffnungen.Sum(o => o.BruttoflaecheM2 ?? 0d);
+            bauteil.NettoflaecheM2 = bauteil.BruttoflaecheM2 - bauteil.LochflaecheM2;
             ziel.Bauteile.Add(bauteil);
         }
         return abbild;
@@ -114,7 +117,8 @@ internal static class GbxmlLeser
     /// der Aufbau (<c>constructionIdRef</c>) mit U-Wert und Namen als Typname (ohne Aufbau die Art),
     /// einer Öffnung der Fenstertyp (<c>windowTypeIdRef</c>) mit U-Wert (ohne den des Aufbaus) und g-Wert
     /// (<c>SolarHeatGainCoeff</c>, als Anteil), die angrenzenden Räume und der Umriss der <c>PlanarGeometry</c>
-    /// in Modellkoordinaten; die Himmelsrichtung entsteht erst aus dem Umriss und dem Nordwinkel.
+    /// in Modellkoordinaten; die Himmelsrichtung entsteht erst aus dem Umriss und dem Nordwinkel. Die Bruttofläche
+    /// ist Breite × Höhe der <c>RectangularGeometry</c>, ohne sie die Fläche des Umrisses (halber Newell-Vektor).
     /// </summary>
     private static AbbildBauteil Flaeche(XElement f, IReadOnlyDictionary<string, AbbildAufbau> aufbauten, IReadOnlyDictionary<string, XElement> fenstertypen)
     {
@@ -134,6 +138,8 @@ internal static class GbxmlLeser
             UWertWm2K = aufbau?.UWertWm2K ?? Zahl(Kind(fenstertyp, "U-value")),
             FenstertypKennung = Attr(fenstertyp, "id"),
             GWert = Zahl(g) / (Attr(g, "unit") == "Percent" ? 100 : 1),
+            BruttoflaecheM2 = Zahl(Kind(Kind(f, "RectangularGeometry"), "Width")) * Zahl(Kind(Kind(f, "RectangularGeometry"), "Height")),
+            Flaechenherkunft = Flaechenherkunft.Datei,
             RandpunkteM = Kinder(Kind(Kind(f, "PlanarGeometry"), "PolyLoop"), "CartesianPoint")
                 .Select(p => Kinder(p, "Coordinate").Select(c => Zahl(c) ?? 0d).ToArray())
                 .Where(p => p.Length == 3).ToList(),
@@ -143,6 +149,7 @@ internal static class GbxmlLeser
         // Je angrenzender Raum eine Raumgrenze der Datei mit dem Umriss der Fläche (ihre Normale nach
         // Newell); dem zweiten Raum weist sie zur Gegenseite. Aus ihnen entstehen die Raumgrundrisse.
         double[] normale = Polygonnetz.Newell(bauteil.RandpunkteM);
+        bauteil.BruttoflaecheM2 ??= Math.Sqrt(normale.Sum(x => x * x)) / 2 is > 0 and double umriss ? umriss : null;
         bauteil.Grenzen.AddRange(bauteil.Nachbarn.Select((n, i) => new AbbildGrenze
         {
             Kennung = bauteil.Kennung,

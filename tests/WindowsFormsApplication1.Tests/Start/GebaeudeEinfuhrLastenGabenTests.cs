@@ -6,7 +6,8 @@ namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
 /// Lasten, Zeitpläne und Luftraten einer gbXML-Datei durch die Gaben der Gebäudeseite: die Aufnahme setzt die
-/// Kalender, die die Räume einer Zone in der Datei ergeben, an die Zone (sie ersetzen die des Profils).
+/// Kalender, die die Räume einer Zone in der Datei ergeben, an die Zone (sie ersetzen die des Profils). Brutto-, Öffnungs-
+/// und Nettofläche eines Bauteils nimmt der Leser aus der Datei.
 /// </summary>
 [Collection("Datenbank")]
 public class GebaeudeEinfuhrLastenGabenTests
@@ -20,21 +21,22 @@ public class GebaeudeEinfuhrLastenGabenTests
             <Space id="r2" zoneIdRef="z1" spaceType="OfficeEnclosed" peopleScheduleIdRef="sp"><Name>Buero 2</Name><Area>30</Area><Volume>90</Volume>
               <PeopleNumber unit="SquareMPerPerson">10</PeopleNumber></Space>
             <Space id="r3" zoneIdRef="z2" spaceType="ActiveStorage"><Name>Lager</Name><Area>40</Area><Volume>160</Volume></Space>
-            <Surface id="w1" surfaceType="ExteriorWall"><AdjacentSpaceId spaceIdRef="r1"/>
+          </Building>
+            <Surface id="w1" surfaceType="ExteriorWall"><AdjacentSpaceId spaceIdRef="r1"/><RectangularGeometry><Width>5</Width><Height>3</Height></RectangularGeometry>
               <PlanarGeometry><PolyLoop>
                 <CartesianPoint><Coordinate>0</Coordinate><Coordinate>0</Coordinate><Coordinate>0</Coordinate></CartesianPoint>
                 <CartesianPoint><Coordinate>5</Coordinate><Coordinate>0</Coordinate><Coordinate>0</Coordinate></CartesianPoint>
                 <CartesianPoint><Coordinate>5</Coordinate><Coordinate>0</Coordinate><Coordinate>3</Coordinate></CartesianPoint>
                 <CartesianPoint><Coordinate>0</Coordinate><Coordinate>0</Coordinate><Coordinate>3</Coordinate></CartesianPoint>
               </PolyLoop></PlanarGeometry>
-              <Opening id="f1" openingType="FixedWindow"><PlanarGeometry><PolyLoop>
+              <Opening id="f1" openingType="FixedWindow"><RectangularGeometry><Width>2</Width><Height>1.4</Height></RectangularGeometry><PlanarGeometry><PolyLoop>
                 <CartesianPoint><Coordinate>1</Coordinate><Coordinate>0</Coordinate><Coordinate>1</Coordinate></CartesianPoint>
                 <CartesianPoint><Coordinate>3</Coordinate><Coordinate>0</Coordinate><Coordinate>1</Coordinate></CartesianPoint>
                 <CartesianPoint><Coordinate>3</Coordinate><Coordinate>0</Coordinate><Coordinate>2.5</Coordinate></CartesianPoint>
                 <CartesianPoint><Coordinate>1</Coordinate><Coordinate>0</Coordinate><Coordinate>2.5</Coordinate></CartesianPoint>
               </PolyLoop></PlanarGeometry></Opening>
             </Surface>
-          </Building></Campus>
+          </Campus>
           <Zone id="z1" coolSchedIdRef="sk" fanSchedIdRef="sp"><Name>Bueros</Name><DesignCoolT unit="C">26</DesignCoolT><OAFlowPerPerson unit="CubicMPerHr">30</OAFlowPerPerson></Zone>
           <Zone id="z2"><Name>Lagerzone</Name></Zone>
           <Schedule id="sp" type="Fraction"><Name>Buerozeit</Name><YearSchedule id="y1"><BeginDate>2001-01-01</BeginDate><EndDate>2001-12-31</EndDate>
@@ -96,5 +98,16 @@ public class GebaeudeEinfuhrLastenGabenTests
         // Die Lagerzone trägt in der Datei keine Lasten: keine Kalender aus ihr.
         Assert.Equal(0L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Konditionierungskalender\" k "
             + $"JOIN \"Tab_Zone\" z ON z.\"ID\" = k.\"ID_Zone\" WHERE z.\"ID_Gebaeude\" = {zeile.IdZ} AND z.\"Bezeichner\" = 'Lagerzone'"));
+    }
+
+    [Fact]
+    public void Brutto_Oeffnungs_und_Nettoflaeche_kommen_aus_der_Datei()
+    {
+        string pfad = Path.Combine(Directory.CreateTempSubdirectory("flaechen-").FullName, "buero.xml");
+        File.WriteAllText(pfad, GBXML);
+        AbbildBauteil wand = GbxmlLeser.Lesen(pfad).Gebaeude[0].Bauteile.Single();
+        // Wand 5 m × 3 m = 15 m², Fenster nach seiner RectangularGeometry 2 m × 1,4 m = 2,8 m² (sein Umriss hat 3 m²), netto 12,2 m².
+        Assert.Equal((15d, 2.8, 12.2), (wand.BruttoflaecheM2!.Value, Math.Round(wand.LochflaecheM2, 6), Math.Round(wand.NettoflaecheM2!.Value, 6)));
+        Assert.Equal((12.2, 2.8), (Math.Round(Waermebrueckenzuschlag.DateiflaecheM2(wand)!.Value, 6), Math.Round(Waermebrueckenzuschlag.Oeffnungsflaeche(wand), 6)));
     }
 }
