@@ -31,6 +31,8 @@ internal static class GbxmlLeser
         abbild.Plz = Text(Kind(ort, "ZipcodeOrPostalCode"));
         abbild.NordwinkelGrad = Zahl(Kind(ort, "CADModelAzimuth"));
         var zonen = Kinder(wurzel, "Zone").Where(z => Attr(z, "id") != null).GroupBy(z => Attr(z, "id")!).ToDictionary(z => z.Key, z => Text(Kind(z.First(), "Name")) ?? z.Key);
+        var zonenelemente = Kinder(wurzel, "Zone").Where(z => Attr(z, "id") != null).GroupBy(z => Attr(z, "id")!).ToDictionary(z => z.Key, z => z.First());
+        var plaene = GbxmlZeitplanleser.Lesen(wurzel, t => abbild.Temperatureinheit == "F" ? (t - 32d) / 1.8 : t, (_, _, _) => { });
         foreach (XElement b in Kinder(campus, "Building"))
         {
             var gebaeude = new AbbildGebaeude
@@ -53,6 +55,13 @@ internal static class GbxmlLeser
                     Raumtyp = Attr(s, "spaceType"),
                     // Ohne Angabe gilt ein Raum als beheizt; sonst, wenn seine Konditionierung Heizen nennt.
                     Beheizt = Attr(s, "conditionType") is not { } kond || kond.Contains("Heated", StringComparison.Ordinal),
+                    Personen = Attr(Kind(s, "PeopleNumber"), "unit") == "SquareMPerPerson" ? null : Zahl(Kind(s, "PeopleNumber")),
+                    FlaecheJePersonM2 = Attr(Kind(s, "PeopleNumber"), "unit") == "SquareMPerPerson" ? Zahl(Kind(s, "PeopleNumber")) : null,
+                    LichtWm2 = Zahl(Kind(s, "LightPowerPerArea")),
+                    GeraeteWm2 = Zahl(Kind(s, "EquipPowerPerArea")),
+                    SollHeizenC = Zahl(Kind(Zone(s, zonenelemente), "DesignHeatT")),
+                    SollKuehlenC = Zahl(Kind(Zone(s, zonenelemente), "DesignCoolT")),
+                    GbxmlLasten = Lasten(s, Zone(s, zonenelemente), plaene),
                 });
             abbild.Gebaeude.Add(gebaeude);
         }
@@ -69,9 +78,38 @@ internal static class GbxmlLeser
             AbbildGebaeude? ziel = abbild.Gebaeude.FirstOrDefault(g => g.Raeume.Any(r => r.Kennung == raum)) ?? abbild.Gebaeude.FirstOrDefault();
             if (ziel is null) break;
             foreach (XElement o in Kinder(f, "Opening")) bauteil.Oeffnungen.Add(Flaeche(o, aufbauten, fenstertypen));
+            // Netto ist die Bruttofläche ohne ihre Öffnungen.
+            bauteil.LochflaecheM2 = bauteil.Oeffnungen.Sum(o => o.BruttoflaecheM2 ?? 0d);
+            bauteil.NettoflaecheM2 = bauteil.BruttoflaecheM2 - bauteil.LochflaecheM2;
             ziel.Bauteile.Add(bauteil);
         }
         return abbild;
+    }
+
+    /// <summary>Die <c>Zone</c> eines Raums nach seinem <c>zoneIdRef</c>; ohne <c>null</c>.</summary>
+    private static XElement? Zone(XElement raum, IReadOnlyDictionary<string, XElement> zonen) =>
+        Attr(raum, "zoneIdRef") is { } zone ? zonen.GetValueOrDefault(zone) : null;
+
+    /// <summary>
+    /// Die Lasten eines Raums über Personen, Geräte und Licht hinaus: Wärme je Person (<c>PeopleHeatGain</c>
+    /// mit <c>heatGainType</c>), die Zeitpläne der Personen, Geräte und des Lichts am <c>Space</c>, dazu aus
+    /// seiner <c>Zone</c> Luftwechsel (<c>AirChangesPerHour</c>), Außenluft je Person und Fläche
+    /// (<c>OAFlowPerPerson</c>, <c>OAFlowPerArea</c>) und die Pläne für Heizen, Kühlen und Lüften
+    /// (<c>heatSchedIdRef</c>, <c>coolSchedIdRef</c>, <c>fanSchedIdRef</c>); ohne Umrechnung der Einheiten.
+    /// </summary>
+    private static GbxmlRaumlasten Lasten(XElement raum, XElement? zone, IReadOnlyDictionary<string, GbxmlZeitplan> plaene)
+    {
+        GbxmlZeitplan? Plan(XElement? e, string verweis) => Attr(e, verweis) is { } id ? plaene.GetValueOrDefault(id) : null;
+        XElement? waerme = Kind(raum, "PeopleHeatGain");
+        return new GbxmlRaumlasten
+        {
+            WaermeJePersonW = Zahl(waerme), WaermeArt = Attr(waerme, "heatGainType"),
+            ZonenLuftwechselJeH = Zahl(Kind(zone, "AirChangesPerHour")),
+            AussenluftJePersonM3h = Zahl(Kind(zone, "OAFlowPerPerson")),
+            AussenluftJeFlaecheM3hM2 = Zahl(Kind(zone, "OAFlowPerArea")),
+            PersonenPlan = Plan(raum, "peopleScheduleIdRef"), GeraetePlan = Plan(raum, "equipmentScheduleIdRef"), LichtPlan = Plan(raum, "lightScheduleIdRef"),
+            HeizPlan = Plan(zone, "heatSchedIdRef"), KuehlPlan = Plan(zone, "coolSchedIdRef"), LueftungPlan = Plan(zone, "fanSchedIdRef"),
+        };
     }
 
     /// <summary>
@@ -79,7 +117,8 @@ internal static class GbxmlLeser
     /// der Aufbau (<c>constructionIdRef</c>) mit U-Wert und Namen als Typname (ohne Aufbau die Art),
     /// einer Öffnung der Fenstertyp (<c>windowTypeIdRef</c>) mit U-Wert (ohne den des Aufbaus) und g-Wert
     /// (<c>SolarHeatGainCoeff</c>, als Anteil), die angrenzenden Räume und der Umriss der <c>PlanarGeometry</c>
-    /// in Modellkoordinaten; die Himmelsrichtung entsteht erst aus dem Umriss und dem Nordwinkel.
+    /// in Modellkoordinaten; die Himmelsrichtung entsteht erst aus dem Umriss und dem Nordwinkel. Die Bruttofläche
+    /// ist Breite × Höhe der <c>RectangularGeometry</c>, ohne sie die Fläche des Umrisses (halber Newell-Vektor).
     /// </summary>
     private static AbbildBauteil Flaeche(XElement f, IReadOnlyDictionary<string, AbbildAufbau> aufbauten, IReadOnlyDictionary<string, XElement> fenstertypen)
     {
@@ -99,6 +138,8 @@ internal static class GbxmlLeser
             UWertWm2K = aufbau?.UWertWm2K ?? Zahl(Kind(fenstertyp, "U-value")),
             FenstertypKennung = Attr(fenstertyp, "id"),
             GWert = Zahl(g) / (Attr(g, "unit") == "Percent" ? 100 : 1),
+            BruttoflaecheM2 = Zahl(Kind(Kind(f, "RectangularGeometry"), "Width")) * Zahl(Kind(Kind(f, "RectangularGeometry"), "Height")),
+            Flaechenherkunft = Flaechenherkunft.Datei,
             RandpunkteM = Kinder(Kind(Kind(f, "PlanarGeometry"), "PolyLoop"), "CartesianPoint")
                 .Select(p => Kinder(p, "Coordinate").Select(c => Zahl(c) ?? 0d).ToArray())
                 .Where(p => p.Length == 3).ToList(),
@@ -108,6 +149,7 @@ internal static class GbxmlLeser
         // Je angrenzender Raum eine Raumgrenze der Datei mit dem Umriss der Fläche (ihre Normale nach
         // Newell); dem zweiten Raum weist sie zur Gegenseite. Aus ihnen entstehen die Raumgrundrisse.
         double[] normale = Polygonnetz.Newell(bauteil.RandpunkteM);
+        bauteil.BruttoflaecheM2 ??= Math.Sqrt(normale.Sum(x => x * x)) / 2 is > 0 and double umriss ? umriss : null;
         bauteil.Grenzen.AddRange(bauteil.Nachbarn.Select((n, i) => new AbbildGrenze
         {
             Kennung = bauteil.Kennung,

@@ -33,7 +33,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Der Zonenplan des Gebäudes nach den Schritten: ANLEGEN, LOESCHEN (die Räume werden frei),
-        /// ZUORDNEN, AUFHEBEN, UMBENENNEN, NUTZUNG, PROFIL (je Raum) und HAKEN; andere Arten ändern ihn
+        /// ZUORDNEN, AUFHEBEN, UMBENENNEN, NUTZUNG, PROFIL und PROFIL_ZURUECK (je Raum) und HAKEN; andere Arten ändern ihn
         /// nicht. Das Profil einer Zone ist das ihrer Räume aus den Schritten, sonst die mehrheitliche
         /// Nutzung ihrer Räume nach ihrem Raumtyp. Daneben je Planzone die Nummer ihrer Editorzone
         /// (negativ, fest je Schlüssel).
@@ -81,6 +81,9 @@ namespace WindowsFormsApplication1
                     case "PROFIL" when !string.IsNullOrEmpty(s.Nutzung):
                         betroffen.ForEach(r => profil[r] = s.Nutzung);
                         break;
+                    case "PROFIL_ZURUECK":
+                        betroffen.ForEach(r => profil.Remove(r));
+                        break;
                     case "HAKEN":
                         betroffen.ForEach(r => beheizt[r] = s.Beheizt);
                         break;
@@ -108,6 +111,7 @@ namespace WindowsFormsApplication1
                     };
                 }).ToList(),
                 NichtZugeordnet = raeume.Where(r => zone[r.Kennung] == "").Select(Raum).ToList(),
+                Profilzuordnung = EinfuhrProfilzuordnung(raeume, profil, v),
                 Platziert = raeume.Count(r => zone[r.Kennung] != ""),
                 // Keine Zone trägt eine Geschossebene: GESCHOSS teilt den Plan hier nicht.
                 Einzonig = true,
@@ -183,15 +187,23 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Übernimmt nach der Aufnahme das Profil jeder Zone des neuen Projektgebäudes, das der Katalog
         /// führt (aus dem Plan oder der Wahl im Editor), mit seinen Kalendern
-        /// (<see cref="ZonenplanCtrl.NutzungUebernehmen"/>; vorhandene Kalender bleiben). Gibt die Zeile weiter.
+        /// (<see cref="ZonenplanCtrl.NutzungUebernehmen"/>; vorhandene Kalender bleiben), danach die Kalender,
+        /// die die Lasten und Zeitpläne der Räume der Zone in der Datei ergeben (<see cref="GbxmlKonditionierung.Bilden"/>;
+        /// sie ersetzen die des Profils derselben Größe). Gibt die Zeile weiter.
         /// </summary>
-        private static GebaeudeProjektZeile? EinfuhrZonenprofile(GebaeudeProjektZeile? zeile)
+        private static GebaeudeProjektZeile? EinfuhrZonenprofile(GebaeudeProjektZeile? zeile, GebaeudeAbbild? abbild, Einfuhrzusatz zusatz)
         {
             if (zeile is not { IdZ: > 0 }) return zeile;
             Raumnutzungsvorbelegung v = Raumnutzungsvorbelegung.Lesen();
+            AbbildGebaeude? g = abbild?.Gebaeude.ElementAtOrDefault(zusatz.Index);
+            var raumzonen = g == null ? [] : EinfuhrRaumzonen(g, zusatz.Planschritte);
             foreach (ZoneDaten z in GebaeudeZonenweg(zeile.IdZ).Zonen)
+            {
                 if (v.AusText(z.Nutzungsprofil) is { NichtImKatalog: false } profil)
                     ZonenplanCtrl.NutzungUebernehmen(zeile.IdZ, z.Id, profil, z.Nutzflaeche, z.Raumhoehe, false, null, false);
+                if (GbxmlKonditionierung.Bilden(z.Bezeichner, g?.Raeume.Where(r => raumzonen.GetValueOrDefault(r.Kennung) == z.Bezeichner) ?? [], z.Nutzflaeche, z.Volumen) is { } k)
+                    ZonenplanCtrl.ProjektdateiUebernehmen(zeile.IdZ, z.Id, k, null, null, null, null, false);
+            }
             return zeile;
         }
     }
