@@ -42,11 +42,10 @@ namespace WindowsFormsApplication1
         /// Bedarfs auf die Kanäle. Die Wärmepumpe führt ihren Heizstab mit, jeder Erzeuger seinen Teil an
         /// der Entladung der Puffer, die er lud (<see cref="SimulationControl.REIHE_AUSPUFFER"/>).
         /// </summary>
-        private static void KanaldeckungSetzen(ErgebnisModel e)
+        private static void KanaldeckungSetzen(ErgebnisModel e, List<SimulationControl.Ergebnisreihe> reihen)
         {
             double gesamt = e.Energiebedarf?.Waermebedarf_Gesamt ?? 0;
             if (!(gesamt > 0)) return;
-            List<SimulationControl.Ergebnisreihe> reihen = SimulationControl.ReihenLesen(e.ID);
             double[][] bedarf = new double[3][];
             for (int k = 0; k < 3; k++)
                 bedarf[k] = reihen.FirstOrDefault(r => r.Reihe == SimulationControl.REIHE_BEDARF + k)?.Werte;

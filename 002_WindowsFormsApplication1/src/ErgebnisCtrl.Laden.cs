@@ -53,15 +53,16 @@ namespace WindowsFormsApplication1
                 e.BHKW.StromeinspeisungMwh = Convert.ToDouble(einspeisung, CultureInfo.InvariantCulture);
 
             // Ohne eigene Kopfzeile (der Lauf schreibt nur Module) steht eine Anlagenart für ihre
-            // Module; die Summen des Kopfes kommen dann aus ihnen (KopfAusModulen).
+            // Module; die Summen des Kopfes kommen dann aus ihnen und den Stundenreihen (KopfAusModulen).
+            List<SimulationControl.Ergebnisreihe> reihen = SimulationControl.ReihenLesen(id);
             var kessel = Zeilen<ErgebnisHeizkesselModulModel>("Tab_ErgebnisHeizkesselModul", id);
             e.Heizkessel = Zeilen<ErgebnisHeizkesselModel>("Tab_ErgebnisHeizkessel", id).FirstOrDefault()
-                           ?? (kessel.Count > 0 ? KopfAusModulen(kessel) : null);
+                           ?? (kessel.Count > 0 ? KopfAusModulen(kessel, reihen) : null);
             if (e.Heizkessel != null) e.Heizkessel.Module = kessel;
 
             var wp = Zeilen<ErgebnisWaermepumpeModulModel>("Tab_ErgebnisWaermepumpeModul", id);
             e.Waermepumpe = Zeilen<ErgebnisWaermepumpeModel>("Tab_ErgebnisWaermepumpe", id).FirstOrDefault()
-                            ?? (wp.Count > 0 ? KopfAusModulen(wp, e.Energiebedarf) : null);
+                            ?? (wp.Count > 0 ? KopfAusModulen(wp, e.Energiebedarf, reihen) : null);
             if (e.Waermepumpe != null) e.Waermepumpe.Module = wp;
 
             e.Solarthermie = Zeilen<ErgebnisSolarthermieModel>("Tab_ErgebnisSolarthermie", id).FirstOrDefault();
@@ -99,39 +100,50 @@ namespace WindowsFormsApplication1
                              + "WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"", new DbParam("@id", id)).Rows.Cast<DataRow>()))
                     z.EigenverbrauchSystemKwh = Mwh(r[0]) * 1000.0;
             BhkwBrennstoffSetzen(e.BHKW, id);
-            KanaldeckungSetzen(e);
+            KanaldeckungSetzen(e, reihen);
             return e;
         }
 
         /// <summary>
-        /// Der Kopf der Heizkessel aus ihren Modulen: die Wärme aller Kessel und der Strom der
-        /// Elektrokessel (Brennstoff Strom, ihr Verbrauch).
+        /// Der Kopf der Heizkessel aus ihren Modulen: die Wärme aller Kessel, ihre Nutzwärme (<see cref="Nutzwaerme"/>)
+        /// und der Strom der Elektrokessel (Brennstoff Strom, ihr Verbrauch).
         /// </summary>
-        private static ErgebnisHeizkesselModel KopfAusModulen(List<ErgebnisHeizkesselModulModel> module) => new ErgebnisHeizkesselModel
+        private static ErgebnisHeizkesselModel KopfAusModulen(List<ErgebnisHeizkesselModulModel> module, List<SimulationControl.Ergebnisreihe> reihen) => new ErgebnisHeizkesselModel
         {
             Waermeproduktion = module.Sum(m => m.Waermeproduktion),
+            Nutzwaerme = Nutzwaerme(reihen, "HEIZKESSEL", module.Sum(m => m.Waermeproduktion)),
             Stromverbrauch = module.Where(m => SimulationSPK.IstStromkesselBrennstoff(StilleDb.Zahl(m.Brennstoff))).Sum(m => m.Verbrauch),
         };
 
         /// <summary>
         /// Der Kopf der Wärmepumpen aus ihren Modulen: Wärme, Strom und Heizstab (sein Strom ist
-        /// seine Wärme) aller Module, der Wärmebedarf des Ergebnisses mit dem Anteil, den
-        /// Wärmepumpen und Heizstäbe decken [%], und die Vollbenutzungsstunden (Wärme durch die
+        /// seine Wärme) aller Module, ihre Nutzwärme (<see cref="Nutzwaerme"/>), der Wärmebedarf des Ergebnisses mit dem Anteil, den
+        /// Wärmepumpen und Heizstäbe mit ihrer Nutzwärme decken [%], und die Vollbenutzungsstunden (Wärme durch die
         /// Summe der Leistungen).
         /// </summary>
-        private static ErgebnisWaermepumpeModel KopfAusModulen(List<ErgebnisWaermepumpeModulModel> module, ErgebnisEnergiebedarfModel bedarf)
+        private static ErgebnisWaermepumpeModel KopfAusModulen(List<ErgebnisWaermepumpeModulModel> module, ErgebnisEnergiebedarfModel bedarf, List<SimulationControl.Ergebnisreihe> reihen)
         {
             double waerme = module.Sum(m => m.Waermeproduktion), stab = module.Sum(m => m.Heizstab), leistung = module.Sum(m => m.Leistung);
+            double nutzwaerme = Nutzwaerme(reihen, "WAERMEPUMPE", waerme);
             return new ErgebnisWaermepumpeModel
             {
                 Waermebedarf = bedarf.Waermebedarf_Gesamt,
                 Waermeproduktion_WP = waerme,
+                Nutzwaerme_WP = nutzwaerme,
                 Stromverbrauch_WP = module.Sum(m => m.Stromverbrauch),
                 Stromverbrauch_Heizstab = stab,
-                Waermebedarfsdeckung = SimulationRunner.DeckungProzent(waerme + stab, bedarf.Waermebedarf_Gesamt),
+                Waermebedarfsdeckung = SimulationRunner.DeckungProzent(nutzwaerme + stab, bedarf.Waermebedarf_Gesamt),
                 Vollbenutzungsstunden = leistung > 0 ? waerme * 1000.0 / leistung : 0,
             };
         }
+
+        /// <summary>
+        /// Die Nutzwärme der Erzeuger einer Art (<paramref name="schluessel"/>) wie auf ihrem Reiter [MWh]: ihre Wärme
+        /// <paramref name="waerme"/> ohne ihre Ladung der Puffer (<see cref="ProjektDatenquelle.PufferladungMwh"/>), mit ihrem
+        /// Teil an deren Entladung (<see cref="ProjektDatenquelle.AusPufferMwh"/>).
+        /// </summary>
+        private static double Nutzwaerme(List<SimulationControl.Ergebnisreihe> reihen, string schluessel, double waerme) =>
+            waerme - ProjektDatenquelle.PufferladungMwh(reihen, schluessel, waerme) + ProjektDatenquelle.AusPufferMwh(reihen, schluessel);
 
         /// <summary>
         /// Die Photovoltaik steht je Anlage in einer Zeile; das Modell führt die Summe: den Ertrag,

@@ -7,6 +7,8 @@ namespace WindowsFormsApplication1
     {
         /// <summary>Erzeugte Wärme [MWh].</summary>
         public double Waermeproduktion;
+        /// <summary>Nutzwärme [MWh]: die Wärme an den Bedarf, direkt und ihr Teil an der Entladung der Puffer.</summary>
+        public double Nutzwaerme;
         /// <summary>Strom der Elektrokessel [MWh].</summary>
         public double Stromverbrauch;
         /// <summary>Anteil je Deckungskanal.</summary>

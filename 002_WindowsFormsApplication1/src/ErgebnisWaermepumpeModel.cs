@@ -9,6 +9,8 @@ namespace WindowsFormsApplication1
         public double Waermebedarf;
         public double Restwaermebedarf;
         public double Waermeproduktion_WP;
+        /// <summary>Nutzwärme der WP ohne Heizstab [MWh]: ihre Wärme an den Bedarf, direkt und ihr Teil an der Entladung der Puffer.</summary>
+        public double Nutzwaerme_WP;
         public double Stromverbrauch_WP;
         public double Stromverbrauch_Heizstab;
         public double Kapazitaet_Pufferspeicher;

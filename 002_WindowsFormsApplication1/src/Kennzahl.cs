@@ -89,11 +89,11 @@ namespace WindowsFormsApplication1
                     v => Bedarf(v)?.Strombedarf_Max),
 
                 new Kennzahl("energie.wp_waerme", "Wärme Wärmepumpe", "Heat from heat pump", "MWh/a", "Energie", "N1", true,
-                    v => v?.Ergebnis?.Waermepumpe?.Waermeproduktion_WP),
+                    v => v?.Ergebnis?.Waermepumpe?.Nutzwaerme_WP),
                 new Kennzahl("energie.bhkw_waerme", "Wärme BHKW", "Heat from CHP", "MWh/a", "Energie", "N1", true,
                     v => v?.Ergebnis?.BHKW?.Waermeproduktion),
                 new Kennzahl("energie.kessel_waerme", "Wärme Heizkessel", "Heat from boiler", "MWh/a", "Energie", "N1", true,
-                    v => v?.Ergebnis?.Heizkessel?.Waermeproduktion),
+                    v => v?.Ergebnis?.Heizkessel?.Nutzwaerme),
                 new Kennzahl("energie.solar_waerme", "Wärme Solarthermie", "Heat from solar thermal", "MWh/a", "Energie", "N1", true,
                     v => v?.Ergebnis?.Solarthermie?.Waermeproduktion),
 

@@ -52,7 +52,7 @@ namespace WindowsFormsApplication1
         /// Preise in €/kWh): je Kessel sein Einsatz (<c>Tab_ErgebnisHeizkesselModul.Verbrauch</c>)
         /// zum Arbeitspreis des Trägers seiner Anlage, ebenso der Brennstoff der BHKW
         /// (<c>Tab_ErgebnisBHKW.Gasverbrauch</c>) zum Preis ihres Trägers; der Strom der Wärmepumpen und Heizstäbe, von
-        /// dem der selbst genutzte PV-Strom im Verhältnis dieses Stroms zum ganzen Strombedarf
+        /// dem der selbst genutzte PV-Strom (direkt genutzt und aus den Stromspeichern entladen) im Verhältnis dieses Stroms zum ganzen Strombedarf
         /// (höchstens der Strom selbst, <see cref="WaermegestehungPvStrom.Klemme"/>) zum
         /// Einspeisepreis zählt, der selbst genutzte BHKW-Strom im selben Verhältnis nichts (sein
         /// Brennstoff ist schon bezahlt) und der Rest zum Arbeitspreis des Stromträgers
@@ -91,23 +91,29 @@ namespace WindowsFormsApplication1
             r.WaermestromMWh = (Zahl(DataRepository.ExecuteScalar(
                 "SELECT SUM(IFNULL(\"Stromverbrauch\", 0) + IFNULL(\"Heizstab\", 0)) FROM \"Tab_ErgebnisWaermepumpeModul\" WHERE \"ID_Ergebnis\" = ?",
                 new DbParam("?", idErgebnis))) ?? 0.0) * menge;
-            double pvEigen = 0.0;
+            double pvEigen = 0.0, pvVerbraucher = 0.0;
             if (DataRepository.TabelleVorhanden("Tab_ErgebnisPhotovoltaik"))
             {
                 DataTable pv = DataRepository.GetDataTable(
-                    "SELECT SUM(IFNULL(\"Eigenverbrauch\", 0)), SUM(IFNULL(\"Einspeisung\", 0)) FROM \"Tab_ErgebnisPhotovoltaik\" WHERE \"ID_Ergebnis\" = ?",
+                    "SELECT SUM(IFNULL(\"Eigenverbrauch\", 0)), SUM(IFNULL(\"Einspeisung\", 0)), SUM(IFNULL(\"Speicherladung_PV_MWh\", 0)) FROM \"Tab_ErgebnisPhotovoltaik\" WHERE \"ID_Ergebnis\" = ?",
                     new DbParam("?", idErgebnis));
                 if (pv.Rows.Count > 0)
                 {
                     pvEigen = (Zahl(pv.Rows[0][0]) ?? 0.0) * menge;
                     r.PvEinspeisungMWh = (Zahl(pv.Rows[0][1]) ?? 0.0) * menge;
+                    // An die Verbraucher kommt der direkt genutzte PV-Strom und, was die Stromspeicher von ihrer
+                    // PV-Ladung abgeben (ihre Entladung im Anteil der PV an ihrer Ladung); ihre Verluste nicht.
+                    double entladungPv = Zahl(DataRepository.ExecuteScalar(
+                        "SELECT SUM(CASE WHEN \"Ladung_Gesamt\" > 0 THEN \"Entladung\" * IFNULL(\"Ladung_PV\", 0) / \"Ladung_Gesamt\" ELSE 0 END) "
+                        + "FROM \"Tab_ErgebnisStromspeicher\" WHERE \"ID_Ergebnis\" = ?", new DbParam("?", idErgebnis))) ?? 0.0;
+                    pvVerbraucher = pvEigen - ((Zahl(pv.Rows[0][2]) ?? 0.0) - entladungPv) * menge;
                 }
             }
             double strombedarf = (Zahl(DataRepository.ExecuteScalar(
                 "SELECT SUM(IFNULL(\"" + ErgebnisStrombilanzSchema.SPALTE + "\", 0)) FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ?",
                 new DbParam("?", idErgebnis))) ?? 0.0) * menge;
             double anteil = strombedarf > 0 ? Math.Min(1.0, r.WaermestromMWh / strombedarf) : 1.0;
-            r.PvEigenMWh = WaermegestehungPvStrom.Klemme(pvEigen * anteil, r.WaermestromMWh);
+            r.PvEigenMWh = WaermegestehungPvStrom.Klemme(pvVerbraucher * anteil, r.WaermestromMWh);
             // The CHP power used on site covers its share in the same proportion; its fuel is
             // already priced above, so this share costs nothing more.
             DataTable kwk = DataRepository.GetDataTable(

@@ -91,6 +91,29 @@ public class SimulationPufferladungTests
     }
 
     [Fact]
+    public void Der_Bericht_zaehlt_Waerme_und_Deckung_von_Waermepumpe_und_Kessel_mit_ihrem_Teil_am_Puffer_wie_ihre_Reiter()
+    {
+        using var db = new TestDatenbank();
+        // Wärmepumpe (ohne Heizstab) vor dem Kessel, beide laden den Kombipuffer 1000 l als einzige Senke; Bedarf 5 kWh Heizung und 1 kWh Brauchwasser je Stunde.
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        Sql("UPDATE \"Tab_WP\" SET \"Heizstab\" = 0");
+        Sql("UPDATE \"Z_ProjektWaermebedarf\" SET \"Faktor\" = 0.5");
+        Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", "
+            + "\"Nutzung_Heizung\", \"Nutzung_Brauchwasser\", \"Schwelle_Ein\", \"Schwelle_Aus\") VALUES (8, 1, 'Kombi', 1000, 60, 40, 1, 1, 15, 90)");
+        Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (10, 'PufferKombi', 8, 1), (11, 'PufferKombi', 8, 1)");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        var energie = ProjektDatenquelle.EnergieLaden(1).Zeilen.ToDictionary(z => z.Schluessel, z => z.Zellen.Single().Wert ?? double.NaN);
+        // Beide ließen Wärme im Puffer; der Bericht zählt wie die Reiter nur ihre Nutzwärme, zusammen der gedeckte Bedarf.
+        Assert.True(d.Waermepumpe.SpeicherverlusteMwh > 0 && d.Heizkessel.SpeicherverlusteMwh > 0);
+        Assert.Equal(d.Waermepumpe.GedecktMwh, energie["energie.wp_waerme"], 6);
+        Assert.Equal(d.Waermepumpe.DeckungProzent, energie["energie.wp_deckung"], 6);
+        Assert.Equal(d.Heizkessel.GedecktMwh, energie["energie.kessel_waerme"], 6);
+        Assert.Equal(energie["energie.waermebedarf"] - energie["energie.waermerest"], energie["energie.wp_waerme"] + energie["energie.kessel_waerme"], 6);
+    }
+
+    [Fact]
     public void Der_Puffer_laedt_bis_zur_Abschaltschwelle_und_erst_ab_der_Einschaltschwelle_wieder()
     {
         using var db = new TestDatenbank();

@@ -205,6 +205,30 @@ public class WirtschaftlichkeitKostenBerichtGabenTests
     }
 
     [Fact]
+    public void Mit_Stromspeicher_kostet_der_Strom_der_Waermepumpe_den_Netzbezug_des_Laufs()
+    {
+        using var db = new TestDatenbank();
+        // Nur die Wärmepumpe (ohne Heizstab, ohne weitere Verbraucher); 10 kWp um 12 Uhr laden einen Speicher 10 kWh/5 kW, Strom 0,30 €/kWh und 100 €/a.
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "");
+        void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
+        Sql("UPDATE \"Tab_WP\" SET \"Heizstab\" = 0");
+        Sql("UPDATE \"Tab_Solar\" SET \"Globalstrahlung\" = CASE WHEN (\"ID\" - 1) % 24 = 12 THEN 1000 ELSE 0 END");
+        Sql("INSERT INTO \"Tab_PV\" (\"ID\", \"ID_Projekt\", \"Leistung\") VALUES (6, 1, 250)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PV\", \"PV_Leistung\") VALUES (12, 1, 3, 'PV', 6, 40)");
+        Sql("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"Energie\", \"Leistung\") VALUES (8, 1, 10, 5)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_SP\") VALUES (13, 1, 4, 'Akku', 1, 8)");
+        Sql("INSERT INTO \"energy_carrier\" (\"id\", \"name\", \"einheit\", \"price_work\", \"price_base\", \"pricing_model\") VALUES (2, 'Strom', 'kWh', 0.3, 100, 'ELECTRICITY')");
+        Sql("INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") VALUES (1, 2)");
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        // Der Speicher verliert einen Teil seiner PV-Ladung; bezahlt wird, was der Lauf aus dem Netz bezieht.
+        double Db(string sql) => Convert.ToDouble(DataRepository.ExecuteScalar(sql + " WHERE \"ID_Ergebnis\" = " + id), CultureInfo.InvariantCulture);
+        Assert.True(Db("SELECT SUM(\"Verluste\") FROM \"Tab_ErgebnisStromspeicher\"") > 0);
+        double netz = Db("SELECT \"Stromrestbedarf\" FROM \"Tab_ErgebnisEnergiebedarf\"");
+        Assert.Equal(netz * 1000 * 0.3 + 100, ProjektDatenquelle.Zahlungsrechnung(1, WirtschaftlichkeitSzenario.ERWARTET).Ergebnis.EnergiekostenJahr!.Value, 6);
+    }
+
+    [Fact]
     public void Waermepumpe_aus_dem_Assistenten_bringt_dem_Projekt_den_Stromtraeger_und_ihr_Strom_kostet_seinen_Preis()
     {
         using var db = new TestDatenbank();
