@@ -56,6 +56,9 @@ namespace WindowsFormsApplication1
             ergebnis.Gekoppelt = lauf.Heizkreis != null;
             ergebnis.VorlaufC = lauf.Heizkreis?.VorlaufC;
             ergebnis.RuecklaufC = lauf.Heizkreis?.RuecklaufC;
+            ergebnis.KuehlGekoppelt = lauf.Kuehlkreis != null;
+            ergebnis.KuehlVorlaufC = lauf.Kuehlkreis?.VorlaufC;
+            ergebnis.KuehlRuecklaufC = lauf.Kuehlkreis?.RuecklaufC;
             ergebnis.Bilanz = lauf.Bilanz;
             // A single zone stands alone in the list; several come from the zone results.
             if (lauf.Zonen.Count == 0)

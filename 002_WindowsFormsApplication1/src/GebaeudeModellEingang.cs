@@ -106,6 +106,9 @@ internal sealed partial class GebaeudeModellEingang
     /// <summary>Höchste Kühlleistung in W; unendlich ohne Grenze.</summary>
     internal double KuehlleistungMax_W { get; init; } = double.PositiveInfinity;
 
+    /// <summary>Der Kühlkreis (<see cref="Kuehlkreisvorgabe.Bauen"/>); <c>null</c> ohne rechnenden Kühlkreis.</summary>
+    internal Kuehlkreisvorgabe? Kuehlkreis { get; init; }
+
     /// <summary>Nutzungsstunden; <c>null</c>: jede Stunde.</summary>
     internal bool[]? Nutzung { get; set; }
 
@@ -326,6 +329,7 @@ internal sealed partial class GebaeudeModellEingang
             Uebergabe = uebergabe,
             ProportionalbandK = uebergabe != null ? ein?.ReglerProportionalbandK ?? g.Regler_Proportionalband ?? Waermeuebergabevorgaben.Proportionalband : 0,
             KuehlleistungMax_W = (ein?.KuehlleistungMaxKw ?? g.Kuehlleistung_Max) is double kk ? kk * 1000.0 : double.PositiveInfinity,
+            Kuehlkreis = Kuehlkreisvorgabe.Bauen(g, ein, aussen),
         };
     }
 

@@ -461,6 +461,32 @@ namespace WindowsFormsApplication1
             return n > 0 ? 100.0 * ok / n : null;
         }
 
+        /// <summary>
+        /// Die Komfortstunden der Nutzungszeit: Stunden mehr als das Band <paramref name="bandK"/> unter dem
+        /// Heizsollwert, ihre Kelvinstunden unter dem Sollwert und die längste Folge solcher Stunden; mit Kühlsollwert
+        /// ebenso die Stunden mehr als das Band über ihm und ihre Kelvinstunden (sonst <c>null</c>). <c>null</c> ohne Reihen.
+        /// </summary>
+        internal static (int Unter, double UnterKh, int Strecke, int? Ueber, double? UeberKh)? Komfortstunden(
+            GebaeudeModellErgebnis r, double bandK = KOMFORTBAND_VORGABE_K)
+        {
+            if (r?.Raumtemperatur == null || r.Heizsollwert == null)
+                return null;
+            int unter = 0, folge = 0, strecke = 0, ueber = 0;
+            double unterKh = 0, ueberKh = 0;
+            bool kuehlung = r.Kuehlsollwertreihe != null || r.KuehlSollwert.HasValue;
+            for (int i = 0; i < r.Raumtemperatur.Length && i < r.Heizsollwert.Length; i++)
+            {
+                double te = r.Raumtemperatur[i], soll = r.Heizsollwert[i];
+                double kuehlSoll = r.Kuehlsollwertreihe?[i] ?? r.KuehlSollwert ?? double.NaN;
+                bool nutzung = r.NutzungBei(i), kalt = nutzung && te < soll - bandK;
+                folge = kalt ? folge + 1 : 0;
+                strecke = Math.Max(strecke, folge);
+                if (kalt) { unter++; unterKh += soll - te; }
+                if (nutzung && te > kuehlSoll + bandK) { ueber++; ueberKh += te - kuehlSoll; }
+            }
+            return (unter, unterKh, strecke, kuehlung ? ueber : null, kuehlung ? ueberKh : null);
+        }
+
         /// <summary>Mittelwert einer Stundenreihe je Monat.</summary>
         internal static double[] Monatsmittel(double[] reihe)
         {

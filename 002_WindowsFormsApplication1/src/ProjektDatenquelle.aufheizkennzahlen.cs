@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using EPOS.UI.Dialoge.Bedarf;
 using EPOS.UI.Seiten.Simulation;
@@ -17,7 +18,8 @@ namespace WindowsFormsApplication1
         /// Die Kennzahlen der Aufheizung eines Gebäudes zum Lauf <paramref name="e"/>: Zustand, Bemessung und Art
         /// der Vorgabe, Auslegungsheizlast H·(θsoll,max − θe) mit dem Zuschlag bis zur Aufheizleistung, n′ bei
         /// der Bemessungstemperatur; über das Jahr die Tage und Stunden, deren Sollwert die Rampe anhebt, und
-        /// die längste Rampe. <c>null</c> ohne Bemessung (ohne Klimajahr oder Heizsollwert).
+        /// die längste Rampe, die Tage, deren Sprung die Rampe begrenzt oder nicht erreicht, und die Stunden, in denen die
+        /// Last des Laufs die Aufheizleistung erreicht. <c>null</c> ohne Bemessung (ohne Klimajahr oder Heizsollwert).
         /// </summary>
         internal static Aufheizkennzahlen AufheizKennzahlen(int idProjekt, ProjektGebaeudeModel g, GebaeudeBedarfErgebnis e)
         {
@@ -25,7 +27,7 @@ namespace WindowsFormsApplication1
             Aufheizvorgabe a = LaufparameterLesen(idProjekt, new ParameterDaten()).Aufheizung ?? Aufheizvorgabe.Aus;
             string zustand = !a.An ? "AUS" : b.NichtOptimiert ? "GEKOPPELT" : b.Unerreichbar ? "UNERREICHBAR" : "BEMESSEN";
             double heizlast = b.H * (b.SollMaxC - b.AussenC) / 1000.0;
-            int? tage = null, stunden = null, laengste = null;
+            int? tage = null, stunden = null, laengste = null, begrenzt = null, unerreichbar = null, kappung = null;
             if (!b.NichtOptimiert && e?.HeizsollwertC is { Length: > 0 } soll)
             {
                 // Die Stunden, deren Sollwert die Rampe anhebt; je Folge solcher Stunden eine Rampe.
@@ -40,6 +42,22 @@ namespace WindowsFormsApplication1
                     laengsteFolge = Math.Max(laengsteFolge, folge);
                 }
                 laengste = laengsteFolge;
+                // Je Tag mit einem Sprung nach oben: unerreichbar, wo die Aufheizleistung die stationäre Last des Tages
+                // nicht übersteigt, begrenzt, wo die Rampe dafür mehr als n Stufen bräuchte; die Kappung zählt die
+                // Stunden, in denen die Last des Laufs die Aufheizleistung erreicht.
+                var tageBegrenzt = new HashSet<int>();
+                var tageUnerreichbar = new HashSet<int>();
+                for (int t = 1; t < soll.Length && e.AussentemperaturC is { } aussen && aussen.Length >= t / 24 * 24 + 24; t++)
+                {
+                    double sprung = soll[t] - soll[t - 1];
+                    if (!(sprung > 0)) continue;
+                    double ueberschuss = b.LeistungKw * 1000.0 - b.H * (b.SollMaxC - aussen.Skip(t / 24 * 24).Take(24).Min());
+                    if (ueberschuss <= 0) tageUnerreichbar.Add(t / 24);
+                    else if (Math.Ceiling(b.C * sprung / ueberschuss - 1e-9) > b.N) tageBegrenzt.Add(t / 24);
+                }
+                begrenzt = tageBegrenzt.Count;
+                unerreichbar = tageUnerreichbar.Count;
+                kappung = e.Stundenwerte?.Count(w => w >= b.LeistungKw - 1e-9);
             }
             return new Aufheizkennzahlen
             {
@@ -54,6 +72,9 @@ namespace WindowsFormsApplication1
                 AufheizLeistungKw = b.NichtOptimiert ? null : b.LeistungKw,
                 AufheizLeistungsquelle = b.Quelle,
                 Aufheiztage = tage,
+                AufheiztageBegrenzt = begrenzt,
+                AufheiztageUnerreichbar = unerreichbar,
+                HeizleistungMaxStundenH = kappung,
                 AufheizstundenH = stunden,
                 AufheizzeitLaengsteH = laengste,
                 AufheizzeitBemessenH = b.N,
@@ -71,6 +92,9 @@ namespace WindowsFormsApplication1
             AussenC = k.AufheizAussenC,
             Variante = k.AufheizBemessung ?? "",
             Aufheiztage = k.Aufheiztage,
+            TageBegrenzt = k.AufheiztageBegrenzt,
+            TageUnerreichbar = k.AufheiztageUnerreichbar,
+            KappungsstundenH = k.HeizleistungMaxStundenH,
             AufheizstundenH = k.AufheizstundenH,
             AufheizzeitLaengsteH = k.AufheizzeitLaengsteH,
             AuslegungsgroesseKw = k.AufheizLeistungKw,

@@ -368,6 +368,17 @@ namespace WindowsFormsApplication1
             int spitze = last.Length == 0 ? -1 : Array.IndexOf(last, last.Max());
             double? tagesmittel = SpitzeTagesmittel(last);
             double[]? kaelte = e.KuehlbedarfKwh;
+            // Die Übertemperatur je Monat (Bild „Übertemperatur“) nach dem Sommerklimagebiet der Region, die Woche ab Montag wie im Lauf.
+            if (e.Lauf != null && Uebertemperaturbezug.Bilden(SommerklimaregionCtrl.Projekt(kopf?.IdKlimaregion ?? 0).Region,
+                    g.Wohngebaeude_Nicht_Wohngebaeude, Enumerable.Range(0, 365).Select(t => t % 7 >= 5).ToArray()) is { } bezug)
+                Uebertemperaturkennzahlen.Eintragen(new ErgebnisGebaeudeModel(), e.Lauf, bezug);
+            var komfort = e.Lauf == null ? null : GebaeudebilanzAuskunft.Komfortstunden(e.Lauf);
+            // Heizen und Kühlen in derselben Stunde (in verschiedenen Zonen).
+            int[] beides = kaelte == null ? Array.Empty<int>() : Enumerable.Range(0, Math.Min(last.Length, kaelte.Length)).Where(h => last[h] > 0 && kaelte[h] > 0).ToArray();
+            // Überhitzt ist eine Stunde, in der der Raum (einer Zone) über dem Kühlsollwert liegt, ohne ihn über der Höchsttemperatur des Gebäudes.
+            bool[]? Ueberhitzt(GebaeudeModellErgebnis? l) => l?.Raumtemperatur is { } r && (l.KuehlSollwert ?? g.Maximaleraumtemperatur) is double grenze
+                ? r.Select(t => t - grenze > 1e-6).ToArray() : null;
+            var ueberhitzt = e.Zonen.Select(z => Ueberhitzt(z.Lauf)).Where(u => u != null).ToList();
             var daten = new GebaeudeBedarfDaten
             {
                 Name = e.Name ?? "",
@@ -380,6 +391,30 @@ namespace WindowsFormsApplication1
                 MaxLastStundeH = spitze < 0 ? null : spitze + 1,
                 MaxLastAussenC = spitze >= 0 && e.AussentemperaturC is { } aussen && spitze < aussen.Length ? aussen[spitze] : null,
                 BetriebsstundenHeizungH = e.BetriebsstundenHeizungH,
+                SpitzeQuantil95Kw = Quantil95(last),
+                WarmwasserProjektMwh = Brauchwasserstand(idProjekt).Steckbrief.JahresMwh ?? 0,
+                IstGekoppelt = e.Gekoppelt,
+                VorlaufMittelC = Kreismittel(e.VorlaufC),
+                RuecklaufMittelC = Kreismittel(e.RuecklaufC),
+                UebergabeBegrenztStundenH = Begrenztstunden(e.Lauf?.Heizkreis),
+                Heizkreiszeile = g.Heizkurve_Aktiv ? "Heizkurve, Gebäudelauf" : "Auslegung der Übergabe, Gebäudelauf",
+                IstKuehlgekoppelt = e.KuehlGekoppelt,
+                KuehlVorlaufMittelC = Kreismittel(e.KuehlVorlaufC),
+                KuehlRuecklaufMittelC = Kreismittel(e.KuehlRuecklaufC),
+                KuehlUebergabeBegrenztStundenH = Begrenztstunden(e.Lauf?.Kuehlkreis),
+                Kuehlkreiszeile = g.Kuehlkurve_Aktiv ? "Kühlkurve, Gebäudelauf" : "Auslegung der Kälteübergabe, Gebäudelauf",
+                KuehlBegrenztzeile = "Stunden, in denen die Kälteübergabe weniger lieferte, als der Kühlsollwert verlangte",
+                UeberhitzungsstundenH = ueberhitzt.Count == 0 ? null : Enumerable.Range(0, ueberhitzt[0]!.Length).Count(h => ueberhitzt.Any(u => u![h])),
+                StundenHeizenUndKuehlenH = kaelte == null ? null : beides.Length,
+                GleichzeitigHeizenKwh = kaelte == null ? null : beides.Sum(h => last[h]),
+                GleichzeitigKuehlenKwh = kaelte == null ? null : beides.Sum(h => kaelte[h]),
+                KomfortErhoben = komfort != null,
+                KomfortUnterschreitungsstundenH = komfort?.Unter,
+                KomfortKelvinstundenKh = komfort?.UnterKh,
+                KomfortLaengsteStreckeH = komfort?.Strecke,
+                KomfortUeberschreitungsstundenH = komfort?.Ueber,
+                KomfortKelvinstundenKuehlungKh = komfort?.UeberKh,
+                FahrplanBegrenztStundenH = e.Lauf?.FahrplanBegrenzt?.Count(b => b),
                 MittlereRaumtemperaturC = e.RaumtemperaturC is { Length: > 0 } raum ? raum.Average() : null,
                 RaumtemperaturMonatC = e.RaumtemperaturC is { Length: > 0 } r ? Monatsmittel(r) : Array.Empty<double>(),
                 Aufheizung = Aufheizgruppe(AufheizKennzahlen(idProjekt, g, e), spitze < 0 ? 0 : last[spitze], tagesmittel),
@@ -393,6 +428,8 @@ namespace WindowsFormsApplication1
                 Bilanz = Bilanzposten(e.Bilanz),
                 SolarJeOrientierung = Solarposten(e.Bilanz),
                 BilanzFlaecheDa = e.Bilanz is { Nutzflaeche_M2: > 0 },
+                BilanzKuehltagDa = e.Bilanz is { AuslegungstagKuehlen: >= 0 },
+                BilanzUebertemperaturDa = GebaeudebilanzAuskunft.HatUebertemperatur(e.Bilanz),
                 Huelle = Huellposten(e.Bilanz),
                 SpitzeTagesmittelKw = tagesmittel,
                 Vergleich = Rechenwegvergleich(e, g, flaeche),
@@ -404,9 +441,19 @@ namespace WindowsFormsApplication1
                     HeizwaermeMwh = z.HeizlastKw?.Sum() / 1000.0,
                     MaxLastKw = z.HeizlastKw is { Length: > 0 } zl ? zl.Max() : null,
                     MittlereRaumtemperaturC = z.RaumtemperaturC is { Length: > 0 } zr ? zr.Average() : null,
+                    IstGekoppelt = z.Lauf?.Heizkreis != null,
+                    VorlaufMittelC = Kreismittel(z.Lauf?.Heizkreis?.VorlaufC),
+                    RuecklaufMittelC = Kreismittel(z.Lauf?.Heizkreis?.RuecklaufC),
+                    UebergabeBegrenztH = Begrenztstunden(z.Lauf?.Heizkreis),
+                    KaeltebedarfMwh = z.Lauf?.KuehlbedarfKwh?.Sum() / 1000.0,
+                    KaeltespitzeKw = z.Lauf?.KuehlbedarfKwh is { Length: > 0 } zk ? zk.Max() : null,
+                    KuehlstundenH = z.Lauf?.KuehlbedarfKwh?.Count(w => w > 0),
+                    UeberhitzungsstundenH = Ueberhitzt(z.Lauf)?.Count(u => u),
                     Bilanz = Bilanzposten(z.Bilanz),
                     SolarJeOrientierung = Solarposten(z.Bilanz),
                     BilanzFlaecheDa = z.Bilanz is { Nutzflaeche_M2: > 0 },
+                    BilanzKuehltagDa = z.Bilanz is { AuslegungstagKuehlen: >= 0 },
+                    BilanzUebertemperaturDa = GebaeudebilanzAuskunft.HatUebertemperatur(z.Bilanz),
                 }).ToList(),
             };
             var gaben = new Dictionary<string, object>
@@ -464,6 +511,17 @@ namespace WindowsFormsApplication1
                 double flaeche = b.FlaecheJeArt_M2[a];
                 return new GebaeudeHuellposten(HUELLARTEN[a], flaeche, ht is { } h && flaeche > 0 ? h / flaeche : null, ht);
             }).ToList();
+
+        /// <summary>Der 95-%-Wert der Stundenwerte: der Wert, den 95 % der Stunden nicht überschreiten; <c>null</c> ohne Stunden.</summary>
+        private static double? Quantil95(double[] stunden) =>
+            stunden.Length == 0 ? null : stunden.OrderBy(w => w).ElementAt((int)Math.Ceiling(0.95 * stunden.Length) - 1);
+
+        /// <summary>Das Mittel eines Kreises über die Stunden mit Betrieb (ohne NaN); <c>null</c> ohne sie.</summary>
+        private static double? Kreismittel(double[]? reihe) =>
+            reihe?.Where(w => !double.IsNaN(w)).DefaultIfEmpty(double.NaN).Average() is double m && !double.IsNaN(m) ? m : null;
+
+        /// <summary>Die Stunden, in denen die Übergabe des Kreises begrenzt war (Summe ihrer Anteile); <c>null</c> ohne Kreis.</summary>
+        private static int? Begrenztstunden(Kreisergebnis? kreis) => kreis == null ? null : (int)Math.Round(kreis.UebergabeBegrenztAnteil.Sum());
 
         /// <summary>Das höchste Tagesmittel der Stundenwerte; <c>null</c> unter einem Tag.</summary>
         private static double? SpitzeTagesmittel(double[] stunden) =>

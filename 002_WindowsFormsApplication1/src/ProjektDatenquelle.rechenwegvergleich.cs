@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Gruppe „Vergleich der Rechenwege“ des Bedarfsblatts: dasselbe Gebäude nach dem anderen Rechenweg
         /// (<see cref="GebaeudeBedarfErgebnis.Vergleichswerte"/>: beim Rechenweg Tagesbilanz der Zweiknotenlauf nach
-        /// VDI 6007, sonst die Tagesbilanz) mit Heizwärme, Monatswerten, Höchstlast und höchstem Tagesmittel; <c>null</c> ohne Vergleichswerte.
+        /// VDI 6007, sonst die Tagesbilanz) mit Heizwärme, Monatswerten, Höchstlast, höchstem Tagesmittel und 95-%-Wert; <c>null</c> ohne Vergleichswerte.
         /// </summary>
         private static GebaeudeBedarfDaten? Rechenwegvergleich(GebaeudeBedarfErgebnis e, ProjektGebaeudeModel g, double flaeche)
         {
@@ -27,6 +27,7 @@ namespace WindowsFormsApplication1
                 MaxLastKw = last[spitze],
                 MaxLastStundeH = spitze + 1,
                 SpitzeTagesmittelKw = SpitzeTagesmittel(last),
+                SpitzeQuantil95Kw = Quantil95(last),
             };
         }
     }

@@ -77,6 +77,21 @@ internal static class Zonenlauf
                 bool an = heiz[h] > 0 && !double.IsNaN(soll[h]);
                 heizkreis.VorlaufC[h] = !an ? double.NaN : kurve != null ? kurve.VorlaufC(soll[h], e.Aussentemperatur_C![h]) : k.AuslegungVorlaufC;
                 heizkreis.RuecklaufC[h] = !an ? double.NaN : kurve != null ? kurve.RuecklaufSollC(soll[h], e.Aussentemperatur_C![h]) : k.AuslegungRuecklaufC;
+                heizkreis.UebergabeBegrenztAnteil[h] = begrenztH[h] ? 1 : 0;
+            }
+        }
+        // Der Kühlkreis ebenso: in Stunden mit Kühlleistung Vorlauf nach Auslegung oder Kühlkurve (an der
+        // Vorlaufgrenze gehalten), Rücklauf nach der gelieferten Leistung.
+        Kreisergebnis? kuehlkreis = null;
+        if (kuehlung && e.Kuehlkreis is { } kk)
+        {
+            kuehlkreis = new Kreisergebnis();
+            for (int h = 0; h < STUNDEN; h++)
+            {
+                bool an = kuehlKwh[h] > 0;
+                kuehlkreis.VorlaufC[h] = an ? kk.VorlaufC(e.Aussentemperatur_C![h], raum[h], e.KuehlSollwert_C!.Value) : double.NaN;
+                kuehlkreis.RuecklaufC[h] = an ? kk.RuecklaufC(kuehlkreis.VorlaufC[h], kuehlKwh[h] * 1000.0) : double.NaN;
+                kuehlkreis.UebergabeBegrenztAnteil[h] = begrenztK[h] ? 1 : 0;
             }
         }
         var ergebnis = new GebaeudeModellErgebnis
@@ -89,6 +104,7 @@ internal static class Zonenlauf
             Nutzung = e.Nutzung,
             HeizlastW = heiz,
             Heizkreis = heizkreis,
+            Kuehlkreis = kuehlkreis,
             KuehlbedarfKwh = kuehlung ? kuehlKwh : null,
             FahrplanBegrenzt = begrenztH,
             KuehlFahrplanBegrenzt = kuehlung ? begrenztK : null,
@@ -178,6 +194,11 @@ internal static class Zonenlauf
                 }
             return r;
         }
+        Kreisergebnis? Kreis(Kreisprojekt? kreis, Func<GebaeudeModellErgebnis, Kreisergebnis?> je) => kreis == null ? null : new Kreisergebnis
+        {
+            VorlaufC = kreis.VorlaufC, RuecklaufC = kreis.RuecklaufC,
+            UebergabeBegrenztAnteil = Enumerable.Range(0, STUNDEN).Select(h => zonen.Max(x => je(x)?.UebergabeBegrenztAnteil[h] ?? 0)).ToArray(),
+        };
         var liste = new List<GebaeudeZonenergebnis>();
         for (int z = 0; z < zonen.Count; z++)
             liste.Add(new GebaeudeZonenergebnis(eingaenge[z].Zone?.ZonenId ?? z, eingaenge[z].Zone?.Bezeichnung ?? "",
@@ -188,9 +209,10 @@ internal static class Zonenlauf
             OperativeTemperatur = Mittel(x => x.OperativeTemperatur),
             Heizsollwert = Mittel(x => x.Heizsollwert),
             HeizlastW = Summe(x => x.HeizlastW),
-            // Vor- und Rücklauf des Gebäudes: die Zonen mit Heizkreis nach ihrer Heizlast gewichtet.
-            Heizkreis = HeizkreisProjekt.Bilden(zonen) is { } kreis
-                ? new Kreisergebnis { VorlaufC = kreis.VorlaufC, RuecklaufC = kreis.RuecklaufC } : null,
+            // Vor- und Rücklauf des Gebäudes: die Zonen mit Heizkreis nach ihrer Heizlast gewichtet (mit Kühlkreis nach
+            // ihrem Kühlbedarf), der begrenzte Anteil der Stunde der höchste der Zonen.
+            Heizkreis = Kreis(HeizkreisProjekt.Bilden(zonen), x => x.Heizkreis),
+            Kuehlkreis = Kreis(KuehlkreisProjekt.Bilden(zonen), x => x.Kuehlkreis),
             KuehlbedarfKwh = Summe(x => x.KuehlbedarfKwh),
             StundenMitSommerlueftung = zonen.Max(x => x.StundenMitSommerlueftung),
             Bilanz = GebaeudeBilanz.Summe(zonen.Select(x => x.Bilanz!).ToList()),
