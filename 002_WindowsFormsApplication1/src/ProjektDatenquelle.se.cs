@@ -316,6 +316,8 @@ namespace WindowsFormsApplication1
                     EinspeisegrenzeKw = SimulationControl.EinspeisegrenzeKw(SimulationControl.LaufparameterLesen(d.IdProjekt).Einspeisung,
                         pv.Rows.Cast<DataRow>().Select(r => new SimulationControl.PvAnlage { LeistungKwp = StilleDb.Kommazahl(r[1]) })),
                     ModulleistungKwp = Summe(pv, 1),
+                    Wechselrichter = SimulationControl.WechselrichterzeilenLesen(idErgebnis),
+                    WechselrichterAcKw = SimulationControl.WechselrichterAcKw(idErgebnis),
                     Ertragsteile = Simulationsbilder.PvErtragsteile.Aus(pvMwh, pvDirekt, abregelung, pvSpeicher),
                     Bedarfsteile = Simulationsbilder.PvBedarfsteile.Aus(bedarf, pvDirekt, entladen, netz),
                     Module = pv.Rows.Cast<DataRow>().Select(r => PvFlaecheSetzen(new SimulationErgebnisCtrl.PvModulZeile

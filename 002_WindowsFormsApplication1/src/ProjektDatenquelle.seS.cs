@@ -58,6 +58,7 @@ namespace WindowsFormsApplication1
                 KollektorflaecheM2 = flaeche > 0 ? flaeche : null,
                 NutzungsgradProzent = einstrahlung > 0 ? genutzt / einstrahlung * 100.0 : null,
                 UeberPufferProzent = mitPuffer && genutzt > 0 ? ladung / genutzt * 100.0 : null,
+                PumpenstromMwh = Wert(summe, "Pumpenstrom_MWh"),
                 Module = module.Select(r => new SimulationErgebnisCtrl.SolarModulZeile
                 {
                     Name = StilleDb.Text(StilleDb.Feld(r, "Modul")) ?? "",

@@ -12,7 +12,7 @@ namespace WindowsFormsApplication1
     /// die PV-Anlagen des Projekts (<c>Tab_Energieanlagen</c> des Typs aus
     /// <see cref="KomponentenUebernahmeCtrl.Leseplan"/> mit ihrem Modul in <c>Tab_PV</c>), die Module
     /// des Katalogs (<c>Tab_PV_STAMM</c>), das Übernehmen eines Moduls (Projektkopie und Anlage), das
-    /// Schreiben von Modulzahl, Neigung und Azimut, das Entfernen und die Leistung in kWp; Stränge und
+    /// Schreiben von Modulzahl, Neigung, Azimut und den Feldern des Modells (Albedo, Modell, Wechselrichter, Systemverluste), das Entfernen und die Leistung in kWp; Stränge und
     /// Wechselrichter in ProjektDatenquelle.pvstraenge.cs. Kosten, Katalogpflege und Schlösser trägt der Kern
     /// hier nicht: diese Wege bleiben leer.
     /// </summary>
@@ -35,9 +35,14 @@ namespace WindowsFormsApplication1
                     new AufnahmeErgebnis(Photovoltaikzeilen(idProjekt, typ, PhotovoltaikAufnehmen(idProjekt, typ, idStamm)).Single())),
                 [nameof(PhotovoltaikDialog.Uebernehmen)] = (Action<ErzeugerZeile>)(z =>
                 {
-                    if (DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"PV_Leistung\" = ?, \"PV_Neigung\" = ?, \"PV_Azimut\" = ? "
-                            + "WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", (object?)z.AnzahlModule ?? DBNull.Value),
+                    if (DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"PV_Leistung\" = ?, \"PV_Neigung\" = ?, \"PV_Azimut\" = ?, \"Albedo\" = ?, "
+                            + "\"PV_Modell_Erweitert\" = ?, \"PV_WR_Wirkungsgrad\" = ?, \"PV_Systemverluste\" = ?, \"PV_WR_Nennleistung\" = ?, \"PV_WR_Eta10\" = ?, "
+                            + "\"PV_WR_Eta50\" = ?, \"PV_WR_Eta100\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", (object?)z.AnzahlModule ?? DBNull.Value),
                             new DbParam("?", (object?)z.Neigung ?? DBNull.Value), new DbParam("?", (object?)z.Azimut ?? DBNull.Value),
+                            new DbParam("?", (object?)z.Albedo ?? DBNull.Value), new DbParam("?", z.ModellErweitert ? 1 : 0),
+                            new DbParam("?", (object?)z.WrWirkungsgrad ?? DBNull.Value), new DbParam("?", (object?)z.Systemverluste ?? DBNull.Value),
+                            new DbParam("?", (object?)z.WrNennleistungKw ?? DBNull.Value), new DbParam("?", (object?)z.WrEta10 ?? DBNull.Value),
+                            new DbParam("?", (object?)z.WrEta50 ?? DBNull.Value), new DbParam("?", (object?)z.WrEta100 ?? DBNull.Value),
                             new DbParam("?", z.Id), new DbParam("?", idProjekt)) != 1)
                         throw new InvalidOperationException(z.Bezeichner);
                     PvStraengeSchreiben(idProjekt, z);
@@ -80,7 +85,8 @@ namespace WindowsFormsApplication1
             if (nurAnlage > 0) werte.Add(new DbParam("?", nurAnlage));
             var zeilen = new List<ErzeugerZeile>();
             foreach (DataRow r in DataRepository.GetDataTable("SELECT a.\"ID\", a.\"ID_PV\", a.\"Bezeichner\", p.\"Bezeichner\", a.\"ID_Carrier\", a.\"PV_Leistung\", "
-                         + "a.\"PV_Neigung\", a.\"PV_Azimut\" FROM \"Tab_Energieanlagen\" a LEFT JOIN \"Tab_PV\" p ON p.\"ID\" = a.\"ID_PV\" "
+                         + "a.\"PV_Neigung\", a.\"PV_Azimut\", a.\"Albedo\", a.\"PV_Modell_Erweitert\", a.\"PV_WR_Wirkungsgrad\", a.\"PV_Systemverluste\", "
+                         + "a.\"PV_WR_Nennleistung\", a.\"PV_WR_Eta10\", a.\"PV_WR_Eta50\", a.\"PV_WR_Eta100\" FROM \"Tab_Energieanlagen\" a LEFT JOIN \"Tab_PV\" p ON p.\"ID\" = a.\"ID_PV\" "
                          + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ?" + (nurAnlage > 0 ? " AND a.\"ID\" = ?" : "") + " ORDER BY a.\"ID\"", werte.ToArray()).Rows)
                 zeilen.Add(new ErzeugerZeile
                 {
@@ -92,6 +98,14 @@ namespace WindowsFormsApplication1
                     AnzahlModule = Zahl(r[5]),
                     Neigung = Gerundet(r[6]),
                     Azimut = Gerundet(r[7]),
+                    Albedo = Zahl(r[8]),
+                    ModellErweitert = Ganz(r[9]) == 1,
+                    WrWirkungsgrad = Zahl(r[10]),
+                    Systemverluste = Zahl(r[11]),
+                    WrNennleistungKw = Zahl(r[12]),
+                    WrEta10 = Zahl(r[13]),
+                    WrEta50 = Zahl(r[14]),
+                    WrEta100 = Zahl(r[15]),
                 });
             PvStraengeLesen(zeilen);
             return zeilen;

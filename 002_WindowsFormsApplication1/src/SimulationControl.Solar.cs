@@ -27,6 +27,8 @@ namespace WindowsFormsApplication1
             /// <summary>Die Einstrahlung auf die Kollektorfläche im Jahr [kWh].</summary>
             public double EinstrahlungKwh;
             public double[] Ertrag = new double[STUNDEN_JAHR];
+            /// <summary>Der Strom der Solarpumpe [kWh]: ihre Leistung in jeder Stunde mit Ertrag.</summary>
+            public double PumpenstromKwh;
         }
 
         /// <summary>
@@ -202,11 +204,11 @@ namespace WindowsFormsApplication1
         /// Die Solaranlagen des Projekts (<c>Tab_Energieanlagen</c> der Art 2 mit ihrer Projektkopie
         /// in <c>Tab_Solarkollektoren</c>) mit ihrem Ertrag je Stunde und die Wärmespeicher des Laufs
         /// (<see cref="KaskadenkontextLesen"/>); <c>null</c> ohne Solaranlage und ohne Puffer. Der Ertrag der Stunde ist Aperturfläche mal
-        /// Anzahl mal Globalstrahlung G [W/m²] mal Wirkungsgrad der Kollektorkennlinie
+        /// Anzahl mal Einstrahlung G [W/m²] auf die Kollektorebene (Neigung, Azimut und Albedo der Anlage, <see cref="Sonnenstand.Flaeche"/>) mal Wirkungsgrad der Kollektorkennlinie
         /// η = η0 − a1·ΔT/G − a2·ΔT²/G (<c>h0</c>, <c>k1</c>, <c>k2</c>; ΔT die mittlere
         /// Arbeitstemperatur über der Außentemperatur), nie negativ. Die Arbeitstemperatur ist das
         /// Mittel aus Vor- und Rücklauf der Anlage, ohne sie das des ersten Puffers, den sie lädt; ohne beide
-        /// gilt η0 allein. Ohne η0 liefert ein Kollektor nichts.
+        /// gilt η0 allein. Ohne η0 liefert ein Kollektor nichts. Die Pumpe (<c>Solar_Pumpenleistung</c> [W]) läuft in jeder Stunde mit Ertrag.
         /// </summary>
         internal static Solarlauf SolarLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima)
         {
@@ -216,6 +218,7 @@ namespace WindowsFormsApplication1
                 new DbParam("@p", idProjekt), new DbParam("@t", ANLAGENART_SOLAR));
             var lauf = new Solarlauf { Kontext = KaskadenkontextLesen(idProjekt, t.Rows.Cast<DataRow>().Select(r => StilleDb.Zahl(r[0])).ToList()) };
             if (t.Rows.Count == 0 && lauf.Puffer.Count == 0) return null;
+            var (laenge, breite) = SimulationWaermebedarf.Lage(KlimaregionLesen(idProjekt));
             foreach (DataRow r in t.Rows)
             {
                 var a = new Solaranlage
@@ -233,14 +236,18 @@ namespace WindowsFormsApplication1
                 double ruecklauf = StilleDb.Kommazahl(StilleDb.Feld(r, "Ruecklauf"), double.NaN);
                 double arbeit = vorlauf > 0 && ruecklauf > 0 ? (vorlauf + ruecklauf) / 2
                     : erster != null ? (erster.VL_eff + erster.RL_eff) / 2 : double.NaN;
-                for (int h = 0; h < STUNDEN_JAHR && klima != null && h < klima.Count; h++)
+                double[] ebene = Sonnenstand.Flaeche(klima, breite, laenge, StilleDb.Kommazahl(StilleDb.Feld(r, "Neigung")), StilleDb.Kommazahl(StilleDb.Feld(r, "Azimut")),
+                    Bodenalbedo.Wert(StilleDb.Feld(r, "Albedo") is object al ? StilleDb.Kommazahl(al) : null));
+                double pumpeKw = StilleDb.Kommazahl(StilleDb.Feld(r, "Solar_Pumpenleistung")) / 1000.0;
+                for (int h = 0; h < STUNDEN_JAHR && h < ebene.Length; h++)
                 {
-                    double g = klima[h].Globalstrahlung;
+                    double g = ebene[h];
                     if (!(g > 0) || !(flaeche > 0)) continue;
                     a.EinstrahlungKwh += flaeche * g / 1000.0;
                     double dt = double.IsNaN(arbeit) ? 0 : arbeit - klima[h].Außen_Temp;
                     double eta = eta0 - a1 * dt / g - a2 * dt * dt / g;
                     if (eta > 0) a.Ertrag[h] = flaeche * g * eta / 1000.0;
+                    if (eta > 0) a.PumpenstromKwh += pumpeKw;
                 }
                 for (int h = 0; h < STUNDEN_JAHR; h++) lauf.Ertrag[h] += a.Ertrag[h];
                 lauf.Anlagen.Add(a);
@@ -350,7 +357,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Schreibt die Solarthermie in <c>Tab_ErgebnisSolarthermie</c>: zuerst die
-        /// Summe (ohne Anlage; genutzte Wärme = Ertrag ohne Überschuss: direkt, Pufferladung und Sorptionsantrieb; Überschuss, Einstrahlung, dazu
+        /// Summe (ohne Anlage; genutzte Wärme = Ertrag ohne Überschuss: direkt, Pufferladung und Sorptionsantrieb; Überschuss, Einstrahlung, Pumpenstrom, dazu
         /// die Aufteilung direkt/Pufferladung/aus dem Puffer, dieses ihr Teil an der Entladung, <see cref="Solarlauf.EntladungJeAnlage"/>), dann je Anlage ihre Kollektoren und
         /// ihren Teil nach ihrem Anteil am Ertrag der Stunde.
         /// </summary>
@@ -362,6 +369,9 @@ namespace WindowsFormsApplication1
                 "INSERT INTO \"Tab_ErgebnisSolarthermie\" (\"ID_Ergebnis\", \"Waermeproduktion\", \"Ueberschuss\", \"Einstrahlung\") VALUES (?, ?, ?, ?)",
                 new DbParam("@e", id), new DbParam("@w", Mwh(genutzt)), new DbParam("@u", Mwh(s.Ueberschuss)),
                 new DbParam("@s", s.Anlagen.Sum(a => a.EinstrahlungKwh) / 1000.0));
+            bool pumpe = DataRepository.SpalteVorhanden("Tab_ErgebnisSolarthermie", "Pumpenstrom_MWh");
+            if (pumpe) v.Ausfuehren("UPDATE \"Tab_ErgebnisSolarthermie\" SET \"Pumpenstrom_MWh\" = ? WHERE \"ID\" = ?",
+                new DbParam("@p", s.Anlagen.Sum(a => a.PumpenstromKwh) / 1000.0), new DbParam("@id", idSumme));
             ErgebnisHerkunftPufferwegSchema.SolarSchreiben(v, ErgebnisHerkunftPufferwegSchema.SolarVorhanden(), idSumme,
                 new ErgebnisSolarthermieModel { DirektMwh = Mwh(s.Direkt), PufferladungMwh = Mwh(s.Pufferladung), AusPufferMwh = s.Anlagen.Sum(a => s.EntladungJeAnlage().TryGetValue(a.IdAnlage, out double[] r) ? r.Sum() : 0) / 1000.0 });
             foreach (Solaranlage a in s.Anlagen)
@@ -380,6 +390,8 @@ namespace WindowsFormsApplication1
                     new DbParam("@e", id), new DbParam("@a", a.IdAnlage), new DbParam("@m", a.Bezeichner),
                     new DbParam("@f", a.AperturflaecheM2), new DbParam("@n", a.Anzahl), new DbParam("@w", teilGenutzt / 1000.0),
                     new DbParam("@u", teilUeber / 1000.0), new DbParam("@s", a.EinstrahlungKwh / 1000.0));
+                if (pumpe) v.Ausfuehren("UPDATE \"Tab_ErgebnisSolarthermie\" SET \"Pumpenstrom_MWh\" = ? WHERE rowid = last_insert_rowid()",
+                    new DbParam("@p", a.PumpenstromKwh / 1000.0));
             }
         }
     }

@@ -23,6 +23,15 @@ namespace WindowsFormsApplication1
             public int Anzahl;
             public double LeistungKwp;
             public double[] Ertrag = new double[STUNDEN_JAHR];
+            /// <summary>Die Wechselrichter mit Nennleistung AC.</summary>
+            public List<PvWechselrichter> Wechselrichter = new List<PvWechselrichter>();
+        }
+
+        /// <summary>Ein Wechselrichter einer PV-Anlage im Lauf: Nennleistung AC und DC seiner Module [kW], Energie DC (nach den Systemverlusten) und AC und das Clipping [kWh].</summary>
+        internal sealed class PvWechselrichter
+        {
+            public string Geraet = "";
+            public double NennleistungAcKw, LeistungDcKw, EnergieDcKwh, EnergieAcKwh, ClippingKwh;
         }
 
         /// <summary>
@@ -139,33 +148,118 @@ namespace WindowsFormsApplication1
         // ------------------------------------------------------------------ PV und Speicher
 
         /// <summary>
-        /// Die PV-Anlagen des Projekts mit ihrem Ertrag je Stunde: die Leistung ist
-        /// <c>PV_Leistung</c> mal Modulleistung <c>Tab_PV.Leistung</c> [W] durch 1000 (wie im
-        /// Projektmerkmal „Photovoltaik“), der Ertrag der Stunde die Leistung bei der
-        /// Globalstrahlung der Stunde im Verhältnis zur Nennstrahlung 1000 W/m².
+        /// Die PV-Anlagen des Projekts mit ihrem Ertrag (AC) je Stunde: die Leistung ist <c>PV_Leistung</c> mal
+        /// Modulleistung <c>Tab_PV.Leistung</c> [W] durch 1000 (wie im Projektmerkmal „Photovoltaik“). Jeder Strang
+        /// (<c>Z_AnlageStrang</c>: Modulzahl mal Leistung seines Moduls, sonst des Anlagenmoduls) trägt seine Neigung und
+        /// seinen Azimut (ohne sie die der Anlage), eine Anlage ohne Stränge rechnet mit ihren Werten; DC ist die Leistung bei
+        /// der Einstrahlung auf die Modulebene (<see cref="Sonnenstand.Flaeche"/>, Albedo der Anlage) im Verhältnis zur
+        /// Nennstrahlung 1000 W/m², gemindert um die Systemverluste (%). Das einfache Modell nimmt den Wirkungsgrad des
+        /// Wechselrichters der Anlage, das erweiterte je Wechselrichter (Stränge gleichen Geräts und gleicher Gerätenummer)
+        /// den Wirkungsgrad bei der Last der Stunde (DC durch Nennleistung AC, linear zwischen 10, 50 und 100 %; ohne sie den
+        /// der Projektkopie) und schneidet bei seiner Nennleistung AC (<c>P_AC_Nenn</c> der Kopie, sonst die der Anlage) ab;
+        /// der Schnitt ist Clipping. Ohne Wirkungsgrad gilt 1, ohne Lage der Klimaregion die Globalstrahlung.
         /// </summary>
         internal static List<PvAnlage> PvAnlagenLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima)
         {
             var liste = new List<PvAnlage>();
             if (!DataRepository.TabelleVorhanden("Tab_PV")) return liste;
             DataTable t = DataRepository.GetDataTable(
-                "SELECT a.\"ID\", a.\"Bezeichner\", a.\"PV_Leistung\", p.\"Leistung\" FROM \"Tab_Energieanlagen\" a "
+                "SELECT a.*, p.\"Leistung\" AS \"Modul_Leistung\" FROM \"Tab_Energieanlagen\" a "
                 + "INNER JOIN \"Tab_PV\" p ON p.\"ID\" = a.\"ID_PV\" WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
                 new DbParam("@p", idProjekt), new DbParam("@t", ANLAGENART_PV));
+            var (laenge, breite) = SimulationWaermebedarf.Lage(KlimaregionLesen(idProjekt));
             foreach (DataRow r in t.Rows)
             {
+                double F(string spalte) => StilleDb.Kommazahl(StilleDb.Feld(r, spalte));
+                double modulW = F("Modul_Leistung");
                 var a = new PvAnlage
                 {
                     IdAnlage = StilleDb.Zahl(r["ID"]),
                     Bezeichner = StilleDb.Text(r["Bezeichner"]) ?? "",
-                    Anzahl = (int)Math.Round(StilleDb.Kommazahl(r["PV_Leistung"])),
-                    LeistungKwp = StilleDb.Kommazahl(r["PV_Leistung"]) * StilleDb.Kommazahl(r["Leistung"]) / 1000.0,
+                    Anzahl = (int)Math.Round(F("PV_Leistung")),
+                    LeistungKwp = F("PV_Leistung") * modulW / 1000.0,
                 };
-                for (int h = 0; h < STUNDEN_JAHR && klima != null && h < klima.Count; h++)
-                    if (a.LeistungKwp > 0 && klima[h].Globalstrahlung > 0) a.Ertrag[h] = a.LeistungKwp * klima[h].Globalstrahlung / 1000.0;
+                bool erweitert = StilleDb.Zahl(StilleDb.Feld(r, "PV_Modell_Erweitert")) == 1;
+                double verlust = 1 - F("PV_Systemverluste") / 100.0, etaAnlage = Kesselkennlinie.WirkungsgradAlsFaktor(F("PV_WR_Wirkungsgrad"));
+                double albedo = Bodenalbedo.Wert(StilleDb.Feld(r, "Albedo") is object al ? StilleDb.Kommazahl(al) : null);
+                var punkte = new[] { (0.1, "PV_WR_Eta10"), (0.5, "PV_WR_Eta50"), (1.0, "PV_WR_Eta100") }
+                    .Where(q => F(q.Item2) > 0).Select(q => (Last: q.Item1, Eta: Kesselkennlinie.WirkungsgradAlsFaktor(F(q.Item2)))).ToList();
+                DataTable st = DataRepository.SpalteVorhanden("Z_AnlageStrang", "Rang") ? DataRepository.GetDataTable(
+                    "SELECT s.\"Anzahl\", s.\"Neigung\", s.\"Azimut\", IFNULL(s.\"ID_Wechselrichter\", 0), IFNULL(s.\"Geraetenummer\", 1), p.\"Leistung\", "
+                    + "w.\"Bezeichner\", w.\"P_AC_Nenn\", w.\"Wirkungsgrad\" FROM \"Z_AnlageStrang\" s LEFT JOIN \"Tab_PV\" p ON p.\"ID\" = s.\"ID_PV\" "
+                    + "LEFT JOIN \"Tab_Wechselrichter\" w ON w.\"ID\" = s.\"ID_Wechselrichter\" WHERE s.\"ID_Anlage\" = ? ORDER BY s.\"Rang\", s.\"ID\"",
+                    new DbParam("@a", a.IdAnlage)) : new DataTable();
+                // Je Wechselrichter seine Stränge (kWp, Neigung, Azimut); ohne Strang einer mit den Werten der Anlage.
+                var geraete = st.Rows.Count == 0
+                    ? new[] { (Name: "", Pac: F("PV_WR_Nennleistung"), Eta: 0.0, Straenge: new[] { (Kwp: a.LeistungKwp, Neigung: F("PV_Neigung"), Azimut: F("PV_Azimut")) }) }
+                    : st.Rows.Cast<DataRow>().GroupBy(s => (StilleDb.Zahl(s[3]), StilleDb.Zahl(s[4]))).Select(g => (
+                        Name: (StilleDb.Text(g.First()[6]) ?? "") + (g.Key.Item2 > 1 ? " " + g.Key.Item2 : ""),
+                        Pac: StilleDb.Kommazahl(g.First()[7]) > 0 ? StilleDb.Kommazahl(g.First()[7]) : F("PV_WR_Nennleistung"),
+                        Eta: Kesselkennlinie.WirkungsgradAlsFaktor(StilleDb.Kommazahl(g.First()[8])),
+                        Straenge: g.Select(s => (Kwp: StilleDb.Kommazahl(s[0]) * (StilleDb.Kommazahl(s[5]) > 0 ? StilleDb.Kommazahl(s[5]) : modulW) / 1000.0,
+                            Neigung: s[1] is DBNull ? F("PV_Neigung") : StilleDb.Kommazahl(s[1]), Azimut: s[2] is DBNull ? F("PV_Azimut") : StilleDb.Kommazahl(s[2]))).ToArray())).ToArray();
+                foreach (var g in geraete)
+                {
+                    var wr = new PvWechselrichter { Geraet = g.Name, NennleistungAcKw = g.Pac, LeistungDcKw = g.Straenge.Sum(s => s.Kwp) };
+                    var dc = new double[STUNDEN_JAHR];
+                    foreach (var s in g.Straenge.Where(s => s.Kwp > 0))
+                    {
+                        double[] e = Sonnenstand.Flaeche(klima, breite, laenge, s.Neigung, s.Azimut, albedo);
+                        for (int h = 0; h < STUNDEN_JAHR && h < e.Length; h++) dc[h] += s.Kwp * e[h] / 1000.0 * verlust;
+                    }
+                    for (int h = 0; h < STUNDEN_JAHR; h++)
+                    {
+                        if (!(dc[h] > 0)) continue;
+                        double eta = !erweitert ? (etaAnlage > 0 ? etaAnlage : g.Eta > 0 ? g.Eta : 1)
+                            : punkte.Count > 0 ? Lastwirkungsgrad(punkte, dc[h] / (g.Pac > 0 ? g.Pac : wr.LeistungDcKw))
+                            : g.Eta > 0 ? g.Eta : etaAnlage > 0 ? etaAnlage : 1;
+                        double ac = dc[h] * eta, schnitt = erweitert && g.Pac > 0 ? Math.Max(0, ac - g.Pac) : 0;
+                        wr.EnergieDcKwh += dc[h];
+                        wr.EnergieAcKwh += ac - schnitt;
+                        wr.ClippingKwh += schnitt;
+                        a.Ertrag[h] += ac - schnitt;
+                    }
+                    if (g.Pac > 0) a.Wechselrichter.Add(wr);
+                }
                 liste.Add(a);
             }
             return liste;
+        }
+
+        /// <summary>
+        /// Die Wechselrichterzeilen des PV-Reiters aus <c>Tab_ErgebnisWechselrichter</c>: DC/AC-Verhältnis, AC-Ertrag, Clipping
+        /// (kWh und % der Energie DC), Vollaststunden AC und Jahresnutzungsgrad (AC durch DC); leer ohne Tabelle.
+        /// </summary>
+        internal static List<SimulationErgebnisCtrl.PvWechselrichterZeile> WechselrichterzeilenLesen(int idErgebnis)
+            => !DataRepository.TabelleVorhanden(PvModellSchema.WECHSELRICHTER) ? new List<SimulationErgebnisCtrl.PvWechselrichterZeile>()
+                : DataRepository.GetDataTable("SELECT * FROM \"" + PvModellSchema.WECHSELRICHTER + "\" WHERE \"ID_Ergebnis\" = ? ORDER BY \"ID\"",
+                    new DbParam("@e", idErgebnis)).Rows.Cast<DataRow>().Select(r =>
+                {
+                    double F(string spalte) => StilleDb.Kommazahl(r[spalte]);
+                    return new SimulationErgebnisCtrl.PvWechselrichterZeile
+                    {
+                        Anlage = StilleDb.Text(r["Anlage"]) ?? "", Geraet = StilleDb.Text(r["Geraet"]) ?? "",
+                        DcAc = F("Leistung_DC") / F("Nennleistung_AC"), ErtragMwh = F("Energie_AC") / 1000.0, ClippingKwh = F("Clipping"),
+                        ClippingProzent = F("Energie_DC") > 0 ? F("Clipping") / F("Energie_DC") * 100.0 : 0,
+                        VolllaststundenAc = F("Energie_AC") / F("Nennleistung_AC"),
+                        Jahresnutzungsgrad = F("Energie_DC") > 0 ? F("Energie_AC") / F("Energie_DC") : 0,
+                    };
+                }).ToList();
+
+        /// <summary>Die Nennleistung AC aller Wechselrichter des Ergebnisses [kW]; <c>null</c> ohne Wechselrichter.</summary>
+        internal static double? WechselrichterAcKw(int idErgebnis)
+            => !DataRepository.TabelleVorhanden(PvModellSchema.WECHSELRICHTER) ? null : DataRepository.ExecuteScalar(
+                "SELECT SUM(\"Nennleistung_AC\") FROM \"" + PvModellSchema.WECHSELRICHTER + "\" WHERE \"ID_Ergebnis\" = ?", new DbParam("@e", idErgebnis)) is object w and not DBNull
+                ? StilleDb.Kommazahl(w) : null;
+
+        /// <summary>Der Wirkungsgrad bei der Last <paramref name="last"/> (Anteil der Nennleistung): linear zwischen den Punkten, außerhalb der nächste.</summary>
+        private static double Lastwirkungsgrad(List<(double Last, double Eta)> punkte, double last)
+        {
+            if (last <= punkte[0].Last) return punkte[0].Eta;
+            for (int i = 1; i < punkte.Count; i++)
+                if (last <= punkte[i].Last)
+                    return punkte[i - 1].Eta + (punkte[i].Eta - punkte[i - 1].Eta) * (last - punkte[i - 1].Last) / (punkte[i].Last - punkte[i - 1].Last);
+            return punkte[punkte.Count - 1].Eta;
         }
 
         /// <summary>
@@ -213,7 +307,7 @@ namespace WindowsFormsApplication1
         /// zu dem die Kennzahlen den Strom der Erzeuger zählen), den der Bilanz samt Erzeugern mit
         /// seiner Spitze, Netzbezug und Einspeisung in <c>Tab_ErgebnisEnergiebedarf</c>; je PV-Anlage ihre
         /// Modulzahl und ihren Ertrag mit Eigenverbrauch und Einspeisung (die Bilanz der Stunde im Verhältnis der
-        /// Erträge, dazu ihr Teil der Speicherladung); je Speicher Ladung, Entladung, Verluste
+        /// Erträge, dazu ihr Teil der Speicherladung) und ihre Wechselrichter (<c>Tab_ErgebnisWechselrichter</c>); je Speicher Ladung, Entladung, Verluste
         /// und Kapazität [MWh], dazu in kWh die Größen des <see cref="ErgebnisStromspeicherModel"/>:
         /// Ladung aus PV und BHKW (der Überschuss der Stunde über Direkt und Einspeisung, nach dem
         /// Anteil des Speichers an der Ladung der Stunde; der Rest kam aus dem Netz), die Einspeisung
@@ -249,6 +343,12 @@ namespace WindowsFormsApplication1
                 if (DataRepository.SpalteVorhanden("Tab_ErgebnisPhotovoltaik", ErgebnisreihenSchema.SPALTE_PV_ABREGELUNG))
                     v.Ausfuehren("UPDATE \"Tab_ErgebnisPhotovoltaik\" SET \"" + ErgebnisreihenSchema.SPALTE_PV_ABREGELUNG + "\" = ? WHERE \"ID_Ergebnis\" = ? AND \"ID_Anlage\" = ?",
                         new DbParam("@ab", ab / 1000.0), new DbParam("@e", id), new DbParam("@a", a.IdAnlage));
+                foreach (PvWechselrichter w in DataRepository.TabelleVorhanden(PvModellSchema.WECHSELRICHTER) ? a.Wechselrichter : new List<PvWechselrichter>())
+                    v.Ausfuehren("INSERT INTO \"" + PvModellSchema.WECHSELRICHTER + "\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Anlage\", \"Geraet\", \"Nennleistung_AC\", "
+                        + "\"Leistung_DC\", \"Energie_DC\", \"Energie_AC\", \"Clipping\") VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                        new DbParam("@e", id), new DbParam("@a", a.IdAnlage), new DbParam("@b", a.Bezeichner), new DbParam("@g", w.Geraet),
+                        new DbParam("@ac", w.NennleistungAcKw), new DbParam("@dc", w.LeistungDcKw), new DbParam("@edc", w.EnergieDcKwh),
+                        new DbParam("@eac", w.EnergieAcKwh), new DbParam("@c", w.ClippingKwh));
             }
             double ladungJahr = s.Ladung.Sum();
             for (int u = 0; u < s.Speicher.Count; u++)

@@ -17,6 +17,13 @@ namespace WindowsFormsApplication1
         /// </summary>
         internal void KlimakalenderLesen(int idKlimaregion)
         {
+            var (laenge, breite) = Lage(idKlimaregion);
+            KlimaGemeinsam = new Klimasatz(GebaeudeBedarfCtrl.Klimastunden(idKlimaregion), laenge, breite);
+        }
+
+        /// <summary>Die Lage (Länge, Breite in Grad) des Stammdatensatzes der Klimaregion; ohne ihn NaN.</summary>
+        internal static (double Laenge, double Breite) Lage(int idKlimaregion)
+        {
             double laenge = double.NaN, breite = double.NaN;
             if (idKlimaregion > 0 && DataRepository.TabelleVorhanden("Tab_Klimaregion")
                 && DataRepository.TabelleVorhanden("Tab_Klimaregion_STAMM"))
@@ -30,7 +37,7 @@ namespace WindowsFormsApplication1
                     breite = Zahl(t.Rows[0][1]);
                 }
             }
-            KlimaGemeinsam = new Klimasatz(GebaeudeBedarfCtrl.Klimastunden(idKlimaregion), laenge, breite);
+            return (laenge, breite);
         }
 
         private static double Zahl(object o)
