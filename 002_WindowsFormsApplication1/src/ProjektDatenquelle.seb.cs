@@ -35,16 +35,17 @@ namespace WindowsFormsApplication1
                     new AufnahmeErgebnis(Photovoltaikzeilen(idProjekt, typ, PhotovoltaikAufnehmen(idProjekt, typ, idStamm)).Single())),
                 [nameof(PhotovoltaikDialog.Uebernehmen)] = (Action<ErzeugerZeile>)(z =>
                 {
-                    if (DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"PV_Leistung\" = ?, \"PV_Neigung\" = ?, \"PV_Azimut\" = ?, \"Albedo\" = ?, "
-                            + "\"PV_Modell_Erweitert\" = ?, \"PV_WR_Wirkungsgrad\" = ?, \"PV_Systemverluste\" = ?, \"PV_WR_Nennleistung\" = ?, \"PV_WR_Eta10\" = ?, "
-                            + "\"PV_WR_Eta50\" = ?, \"PV_WR_Eta100\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", (object?)z.AnzahlModule ?? DBNull.Value),
+                    if (DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"PV_Leistung\" = ?, \"PV_Neigung\" = ?, \"PV_Azimut\" = ?, \"Albedo\" = ? "
+                            + "WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", (object?)z.AnzahlModule ?? DBNull.Value),
                             new DbParam("?", (object?)z.Neigung ?? DBNull.Value), new DbParam("?", (object?)z.Azimut ?? DBNull.Value),
-                            new DbParam("?", (object?)z.Albedo ?? DBNull.Value), new DbParam("?", z.ModellErweitert ? 1 : 0),
+                            new DbParam("?", (object?)z.Albedo ?? DBNull.Value), new DbParam("?", z.Id), new DbParam("?", idProjekt)) != 1)
+                        throw new InvalidOperationException(z.Bezeichner);
+                    if (PvModellSchema.Vollstaendig())
+                        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"PV_Modell_Erweitert\" = ?, \"PV_WR_Wirkungsgrad\" = ?, \"PV_Systemverluste\" = ?, "
+                            + "\"PV_WR_Nennleistung\" = ?, \"PV_WR_Eta10\" = ?, \"PV_WR_Eta50\" = ?, \"PV_WR_Eta100\" = ? WHERE \"ID\" = ?", new DbParam("?", z.ModellErweitert ? 1 : 0),
                             new DbParam("?", (object?)z.WrWirkungsgrad ?? DBNull.Value), new DbParam("?", (object?)z.Systemverluste ?? DBNull.Value),
                             new DbParam("?", (object?)z.WrNennleistungKw ?? DBNull.Value), new DbParam("?", (object?)z.WrEta10 ?? DBNull.Value),
-                            new DbParam("?", (object?)z.WrEta50 ?? DBNull.Value), new DbParam("?", (object?)z.WrEta100 ?? DBNull.Value),
-                            new DbParam("?", z.Id), new DbParam("?", idProjekt)) != 1)
-                        throw new InvalidOperationException(z.Bezeichner);
+                            new DbParam("?", (object?)z.WrEta50 ?? DBNull.Value), new DbParam("?", (object?)z.WrEta100 ?? DBNull.Value), new DbParam("?", z.Id));
                     PvStraengeSchreiben(idProjekt, z);
                 }),
                 [nameof(PhotovoltaikDialog.Entfernen)] = (Action<ErzeugerZeile>)(z =>
@@ -85,8 +86,7 @@ namespace WindowsFormsApplication1
             if (nurAnlage > 0) werte.Add(new DbParam("?", nurAnlage));
             var zeilen = new List<ErzeugerZeile>();
             foreach (DataRow r in DataRepository.GetDataTable("SELECT a.\"ID\", a.\"ID_PV\", a.\"Bezeichner\", p.\"Bezeichner\", a.\"ID_Carrier\", a.\"PV_Leistung\", "
-                         + "a.\"PV_Neigung\", a.\"PV_Azimut\", a.\"Albedo\", a.\"PV_Modell_Erweitert\", a.\"PV_WR_Wirkungsgrad\", a.\"PV_Systemverluste\", "
-                         + "a.\"PV_WR_Nennleistung\", a.\"PV_WR_Eta10\", a.\"PV_WR_Eta50\", a.\"PV_WR_Eta100\" FROM \"Tab_Energieanlagen\" a LEFT JOIN \"Tab_PV\" p ON p.\"ID\" = a.\"ID_PV\" "
+                         + "a.\"PV_Neigung\", a.\"PV_Azimut\", a.\"Albedo\", a.* FROM \"Tab_Energieanlagen\" a LEFT JOIN \"Tab_PV\" p ON p.\"ID\" = a.\"ID_PV\" "
                          + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ?" + (nurAnlage > 0 ? " AND a.\"ID\" = ?" : "") + " ORDER BY a.\"ID\"", werte.ToArray()).Rows)
                 zeilen.Add(new ErzeugerZeile
                 {
@@ -99,13 +99,13 @@ namespace WindowsFormsApplication1
                     Neigung = Gerundet(r[6]),
                     Azimut = Gerundet(r[7]),
                     Albedo = Zahl(r[8]),
-                    ModellErweitert = Ganz(r[9]) == 1,
-                    WrWirkungsgrad = Zahl(r[10]),
-                    Systemverluste = Zahl(r[11]),
-                    WrNennleistungKw = Zahl(r[12]),
-                    WrEta10 = Zahl(r[13]),
-                    WrEta50 = Zahl(r[14]),
-                    WrEta100 = Zahl(r[15]),
+                    ModellErweitert = Ganz(StilleDb.Feld(r, "PV_Modell_Erweitert")) == 1,
+                    WrWirkungsgrad = Zahl(StilleDb.Feld(r, "PV_WR_Wirkungsgrad")),
+                    Systemverluste = Zahl(StilleDb.Feld(r, "PV_Systemverluste")),
+                    WrNennleistungKw = Zahl(StilleDb.Feld(r, "PV_WR_Nennleistung")),
+                    WrEta10 = Zahl(StilleDb.Feld(r, "PV_WR_Eta10")),
+                    WrEta50 = Zahl(StilleDb.Feld(r, "PV_WR_Eta50")),
+                    WrEta100 = Zahl(StilleDb.Feld(r, "PV_WR_Eta100")),
                 });
             PvStraengeLesen(zeilen);
             return zeilen;

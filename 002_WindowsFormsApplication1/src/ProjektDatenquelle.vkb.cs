@@ -59,11 +59,15 @@ namespace WindowsFormsApplication1
                     return new AufnahmeErgebnis(Solarkollektorzeilen(idProjekt).First(z => z.Id == idAnlage));
                 }),
                 [nameof(SolarkollektorenDialog.Uebernehmen)] = (Action<ErzeugerZeile>)(z =>
-                    DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Anzahl\" = ?, \"Neigung\" = ?, \"Azimut\" = ?, \"Albedo\" = ?, \"Solar_Pumpenleistung\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                {
+                    DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Anzahl\" = ?, \"Neigung\" = ?, \"Azimut\" = ?, \"Albedo\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                         new DbParam("?", (object?)(z.AnzahlModule is { } n ? (int)Math.Round(n) : null) ?? DBNull.Value),
                         new DbParam("?", (object?)z.Neigung ?? DBNull.Value), new DbParam("?", (object?)z.Azimut ?? DBNull.Value),
-                        new DbParam("?", (object?)z.Albedo ?? DBNull.Value), new DbParam("?", (object?)z.SolarPumpenleistungW ?? DBNull.Value),
-                        new DbParam("?", z.Id), new DbParam("?", idProjekt))),
+                        new DbParam("?", (object?)z.Albedo ?? DBNull.Value), new DbParam("?", z.Id), new DbParam("?", idProjekt));
+                    if (PvModellSchema.Vollstaendig())
+                        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Solar_Pumpenleistung\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
+                            new DbParam("?", (object?)z.SolarPumpenleistungW ?? DBNull.Value), new DbParam("?", z.Id), new DbParam("?", idProjekt));
+                }),
                 [nameof(SolarkollektorenDialog.EditorGaben)] = (Func<string, bool, IReadOnlyDictionary<string, object?>>)SolarkollektorKatalogGaben,
                 [nameof(SolarkollektorenDialog.KatalogLoeschen)] = (Func<int, string>)SolarkollektorKatalogLoeschen,
                 // Blatt, Vergleich und Kosten über die gemeinsamen Wege der Erzeugerseiten.
@@ -89,7 +93,7 @@ namespace WindowsFormsApplication1
         private static List<ErzeugerZeile> Solarkollektorzeilen(int idProjekt)
         {
             var zeilen = new List<ErzeugerZeile>();
-            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"ID_Solar\", \"Bezeichner\", \"Anzahl\", \"Neigung\", \"Azimut\", \"Albedo\", \"Solar_Pumpenleistung\" FROM \"Tab_Energieanlagen\" "
+            foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"ID_Solar\", \"Bezeichner\", \"Anzahl\", \"Neigung\", \"Azimut\", \"Albedo\", * FROM \"Tab_Energieanlagen\" "
                          + "WHERE \"ID_Projekt\" = ? AND \"ID_Type\" = ? ORDER BY \"ID\"", new DbParam("?", idProjekt), new DbParam("?", ANLAGE_SOLARKOLLEKTOR)).Rows)
                 zeilen.Add(new ErzeugerZeile
                 {
@@ -101,7 +105,7 @@ namespace WindowsFormsApplication1
                     Neigung = Gerundet(r[4]),
                     Azimut = Gerundet(r[5]),
                     Albedo = Zahl(r[6]),
-                    SolarPumpenleistungW = Zahl(r[7]),
+                    SolarPumpenleistungW = Zahl(StilleDb.Feld(r, "Solar_Pumpenleistung")),
                 });
             return zeilen;
         }

@@ -1273,7 +1273,13 @@ public partial class PhotovoltaikDialog : ComponentBase, System.IDisposable
     [Parameter] public string JaText { get; set; } = "Ja";
     [Parameter] public string NeinText { get; set; } = "Nein";
 
-    private readonly PvModellTexte _modellTexte = new();
+    private readonly PvModellTexte _modellTexte = new()
+    {
+        ModellEinfach = Resource.PVM_MODELL_EINFACH, ModellErweitert = Resource.PVM_MODELL_ERWEITERT, LabelModell = Resource.PVM_ANLAGE_LABEL_MODELL,
+        TipModell = Resource.PVM_ANLAGE_TIP_MODELL, LabelWrWirkungsgrad = Resource.PV_ANLAGE_LABEL_WRWIRKUNGSGRAD, TipWrWirkungsgrad = Resource.PV_ANLAGE_TIP_WRWIRKUNGSGRAD,
+        LabelSystemverluste = Resource.PV_ANLAGE_LABEL_SYSTEMVERLUSTE, TipSystemverluste = Resource.PV_ANLAGE_TIP_SYSTEMVERLUSTE, LabelAlbedo = Resource.ANLAGE_LABEL_ALBEDO,
+        TipAlbedo = Resource.ANLAGE_TIP_ALBEDO, HinweisAlbedo = Resource.ANLAGE_HINWEIS_ALBEDO, ZeileEinfach = Resource.PVM_DLG_KOPF_EINFACH, ZeileErweitert = Resource.PVM_DLG_KOPF_ERWEITERT,
+    };
     private bool KatalogsatzGesperrt => _katalogZeile?.Geschuetzt == true;
     /// <summary>Eine Schlossfrage ist offen — Escape schließt dann nicht den Dialog.</summary>
     public bool Schlossfrage => _katalogschloss?.FrageOffen == true;

@@ -162,6 +162,12 @@ public partial class PhotovoltaikDialog
                 Eingabe(__builder, 80, LabelAnzahl, "epos-pv-anzahl",
                     EventCallback.Factory.CreateBinder<double?>(this, BeiAnzahl, p.AnzahlModule, CultureInfo.InvariantCulture),
                     BindConverter.FormatValue(p.AnzahlModule, CultureInfo.InvariantCulture));
+                // Das Ertragsmodell der Anlage (Modell, Wirkungsgrad, Systemverluste, Albedo); jede Änderung geht in die Anlage.
+                __builder.OpenComponent<PvModellFelder>(131);
+                __builder.AddComponentParameter(132, nameof(PvModellFelder.Zeile), p);
+                __builder.AddComponentParameter(133, nameof(PvModellFelder.Texte), _modellTexte);
+                __builder.AddComponentParameter(134, nameof(PvModellFelder.Geaendert), EventCallback.Factory.Create(this, () => ZeileUebernehmen(p)));
+                __builder.CloseComponent();
                 // Die Stränge und Wechselrichter der Anlage.
                 __builder.OpenElement(84, "button");
                 __builder.AddAttribute(85, "type", "button");
