@@ -4,7 +4,7 @@ using System.Linq;
 namespace WindowsFormsApplication1;
 
 /// <summary>
-/// Schemaschritt 481: das Modell der PV-Anlage an <c>Tab_Energieanlagen</c> (erweitertes Modell 0/1, Wirkungsgrad des
+/// Schemaschritt 491: das Modell der PV-Anlage an <c>Tab_Energieanlagen</c> (erweitertes Modell 0/1, Wirkungsgrad des
 /// Wechselrichters als Anteil, Systemverluste in %, Nennleistung AC [kW] und Wirkungsgrade bei 10, 50 und 100 % Last),
 /// die Pumpenleistung der Solaranlage [W] (<c>Solar_Pumpenleistung</c>), ihr Pumpenstrom im Ergebnis
 /// (<c>Tab_ErgebnisSolarthermie.Pumpenstrom_MWh</c>) und die Wechselrichter des Laufs
@@ -12,7 +12,7 @@ namespace WindowsFormsApplication1;
 /// </summary>
 public static class PvModellSchema
 {
-    public const int SCHRITT = 481;
+    public const int SCHRITT = 491;
 
     internal const string WECHSELRICHTER = "Tab_ErgebnisWechselrichter";
 
