@@ -12,7 +12,7 @@ namespace WindowsFormsApplication1
     /// die PV-Anlagen des Projekts (<c>Tab_Energieanlagen</c> des Typs aus
     /// <see cref="KomponentenUebernahmeCtrl.Leseplan"/> mit ihrem Modul in <c>Tab_PV</c>), die Module
     /// des Katalogs (<c>Tab_PV_STAMM</c>), das Übernehmen eines Moduls (Projektkopie und Anlage), das
-    /// Schreiben von Modulzahl, Neigung und Azimut, das Entfernen und die Leistung in kWp; Stränge und
+    /// Schreiben von Modulzahl, Neigung, Azimut und den Feldern des Modells (Albedo, Modell, Wechselrichter, Systemverluste), das Entfernen und die Leistung in kWp; Stränge und
     /// Wechselrichter in ProjektDatenquelle.pvstraenge.cs. Kosten, Katalogpflege und Schlösser trägt der Kern
     /// hier nicht: diese Wege bleiben leer.
     /// </summary>
@@ -35,11 +35,17 @@ namespace WindowsFormsApplication1
                     new AufnahmeErgebnis(Photovoltaikzeilen(idProjekt, typ, PhotovoltaikAufnehmen(idProjekt, typ, idStamm)).Single())),
                 [nameof(PhotovoltaikDialog.Uebernehmen)] = (Action<ErzeugerZeile>)(z =>
                 {
-                    if (DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"PV_Leistung\" = ?, \"PV_Neigung\" = ?, \"PV_Azimut\" = ? "
+                    if (DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"PV_Leistung\" = ?, \"PV_Neigung\" = ?, \"PV_Azimut\" = ?, \"Albedo\" = ? "
                             + "WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", (object?)z.AnzahlModule ?? DBNull.Value),
                             new DbParam("?", (object?)z.Neigung ?? DBNull.Value), new DbParam("?", (object?)z.Azimut ?? DBNull.Value),
-                            new DbParam("?", z.Id), new DbParam("?", idProjekt)) != 1)
+                            new DbParam("?", (object?)z.Albedo ?? DBNull.Value), new DbParam("?", z.Id), new DbParam("?", idProjekt)) != 1)
                         throw new InvalidOperationException(z.Bezeichner);
+                    if (PvModellSchema.Vollstaendig())
+                        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"PV_Modell_Erweitert\" = ?, \"PV_WR_Wirkungsgrad\" = ?, \"PV_Systemverluste\" = ?, "
+                            + "\"PV_WR_Nennleistung\" = ?, \"PV_WR_Eta10\" = ?, \"PV_WR_Eta50\" = ?, \"PV_WR_Eta100\" = ? WHERE \"ID\" = ?", new DbParam("?", z.ModellErweitert ? 1 : 0),
+                            new DbParam("?", (object?)z.WrWirkungsgrad ?? DBNull.Value), new DbParam("?", (object?)z.Systemverluste ?? DBNull.Value),
+                            new DbParam("?", (object?)z.WrNennleistungKw ?? DBNull.Value), new DbParam("?", (object?)z.WrEta10 ?? DBNull.Value),
+                            new DbParam("?", (object?)z.WrEta50 ?? DBNull.Value), new DbParam("?", (object?)z.WrEta100 ?? DBNull.Value), new DbParam("?", z.Id));
                     PvStraengeSchreiben(idProjekt, z);
                 }),
                 [nameof(PhotovoltaikDialog.Entfernen)] = (Action<ErzeugerZeile>)(z =>
@@ -80,7 +86,7 @@ namespace WindowsFormsApplication1
             if (nurAnlage > 0) werte.Add(new DbParam("?", nurAnlage));
             var zeilen = new List<ErzeugerZeile>();
             foreach (DataRow r in DataRepository.GetDataTable("SELECT a.\"ID\", a.\"ID_PV\", a.\"Bezeichner\", p.\"Bezeichner\", a.\"ID_Carrier\", a.\"PV_Leistung\", "
-                         + "a.\"PV_Neigung\", a.\"PV_Azimut\" FROM \"Tab_Energieanlagen\" a LEFT JOIN \"Tab_PV\" p ON p.\"ID\" = a.\"ID_PV\" "
+                         + "a.\"PV_Neigung\", a.\"PV_Azimut\", a.\"Albedo\", a.* FROM \"Tab_Energieanlagen\" a LEFT JOIN \"Tab_PV\" p ON p.\"ID\" = a.\"ID_PV\" "
                          + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ?" + (nurAnlage > 0 ? " AND a.\"ID\" = ?" : "") + " ORDER BY a.\"ID\"", werte.ToArray()).Rows)
                 zeilen.Add(new ErzeugerZeile
                 {
@@ -92,6 +98,14 @@ namespace WindowsFormsApplication1
                     AnzahlModule = Zahl(r[5]),
                     Neigung = Gerundet(r[6]),
                     Azimut = Gerundet(r[7]),
+                    Albedo = Zahl(r[8]),
+                    ModellErweitert = Ganz(StilleDb.Feld(r, "PV_Modell_Erweitert")) == 1,
+                    WrWirkungsgrad = Zahl(StilleDb.Feld(r, "PV_WR_Wirkungsgrad")),
+                    Systemverluste = Zahl(StilleDb.Feld(r, "PV_Systemverluste")),
+                    WrNennleistungKw = Zahl(StilleDb.Feld(r, "PV_WR_Nennleistung")),
+                    WrEta10 = Zahl(StilleDb.Feld(r, "PV_WR_Eta10")),
+                    WrEta50 = Zahl(StilleDb.Feld(r, "PV_WR_Eta50")),
+                    WrEta100 = Zahl(StilleDb.Feld(r, "PV_WR_Eta100")),
                 });
             PvStraengeLesen(zeilen);
             return zeilen;
