@@ -115,6 +115,8 @@ namespace WindowsFormsApplication1
                         [nameof(UebersichtSeite.Laden)] = (Func<UebersichtStand>)(() => UebersichtLaden(idProjekt)),
                         [nameof(UebersichtSeite.VarianteAnlegen)] = (Func<int, string, VariantenAktionErgebnis>)UebersichtVarianteAnlegen,
                         [nameof(UebersichtSeite.Zielname)] = (Func<int, string, string>)((id, b) => UebersichtZielname(idProjekt, id, b)),
+                        [nameof(UebersichtSeite.Simulation)] = (Func<Action<Laufschritt>, Task<LaufErgebnis>>)(melden => UebersichtSimulieren(idProjekt, melden)),
+                        [nameof(UebersichtSeite.FilterGewechselt)] = (Action<bool>)(an => ErgebnisMerken(MERK_NUR_STAEMME, an ? "1" : "0")),
                     };
                 case BerichteKostenSeite.SEITE_ENERGIE:
                     return new Dictionary<string, object>
@@ -568,16 +570,22 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Der Vergleichsstand: die Stammprojekte zur Wahl, Stamm und Varianten als Versionen
         /// (<see cref="Versionszeilen"/>), gewählt die Versionen des Vergleichs (<see cref="Vergleichswahl"/>)
-        /// mit ihren Komponenten je Gewerk (<see cref="Komponentengewerke"/>).
+        /// mit ihren Komponenten je Gewerk (<see cref="Komponentengewerke"/>). Der Filter „nur
+        /// Stammprojekte“ (gemerkt in <c>Einstellungen.json</c>, ohne Wahl an) lässt die Varianten aus
+        /// der Stammwahl; simulieren lässt sich, wenn eine gewählte Version nichts sperrt (<see cref="SimulationSperrgrund"/>).
         /// </summary>
         internal UebersichtStand UebersichtLaden(int idProjekt)
         {
             VarianteZeile stamm = Stammzeile(idProjekt);
             var bindungen = Variantenbindungen();
             var versionen = Vergleichswahl(idProjekt);
+            bool nurStaemme = ErgebnisMerk(MERK_NUR_STAEMME, "1") == "1";
             return new UebersichtStand
             {
-                Staemme = Projekte().Where(p => !bindungen.ContainsKey(p.Id)).Select(p => (p.Id, p.Name)).ToList(),
+                Staemme = Projekte().Where(p => !nurStaemme || !bindungen.ContainsKey(p.Id)).Select(p => (p.Id, p.Name)).ToList(),
+                NurStaemme = nurStaemme,
+                SimulierenMoeglich = versionen.Any(id => SimulationSperrgrund(id, KonfigurationCtrl.KaskadeLesen(id)).Length == 0),
+                KomponentenTitel = versionen.Count > 1 ? Resource.BK_LBL_KOMPONENTEN_VERGLEICH : Resource.BK_LBL_KOMPONENTEN_STAMM,
                 StammId = VariantenStamm(idProjekt)?.Id ?? idProjekt,
                 Zeilen = Versionszeilen(idProjekt),
                 MarkierteId = idProjekt,
@@ -586,6 +594,38 @@ namespace WindowsFormsApplication1
                 Versionsspalten = versionen.Select(id => Stammzeile(id)).Select(z => new VersionsSpalte(z.Projektname, z.SimStand)).ToList(),
                 Gewerke = Komponentengewerke(versionen),
             };
+        }
+
+        /// <summary>Der Schlüssel des Filters „nur Stammprojekte“ der Übersicht in <c>Einstellungen.json</c>.</summary>
+        private const string MERK_NUR_STAEMME = "Uebersicht.NurStaemme";
+
+        /// <summary>
+        /// „Simulation starten“ der Übersicht: simuliert jede gewählte Version (<see cref="Vergleichswahl"/>)
+        /// nacheinander, ein Schritt je Version; eine gesperrte Version (<see cref="SimulationSperrgrund"/>)
+        /// behält ihr letztes Ergebnis, die Statuszeile nennt den Grund. Solange eine andere Simulation läuft, meldet der Lauf den Fehler.
+        /// </summary>
+        internal async Task<LaufErgebnis> UebersichtSimulieren(int idProjekt, Action<Laufschritt> melden)
+        {
+            var versionen = Vergleichswahl(idProjekt);
+            var gesperrt = new List<string>();
+            var lauf = new object();
+            if (!ErgebnisLaufsperre.Anmelden(lauf)) return new LaufErgebnis { Fehler = Resource.SIMERG_LAUF_LAEUFT, Meldung = Resource.SIMERG_LAUF_LAEUFT };
+            try
+            {
+                for (int i = 0; i < versionen.Count; i++)
+                {
+                    int id = versionen[i];
+                    melden?.Invoke(new Laufschritt(i + 1, versionen.Count, Projektbenennung(id)));
+                    string grund = SimulationSperrgrund(id, KonfigurationCtrl.KaskadeLesen(id));
+                    if (grund.Length > 0) gesperrt.Add(Projektbenennung(id) + ": " + grund);
+                    else await Task.Run(() => new SimulationControl().Rechnen(id, null!, CancellationToken.None));
+                }
+            }
+            finally
+            {
+                ErgebnisLaufsperre.Abmelden(lauf);
+            }
+            return new LaufErgebnis { Erfolg = true, Statuszeile = string.Join(", ", gesperrt) };
         }
 
         /// <summary>

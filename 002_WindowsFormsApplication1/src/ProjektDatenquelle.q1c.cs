@@ -58,7 +58,7 @@ namespace WindowsFormsApplication1
             };
         }
 
-        /// <summary>Der Steckbrief des Projekts aus <c>Tab_Projekt</c>; <c>null</c>, wenn es nicht besteht.</summary>
+        /// <summary>Der Steckbrief des Projekts aus <c>Tab_Projekt</c>, mit dem Zeitpunkt des letzten gespeicherten Ergebnisses; <c>null</c>, wenn es nicht besteht.</summary>
         internal static ProjektSteckbrief Steckbrief(int idProjekt)
         {
             ProjektKopfDaten? kopf = KopfLesen(idProjekt);
@@ -74,6 +74,8 @@ namespace WindowsFormsApplication1
                 Klimaregion = StartseiteCtrl.ProjektKlimazone(idProjekt),
                 Erstellt = Datum(dt.Rows[0][0]),
                 Geaendert = Datum(dt.Rows[0][1]),
+                LetzteSimulation = Datum(DataRepository.ExecuteScalar("SELECT \"Zeitstempel\" FROM \"Tab_Ergebnis\" WHERE \"ID\" = ?",
+                    new DbParam("?", ErgebnisCtrl.LetzteErgebnisId(idProjekt)))),
                 StammName = Variantenbindungen().GetValueOrDefault(idProjekt).StammName ?? "",
                 Varianten = Variantenzahl(idProjekt),
             };

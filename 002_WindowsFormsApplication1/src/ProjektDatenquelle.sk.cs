@@ -168,13 +168,30 @@ namespace WindowsFormsApplication1
                 IdProjekt = idProjekt,
                 Gruppen = gruppen,
                 PvGewaehlt = strom.Any(z => z.DbWert == "PV"),
-                Stromspeicherstand = new StromspeicherStand { Vorhanden = strom.Any(z => z.DbWert == "SPEICHER") },
+                Stromspeicherstand = Stromspeicherstand(idProjekt, strom.Any(z => z.DbWert == "SPEICHER")),
                 Speicher = Konfigspeicher(idProjekt),
                 SpeicherLeerText = Resource.SIMQ_PUFFER_MSG_KEINE_SPEICHER,
                 Kaeltebereich = KaeltebereichDezentral(idProjekt, Kaeltebereich(idProjekt, arten)),
                 Gebaeude = Konfiggebaeude(idProjekt),
                 Klimazeile = StartseiteCtrl.ProjektKlimazone(idProjekt) is { Length: > 0 } klima ? klima : Resource.SIMKONF_KLIMA_KEINE,
             };
+        }
+
+        /// <summary>
+        /// Der Stand des Stromspeichers der Konfiguration: mit einer aktiven Projektflotte
+        /// (<see cref="ProjektflotteLesen"/>) ihre Standzeile (Zahl der Einheiten, Aktivierung) und ihre
+        /// Grenzen zum Netz (Netzbezug, Einspeisung).
+        /// </summary>
+        private static StromspeicherStand Stromspeicherstand(int idProjekt, bool vorhanden)
+        {
+            var stand = new StromspeicherStand { Vorhanden = vorhanden };
+            if (ProjektflotteLesen(idProjekt) is not { } flotte) return stand;
+            stand.FlotteSteht = true;
+            stand.Standzeile = string.Format(CultureInfo.CurrentCulture, "{0}: {1} · {2:g}", Resource.SIM_SP_STAND_FLOTTE,
+                flotte.Konfiguration.Einheiten.Count, flotte.Aktiviert);
+            stand.NetzbezugGrenzeKw = flotte.Konfiguration.Optionen?.NetzbezugGrenzeKw;
+            stand.EinspeisegrenzeKw = flotte.Konfiguration.Optionen?.NetzeinspeisungGrenzeKw;
+            return stand;
         }
 
         /// <summary>
@@ -344,14 +361,24 @@ namespace WindowsFormsApplication1
             SchwelleAusNachrang = p.SchwelleAus,
         };
 
-        /// <summary>Die Gebäude des Projekts (<c>Tab_Gebaeude</c>), je mit Namen, Kühlung und ihrer Projektkopie.</summary>
+        /// <summary>
+        /// Die Gebäude des Projekts (<c>Tab_Gebaeude</c>), je mit Namen, Zahl der Zonen, Nutzfläche und
+        /// Rechenweg wie im Gebäudeeditor (<see cref="GebaeudezeileKenndaten"/>), der Übergabeart des
+        /// Gebäudes, Kühlung und ihrer Projektkopie.
+        /// </summary>
         private static GebaeudeKonfigBlock Konfiggebaeude(int idProjekt)
         {
             if (!DataRepository.TabelleVorhanden(GebaeudeStammCtrl.TABLE_PROJ)) return new GebaeudeKonfigBlock();
+            var k = CultureInfo.CurrentCulture;
             var zeilen = GebaeudeZeilen(idProjekt).Select(z => new GebaeudeKonfigZeile
             {
                 IdZ = z.IdZ,
                 Name = z.Name,
+                Zonen = GebaeudeZonenweg(z.IdZ).Zonen.Count.ToString(k),
+                Nutzflaeche = z.Wohnflaeche > 0 ? z.Wohnflaeche.ToString("N0", k) + " m²" : "",
+                Rechenweg = z.Rechenweg,
+                Uebergabe = new EPOS.UI.Dialoge.Bedarf.ZonenDialogTexte().UebergabeArtname(Text(DataRepository.ExecuteScalar(
+                    "SELECT \"Uebergabe_Art\" FROM \"Tab_Gebaeude\" WHERE \"ID\" = ?", new DbParam("?", z.IdZ)))),
                 KuehlungAktiv = z.KuehlungAktiv,
                 HatProjektkopie = z.HatProjektkopie,
             }).ToList();

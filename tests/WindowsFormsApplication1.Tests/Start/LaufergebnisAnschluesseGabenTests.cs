@@ -1,0 +1,81 @@
+using System.IO;
+using EPOS.UI.Bausteine;
+using EPOS.UI.Dienste;
+using EPOS.UI.Seiten.Berichte;
+using EPOS.UI.Seiten.Simulation;
+using WindowsFormsApplication1.MyResource;
+using EPOS.UI.Seiten.Strom;
+using SpeicherEngine;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Anschlüsse an das Ergebnis des Laufs über die Gaben: „Simulation starten“ der Übersicht
+/// mit gemerktem Filter und Titel der Komponenten, der Zeitpunkt des letzten Laufs im Steckbrief,
+/// Flottenstand und Netzgrenzen der aktiven Projektflotte und die Gebäudezeilen der Konfiguration.
+/// </summary>
+[Collection("Datenbank")]
+public class LaufergebnisAnschluesseGabenTests
+{
+    [Fact]
+    public async Task Simulation_starten_der_Uebersicht_rechnet_merkt_den_Filter_und_der_Steckbrief_nennt_den_Lauf()
+    {
+        using var db = new TestDatenbank();
+        IEinstellungen vorher = Dienste.Einstellungen;
+        try
+        {
+            Dienste.Einstellungen = new Einstellungsdatei(Path.Combine(db.Ordner, "einstellungen.json"));
+            SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+            IReadOnlyDictionary<string, object> Gaben() =>
+                ((Func<string, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().BerichteKostenGaben(1)![nameof(BerichteKostenSeite.SeitenGaben)]!)(BerichteKostenSeite.SEITE_UEBERSICHT);
+            UebersichtStand Laden() => ((Func<UebersichtStand>)Gaben()[nameof(UebersichtSeite.Laden)])();
+
+            UebersichtStand stand = Laden();
+            Assert.True(stand.SimulierenMoeglich);
+            Assert.True(stand.NurStaemme);
+            Assert.Equal(Resource.BK_LBL_KOMPONENTEN_STAMM, stand.KomponentenTitel);
+            ((Action<bool>)Gaben()[nameof(UebersichtSeite.FilterGewechselt)])(false);
+            Assert.False(Laden().NurStaemme);
+
+            LaufErgebnis lauf = await ((Func<Action<Laufschritt>, Task<LaufErgebnis>>)Gaben()[nameof(UebersichtSeite.Simulation)])(_ => { });
+            Assert.True(lauf.Erfolg);
+            int id = ErgebnisCtrl.LetzteErgebnisId(1);
+            Assert.True(id > 0);
+
+            var steckbrief = ((Func<int, ProjektSteckbrief>)new ProjektDatenquelle().AssistentGaben(1, 1)!["SteckbriefLaden"]!)(1);
+            DateTime gelaufen = DateTime.Parse(Convert.ToString(DataRepository.ExecuteScalar("SELECT \"Zeitstempel\" FROM \"Tab_Ergebnis\" WHERE \"ID\" = ?", new DbParam("?", id)))!,
+                System.Globalization.CultureInfo.InvariantCulture);
+            Assert.Equal(gelaufen, steckbrief.LetzteSimulation);
+        }
+        finally { Dienste.Einstellungen = vorher; }
+    }
+
+    [Fact]
+    public async Task Die_Konfiguration_zeigt_Stand_und_Netzgrenzen_der_Projektflotte_und_Zonen_Flaeche_und_Uebergabe_der_Gebaeude()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
+        Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd')");
+        Sql("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Energie\", \"Leistung\") VALUES (1, 5, 'Akku', 100, 50)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_SP\") VALUES (10, 5, 4, 'Akku', 1, 1)");
+        Sql("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\", \"Nutzflaeche\", \"Uebergabe_Art\") VALUES (8, 5, 'Turnhalle', 480, 'RADIATOR')");
+        Sql("INSERT INTO \"Tab_Zone\" (\"ID\", \"ID_Gebaeude\") VALUES (1, 8)");
+        var flotte = new FlottenStudieKonfiguration();
+        flotte.Einheiten.Add(new FlottenEinheit { Id = "E1", Name = "Akku", KapazitaetKWh = 100, LadeleistungKw = 50, EntladeleistungKw = 50 });
+        flotte.Optionen.NetzbezugGrenzeKw = 40;
+        var auslegung = (StromspeicherAuslegungDienste)new ProjektDatenquelle().StromspeicherAuslegungGaben(5)!["Dienste"]!;
+        Assert.Equal("", await auslegung.ProjektflotteAktivieren!(new SpeicherFlottenErgebnis { Erfolg = true, Konfiguration = flotte }));
+
+        var gaben = new ProjektDatenquelle().SimulationGaben(5)!;
+        var ansicht = (SimulationAnsichtDienste)gaben[SimulationAnsichtDienste.PARAMETER]!;
+        var daten = ((SimulationKonfigDienste)ansicht.Konfiguration!["Dienste"]).Laden!(5);
+
+        Assert.True(daten.Stromspeicherstand.FlotteSteht);
+        Assert.StartsWith(Resource.SIM_SP_STAND_FLOTTE + ": 1 · ", daten.Stromspeicherstand.Standzeile);
+        Assert.Equal((40.0, (double?)null), (daten.Stromspeicherstand.NetzbezugGrenzeKw, daten.Stromspeicherstand.EinspeisegrenzeKw));
+        GebaeudeKonfigZeile zeile = Assert.Single(daten.Gebaeude.Zeilen);
+        Assert.Equal(("1", 480.ToString("N0") + " m²", Resource.GEBK_UEBERGABE_RADIATOR), (zeile.Zonen, zeile.Nutzflaeche, zeile.Uebergabe));
+    }
+}
