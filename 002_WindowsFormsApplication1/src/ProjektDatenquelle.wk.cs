@@ -107,7 +107,10 @@ namespace WindowsFormsApplication1
                 "SELECT SUM(IFNULL(\"" + ErgebnisStrombilanzSchema.SPALTE + "\", 0)) FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ?",
                 new DbParam("?", idErgebnis))) ?? 0.0) * menge;
             double anteil = strombedarf > 0 ? Math.Min(1.0, r.WaermestromMWh / strombedarf) : 1.0;
-            r.PvEigenMWh = WaermegestehungPvStrom.Klemme(pvEigen * anteil, r.WaermestromMWh);
+            // Der Lauf schreibt den PV-Anteil je Wärmepumpe und Heizstab (Schritt 490); ein Ergebnis ohne ihn teilt nach dem Anteil am Strombedarf.
+            ErgebnisModel ergebnis = new ErgebnisCtrl().Load(idProjekt);
+            r.PvEigenMWh = WaermegestehungPvStrom.Klemme(ergebnis?.Waermepumpe?.Module.Any(m => m.Heizstrom_PV_MWh != null) == true
+                ? WaermegestehungPvStrom.WaermestromPvMWh(ergebnis, Array.Empty<string>()) * menge : pvEigen * anteil, r.WaermestromMWh);
             // The CHP power used on site covers its share in the same proportion; its fuel is
             // already priced above, so this share costs nothing more.
             DataTable kwk = DataRepository.GetDataTable(

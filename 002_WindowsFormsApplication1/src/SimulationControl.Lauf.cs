@@ -531,7 +531,8 @@ namespace WindowsFormsApplication1
         /// mit Spitzenlast und Rest in <c>Tab_ErgebnisEnergiebedarf</c>, je Wärmepumpe ihre Wärme,
         /// ihren Strom und ihren Heizstab, je Kessel Wärme (als Wärme aus Gas bzw. Öl nach seinem
         /// Brennstoff) und Brennstoff, dazu je Wärmepumpe und Kessel Leistung, Betriebsstunden und
-        /// beim Kessel die Starts (<see cref="Betrieb"/>), je BHKW Wärme und Strom.
+        /// beim Kessel die Starts (<see cref="Betrieb"/>), je BHKW Wärme und Strom; je Wärmepumpe, Heizstab
+        /// und Elektrokessel der Teil seines Stroms, den die PV direkt deckt (<see cref="PvAnteilMwh"/>, Schritt 490).
         /// </summary>
         private static int ErgebnisSchreiben(int idProjekt, Laufergebnis e)
         {
@@ -561,6 +562,9 @@ namespace WindowsFormsApplication1
                     new DbParam("@w", Mwh(wp.Waerme)), new DbParam("@s", Mwh(wp.Strom)), new DbParam("@sv", Mwh(wp.Strom)),
                     new DbParam("@hs", stab == null ? 0.0 : Mwh(stab.Strom)), new DbParam("@l", wp.LeistungKw),
                     new DbParam("@lh", Betrieb(wp.Waerme).Stunden));
+                if (ErgebnisPvAnteilSchema.Vollstaendig())
+                    v.Ausfuehren("UPDATE \"Tab_ErgebnisWaermepumpeModul\" SET \"Heizstrom_PV_MWh\" = ?, \"Heizstab_PV_MWh\" = ? WHERE \"ID\" = ?",
+                        new DbParam("@p", PvAnteilMwh(e.Strom, wp.Strom)), new DbParam("@ps", stab == null ? 0.0 : PvAnteilMwh(e.Strom, stab.Strom)), new DbParam("@id", idModul));
                 R744Schreiben(v, idModul, wp);
                 KaeltequelleSchreiben(v, id, idModul, wp);
             }
@@ -579,6 +583,9 @@ namespace WindowsFormsApplication1
                     new DbParam("@w", waerme), new DbParam("@n", einsatz > 0 ? waerme / einsatz : k.Nutzungsgrad),
                     new DbParam("@g", oel ? 0.0 : waerme), new DbParam("@o", oel ? waerme : 0.0), new DbParam("@l", k.LeistungKw),
                     new DbParam("@lh", stunden), new DbParam("@st", starts));
+                if (k.Elektro && ErgebnisPvAnteilSchema.Vollstaendig())
+                    v.Ausfuehren("UPDATE \"Tab_ErgebnisHeizkesselModul\" SET \"Strom_PV_MWh\" = ? WHERE \"ID_Ergebnis\" = ? AND \"ID_Anlage\" = ?",
+                        new DbParam("@p", PvAnteilMwh(e.Strom, k.Strom)), new DbParam("@e", id), new DbParam("@a", k.IdAnlage));
             }
             var bhkw = e.Anlagen.Where(a => a.Schluessel == "BHKW_WAERME").ToList();
             if (bhkw.Count > 0)

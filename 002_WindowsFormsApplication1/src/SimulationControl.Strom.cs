@@ -101,6 +101,19 @@ namespace WindowsFormsApplication1
             return b;
         }
 
+        /// <summary>
+        /// Der Teil des Stroms einer Anlage [MWh], den die PV direkt deckt: je Stunde ihr Strom im
+        /// Verhältnis der direkt genutzten PV zum Bedarf, den sie deckt (mit der Bereitschaft der Speicher).
+        /// </summary>
+        internal static double PvAnteilMwh(Strombilanz s, double[] strom)
+        {
+            if (s == null) return 0;
+            double hilfs = s.Speicher.Sum(e => Math.Max(0, e.HilfsverbrauchKw)), summe = 0;
+            for (int h = 0; h < STUNDEN_JAHR; h++)
+                if (s.Bedarf[h] + hilfs > 0) summe += Wert(strom, h) * s.PvDirekt[h] / (s.Bedarf[h] + hilfs);
+            return summe / 1000.0;
+        }
+
         private static double Wert(double[] reihe, int h) => reihe != null && h < reihe.Length ? reihe[h] : 0;
 
         // ------------------------------------------------------------------ Strombedarf

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dienste;
 using EPOS.UI.Seiten.Berichte;
@@ -49,6 +50,34 @@ public class LaufergebnisAnschluesseGabenTests
             Assert.Equal(gelaufen, steckbrief.LetzteSimulation);
         }
         finally { Dienste.Einstellungen = vorher; }
+    }
+
+    [Fact]
+    public void Der_Lauf_schreibt_den_PV_Anteil_der_Waermepumpe_und_die_Energiekosten_zaehlen_ihn_zum_Einspeisepreis()
+    {
+        using var db = new TestDatenbank();
+        // Wärmepumpe mit Heizstab vor dem Gaskessel; PV 40 × 250 W nur um 12 Uhr, der Haushalt
+        // (5 kWh) nur von 0 bis 5 Uhr: die direkt genutzte PV deckt allein Wärmepumpe und Heizstab.
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        SchemaMigration.Ausfuehren();
+        void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
+        Sql("UPDATE \"Tab_Solar\" SET \"Globalstrahlung\" = CASE WHEN (\"ID\" - 1) % 24 = 12 THEN 1000 ELSE 0 END");
+        Sql("INSERT INTO \"Tab_PV\" (\"ID\", \"ID_Projekt\", \"Leistung\") VALUES (6, 1, 250)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PV\", \"PV_Leistung\") VALUES (12, 1, 3, 'PV', 6, 40)");
+        Sql("INSERT INTO \"Tab_Stromganglinie\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (1, 1, 'Haushalt')");
+        Sql("WITH RECURSIVE n(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM n WHERE i < 8759) INSERT INTO \"Tab_StromganglinieDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") "
+            + "SELECT 1, i, CASE WHEN i % 24 < 6 THEN 5 ELSE 0 END FROM n");
+        Sql("INSERT INTO \"energy_carrier\" (\"id\", \"name\", \"pricing_model\", \"price_work\") VALUES (3, 'Netzstrom', 'ELECTRICITY', 0.3)");
+        Sql("INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") VALUES (1, 3)");
+        int id = new SimulationControl().Rechnen(1, null!, CancellationToken.None);
+
+        double pvDirekt = SimulationControl.ReihenLesen(id).Single(r => r.Reihe == SimulationControl.REIHE_PV_DIREKT).Werte.Sum() / 1000.0;
+        var wp = Assert.Single(new ErgebnisCtrl().Load(1).Waermepumpe.Module);
+        Assert.True(pvDirekt > 0);
+        Assert.Equal(pvDirekt, wp.Heizstrom_PV_MWh!.Value + wp.Heizstab_PV_MWh!.Value, 6);
+        var kosten = ProjektDatenquelle.Energiekosten(1, id, new WirtschaftlichkeitParameter { Einspeiseverguetung = 0.08 });
+        Assert.Equal(pvDirekt, kosten.PvEigenMWh, 6);
+        Assert.Equal((kosten.WaermestromMWh - pvDirekt) * 300 + pvDirekt * 80, kosten.StromEur, 3);
     }
 
     [Fact]
