@@ -33,7 +33,8 @@ namespace WindowsFormsApplication1
         /// Solarstrahlung, sonst Brennstoff); die Wärmespeicher; die Abnehmer Heizung, Warmwasser
         /// und Prozess. Eine Wärmesenke in einen Puffer lädt ihn (Ladung), eine Senke in einen Kreis
         /// versorgt den Abnehmer; ohne Senke versorgt der Erzeuger die Heizung. Ein Puffer versorgt
-        /// den Abnehmer seiner Verwendung. Die Kaskade ist die Kette.
+        /// den Abnehmer seiner Verwendung. Die Kaskade ist die Kette. Die Kälteerzeuger der Kältefolge
+        /// (<see cref="Kaeltefolge.Lesen"/>) stehen nach ihrem Platz auf der Kältebahn und versorgen die Kühlung.
         /// </summary>
         internal static SchemaModell SchemaModellBauen(int idProjekt)
         {
@@ -109,13 +110,23 @@ namespace WindowsFormsApplication1
             foreach (var (schluessel, text) in SCHEMA_ABNEHMER.Where(a => abnehmer.Contains(a.Schluessel)))
                 m.Knotenliste.Add(new SchemaModell.Knoten { Schluessel = schluessel, Art = SchemaModell.Knotenart.Abnehmer, Titel = text });
             if (kette.Count > 0) m.Ketten.Add(kette);
+            // Die Kältebahn: die Kälteerzeuger nach ihrem Platz in der Kältefolge, je mit Versorgung der Kühlung.
+            foreach (var e in Kaeltefolge.Lesen(idProjekt).Erzeuger.OrderBy(e => e.Platz))
+            {
+                string schluessel = "KERZEUGER_" + e.AnlagenId.ToString(CultureInfo.InvariantCulture);
+                m.Knotenliste.Add(new SchemaModell.Knoten { Schluessel = schluessel, ID = e.AnlagenId, Art = SchemaModell.Knotenart.Erzeuger, Bahn = SchemaModell.Bahn.Kaelte, Titel = e.Bezeichner, Rang = e.Platz.ToString(k) });
+                if (m.Finden("ABNEHMER_KUEHLUNG") == null)
+                    m.Knotenliste.Add(new SchemaModell.Knoten { Schluessel = "ABNEHMER_KUEHLUNG", Art = SchemaModell.Knotenart.Abnehmer, Bahn = SchemaModell.Bahn.Kaelte, Titel = R.KANAL_KUEHLUNG_ANZEIGE });
+                Kante(schluessel, "ABNEHMER_KUEHLUNG", SchemaModell.Kantenart.Versorgung);
+            }
             return m;
         }
 
         /// <summary>
         /// Das Schema des Projekts als Bild: das Netz (<see cref="SchemaModellBauen"/>), vom Kern
         /// angeordnet (<see cref="SchemaLayout.Anordnen"/>); die Kanten als rechtwinklige Pfade, die
-        /// Spalten mit ihren Köpfen, die Kaskade als Band und die Legende der Kantenarten. Ohne
+        /// Spalten mit ihren Köpfen, die Kaskade als Band, die Kältebahn mit Titel, Köpfen und der Zeile
+        /// ihrer Folge und die Legende der Kantenarten. Ohne
         /// Erzeuger das leere Bild.
         /// </summary>
         internal static SchemaBild Anlagenschema(int idProjekt)
@@ -159,6 +170,10 @@ namespace WindowsFormsApplication1
                 SpaltenBreite = SchemaLayout.SPALTEN_BREITE,
                 HatKaelte = l.KaelteOben >= 0,
                 KaelteOben = l.KaelteOben,
+                KaelteTitel = R.KANAL_KUEHLUNG_ANZEIGE,
+                KaelteSpaltenkoepfe = new[] { R.SIM_SCHEMA_SPALTE_QUELLE, R.SIM_SCHEMA_SPALTE_ERZEUGER, R.SIM_SCHEMA_SPALTE_SPEICHER, R.SIM_SCHEMA_SPALTE_ABNEHMER },
+                KaelteKetteText = modell.Spalte(SchemaModell.Knotenart.Erzeuger, SchemaModell.Bahn.Kaelte) is { Count: > 0 } kaelte
+                    ? R.SIM_SCHEMA_KETTE_KOPF + " " + string.Join(" → ", kaelte.Select(n => n.Titel)) : R.SIM_SCHEMA_KEINE_KETTE,
                 Band = l.Band.Select(b => new SchemaBandglied
                 {
                     Schluessel = b.Schluessel, Art = SchemaKnotenart.Erzeuger, Text = b.Glied.Text,

@@ -14,7 +14,8 @@ namespace WindowsFormsApplication1.Tests;
 /// <summary>
 /// Die Anschlüsse an das Ergebnis des Laufs über die Gaben: „Simulation starten“ der Übersicht
 /// mit gemerktem Filter und Titel der Komponenten, der Zeitpunkt des letzten Laufs im Steckbrief,
-/// Flottenstand und Netzgrenzen der aktiven Projektflotte und die Gebäudezeilen der Konfiguration.
+/// der PV-Anteil der Wärmepumpe in Lauf und Energiekosten, Flottenstand und Netzgrenzen der aktiven
+/// Projektflotte, die Gebäudezeilen der Konfiguration und die Kältebahn ihres Schemas.
 /// </summary>
 [Collection("Datenbank")]
 public class LaufergebnisAnschluesseGabenTests
@@ -81,14 +82,14 @@ public class LaufergebnisAnschluesseGabenTests
     }
 
     [Fact]
-    public async Task Die_Konfiguration_zeigt_Stand_und_Netzgrenzen_der_Projektflotte_und_Zonen_Flaeche_und_Uebergabe_der_Gebaeude()
+    public async Task Die_Konfiguration_zeigt_Projektflotte_Gebaeudezeilen_und_die_Kaeltebahn_des_Schemas()
     {
         using var db = new TestDatenbank();
         TestDatenbank.Migrieren();
         void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
         Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd')");
         Sql("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Energie\", \"Leistung\") VALUES (1, 5, 'Akku', 100, 50)");
-        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_SP\") VALUES (10, 5, 4, 'Akku', 1, 1)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_SP\") VALUES (10, 5, 4, 'Akku', 1, 1), (11, 5, 13, 'KM Dach', 1, NULL)");
         Sql("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\", \"Nutzflaeche\", \"Uebergabe_Art\") VALUES (8, 5, 'Turnhalle', 480, 'RADIATOR')");
         Sql("INSERT INTO \"Tab_Zone\" (\"ID\", \"ID_Gebaeude\") VALUES (1, 8)");
         var flotte = new FlottenStudieKonfiguration();
@@ -99,12 +100,20 @@ public class LaufergebnisAnschluesseGabenTests
 
         var gaben = new ProjektDatenquelle().SimulationGaben(5)!;
         var ansicht = (SimulationAnsichtDienste)gaben[SimulationAnsichtDienste.PARAMETER]!;
-        var daten = ((SimulationKonfigDienste)ansicht.Konfiguration!["Dienste"]).Laden!(5);
+        var konfiguration = (SimulationKonfigDienste)ansicht.Konfiguration!["Dienste"];
+        var daten = konfiguration.Laden!(5);
 
         Assert.True(daten.Stromspeicherstand.FlotteSteht);
         Assert.StartsWith(Resource.SIM_SP_STAND_FLOTTE + ": 1 · ", daten.Stromspeicherstand.Standzeile);
         Assert.Equal((40.0, (double?)null), (daten.Stromspeicherstand.NetzbezugGrenzeKw, daten.Stromspeicherstand.EinspeisegrenzeKw));
         GebaeudeKonfigZeile zeile = Assert.Single(daten.Gebaeude.Zeilen);
         Assert.Equal(("1", 480.ToString("N0") + " m²", Resource.GEBK_UEBERGABE_RADIATOR), (zeile.Zonen, zeile.Nutzflaeche, zeile.Uebergabe));
+
+        // Die Kältebahn des Schemas mit Titel, Spaltenköpfen und der Zeile ihrer Folge.
+        SchemaBild schema = konfiguration.SchemaLaden!(5)!;
+        Assert.True(schema.HatKaelte);
+        Assert.Equal(Resource.KANAL_KUEHLUNG_ANZEIGE, schema.KaelteTitel);
+        Assert.Equal(schema.Spaltenkoepfe, schema.KaelteSpaltenkoepfe);
+        Assert.Equal(Resource.SIM_SCHEMA_KETTE_KOPF + " KM Dach", schema.KaelteKetteText);
     }
 }
