@@ -120,12 +120,28 @@ namespace WindowsFormsApplication1
             Projektname = Projektbenennung(idProjekt),
             // Die Kaskade ordnet die Erzeuger der Wärmebilanz.
             Kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt),
-            // Die Namen der Träger für die Quellknoten des Flussbilds.
+            // Die Namen der Träger für die Quellknoten des Flussbilds, dazu je Träger der Netzstrom und die Mengen.
             EnergiekostenJeTraeger = DataRepository.TabelleVorhanden("energy_carrier")
                 ? DataRepository.GetDataTable("SELECT \"id\", \"name\" FROM \"energy_carrier\"").Rows.Cast<System.Data.DataRow>()
-                    .Select(r => new EnergieTraegerNachweis { CarrierId = Ganz(r[0]), Traeger = Text(r[1]) }).ToList()
+                    .Select(r => Traegermengen(idProjekt, new EnergieTraegerNachweis { CarrierId = Ganz(r[0]), Traeger = Text(r[1]) })).ToList()
                 : new List<EnergieTraegerNachweis>(),
         };
+
+        /// <summary>
+        /// Die Mengen eines Trägers im letzten Ergebnis: der Stromträger des Projekts
+        /// (<see cref="KostenEmissionRechner.StromTraegerId"/>) ist der Netzstrom, sonst der Einsatz der Kessel
+        /// seiner Anlagen (<c>Tab_ErgebnisHeizkesselModul.Verbrauch</c>) mit ihrer Wärme als Wärmeanteil.
+        /// </summary>
+        private static EnergieTraegerNachweis Traegermengen(int idProjekt, EnergieTraegerNachweis t)
+        {
+            t.Netzstrom = t.CarrierId == KostenEmissionRechner.StromTraegerId(idProjekt);
+            System.Data.DataTable k = DataRepository.GetDataTable("SELECT SUM(k.\"Verbrauch\"), SUM(k.\"Waermeproduktion\") FROM \"Tab_ErgebnisHeizkesselModul\" k "
+                + "INNER JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = k.\"ID_Anlage\" WHERE k.\"ID_Ergebnis\" = ? AND a.\"ID_Carrier\" = ?",
+                new DbParam("?", ErgebnisCtrl.LetzteErgebnisId(idProjekt)), new DbParam("?", t.CarrierId));
+            t.MengeMWh = Zahl(k.Rows[0][0]) ?? 0.0;
+            t.WaermeMengeMWh = Zahl(k.Rows[0][1]) ?? 0.0;
+            return t;
+        }
 
         /// <summary>Die Versionen des Stands (gewählt, Stamm zuerst) mit Namen und ob sie ein Ergebnis haben.</summary>
         private static List<(int Id, string Name, VariantenDaten Daten)> Vergleichsstaende(int idProjekt, UebersichtStand? stand)
@@ -142,7 +158,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Der Ergebnisvergleich unter der Energiematrix: je Gruppe des Kennzahlkatalogs die
         /// Kennzahlen je gewählter Version, eine Zelle vom Stamm abweichend mit ihrer Abweichung in
-        /// Prozent; die gemerkte Anzeige angewandt. Ohne Ergebnis in allen Versionen sagt der Stand,
+        /// Prozent, in der Gruppe „Energie“ dazu die Endenergie je Träger ohne Netzstrom (<see cref="Energievergleich"/>);
+        /// die gemerkte Anzeige angewandt. Ohne Ergebnis in allen Versionen sagt der Stand,
         /// dass nicht simuliert ist.
         /// </summary>
         internal static UebersichtErgebnisStand Ergebnisvergleich(int idProjekt, UebersichtStand? stand)
@@ -155,6 +172,14 @@ namespace WindowsFormsApplication1
             if (!simuliert.Any(x => x))
                 return new UebersichtErgebnisStand { KeineSimulation = true, Versionsspalten = spalten, Simuliert = simuliert, FlussVersionen = versionen };
 
+            // Die Endenergie je Träger ohne Netzstrom (Energievergleich), soweit eine Version ihn nutzt, in der Gruppe „Energie“.
+            var traeger = Energievergleich.Vergleiche(staende.Select(s => s.Daten).ToList(), false, k).Zeilen
+                .Where(z => z.Schluessel.StartsWith(Energievergleich.PRAEFIX_TRAEGER, StringComparison.Ordinal) && z.Werte.Any(w => w > 0))
+                .Select(z => new ErgebnisVergleichZeile
+                {
+                    Schluessel = z.Schluessel, Bezeichnung = z.Bezeichnung, Kennzahl = z.Bezeichnung, Einheit = z.Einheit,
+                    Zellen = z.Werte.Select((w, i) => new ErgebnisVergleichZelle { Wert = w, NichtSimuliert = !simuliert[i], Text = w == null ? "" : z.Texte[i] + " " + z.Einheit, WeichtAb = z.WeichtAb[i], Abweichung = z.Abweichung[i] }).ToList(),
+                }).ToList();
             var katalog = KennzahlenKatalog.Alle();
             var gruppen = new List<ErgebnisVergleichGruppe>();
             foreach (var gruppe in katalog.GroupBy(z => z.Gruppe))
@@ -173,6 +198,7 @@ namespace WindowsFormsApplication1
                         Zellen = Vergleichszellen(kz, werte, simuliert, k),
                     });
                 }
+                if (gruppe.Key == "Energie") zeilen.AddRange(traeger);
                 gruppen.Add(new ErgebnisVergleichGruppe { Schluessel = gruppe.Key, Titel = gruppe.Key, Zeilen = zeilen, Zustand = ErgebnisGruppenZustand.Offen });
             }
             var anzeige = UebersichtErgebnisAnzeige.Anwenden(gruppen, AnzeigeLesen(gruppen.Select(x => x.Schluessel).ToList()));

@@ -13,7 +13,7 @@ namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
 /// Die Anschlüsse an das Ergebnis des Laufs über die Gaben: „Simulation starten“ der Übersicht
-/// mit gemerktem Filter und Titel der Komponenten, der Zeitpunkt des letzten Laufs im Steckbrief,
+/// mit gemerktem Filter und Titel der Komponenten, die Endenergie je Träger im Versionsvergleich, der Zeitpunkt des letzten Laufs im Steckbrief,
 /// der PV-Anteil der Wärmepumpe in Lauf und Energiekosten, Flottenstand und Netzgrenzen der aktiven
 /// Projektflotte, die Gebäudezeilen der Konfiguration und die Kältebahn ihres Schemas.
 /// </summary>
@@ -21,7 +21,7 @@ namespace WindowsFormsApplication1.Tests;
 public class LaufergebnisAnschluesseGabenTests
 {
     [Fact]
-    public async Task Simulation_starten_der_Uebersicht_rechnet_merkt_den_Filter_und_der_Steckbrief_nennt_den_Lauf()
+    public async Task Simulation_starten_der_Uebersicht_rechnet_merkt_den_Filter_der_Vergleich_bucht_je_Traeger_und_der_Steckbrief_nennt_den_Lauf()
     {
         using var db = new TestDatenbank();
         IEinstellungen vorher = Dienste.Einstellungen;
@@ -29,8 +29,12 @@ public class LaufergebnisAnschluesseGabenTests
         {
             Dienste.Einstellungen = new Einstellungsdatei(Path.Combine(db.Ordner, "einstellungen.json"));
             SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
-            IReadOnlyDictionary<string, object> Gaben() =>
-                ((Func<string, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().BerichteKostenGaben(1)![nameof(BerichteKostenSeite.SeitenGaben)]!)(BerichteKostenSeite.SEITE_UEBERSICHT);
+            // Der Kessel brennt Erdgas, die Wärmepumpe bezieht den Netzstrom des Projekts.
+            DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\", \"pricing_model\", \"price_work\") VALUES (3, 'Netzstrom', 'ELECTRICITY', 0.3), (4, 'Erdgas', 'GAS', 0.1)");
+            DataRepository.ExecuteNonQuery("INSERT INTO \"energy_project_settings\" (\"ID_Projekt\", \"ID_Energieträger\") VALUES (1, 3)");
+            DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Carrier\" = 4 WHERE \"ID\" = 11");
+            IReadOnlyDictionary<string, object> Gaben(string seite = BerichteKostenSeite.SEITE_UEBERSICHT) =>
+                ((Func<string, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().BerichteKostenGaben(1)![nameof(BerichteKostenSeite.SeitenGaben)]!)(seite);
             UebersichtStand Laden() => ((Func<UebersichtStand>)Gaben()[nameof(UebersichtSeite.Laden)])();
 
             UebersichtStand stand = Laden();
@@ -44,6 +48,15 @@ public class LaufergebnisAnschluesseGabenTests
             Assert.True(lauf.Erfolg);
             int id = ErgebnisCtrl.LetzteErgebnisId(1);
             Assert.True(id > 0);
+
+            // Der Versionsvergleich bucht die Endenergie je Träger: das Erdgas mit dem Einsatz des Kessels, den Netzstrom nicht.
+            var energie = Gaben(BerichteKostenSeite.SEITE_ENERGIE);
+            var ergebnis = (IReadOnlyDictionary<string, object>)energie[nameof(EnergieSeite.ErgebnisGaben)];
+            var vergleich = ((Func<UebersichtStand, UebersichtErgebnisStand>)ergebnis[nameof(UebersichtErgebnisse.Laden)])(((Func<UebersichtStand>)energie[nameof(EnergieSeite.Laden)])());
+            var zeilen = vergleich.Gruppen.SelectMany(g => g.Zeilen).Where(z => z.Schluessel.StartsWith("endenergie:", StringComparison.Ordinal)).ToList();
+            double gas = Convert.ToDouble(DataRepository.ExecuteScalar("SELECT SUM(\"Verbrauch\") FROM \"Tab_ErgebnisHeizkesselModul\" WHERE \"ID_Ergebnis\" = ?", new DbParam("?", id)));
+            Assert.Equal("endenergie:4", Assert.Single(zeilen).Schluessel);
+            Assert.Equal(gas, zeilen[0].Zellen[0].Wert!.Value, 9);
 
             var steckbrief = ((Func<int, ProjektSteckbrief>)new ProjektDatenquelle().AssistentGaben(1, 1)!["SteckbriefLaden"]!)(1);
             DateTime gelaufen = DateTime.Parse(Convert.ToString(DataRepository.ExecuteScalar("SELECT \"Zeitstempel\" FROM \"Tab_Ergebnis\" WHERE \"ID\" = ?", new DbParam("?", id)))!,
