@@ -41,8 +41,11 @@ public class LaufergebnisAnschluesseGabenTests
             Assert.True(stand.SimulierenMoeglich);
             Assert.True(stand.NurStaemme);
             Assert.Equal(Resource.BK_LBL_KOMPONENTEN_STAMM, stand.KomponentenTitel);
-            ((Action<bool>)Gaben()[nameof(UebersichtSeite.FilterGewechselt)])(false);
+            var filter = (Action<bool>)Gaben()[nameof(UebersichtSeite.FilterGewechselt)];
+            filter(false);
             Assert.False(Laden().NurStaemme);
+            // Back to the default, so no other test finds the filter off.
+            filter(true);
 
             LaufErgebnis lauf = await ((Func<Action<Laufschritt>, Task<LaufErgebnis>>)Gaben()[nameof(UebersichtSeite.Simulation)])(_ => { });
             Assert.True(lauf.Erfolg);
