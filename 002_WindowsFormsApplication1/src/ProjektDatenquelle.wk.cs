@@ -91,7 +91,7 @@ namespace WindowsFormsApplication1
             r.WaermestromMWh = (Zahl(DataRepository.ExecuteScalar(
                 "SELECT SUM(IFNULL(\"Stromverbrauch\", 0) + IFNULL(\"Heizstab\", 0)) FROM \"Tab_ErgebnisWaermepumpeModul\" WHERE \"ID_Ergebnis\" = ?",
                 new DbParam("?", idErgebnis))) ?? 0.0) * menge;
-            double pvEigen = 0.0, pvVerbraucher = 0.0;
+            double pvEigen = 0.0, pvVerbraucher = 0.0, entladungPv = 0.0;
             if (DataRepository.TabelleVorhanden("Tab_ErgebnisPhotovoltaik"))
             {
                 DataTable pv = DataRepository.GetDataTable(
@@ -103,7 +103,7 @@ namespace WindowsFormsApplication1
                     r.PvEinspeisungMWh = (Zahl(pv.Rows[0][1]) ?? 0.0) * menge;
                     // An die Verbraucher kommt der direkt genutzte PV-Strom und, was die Stromspeicher von ihrer
                     // PV-Ladung abgeben (ihre Entladung im Anteil der PV an ihrer Ladung); ihre Verluste nicht.
-                    double entladungPv = Zahl(DataRepository.ExecuteScalar(
+                    entladungPv = Zahl(DataRepository.ExecuteScalar(
                         "SELECT SUM(CASE WHEN \"Ladung_Gesamt\" > 0 THEN \"Entladung\" * IFNULL(\"Ladung_PV\", 0) / \"Ladung_Gesamt\" ELSE 0 END) "
                         + "FROM \"Tab_ErgebnisStromspeicher\" WHERE \"ID_Ergebnis\" = ?", new DbParam("?", idErgebnis))) ?? 0.0;
                     pvVerbraucher = pvEigen - ((Zahl(pv.Rows[0][2]) ?? 0.0) - entladungPv) * menge;
@@ -113,7 +113,12 @@ namespace WindowsFormsApplication1
                 "SELECT SUM(IFNULL(\"" + ErgebnisStrombilanzSchema.SPALTE + "\", 0)) FROM \"Tab_ErgebnisEnergiebedarf\" WHERE \"ID_Ergebnis\" = ?",
                 new DbParam("?", idErgebnis))) ?? 0.0) * menge;
             double anteil = strombedarf > 0 ? Math.Min(1.0, r.WaermestromMWh / strombedarf) : 1.0;
-            r.PvEigenMWh = WaermegestehungPvStrom.Klemme(pvVerbraucher * anteil, r.WaermestromMWh);
+            // Der Lauf schreibt den direkt genutzten PV-Anteil je Wärmepumpe und Heizstab (Schritt 490), dazu kommt ihr Anteil an
+            // der PV-Entladung der Stromspeicher; ein Ergebnis ohne ihn teilt nach dem Anteil am Strombedarf.
+            ErgebnisModel ergebnis = new ErgebnisCtrl().Load(idProjekt);
+            r.PvEigenMWh = WaermegestehungPvStrom.Klemme(ergebnis?.Waermepumpe?.Module.Any(m => m.Heizstrom_PV_MWh != null) == true
+                ? (WaermegestehungPvStrom.WaermestromPvMWh(ergebnis, Array.Empty<string>()) + entladungPv * anteil) * menge
+                : pvVerbraucher * anteil, r.WaermestromMWh);
             // The CHP power used on site covers its share in the same proportion; its fuel is
             // already priced above, so this share costs nothing more.
             DataTable kwk = DataRepository.GetDataTable(
