@@ -111,6 +111,7 @@ namespace WindowsFormsApplication1
                     Pruefen = RaumnutzungCsvPruefen,
                     Uebernehmen = RaumnutzungCsvUebernehmen,
                 },
+                Normwerte = RaumnutzungDinWerteSchema.Lesbar() ? Normwerteweg() : null,
             };
         }
 

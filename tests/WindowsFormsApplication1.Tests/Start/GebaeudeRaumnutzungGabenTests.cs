@@ -1,4 +1,5 @@
 using EPOS.UI.Dialoge.Bedarf;
+using EPOS.UI.Dienste;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -59,5 +60,53 @@ public class GebaeudeRaumnutzungGabenTests
         Assert.Equal("Großraumbüro", weg.Profile(zweite).Single().Bezeichner);
         Assert.True(weg.KategorieLoeschen!(zweite).Ok);
         Assert.Equal(1L, Convert.ToInt64(Skalar("SELECT COUNT(*) FROM \"Tab_Raumnutzungsprofil\"")));
+    }
+    private sealed class Dateiwahl(string pfad) : IDateidienst
+    {
+        public string DateiOeffnen(string titel, string filter, string startordner) => pfad;
+        public Task<string> Oeffnen(string titel, string filter) => Task.FromResult(pfad);
+        public Task<string> Speichern(string titel, string filter, string vorschlag) => Task.FromResult(pfad);
+        public Task<string> OrdnerWaehlen(string titel) => Task.FromResult(pfad);
+    }
+
+    [Fact]
+    public async Task Normwerte_der_DIN_Kategorie_werden_eingelesen_gezaehlt_und_entfernt()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Bürohaus')");
+        int idG = Convert.ToInt32(Skalar("INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\") VALUES (7, 'Bürohaus') RETURNING \"ID\""));
+        var seite = new ProjektDatenquelle().GebaeudeSeiteGaben(7);
+        var weg = (RaumnutzungWeg)((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(
+            new GebaeudeProjektZeile { IdZ = idG, Name = "Bürohaus", HatProjektkopie = true })![nameof(GebaeudeKatalogDialog.Raumnutzung)];
+        // Die neue Datenbank führt die Kategorie DIN/TS 18599-10 mit den 45 Profilen der Saat; das Einzelbüro heizt auf 21 °C.
+        RaumnutzungKategorieDaten din = weg.Kategorien!().Single(k => k.IstNorm);
+        Assert.Equal((45, 21.0), (weg.Profile!(din.Id).Count, weg.Profile(din.Id).Single(p => p.Nummer == "1").HeizSoll!.Value));
+
+        string datei = Path.Combine(db.Ordner, "Normwerte.csv");
+        File.WriteAllText(datei, "Nummer;Bezeichner;Heiz_Soll;Kuehl_Soll\n01;Einzelbüro;19;25\n99;Unbekannt;20;\n2;Gruppenbüro;;\n");
+        var vorher = Dienste.Datei;
+        Dienste.Datei = new Dateiwahl(datei);
+        try
+        {
+            NormwerteVorschau v = await weg.Normwerte!.Laden(NormwerteQuelle.Csv);
+            NormwerteTreffer t = Assert.Single(v.Treffer);
+            Assert.Equal(("1", true, false), (t.Nummer, t.HatWerte, t.Eingelesen));
+            Assert.Contains("Heiz_Soll", t.Abweichungen);
+            Assert.Equal(("99 Unbekannt", "2 Gruppenbüro"), (Assert.Single(v.Unbekannt), Assert.Single(v.OhneWerte)));
+            // Ohne Haken bleibt das Profil mit Werten unverändert, mit Haken trägt es die Werte der Datei.
+            Assert.True(weg.Normwerte.Einlesen(false).Ok);
+            Assert.Equal(0, weg.Normwerte.Eingelesene());
+            Assert.True(weg.Normwerte.Einlesen(true).Ok);
+        }
+        finally { Dienste.Datei = vorher; }
+        Assert.Equal(1, weg.Normwerte.Eingelesene());
+        RaumnutzungProfilDaten buero = weg.Profile(din.Id).Single(p => p.Nummer == "1");
+        Assert.Equal((19.0, "Normwerte.csv"), (buero.HeizSoll!.Value, buero.WerteQuelle));
+
+        Assert.True(weg.Normwerte.Entfernen().Ok);
+        Assert.Equal(0, weg.Normwerte.Eingelesene());
+        buero = weg.Profile(din.Id).Single(p => p.Nummer == "1");
+        Assert.Equal((21.0, (string?)null), (buero.HeizSoll!.Value, buero.WerteQuelle));
     }
 }
