@@ -35,7 +35,7 @@ namespace EPOS.UI.Dialoge.Bedarf
         public string Titel { get; set; } = "Normwerte einlesen";
         /// <summary>Der Hinweis unter der Überschrift.</summary>
         public string Hinweis { get; set; } =
-            "Füllt die Profile der Kategorie DIN/TS 18599-10 mit den Werten aus Ihrer CSV-Datei oder einer Projektdatei. Das Programm liefert keine Normwerte mit.";
+            "Füllt die Profile der Kategorie DIN/TS 18599-10 mit den Werten aus Ihrer CSV-Datei oder einer Projektdatei. Ausgeliefert sind die Werte der Fassung 2025-10.";
         /// <summary>Der Schalter zum Öffnen der CSV-Datei.</summary>
         public string KnopfCsv { get; set; } = "CSV-Datei wählen…";
         /// <summary>Der Schalter zum Öffnen einer Projektdatei.</summary>
@@ -114,7 +114,7 @@ namespace EPOS.UI.Dialoge.Bedarf
         public string SperreKeine { get; set; } = "Kein Profil trägt eingelesene Werte.";
         /// <summary>Die Ja/Nein-Rückfrage vor dem Entfernen; {0} ist die Zahl der betroffenen Profile.</summary>
         public string FrageEntfernen { get; set; } =
-            "Die eingelesenen Werte von {0} Profil(en) entfernen? Die Profile stehen danach wieder ohne Werte.";
+            "Die eingelesenen Werte von {0} Profil(en) entfernen? Die Profile stehen danach wieder auf den ausgelieferten Werten.";
         /// <summary>
         /// Button captions answering FrageEntfernen; Ja confirms removal, Nein leaves the profiles
         /// as they are.
