@@ -93,6 +93,26 @@ namespace WindowsFormsApplication1
                         .Where(l => i < idAnlagen.Count && l.ID_Anlage == idAnlagen[i] && l.Quellart == KaeltelieferungSchema.QUELLART_ANLAGE)
                         .Select(l => lieferung[e.Kaeltelieferung.IndexOf(l)].SenkeName).Distinct().ToList();
                 }
+                // Die Kältespeicher des Laufs: ihre Zeilen in Tab_ErgebnisPufferspeicher mit der Verwendung Kälte.
+                var kaeltespeicher = (e.Pufferspeicher ?? new List<ErgebnisPufferspeicherModel>()).Where(p => p.Verwendung == SimulationPufferspeicher.VERWENDUNG_KAELTE).ToList();
+                var speicher = kaeltespeicher.Select(p => new SimulationErgebnisCtrl.KaelteanlageSpeicherZeile
+                    {
+                        Bezeichner = p.Bezeichner ?? "",
+                        KapazitaetKwh = p.Kapazitaet,
+                        LadungMwh = p.Ladung_gesamt / 1000.0,
+                        EntladungMwh = p.Entladung_gesamt / 1000.0,
+                        VerlusteMwh = p.Verluste_gesamt / 1000.0,
+                        Vollzyklen = p.Kapazitaet > 0 ? p.Ladung_gesamt / p.Kapazitaet : 0,
+                        KaelteueberlaufMwh = p.Kaelteueberlauf_MWh ?? 0,
+                        LadungKopplungMwh = p.Ladung_Kopplung_MWh,
+                        LadewunschStunden = Ladewunsch(p.ID_Pufferspeicher),
+                        // Wer den Speicher lud: die Ladungen der Lieferung mit ihm als Senke, je Quelle.
+                        Lader = lieferung.Where((l, i) => e.Kaeltelieferung[i].ID_Puffer_Senke == p.ID_Pufferspeicher)
+                            .GroupBy(l => (l.Quelle, l.Quellart)).Select(g => new SimulationErgebnisCtrl.KaelteanlageLadung
+                            {
+                                Bezeichner = g.Key.Quelle, Quellart = g.Key.Quellart, Mwh = g.Sum(l => l.Mwh),
+                            }).ToList(),
+                    }).ToList();
                 var posten = km.Select(m =>
                 {
                     string schluessel = Wp(m) ? Kaelteanlagebilanz.WP_KUEHLBETRIEB : Kaelteanlagebilanz.KAELTEMASCHINE;
@@ -103,9 +123,21 @@ namespace WindowsFormsApplication1
                         Reihe = schluessel + "_" + folge,
                         Bezeichner = m.Bezeichner ?? "",
                         Folge = folge,
-                        Mwh = m.Kaelteproduktion_MWh,
+                        // Was die Anlage in einen Kältespeicher lud, deckt dessen Posten.
+                        Mwh = m.Kaelteproduktion_MWh - (e.Kaeltelieferung ?? new List<ErgebnisKaeltelieferungModel>())
+                            .Where(l => l.ID_Puffer_Senke != null && l.ID_Anlage == idAnlagen.ElementAtOrDefault(km.IndexOf(m))).Sum(l => l.Kaelte_MWh),
                     };
                 }).ToList();
+                // Je Kältespeicher, der an den Bedarf gab, sein Posten; darunter, wer ihn lud.
+                posten.AddRange(kaeltespeicher.Select((p, i) => new SimulationErgebnisCtrl.KaelteanlagePosten
+                {
+                    Schluessel = Kaelteanlagebilanz.SPEICHER,
+                    Reihe = Kaelteanlagebilanz.SPEICHER + "_" + i,
+                    Bezeichner = speicher[i].Bezeichner,
+                    Folge = i,
+                    Mwh = (e.Kaeltelieferung ?? new List<ErgebnisKaeltelieferungModel>()).Where(l => l.ID_Puffer_Quelle == p.ID_Pufferspeicher).Sum(l => l.Kaelte_MWh),
+                    GeladenVon = speicher[i].Lader,
+                }).Where(p => p.Mwh > 0));
                 posten.InsertRange(0, kopplung.Select((g, i) => new SimulationErgebnisCtrl.KaelteanlagePosten
                 {
                     Schluessel = Kaelteanlagebilanz.KOPPLUNG,
@@ -207,26 +239,7 @@ namespace WindowsFormsApplication1
                         GrenzstundenKuehlwasser = g.GrenzKuehlwasser ?? 0,
                         GrenzstundenKaltwasser = g.GrenzKaltwasser ?? 0,
                     }).ToList(),
-                    // Die Kältespeicher des Laufs: ihre Zeilen in Tab_ErgebnisPufferspeicher mit der Verwendung Kälte.
-                    Speicher = (e.Pufferspeicher ?? new List<ErgebnisPufferspeicherModel>()).Where(p => p.Verwendung == SimulationPufferspeicher.VERWENDUNG_KAELTE)
-                        .Select(p => new SimulationErgebnisCtrl.KaelteanlageSpeicherZeile
-                        {
-                            Bezeichner = p.Bezeichner ?? "",
-                            KapazitaetKwh = p.Kapazitaet,
-                            LadungMwh = p.Ladung_gesamt / 1000.0,
-                            EntladungMwh = p.Entladung_gesamt / 1000.0,
-                            VerlusteMwh = p.Verluste_gesamt / 1000.0,
-                            Vollzyklen = p.Kapazitaet > 0 ? p.Ladung_gesamt / p.Kapazitaet : 0,
-                            KaelteueberlaufMwh = p.Kaelteueberlauf_MWh ?? 0,
-                            LadungKopplungMwh = p.Ladung_Kopplung_MWh,
-                            LadewunschStunden = Ladewunsch(p.ID_Pufferspeicher),
-                            // Wer den Speicher lud: die Ladungen der Lieferung mit ihm als Senke, je Quelle.
-                            Lader = lieferung.Where((l, i) => e.Kaeltelieferung[i].ID_Puffer_Senke == p.ID_Pufferspeicher)
-                                .GroupBy(l => (l.Quelle, l.Quellart)).Select(g => new SimulationErgebnisCtrl.KaelteanlageLadung
-                                {
-                                    Bezeichner = g.Key.Quelle, Quellart = g.Key.Quellart, Mwh = g.Sum(l => l.Mwh),
-                                }).ToList(),
-                        }).ToList(),
+                    Speicher = speicher,
                 };
             }
 

@@ -95,6 +95,11 @@ public class SimulationKaelteTests
         Assert.Equal("KM A", lader.Bezeichner);
         Assert.Equal(sp.LadungMwh, lader.Mwh, 9);
         Assert.Equal(sp.EntladungMwh, k.Lieferung.Where(l => l.Quelle == "Eisspeicher").Sum(l => l.Mwh), 9);
+        // In der Deckung steht der Speicher mit seiner Abgabe und nennt, wer ihn lud; „KM A“ ohne seine Ladung.
+        var posten = Assert.Single(k.DeckungJeErzeuger, p => p.Schluessel == Kaelteanlagebilanz.SPEICHER);
+        Assert.Equal(("Eisspeicher", sp.EntladungMwh), (posten.Bezeichner, posten.Mwh));
+        Assert.Equal(("KM A", sp.LadungMwh), (Assert.Single(posten.GeladenVon).Bezeichner, posten.GeladenVon[0].Mwh));
+        Assert.Equal(k.Erzeuger.Single(m => m.Bezeichner == "KM A").KaelteMwh - sp.LadungMwh, k.DeckungJeErzeuger.Single(p => p.Bezeichner == "KM A").Mwh, 9);
     }
 
     /// <summary>
