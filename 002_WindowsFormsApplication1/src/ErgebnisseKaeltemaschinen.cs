@@ -69,6 +69,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>Pufferwärme-Ladung [MWh]; nur im Modus „Eigene Speicherstufe".</summary>
         public double? Kopplung_Speicher_Waerme_MWh;
+        /// <summary>Die überschüssige Kälte der Kopplung, die ihr Zielkältespeicher aufnahm; ohne ihn <c>null</c>.</summary>
+        public double? Kopplung_Speicher_Kaelte_MWh;
 
         public double? Sorption_Kaelte_MWh;
         public double? Sorption_Antrieb_MWh;
@@ -164,6 +166,7 @@ namespace WindowsFormsApplication1
             Kopplung_Gesamtleistungszahl_Geraet = v.StromGesamtKwh > 0 ? (double?)v.GesamtleistungszahlGeraet : null;
             // Without its own storage stage the buffer heat stays null, not 0.
             Kopplung_Speicher_Waerme_MWh = v.MitSpeicherstufe ? v.SpeicherWaermeKwh / 1000.0 : (double?)null;
+            Kopplung_Speicher_Kaelte_MWh = v.MitSpeicherstufeKaelte ? v.SpeicherKaelteKwh / 1000.0 : (double?)null;
             return this;
         }
 

@@ -6,7 +6,8 @@ namespace WindowsFormsApplication1;
 /// <summary>
 /// Schemaschritt 486: was der Kältelauf je Kältemaschine und Wärmepumpe im Kühlbetrieb zusätzlich zählt
 /// (<c>Tab_ErgebnisKaeltemaschine</c>): Kälte und Stunden der teilweisen Freikühlung (Freikühlung und Verdichter
-/// in derselben Stunde), die Überlaststunden des eigenen Rückkühlwerks und den Teil des Kältestroms aus dem Netz.
+/// in derselben Stunde), die Überlaststunden des eigenen Rückkühlwerks, den Teil des Kältestroms aus dem Netz und die Kälte
+/// der Kopplung in ihren Zielkältespeicher.
 /// </summary>
 public static class KaelteReiterErgebnisSchema
 {
@@ -17,7 +18,7 @@ public static class KaelteReiterErgebnisSchema
     private static readonly (string Spalte, string Typ)[] SPALTEN =
     {
         ("FreieKuehlung_Teil_MWh", "REAL"), ("FreieKuehlung_Teil_Stunden", "INTEGER"), ("Stunden_Ueberlast", "INTEGER"),
-        ("Kaeltestrom_Netzbezug_MWh", "REAL"),
+        ("Kaeltestrom_Netzbezug_MWh", "REAL"), ("Kopplung_Speicher_Kaelte_MWh", "REAL"),
     };
 
     public static bool Vollstaendig() => SPALTEN.All(s => DataRepository.SpalteVorhanden(TABELLE, s.Spalte));

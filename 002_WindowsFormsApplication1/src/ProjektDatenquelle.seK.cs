@@ -72,6 +72,15 @@ namespace WindowsFormsApplication1
             int? Ladewunsch(int idPuffer) => module.Where((m, i) => i < wpAnlagen.Count && m.Quelle_Ladewunsch_Stunden.HasValue
                 && Kaeltespeicherquelle.KaeltespeicherDerAnlage(d.IdProjekt, wpAnlagen[i]) == idPuffer).Select(m => m.Quelle_Ladewunsch_Stunden).FirstOrDefault();
 
+            // Der Zielkältespeicher einer Anlage: ihre Zeile „PufferKaelte“, wie der Lauf ihn liest.
+            var lieferzeilen = KaelteversorgungCtrl.Lieferzeilen(d.IdProjekt);
+            string Zielkaeltespeicher(int anlage)
+            {
+                var ziel = new KaelteversorgungCtrl.Sorptionsanlage { AnlagenId = anlage };
+                KaelteversorgungCtrl.ZielspeicherSetzen(d.IdProjekt, ziel, lieferzeilen, stand);
+                return Speichername(ziel.Zielspeicher);
+            }
+
             d.ReiterKaelteanlage = km.Count > 0;
             if (d.ReiterKaelteanlage)
             {
@@ -172,7 +181,7 @@ namespace WindowsFormsApplication1
                     MitLieferzuordnung = lieferung.Any(l => l.Quellart == KaeltelieferungSchema.QUELLART_ANLAGE),
                     // Raum- und Prozesskälte zugleich, wie der Lauf den Prozessteil schreibt (Schritt 247).
                     RaumUndProzess = prozess > 0 && bedarf - prozess > 1e-9,
-                    Kopplung = kopplung.Select(g => KopplungZeile(g, e, idAnlagen, km)).ToList(),
+                    Kopplung = kopplung.Select(g => KopplungZeile(g, e, idAnlagen, km, Zielkaeltespeicher)).ToList(),
                     Lieferung = lieferung,
                     Erzeuger = km.Select(m => new SimulationErgebnisCtrl.KaelteanlageErzeugerZeile
                     {
@@ -290,7 +299,7 @@ namespace WindowsFormsApplication1
         /// Anlage jetzt führt; die Anlage nach der Ergebniszeile gleicher Stelle und gleichen Namens.
         /// </summary>
         private static SimulationErgebnisCtrl.KaelteanlageKopplungZeile KopplungZeile(KopplungKennzahlen.Geraet g, ErgebnisModel e,
-            IReadOnlyList<int> idAnlagen, List<ErgebnisKaeltemaschineModel> km)
+            IReadOnlyList<int> idAnlagen, List<ErgebnisKaeltemaschineModel> km, Func<int, string> zielkaeltespeicher)
         {
             int i = km.FindIndex(m => m.Bezeichner == g.Bezeichner && m.Kopplung_Stunden.HasValue);
             var module = e.Waermepumpe?.Module ?? new List<ErgebnisWaermepumpeModulModel>();
@@ -323,6 +332,10 @@ namespace WindowsFormsApplication1
                 UeberschussKaelteMwh = g.UeberschussKaelte,
                 Gesamtleistungszahl = g.Gesamtleistungszahl,
                 Kopplungsstunden = g.Stunden,
+                // Was ihre Speicherstufen aufnahmen (Kopplung_Speicher_*), und der Kältespeicher ihrer Zeile „PufferKaelte“.
+                SpeicherWaermeMwh = g.IstWaermepumpe ? module.ElementAtOrDefault(j)?.Kopplung_Speicher_Waerme_MWh : km.ElementAtOrDefault(i)?.Kopplung_Speicher_Waerme_MWh,
+                SpeicherKaelteMwh = g.IstWaermepumpe ? module.ElementAtOrDefault(j)?.Kopplung_Speicher_Kaelte_MWh : km.ElementAtOrDefault(i)?.Kopplung_Speicher_Kaelte_MWh,
+                Zielkaeltespeicher = zielkaeltespeicher(anlage),
             };
         }
     }

@@ -184,7 +184,14 @@ namespace WindowsFormsApplication1
                 k.Zielspeicher = e.Kaeltespeicher.FirstOrDefault(p => ziel.Zielspeicher > 0 && p.ID_Pufferspeicher == ziel.Zielspeicher);
                 k.Ladegrenze = ziel.Ladegrenze;
             }
-            e.KaelteUngedeckt = KaelteDecken(kaelte.BedarfDerKaskade(), e.Kaeltemaschinen, e.KaelteProzess, zuordnung, zuordnung == null ? null : e.Kaeltelieferung, e.Kaeltespeicher);
+            // Ebenso der Kältespeicher einer Kopplung: ihre überschüssige Kälte geht in ihn (Kopplungsvorstufe.Zielkaeltespeicher).
+            foreach (Kopplungsvorstufe v in e.Kopplungen)
+            {
+                var ziel = new KaelteversorgungCtrl.Sorptionsanlage { AnlagenId = v.AnlagenID };
+                KaelteversorgungCtrl.ZielspeicherSetzen(idProjekt, ziel, zeilen, stand);
+                v.Zielkaeltespeicher = e.Kaeltespeicher.FirstOrDefault(p => ziel.Zielspeicher > 0 && p.ID_Pufferspeicher == ziel.Zielspeicher);
+            }
+            e.KaelteUngedeckt = KaelteDecken(kaelte.BedarfDerKaskade(), e.Kaeltemaschinen, e.KaelteProzess, zuordnung, zuordnung == null ? null : e.Kaeltelieferung, e.Kaeltespeicher, e.Kopplungen);
             foreach (Kaeltesplit s in e.KaelteDezentral)
                 for (int h = 0; h < STUNDEN_JAHR; h++) e.Kaeltebedarf[h] += s.Kaelte[h];
         }
@@ -300,13 +307,19 @@ namespace WindowsFormsApplication1
         /// Senken; was ihr danach bleibt, lädt ihren <see cref="Kaeltelauf.Zielspeicher"/> bis zur Ladegrenze.
         /// Die Kältespeicher <paramref name="speicher"/> geben in ihrer Folge, was die Maschinen nicht deckten.
         /// <paramref name="lieferung"/> bucht je Anlage und Senke, die Ladung unter „PufferKaelte“ mit dem Speicher, die Entladung je Speicher.
+        /// Zu Beginn jeder Stunde nimmt der Zielkältespeicher einer Kopplung (<paramref name="kopplungen"/>) auf, was von ihrer
+        /// überschüssigen Kälte in ihn passt (<see cref="Kopplungsvorstufe.SpeicherKaelteAufnehmen"/>).
         /// </summary>
         internal static double[] KaelteDecken(double[] bedarf, IReadOnlyList<Kaeltelauf> folge, double[] prozess = null,
-            Kaeltezuordnung zuordnung = null, Kaeltelieferung lieferung = null, IReadOnlyList<SimulationPufferspeicher> speicher = null)
+            Kaeltezuordnung zuordnung = null, Kaeltelieferung lieferung = null, IReadOnlyList<SimulationPufferspeicher> speicher = null,
+            IReadOnlyList<Kopplungsvorstufe> kopplungen = null)
         {
             var ungedeckt = new double[STUNDEN_JAHR];
             for (int h = 0; h < STUNDEN_JAHR; h++)
             {
+                foreach (Kopplungsvorstufe v in kopplungen ?? Array.Empty<Kopplungsvorstufe>())
+                    if (v.Zielkaeltespeicher != null && v.KaelteAnDieQuelle(h) > 0)
+                        v.SpeicherKaelteAufnehmen(h, v.Zielkaeltespeicher.Laden(v.KaelteAnDieQuelle(h), h));
                 double rest = h < bedarf.Length ? Math.Max(0, bedarf[h]) : 0;
                 double p = prozess != null && h < prozess.Length ? Math.Clamp(prozess[h], 0, rest) : 0, r = rest - p;
                 for (int i = 0; i < folge.Count; i++)

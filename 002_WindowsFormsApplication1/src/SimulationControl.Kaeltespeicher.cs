@@ -60,8 +60,15 @@ namespace WindowsFormsApplication1
         private static void KaeltespeicherSchreiben(DbVorgang v, int id, Laufergebnis e)
         {
             foreach (SimulationPufferspeicher p in e.Kaeltespeicher)
+            {
                 KaeltespeicherZeileSchreiben(v, id, p.ID_Pufferspeicher, p.Bezeichner, p.Q_max, p.Ladung_gesamt, p.Entladung_gesamt,
                     p.Verluste_gesamt, p.SOC_stuendlich[STUNDEN_JAHR - 1], p.KaelteueberlaufKwh);
+                // Was die Kopplungen mit ihm als Zielkältespeicher an überschüssiger Kälte in ihn luden.
+                var kopplungen = e.Kopplungen.Where(k => k.Zielkaeltespeicher == p).ToList();
+                if (kopplungen.Count > 0 && KaelteWaermeKopplungSpeicherSchema.LadungKopplungVorhanden())
+                    v.Ausfuehren("UPDATE \"Tab_ErgebnisPufferspeicher\" SET \"Ladung_Kopplung_MWh\" = ? WHERE rowid = last_insert_rowid()",
+                        new DbParam("@k", kopplungen.Sum(k => k.SpeicherKaelteKwh) / 1000.0));
+            }
         }
 
         /// <summary>

@@ -362,6 +362,39 @@ public class SimulationKaelteTests
     }
 
     /// <summary>
+    /// Die Wärmepumpe „WP“ (Wasser-Wasser, Quelle konstant) ist wärmegeführt gekoppelt (Kältebedarf 7,3 MWh, unter ihrer Kälte) mit Überschuss an die Quelle (Wärmeziel
+    /// Heizkreis/Heizung, Kälteziel Raumkühlung) und führt in der Gruppe Kältesenken den Kältespeicher „Eisspeicher“ (6,96 kWh).
+    /// Die Kälte, die die Kopplung über dem Bedarf erzeugt, lädt ihn zu Beginn der Stunde, soweit sie in ihn passt, statt an
+    /// die Quelle zu gehen; die Kopplung zeigt sie mit dem Speicher, der Speicher seine Ladung aus der Kopplung. Bisher setzte
+    /// der Lauf keinen Zielkältespeicher und die Zeilen blieben leer.
+    /// </summary>
+    [Fact]
+    public void Die_ueberschuessige_Kaelte_der_Kopplung_laedt_ihren_Kaeltespeicher()
+    {
+        using var db = new TestDatenbank();
+        KaelteAnlegen();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\") "
+            + "VALUES (50, 1, 'Eisspeicher', 'Kaelte', 1000, 6, 12)");
+        DataRepository.ExecuteNonQuery("UPDATE \"Z_Projekt_Kaeltebedarf\" SET \"Summe\" = 7.3");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_WP\" SET \"Typ\" = 'Wasser-Wasser', \"Kuehl_Vorlauf\" = 7 WHERE \"ID\" = 2");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Kopplung_Aktiv\" = 1, \"Kopplung_Fuehrung\" = 'WAERME', \"WQ_Typ\" = 'Konstant' WHERE \"ID\" = 10");
+        Assert.Null(WaermepumpeKopplungCtrl.KopplungszieleSchreiben(10, "Heizkreis", "Heizung", "Raumkuehlung"));
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\", \"Kaeltesenke\") VALUES (10, 'PufferKaelte', 50, 1, 1)");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var k = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage;
+        var kopplung = Assert.Single(k.Kopplung);
+        var sp = Assert.Single(k.Speicher);
+        // Die Kopplung deckt den Bedarf ganz, der Speicher gibt nie ab: er nimmt einmal seine 6,96 kWh auf.
+        Assert.True(kopplung.UeberschussKaelteMwh > 0.00696);
+        Assert.Equal(0.00696, kopplung.SpeicherKaelteMwh.Value, 9);
+        Assert.Equal("Eisspeicher", kopplung.Zielkaeltespeicher);
+        Assert.Equal(kopplung.SpeicherKaelteMwh, sp.LadungKopplungMwh);
+        Assert.Equal(sp.LadungMwh, sp.LadungKopplungMwh.Value, 9);
+    }
+
+    /// <summary>
     /// Ein Lastgang mit Kälteart (10 Stunden zu 2 kWh, Faktor 1,5) geht in den Kältebedarf, nicht
     /// in die Heizung, und steht im Ergebnis als Kältebedarf aus Lastgängen (Schritt 257).
     /// </summary>
