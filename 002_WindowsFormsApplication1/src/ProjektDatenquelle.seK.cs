@@ -72,6 +72,15 @@ namespace WindowsFormsApplication1
             int? Ladewunsch(int idPuffer) => module.Where((m, i) => i < wpAnlagen.Count && m.Quelle_Ladewunsch_Stunden.HasValue
                 && Kaeltespeicherquelle.KaeltespeicherDerAnlage(d.IdProjekt, wpAnlagen[i]) == idPuffer).Select(m => m.Quelle_Ladewunsch_Stunden).FirstOrDefault();
 
+            // Der Zielkältespeicher einer Anlage: ihre Zeile „PufferKaelte“, wie der Lauf ihn liest.
+            var lieferzeilen = KaelteversorgungCtrl.Lieferzeilen(d.IdProjekt);
+            string Zielkaeltespeicher(int anlage)
+            {
+                var ziel = new KaelteversorgungCtrl.Sorptionsanlage { AnlagenId = anlage };
+                KaelteversorgungCtrl.ZielspeicherSetzen(d.IdProjekt, ziel, lieferzeilen, stand);
+                return Speichername(ziel.Zielspeicher);
+            }
+
             d.ReiterKaelteanlage = km.Count > 0;
             if (d.ReiterKaelteanlage)
             {
@@ -93,6 +102,26 @@ namespace WindowsFormsApplication1
                         .Where(l => i < idAnlagen.Count && l.ID_Anlage == idAnlagen[i] && l.Quellart == KaeltelieferungSchema.QUELLART_ANLAGE)
                         .Select(l => lieferung[e.Kaeltelieferung.IndexOf(l)].SenkeName).Distinct().ToList();
                 }
+                // Die Kältespeicher des Laufs: ihre Zeilen in Tab_ErgebnisPufferspeicher mit der Verwendung Kälte.
+                var kaeltespeicher = (e.Pufferspeicher ?? new List<ErgebnisPufferspeicherModel>()).Where(p => p.Verwendung == SimulationPufferspeicher.VERWENDUNG_KAELTE).ToList();
+                var speicher = kaeltespeicher.Select(p => new SimulationErgebnisCtrl.KaelteanlageSpeicherZeile
+                    {
+                        Bezeichner = p.Bezeichner ?? "",
+                        KapazitaetKwh = p.Kapazitaet,
+                        LadungMwh = p.Ladung_gesamt / 1000.0,
+                        EntladungMwh = p.Entladung_gesamt / 1000.0,
+                        VerlusteMwh = p.Verluste_gesamt / 1000.0,
+                        Vollzyklen = p.Kapazitaet > 0 ? p.Ladung_gesamt / p.Kapazitaet : 0,
+                        KaelteueberlaufMwh = p.Kaelteueberlauf_MWh ?? 0,
+                        LadungKopplungMwh = p.Ladung_Kopplung_MWh,
+                        LadewunschStunden = Ladewunsch(p.ID_Pufferspeicher),
+                        // Wer den Speicher lud: die Ladungen der Lieferung mit ihm als Senke, je Quelle.
+                        Lader = lieferung.Where((l, i) => e.Kaeltelieferung[i].ID_Puffer_Senke == p.ID_Pufferspeicher)
+                            .GroupBy(l => (l.Quelle, l.Quellart)).Select(g => new SimulationErgebnisCtrl.KaelteanlageLadung
+                            {
+                                Bezeichner = g.Key.Quelle, Quellart = g.Key.Quellart, Mwh = g.Sum(l => l.Mwh),
+                            }).ToList(),
+                    }).ToList();
                 var posten = km.Select(m =>
                 {
                     string schluessel = Wp(m) ? Kaelteanlagebilanz.WP_KUEHLBETRIEB : Kaelteanlagebilanz.KAELTEMASCHINE;
@@ -103,9 +132,21 @@ namespace WindowsFormsApplication1
                         Reihe = schluessel + "_" + folge,
                         Bezeichner = m.Bezeichner ?? "",
                         Folge = folge,
-                        Mwh = m.Kaelteproduktion_MWh,
+                        // Was die Anlage in einen Kältespeicher lud, deckt dessen Posten.
+                        Mwh = m.Kaelteproduktion_MWh - (e.Kaeltelieferung ?? new List<ErgebnisKaeltelieferungModel>())
+                            .Where(l => l.ID_Puffer_Senke != null && l.ID_Anlage == idAnlagen.ElementAtOrDefault(km.IndexOf(m))).Sum(l => l.Kaelte_MWh),
                     };
                 }).ToList();
+                // Je Kältespeicher, der an den Bedarf gab, sein Posten; darunter, wer ihn lud.
+                posten.AddRange(kaeltespeicher.Select((p, i) => new SimulationErgebnisCtrl.KaelteanlagePosten
+                {
+                    Schluessel = Kaelteanlagebilanz.SPEICHER,
+                    Reihe = Kaelteanlagebilanz.SPEICHER + "_" + i,
+                    Bezeichner = speicher[i].Bezeichner,
+                    Folge = i,
+                    Mwh = (e.Kaeltelieferung ?? new List<ErgebnisKaeltelieferungModel>()).Where(l => l.ID_Puffer_Quelle == p.ID_Pufferspeicher).Sum(l => l.Kaelte_MWh),
+                    GeladenVon = speicher[i].Lader,
+                }).Where(p => p.Mwh > 0));
                 posten.InsertRange(0, kopplung.Select((g, i) => new SimulationErgebnisCtrl.KaelteanlagePosten
                 {
                     Schluessel = Kaelteanlagebilanz.KOPPLUNG,
@@ -140,7 +181,7 @@ namespace WindowsFormsApplication1
                     MitLieferzuordnung = lieferung.Any(l => l.Quellart == KaeltelieferungSchema.QUELLART_ANLAGE),
                     // Raum- und Prozesskälte zugleich, wie der Lauf den Prozessteil schreibt (Schritt 247).
                     RaumUndProzess = prozess > 0 && bedarf - prozess > 1e-9,
-                    Kopplung = kopplung.Select(g => KopplungZeile(g, e, idAnlagen, km)).ToList(),
+                    Kopplung = kopplung.Select(g => KopplungZeile(g, e, idAnlagen, km, Zielkaeltespeicher)).ToList(),
                     Lieferung = lieferung,
                     Erzeuger = km.Select(m => new SimulationErgebnisCtrl.KaelteanlageErzeugerZeile
                     {
@@ -207,26 +248,7 @@ namespace WindowsFormsApplication1
                         GrenzstundenKuehlwasser = g.GrenzKuehlwasser ?? 0,
                         GrenzstundenKaltwasser = g.GrenzKaltwasser ?? 0,
                     }).ToList(),
-                    // Die Kältespeicher des Laufs: ihre Zeilen in Tab_ErgebnisPufferspeicher mit der Verwendung Kälte.
-                    Speicher = (e.Pufferspeicher ?? new List<ErgebnisPufferspeicherModel>()).Where(p => p.Verwendung == SimulationPufferspeicher.VERWENDUNG_KAELTE)
-                        .Select(p => new SimulationErgebnisCtrl.KaelteanlageSpeicherZeile
-                        {
-                            Bezeichner = p.Bezeichner ?? "",
-                            KapazitaetKwh = p.Kapazitaet,
-                            LadungMwh = p.Ladung_gesamt / 1000.0,
-                            EntladungMwh = p.Entladung_gesamt / 1000.0,
-                            VerlusteMwh = p.Verluste_gesamt / 1000.0,
-                            Vollzyklen = p.Kapazitaet > 0 ? p.Ladung_gesamt / p.Kapazitaet : 0,
-                            KaelteueberlaufMwh = p.Kaelteueberlauf_MWh ?? 0,
-                            LadungKopplungMwh = p.Ladung_Kopplung_MWh,
-                            LadewunschStunden = Ladewunsch(p.ID_Pufferspeicher),
-                            // Wer den Speicher lud: die Ladungen der Lieferung mit ihm als Senke, je Quelle.
-                            Lader = lieferung.Where((l, i) => e.Kaeltelieferung[i].ID_Puffer_Senke == p.ID_Pufferspeicher)
-                                .GroupBy(l => (l.Quelle, l.Quellart)).Select(g => new SimulationErgebnisCtrl.KaelteanlageLadung
-                                {
-                                    Bezeichner = g.Key.Quelle, Quellart = g.Key.Quellart, Mwh = g.Sum(l => l.Mwh),
-                                }).ToList(),
-                        }).ToList(),
+                    Speicher = speicher,
                 };
             }
 
@@ -277,7 +299,7 @@ namespace WindowsFormsApplication1
         /// Anlage jetzt führt; die Anlage nach der Ergebniszeile gleicher Stelle und gleichen Namens.
         /// </summary>
         private static SimulationErgebnisCtrl.KaelteanlageKopplungZeile KopplungZeile(KopplungKennzahlen.Geraet g, ErgebnisModel e,
-            IReadOnlyList<int> idAnlagen, List<ErgebnisKaeltemaschineModel> km)
+            IReadOnlyList<int> idAnlagen, List<ErgebnisKaeltemaschineModel> km, Func<int, string> zielkaeltespeicher)
         {
             int i = km.FindIndex(m => m.Bezeichner == g.Bezeichner && m.Kopplung_Stunden.HasValue);
             var module = e.Waermepumpe?.Module ?? new List<ErgebnisWaermepumpeModulModel>();
@@ -310,6 +332,10 @@ namespace WindowsFormsApplication1
                 UeberschussKaelteMwh = g.UeberschussKaelte,
                 Gesamtleistungszahl = g.Gesamtleistungszahl,
                 Kopplungsstunden = g.Stunden,
+                // Was ihre Speicherstufen aufnahmen (Kopplung_Speicher_*), und der Kältespeicher ihrer Zeile „PufferKaelte“.
+                SpeicherWaermeMwh = g.IstWaermepumpe ? module.ElementAtOrDefault(j)?.Kopplung_Speicher_Waerme_MWh : km.ElementAtOrDefault(i)?.Kopplung_Speicher_Waerme_MWh,
+                SpeicherKaelteMwh = g.IstWaermepumpe ? module.ElementAtOrDefault(j)?.Kopplung_Speicher_Kaelte_MWh : km.ElementAtOrDefault(i)?.Kopplung_Speicher_Kaelte_MWh,
+                Zielkaeltespeicher = zielkaeltespeicher(anlage),
             };
         }
     }
