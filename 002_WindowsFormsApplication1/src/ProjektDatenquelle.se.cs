@@ -232,6 +232,7 @@ namespace WindowsFormsApplication1
             SolarErgebnisLaden(d, e);
             KaelteErgebnisLaden(d, e);
             GangErgebnisLaden(d, e);
+            UebersichtTabellenLaden(d);
             SpeicherErgebnisLaden(d, e.ID);
             LaufteileLaden(d, e.ID);
             return d;

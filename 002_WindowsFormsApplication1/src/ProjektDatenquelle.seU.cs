@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using EPOS.UI.Seiten.Simulation;
+
+namespace WindowsFormsApplication1
+{
+    /// <summary>
+    /// Die Erzeugertabellen und Hinweise der Übersicht: je Sparte die Erzeuger mit Menge und
+    /// Anteil, wie die Ringe sie zeigen, und die Anlagen des Projekts ohne Platz in der Kaskade.
+    /// </summary>
+    public sealed partial class ProjektDatenquelle
+    {
+        /// <summary>
+        /// Füllt die Erzeugertabellen (Wärme und Strom aus den Legenden der Ringe, Kälte aus der
+        /// Deckung der Kälteanlage) und je Wärmeerzeuger des Projekts, dessen Art keinen Platz in
+        /// der Kaskade hat, ein Angebot zum Aufnehmen (möglich, solange ein Platz frei ist).
+        /// </summary>
+        private static void UebersichtTabellenLaden(SimulationErgebnisDaten d)
+        {
+            UebersichtDaten u = d.Uebersicht;
+            if (u == null) return;
+            u.WaermeTabelle = Erzeugertabelle(MyResource.Resource.SIMUEB_SPALTE_ERZEUGER, u.WaermeLegende, MyResource.Resource.SIMUEB_TABELLE_OHNE_WAERMEERZEUGER);
+            u.StromTabelle = Erzeugertabelle(MyResource.Resource.SIMUEB_SPALTE_ERZEUGER, u.StromLegende, MyResource.Resource.SIMUEB_TABELLE_OHNE_STROMERZEUGER);
+            var kaelte = d.Kaelteanlage?.DeckungJeErzeuger ?? new List<SimulationErgebnisCtrl.KaelteanlagePosten>();
+            double kaelteSumme = kaelte.Sum(p => p.Mwh);
+            if (kaelte.Count > 0)
+                u.KaelteTabelle = Erzeugertabelle(MyResource.Resource.SIMUEB_KAELTE_SP_ANLAGE, kaelte.Where(p => p.Mwh > 0).Select(p => new Ringanteil(
+                    Simulationsbilder.KaelteanlagePostenName(Simulationsbildsprache.Anzeige, p), p.Mwh, kaelteSumme > 0 ? p.Mwh / kaelteSumme * 100.0 : 0,
+                    p.Schluessel == Simulationsbilder.REIHE_UNGEDECKT, null, "")).ToList(), "");
+
+            var kaskade = KonfigurationCtrl.KaskadeLesen(d.IdProjekt);
+            bool frei = kaskade.Count < KonfigurationCtrl.SPALTEN_KASKADE.Count;
+            u.OhnePlatzAngebote = DataRepository.GetDataTable(
+                    "SELECT \"ID\", \"ID_Type\", \"Bezeichner\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"", new DbParam("?", d.IdProjekt))
+                .Rows.Cast<DataRow>()
+                .Where(r => KASKADENART.TryGetValue(Ganz(r[1]), out string? art) && !kaskade.Contains(art))
+                .Select(r => new Platzangebot
+                {
+                    IdAnlage = Ganz(r[0]),
+                    Text = (Text(r[2]).Length > 0 ? Text(r[2]) : KASKADENART[Ganz(r[1])]) + ": " + MyResource.Resource.SIM_W_ERZEUGER_OHNE_KASKADENPLATZ,
+                    Kennung = "simueb-ohne-platz-" + Ganz(r[0]).ToString(CultureInfo.InvariantCulture),
+                    AufnahmeMoeglich = frei,
+                    Sperrgrund = frei ? "" : MyResource.Resource.KONF_KS_PLATZ,
+                }).ToList();
+        }
+
+        /// <summary>
+        /// Eine Erzeugertabelle aus den Posten eines Rings: je Erzeuger Menge [MWh/a] und Anteil [%],
+        /// die Summe der Erzeuger und der ungedeckte Posten als Rest; ohne Erzeuger der Leertext.
+        /// </summary>
+        private static Erzeugertabelle Erzeugertabelle(string name, IReadOnlyList<Ringanteil> posten, string leer)
+        {
+            Erzeugerzeile Zeile(string text, double mwh, double prozent) => new Erzeugerzeile
+            {
+                Name = text,
+                Zahlen = new[] { mwh.ToString("N2", CultureInfo.CurrentCulture), prozent.ToString("N1", CultureInfo.CurrentCulture) },
+                OhneBeitrag = !(mwh > 0),
+            };
+            var erzeuger = posten.Where(p => !p.IstRest).ToList();
+            Ringanteil rest = posten.FirstOrDefault(p => p.IstRest);
+            return new Erzeugertabelle
+            {
+                Spalten = new[]
+                {
+                    new Tabellenkopf { Text = name, Textspalte = true },
+                    new Tabellenkopf { Text = MyResource.Resource.SIMUEB_SPALTE_ERZEUGUNG, Einheit = "MWh/a" },
+                    new Tabellenkopf { Text = MyResource.Resource.SIMUEB_SPALTE_ANTEIL, Einheit = "%" },
+                },
+                Zeilen = erzeuger.Select(p => Zeile(p.Name, p.Mwh, p.Prozent)).ToList(),
+                Summe = erzeuger.Count > 0 ? Zeile(MyResource.Resource.SIMUEB_ZEILE_SUMME, erzeuger.Sum(p => p.Mwh), erzeuger.Sum(p => p.Prozent)) : null,
+                Rest = rest != null ? Zeile(rest.Name, rest.Mwh, rest.Prozent) : null,
+                LeerText = erzeuger.Count > 0 ? "" : leer,
+            };
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System.Linq;
+using System.Threading;
+using EPOS.UI.Seiten.Simulation;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>Die Erzeugertabellen und Hinweise der Übersicht aus einem Lauf.</summary>
+[Collection("Datenbank")]
+public class UebersichtTabellenTests
+{
+    private static void Sql(string sql, params object[] werte) =>
+        DataRepository.ExecuteNonQuery(sql, werte.Select((w, i) => new DbParam("@p" + i, w)).ToArray());
+
+    /// <summary>
+    /// Wärmepumpe, zwei Kältemaschinen und 10 kWp PV; der Kessel des Projekts hat keinen Platz in
+    /// der Kaskade. Die Tabellen nennen je Erzeuger Menge und Anteil, mit dem Rest ergibt das den
+    /// Bedarf; der Kessel steht als Anlage ohne Platz mit Aufnehmen da.
+    /// </summary>
+    [Fact]
+    public void Die_Erzeugertabellen_nennen_jeden_Erzeuger_und_die_Anlage_ohne_Platz()
+    {
+        using var db = new TestDatenbank();
+        SimulationKaelteTests.KaelteAnlegen();
+        Sql("UPDATE \"Tab_Einstellungen\" SET \"Kaskade_2\" = NULL");
+        Sql("UPDATE \"Tab_Solar\" SET \"Globalstrahlung\" = CASE WHEN (\"ID\" - 1) % 24 = 12 THEN 1000 ELSE 0 END");
+        Sql("INSERT INTO \"Tab_PV\" (\"ID\", \"ID_Projekt\", \"Leistung\") VALUES (6, 1, 250)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PV\", \"PV_Leistung\") VALUES (12, 1, 3, 'PV', 6, 40)");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        UebersichtDaten u = ProjektDatenquelle.ErgebnisDatenLaden(1).Uebersicht;
+        double Mwh(Erzeugerzeile z) => double.Parse(z.Zahlen[0]);
+        foreach (var (tabelle, bedarf) in new[] { (u.WaermeTabelle, u.WaermebedarfMwh), (u.StromTabelle, u.StrombedarfMwh) })
+        {
+            Assert.Equal(3, tabelle.Spalten.Count);
+            Assert.Equal(bedarf, tabelle.Zeilen.Sum(Mwh) + (tabelle.Rest == null ? 0 : Mwh(tabelle.Rest)), 1);
+        }
+        Assert.Contains(u.WaermeTabelle.Zeilen, z => z.Name == Simulationsbilder.Erzeugername("WAERMEPUMPE", Simulationsbildsprache.Anzeige));
+        Assert.Contains(u.StromTabelle.Zeilen, z => z.Name == MyResource.Resource.SIM_PHOTOVOLTAIK);
+        Assert.NotEmpty(u.KaelteTabelle.Zeilen);
+
+        Platzangebot kessel = Assert.Single(u.OhnePlatzAngebote);
+        Assert.Equal(11, kessel.IdAnlage);
+        Assert.StartsWith("Kessel", kessel.Text);
+        Assert.True(kessel.AufnahmeMoeglich);
+    }
+}
