@@ -232,7 +232,7 @@ namespace WindowsFormsApplication1
             SolarErgebnisLaden(d, e);
             KaelteErgebnisLaden(d, e);
             GangErgebnisLaden(d, e);
-            UebersichtTabellenLaden(d);
+            UebersichtTabellenLaden(d, new Bilddaten(e.ID, d, reihen));
             SpeicherErgebnisLaden(d, e.ID);
             LaufteileLaden(d, e.ID);
             return d;

@@ -15,12 +15,21 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Füllt die Erzeugertabellen (Wärme und Strom aus den Legenden der Ringe, Kälte aus der
         /// Deckung der Kälteanlage) und je Wärmeerzeuger des Projekts, dessen Art keinen Platz in
-        /// der Kaskade hat, ein Angebot zum Aufnehmen (möglich, solange ein Platz frei ist).
+        /// der Kaskade hat, ein Angebot zum Aufnehmen (möglich, solange ein Platz frei ist); dazu
+        /// die Posten der Monatsbilder, wie die Bilder sie zeichnen (je Erzeuger bzw. Quelle).
         /// </summary>
-        private static void UebersichtTabellenLaden(SimulationErgebnisDaten d)
+        private static void UebersichtTabellenLaden(SimulationErgebnisDaten d, Bilddaten b)
         {
             UebersichtDaten u = d.Uebersicht;
             if (u == null) return;
+            var s = Simulationsbildsprache.Anzeige;
+            static IReadOnlyList<Bildreihe> Posten(IEnumerable<Simulationsbilder.Uebersichtsposten> posten) =>
+                posten.Select(p => new Bildreihe(p.Schluessel, p.Name)).ToList();
+            u.WaermePosten = Posten(Simulationsbilder.UebersichtWaermePosten(s, Erzeugerreihen(b).Concat(Erzeugerreihen(b, SimulationControl.REIHE_KOPPLUNG)), null));
+            u.StromPosten = Posten(Simulationsbilder.UebersichtStromPosten(s, b.Reihe(SimulationControl.REIHE_PV_DIREKT), b.Reihe(SimulationControl.REIHE_BHKW_DIREKT),
+                b.Reihe(SimulationControl.REIHE_ENTLADUNG), b.Reihe(SimulationControl.REIHE_NETZBEZUG)));
+            u.KaeltePosten = (d.Kaelteanlage?.DeckungJeErzeuger ?? new List<SimulationErgebnisCtrl.KaelteanlagePosten>())
+                .Where(p => p.Mwh > 0).Select(p => new Bildreihe(p.Reihe, Simulationsbilder.KaelteanlagePostenName(s, p))).ToList();
             u.WaermeTabelle = Erzeugertabelle(MyResource.Resource.SIMUEB_SPALTE_ERZEUGER, u.WaermeLegende, MyResource.Resource.SIMUEB_TABELLE_OHNE_WAERMEERZEUGER);
             u.StromTabelle = Erzeugertabelle(MyResource.Resource.SIMUEB_SPALTE_ERZEUGER, u.StromLegende, MyResource.Resource.SIMUEB_TABELLE_OHNE_STROMERZEUGER);
             var kaelte = d.Kaelteanlage?.DeckungJeErzeuger ?? new List<SimulationErgebnisCtrl.KaelteanlagePosten>();

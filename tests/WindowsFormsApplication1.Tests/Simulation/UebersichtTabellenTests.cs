@@ -15,10 +15,10 @@ public class UebersichtTabellenTests
     /// <summary>
     /// Wärmepumpe, zwei Kältemaschinen und 10 kWp PV; der Kessel des Projekts hat keinen Platz in
     /// der Kaskade. Die Tabellen nennen je Erzeuger Menge und Anteil, mit dem Rest ergibt das den
-    /// Bedarf; der Kessel steht als Anlage ohne Platz mit Aufnehmen da.
+    /// Bedarf; der Kessel steht als Anlage ohne Platz mit Aufnehmen da, die Legenden der Monatsbilder nennen die Erzeuger.
     /// </summary>
     [Fact]
-    public void Die_Erzeugertabellen_nennen_jeden_Erzeuger_und_die_Anlage_ohne_Platz()
+    public void Erzeugertabellen_und_Legenden_nennen_jeden_Erzeuger_und_die_Anlage_ohne_Platz()
     {
         using var db = new TestDatenbank();
         SimulationKaelteTests.KaelteAnlegen();
@@ -38,6 +38,10 @@ public class UebersichtTabellenTests
         Assert.Contains(u.WaermeTabelle.Zeilen, z => z.Name == Simulationsbilder.Erzeugername("WAERMEPUMPE", Simulationsbildsprache.Anzeige));
         Assert.Contains(u.StromTabelle.Zeilen, z => z.Name == MyResource.Resource.SIM_PHOTOVOLTAIK);
         Assert.NotEmpty(u.KaelteTabelle.Zeilen);
+        // Die Legenden der Monatsbilder bieten je Erzeuger bzw. Quelle eine Reihe.
+        Assert.Contains(u.WaermePosten, p => p.Schluessel == "WAERMEPUMPE");
+        Assert.Contains(u.StromPosten, p => p.Name == MyResource.Resource.SIM_PHOTOVOLTAIK);
+        Assert.Equal(u.KaelteTabelle.Zeilen.Count + (u.KaelteTabelle.Rest == null ? 0 : 1), u.KaeltePosten.Count);
 
         Platzangebot kessel = Assert.Single(u.OhnePlatzAngebote);
         Assert.Equal(11, kessel.IdAnlage);
