@@ -42,6 +42,8 @@ namespace WindowsFormsApplication1
             public double EinspeiseerloesEur;
             /// <summary>Mit eingeschalteter PV-Vergütung ihr Erlös je Jahr ab Jahr 1, in €; sonst <c>null</c>.</summary>
             public double[]? PvErloesJeJahr;
+            /// <summary>Mit eingeschalteter PV-Vergütung ihre Rechnung (anzulegender Wert, Marktprämie, Ausfall, § 51a, Kappung); sonst <c>null</c>.</summary>
+            public PvErloesErgebnis? PvErloes;
 
             /// <summary>Die Energiekosten des ersten Jahres ohne Erlös.</summary>
             public double KostenEur => StromEur + BrennstoffEur + GrundpreisEur;
@@ -139,10 +141,10 @@ namespace WindowsFormsApplication1
             if (PvStandLesen(idProjekt).Modell is { Aktiv: true } modell)
             {
                 var katalog = new GesetzKatalog();
-                r.PvErloesJeJahr = PvErloesRechner.Rechne(modell, PvAnlagen(idProjekt).Sum(a => a.KWp ?? 0.0), r.PvEinspeisungMWh, null!, null!, p.Betrachtungszeitraum,
+                r.PvErloes = PvErloesRechner.Rechne(modell, PvAnlagen(idProjekt).Sum(a => a.KWp ?? 0.0), r.PvEinspeisungMWh, null!, null!, p.Betrachtungszeitraum,
                         (s, jahr) => katalog.Fuer(s, jahr)?.Wert, jahr => katalog.Fuer(SCHLUESSEL_MARKTWERT, jahr)?.Wert, CultureInfo.CurrentCulture,
-                        pvEigen * 1000.0, r.Strompreis ?? 0.0)
-                    .JeJahr.Select(w => w * ertrag).ToArray();
+                        pvEigen * 1000.0, r.Strompreis ?? 0.0);
+                r.PvErloesJeJahr = r.PvErloes.JeJahr.Select(w => w * ertrag).ToArray();
                 r.EinspeiseerloesEur = r.PvErloesJeJahr[0];
             }
             return r;
@@ -209,6 +211,15 @@ namespace WindowsFormsApplication1
             ergebnis.EnergiekostenJahr = energie.KostenEur;
             ergebnis.EinspeiseerloesJahr = einspeisung;
             ergebnis.EinspeiseerloesPvJahr = energie.EinspeiseerloesEur;
+            if (energie.PvErloes is { } pvErloes)
+            {
+                ergebnis.PvAnzulegenderWert = pvErloes.AwMixCt;
+                ergebnis.PvMarktpraemie = pvErloes.MarktpraemieEurJahr1;
+                ergebnis.PvVerguetungsausfallKwh = pvErloes.VerguetungsausfallKwh;
+                ergebnis.PvVerguetungsausfall = pvErloes.VerguetungsausfallEur;
+                ergebnis.PvKompensation51a = pvErloes.Kompensation51aEur;
+                ergebnis.PvKappungsverlustKwh = pvErloes.KappungsverlustKwh;
+            }
             ergebnis.BarwertAusgaben = barwertAusgaben;
             ergebnis.BarwertEinnahmen = barwertEinnahmen + bild.RestwertBarwert;
             ergebnis.ErsatzBarwert = Barwert(bild.ErsatzJeJahr, p.Zinssatz);

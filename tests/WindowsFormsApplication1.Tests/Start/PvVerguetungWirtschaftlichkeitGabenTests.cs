@@ -97,4 +97,23 @@ public class PvVerguetungWirtschaftlichkeitGabenTests
         double barwert = Enumerable.Range(1, 20).Sum(t => 304.0 * Math.Pow(0.995, t - 1) / Math.Pow(1.03, t));
         Assert.Equal(vorher + barwert, e.Kapitalwert!.Value, 6);
     }
+
+    [Fact]
+    public void Die_Vorschau_zeigt_die_Erloeszeilen_der_eingeschalteten_Verguetung()
+    {
+        using var db = new TestDatenbank();
+        Projekt();
+        var gaben = ProjektDatenquelle.PvVerguetungGaben(2);
+        var modell = (ProjektPhotovoltaikModel)gaben[nameof(PhotovoltaikVerguetungDialog.Modell)];
+        modell.Aktiv = true;
+        modell.Inbetriebnahme = new DateTime(2025, 1, 1);
+        modell.AwOverride = 8.0;
+        Assert.True(((Func<bool>)gaben[nameof(PhotovoltaikVerguetungDialog.Speichern)])());
+
+        var e = ProjektDatenquelle.Zahlungsrechnung(2, WirtschaftlichkeitSzenario.ERWARTET).Ergebnis;
+        var liste = new List<WirtschaftlichkeitErgebnis> { e };
+        // Der anzulegende Wert ist der vorgegebene: 8,00 ct/kWh.
+        var aw = WirtschaftlichkeitZeilen.Sichtbare(WirtschaftlichkeitZeilen.Kennzahlen(liste, null), liste).Single(z => z.Titel == MyResource.Resource.WIRT_ZEILE_PV_AW);
+        Assert.Equal(N(8, "N2") + " ct/kWh", aw.Anzeige(e, CultureInfo.CurrentCulture));
+    }
 }
