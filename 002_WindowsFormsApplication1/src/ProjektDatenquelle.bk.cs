@@ -414,6 +414,7 @@ namespace WindowsFormsApplication1
                 GewaehlteVarianten = new[] { idProjekt },
                 Szenarien = Szenarien(),
                 Parameterzeile = WirtParameter(idProjekt).Nachweis(CultureInfo.CurrentCulture),
+                Nutzungsdauerhinweise = Nutzungsdauerhinweise(idProjekt),
                 Ansicht = WirtAnsicht(idProjekt, 0),
                 HatErgebnisse = WirtErgebnis(idProjekt) != null,
                 MitBhkw = new ProjektDatenquelle().BhkwDaten(idProjekt) != null,

@@ -119,6 +119,7 @@ namespace WindowsFormsApplication1
                 PaarMoeglich = paar,
                 Darstellung = w.Darstellung,
                 Parameterzeile = basis.Parameterzeile,
+                Nutzungsdauerhinweise = basis.Nutzungsdauerhinweise,
                 MitBhkw = basis.MitBhkw,
                 MitPhotovoltaik = basis.MitPhotovoltaik,
                 HatErgebnisse = gewaehlt.Any(id => WirtErgebnis(id) != null),

@@ -108,4 +108,15 @@ public class ErsatzRestwertGabenTests
         var editor = Vorlageneditor().Editor;
         Assert.Equal(((double?)7500, (double?)9000), ((double?)editor[nameof(VorlagenPositionDialog.EmpfehlungVon)], (double?)editor[nameof(VorlagenPositionDialog.EmpfehlungBis)]));
     }
+
+    [Fact]
+    public void Eine_Investition_ohne_Nutzungsdauer_steht_als_Hinweis_auf_der_Seite_und_in_der_Checkliste()
+    {
+        using var db = new TestDatenbank();
+        Projekt();
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_ProjektWerte\" SET \"NutzungsdauerID\" = NULL WHERE \"ID\" = 2");
+        var stand = ((Func<WirtschaftlichkeitStand>)Seite(BerichteKostenSeite.SEITE_WIRTSCHAFT)["Laden"])();
+        Assert.StartsWith("Wärmepumpe (Aggregat)", Assert.Single(stand.Nutzungsdauerhinweise));
+        Assert.True(AnhangEChecklisteKnopf.Lage(stand).PositionenOhneNutzungsdauer);
+    }
 }
