@@ -112,7 +112,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Die Daten einer Version für Kennzahlen, Fluss und Bilanz: ihr letztes gespeichertes Ergebnis (<c>null</c> ohne).</summary>
-        private static VariantenDaten Versionsdaten(int idProjekt, bool stamm) => new VariantenDaten
+        private static VariantenDaten Versionsdaten(int idProjekt, bool stamm) => KaeltestromSetzen(new VariantenDaten
         {
             IdProjekt = idProjekt,
             IstStamm = stamm,
@@ -125,7 +125,7 @@ namespace WindowsFormsApplication1
                 ? DataRepository.GetDataTable("SELECT \"id\", \"name\" FROM \"energy_carrier\"").Rows.Cast<System.Data.DataRow>()
                     .Select(r => new EnergieTraegerNachweis { CarrierId = Ganz(r[0]), Traeger = Text(r[1]) }).ToList()
                 : new List<EnergieTraegerNachweis>(),
-        };
+        });
 
         /// <summary>Die Versionen des Stands (gewählt, Stamm zuerst) mit Namen und ob sie ein Ergebnis haben.</summary>
         private static List<(int Id, string Name, VariantenDaten Daten)> Vergleichsstaende(int idProjekt, UebersichtStand? stand)
@@ -155,7 +155,7 @@ namespace WindowsFormsApplication1
             if (!simuliert.Any(x => x))
                 return new UebersichtErgebnisStand { KeineSimulation = true, Versionsspalten = spalten, Simuliert = simuliert, FlussVersionen = versionen };
 
-            var katalog = KennzahlenKatalog.Alle();
+            var katalog = KennzahlenKatalog.Alle(staende[0].Daten.EmissionsModus);
             var gruppen = new List<ErgebnisVergleichGruppe>();
             foreach (var gruppe in katalog.GroupBy(z => z.Gruppe))
             {
