@@ -16,13 +16,18 @@ namespace WindowsFormsApplication1
         /// Füllt die Erzeugertabellen (Wärme und Strom aus den Legenden der Ringe, Kälte aus der
         /// Deckung der Kälteanlage) und je Wärmeerzeuger des Projekts, dessen Art keinen Platz in
         /// der Kaskade hat, ein Angebot zum Aufnehmen (möglich, solange ein Platz frei ist); dazu
-        /// die Posten der Monatsbilder, wie die Bilder sie zeichnen (je Erzeuger bzw. Quelle).
+        /// die Posten der Monatsbilder, wie die Bilder sie zeichnen (je Erzeuger bzw. Quelle), die
+        /// Vorlagenfelder von Wärme- und Strombedarf und der Hinweis auf die Grenze der Feuchte beim Kältebedarf.
         /// </summary>
         private static void UebersichtTabellenLaden(SimulationErgebnisDaten d, Bilddaten b)
         {
             UebersichtDaten u = d.Uebersicht;
             if (u == null) return;
             var s = Simulationsbildsprache.Anzeige;
+            // Die Vorlagenfelder des Bedarfs sind die Energiekennzahlen der Berichtsvorlagen (Strom samt Erzeugern wie die Bilanz).
+            u.WaermebedarfFeld = "kennzahl.energie.waermebedarf";
+            u.StrombedarfFeld = "kennzahl.energie.strombedarf_mit_erzeugern";
+            if (d.Bedarf?.Kaelte != null) d.Bedarf.Kaelte.GrenzeFeuchte = SimulationKaeltebedarf.GrenzeFeuchte;
             static IReadOnlyList<Bildreihe> Posten(IEnumerable<Simulationsbilder.Uebersichtsposten> posten) =>
                 posten.Select(p => new Bildreihe(p.Schluessel, p.Name)).ToList();
             u.WaermePosten = Posten(Simulationsbilder.UebersichtWaermePosten(s, Erzeugerreihen(b).Concat(Erzeugerreihen(b, SimulationControl.REIHE_KOPPLUNG)), null));

@@ -28,7 +28,8 @@ public class UebersichtTabellenTests
         Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PV\", \"PV_Leistung\") VALUES (12, 1, 3, 'PV', 6, 40)");
         new SimulationControl().Rechnen(1, null, CancellationToken.None);
 
-        UebersichtDaten u = ProjektDatenquelle.ErgebnisDatenLaden(1).Uebersicht;
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        UebersichtDaten u = d.Uebersicht;
         double Mwh(Erzeugerzeile z) => double.Parse(z.Zahlen[0]);
         foreach (var (tabelle, bedarf) in new[] { (u.WaermeTabelle, u.WaermebedarfMwh), (u.StromTabelle, u.StrombedarfMwh) })
         {
@@ -42,6 +43,11 @@ public class UebersichtTabellenTests
         Assert.Contains(u.WaermePosten, p => p.Schluessel == "WAERMEPUMPE");
         Assert.Contains(u.StromPosten, p => p.Name == MyResource.Resource.SIM_PHOTOVOLTAIK);
         Assert.Equal(u.KaelteTabelle.Zeilen.Count + (u.KaelteTabelle.Rest == null ? 0 : 1), u.KaeltePosten.Count);
+        // Die Vorlagenfelder des Bedarfs bietet der Katalog der Berichtsvorlagen, der Kältebedarf nennt die Grenze der Feuchte.
+        var felder = Berichtsvorlagen.Felder().Select(f => f.Schluessel).ToList();
+        Assert.Contains(u.WaermebedarfFeld, felder);
+        Assert.Contains(u.StrombedarfFeld, felder);
+        Assert.Equal(SimulationKaeltebedarf.GrenzeFeuchte, d.Bedarf.Kaelte.GrenzeFeuchte);
 
         Platzangebot kessel = Assert.Single(u.OhnePlatzAngebote);
         Assert.Equal(11, kessel.IdAnlage);
