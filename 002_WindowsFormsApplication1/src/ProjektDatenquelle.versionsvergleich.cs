@@ -112,7 +112,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Die Daten einer Version für Kennzahlen, Fluss und Bilanz: ihr letztes gespeichertes Ergebnis (<c>null</c> ohne).</summary>
-        private static VariantenDaten Versionsdaten(int idProjekt, bool stamm) => new VariantenDaten
+        private static VariantenDaten Versionsdaten(int idProjekt, bool stamm) => KaeltestromSetzen(new VariantenDaten
         {
             IdProjekt = idProjekt,
             IstStamm = stamm,
@@ -125,7 +125,7 @@ namespace WindowsFormsApplication1
                 ? DataRepository.GetDataTable("SELECT \"id\", \"name\" FROM \"energy_carrier\"").Rows.Cast<System.Data.DataRow>()
                     .Select(r => Traegermengen(idProjekt, new EnergieTraegerNachweis { CarrierId = Ganz(r[0]), Traeger = Text(r[1]) })).ToList()
                 : new List<EnergieTraegerNachweis>(),
-        };
+        });
 
         /// <summary>
         /// Die Mengen eines Trägers im letzten Ergebnis: der Stromträger des Projekts
@@ -180,7 +180,7 @@ namespace WindowsFormsApplication1
                     Schluessel = z.Schluessel, Bezeichnung = z.Bezeichnung, Kennzahl = z.Bezeichnung, Einheit = z.Einheit,
                     Zellen = z.Werte.Select((w, i) => new ErgebnisVergleichZelle { Wert = w, NichtSimuliert = !simuliert[i], Text = w == null ? "" : z.Texte[i] + " " + z.Einheit, WeichtAb = z.WeichtAb[i], Abweichung = z.Abweichung[i] }).ToList(),
                 }).ToList();
-            var katalog = KennzahlenKatalog.Alle();
+            var katalog = KennzahlenKatalog.Alle(staende[0].Daten.EmissionsModus);
             var gruppen = new List<ErgebnisVergleichGruppe>();
             foreach (var gruppe in katalog.GroupBy(z => z.Gruppe))
             {
