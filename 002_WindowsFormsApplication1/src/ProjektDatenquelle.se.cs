@@ -223,6 +223,7 @@ namespace WindowsFormsApplication1
                     RestwaermeMwh = eingang - bhkwWaerme,
                     WaermedeckungProzent = SimulationRunner.DeckungProzent(bhkwWaerme, eingang),
                 };
+                BhkwbetriebLaden(d.Bhkw, e.BHKW, reihen);
                 // Je Brennstoff der BHKW-Module sein Einsatz (ErgebnisCtrl teilt Gasverbrauch auf die Module), wie bei den Kesseln.
                 d.BhkwBrennstoffe = e.BHKW.Module.Where(m => StilleDb.Zahl(m.Brennstoff) > 0).GroupBy(m => StilleDb.Zahl(m.Brennstoff)).OrderBy(g => g.Key)
                     .Select(g => new Brennstoffzeile(Simulationsbilder.BrennstoffName(Simulationsbildsprache.Anzeige, g.Key), g.Sum(m => m.Verbrauch), g.Sum(m => m.Verbrauch) > 0))

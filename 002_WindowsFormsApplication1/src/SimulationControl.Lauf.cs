@@ -106,6 +106,7 @@ namespace WindowsFormsApplication1
             KesselbetriebRechnen(folge);
             BereitschaftZuschlagen(folge, parameter.Bereitschaft);
             if (parameter.BhkwBetriebsart == 1) Stromfuehren(folge, parameter.Strombedarf, klima);
+            BhkwbetriebRechnen(folge);
             // Die Leistung jedes Erzeugers: die größte, die sein Arbeitspunkt in einer Stunde mit
             // Wärmebedarf hergibt, ob die Kaskade ihn erreichte oder nicht.
             foreach (Laufanlage a in folge)
@@ -490,7 +491,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Das BHKW läuft (wärmegeführt, sonst nach <see cref="Deckbar"/> und <see cref="Stromfuehren"/>) bis zu seiner thermischen Leistung mal Anzahl; sein Strom
         /// folgt der Wärme im Verhältnis Pel/Ptherm, sein Brennstoff ist Wärme plus Strom durch
-        /// den Wirkungsgrad. Ohne thermische Leistung deckt es nichts.
+        /// den Wirkungsgrad, mit elektrischer Leistung nach seiner Kennlinie (<see cref="Bhkwlauf"/>). Ohne thermische Leistung deckt es nichts.
         /// </summary>
         private static void BhkwLesen(DataRow r, int id, string name, int anzahl, List<Laufanlage> liste)
         {
@@ -506,6 +507,7 @@ namespace WindowsFormsApplication1
                 Stromkennzahl = pth > 0 && pel > 0 ? pel / pth : 0,
                 Brennstoff = StilleDb.Text(StilleDb.Feld(b, "Brennstoff")) ?? "",
                 Arbeitspunkt = (h, aussen) => (pth * anzahl, double.NaN),
+                Bhkw = pth > 0 && pel > 0 ? Bhkwlauf.Lesen(b, pel * anzahl) : null,
             });
         }
 
@@ -602,6 +604,7 @@ namespace WindowsFormsApplication1
             ReihenSchreiben(v, id, e);
             MeldungenSchreiben(v, id, e);
             KesselbetriebSchreiben(v, id, e);
+            BhkwbetriebSchreiben(v, id, e);
             v.Commit();
             return id;
         }

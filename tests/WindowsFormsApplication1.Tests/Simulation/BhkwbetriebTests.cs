@@ -1,0 +1,66 @@
+using System;
+using System.Linq;
+using System.Threading;
+using Bunit;
+using EPOS.UI.Dienste;
+using EPOS.UI.Seiten.Simulation;
+using Microsoft.Extensions.DependencyInjection;
+using WindowsFormsApplication1.MyResource;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Das BHKW im Lauf nach seiner Kennlinie: Teillast, Takten unter 50 % mit Anfahrverlust, Ladung und Deckung über den
+/// Puffer und die Überschusswärme der Stromführung; der Reiter BHKW zeigt, was daraus wird.
+/// </summary>
+[Collection("Datenbank")]
+public class BhkwbetriebTests
+{
+    private static void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
+
+    /// <summary>Das Projekt der Jahreslauftests mit dem BHKW 7 kW el. / 11 kW th., η 0,35 / 0,55, bei 50 % 0,30 / 0,58.</summary>
+    private static void Anlegen(string kaskade1, string kaskade2)
+    {
+        SimulationsjahrTests.ProjektAnlegen(kaskade1, kaskade2);
+        SchemaMigration.Ausfuehren();
+        Sql("DELETE FROM \"Z_Projekt_Brauchwasser\"");
+        Sql("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"Ptherm\", \"Pel\", \"Brennstoff\", \"Wirkungsgrad\", \"Wirkungsgrad_el\", \"Wirkungsgrad_th\", "
+            + "\"Wirkungsgrad_el_Teillast50\", \"Wirkungsgrad_th_Teillast50\", \"Anfahrverlust_kWh\", \"Mindestlaufzeit_min\") VALUES (7, 1, 11, 7, '1', 0.9, 0.35, 0.55, 0.3, 0.58, 1, 30)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_BHKW\") VALUES (12, 1, 11, 'BHKW', 1, 7)");
+    }
+
+    /// <summary>
+    /// Das BHKW allein: bis Juni 8,8 kWh Wärme je Stunde (5,6 kWh Strom, 80 % Last: η = 0,88 + 0,02 · 30/50 = 0,892),
+    /// danach 2,2 kWh (1,4 kWh Strom, 20 %: es taktet bei 50 % mit η 0,88, ein Start zu 1,75 kWh Strom, Anfahrverlust 1 kWh).
+    /// </summary>
+    [Fact]
+    public void Das_BHKW_brennt_nach_Teillastkennlinie_taktet_mit_Anfahrverlust_und_der_Reiter_zeigt_es_je_Modul()
+    {
+        using var db = new TestDatenbank();
+        Anlegen("BHKW", "");
+        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = CASE WHEN \"Stunde\" <= 4380 THEN 4.4 ELSE 1.1 END");
+
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+
+        double[] brennstoff = SimulationControl.ReihenLesen(id).Single(r => r.Reihe.StartsWith(SimulationControl.REIHE_ERZEUGERBRENNSTOFF + "BHKW_WAERME", StringComparison.Ordinal)).Werte;
+        Assert.Equal(14.4 / 0.892, brennstoff[0], 9);
+        Assert.Equal(3.6 / 0.88 + 1, brennstoff[5000], 9);
+        double jahr = 4380 * (14.4 / 0.892) + 4380 * (3.6 / 0.88 + 1);
+        Assert.Equal(jahr / 1000, d.BhkwBrennstoffe.Sum(z => z.Wert), 6);
+
+        var modul = d.Bhkw.Module.Single();
+        Assert.True(modul.MitKennlinie && modul.MitTakten);
+        Assert.Equal(4380 * (14.4 / 0.892 - 14.4 / 0.9 + 3.6 / 0.88 - 3.6 / 0.9), modul.TeillastMehrbrennstoffKwh, 6);
+        Assert.Equal(4380, modul.Starts);
+        Assert.Equal(4380.0, modul.AnfahrverlustKwh, 9);
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        string markup = ctx.Render<BhkwReiter>(p => p.Add(r => r.Daten, d.Bhkw)).Markup;
+        foreach (string text in new[] { Resource.SIM_SPALTE_TEILLAST_MEHRBRENNSTOFF, Resource.SIM_SPALTE_STARTS, Resource.SIM_SPALTE_ANFAHRVERLUST,
+                     modul.TeillastMehrbrennstoffKwh.ToString("N0"), 4380.ToString("N0") })
+            Assert.Contains(text, markup);
+    }
+}
