@@ -10,7 +10,8 @@ namespace WindowsFormsApplication1
     public sealed partial class ProjektDatenquelle
     {
         /// <summary>
-        /// Setzt je Modul Teillast-Mehrbrennstoff (mit Kennlinie), Starts und Anfahrverlust (mit Taktangaben).
+        /// Setzt je Modul Teillast-Mehrbrennstoff (mit Kennlinie), Starts und Anfahrverlust (mit Taktangaben), für alle
+        /// BHKW die Überschusswärme der Stromführung.
         /// </summary>
         private static void BhkwbetriebLaden(SimulationErgebnisCtrl.BhkwErgebnis d, ErgebnisBHKWModel e, List<SimulationControl.Ergebnisreihe> reihen)
         {
@@ -20,6 +21,7 @@ namespace WindowsFormsApplication1
                 (z.MitKennlinie, z.TeillastMehrbrennstoffKwh) = (m.Kennlinie, m.Teillast_Mehrbrennstoff);
                 (z.MitTakten, z.Starts, z.AnfahrverlustKwh) = (m.Takten, m.Starts, m.Anfahrverlust);
             }
+            d.WaermeueberschussMwh = e.Module.Sum(m => m.Waermeueberschuss);
         }
     }
 }

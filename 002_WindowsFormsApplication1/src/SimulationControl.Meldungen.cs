@@ -70,7 +70,8 @@ namespace WindowsFormsApplication1
         /// Das stromgeführte BHKW: in jeder Stunde, in der es nicht gesperrt ist, gibt es so viel
         /// Strom, wie der Strombedarf der Verbraucher <paramref name="strombedarf"/> verlangt, höchstens
         /// seine elektrische Leistung; was davon über den Strom der gedeckten Wärme hinausgeht, braucht
-        /// seinen Brennstoff (Strom und Wärme durch den Nutzungsgrad), seine Wärme nimmt kein Bedarf auf.
+        /// seinen Brennstoff (Strom und Wärme durch den Nutzungsgrad), seine Wärme nimmt kein Bedarf auf und ist
+        /// seine Überschusswärme (<see cref="Bhkwlauf.Ueberschuss"/>).
         /// </summary>
         internal static void Stromfuehren(IEnumerable<Laufanlage> folge, double[] strombedarf, IReadOnlyList<SolardatenModel> klima)
         {
@@ -83,6 +84,7 @@ namespace WindowsFormsApplication1
                     if (!(mehr > 0)) continue;
                     a.Strom[h] += mehr;
                     a.Brennstoffeinsatz[h] += (mehr + mehr / a.Stromkennzahl) / a.Nutzungsgrad;
+                    if (a.Bhkw != null) a.Bhkw.Ueberschuss[h] += mehr / a.Stromkennzahl;
                 }
         }
 

@@ -63,4 +63,25 @@ public class BhkwbetriebTests
                      modul.TeillastMehrbrennstoffKwh.ToString("N0"), 4380.ToString("N0") })
             Assert.Contains(text, markup);
     }
+
+    /// <summary>
+    /// Stromgeführt vor 2 kWh Strom je Stunde, Heizung nur bis Juni: danach gibt das BHKW je Stunde 2 kWh Strom und
+    /// 2 · 11/7 kWh Wärme, die kein Bedarf aufnimmt, im Jahr 4380 · 22/7 kWh Überschusswärme.
+    /// </summary>
+    [Fact]
+    public void Das_stromgefuehrte_BHKW_bucht_seine_Waerme_ueber_den_Bedarf_als_Ueberschuss()
+    {
+        using var db = new TestDatenbank();
+        Anlegen("BHKW", "Heizkessel");
+        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = 0 WHERE \"Stunde\" > 4380");
+        Sql("INSERT INTO \"Tab_Stromganglinie\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (8, 1, 'S')");
+        Sql("WITH RECURSIVE n(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM n WHERE i < 8759) "
+            + "INSERT INTO \"Tab_StromganglinieDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") SELECT 8, i + 1, 2 FROM n");
+        SimulationAnsichtDienste.Aus(new ProjektDatenquelle().SimulationGaben(1)!.ToDictionary(g => g.Key, g => g.Value!))!.Parameter!.BetriebsartSchreiben!(1);
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var bhkw = ProjektDatenquelle.ErgebnisDatenLaden(1).Bhkw;
+        Assert.Equal(4380 * 22.0 / 7 / 1000, bhkw.WaermeueberschussMwh, 9);
+        Assert.Equal(4380 * 22.0 / 7 / 1000, bhkw.WaermeproduktionMwh, 9);
+    }
 }
