@@ -11,7 +11,8 @@ namespace WindowsFormsApplication1
     {
         /// <summary>
         /// Setzt je Modul Teillast-Mehrbrennstoff (mit Kennlinie), Starts und Anfahrverlust (mit Taktangaben), für alle
-        /// BHKW die Überschusswärme der Stromführung.
+        /// BHKW die Überschusswärme der Stromführung und, wie bei Wärmepumpe und Kessel, die Ladung der Puffer
+        /// (<see cref="PufferladungMwh"/>) und ihren Teil an der Entladung (<see cref="AusPufferMwh"/>).
         /// </summary>
         private static void BhkwbetriebLaden(SimulationErgebnisCtrl.BhkwErgebnis d, ErgebnisBHKWModel e, List<SimulationControl.Ergebnisreihe> reihen)
         {
@@ -22,6 +23,8 @@ namespace WindowsFormsApplication1
                 (z.MitTakten, z.Starts, z.AnfahrverlustKwh) = (m.Takten, m.Starts, m.Anfahrverlust);
             }
             d.WaermeueberschussMwh = e.Module.Sum(m => m.Waermeueberschuss);
+            d.SpeicherladungMwh = PufferladungMwh(reihen, "BHKW_WAERME", d.WaermeproduktionMwh);
+            d.SpeicherdeckungMwh = AusPufferMwh(reihen, "BHKW_WAERME");
         }
     }
 }

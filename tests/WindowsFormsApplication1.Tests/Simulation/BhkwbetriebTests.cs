@@ -64,6 +64,25 @@ public class BhkwbetriebTests
             Assert.Contains(text, markup);
     }
 
+    /// <summary>Das BHKW lädt den Kombipuffer als einzige Senke: Speicherladung ist seine Ladung, Speicherdeckung seine Entladung.</summary>
+    [Fact]
+    public void Der_Reiter_BHKW_zeigt_Ladung_und_Deckung_des_Puffers_den_es_laedt()
+    {
+        using var db = new TestDatenbank();
+        Anlegen("BHKW", "");
+        Sql("UPDATE \"Z_ProjektWaermebedarf\" SET \"Faktor\" = 0.5");
+        Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", "
+            + "\"Nutzung_Heizung\", \"Nutzung_Brauchwasser\", \"Schwelle_Ein\", \"Schwelle_Aus\") VALUES (8, 1, 'Kombi', 1000, 60, 40, 1, 1, 15, 90)");
+        Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (12, 'PufferKombi', 8, 1)");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var p = Assert.Single(new ErgebnisCtrl().Load(1).Pufferspeicher);
+        var bhkw = ProjektDatenquelle.ErgebnisDatenLaden(1).Bhkw;
+        Assert.True(p.Entladung_gesamt > 0);
+        Assert.Equal(p.Ladung_gesamt / 1000, bhkw.SpeicherladungMwh, 6);
+        Assert.Equal(p.Entladung_gesamt / 1000, bhkw.SpeicherdeckungMwh, 6);
+    }
+
     /// <summary>
     /// Stromgeführt vor 2 kWh Strom je Stunde, Heizung nur bis Juni: danach gibt das BHKW je Stunde 2 kWh Strom und
     /// 2 · 11/7 kWh Wärme, die kein Bedarf aufnimmt, im Jahr 4380 · 22/7 kWh Überschusswärme.
