@@ -105,14 +105,16 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Die Heizsollwerte, die der Reiter Nutzung am Gebäude setzt (Größe Heizen seiner
-        /// Konditionierung: Tag, Nacht mit ihrem Fenster, Wochenende, Ferien), in die Felder des Satzes,
-        /// deren Spalten der Gebäudelauf liest. Eine Konditionierung, die der Reiter nicht bearbeitet hat
-        /// (Fassung 0, etwa die gelesene), oder eine ohne Größe Heizen lässt die Felder, wie sie sind.
+        /// Die Heiz- und Kühlsollwerte, die der Reiter Nutzung am Gebäude setzt (Größe Heizen seiner
+        /// Konditionierung: Tag, Nacht mit ihrem Fenster, Wochenende, Ferien; Größe Kühlen: Tag), in die
+        /// Felder des Satzes, deren Spalten der Gebäudelauf liest. Eine Konditionierung, die der Reiter nicht
+        /// bearbeitet hat (Fassung 0, etwa die gelesene), oder eine ohne die Größe lässt ihre Felder, wie sie sind.
         /// </summary>
         private static void NutzungssollwerteUebernehmen(GebaeudeKatalogDaten d)
         {
-            if (d.Konditionierung is not { Fassung: > 0 } k || k.Spalte(KonditionierungGroesse.Heizen) is not { } heizen) return;
+            if (d.Konditionierung is not { Fassung: > 0 } k) return;
+            if (k.Spalte(KonditionierungGroesse.Kuehlen) is { } kuehlen) d.KuehlSollwert = kuehlen.Tag.Aus ? null : kuehlen.Tag.Wert;
+            if (k.Spalte(KonditionierungGroesse.Heizen) is not { } heizen) return;
             d.SollTag = heizen.Tag.Aus ? null : heizen.Tag.Wert;
             d.Nachtabsenkung = heizen.Nacht.Aus ? null : heizen.Nacht.Wert;
             d.NachtBeginn = heizen.Nacht.Von;
@@ -123,12 +125,12 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Umkehrung von <see cref="NutzungssollwerteUebernehmen"/> beim Lesen: ein Satz ohne eigene
-        /// Konditionierung, dessen Spalten Heizsollwerte tragen, zeigt sie im Reiter Nutzung als Zellen
-        /// der Größe Heizen.
+        /// Konditionierung, dessen Spalten Heiz- oder Kühlsollwerte tragen, zeigt sie im Reiter Nutzung als
+        /// Zellen der Größen Heizen und Kühlen.
         /// </summary>
         private static void NutzungssollwerteZeigen(GebaeudeKatalogDaten d)
         {
-            if (d.Konditionierung != null || (d.SollTag ?? d.Nachtabsenkung ?? d.Wochenendabsenkung ?? d.SollFerien) == null
+            if (d.Konditionierung != null || (d.SollTag ?? d.Nachtabsenkung ?? d.Wochenendabsenkung ?? d.SollFerien ?? d.KuehlSollwert) == null
                 && d.NachtBeginn == null && d.NachtEnde == null) return;
             var heizen = new KonditionierungSpalte();
             heizen.Tag.Wert = d.SollTag;
@@ -137,7 +139,9 @@ namespace WindowsFormsApplication1
             heizen.Nacht.Bis = d.NachtEnde;
             heizen.Wochenende.Wert = d.Wochenendabsenkung;
             heizen.Ferien.Wert = d.SollFerien;
-            d.Konditionierung = new KonditionierungDaten(new Dictionary<KonditionierungGroesse, KonditionierungSpalte> { [KonditionierungGroesse.Heizen] = heizen });
+            var spalten = new Dictionary<KonditionierungGroesse, KonditionierungSpalte> { [KonditionierungGroesse.Heizen] = heizen };
+            if (d.KuehlSollwert != null) (spalten[KonditionierungGroesse.Kuehlen] = new KonditionierungSpalte()).Tag.Wert = d.KuehlSollwert;
+            d.Konditionierung = new KonditionierungDaten(spalten);
         }
 
         /// <summary>Schreibt im Vorgang das heutige Datum als Importdatum der Region (Schritt 366); ohne Spalte nichts.</summary>

@@ -286,6 +286,38 @@ public class GebaeudeKenndatenGabenTests
     }
 
     [Fact]
+    public void Der_Kuehlsollwert_des_Reiters_Nutzung_geht_in_Katalog_und_Projektkopie_und_kommt_zurueck()
+    {
+        using var db = new TestDatenbank();
+        var seite = Seite();
+        KonditionierungDaten Nutzung(double kuehlTag)
+        {
+            var kuehlen = new KonditionierungSpalte();
+            kuehlen.Tag.Wert = kuehlTag;
+            return new KonditionierungDaten(new Dictionary<KonditionierungGroesse, KonditionierungSpalte> { [KonditionierungGroesse.Kuehlen] = kuehlen }) { Fassung = 1 };
+        }
+        double Spalte(string tabelle, string name) => Convert.ToDouble(DataRepository.ExecuteScalar(
+            "SELECT \"Kuehl_Sollwert\" FROM \"" + tabelle + "\" WHERE \"Gebaeudename\" = ?", new DbParam("?", name)));
+
+        // Der Reiter Nutzung setzt im Katalog Kühlen am Tag auf 24 °C: Katalog und Projektkopie tragen ihn.
+        var satz = BueroNord("Gekuehlt");
+        satz.KuehlungAktiv = true;
+        satz.Konditionierung = Nutzung(24);
+        GebaeudeProjektZeile zeile = Aufnehmen(seite, satz);
+        Assert.Equal((24.0, 24.0), (Spalte("Tab_Gebaeude_STAMM", "Gekuehlt"), Spalte("Tab_Gebaeude", "Gekuehlt")));
+
+        // Im Projekteditor zeigt die Zelle ihn, 26 °C dort gehen in die Projektkopie und kommen zurück.
+        IReadOnlyDictionary<string, object> Editor() => ((Func<GebaeudeProjektZeile, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.ProjektGaben)])(zeile)!;
+        var editor = Editor();
+        var daten = (GebaeudeKatalogDaten)editor[nameof(GebaeudeKatalogDialog.Daten)];
+        Assert.Equal(24.0, daten.Konditionierung!.Spalte(KonditionierungGroesse.Kuehlen)!.Tag.Wert);
+        daten.Konditionierung = Nutzung(26);
+        Assert.True(((Func<GebaeudeKatalogDaten, bool, string, GebaeudeKatalogErgebnis>)editor[nameof(GebaeudeKatalogDialog.Speichern)])(daten, false, daten.Name!).Erfolg);
+        Assert.Equal(26.0, Spalte("Tab_Gebaeude", "Gekuehlt"));
+        Assert.Equal(26.0, ((GebaeudeKatalogDaten)Editor()[nameof(GebaeudeKatalogDialog.Daten)]).Konditionierung!.Spalte(KonditionierungGroesse.Kuehlen)!.Tag.Wert);
+    }
+
+    [Fact]
     public void Ohne_Nachtfenster_senkt_der_Nachtwert_von_22_bis_6_Uhr()
     {
         using var db = new TestDatenbank();
