@@ -5,7 +5,8 @@ namespace WindowsFormsApplication1;
 
 /// <summary>
 /// Schemaschritt 490: der PV-Anteil am Strom der Wärmeerzeuger, wie ihn der Lauf schreibt
-/// (<c>Tab_ErgebnisWaermepumpeModul.Heizstrom_PV_MWh</c> und <c>Heizstab_PV_MWh</c>,
+/// (<c>Tab_ErgebnisWaermepumpeModul.Heizstrom_PV_MWh</c> und <c>Heizstab_PV_MWh</c>, im Kühlbetrieb der Wärmepumpe
+/// ihr Kältestrom <c>Stromverbrauch_Kuehlung</c> und sein Anteil <c>Kaeltestrom_PV_MWh</c>,
 /// <c>Tab_ErgebnisHeizkesselModul.Strom_PV_MWh</c> beim Elektrokessel), in MWh; NULL in Ergebnissen davor.
 /// </summary>
 public static class ErgebnisPvAnteilSchema
@@ -16,6 +17,8 @@ public static class ErgebnisPvAnteilSchema
     {
         ("Tab_ErgebnisWaermepumpeModul", "Heizstrom_PV_MWh"),
         ("Tab_ErgebnisWaermepumpeModul", "Heizstab_PV_MWh"),
+        ("Tab_ErgebnisWaermepumpeModul", "Stromverbrauch_Kuehlung"),
+        ("Tab_ErgebnisWaermepumpeModul", "Kaeltestrom_PV_MWh"),
         ("Tab_ErgebnisHeizkesselModul", "Strom_PV_MWh"),
     };
 

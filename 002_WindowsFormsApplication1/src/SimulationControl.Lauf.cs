@@ -535,7 +535,8 @@ namespace WindowsFormsApplication1
         /// ihren Strom und ihren Heizstab, je Kessel Wärme (als Wärme aus Gas bzw. Öl nach seinem
         /// Brennstoff) und Brennstoff, dazu je Wärmepumpe und Kessel Leistung, Betriebsstunden und
         /// beim Kessel die Starts (<see cref="Betrieb"/>), je BHKW Wärme und Strom; je Wärmepumpe, Heizstab
-        /// und Elektrokessel der Teil seines Stroms, den die PV direkt deckt (<see cref="PvAnteilMwh"/>, Schritt 490).
+        /// und Elektrokessel der Teil seines Stroms, den die PV direkt deckt (<see cref="PvAnteilMwh"/>, Schritt 490),
+        /// bei der Wärmepumpe auch von ihrem Kältestrom.
         /// </summary>
         private static int ErgebnisSchreiben(int idProjekt, Laufergebnis e)
         {
@@ -565,9 +566,15 @@ namespace WindowsFormsApplication1
                     new DbParam("@w", Mwh(wp.Waerme)), new DbParam("@s", Mwh(wp.Strom)), new DbParam("@sv", Mwh(wp.Strom)),
                     new DbParam("@hs", stab == null ? 0.0 : Mwh(stab.Strom)), new DbParam("@l", wp.LeistungKw),
                     new DbParam("@lh", Betrieb(wp.Waerme).Stunden));
+                // Kühlt sie auch (Kältefolge), ihr Kältestrom mit Hilfsstrom und dessen PV-Anteil; sonst NULL.
+                Kaeltelauf kuehl = e.Kaeltemaschinen.FirstOrDefault(k => k.Waermepumpe && k.IdAnlage == wp.IdAnlage);
+                double[] kuehlstrom = kuehl?.Strom.Zip(kuehl.Hilfsstrom, (s, h) => s + h).ToArray();
                 if (ErgebnisPvAnteilSchema.Vollstaendig())
-                    v.Ausfuehren("UPDATE \"Tab_ErgebnisWaermepumpeModul\" SET \"Heizstrom_PV_MWh\" = ?, \"Heizstab_PV_MWh\" = ? WHERE \"ID\" = ?",
-                        new DbParam("@p", PvAnteilMwh(e.Strom, wp.Strom)), new DbParam("@ps", stab == null ? 0.0 : PvAnteilMwh(e.Strom, stab.Strom)), new DbParam("@id", idModul));
+                    v.Ausfuehren("UPDATE \"Tab_ErgebnisWaermepumpeModul\" SET \"Heizstrom_PV_MWh\" = ?, \"Heizstab_PV_MWh\" = ?, "
+                        + "\"Stromverbrauch_Kuehlung\" = ?, \"Kaeltestrom_PV_MWh\" = ? WHERE \"ID\" = ?",
+                        new DbParam("@p", PvAnteilMwh(e.Strom, wp.Strom)), new DbParam("@ps", stab == null ? 0.0 : PvAnteilMwh(e.Strom, stab.Strom)),
+                        new DbParam("@k", kuehl == null ? DBNull.Value : Mwh(kuehlstrom)), new DbParam("@kp", kuehl == null ? DBNull.Value : PvAnteilMwh(e.Strom, kuehlstrom)),
+                        new DbParam("@id", idModul));
                 R744Schreiben(v, idModul, wp);
                 KaeltequelleSchreiben(v, id, idModul, wp);
             }

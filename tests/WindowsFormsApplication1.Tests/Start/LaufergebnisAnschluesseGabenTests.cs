@@ -97,6 +97,40 @@ public class LaufergebnisAnschluesseGabenTests
         Assert.Equal((kosten.WaermestromMWh - pvDirekt) * 300 + pvDirekt * 80, kosten.StromEur, 3);
     }
 
+    /// <summary>
+    /// Die Wärmepumpe heizt und kühlt (Kühlkennlinie 4 kW, Kältebedarf 7,44 MWh im Juli, ab Juli keine Raumwärme); PV nur
+    /// um 12 Uhr, ohne Haushalt: die direkt genutzte PV teilen Heizen, Heizstab und Kühlen, der Kältestrom ist PV- und Netzanteil.
+    /// </summary>
+    [Fact]
+    public void Der_Lauf_schreibt_den_PV_Anteil_am_Kaeltestrom_der_Waermepumpe()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        SchemaMigration.Ausfuehren();
+        void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
+        Sql("UPDATE \"Tab_Solar\" SET \"Globalstrahlung\" = CASE WHEN (\"ID\" - 1) % 24 = 12 THEN 1000 ELSE 0 END");
+        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = 0 WHERE \"Stunde\" > 4380");
+        Sql("INSERT INTO \"Tab_PV\" (\"ID\", \"ID_Projekt\", \"Leistung\") VALUES (6, 1, 250)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PV\", \"PV_Leistung\") VALUES (12, 1, 3, 'PV', 6, 40)");
+        Sql("UPDATE \"Tab_WP\" SET \"Kuehlbetrieb\" = 1, \"Kuehl_Hilfsstromanteil\" = 0.1 WHERE \"ID\" = 2");
+        Sql("INSERT INTO \"Tab_Kenndaten_Kuehlung\" (\"ID_WP\", \"Vorlauf\", \"Temperatur\", \"EER\", \"Pkaelte\") VALUES (2, 7, -10, 6, 4), (2, 7, 20, 3, 4)");
+        Sql("UPDATE \"Tab_Energieanlagen\" SET \"Kaelte_Rang\" = 0, \"Kuehl_Vorlauf\" = 7 WHERE \"ID\" = 10");
+        Sql("INSERT INTO \"Tab_Kaeltebedarf\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Monat_7\") VALUES (40, 1, 'Kühlung', 1)");
+        Sql("INSERT INTO \"Z_Projekt_Kaeltebedarf\" (\"ID_Projekt\", \"ID_Kaeltebedarf\", \"Summe\") VALUES (1, 40, 7.44)");
+        int id = new SimulationControl().Rechnen(1, null!, CancellationToken.None);
+
+        double pvDirekt = SimulationControl.ReihenLesen(id).Single(r => r.Reihe == SimulationControl.REIHE_PV_DIREKT).Werte.Sum() / 1000.0;
+        var ergebnis = new ErgebnisCtrl().Load(1);
+        var wp = Assert.Single(ergebnis.Waermepumpe.Module);
+        var kb = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage.Kuehlbetrieb.Single();
+        Assert.True(kb.StromMwh > 0 && wp.Kaeltestrom_PV_MWh > 0);
+        Assert.Equal(kb.StromMwh, wp.Stromverbrauch_Kuehlung!.Value, 6);
+        Assert.Equal(kb.StromMwh, wp.Kaeltestrom_PV_MWh!.Value + kb.NetzbezugMwh, 6);
+        Assert.Equal(pvDirekt, wp.Heizstrom_PV_MWh!.Value + wp.Heizstab_PV_MWh!.Value + wp.Kaeltestrom_PV_MWh.Value, 6);
+        var zeile = WaermegestehungPvStrom.JeErzeuger(ergebnis, Array.Empty<string>(), null!, 0, null!).Single(z => z.Art == ErzeugerPvStrom.ART_WAERMEPUMPE_KAELTE);
+        Assert.Equal(wp.Kaeltestrom_PV_MWh.Value, zeile.PvMWh, 6);
+    }
+
     [Fact]
     public async Task Die_Konfiguration_zeigt_Projektflotte_Gebaeudezeilen_und_die_Kaeltebahn_des_Schemas()
     {
