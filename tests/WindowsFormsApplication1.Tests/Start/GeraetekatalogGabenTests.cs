@@ -86,7 +86,9 @@ public class GeraetekatalogGabenTests
             double waerme = Zahl($"SELECT \"Waermeproduktion\" FROM \"Tab_ErgebnisBHKW\" WHERE \"ID_Ergebnis\" = {id}");
             double strom = Zahl($"SELECT \"Stromproduktion\" FROM \"Tab_ErgebnisBHKW\" WHERE \"ID_Ergebnis\" = {id}");
             Assert.True(waerme > 0);
-            Assert.Equal((waerme + strom) / 0.92, Zahl($"SELECT \"Gasverbrauch\" FROM \"Tab_ErgebnisBHKW\" WHERE \"ID_Ergebnis\" = {id}"), 6);
+            // Über dem Volllastwert der Summe liegt nur, was Teillast und Starts mehr kosten (kWh).
+            double mehr = Zahl($"SELECT \"Teillast_Mehrbrennstoff\" + \"Anfahrverlust\" FROM \"Tab_ErgebnisBHKWModul\" WHERE \"ID_Ergebnis\" = {id}") / 1000.0;
+            Assert.Equal((waerme + strom) / 0.92 + mehr, Zahl($"SELECT \"Gasverbrauch\" FROM \"Tab_ErgebnisBHKW\" WHERE \"ID_Ergebnis\" = {id}"), 6);
         }
         finally
         {
