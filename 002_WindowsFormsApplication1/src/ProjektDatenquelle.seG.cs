@@ -127,6 +127,7 @@ namespace WindowsFormsApplication1
                 // Ohne eine solche Stunde deckt die Wärmepumpe allein: kein Bivalenzbild, sein Grund.
                 d.BivalenzGrund = bivalent.Count > 0 ? "" : MyResource.Resource.BV_GRUND_KEINE_BIVALENZ;
                 if (bivalent.Count > 0) d.Waermepumpe.Bivalenzpunkt = bivalent.Max(h => aussen[h]);
+                BetriebsbereicheLaden(d, wp, hinter, aussen);
             }
 
             // Die Legenden der Ringe: die Posten ihrer Bilder mit Menge und Anteil.

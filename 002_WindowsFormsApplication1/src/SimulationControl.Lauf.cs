@@ -209,6 +209,7 @@ namespace WindowsFormsApplication1
             public double Decken(int h, double rest, double aussen, double vorbehalt = 0)
             {
                 if (Gesperrt(h)) return 0;
+                if (Vorwaermanteil != null) rest *= Vorwaermanteil(h);
                 var (p, cop) = Arbeitspunkt(h, aussen);
                 if (!(p > vorbehalt) || !(rest > 0)) return 0;
                 double q = Math.Min(rest, p - vorbehalt);
@@ -450,6 +451,7 @@ namespace WindowsFormsApplication1
             R744Einrichten(anlage, StilleDb.Zahl(r["ID_WP"]), anzahl, vorlauf, kreis,
                 (h, aussen) => quellreihe != null ? quellreihe[h] : normpunkt is { Kennung: not 'A' } n ? n.Quelle : aussen);
             KaeltequelleEinrichten(anlage, r, quellreihe);
+            BivalenzEinrichten(anlage, r, wahl, kreis, (h, aussen) => quellreihe != null ? quellreihe[h] : normpunkt is { Kennung: not 'A' } n ? n.Quelle : aussen, anzahl);
             liste.Add(anlage);
             double stab = StilleDb.Kommazahl(StilleDb.Feld(wp, "Heizstab"));
             bool stabAn = !r.Table.Columns.Contains("Heizstab") || StilleDb.Zahl(r["Heizstab"], 1) != 0;

@@ -1,0 +1,80 @@
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>
+/// Die Bivalenz der Wärmepumpe im Lauf (Betriebsart, Abschaltpunkt, Vorwärmbetrieb) und was der Reiter daraus zeigt:
+/// die Betriebsbereiche mit beiden Bivalenzpunkten und die Mindestleistung des Spitzenkessels.
+/// </summary>
+[Collection("Datenbank")]
+public class WaermepumpeBivalenzLaufTests
+{
+    private static void Sql(string sql, params object[] werte) =>
+        DataRepository.ExecuteNonQuery(sql, werte.Select((w, i) => new DbParam("@p" + i, w)).ToArray());
+
+    /// <summary>
+    /// Das Projekt der Simulationstests ohne Heizstab, Kessel 30 kW, die ersten 1000 Stunden −8 °C (sonst −5 °C bis zur
+    /// Jahresmitte, dann 10 °C mit 11 kW Bedarf), die Wärmepumpe bivalent in <paramref name="art"/>, im Vorwärmbetrieb
+    /// mit Vorlauf 45 °C; gerechnet.
+    /// </summary>
+    private static (double[] Wp, double[] Kessel, SimulationErgebnisCtrl.WaermepumpeErgebnis Reiter) Rechnen(string art, int vorwaermen = 0)
+    {
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        Sql("UPDATE \"Tab_WP\" SET \"Heizstab\" = 0");
+        Sql("UPDATE \"Tab_Heizkessel\" SET \"Ptherm\" = 30");
+        Sql("UPDATE \"Tab_Solar\" SET \"Temperatur\" = -8 WHERE \"ID\" <= 1000");
+        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = 5 WHERE \"Stunde\" > 4380");
+        Sql("UPDATE \"Tab_Energieanlagen\" SET \"Bivalent\" = 1, \"Betriebsart\" = ?, \"Abschaltpunkt\" = -5, \"Vorwaermbetrieb\" = ?, "
+            + "\"Vorlauf\" = ?, \"Ruecklauf\" = 25 WHERE \"ID\" = 10", art, vorwaermen, vorwaermen == 1 ? 45 : 35);
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var reihen = SimulationControl.ReihenLesen(id).ToDictionary(r => r.Reihe, r => r.Werte);
+        return (reihen["ERZEUGER:WAERMEPUMPE:10"], reihen["ERZEUGER:HEIZKESSEL:11"], ProjektDatenquelle.ErgebnisDatenLaden(1).Waermepumpe);
+    }
+
+    [Fact]
+    public void Betriebsart_und_Abschaltpunkt_wirken_im_Lauf_und_der_Reiter_zeigt_Bereiche_Bivalenzpunkte_und_Spitzenkessel()
+    {
+        using (new TestDatenbank())
+        {
+            // Alternativ, Abschaltpunkt −5 °C: in den 1000 Stunden unter −5 °C ist die Wärmepumpe aus, der Kessel deckt 21 kW.
+            var (wp, kessel, reiter) = Rechnen("Alternativbetrieb");
+            Assert.Equal(0.0, wp.Take(1000).Sum());
+            Assert.All(kessel.Take(1000), k => Assert.Equal(21.0, k, 9));
+            Assert.Equal(11.0, wp[1000], 9);
+            // Bereiche: 4380 h allein (10 °C, 11 kW von 14), 3380 h parallel, 1000 h nur Kessel; die Wärme ist die des Jahres.
+            var b = reiter.Bereiche;
+            Assert.Equal(new int?[] { 4380, 3380, 0, 1000 }, b.Stunden);
+            Assert.Equal(4380 * 11 / 1000.0 + 4380 * 21 / 1000.0, b.Mwh.Sum(m => m!.Value), 6);
+            Assert.Equal(21.0, b.Mwh[3]!.Value, 6);
+            Assert.Equal(-5.0, b.Bivalenzpunkt_1);
+            Assert.Equal(-8.0, b.Bivalenzpunkt_2);
+            // Spitzenkessel: der größte Rest hinter der Wärmepumpe, 21 kW in den Stunden ohne sie.
+            Assert.Equal(21.0, reiter.MinSpkLeistungKw, 9);
+        }
+        using (new TestDatenbank())
+        {
+            // Teilparallel wie Alternativ unter dem Abschaltpunkt; parallel läuft sie bei −8 °C mit 10,4 kW, der Kessel 10,6 kW.
+            Assert.Equal(0.0, Rechnen("Teilparallelbetrieb").Wp.Take(1000).Sum());
+        }
+        using (new TestDatenbank())
+        {
+            var (wp, kessel, reiter) = Rechnen("Parallelbetrieb");
+            Assert.Equal(10.4, wp[0], 9);
+            Assert.Equal(10.6, kessel[0], 9);
+            Assert.Equal(new int?[] { 4380, 4380, 0, 0 }, reiter.Bereiche.Stunden);
+            Assert.Null(reiter.Bereiche.Bivalenzpunkt_2);
+            Assert.Equal(10.6, reiter.MinSpkLeistungKw, 9);
+        }
+        using (new TestDatenbank())
+        {
+            // Vorwärmen bei Vorlauf 45/25 °C über ihrer Kennlinie 35: die Wärmepumpe hebt (35 − 25)/(45 − 25) = die Hälfte,
+            // der Kessel den Rest; jede Stunde zählt als Vorwärmung.
+            var (wp, kessel, reiter) = Rechnen("Parallelbetrieb", 1);
+            Assert.Equal(5.5, wp[8000], 9);
+            Assert.Equal(5.5, kessel[8000], 9);
+            Assert.Equal(new int?[] { 0, 0, 8760, 0 }, reiter.Bereiche.Stunden);
+        }
+    }
+}
