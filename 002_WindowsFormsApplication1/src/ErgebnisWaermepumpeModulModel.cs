@@ -18,6 +18,9 @@ namespace WindowsFormsApplication1
         public double Leistung;
         /// <summary>Betriebsstunden [h].</summary>
         public int Laufstunden;
+        /// <summary>Starts und Taktstrom [MWh] unter der Mindestleistung (Schritt 492); <c>null</c> ohne Mindestleistung.</summary>
+        public int? Starts;
+        public double? Taktstrom_MWh;
         /// <summary>Anteil des Wärmepumpenstroms aus PV [MWh].</summary>
         public double? Heizstrom_PV_MWh;
         /// <summary>Anteil des Heizstabstroms aus PV [MWh].</summary>

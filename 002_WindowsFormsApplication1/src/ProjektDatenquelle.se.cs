@@ -162,6 +162,9 @@ namespace WindowsFormsApplication1
                         HeizstabMwh = m.Heizstab,
                         Jaz = Jahresarbeitszahl.Waermepumpe(m.Waermeproduktion, m.Stromverbrauch),
                         JazMitHeizstab = Jahresarbeitszahl.MitHeizstab(m.Waermeproduktion, m.Stromverbrauch, m.Heizstab),
+                        MitTakt = m.Starts != null,
+                        Starts = m.Starts ?? 0,
+                        TaktstromMwh = m.Taktstrom_MWh ?? 0,
                     }).ToList(),
                 };
             }

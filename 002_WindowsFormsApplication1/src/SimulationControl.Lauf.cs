@@ -104,6 +104,7 @@ namespace WindowsFormsApplication1
             // Die Kälteseite vor Bereitschaft und Stromführung: der gekoppelte Sorptionsantrieb lässt seine Quellen laufen.
             KaelteRechnen(idProjekt, klima, e);
             KesselbetriebRechnen(folge);
+            WaermepumpentaktRechnen(folge);
             BereitschaftZuschlagen(folge, parameter.Bereitschaft);
             if (parameter.BhkwBetriebsart == 1) Stromfuehren(folge, parameter.Strombedarf, klima);
             BhkwbetriebRechnen(folge);
@@ -451,6 +452,7 @@ namespace WindowsFormsApplication1
             R744Einrichten(anlage, StilleDb.Zahl(r["ID_WP"]), anzahl, vorlauf, kreis,
                 (h, aussen) => quellreihe != null ? quellreihe[h] : normpunkt is { Kennung: not 'A' } n ? n.Quelle : aussen);
             KaeltequelleEinrichten(anlage, r, quellreihe);
+            TaktEinrichten(anlage, wp);
             BivalenzEinrichten(anlage, r, wahl, kreis, (h, aussen) => quellreihe != null ? quellreihe[h] : normpunkt is { Kennung: not 'A' } n ? n.Quelle : aussen, anzahl);
             liste.Add(anlage);
             double stab = StilleDb.Kommazahl(StilleDb.Feld(wp, "Heizstab"));
@@ -581,6 +583,7 @@ namespace WindowsFormsApplication1
                         new DbParam("@id", idModul));
                 R744Schreiben(v, idModul, wp);
                 KaeltequelleSchreiben(v, id, idModul, wp);
+                WaermepumpentaktSchreiben(v, idModul, wp);
             }
             foreach (var k in e.Anlagen.Where(a => a.Schluessel == "HEIZKESSEL"))
             {

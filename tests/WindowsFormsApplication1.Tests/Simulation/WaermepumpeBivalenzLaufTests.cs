@@ -77,4 +77,24 @@ public class WaermepumpeBivalenzLaufTests
             Assert.Equal(new int?[] { 0, 0, 8760, 0 }, reiter.Bereiche.Stunden);
         }
     }
+    [Fact]
+    public void Unter_der_Mindestleistung_taktet_die_Waermepumpe_mit_Starts_und_Taktstrom()
+    {
+        using var db = new TestDatenbank();
+        // Mindestleistung 4 kW, Cd 0,5; ab der Jahresmitte nur 1 kWh Brauchwasser je Stunde bei 10 °C (COP 4).
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        SchemaMigration.Ausfuehren();
+        Sql("UPDATE \"Tab_WP\" SET \"Heizstab\" = 0, \"Mindestleistung_kW\" = 4, \"Taktverlustfaktor_Cd\" = 0.5");
+        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = 0 WHERE \"Stunde\" > 4380");
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        // Eine Stunde von Hand: Strom 1/4 = 0,25 kWh, CR = 1/4, PLF = 1 − 0,5 · 0,75 = 0,625, Mehrstrom 0,25/0,625 − 0,25 = 0,15 kWh;
+        // ein Start (Energie einer halben Stunde bei 4 kW ist 2 kWh). Dazu der Start der ersten Stunde.
+        double[] strom = SimulationControl.ReihenLesen(id).First(r => r.Reihe == "ERZEUGERSTROM:WAERMEPUMPE:10").Werte;
+        Assert.Equal(0.4, strom[5000], 9);
+        var modul = ProjektDatenquelle.ErgebnisDatenLaden(1).Waermepumpe.Module.Single();
+        Assert.True(modul.MitTakt);
+        Assert.Equal(1 + 4380, modul.Starts);
+        Assert.Equal(4380 * 0.15 / 1000.0, modul.TaktstromMwh, 9);
+    }
 }
