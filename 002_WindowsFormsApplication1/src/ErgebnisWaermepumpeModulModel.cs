@@ -21,6 +21,8 @@ namespace WindowsFormsApplication1
         /// <summary>Starts und Taktstrom [MWh] unter der Mindestleistung (Schritt 492); <c>null</c> ohne Mindestleistung.</summary>
         public int? Starts;
         public double? Taktstrom_MWh;
+        /// <summary>Die Quellwärme aus einem Wärmespeicher als Quelle [MWh] (Schritt 492); <c>null</c> ohne ihn.</summary>
+        public double? Quellwaerme_Kaskade_MWh;
         /// <summary>Anteil des Wärmepumpenstroms aus PV [MWh].</summary>
         public double? Heizstrom_PV_MWh;
         /// <summary>Anteil des Heizstabstroms aus PV [MWh].</summary>

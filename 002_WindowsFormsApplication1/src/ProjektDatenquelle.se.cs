@@ -103,7 +103,9 @@ namespace WindowsFormsApplication1
             var reihen = SimulationControl.ReihenLesen(e.ID);
             double wpAus = AusPufferMwh(reihen, "WAERMEPUMPE"), wpVerlust = PufferladungMwh(reihen, "WAERMEPUMPE", wpWaerme) - wpAus;
             double kesselAus = AusPufferMwh(reihen, "HEIZKESSEL"), kesselVerlust = PufferladungMwh(reihen, "HEIZKESSEL", kesselWaerme) - kesselAus;
-            double wpGedeckt = wpWaerme + stab - wpVerlust, kesselGedeckt = kesselWaerme - kesselVerlust;
+            // Die Quellwärme, die die Wärmepumpe einem Wärmespeicher entzog, deckte schon mit dessen Entladung.
+            double kaskadeWp = wp.Sum(m => m.Quellwaerme_Kaskade_MWh ?? 0);
+            double wpGedeckt = wpWaerme + stab - wpVerlust - kaskadeWp, kesselGedeckt = kesselWaerme - kesselVerlust;
             // Die Stufen in Deckungsfolge mit ihrer gedeckten Wärme; der Eingang einer Stufe ist
             // ihre Deckung, die der Stufen hinter ihr und der Rest.
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
@@ -145,6 +147,8 @@ namespace WindowsFormsApplication1
                     WaermeproduktionMwh = wpWaerme,
                     HeizstabWaermeproduktionMwh = stab,
                     AusPufferMwh = wpAus,
+                    MitKaskade = wp.Any(m => m.Quellwaerme_Kaskade_MWh != null),
+                    QuellwaermeKaskadeMwh = kaskadeWp,
                     // Die Herleitung der Nutzwärme zieht ab, was von der Ladung der WP im Puffer blieb.
                     SpeicherverlusteMwh = wpVerlust,
                     StromverbrauchMwh = wpStrom,

@@ -88,6 +88,7 @@ namespace WindowsFormsApplication1
                     double rest = bedarf[0][h] + bedarf[1][h] + bedarf[2][h] - desinfektion.Bedarf[h];
                     double aussen = h < klima.Count ? klima[h].Außen_Temp : double.NaN;
                     KaeltequellenStunde(folge, h, false);
+                    WaermequellenStunde(e, h, false);
                     VorrangDecken(e, h, aussen, ref rest);
                     foreach (Laufanlage a in folge)
                     {
@@ -97,6 +98,7 @@ namespace WindowsFormsApplication1
                     KaskadeLaden(e, h, aussen, ref rest);
                     NachrangLaden(e, h, ref rest);
                     KaeltequellenStunde(folge, h, true);
+                    WaermequellenStunde(e, h, true);
                     e.Ungedeckt[h] = (rest > 0 ? rest : 0) + desinfektion.Offen[h];
                 }
             }
@@ -453,6 +455,7 @@ namespace WindowsFormsApplication1
                 (h, aussen) => quellreihe != null ? quellreihe[h] : normpunkt is { Kennung: not 'A' } n ? n.Quelle : aussen);
             KaeltequelleEinrichten(anlage, r, quellreihe);
             TaktEinrichten(anlage, wp);
+            WaermequelleEinrichten(anlage, r);
             BivalenzEinrichten(anlage, r, wahl, kreis, (h, aussen) => quellreihe != null ? quellreihe[h] : normpunkt is { Kennung: not 'A' } n ? n.Quelle : aussen, anzahl);
             liste.Add(anlage);
             double stab = StilleDb.Kommazahl(StilleDb.Feld(wp, "Heizstab"));
@@ -584,6 +587,7 @@ namespace WindowsFormsApplication1
                 R744Schreiben(v, idModul, wp);
                 KaeltequelleSchreiben(v, id, idModul, wp);
                 WaermepumpentaktSchreiben(v, idModul, wp);
+                WaermequelleSchreiben(v, idModul, wp);
             }
             foreach (var k in e.Anlagen.Where(a => a.Schluessel == "HEIZKESSEL"))
             {

@@ -46,10 +46,10 @@ namespace WindowsFormsApplication1
                 }
         }
 
-        /// <summary>Schreibt Starts und Taktstrom der Wärmepumpe mit Mindestleistung an ihr Modul (Schritt <see cref="ErgebnisWaermepumpentaktSchema.SCHRITT"/>).</summary>
+        /// <summary>Schreibt Starts und Taktstrom der Wärmepumpe mit Mindestleistung an ihr Modul (Schritt <see cref="ErgebnisWaermepumpenbetriebSchema.SCHRITT"/>).</summary>
         private static void WaermepumpentaktSchreiben(DbVorgang v, int idModul, Laufanlage wp)
         {
-            if (!(wp.TaktMindestleistungKw > 0) || !ErgebnisWaermepumpentaktSchema.Vollstaendig()) return;
+            if (!(wp.TaktMindestleistungKw > 0) || !ErgebnisWaermepumpenbetriebSchema.Vollstaendig()) return;
             v.Ausfuehren("UPDATE \"Tab_ErgebnisWaermepumpeModul\" SET \"Starts\" = ?, \"Taktstrom_MWh\" = ? WHERE \"ID\" = ?",
                 new DbParam("@s", wp.Starts), new DbParam("@t", Mwh(wp.Taktstrom)), new DbParam("@id", idModul));
         }

@@ -97,4 +97,34 @@ public class WaermepumpeBivalenzLaufTests
         Assert.Equal(1 + 4380, modul.Starts);
         Assert.Equal(4380 * 0.15 / 1000.0, modul.TaktstromMwh, 9);
     }
+    [Fact]
+    public void Aus_einem_begrenzten_Waermespeicher_als_Quelle_zieht_die_Waermepumpe_ihre_Quellwaerme_und_der_Reiter_zeigt_die_Kaskade()
+    {
+        using var db = new TestDatenbank();
+        // Wasser-Wasser-Wärmepumpe (10 °C: 14 kW, COP 4) mit dem Puffer 8 (1000 l 60/40 °C, ohne Kanäle) als begrenzter Quelle,
+        // den der Kessel als einzige Senke lädt (Ein 15 %, Aus 90 %).
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        SchemaMigration.Ausfuehren();
+        Sql("UPDATE \"Tab_WP\" SET \"Heizstab\" = 0, \"Typ\" = 'Wasser-Wasser'");
+        Sql("UPDATE \"Tab_Heizkessel\" SET \"Ptherm\" = 30");
+        Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", "
+            + "\"Schwelle_Ein\", \"Schwelle_Aus\") VALUES (8, 1, 'Quelle', 1000, 60, 40, 15, 90)");
+        Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (11, 'PufferHeizung', 8, 1)");
+        Sql("UPDATE \"Tab_Energieanlagen\" SET \"WQ_Typ\" = 'Pufferspeicher', \"WQ_ID_Puffer\" = 8, \"WQ_Unbegrenzt\" = 0, \"WQ_Quelltemperatur\" = 10 WHERE \"ID\" = 10");
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var reihen = SimulationControl.ReihenLesen(id).ToDictionary(r => r.Reihe, r => r.Werte);
+        double[] wp = reihen["ERZEUGER:WAERMEPUMPE:10"], strom = reihen["ERZEUGERSTROM:WAERMEPUMPE:10"];
+        // Der Puffer ist zu Beginn leer: in der ersten Stunde läuft die Wärmepumpe nicht.
+        Assert.Equal(0.0, wp[0]);
+        var p = Assert.Single(new ErgebnisCtrl().Load(1).Pufferspeicher);
+        // Was er über seine Kanäle hinaus abgab, ist die Quellwärme der Wärmepumpe (Wärme weniger Strom); die Bilanz schließt.
+        double quelle = wp.Zip(strom, (w, s) => w - s).Sum();
+        Assert.True(quelle > 0);
+        Assert.Equal(quelle, p.Entladung_gesamt - p.Entladung_Kanal.Sum(), 6);
+        Assert.Equal(p.Ladung_gesamt, p.Entladung_gesamt + p.Verluste_gesamt + p.SOC_Ende, 6);
+        var reiter = ProjektDatenquelle.ErgebnisDatenLaden(1).Waermepumpe;
+        Assert.True(reiter.MitKaskade);
+        Assert.Equal(quelle / 1000, reiter.QuellwaermeKaskadeMwh, 6);
+    }
 }

@@ -4,15 +4,16 @@ using System.Linq;
 namespace WindowsFormsApplication1;
 
 /// <summary>
-/// Schemaschritt 492: der Takt jeder Wärmepumpe unter ihrer Mindestleistung im Ergebnis (<c>Tab_ErgebnisWaermepumpeModul</c>):
-/// Starts und Taktstrom [MWh/a], NULL ohne Mindestleistung (<see cref="SimulationControl"/>, Wärmepumpentakt).
+/// Schemaschritt 492: der Betrieb jeder Wärmepumpe im Ergebnis (<c>Tab_ErgebnisWaermepumpeModul</c>): Starts und Taktstrom
+/// [MWh/a] unter ihrer Mindestleistung, NULL ohne Mindestleistung (<see cref="SimulationControl"/>, Wärmepumpentakt), und die
+/// Quellwärme, die sie einem Wärmespeicher als Quelle entzog [MWh/a], NULL ohne ihn (Wärmequelle).
 /// </summary>
-public static class ErgebnisWaermepumpentaktSchema
+public static class ErgebnisWaermepumpenbetriebSchema
 {
     public const int SCHRITT = 492;
 
     /// <summary>Die Spalten mit ihrem Typ.</summary>
-    public static readonly (string Name, string Typ)[] SPALTEN = { ("Starts", "INTEGER"), ("Taktstrom_MWh", "REAL") };
+    public static readonly (string Name, string Typ)[] SPALTEN = { ("Starts", "INTEGER"), ("Taktstrom_MWh", "REAL"), ("Quellwaerme_Kaskade_MWh", "REAL") };
 
     public static bool Vollstaendig() => SPALTEN.All(s => DataRepository.SpalteVorhanden("Tab_ErgebnisWaermepumpeModul", s.Name));
 
