@@ -40,14 +40,20 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Vor der Stunde <paramref name="h"/> (<paramref name="ende"/> false) findet jede Wärmepumpe mit Wärmespeicher als Quelle
-        /// ihn unter den Puffern des Laufs; am Ende der Stunde entzieht sie ihm die Quellwärme der Stunde (Wärme weniger Strom)
+        /// ihn unter den Puffern des Laufs und macht ihn zum Quellspeicher (er entlädt in keinen Kanal); am Ende der Stunde entzieht sie ihm die Quellwärme der Stunde (Wärme weniger Strom)
         /// als Quellentnahme (<see cref="SimulationPufferspeicher.Entladen"/>), sein Inhalt der Stunde nimmt sie auf.
         /// </summary>
         private static void WaermequellenStunde(Laufergebnis e, int h, bool ende)
         {
             foreach (Laufanlage a in e.Anlagen.Where(x => x.WaermequellePufferId > 0))
             {
-                a.Waermequelle ??= e.Solar?.Puffer.FirstOrDefault(p => p.ID_Pufferspeicher == a.WaermequellePufferId);
+                if (a.Waermequelle == null && e.Solar?.Puffer.FirstOrDefault(p => p.ID_Pufferspeicher == a.WaermequellePufferId) is { } q)
+                {
+                    // Ein Quellspeicher bedient keinen Kanal: er gibt seine Wärme nur der Wärmepumpe.
+                    a.Waermequelle = q;
+                    q.Verwendung = SimulationPufferspeicher.VERWENDUNG_QUELLE;
+                    foreach (var liste in e.Solar.Kontext.Entladen ?? Array.Empty<System.Collections.Generic.List<SimulationPufferspeicher>>()) liste?.Remove(q);
+                }
                 if (!ende || a.Waermequelle == null || !(a.Waerme[h] - a.Strom[h] > 0)) continue;
                 a.Quellwaerme[h] = a.Waermequelle.Entladen(a.Waerme[h] - a.Strom[h], h, 0, true);
                 a.Waermequelle.SOC_stuendlich[h] = a.Waermequelle.SOC;
