@@ -180,7 +180,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Stromspeicheranlagen des Projekts: die Energieanlagen der Art Stromspeicher mit ihrer
-        /// Projektkopie (<c>ID_SP</c>); Wirkungsgrad und Bereitschaftsverbrauch aus dem Katalogsatz der Kopie.
+        /// Projektkopie (<c>ID_SP</c>); Wirkungsgrad und Bereitschaftsverbrauch aus der Kopie, wie der Lauf.
         /// </summary>
         private static List<Speicheranlage> Speicheranlagen(int idProjekt)
         {
@@ -189,8 +189,8 @@ namespace WindowsFormsApplication1
             if (!DataRepository.TabelleVorhanden("Tab_Energieanlagen") || !DataRepository.TabelleVorhanden("Tab_Stromspeicher")) return liste;
             DataTable dt = DataRepository.GetDataTable(
                 "SELECT a.\"ID\", a.\"Bezeichner\", s.\"Bezeichner\" AS \"Speicher\", s.\"Firma\", s.\"Energie\", s.\"Leistung\", s.\"ID\" AS \"ID_Kopie\", "
-                + "st.\"Wirkungsgrad_RT\", st.\"Standby_Verbrauch\" FROM \"Tab_Energieanlagen\" a "
-                + "JOIN \"Tab_Stromspeicher\" s ON s.\"ID\" = a.\"" + plan.AnlagenFk + "\" LEFT JOIN \"Tab_Stromspeicher_STAMM\" st ON st.\"ID\" = s.\"ID_Stamm\" "
+                + "s.\"Wirkungsgrad_RT\", s.\"Standby_Verbrauch\" FROM \"Tab_Energieanlagen\" a "
+                + "JOIN \"Tab_Stromspeicher\" s ON s.\"ID\" = a.\"" + plan.AnlagenFk + "\" "
                 + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
                 new DbParam("?", idProjekt), new DbParam("?", plan.AnlagenTypen[0]));
             foreach (DataRow r in dt.Rows)

@@ -565,12 +565,12 @@ namespace WindowsFormsApplication1
             s.KachelFelder = s.Kacheln.Select(_ => "").ToList();
         }
 
-        /// <summary>Die zugesicherten Zyklen der Anlagen aus ihrem Katalogsatz (<c>Zyklen_Zugesichert</c>, die kleinste); <c>null</c> ohne Spalte oder Wert.</summary>
+        /// <summary>Die zugesicherten Zyklen der Anlagen aus ihrer Projektkopie (<c>Zyklen_Zugesichert</c>, die kleinste); <c>null</c> ohne Spalte oder Wert.</summary>
         private static double? ZyklenZugesichert(IEnumerable<int> anlagen)
         {
-            if (!DataRepository.SpalteVorhanden(StromspeicherStammCtrl.TABLE, "Zyklen_Zugesichert")) return null;
-            var werte = anlagen.Select(a => Zahl(DataRepository.ExecuteScalar("SELECT st.\"Zyklen_Zugesichert\" FROM \"Tab_Energieanlagen\" a JOIN \"Tab_Stromspeicher\" s ON s.\"ID\" = a.\"ID_SP\" "
-                + "JOIN \"Tab_Stromspeicher_STAMM\" st ON st.\"ID\" = s.\"ID_Stamm\" WHERE a.\"ID\" = ?", new DbParam("?", a)))).Where(w => w > 0).ToList();
+            if (!DataRepository.SpalteVorhanden("Tab_Stromspeicher", "Zyklen_Zugesichert")) return null;
+            var werte = anlagen.Select(a => Zahl(DataRepository.ExecuteScalar("SELECT s.\"Zyklen_Zugesichert\" FROM \"Tab_Energieanlagen\" a JOIN \"Tab_Stromspeicher\" s ON s.\"ID\" = a.\"ID_SP\" "
+                + "WHERE a.\"ID\" = ?", new DbParam("?", a)))).Where(w => w > 0).ToList();
             return werte.Count > 0 ? werte.Min() : null;
         }
 

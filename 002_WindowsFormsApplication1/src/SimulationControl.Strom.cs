@@ -278,17 +278,17 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Stromspeicher des Projekts als Einheiten des Speicherlaufs: Kapazität
         /// <c>Energie</c> [kWh] und Lade-/Entladeleistung <c>Leistung</c> [kW] mal Anzahl; der
-        /// Rundwirkungsgrad <c>Wirkungsgrad_RT</c> des Katalogsatzes teilt sich gleich auf Laden
-        /// und Entladen (ohne Angabe gelten die Vorgaben der Einheit), sein Bereitschaftsverbrauch
-        /// <c>Standby_Verbrauch</c> [W] mal Anzahl läuft als Hilfsverbrauch [kW] mit; die Selbstentladung
-        /// <c>Selbstentladung_Prozent_Monat</c> der Projektkopie zehrt den Inhalt.
+        /// Rundwirkungsgrad <c>Wirkungsgrad_RT</c> der Projektkopie teilt sich gleich auf Laden
+        /// und Entladen (ohne Angabe gelten die Vorgaben der Einheit), ihr Bereitschaftsverbrauch
+        /// <c>Standby_Verbrauch</c> [W] mal Anzahl läuft als Hilfsverbrauch [kW] mit; ihre Selbstentladung
+        /// <c>Selbstentladung_Prozent_Monat</c> zehrt den Inhalt.
         /// </summary>
         internal static List<FlottenEinheit> SpeicherLesen(int idProjekt)
         {
             var liste = new List<FlottenEinheit>();
             if (!DataRepository.TabelleVorhanden("Tab_Stromspeicher")) return liste;
             DataTable t = DataRepository.GetDataTable(
-                "SELECT a.\"ID\", a.\"Bezeichner\", a.\"Anzahl\", s.\"Energie\", s.\"Leistung\", s.\"ID_Stamm\", s.\"Selbstentladung_Prozent_Monat\" FROM \"Tab_Energieanlagen\" a "
+                "SELECT a.\"ID\", a.\"Bezeichner\", a.\"Anzahl\", s.\"Energie\", s.\"Leistung\", s.\"Wirkungsgrad_RT\", s.\"Standby_Verbrauch\", s.\"Selbstentladung_Prozent_Monat\" FROM \"Tab_Energieanlagen\" a "
                 + "INNER JOIN \"Tab_Stromspeicher\" s ON s.\"ID\" = a.\"ID_SP\" WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
                 new DbParam("@p", idProjekt), new DbParam("@t", ANLAGENART_STROMSPEICHER));
             foreach (DataRow r in t.Rows)
@@ -304,10 +304,9 @@ namespace WindowsFormsApplication1
                     EntladeleistungKw = StilleDb.Kommazahl(r["Leistung"]) * anzahl,
                     SelbstentladungJeMonat = StilleDb.Kommazahl(r["Selbstentladung_Prozent_Monat"]) / 100.0,
                 };
-                DataRow stamm = DataRepository.TabelleVorhanden("Tab_Stromspeicher_STAMM") ? Geraet("Tab_Stromspeicher_STAMM", r["ID_Stamm"]) : null;
-                double rt = Kesselkennlinie.WirkungsgradAlsFaktor(StilleDb.Kommazahl(stamm == null ? null : StilleDb.Feld(stamm, "Wirkungsgrad_RT")));
+                double rt = Kesselkennlinie.WirkungsgradAlsFaktor(StilleDb.Kommazahl(r["Wirkungsgrad_RT"]));
                 if (rt > 0 && rt <= 1) e.Ladewirkungsgrad = e.Entladewirkungsgrad = Math.Sqrt(rt);
-                e.HilfsverbrauchKw = StilleDb.Kommazahl(stamm == null ? null : StilleDb.Feld(stamm, "Standby_Verbrauch")) / 1000.0 * anzahl;
+                e.HilfsverbrauchKw = StilleDb.Kommazahl(r["Standby_Verbrauch"]) / 1000.0 * anzahl;
                 liste.Add(e);
             }
             return SpeicherVariantenAnwenden(idProjekt, liste);

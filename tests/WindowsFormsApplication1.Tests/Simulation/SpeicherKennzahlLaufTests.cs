@@ -20,7 +20,7 @@ public class SpeicherKennzahlLaufTests
         SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
         ErgebnisreihenSchema.Ausfuehren(null);
         void Sql(string sql) => DataRepository.ExecuteNonQuery(sql);
-        // 10 kWp um 12 Uhr, Verbraucher 8,76 MWh; zwei Speicher (1 und 2 kW, die PV speist auch ein), der erste mit 10 W Bereitschaft aus seinem Katalogsatz.
+        // 10 kWp um 12 Uhr, Verbraucher 8,76 MWh; zwei Speicher (1 und 2 kW, die PV speist auch ein), der erste mit 10 W Bereitschaft in seiner Kopie.
         Sql("UPDATE \"Tab_Solar\" SET \"Globalstrahlung\" = CASE WHEN (\"ID\" - 1) % 24 = 12 THEN 1000 ELSE 0 END");
         Sql("INSERT INTO \"Tab_PV\" (\"ID\", \"ID_Projekt\", \"Leistung\") VALUES (6, 1, 250)");
         Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_PV\", \"PV_Leistung\") VALUES (12, 1, 3, 'PV', 6, 40)");
@@ -28,7 +28,7 @@ public class SpeicherKennzahlLaufTests
             + "\"Monat_7\", \"Monat_8\", \"Monat_9\", \"Monat_10\", \"Monat_11\", \"Monat_12\") VALUES (7, 1, 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31)");
         Sql("INSERT INTO \"Z_Projekt_Stromverbraucher\" (\"ID_Projekt\", \"ID_Stromverbraucher\", \"Summe\") VALUES (1, 7, 8.76)");
         Sql("INSERT INTO \"Tab_Stromspeicher_STAMM\" (\"ID\", \"Bezeichner\", \"Energie\", \"Leistung\", \"Standby_Verbrauch\") VALUES (1, 'Klein', 10, 5, 10)");
-        Sql("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"ID_Stamm\", \"Energie\", \"Leistung\") VALUES (8, 1, 1, 10, 1), (9, 1, NULL, 20, 2)");
+        Sql("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"ID_Stamm\", \"Energie\", \"Leistung\", \"Standby_Verbrauch\") VALUES (8, 1, 1, 10, 1, 10), (9, 1, NULL, 20, 2, NULL)");
         Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_SP\") VALUES (13, 1, 4, 'Klein', 1, 8), (14, 1, 4, 'Gross', 1, 9)");
         int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
 

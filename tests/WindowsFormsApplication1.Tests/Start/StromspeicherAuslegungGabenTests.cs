@@ -16,15 +16,15 @@ namespace WindowsFormsApplication1.Tests;
 [Collection("Datenbank")]
 public class StromspeicherAuslegungGabenTests
 {
-    /// <summary>Projekt 5 mit einem Stromspeicher (Katalogsatz mit Wirkungsgrad, Kapazitätskosten als Satzposition), Projekt 6 mit einem fremden; der Stromträger von 5 mit Preisen.</summary>
+    /// <summary>Projekt 5 mit einem Stromspeicher (Katalogsatz und Kopie mit Wirkungsgrad, Kapazitätskosten als Satzposition), Projekt 6 mit einem fremden; der Stromträger von 5 mit Preisen.</summary>
     private static void Projektanlegen()
     {
         SchemaMigration.BasisschemaAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd'), (6, 'Fremd')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromspeicher_STAMM\" (\"ID\", \"Bezeichner\", \"Firma\", \"Energie\", \"Leistung\", \"Wirkungsgrad_RT\", \"Standby_Verbrauch\", \"ReadOnly\") "
             + "VALUES (1, 'Akku 100', 'Hersteller A', 100, 50, 0.81, 20, 1)");
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\", \"Energie\", \"Leistung\") "
-            + "VALUES (1, 5, 1, 'Akku 100', 100, 50), (2, 6, NULL, 'Fremder Akku', 10, 5)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"ID_Stamm\", \"Bezeichner\", \"Energie\", \"Leistung\", \"Wirkungsgrad_RT\", \"Standby_Verbrauch\") "
+            + "VALUES (1, 5, 1, 'Akku 100', 100, 50, 0.81, 20), (2, 6, NULL, 'Fremder Akku', 10, 5, NULL, NULL)");
         // Die Kosten der Anlage als Satzposition (die Kostenspalten des Speichers entfallen mit Schritt 229).
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ProjektWerte\" (\"ProjektID\", \"KategorieID\", \"KomponentenID\", \"ID_Anlage\", \"Bemessung\", \"Einheitpreis\") "
             + "VALUES (5, 1, 5, 10, 'EUR_PRO_KWH_KAPAZITAET', 400)");

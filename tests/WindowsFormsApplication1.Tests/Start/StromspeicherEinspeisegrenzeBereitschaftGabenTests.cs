@@ -31,7 +31,7 @@ public class StromspeicherEinspeisegrenzeBereitschaftGabenTests
             + "\"Monat_7\", \"Monat_8\", \"Monat_9\", \"Monat_10\", \"Monat_11\", \"Monat_12\") VALUES (7, 1, 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31)");
         Sql("INSERT INTO \"Z_Projekt_Stromverbraucher\" (\"ID_Projekt\", \"ID_Stromverbraucher\", \"Summe\") VALUES (1, 7, 8.0)");
         Sql("INSERT INTO \"Tab_Stromspeicher_STAMM\" (\"ID\", \"Bezeichner\", \"Energie\", \"Leistung\", \"Standby_Verbrauch\") VALUES (1, 'Akku 10', 10, 5, 25)");
-        Sql("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"ID_Stamm\", \"Energie\", \"Leistung\") VALUES (8, 1, 1, 10, 5)");
+        Sql("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"ID_Stamm\", \"Energie\", \"Leistung\", \"Standby_Verbrauch\") VALUES (8, 1, 1, 10, 5, 25)");
         Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_SP\") VALUES (13, 1, 4, 'Akku 10', 1, 8)");
         var parameter = ((SimulationAnsichtDienste)new ProjektDatenquelle().SimulationGaben(1)![SimulationAnsichtDienste.PARAMETER]!).Parameter!;
         Assert.True(parameter.EinspeisegrenzeSchreiben!(new Einspeisegrenze(2, "kW")));
