@@ -319,6 +319,7 @@ namespace WindowsFormsApplication1
                     EinspeisegrenzeKw = SimulationControl.EinspeisegrenzeKw(SimulationControl.LaufparameterLesen(d.IdProjekt).Einspeisung,
                         pv.Rows.Cast<DataRow>().Select(r => new SimulationControl.PvAnlage { LeistungKwp = StilleDb.Kommazahl(r[1]) })),
                     ModulleistungKwp = Summe(pv, 1),
+                    Ganglinie = SimulationControl.PvGanglinieLesen(d.IdProjekt) is { } g ? new PvGanglinieAusweis(g.Name, g.Viertelstunden, false) : null,
                     Wechselrichter = SimulationControl.WechselrichterzeilenLesen(idErgebnis),
                     WechselrichterAcKw = SimulationControl.WechselrichterAcKw(idErgebnis),
                     Ertragsteile = Simulationsbilder.PvErtragsteile.Aus(pvMwh, pvDirekt, abregelung, pvSpeicher),

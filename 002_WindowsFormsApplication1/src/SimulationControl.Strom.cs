@@ -170,7 +170,8 @@ namespace WindowsFormsApplication1
         /// Wechselrichters der Anlage, das erweiterte je Wechselrichter (Stränge gleichen Geräts und gleicher Gerätenummer)
         /// den Wirkungsgrad bei der Last der Stunde (DC durch Nennleistung AC, linear zwischen 10, 50 und 100 %; ohne sie den
         /// der Projektkopie) und schneidet bei seiner Nennleistung AC (<c>P_AC_Nenn</c> der Kopie, sonst die der Anlage) ab;
-        /// der Schnitt ist Clipping. Ohne Wirkungsgrad gilt 1, ohne Lage der Klimaregion die Globalstrahlung.
+        /// der Schnitt ist Clipping. Ohne Wirkungsgrad gilt 1, ohne Lage der Klimaregion die Globalstrahlung. Führt das Projekt
+        /// eine gemessene Ganglinie (<see cref="PvGanglinieLesen"/>), ist sie der Ertrag, mal kWp der Anlage durch ihre Nennleistung.
         /// </summary>
         internal static List<PvAnlage> PvAnlagenLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima)
         {
@@ -236,6 +237,14 @@ namespace WindowsFormsApplication1
                 }
                 liste.Add(a);
             }
+            // Eine gemessene Ganglinie ersetzt den gerechneten Ertrag, nach der Nennleistung ihres Katalogsatzes auf die Anlage skaliert.
+            if (PvGanglinieLesen(idProjekt) is { } messung)
+                foreach (PvAnlage a in liste)
+                {
+                    double faktor = messung.NennleistungKwp > 0 && a.LeistungKwp > 0 ? a.LeistungKwp / messung.NennleistungKwp : 1;
+                    a.Ertrag = messung.Stunden.Select(w => w * faktor).ToArray();
+                    a.Wechselrichter.Clear();
+                }
             return liste;
         }
 
