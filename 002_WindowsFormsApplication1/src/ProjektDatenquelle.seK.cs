@@ -284,6 +284,9 @@ namespace WindowsFormsApplication1
                     Eer(m.Kaelteproduktion_MWh, m.Stromverbrauch_MWh))).ToList(),
             };
             KaelteDezentralLaden(d, e);
+            // „davon Kältefolge“: die Deckung des Bedarfs ohne dezentralen und gekoppelten Teil, wie der Export sie rechnet.
+            d.Bedarf.Kaelte.DeckungsgradKaeltefolgeProzent = KaelteDeckungsgrad.DavonKaeltefolge(km.Sum(m => m.Kaelteproduktion_MWh),
+                d.Bedarf.Kaelte.DezentralMwh, bedarf, kopplung.Sum(g => g.Kaelte));
         }
 
         /// <summary>Der Anzeigename einer Kältesenke; eine unbekannte mit ihrem Schlüssel.</summary>

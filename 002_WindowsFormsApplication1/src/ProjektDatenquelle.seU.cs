@@ -17,7 +17,8 @@ namespace WindowsFormsApplication1
         /// Deckung der Kälteanlage) und je Wärmeerzeuger des Projekts, dessen Art keinen Platz in
         /// der Kaskade hat, ein Angebot zum Aufnehmen (möglich, solange ein Platz frei ist); dazu
         /// die Posten der Monatsbilder, wie die Bilder sie zeichnen (je Erzeuger bzw. Quelle), die
-        /// Vorlagenfelder von Wärme- und Strombedarf und der Hinweis auf die Grenze der Feuchte beim Kältebedarf.
+        /// Vorlagenfelder von Wärme- und Strombedarf und der Hinweis auf die Grenze der Feuchte beim Kältebedarf;
+        /// die Kanäle mit Bedarf ohne deckenden Erzeuger und Summe und Hinweis des Energieflusses.
         /// </summary>
         private static void UebersichtTabellenLaden(SimulationErgebnisDaten d, Bilddaten b)
         {
@@ -58,6 +59,21 @@ namespace WindowsFormsApplication1
                     AufnahmeMoeglich = frei,
                     Sperrgrund = frei ? "" : MyResource.Resource.KONF_KS_PLATZ,
                 }).ToList();
+
+            // Je Bedarfskanal mit Bedarf, den im Lauf kein Erzeuger deckte, ein Hinweis mit seiner Menge.
+            string Ohne(string kanal, double mwh) => kanal + " (" + mwh.ToString("N2", CultureInfo.CurrentCulture) + " MWh): " + MyResource.Resource.SIMWARN_KANAL_OHNE_VERSORGER;
+            var ohne = new List<string>();
+            if (d.Bedarf != null && !(u.WaermedeckungProzent > 0))
+                ohne.AddRange(d.Bedarf.KanalMwh.Select((m, k) => (m, k)).Where(x => x.m > 0).Select(x => Ohne(d.Bedarf.Kanalnamen[x.k], x.m)));
+            if (d.Bedarf?.Kaelte is { KaeltebedarfMwh: > 0 } kaelteBedarf && !(kaelteBedarf.DeckungsgradProzent > 0))
+                ohne.Add(Ohne(MyResource.Resource.KANAL_KUEHLUNG_ANZEIGE, kaelteBedarf.KaeltebedarfMwh));
+            u.KanaeleOhneVersorger = ohne;
+
+            // Summe und Hinweis des Energieflusses aus seiner Bilanz, wie der Versionsvergleich sie baut.
+            EnergieflussBilanz fluss = Energiefluss.Aus(Versionsdaten(d.IdProjekt, false), false, Projektbenennung(d.IdProjekt));
+            u.EnergieflussSumme = fluss.Leer ? "" : string.Format(CultureInfo.CurrentCulture, MyResource.Resource.SIMERG_SUMME_ENERGIEFLUSS,
+                fluss.Knoten.Where(n => n.Art == EnergieflussKnotenart.Quelle).Sum(n => n.AbflussMwh).ToString("N2", CultureInfo.CurrentCulture));
+            u.EnergieflussHinweis = string.Join(" ", new[] { fluss.Grund }.Concat(fluss.Hinweise).Where(h => !string.IsNullOrEmpty(h)));
         }
 
         /// <summary>

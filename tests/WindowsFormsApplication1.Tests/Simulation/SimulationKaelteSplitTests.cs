@@ -55,6 +55,8 @@ public class SimulationKaelteSplitTests
         Assert.Equal(52.56, kd.KaeltebedarfMwh, 6);
         Assert.True(kd.MitDezentral);
         Assert.Equal(8.76, kd.DezentralMwh, 6);
+        // „davon Kältefolge“: was die Kältemaschinen decken, vom Bedarf ohne die Split-Kälte (52,56 − 8,76 MWh).
+        Assert.Equal(k.KaelteerzeugungMwh / 43.8 * 100, kd.DeckungsgradKaeltefolgeProzent!.Value, 6);
         Assert.Equal(strom, kd.DezentralStromMwh, 6);
         Assert.Equal(8.76 / strom, kd.JahresEerDezentral!.Value, 6);
         // Ohne PV und Speicher kommt der ganze Strom aus dem Netz; er steht in der Strombilanz als Kältestrom, nicht als Kesselstrom.

@@ -54,4 +54,24 @@ public class UebersichtTabellenTests
         Assert.StartsWith("Kessel", kessel.Text);
         Assert.True(kessel.AufnahmeMoeglich);
     }
+    /// <summary>
+    /// Das Projekt ohne Kaskade und ohne Kältemaschinen: Heizung (175,2 MWh), Brauchwasser (8,76 MWh) und Kühlung
+    /// (43,8 MWh) haben Bedarf, den kein Erzeuger deckt; die Übersicht nennt jeden Kanal mit seiner Menge. Der Kopf des
+    /// Energieflusses trägt die Summe seiner Quellen, hier den ungedeckten Bedarf (227,76 MWh).
+    /// </summary>
+    [Fact]
+    public void Kanaele_ohne_Versorger_stehen_mit_Menge_da_und_der_Energiefluss_hat_seine_Summe()
+    {
+        using var db = new TestDatenbank();
+        SimulationKaelteTests.KaelteAnlegen();
+        Sql("UPDATE \"Tab_Einstellungen\" SET \"Kaskade_1\" = NULL, \"Kaskade_2\" = NULL");
+        Sql("DELETE FROM \"Tab_Energieanlagen\" WHERE \"ID\" IN (20, 21)");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        UebersichtDaten u = ProjektDatenquelle.ErgebnisDatenLaden(1).Uebersicht;
+        string Ohne(string kanal, string mwh) => kanal + " (" + mwh + " MWh): " + MyResource.Resource.SIMWARN_KANAL_OHNE_VERSORGER;
+        Assert.Equal(new[] { Ohne(MyResource.Resource.KANAL_HEIZUNG_ANZEIGE, 175.2.ToString("N2")), Ohne(MyResource.Resource.KANAL_BRAUCHWASSER_ANZEIGE, 8.76.ToString("N2")),
+            Ohne(MyResource.Resource.KANAL_KUEHLUNG_ANZEIGE, 43.8.ToString("N2")) }, u.KanaeleOhneVersorger);
+        Assert.Equal(string.Format(MyResource.Resource.SIMERG_SUMME_ENERGIEFLUSS, (175.2 + 8.76 + 43.8).ToString("N2")), u.EnergieflussSumme);
+    }
 }
