@@ -156,7 +156,8 @@ namespace WindowsFormsApplication1
         /// Die Karte eines Trägers mit der Preishistorie (im Katalog die Stände ohne Projekt): im Katalog
         /// seine heute geltenden Preise; im Projekt der heute geltende Preisstand des Projekts (der jüngste
         /// mit „gültig ab“ bis heute; leer: der Katalogpreis als Platzhalter). Ein künftiger Stand gilt ab seinem Datum.
-        /// Dazu die Preisbestandteile eines Brennstoffs oder die Zerlegung eines Strompreises (<see cref="PreisbestandteileLesen"/>).
+        /// Dazu die Preisbestandteile eines Brennstoffs oder die Zerlegung eines Strompreises (<see cref="PreisbestandteileLesen"/>)
+        /// und Heiz- und Brennwert des Brennstoffs, auf den der Träger verweist (<c>ID_Brennstoff</c> → <c>Tab_Brennstoff_Stamm</c>).
         /// </summary>
         private static EnergietraegerAnsicht Traegeransicht(int idProjekt, int id)
         {
@@ -184,6 +185,15 @@ namespace WindowsFormsApplication1
             stand.Historie = eigen.Rows.Cast<DataRow>().Select(r => new PreishistorieZeile(
                 Text(r[0]), null, Text(k[1]), Zahl(r[1]), Zahl(r[2]), Zahl(r[3]))).ToList();
             PreisbestandteileLesen(idProjekt, id, stand);
+            DataTable brennstoff = DataRepository.GetDataTable("SELECT b.\"Hi\", b.\"Hs\", b.\"Einheit\" FROM \"energy_carrier\" c "
+                + "JOIN \"Tab_Brennstoff_Stamm\" b ON b.\"ID\" = c.\"ID_Brennstoff\" WHERE c.\"id\" = ?", new DbParam("?", id));
+            if (brennstoff.Rows.Count > 0)
+            {
+                DataRow b = brennstoff.Rows[0];
+                (stand.MitHeizwert, stand.Heizwert) = (Zahl(b[0]).HasValue, Zahl(b[0]) ?? 0);
+                (stand.MitBrennwert, stand.Brennwert) = (Zahl(b[1]).HasValue, Zahl(b[1]) ?? 0);
+                stand.EinheitHeizwert = stand.EinheitBrennwert = "kWh/" + Text(b[2]);
+            }
             if (idProjekt <= 0)
             {
                 stand.Arbeitspreis = kArbeit;

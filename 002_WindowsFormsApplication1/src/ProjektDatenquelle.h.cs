@@ -71,7 +71,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Rechnet die Eingabe und schreibt die Empfehlung (oder den gewählten Katalogsatz) in den
-        /// geöffneten oder einen neuen Puffer; ohne gerechnete Empfehlung nichts.
+        /// geöffneten oder einen neuen Puffer, auf Wunsch mit der vorgeschlagenen Nachrangschwelle
+        /// (<c>Schwelle_Aus_Nachrang</c>); ohne gerechnete Empfehlung nichts.
         /// </summary>
         private static PufferUebernahmeErgebnis Pufferuebernahme(int idProjekt, PufferAuslegungStartDaten start, PufferAuslegungEingabeDaten ein, PufferUebernahmeDaten wahl)
         {
@@ -85,6 +86,8 @@ namespace WindowsFormsApplication1
             int id = PufferSpCtrl.AuslegungSchreiben(idProjekt, ziel, wahl.Bezeichner, e.EmpfehlungL, wahl.IdStamm,
                 new PufferSpCtrl.KlassenSet(ein.KlasseHeizung, ein.KlasseBrauchwasser, ein.KlasseProzess));
             if (id <= 0) return new PufferUebernahmeErgebnis(false, "Der Puffer ließ sich nicht schreiben (Bezeichner, Katalogsatz oder Projekt fehlt).", 0);
+            if (wahl.Nachrangschwelle && e.Kennzahlen.NachrangschwelleVorschlagProzent is double nachrang)
+                DataRepository.ExecuteNonQuery("UPDATE \"Tab_Pufferspeicher\" SET \"Schwelle_Aus_Nachrang\" = ? WHERE \"ID\" = ?", new DbParam("?", nachrang), new DbParam("?", id));
             DataRow r = DataRepository.GetDataTable("SELECT \"Gesamtvolumen\", \"ID_Stamm\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ?", new DbParam("?", id)).Rows[0];
             start.IdPuffer = id;
             start.IdStamm = Ganz(r["ID_Stamm"]) is int stamm && stamm > 0 ? stamm : null;
@@ -116,7 +119,9 @@ namespace WindowsFormsApplication1
         /// Projekts nur für die Expertenzeilen K4e/K9e), die Solarzone, die
         /// Summe, als Empfehlung der kleinste zugelassene Katalogbehälter ab der Summe (ohne einen
         /// die Summe, über dem Listenende markiert), die Kennzahlen (Kapazität, Nutzanteil,
-        /// Verlust nach der Grenze der Effizienzklasse C, Band der Heizung) und die Prüfungen der
+        /// Verlust des Katalogbehälters, ohne ihn nach der Grenze der Effizienzklasse C, je Tag und Jahr,
+        /// Band der Heizung, mit Solarzone die Nachrangschwelle nach ihrem Anteil, beim Prozesspuffer die
+        /// Kennlinie über der Laderleistung) und die Prüfungen der
         /// Klasse und des Solar-Kombibands. Ohne rechenbare Zone ein Fehler mit Grund; ergibt kein
         /// eingeschaltetes Kriterium ein Volumen, ein Fehler, der die Zonen mit ihren Kriterien trägt.
         /// </summary>
@@ -143,13 +148,17 @@ namespace WindowsFormsApplication1
             double summe = zonen.Sum(z => z.VolumenL);
             var kandidaten = new List<PufferKatalogsatz>();
             if (DataRepository.TabelleVorhanden("Tab_Pufferspeicher_STAMM"))
-                foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Speichertyp\", \"Gesamtvolumen\" FROM \"Tab_Pufferspeicher_STAMM\" "
+                foreach (DataRow r in DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\", \"Speichertyp\", \"Gesamtvolumen\", \"Bereitschaftsverluste\" FROM \"Tab_Pufferspeicher_STAMM\" "
                              + "WHERE \"Gesamtvolumen\" >= ? ORDER BY \"Gesamtvolumen\", \"ID\"", new DbParam("?", summe)).Rows)
                     if (PufferAuslegungsklasse.KatalogsatzZugelassen(e.Klasse!.Value, e.Solarladung, Text(r["Speichertyp"])))
-                        kandidaten.Add(new PufferKatalogsatz { Id = Ganz(r["ID"]), Bezeichner = Text(r["Bezeichner"]), VolumenL = Zahl(r["Gesamtvolumen"]) ?? 0, Bauform = Text(r["Speichertyp"]) });
+                        kandidaten.Add(new PufferKatalogsatz { Id = Ganz(r["ID"]), Bezeichner = Text(r["Bezeichner"]), VolumenL = Zahl(r["Gesamtvolumen"]) ?? 0, Bauform = Text(r["Speichertyp"]),
+                            VerlustKwhJeTag = Zahl(r["Bereitschaftsverluste"]) is > 0 and double v ? v : null });
             PufferKatalogsatz? vorschlag = kandidaten.FirstOrDefault();
             double empfehlung = vorschlag?.VolumenL ?? summe;
-            double verlustW = HeizzoneRechner.KlasseCGrenzeW(empfehlung);
+            // Der Verlust des vorgeschlagenen Katalogbehälters [kWh/24 h], ohne ihn die Grenze der Effizienzklasse C.
+            double verlustW = vorschlag?.VerlustKwhJeTag is double katalogverlust ? katalogverlust * 1000 / 24 : HeizzoneRechner.KlasseCGrenzeW(empfehlung);
+            double? laderleistung = e.LaderLeistungKw is > 0 ? e.LaderLeistungKw : e.MindestleistungKw is > 0 ? e.MindestleistungKw : null;
+            PufferZonenergebnis? solarzone = zonen.FirstOrDefault(z => z.Zone == PufferZone.Solar);
             double qAusl = ein.AuslegungsheizlastKw ?? 0;
             (double MinL, double MaxL)? band = e.KlasseHeizung && qAusl > 0 ? HeizzoneRechner.Band(e.Uebergabeart, qAusl, g.P) : null;
             PufferKlassenkriterien.Pruefen(g, empfehlung, vorschlag!, qAusl);
@@ -163,7 +172,7 @@ namespace WindowsFormsApplication1
                 AnPraxisgrenze = empfehlung >= g.PraxisgrenzeL,
                 Bemessend = zonen.OrderByDescending(z => z.VolumenL).First().Bemessend,
                 Katalogvorschlag = vorschlag?.Bezeichner ?? "",
-                Katalogkandidaten = kandidaten.Select(k => new PufferKatalogkandidatDaten(k.Id, k.Bezeichner, k.VolumenL, k.Bauform, null, k == vorschlag)).ToList(),
+                Katalogkandidaten = kandidaten.Select(k => new PufferKatalogkandidatDaten(k.Id, k.Bezeichner, k.VolumenL, k.Bauform, k.VerlustKwhJeTag, k == vorschlag)).ToList(),
                 Zonen = zonen.Select(Zonendaten).ToList(),
                 Kennzahlen = new PufferKennzahlDaten
                 {
@@ -171,6 +180,12 @@ namespace WindowsFormsApplication1
                     Nutzanteil = g.Eta,
                     VerlustKwhJeTag = verlustW * 24 / 1000,
                     VerlustWJeK = verlustW / PufferOptionen.PRUEF_DELTA_K,
+                    VerlustAusKatalog = vorschlag?.VerlustKwhJeTag != null,
+                    VerlustKwhJeJahr = verlustW * 8760 / 1000,
+                    NachrangschwelleVorschlagProzent = solarzone != null ? SolarzoneRechner.Nachrangschwelle(solarzone.VolumenL / summe, g.SAus) : null,
+                    ProzessKurve = e.Klasse == PufferKlasse.Prozess && laderleistung is double pl
+                        ? Leistungskurve(start, ein, pl, PufferZone.Prozess, null, g).Select(k => new PufferKurvenpunktDaten(k.LeistungKw, k.VolumenL)).ToList()
+                        : Array.Empty<PufferKurvenpunktDaten>(),
                     BandMinL = band?.MinL,
                     BandMaxL = band is { } b && !double.IsPositiveInfinity(b.MaxL) ? b.MaxL : null,
                 },
@@ -224,6 +239,10 @@ namespace WindowsFormsApplication1
             string[] kanaele = { MyResource.Resource.KANAL_HEIZUNG_ANZEIGE, MyResource.Resource.KANAL_BRAUCHWASSER_ANZEIGE, MyResource.Resource.KANAL_PROZESS_ANZEIGE };
             daten.Reihen = Enumerable.Range(0, bedarf.Length).Where(k => bedarf[k].Any(w => w > 0))
                 .Select(k => new PufferReiheDaten(kanaele[k], bedarf[k].Max(), bedarf[k].Sum())).ToList();
+            // Das Nutzungsprofil sind die Bedarfsreihen des Projekts; ohne sie gelten die Vorgaben der Vorlage.
+            daten.NutzungsprofilVorgabe = daten.Reihen.Count == 0;
+            daten.Nutzungsprofil = daten.NutzungsprofilVorgabe ? "Vorgaben der Vorlage" : string.Join(", ", daten.Reihen.Select(r => r.Kanal));
+            daten.NutzungsprofilHerkunft = daten.NutzungsprofilVorgabe ? "Das Projekt hat keinen Wärmebedarf." : "Wärmebedarf des Projekts wie in der Simulation";
             if (daten.Reihen.Count == 0) return;
             herkunft("Reihen", "REIHE", "Wärmebedarf des Projekts wie in der Simulation");
             double spitze = bedarf[SimulationControl.KANAL_HEIZUNG].Max();

@@ -13,7 +13,8 @@ namespace WindowsFormsApplication1
     /// wie die Simulation ihn liest (<see cref="SimulationControl.KaeltebedarfLesen"/>: Kältezeilen,
     /// Kühllastgänge, Kühlung der Gebäudeläufe), die Lader sind die Kältemaschinen der Kältefolge
     /// des Projekts (<see cref="Kaeltefolge.Lesen"/>). Eine Kühltagmaske führt das Projekt nicht:
-    /// jeder Tag ist Kühltag (Vorgabe des Rechners).
+    /// jeder Tag ist Kühltag (Vorgabe des Rechners). Die Übergabespreizung ist die des Projekts
+    /// (<see cref="SimulationControl.AuslegungsspreizungKuehlung"/>), die Nachbarstufen die Katalogbehälter.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -39,7 +40,13 @@ namespace WindowsFormsApplication1
                 Reihe = reihe,
                 SchwelleEin = schwelleEin > 0 ? schwelleEin : P.WertOder("Puffer.Schwelle_Ein", 0.1),
                 SpreizungSpeicherK = spreizung,
+                SpreizungUebergabeK = SimulationControl.AuslegungsspreizungKuehlung(idProjekt),
                 Ladefenster = ladefenster,
+                // Die Nachbarstufen sind die zur Kälte zugelassenen Behälter des Pufferkatalogs, wie in der Heizzone.
+                Nenninhalte = DataRepository.TabelleVorhanden("Tab_Pufferspeicher_STAMM")
+                    ? DataRepository.GetDataTable("SELECT \"Speichertyp\", \"Gesamtvolumen\" FROM \"Tab_Pufferspeicher_STAMM\"").Rows.Cast<DataRow>()
+                        .Where(k => PufferAuslegungsklasse.KatalogsatzZugelassen(PufferKlasse.Kaelte, false, Text(k[0]))).Select(k => Zahl(k[1]) ?? 0).ToList()
+                    : Array.Empty<double>(),
             };
             var lader = new List<KaelteLaderEingang>();
             foreach (KaelteerzeugerEintrag a in Kaeltefolge.Lesen(idProjekt).Erzeuger.OrderBy(x => x.Platz))

@@ -76,21 +76,7 @@ namespace WindowsFormsApplication1
             }
             daten.Stufen = liste;
 
-            var kurve = new List<PufferLeistungspunktDaten>();
-            if (p is double pl && zone != null)
-                foreach (double a in PufferAuslegung.KURVE_ANTEILE)
-                {
-                    PufferAuslegungEingang ea = Puffereingang(start, ein);
-                    ea.LaderLeistungKw = pl * a;
-                    if (ea.MindestleistungKw is > 0) ea.MindestleistungKw *= a;
-                    ea.Heizreihe = zone == PufferZone.Heizung ? reihe : null;
-                    double volumen = HeizzoneRechner.Rechnen(PufferRechengroessen.Aus(ea)).VolumenL;
-                    double? lauf = volumen > 0 ? volumen / (g.LiterJeKwhNutzbar * pl * a) : null;
-                    bool imBand = lauf is double h && (ea.MindestlaufzeitMin is not > 0 || h * 60 >= ea.MindestlaufzeitMin.Value - 1e-9)
-                                  && (!(g.Startziel > 0) || 24 / (4 * h) <= g.Startziel + 1e-9);
-                    kurve.Add(new PufferLeistungspunktDaten(pl * a, a, volumen, lauf, imBand));
-                }
-            daten.Kurve = kurve;
+            daten.Kurve = p is double pl && zone is PufferZone kz ? Leistungskurve(start, ein, pl, kz, reihe, g) : new List<PufferLeistungspunktDaten>();
             daten.KurveHinweis = (p is double leistung
                 ? zone == null ? Textbaustein.Leer
                 : Textbaustein.T("PAUS_KURVE_HINWEIS", "Volumen der eingeschalteten Kriterien bei {0:0.#} kW Laderleistung (100 %); Laufzeit: nutzbare Wärme durch die Ladeleistung, im Band, wo sie Mindestlaufzeit (K1) und Startziel (K2) einhält.", leistung)
@@ -100,6 +86,25 @@ namespace WindowsFormsApplication1
             daten.Simulationszone = reihe != null ? zone!.Value.ToString() : "";
             daten.DauerMs = uhr.Elapsed.TotalMilliseconds;
             return daten;
+        }
+
+        /// <summary>Die Kennlinie der Heizzone (<see cref="HeizzoneRechner"/>) bei den Anteilen <see cref="PufferAuslegung.KURVE_ANTEILE"/> der Laderleistung <paramref name="pl"/>.</summary>
+        private static List<PufferLeistungspunktDaten> Leistungskurve(PufferAuslegungStartDaten start, PufferAuslegungEingabeDaten ein, double pl, PufferZone zone, double[]? reihe, PufferRechengroessen g)
+        {
+            var kurve = new List<PufferLeistungspunktDaten>();
+            foreach (double a in PufferAuslegung.KURVE_ANTEILE)
+            {
+                PufferAuslegungEingang ea = Puffereingang(start, ein);
+                ea.LaderLeistungKw = pl * a;
+                if (ea.MindestleistungKw is > 0) ea.MindestleistungKw *= a;
+                ea.Heizreihe = zone == PufferZone.Heizung ? reihe : null;
+                double volumen = HeizzoneRechner.Rechnen(PufferRechengroessen.Aus(ea)).VolumenL;
+                double? lauf = volumen > 0 ? volumen / (g.LiterJeKwhNutzbar * pl * a) : null;
+                bool imBand = lauf is double h && (ea.MindestlaufzeitMin is not > 0 || h * 60 >= ea.MindestlaufzeitMin.Value - 1e-9)
+                              && (!(g.Startziel > 0) || 24 / (4 * h) <= g.Startziel + 1e-9);
+                kurve.Add(new PufferLeistungspunktDaten(pl * a, a, volumen, lauf, imBand));
+            }
+            return kurve;
         }
 
         /// <summary>Der Hinweis einer Stufe zur Jahresarbeitszahl: Mehr- oder Minderverlust gegen die Empfehlung, mit Wärmepumpe ihr Takten.</summary>

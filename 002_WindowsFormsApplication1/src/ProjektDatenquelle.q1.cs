@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Admin;
+using EPOS.UI.Dialoge.Allgemein;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Kosten;
 using EPOS.UI.Dialoge.Wirtschaftlichkeit;
@@ -578,7 +579,8 @@ namespace WindowsFormsApplication1
         /// und Kategorie (Investition 1, Betrieb 2) die Vorlagen als Varianten und die Positionen der
         /// gewählten Vorlage (<c>Tab_KostenVorlagePosition</c>). Bemessung und Satz einer Position
         /// werden gespeichert, Positionen angelegt (ohne Vorlage mit einer neuen Standardvorlage der
-        /// Komponente) und gelöscht; eine ausgelieferte Vorlage bleibt nur lesbar.
+        /// Komponente) und gelöscht; eine ausgelieferte Vorlage bleibt nur lesbar. Die Vorlagen sind wählbar,
+        /// „Neu…“ und „Speichern unter…“ legen eine leere bzw. kopierte an, gelöscht wird eine nicht ausgelieferte.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? KostenverwaltungGaben()
         {
@@ -623,6 +625,42 @@ namespace WindowsFormsApplication1
                 ["PositionLoeschen"] = (Func<KostenPositionZeile, bool>)(z => !gesperrt && z != null && DataRepository.ExecuteNonQuery(
                     "DELETE FROM \"Tab_KostenVorlagePosition\" WHERE \"ID\" = ? AND \"VorlageID\" = ?", new DbParam("?", z.Id), new DbParam("?", vorlage)) > 0),
             };
+            gaben[nameof(KostenKomponenteDialog.VariantenGaben)] = (Func<bool, IReadOnlyDictionary<string, object?>>)(kopie => new Dictionary<string, object?>
+            {
+                [nameof(NamensDialog.FrageText)] = "Name der Variante:",
+                [nameof(NamensDialog.OkNurMitText)] = true,
+            });
+            // Eine neue Vorlage der Komponente und Kategorie; als Kopie mit den Positionen der gewählten. 0, wenn der Name leer oder belegt ist.
+            gaben[nameof(KostenKomponenteDialog.VarianteNeu)] = (Func<bool, string, int>)((kopie, name) =>
+            {
+                if (kontext?.EintragId is not int komponente || string.IsNullOrWhiteSpace(name)) return 0;
+                var kategorie = new DbParam("?", kontext.Invest ? KATEGORIE_INVESTITION : KATEGORIE_BETRIEB);
+                if (Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_KostenVorlage\" WHERE \"KomponentenID\" = ? AND \"KategorieID\" = ? AND \"Name\" = ?",
+                        new DbParam("?", komponente), kategorie, new DbParam("?", name.Trim()))) > 0) return 0;
+                using DbVorgang v = DataRepository.Vorgang();
+                int neu = v.EinfuegenUndId("INSERT INTO \"Tab_KostenVorlage\" (\"KomponentenID\", \"KategorieID\", \"Name\", \"IstStandard\", \"ReadOnly\") VALUES (?, ?, ?, ?, 0)",
+                    new DbParam("?", komponente), kategorie, new DbParam("?", name.Trim()), new DbParam("?", vorlage > 0 ? 0 : 1));
+                if (kopie)
+                    v.Ausfuehren("INSERT INTO \"Tab_KostenVorlagePosition\" (\"VorlageID\", \"Bezeichnung\", \"Bemessung\", \"Einheitpreis\", \"Satz\", \"BetragNetto\", \"IstErloes\", "
+                        + "\"Kostenart\", \"Sortierung\", \"Bezugsteiler\", \"NutzungsdauerID\", \"Wiederholperiode\", \"ErsatzFuehren\", \"RestwertAnsetzen\", \"EmpfehlungVon\", \"EmpfehlungBis\") "
+                        + "SELECT ?, \"Bezeichnung\", \"Bemessung\", \"Einheitpreis\", \"Satz\", \"BetragNetto\", \"IstErloes\", \"Kostenart\", \"Sortierung\", \"Bezugsteiler\", "
+                        + "\"NutzungsdauerID\", \"Wiederholperiode\", \"ErsatzFuehren\", \"RestwertAnsetzen\", \"EmpfehlungVon\", \"EmpfehlungBis\" FROM \"Tab_KostenVorlagePosition\" WHERE \"VorlageID\" = ?",
+                        new DbParam("?", neu), new DbParam("?", vorlage));
+                v.Commit();
+                return neu;
+            });
+            gaben[nameof(KostenKomponenteDialog.VarianteIstStandard)] = (Func<bool>)(() => Ganz(DataRepository.ExecuteScalar(
+                "SELECT \"IstStandard\" FROM \"Tab_KostenVorlage\" WHERE \"ID\" = ?", new DbParam("?", vorlage))) != 0);
+            // Löscht die gewählte, nicht ausgelieferte Vorlage mit ihren Positionen.
+            gaben[nameof(KostenKomponenteDialog.VarianteLoeschen)] = (Func<bool>)(() =>
+            {
+                if (gesperrt || vorlage <= 0) return false;
+                using DbVorgang v = DataRepository.Vorgang();
+                v.Ausfuehren("DELETE FROM \"Tab_KostenVorlagePosition\" WHERE \"VorlageID\" = ?", new DbParam("?", vorlage));
+                v.Ausfuehren("DELETE FROM \"Tab_KostenVorlage\" WHERE \"ID\" = ?", new DbParam("?", vorlage));
+                v.Commit();
+                return true;
+            });
             KostenverwaltungErgaenzen(gaben, 0, () => kontext);
             return gaben;
         }
@@ -640,7 +678,7 @@ namespace WindowsFormsApplication1
                 + "WHERE \"KomponentenID\" = ? AND \"KategorieID\" = ? ORDER BY \"IstStandard\" DESC, \"Name\", \"ID\"",
                 new DbParam("?", komponente), new DbParam("?", k.Invest ? 1 : 2));
             var vorlagen = dt.Rows.Cast<DataRow>().Select(r => (Id: Ganz(r[0]), Name: Text(r[1]), Standard: Ganz(r[2]) != 0, Gesperrt: Ganz(r[3]) != 0)).ToList();
-            if (vorlagen.Count == 0) return new KostenKomponenteStand { Bemessungen = bemessungen, PositionNeuMoeglich = true };
+            if (vorlagen.Count == 0) return new KostenKomponenteStand { Bemessungen = bemessungen, PositionNeuMoeglich = true, VariantePflegbar = true };
             var gewaehlt = vorlagen.FirstOrDefault(v => v.Id == k.VarianteId);
             if (gewaehlt.Id == 0) gewaehlt = vorlagen[0];
             var zeilen = DataRepository.GetDataTable(
@@ -667,6 +705,8 @@ namespace WindowsFormsApplication1
                 Bemessungen = bemessungen,
                 Varianten = vorlagen.Select(v => (v.Id, v.Name)).ToList(),
                 VarianteId = gewaehlt.Id,
+                VariantePflegbar = true,
+                VarianteLoeschbar = !gewaehlt.Gesperrt,
                 NurLesen = gewaehlt.Gesperrt,
                 PositionNeuMoeglich = !gewaehlt.Gesperrt,
             };

@@ -33,8 +33,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Nach <see cref="SimulationPufferspeicher.Init"/>: die Schwellen (Prozent der Kapazität als Anteil;
-        /// ohne eigene Schwelle der nachrangigen Erzeuger gilt die Abschaltschwelle), die Entladepriorität und
-        /// die Entladeleistung [kW].
+        /// ohne eigene Schwelle der nachrangigen Erzeuger gilt die Abschaltschwelle; ein Mindestfüllstand über 0 gilt
+        /// als Entnahmegrenze), die Entladepriorität und die Entladeleistung [kW].
         /// </summary>
         public static void BetriebSetzen(SimulationPufferspeicher p, DataRow r)
         {
@@ -42,6 +42,7 @@ namespace WindowsFormsApplication1
             if (Zahl(r, "Schwelle_Aus") is double aus && aus > 0) p.SchwelleAus = aus / 100.0;
             p.SchwelleAusNachrang = Zahl(r, "Schwelle_Aus_Nachrang") is double nachrang && nachrang > 0 ? nachrang / 100.0 : p.SchwelleAus;
             if (Zahl(r, "Schwelle_Reserve") is double reserve && reserve >= 0) p.SchwelleReserve = reserve / 100.0;
+            p.BhkwReserveGilt = p.SchwelleReserve > 0;
             p.Entladeprio = Math.Max(0, StilleDb.Zahl(StilleDb.Feld(r, "Entladeprio")));
             if (Zahl(r, "Entladeleistung_Max") is double entlade && entlade > 0) p.EntladeleistungMax = entlade;
         }

@@ -163,15 +163,6 @@ namespace WindowsFormsApplication1
                 Kaeltebedarf_Kopplung = e.KaelteKopplung,
             };
             KopplungAbziehen(e);
-            for (int h = 0; h < STUNDEN_JAHR; h++)
-            {
-                double aussen = h < klima.Count ? klima[h].Außen_Temp : double.NaN;
-                kaelte.Kaeltebedarf_Sorption[h] = AntriebDecken(e.Antrieb, e.Anlagen, h, Math.Max(0, e.Kaeltebedarf[h] - e.KaelteKopplung[h]), aussen, e.Solar);
-                // Was eine Quelle ihrem Antrieb vorbehielt und er nicht nahm (etwa weil der Antriebspuffer deckte), heizt sie nach.
-                foreach (Laufanlage a in e.Anlagen.Where(a => a.Vorbehalt != null && e.Ungedeckt[h] > 0 && !a.Gesperrt(h)))
-                    e.Ungedeckt[h] -= a.Decken(h, Math.Min(e.Ungedeckt[h], a.Arbeitspunkt(h, aussen).LeistungKw - a.Waerme[h]), aussen);
-            }
-            e.Antrieb.Abschliessen();
             List<Z_AnlageSenkeModel> zeilen = KaelteversorgungCtrl.Lieferzeilen(idProjekt);
             Kaeltezuordnung zuordnung = KaelteversorgungCtrl.Zuordnung(zeilen, e.Kaeltemaschinen.Select(k => k.IdAnlage).ToList());
             e.Kaeltespeicher = KaeltespeicherLesen(idProjekt);
@@ -183,7 +174,20 @@ namespace WindowsFormsApplication1
                 KaelteversorgungCtrl.ZielspeicherSetzen(idProjekt, ziel, zeilen, stand);
                 k.Zielspeicher = e.Kaeltespeicher.FirstOrDefault(p => ziel.Zielspeicher > 0 && p.ID_Pufferspeicher == ziel.Zielspeicher);
                 k.Ladegrenze = ziel.Ladegrenze;
+                // Eine gekoppelte Sorptionsmaschine plant Antrieb für die Ladung bis zur Ladegrenze; ihr Überschuss geht in KaelteDecken in den Speicher.
+                if (k.Vorstufe != null && k.Zielspeicher != null)
+                    (k.Vorstufe.Laedt, k.Vorstufe.LadeKapazitaetKwh, k.Vorstufe.ZielkaeltespeicherId, k.Vorstufe.Zielkaeltespeicher)
+                        = (true, k.Zielspeicher.Q_max * (k.Ladegrenze > 0 ? k.Ladegrenze / 100 : 1), k.Zielspeicher.ID_Pufferspeicher, k.Zielspeicher.Bezeichner);
             }
+            for (int h = 0; h < STUNDEN_JAHR; h++)
+            {
+                double aussen = h < klima.Count ? klima[h].Außen_Temp : double.NaN;
+                kaelte.Kaeltebedarf_Sorption[h] = AntriebDecken(e.Antrieb, e.Anlagen, h, Math.Max(0, e.Kaeltebedarf[h] - e.KaelteKopplung[h]), aussen, e.Solar);
+                // Was eine Quelle ihrem Antrieb vorbehielt und er nicht nahm (etwa weil der Antriebspuffer deckte), heizt sie nach.
+                foreach (Laufanlage a in e.Anlagen.Where(a => a.Vorbehalt != null && e.Ungedeckt[h] > 0 && !a.Gesperrt(h)))
+                    e.Ungedeckt[h] -= a.Decken(h, Math.Min(e.Ungedeckt[h], a.Arbeitspunkt(h, aussen).LeistungKw - a.Waerme[h]), aussen);
+            }
+            e.Antrieb.Abschliessen();
             // Ebenso der Kältespeicher einer Kopplung: ihre überschüssige Kälte geht in ihn (Kopplungsvorstufe.Zielkaeltespeicher).
             foreach (Kopplungsvorstufe v in e.Kopplungen)
             {
@@ -308,7 +312,8 @@ namespace WindowsFormsApplication1
         /// Die Kältespeicher <paramref name="speicher"/> geben in ihrer Folge, was die Maschinen nicht deckten.
         /// <paramref name="lieferung"/> bucht je Anlage und Senke, die Ladung unter „PufferKaelte“ mit dem Speicher, die Entladung je Speicher.
         /// Zu Beginn jeder Stunde nimmt der Zielkältespeicher einer Kopplung (<paramref name="kopplungen"/>) auf, was von ihrer
-        /// überschüssigen Kälte in ihn passt (<see cref="Kopplungsvorstufe.SpeicherKaelteAufnehmen"/>).
+        /// überschüssigen Kälte in ihn passt (<see cref="Kopplungsvorstufe.SpeicherKaelteAufnehmen"/>), ebenso der einer gekoppelten
+        /// Sorptionsmaschine aus ihrem Ladeangebot bis zur Ladegrenze (<see cref="Sorptionsvorstufe.SpeicherKaelteAufnehmen"/>).
         /// </summary>
         internal static double[] KaelteDecken(double[] bedarf, IReadOnlyList<Kaeltelauf> folge, double[] prozess = null,
             Kaeltezuordnung zuordnung = null, Kaeltelieferung lieferung = null, IReadOnlyList<SimulationPufferspeicher> speicher = null,
@@ -320,6 +325,13 @@ namespace WindowsFormsApplication1
                 foreach (Kopplungsvorstufe v in kopplungen ?? Array.Empty<Kopplungsvorstufe>())
                     if (v.Zielkaeltespeicher != null && v.KaelteAnDieQuelle(h) > 0)
                         v.SpeicherKaelteAufnehmen(h, v.Zielkaeltespeicher.Laden(v.KaelteAnDieQuelle(h), h));
+                // Ebenso der Zielspeicher einer gekoppelten Sorptionsmaschine: ihr Ladeangebot bis zur Ladegrenze.
+                foreach (Kaeltelauf k in folge.Where(k => k.Vorstufe != null && k.Zielspeicher != null && k.Vorstufe.LadeangebotOffen(h) > 0))
+                {
+                    double frei = Math.Max(0, k.Zielspeicher.Q_max * (k.Ladegrenze > 0 ? k.Ladegrenze / 100 : 1) - k.Zielspeicher.SOC);
+                    double geladen = k.Vorstufe.SpeicherKaelteAufnehmen(h, k.Zielspeicher.Laden(Math.Min(k.Vorstufe.LadeangebotOffen(h), frei), h));
+                    lieferung?.Buchen(KaeltelieferungSchluessel.Ladung(k.IdAnlage, k.Zielspeicher.ID_Pufferspeicher), h, geladen);
+                }
                 double rest = h < bedarf.Length ? Math.Max(0, bedarf[h]) : 0;
                 double p = prozess != null && h < prozess.Length ? Math.Clamp(prozess[h], 0, rest) : 0, r = rest - p;
                 for (int i = 0; i < folge.Count; i++)

@@ -44,7 +44,7 @@ public class SimulationPufferspeicher
     public double BereitschaftseintragKwh = 0;
     public bool QuelleLadewunsch = false;
     public int QuelleLadewunschStunden = 0;
-    // Entladeprio und Reserveschwelle (Anteil von Q_max), unter die bei gueltiger BHKW-Reserve nicht entnommen wird.
+    // Entladeprio und Reserveschwelle (Anteil von Q_max, der Mindestfuellstand des Pufferdialogs), unter die nicht entnommen wird, sobald sie gilt (BetriebSetzen).
     public int Entladeprio = 0;
     public double SchwelleReserve = 0;
     public bool BhkwReserveGilt = false;
@@ -650,7 +650,7 @@ public class SimulationPufferspeicher
         return _entladebudget;
     }
 
-    // Bei gueltiger BHKW-Reserve wird nicht unter Q_max * SchwelleReserve entnommen.
+    // Bei gueltigem Mindestfuellstand wird nicht unter Q_max * SchwelleReserve entnommen.
     public double EntnahmeObergrenze()
     {
         if (!BhkwReserveGilt || SchwelleReserve <= 0 || Q_max <= 0) return double.MaxValue;

@@ -83,6 +83,21 @@ public class BhkwbetriebTests
         Assert.Equal(p.Entladung_gesamt / 1000, bhkw.SpeicherdeckungMwh, 6);
     }
 
+    /// <summary>Mit 30 % Mindestfüllstand (6,96 kWh des 1000-l-Puffers 60/40) entnimmt der Lauf den Puffer, den das BHKW lädt, nie darunter.</summary>
+    [Fact]
+    public void Der_Puffer_des_BHKW_faellt_nie_unter_seinen_Mindestfuellstand()
+    {
+        using var db = new TestDatenbank();
+        Anlegen("BHKW", "");
+        Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", "
+            + "\"Nutzung_Heizung\", \"Nutzung_Brauchwasser\", \"Schwelle_Ein\", \"Schwelle_Aus\", \"Schwelle_Reserve\") VALUES (8, 1, 'Kombi', 1000, 60, 40, 1, 1, 40, 90, 30)");
+        Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (12, 'PufferKombi', 8, 1)");
+        var p = SimulationControl.Laufen(1, null, CancellationToken.None).Solar.Puffer.Single();
+
+        Assert.True(p.Entladung_stuendlich.Sum() > 0);
+        Assert.Equal(0, p.SOC_stuendlich.Count(s => s < 0.3 * 23.2 - 1e-9));
+    }
+
     /// <summary>
     /// Stromgeführt vor 2 kWh Strom je Stunde, Heizung nur bis Juni: danach gibt das BHKW je Stunde 2 kWh Strom und
     /// 2 · 11/7 kWh Wärme, die kein Bedarf aufnimmt, im Jahr 4380 · 22/7 kWh Überschusswärme.

@@ -192,6 +192,33 @@ public class SorptionskaelteLaufTests
         Assert.True(r.Starts >= 62 && r.LadungKwh > 0);
     }
 
+    /// <summary>
+    /// Die kältegeführt aus dem Kessel (100 kW) gekoppelte Maschine (35 kW, Bedarf je rund 29,4 kW) führt den Kältespeicher
+    /// (1000 l, 6/12 °C, 6,96 kWh) als Senke „PufferKaelte“ mit Ladegrenze 50 %: mit dem Antrieb für die Ladung lädt sie ihn
+    /// bis 3,48 kWh; ihre Speicherladung ist seine Ladung und sein Inhalt am Ende, gebucht unter „PufferKaelte“.
+    /// </summary>
+    [Fact]
+    public void Die_gekoppelte_Sorptionsmaschine_laedt_ihren_Kaeltespeicher_bis_zur_Ladegrenze()
+    {
+        using var db = new TestDatenbank();
+        var (d, _) = Koppeln(11, false, 1);
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Heizkessel\" SET \"Ptherm\" = 100 WHERE \"ID\" = 4");
+        KaeltelieferungSchema.Ausfuehren(null);
+        SenkenLadevorgabenSchema.Ausfuehren(null);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\") "
+            + "VALUES (50, 1, 'Eisspeicher', 'Kaelte', 1000, 6, 12)");
+        Assert.True(KaeltesenkenCtrl.KaeltesenkenSpeichern(d.AnlagenId, [new() { Rang = 1, Ziel = "Raumkuehlung", Kaeltesenke = true },
+            new() { Rang = 2, Ziel = "PufferKaelte", ID_Puffer = 50, Ladegrenze = 50, Kaeltesenke = true }]).InOrdnung);
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var k = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage;
+        var sp = Assert.Single(k.Speicher);
+        Assert.Equal(3.48, sp.FuellstandKwh.Max(), 9);
+        Assert.Equal(0.00348, sp.LadungMwh - sp.EntladungMwh, 9);
+        Assert.Equal(sp.LadungMwh, Wert("Sorption_Speicherladung_Kaelte_MWh"), 9);
+        Assert.Equal(sp.LadungMwh, Assert.Single(k.Lieferung, l => l.Senke == "PufferKaelte").Mwh, 9);
+    }
+
     [Fact]
     public void Der_Antriebspuffer_aus_der_Maske_wird_vom_BHKW_geladen_und_treibt_die_Maschine_im_Lauf_und_im_Kaelteprobelauf()
     {

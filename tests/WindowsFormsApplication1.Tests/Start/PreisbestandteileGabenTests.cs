@@ -123,4 +123,25 @@ public class PreisbestandteileGabenTests
         knoepfe[1].Click();
         Assert.Equal((1.537, true), (details.Instance.Stand.Stromsteuer, details.Instance.Stand.StromsteuerAktiv));
     }
+
+    /// <summary>Der Träger Erdgas verweist auf den Katalogbrennstoff Erdgas (Hi 10, Hs 11,1 kWh/m³): seine Karte zeigt beide Werte.</summary>
+    [Fact]
+    public void Die_Karte_eines_Traegers_zeigt_Heiz_und_Brennwert_seines_Brennstoffs()
+    {
+        using var db = new TestDatenbank();
+        Traeger();
+        DataRepository.ExecuteNonQuery("UPDATE \"energy_carrier\" SET \"ID_Brennstoff\" = 1 WHERE \"id\" = 4");
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<EnergietraegerDialog>(ctx,
+            ProjektDatenquelle.EnergietraegerGaben(7).ToDictionary(g => g.Key, g => (object?)g.Value));
+        dialog.FindAll("button").First(b => b.TextContent.Contains("Erdgas")).Click();
+
+        var karte = dialog.FindComponent<EnergietraegerEinstellungen>();
+        Assert.Equal((10.0, 11.1, "kWh/m³"), (karte.Instance.Stand.Heizwert, karte.Instance.Stand.Brennwert, karte.Instance.Stand.EinheitBrennwert));
+        Assert.Contains(karte.Instance.LabelHeizwert, karte.Markup);
+        Assert.Contains(karte.Instance.LabelBrennwert, karte.Markup);
+        Assert.Contains("kWh/m³", karte.Markup);
+    }
 }

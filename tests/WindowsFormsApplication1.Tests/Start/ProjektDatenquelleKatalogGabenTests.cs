@@ -1,11 +1,13 @@
 using Bunit;
 using EPOS.UI.Dialoge.Admin;
+using EPOS.UI.Dialoge.Allgemein;
 using EPOS.UI.Dialoge.Erzeuger;
 using EPOS.UI.Dialoge.Kosten;
 using EPOS.UI.Dialoge.Klimadaten;
 using EPOS.UI.Dialoge.Strom;
 using EPOS.UI.Dialoge.Wirtschaftlichkeit;
 using EPOS.UI.Dienste;
+using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -117,6 +119,38 @@ public class ProjektDatenquelleKatalogGabenTests
         zeilen[1].Nutzungsdauer = 20;
         Assert.Equal("", ((Func<IReadOnlyList<NutzungsdauerZeileAnzeige>, string>)n["Speichern"]!)(new[] { zeilen[1] }));
         Assert.Equal(20, Skalar("SELECT \"Jahre\" FROM \"Tab_Nutzungsdauer\" WHERE \"Bezeichnung\" = 'Speicher'"));
+    }
+
+    /// <summary>Die Wärmepumpe mit zwei Investitionsvorlagen: die Kostenverwaltung wechselt auf die eigene, legt von ihr eine Kopie an und löscht sie wieder.</summary>
+    [Fact]
+    public void Die_Kostenverwaltung_wechselt_legt_an_und_loescht_die_Vorlagen_einer_Komponente()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_KostenKomponente\" (\"ID\", \"Komponente\") VALUES (3, 'Wärmepumpe')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_KostenVorlage\" (\"ID\", \"KomponentenID\", \"KategorieID\", \"Name\", \"IstStandard\", \"ReadOnly\") VALUES "
+            + "(1, 3, 1, 'Eigene', 0, 0), (2, 3, 1, 'Standard', 1, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_KostenVorlagePosition\" (\"VorlageID\", \"Bezeichnung\", \"BetragNetto\", \"Sortierung\") VALUES "
+            + "(2, 'Wärmepumpe liefern', 12000, 1), (1, 'Eigene Position', 5, 1)");
+        using var ctx = Kontext();
+        var kosten = Zeigen<KostenKomponenteDialog>(ctx, new ProjektDatenquelle().KostenverwaltungGaben());
+        Assert.Contains("Wärmepumpe liefern", kosten.Markup);
+
+        var wahl = kosten.FindComponents<Auswahlfeld>().Single(a => a.Instance.Bezeichnung == kosten.Instance.LabelVariante);
+        kosten.InvokeAsync(() => wahl.Instance.AuswahlChanged.InvokeAsync(1));
+        Assert.Contains("Eigene Position", kosten.Markup);
+
+        kosten.FindAll("button").First(b => b.TextContent == kosten.Instance.SpeichernUnterText).Click();
+        kosten.FindComponent<NamensDialog>().Find("input").Input("Kopie");
+        kosten.FindComponent<NamensDialog>().FindAll("button").First(b => b.TextContent.Trim() == "OK").Click();
+        Assert.Equal(1, Skalar("SELECT COUNT(*) FROM \"Tab_KostenVorlagePosition\" p JOIN \"Tab_KostenVorlage\" v ON v.\"ID\" = p.\"VorlageID\" "
+            + "WHERE v.\"Name\" = 'Kopie' AND p.\"Bezeichnung\" = 'Eigene Position'"));
+        Assert.Equal(new[] { "Standard", "Eigene", "Kopie" }, wahl.Instance.Eintraege.Select(e => e.Name));
+
+        kosten.Find("button[title='" + kosten.Instance.VarianteLoeschenKurztext + "']").Click();
+        kosten.FindAll("button").First(b => b.TextContent.Trim() == kosten.Instance.JaText).Click();
+        Assert.Equal(0, Skalar("SELECT COUNT(*) FROM \"Tab_KostenVorlage\" WHERE \"Name\" = 'Kopie'"));
+        Assert.Equal(new[] { "Standard", "Eigene" }, wahl.Instance.Eintraege.Select(e => e.Name));
     }
 
     [Fact]

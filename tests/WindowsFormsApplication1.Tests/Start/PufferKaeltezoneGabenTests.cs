@@ -51,4 +51,32 @@ public class PufferKaeltezoneGabenTests
         var zeile = DataRepository.GetDataTable("SELECT \"Gesamtvolumen\", \"Verwendung\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = 2").Rows[0];
         Assert.Equal((Liter(100), "Kaelte"), (Convert.ToDouble(zeile[0]), Convert.ToString(zeile[1])));
     }
+
+    /// <summary>
+    /// Mit einem Gebäude mit Kühlübergabe 16/19 °C rechnet die Kältezone mit der Übergabespreizung 3 K des Projekts, und
+    /// die Nachbarstufen des Volumens 14.368 l sind die Katalogbehälter 10.000, 20.000 und 30.000 l.
+    /// </summary>
+    [Fact]
+    public void Die_Kaeltezone_nimmt_die_Spreizung_des_Projekts_und_die_Katalogbehaelter_als_Nachbarstufen()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Bürohaus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\", \"Kuehluebergabe_Aktiv\", \"Kuehl_Auslegung_Vorlauf\", \"Kuehl_Auslegung_Ruecklauf\") "
+            + "VALUES (1, 5, 'Büro', 1, 16, 19)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Verwendung\") VALUES "
+            + "(2, 5, 'Kältespeicher', 2000, 6, 12, 'Kaelte')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher_STAMM\" (\"Bezeichner\", \"Speichertyp\", \"Gesamtvolumen\") VALUES "
+            + "('K 10000', 'Pufferspeicher', 10000), ('K 20000', 'Pufferspeicher', 20000), ('K 30000', 'Pufferspeicher', 30000), ('T 15000', 'Trinkwasserspeicher', 15000)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_ProjektWaermebedarf\" (\"ID_Projekt\", \"ID_Z\", \"Faktor\", \"Kaelte_Art\") VALUES (5, 40, 1, 'Kuehlung')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WaermebedarfDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (40, 1, 50), (40, 2, 150), (40, 3, 150), (40, 4, 50)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kaeltemaschine\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Nennkaelteleistung_kW\") VALUES (30, 5, 'KM 100', 100)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Anzahl\", \"ID_Kaeltemaschine\") VALUES (20, 5, ?, 1, 30)",
+            new DbParam("?", KaeltemaschineAnlageCtrl.ANLAGENART));
+
+        var k = ((PufferUebersichtDienste)new ProjektDatenquelle().PufferAuslegungGaben(5)!["UebersichtDienste"]!).Oeffnen(2).Daten.Kaelte!;
+        Assert.Equal(Math.Ceiling(100 / (1.16 * 6 / 1000)), k.VolumenL);
+        Assert.Contains("Übergabe " + 3.0.ToString("N1") + " K", k.Spreizung);
+        Assert.Equal(new[] { 10000.0, 20000.0, 30000.0 }.Select(v => v.ToString("N0") + " l"), k.Nachbarstufen.Select(n => n[..n.IndexOf(':')]));
+    }
 }

@@ -101,4 +101,49 @@ public class PufferKlassenwahlNachbarstufenGabenTests
         Assert.Equal(voll.VolumenL / (l * 40), voll.LaufzeitH!.Value, 6);
         Assert.True(voll.ImLaufzeitband);
     }
+
+    /// <summary>
+    /// Der Heizpuffer der WP 40 kW, in den 10 m² Kollektorfläche laden: die Rechnung schlägt als Nachrangschwelle den
+    /// Nicht-Solar-Anteil vor (höchstens die Abschaltschwelle 90 %), die Übernahme schreibt sie; der Verlust kommt vom
+    /// vorgeschlagenen Katalogbehälter (2,4 kWh/24 h = 100 W, im Jahr 100 · 8760 / 1000 = 876 kWh); ohne Wärmebedarf
+    /// gilt das Nutzungsprofil der Vorgabe; als Prozesspuffer zeigt sie die Kennlinie über der Laderleistung.
+    /// </summary>
+    [Fact]
+    public void Die_Auslegung_schlaegt_die_Nachrangschwelle_vor_die_Uebernahme_speichert_sie_mit_Jahresverlust_und_Prozesskennlinie()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Kita')");
+        Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Schwelle_Ein\", \"Schwelle_Aus\", "
+            + "\"Nutzung_Heizung\") VALUES (2, 5, 'Heizpuffer', 1000, 55, 45, 10, 90, 1)");
+        Sql("INSERT INTO \"Tab_WP\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Nennleistung\") VALUES (7, 5, 'LW 40', 40)");
+        Sql("INSERT INTO \"Tab_Solarkollektoren\" (\"ID\", \"ID_Projekt\", \"Aperturflaeche\") VALUES (8, 5, 10)");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Anzahl\", \"ID_WP\", \"ID_Solar\", \"Bezeichner\") VALUES "
+            + "(20, 5, 1, 1, 7, NULL, 'WP LW 40'), (21, 5, 2, 1, NULL, 8, 'Solar')");
+        Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (20, 'PufferHeizung', 2, 1), (21, 'PufferHeizung', 2, 1)");
+        Sql("INSERT INTO \"Tab_Pufferspeicher_STAMM\" (\"Bezeichner\", \"Speichertyp\", \"Gesamtvolumen\", \"Bereitschaftsverluste\") VALUES ('P 3000', 'Pufferspeicher', 3000, 2.4)");
+        var ablauf = ((PufferUebersichtDienste)new ProjektDatenquelle().PufferAuslegungGaben(5)!["UebersichtDienste"]!).Oeffnen(2);
+        Assert.True(ablauf.Daten.NutzungsprofilVorgabe);
+        Assert.NotEqual("", ablauf.Daten.Nutzungsprofil);
+        PufferAuslegungEingabeDaten Eingabe(PufferAuslegungStartDaten d)
+        {
+            var ein = d.Eingabe.Kopie();
+            foreach (string k in new[] { "K2", "K3", "K4", "K9" }) ein.Kriterien[k] = false;
+            ein.MindestlaufzeitMin = 10;
+            return ein;
+        }
+
+        var e = ablauf.Dienste.Rechnen!(Eingabe(ablauf.Daten));
+        double solar = e.Zonen.Single(z => z.Zone == "Solar").VolumenL;
+        double nachrang = Math.Min(90, Math.Round(100 * (1 - solar / e.SummeL)));
+        Assert.Equal(nachrang, e.Kennzahlen.NachrangschwelleVorschlagProzent);
+        Assert.True(e.Kennzahlen.VerlustAusKatalog);
+        Assert.Equal(876, e.Kennzahlen.VerlustKwhJeJahr!.Value, 9);
+        Assert.True(ablauf.Dienste.Uebernehmen!(Eingabe(ablauf.Daten), new PufferUebernahmeDaten(false, "", Nachrangschwelle: true)).Erfolg);
+        Assert.Equal(nachrang, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Schwelle_Aus_Nachrang\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = 2")));
+
+        var prozess = ablauf.Dienste.Rechnen!(Eingabe(ablauf.Dienste.KlasseSetzen!("PROZESS")!));
+        Assert.Equal(PufferAuslegung.KURVE_ANTEILE.Select(a => 40 * a), prozess.Kennzahlen.ProzessKurve.Select(k => k.LeistungKw));
+        Assert.True(prozess.Kennzahlen.ProzessKurve.All(k => k.VolumenL > 0));
+    }
 }
