@@ -174,20 +174,16 @@ namespace WindowsFormsApplication1
                 KaelteversorgungCtrl.ZielspeicherSetzen(idProjekt, ziel, zeilen, stand);
                 k.Zielspeicher = e.Kaeltespeicher.FirstOrDefault(p => ziel.Zielspeicher > 0 && p.ID_Pufferspeicher == ziel.Zielspeicher);
                 k.Ladegrenze = ziel.Ladegrenze;
-                // Eine gekoppelte Sorptionsmaschine plant Antrieb für die Ladung bis zur Ladegrenze; ihr Überschuss geht in KaelteDecken in den Speicher.
+                // Eine gekoppelte Sorptionsmaschine plant Antrieb für die Ladung, soweit ihr Speicher zu Beginn der Stunde
+                // bis zur Ladegrenze Platz hat (LadeFrei); ihr Überschuss geht in KaelteDecken in den Speicher.
                 if (k.Vorstufe != null && k.Zielspeicher != null)
-                    (k.Vorstufe.Laedt, k.Vorstufe.LadeKapazitaetKwh, k.Vorstufe.ZielkaeltespeicherId, k.Vorstufe.Zielkaeltespeicher)
-                        = (true, k.Zielspeicher.Q_max * (k.Ladegrenze > 0 ? k.Ladegrenze / 100 : 1), k.Zielspeicher.ID_Pufferspeicher, k.Zielspeicher.Bezeichner);
+                {
+                    double grenze = k.Zielspeicher.Q_max * (k.Ladegrenze > 0 ? k.Ladegrenze / 100 : 1);
+                    SimulationPufferspeicher s = k.Zielspeicher;
+                    (k.Vorstufe.Laedt, k.Vorstufe.LadeKapazitaetKwh, k.Vorstufe.LadeFrei, k.Vorstufe.ZielkaeltespeicherId, k.Vorstufe.Zielkaeltespeicher)
+                        = (true, grenze, () => Math.Max(0, grenze - s.SOC), s.ID_Pufferspeicher, s.Bezeichner);
+                }
             }
-            for (int h = 0; h < STUNDEN_JAHR; h++)
-            {
-                double aussen = h < klima.Count ? klima[h].Außen_Temp : double.NaN;
-                kaelte.Kaeltebedarf_Sorption[h] = AntriebDecken(e.Antrieb, e.Anlagen, h, Math.Max(0, e.Kaeltebedarf[h] - e.KaelteKopplung[h]), aussen, e.Solar);
-                // Was eine Quelle ihrem Antrieb vorbehielt und er nicht nahm (etwa weil der Antriebspuffer deckte), heizt sie nach.
-                foreach (Laufanlage a in e.Anlagen.Where(a => a.Vorbehalt != null && e.Ungedeckt[h] > 0 && !a.Gesperrt(h)))
-                    e.Ungedeckt[h] -= a.Decken(h, Math.Min(e.Ungedeckt[h], a.Arbeitspunkt(h, aussen).LeistungKw - a.Waerme[h]), aussen);
-            }
-            e.Antrieb.Abschliessen();
             // Ebenso der Kältespeicher einer Kopplung: ihre überschüssige Kälte geht in ihn (Kopplungsvorstufe.Zielkaeltespeicher).
             foreach (Kopplungsvorstufe v in e.Kopplungen)
             {
@@ -195,7 +191,20 @@ namespace WindowsFormsApplication1
                 KaelteversorgungCtrl.ZielspeicherSetzen(idProjekt, ziel, zeilen, stand);
                 v.Zielkaeltespeicher = e.Kaeltespeicher.FirstOrDefault(p => ziel.Zielspeicher > 0 && p.ID_Pufferspeicher == ziel.Zielspeicher);
             }
-            e.KaelteUngedeckt = KaelteDecken(kaelte.BedarfDerKaskade(), e.Kaeltemaschinen, e.KaelteProzess, zuordnung, zuordnung == null ? null : e.Kaeltelieferung, e.Kaeltespeicher, e.Kopplungen);
+            // Die Kältefolge rechnet jede Stunde gleich nach dem Antrieb, so steht der Füllstand der Speicher beim Plan der nächsten.
+            double[] kaskade = kaelte.BedarfDerKaskade();
+            e.KaelteUngedeckt = new double[STUNDEN_JAHR];
+            for (int h = 0; h < STUNDEN_JAHR; h++)
+            {
+                double aussen = h < klima.Count ? klima[h].Außen_Temp : double.NaN;
+                kaelte.Kaeltebedarf_Sorption[h] = AntriebDecken(e.Antrieb, e.Anlagen, h, Math.Max(0, e.Kaeltebedarf[h] - e.KaelteKopplung[h]), aussen, e.Solar);
+                // Was eine Quelle ihrem Antrieb vorbehielt und er nicht nahm (etwa weil der Antriebspuffer deckte), heizt sie nach.
+                foreach (Laufanlage a in e.Anlagen.Where(a => a.Vorbehalt != null && e.Ungedeckt[h] > 0 && !a.Gesperrt(h)))
+                    e.Ungedeckt[h] -= a.Decken(h, Math.Min(e.Ungedeckt[h], a.Arbeitspunkt(h, aussen).LeistungKw - a.Waerme[h]), aussen);
+                kaskade[h] = Math.Max(0, kaskade[h] - kaelte.Kaeltebedarf_Sorption[h]);
+                KaelteDecken(kaskade, e.Kaeltemaschinen, e.KaelteProzess, zuordnung, zuordnung == null ? null : e.Kaeltelieferung, e.Kaeltespeicher, e.Kopplungen, h, e.KaelteUngedeckt);
+            }
+            e.Antrieb.Abschliessen();
             foreach (Kaeltesplit s in e.KaelteDezentral)
                 for (int h = 0; h < STUNDEN_JAHR; h++) e.Kaeltebedarf[h] += s.Kaelte[h];
         }
@@ -314,13 +323,14 @@ namespace WindowsFormsApplication1
         /// Zu Beginn jeder Stunde nimmt der Zielkältespeicher einer Kopplung (<paramref name="kopplungen"/>) auf, was von ihrer
         /// überschüssigen Kälte in ihn passt (<see cref="Kopplungsvorstufe.SpeicherKaelteAufnehmen"/>), ebenso der einer gekoppelten
         /// Sorptionsmaschine aus ihrem Ladeangebot bis zur Ladegrenze (<see cref="Sorptionsvorstufe.SpeicherKaelteAufnehmen"/>).
+        /// Mit <paramref name="nur"/> rechnet sie nur diese Stunde und trägt ihren Rest in <paramref name="ungedeckt"/> ein.
         /// </summary>
         internal static double[] KaelteDecken(double[] bedarf, IReadOnlyList<Kaeltelauf> folge, double[] prozess = null,
             Kaeltezuordnung zuordnung = null, Kaeltelieferung lieferung = null, IReadOnlyList<SimulationPufferspeicher> speicher = null,
-            IReadOnlyList<Kopplungsvorstufe> kopplungen = null)
+            IReadOnlyList<Kopplungsvorstufe> kopplungen = null, int nur = -1, double[] ungedeckt = null)
         {
-            var ungedeckt = new double[STUNDEN_JAHR];
-            for (int h = 0; h < STUNDEN_JAHR; h++)
+            ungedeckt ??= new double[STUNDEN_JAHR];
+            for (int h = Math.Max(0, nur); h < (nur < 0 ? STUNDEN_JAHR : nur + 1); h++)
             {
                 foreach (Kopplungsvorstufe v in kopplungen ?? Array.Empty<Kopplungsvorstufe>())
                     if (v.Zielkaeltespeicher != null && v.KaelteAnDieQuelle(h) > 0)

@@ -195,7 +195,8 @@ public class SorptionskaelteLaufTests
     /// <summary>
     /// Die kältegeführt aus dem Kessel (100 kW) gekoppelte Maschine (35 kW, Bedarf je rund 29,4 kW) führt den Kältespeicher
     /// (1000 l, 6/12 °C, 6,96 kWh) als Senke „PufferKaelte“ mit Ladegrenze 50 %: mit dem Antrieb für die Ladung lädt sie ihn
-    /// bis 3,48 kWh; ihre Speicherladung ist seine Ladung und sein Inhalt am Ende, gebucht unter „PufferKaelte“.
+    /// bis 3,48 kWh; ihre Speicherladung ist seine Ladung und sein Inhalt am Ende, gebucht unter „PufferKaelte“, und den Antrieb
+    /// für die Ladung plant sie nur, solange der Speicher Platz hat.
     /// </summary>
     [Fact]
     public void Die_gekoppelte_Sorptionsmaschine_laedt_ihren_Kaeltespeicher_bis_zur_Ladegrenze()
@@ -217,6 +218,10 @@ public class SorptionskaelteLaufTests
         Assert.Equal(0.00348, sp.LadungMwh - sp.EntladungMwh, 9);
         Assert.Equal(sp.LadungMwh, Wert("Sorption_Speicherladung_Kaelte_MWh"), 9);
         Assert.Equal(sp.LadungMwh, Assert.Single(k.Lieferung, l => l.Senke == "PufferKaelte").Mwh, 9);
+        // Antrieb über den Plan des Bedarfs hinaus bekommt sie nur, soweit der Speicher Platz hat: so viel, wie seine Ladung
+        // nach ihrem Verhältnis bindet (rund 3,97 kWh für 3,48 kWh Kälte), kein Verlust (bisher 5,9 MWh in jeder Stunde geplant).
+        Assert.Equal(Wert("Sorption_Speicherladung_Antrieb_MWh"), Wert("Sorption_Antrieb_MWh") - Wert("Sorption_Antrieb_Plan_MWh"), 6);
+        Assert.Equal(0, Wert("Sorption_Antrieb_Verlust_MWh"), 6);
     }
 
     [Fact]
