@@ -152,8 +152,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Lastspitzenkappung: die Stromganglinien des Projekts (<c>Tab_Stromganglinie</c>) und des
         /// Stamms (<c>Tab_Stromganglinie_STAMM</c>) zur Wahl und ihre Werte; Leistungs- und
-        /// Arbeitspreis aus dem Stromträger des Projekts (<see cref="KostenEmissionRechner"/>). Die
-        /// Datenbank kennt keinen Ort für die Eingaben der Kappung: ein Schreibweg fehlt, die Maske rechnet nur.
+        /// Arbeitspreis aus dem Stromträger des Projekts (<see cref="KostenEmissionRechner"/>). „Übernehmen“
+        /// schreibt die Eingaben in die Stromspeichervariante (<see cref="PeakShavingUebernehmen"/>).
         /// </summary>
         public IReadOnlyDictionary<string, object?>? PeakShavingGaben(int idProjekt)
         {
@@ -173,6 +173,7 @@ namespace WindowsFormsApplication1
                 ["Vorbelegung"] = vorbelegung,
                 ["Ganglinien"] = ganglinien,
                 ["WerteLaden"] = (Func<GanglinienEintrag, double[]?>)Stromganglinienwerte,
+                ["Speichern"] = (Func<PeakShavingVorbelegung, double?, string?>)((e, ziel) => PeakShavingUebernehmen(idProjekt, e, ziel)),
             };
         }
 

@@ -732,7 +732,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Autarkie des zuletzt gespeicherten Ergebnisses mit einer anderen Kapazität der
         /// Stromspeicher [kWh]: die Strombilanz der Stunden (<see cref="SimulationControl.StromBilanzieren"/>)
-        /// aus den gespeicherten Reihen von Bedarf, PV und BHKW mit der Einspeisegrenze des Laufs, die Speicher des Projekts mit
+        /// aus den gespeicherten Reihen von Bedarf, PV und BHKW mit der Einspeisegrenze und der Speichervariante des Laufs, die Speicher des Projekts mit
         /// ihrer Kapazität im Verhältnis auf <paramref name="kwh"/> gebracht (Leistung und
         /// Wirkungsgrad bleiben), danach Netzbezug, Einspeisung, Eigenverbrauch und CO₂ neu.
         /// Ohne Reihen oder ohne Stromspeicher im Projekt null (die Anzeige bleibt).
@@ -749,8 +749,10 @@ namespace WindowsFormsApplication1
             if (bedarf == null || !(kapazitaet > 0)) return null;
             foreach (FlottenEinheit e in speicher) e.KapazitaetKWh = Math.Max(0, kwh) * e.KapazitaetKWh / kapazitaet;
             double[] pv = Reihe(SimulationControl.REIHE_PV);
+            StromspeicherVarianteModel variante = LaufVariante(idProjekt);
             var bilanz = SimulationControl.StromBilanzieren(bedarf, pv, Reihe(SimulationControl.REIHE_BHKW), speicher,
-                SimulationControl.EinspeisegrenzeKw(SimulationControl.LaufparameterLesen(idProjekt).Einspeisung, SimulationControl.PvAnlagenLesen(idProjekt, null)));
+                SimulationControl.EinspeisegrenzeKw(SimulationControl.LaufparameterLesen(idProjekt).Einspeisung, SimulationControl.PvAnlagenLesen(idProjekt, null)),
+                variante, variante == null ? null : Bezugspreise(idProjekt, variante, bedarf.Length));
 
             AutarkieDaten a = ErgebnisDatenLaden(idProjekt).Autarkie;
             // Wie im Lauf: der Bedarf samt Bereitschaft der Speicher, abgeregelter PV-Strom ist nicht genutzt.

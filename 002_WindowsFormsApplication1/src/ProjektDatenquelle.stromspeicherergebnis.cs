@@ -199,6 +199,43 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// „Übernehmen“ der Lastspitzenkappung: schreibt in die gewählte Variante Berechnungsart „Peak-Shaving“, die
+        /// Zielschwelle als Peakziel, Ladestandsband, Kompatibilitätsmodus, Leistungspreis, Zins und Nutzungsdauer, in den
+        /// Speicher ihrer Anlage Leistung und Kapazität und die Kostensätze über 0 (€/kWh Kapazität, €/kW, Festbetrag) als
+        /// Investitionsposten der Anlage, wo die Stromspeichersätze stehen (<see cref="KatalogkostensatzCtrl.Stromspeicher"/>).
+        /// Liefert den Fehlertext oder null.
+        /// </summary>
+        internal static string PeakShavingUebernehmen(int idProjekt, PeakShavingVorbelegung e, double? zielKw)
+        {
+            if (!DataRepository.TabelleVorhanden(StromspeicherVarianteSchema.TABELLE) || GewaehlteVariante(SpeicherVarianten(idProjekt)) is not { } g)
+                return R.SP_PARAM_MSG_KEINE_VARIANTE;
+            if (!(e.SoCMinProzent >= 0 && e.SoCMaxProzent <= 100 && e.SoCMinProzent < e.SoCMaxProzent)) return R.SP_PARAM_MSG_SOC_BAND;
+            int anlage = int.Parse(g.Anlage.Kandidat.AnlageId, CultureInfo.InvariantCulture);
+            using (DbVorgang v = DataRepository.Vorgang())
+            {
+                foreach (var (spalte, wert) in new (string, object)[] { ("Berechnungsart", "Peak-Shaving"), ("PeakZiel_kW", zielKw), ("SoC_Min_Prozent", e.SoCMinProzent),
+                    ("SoC_Max_Prozent", e.SoCMaxProzent), ("Kompatibilitaetsmodus", e.Kompatibilitaetsmodus ? 1 : 0), ("Leistungspreis", e.LeistungspreisEurProKwA),
+                    ("Kapitalzins", e.KapitalzinsProzent), ("Nutzungsdauer", e.NutzungsdauerA) })
+                    VariantenspalteSchreiben(v, anlage, spalte, wert ?? DBNull.Value);
+                v.Ausfuehren("UPDATE \"Tab_Stromspeicher\" SET \"Leistung\" = ?, \"Energie\" = ? WHERE \"ID\" = (SELECT \"ID_SP\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ?)",
+                    new DbParam("?", e.PKw), new DbParam("?", e.KapazitaetKwh), new DbParam("?", anlage));
+                v.Commit();
+            }
+            foreach (var (bemessung, wert) in new[] { ("EUR_PRO_KWH_KAPAZITAET", e.CCapEurProKwh), ("EUR_PRO_KW_LEISTUNG", e.CPowEurProKw), ("BETRAG", e.IFixEur) })
+            {
+                if (!(wert > 0)) continue;
+                // Ein Posten gleicher Bemessung an der Anlage nimmt den Wert, sonst ein neuer.
+                int posten = Ganz(DataRepository.ExecuteScalar("SELECT \"ID\" FROM \"Tab_ProjektWerte\" WHERE \"ID_Anlage\" = ? AND \"KomponentenID\" = 5 AND \"KategorieID\" = 1 AND \"Bemessung\" = ? ORDER BY \"ID\" LIMIT 1",
+                    new DbParam("?", anlage), new DbParam("?", bemessung)));
+                if (posten <= 0) posten = KostenProjektPositionenCtrl.Neu(idProjekt, 5, 1, KatalogkostensatzCtrl.NameDesSatzes(KatalogkostensatzCtrl.SatzVon(1, bemessung)), "KAPITALGEBUNDEN", bemessung, anlage);
+                bool absolut = bemessung == "BETRAG";
+                KostenPositionCtrl.SetzeBetragMitZusatz(posten, absolut ? wert : 0, new KostenPositionCtrl.Zusatz
+                    { Kostenart = "KAPITALGEBUNDEN", Bemessung = bemessung, Einheitpreis = absolut ? null : wert, IstErloes = false });
+            }
+            return null;
+        }
+
+        /// <summary>
         /// Die Preisreihen zur Preisquelle: mit „Ganglinie“ die Stromganglinien des Projekts
         /// (Werte in ct/kWh je Stunde), mit dem Festpreis keine; die gemerkte Reihe, wenn es sie gibt.
         /// </summary>
@@ -306,23 +343,31 @@ namespace WindowsFormsApplication1
             double[] Reihe(string name) => reihen.FirstOrDefault(r => r.Reihe == name)?.Werte ?? new double[8760];
             double[] last = reihen.FirstOrDefault(r => r.Reihe == SimulationControl.REIHE_STROMBEDARF)?.Werte;
             if (last == null) return null;
+            return new FlottenProjektjahr { Jahr = 1, IntervallStunden = 1, LastKw = last, PvKw = Reihe(SimulationControl.REIHE_PV), BhkwKw = Reihe(SimulationControl.REIHE_BHKW), BezugspreisEuroProKWh = Bezugspreise(idProjekt, v, last.Length) };
+        }
+
+        /// <summary>
+        /// Der Bezugspreis je Stunde [€/kWh] zur Variante: mit der Preisquelle „Ganglinie“ die gewählte Reihe
+        /// (ct/kWh), sonst der Arbeitspreis des Stromträgers, mit Aufschlag um den Netzladeaufschlag erhöht.
+        /// </summary>
+        internal static double[] Bezugspreise(int idProjekt, StromspeicherVarianteModel v, int stunden)
+        {
             int traeger = KostenEmissionRechner.StromTraegerId(idProjekt);
             double fix = traeger > 0 ? KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, traeger) ?? 0 : 0;
             double aufschlag = v != null && v.Aufschlag_Anwenden ? v.A_Netzlade / 100.0 : 0;
-            double[] preis = Enumerable.Repeat(fix + aufschlag, last.Length).ToArray();
+            double[] preis = Enumerable.Repeat(fix + aufschlag, stunden).ToArray();
             if (v != null && v.Preisquelle == "Ganglinie" && v.ID_Preisreihe > 0 && DataRepository.TabelleVorhanden("Tab_StromganglinieDaten"))
             {
                 var werte = DataRepository.GetDataTable("SELECT \"Wert\" FROM \"Tab_StromganglinieDaten\" WHERE \"ID_Ganglinie\" = ? ORDER BY \"Stunde\", \"ID\"",
                     new DbParam("?", v.ID_Preisreihe)).Rows.Cast<DataRow>().Select(r => Zahl(r[0]) ?? 0).ToList();
                 for (int h = 0; h < preis.Length && h < werte.Count; h++) preis[h] = werte[h] / 100.0 + aufschlag;
             }
-            return new FlottenProjektjahr { Jahr = 1, IntervallStunden = 1, LastKw = last, PvKw = Reihe(SimulationControl.REIHE_PV), BhkwKw = Reihe(SimulationControl.REIHE_BHKW), BezugspreisEuroProKWh = preis };
+            return preis;
         }
 
         /// <summary>
-        /// Die Studie einer Variante: ihre Einheit mit Ladestandsband, Betriebsziel nach der
-        /// Berechnungsart (Dauernutzung Überschuss laden/Defizit entladen, Peak-Shaving mit Peakziel,
-        /// Arbitrage), Netzladung mit Graustrom, Batterieeinspeisung mit Netzentladung, die
+        /// Die Studie einer Variante: ihre Einheit mit Ladestandsband, die Betriebsführung der
+        /// Variante (<see cref="VariantenOptionen"/>), die
         /// Einspeisegrenze des Laufs; Zins und Nutzungsdauer der Variante, der Leistungspreis im Tarif.
         /// </summary>
         private static FlottenStudienErgebnis VariantenStudie(int idProjekt, IEnumerable<FlottenEinheit> einheiten, StromspeicherVarianteModel v, FlottenProjektjahr jahr, double leistungspreis)
@@ -337,16 +382,7 @@ namespace WindowsFormsApplication1
                     ProjektjahreBeiWiederholung = Math.Max(1, (int)Math.Round(v.Nutzungsdauer)),
                 },
             };
-            k.Optionen.Betriebsziel = v.Berechnungsart switch
-            {
-                "Peak-Shaving" => FlottenBetriebsziel.PvMaximierung,
-                "Arbitrage" => FlottenBetriebsziel.Arbitrage,
-                _ => FlottenBetriebsziel.PvGreedy,
-            };
-            k.Optionen.WirtschaftlicherPeakZielwertKw = v.Berechnungsart == "Peak-Shaving" && v.PeakZiel_kW > 0 ? v.PeakZiel_kW : null;
-            k.Optionen.PeakZielAdaptiv = v.PeakZiel_Adaptiv;
-            k.Optionen.NetzladungErlaubt = v.Betriebsart == "Graustrom";
-            k.Optionen.BatterieexportErlaubt = v.Netzentladung;
+            VariantenOptionen(k.Optionen, v);
             bool bhkwZuerst = Deckungsfolge.STROM.ToList().IndexOf("BHKW") < Deckungsfolge.STROM.ToList().IndexOf("PV");
             k.Optionen.ErzeugerPrioritaet = bhkwZuerst ? FlottenErzeugerPrioritaet.BhkwVorPv : FlottenErzeugerPrioritaet.PvVorBhkw;
             // Die Einspeisegrenze des Laufs gilt für Referenz und Variante.
@@ -354,6 +390,29 @@ namespace WindowsFormsApplication1
                 SimulationControl.PvAnlagenLesen(idProjekt, null));
             return FlottenWirtschaftlichkeit.Rechnen(k, new[] { jahr });
         }
+
+        /// <summary>
+        /// Die Betriebsführung der Variante für Studie und Lauf: Betriebsziel nach der Berechnungsart (Dauernutzung
+        /// Überschuss laden/Defizit entladen, Peak-Shaving entlädt nur den Bezug über dem Peakziel, Arbitrage mit dem Ladeschwellwert [ct/kWh]
+        /// als Ladepreis), Netzladung mit Graustrom, Batterieeinspeisung mit Netzentladung.
+        /// </summary>
+        internal static void VariantenOptionen(FlottenSimulationOptionen o, StromspeicherVarianteModel v)
+        {
+            o.Betriebsziel = v.Berechnungsart switch
+            {
+                "Peak-Shaving" => FlottenBetriebsziel.Lastspitzenkappung,
+                "Arbitrage" => FlottenBetriebsziel.Arbitrage,
+                _ => FlottenBetriebsziel.PvGreedy,
+            };
+            o.WirtschaftlicherPeakZielwertKw = v.Berechnungsart == "Peak-Shaving" && v.PeakZiel_kW > 0 ? v.PeakZiel_kW : null;
+            o.PeakZielAdaptiv = v.PeakZiel_Adaptiv;
+            o.NetzladungErlaubt = v.Betriebsart == "Graustrom";
+            o.BatterieexportErlaubt = v.Netzentladung;
+            o.ArbitrageLadepreisSchwelle = v.Berechnungsart == "Arbitrage" && v.Ladeschwellwert > 0 ? v.Ladeschwellwert / 100.0 : null;
+        }
+
+        /// <summary>Die Variante, deren Betriebsführung der Lauf nimmt: die aktive, ohne aktive die erste (wie der Parameterblock); <c>null</c> ohne Stromspeicher.</summary>
+        internal static StromspeicherVarianteModel LaufVariante(int idProjekt) => GewaehlteVariante(SpeicherVarianten(idProjekt))?.Variante;
 
         /// <summary>Die Einheit mit dem Ladestandsband der Variante (Prozent als Anteil), Start in der Mitte des Bands.</summary>
         private static FlottenEinheit VariantenEinheit(FlottenEinheit e, StromspeicherVarianteModel v)

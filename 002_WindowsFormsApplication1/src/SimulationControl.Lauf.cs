@@ -131,7 +131,9 @@ namespace WindowsFormsApplication1
             foreach (PvAnlage a in e.Pv)
                 for (int h = 0; h < STUNDEN_JAHR; h++) pv[h] += a.Ertrag[h];
             LadestufeRechnen(e, strom, pv, bhkwStrom);
-            e.Strom = StromBilanzieren(strom, pv, bhkwStrom, SimulationFolgen.StromplatzBelegt(idProjekt, "SPEICHER") ? SpeicherLesen(idProjekt) : new List<SpeicherEngine.FlottenEinheit>(), EinspeisegrenzeKw(parameter.Einspeisung, e.Pv));
+            StromspeicherVarianteModel variante = ProjektDatenquelle.LaufVariante(idProjekt);
+            e.Strom = StromBilanzieren(strom, pv, bhkwStrom, SimulationFolgen.StromplatzBelegt(idProjekt, "SPEICHER") ? SpeicherLesen(idProjekt) : new List<SpeicherEngine.FlottenEinheit>(), EinspeisegrenzeKw(parameter.Einspeisung, e.Pv),
+                variante, variante == null ? null : ProjektDatenquelle.Bezugspreise(idProjekt, variante, STUNDEN_JAHR));
             abbruch.ThrowIfCancellationRequested();
             fortschritt?.Invoke(1.0, MyResource.Resource.SIMERG_LAUF_LAEUFT);
             return e;

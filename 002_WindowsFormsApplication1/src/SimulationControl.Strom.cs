@@ -69,9 +69,12 @@ namespace WindowsFormsApplication1
         /// ihrer Vorgabe: Überschuss sofort laden, Defizit sofort entladen), der Rest aus dem
         /// Netz; was übrig bleibt, wird eingespeist, über <paramref name="einspeisegrenzeKw"/> hinaus
         /// wird PV abgeregelt. Der Bereitschaftsverbrauch der Speicher (Hilfsverbrauch) zählt zum
-        /// Bedarf, den die Erzeugung direkt deckt.
+        /// Bedarf, den die Erzeugung direkt deckt. Mit <paramref name="variante"/> fahren die Speicher ihre Betriebsführung
+        /// (<see cref="ProjektDatenquelle.VariantenOptionen"/>, Arbitrage zu den <paramref name="preise"/> [€/kWh]); ein Erzeuger,
+        /// aus dem sie nicht laden dürfen (<c>PV_Zulaessig</c>, <c>BHKW_Ueberschuss_Zulaessig</c>), speist seinen Überschuss ein.
         /// </summary>
-        internal static Strombilanz StromBilanzieren(double[] bedarf, double[] pv, double[] bhkw, List<FlottenEinheit> speicher, double? einspeisegrenzeKw = null)
+        internal static Strombilanz StromBilanzieren(double[] bedarf, double[] pv, double[] bhkw, List<FlottenEinheit> speicher, double? einspeisegrenzeKw = null,
+            StromspeicherVarianteModel variante = null, double[] preise = null)
         {
             var b = new Strombilanz { Speicher = speicher ?? new List<FlottenEinheit>() };
             for (int h = 0; h < STUNDEN_JAHR; h++)
@@ -84,14 +87,11 @@ namespace WindowsFormsApplication1
             var konfiguration = new FlottenStudieKonfiguration { Einheiten = b.Speicher };
             konfiguration.Optionen.ErzeugerPrioritaet = bhkwZuerst ? FlottenErzeugerPrioritaet.BhkwVorPv : FlottenErzeugerPrioritaet.PvVorBhkw;
             konfiguration.Optionen.NetzeinspeisungGrenzeKw = einspeisegrenzeKw;
+            if (variante != null) ProjektDatenquelle.VariantenOptionen(konfiguration.Optionen, variante);
             var jahr = new FlottenProjektjahr
             {
-                IntervallStunden = 1, LastKw = b.Bedarf, PvKw = b.Pv, BhkwKw = b.Bhkw,
+                IntervallStunden = 1, LastKw = b.Bedarf, PvKw = b.Pv, BhkwKw = b.Bhkw, BezugspreisEuroProKWh = preise,
             };
-            var lauf = FlottenSimulation.Rechnen(konfiguration, jahr);
-            b.Speicherlauf = lauf;
-            if (b.Speicher.Count > 0)
-                b.EinspeisungOhneSpeicher = FlottenSimulation.Rechnen(new FlottenStudieKonfiguration { Optionen = konfiguration.Optionen }, jahr).NetzeinspeisungKw;
             double hilfs = b.Speicher.Sum(e => Math.Max(0, e.HilfsverbrauchKw));
             for (int h = 0; h < STUNDEN_JAHR; h++)
             {
@@ -99,6 +99,19 @@ namespace WindowsFormsApplication1
                 double d1 = Math.Min(b.Bedarf[h] + hilfs, erster), d2 = Math.Min(b.Bedarf[h] + hilfs - d1, zweiter);
                 b.BhkwDirekt[h] = bhkwZuerst ? d1 : d2;
                 b.PvDirekt[h] = bhkwZuerst ? d2 : d1;
+            }
+            // Der Speicherlauf sieht von einem Erzeuger ohne Ladeerlaubnis nur den Teil, der den Bedarf direkt deckt.
+            bool pvLaedt = variante?.PV_Zulaessig ?? true, bhkwLaedt = variante?.BHKW_Ueberschuss_Zulaessig ?? true;
+            var speicherjahr = pvLaedt && bhkwLaedt ? jahr : new FlottenProjektjahr
+            {
+                IntervallStunden = 1, LastKw = b.Bedarf, PvKw = pvLaedt ? b.Pv : b.PvDirekt, BhkwKw = bhkwLaedt ? b.Bhkw : b.BhkwDirekt, BezugspreisEuroProKWh = preise,
+            };
+            var lauf = FlottenSimulation.Rechnen(konfiguration, speicherjahr);
+            b.Speicherlauf = lauf;
+            if (b.Speicher.Count > 0)
+                b.EinspeisungOhneSpeicher = FlottenSimulation.Rechnen(new FlottenStudieKonfiguration { Optionen = konfiguration.Optionen }, jahr).NetzeinspeisungKw;
+            for (int h = 0; h < STUNDEN_JAHR; h++)
+            {
                 foreach (double[] r in lauf.LadungKw) b.Ladung[h] += r[h];
                 foreach (double[] r in lauf.EntladungKw) b.Entladung[h] += r[h];
                 b.Netzbezug[h] = lauf.NetzbezugKw[h];
@@ -106,6 +119,14 @@ namespace WindowsFormsApplication1
                 b.PvEinspeisung[h] = lauf.PvNetzeinspeisungKw[h];
                 b.BhkwEinspeisung[h] = lauf.BhkwNetzeinspeisungKw[h];
                 if (h < lauf.PvAbregelungKw.Length) b.PvAbregelung[h] = lauf.PvAbregelungKw[h];
+                if (speicherjahr == jahr) continue;
+                // Den Überschuss ohne Ladeerlaubnis speist der Erzeuger ein, PV über der Einspeisegrenze abgeregelt.
+                double pvRest = b.Pv[h] - speicherjahr.PvKw[h], bhkwRest = b.Bhkw[h] - speicherjahr.BhkwKw[h];
+                double ab = einspeisegrenzeKw is double g ? Math.Min(pvRest, Math.Max(0, b.Einspeisung[h] + pvRest + bhkwRest - Math.Max(0, g))) : 0;
+                b.PvAbregelung[h] += ab;
+                b.PvEinspeisung[h] += pvRest - ab;
+                b.BhkwEinspeisung[h] += bhkwRest;
+                b.Einspeisung[h] += pvRest - ab + bhkwRest;
             }
             return b;
         }

@@ -28,7 +28,7 @@ public class StromspeicherReiterGabenTests
         public Task<string> OrdnerWaehlen(string titel) => Task.FromResult(pfad);
     }
 
-    private static SimulationErgebnisDienste Gaben()
+    internal static SimulationErgebnisDienste Gaben()
     {
         var dienste = new SimulationAnsichtDienste();
         typeof(ProjektDatenquelle).GetMethod("SimulationErgebnisEinsetzen", BindingFlags.Instance | BindingFlags.NonPublic)!
