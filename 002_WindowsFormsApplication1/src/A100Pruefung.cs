@@ -89,7 +89,7 @@ internal static class A100Pruefung
 
             var hinweise = new List<Auslegungshinweis>();
             double volumen = Math.Ceiling(oben);
-            double? nenninhalt = Nenninhaltsliste.AusParametern(ps)?.Runden(volumen, ps, hinweise, out _);
+            double? nenninhalt = (Nenninhaltsliste.AusEinstellungen() ?? Nenninhaltsliste.AusParametern(ps))?.Runden(volumen, ps, hinweise, out _);
             return new Befund(new Auslegungsempfehlung(
                 p.Speicherart == ZapfSpeicherart.Ladespeicher ? ZapfAuslegungsverfahren.Speicherladesystem : ZapfAuslegungsverfahren.Speicher,
                 true, volumen, ladeleistung, nenninhalt, false, hinweise.Select(h => ZapfSatz.Neu("AUSHINWEIS_GRUND_UND_FOLGE", h.Satz, h.Folge)).ToList(), null!),

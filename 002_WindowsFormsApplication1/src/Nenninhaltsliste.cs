@@ -74,6 +74,19 @@ internal sealed class Nenninhaltsliste
     }
 
     /// <summary>
+    /// Die Größen der Einstellungen (<c>ZapfNenninhalte</c> des Dialogs EINSTELLUNGEN, durch Semikolon oder
+    /// Leerraum getrennt); ohne Eintrag null.
+    /// </summary>
+    internal static Nenninhaltsliste? AusEinstellungen()
+    {
+        string text = Dienste.Einstellungen.Lies("ZapfNenninhalte", "") ?? "";
+        List<double> werte = new List<double>();
+        foreach (string teil in text.Split(new[] { ';', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))
+            werte.Add(EPOS.UI.Standards.Zahlen.ZahlParsen(teil, out double l) ? l : double.NaN);
+        return werte.Count == 0 ? null : Aus(werte);
+    }
+
+    /// <summary>
     /// Kleinster Listenwert mit Vns >= V; liegt V über allen Listenwerten, das
     /// nächste Vielfache des Rasters.
     /// </summary>

@@ -213,6 +213,8 @@ namespace WindowsFormsApplication1
                     Speicher = true,
                     VolumenL = deckt ? Math.Ceiling(volumen) : null,
                     LeistungKw = leistung,
+                    // Gerundet auf die Größen der Einstellungen, wie die Prüfung nach A100.
+                    NenninhaltL = deckt ? Nenninhaltsliste.AusEinstellungen()?.Runden(Math.Ceiling(volumen), Parametersatz.Aktuell(), new List<Auslegungshinweis>(), out _) : null,
                 },
                 Vergleich = ZapfprofilVergleich(a, kapazitaet, leistung, deckt, spreizung),
             };
