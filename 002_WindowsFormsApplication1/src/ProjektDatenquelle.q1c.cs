@@ -166,11 +166,15 @@ namespace WindowsFormsApplication1
                             _kopf.Erstelldatum = jetzt;
                             // Die Vorgaben neuer Projekte aus den Einstellungen: Kühlbetrieb und Vorheiztoleranz mit ihrer Art.
                             var e = Dienste.Einstellungen;
-                            object toleranz = double.TryParse(e.Lies("NeueProjekteVorheizToleranz", null), NumberStyles.Float, CultureInfo.InvariantCulture, out double t) ? t : DBNull.Value;
-                            v.Ausfuehren("INSERT INTO \"Tab_Einstellungen\" (\"ID_Projekt\", \"Kuehlbetrieb\", \"" + VorheizenSchema.SPALTE_TOLERANZ_ART + "\", \"" + VorheizenSchema.SPALTE_TOLERANZ + "\") VALUES (?, ?, ?, ?)",
-                                new DbParam("?", _id), new DbParam("?", e.LiesZahl("NeueProjekteMitKuehlung", 0) == 1 ? 1 : 0),
-                                new DbParam("?", toleranz is DBNull ? DBNull.Value : e.LiesZahl("NeueProjekteVorheizToleranzArt", 0) == (int)Vorheiztoleranzart.Kilowatt ? VorheizenSchema.TOLERANZ_KW : VorheizenSchema.TOLERANZ_PROZENT),
-                                new DbParam("?", toleranz));
+                            v.Ausfuehren("INSERT INTO \"Tab_Einstellungen\" (\"ID_Projekt\") VALUES (?)", new DbParam("?", _id));
+                            if (DataRepository.SpalteVorhanden(KonfigurationCtrl.TABLE, "Kuehlbetrieb"))
+                                v.Ausfuehren("UPDATE \"Tab_Einstellungen\" SET \"Kuehlbetrieb\" = ? WHERE \"ID_Projekt\" = ?",
+                                    new DbParam("?", e.LiesZahl("NeueProjekteMitKuehlung", 0) == 1 ? 1 : 0), new DbParam("?", _id));
+                            if (DataRepository.SpalteVorhanden(KonfigurationCtrl.TABLE, VorheizenSchema.SPALTE_TOLERANZ)
+                                && double.TryParse(e.Lies("NeueProjekteVorheizToleranz", null), NumberStyles.Float, CultureInfo.InvariantCulture, out double t))
+                                v.Ausfuehren("UPDATE \"Tab_Einstellungen\" SET \"" + VorheizenSchema.SPALTE_TOLERANZ_ART + "\" = ?, \"" + VorheizenSchema.SPALTE_TOLERANZ + "\" = ? WHERE \"ID_Projekt\" = ?",
+                                    new DbParam("?", e.LiesZahl("NeueProjekteVorheizToleranzArt", 0) == (int)Vorheiztoleranzart.Kilowatt ? VorheizenSchema.TOLERANZ_KW : VorheizenSchema.TOLERANZ_PROZENT),
+                                    new DbParam("?", t), new DbParam("?", _id));
                         }
                         // Die Region des Katalogs wird eine Zeile des Projekts in Tab_Klimaregion, gegen die
                         // Startseite, Projektliste und Simulation lesen; unverändert bleibt die gelesene.
