@@ -82,6 +82,9 @@ internal sealed partial class GebaeudeModellEingang
     /// <summary>Kühlsollwert in °C; <c>null</c> ohne Kühlung.</summary>
     internal double? KuehlSollwert_C { get; init; }
 
+    /// <summary>Kühlsollwert je Stunde in °C (NaN: die Stunde kühlt nicht); <c>null</c> ohne Kühlung.</summary>
+    internal double[]? Kuehlsollwertreihe_C { get; init; }
+
     /// <summary>Höchste Heizleistung in W; unendlich ohne Grenze.</summary>
     internal double HeizleistungMax_W { get; init; } = double.PositiveInfinity;
 
@@ -276,6 +279,7 @@ internal sealed partial class GebaeudeModellEingang
         double[]? geraete = satz?.Jahresreihe(Konditionierungsgroesse.Geraete, wochentag0, n);
         double[]? personen = satz?.Jahresreihe(Konditionierungsgroesse.Personen, wochentag0, n);
         double[]? heizSatz = satz?.Jahresreihe(Konditionierungsgroesse.Heizsoll, wochentag0, n);
+        double? kuehlTag = (ein?.KuehlungAktiv ?? g.Kuehlung_Aktiv) ? ein?.KuehlSollwert ?? g.Kuehl_Sollwert : null;
         double[]? innere = null;
         if (geraete != null || personen != null)
         {
@@ -323,7 +327,9 @@ internal sealed partial class GebaeudeModellEingang
             SommerlueftungZusatzleitwertWK = g.Sommerlueftung ? LUFT_WH_M3K * g.Sommerlueftung_Luftwechsel * volumen : 0,
             SommerlueftungAbstandK = g.Sommerlueftung_Abstand_K,
             Heizsollwert_C = beheizt ? heizSatz ?? Sollwerte(g, ein, klima.Wochenende, n) : null,
-            KuehlSollwert_C = (ein?.KuehlungAktiv ?? g.Kuehlung_Aktiv) ? ein?.KuehlSollwert ?? g.Kuehl_Sollwert : null,
+            KuehlSollwert_C = kuehlTag,
+            Kuehlsollwertreihe_C = kuehlTag is double kt ? satz?.Jahresreihe(Konditionierungsgroesse.Kuehlsoll, wochentag0, n)
+                ?? Nachtreihe(g, kt, ein?.KuehlSollwertNacht ?? g.Kuehl_Sollwert_Nacht ?? kt, n) : null,
             HeizleistungMax_W = (ein?.HeizleistungMaxKw ?? g.Heizleistung_Max) is double hk ? hk * 1000.0 : double.PositiveInfinity,
             Heizkurve = beheizt ? HeizkurveBauen(g, uebergabe, aussen) : null,
             Uebergabe = uebergabe,
@@ -397,11 +403,7 @@ internal sealed partial class GebaeudeModellEingang
         double tag = ein?.SollTag ?? g.Raumsolltemperatur_Tag ?? GebaeudeRegelungSchema.HeizsollwertNeu(g.Wohngebaeude_Nicht_Wohngebaeude);
         double nacht = ein?.SollNacht ?? g.Raumsolltemperatur_Nachtabsenkung ?? tag;
         double we = ein?.SollWochenende ?? g.Raumsolltemperatur_Wochenende ?? 0;
-        int? beginn = g.Nachtabsenkung_Beginn is double b ? (int)b : null;
-        int? ende = g.Nachtabsenkung_Ende is double e ? (int)e : null;
-        NachtzeitBefund befund = Nachtzeit.Pruefen(beginn, ende);
-        Nachtzeit? fenster = befund == NachtzeitBefund.Gueltig ? Nachtzeit.Aus(beginn, ende)
-            : befund == NachtzeitBefund.Leer ? Nachtzeit.Vorgabe : null;
+        Nachtzeit? fenster = Nachtfenster(g);
         bool weWirkt = Gebaeudemodellvorgaben.WochenendsollwertWirksam(we);
         var soll = new double[n];
         for (int h = 0; h < n; h++)
@@ -415,6 +417,25 @@ internal sealed partial class GebaeudeModellEingang
                 soll[h] = tag;
         }
         return soll;
+    }
+
+    /// <summary>Das Nachtfenster des Gebäudes; ohne Beginn und Ende 22 bis 6 Uhr, ungültig <c>null</c>.</summary>
+    private static Nachtzeit? Nachtfenster(ProjektGebaeudeModel g)
+    {
+        int? beginn = g.Nachtabsenkung_Beginn is double b ? (int)b : null;
+        int? ende = g.Nachtabsenkung_Ende is double e ? (int)e : null;
+        NachtzeitBefund befund = Nachtzeit.Pruefen(beginn, ende);
+        return befund == NachtzeitBefund.Gueltig ? Nachtzeit.Aus(beginn, ende)
+            : befund == NachtzeitBefund.Leer ? Nachtzeit.Vorgabe : null;
+    }
+
+    /// <summary>Je Stunde im Nachtfenster des Gebäudes <paramref name="nacht"/>, sonst <paramref name="tag"/> (der Kühlsollwert ohne Kalender).</summary>
+    private static double[] Nachtreihe(ProjektGebaeudeModel g, double tag, double nacht, int n)
+    {
+        Nachtzeit? fenster = Nachtfenster(g);
+        var reihe = new double[n];
+        for (int h = 0; h < n; h++) reihe[h] = fenster != null && fenster.IstNacht(h % 24) ? nacht : tag;
+        return reihe;
     }
 
     /// <summary>

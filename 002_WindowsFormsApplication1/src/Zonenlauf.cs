@@ -89,7 +89,7 @@ internal static class Zonenlauf
             for (int h = 0; h < STUNDEN; h++)
             {
                 bool an = kuehlKwh[h] > 0;
-                kuehlkreis.VorlaufC[h] = an ? kk.VorlaufC(e.Aussentemperatur_C![h], raum[h], e.KuehlSollwert_C!.Value) : double.NaN;
+                kuehlkreis.VorlaufC[h] = an ? kk.VorlaufC(e.Aussentemperatur_C![h], raum[h], e.Kuehlsollwertreihe_C?[h] ?? e.KuehlSollwert_C!.Value) : double.NaN;
                 kuehlkreis.RuecklaufC[h] = an ? kk.RuecklaufC(kuehlkreis.VorlaufC[h], kuehlKwh[h] * 1000.0) : double.NaN;
                 kuehlkreis.UebergabeBegrenztAnteil[h] = begrenztK[h] ? 1 : 0;
             }
@@ -100,7 +100,7 @@ internal static class Zonenlauf
             OperativeTemperatur = operativ,
             Heizsollwert = soll,
             KuehlSollwert = e.KuehlSollwert_C,
-            Kuehlsollwertreihe = kuehlung ? Enumerable.Repeat(e.KuehlSollwert_C!.Value, STUNDEN).ToArray() : null,
+            Kuehlsollwertreihe = kuehlung ? e.Kuehlsollwertreihe_C ?? Enumerable.Repeat(e.KuehlSollwert_C!.Value, STUNDEN).ToArray() : null,
             Nutzung = e.Nutzung,
             HeizlastW = heiz,
             Heizkreis = heizkreis,
@@ -156,7 +156,7 @@ internal static class Zonenlauf
         double eq = double.NaN;
         if (e.ThetaEqZaehlerJeArt != null && e.UaSummeBilanz_WK > 0)
             eq = e.ThetaEqZaehlerJeArt.Sum(t => t[h]) / e.UaSummeBilanz_WK;
-        return stepper.Schritt(aussen, e.GewinnW(h), zusatz, heizSoll, e.KuehlSollwert_C ?? double.NaN,
+        return stepper.Schritt(aussen, e.GewinnW(h), zusatz, heizSoll, e.Kuehlsollwertreihe_C?[h] ?? e.KuehlSollwert_C ?? double.NaN,
             e.HeizleistungMax_W, e.KuehlleistungMax_W, eq, e.ProportionalbandK, e.Uebergabe?.PhiNW ?? double.PositiveInfinity);
     }
 
