@@ -38,7 +38,10 @@ namespace WindowsFormsApplication1
             GebaeudeModellErgebnis lauf;
             try
             {
-                lauf = Zonenlauf.Laufen(new ZonenEingang(eingaenge), 0, g.ID_Gebaeude);
+                lauf = Zonenlauf.Laufen(new ZonenEingang(eingaenge)
+                {
+                    Luftstroeme = new GebaeudeZonenCtrl().LuftstroemeJeGebaeude(g.ID_Gebaeude).Select(l => (l.ID_ZoneA, l.ID_ZoneB, 0.34 * l.Volumenstrom)).ToList(),
+                }, 0, g.ID_Gebaeude);
             }
             catch (GebaeudeModellException ex)
             {

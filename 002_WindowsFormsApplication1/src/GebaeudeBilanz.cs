@@ -242,8 +242,10 @@ namespace WindowsFormsApplication1
             double[] innereGewinne = e.InnereGewinneReihe_W;
             double gewinn = innereGewinne != null ? innereGewinne[h] : e.InnereGewinne_W;
             double person = innereGewinne != null && e.PersonenReihe_W != null ? e.PersonenReihe_W[h] : 0;
+            // Der Zustrom aus Nachbarzonen geht in die Lastseite ein; die Bilanz bucht ihn unter Lüftung Zonen.
+            double zonenluft = e.LuftaustauschW?[h] ?? 0;
             // Solar is the gain load less internal gains, so the two together match LastenGewinnW.
-            w[(int)Posten.Solar][h] = s.LastenGewinnW - gewinn;
+            w[(int)Posten.Solar][h] = s.LastenGewinnW - gewinn - zonenluft;
             double[][] orientierteSolar = e.SolarJeOrientierung_W;
             for (int o = 0; o < ORIENTIERUNGEN; o++)
             {
@@ -314,7 +316,7 @@ namespace WindowsFormsApplication1
             double luftungNutzungW = luftungZusatz * anteilVerluste;
             double luftungReststromW = luftungReststrom * anteilVerluste;
             w[(int)Posten.Waermebruecken][h] = aussenluftanteil;
-            w[(int)Posten.LueftungZonen][h] = innenluftanteil;
+            w[(int)Posten.LueftungZonen][h] = innenluftanteil - zonenluft;
             w[(int)Posten.LueftungKalender][h] = luftungNutzungW;
             w[(int)Posten.LueftungSommerNacht][h] = luftungReststromW;
             // The base post takes the remainder, so the five ventilation posts and the windows always

@@ -85,6 +85,9 @@ internal sealed partial class GebaeudeModellEingang
     /// <summary>Kühlsollwert je Stunde in °C (NaN: die Stunde kühlt nicht); <c>null</c> ohne Kühlung.</summary>
     internal double[]? Kuehlsollwertreihe_C { get; init; }
 
+    /// <summary>Höchste Raumtemperatur der Zone, sonst des Gebäudes, in °C; NaN ohne.</summary>
+    internal double ThetaMax_C { get; init; } = double.NaN;
+
     /// <summary>Höchste Heizleistung in W; unendlich ohne Grenze.</summary>
     internal double HeizleistungMax_W { get; init; } = double.PositiveInfinity;
 
@@ -136,10 +139,16 @@ internal sealed partial class GebaeudeModellEingang
         Heizsollwert_C = soll;
     }
 
-    /// <summary>Innere und solare Gewinne der Stunde in W.</summary>
+    /// <summary>
+    /// Der Wärmestrom je Stunde in W, den die Luftströme aus den Nachbarzonen bringen (0,34 · V̇ · (θ_Nachbar − θ_Zone),
+    /// <see cref="Zonenlauf.Laufen"/>); <c>null</c> ohne.
+    /// </summary>
+    internal double[]? LuftaustauschW { get; set; }
+
+    /// <summary>Innere und solare Gewinne der Stunde in W, mit dem Zustrom aus Nachbarzonen.</summary>
     internal double GewinnW(int h)
     {
-        double g = InnereGewinneReihe_W != null ? InnereGewinneReihe_W[h] : InnereGewinne_W;
+        double g = (InnereGewinneReihe_W != null ? InnereGewinneReihe_W[h] : InnereGewinne_W) + (LuftaustauschW?[h] ?? 0);
         if (SolarJeOrientierung_W != null)
             foreach (double[] o in SolarJeOrientierung_W)
                 g += o[h];
@@ -286,6 +295,10 @@ internal sealed partial class GebaeudeModellEingang
             innere = new double[n];
             for (int h = 0; h < n; h++) innere[h] = (geraete?[h] ?? 0) + (personen?[h] ?? 0);
         }
+        // Die Wärmerückgewinnung der Zone, sonst des Gebäudes, mindert den Lüftungsverlust des mechanischen
+        // Luftwechsels (des Nutzerluftwechsels, ohne Angabe seiner Vorgabe; des Kalenders ganz), die Infiltration nicht.
+        double wrg = Math.Clamp(ein?.Waermerueckgewinnung ?? g.Waermerueckgewinnung ?? 0, 0, 1);
+        luftwechsel -= wrg * Math.Min(ein?.LuftwechselNutzer ?? g.Luftwechsel_Nutzer ?? Gebaeudemodellvorgaben.LuftwechselNutzer, luftwechsel);
         double gExt = uaFenster + waermebruecken + (lueftungSatz != null ? 0 : LUFT_WH_M3K * luftwechsel * volumen);
         // Der Leitwert des Beharrungszustands: Luft–Speicher und Speicher–Außen je 2·UA geben UA.
         Uebergabekennwerte? uebergabe = beheizt ? UebergabeBauen(g, ein, aussen, gExt + uaOpak) : null;
@@ -319,7 +332,7 @@ internal sealed partial class GebaeudeModellEingang
             InnereGewinne_W = ein?.InterneWaermegewinne ?? 0,
             InnereGewinneReihe_W = innere,
             PersonenReihe_W = innere != null ? personen ?? new double[n] : null,
-            LueftungZusatzleitwertWK = lueftungSatz?.Select(x => LUFT_WH_M3K * x * volumen).ToArray(),
+            LueftungZusatzleitwertWK = lueftungSatz?.Select(x => LUFT_WH_M3K * x * volumen * (1 - wrg)).ToArray(),
             Nachtauskuehlung = satz?.Nachtauskuehlung,
             NachtauskuehlungGrundleitwertWK = satz?.Nachtauskuehlung is { } na ? LUFT_WH_M3K * na.GrundluftwechselH * volumen : 0,
             SolarJeOrientierung_W = solar,
@@ -328,6 +341,7 @@ internal sealed partial class GebaeudeModellEingang
             SommerlueftungAbstandK = g.Sommerlueftung_Abstand_K,
             Heizsollwert_C = beheizt ? heizSatz ?? Sollwerte(g, ein, klima.Wochenende, n) : null,
             KuehlSollwert_C = kuehlTag,
+            ThetaMax_C = ein?.Maximaleraumtemperatur ?? g.Maximaleraumtemperatur ?? double.NaN,
             Kuehlsollwertreihe_C = kuehlTag is double kt ? satz?.Jahresreihe(Konditionierungsgroesse.Kuehlsoll, wochentag0, n)
                 ?? Nachtreihe(g, kt, ein?.KuehlSollwertNacht ?? g.Kuehl_Sollwert_Nacht ?? kt, n) : null,
             HeizleistungMax_W = (ein?.HeizleistungMaxKw ?? g.Heizleistung_Max) is double hk ? hk * 1000.0 : double.PositiveInfinity,
@@ -345,32 +359,34 @@ internal sealed partial class GebaeudeModellEingang
     /// Leitwert <paramref name="leitwertWK"/> mal Auslegungsraum- minus Auslegungsaußentemperatur,
     /// wie die Herleitung des Editors), Exponent, Auslegung Vorlauf/Rücklauf (eigene Werte, sonst
     /// die der Übergabeart, <see cref="Waermeuebergabevorgaben"/>), Auslegungsraumtemperatur (sonst
-    /// das Soll am Tag). Sonst <c>null</c>.
+    /// das Soll am Tag). Eine Zone mit eigener Übergabeart nimmt ihre Werte, sonst die Vorgaben ihrer Art; ohne eigene
+    /// Art gehen ihre Werte denen des Gebäudes vor. Sonst <c>null</c>.
     /// </summary>
     private static Uebergabekennwerte? UebergabeBauen(ProjektGebaeudeModel g, Zoneneingaben? ein, double[] aussen, double leitwertWK)
     {
-        string art = g.Uebergabe_Art;
+        bool eigen = ein?.UebergabeArt != null;
+        string art = eigen ? ein!.UebergabeArt! : g.Uebergabe_Art;
         if (!g.Heizkreis_Aktiv || !Waermeuebergabevorgaben.ArtRechnet(art) || aussen.Length == 0) return null;
-        double raum = g.Auslegung_Raumtemperatur ?? ein?.SollTag ?? g.Raumsolltemperatur_Tag
+        double raum = ein?.AuslegungRaumtemperaturC ?? g.Auslegung_Raumtemperatur ?? ein?.SollTag ?? g.Raumsolltemperatur_Tag
             ?? GebaeudeRegelungSchema.HeizsollwertNeu(g.Wohngebaeude_Nicht_Wohngebaeude);
-        double nenn = g.Uebergabe_Leistung_Nenn is double kw ? kw * 1000.0 : leitwertWK * (raum - AuslegungAussenC(g, aussen));
+        double nenn = (ein?.UebergabeLeistungNennKw ?? (eigen ? null : g.Uebergabe_Leistung_Nenn)) is double kw ? kw * 1000.0 : leitwertWK * (raum - AuslegungAussenC(g, aussen));
         return new Uebergabekennwerte(nenn > 0 ? nenn : double.PositiveInfinity,
-            g.Uebergabe_Exponent ?? Waermeuebergabevorgaben.Exponent(art)!.Value,
-            g.Auslegung_Vorlauf ?? Waermeuebergabevorgaben.Vorlauf(art)!.Value,
-            g.Auslegung_Ruecklauf ?? Waermeuebergabevorgaben.Ruecklauf(art)!.Value, raum);
+            ein?.UebergabeExponent ?? (eigen ? null : g.Uebergabe_Exponent) ?? Waermeuebergabevorgaben.Exponent(art)!.Value,
+            ein?.AuslegungVorlaufC ?? (eigen ? null : g.Auslegung_Vorlauf) ?? Waermeuebergabevorgaben.Vorlauf(art)!.Value,
+            ein?.AuslegungRuecklaufC ?? (eigen ? null : g.Auslegung_Ruecklauf) ?? Waermeuebergabevorgaben.Ruecklauf(art)!.Value, raum);
     }
 
     /// <summary>
     /// Die Heizkurve des Gebäudes, wenn die Heizkurve eingeschaltet ist und der Heizkreis rechnet
     /// (<paramref name="k"/>): Auslegungsaußentemperatur (<see cref="AuslegungAussenC(ProjektGebaeudeModel, IReadOnlyList{double})"/>),
-    /// Niveau und Steilheit (sonst die Vorgaben). Sonst <c>null</c>.
+    /// Niveau und Steilheit (sonst die Vorgaben) und Raumeinfluss (sonst 0). Sonst <c>null</c>.
     /// </summary>
     private static Heizkurve? HeizkurveBauen(ProjektGebaeudeModel g, Uebergabekennwerte? k, double[] aussen)
     {
         if (k == null || !g.Heizkurve_Aktiv) return null;
         return new Heizkurve(k, AuslegungAussenC(g, aussen),
             g.Heizkurve_Niveau ?? Waermeuebergabevorgaben.HeizkurveNiveau,
-            g.Heizkurve_Steilheit ?? Waermeuebergabevorgaben.HeizkurveSteilheit);
+            g.Heizkurve_Steilheit ?? Waermeuebergabevorgaben.HeizkurveSteilheit) { RaumeinflussKK = g.Heizkurve_Raumeinfluss ?? 0 };
     }
 
     /// <summary>Die Auslegungsaußentemperatur: die eigene, sonst die hergeleitete des Klimajahrs.</summary>

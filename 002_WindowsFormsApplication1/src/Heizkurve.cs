@@ -121,6 +121,9 @@ internal double AuslegungAussenC { get;
 
     internal double Steilheit { get;
  }
+
+    /// <summary>Der Raumeinfluss: so viel K je K, die der Raum unter dem Soll liegt, hebt er Vor- und Rücklauf.</summary>
+    internal double RaumeinflussKK { get; init; }
     /// <summary>
     /// Relativlast des Heizkörpers, auf 1 begrenzt.</summary>
     internal double Relativlast(double sollC, double aussenC)

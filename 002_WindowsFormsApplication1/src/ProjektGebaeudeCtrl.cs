@@ -65,7 +65,9 @@ namespace WindowsFormsApplication1
                     Maximaleraumtemperatur: z.Maximaleraumtemperatur, HeizungStrahlungsanteil: z.Heizung_Strahlungsanteil,
                     HeizleistungMaxKw: z.Heizleistung_Max, LuftwechselInfiltration: z.Luftwechsel_Infiltration,
                     LuftwechselNutzer: z.Luftwechsel_Nutzer, InterneWaermegewinne: z.Interne_Waermegewinne,
-                    Bewohner: z.Bewohner, ReglerProportionalbandK: z.Regler_Proportionalband, KuehlungAktiv: z.Kuehlung_Aktiv, KuehlSollwert: z.Kuehl_Sollwert,
+                    Bewohner: z.Bewohner, UebergabeArt: z.Uebergabe_Art, UebergabeExponent: z.Uebergabe_Exponent,
+                    UebergabeLeistungNennKw: z.Uebergabe_Leistung_Nenn, AuslegungVorlaufC: z.Auslegung_Vorlauf, AuslegungRuecklaufC: z.Auslegung_Ruecklauf,
+                    AuslegungRaumtemperaturC: z.Auslegung_Raumtemperatur, ReglerProportionalbandK: z.Regler_Proportionalband, KuehlungAktiv: z.Kuehlung_Aktiv, KuehlSollwert: z.Kuehl_Sollwert,
                     KuehlSollwertNacht: z.Kuehl_Sollwert_Nacht, KuehlleistungMaxKw: z.Kuehlleistung_Max,
                     Waermerueckgewinnung: z.Waermerueckgewinnung);
                 var bauteile = new List<BauteilEingang>();

@@ -9,6 +9,9 @@ internal sealed class ZonenEingang
     /// <summary>Die Eingänge je Zone.</summary>
     internal IReadOnlyList<GebaeudeModellEingang> Zonen { get; }
 
+    /// <summary>Die Luftströme zwischen zwei Zonen (Nummern der Zonen) mit ihrem Leitwert 0,34 · V̇ in W/K; <c>null</c> ohne.</summary>
+    internal IReadOnlyList<(int ZoneA, int ZoneB, double LeitwertWK)>? Luftstroeme { get; init; }
+
     /// <summary>Ein Lauf mit einer einzigen Zone.</summary>
     internal static ZonenEingang Einzeln(GebaeudeModellEingang e) =>
         new(new[] { e ?? throw new ArgumentNullException(nameof(e)) });

@@ -16,6 +16,8 @@ internal static class Zonenlauf
     /// Rechnet alle Zonen. Vorab laufen die letzten <paramref name="einschwingtage"/> Tage des
     /// Jahres ohne Aufzeichnung, damit der Speicher zu Jahresbeginn eingeschwungen ist. Wirft
     /// <see cref="GebaeudeModellException"/>, wenn einer Zone die Außentemperatur des Jahres fehlt.
+    /// Mit Luftströmen zwischen Zonen rechnet ein zweiter Durchgang jede Zone mit dem Zustrom
+    /// 0,34 · V̇ · (θ_Nachbar − θ_Zone) aus den Raumlufttemperaturen des ersten.
     /// </summary>
     internal static GebaeudeModellErgebnis Laufen(ZonenEingang zonen, int einschwingtage, int idGebaeude)
     {
@@ -23,6 +25,24 @@ internal static class Zonenlauf
         var ergebnisse = new List<GebaeudeModellErgebnis>();
         foreach (GebaeudeModellEingang e in zonen.Zonen)
             ergebnisse.Add(Zone(e, einschwingtage, idGebaeude));
+        var index = new Dictionary<int, int>();
+        for (int i = 0; i < zonen.Zonen.Count; i++)
+            if (zonen.Zonen[i].Zone is { } zs) index.TryAdd(zs.ZonenId, i);
+        var strom = new double[zonen.Zonen.Count][];
+        foreach (var (a, b, leitwert) in zonen.Luftstroeme ?? Array.Empty<(int, int, double)>())
+            if (index.TryGetValue(a, out int ia) && index.TryGetValue(b, out int ib) && ia != ib)
+                for (int h = 0; h < STUNDEN; h++)
+                {
+                    double w = leitwert * (ergebnisse[ib].Raumtemperatur![h] - ergebnisse[ia].Raumtemperatur![h]);
+                    (strom[ia] ??= new double[STUNDEN])[h] += w;
+                    (strom[ib] ??= new double[STUNDEN])[h] -= w;
+                }
+        for (int z = 0; z < strom.Length; z++)
+            if (strom[z] != null)
+            {
+                zonen.Zonen[z].LuftaustauschW = strom[z];
+                ergebnisse[z] = Zone(zonen.Zonen[z], einschwingtage, idGebaeude);
+            }
         if (ergebnisse.Count == 1) return ergebnisse[0];
         return Gebaeude(zonen.Zonen, ergebnisse);
     }
@@ -75,8 +95,10 @@ internal static class Zonenlauf
             for (int h = 0; h < STUNDEN; h++)
             {
                 bool an = heiz[h] > 0 && !double.IsNaN(soll[h]);
-                heizkreis.VorlaufC[h] = !an ? double.NaN : kurve != null ? kurve.VorlaufC(soll[h], e.Aussentemperatur_C![h]) : k.AuslegungVorlaufC;
-                heizkreis.RuecklaufC[h] = !an ? double.NaN : kurve != null ? kurve.RuecklaufSollC(soll[h], e.Aussentemperatur_C![h]) : k.AuslegungRuecklaufC;
+                // Der Raumeinfluss hebt die Kurve um so viel, wie der Raum unter dem Soll bleibt (höchstens auf den Auslegungsvorlauf).
+                double hub = kurve == null ? 0 : kurve.RaumeinflussKK * Math.Max(soll[h] - raum[h], 0);
+                heizkreis.VorlaufC[h] = !an ? double.NaN : kurve != null ? Math.Min(kurve.VorlaufC(soll[h], e.Aussentemperatur_C![h]) + hub, k.AuslegungVorlaufC) : k.AuslegungVorlaufC;
+                heizkreis.RuecklaufC[h] = !an ? double.NaN : kurve != null ? kurve.RuecklaufSollC(soll[h], e.Aussentemperatur_C![h]) + hub : k.AuslegungRuecklaufC;
                 heizkreis.UebergabeBegrenztAnteil[h] = begrenztH[h] ? 1 : 0;
             }
         }
@@ -100,6 +122,7 @@ internal static class Zonenlauf
             OperativeTemperatur = operativ,
             Heizsollwert = soll,
             KuehlSollwert = e.KuehlSollwert_C,
+            ThetaMax = e.ThetaMax_C,
             Kuehlsollwertreihe = kuehlung ? e.Kuehlsollwertreihe_C ?? Enumerable.Repeat(e.KuehlSollwert_C!.Value, STUNDEN).ToArray() : null,
             Nutzung = e.Nutzung,
             HeizlastW = heiz,
@@ -208,6 +231,8 @@ internal static class Zonenlauf
             Raumtemperatur = Mittel(x => x.Raumtemperatur),
             OperativeTemperatur = Mittel(x => x.OperativeTemperatur),
             Heizsollwert = Mittel(x => x.Heizsollwert),
+            // Die Obergrenze des Gebäudes ist die engste seiner Zonen.
+            ThetaMax = zonen.Select(x => x.ThetaMax).Where(t => !double.IsNaN(t)).DefaultIfEmpty(double.NaN).Min(),
             HeizlastW = Summe(x => x.HeizlastW),
             // Vor- und Rücklauf des Gebäudes: die Zonen mit Heizkreis nach ihrer Heizlast gewichtet (mit Kühlkreis nach
             // ihrem Kühlbedarf), der begrenzte Anteil der Stunde der höchste der Zonen.

@@ -44,4 +44,75 @@ public class ZonenlaufVorgabenTests
         Assert.Equal(261 * 10, lauf.KuehlbedarfKwh!.Count(x => x > 1e-9));
         Assert.True(double.IsNaN(lauf.Kuehlsollwertreihe![5 * 24 + 12]));
     }
+
+    [Fact]
+    public void Waermerueckgewinnung_mindert_den_Lueftungsverlust_des_Nutzerluftwechsels()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("ALTER TABLE \"Tab_Zone\" ADD COLUMN \"Waermerueckgewinnung\" REAL");
+        int idG = Gebaeude();
+        Zone(idG, "Mit", ", \"Luftwechsel_Infiltration\", \"Luftwechsel_Nutzer\", \"Waermerueckgewinnung\"", ", 0, 1, 0.8");
+        Zone(idG, "Ohne", ", \"Luftwechsel_Infiltration\", \"Luftwechsel_Nutzer\"", ", 0, 1");
+        Klima("-5");
+        GebaeudeBedarfErgebnis erg = Lauf();
+        // 0,34 · 1 · 250 m³ · 25 K = 2125 W; mit 80 % Rückgewinnung ein Fünftel, 425 W.
+        Assert.Equal((0.425, 2.125), (Math.Round(erg.Zonen[0].HeizlastKw![100], 9), Math.Round(erg.Zonen[1].HeizlastKw![100], 9)));
+    }
+
+    [Fact]
+    public void Zone_heizt_mit_eigener_Uebergabe_und_die_Heizkurve_mit_Raumeinfluss()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Gebaeude(", \"Heizkreis_Aktiv\", \"Uebergabe_Art\"", ", 1, 'RADIATOR'");
+        Zone(idG, "Wohnen");
+        Zone(idG, "Bad", ", \"Uebergabe_Art\", \"Heizleistung_Max\"", ", 'FLAECHE', 1.4");
+        // Die ersten zwei Tage −15 °C (Auslegung), dann −5 °C.
+        Klima("CASE WHEN n < 48 THEN -15 ELSE -5 END");
+        GebaeudeBedarfErgebnis erg = Lauf();
+        // Ohne Heizkurve der Auslegungsvorlauf der Art: Heizkörper 70 °C, die Fußbodenheizung der Zone 35 °C.
+        Assert.Equal((70.0, 35.0), (erg.Zonen[0].Lauf.Heizkreis!.VorlaufC[100], erg.Zonen[1].Lauf.Heizkreis!.VorlaufC[100]));
+
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Gebaeude\" SET \"Heizkurve_Aktiv\" = 1");
+        double ohne = Lauf().Zonen[1].Lauf.Heizkreis!.VorlaufC[100];
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Gebaeude\" SET \"Heizkurve_Raumeinfluss\" = 2");
+        GebaeudeBedarfZone bad = Lauf().Zonen[1];
+        // Die begrenzte Leistung hält den Raum unter 20 °C; je K darunter hebt der Raumeinfluss den Vorlauf um 2 K.
+        double unter = bad.HeizsollwertC![100] - bad.RaumtemperaturC![100];
+        Assert.True(unter > 0.5);
+        Assert.Equal(Math.Min(ohne + 2 * unter, 35), bad.Lauf.Heizkreis!.VorlaufC[100], 9);
+    }
+
+    [Fact]
+    public void Komfortband_endet_an_der_hoechsten_Raumtemperatur_der_Zone_sonst_des_Gebaeudes()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Gebaeude(", \"Maximaleraumtemperatur\"", ", 32");
+        Zone(idG, "Buero", ", \"Maximaleraumtemperatur\"", ", 26");
+        Zone(idG, "Lager");
+        Klima("30");
+        GebaeudeBedarfErgebnis erg = Lauf();
+        Assert.Equal((26.0, 32.0, 26.0), (erg.Zonen[0].Lauf.ThetaMax, erg.Zonen[1].Lauf.ThetaMax, erg.Lauf.ThetaMax));
+        // Bei 30 °C liegt das Büro (nach den ersten Stunden vom Startwert 20 °C) über 26 + 1 K, das Lager im Band.
+        Assert.True(GebaeudebilanzAuskunft.KomfortProzent(erg.Zonen[0].Lauf) < 0.1);
+        Assert.Equal(100.0, GebaeudebilanzAuskunft.KomfortProzent(erg.Zonen[1].Lauf));
+        Assert.True(erg.KomfortProzent < 0.1);
+    }
+
+    [Fact]
+    public void Luftstrom_zwischen_zwei_Zonen_bringt_0034_kW_je_K()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Gebaeude();
+        int warm = Zone(idG, "Warm", ", \"Raumsolltemperatur_Tag\"", ", 22"), kalt = Zone(idG, "Kalt", ", \"Raumsolltemperatur_Tag\"", ", 16");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Zonenluftstrom\" (\"ID_ZoneA\", \"ID_ZoneB\", \"Volumenstrom\") VALUES (?, ?, 100)",
+            new DbParam("@a", warm), new DbParam("@b", kalt));
+        Klima("-5");
+        GebaeudeBedarfErgebnis erg = Lauf();
+        // Lüftung je Zone 0,34 · 0,7 · 250 = 59,5 W/K; der Luftstrom 0,34 · 100 = 34 W/K trägt 34 · 6 K = 204 W von warm nach kalt.
+        Assert.Equal((59.5 * 27 + 204, 59.5 * 21 - 204), (Math.Round(erg.Zonen[0].HeizlastKw![100] * 1000, 6), Math.Round(erg.Zonen[1].HeizlastKw![100] * 1000, 6)));
+    }
 }
