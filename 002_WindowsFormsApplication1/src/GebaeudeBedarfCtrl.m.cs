@@ -31,9 +31,10 @@ namespace WindowsFormsApplication1
             for (int tag = 0; tag < TAGE; tag++) wochenende[tag] = tag % 7 >= 5;
             var klima = new GebaeudeKlima(klimastunden ?? Klimastunden(idKlimaregion), wochenende,
                 double.NaN, double.NaN, Zeitbezug.Stundenanfang);
+            List<Ferienzeitraum> ferien = Gebaeudeferien.Lesen(idProjekt, g.ID_Gebaeude)?.WirksameZeitraeume();
             var eingaenge = zonen is { Count: > 0 }
-                ? zonen.Select(z => GebaeudeModellEingang.Bauen(g, klima, z, Konditionierungdatenweg.Konditionierung(g, z.ZonenId))).ToList()
-                : new List<GebaeudeModellEingang> { GebaeudeModellEingang.Bauen(g, klima, satz: Konditionierungdatenweg.Konditionierung(g, 0)) };
+                ? zonen.Select(z => GebaeudeModellEingang.Bauen(g, klima, z, Konditionierungdatenweg.Konditionierung(g, z.ZonenId), ferien)).ToList()
+                : new List<GebaeudeModellEingang> { GebaeudeModellEingang.Bauen(g, klima, satz: Konditionierungdatenweg.Konditionierung(g, 0), ferien: ferien) };
             vorLauf?.Invoke(g, eingaenge);
             GebaeudeModellErgebnis lauf;
             try

@@ -194,10 +194,11 @@ internal sealed partial class GebaeudeModellEingang
     /// Bauteile zu Erdreich oder unbeheiztem Raum mit ihrem Temperaturfaktor (ohne ihn voll).
     /// Ein Konditionierungssatz <paramref name="satz"/> gibt, wo er Reihen trägt, den Heizsollwert,
     /// die inneren Lasten (Geräte und Personen) und den ganzen Luftwechsel (dann ohne den
-    /// Luftwechsel des Gebäudes) vor, dazu die Nachtauskühlung.
+    /// Luftwechsel des Gebäudes) vor, dazu die Nachtauskühlung. An den Tagen der Gebäudeferien
+    /// <paramref name="ferien"/> (Jahrestage ab 1) gilt ohne Kalender der Feriensollwert, wo er wirkt.
     /// </summary>
     internal static GebaeudeModellEingang Bauen(ProjektGebaeudeModel g, GebaeudeKlima klima, GebaeudeZonensatz? zone = null,
-        Konditionierungssatz? satz = null)
+        Konditionierungssatz? satz = null, IReadOnlyList<Ferienzeitraum>? ferien = null)
     {
         if (g == null) throw new ArgumentNullException(nameof(g));
         if (klima == null) throw new ArgumentNullException(nameof(klima));
@@ -339,7 +340,7 @@ internal sealed partial class GebaeudeModellEingang
             SonnenschutzGeschlossen = geschlossen,
             SommerlueftungZusatzleitwertWK = g.Sommerlueftung ? LUFT_WH_M3K * g.Sommerlueftung_Luftwechsel * volumen : 0,
             SommerlueftungAbstandK = g.Sommerlueftung_Abstand_K,
-            Heizsollwert_C = beheizt ? heizSatz ?? Sollwerte(g, ein, klima.Wochenende, n) : null,
+            Heizsollwert_C = beheizt ? heizSatz ?? Sollwerte(g, ein, klima.Wochenende, n, ferien) : null,
             KuehlSollwert_C = kuehlTag,
             ThetaMax_C = ein?.Maximaleraumtemperatur ?? g.Maximaleraumtemperatur ?? double.NaN,
             Kuehlsollwertreihe_C = kuehlTag is double kt ? satz?.Jahresreihe(Konditionierungsgroesse.Kuehlsoll, wochentag0, n)
@@ -409,11 +410,11 @@ internal sealed partial class GebaeudeModellEingang
     }
 
     /// <summary>
-    /// Heizsollwert je Stunde: am Wochenende (wenn sein Sollwert wirkt) der Wochenendwert, im
+    /// Heizsollwert je Stunde: an Ferientagen (wenn sein Sollwert wirkt) der Ferienwert, am Wochenende (wenn sein Sollwert wirkt) der Wochenendwert, im
     /// gültigen Nachtfenster der Nachtwert, sonst der Tageswert. Ohne Beginn und Ende gilt das
     /// Fenster 22 bis 6 Uhr (<see cref="Nachtzeit.Vorgabe"/>), wie der Reiter Nutzung es für ein leeres Feld nennt.
     /// </summary>
-    private static double[] Sollwerte(ProjektGebaeudeModel g, Zoneneingaben? ein, bool[] wochenende, int n)
+    private static double[] Sollwerte(ProjektGebaeudeModel g, Zoneneingaben? ein, bool[] wochenende, int n, IReadOnlyList<Ferienzeitraum>? ferien)
     {
         // Ohne Tagessollwert gilt der Katalogwert der Verwendung, wie im Gebäudeeditor.
         double tag = ein?.SollTag ?? g.Raumsolltemperatur_Tag ?? GebaeudeRegelungSchema.HeizsollwertNeu(g.Wohngebaeude_Nicht_Wohngebaeude);
@@ -421,11 +422,15 @@ internal sealed partial class GebaeudeModellEingang
         double we = ein?.SollWochenende ?? g.Raumsolltemperatur_Wochenende ?? 0;
         Nachtzeit? fenster = Nachtfenster(g);
         bool weWirkt = Gebaeudemodellvorgaben.WochenendsollwertWirksam(we);
+        double fe = ein?.SollFerien ?? g.Raumsolltemperatur_Ferien ?? 0;
+        bool feWirkt = Gebaeudemodellvorgaben.FeriensollwertWirksam(fe);
         var soll = new double[n];
         for (int h = 0; h < n; h++)
         {
             int tagDesJahres = h / 24;
-            if (weWirkt && wochenende != null && tagDesJahres < wochenende.Length && wochenende[tagDesJahres])
+            if (feWirkt && ferien != null && ferien.Any(z => Konditionierungdatenweg.ImZeitraum(tagDesJahres + 1, z.Beginn, z.Ende)))
+                soll[h] = fe;
+            else if (weWirkt && wochenende != null && tagDesJahres < wochenende.Length && wochenende[tagDesJahres])
                 soll[h] = we;
             else if (fenster != null && fenster.IstNacht(h % 24))
                 soll[h] = nacht;

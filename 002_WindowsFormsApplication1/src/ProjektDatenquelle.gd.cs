@@ -61,6 +61,7 @@ namespace WindowsFormsApplication1
             SpalteZahl("Heizleistung_Max", d => d.HeizleistungMax, (d, v) => d.HeizleistungMax = v),
             SpalteWahr("Kuehlung_Aktiv", d => d.KuehlungAktiv, (d, v) => d.KuehlungAktiv = v),
             SpalteZahl("Kuehl_Sollwert", d => d.KuehlSollwert, (d, v) => d.KuehlSollwert = v),
+            SpalteZahl("Kuehl_Sollwert_Nacht", d => d.KuehlSollwertNacht, (d, v) => d.KuehlSollwertNacht = v),
             SpalteZahl("Kuehlleistung_Max", d => d.KuehlleistungMax, (d, v) => d.KuehlleistungMax = v),
             SpalteWahr("Kuehluebergabe_Aktiv", d => d.KuehluebergabeAktiv, (d, v) => d.KuehluebergabeAktiv = v),
             SpalteText("Kuehl_Uebergabe_Art", d => d.KuehlUebergabeArt, (d, v) => d.KuehlUebergabeArt = v),
@@ -281,6 +282,7 @@ namespace WindowsFormsApplication1
             {
                 Zonen = zonen.Select(z => Zonensatz(z, aufbauten)).Select(z =>
                 {
+                    ZonensollwerteZeigen(z);
                     z.Konditionierung = NutzungskalenderZeigen(new KonditionierungCtrl.Eigner(idGebaeude, z.Id), z.Konditionierung);
                     return z;
                 }).ToList(),

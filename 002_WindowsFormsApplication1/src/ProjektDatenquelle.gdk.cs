@@ -278,6 +278,7 @@ namespace WindowsFormsApplication1
         /// <summary>Legt die Werte, die der Dialog zu einer Zone führt, über ihr Modell (die Umkehrung von <see cref="Zonensatz"/>).</summary>
         private static void Ueberlagern(ZoneDaten z, ZoneModel m)
         {
+            ZonensollwerteUebernehmen(z);
             m.Bezeichner = z.Bezeichner ?? "";
             m.Nutzflaeche = z.Nutzflaeche; m.Nutzflaeche_Herkunft = z.NutzflaecheHerkunft;
             m.Raumhoehe = z.Raumhoehe; m.Raumhoehe_Herkunft = z.RaumhoeheHerkunft;

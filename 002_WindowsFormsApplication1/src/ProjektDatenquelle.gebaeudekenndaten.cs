@@ -113,7 +113,8 @@ namespace WindowsFormsApplication1
         private static void NutzungssollwerteUebernehmen(GebaeudeKatalogDaten d)
         {
             if (d.Konditionierung is not { Fassung: > 0 } k) return;
-            if (k.Spalte(KonditionierungGroesse.Kuehlen) is { } kuehlen) d.KuehlSollwert = kuehlen.Tag.Aus ? null : kuehlen.Tag.Wert;
+            if (k.Spalte(KonditionierungGroesse.Kuehlen) is { } kuehlen)
+                (d.KuehlSollwert, d.KuehlSollwertNacht) = (kuehlen.Tag.Aus ? null : kuehlen.Tag.Wert, kuehlen.Nacht.Aus ? null : kuehlen.Nacht.Wert);
             if (k.Spalte(KonditionierungGroesse.Heizen) is not { } heizen) return;
             d.SollTag = heizen.Tag.Aus ? null : heizen.Tag.Wert;
             d.Nachtabsenkung = heizen.Nacht.Aus ? null : heizen.Nacht.Wert;
@@ -130,7 +131,7 @@ namespace WindowsFormsApplication1
         /// </summary>
         private static void NutzungssollwerteZeigen(GebaeudeKatalogDaten d)
         {
-            if (d.Konditionierung != null || (d.SollTag ?? d.Nachtabsenkung ?? d.Wochenendabsenkung ?? d.SollFerien ?? d.KuehlSollwert) == null
+            if (d.Konditionierung != null || (d.SollTag ?? d.Nachtabsenkung ?? d.Wochenendabsenkung ?? d.SollFerien ?? d.KuehlSollwert ?? d.KuehlSollwertNacht) == null
                 && d.NachtBeginn == null && d.NachtEnde == null) return;
             var heizen = new KonditionierungSpalte();
             heizen.Tag.Wert = d.SollTag;
@@ -140,8 +141,38 @@ namespace WindowsFormsApplication1
             heizen.Wochenende.Wert = d.Wochenendabsenkung;
             heizen.Ferien.Wert = d.SollFerien;
             var spalten = new Dictionary<KonditionierungGroesse, KonditionierungSpalte> { [KonditionierungGroesse.Heizen] = heizen };
-            if (d.KuehlSollwert != null) (spalten[KonditionierungGroesse.Kuehlen] = new KonditionierungSpalte()).Tag.Wert = d.KuehlSollwert;
+            if ((d.KuehlSollwert ?? d.KuehlSollwertNacht) != null)
+                (spalten[KonditionierungGroesse.Kuehlen] = new KonditionierungSpalte()).Nacht.Wert = d.KuehlSollwertNacht;
+            if (d.KuehlSollwert != null) spalten[KonditionierungGroesse.Kuehlen].Tag.Wert = d.KuehlSollwert;
             d.Konditionierung = new KonditionierungDaten(spalten);
+        }
+
+        /// <summary>
+        /// Wie <see cref="NutzungssollwerteUebernehmen"/> für eine Zone beim Sichern: die Zellen ihrer Matrix (Heizen:
+        /// Tag, Nacht, Wochenende, Ferien; Kühlen: Tag, Nacht) in ihre Sollwertfelder.
+        /// </summary>
+        private static void ZonensollwerteUebernehmen(ZoneDaten z)
+        {
+            if (z.Konditionierung is not { Fassung: > 0 } k) return;
+            if (k.Spalte(KonditionierungGroesse.Kuehlen) is { } kuehlen)
+                (z.KuehlSollwert, z.KuehlSollwertNacht) = (kuehlen.Tag.Aus ? null : kuehlen.Tag.Wert, kuehlen.Nacht.Aus ? null : kuehlen.Nacht.Wert);
+            if (k.Spalte(KonditionierungGroesse.Heizen) is not { } heizen) return;
+            z.SollTag = heizen.Tag.Aus ? null : heizen.Tag.Wert;
+            z.SollNacht = heizen.Nacht.Aus ? null : heizen.Nacht.Wert;
+            z.SollWochenende = heizen.Wochenende.Aus ? null : heizen.Wochenende.Wert;
+            z.SollFerien = heizen.Ferien.Aus ? null : heizen.Ferien.Wert;
+        }
+
+        /// <summary>Die Umkehrung beim Lesen: eine Zone ohne Konditionierung zeigt ihre Sollwertfelder als Zellen von Heizen und Kühlen.</summary>
+        private static void ZonensollwerteZeigen(ZoneDaten z)
+        {
+            if (z.Konditionierung != null || (z.SollTag ?? z.SollNacht ?? z.SollWochenende ?? z.SollFerien ?? z.KuehlSollwert ?? z.KuehlSollwertNacht) == null) return;
+            var heizen = new KonditionierungSpalte();
+            (heizen.Tag.Wert, heizen.Nacht.Wert, heizen.Wochenende.Wert, heizen.Ferien.Wert) = (z.SollTag, z.SollNacht, z.SollWochenende, z.SollFerien);
+            var kuehlen = new KonditionierungSpalte();
+            (kuehlen.Tag.Wert, kuehlen.Nacht.Wert) = (z.KuehlSollwert, z.KuehlSollwertNacht);
+            z.Konditionierung = new KonditionierungDaten(new Dictionary<KonditionierungGroesse, KonditionierungSpalte>
+                { [KonditionierungGroesse.Heizen] = heizen, [KonditionierungGroesse.Kuehlen] = kuehlen });
         }
 
         /// <summary>Schreibt im Vorgang das heutige Datum als Importdatum der Region (Schritt 366); ohne Spalte nichts.</summary>

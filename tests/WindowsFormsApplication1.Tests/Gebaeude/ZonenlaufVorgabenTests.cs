@@ -1,3 +1,4 @@
+using EPOS.UI.Dialoge.Bedarf;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -114,5 +115,44 @@ public class ZonenlaufVorgabenTests
         GebaeudeBedarfErgebnis erg = Lauf();
         // Lüftung je Zone 0,34 · 0,7 · 250 = 59,5 W/K; der Luftstrom 0,34 · 100 = 34 W/K trägt 34 · 6 K = 204 W von warm nach kalt.
         Assert.Equal((59.5 * 27 + 204, 59.5 * 21 - 204), (Math.Round(erg.Zonen[0].HeizlastKw![100] * 1000, 6), Math.Round(erg.Zonen[1].HeizlastKw![100] * 1000, 6)));
+    }
+
+    [Fact]
+    public void Sollwerte_der_Zonenmatrix_kommen_nach_dem_Sichern_wieder_und_wirken_im_Lauf()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Gebaeude();
+        Zone(idG, "Buero");
+        Klima("-5");
+        GebaeudeZonenweg weg = ProjektDatenquelle.GebaeudeZonenweg(idG);
+        var heizen = new KonditionierungSpalte();
+        (heizen.Tag.Wert, heizen.Nacht.Wert) = (23, 17);
+        var kuehlen = new KonditionierungSpalte();
+        (kuehlen.Tag.Wert, kuehlen.Nacht.Wert) = (25, 29);
+        weg.Zonen[0].Konditionierung = new KonditionierungDaten(new Dictionary<KonditionierungGroesse, KonditionierungSpalte>
+            { [KonditionierungGroesse.Heizen] = heizen, [KonditionierungGroesse.Kuehlen] = kuehlen }) { Fassung = 1 };
+        Assert.True(weg.Speichern!(new ZonenstandDaten(weg.Zonen, []), null, true, false, false, "Haus").Ok);
+
+        KonditionierungDaten wieder = ProjektDatenquelle.GebaeudeZonenweg(idG).Zonen[0].Konditionierung!;
+        Assert.Equal((23.0, 17.0, 25.0, 29.0), (wieder.Spalte(KonditionierungGroesse.Heizen)!.Tag.Wert, wieder.Spalte(KonditionierungGroesse.Heizen)!.Nacht.Wert,
+            wieder.Spalte(KonditionierungGroesse.Kuehlen)!.Tag.Wert, wieder.Spalte(KonditionierungGroesse.Kuehlen)!.Nacht.Wert));
+        // Im Lauf: mittags 23 °C, um 2 Uhr (Nachtfenster 22 bis 6 Uhr) 17 °C.
+        GebaeudeBedarfZone b = Lauf().Zonen[0];
+        Assert.Equal((23.0, 17.0), (b.HeizsollwertC![12], b.HeizsollwertC[2]));
+    }
+
+    [Fact]
+    public void Feriensollwert_gilt_an_den_Ferientagen_des_Gebaeudes()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("ALTER TABLE \"Tab_Gebaeude\" ADD COLUMN \"Ferien\" REAL");
+        int idG = Gebaeude(", \"Raumsolltemperatur_Ferien\", \"Ferien\", \"Ferienbeginn_1\", \"Ferienende_1\"", ", 14, 1, 10, 12");
+        Zone(idG, "Klasse");
+        Klima("-5");
+        double[] soll = Lauf().Zonen[0].HeizsollwertC!;
+        // Tage 10 bis 12 (ab 1 gezählt) 14 °C, davor und danach 20 °C.
+        Assert.Equal(new[] { 20.0, 14.0, 14.0, 20.0 }, new[] { 9, 10, 12, 13 }.Select(t => soll[(t - 1) * 24 + 12]));
     }
 }

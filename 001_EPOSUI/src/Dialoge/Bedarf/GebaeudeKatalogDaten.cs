@@ -116,6 +116,9 @@ public sealed class GebaeudeKatalogDaten
     /// <summary>Höchste Raumtemperatur in °C.</summary>
     public double? MaxTemperatur { get; set; }
     public double? KuehlSollwert { get; set; }
+
+    /// <summary>Kühlsollwert nachts (Zelle Nacht der Größe Kühlen), <c>Kuehl_Sollwert_Nacht</c>.</summary>
+    public double? KuehlSollwertNacht { get; set; }
     /// <summary>Von Hand vorgegebene Aufheizzeit in Stunden.</summary>
     public int? AufheizzeitManuellH { get; set; }
     /// <summary>Beginn der Ferienzeiträume (Tag und Monat).</summary>
