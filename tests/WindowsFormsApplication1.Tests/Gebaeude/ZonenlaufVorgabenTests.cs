@@ -155,4 +155,25 @@ public class ZonenlaufVorgabenTests
         // Tage 10 bis 12 (ab 1 gezählt) 14 °C, davor und danach 20 °C.
         Assert.Equal(new[] { 20.0, 14.0, 14.0, 20.0 }, new[] { 9, 10, 12, 13 }.Select(t => soll[(t - 1) * 24 + 12]));
     }
+
+    [Fact]
+    public void Nachtzelle_Kuehlen_des_Gebaeudes_wird_gespeichert_und_kuehlt_nachts()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        GebaeudeKuehlsollwertNachtSchema.Ausfuehren(null!);
+        int idG = Gebaeude(", \"Kuehlung_Aktiv\"", ", 1");
+        Zone(idG, "Buero");
+        Klima("30");
+        GebaeudeKatalogDaten daten = ProjektDatenquelle.GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = idG });
+        var kuehlen = new KonditionierungSpalte();
+        (kuehlen.Tag.Wert, kuehlen.Nacht.Wert) = (24, 28);
+        daten.Konditionierung = new KonditionierungDaten(new Dictionary<KonditionierungGroesse, KonditionierungSpalte> { [KonditionierungGroesse.Kuehlen] = kuehlen }) { Fassung = 1 };
+        Assert.True(ProjektDatenquelle.GebaeudeSpeichernWeg(7, idG)(daten, false, "").Erfolg);
+
+        KonditionierungSpalte wieder = ProjektDatenquelle.GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = idG }).Konditionierung!.Spalte(KonditionierungGroesse.Kuehlen)!;
+        Assert.Equal((24.0, 28.0), (wieder.Tag.Wert, wieder.Nacht.Wert));
+        double[] soll = Lauf().Lauf.Kuehlsollwertreihe!;
+        Assert.Equal((24.0, 28.0), (soll[12], soll[2]));
+    }
 }
