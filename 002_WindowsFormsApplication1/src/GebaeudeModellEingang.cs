@@ -82,6 +82,12 @@ internal sealed partial class GebaeudeModellEingang
     /// <summary>Kühlsollwert in °C; <c>null</c> ohne Kühlung.</summary>
     internal double? KuehlSollwert_C { get; init; }
 
+    /// <summary>Kühlsollwert je Stunde in °C (NaN: die Stunde kühlt nicht); <c>null</c> ohne Kühlung.</summary>
+    internal double[]? Kuehlsollwertreihe_C { get; init; }
+
+    /// <summary>Höchste Raumtemperatur der Zone, sonst des Gebäudes, in °C; NaN ohne.</summary>
+    internal double ThetaMax_C { get; init; } = double.NaN;
+
     /// <summary>Höchste Heizleistung in W; unendlich ohne Grenze.</summary>
     internal double HeizleistungMax_W { get; init; } = double.PositiveInfinity;
 
@@ -133,10 +139,16 @@ internal sealed partial class GebaeudeModellEingang
         Heizsollwert_C = soll;
     }
 
-    /// <summary>Innere und solare Gewinne der Stunde in W.</summary>
+    /// <summary>
+    /// Der Wärmestrom je Stunde in W, den die Luftströme aus den Nachbarzonen bringen (0,34 · V̇ · (θ_Nachbar − θ_Zone),
+    /// <see cref="Zonenlauf.Laufen"/>); <c>null</c> ohne.
+    /// </summary>
+    internal double[]? LuftaustauschW { get; set; }
+
+    /// <summary>Innere und solare Gewinne der Stunde in W, mit dem Zustrom aus Nachbarzonen.</summary>
     internal double GewinnW(int h)
     {
-        double g = InnereGewinneReihe_W != null ? InnereGewinneReihe_W[h] : InnereGewinne_W;
+        double g = (InnereGewinneReihe_W != null ? InnereGewinneReihe_W[h] : InnereGewinne_W) + (LuftaustauschW?[h] ?? 0);
         if (SolarJeOrientierung_W != null)
             foreach (double[] o in SolarJeOrientierung_W)
                 g += o[h];
@@ -182,10 +194,11 @@ internal sealed partial class GebaeudeModellEingang
     /// Bauteile zu Erdreich oder unbeheiztem Raum mit ihrem Temperaturfaktor (ohne ihn voll).
     /// Ein Konditionierungssatz <paramref name="satz"/> gibt, wo er Reihen trägt, den Heizsollwert,
     /// die inneren Lasten (Geräte und Personen) und den ganzen Luftwechsel (dann ohne den
-    /// Luftwechsel des Gebäudes) vor, dazu die Nachtauskühlung.
+    /// Luftwechsel des Gebäudes) vor, dazu die Nachtauskühlung. An den Tagen der Gebäudeferien
+    /// <paramref name="ferien"/> (Jahrestage ab 1) gilt ohne Kalender der Feriensollwert, wo er wirkt.
     /// </summary>
     internal static GebaeudeModellEingang Bauen(ProjektGebaeudeModel g, GebaeudeKlima klima, GebaeudeZonensatz? zone = null,
-        Konditionierungssatz? satz = null)
+        Konditionierungssatz? satz = null, IReadOnlyList<Ferienzeitraum>? ferien = null)
     {
         if (g == null) throw new ArgumentNullException(nameof(g));
         if (klima == null) throw new ArgumentNullException(nameof(klima));
@@ -276,12 +289,17 @@ internal sealed partial class GebaeudeModellEingang
         double[]? geraete = satz?.Jahresreihe(Konditionierungsgroesse.Geraete, wochentag0, n);
         double[]? personen = satz?.Jahresreihe(Konditionierungsgroesse.Personen, wochentag0, n);
         double[]? heizSatz = satz?.Jahresreihe(Konditionierungsgroesse.Heizsoll, wochentag0, n);
+        double? kuehlTag = (ein?.KuehlungAktiv ?? g.Kuehlung_Aktiv) ? ein?.KuehlSollwert ?? g.Kuehl_Sollwert : null;
         double[]? innere = null;
         if (geraete != null || personen != null)
         {
             innere = new double[n];
             for (int h = 0; h < n; h++) innere[h] = (geraete?[h] ?? 0) + (personen?[h] ?? 0);
         }
+        // Die Wärmerückgewinnung der Zone, sonst des Gebäudes, mindert den Lüftungsverlust des mechanischen
+        // Luftwechsels (des Nutzerluftwechsels, ohne Angabe seiner Vorgabe; des Kalenders ganz), die Infiltration nicht.
+        double wrg = Math.Clamp(ein?.Waermerueckgewinnung ?? g.Waermerueckgewinnung ?? 0, 0, 1);
+        luftwechsel -= wrg * Math.Min(ein?.LuftwechselNutzer ?? g.Luftwechsel_Nutzer ?? Gebaeudemodellvorgaben.LuftwechselNutzer, luftwechsel);
         double gExt = uaFenster + waermebruecken + (lueftungSatz != null ? 0 : LUFT_WH_M3K * luftwechsel * volumen);
         // Der Leitwert des Beharrungszustands: Luft–Speicher und Speicher–Außen je 2·UA geben UA.
         Uebergabekennwerte? uebergabe = beheizt ? UebergabeBauen(g, ein, aussen, gExt + uaOpak) : null;
@@ -315,15 +333,18 @@ internal sealed partial class GebaeudeModellEingang
             InnereGewinne_W = ein?.InterneWaermegewinne ?? 0,
             InnereGewinneReihe_W = innere,
             PersonenReihe_W = innere != null ? personen ?? new double[n] : null,
-            LueftungZusatzleitwertWK = lueftungSatz?.Select(x => LUFT_WH_M3K * x * volumen).ToArray(),
+            LueftungZusatzleitwertWK = lueftungSatz?.Select(x => LUFT_WH_M3K * x * volumen * (1 - wrg)).ToArray(),
             Nachtauskuehlung = satz?.Nachtauskuehlung,
             NachtauskuehlungGrundleitwertWK = satz?.Nachtauskuehlung is { } na ? LUFT_WH_M3K * na.GrundluftwechselH * volumen : 0,
             SolarJeOrientierung_W = solar,
             SonnenschutzGeschlossen = geschlossen,
             SommerlueftungZusatzleitwertWK = g.Sommerlueftung ? LUFT_WH_M3K * g.Sommerlueftung_Luftwechsel * volumen : 0,
             SommerlueftungAbstandK = g.Sommerlueftung_Abstand_K,
-            Heizsollwert_C = beheizt ? heizSatz ?? Sollwerte(g, ein, klima.Wochenende, n) : null,
-            KuehlSollwert_C = (ein?.KuehlungAktiv ?? g.Kuehlung_Aktiv) ? ein?.KuehlSollwert ?? g.Kuehl_Sollwert : null,
+            Heizsollwert_C = beheizt ? heizSatz ?? Sollwerte(g, ein, klima.Wochenende, n, ferien) : null,
+            KuehlSollwert_C = kuehlTag,
+            ThetaMax_C = ein?.Maximaleraumtemperatur ?? g.Maximaleraumtemperatur ?? double.NaN,
+            Kuehlsollwertreihe_C = kuehlTag is double kt ? satz?.Jahresreihe(Konditionierungsgroesse.Kuehlsoll, wochentag0, n)
+                ?? Nachtreihe(g, kt, ein?.KuehlSollwertNacht ?? g.Kuehl_Sollwert_Nacht ?? kt, n) : null,
             HeizleistungMax_W = (ein?.HeizleistungMaxKw ?? g.Heizleistung_Max) is double hk ? hk * 1000.0 : double.PositiveInfinity,
             Heizkurve = beheizt ? HeizkurveBauen(g, uebergabe, aussen) : null,
             Uebergabe = uebergabe,
@@ -339,32 +360,34 @@ internal sealed partial class GebaeudeModellEingang
     /// Leitwert <paramref name="leitwertWK"/> mal Auslegungsraum- minus Auslegungsaußentemperatur,
     /// wie die Herleitung des Editors), Exponent, Auslegung Vorlauf/Rücklauf (eigene Werte, sonst
     /// die der Übergabeart, <see cref="Waermeuebergabevorgaben"/>), Auslegungsraumtemperatur (sonst
-    /// das Soll am Tag). Sonst <c>null</c>.
+    /// das Soll am Tag). Eine Zone mit eigener Übergabeart nimmt ihre Werte, sonst die Vorgaben ihrer Art; ohne eigene
+    /// Art gehen ihre Werte denen des Gebäudes vor. Sonst <c>null</c>.
     /// </summary>
     private static Uebergabekennwerte? UebergabeBauen(ProjektGebaeudeModel g, Zoneneingaben? ein, double[] aussen, double leitwertWK)
     {
-        string art = g.Uebergabe_Art;
+        bool eigen = ein?.UebergabeArt != null;
+        string art = eigen ? ein!.UebergabeArt! : g.Uebergabe_Art;
         if (!g.Heizkreis_Aktiv || !Waermeuebergabevorgaben.ArtRechnet(art) || aussen.Length == 0) return null;
-        double raum = g.Auslegung_Raumtemperatur ?? ein?.SollTag ?? g.Raumsolltemperatur_Tag
+        double raum = ein?.AuslegungRaumtemperaturC ?? g.Auslegung_Raumtemperatur ?? ein?.SollTag ?? g.Raumsolltemperatur_Tag
             ?? GebaeudeRegelungSchema.HeizsollwertNeu(g.Wohngebaeude_Nicht_Wohngebaeude);
-        double nenn = g.Uebergabe_Leistung_Nenn is double kw ? kw * 1000.0 : leitwertWK * (raum - AuslegungAussenC(g, aussen));
+        double nenn = (ein?.UebergabeLeistungNennKw ?? (eigen ? null : g.Uebergabe_Leistung_Nenn)) is double kw ? kw * 1000.0 : leitwertWK * (raum - AuslegungAussenC(g, aussen));
         return new Uebergabekennwerte(nenn > 0 ? nenn : double.PositiveInfinity,
-            g.Uebergabe_Exponent ?? Waermeuebergabevorgaben.Exponent(art)!.Value,
-            g.Auslegung_Vorlauf ?? Waermeuebergabevorgaben.Vorlauf(art)!.Value,
-            g.Auslegung_Ruecklauf ?? Waermeuebergabevorgaben.Ruecklauf(art)!.Value, raum);
+            ein?.UebergabeExponent ?? (eigen ? null : g.Uebergabe_Exponent) ?? Waermeuebergabevorgaben.Exponent(art)!.Value,
+            ein?.AuslegungVorlaufC ?? (eigen ? null : g.Auslegung_Vorlauf) ?? Waermeuebergabevorgaben.Vorlauf(art)!.Value,
+            ein?.AuslegungRuecklaufC ?? (eigen ? null : g.Auslegung_Ruecklauf) ?? Waermeuebergabevorgaben.Ruecklauf(art)!.Value, raum);
     }
 
     /// <summary>
     /// Die Heizkurve des Gebäudes, wenn die Heizkurve eingeschaltet ist und der Heizkreis rechnet
     /// (<paramref name="k"/>): Auslegungsaußentemperatur (<see cref="AuslegungAussenC(ProjektGebaeudeModel, IReadOnlyList{double})"/>),
-    /// Niveau und Steilheit (sonst die Vorgaben). Sonst <c>null</c>.
+    /// Niveau und Steilheit (sonst die Vorgaben) und Raumeinfluss (sonst 0). Sonst <c>null</c>.
     /// </summary>
     private static Heizkurve? HeizkurveBauen(ProjektGebaeudeModel g, Uebergabekennwerte? k, double[] aussen)
     {
         if (k == null || !g.Heizkurve_Aktiv) return null;
         return new Heizkurve(k, AuslegungAussenC(g, aussen),
             g.Heizkurve_Niveau ?? Waermeuebergabevorgaben.HeizkurveNiveau,
-            g.Heizkurve_Steilheit ?? Waermeuebergabevorgaben.HeizkurveSteilheit);
+            g.Heizkurve_Steilheit ?? Waermeuebergabevorgaben.HeizkurveSteilheit) { RaumeinflussKK = g.Heizkurve_Raumeinfluss ?? 0 };
     }
 
     /// <summary>Die Auslegungsaußentemperatur: die eigene, sonst die hergeleitete des Klimajahrs.</summary>
@@ -387,27 +410,27 @@ internal sealed partial class GebaeudeModellEingang
     }
 
     /// <summary>
-    /// Heizsollwert je Stunde: am Wochenende (wenn sein Sollwert wirkt) der Wochenendwert, im
+    /// Heizsollwert je Stunde: an Ferientagen (wenn sein Sollwert wirkt) der Ferienwert, am Wochenende (wenn sein Sollwert wirkt) der Wochenendwert, im
     /// gültigen Nachtfenster der Nachtwert, sonst der Tageswert. Ohne Beginn und Ende gilt das
     /// Fenster 22 bis 6 Uhr (<see cref="Nachtzeit.Vorgabe"/>), wie der Reiter Nutzung es für ein leeres Feld nennt.
     /// </summary>
-    private static double[] Sollwerte(ProjektGebaeudeModel g, Zoneneingaben? ein, bool[] wochenende, int n)
+    private static double[] Sollwerte(ProjektGebaeudeModel g, Zoneneingaben? ein, bool[] wochenende, int n, IReadOnlyList<Ferienzeitraum>? ferien)
     {
         // Ohne Tagessollwert gilt der Katalogwert der Verwendung, wie im Gebäudeeditor.
         double tag = ein?.SollTag ?? g.Raumsolltemperatur_Tag ?? GebaeudeRegelungSchema.HeizsollwertNeu(g.Wohngebaeude_Nicht_Wohngebaeude);
         double nacht = ein?.SollNacht ?? g.Raumsolltemperatur_Nachtabsenkung ?? tag;
         double we = ein?.SollWochenende ?? g.Raumsolltemperatur_Wochenende ?? 0;
-        int? beginn = g.Nachtabsenkung_Beginn is double b ? (int)b : null;
-        int? ende = g.Nachtabsenkung_Ende is double e ? (int)e : null;
-        NachtzeitBefund befund = Nachtzeit.Pruefen(beginn, ende);
-        Nachtzeit? fenster = befund == NachtzeitBefund.Gueltig ? Nachtzeit.Aus(beginn, ende)
-            : befund == NachtzeitBefund.Leer ? Nachtzeit.Vorgabe : null;
+        Nachtzeit? fenster = Nachtfenster(g);
         bool weWirkt = Gebaeudemodellvorgaben.WochenendsollwertWirksam(we);
+        double fe = ein?.SollFerien ?? g.Raumsolltemperatur_Ferien ?? 0;
+        bool feWirkt = Gebaeudemodellvorgaben.FeriensollwertWirksam(fe);
         var soll = new double[n];
         for (int h = 0; h < n; h++)
         {
             int tagDesJahres = h / 24;
-            if (weWirkt && wochenende != null && tagDesJahres < wochenende.Length && wochenende[tagDesJahres])
+            if (feWirkt && ferien != null && ferien.Any(z => Konditionierungdatenweg.ImZeitraum(tagDesJahres + 1, z.Beginn, z.Ende)))
+                soll[h] = fe;
+            else if (weWirkt && wochenende != null && tagDesJahres < wochenende.Length && wochenende[tagDesJahres])
                 soll[h] = we;
             else if (fenster != null && fenster.IstNacht(h % 24))
                 soll[h] = nacht;
@@ -415,6 +438,25 @@ internal sealed partial class GebaeudeModellEingang
                 soll[h] = tag;
         }
         return soll;
+    }
+
+    /// <summary>Das Nachtfenster des Gebäudes; ohne Beginn und Ende 22 bis 6 Uhr, ungültig <c>null</c>.</summary>
+    private static Nachtzeit? Nachtfenster(ProjektGebaeudeModel g)
+    {
+        int? beginn = g.Nachtabsenkung_Beginn is double b ? (int)b : null;
+        int? ende = g.Nachtabsenkung_Ende is double e ? (int)e : null;
+        NachtzeitBefund befund = Nachtzeit.Pruefen(beginn, ende);
+        return befund == NachtzeitBefund.Gueltig ? Nachtzeit.Aus(beginn, ende)
+            : befund == NachtzeitBefund.Leer ? Nachtzeit.Vorgabe : null;
+    }
+
+    /// <summary>Je Stunde im Nachtfenster des Gebäudes <paramref name="nacht"/>, sonst <paramref name="tag"/> (der Kühlsollwert ohne Kalender).</summary>
+    private static double[] Nachtreihe(ProjektGebaeudeModel g, double tag, double nacht, int n)
+    {
+        Nachtzeit? fenster = Nachtfenster(g);
+        var reihe = new double[n];
+        for (int h = 0; h < n; h++) reihe[h] = fenster != null && fenster.IstNacht(h % 24) ? nacht : tag;
+        return reihe;
     }
 
     /// <summary>

@@ -1,0 +1,179 @@
+using EPOS.UI.Dialoge.Bedarf;
+using Xunit;
+
+namespace WindowsFormsApplication1.Tests;
+
+/// <summary>Die Vorgaben von Gebäude und Zonen, die der Zonenlauf (VDI 6007) nimmt (Issue 144).</summary>
+[Collection("Datenbank")]
+public class ZonenlaufVorgabenTests
+{
+    private static int Gebaeude(string spalten = "", string werte = "") => Convert.ToInt32(DataRepository.ExecuteScalar(
+        "INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\", \"Gebaeudename\", \"Raumsolltemperatur_Tag\"" + spalten + ") VALUES (7, 'Haus', 20" + werte + ") RETURNING \"ID\""));
+
+    private static int Zone(int idG, string name, string spalten = "", string werte = "") => Convert.ToInt32(DataRepository.ExecuteScalar(
+        "INSERT INTO \"Tab_Zone\" (\"ID_Gebaeude\", \"Bezeichner\", \"Nutzflaeche\", \"Raumhoehe\", \"IstBeheizt\"" + spalten + ") VALUES (?, ?, 100, 2.5, 1" + werte + ") RETURNING \"ID\"",
+        new DbParam("@g", idG), new DbParam("@n", name)));
+
+    private static void Klima(string temperatur) => DataRepository.ExecuteNonQuery(
+        "INSERT INTO \"Tab_Solar\" (\"ID_Klimaregion\", \"Temperatur\") "
+        + "WITH RECURSIVE h(n) AS (SELECT 0 UNION ALL SELECT n + 1 FROM h WHERE n < 8759) SELECT 3, " + temperatur + " FROM h");
+
+    private static GebaeudeBedarfErgebnis Lauf()
+    {
+        var ctrl = new ProjektGebaeudeCtrl();
+        ctrl.ReadAll(7);
+        return GebaeudeBedarfCtrl.Rechnen(7, 3, ctrl.items[0], null);
+    }
+
+    [Fact]
+    public void Kuehlen_folgt_dem_Kalender_und_ohne_ihn_dem_Nachtsollwert()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Gebaeude();
+        Zone(idG, "Buero", ", \"Kuehlung_Aktiv\", \"Kuehl_Sollwert\", \"Kuehl_Sollwert_Nacht\"", ", 1, 24, 28");
+        Klima("26");
+        // Ohne Kalender: nachts (22 bis 6 Uhr) 28 °C über der Außenluft, also gekühlt nur die 16 Tagstunden.
+        Assert.Equal(365 * 16, Lauf().Lauf.KuehlbedarfKwh!.Count(x => x > 1e-9));
+
+        // Der Kalender „Kühlen“ des Gebäudes: Montag bis Freitag 8 bis 18 Uhr 24 °C, sonst keiner.
+        string woche = string.Join(";", Enumerable.Range(0, 168).Select(h => h / 24 < 5 && h % 24 >= 8 && h % 24 < 18 ? "24" : ""));
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Konditionierungskalender\" (\"ID_Gebaeude\", \"ID_Zone\", \"Groesse\", \"Woche\") VALUES (?, NULL, 'KUEHLSOLL', ?)",
+            new DbParam("@g", idG), new DbParam("@w", woche));
+        GebaeudeModellErgebnis lauf = Lauf().Lauf;
+        // Das Jahr beginnt am Montag: 261 Werktage mit je 10 Stunden.
+        Assert.Equal(261 * 10, lauf.KuehlbedarfKwh!.Count(x => x > 1e-9));
+        Assert.True(double.IsNaN(lauf.Kuehlsollwertreihe![5 * 24 + 12]));
+    }
+
+    [Fact]
+    public void Waermerueckgewinnung_mindert_den_Lueftungsverlust_des_Nutzerluftwechsels()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("ALTER TABLE \"Tab_Zone\" ADD COLUMN \"Waermerueckgewinnung\" REAL");
+        int idG = Gebaeude();
+        Zone(idG, "Mit", ", \"Luftwechsel_Infiltration\", \"Luftwechsel_Nutzer\", \"Waermerueckgewinnung\"", ", 0, 1, 0.8");
+        Zone(idG, "Ohne", ", \"Luftwechsel_Infiltration\", \"Luftwechsel_Nutzer\"", ", 0, 1");
+        Klima("-5");
+        GebaeudeBedarfErgebnis erg = Lauf();
+        // 0,34 · 1 · 250 m³ · 25 K = 2125 W; mit 80 % Rückgewinnung ein Fünftel, 425 W.
+        Assert.Equal((0.425, 2.125), (Math.Round(erg.Zonen[0].HeizlastKw![100], 9), Math.Round(erg.Zonen[1].HeizlastKw![100], 9)));
+    }
+
+    [Fact]
+    public void Zone_heizt_mit_eigener_Uebergabe_und_die_Heizkurve_mit_Raumeinfluss()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Gebaeude(", \"Heizkreis_Aktiv\", \"Uebergabe_Art\"", ", 1, 'RADIATOR'");
+        Zone(idG, "Wohnen");
+        Zone(idG, "Bad", ", \"Uebergabe_Art\", \"Heizleistung_Max\"", ", 'FLAECHE', 1.4");
+        // Die ersten zwei Tage −15 °C (Auslegung), dann −5 °C.
+        Klima("CASE WHEN n < 48 THEN -15 ELSE -5 END");
+        GebaeudeBedarfErgebnis erg = Lauf();
+        // Ohne Heizkurve der Auslegungsvorlauf der Art: Heizkörper 70 °C, die Fußbodenheizung der Zone 35 °C.
+        Assert.Equal((70.0, 35.0), (erg.Zonen[0].Lauf.Heizkreis!.VorlaufC[100], erg.Zonen[1].Lauf.Heizkreis!.VorlaufC[100]));
+
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Gebaeude\" SET \"Heizkurve_Aktiv\" = 1");
+        double ohne = Lauf().Zonen[1].Lauf.Heizkreis!.VorlaufC[100];
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Gebaeude\" SET \"Heizkurve_Raumeinfluss\" = 2");
+        GebaeudeBedarfZone bad = Lauf().Zonen[1];
+        // Die begrenzte Leistung hält den Raum unter 20 °C; je K darunter hebt der Raumeinfluss den Vorlauf um 2 K.
+        double unter = bad.HeizsollwertC![100] - bad.RaumtemperaturC![100];
+        Assert.True(unter > 0.5);
+        Assert.Equal(Math.Min(ohne + 2 * unter, 35), bad.Lauf.Heizkreis!.VorlaufC[100], 9);
+    }
+
+    [Fact]
+    public void Komfortband_endet_an_der_hoechsten_Raumtemperatur_der_Zone_sonst_des_Gebaeudes()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Gebaeude(", \"Maximaleraumtemperatur\"", ", 32");
+        Zone(idG, "Buero", ", \"Maximaleraumtemperatur\"", ", 26");
+        Zone(idG, "Lager");
+        Klima("30");
+        GebaeudeBedarfErgebnis erg = Lauf();
+        Assert.Equal((26.0, 32.0, 26.0), (erg.Zonen[0].Lauf.ThetaMax, erg.Zonen[1].Lauf.ThetaMax, erg.Lauf.ThetaMax));
+        // Bei 30 °C liegt das Büro (nach den ersten Stunden vom Startwert 20 °C) über 26 + 1 K, das Lager im Band.
+        Assert.True(GebaeudebilanzAuskunft.KomfortProzent(erg.Zonen[0].Lauf) < 0.1);
+        Assert.Equal(100.0, GebaeudebilanzAuskunft.KomfortProzent(erg.Zonen[1].Lauf));
+        Assert.True(erg.KomfortProzent < 0.1);
+    }
+
+    [Fact]
+    public void Luftstrom_zwischen_zwei_Zonen_bringt_0034_kW_je_K()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Gebaeude();
+        int warm = Zone(idG, "Warm", ", \"Raumsolltemperatur_Tag\"", ", 22"), kalt = Zone(idG, "Kalt", ", \"Raumsolltemperatur_Tag\"", ", 16");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Zonenluftstrom\" (\"ID_ZoneA\", \"ID_ZoneB\", \"Volumenstrom\") VALUES (?, ?, 100)",
+            new DbParam("@a", warm), new DbParam("@b", kalt));
+        Klima("-5");
+        GebaeudeBedarfErgebnis erg = Lauf();
+        // Lüftung je Zone 0,34 · 0,7 · 250 = 59,5 W/K; der Luftstrom 0,34 · 100 = 34 W/K trägt 34 · 6 K = 204 W von warm nach kalt.
+        Assert.Equal((59.5 * 27 + 204, 59.5 * 21 - 204), (Math.Round(erg.Zonen[0].HeizlastKw![100] * 1000, 6), Math.Round(erg.Zonen[1].HeizlastKw![100] * 1000, 6)));
+    }
+
+    [Fact]
+    public void Sollwerte_der_Zonenmatrix_kommen_nach_dem_Sichern_wieder_und_wirken_im_Lauf()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Gebaeude();
+        Zone(idG, "Buero");
+        Klima("-5");
+        GebaeudeZonenweg weg = ProjektDatenquelle.GebaeudeZonenweg(idG);
+        var heizen = new KonditionierungSpalte();
+        (heizen.Tag.Wert, heizen.Nacht.Wert) = (23, 17);
+        var kuehlen = new KonditionierungSpalte();
+        (kuehlen.Tag.Wert, kuehlen.Nacht.Wert) = (25, 29);
+        weg.Zonen[0].Konditionierung = new KonditionierungDaten(new Dictionary<KonditionierungGroesse, KonditionierungSpalte>
+            { [KonditionierungGroesse.Heizen] = heizen, [KonditionierungGroesse.Kuehlen] = kuehlen }) { Fassung = 1 };
+        Assert.True(weg.Speichern!(new ZonenstandDaten(weg.Zonen, []), null, true, false, false, "Haus").Ok);
+
+        KonditionierungDaten wieder = ProjektDatenquelle.GebaeudeZonenweg(idG).Zonen[0].Konditionierung!;
+        Assert.Equal((23.0, 17.0, 25.0, 29.0), (wieder.Spalte(KonditionierungGroesse.Heizen)!.Tag.Wert, wieder.Spalte(KonditionierungGroesse.Heizen)!.Nacht.Wert,
+            wieder.Spalte(KonditionierungGroesse.Kuehlen)!.Tag.Wert, wieder.Spalte(KonditionierungGroesse.Kuehlen)!.Nacht.Wert));
+        // Im Lauf: mittags 23 °C, um 2 Uhr (Nachtfenster 22 bis 6 Uhr) 17 °C.
+        GebaeudeBedarfZone b = Lauf().Zonen[0];
+        Assert.Equal((23.0, 17.0), (b.HeizsollwertC![12], b.HeizsollwertC[2]));
+    }
+
+    [Fact]
+    public void Feriensollwert_gilt_an_den_Ferientagen_des_Gebaeudes()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("ALTER TABLE \"Tab_Gebaeude\" ADD COLUMN \"Ferien\" REAL");
+        int idG = Gebaeude(", \"Raumsolltemperatur_Ferien\", \"Ferien\", \"Ferienbeginn_1\", \"Ferienende_1\"", ", 14, 1, 10, 12");
+        Zone(idG, "Klasse");
+        Klima("-5");
+        double[] soll = Lauf().Zonen[0].HeizsollwertC!;
+        // Tage 10 bis 12 (ab 1 gezählt) 14 °C, davor und danach 20 °C.
+        Assert.Equal(new[] { 20.0, 14.0, 14.0, 20.0 }, new[] { 9, 10, 12, 13 }.Select(t => soll[(t - 1) * 24 + 12]));
+    }
+
+    [Fact]
+    public void Nachtzelle_Kuehlen_des_Gebaeudes_wird_gespeichert_und_kuehlt_nachts()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        GebaeudeKuehlsollwertNachtSchema.Ausfuehren(null!);
+        int idG = Gebaeude(", \"Kuehlung_Aktiv\"", ", 1");
+        Zone(idG, "Buero");
+        Klima("30");
+        GebaeudeKatalogDaten daten = ProjektDatenquelle.GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = idG });
+        var kuehlen = new KonditionierungSpalte();
+        (kuehlen.Tag.Wert, kuehlen.Nacht.Wert) = (24, 28);
+        daten.Konditionierung = new KonditionierungDaten(new Dictionary<KonditionierungGroesse, KonditionierungSpalte> { [KonditionierungGroesse.Kuehlen] = kuehlen }) { Fassung = 1 };
+        Assert.True(ProjektDatenquelle.GebaeudeSpeichernWeg(7, idG)(daten, false, "").Erfolg);
+
+        KonditionierungSpalte wieder = ProjektDatenquelle.GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = idG }).Konditionierung!.Spalte(KonditionierungGroesse.Kuehlen)!;
+        Assert.Equal((24.0, 28.0), (wieder.Tag.Wert, wieder.Nacht.Wert));
+        double[] soll = Lauf().Lauf.Kuehlsollwertreihe!;
+        Assert.Equal((24.0, 28.0), (soll[12], soll[2]));
+    }
+}
