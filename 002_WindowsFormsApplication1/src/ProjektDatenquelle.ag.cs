@@ -167,16 +167,16 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Wärmepumpen des Projekts: eine Zeile je Anlage des Typs Wärmepumpe mit den Werten ihrer
-        /// Projektkopie (mit ihrem Kältemittel und der Wahl aus dem Kältemittelkatalog); mit <paramref name="nurKopie"/> statt dessen die noch nicht eingetragene Kopie.
+        /// Projektkopie (mit ihrem Kältemittel und der Wahl aus dem Kältemittelkatalog) und den Sperrfenstern der Anlage; mit <paramref name="nurKopie"/> statt dessen die noch nicht eingetragene Kopie.
         /// </summary>
         private static List<WaermepumpeAnlageDaten> Waermepumpenzeilen(int idProjekt, int nurKopie = 0)
         {
             const string FELDER = "w.\"ID\", w.\"Bezeichner\", w.\"Firma\", w.\"Typ\", w.\"Regelung\", w.\"Aufstellung\", w.\"Beschreibung\", w.\"Baujahr\", w.\"Nennleistung\", w.\"Kuehlleistung\"";
             DataTable t = nurKopie > 0
-                ? DataRepository.GetDataTable("SELECT " + FELDER + ", NULL, NULL, NULL, NULL, w.\"Heizstab\", NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, w.\"Kaeltemittel\" FROM \"Tab_WP\" w WHERE w.\"ID\" = ? AND w.\"ID_Projekt\" = ?",
+                ? DataRepository.GetDataTable("SELECT " + FELDER + ", NULL, NULL, NULL, NULL, w.\"Heizstab\", NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, w.\"Kaeltemittel\", NULL AS \"ID_Anlage\" FROM \"Tab_WP\" w WHERE w.\"ID\" = ? AND w.\"ID_Projekt\" = ?",
                     new DbParam("?", nurKopie), new DbParam("?", idProjekt))
                 : DataRepository.GetDataTable("SELECT " + FELDER + ", a.\"Bezeichner\", a.\"ID_Carrier\", a.\"Vorlauf\", a.\"Ruecklauf\", w.\"Heizstab\", a.\"Heizstab\", "
-                    + "a.\"Sperrung\", a.\"Sperrzeit_von\", a.\"Sperrzeit_bis\", " + BIVALENZ_SPALTEN + ", w.\"Kaeltemittel\" FROM \"Tab_Energieanlagen\" a "
+                    + "a.\"Sperrung\", a.\"Sperrzeit_von\", a.\"Sperrzeit_bis\", " + BIVALENZ_SPALTEN + ", w.\"Kaeltemittel\", a.\"ID\" AS \"ID_Anlage\" FROM \"Tab_Energieanlagen\" a "
                     + "JOIN \"Tab_WP\" w ON w.\"ID\" = a.\"ID_WP\" WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
                     new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe));
             var zeilen = new List<WaermepumpeAnlageDaten>();
@@ -208,7 +208,11 @@ namespace WindowsFormsApplication1
                     // Das Urteil der Kältemittel-Zulässigkeit über die Anlage der Kopie, mit dem gewählten Kältemittel.
                     ZulaessigkeitRechnen = kaeltemittel => KaeltemittelZulaessigkeitszeile.Anlage(idProjekt, WaermepumpenAnlage(idProjekt, Ganz(r[0])), true, kaeltemittel!),
                 });
-            for (int i = 0; i < zeilen.Count; i++) BivalenzSetzen(zeilen[i], t.Rows[i], 19);
+            for (int i = 0; i < zeilen.Count; i++)
+            {
+                BivalenzSetzen(zeilen[i], t.Rows[i], 19);
+                zeilen[i].Sperrfenster = SperrfensterZeilen(Ganz(t.Rows[i]["ID_Anlage"]), zeilen[i].Sperrung);
+            }
             return zeilen;
         }
 

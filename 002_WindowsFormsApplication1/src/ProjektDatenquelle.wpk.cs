@@ -394,7 +394,7 @@ namespace WindowsFormsApplication1
         /// Schreibt eine Zeile: die Gerätefelder der Anlagenfelder (Firma, Beschreibung, Typ, Regelung, Aufstellung, Baujahr,
         /// Nennleistung, Heizstab- und Kühlleistung) und das Kältemittel der Konfiguration in die Projektkopie (<c>Tab_WP</c>;
         /// eine Nennleistung, die gerundet gleich bleibt, behält ihre Nachkommastellen),
-        /// Heizstab an/aus, Vor- und Rücklauf, Energieträger, Sperrzeit, Bivalenz und Einbindung in die Anlage
+        /// Heizstab an/aus, Vor- und Rücklauf, Energieträger, Sperrzeit, Bivalenz und Einbindung in die Anlage, ihre Sperrfenster nach <c>Tab_Sperrfenster</c>
         /// <paramref name="idAnlage"/> (0: in alle Anlagen des Projekts mit der Kopie). Der Vorlauf
         /// ist der eingetragene Höchstvorlauf (<see cref="WaermepumpeAnlageDaten.VorlaufMax"/>, das
         /// Feld der Simulationsseite), ohne ihn der Vorlauf der Zeile. Die Zahl der geschriebenen
@@ -410,7 +410,7 @@ namespace WindowsFormsApplication1
                 new DbParam("?", z.Aufstellung ?? ""), new DbParam("?", Wert(z.Baujahr)), new DbParam("?", Wert(z.Nennleistung)), new DbParam("?", Wert(z.Nennleistung)),
                 new DbParam("?", Wert(z.HeizstabLeistung)), new DbParam("?", z.Kuehlleistung ?? (object)DBNull.Value), new DbParam("?", z.Kaeltemittel ?? (object)DBNull.Value),
                 new DbParam("?", z.IdWp), new DbParam("?", idProjekt));
-            return v.Ausfuehren("UPDATE \"Tab_Energieanlagen\" SET \"Heizstab\" = ?, \"Vorlauf\" = ?, \"Ruecklauf\" = ?, \"ID_Carrier\" = ?, \"Sperrung\" = ?, "
+            int n = v.Ausfuehren("UPDATE \"Tab_Energieanlagen\" SET \"Heizstab\" = ?, \"Vorlauf\" = ?, \"Ruecklauf\" = ?, \"ID_Carrier\" = ?, \"Sperrung\" = ?, "
                 + "\"Sperrzeit_von\" = ?, \"Sperrzeit_bis\" = ?, \"Bivalent\" = ?, \"Betriebsart\" = ?, \"Abschaltpunkt\" = ?, \"Vorwaermbetrieb\" = ?, \"Einbindung\" = ? "
                 + "WHERE \"ID_Projekt\" = ? AND \"ID_Type\" = ? AND " + (idAnlage > 0 ? "\"ID\"" : "\"ID_WP\"") + " = ?",
                 new DbParam("?", z.Heizstab ? 1 : 0), new DbParam("?", z.VorlaufMax ?? (object?)z.Vorlauf ?? DBNull.Value), new DbParam("?", Wert(z.Ruecklauf)),
@@ -419,6 +419,9 @@ namespace WindowsFormsApplication1
                 new DbParam("?", z.BivalenterBetrieb ? 1 : 0), new DbParam("?", z.Betriebsart ?? ""), new DbParam("?", z.Abschaltpunkt ?? (object)DBNull.Value),
                 new DbParam("?", z.Vorwaermbetrieb ? 1 : 0), new DbParam("?", z.Einbindung ?? (object)DBNull.Value),
                 new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp));
+            SperrfensterSchreiben(v, v.Lese("SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_Type\" = ? AND " + (idAnlage > 0 ? "\"ID\"" : "\"ID_WP\"") + " = ?",
+                new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp)).Rows.Cast<DataRow>().Select(r => Ganz(r[0])), z.Sperrfenster);
+            return n;
         }
 
         /// <summary>
@@ -442,6 +445,7 @@ namespace WindowsFormsApplication1
             z.Sperrung = !(r[6] is DBNull) && Ganz(r[6]) != 0;
             (z.SperrzeitVon, z.SperrzeitBis) = (r[7] is DBNull ? null : Ganz(r[7]), r[8] is DBNull ? null : Ganz(r[8]));
             BivalenzSetzen(z, r, 9);
+            z.Sperrfenster = SperrfensterZeilen(idAnlage, z.Sperrung);
             return z;
         }
 

@@ -11,6 +11,21 @@ namespace WindowsFormsApplication1
         {
             /// <summary>Die Kennlinie des BHKW und ihr Betrieb im Lauf; <c>null</c> sonst (auch ohne elektrische Leistung).</summary>
             public Bhkwlauf Bhkw;
+            /// <summary>Die untere Leistungsgrenze des BHKW [kW] (<see cref="BhkwGrenzeProzent"/>): darunter läuft es in der Stunde nicht.</summary>
+            public double MindestlastKw;
+        }
+
+        /// <summary>
+        /// Die untere Leistungsgrenze eines BHKW [%]: die seines Moduls (<c>Tab_BHKW.Grenzleistung</c>), ohne sie die des
+        /// Projekts (<c>Tab_Einstellungen.Leistungsgrenze</c>, ohne Wert <see cref="BhkwLeistungsgrenzeVorgabe.VORGABE_PROZENT"/>).
+        /// </summary>
+        private static double BhkwGrenzeProzent(DataRow b, object idProjekt)
+        {
+            double modul = StilleDb.Kommazahl(StilleDb.Feld(b, "Grenzleistung"));
+            if (modul > 0) return modul;
+            object p = DataRepository.ExecuteScalar("SELECT \"" + BhkwLeistungsgrenzeVorgabe.SPALTE + "\" FROM \"" + BhkwLeistungsgrenzeVorgabe.TABELLE
+                + "\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", idProjekt));
+            return p == null || p is DBNull ? BhkwLeistungsgrenzeVorgabe.VORGABE_PROZENT : StilleDb.Kommazahl(p);
         }
 
         /// <summary>

@@ -212,6 +212,7 @@ namespace WindowsFormsApplication1
                 var (p, cop) = Arbeitspunkt(h, aussen);
                 if (!(p > vorbehalt) || !(rest > 0)) return 0;
                 double q = Math.Min(rest, p - vorbehalt);
+                if (Waerme[h] + q < MindestlastKw) return 0;
                 Waerme[h] += q;
                 switch (Schluessel)
                 {
@@ -489,7 +490,8 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Das BHKW läuft (wärmegeführt, sonst nach <see cref="Deckbar"/> und <see cref="Stromfuehren"/>) bis zu seiner thermischen Leistung mal Anzahl; sein Strom
+        /// Das BHKW läuft (wärmegeführt, sonst nach <see cref="Deckbar"/> und <see cref="Stromfuehren"/>) bis zu seiner thermischen Leistung mal Anzahl,
+        /// in einer Stunde nur ab seiner unteren Leistungsgrenze (<see cref="Laufanlage.MindestlastKw"/>); sein Strom
         /// folgt der Wärme im Verhältnis Pel/Ptherm, sein Brennstoff ist Wärme plus Strom durch
         /// den Wirkungsgrad, mit elektrischer Leistung nach seiner Kennlinie (<see cref="Bhkwlauf"/>). Ohne thermische Leistung deckt es nichts.
         /// </summary>
@@ -508,6 +510,7 @@ namespace WindowsFormsApplication1
                 Brennstoff = StilleDb.Text(StilleDb.Feld(b, "Brennstoff")) ?? "",
                 Arbeitspunkt = (h, aussen) => (pth * anzahl, double.NaN),
                 Bhkw = pth > 0 && pel > 0 ? Bhkwlauf.Lesen(b, pel * anzahl) : null,
+                MindestlastKw = pth * anzahl * BhkwGrenzeProzent(b, r["ID_Projekt"]) / 100,
             });
         }
 

@@ -40,6 +40,8 @@ public class BhkwbetriebTests
         using var db = new TestDatenbank();
         Anlegen("BHKW", "");
         Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = CASE WHEN \"Stunde\" <= 4380 THEN 4.4 ELSE 1.1 END");
+        // Ohne untere Leistungsgrenze (Projektwert 0) läuft es auch bei 20 %.
+        Sql("UPDATE \"Tab_Einstellungen\" SET \"Leistungsgrenze\" = 0");
 
         int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
         var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
@@ -93,6 +95,7 @@ public class BhkwbetriebTests
         using var db = new TestDatenbank();
         Anlegen("BHKW", "Heizkessel");
         Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = 0 WHERE \"Stunde\" > 4380");
+        Sql("UPDATE \"Tab_Einstellungen\" SET \"Leistungsgrenze\" = 0");
         Sql("INSERT INTO \"Tab_Stromganglinie\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (8, 1, 'S')");
         Sql("WITH RECURSIVE n(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM n WHERE i < 8759) "
             + "INSERT INTO \"Tab_StromganglinieDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") SELECT 8, i + 1, 2 FROM n");
