@@ -38,9 +38,12 @@ namespace WindowsFormsApplication1
                     return liste;
                 }),
                 [nameof(HeizkesselDialog.Uebernehmen)] = (Action<ErzeugerZeile>)(z =>
+                {
                     DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Carrier\" = ?, \"Vorlauf\" = ?, \"Ruecklauf\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                         new DbParam("?", z.CarrierId > 0 ? z.CarrierId : DBNull.Value), new DbParam("?", (object?)z.Vorlauf ?? DBNull.Value),
-                        new DbParam("?", (object?)z.Ruecklauf ?? DBNull.Value), new DbParam("?", z.Id), new DbParam("?", idProjekt))),
+                        new DbParam("?", (object?)z.Ruecklauf ?? DBNull.Value), new DbParam("?", z.Id), new DbParam("?", idProjekt));
+                    BetriebszeitenSchreiben(idProjekt, z);
+                }),
                 [nameof(HeizkesselDialog.TraegerWechseln)] = (Action<ErzeugerZeile, int>)((z, traeger) =>
                     DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Carrier\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                         new DbParam("?", traeger), new DbParam("?", z.Id), new DbParam("?", idProjekt))),
@@ -114,7 +117,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Heizkessel des Projekts: eine Zeile je Anlage des Leseplans „Spitzenkessel“ nach Id, mit
-        /// der Id ihrer Kesselkopie als Gerät; ohne eigenen Bezeichner trägt sie den des Kessels.
+        /// der Id ihrer Kesselkopie als Gerät und ihren Betriebszeiten; ohne eigenen Bezeichner trägt sie den des Kessels.
         /// </summary>
         private static List<ErzeugerZeile> Heizkesselzeilen(int idProjekt)
         {
@@ -125,7 +128,7 @@ namespace WindowsFormsApplication1
             foreach (DataRow r in DataRepository.GetDataTable("SELECT a.\"ID\", a.\"ID_Kessel\", COALESCE(NULLIF(a.\"Bezeichner\", ''), k.\"Bezeichner\"), a.\"ID_Carrier\", a.\"Vorlauf\", a.\"Ruecklauf\" "
                          + "FROM \"Tab_Energieanlagen\" a LEFT JOIN \"Tab_Heizkessel\" k ON k.\"ID\" = a.\"ID_Kessel\" WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" IN ("
                          + string.Join(", ", plan.AnlagenTypen.Select(_ => "?")) + ") ORDER BY a.\"ID\"", werte.ToArray()).Rows)
-                zeilen.Add(new ErzeugerZeile
+                zeilen.Add(BetriebszeitenSetzen(idProjekt, new ErzeugerZeile
                 {
                     Id = Ganz(r[0]),
                     Schluessel = Ganz(r[0]),
@@ -134,7 +137,7 @@ namespace WindowsFormsApplication1
                     CarrierId = Ganz(r[3]),
                     Vorlauf = Gerundet(r[4]),
                     Ruecklauf = Gerundet(r[5]),
-                });
+                }));
             return zeilen;
         }
     }

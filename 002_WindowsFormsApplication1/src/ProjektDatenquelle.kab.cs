@@ -73,6 +73,7 @@ namespace WindowsFormsApplication1
                     // Die Grenzleistung hat die Anlage nicht: sie steht in der Projektkopie des Moduls.
                     DataRepository.ExecuteNonQuery("UPDATE \"Tab_BHKW\" SET \"Grenzleistung\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                         new DbParam("?", (object?)z.Grenzleistung ?? DBNull.Value), new DbParam("?", z.GeraetId), new DbParam("?", idProjekt));
+                    BetriebszeitenSchreiben(idProjekt, z);
                 }),
                 [nameof(BhkwDialog.TraegerWechseln)] = (Action<ErzeugerZeile, int>)((z, traeger) =>
                     DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Carrier\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
@@ -109,7 +110,7 @@ namespace WindowsFormsApplication1
             };
         }
 
-        /// <summary>Die BHKW-Anlagen des Projekts mit den Werten ihres Moduls, nach Id.</summary>
+        /// <summary>Die BHKW-Anlagen des Projekts mit den Werten ihres Moduls und ihren Betriebszeiten, nach Id.</summary>
         private static List<ErzeugerZeile> Bhkwzeilen(int idProjekt, int[] typen)
         {
             var zeilen = new List<ErzeugerZeile>();
@@ -118,12 +119,12 @@ namespace WindowsFormsApplication1
                          + "COALESCE(a.\"Ruecklauf\", b.\"Ruecklauf\"), b.\"Bezeichner\", b.\"Grenzleistung\" FROM \"Tab_Energieanlagen\" a LEFT JOIN \"Tab_BHKW\" b ON b.\"ID\" = a.\"ID_BHKW\" "
                          + "WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" IN (" + string.Join(", ", typen.Select(_ => "?")) + ") ORDER BY a.\"ID\"",
                          Bhkwwerte(idProjekt, typen)).Rows)
-                zeilen.Add(new ErzeugerZeile
+                zeilen.Add(BetriebszeitenSetzen(idProjekt, new ErzeugerZeile
                 {
                     Id = Ganz(r[0]), GeraetId = Ganz(r[1]), Schluessel = Ganz(r[0]),
                     Bezeichner = Text(r[2]).Length > 0 ? Text(r[2]) : Text(r[6]),
                     CarrierId = Ganz(r[3]), Vorlauf = Gerundet(r[4]), Ruecklauf = Gerundet(r[5]), Grenzleistung = Zahl(r[7]),
-                });
+                }));
             return zeilen;
         }
 

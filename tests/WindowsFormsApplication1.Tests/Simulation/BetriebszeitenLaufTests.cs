@@ -65,4 +65,25 @@ public class BetriebszeitenLaufTests
         bhkw = Reihe(new SimulationControl().Rechnen(1, null, CancellationToken.None), "ERZEUGER:BHKW_WAERME:12");
         Assert.Equal(8760 / 2, bhkw.Count(w => w > 0));
     }
+
+    /// <summary>
+    /// Die Sperrzeit 11–13 Uhr, in der Gruppe Betriebszeiten des Kesseldialogs eingetragen, steht beim Wiederöffnen
+    /// wieder dort, und der Kessel (8 kW vor 20 kW Bedarf) gibt in diesen beiden Stunden jedes Tages nichts.
+    /// </summary>
+    [Fact]
+    public void Sperrzeit_aus_dem_Kesseldialog_bleibt_und_stoppt_den_Kessel_in_ihren_Stunden()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Heizkessel", "Wärmepumpe");
+        ErzeugerZeile Kessel() => ((List<ErzeugerZeile>)ProjektDatenquelle.HeizkesselSeiteGaben(1)!["Zeilen"]).Single();
+        ErzeugerZeile z = Kessel();
+        Assert.True(z.Betriebszeiten);
+        (z.Sperrung, z.SperrzeitVon, z.SperrzeitBis) = (true, 11, 13);
+        ((Action<ErzeugerZeile>)ProjektDatenquelle.HeizkesselSeiteGaben(1)!["Uebernehmen"])(z);
+        Assert.Equal((true, (int?)11, (int?)13), (Kessel().Sperrung, Kessel().SperrzeitVon, Kessel().SperrzeitBis));
+
+        double[] kessel = Reihe(new SimulationControl().Rechnen(1, null, CancellationToken.None), "ERZEUGER:HEIZKESSEL:11");
+        Assert.Equal(0, Enumerable.Range(0, 8760).Count(h => h % 24 is 11 or 12 && kessel[h] > 0));
+        Assert.Equal(8760 - 730, kessel.Count(w => w > 0));
+    }
 }
