@@ -64,7 +64,7 @@ namespace WindowsFormsApplication1
                 }),
                 // The dialog adds the new row to its list (Zeilen) itself.
                 [nameof(BhkwDialog.Aufnehmen)] = (Func<int, EPOS.UI.Dialoge.Kosten.EnergietraegerVarianteErgebnis, AufnahmeErgebnis>)((idStamm, traeger) =>
-                    new AufnahmeErgebnis(BhkwAufnehmen(idProjekt, idStamm, traeger, typen[0]))),
+                    new AufnahmeErgebnis(BetriebszeitenSetzen(idProjekt, BhkwAufnehmen(idProjekt, idStamm, traeger, typen[0])))),
                 [nameof(BhkwDialog.Uebernehmen)] = (Action<ErzeugerZeile>)(z =>
                 {
                     DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Vorlauf\" = ?, \"Ruecklauf\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",

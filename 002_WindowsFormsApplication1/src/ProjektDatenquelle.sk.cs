@@ -481,8 +481,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Betriebszeiten einer Anlage des Projekts aus ihrer Zeile in <c>Tab_Energieanlagen</c>
-        /// (Sperrung, Sperrzeit, Vorlauf) mit ihren Sperrfenstern (<c>Tab_Sperrfenster</c>); <c>null</c> ohne Zeile.
-        /// Ein Zeitprogramm führt die Zeile nicht.
+        /// (Sperrung, Sperrzeit, Vorlauf) mit ihren Sperrfenstern (<c>Tab_Sperrfenster</c>) und ihrem Zeitprogramm; <c>null</c> ohne Zeile.
         /// </summary>
         private static EPOS.UI.Dialoge.Erzeuger.ErzeugerZeile? Betriebszeiten(int idProjekt, int idAnlage)
         {
@@ -500,6 +499,7 @@ namespace WindowsFormsApplication1
                 SperrzeitBis = r[3] is DBNull ? null : Ganz(r[3]),
                 Vorlauf = Zahl(r[4]) is double v ? (int)Math.Round(v) : null,
                 Sperrfenster = SperrfensterZeilen(idAnlage, Ganz(r[1]) != 0),
+                Zeitprogramm = ZeitprogrammLesen(idAnlage),
             };
         }
 

@@ -8,8 +8,9 @@ namespace WindowsFormsApplication1
 {
     /// <summary>
     /// Die Sperrfenster der Erzeugerdialoge (<see cref="EPOS.UI.Dialoge.Erzeuger.SperrzeitenGruppe"/>) in
-    /// <c>Tab_Sperrfenster</c>, aus der der Lauf die Sperre liest (<see cref="Sperrprofil.Lesen"/>), und die Gruppe
-    /// Betriebszeiten der Kessel und BHKW mit Sperrzeit und Sperrfenster ihrer Anlage.
+    /// <c>Tab_Sperrfenster</c>, aus der der Lauf die Sperre liest (<see cref="Sperrprofil.Lesen"/>), ihr Wochenzeitprogramm
+    /// (<see cref="ErzeugerZeitprogrammSchema"/>) und die Gruppe Betriebszeiten der Kessel und BHKW mit Sperrzeit, Sperrfenstern
+    /// und Zeitprogramm ihrer Anlage.
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
@@ -24,15 +25,19 @@ namespace WindowsFormsApplication1
             return fenster.Count == 0 && sperrung ? null : fenster;
         }
 
+        /// <summary>Das Wochenzeitprogramm der Anlage; <c>null</c> ohne Programm oder ohne Schritt 494.</summary>
+        private static string? ZeitprogrammLesen(int idAnlage) => ErzeugerZeitprogrammSchema.Vollstaendig()
+            ? DataRepository.ExecuteScalar("SELECT \"Zeitprogramm\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ?", new DbParam("?", idAnlage)) as string : null;
+
         /// <summary>Gibt der Zeile die Betriebszeiten ihrer Anlage (<see cref="Betriebszeiten"/>); ihr Dialog zeigt dann die Gruppe.</summary>
         private static ErzeugerZeile BetriebszeitenSetzen(int idProjekt, ErzeugerZeile z)
         {
             if (Betriebszeiten(idProjekt, z.Id) is { } b)
-                (z.Betriebszeiten, z.Sperrung, z.SperrzeitVon, z.SperrzeitBis, z.Sperrfenster) = (true, b.Sperrung, b.SperrzeitVon, b.SperrzeitBis, b.Sperrfenster);
+                (z.Betriebszeiten, z.Sperrung, z.SperrzeitVon, z.SperrzeitBis, z.Sperrfenster, z.Zeitprogramm) = (true, b.Sperrung, b.SperrzeitVon, b.SperrzeitBis, b.Sperrfenster, b.Zeitprogramm);
             return z;
         }
 
-        /// <summary>Schreibt Sperrzeit und Sperrfenster der Betriebszeiten einer Zeile in ihre Anlage.</summary>
+        /// <summary>Schreibt Sperrzeit, Sperrfenster und Zeitprogramm der Betriebszeiten einer Zeile in ihre Anlage.</summary>
         private static void BetriebszeitenSchreiben(int idProjekt, ErzeugerZeile z)
         {
             if (!z.Betriebszeiten) return;
@@ -40,16 +45,23 @@ namespace WindowsFormsApplication1
             v.Ausfuehren("UPDATE \"Tab_Energieanlagen\" SET \"Sperrung\" = ?, \"Sperrzeit_von\" = ?, \"Sperrzeit_bis\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                 new DbParam("?", z.Sperrung ? 1 : 0), new DbParam("?", (object?)z.SperrzeitVon ?? DBNull.Value), new DbParam("?", (object?)z.SperrzeitBis ?? DBNull.Value),
                 new DbParam("?", z.Id), new DbParam("?", idProjekt));
-            SperrfensterSchreiben(v, new[] { z.Id }, z.Sperrfenster);
+            SperrfensterSchreiben(v, new[] { z.Id }, z);
             v.Commit();
         }
 
-        /// <summary>Ersetzt die Sperrfenster der Anlagen durch <paramref name="fenster"/>; ohne Liste bleiben sie.</summary>
-        private static void SperrfensterSchreiben(DbVorgang v, IEnumerable<int> anlagen, List<SperrfensterZeile>? fenster)
+        /// <summary>
+        /// Schreibt das Zeitprogramm des Satzes in die Anlagen und ersetzt ihre Sperrfenster durch die des Satzes;
+        /// ohne Fensterliste bleiben die Fenster.
+        /// </summary>
+        private static void SperrfensterSchreiben(DbVorgang v, IEnumerable<int> anlagen, IBetriebszeitenSatz satz)
         {
-            if (fenster == null) return;
+            List<SperrfensterZeile>? fenster = satz.Sperrfenster;
             foreach (int id in anlagen)
             {
+                if (ErzeugerZeitprogrammSchema.Vollstaendig())
+                    v.Ausfuehren("UPDATE \"Tab_Energieanlagen\" SET \"Zeitprogramm\" = ? WHERE \"ID\" = ?",
+                        new DbParam("?", string.IsNullOrEmpty(satz.Zeitprogramm) ? DBNull.Value : satz.Zeitprogramm), new DbParam("?", id));
+                if (fenster == null) continue;
                 v.Ausfuehren("DELETE FROM \"Tab_Sperrfenster\" WHERE \"ID_Energieanlage\" = ?", new DbParam("?", id));
                 for (int i = 0; i < fenster.Count; i++)
                     v.Ausfuehren("INSERT INTO \"Tab_Sperrfenster\" (\"ID_Energieanlage\", \"VonH\", \"DauerH\", \"Reihenfolge\", \"Wochentage\", \"HeizstabGesperrt\") VALUES (?, ?, ?, ?, ?, ?)",

@@ -394,7 +394,7 @@ namespace WindowsFormsApplication1
         /// Schreibt eine Zeile: die Gerätefelder der Anlagenfelder (Firma, Beschreibung, Typ, Regelung, Aufstellung, Baujahr,
         /// Nennleistung, Heizstab- und Kühlleistung) und das Kältemittel der Konfiguration in die Projektkopie (<c>Tab_WP</c>;
         /// eine Nennleistung, die gerundet gleich bleibt, behält ihre Nachkommastellen),
-        /// Heizstab an/aus, Vor- und Rücklauf, Energieträger, Sperrzeit, Bivalenz und Einbindung in die Anlage, ihre Sperrfenster nach <c>Tab_Sperrfenster</c>
+        /// Heizstab an/aus, Vor- und Rücklauf, Energieträger, Sperrzeit, Bivalenz und Einbindung in die Anlage, ihr Zeitprogramm und ihre Sperrfenster nach <c>Tab_Sperrfenster</c>
         /// <paramref name="idAnlage"/> (0: in alle Anlagen des Projekts mit der Kopie). Der Vorlauf
         /// ist der eingetragene Höchstvorlauf (<see cref="WaermepumpeAnlageDaten.VorlaufMax"/>, das
         /// Feld der Simulationsseite), ohne ihn der Vorlauf der Zeile. Die Zahl der geschriebenen
@@ -420,7 +420,7 @@ namespace WindowsFormsApplication1
                 new DbParam("?", z.Vorwaermbetrieb ? 1 : 0), new DbParam("?", z.Einbindung ?? (object)DBNull.Value),
                 new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp));
             SperrfensterSchreiben(v, v.Lese("SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_Type\" = ? AND " + (idAnlage > 0 ? "\"ID\"" : "\"ID_WP\"") + " = ?",
-                new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp)).Rows.Cast<DataRow>().Select(r => Ganz(r[0])), z.Sperrfenster);
+                new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp)).Rows.Cast<DataRow>().Select(r => Ganz(r[0])), z);
             return n;
         }
 
@@ -446,6 +446,7 @@ namespace WindowsFormsApplication1
             (z.SperrzeitVon, z.SperrzeitBis) = (r[7] is DBNull ? null : Ganz(r[7]), r[8] is DBNull ? null : Ganz(r[8]));
             BivalenzSetzen(z, r, 9);
             z.Sperrfenster = SperrfensterZeilen(idAnlage, z.Sperrung);
+            z.Zeitprogramm = ZeitprogrammLesen(idAnlage);
             return z;
         }
 

@@ -19,6 +19,12 @@ namespace WindowsFormsApplication1
 
             /// <summary>Der Erzeuger ist in Stunde <paramref name="h"/> gesperrt und deckt nichts.</summary>
             public bool Gesperrt(int h) => Sperre?.Gesperrt(h) == true;
+
+            /// <summary>Das Wochenzeitprogramm der Anlage; <c>null</c> ohne gepflegtes Programm.</summary>
+            public Anlagenzeitprogramm Zeitprogramm;
+
+            /// <summary>Der Anteil der Leistung, den das Zeitprogramm in Stunde <paramref name="h"/> freigibt (ohne Programm 1).</summary>
+            public double Fahrfaktor(int h) => Zeitprogramm?.Faktor(h) ?? 1d;
         }
 
         /// <summary>
@@ -27,10 +33,13 @@ namespace WindowsFormsApplication1
         /// <c>Sperrzeit_von</c> bis vor <c>Sperrzeit_bis</c>), gebildet von <see cref="Sperrprofil.Bilden"/>.
         /// Der Heizstab ist nur in den Fenstern mitgesperrt, die ihn sperren
         /// (<see cref="Sperrfenster.HeizstabGesperrt"/>); die einfache Sperrzeit gilt wie ein Fenster
-        /// mit der Vorgabe, also auch für ihn.
+        /// mit der Vorgabe, also auch für ihn. Ihr Wochenzeitprogramm (Schritt 494) begrenzt die Leistung jeder Stunde
+        /// (<see cref="Laufanlage.Fahrfaktor"/>).
         /// </summary>
         private static void SperreLesen(DataRow r, int id, List<Laufanlage> liste)
         {
+            Anlagenzeitprogramm programm = Anlagenzeitprogramm.Lesen(StilleDb.Text(StilleDb.Feld(r, "Zeitprogramm")), StilleDb.Text(StilleDb.Feld(r, "Bezeichner")), WOCHENTAG_JAHRESBEGINN);
+            if (programm.Gepflegt) foreach (Laufanlage a in liste.Where(a => a.IdAnlage == id)) a.Zeitprogramm = programm;
             List<Sperrfenster> fenster = Sperrprofil.Lesen(id);
             bool sperrung = StilleDb.Zahl(StilleDb.Feld(r, "Sperrung")) != 0
                 && StilleDb.Feld(r, "Sperrzeit_von") != null && StilleDb.Feld(r, "Sperrzeit_bis") != null;

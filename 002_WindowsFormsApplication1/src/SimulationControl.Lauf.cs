@@ -201,7 +201,7 @@ namespace WindowsFormsApplication1
 
             /// <summary>
             /// Deckt in Stunde <paramref name="h"/> von <paramref name="rest"/> [kWh] so viel, wie
-            /// die Leistung der Stunde hergibt, und gibt die gedeckte Wärme zurück. Die Wärmepumpe
+            /// die Leistung der Stunde (mal dem <see cref="Fahrfaktor"/> des Zeitprogramms) hergibt, und gibt die gedeckte Wärme zurück. Die Wärmepumpe
             /// braucht Wärme/COP Strom, der Heizstab und der Elektrokessel Wärme/Nutzungsgrad Strom,
             /// Kessel und BHKW Wärme/Nutzungsgrad Brennstoff (das BHKW für Wärme und Strom). Was der Erzeuger
             /// dem Antrieb vorbehält (<paramref name="vorbehalt"/>), gibt die Leistung nicht her.
@@ -210,6 +210,7 @@ namespace WindowsFormsApplication1
             {
                 if (Gesperrt(h)) return 0;
                 var (p, cop) = Arbeitspunkt(h, aussen);
+                p *= Fahrfaktor(h);
                 if (!(p > vorbehalt) || !(rest > 0)) return 0;
                 double q = Math.Min(rest, p - vorbehalt);
                 if (Waerme[h] + q < MindestlastKw) return 0;

@@ -86,4 +86,27 @@ public class BetriebszeitenLaufTests
         Assert.Equal(0, Enumerable.Range(0, 8760).Count(h => h % 24 is 11 or 12 && kessel[h] > 0));
         Assert.Equal(8760 - 730, kessel.Count(w => w > 0));
     }
+
+    /// <summary>
+    /// Ein Wochenzeitprogramm mit 50 % am Sonntag, in der Konfiguration der Wärmepumpe gespeichert, kommt beim Wiederöffnen
+    /// zurück, und der Lauf gibt ihr sonntags die halbe Leistung: jede Sonntagsstunde deckt die Hälfte derselben Stunde am Samstag.
+    /// </summary>
+    [Fact]
+    public void Wochenzeitprogramm_mit_halbem_Sonntag_halbiert_die_Sonntagsleistung_der_Waermepumpe()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        SchemaMigration.Ausfuehren();
+        var parameter = SimulationAnsichtDienste.Aus(new ProjektDatenquelle().SimulationGaben(1)!)!.Parameter!;
+        var anlage = parameter.WaermepumpeKonfigurationLaden!(10);
+        string programm = string.Join(";", Enumerable.Range(0, 168).Select(h => h >= 144 ? "0.5" : "1"));
+        anlage.Zeitprogramm = programm;
+        Assert.True(parameter.WaermepumpeKonfigurationSpeichern!(10, anlage).Ok);
+        Assert.Equal(programm, parameter.WaermepumpeKonfigurationLaden(10).Zeitprogramm);
+
+        double[] wp = Reihe(new SimulationControl().Rechnen(1, null, CancellationToken.None), "ERZEUGER:WAERMEPUMPE:10");
+        var sonntage = Enumerable.Range(0, 8760).Where(h => h % 168 >= 144).ToList();
+        Assert.All(sonntage, h => Assert.Equal(wp[h - 24] / 2, wp[h], 9));
+        Assert.True(wp[150] > 0);
+    }
 }

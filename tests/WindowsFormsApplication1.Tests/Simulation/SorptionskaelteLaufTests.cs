@@ -138,7 +138,8 @@ public class SorptionskaelteLaufTests
     {
         using var db = new TestDatenbank();
         Koppeln(20, true, 1);
-        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Einstellungen\" SET \"Kaskade_3\" = 'BHKW'");
+        // Ohne untere Leistungsgrenze (0) läuft das BHKW auch mit 1 kWh.
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Einstellungen\" SET \"Kaskade_3\" = 'BHKW', \"Leistungsgrenze\" = 0");
         new SimulationControl().Rechnen(1, null, CancellationToken.None);
 
         // Das BHKW heizt nach Wärmepumpe und Kessel nur in den 4380 kalten Stunden 1 kWh je Stunde: die
@@ -197,7 +198,7 @@ public class SorptionskaelteLaufTests
     {
         using var db = new TestDatenbank();
         var (d, gaben) = Koppeln(20, true, 1);
-        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Einstellungen\" SET \"Kaskade_3\" = 'BHKW'");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Einstellungen\" SET \"Kaskade_3\" = 'BHKW', \"Leistungsgrenze\" = 0");
         DataRepository.ExecuteNonQuery("UPDATE \"Tab_Kaeltebedarf\" SET \"Monat_1\" = 0, \"Monat_7\" = 0, \"Monat_8\" = 1");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Bereitschaftsverluste\") "
             + "VALUES (30, 1, 'Antriebspuffer', 'Heizung', 10000, 85, 70, 2.4)");
