@@ -167,7 +167,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Wärmepumpen des Projekts: eine Zeile je Anlage des Typs Wärmepumpe mit den Werten ihrer
-        /// Projektkopie (mit ihrem Kältemittel und der Wahl aus dem Kältemittelkatalog) und Sperrfenstern und Zeitprogramm der Anlage; mit <paramref name="nurKopie"/> statt dessen die noch nicht eingetragene Kopie.
+        /// Projektkopie (mit ihrem Kältemittel, ihrem Höchstvorlauf und der Wahl aus dem Kältemittelkatalog) und Sperrfenstern und Zeitprogramm der Anlage; mit <paramref name="nurKopie"/> statt dessen die noch nicht eingetragene Kopie.
         /// </summary>
         private static List<WaermepumpeAnlageDaten> Waermepumpenzeilen(int idProjekt, int nurKopie = 0)
         {
@@ -213,6 +213,7 @@ namespace WindowsFormsApplication1
                 BivalenzSetzen(zeilen[i], t.Rows[i], 19);
                 zeilen[i].Sperrfenster = SperrfensterZeilen(Ganz(t.Rows[i]["ID_Anlage"]), zeilen[i].Sperrung);
                 zeilen[i].Zeitprogramm = ZeitprogrammLesen(Ganz(t.Rows[i]["ID_Anlage"]));
+                zeilen[i].VorlaufMax = WaermepumpeVorlaufMaxWerte.Lesen(WPCtrl.TABLE, zeilen[i].IdWp);
             }
             return zeilen;
         }

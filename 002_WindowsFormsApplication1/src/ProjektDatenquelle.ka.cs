@@ -75,7 +75,7 @@ namespace WindowsFormsApplication1
             return gaben;
         }
 
-        /// <summary>Die Anlage als Satz der Maske, mit den Gerätewerten ihrer Projekt-Kältemaschine und ihrem Sorptionsantrieb.</summary>
+        /// <summary>Die Anlage als Satz der Maske, mit den Gerätewerten ihrer Projekt-Kältemaschine, ihrem Sorptionsantrieb und ihren Betriebszeiten.</summary>
         private static KaeltemaschineAnlageDaten KaeltemaschineAnlageDatenAus(KaeltemaschineAnlageModel a)
         {
             KaeltemaschineModel? km = a.IdKaeltemaschine is int idKm ? KaeltemaschineCtrl.Laden(idKm) : null;
@@ -109,6 +109,8 @@ namespace WindowsFormsApplication1
             };
             SorptionAntriebLesen(d);
             d.Kaeltesenken = KaeltesenkenStandLesen(a.AnlagenId, a.IdProjekt);
+            if (Betriebszeiten(a.IdProjekt, a.AnlagenId) is { } b)
+                (d.Betriebszeiten, d.Sperrung, d.SperrzeitVon, d.SperrzeitBis, d.Sperrfenster, d.Zeitprogramm) = (true, b.Sperrung, b.SperrzeitVon, b.SperrzeitBis, b.Sperrfenster, b.Zeitprogramm ?? "");
             return d;
         }
 
@@ -278,7 +280,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt die Eingaben der Anlage in ihre Zeile des Projekts: geprüft, dann Name, Anzahl,
         /// Stromträger, Zähler, Kühlvorlauf, Hilfsstromanteil und, mit seiner Spalte, das gewählte
-        /// Rückkühlwerk, geändert die Kältesenken, danach die Kopplung. <c>null</c> bei Erfolg, sonst die Meldung.
+        /// Rückkühlwerk, die Betriebszeiten, geändert die Kältesenken, danach die Kopplung. <c>null</c> bei Erfolg, sonst die Meldung.
         /// </summary>
         private static string? KaeltemaschineAnlageSpeichern(int idProjekt, KaeltemaschineAnlageDaten d)
         {
@@ -292,6 +294,7 @@ namespace WindowsFormsApplication1
                 new DbParam("?", (object?)d.KuehlVorlauf ?? DBNull.Value), new DbParam("?", (object?)d.KuehlHilfsstromanteil ?? DBNull.Value),
                 new DbParam("?", d.AnlagenId), new DbParam("?", idProjekt), new DbParam("?", KaeltemaschineAnlageCtrl.ANLAGENART));
             if (n == 0) return MyResource.Resource.KM_ANLAGE_FEHLT;
+            BetriebszeitenSchreiben(idProjekt, d.AnlagenId, d.Betriebszeiten, d);
             // The choice "copy" (-1) stands for the recooler the plant already names.
             int? werk = d.RueckkuehlwerkWahl == KaeltemaschineAnlageDaten.RUECKKUEHLWERK_PROJEKTKOPIE ? d.Rueckkuehlwerk?.StammId : d.RueckkuehlwerkWahl;
             if (RueckkuehlwerkSchema.AnlagenspaltenVorhanden())

@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1
     /// <summary>
     /// Die Sperrfenster der Erzeugerdialoge (<see cref="EPOS.UI.Dialoge.Erzeuger.SperrzeitenGruppe"/>) in
     /// <c>Tab_Sperrfenster</c>, aus der der Lauf die Sperre liest (<see cref="Sperrprofil.Lesen"/>), ihr Wochenzeitprogramm
-    /// (<see cref="ErzeugerZeitprogrammSchema"/>) und die Gruppe Betriebszeiten der Kessel und BHKW mit Sperrzeit, Sperrfenstern
+    /// (<see cref="ErzeugerZeitprogrammSchema"/>) und die Gruppe Betriebszeiten der Kessel, BHKW und Kältemaschinen mit Sperrzeit, Sperrfenstern
     /// und Zeitprogramm ihrer Anlage.
     /// </summary>
     public sealed partial class ProjektDatenquelle
@@ -38,14 +38,17 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>Schreibt Sperrzeit, Sperrfenster und Zeitprogramm der Betriebszeiten einer Zeile in ihre Anlage.</summary>
-        private static void BetriebszeitenSchreiben(int idProjekt, ErzeugerZeile z)
+        private static void BetriebszeitenSchreiben(int idProjekt, ErzeugerZeile z) => BetriebszeitenSchreiben(idProjekt, z.Id, z.Betriebszeiten, z);
+
+        /// <summary>Schreibt die Betriebszeiten des Satzes in die Anlage <paramref name="idAnlage"/>, wenn ihr Dialog die Gruppe zeigt.</summary>
+        private static void BetriebszeitenSchreiben(int idProjekt, int idAnlage, bool gruppe, IBetriebszeitenSatz z)
         {
-            if (!z.Betriebszeiten) return;
+            if (!gruppe) return;
             using DbVorgang v = DataRepository.Vorgang();
             v.Ausfuehren("UPDATE \"Tab_Energieanlagen\" SET \"Sperrung\" = ?, \"Sperrzeit_von\" = ?, \"Sperrzeit_bis\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                 new DbParam("?", z.Sperrung ? 1 : 0), new DbParam("?", (object?)z.SperrzeitVon ?? DBNull.Value), new DbParam("?", (object?)z.SperrzeitBis ?? DBNull.Value),
-                new DbParam("?", z.Id), new DbParam("?", idProjekt));
-            SperrfensterSchreiben(v, new[] { z.Id }, z);
+                new DbParam("?", idAnlage), new DbParam("?", idProjekt));
+            SperrfensterSchreiben(v, new[] { idAnlage }, z);
             v.Commit();
         }
 

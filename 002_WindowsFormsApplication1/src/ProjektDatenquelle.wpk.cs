@@ -395,9 +395,9 @@ namespace WindowsFormsApplication1
         /// Nennleistung, Heizstab- und Kühlleistung) und das Kältemittel der Konfiguration in die Projektkopie (<c>Tab_WP</c>;
         /// eine Nennleistung, die gerundet gleich bleibt, behält ihre Nachkommastellen),
         /// Heizstab an/aus, Vor- und Rücklauf, Energieträger, Sperrzeit, Bivalenz und Einbindung in die Anlage, ihr Zeitprogramm und ihre Sperrfenster nach <c>Tab_Sperrfenster</c>
-        /// <paramref name="idAnlage"/> (0: in alle Anlagen des Projekts mit der Kopie). Der Vorlauf
-        /// ist der eingetragene Höchstvorlauf (<see cref="WaermepumpeAnlageDaten.VorlaufMax"/>, das
-        /// Feld der Simulationsseite), ohne ihn der Vorlauf der Zeile. Die Zahl der geschriebenen
+        /// <paramref name="idAnlage"/> (0: in alle Anlagen des Projekts mit der Kopie). Der eingetragene
+        /// Höchstvorlauf (<see cref="WaermepumpeAnlageDaten.VorlaufMax"/>, das Feld der Simulationsseite) kommt in die
+        /// Kopie (<c>Tab_WP.Vorlauf_Max</c>), ohne Vorlauf der Zeile auch als ihr Vorlauf. Die Zahl der geschriebenen
         /// Anlagen.
         /// </summary>
         private static int WaermepumpeZeileSchreiben(DbVorgang v, int idProjekt, WaermepumpeAnlageDaten z, int idAnlage)
@@ -413,12 +413,13 @@ namespace WindowsFormsApplication1
             int n = v.Ausfuehren("UPDATE \"Tab_Energieanlagen\" SET \"Heizstab\" = ?, \"Vorlauf\" = ?, \"Ruecklauf\" = ?, \"ID_Carrier\" = ?, \"Sperrung\" = ?, "
                 + "\"Sperrzeit_von\" = ?, \"Sperrzeit_bis\" = ?, \"Bivalent\" = ?, \"Betriebsart\" = ?, \"Abschaltpunkt\" = ?, \"Vorwaermbetrieb\" = ?, \"Einbindung\" = ? "
                 + "WHERE \"ID_Projekt\" = ? AND \"ID_Type\" = ? AND " + (idAnlage > 0 ? "\"ID\"" : "\"ID_WP\"") + " = ?",
-                new DbParam("?", z.Heizstab ? 1 : 0), new DbParam("?", z.VorlaufMax ?? (object?)z.Vorlauf ?? DBNull.Value), new DbParam("?", Wert(z.Ruecklauf)),
+                new DbParam("?", z.Heizstab ? 1 : 0), new DbParam("?", Wert(z.Vorlauf ?? (int?)z.VorlaufMax)), new DbParam("?", Wert(z.Ruecklauf)),
                 new DbParam("?", z.CarrierId > 0 ? z.CarrierId : DBNull.Value), new DbParam("?", z.Sperrung ? 1 : 0),
                 new DbParam("?", Wert(z.SperrzeitVon)), new DbParam("?", Wert(z.SperrzeitBis)),
                 new DbParam("?", z.BivalenterBetrieb ? 1 : 0), new DbParam("?", z.Betriebsart ?? ""), new DbParam("?", z.Abschaltpunkt ?? (object)DBNull.Value),
                 new DbParam("?", z.Vorwaermbetrieb ? 1 : 0), new DbParam("?", z.Einbindung ?? (object)DBNull.Value),
                 new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp));
+            WaermepumpeVorlaufMaxWerte.Schreiben(WPCtrl.TABLE, z.IdWp, z.VorlaufMax, v);
             SperrfensterSchreiben(v, v.Lese("SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_Type\" = ? AND " + (idAnlage > 0 ? "\"ID\"" : "\"ID_WP\"") + " = ?",
                 new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp)).Rows.Cast<DataRow>().Select(r => Ganz(r[0])), z);
             return n;

@@ -413,7 +413,7 @@ namespace WindowsFormsApplication1
         /// Vorlauf oder passende Kennlinie deckt sie nichts. Ihr Heizstab (Leistung in
         /// <c>Tab_WP.Heizstab</c>, abschaltbar über <c>Tab_Energieanlagen.Heizstab</c>, wo die
         /// Spalten geführt werden) deckt mit Nutzungsgrad 1. In Stunden, in denen der Heizkreis des
-        /// Projekts einen Vorlauf hat (<paramref name="kreis"/>), arbeitet sie bei diesem Vorlauf; eine
+        /// Projekts einen Vorlauf hat (<paramref name="kreis"/>), arbeitet sie bei diesem Vorlauf, über ihrem Höchstvorlauf (<c>Tab_WP.Vorlauf_Max</c>) nicht; eine
         /// R744-Wärmepumpe mit Kreisprozess rechnet auf ihm (<see cref="R744Einrichten"/>).
         /// </summary>
         private static void WaermepumpeLesen(DataRow r, int id, string name, int anzahl, List<Laufanlage> liste, HeizkreisProjekt kreis = null)
@@ -440,7 +440,7 @@ namespace WindowsFormsApplication1
                     int a = iA, b = iB;
                     double anteil = q;
                     bool imKreis = kreisVorlauf != null && h < kreisVorlauf.Length && !double.IsNaN(kreisVorlauf[h]);
-                    if (imKreis ? !normpunkt.HasValue || wahl.Abfragen(kreisVorlauf[h], extrapolieren, out a, out b, out anteil) != SimulationWaermepumpe.WaehlAbruf.Geboten : !geboten)
+                    if (imKreis ? !normpunkt.HasValue || kreisVorlauf[h] > (WaermepumpeVorlaufMaxWerte.AusZeile(wp) ?? double.MaxValue) || wahl.Abfragen(kreisVorlauf[h], extrapolieren, out a, out b, out anteil) != SimulationWaermepumpe.WaehlAbruf.Geboten : !geboten)
                         return (double.NaN, double.NaN);
                     double quelle = quellreihe != null ? quellreihe[h] : normpunkt.Value.Kennung == 'A' ? aussen : normpunkt.Value.Quelle;
                     double[] dat = b >= 0

@@ -109,4 +109,20 @@ public class BetriebszeitenLaufTests
         Assert.All(sonntage, h => Assert.Equal(wp[h - 24] / 2, wp[h], 9));
         Assert.True(wp[150] > 0);
     }
+
+    /// <summary>Die Sperrzeit 11–13 Uhr in der Gruppe Betriebszeiten der Kältemaschine steht beim Wiederöffnen wieder dort.</summary>
+    [Fact]
+    public void Sperrzeit_aus_der_Kaeltemaschinenkonfiguration_bleibt_beim_Wiederoeffnen()
+    {
+        using var db = new TestDatenbank();
+        var (d, gaben) = SorptionskaelteLaufTests.Anlegen();
+        var anlagen = (Func<IReadOnlyList<EPOS.UI.Dialoge.Erzeuger.KaeltemaschineAnlageDaten>>)gaben[nameof(EPOS.UI.Dialoge.Erzeuger.KaeltemaschineAnlageDialog.Anlagen)]!;
+        d = anlagen().Single();
+        Assert.True(d.Betriebszeiten);
+        (d.Sperrung, d.SperrzeitVon, d.SperrzeitBis, d.Sperrfenster) = (true, 11, 13, null);
+        Assert.Null(((Func<EPOS.UI.Dialoge.Erzeuger.KaeltemaschineAnlageDaten, string>)gaben[nameof(EPOS.UI.Dialoge.Erzeuger.KaeltemaschineAnlageDialog.Speichern)]!)(d));
+
+        var wieder = anlagen().Single();
+        Assert.Equal((true, (int?)11, (int?)13), (wieder.Sperrung, wieder.SperrzeitVon, wieder.SperrzeitBis));
+    }
 }

@@ -50,6 +50,27 @@ public class HeizkreisLaufTests
         Assert.Equal(2.0, wp.Waerme[6000] / wp.Strom[6000], 9);
     }
 
+    /// <summary>
+    /// Der Höchstvorlauf 50 °C aus dem Feld der Simulationsseite bleibt beim Wiederöffnen (in der Kopie, der Vorlauf der
+    /// Anlage bleibt 55 °C), und die Wärmepumpe deckt bei 43,33 °C Kreisvorlauf, bei 55 °C nichts.
+    /// </summary>
+    [Fact]
+    public void Hoechstvorlauf_der_Waermepumpe_bleibt_und_sie_liefert_nicht_ueber_ihm()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        Halle("1", "NULL", "NULL", "55");
+        var parameter = EPOS.UI.Seiten.Simulation.SimulationAnsichtDienste.Aus(new ProjektDatenquelle().SimulationGaben(7)!)!.Parameter!;
+        var anlage = parameter.WaermepumpeKonfigurationLaden!(10);
+        anlage.VorlaufMax = 50;
+        Assert.True(parameter.WaermepumpeKonfigurationSpeichern!(10, anlage).Ok);
+        Assert.Equal(((double?)50.0, (int?)55), (parameter.WaermepumpeKonfigurationLaden(10).VorlaufMax, parameter.WaermepumpeKonfigurationLaden(10).Vorlauf));
+
+        SimulationControl.Laufanlage wp = SimulationControl.Laufen(7, null, CancellationToken.None).Anlagen.Single(a => a.Schluessel == "WAERMEPUMPE");
+        Assert.True(wp.Waerme[100] > 0);
+        Assert.Equal(0, wp.Waerme.Skip(4380).Count(w => w > 0));
+    }
+
     /// <summary>Projekt 7 im Klima K (erste Jahreshälfte 0 °C, zweite −10 °C) mit einer Halle (UA 50 W/K, keine Lüftung).</summary>
     private static void Halle(string heizkurve, string band, string nennKw, string wpVorlauf)
     {
