@@ -206,7 +206,7 @@ namespace WindowsFormsApplication1
 
             /// <summary>
             /// Deckt in Stunde <paramref name="h"/> von <paramref name="rest"/> [kWh] so viel, wie
-            /// die Leistung der Stunde hergibt, und gibt die gedeckte Wärme zurück. Die Wärmepumpe
+            /// die Leistung der Stunde (mal dem <see cref="Fahrfaktor"/> des Zeitprogramms) hergibt, und gibt die gedeckte Wärme zurück. Die Wärmepumpe
             /// braucht Wärme/COP Strom, der Heizstab und der Elektrokessel Wärme/Nutzungsgrad Strom,
             /// Kessel und BHKW Wärme/Nutzungsgrad Brennstoff (das BHKW für Wärme und Strom). Was der Erzeuger
             /// dem Antrieb vorbehält (<paramref name="vorbehalt"/>), gibt die Leistung nicht her.
@@ -216,8 +216,10 @@ namespace WindowsFormsApplication1
                 if (Gesperrt(h)) return 0;
                 if (Vorwaermanteil != null) rest *= Vorwaermanteil(h);
                 var (p, cop) = Arbeitspunkt(h, aussen);
+                p *= Fahrfaktor(h);
                 if (!(p > vorbehalt) || !(rest > 0)) return 0;
                 double q = Math.Min(rest, p - vorbehalt);
+                if (Waerme[h] + q < MindestlastKw) return 0;
                 Waerme[h] += q;
                 switch (Schluessel)
                 {
@@ -417,7 +419,7 @@ namespace WindowsFormsApplication1
         /// Vorlauf oder passende Kennlinie deckt sie nichts. Ihr Heizstab (Leistung in
         /// <c>Tab_WP.Heizstab</c>, abschaltbar über <c>Tab_Energieanlagen.Heizstab</c>, wo die
         /// Spalten geführt werden) deckt mit Nutzungsgrad 1. In Stunden, in denen der Heizkreis des
-        /// Projekts einen Vorlauf hat (<paramref name="kreis"/>), arbeitet sie bei diesem Vorlauf; eine
+        /// Projekts einen Vorlauf hat (<paramref name="kreis"/>), arbeitet sie bei diesem Vorlauf, über ihrem Höchstvorlauf (<c>Tab_WP.Vorlauf_Max</c>) nicht; eine
         /// R744-Wärmepumpe mit Kreisprozess rechnet auf ihm (<see cref="R744Einrichten"/>).
         /// </summary>
         private static void WaermepumpeLesen(DataRow r, int id, string name, int anzahl, List<Laufanlage> liste, HeizkreisProjekt kreis = null)
@@ -444,7 +446,7 @@ namespace WindowsFormsApplication1
                     int a = iA, b = iB;
                     double anteil = q;
                     bool imKreis = kreisVorlauf != null && h < kreisVorlauf.Length && !double.IsNaN(kreisVorlauf[h]);
-                    if (imKreis ? !normpunkt.HasValue || wahl.Abfragen(kreisVorlauf[h], extrapolieren, out a, out b, out anteil) != SimulationWaermepumpe.WaehlAbruf.Geboten : !geboten)
+                    if (imKreis ? !normpunkt.HasValue || kreisVorlauf[h] > (WaermepumpeVorlaufMaxWerte.AusZeile(wp) ?? double.MaxValue) || wahl.Abfragen(kreisVorlauf[h], extrapolieren, out a, out b, out anteil) != SimulationWaermepumpe.WaehlAbruf.Geboten : !geboten)
                         return (double.NaN, double.NaN);
                     double quelle = quellreihe != null ? quellreihe[h] : normpunkt.Value.Kennung == 'A' ? aussen : normpunkt.Value.Quelle;
                     double[] dat = b >= 0
@@ -498,7 +500,8 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Das BHKW läuft (wärmegeführt, sonst nach <see cref="Deckbar"/> und <see cref="Stromfuehren"/>) bis zu seiner thermischen Leistung mal Anzahl; sein Strom
+        /// Das BHKW läuft (wärmegeführt, sonst nach <see cref="Deckbar"/> und <see cref="Stromfuehren"/>) bis zu seiner thermischen Leistung mal Anzahl,
+        /// in einer Stunde nur ab seiner unteren Leistungsgrenze (<see cref="Laufanlage.MindestlastKw"/>); sein Strom
         /// folgt der Wärme im Verhältnis Pel/Ptherm, sein Brennstoff ist Wärme plus Strom durch
         /// den Wirkungsgrad, mit elektrischer Leistung nach seiner Kennlinie (<see cref="Bhkwlauf"/>). Ohne thermische Leistung deckt es nichts.
         /// </summary>
@@ -517,6 +520,7 @@ namespace WindowsFormsApplication1
                 Brennstoff = StilleDb.Text(StilleDb.Feld(b, "Brennstoff")) ?? "",
                 Arbeitspunkt = (h, aussen) => (pth * anzahl, double.NaN),
                 Bhkw = pth > 0 && pel > 0 ? Bhkwlauf.Lesen(b, pel * anzahl) : null,
+                MindestlastKw = pth * anzahl * BhkwGrenzeProzent(b, r["ID_Projekt"]) / 100,
             });
         }
 
