@@ -69,26 +69,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         b.CloseElement();
         if (StochastikGerechnet && (_stochastik!.Summe ?? _stochastik.Ansichten.FirstOrDefault()) is { } summe)
         {
-            b.OpenElement(38, "table");
-            b.AddAttribute(39, "class", "epos-tabelle epos-zapfprofil-stochastik");
-            b.OpenElement(40, "tbody");
-            foreach (var (kennzeichen, betrag, vermerk) in Kennzahlzeilen(summe))
-            {
-                b.OpenElement(41, "tr");
-                b.OpenElement(42, "th");
-                b.AddContent(43, kennzeichen);
-                b.CloseElement();
-                b.OpenElement(44, "td");
-                b.AddAttribute(45, "class", "epos-zahl");
-                b.AddContent(46, betrag);
-                b.CloseElement();
-                b.OpenElement(47, "td");
-                b.AddContent(48, vermerk);
-                b.CloseElement();
-                b.CloseElement();
-            }
-            b.CloseElement();
-            b.CloseElement();
+            KennzahlTafel(b, 38, "epos-tabelle epos-zapfprofil-stochastik", summe);
             foreach (ZapfprofilKonsistenzDaten k in Konsistenzzeilen)
             {
                 b.OpenElement(49, "p");
@@ -98,5 +79,35 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
             }
         }
         b.CloseElement();
+    }
+
+    /// <summary>
+    /// Die Tafel der Kennzahlen (<see cref="Kennzahlzeilen"/>) einer Ansicht mit der CSS-Klasse
+    /// <paramref name="klasse"/>; Vorschau und Jahresreihe zeichnen sie gleich.
+    /// </summary>
+    private void KennzahlTafel(RenderTreeBuilder b, int sequenz, string klasse, ZapfprofilAnsichtDaten ansicht)
+    {
+        b.OpenRegion(sequenz);
+        b.OpenElement(0, "table");
+        b.AddAttribute(1, "class", klasse);
+        b.OpenElement(2, "tbody");
+        foreach (var (kennzeichen, betrag, vermerk) in Kennzahlzeilen(ansicht))
+        {
+            b.OpenElement(3, "tr");
+            b.OpenElement(4, "th");
+            b.AddContent(5, kennzeichen);
+            b.CloseElement();
+            b.OpenElement(6, "td");
+            b.AddAttribute(7, "class", "epos-zahl");
+            b.AddContent(8, betrag);
+            b.CloseElement();
+            b.OpenElement(9, "td");
+            b.AddContent(10, vermerk);
+            b.CloseElement();
+            b.CloseElement();
+        }
+        b.CloseElement();
+        b.CloseElement();
+        b.CloseRegion();
     }
 }

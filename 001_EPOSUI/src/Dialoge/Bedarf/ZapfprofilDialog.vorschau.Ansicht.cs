@@ -32,26 +32,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
             b.AddComponentParameter(9, nameof(Auswahlfeld.Auswahl), (int?)Math.Min(_ansicht, _vorschau!.Ansichten.Count - 1));
             b.AddComponentParameter(10, nameof(Auswahlfeld.AuswahlChanged), EventCallback.Factory.Create<int?>(this, AnsichtWaehlen));
             b.CloseComponent();
-            b.OpenElement(11, "table");
-            b.AddAttribute(12, "class", "epos-tabelle epos-zapfprofil-kennzahlen");
-            b.OpenElement(13, "tbody");
-            foreach (var (kennzeichen, betrag, vermerk) in Kennzahlzeilen(a))
-            {
-                b.OpenElement(14, "tr");
-                b.OpenElement(15, "th");
-                b.AddContent(16, kennzeichen);
-                b.CloseElement();
-                b.OpenElement(17, "td");
-                b.AddAttribute(18, "class", "epos-zahl");
-                b.AddContent(19, betrag);
-                b.CloseElement();
-                b.OpenElement(20, "td");
-                b.AddContent(21, vermerk);
-                b.CloseElement();
-                b.CloseElement();
-            }
-            b.CloseElement();
-            b.CloseElement();
+            KennzahlTafel(b, 11, "epos-tabelle epos-zapfprofil-kennzahlen", a);
             b.OpenComponent<DiagrammSvg>(22);
             b.AddComponentParameter(23, nameof(DiagrammSvg.Modell), TagesgangBild(a));
             b.AddComponentParameter(24, nameof(DiagrammSvg.Kennung), "zapfprofil-tagesgang");
