@@ -105,6 +105,23 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
+        /// Das Stundenprofil [kWh] einer Jahressumme nach Wochenprofil und Monatsanteilen über den
+        /// Kalender <paramref name="kal"/> im Raster des Projekts, wie eine Kältezeile ohne Typtage;
+        /// <c>null</c>, wenn die Summe keine Stunde findet.
+        /// </summary>
+        internal static double[] Kalenderprofil(int idProjekt, double mwh, double[] monate, double[] woche, Betriebskalender kal)
+        {
+            var raster = Konditionierungdatenweg.Raster(idProjekt);
+            int[] moAnfang = new int[12], moEnde = new int[12];
+            new Classes.Simulation.Init().Monatswerte_berechnen(moAnfang, moEnde);
+            var jahr = new double[STUNDEN];
+            if (!Typtagschicht.TyptageZuJahr(Kaeltetyptageingabe.AusWoche(woche, null), mwh, jahr, moAnfang, raster.W0, kal.Tagesarten(raster),
+                    kal.Ferienfaktor, kal.FerienKuerzen, kal.FerienWieSonntag).Gerechnet) return null;
+            Monatsanteile(jahr, monate, moAnfang);
+            return jahr;
+        }
+
+        /// <summary>
         /// Teilt die Summe des Jahres nach den Monatsanteilen auf die Monate; innerhalb des Monats
         /// bleibt die Form der Tage. Ein Monat ohne Last gibt seinen Anteil an die übrigen ab, so
         /// bleibt die Summe des Jahres. Ohne zwölf Anteile oder ohne positiven bleibt das Jahr, wie es ist.

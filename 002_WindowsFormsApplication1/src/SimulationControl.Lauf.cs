@@ -267,8 +267,21 @@ namespace WindowsFormsApplication1
             GebaeudeAddieren(gebaeude ?? Gebaeudelaeufe(idProjekt, klima), g => g.Stundenwerte, bedarf[KANAL_HEIZUNG]);
             ProfileAddieren(idProjekt, "Z_Projekt_Brauchwasser", "ID_Brauchwasser", Bedarfsprofilkopie.Brauchwasser, bedarf[KANAL_BRAUCHWASSER]);
             TwwZonenbedarf.Addieren(idProjekt, bedarf[KANAL_BRAUCHWASSER], meldungen);
+            ZirkulationAddieren(ProjektDatenquelle.BrauchwasserKonfig(idProjekt), bedarf[KANAL_BRAUCHWASSER]);
             ProfileAddieren(idProjekt, "Z_Projekt_Prozesswaerme", "ID_Prozesswaerme", Bedarfsprofilkopie.Prozesswaerme, bedarf[KANAL_PROZESS]);
             return bedarf;
+        }
+
+        /// <summary>
+        /// Die Zirkulation des Brauchwasserblatts: ihre Leistung [kW] jeden Tag ab 6 Uhr für ihre Laufzeit [h/d]
+        /// (die letzte angefangene Stunde anteilig), ohne Leistung oder Laufzeit nichts.
+        /// </summary>
+        private static void ZirkulationAddieren(EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BrauchwasserKonfigDaten k, double[] reihe)
+        {
+            if (!(k.ZirkulationLeistungKw > 0) || !(k.ZirkulationLaufzeitHd > 0)) return;
+            double laufzeit = Math.Min(24, k.ZirkulationLaufzeitHd.Value);
+            for (int h = 0; h < STUNDEN_JAHR; h++)
+                reihe[h] += k.ZirkulationLeistungKw.Value * Math.Clamp(laufzeit - (h % 24 + 18) % 24, 0, 1);
         }
 
         private static void LastgaengeAddieren(int idProjekt, double[] reihe)
@@ -332,14 +345,21 @@ namespace WindowsFormsApplication1
         {
             if (!DataRepository.TabelleVorhanden(zuordnung)) return;
             DataTable z = DataRepository.GetDataTable(
-                "SELECT \"" + bezug + "\", \"Summe\" FROM \"" + zuordnung + "\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
+                "SELECT * FROM \"" + zuordnung + "\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
                 new DbParam("@p", idProjekt));
             foreach (DataRow r in z.Rows)
             {
                 int idKopie = StilleDb.Zahl(r[bezug]);
                 if (ohne != null && ohne.Contains(idKopie)) continue;
                 double summeKwh = StilleDb.Kommazahl(r["Summe"]) * 1000.0;
-                Profilverteilen(summeKwh, Bedarfsprofilkopie.Monate(t, idKopie), Bedarfsprofilkopie.Woche(t, idKopie), reihe);
+                // Mit Betriebskalender verteilt die Zeile wie eine Kältezeile: Feiertage und Ferien nach dem Kalender (und den Gebäude-Ferien), die Wochentage im Raster des Projekts.
+                int idKalender = z.Columns.Contains(BetriebskalenderCtrl.SPALTE_KALENDER) ? StilleDb.Zahl(r[BetriebskalenderCtrl.SPALTE_KALENDER]) : 0;
+                Betriebskalender kal = idKalender > 0 ? BetriebskalenderCtrl.Lies(idKalender) : null;
+                double[] jahr = kal == null || !(summeKwh > 0) ? null : BedarfsVorschauCtrl.Kalenderprofil(idProjekt, summeKwh / 1000.0, Bedarfsprofilkopie.Monate(t, idKopie),
+                    Bedarfsprofilkopie.Woche(t, idKopie), BetriebskalenderCtrl.WirksamerKalender(kal, idProjekt,
+                        z.Columns.Contains(BetriebskalenderGebaeudeferienSchema.SPALTE) ? StilleDb.Zahl(r[BetriebskalenderGebaeudeferienSchema.SPALTE]) : null, out _));
+                if (jahr != null) for (int h = 0; h < STUNDEN_JAHR; h++) reihe[h] += jahr[h];
+                else Profilverteilen(summeKwh, Bedarfsprofilkopie.Monate(t, idKopie), Bedarfsprofilkopie.Woche(t, idKopie), reihe);
             }
         }
 
