@@ -76,6 +76,7 @@ namespace WindowsFormsApplication1
             VorrangLesen(idProjekt, klima, e);
             AntriebVorrangLesen(idProjekt, klima, e);
 
+            double prozessC = ProzessvorlaufLesen(idProjekt);
             int[] anfang = new int[12], ende = new int[12];
             new Init().Monatswerte_berechnen(anfang, ende);
             for (int m = 0; m < 12; m++)
@@ -89,10 +90,14 @@ namespace WindowsFormsApplication1
                     double aussen = h < klima.Count ? klima[h].Außen_Temp : double.NaN;
                     KaeltequellenStunde(folge, h, false);
                     VorrangDecken(e, h, aussen, ref rest);
+                    // Die Prozesswärme bleibt den Erzeugern, die ihren Vorlauf erreichen; diese decken sie zuerst.
+                    double prozessOffen = Math.Min(bedarf[KANAL_PROZESS][h], rest);
                     foreach (Laufanlage a in folge)
                     {
                         if (!(rest > 0) && !(desinfektion.Offen[h] > 0)) break;
-                        rest -= DesinfektionDecken(desinfektion, a, h, rest, r => a.Decken(h, Deckbar(a, parameter, bedarf, h, r, aussen), aussen, a.Vorbehalt?[h] ?? 0));
+                        double vor = rest;
+                        rest -= DesinfektionDecken(desinfektion, a, h, rest, r => a.Decken(h, Deckbar(a, parameter, bedarf, h, Prozessfrei(a, prozessC, prozessOffen, r), aussen), aussen, a.Vorbehalt?[h] ?? 0));
+                        if (!(a.VorlaufMaxC < prozessC)) prozessOffen = Math.Max(0, prozessOffen - (vor - rest));
                     }
                     KaskadeLaden(e, h, aussen, ref rest);
                     NachrangLaden(e, h, ref rest);
@@ -453,6 +458,7 @@ namespace WindowsFormsApplication1
             var anlage = new Laufanlage
             {
                 IdAnlage = id, Bezeichner = name, Schluessel = "WAERMEPUMPE", Art = "Wärmepumpe", Quelle = quellreihe,
+                VorlaufMaxC = wahl.Kurven.Length > 0 ? wahl.Kurven[^1].Vorlauf : double.NaN,
                 Arbeitspunkt = (h, aussen) =>
                 {
                     int a = iA, b = iB;
@@ -476,7 +482,7 @@ namespace WindowsFormsApplication1
             if (stab > 0 && stabAn)
                 liste.Add(new Laufanlage
                 {
-                    IdAnlage = id, Bezeichner = name, Schluessel = "HEIZSTAB", Art = "Wärmepumpe",
+                    IdAnlage = id, Bezeichner = name, Schluessel = "HEIZSTAB", Art = "Wärmepumpe", VorlaufMaxC = anlage.VorlaufMaxC,
                     Arbeitspunkt = (h, aussen) => (stab * anzahl, double.NaN),
                 });
         }

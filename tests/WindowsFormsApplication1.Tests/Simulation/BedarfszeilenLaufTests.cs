@@ -63,4 +63,29 @@ public class BedarfszeilenLaufTests
         Assert.Equal(mit[3], mit[27], 9);
         Assert.Equal(0.5, mit[6] - mit[5], 9);
     }
+    [Fact]
+    public void Waermepumpe_bis_55_Grad_laesst_Prozesswaerme_mit_90_Grad_dem_Kessel()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        SchemaMigration.Ausfuehren();
+        // Nur Prozesswärme 8,76 MWh (1 kWh je Stunde) mit 90/70 °C; die Wärmepumpe hat Kennlinien bis 55 °C.
+        Sql("DELETE FROM \"Z_ProjektWaermebedarf\"");
+        Sql("DELETE FROM \"Z_Projekt_Brauchwasser\"");
+        Sql("INSERT INTO \"Tab_Kenndaten\" (\"ID_WP\", \"Vorlauf\", \"Temperatur\", \"COP\", \"Ptherm\") VALUES (2, 55, -10, 1.5, 9), (2, 55, 10, 3, 12)");
+        Sql("INSERT INTO \"Tab_Prozesswaerme\" (\"ID\", \"ID_Projekt\", \"Monat_1\", \"Monat_2\", \"Monat_3\", \"Monat_4\", \"Monat_5\", \"Monat_6\", "
+            + "\"Monat_7\", \"Monat_8\", \"Monat_9\", \"Monat_10\", \"Monat_11\", \"Monat_12\") VALUES (3, 1, 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31)");
+        Sql("INSERT INTO \"Z_Projekt_Prozesswaerme\" (\"ID_Projekt\", \"ID_Prozesswaerme\", \"Summe\") VALUES (1, 3, 8.76)");
+        Assert.True(ProzesswaermeStammCtrl.ProjektTemperaturSetzen(3, 90, 70));
+
+        double Waerme(SimulationControl.Laufergebnis e, string art) => e.Anlagen.Where(a => a.Art == art).Sum(a => a.Waerme.Sum());
+        var lauf = SimulationControl.Laufen(1, null, System.Threading.CancellationToken.None);
+        Assert.Equal(0.0, Waerme(lauf, "Wärmepumpe"), 9);
+        Assert.Equal(8760.0, Waerme(lauf, "Heizkessel"), 6);
+
+        // Mit 50/40 °C erreicht die Wärmepumpe den Prozessvorlauf und deckt zuerst.
+        Assert.True(ProzesswaermeStammCtrl.ProjektTemperaturSetzen(3, 50, 40));
+        lauf = SimulationControl.Laufen(1, null, System.Threading.CancellationToken.None);
+        Assert.Equal(8760.0, Waerme(lauf, "Wärmepumpe"), 6);
+    }
 }
