@@ -238,7 +238,7 @@ namespace WindowsFormsApplication1
                 if (art == BedarfsArt.Prozesswaerme) (z.Vorlauf, z.Ruecklauf) = ProzesswaermeStammCtrl.ProjektTemperaturpaar(z.IdStamm);
                 zeilen.Add(z);
             }
-            if (art == BedarfsArt.Kaelte) { KaeltedeckungLesen(idProjekt, zeilen); KaelteartLesen(idProjekt, zeilen); }
+            if (art == BedarfsArt.Kaelte) { KaeltedeckungLesen(idProjekt, zeilen); KaelteartLesen(idProjekt, zeilen); KaelteprofilLesen(zeilen); }
             return zeilen;
         }
 
@@ -288,7 +288,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt die Liste der Seite: Zuordnungen, die nicht mehr in der Liste stehen, gehen (ihre
         /// Projektkopie mit, wenn keine andere Zuordnung sie nutzt); die übrigen bekommen Summe und
-        /// Kalender, die Prozesswärme ihre geänderten Temperaturen, die Kälte ihre Kälteart. Leer bei Erfolg.
+        /// Kalender, die Prozesswärme ihre geänderten Temperaturen, die Kälte ihre Kälteart und ihr eigenes Profil. Leer bei Erfolg.
         /// </summary>
         private static string BedarfeSchreiben(BedarfsArt art, int idProjekt, List<BedarfsProfilZeile> zeilen)
         {
@@ -312,7 +312,7 @@ namespace WindowsFormsApplication1
             foreach (BedarfsProfilZeile z in zeilen.Where(z => art == BedarfsArt.Prozesswaerme && z.TemperaturGeaendert))
                 if (ProzesswaermeStammCtrl.ProjektTemperaturSetzen(z.IdStamm, z.Vorlauf, z.Ruecklauf)) z.TemperaturGeaendert = false;
             BedarfsinhalteSchreiben(art, zeilen);
-            if (art == BedarfsArt.Kaelte) { KaeltedeckungSchreiben(idProjekt, zeilen); KaelteartSchreiben(idProjekt, zeilen); }
+            if (art == BedarfsArt.Kaelte) { KaeltedeckungSchreiben(idProjekt, zeilen); KaelteartSchreiben(idProjekt, zeilen); KaelteprofilSchreiben(idProjekt, zeilen); }
             return "";
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -87,5 +88,31 @@ public class BedarfszeilenLaufTests
         Assert.True(ProzesswaermeStammCtrl.ProjektTemperaturSetzen(3, 50, 40));
         lauf = SimulationControl.Laufen(1, null, System.Threading.CancellationToken.None);
         Assert.Equal(8760.0, Waerme(lauf, "Wärmepumpe"), 6);
+    }
+    [Fact]
+    public void Kaeltezeile_behaelt_ihre_Monatsanteile_nach_dem_Wiederoeffnen_und_der_Lauf_folgt_ihnen()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (1, 'Bürohaus')");
+        Sql("INSERT INTO \"Tab_Kaeltebedarf_STAMM\" (\"Bezeichner\", \"Monat_1\", \"Monat_7\", \"ReadOnly\") VALUES ('Serverraum', 1, 1, 0)");
+        var gaben = new ProjektDatenquelle().KaeltebedarfGaben(1)!;
+        var zeilen = (List<EPOS.UI.Dialoge.Bedarf.BedarfsProfilZeile>)gaben[nameof(EPOS.UI.Dialoge.Bedarf.BedarfsProfileDialog.Zeilen)];
+        var zeile = ((Func<string, EPOS.UI.Dialoge.Bedarf.BedarfsProfilZeile>)gaben[nameof(EPOS.UI.Dialoge.Bedarf.BedarfsProfileDialog.Aufnehmen)])("Serverraum");
+        zeilen.Add(zeile);
+        // Wie der Dialog die Monate übernimmt: 12 MWh, Januar 25 %, Juli 75 %.
+        zeile.Summe = 12;
+        zeile.Eingabeart = "monat";
+        zeile.Monatsanteile = new double[] { 25, 0, 0, 0, 0, 0, 75, 0, 0, 0, 0, 0 };
+        zeile.ProfilGeaendert = true;
+        Assert.Equal("", ((Func<string>)gaben[nameof(EPOS.UI.Dialoge.Bedarf.BedarfsProfileDialog.Speichern)])());
+
+        var wieder = ((List<EPOS.UI.Dialoge.Bedarf.BedarfsProfilZeile>)new ProjektDatenquelle().KaeltebedarfGaben(1)![nameof(EPOS.UI.Dialoge.Bedarf.BedarfsProfileDialog.Zeilen)]).Single();
+        Assert.Equal("monat", wieder.Eingabeart);
+        Assert.Equal(new double[] { 25, 0, 0, 0, 0, 0, 75, 0, 0, 0, 0, 0 }, wieder.Monatsanteile);
+        // Der Lauf: Januar 25 % von 12 MWh = 3.000 kWh (der Katalog gäbe 6.000).
+        double[] kaelte = SimulationControl.KaeltebedarfLesen(1);
+        Assert.Equal(3000.0, kaelte.Take(744).Sum(), 6);
+        Assert.Equal(12000.0, kaelte.Sum(), 6);
     }
 }
