@@ -49,6 +49,7 @@ namespace WindowsFormsApplication1
                     Angaben = new ZapfprofilZonenangabenDaten { Ferien = TwwZonenferienLesen(Ganz(r[0])) },
                 });
             ZapfprofilTyptageLesen(idProjekt, eingabe);
+            ZapfprofilAngabenLesen(idProjekt, eingabe);
             if (TwwZonenbedarf.Zapfprofilweg(idProjekt)) eingabe.Weg = ZapfprofilWeg.Generator;
             var katalog = new List<ZapfprofilNutzungsartDaten>();
             Parametersatz ps = Parametersatz.Aktuell();
@@ -74,7 +75,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Schreibt die Zonen des Ergebnisses: Zonen des Projekts, die nicht mehr darin stehen, gehen;
         /// vorhandene bekommen Name, Nutzungsart, Bezugsmenge und Niveau; neue (Id 0) werden angelegt; jede
-        /// bekommt ihre eigenen Ferien (<c>Tab_TwwZonenferien</c>, Schritt 389) und die Wahl der Typtage (Schritt 400).
+        /// bekommt ihre eigenen Ferien (<c>Tab_TwwZonenferien</c>, Schritt 389), die Wahl der Typtage (Schritt 400) und ihre Angaben,
+        /// das Projekt die Gebäudeangaben (Schritt 503).
         /// Ein Ergebnis des Generators setzt den Weg des Projekts (<c>Tab_TwwProjekt.Weg</c> GENERATOR),
         /// mit dem die Simulation die Zonen zählt (<see cref="TwwZonenbedarf"/>). Leer bei Erfolg.
         /// </summary>
@@ -108,7 +110,9 @@ namespace WindowsFormsApplication1
                 // Die eigenen Ferien der Zone (Schritt 389), wie der Dialog sie führt.
                 if (ferien && idZone > 0) TwwZonenferienSchreiben(v, idZone, z.Angaben?.Ferien ?? []);
                 ZapfprofilTyptageSchreiben(v, idZone, eingabe);
+                ZapfprofilZonenangabenSchreiben(v, idZone, z.Angaben);
             }
+            ZapfprofilGebaeudeSchreiben(v, idProjekt, eingabe.Gebaeude);
             if (eingabe.Weg == ZapfprofilWeg.Generator && DataRepository.TabelleVorhanden("Tab_TwwProjekt")
                 && v.Ausfuehren("UPDATE \"Tab_TwwProjekt\" SET \"Weg\" = 'GENERATOR' WHERE \"ID_Projekt\" = ?", new DbParam("?", idProjekt)) == 0)
                 v.Ausfuehren("INSERT INTO \"Tab_TwwProjekt\" (\"ID_Projekt\", \"Weg\") VALUES (?, 'GENERATOR')", new DbParam("?", idProjekt));

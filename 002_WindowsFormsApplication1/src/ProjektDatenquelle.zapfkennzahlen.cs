@@ -20,8 +20,7 @@ namespace WindowsFormsApplication1
         /// </summary>
         private static List<ZapfprofilAnsichtDaten> ZapfprofilAnsichten(int idProjekt, ZapfprofilEingabeDaten eingabe, IReadOnlyList<double[]?> reihen)
         {
-            ZapfprofilGebaeudeDaten g = eingabe.Gebaeude ?? new ZapfprofilGebaeudeDaten();
-            double zirkKw = !g.ZirkAuto && g.ZirkManuellKw is double kw ? kw : (g.ZirkLaengeM ?? 0) * (g.ZirkVerlustWJeM ?? 0) / 1000.0;
+            double zirkKw = (eingabe.Gebaeude ?? new ZapfprofilGebaeudeDaten()).ZirkulationKw;
             ZapfAnzeige anzeige = ZapfAnzeigewerte();
             double kaltC = BrauchwasserKaltwasserCtrl.Wirksam(idProjekt);
             var gebaeude = new double[8760];

@@ -281,7 +281,7 @@ namespace WindowsFormsApplication1
         /// Die Zirkulation des Brauchwasserblatts: ihre Leistung [kW] jeden Tag ab 6 Uhr für ihre Laufzeit [h/d]
         /// (die letzte angefangene Stunde anteilig), ohne Leistung oder Laufzeit nichts.
         /// </summary>
-        private static void ZirkulationAddieren(EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BrauchwasserKonfigDaten k, double[] reihe)
+        internal static void ZirkulationAddieren(EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BrauchwasserKonfigDaten k, double[] reihe)
         {
             if (!(k.ZirkulationLeistungKw > 0) || !(k.ZirkulationLaufzeitHd > 0)) return;
             double laufzeit = Math.Min(24, k.ZirkulationLaufzeitHd.Value);

@@ -70,6 +70,7 @@ internal static class TwwZonenbedarf
         bool typtage = TwwZoneTyptageSchema.Vollstaendig();
         Typtagklima? klima = null;
         var saetze = new List<ZapfSatz>();
+        bool zirkGezaehlt = false;
         foreach (DataRow z in DataRepository.GetDataTable("SELECT \"ID_Nutzungsart\", \"Bezugsmenge\", \"Niveau\", \"ID\" FROM \"" + DataRepository.TAB_TWW_ZONE
                      + "\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"", new DbParam("?", idProjekt)).Rows)
         {
@@ -82,9 +83,42 @@ internal static class TwwZonenbedarf
             if (wahl != null && wahl[0] is not DBNull && Convert.ToInt32(wahl[0], CultureInfo.InvariantCulture) == 1)
                 werte = Typtagreihe(werte, wahl[1] is DBNull ? null : Convert.ToInt32(wahl[1], CultureInfo.InvariantCulture),
                     wahl[2] is DBNull ? null : Convert.ToString(wahl[2], CultureInfo.InvariantCulture), klima ??= TyptagklimaLesen(idProjekt), saetze);
+            Verlusteaddieren(idProjekt, Convert.ToInt32(z[3], CultureInfo.InvariantCulture), werte, ref zirkGezaehlt);
             for (int h = 0; h < reihe.Length && h < werte.Length; h++) reihe[h] += werte[h];
         }
         foreach (string text in saetze.Select(s => s.Klartext).Distinct()) meldungen?.Add(text);
+    }
+
+    /// <summary>
+    /// Die Verluste der Zone (Schritt 503): ihr Speicherverlust [kWh/a] gleich auf die Stunden, die Zirkulation des
+    /// Gebäudes (<see cref="EPOS.UI.Dialoge.Bedarf.ZapfprofilGebaeudeDaten.ZirkulationKw"/>) in der ersten Zone mit Zirkulation
+    /// für die Laufzeit des Brauchwasserblatts (ohne sie 24 h) wie dessen Zirkulation. Ein Jahresmesswert in kWh/a setzt die
+    /// Summe innerhalb seiner Bilanzgrenze (Zapfstelle; mit Verteilung die Zirkulation; mit Speicher alles).
+    /// </summary>
+    private static void Verlusteaddieren(int idProjekt, int idZone, double[] werte, ref bool zirkGezaehlt)
+    {
+        if (!TwwZonenangabenSchema.Vollstaendig()) return;
+        DataRow a = DataRepository.GetDataTable("SELECT * FROM \"" + DataRepository.TAB_TWW_ZONE + "\" WHERE \"ID\" = ?", new DbParam("?", idZone)).Rows[0];
+        double Zahl(object o) => o is DBNull ? 0 : Convert.ToDouble(o, CultureInfo.InvariantCulture);
+        var zirk = new double[STUNDEN];
+        if (!zirkGezaehlt && Zahl(a["Zirkulation"]) == 1)
+        {
+            zirkGezaehlt = true;
+            DataTable p = DataRepository.GetDataTable("SELECT \"Zirkulation_manuell_kW\", \"Zirkulation_Laenge_m\", \"Zirkulation_Verlust_W_m\" FROM \"Tab_TwwProjekt\" "
+                + "WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1", new DbParam("?", idProjekt));
+            var g = p.Rows.Count == 0 ? new EPOS.UI.Dialoge.Bedarf.ZapfprofilGebaeudeDaten() : new EPOS.UI.Dialoge.Bedarf.ZapfprofilGebaeudeDaten
+            {
+                ZirkAuto = p.Rows[0][0] is DBNull, ZirkManuellKw = Zahl(p.Rows[0][0]), ZirkLaengeM = Zahl(p.Rows[0][1]), ZirkVerlustWJeM = Zahl(p.Rows[0][2]),
+            };
+            var k = ProjektDatenquelle.BrauchwasserKonfig(idProjekt);
+            SimulationControl.ZirkulationAddieren(k with { ZirkulationLeistungKw = g.ZirkulationKw, ZirkulationLaufzeitHd = k.ZirkulationLaufzeitHd ?? 24.0 }, zirk);
+        }
+        double speicher = Zahl(a["Speicherverlust_kWh_a"]) / STUNDEN, messwert = Zahl(a["Jahresmesswert"]);
+        int grenze = (int)Zahl(a["Jahresmesswert_Bilanzgrenze"]);
+        double innen = werte.Sum() + (grenze >= 2 ? zirk.Sum() : 0) + (grenze == 3 ? speicher * STUNDEN : 0);
+        double f = messwert > 0 && Zahl(a["Jahresmesswert_Einheit"]) != 2 && innen > 0 ? messwert / innen : 1;
+        for (int h = 0; h < werte.Length; h++)
+            werte[h] = werte[h] * f + zirk[h] * (grenze >= 2 ? f : 1) + speicher * (grenze == 3 ? f : 1);
     }
 
     /// <summary>Unter dieser Tagesmitteltemperatur [°C] ist der Tag ein Wintertag (W).</summary>

@@ -68,6 +68,39 @@ public class TwwZonenbedarfGabenTests
     }
 
     [Fact]
+    public void Speicherverlust_und_Zirkulation_der_Zone_kommen_nach_dem_Oeffnen_wieder_und_zaehlen_im_Lauf()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Wohnheim')");
+        int art = Nutzungsart("Wohnen");
+        Func<string, ZapfprofilOeffnung> oeffnen = ProjektDatenquelle.ZapfprofilOeffnenWeg(7);
+        var eingabe = new ZapfprofilEingabeDaten { Weg = ZapfprofilWeg.Generator, Gebaeude = new ZapfprofilGebaeudeDaten { ZirkLaengeM = 50, ZirkVerlustWJeM = 10 } };
+        eingabe.Zonen.Add(new ZapfprofilZoneDaten
+        {
+            Name = "Zimmer", IdNutzungsart = art, Bezugsmenge = 10, Niveau = ZapfprofilNiveau.Hoch,
+            Angaben = new ZapfprofilZonenangabenDaten { Zirkulation = true, SpeicherverlustKwhJeJahr = 876 },
+        });
+        Assert.Equal("", oeffnen("").Uebernehmen(new ZapfprofilErgebnisDaten(eingabe)));
+
+        var wieder = ((ZapfprofilDaten)oeffnen("").Gaben[nameof(ZapfprofilDialog.Daten)]).Eingabe;
+        Assert.Equal(876.0, wieder.Zonen[0].Angaben!.SpeicherverlustKwhJeJahr);
+        Assert.True(wieder.Zonen[0].Angaben!.Zirkulation);
+        Assert.Equal(50.0, wieder.Gebaeude!.ZirkLaengeM);
+        Assert.Equal(10.0, wieder.Gebaeude.ZirkVerlustWJeM);
+
+        // 10 · 3 kWh · 365 = 10.950 kWh Zapfung + 876 kWh Speicher + 50 m · 10 W/m · 24 h · 365 = 4.380 kWh Zirkulation.
+        double Lauf() => SimulationControl.WaermebedarfLesen(7, new List<SolardatenModel>())[SimulationControl.KANAL_BRAUCHWASSER].Sum();
+        Assert.Equal(16206.0, Lauf(), 6);
+
+        // Ein Jahresmesswert an der Zapfstelle setzt die Zapfung: 8.000 + 876 + 4.380.
+        wieder.Zonen[0].Angaben!.Jahresmesswert = 8000;
+        wieder.Zonen[0].Angaben!.JahresmesswertEinheit = ZapfprofilMesswerteinheit.KwhJeJahr;
+        Assert.Equal("", oeffnen("").Uebernehmen(new ZapfprofilErgebnisDaten(wieder)));
+        Assert.Equal(13256.0, Lauf(), 6);
+    }
+
+    [Fact]
     public void Simulationsreiter_nennt_nach_Projektwechsel_die_Summen_des_neuen_Projekts()
     {
         using var db = new TestDatenbank();

@@ -209,6 +209,8 @@ public sealed class ZapfprofilGebaeudeDaten
     public double? ZirkLaengeM { get; set; }
     public double? ZirkVerlustWJeM { get; set; }
     public double? LeitungsinhaltL { get; set; }
+    /// <summary>Die Leistung der Zirkulation [kW]: die eigene, sonst Leitungslänge · Verlust je Meter.</summary>
+    public double ZirkulationKw => !ZirkAuto && ZirkManuellKw is double kw ? kw : (ZirkLaengeM ?? 0) * (ZirkVerlustWJeM ?? 0) / 1000.0;
 
     /// <summary>Übernimmt Ladeleistung und Ladefenster aus der Auslegung.</summary>
     public void AusAuslegung(ZapfprofilAuslegungEingabeDaten a)
