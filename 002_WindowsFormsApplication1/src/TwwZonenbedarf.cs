@@ -91,7 +91,7 @@ internal static class TwwZonenbedarf
 
     /// <summary>
     /// Die Verluste der Zone (Schritt 503): ihr Speicherverlust [kWh/a] gleich auf die Stunden, die Zirkulation des
-    /// Gebäudes (<see cref="EPOS.UI.Dialoge.Bedarf.ZapfprofilGebaeudeDaten.ZirkulationKw"/>) in der ersten Zone mit Zirkulation
+    /// Gebäudes (<see cref="EPOS.UI.Dialoge.Bedarf.ZapfprofilGebaeudeDaten.ZirkulationKw"/>) in der ersten Zone mit Bedarf (wie die Vorschau)
     /// für die Laufzeit des Brauchwasserblatts (ohne sie 24 h) wie dessen Zirkulation. Ein Jahresmesswert in kWh/a setzt die
     /// Summe innerhalb seiner Bilanzgrenze (Zapfstelle; mit Verteilung die Zirkulation; mit Speicher alles).
     /// </summary>
@@ -101,7 +101,7 @@ internal static class TwwZonenbedarf
         DataRow a = DataRepository.GetDataTable("SELECT * FROM \"" + DataRepository.TAB_TWW_ZONE + "\" WHERE \"ID\" = ?", new DbParam("?", idZone)).Rows[0];
         double Zahl(object o) => o is DBNull ? 0 : Convert.ToDouble(o, CultureInfo.InvariantCulture);
         var zirk = new double[STUNDEN];
-        if (!zirkGezaehlt && Zahl(a["Zirkulation"]) == 1)
+        if (!zirkGezaehlt)
         {
             zirkGezaehlt = true;
             DataTable p = DataRepository.GetDataTable("SELECT \"Zirkulation_manuell_kW\", \"Zirkulation_Laenge_m\", \"Zirkulation_Verlust_W_m\" FROM \"Tab_TwwProjekt\" "
