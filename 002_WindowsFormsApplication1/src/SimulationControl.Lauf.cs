@@ -76,6 +76,7 @@ namespace WindowsFormsApplication1
             VorrangLesen(idProjekt, klima, e);
             AntriebVorrangLesen(idProjekt, klima, e);
 
+            double prozessC = ProzessvorlaufLesen(idProjekt);
             int[] anfang = new int[12], ende = new int[12];
             new Init().Monatswerte_berechnen(anfang, ende);
             for (int m = 0; m < 12; m++)
@@ -90,10 +91,14 @@ namespace WindowsFormsApplication1
                     KaeltequellenStunde(folge, h, false);
                     WaermequellenStunde(e, h, false);
                     VorrangDecken(e, h, aussen, ref rest);
+                    // Die Prozesswärme bleibt den Erzeugern, die ihren Vorlauf erreichen; diese decken sie zuerst.
+                    double prozessOffen = Math.Min(bedarf[KANAL_PROZESS][h], rest);
                     foreach (Laufanlage a in folge)
                     {
                         if (!(rest > 0) && !(desinfektion.Offen[h] > 0)) break;
-                        rest -= DesinfektionDecken(desinfektion, a, h, rest, r => a.Decken(h, Deckbar(a, parameter, bedarf, h, r, aussen), aussen, a.Vorbehalt?[h] ?? 0));
+                        double vor = rest;
+                        rest -= DesinfektionDecken(desinfektion, a, h, rest, r => a.Decken(h, Deckbar(a, parameter, bedarf, h, Prozessfrei(a, prozessC, prozessOffen, r), aussen), aussen, a.Vorbehalt?[h] ?? 0));
+                        if (!(a.VorlaufMaxC < prozessC)) prozessOffen = Math.Max(0, prozessOffen - (vor - rest));
                     }
                     KaskadeLaden(e, h, aussen, ref rest);
                     NachrangLaden(e, h, ref rest);
@@ -275,8 +280,21 @@ namespace WindowsFormsApplication1
             GebaeudeAddieren(gebaeude ?? Gebaeudelaeufe(idProjekt, klima), g => g.Stundenwerte, bedarf[KANAL_HEIZUNG]);
             ProfileAddieren(idProjekt, "Z_Projekt_Brauchwasser", "ID_Brauchwasser", Bedarfsprofilkopie.Brauchwasser, bedarf[KANAL_BRAUCHWASSER]);
             TwwZonenbedarf.Addieren(idProjekt, bedarf[KANAL_BRAUCHWASSER], meldungen);
+            ZirkulationAddieren(ProjektDatenquelle.BrauchwasserKonfig(idProjekt), bedarf[KANAL_BRAUCHWASSER]);
             ProfileAddieren(idProjekt, "Z_Projekt_Prozesswaerme", "ID_Prozesswaerme", Bedarfsprofilkopie.Prozesswaerme, bedarf[KANAL_PROZESS]);
             return bedarf;
+        }
+
+        /// <summary>
+        /// Die Zirkulation des Brauchwasserblatts: ihre Leistung [kW] jeden Tag ab 6 Uhr für ihre Laufzeit [h/d]
+        /// (die letzte angefangene Stunde anteilig), ohne Leistung oder Laufzeit nichts.
+        /// </summary>
+        internal static void ZirkulationAddieren(EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche.BrauchwasserKonfigDaten k, double[] reihe)
+        {
+            if (!(k.ZirkulationLeistungKw > 0) || !(k.ZirkulationLaufzeitHd > 0)) return;
+            double laufzeit = Math.Min(24, k.ZirkulationLaufzeitHd.Value);
+            for (int h = 0; h < STUNDEN_JAHR; h++)
+                reihe[h] += k.ZirkulationLeistungKw.Value * Math.Clamp(laufzeit - (h % 24 + 18) % 24, 0, 1);
         }
 
         private static void LastgaengeAddieren(int idProjekt, double[] reihe)
@@ -340,14 +358,21 @@ namespace WindowsFormsApplication1
         {
             if (!DataRepository.TabelleVorhanden(zuordnung)) return;
             DataTable z = DataRepository.GetDataTable(
-                "SELECT \"" + bezug + "\", \"Summe\" FROM \"" + zuordnung + "\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
+                "SELECT * FROM \"" + zuordnung + "\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\"",
                 new DbParam("@p", idProjekt));
             foreach (DataRow r in z.Rows)
             {
                 int idKopie = StilleDb.Zahl(r[bezug]);
                 if (ohne != null && ohne.Contains(idKopie)) continue;
                 double summeKwh = StilleDb.Kommazahl(r["Summe"]) * 1000.0;
-                Profilverteilen(summeKwh, Bedarfsprofilkopie.Monate(t, idKopie), Bedarfsprofilkopie.Woche(t, idKopie), reihe);
+                // Mit Betriebskalender verteilt die Zeile wie eine Kältezeile: Feiertage und Ferien nach dem Kalender (und den Gebäude-Ferien), die Wochentage im Raster des Projekts.
+                int idKalender = z.Columns.Contains(BetriebskalenderCtrl.SPALTE_KALENDER) ? StilleDb.Zahl(r[BetriebskalenderCtrl.SPALTE_KALENDER]) : 0;
+                Betriebskalender kal = idKalender > 0 ? BetriebskalenderCtrl.Lies(idKalender) : null;
+                double[] jahr = kal == null || !(summeKwh > 0) ? null : BedarfsVorschauCtrl.Kalenderprofil(idProjekt, summeKwh / 1000.0, Bedarfsprofilkopie.Monate(t, idKopie),
+                    Bedarfsprofilkopie.Woche(t, idKopie), BetriebskalenderCtrl.WirksamerKalender(kal, idProjekt,
+                        z.Columns.Contains(BetriebskalenderGebaeudeferienSchema.SPALTE) ? StilleDb.Zahl(r[BetriebskalenderGebaeudeferienSchema.SPALTE]) : null, out _));
+                if (jahr != null) for (int h = 0; h < STUNDEN_JAHR; h++) reihe[h] += jahr[h];
+                else Profilverteilen(summeKwh, Bedarfsprofilkopie.Monate(t, idKopie), Bedarfsprofilkopie.Woche(t, idKopie), reihe);
             }
         }
 
@@ -441,6 +466,7 @@ namespace WindowsFormsApplication1
             var anlage = new Laufanlage
             {
                 IdAnlage = id, Bezeichner = name, Schluessel = "WAERMEPUMPE", Art = "Wärmepumpe", Quelle = quellreihe,
+                VorlaufMaxC = wahl.Kurven.Length > 0 ? wahl.Kurven[^1].Vorlauf : double.NaN,
                 Arbeitspunkt = (h, aussen) =>
                 {
                     int a = iA, b = iB;
@@ -467,7 +493,7 @@ namespace WindowsFormsApplication1
             if (stab > 0 && stabAn)
                 liste.Add(new Laufanlage
                 {
-                    IdAnlage = id, Bezeichner = name, Schluessel = "HEIZSTAB", Art = "Wärmepumpe",
+                    IdAnlage = id, Bezeichner = name, Schluessel = "HEIZSTAB", Art = "Wärmepumpe", VorlaufMaxC = anlage.VorlaufMaxC,
                     Arbeitspunkt = (h, aussen) => (stab * anzahl, double.NaN),
                 });
         }
