@@ -31,7 +31,7 @@ namespace WindowsFormsApplication1
             double abschalt = art == "Parallelbetrieb" ? double.NaN : StilleDb.Kommazahl(StilleDb.Feld(r, "Abschaltpunkt"), double.NaN);
             bool vorwaermen = art != "Alternativbetrieb" && StilleDb.Zahl(StilleDb.Feld(r, "Vorwaermbetrieb")) != 0 && wahl.Kurven.Length > 0;
             double vorlauf = StilleDb.Kommazahl(StilleDb.Feld(r, "Vorlauf"), double.NaN), ruecklauf = StilleDb.Kommazahl(StilleDb.Feld(r, "Ruecklauf"), double.NaN);
-            double hoechster = vorwaermen ? wahl.Kurven.Max(k => k.Vorlauf) : double.NaN;
+            double hoechster = vorwaermen ? a.VorlaufMaxC : double.NaN;
             var rechner = new SimulationWaermepumpe();
             // Der Anteil der Stunde; 1, wenn die Wärmepumpe den Vorlauf selbst erreicht.
             double Anteil(int h)

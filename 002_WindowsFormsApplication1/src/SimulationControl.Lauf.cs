@@ -463,6 +463,7 @@ namespace WindowsFormsApplication1
             bool extrapolieren = KonfigurationCtrl.WpExtrapolationLesen(StilleDb.Zahl(r["ID_Projekt"]));
             bool geboten = vorlauf > 0 && normpunkt.HasValue
                 && wahl.Abfragen(vorlauf, extrapolieren, out iA, out iB, out q) == SimulationWaermepumpe.WaehlAbruf.Geboten;
+            double vorlaufMax = WaermepumpeVorlaufMaxWerte.AusZeile(wp) ?? double.MaxValue;
             var anlage = new Laufanlage
             {
                 IdAnlage = id, Bezeichner = name, Schluessel = "WAERMEPUMPE", Art = "Wärmepumpe", Quelle = quellreihe,
@@ -472,7 +473,7 @@ namespace WindowsFormsApplication1
                     int a = iA, b = iB;
                     double anteil = q;
                     bool imKreis = kreisVorlauf != null && h < kreisVorlauf.Length && !double.IsNaN(kreisVorlauf[h]);
-                    if (imKreis ? !normpunkt.HasValue || kreisVorlauf[h] > (WaermepumpeVorlaufMaxWerte.AusZeile(wp) ?? double.MaxValue) || wahl.Abfragen(kreisVorlauf[h], extrapolieren, out a, out b, out anteil) != SimulationWaermepumpe.WaehlAbruf.Geboten : !geboten)
+                    if (imKreis ? !normpunkt.HasValue || kreisVorlauf[h] > vorlaufMax || wahl.Abfragen(kreisVorlauf[h], extrapolieren, out a, out b, out anteil) != SimulationWaermepumpe.WaehlAbruf.Geboten : !geboten)
                         return (double.NaN, double.NaN);
                     double quelle = quellreihe != null ? quellreihe[h] : normpunkt.Value.Kennung == 'A' ? aussen : normpunkt.Value.Quelle;
                     double[] dat = b >= 0
