@@ -41,6 +41,7 @@ public class ZapfprofilAblegenAnsichtTests
         // Mit der Vorschau (nach der Entprellung) ist der Eintrag frei.
         dialog.WaitForAssertion(() => Assert.False(dialog.Find(".epos-zapfprofil-ablegen-katalog").HasAttribute("aria-disabled")), TimeSpan.FromSeconds(5));
         dialog.Find(".epos-zapfprofil-ablegen-katalog").Click();
+        dialog.WaitForAssertion(() => dialog.Find(".epos-zapfprofil-ablage input"), TimeSpan.FromSeconds(5));
         dialog.Find(".epos-zapfprofil-ablage input").Input("Wohnen 10 P");
         dialog.Find(".epos-zapfprofil-ablage .epos-knopf--primaer").Click();
 
