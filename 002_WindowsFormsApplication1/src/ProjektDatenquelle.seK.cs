@@ -339,6 +339,8 @@ namespace WindowsFormsApplication1
                 SpeicherWaermeMwh = g.IstWaermepumpe ? module.ElementAtOrDefault(j)?.Kopplung_Speicher_Waerme_MWh : km.ElementAtOrDefault(i)?.Kopplung_Speicher_Waerme_MWh,
                 SpeicherKaelteMwh = g.IstWaermepumpe ? module.ElementAtOrDefault(j)?.Kopplung_Speicher_Kaelte_MWh : km.ElementAtOrDefault(i)?.Kopplung_Speicher_Kaelte_MWh,
                 Zielkaeltespeicher = zielkaeltespeicher(anlage),
+                // Der Zielpuffer wie im Lauf: der erste Puffer, den die Anlage in der Kaskade lädt.
+                Zielpuffer = SimulationControl.KaskadenkontextLesen(e.ID_Projekt, Array.Empty<int>()).LadenOhnePV.FirstOrDefault(l => l.AnlagenID == anlage)?.Speicher.Bezeichner ?? "",
             };
         }
     }

@@ -185,6 +185,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Liest die Solarthermie und die Puffer des Laufs (<see cref="SolarLesen"/>); ein Erzeuger, dessen Senkenliste
         /// Puffer lädt, aber keine direkte Senke hat, deckt in der Kaskade nichts direkt (<see cref="Laufanlage.OhneDirektsenke"/>).
+        /// Der Zielpuffer einer Kopplung ist der erste Puffer, den ihre Anlage in der Kaskade lädt (<see cref="Kopplungsvorstufe.Zielpuffer"/>).
         /// </summary>
         static partial void VorrangLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e)
         {
@@ -192,11 +193,19 @@ namespace WindowsFormsApplication1
             foreach (Laufanlage a in e.Anlagen)
                 a.OhneDirektsenke = e.Solar != null && e.Solar.Kontext.LadenOhnePV.Any(l => l.AnlagenID == a.IdAnlage)
                     && e.Solar.Kontext.SenkenlisteJeModul.Any(l => l.AnlagenID == a.IdAnlage && !l.HatDirektsenke);
+            foreach (Kopplungsvorstufe v in e.Kopplungen)
+                v.Zielpuffer = e.Solar?.Kontext.LadenOhnePV.FirstOrDefault(l => l.AnlagenID == v.AnlagenID)?.Speicher;
         }
 
+        /// <summary>
+        /// Vor der Kaskade: zu Beginn der Stunde nimmt der Zielpuffer einer Kopplung auf, was von ihrer überschüssigen
+        /// Wärme in ihn passt (<see cref="Kopplungsvorstufe.SpeicherAufnehmen"/>); dann deckt die Solarthermie mit den Puffern.
+        /// </summary>
         static partial void VorrangDecken(Laufergebnis e, int h, double aussen, ref double rest)
         {
             if (e.Solar == null) return;
+            foreach (Kopplungsvorstufe v in e.Kopplungen.Where(v => v.Zielpuffer != null && v.UeberschussWaerme_stuendlich[h] > 0))
+                v.SpeicherAufnehmen(h, v.Zielpuffer.Laden(v.UeberschussWaerme_stuendlich[h], h));
             rest -= e.Solar.Decken(h, new[] { e.Bedarf[0][h], e.Bedarf[1][h], e.Bedarf[2][h] }, rest);
         }
 

@@ -395,6 +395,32 @@ public class SimulationKaelteTests
     }
 
     /// <summary>
+    /// Die kältegeführte Kopplung der Wärmepumpe (Heizkreis Heizung, Raumkühlung) lädt mit ihrer überschüssigen Wärme
+    /// (Heizung 1 kW) den Puffer, den die Wärmepumpe in der Kaskade lädt (1000 l, 50/30 °C, 23,2 kWh), zu Beginn der Stunde; die
+    /// Kopplungszeile des Reiters nennt Speicherwärme und Zielpuffer. Bisher setzte der Lauf keinen Zielpuffer.
+    /// </summary>
+    [Fact]
+    public void Die_ueberschuessige_Waerme_der_Kopplung_laedt_den_Puffer_ihrer_Anlage()
+    {
+        using var db = new TestDatenbank();
+        KaelteAnlegen();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("UPDATE \"Z_ProjektWaermebedarf\" SET \"Faktor\" = 0.1");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\") "
+            + "VALUES (51, 1, 'Heizpuffer', 'Heizung', 1000, 50, 30)");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_WP\" SET \"Typ\" = 'Wasser-Wasser', \"Kuehl_Vorlauf\" = 7 WHERE \"ID\" = 2");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Kopplung_Aktiv\" = 1, \"Kopplung_Fuehrung\" = 'KAELTE', \"Kopplung_Waerme_Ueberschuss\" = 'UMWELT', \"WQ_Typ\" = 'Konstant' WHERE \"ID\" = 10");
+        Assert.Null(WaermepumpeKopplungCtrl.KopplungszieleSchreiben(10, "Heizkreis", "Heizung", "Raumkuehlung"));
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (10, 'Heizkreis', 0, 1), (10, 'PufferHeizung', 51, 2)");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var kopplung = Assert.Single(ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage.Kopplung);
+        Assert.Equal("Heizpuffer", kopplung.Zielpuffer);
+        // Zu Beginn des Jahres ist der Puffer leer: die Kopplung füllt ihn mit mindestens seinen 23,2 kWh.
+        Assert.True(kopplung.SpeicherWaermeMwh >= 0.0232 - 1e-9, kopplung.SpeicherWaermeMwh + " / " + kopplung.UeberschussWaermeMwh);
+    }
+
+    /// <summary>
     /// Ein Lastgang mit Kälteart (10 Stunden zu 2 kWh, Faktor 1,5) geht in den Kältebedarf, nicht
     /// in die Heizung, und steht im Ergebnis als Kältebedarf aus Lastgängen (Schritt 257).
     /// </summary>
