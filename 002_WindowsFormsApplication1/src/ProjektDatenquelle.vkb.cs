@@ -67,6 +67,11 @@ namespace WindowsFormsApplication1
                     if (PvModellSchema.Vollstaendig())
                         DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Solar_Pumpenleistung\" = ? WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                             new DbParam("?", (object?)z.SolarPumpenleistungW ?? DBNull.Value), new DbParam("?", z.Id), new DbParam("?", idProjekt));
+                    if (SolarkreisSchema.Vollstaendig())
+                        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Solar_Kreisverluste\" = ?, \"Solar_Arbeitstemperatur_Speicher\" = ?, \"Solar_Graedigkeit\" = ?, \"Solar_Spreizung\" = ? "
+                            + "WHERE \"ID\" = ? AND \"ID_Projekt\" = ?", new DbParam("?", (object?)z.SolarkreisverlusteProzent ?? DBNull.Value),
+                            new DbParam("?", z.SolarArbeitstemperaturAusSpeicher ? 1 : 0), new DbParam("?", (object?)z.SolarGraedigkeitK ?? DBNull.Value),
+                            new DbParam("?", (object?)z.SolarSpreizungK ?? DBNull.Value), new DbParam("?", z.Id), new DbParam("?", idProjekt));
                 }),
                 [nameof(SolarkollektorenDialog.EditorGaben)] = (Func<string, bool, IReadOnlyDictionary<string, object?>>)SolarkollektorKatalogGaben,
                 [nameof(SolarkollektorenDialog.KatalogLoeschen)] = (Func<int, string>)SolarkollektorKatalogLoeschen,
@@ -89,7 +94,7 @@ namespace WindowsFormsApplication1
             };
         }
 
-        /// <summary>Die Solarkollektor-Anlagen des Projekts nach Id, mit Anzahl, Ausrichtung und Pumpenleistung der Anlage.</summary>
+        /// <summary>Die Solarkollektor-Anlagen des Projekts nach Id, mit Anzahl, Ausrichtung, Pumpenleistung und Solarkreis (Schritt 496) der Anlage.</summary>
         private static List<ErzeugerZeile> Solarkollektorzeilen(int idProjekt)
         {
             var zeilen = new List<ErzeugerZeile>();
@@ -106,6 +111,10 @@ namespace WindowsFormsApplication1
                     Azimut = Gerundet(r[5]),
                     Albedo = Zahl(r[6]),
                     SolarPumpenleistungW = Zahl(StilleDb.Feld(r, "Solar_Pumpenleistung")),
+                    SolarkreisverlusteProzent = Zahl(StilleDb.Feld(r, "Solar_Kreisverluste")),
+                    SolarArbeitstemperaturAusSpeicher = Ganz(StilleDb.Feld(r, "Solar_Arbeitstemperatur_Speicher")) == 1,
+                    SolarGraedigkeitK = Zahl(StilleDb.Feld(r, "Solar_Graedigkeit")),
+                    SolarSpreizungK = Zahl(StilleDb.Feld(r, "Solar_Spreizung")),
                 });
             return zeilen;
         }

@@ -206,9 +206,12 @@ namespace WindowsFormsApplication1
         /// (<see cref="KaskadenkontextLesen"/>); <c>null</c> ohne Solaranlage und ohne Puffer. Der Ertrag der Stunde ist Aperturfläche mal
         /// Anzahl mal Einstrahlung G [W/m²] auf die Kollektorebene (Neigung, Azimut und Albedo der Anlage, <see cref="Sonnenstand.Flaeche"/>) mal Wirkungsgrad der Kollektorkennlinie
         /// η = η0 − a1·ΔT/G − a2·ΔT²/G (<c>h0</c>, <c>k1</c>, <c>k2</c>; ΔT die mittlere
-        /// Arbeitstemperatur über der Außentemperatur), nie negativ. Die Arbeitstemperatur ist das
-        /// Mittel aus Vor- und Rücklauf der Anlage, ohne sie das des ersten Puffers, den sie lädt; ohne beide
-        /// gilt η0 allein. Ohne η0 liefert ein Kollektor nichts. Die Pumpe (<c>Solar_Pumpenleistung</c> [W]) läuft in jeder Stunde mit Ertrag.
+        /// Arbeitstemperatur über der Außentemperatur), nie negativ, abzüglich der Kreisverluste (<c>Solar_Kreisverluste</c> [%],
+        /// Schritt 496). Die Arbeitstemperatur ist das Mittel aus Vor- und Rücklauf der Anlage, ohne sie das des ersten Puffers,
+        /// den sie lädt; mit „Arbeitstemperatur aus Speicher“ (<c>Solar_Arbeitstemperatur_Speicher</c>) das Mittel dieses Puffers
+        /// plus Grädigkeit und halbe Spreizung der Anlage. Ohne beide gilt η0 allein. Ohne η0 liefert ein Kollektor nichts.
+        /// Führt das Projekt eine gemessene Solarganglinie (erste Kopie in <c>Tab_Solarganglinie</c>), ist sie der Ertrag jeder
+        /// Anlage (die Ganglinie führt keine Nennleistung). Die Pumpe (<c>Solar_Pumpenleistung</c> [W]) läuft in jeder Stunde mit Ertrag.
         /// </summary>
         internal static Solarlauf SolarLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima)
         {
@@ -219,6 +222,7 @@ namespace WindowsFormsApplication1
             var lauf = new Solarlauf { Kontext = KaskadenkontextLesen(idProjekt, t.Rows.Cast<DataRow>().Select(r => StilleDb.Zahl(r[0])).ToList()) };
             if (t.Rows.Count == 0 && lauf.Puffer.Count == 0) return null;
             var (laenge, breite) = SimulationWaermebedarf.Lage(KlimaregionLesen(idProjekt));
+            var messung = ProjektganglinieLesen(idProjekt, "Tab_Solarganglinie", "Tab_SolarganglinieDaten");
             foreach (DataRow r in t.Rows)
             {
                 var a = new Solaranlage
@@ -234,7 +238,10 @@ namespace WindowsFormsApplication1
                 double a1 = StilleDb.Kommazahl(StilleDb.Feld(r, "k1")), a2 = StilleDb.Kommazahl(StilleDb.Feld(r, "k2"));
                 double vorlauf = StilleDb.Kommazahl(StilleDb.Feld(r, "Vorlauf"), double.NaN);
                 double ruecklauf = StilleDb.Kommazahl(StilleDb.Feld(r, "Ruecklauf"), double.NaN);
-                double arbeit = vorlauf > 0 && ruecklauf > 0 ? (vorlauf + ruecklauf) / 2
+                double verlust = StilleDb.Kommazahl(StilleDb.Feld(r, "Solar_Kreisverluste")) / 100.0;
+                double arbeit = erster != null && StilleDb.Zahl(StilleDb.Feld(r, "Solar_Arbeitstemperatur_Speicher")) == 1
+                    ? (erster.VL_eff + erster.RL_eff) / 2 + StilleDb.Kommazahl(StilleDb.Feld(r, "Solar_Graedigkeit")) + StilleDb.Kommazahl(StilleDb.Feld(r, "Solar_Spreizung")) / 2
+                    : vorlauf > 0 && ruecklauf > 0 ? (vorlauf + ruecklauf) / 2
                     : erster != null ? (erster.VL_eff + erster.RL_eff) / 2 : double.NaN;
                 double[] ebene = Sonnenstand.Flaeche(klima, breite, laenge, StilleDb.Kommazahl(StilleDb.Feld(r, "Neigung")), StilleDb.Kommazahl(StilleDb.Feld(r, "Azimut")),
                     Bodenalbedo.Wert(StilleDb.Feld(r, "Albedo") is object al ? StilleDb.Kommazahl(al) : null));
@@ -246,8 +253,14 @@ namespace WindowsFormsApplication1
                     a.EinstrahlungKwh += flaeche * g / 1000.0;
                     double dt = double.IsNaN(arbeit) ? 0 : arbeit - klima[h].Außen_Temp;
                     double eta = eta0 - a1 * dt / g - a2 * dt * dt / g;
-                    if (eta > 0) a.Ertrag[h] = flaeche * g * eta / 1000.0;
+                    if (eta > 0) a.Ertrag[h] = flaeche * g * eta / 1000.0 * (1 - verlust);
                     if (eta > 0) a.PumpenstromKwh += pumpeKw;
+                }
+                // Eine gemessene Ganglinie ersetzt den gerechneten Ertrag.
+                if (messung is { } m)
+                {
+                    a.Ertrag = (double[])m.Stunden.Clone();
+                    a.PumpenstromKwh = pumpeKw * a.Ertrag.Count(w => w > 0);
                 }
                 for (int h = 0; h < STUNDEN_JAHR; h++) lauf.Ertrag[h] += a.Ertrag[h];
                 lauf.Anlagen.Add(a);

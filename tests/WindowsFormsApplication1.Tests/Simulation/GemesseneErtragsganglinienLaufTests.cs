@@ -8,7 +8,7 @@ using Xunit;
 namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
-/// Gemessene Ertragsganglinien im Lauf: eine ins Projekt übernommene PV-Ganglinie ersetzt den gerechneten Ertrag der Anlage.
+/// Gemessene Ertragsganglinien im Lauf: eine ins Projekt übernommene PV- oder Solarthermie-Ganglinie ersetzt den gerechneten Ertrag der Anlage.
 /// </summary>
 [Collection("Datenbank")]
 public class GemesseneErtragsganglinienLaufTests
@@ -52,5 +52,39 @@ public class GemesseneErtragsganglinienLaufTests
 
         DataRepository.ExecuteNonQuery("UPDATE \"Tab_PvGanglinie_STAMM\" SET \"Nennleistung_kWp\" = 20");
         Assert.Equal(1000.0, SimulationControl.PvAnlagenLesen(1, null).Single().Ertrag.Sum(), 9);
+    }
+
+    /// <summary>
+    /// Eine Messung von 2.000 kWh (acht Stunden zu 250 kW) kommt über den Katalog der Solarganglinien ins Projekt der
+    /// Solarlauftests (40 m², gerechnet 1000 W/m² von 11 bis 13 Uhr); der Lauf bringt genau sie als Ertrag der Kollektoren,
+    /// die Pumpe läuft in ihren acht Stunden. Bisher las der Lauf die Ganglinie nicht.
+    /// </summary>
+    [Fact]
+    public void Die_Kollektoren_ergeben_die_gemessene_Solarganglinie()
+    {
+        using var db = new TestDatenbank();
+        SimulationSolarTests.ProjektAnlegen();
+        SchemaMigration.Ausfuehren();
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Solar_Pumpenleistung\" = 100 WHERE \"ID\" = 20");
+        var messung = Enumerable.Range(0, 8760).Select(h => h >= 4000 && h < 4008 ? 250.0 : 0.0).ToArray();
+        Assert.True(SolarganglinieStammCtrl.STAMM.Anlegen("Messung Kollektor", 60, messung));
+        var vorher = Dienste.Projekt;
+        try
+        {
+            var kontext = new ProjektKontextCtrl();
+            Assert.True(kontext.Uebernehmen(1, "P"));
+            Dienste.Projekt = kontext;
+            var gaben = new ProjektDatenquelle().MenueansichtGaben("Form_Solarganglinie")!;
+            ((Func<int, ErzeugerZeile>)gaben["Aufnehmen"]!)(SolarganglinieStammCtrl.STAMM.StammId("Messung Kollektor"));
+        }
+        finally
+        {
+            Dienste.Projekt = vorher;
+        }
+
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var st = ProjektDatenquelle.ErgebnisDatenLaden(1).Solarthermie;
+        Assert.Equal(2.0, st.WaermeproduktionMwh + st.UeberschussMwh, 6);
+        Assert.Equal(0.0008, st.PumpenstromMwh, 9);
     }
 }

@@ -132,4 +132,33 @@ public class PvModellLaufTests
         new SimulationControl().Rechnen(1, null, CancellationToken.None);
         Assert.Equal(0.0657, ProjektDatenquelle.ErgebnisDatenLaden(1).Solarthermie.PumpenstromMwh, 9);
     }
+
+    /// <summary>
+    /// Der Solarkreis der Kollektoren der Solarlauftests (40 m², η0 0,8, a1 4, Puffer 60/40 °C): die Seite übernimmt 10 %
+    /// Kreisverluste, Arbeitstemperatur aus dem Speicher, Grädigkeit 5 K und Spreizung 10 K und zeigt sie wieder. Von Hand:
+    /// Arbeitstemperatur 50 + 5 + 10/2 = 60 °C, um 11 Uhr bei −5 °C und 1000 W/m² η = 0,8 − 4 · 65 / 1000 = 0,54, Ertrag
+    /// 40 · 0,54 · 0,9 = 19,44 kWh; der Lauf bringt 10 % weniger als ohne Verluste. Bisher speicherte die Seite nichts davon.
+    /// </summary>
+    [Fact]
+    public void Solarkreis_bleibt_nach_dem_Oeffnen_und_mindert_den_Ertrag_im_Lauf()
+    {
+        using var db = new TestDatenbank();
+        SimulationSolarTests.ProjektAnlegen();
+        SchemaMigration.Ausfuehren();
+        ErzeugerZeile Zeile() => ((IEnumerable<ErzeugerZeile>)ProjektDatenquelle.SolarkollektorenSeiteGaben(1)!["Zeilen"]).Single();
+        void Uebernehmen(ErzeugerZeile z) => ((Action<ErzeugerZeile>)ProjektDatenquelle.SolarkollektorenSeiteGaben(1)!["Uebernehmen"])(z);
+        ErzeugerZeile k = Zeile();
+        (k.SolarkreisverlusteProzent, k.SolarArbeitstemperaturAusSpeicher, k.SolarGraedigkeitK, k.SolarSpreizungK) = (10, true, 5, 10);
+        Uebernehmen(k);
+        k = Zeile();
+        Assert.Equal((10.0, true, 5.0, 10.0), (k.SolarkreisverlusteProzent, k.SolarArbeitstemperaturAusSpeicher, k.SolarGraedigkeitK, k.SolarSpreizungK));
+
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var st = ProjektDatenquelle.ErgebnisDatenLaden(1).Solarthermie;
+        var klima = GebaeudeBedarfCtrl.Klimastunden(1);
+        Assert.Equal(19.44, SimulationControl.SolarLesen(1, klima).Ertrag[11], 9);
+        k.SolarkreisverlusteProzent = 0;
+        Uebernehmen(k);
+        Assert.Equal(0.9 * SimulationControl.SolarLesen(1, klima).Ertrag.Sum() / 1000, st.WaermeproduktionMwh + st.UeberschussMwh, 6);
+    }
 }
