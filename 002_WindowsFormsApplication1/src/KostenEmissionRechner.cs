@@ -17,9 +17,9 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Der Arbeitspreis (€/kWh) eines Trägers im Projekt: der heute geltende Preisstand des Projekts
         /// (<c>energy_price</c>, größtes <c>valid_from</c> bis heute), sonst der heute geltende Katalogpreis
-        /// (<see cref="PreisSatz"/>); <c>null</c> ohne Träger oder ohne Preis.
+        /// (<see cref="PreisSatz"/>); <c>null</c> ohne Träger oder ohne Preis. Mit <paramref name="stichtag"/> der an diesem Tag geltende.
         /// </summary>
-        public static double? ArbeitspreisJeKwh(int projektId, int carrier) => Preis(projektId, carrier, "arbeitspreis", "price_work");
+        public static double? ArbeitspreisJeKwh(int projektId, int carrier, string? stichtag = null) => Preis(projektId, carrier, "arbeitspreis", "price_work", stichtag);
 
         /// <summary>Heute als <c>valid_from</c> der Preisstände (<c>yyyy-MM-dd</c>): ein Stand gilt ab seinem Datum.</summary>
         public static string Heute() => DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
@@ -31,40 +31,55 @@ namespace WindowsFormsApplication1
         /// bis heute), sonst der heute geltende Katalogstand (ohne Projekt), sonst der Katalogpreis
         /// (<c>price_work</c>, <c>price_base</c>, <c>price_power</c>); <c>null</c>, wo keiner steht.
         /// Die Preisstände führen kein eigenes Szenario: jedes Szenario beginnt bei denselben
-        /// Preisen, seine Abweichung trägt der <see cref="SzenarioSatz"/> (Preissteigerung Energie).
+        /// Preisen, seine Abweichung trägt der <see cref="SzenarioSatz"/> (Preissteigerung Energie). Mit
+        /// <paramref name="stichtag"/> (<c>yyyy-MM-dd</c>) gelten die Stände dieses Tages statt der heutigen.
         /// </summary>
         public static void PreisSatz(int projektId, int carrier, string szenario,
-            out double? arbeitspreis, out double? grundpreis, out double? leistungspreis)
+            out double? arbeitspreis, out double? grundpreis, out double? leistungspreis, string? stichtag = null)
         {
-            arbeitspreis = Preis(projektId, carrier, "arbeitspreis", "price_work");
-            grundpreis = Preis(projektId, carrier, "grundpreis", "price_base");
-            leistungspreis = Preis(projektId, carrier, "leistungspreis", "price_power");
+            arbeitspreis = Preis(projektId, carrier, "arbeitspreis", "price_work", stichtag);
+            grundpreis = Preis(projektId, carrier, "grundpreis", "price_base", stichtag);
+            leistungspreis = Preis(projektId, carrier, "leistungspreis", "price_power", stichtag);
         }
 
         /// <summary>
         /// Ein Preis eines Trägers: der heute geltende Projektstand der Spalte <paramref name="spalteProjekt"/>,
         /// sonst der heute geltende Katalogstand, sonst die Katalogspalte <paramref name="spalteKatalog"/>.
-        /// Ein künftiger Stand gilt ab seinem Datum. Die Spaltennamen sind feste Namen dieser Klasse.
+        /// Ein künftiger Stand gilt ab seinem Datum (am <paramref name="stichtag"/>, ohne ihn heute). Die Spaltennamen sind feste Namen dieser Klasse.
         /// </summary>
-        private static double? Preis(int projektId, int carrier, string spalteProjekt, string spalteKatalog)
+        private static double? Preis(int projektId, int carrier, string spalteProjekt, string spalteKatalog, string? stichtag = null)
         {
             if (carrier <= 0) return null;
             object projekt = DataRepository.ExecuteScalar(
                 "SELECT \"" + spalteProjekt + "\" FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" = ? "
                 + "AND \"" + spalteProjekt + "\" IS NOT NULL AND \"valid_from\" <= ? ORDER BY \"valid_from\" DESC, \"ID\" DESC LIMIT 1",
-                new DbParam("@c", carrier), new DbParam("@p", projektId), new DbParam("@h", Heute()));
+                new DbParam("@c", carrier), new DbParam("@p", projektId), new DbParam("@h", stichtag ?? Heute()));
             if (projekt != null && projekt != DBNull.Value)
                 return Convert.ToDouble(projekt, CultureInfo.InvariantCulture);
             object stand = DataRepository.ExecuteScalar(
                 "SELECT \"" + spalteProjekt + "\" FROM \"energy_price\" WHERE \"carrier_id\" = ? AND \"ID_Projekt\" IS NULL "
                 + "AND \"" + spalteProjekt + "\" IS NOT NULL AND \"valid_from\" <= ? ORDER BY \"valid_from\" DESC, \"ID\" DESC LIMIT 1",
-                new DbParam("@c", carrier), new DbParam("@h", Heute()));
+                new DbParam("@c", carrier), new DbParam("@h", stichtag ?? Heute()));
             if (stand != null && stand != DBNull.Value)
                 return Convert.ToDouble(stand, CultureInfo.InvariantCulture);
             object katalog = DataRepository.ExecuteScalar(
                 "SELECT \"" + spalteKatalog + "\" FROM \"energy_carrier\" WHERE \"id\" = ?", new DbParam("@c", carrier));
             return katalog == null || katalog == DBNull.Value
                 ? (double?)null : Convert.ToDouble(katalog, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Die Jahre nach dem laufenden bis <paramref name="bisJahr"/>, ab denen ein Preisstand des Projekts oder des Katalogs
+        /// (<c>energy_price.valid_from</c>) gilt, aufsteigend.
+        /// </summary>
+        public static int[] Standjahre(int projektId, int bisJahr)
+        {
+            var jahre = new System.Collections.Generic.List<int>();
+            foreach (DataRow r in DataRepository.GetDataTable(
+                         "SELECT DISTINCT CAST(SUBSTR(\"valid_from\", 1, 4) AS INTEGER) FROM \"energy_price\" WHERE (\"ID_Projekt\" = ? OR \"ID_Projekt\" IS NULL) "
+                         + "AND \"valid_from\" > ? ORDER BY 1", new DbParam("@p", projektId), new DbParam("@h", Heute())).Rows)
+                if (Ganz(r[0]) > DateTime.Today.Year && Ganz(r[0]) <= bisJahr) jahre.Add(Ganz(r[0]));
+            return jahre.ToArray();
         }
 
         /// <summary>

@@ -453,13 +453,14 @@ namespace WindowsFormsApplication1
         private static readonly string[] PREISSTEIGERUNGEN = { "Preissteigerung_Energie", "Preissteigerung_Betrieb", "Preissteigerung_Investition" };
 
         /// <summary>
-        /// Die Parameter des Projekts: Zins und Zeitraum (<see cref="Parameter"/>) und die
-        /// Preissteigerungen; eine leere Steigerung der Investition folgt dem Betrieb.
+        /// Die Parameter des Projekts: Zins und Zeitraum (<see cref="Parameter"/>), die Vorgaben, Risiko, CO₂-Preis und Bilanz
+        /// (<see cref="WirtParameterZusatzLesen"/>) und die Preissteigerungen; eine leere Steigerung der Investition folgt dem Betrieb.
         /// </summary>
         internal static WirtschaftlichkeitParameter WirtParameter(int idProjekt)
         {
             WirtschaftlichkeitParameter p = Parameter(idProjekt);
             WirtVorgabenLesen(p, idProjekt);
+            WirtParameterZusatzLesen(p, idProjekt);
             if (!PREISSTEIGERUNGEN.All(s => DataRepository.SpalteVorhanden("Tab_ProjektWirtschaftlichkeit", s))) return p;
             DataTable dt = DataRepository.GetDataTable(
                 "SELECT \"Preissteigerung_Energie\", \"Preissteigerung_Betrieb\", \"Preissteigerung_Investition\" FROM \"Tab_ProjektWirtschaftlichkeit\" WHERE \"ID_Projekt\" = ? ORDER BY \"ID\" LIMIT 1",
@@ -471,10 +472,10 @@ namespace WindowsFormsApplication1
             return p;
         }
 
-        /// <summary>Schreibt Zins, Zeitraum (<see cref="SpeichereVorgaben"/>), Einspeisevergütungen, Szenariosätze und die Preissteigerungen des Projekts.</summary>
+        /// <summary>Schreibt Zins, Zeitraum (<see cref="SpeichereVorgaben"/>), Einspeisevergütungen, Szenariosätze, Risiko, CO₂-Preis, Bilanz und die Preissteigerungen des Projekts.</summary>
         internal static bool WirtParameterSpeichern(WirtschaftlichkeitParameter p)
         {
-            if (!SpeichereVorgaben(p) || !WirtVorgabenSchreiben(p)) return false;
+            if (!SpeichereVorgaben(p) || !WirtVorgabenSchreiben(p) || !WirtParameterZusatzSchreiben(p)) return false;
             if (!PREISSTEIGERUNGEN.All(s => DataRepository.SpalteVorhanden("Tab_ProjektWirtschaftlichkeit", s))) return true;
             return DataRepository.ExecuteNonQuery(
                 "UPDATE \"Tab_ProjektWirtschaftlichkeit\" SET \"Preissteigerung_Energie\" = ?, \"Preissteigerung_Betrieb\" = ?, \"Preissteigerung_Investition\" = ? WHERE \"ID_Projekt\" = ?",

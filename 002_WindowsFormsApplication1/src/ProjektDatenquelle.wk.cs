@@ -57,13 +57,14 @@ namespace WindowsFormsApplication1
         /// dem der selbst genutzte PV-Strom (direkt genutzt und aus den Stromspeichern entladen) im Verhältnis dieses Stroms zum ganzen Strombedarf
         /// (höchstens der Strom selbst, <see cref="WaermegestehungPvStrom.Klemme"/>) zum
         /// Einspeisepreis zählt, der selbst genutzte BHKW-Strom im selben Verhältnis nichts (sein
-        /// Brennstoff ist schon bezahlt) und der Rest zum Arbeitspreis des Stromträgers
+        /// Brennstoff ist schon bezahlt) und der Rest zum Arbeitspreis des Trägers der Wärmepumpenanlage, ohne ihn des Stromträgers des Projekts (nach Menge gemittelt)
         /// (<see cref="KopplungKostenNachweis.KostenMitPvEur"/>); die Grundpreise der genutzten
         /// Träger; der eingespeiste PV-Strom zur Einspeisevergütung als Erlös, mit eingeschalteter
         /// PV-Vergütung des Projekts (<see cref="PvStandLesen"/>) ihr Erlös je Jahr (<see cref="PvErloesRechner"/>).
         /// Die Menge des Szenarios (%) ändert alle Mengen, sein Ertrag (%) den Erlös. Ein Träger ohne Preis kostet nichts.
+        /// Mit <paramref name="stichtag"/> gelten die Preisstände dieses Tages.
         /// </summary>
-        internal static Energierechnung Energiekosten(int idProjekt, int idErgebnis, WirtschaftlichkeitParameter p, SzenarioSatz? satz = null)
+        internal static Energierechnung Energiekosten(int idProjekt, int idErgebnis, WirtschaftlichkeitParameter p, SzenarioSatz? satz = null, string? stichtag = null)
         {
             var r = new Energierechnung();
             if (idErgebnis <= 0) return r;
@@ -77,7 +78,7 @@ namespace WindowsFormsApplication1
                 int id = Ganz(z[0]);
                 double mwh = (Zahl(z[1]) ?? 0.0) * menge;
                 if (id > 0 && mwh > 0) traeger.Add(id);
-                r.BrennstoffEur += mwh * 1000.0 * (KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, id) ?? 0.0);
+                r.BrennstoffEur += mwh * 1000.0 * (KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, id, stichtag) ?? 0.0);
             }
             // The CHP fuel is stored as one sum per result; it is priced at the carrier of the CHP plants.
             double bhkwGas = (Zahl(DataRepository.ExecuteScalar(
@@ -87,7 +88,7 @@ namespace WindowsFormsApplication1
             if (bhkwGas > 0 && bhkwTraeger > 0)
             {
                 traeger.Add(bhkwTraeger);
-                r.BrennstoffEur += bhkwGas * 1000.0 * (KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, bhkwTraeger) ?? 0.0);
+                r.BrennstoffEur += bhkwGas * 1000.0 * (KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, bhkwTraeger, stichtag) ?? 0.0);
             }
 
             r.WaermestromMWh = (Zahl(DataRepository.ExecuteScalar(
@@ -129,22 +130,39 @@ namespace WindowsFormsApplication1
             double kwkEigen = kwk.Rows.Count > 0 ? Math.Max(0.0, (Zahl(kwk.Rows[0][0]) ?? 0.0) - (Zahl(kwk.Rows[0][1]) ?? 0.0)) * menge : 0.0;
             r.BhkwEigenMWh = WaermegestehungPvStrom.Klemme(kwkEigen * anteil, r.WaermestromMWh - r.PvEigenMWh);
 
+            // Jede Wärmepumpe zahlt ihren Strom (mit Heizstab) zum Preis des Trägers ihrer Anlage, ohne eigenen zu dem des
+            // Stromträgers des Projekts; der Preis des Wärmestroms ist das Mittel nach Menge.
             int strom = KostenEmissionRechner.StromTraegerId(idProjekt);
-            if (r.WaermestromMWh > 0.0 && strom > 0)
+            double wpMWh = 0.0, wpEur = 0.0;
+            bool wpPreis = false;
+            foreach (DataRow z in DataRepository.GetDataTable(
+                         "SELECT a.\"ID_Carrier\", SUM(IFNULL(m.\"Stromverbrauch\", 0) + IFNULL(m.\"Heizstab\", 0)) FROM \"Tab_ErgebnisWaermepumpeModul\" m "
+                         + "LEFT JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = m.\"ID_Anlage\" WHERE m.\"ID_Ergebnis\" = ? GROUP BY a.\"ID_Carrier\"",
+                         new DbParam("?", idErgebnis)).Rows)
             {
-                traeger.Add(strom);
+                int id = Ganz(z[0]) > 0 ? Ganz(z[0]) : strom;
+                double mwh = Zahl(z[1]) ?? 0.0;
+                if (id <= 0 || !(mwh > 0)) continue;
+                traeger.Add(id);
+                double? preis = KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, id, stichtag);
+                wpMWh += mwh;
+                wpEur += mwh * (preis ?? 0.0);
+                wpPreis |= preis.HasValue;
+            }
+            if (r.WaermestromMWh > 0.0 && wpMWh > 0)
+            {
                 var nachweis = new KopplungKostenNachweis
                 {
                     StromMWh = r.WaermestromMWh - r.BhkwEigenMWh,
                     PvMWh = r.PvEigenMWh,
-                    PreisJeKwh = KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, strom),
+                    PreisJeKwh = wpPreis ? wpEur / wpMWh : null,
                 };
                 r.Strompreis = nachweis.PreisJeKwh;
                 r.StromEur = nachweis.KostenMitPvEur(p.Einspeiseverguetung) ?? r.PvEigenMWh * 1000.0 * p.Einspeiseverguetung;
             }
             foreach (int id in traeger)
             {
-                KostenEmissionRechner.PreisSatz(idProjekt, id, satz?.Szenario ?? WirtschaftlichkeitSzenario.ERWARTET, out _, out double? grund, out _);
+                KostenEmissionRechner.PreisSatz(idProjekt, id, satz?.Szenario ?? WirtschaftlichkeitSzenario.ERWARTET, out _, out double? grund, out _, stichtag);
                 r.GrundpreisEur += grund ?? 0.0;
             }
             double ertrag = 1.0 + (satz?.ErtragAenderung ?? 0.0) / 100.0;
@@ -167,7 +185,8 @@ namespace WindowsFormsApplication1
         /// Kostenseite zählt (<see cref="KostenpostenVerbaut"/>), die Investition
         /// (geändert um die Abweichung des Szenarios, %) abzüglich der Zuschüsse im Jahr 0, die
         /// Betriebskosten ab ihrem Startjahr, die Energiekosten (<see cref="Energiekosten"/>) mit
-        /// der Preissteigerung Energie und der Einspeiseerlös (PV und KWK) in gleicher Höhe je Jahr
+        /// der Preissteigerung Energie (ab dem Jahr eines späteren Preisstands mit dessen Preisen), der erwartete Verlust des
+        /// Risikos (<see cref="KapitalwertRechner.Zahlungsbild.RisikoJeJahr"/>) und der Einspeiseerlös (PV und KWK) in gleicher Höhe je Jahr
         /// (mit PV-Vergütung deren Erlös des Jahres),
         /// der KWKG-Zuschlag der BHKW je Jahr (<see cref="BhkwErloese"/>, Reihe „KWKG_ZUSCHLAG“), ihre
         /// Steuerentlastungen (<see cref="BhkwSteuern"/>), Ersatz
@@ -194,6 +213,22 @@ namespace WindowsFormsApplication1
             Energierechnung energie = Energiekosten(idProjekt, idErgebnis, p, satz);
             KapitalwertRechner.Zahlungsbild bild = KapitalwertRechner.Rechne(invest, zuschuss, topfe, energie.KostenEur, p,
                 posten.Where(k => k.Kategorie == KATEGORIE_INVESTITION && !k.Zuschuss).Select(k => Ersatzposten(k, satz)));
+            // Ein Preisstand, der erst in einem späteren Jahr gilt, gilt ab diesem Jahr (Jahr t ist das laufende Jahr + t − 1)
+            // und steigt von da an mit der Preissteigerung Energie.
+            int jahr1 = DateTime.Today.Year;
+            foreach (int jahr in KostenEmissionRechner.Standjahre(idProjekt, jahr1 + p.Betrachtungszeitraum - 1))
+            {
+                double kosten = Energiekosten(idProjekt, idErgebnis, p, satz, jahr.ToString(CultureInfo.InvariantCulture) + "-01-01").KostenEur;
+                for (int t = jahr - jahr1 + 1; t < bild.EnergieJeJahr.Length; t++)
+                {
+                    bild.NominalReihe[t] += bild.EnergieJeJahr[t];
+                    bild.EnergieJeJahr[t] = kosten * Math.Pow(1.0 + p.PreissteigerungEnergie / 100.0, t - (jahr - jahr1));
+                    bild.NominalReihe[t] -= bild.EnergieJeJahr[t];
+                }
+            }
+            // Das Risiko der Art „Abzug“ zählt seinen erwarteten Verlust in jedem Jahr (RisikoModul.ErwarteterVerlust).
+            double risiko = RisikoModul.ErwarteterVerlust(p);
+            if (risiko > 0) bild.RisikoJeJahr = Enumerable.Range(0, bild.NominalReihe.Length).Select(t => t > 0 ? risiko : 0.0).ToArray();
             var ergebnis = new WirtschaftlichkeitErgebnis { IdProjekt = idProjekt, IdErgebnis = idErgebnis };
             Dictionary<int, KwkgAnlagenAngabe> anlagen = idErgebnis > 0 ? BhkwAnlagenangaben(idProjekt) : new Dictionary<int, KwkgAnlagenAngabe>();
             double[] kwkg = BhkwErloese(anlagen, ergebnis, p, bild.NominalReihe.Length);
@@ -207,9 +242,9 @@ namespace WindowsFormsApplication1
                 double abzins = Math.Pow(q, t);
                 double jahr = energie.PvErloesJeJahr is { } pv && t - 1 < pv.Length ? pv[t - 1] + ergebnis.EinspeiseerloesKwkJahr : einspeisung;
                 bild.EinspeiseerloesJeJahr[t] = jahr;
-                bild.NominalReihe[t] += jahr + kwkg[t] + steuern[t];
+                bild.NominalReihe[t] += jahr + kwkg[t] + steuern[t] - (bild.RisikoJeJahr?[t] ?? 0.0);
                 bild.BarwertReihe[t] = bild.NominalReihe[t] / abzins;
-                barwertAusgaben += (bild.BetriebJeJahr[t] + bild.EnergieJeJahr[t] + bild.ErsatzJeJahr[t]) / abzins;
+                barwertAusgaben += (bild.BetriebJeJahr[t] + bild.EnergieJeJahr[t] + bild.ErsatzJeJahr[t] + (bild.RisikoJeJahr?[t] ?? 0.0)) / abzins;
                 barwertEinnahmen += (jahr + kwkg[t] + steuern[t]) / abzins;
             }
             double kapitalwert = KapitalwertRechner.Kapitalwert(bild);

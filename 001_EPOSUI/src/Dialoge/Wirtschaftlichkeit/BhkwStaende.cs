@@ -90,8 +90,8 @@ public sealed class BhkwAnlagenstand
 /// <summary>
 /// Der in der BHKW-Maske gehaltene Stand der projektweiten Vorgaben (KWKG, Energie- und
 /// Stromsteuer), übertragen auf die <see cref="WirtschaftlichkeitParameter"/> mit
-/// <see cref="Anwenden"/>. Best- und Worst-Fall der KWK-Einspeisevergütung hat der
-/// Parametersatz nicht; sie bleiben im Stand.
+/// <see cref="Anwenden"/>; Best- und Worst-Fall der KWK-Einspeisevergütung gehen in die
+/// Szenariosätze (<see cref="SzenarioSatz.EinspeiseverguetungKwk"/>).
 /// </summary>
 public sealed class BhkwVorgabenstand
 {
@@ -113,6 +113,8 @@ public sealed class BhkwVorgabenstand
     public static BhkwVorgabenstand Aus(WirtschaftlichkeitParameter p) => new()
     {
         EinspeiseverguetungKwk = p.EinspeiseverguetungKWK,
+        EinspeiseverguetungKwkBest = p.SatzBest?.EinspeiseverguetungKwk,
+        EinspeiseverguetungKwkWorst = p.SatzWorst?.EinspeiseverguetungKwk,
         KwkgAbschlagNegativ = p.KwkgAbschlagNegativ,
         KwkgPauschalmodus = p.KwkgPauschalmodus,
         KwkgStichtag = p.KwkgStichtag,
@@ -131,6 +133,8 @@ public sealed class BhkwVorgabenstand
     /// <summary>Stimmen die Vorgaben mit dem Parametersatz überein?</summary>
     public bool Gleicht(WirtschaftlichkeitParameter p) =>
         EinspeiseverguetungKwk == p.EinspeiseverguetungKWK
+        && EinspeiseverguetungKwkBest == p.SatzBest?.EinspeiseverguetungKwk
+        && EinspeiseverguetungKwkWorst == p.SatzWorst?.EinspeiseverguetungKwk
         && KwkgAbschlagNegativ == p.KwkgAbschlagNegativ
         && KwkgPauschalmodus == p.KwkgPauschalmodus
         && KwkgStichtag == p.KwkgStichtag
@@ -146,6 +150,8 @@ public sealed class BhkwVorgabenstand
     public void Anwenden(WirtschaftlichkeitParameter p)
     {
         p.EinspeiseverguetungKWK = EinspeiseverguetungKwk;
+        (p.SatzBest ??= SzenarioSatz.Vorgabe(WirtschaftlichkeitSzenario.BEST)).EinspeiseverguetungKwk = EinspeiseverguetungKwkBest;
+        (p.SatzWorst ??= SzenarioSatz.Vorgabe(WirtschaftlichkeitSzenario.WORST)).EinspeiseverguetungKwk = EinspeiseverguetungKwkWorst;
         p.KwkgAbschlagNegativ = KwkgAbschlagNegativ;
         p.KwkgPauschalmodus = KwkgPauschalmodus;
         p.KwkgStichtag = KwkgStichtag;
