@@ -270,7 +270,8 @@ namespace WindowsFormsApplication1
         /// (<c>Z_ProjektWaermebedarf</c> ohne Kälteart, Stundenwerte aus <c>Tab_WaermebedarfDaten</c>
         /// mal Faktor) und dem Gebäudelauf jedes Gebäudes; Brauchwasser und Prozesswärme aus ihren
         /// Jahressummen [MWh], nach Monats- und Wochenprofil verteilt, dazu die Trinkwarmwasser-Zonen
-        /// des Zapfprofils (<see cref="TwwZonenbedarf"/>). Ohne <paramref name="gebaeude"/>
+        /// des Zapfprofils (<see cref="TwwZonenbedarf"/>) und, außer auf dessen Weg (dort zählt seine Zirkulation, das
+        /// Brauchwasserblatt nennt seine als nicht wirksam), die Zirkulation des Brauchwasserblatts. Ohne <paramref name="gebaeude"/>
         /// rechnet es die Gebäudeläufe selbst.
         /// </summary>
         internal static double[][] WaermebedarfLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, List<GebaeudeBedarfErgebnis> gebaeude = null, List<string> meldungen = null)
@@ -280,7 +281,7 @@ namespace WindowsFormsApplication1
             GebaeudeAddieren(gebaeude ?? Gebaeudelaeufe(idProjekt, klima), g => g.Stundenwerte, bedarf[KANAL_HEIZUNG]);
             ProfileAddieren(idProjekt, "Z_Projekt_Brauchwasser", "ID_Brauchwasser", Bedarfsprofilkopie.Brauchwasser, bedarf[KANAL_BRAUCHWASSER]);
             TwwZonenbedarf.Addieren(idProjekt, bedarf[KANAL_BRAUCHWASSER], meldungen);
-            ZirkulationAddieren(ProjektDatenquelle.BrauchwasserKonfig(idProjekt), bedarf[KANAL_BRAUCHWASSER]);
+            if (!TwwZonenbedarf.Zapfprofilweg(idProjekt)) ZirkulationAddieren(ProjektDatenquelle.BrauchwasserKonfig(idProjekt), bedarf[KANAL_BRAUCHWASSER]);
             ProfileAddieren(idProjekt, "Z_Projekt_Prozesswaerme", "ID_Prozesswaerme", Bedarfsprofilkopie.Prozesswaerme, bedarf[KANAL_PROZESS]);
             return bedarf;
         }

@@ -4,6 +4,7 @@ using EPOS.UI.Dialoge.Bedarf;
 using EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche;
 using EPOS.UI.Dienste;
 using EPOS.UI.Seiten.Start;
+using EPOS.UI.Standards;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
@@ -98,6 +99,61 @@ public class TwwZonenbedarfGabenTests
         wieder.Zonen[0].Angaben!.JahresmesswertEinheit = ZapfprofilMesswerteinheit.KwhJeJahr;
         Assert.Equal("", oeffnen("").Uebernehmen(new ZapfprofilErgebnisDaten(wieder)));
         Assert.Equal(13256.0, Lauf(), 6);
+    }
+
+    [Fact]
+    public void Speicherverlust_wird_im_Zapfprofil_eingegeben_kommt_nach_dem_Oeffnen_wieder_und_zaehlt_im_Lauf()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Wohnheim')");
+        Func<string, ZapfprofilOeffnung> oeffnen = ProjektDatenquelle.ZapfprofilOeffnenWeg(7);
+        var eingabe = new ZapfprofilEingabeDaten { Weg = ZapfprofilWeg.Generator };
+        eingabe.Zonen.Add(new ZapfprofilZoneDaten { Name = "Zimmer", IdNutzungsart = Nutzungsart("Wohnen"), Bezugsmenge = 10, Niveau = ZapfprofilNiveau.Hoch });
+        Assert.Equal("", oeffnen("").Uebernehmen(new ZapfprofilErgebnisDaten(eingabe)));
+
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        // Der Dialog wie vom Brauchwasserblatt geöffnet, auf der Expertenstufe mit der ersten Zone gewählt.
+        IRenderedComponent<ZapfprofilDialog> Oeffnen(Action<ZapfprofilErgebnisDaten> ok)
+        {
+            ZapfprofilOeffnung o = oeffnen("");
+            var gaben = o.Gaben.ToDictionary(g => g.Key, g => (object?)g.Value);
+            gaben[nameof(ZapfprofilDialog.Geschlossen)] = Microsoft.AspNetCore.Components.EventCallback.Factory.Create<ZapfprofilErgebnisDaten>(this, ok);
+            gaben[nameof(ZapfprofilDialog.EntprellungMs)] = 0;
+            var d = ProjektDatenquelleKatalogGabenTests.Zeigen<ZapfprofilDialog>(ctx, gaben);
+            d.InvokeAsync(() => d.FindComponents<Auswahlfeld>().First().Instance.AuswahlChanged.InvokeAsync(2));
+            return d;
+        }
+        Zahlenfeld Speicherverlust(IRenderedComponent<ZapfprofilDialog> d) =>
+            d.FindComponents<Zahlenfeld>().Single(f => f.Instance.Bezeichnung == d.Instance.Texte.LabelSpeicherverlust).Instance;
+
+        string? antwort = null;
+        var dialog = Oeffnen(e => antwort = oeffnen("").Uebernehmen(e));
+        dialog.InvokeAsync(() => Speicherverlust(dialog).WertChanged.InvokeAsync(876.0));
+        dialog.FindComponent<SpeichernLeiste>().Find("button.epos-knopf--primaer").Click();
+        Assert.Equal("", antwort);
+
+        var wieder = Oeffnen(_ => { });
+        Assert.Equal(876.0, Speicherverlust(wieder).Wert);
+        // 10 · 3 kWh · 365 = 10.950 kWh Zapfung + 876 kWh Speicherverlust.
+        Assert.Equal(11826.0, SimulationControl.WaermebedarfLesen(7, new List<SolardatenModel>())[SimulationControl.KANAL_BRAUCHWASSER].Sum(), 6);
+    }
+
+    [Fact]
+    public void Auf_dem_Weg_des_Zapfprofils_zaehlt_die_Zirkulation_einmal()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (7, 'Wohnheim')");
+        var eingabe = new ZapfprofilEingabeDaten { Weg = ZapfprofilWeg.Generator, Gebaeude = new ZapfprofilGebaeudeDaten { ZirkLaengeM = 50, ZirkVerlustWJeM = 10 } };
+        eingabe.Zonen.Add(new ZapfprofilZoneDaten { Name = "Zimmer", IdNutzungsart = Nutzungsart("Wohnen"), Bezugsmenge = 10, Niveau = ZapfprofilNiveau.Hoch });
+        Assert.Equal("", ProjektDatenquelle.ZapfprofilOeffnenWeg(7)("").Uebernehmen(new ZapfprofilErgebnisDaten(eingabe)));
+        Assert.Null(ProjektDatenquelle.BrauchwasserKonfigSchreiben(7, new BrauchwasserKonfigDaten { ZirkulationLeistungKw = 0.5, ZirkulationLaufzeitHd = 16 }));
+
+        // 10.950 kWh Zapfung + 50 m · 10 W/m · 16 h · 365 = 2.920 kWh; die 0,5 kW des Blatts zählen daneben nicht noch einmal.
+        Assert.Equal(13870.0, SimulationControl.WaermebedarfLesen(7, new List<SolardatenModel>())[SimulationControl.KANAL_BRAUCHWASSER].Sum(), 6);
     }
 
     [Fact]

@@ -269,16 +269,17 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         b.CloseComponent();
     }
 
-    /// <summary>Ab Experte der Tagesbedarf der gewählten Zone als Einwertfeld (frei oder automatisch).</summary>
+    /// <summary>Ab Experte der Tagesbedarf der gewählten Zone als Einwertfeld (frei oder automatisch) und ihr Speicherverlust.</summary>
     private void TagesbedarfZeichnen(RenderTreeBuilder b)
     {
         if (!AbExperte || Gewaehlte is not { } z) return;
         ZapfprofilZonenangabenDaten a = AngabenVon(z);
         b.AddContent(0, Einwertfeld(new Einwert(Texte.LabelTagesbedarf, "kWh/d", a.TagesbedarfAuto ? null : a.TagesbedarfManuellKwh, null!,
             w => TagesbedarfSetzen(z, w), v => TagesbedarfUebernehmen(z, v), true, "", "")));
+        Zirkulationsfeld(b, 1, Texte.LabelSpeicherverlust, "kWh/a", a.SpeicherverlustKwhJeJahr, v => Angabe(z, x => x.SpeicherverlustKwhJeJahr = v));
         if (Auslegungskurz == null && Ladevorschlag == null) return;
         // Die Ladeleistung der Gebäudeangaben mit dem Vorschlag der Kurzauslegung; leer gilt automatisch.
-        b.AddContent(1, Einwertfeld(new Einwert(Texte.LabelLadeleistungManuell, "kW", G.LadeAuto ? null : G.LadeManuellKw, Ladehilfe!,
+        b.AddContent(2, Einwertfeld(new Einwert(Texte.LabelLadeleistungManuell, "kW", G.LadeAuto ? null : G.LadeManuellKw, Ladehilfe!,
             w => Gebaeudeangabe(x => { x.LadeManuellKw = w; x.LadeAuto = w == null; }), LadeleistungUebernehmen, false, "",
             AuslegungZusammenfassung(a))));
     }

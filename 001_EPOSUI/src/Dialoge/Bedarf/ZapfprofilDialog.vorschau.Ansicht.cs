@@ -42,7 +42,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         b.CloseElement();
     }
 
-    /// <summary>Ein Zahlenfeld der Zirkulation in den Gebäudeangaben.</summary>
+    /// <summary>Ein Zahlenfeld der Gebäude- oder Zonenangaben (Zirkulation, Speicherverlust).</summary>
     private void Zirkulationsfeld(RenderTreeBuilder b, int folge, string bezeichnung, string einheit, double? wert, Action<double?> setzen)
     {
         b.OpenRegion(folge);
