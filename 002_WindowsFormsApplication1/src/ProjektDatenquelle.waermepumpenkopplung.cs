@@ -92,7 +92,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Der Kühlbetrieb der Anlage wie <see cref="KaeltefolgeLesen"/>: Schalter am Gerät (Projektkopie),
         /// Kühlvorlauf und Hilfsstromanteil der Anlage, ohne sie die des Geräts, Träger, Zähler und freie
-        /// Kühlung der Anlage. Der Kühlvorlauf gibt auch die Kopplung frei.
+        /// Kühlung der Anlage mit Grädigkeit und Leistung (<see cref="WaermepumpeFreikuehlungSchema"/>). Der Kühlvorlauf gibt auch die Kopplung frei.
         /// </summary>
         private static void KuehlungLesen(WaermepumpeAnlageDaten d, int idAnlage)
         {
@@ -107,13 +107,14 @@ namespace WindowsFormsApplication1
             d.KuehlCarrierId = r[3] is DBNull || Ganz(r[3]) <= 0 ? null : Ganz(r[3]);
             d.KuehlEigenerZaehler = !(r[4] is DBNull) && Ganz(r[4]) != 0 ? true : null;
             d.KuehlFrei = !(r[5] is DBNull) && Ganz(r[5]) != 0;
+            (d.KuehlFreiGraedigkeitK, d.KuehlFreiLeistungKw) = WaermepumpeFreikuehlungSchema.Lesen(idAnlage);
         }
 
         /// <summary>
         /// Schreibt den Kühlbetrieb: der Schalter über <see cref="KuehlerzeugerKatalogCtrl.KuehlbetriebSetzen"/>
         /// (mit dem Platz in der Kältefolge), Kühlvorlauf und Hilfsstromanteil an das Gerät
         /// (<see cref="WPCtrl.KuehlkonfigurationSchreiben"/>) und an die Anlage, dazu Träger, Zähler und freie
-        /// Kühlung der Anlage.
+        /// Kühlung der Anlage mit Grädigkeit und Leistung.
         /// Die Meldung eines Fehlers, sonst <c>null</c>.
         /// </summary>
         private static string? KuehlungSchreiben(int idProjekt, int idAnlage, WaermepumpeAnlageDaten d)
@@ -129,6 +130,7 @@ namespace WindowsFormsApplication1
                 new DbParam("?", (object?)d.KuehlVorlauf ?? DBNull.Value), new DbParam("?", (object?)d.KuehlHilfsstromanteil ?? DBNull.Value),
                 new DbParam("?", (object?)d.KuehlCarrierId ?? DBNull.Value), new DbParam("?", d.KuehlEigenerZaehler == true ? 1 : DBNull.Value),
                 new DbParam("?", d.KuehlFrei ? 1 : 0), new DbParam("?", idAnlage), new DbParam("?", idProjekt));
+            WaermepumpeFreikuehlungSchema.Schreiben(idAnlage, d.KuehlFreiGraedigkeitK, d.KuehlFreiLeistungKw);
             return null;
         }
 

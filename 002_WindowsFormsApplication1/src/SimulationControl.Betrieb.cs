@@ -51,5 +51,15 @@ namespace WindowsFormsApplication1
             foreach (Laufanlage a in liste.Where(a => a.IdAnlage == id))
                 a.Sperre = a.Schluessel == "HEIZSTAB" ? stab : erzeuger;
         }
+
+        /// <summary>Sperre und Wochenzeitprogramm eines Kälteerzeugers aus seiner Anlage wie bei den Wärmeerzeugern.</summary>
+        private static void SperreLesen(Kaeltelauf k)
+        {
+            DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ?", new DbParam("@id", k.IdAnlage));
+            if (t.Rows.Count == 0) return;
+            var a = new List<Laufanlage> { new Laufanlage { IdAnlage = k.IdAnlage } };
+            SperreLesen(t.Rows[0], k.IdAnlage, a);
+            (k.Sperre, k.Zeitprogramm) = (a[0].Sperre, a[0].Zeitprogramm);
+        }
     }
 }

@@ -78,19 +78,29 @@ namespace WindowsFormsApplication1
             /// </summary>
             public SimulationPufferspeicher Zielspeicher;
             public double Ladegrenze;
+            /// <summary>Sperre und Wochenzeitprogramm der Anlage (<see cref="SperreLesen(Kaeltelauf)"/>); <c>null</c> ohne sie.</summary>
+            public Sperrprofil Sperre;
+            public Anlagenzeitprogramm Zeitprogramm;
+            /// <summary>
+            /// Die Quelltemperatur der freien Kühlung einer Wärmepumpe je Stunde, ihre Grädigkeit [K] und Leistung [kW, NaN: die
+            /// der Kennlinie]; <c>null</c> ohne freie Kühlung.
+            /// </summary>
+            public double[] FreiQuelleC;
+            public double FreiGraedigkeitK, FreiLeistungKw = double.NaN;
 
             /// <summary>
             /// Deckt in Stunde <paramref name="h"/> von <paramref name="rest"/> [kWh], was die
             /// Maschine im Kennfeldpunkt der Stunde hergibt (<see cref="Kaeltemaschine.Stunde"/>; mit
-            /// <see cref="Restzeit"/> nur deren Teil ihrer Leistung), und gibt die gedeckte Kälte zurück. Reicht ihre Leistung nicht, zählt die Stunde an
+            /// <see cref="Restzeit"/> und Wochenzeitprogramm nur deren Teil ihrer Leistung, gesperrt nichts), und gibt die gedeckte Kälte zurück. Reicht ihre Leistung nicht, zählt die Stunde an
             /// der Leistungsgrenze.
             /// </summary>
             public double Decken(int h, double rest)
             {
-                if (!(rest > 0) || Vorstufe != null) return 0;
+                if (!(rest > 0) || Vorstufe != null || Sperre?.Gesperrt(h) == true) return 0;
                 Angebot[h] = rest;
-                KaeltemaschinenStunde s = Waermepumpe ? KuehlStunde(h, rest) : Maschine.Stunde(h, Restzeit == null ? rest
-                    : Math.Min(rest, Restzeit[h] * Maschine.Stunde(h, rest, KaltwasserC).KapazitaetKw), KaltwasserC);
+                double anteil = (Restzeit == null ? 1 : Restzeit[h]) * (Zeitprogramm?.Faktor(h) ?? 1);
+                KaeltemaschinenStunde s = Waermepumpe ? KuehlStunde(h, rest, anteil) : Maschine.Stunde(h, Restzeit == null && Zeitprogramm == null ? rest
+                    : Math.Min(rest, anteil * Maschine.Stunde(h, rest, KaltwasserC).KapazitaetKw), KaltwasserC);
                 if (s.Sorption != null) Maschine.Sorption.Buchen(h, s.Sorption);
                 double q = Math.Max(0, Math.Min(rest, s.KaelteKwh));
                 Kaelte[h] = q;
@@ -125,19 +135,24 @@ namespace WindowsFormsApplication1
             /// <summary>
             /// Die Stunde der Wärmepumpe im Kühlbetrieb: ihre Kälteleistung und ihr EER aus der
             /// Kennlinie beim Kaltwasservorlauf und der Temperatur der Stunde (außerhalb der
-            /// Stützstellen der Randwert), mal Anzahl und mal dem Teil der Stunde, den das Heizen
-            /// frei lässt; Strom = Kälte/EER, der Hilfsstrom sein Anteil daran.
+            /// Stützstellen der Randwert), mal Anzahl und mal dem <paramref name="anteil"/> der Stunde, den das Heizen
+            /// und das Zeitprogramm frei lassen; Strom = Kälte/EER, der Hilfsstrom sein Anteil daran. Die freie Kühlung deckt
+            /// vorab ohne Strom, solange die Quelle plus Grädigkeit den Kaltwasservorlauf erreicht, bis zu ihrer Leistung
+            /// (ohne sie der der Kennlinie), der Verdichter den Rest.
             /// </summary>
-            private KaeltemaschinenStunde KuehlStunde(int h, double rest)
+            private KaeltemaschinenStunde KuehlStunde(int h, double rest, double anteil)
             {
                 double t = QuelleC != null && h < QuelleC.Length ? QuelleC[h] : double.NaN;
                 if (double.IsNaN(t) || Schar == null) return default;
                 KennlinienPunkt p = Schar.Auswerten(KaltwasserC, t, false);
-                double kapazitaet = p.Pkuehl * Anzahl * (Restzeit != null ? Restzeit[h] : 1);
-                if (!(kapazitaet > 0) || !(p.Eer > 0)) return default;
-                double q = Math.Min(rest, kapazitaet), strom = q / p.Eer;
-                return new KaeltemaschinenStunde(q, strom, strom * Hilfsanteil, kapazitaet, false, false, false,
-                    0, 0, q / kapazitaet, false, 1);
+                double kapazitaet = p.Pkuehl * Anzahl * anteil;
+                double frei = FreiQuelleC != null && h < FreiQuelleC.Length && FreiQuelleC[h] + FreiGraedigkeitK <= KaltwasserC
+                    ? Math.Min(rest, FreiLeistungKw > 0 ? FreiLeistungKw * anteil : Math.Max(0, kapazitaet)) : 0;
+                if (!(kapazitaet > 0) || !(p.Eer > 0)) kapazitaet = 0;
+                double q = kapazitaet > 0 ? Math.Min(rest - frei, kapazitaet) : 0, strom = q > 0 ? q / p.Eer : 0;
+                if (!(q + frei > 0)) return default;
+                return KaeltemaschinenStunde.Integriertstunde(new KaeltemaschinenStunde(q, strom, strom * Hilfsanteil, kapazitaet, false, false, false,
+                    0, 0, kapazitaet > 0 ? q / kapazitaet : 0, false, 1), q + frei, strom, strom * Hilfsanteil, kapazitaet, frei > 0, frei, 0, 0);
             }
         }
 
@@ -536,6 +551,7 @@ namespace WindowsFormsApplication1
                     Hilfsstrom = stufe?.Strom ?? new double[STUNDEN_JAHR],
                 });
             }
+            foreach (Kaeltelauf k in liste) SperreLesen(k);
             return liste;
         }
 
@@ -566,7 +582,9 @@ namespace WindowsFormsApplication1
         /// Kaltwasservorlauf ist ihr Kühlvorlauf (sonst der Bezugsvorlauf), nicht unter dem
         /// kleinsten der Kennlinien (<see cref="Kaelteerzeuger.VorlaufAmErzeuger"/>). Steht sie in
         /// der Wärmekaskade, kühlt sie nur im Teil der Stunde, den ihr Heizen frei lässt
-        /// (<see cref="Kaelteerzeuger.Restzeitanteil_stuendlich"/>).
+        /// (<see cref="Kaelteerzeuger.Restzeitanteil_stuendlich"/>). Mit freier Kühlung (<c>Kuehl_Frei</c>) kühlt sie vorab über
+        /// ihre Quelle (<see cref="Quellreihe"/> ihrer Anlage, eine Luft-Wasser-Wärmepumpe hat keine) mit Grädigkeit (ohne Angabe 0 K) und Leistung
+        /// der Anlage (<see cref="WaermepumpeFreikuehlungSchema"/>).
         /// </summary>
         private static Kaeltelauf WaermepumpeKuehlLesen(KaelteerzeugerEintrag a, double[] aussen, IReadOnlyList<Laufanlage> waerme)
         {
@@ -579,7 +597,10 @@ namespace WindowsFormsApplication1
             var quelle = new double[STUNDEN_JAHR];
             for (int h = 0; h < STUNDEN_JAHR; h++)
                 quelle[h] = !luft ? bezug : aussen != null && h < aussen.Length ? aussen[h] : double.NaN;
-            double[] restzeit = null;
+            double[] restzeit = null, frei = null;
+            DataTable anlage = DataRepository.GetDataTable("SELECT * FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ?", new DbParam("@id", a.AnlagenId));
+            if (a.FreieKuehlung && anlage.Rows.Count > 0 && Kennlinienarbeitspunkt.Normpunkt(typ) is { } normpunkt)
+                frei = Quellreihe(anlage.Rows[0], normpunkt.Kennung);
             foreach (Laufanlage w in (waerme ?? Array.Empty<Laufanlage>()).Where(x => x.IdAnlage == a.AnlagenId && x.Schluessel == "WAERMEPUMPE"))
             {
                 restzeit = new double[STUNDEN_JAHR];
@@ -591,8 +612,10 @@ namespace WindowsFormsApplication1
                 }
             }
             double anteil = a.Hilfsstromanteil ?? 0;
+            var (graedigkeit, leistung) = WaermepumpeFreikuehlungSchema.Lesen(a.AnlagenId);
             return new Kaeltelauf
             {
+                FreiQuelleC = frei, FreiGraedigkeitK = graedigkeit ?? 0, FreiLeistungKw = leistung ?? double.NaN,
                 IdAnlage = a.AnlagenId,
                 Bezeichner = a.Bezeichner,
                 Anzahl = Math.Max(1, a.Anzahl),

@@ -184,14 +184,16 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Liest die Solarthermie und die Puffer des Laufs (<see cref="SolarLesen"/>); ein Erzeuger, dessen Senkenliste
-        /// Puffer lädt, aber keine direkte Senke hat, deckt in der Kaskade nichts direkt (<see cref="Laufanlage.OhneDirektsenke"/>).
+        /// Puffer lädt, aber keine direkte Senke hat oder als Wärmepumpe über den Puffer eingebunden ist (<c>Einbindung</c> „PUFFER“),
+        /// deckt in der Kaskade nichts direkt (<see cref="Laufanlage.OhneDirektsenke"/>).
         /// </summary>
         static partial void VorrangLesen(int idProjekt, IReadOnlyList<SolardatenModel> klima, Laufergebnis e)
         {
             e.Solar = SolarLesen(idProjekt, klima);
             foreach (Laufanlage a in e.Anlagen)
                 a.OhneDirektsenke = e.Solar != null && e.Solar.Kontext.LadenOhnePV.Any(l => l.AnlagenID == a.IdAnlage)
-                    && e.Solar.Kontext.SenkenlisteJeModul.Any(l => l.AnlagenID == a.IdAnlage && !l.HatDirektsenke);
+                    && (e.Solar.Kontext.SenkenlisteJeModul.Any(l => l.AnlagenID == a.IdAnlage && !l.HatDirektsenke)
+                        || StilleDb.Text(StilleDb.Scalar("SELECT \"Einbindung\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ?", new DbParam("@id", a.IdAnlage))) == "PUFFER");
         }
 
         static partial void VorrangDecken(Laufergebnis e, int h, double aussen, ref double rest)

@@ -8,7 +8,7 @@ namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
 /// Betriebszeiten und Grenzen der Erzeuger durch Speichern und Lauf: Sperrfenster der Wärmepumpe,
-/// Sperrzeit des Kessels, untere Leistungsgrenze des BHKW.
+/// Sperrzeit des Kessels und der Kältemaschine, untere Leistungsgrenze des BHKW, freie Kühlung und Puffereinbindung der Wärmepumpe.
 /// </summary>
 [Collection("Datenbank")]
 public class BetriebszeitenLaufTests
@@ -110,9 +110,12 @@ public class BetriebszeitenLaufTests
         Assert.True(wp[150] > 0);
     }
 
-    /// <summary>Die Sperrzeit 11–13 Uhr in der Gruppe Betriebszeiten der Kältemaschine steht beim Wiederöffnen wieder dort.</summary>
+    /// <summary>
+    /// Die Sperrzeit 11–13 Uhr in der Gruppe Betriebszeiten der Kältemaschine steht beim Wiederöffnen wieder dort,
+    /// und der Kältelauf gibt ihr in diesen Stunden nichts.
+    /// </summary>
     [Fact]
-    public void Sperrzeit_aus_der_Kaeltemaschinenkonfiguration_bleibt_beim_Wiederoeffnen()
+    public void Sperrzeit_aus_der_Kaeltemaschinenkonfiguration_bleibt_beim_Wiederoeffnen_und_sperrt_sie_im_Kaeltelauf()
     {
         using var db = new TestDatenbank();
         var (d, gaben) = SorptionskaelteLaufTests.Anlegen();
@@ -124,5 +127,69 @@ public class BetriebszeitenLaufTests
 
         var wieder = anlagen().Single();
         Assert.Equal((true, (int?)11, (int?)13), (wieder.Sperrung, wieder.SperrzeitVon, wieder.SperrzeitBis));
+
+        double[] kaelte = Reihe(new SimulationControl().Rechnen(1, null, CancellationToken.None), "KAELTE:MASCHINE:0");
+        Assert.Equal(0, Enumerable.Range(0, 8760).Count(h => h % 24 is 11 or 12 && kaelte[h] > 0));
+        Assert.Contains(Enumerable.Range(0, 8760), h => h % 24 == 10 && kaelte[h] > 0);
+    }
+
+    /// <summary>
+    /// Die Sole-Wasser-Wärmepumpe im Kühlbetrieb (Kühlvorlauf 16 °C, 4 kW bei EER 4) mit freier Kühlung, Grädigkeit 3 K und
+    /// 1 kW, in ihrer Konfiguration gespeichert: bei 12 °C Quelle (12 + 3 ≤ 16) deckt die freie Kühlung jede Stunde mit
+    /// Kältebedarf 1 kWh ohne Strom, der Verdichter den Rest bis 4 kW; bei 14 °C (14 + 3 > 16) ruht sie.
+    /// </summary>
+    [Fact]
+    public void Freie_Kuehlung_mit_Graedigkeit_3_K_bleibt_und_ruht_wenn_die_Quelle_zu_warm_ist()
+    {
+        using var db = new TestDatenbank();
+        SimulationKaelteTests.KaelteAnlegen();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_WP\" SET \"Typ\" = 'Sole-Wasser', \"Kuehlbetrieb\" = 1 WHERE \"ID\" = 2");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Kenndaten_Kuehlung\" (\"ID_WP\", \"Vorlauf\", \"Temperatur\", \"EER\", \"Pkaelte\") VALUES (2, 16, 0, 4, 4), (2, 16, 20, 4, 4)");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Kaelte_Rang\" = 0, \"Kuehl_Vorlauf\" = 16, \"WQ_Typ\" = 'Konstant', \"WQ_Quelltemperatur\" = 12 WHERE \"ID\" = 10");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Einstellungen\" SET \"Kaskade_1\" = 'Heizkessel', \"Kaskade_2\" = NULL");
+        var parameter = SimulationAnsichtDienste.Aus(new ProjektDatenquelle().SimulationGaben(1)!)!.Parameter!;
+        var anlage = parameter.WaermepumpeKonfigurationLaden!(10);
+        (anlage.KuehlFrei, anlage.KuehlFreiGraedigkeitK, anlage.KuehlFreiLeistungKw) = (true, 3, 1);
+        Assert.True(parameter.WaermepumpeKonfigurationSpeichern!(10, anlage).Ok);
+        var wieder = parameter.WaermepumpeKonfigurationLaden(10);
+        Assert.Equal((true, (double?)3, (double?)1), (wieder.KuehlFrei, wieder.KuehlFreiGraedigkeitK, wieder.KuehlFreiLeistungKw));
+
+        double[] b = SimulationControl.KaeltebedarfLesen(1);
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var wp = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage.Kuehlbetrieb.Single();
+        Assert.Equal((b.Sum(x => Math.Min(x, 1)) / 1000, b.Count(x => x > 0)), (wp.FreiMwh, wp.FreiStunden));
+        Assert.Equal(b.Sum(x => Math.Min(x, 5)) / 1000, wp.KaelteMwh, 6);
+        Assert.Equal(b.Sum(x => Math.Min(Math.Max(x - 1, 0), 4)) / 4 / 1000, wp.StromMwh, 6);
+
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"WQ_Quelltemperatur\" = 14 WHERE \"ID\" = 10");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        wp = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage.Kuehlbetrieb.Single();
+        Assert.Equal((0.0, 0), (wp.FreiMwh, wp.FreiStunden));
+        Assert.Equal(b.Sum(x => Math.Min(x, 4)) / 1000, wp.KaelteMwh, 6);
+    }
+
+    /// <summary>
+    /// Die Wärmepumpe mit Heizkreis und Kombipuffer in ihrer Senkenliste, in ihrer Konfiguration über den Puffer eingebunden:
+    /// sie deckt nichts direkt und lädt nur den Puffer.
+    /// </summary>
+    [Fact]
+    public void Die_ueber_den_Puffer_eingebundene_Waermepumpe_laedt_nur_ihren_Puffer()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", "
+            + "\"Nutzung_Heizung\", \"Nutzung_Brauchwasser\", \"Schwelle_Ein\", \"Schwelle_Aus\") VALUES (8, 1, 'Kombi', 1000, 60, 40, 1, 1, 15, 90)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (10, 'Heizkreis', NULL, 1), (10, 'PufferKombi', 8, 2)");
+        var parameter = SimulationAnsichtDienste.Aus(new ProjektDatenquelle().SimulationGaben(1)!)!.Parameter!;
+        var anlage = parameter.WaermepumpeKonfigurationLaden!(10);
+        anlage.Einbindung = WaermepumpeKonfiguration.EINBINDUNG_PUFFER;
+        Assert.True(parameter.WaermepumpeKonfigurationSpeichern!(10, anlage).Ok);
+        Assert.Equal("PUFFER", parameter.WaermepumpeKonfigurationLaden(10).Einbindung);
+
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        // Eine Reihe ohne Wert schreibt der Lauf nicht.
+        Assert.DoesNotContain(SimulationControl.ReihenLesen(id), r => r.Reihe == "ERZEUGER:WAERMEPUMPE:10" && r.Werte.Any(w => w > 1e-9));
+        Assert.True(Reihe(id, "PUFFERLADUNG:WAERMEPUMPE:10").Sum() > 0);
     }
 }
