@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
@@ -436,6 +436,8 @@ namespace WindowsFormsApplication1
         /// Summe seiner Stromganglinien je Stunde, der Preis der Arbeitspreis seines Stromträgers;
         /// mit der Quelle Profil je Stunde mal dem Monats- und Wochentagsfaktor des bearbeiteten
         /// Strompreisprofils. Eine PV-Reihe des Projekts führt der Kern nicht: PV nur aus einer Datei.
+        /// Ohne Lastdatei rechnen die Reihen des Projekts im Modelljahr (Jahr 1, ohne Zeitachse), mit
+        /// <see cref="SpeicherAuslegungKonfiguration.EposModelljahrZuordnen"/> im Jahr der PV- oder Preisdatei.
         /// </summary>
         internal static List<FlottenProjektjahr> Projektjahre(int idProjekt, SpeicherAuslegungKonfiguration a)
         {
@@ -450,6 +452,10 @@ namespace WindowsFormsApplication1
                 stunden = SpeicherZeitreihenImport.Intervall(zeiten).TotalHours;
             }
             else last = Projektlast(idProjekt);
+            // „EPOS-Modelljahr zuordnen“: die Reihen des Projekts bekommen die Zeitachse (und das Jahr) der eingelesenen PV- oder Preisdatei.
+            if (a.Lastquelle != SpeicherAuslegungQuelle.Datei && a.EposModelljahrZuordnen)
+                zeiten = new[] { a.PvQuelle == SpeicherAuslegungQuelle.Datei ? a.PvDatei : null, a.Preisquelle == SpeicherAuslegungQuelle.Datei ? a.PreisDatei : null }
+                    .FirstOrDefault(d => d?.ZeitstempelUtc is { Length: > 0 })?.ZeitstempelUtc ?? zeiten;
             if (last.Length == 0) return new List<FlottenProjektjahr>();
             double[] pv = a.PvQuelle == SpeicherAuslegungQuelle.Datei ? a.PvDatei?.Werte ?? Array.Empty<double>() : Array.Empty<double>();
             double[] preis;

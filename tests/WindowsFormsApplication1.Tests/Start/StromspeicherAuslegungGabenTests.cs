@@ -1,4 +1,4 @@
-using Bunit;
+﻿using Bunit;
 using EPOS.UI.Dienste;
 using EPOS.UI.Seiten.Strom;
 using Microsoft.Extensions.DependencyInjection;
@@ -112,6 +112,27 @@ public class StromspeicherAuslegungGabenTests
         var zwei = dienste.AuslegungUebernehmen!(50, 10);
         Assert.Equal((false, Resource.OPT_MSG_MEHRERE_ANLAGEN), (zwei.Erfolg, zwei.Text));
         Assert.False(dienste.AuslegungUebernehmen!(0, 10).Erfolg);
+    }
+
+    [Fact]
+    public void Modelljahr_zuordnen_gibt_der_Projektlast_das_Jahr_der_PV_Datei()
+    {
+        using var db = new TestDatenbank();
+        Projektanlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromganglinie\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (1, 5, 'Halle')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_StromganglinieDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (1, 0, 10), (1, 1, 40), (1, 2, 10)");
+        var start = new DateTimeOffset(2024, 1, 1, 0, 0, 0, TimeSpan.Zero);
+        var a = new SpeicherAuslegungKonfiguration { PvQuelle = SpeicherAuslegungQuelle.Datei, Flotte = new FlottenStudieKonfiguration(),
+            PvDatei = new SpeicherZeitreihe { ZeitstempelUtc = new[] { start, start.AddHours(1), start.AddHours(2) }, Werte = new[] { 0.0, 5, 0 } } };
+        a.Flotte.Einheiten.Add(new FlottenEinheit { Id = "E1", KapazitaetKWh = 100, LadeleistungKw = 50, EntladeleistungKw = 50 });
+        var eingaben = new SpeicherOptimierungEingaben { Auslegung = a };
+
+        // Ohne den Schalter rechnet die Last des Projekts im Modelljahr 1, mit ihm im Jahr der PV-Datei.
+        Assert.Equal(1, ProjektDatenquelle.FlotteRechnen(5, eingaben, null, default).Studie!.Jahreskonten[0].Jahr);
+        a.EposModelljahrZuordnen = true;
+        var mit = ProjektDatenquelle.FlotteRechnen(5, eingaben, null, default);
+        Assert.True(mit.Erfolg, mit.Meldung);
+        Assert.Equal(2024, mit.Studie!.Jahreskonten[0].Jahr);
     }
 
     [Fact]
