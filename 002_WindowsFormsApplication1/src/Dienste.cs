@@ -114,6 +114,18 @@ namespace WindowsFormsApplication1
         /// <c>null</c> bei Abbruch. Ohne eigene Wahl die einer Datei.
         /// </summary>
         Task<string> DateiOderOrdner(string titel, string filter) => Oeffnen(titel, filter);
+
+        /// <summary>Wie <see cref="Oeffnen(string, string)"/>; die Wahl beginnt im <paramref name="startordner"/> (leer: wie ohne).</summary>
+        Task<string> Oeffnen(string titel, string filter, string startordner) => Oeffnen(titel, filter);
+
+        /// <summary>Wie <see cref="Speichern(string, string, string)"/>; die Wahl beginnt im <paramref name="startordner"/>.</summary>
+        Task<string> Speichern(string titel, string filter, string vorschlag, string startordner) => Speichern(titel, filter, vorschlag);
+
+        /// <summary>Wie <see cref="OrdnerWaehlen(string)"/>; die Wahl beginnt im <paramref name="startordner"/>.</summary>
+        Task<string> OrdnerWaehlen(string titel, string startordner) => OrdnerWaehlen(titel);
+
+        /// <summary>Wie <see cref="DateiOderOrdner(string, string)"/>; die Wahl beginnt im <paramref name="startordner"/>.</summary>
+        Task<string> DateiOderOrdner(string titel, string filter, string startordner) => DateiOderOrdner(titel, filter);
     }
 
     /// <summary>

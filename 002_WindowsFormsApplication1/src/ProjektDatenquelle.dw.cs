@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
+using EPOS.UI.Dialoge.Admin;
 using WindowsFormsApplication1.MyResource;
 
 namespace WindowsFormsApplication1
@@ -14,7 +15,7 @@ namespace WindowsFormsApplication1
     public sealed partial class ProjektDatenquelle
     {
         /// <summary>Der Zielordner eines Sammelexports; <c>null</c> ohne Wahl.</summary>
-        private static async Task<string?> PaketordnerWaehlen() => await Dienste.Datei.OrdnerWaehlen(Resource.PTR_MSG_EXPORT_TITEL);
+        private static async Task<string?> PaketordnerWaehlen() => await Dienste.Datei.OrdnerWaehlen(Resource.PTR_MSG_EXPORT_TITEL, Dienste.Einstellungen.Lies(nameof(Einstellungensatz.DbExportPfad)));
 
         /// <summary>
         /// Schreibt jede Gruppe als Paket in den Ordner; ein vergebener Dateiname bekommt eine

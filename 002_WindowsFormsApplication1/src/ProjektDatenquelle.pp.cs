@@ -9,6 +9,7 @@ using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using EPOS.UI.Dienste;
+using EPOS.UI.Dialoge.Admin;
 using WindowsFormsApplication1.MyResource;
 
 namespace WindowsFormsApplication1
@@ -39,10 +40,10 @@ namespace WindowsFormsApplication1
         private const string PAKET_FILTER = "WP-Projekt (*.wpx)|*.wpx";
 
         /// <summary>Ein Paket zum Einlesen aus der Dateiwahl des Programms; leer ohne Wahl.</summary>
-        private static async Task<string> PaketZumLesen() => await Dienste.Datei.Oeffnen(Resource.PTR_MSG_IMPORT_TITEL, PAKET_FILTER) ?? "";
+        private static async Task<string> PaketZumLesen() => await Dienste.Datei.Oeffnen(Resource.PTR_MSG_IMPORT_TITEL, PAKET_FILTER, Dienste.Einstellungen.Lies(nameof(Einstellungensatz.DbImportPfad))) ?? "";
 
         /// <summary>Der Speicherort eines Pakets aus der Dateiwahl des Programms, mit dem vorgeschlagenen Dateinamen; leer ohne Wahl.</summary>
-        private static async Task<string> PaketZumSchreiben(string vorschlag) => await Dienste.Datei.Speichern(Resource.PTR_MSG_EXPORT_TITEL, PAKET_FILTER, vorschlag) ?? "";
+        private static async Task<string> PaketZumSchreiben(string vorschlag) => await Dienste.Datei.Speichern(Resource.PTR_MSG_EXPORT_TITEL, PAKET_FILTER, vorschlag, Dienste.Einstellungen.Lies(nameof(Einstellungensatz.DbExportPfad))) ?? "";
 
         /// <summary>Der Kopf des Pakets als Vorschau; ein unlesbares Paket mit seinem Grund.</summary>
         internal static PaketVorschau Paketvorschau(string pfad)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using EPOS.UI.Dialoge.Admin;
 using WindowsFormsApplication1.MyResource;
 
 namespace WindowsFormsApplication1
@@ -17,7 +18,7 @@ namespace WindowsFormsApplication1
         /// <summary>Das gewählte Paket oder die Pakete im gewählten Ordner nach Dateinamen; leer ohne Wahl.</summary>
         private static async Task<IReadOnlyList<string>> PaketeZumLesen()
         {
-            string? pfad = await Dienste.Datei.DateiOderOrdner(Resource.PTR_MSG_IMPORT_TITEL, PAKET_FILTER);
+            string? pfad = await Dienste.Datei.DateiOderOrdner(Resource.PTR_MSG_IMPORT_TITEL, PAKET_FILTER, Dienste.Einstellungen.Lies(nameof(Einstellungensatz.DbImportPfad)));
             if (string.IsNullOrEmpty(pfad)) return Array.Empty<string>();
             if (File.Exists(pfad)) return new[] { pfad };
             return Directory.Exists(pfad) ? Directory.GetFiles(pfad, "*.wpx").OrderBy(p => p, StringComparer.OrdinalIgnoreCase).ToList() : Array.Empty<string>();

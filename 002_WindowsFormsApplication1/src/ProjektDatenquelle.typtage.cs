@@ -4,6 +4,7 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
+using EPOS.UI.Dialoge.Admin;
 using EPOS.UI.Dialoge.Bedarf;
 using R = WindowsFormsApplication1.MyResource.Resource;
 
@@ -39,7 +40,7 @@ namespace WindowsFormsApplication1
         internal static IReadOnlyDictionary<string, object> TwwTyptagGaben() => new Dictionary<string, object>
         {
             [nameof(TwwTyptagImportDialog.Stand)] = (Func<TwwTyptagStandDaten>)(() => TwwTyptagStandDaten(TwwTyptagstandLesen())),
-            [nameof(TwwTyptagImportDialog.PaketWaehlen)] = (Func<string, Task<string>>)(filter => Dienste.Datei.Oeffnen(R.ZPGT_WAHL_TITEL, filter)),
+            [nameof(TwwTyptagImportDialog.PaketWaehlen)] = (Func<string, Task<string>>)(filter => Dienste.Datei.Oeffnen(R.ZPGT_WAHL_TITEL, filter, Dienste.Einstellungen.Lies(nameof(Einstellungensatz.ZapfKatalogordner)))),
             [nameof(TwwTyptagImportDialog.Pruefen)] = (Func<string, TwwTyptagPruefberichtDaten>)TwwTyptagPruefen,
             [nameof(TwwTyptagImportDialog.Einspielen)] = (Func<string, TwwTyptagErgebnisDaten>)(pfad => TwwTyptagErgebnis(TwwTyptageEinspielen(pfad))),
             [nameof(TwwTyptagImportDialog.Loeschen)] = (Func<TwwTyptagErgebnisDaten>)TwwTyptageLoeschen,

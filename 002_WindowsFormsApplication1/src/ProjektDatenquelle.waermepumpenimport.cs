@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using EPOS.UI.Dialoge.Admin;
 using EPOS.UI.Dialoge.Import;
 using EPOS.UI.Dialoge.Waermepumpe;
 using SpeicherEngine;
@@ -34,7 +35,8 @@ namespace WindowsFormsApplication1
                 [nameof(KatalogImportDialog.Art)] = KatalogImportArt.Waermepumpe,
                 // Das Profil der Art nennt VDI 3805; gelesen wird das R744-Datenblatt in Textform.
                 [nameof(KatalogImportDialog.DateiWaehlen)] = (Func<string, Task<string>>)(async _ =>
-                    await Dienste.Datei.Oeffnen(MyResource.Resource.IMP_KAT_TITEL_WP, "R744 (*.csv;*.txt)|*.csv;*.txt") ?? ""),
+                    await Dienste.Datei.Oeffnen(MyResource.Resource.IMP_KAT_TITEL_WP, "R744 (*.csv;*.txt)|*.csv;*.txt",
+                        Dienste.Einstellungen.Lies(nameof(Einstellungensatz.VdiPfad))) ?? ""),
                 [nameof(KatalogImportDialog.Lesen)] = (Func<string, string, IProgress<ImportFortschritt>, CancellationToken, Task<KatalogLeseErgebnis>>)(
                     (quelle, pfad, fortschritt, abbruch) =>
                     {

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using EPOS.UI.Dialoge.Admin;
 using EPOS.UI.Dialoge.Bedarf;
 using R = WindowsFormsApplication1.MyResource.Resource;
 
@@ -55,7 +56,7 @@ namespace WindowsFormsApplication1
         private static IReadOnlyDictionary<string, object> MessreihenGaben(int idProjekt) => new Dictionary<string, object>
         {
             [nameof(TwwMessreihenDialog.Stand)] = (Func<TwwMessreihenstandDaten>)(() => MessreihenStand(idProjekt)),
-            [nameof(TwwMessreihenDialog.DateiWaehlen)] = (Func<string, Task<string?>>)(async filter => await Dienste.Datei.Oeffnen(R.ZPGM_TITEL, filter)),
+            [nameof(TwwMessreihenDialog.DateiWaehlen)] = (Func<string, Task<string?>>)(async filter => await Dienste.Datei.Oeffnen(R.ZPGM_TITEL, filter, Dienste.Einstellungen.Lies(nameof(Einstellungensatz.ZapfImportordner)))),
             [nameof(TwwMessreihenDialog.Pruefen)] = (Func<string, TwwMessreiheneingabeDaten, CancellationToken, Task<TwwMessreihenpruefungDaten>>)(
                 (pfad, e, _) => Task.FromResult(MessreihePruefen(idProjekt, pfad, e))),
             [nameof(TwwMessreihenDialog.Einspielen)] = (Func<string, TwwMessreiheneingabeDaten, TwwMessreihenergebnisDaten>)((pfad, e) => MessreiheEinspielen(idProjekt, pfad, e)),

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using EPOS.UI.Bausteine;
+using EPOS.UI.Dialoge.Admin;
 using WindowsFormsApplication1;
 
 namespace EPOS.UI.Dienste;
@@ -54,10 +55,20 @@ public sealed class Seitendialogdienst : IDateidienst, IDialogdienst
 
     public Task<string> DateiOderOrdner(string titel, string filter) => Fragen(Dateiwahlart.DateiOderOrdner, titel, filter, null);
 
-    private static Task<string> Fragen(Dateiwahlart art, string? titel, string? filter, string? vorschlag)
+    public Task<string> Oeffnen(string titel, string filter, string startordner) => Fragen(Dateiwahlart.Oeffnen, titel, filter, null, startordner);
+
+    public Task<string> Speichern(string titel, string filter, string vorschlag, string startordner) => Fragen(Dateiwahlart.Speichern, titel, filter, vorschlag, startordner);
+
+    public Task<string> OrdnerWaehlen(string titel, string startordner) => Fragen(Dateiwahlart.Ordner, titel, null, null, startordner);
+
+    public Task<string> DateiOderOrdner(string titel, string filter, string startordner) => Fragen(Dateiwahlart.DateiOderOrdner, titel, filter, null, startordner);
+
+    /// <summary>Fragt die Seite; ohne eigenen Startordner beginnt die Wahl im Ordner der allgemeinen Dateien aus den Einstellungen.</summary>
+    private static Task<string> Fragen(Dateiwahlart art, string? titel, string? filter, string? vorschlag, string? startordner = null)
     {
         Seitendialoge? seite = Aktuell;
-        return seite == null ? Task.FromResult<string>(null!) : seite.Fragen(art, titel, filter, vorschlag, null)!;
+        if (string.IsNullOrWhiteSpace(startordner)) startordner = WindowsFormsApplication1.Dienste.Einstellungen.Lies(nameof(Einstellungensatz.AllgemeinPfad));
+        return seite == null ? Task.FromResult<string>(null!) : seite.Fragen(art, titel, filter, vorschlag, startordner)!;
     }
 
     public void Meldung(string text, string titel)

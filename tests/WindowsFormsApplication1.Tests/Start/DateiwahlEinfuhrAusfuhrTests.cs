@@ -129,6 +129,38 @@ public class DateiwahlEinfuhrAusfuhrTests
     }
 
     [Fact]
+    public void Die_Dateiwahl_beginnt_in_den_Ordnern_der_Einstellungen()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        string import = Ordner(), allgemein = Ordner();
+        var (datei, einstellungen) = (Dienste.Datei, Dienste.Einstellungen);
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        var seite = ctx.Render<Seitendialoge>();
+        try
+        {
+            Dienste.Einstellungen = new Einstellungsdatei(Path.Combine(db.Ordner, "einstellungen.json"));
+            Dienste.Einstellungen.Schreib(nameof(EPOS.UI.Dialoge.Admin.Einstellungensatz.DbImportPfad), import);
+            Dienste.Einstellungen.Schreib(nameof(EPOS.UI.Dialoge.Admin.Einstellungensatz.AllgemeinPfad), allgemein);
+            Dienste.Datei = new Seitendialogdienst();
+            // Das Einlesen eines Projektpakets beginnt im Ordner des Datenbankimports, eine Wahl ohne eigenen Ordner in dem der allgemeinen Dateien.
+            _ = new ProjektDatenquelle().TransferDaten()!.PaketLesen!();
+            Assert.Equal(import + Path.DirectorySeparatorChar, seite.WaitForElement(".epos-dateiwahl-pfad").GetAttribute("value"));
+            seite.Find(".epos-dateiwahl-abbrechen").Click();
+            _ = Dienste.Datei.Oeffnen("Klimadaten", "");
+            seite.WaitForAssertion(() => Assert.Equal(allgemein + Path.DirectorySeparatorChar, seite.Find(".epos-dateiwahl-pfad").GetAttribute("value")));
+            seite.Find(".epos-dateiwahl-abbrechen").Click();
+        }
+        finally
+        {
+            (Dienste.Datei, Dienste.Einstellungen) = (datei, einstellungen);
+            Directory.Delete(import, true);
+            Directory.Delete(allgemein, true);
+        }
+    }
+
+    [Fact]
     public async Task Der_Sammelexport_schreibt_je_Projekt_ein_Paket_in_den_gewaehlten_Ordner()
     {
         using var db = new TestDatenbank();
