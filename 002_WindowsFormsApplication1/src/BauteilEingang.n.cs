@@ -8,6 +8,6 @@ internal sealed partial class BauteilEingang
     /// <summary>Der Sonnenschutz eines Fensters; <c>null</c> ohne.</summary>
     internal FensterSonnenschutz? Sonnenschutz { get; init; }
 
-    /// <summary>Der Verschattungsfaktor eines Fensters (0 … 1); ohne Angabe die Vorgabe des Gebäudemodells.</summary>
-    internal double Verschattungsfaktor { get; init; } = Gebaeudemodellvorgaben.Verschattungsfaktor;
+    /// <summary>Der Verschattungsfaktor eines Fensters (0 … 1); <c>null</c> ohne Angabe (dann der des Gebäudes, sonst die Vorgabe des Gebäudemodells).</summary>
+    internal double? Verschattungsfaktor { get; init; }
 }

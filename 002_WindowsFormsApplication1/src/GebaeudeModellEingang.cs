@@ -145,10 +145,22 @@ internal sealed partial class GebaeudeModellEingang
     /// </summary>
     internal double[]? LuftaustauschW { get; set; }
 
+    /// <summary>Der Strahlungsanteil der Heizleistung (0 … 1), der an den Speicher geht.</summary>
+    internal double HeizungStrahlungsanteil { get; init; }
+
+    /// <summary>Der konvektive Anteil der inneren Lasten (0 … 1); der Rest geht an den Speicher.</summary>
+    internal double InnereLastenKonvektiv { get; init; } = 1;
+
+    /// <summary>Ob Heizung und Kühlung auf die operative Temperatur regeln (sonst auf die Raumluft).</summary>
+    internal bool RegelungOperativ { get; init; }
+
+    /// <summary>Die inneren Gewinne der Stunde in W.</summary>
+    internal double InnereW(int h) => InnereGewinneReihe_W != null ? InnereGewinneReihe_W[h] : InnereGewinne_W;
+
     /// <summary>Innere und solare Gewinne der Stunde in W, mit dem Zustrom aus Nachbarzonen.</summary>
     internal double GewinnW(int h)
     {
-        double g = (InnereGewinneReihe_W != null ? InnereGewinneReihe_W[h] : InnereGewinne_W) + (LuftaustauschW?[h] ?? 0);
+        double g = InnereW(h) + (LuftaustauschW?[h] ?? 0);
         if (SolarJeOrientierung_W != null)
             foreach (double[] o in SolarJeOrientierung_W)
                 g += o[h];
@@ -188,7 +200,7 @@ internal sealed partial class GebaeudeModellEingang
     /// Baut den Eingang einer Zone des Gebäudes <paramref name="g"/> (ohne Angabe die erste seiner
     /// Zonen; ohne Zonen das Gebäude allein mit seinen Vorgaben und seiner Hülle) im Klima <paramref name="klima"/>.
     /// Zonenwerte gehen den Gebäudewerten vor. Opake Bauteile hängen über den Speicherknoten an
-    /// der Außenluft (der Knoten liegt in der Mitte ihres Leitwerts: Luft–Speicher und
+    /// der Außenluft (ohne Masseanteil außen des Gebäudes liegt der Knoten in der Mitte ihres Leitwerts: Luft–Speicher und
     /// Speicher–Außen je doppelter UA-Wert); Fenster, Wärmebrücken und Lüftung hängen unmittelbar
     /// an der Raumluft. Bauteile nach innen oder zu einer anderen Zone leiten keine Wärme ab,
     /// Bauteile zu Erdreich oder unbeheiztem Raum mit ihrem Temperaturfaktor (ohne ihn voll).
@@ -230,8 +242,8 @@ internal sealed partial class GebaeudeModellEingang
             {
                 uaFenster += ua;
                 aFenster += b.Flaeche_M2;
-                double wirksam = b.Flaeche_M2 * (1 - (b.Rahmenanteil ?? Gebaeudemodellvorgaben.Rahmenanteil))
-                    * (b.GWert ?? g.Fensterdurchlassgrad) * b.Verschattungsfaktor;
+                double wirksam = b.Flaeche_M2 * (1 - (b.Rahmenanteil ?? g.Rahmenanteil ?? Gebaeudemodellvorgaben.Rahmenanteil))
+                    * (b.GWert ?? g.Fensterdurchlassgrad) * (b.Verschattungsfaktor ?? g.Verschattungsfaktor ?? Gebaeudemodellvorgaben.Verschattungsfaktor);
                 int o = (int)Ausrichtung(b);
                 FensterSonnenschutz? schutz = Schutz(g, b);
                 for (int h = 0; h < n; h++) solar[o][h] += wirksam * Besonnt(klima, h, (GebaeudeBilanz.Orientierung)o, schutz, geschlossen);
@@ -248,7 +260,7 @@ internal sealed partial class GebaeudeModellEingang
         // Bauteil ohne Temperaturfaktor, die Grundfläche am Keller (Randbedingung KELLER) aber gegen die
         // Kellertemperatur (ohne Angabe die Vorgabe), am Erdreich (ERDREICH oder ohne Angabe, wie der Editor sie
         // liest) mit dem wirksamen U-Wert gegen Erdreich, wo einer angegeben ist; ψ·l als Wärmebrücke, die Fenster
-        // je Richtung mit dem g-Wert des Gebäudes und den Vorgaben für Rahmenanteil und Verschattung.
+        // je Richtung mit dem g-Wert des Gebäudes und seinem Rahmenanteil und seiner Verschattung (ohne Angabe den Vorgaben).
         double uaKeller = 0, kellerC = 0;
         if (zone == null)
         {
@@ -269,7 +281,8 @@ internal sealed partial class GebaeudeModellEingang
                 double fl = a ?? 0;
                 uaFenster += (g.k_Wert_Fenster ?? 0) * fl;
                 aFenster += fl;
-                double wirksam = fl * (1 - Gebaeudemodellvorgaben.Rahmenanteil) * g.Fensterdurchlassgrad * Gebaeudemodellvorgaben.Verschattungsfaktor;
+                double wirksam = fl * (1 - (g.Rahmenanteil ?? Gebaeudemodellvorgaben.Rahmenanteil)) * g.Fensterdurchlassgrad
+                    * (g.Verschattungsfaktor ?? Gebaeudemodellvorgaben.Verschattungsfaktor);
                 for (int h = 0; h < n; h++) solar[(int)o][h] += wirksam * Einstrahlung(klima.Stunden[h], o);
             }
         }
@@ -303,14 +316,16 @@ internal sealed partial class GebaeudeModellEingang
         double gExt = uaFenster + waermebruecken + (lueftungSatz != null ? 0 : LUFT_WH_M3K * luftwechsel * volumen);
         // Der Leitwert des Beharrungszustands: Luft–Speicher und Speicher–Außen je 2·UA geben UA.
         Uebergabekennwerte? uebergabe = beheizt ? UebergabeBauen(g, ein, aussen, gExt + uaOpak) : null;
+        // Der Masseanteil außen des Gebäudes legt den Speicherknoten: Speicher–Außen (1 − m)/UA, Luft–Speicher m/UA (ohne Angabe die Mitte).
+        double masseAussen = g.Masseanteil_Aussen ?? 0.5;
 
         return new GebaeudeModellEingang
         {
             Parameter = new ErsatzparameterRC
             {
                 R_ext_KW = gExt > 0 ? 1.0 / gExt : double.PositiveInfinity,
-                R_Rest_AWGruppe_KW = uaOpak > 0 ? 1.0 / (2 * uaOpak) : double.PositiveInfinity,
-                R_AW_KW = uaOpak > 0 ? 1.0 / (2 * uaOpak) : double.PositiveInfinity,
+                R_Rest_AWGruppe_KW = uaOpak > 0 ? masseAussen / uaOpak : double.PositiveInfinity,
+                R_AW_KW = uaOpak > 0 ? (1 - masseAussen) / uaOpak : double.PositiveInfinity,
                 C_AW_WhK = cSpeicher,
                 C_Luft_WhK = LUFT_WH_M3K * volumen,
                 A_Fenster_M2 = aFenster,
@@ -351,6 +366,9 @@ internal sealed partial class GebaeudeModellEingang
             ProportionalbandK = uebergabe != null ? ein?.ReglerProportionalbandK ?? g.Regler_Proportionalband ?? Waermeuebergabevorgaben.Proportionalband : 0,
             KuehlleistungMax_W = (ein?.KuehlleistungMaxKw ?? g.Kuehlleistung_Max) is double kk ? kk * 1000.0 : double.PositiveInfinity,
             Kuehlkreis = Kuehlkreisvorgabe.Bauen(g, ein, aussen),
+            HeizungStrahlungsanteil = ein?.HeizungStrahlungsanteil ?? g.Heizung_Strahlungsanteil ?? 0,
+            InnereLastenKonvektiv = g.Innere_Lasten_Konvektiv ?? 1,
+            RegelungOperativ = GebaeudeRegelungSchema.IstOperativ(g.Regelgroesse) == true,
         };
     }
 

@@ -6,7 +6,7 @@ namespace WindowsFormsApplication1;
 /// <see cref="ErsatzparameterRC.R_ext_KW"/> und den Zusatzleitwert der Stunde an der Außenluft,
 /// über <see cref="ErsatzparameterRC.R_Rest_AWGruppe_KW"/> am Speicher; der Speicher über
 /// <see cref="ErsatzparameterRC.R_AW_KW"/> an der Außenluft (oder an ihrer Ersatztemperatur θ_eq). Heizung und Kühlung halten die
-/// Raumluft auf ihrem Sollwert, soweit ihre Leistung reicht.
+/// Raumluft (oder die operative Temperatur) auf ihrem Sollwert, soweit ihre Leistung reicht.
 /// </summary>
 internal sealed class GebaeudeStepper
 {
@@ -39,14 +39,19 @@ internal sealed class GebaeudeStepper
     /// gegebenen Leistung. Der Speicher hängt an <paramref name="speicherAussenC"/> (NaN: an der Außenluft).
     /// Mit Proportionalband <paramref name="bandK"/> und Nennleistung <paramref name="nennW"/> der
     /// Übergabe heizt ein P-Regler: Φ = Φ_N·(Soll − θ)/X_p, die Raumluft bleibt unter dem Soll.
+    /// Von den Gewinnen geht <paramref name="gewinnSpeicherW"/> an den Speicher (die Flächen), von der Heizleistung
+    /// der Strahlungsanteil <paramref name="strahlungsanteil"/>; <paramref name="operativ"/> regelt auf die operative
+    /// Temperatur (Mittel von Luft und Speicher) statt auf die Raumluft, in einer Zone mit Speicher.
     /// </summary>
     internal Stundenergebnis Schritt(double aussenC, double gewinnW, double zusatzleitwertWK,
         double heizSollC, double kuehlSollC, double heizMaxW, double kuehlMaxW, double speicherAussenC = double.NaN,
-        double bandK = 0, double nennW = double.PositiveInfinity)
+        double bandK = 0, double nennW = double.PositiveInfinity, double gewinnSpeicherW = 0, double strahlungsanteil = 0, bool operativ = false)
     {
         double gL = _gExt + Math.Max(zusatzleitwertWK, 0);
         double eqC = double.IsNaN(speicherAussenC) ? aussenC : speicherAussenC;
-        var (luft0, _, steigung) = Loesen(aussenC, gewinnW, gL, eqC);
+        operativ = operativ && _cM + _gR + _gAW > 0;
+        var (luftAnfang, speicherAnfang, steigung) = Loesen(aussenC, gewinnW - gewinnSpeicherW, eqC, gL, gewinnSpeicherW, strahlungsanteil, operativ);
+        double luft0 = operativ ? 0.5 * (luftAnfang + speicherAnfang) : luftAnfang;
         double anforderungHeizen = 0, anforderungKuehlen = 0, phi = 0;
         // The air temperature is linear in the supplied power, so the power that reaches a
         // setpoint is the gap divided by the slope dθ/dΦ. Without a slope nothing can be reached.
@@ -63,7 +68,7 @@ internal sealed class GebaeudeStepper
             anforderungKuehlen = (luft0 - kuehlSollC) / steigung;
             phi = -Math.Min(anforderungKuehlen, Math.Max(kuehlMaxW, 0));
         }
-        var (luft, speicher, _) = Loesen(aussenC, gewinnW + phi, gL, eqC);
+        var (luft, speicher, _) = Loesen(aussenC, gewinnW - gewinnSpeicherW + (1 - strahlungsanteil) * phi, eqC, gL, gewinnSpeicherW + strahlungsanteil * phi, strahlungsanteil, operativ);
         var s = new Stundenergebnis
         {
             MitBilanz = true,
@@ -87,23 +92,27 @@ internal sealed class GebaeudeStepper
 
     /// <summary>
     /// Die Knotentemperaturen am Ende der Stunde bei der Leistung <paramref name="phiW"/> an der
-    /// Luft, und die Steigung der Lufttemperatur je W. Das System (implizites Euler-Verfahren):
+    /// Luft und <paramref name="phiSpeicherW"/> am Speicher, und die Steigung der geregelten Temperatur
+    /// (Luft, <paramref name="operativ"/> das Mittel von Luft und Speicher) je W Heizleistung mit dem
+    /// Strahlungsanteil <paramref name="strahlungsanteil"/> am Speicher. Das System (implizites Euler-Verfahren):
     /// <c>(cL+gL+gR)·θa − gR·θm = cL·θa0 + Φ + gL·θe</c> und
-    /// <c>−gR·θa + (cM+gR+gAW)·θm = cM·θm0 + gAW·θeq</c>.
+    /// <c>−gR·θa + (cM+gR+gAW)·θm = cM·θm0 + Φm + gAW·θeq</c>.
     /// </summary>
-    private (double Luft, double Speicher, double Steigung) Loesen(double aussenC, double phiW, double gL, double eqC)
+    private (double Luft, double Speicher, double Steigung) Loesen(double aussenC, double phiW, double eqC, double gL,
+        double phiSpeicherW, double strahlungsanteil, bool operativ)
     {
         double a11 = _cL + gL + _gR, a22 = _cM + _gR + _gAW;
         double det = a11 * a22 - _gR * _gR;
         double b1 = _cL * LuftC + phiW + gL * aussenC;
         // A store without capacity and without any conductance (a zone without components) has no
-        // defined temperature and keeps it; the air is then solved alone. Without any conductance
-        // at all the state is kept.
-        if (!(a22 > 0)) return a11 > 0 ? (b1 / a11, SpeicherC, 1 / a11) : (LuftC, SpeicherC, 0);
+        // defined temperature and keeps it; the air is then solved alone and takes the store's share
+        // too. Without any conductance at all the state is kept.
+        if (!(a22 > 0)) return a11 > 0 ? ((b1 + phiSpeicherW) / a11, SpeicherC, 1 / a11) : (LuftC, SpeicherC, 0);
         if (!(det > 0)) return (LuftC, SpeicherC, 0);
-        double b2 = _cM * SpeicherC + _gAW * eqC;
+        double b2 = _cM * SpeicherC + phiSpeicherW + _gAW * eqC;
         double luft = (b1 * a22 + _gR * b2) / det;
         double speicher = (a11 * b2 + _gR * b1) / det;
-        return (luft, speicher, a22 / det);
+        double steigungLuft = ((1 - strahlungsanteil) * a22 + strahlungsanteil * _gR) / det;
+        return (luft, speicher, operativ ? 0.5 * (steigungLuft + (strahlungsanteil * a11 + (1 - strahlungsanteil) * _gR) / det) : steigungLuft);
     }
 }

@@ -729,7 +729,7 @@ namespace WindowsFormsApplication1
                     schwelle,
                     zelle,
                     profil,
-                    b.Verschattungsfaktor));
+                    b.Verschattungsfaktor ?? Gebaeudemodellvorgaben.Verschattungsfaktor));
             }
             return liste;
         }

@@ -17,7 +17,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Was der Gebäudelauf vor dem Zonenlauf mit den Eingängen eines Gebäudes tut, wenn die
         /// Aufheizoptimierung des Projekts an ist (Verfahren Sollwertrampe): ein Gebäude nach VDI 6007
-        /// bekommt in jeder Zone die Rampe (<see cref="Aufheizrampe(double[], double[], Aufheizbemessung, Aufheizvorgabe)"/>);
+        /// bekommt in jeder Zone die Rampe (<see cref="Aufheizrampe(double[], double[], Aufheizbemessung, Aufheizvorgabe)"/>), eine Zone
+        /// mit eigener Vorheizzeit (<c>Vorheizzeit_H</c>) über so viele Stunden wie eine manuelle Aufheizzeit;
         /// ein Gebäude ohne Zonen bei der Anlagenkopplung „Heizkreis“ nicht, der Lauf nennt es in
         /// <paramref name="meldungen"/>. <c>null</c>, wenn die Optimierung aus ist oder das Klimajahr fehlt.
         /// </summary>
@@ -35,7 +36,8 @@ namespace WindowsFormsApplication1
                     meldungen?.Add(string.Format(CultureInfo.CurrentCulture, Resource.SIMKONF_AUFH_HRL_ZEILE_FEHLER, b.Gebaeude));
                 else
                     foreach (GebaeudeModellEingang e in eingaenge)
-                        e.Heizsollwert_C = Aufheizrampe(e.Heizsollwert_C, e.Aussentemperatur_C, b, a);
+                        e.Heizsollwert_C = Aufheizrampe(e.Heizsollwert_C, e.Aussentemperatur_C,
+                            e.Zone?.Eingaben?.VorheizzeitH is int vh ? b with { N = vh, Manuell = true } : b, a);
             };
         }
 

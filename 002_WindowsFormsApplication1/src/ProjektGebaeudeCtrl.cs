@@ -69,7 +69,7 @@ namespace WindowsFormsApplication1
                     UebergabeLeistungNennKw: z.Uebergabe_Leistung_Nenn, AuslegungVorlaufC: z.Auslegung_Vorlauf, AuslegungRuecklaufC: z.Auslegung_Ruecklauf,
                     AuslegungRaumtemperaturC: z.Auslegung_Raumtemperatur, ReglerProportionalbandK: z.Regler_Proportionalband, KuehlungAktiv: z.Kuehlung_Aktiv, KuehlSollwert: z.Kuehl_Sollwert,
                     KuehlSollwertNacht: z.Kuehl_Sollwert_Nacht, KuehlleistungMaxKw: z.Kuehlleistung_Max,
-                    Waermerueckgewinnung: z.Waermerueckgewinnung);
+                    Waermerueckgewinnung: z.Waermerueckgewinnung, VorheizzeitH: z.Vorheizzeit_H);
                 var bauteile = new List<BauteilEingang>();
                 foreach (BauteilModel b in z.Bauteile ?? new List<BauteilModel>())
                     bauteile.Add(Bauteil(b, aufbauten));
@@ -110,7 +110,7 @@ namespace WindowsFormsApplication1
                 Bezeichnung = b.Bezeichner,
                 Sonnenschutz = FensterSonnenschutz.Aus(b.Sonnenschutz_Fc_Direkt, b.Sonnenschutz_Fc_Diffus,
                     b.Sonnenschutz_Steuerung, b.Sonnenschutz_Schwelle_Wm2, b.Sonnenschutz_Heiztag_Offen, b.Sonnenschutz_Automatik),
-                Verschattungsfaktor = b.Verschattungsfaktor ?? Gebaeudemodellvorgaben.Verschattungsfaktor,
+                Verschattungsfaktor = b.Verschattungsfaktor,
             };
         }
 

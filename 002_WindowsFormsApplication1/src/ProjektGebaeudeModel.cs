@@ -59,6 +59,12 @@ namespace WindowsFormsApplication1
         public bool Kuehlkurve_Aktiv { get; set; }
 
         public double? Waermerueckgewinnung { get; set; }
+
+        // Die Vorgaben der Hülle für Bauteile ohne eigenen Wert (Rahmenanteil und Verschattung der Fenster,
+        // Anteil der Masse außen am Speicherknoten); null ohne Angabe.
+        public double? Rahmenanteil { get; set; }
+        public double? Verschattungsfaktor { get; set; }
+        public double? Masseanteil_Aussen { get; set; }
         public double? Luftwechselrate { get; set; }
 
         /// <summary>Der Rechenweg (<c>VDI6007</c> oder <c>TAGESBILANZ</c>, <see cref="Gebaeuderechenweg"/>).</summary>

@@ -157,6 +157,7 @@ internal static class Zonenlauf
     /// (ohne ihn 20 °C) um den Abstand übersteigt und die Außenluft kühler ist; ihr Zusatzleitwert
     /// ersetzt dann den des Kalenders, wenn er größer ist. Im Nachtfenster einer Nachtauskühlung
     /// zählt der Kalender über dem Grundluftwechsel nur nach ihrer Bedingung (<see cref="Nachtauskuehlvorgabe"/>).
+    /// Der nicht konvektive Teil der inneren Lasten und der Strahlungsanteil der Heizung gehen an den Speicher.
     /// </summary>
     private static Stundenergebnis Schritt(GebaeudeModellEingang e, GebaeudeStepper stepper, int h, out bool sommer, out bool nacht)
     {
@@ -180,7 +181,8 @@ internal static class Zonenlauf
         if (e.ThetaEqZaehlerJeArt != null && e.UaSummeBilanz_WK > 0)
             eq = e.ThetaEqZaehlerJeArt.Sum(t => t[h]) / e.UaSummeBilanz_WK;
         return stepper.Schritt(aussen, e.GewinnW(h), zusatz, heizSoll, e.Kuehlsollwertreihe_C?[h] ?? e.KuehlSollwert_C ?? double.NaN,
-            e.HeizleistungMax_W, e.KuehlleistungMax_W, eq, e.ProportionalbandK, e.Uebergabe?.PhiNW ?? double.PositiveInfinity);
+            e.HeizleistungMax_W, e.KuehlleistungMax_W, eq, e.ProportionalbandK, e.Uebergabe?.PhiNW ?? double.PositiveInfinity,
+            e.InnereW(h) * (1 - e.InnereLastenKonvektiv), e.HeizungStrahlungsanteil, e.RegelungOperativ);
     }
 
     /// <summary>

@@ -176,4 +176,81 @@ public class ZonenlaufVorgabenTests
         double[] soll = Lauf().Lauf.Kuehlsollwertreihe!;
         Assert.Equal((24.0, 28.0), (soll[12], soll[2]));
     }
+    [Fact]
+    public void Vorheizzeit_der_Zone_legt_ihre_Rampe()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\", \"ID_Klimaregion\") VALUES (7, 'Haus', 3)");
+        int idG = Gebaeude(", \"Raumsolltemperatur_Nachtabsenkung\", \"Nachtabsenkung_Beginn\", \"Nachtabsenkung_Ende\"", ", 15, 22, 6");
+        Zone(idG, "Eigen", ", \"Vorheizzeit_H\"", ", 3");
+        Zone(idG, "Bemessen");
+        Klima("0");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Einstellungen\" (\"ID_Projekt\", \"Aufheizung\", \"Aufheiz_Art\") VALUES (7, 1, ?)",
+            new DbParam("@a", Aufheizvorgabe.ART_FEST));
+        List<SolardatenModel> klima = GebaeudeBedarfCtrl.Klimastunden(3);
+        var ctrl = new ProjektGebaeudeCtrl();
+        ctrl.ReadAll(7);
+        GebaeudeBedarfErgebnis erg = GebaeudeBedarfCtrl.Rechnen(7, 3, ctrl.items[0], klima, ProjektDatenquelle.Aufheizrampe(7, klima, null));
+        // Sprung 15 → 20 °C um 6 Uhr: die Zone mit 3 h Vorheizzeit steigt von 3 Uhr an in drei Stufen, die andere nach der Bemessung (n = 2) erst um 4 Uhr.
+        double[] eigen = erg.Zonen[0].HeizsollwertC!, bemessen = erg.Zonen[1].HeizsollwertC!;
+        Assert.Equal(new[] { 15.0, 15 + 5 / 3.0, 15 + 10 / 3.0, 20.0, 20.0 }.Select(x => Math.Round(x, 9)), Enumerable.Range(24 + 2, 5).Select(h => Math.Round(eigen[h], 9)));
+        Assert.Equal(15.0, bemessen[24 + 3]);
+    }
+
+    [Fact]
+    public void Strahlungsanteil_Konvektivanteil_und_operative_Regelung_wirken_am_Speicher()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Gebaeude();
+        int z = Zone(idG, "Wand", ", \"Interne_Waermegewinne\"", ", 500");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"Bezeichner\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\", \"U_Wert\") VALUES (?, 'AW', 'Aussenwand', 'Aussenluft', 100, 0.5)",
+            new DbParam("@z", z));
+        Klima("-5");
+        GebaeudeModellErgebnis luft = Lauf().Zonen[0].Lauf;
+        Assert.Equal(20.0, luft.Raumtemperatur![100], 9);
+
+        // Strahlung der Heizung und nicht konvektive Lasten an den Speicher: die Wand wird wärmer, die Luft bleibt auf dem Soll.
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Gebaeude\" SET \"Heizung_Strahlungsanteil\" = 0.5, \"Innere_Lasten_Konvektiv\" = 0.4");
+        GebaeudeModellErgebnis strahlung = Lauf().Zonen[0].Lauf;
+        Assert.Equal(20.0, strahlung.Raumtemperatur![100], 9);
+        Assert.True(strahlung.Zusatzreihen!.StrahlungstemperaturC![100] > luft.Zusatzreihen!.StrahlungstemperaturC![100] + 1);
+
+        // Regelgröße operativ: das Mittel aus Luft und Speicher hält 20 °C, die Luft liegt darüber.
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Gebaeude\" SET \"Heizung_Strahlungsanteil\" = NULL, \"Innere_Lasten_Konvektiv\" = NULL, \"Regelgroesse\" = 'OPERATIV'");
+        GebaeudeModellErgebnis operativ = Lauf().Zonen[0].Lauf;
+        Assert.Equal(20.0, operativ.OperativeTemperatur![100], 9);
+        Assert.True(operativ.Raumtemperatur![100] > 20.5);
+        Assert.True(operativ.HeizlastW![100] > luft.HeizlastW![100]);
+    }
+
+    [Fact]
+    public void Rahmenanteil_Verschattung_und_Masseanteil_des_Gebaeudes_gelten_fuer_Bauteile_ohne_eigene()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Gebaeude(", \"Fensterdurchlassgrad\"", ", 0.5");
+        int z = Zone(idG, "Sued");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"Bezeichner\", \"Bauteilart\", \"Randbedingung\", \"Flaeche\", \"U_Wert\", \"Azimut\", \"Neigung\") "
+            + "VALUES (?, 'F', 'Fenster', 'Aussenluft', 10, 1, 180, 90), (?, 'AW', 'Aussenwand', 'Aussenluft', 100, 0.5, 180, 90)", new DbParam("@a", z), new DbParam("@b", z));
+        Klima("0");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Solar\" SET \"Sol_Sued\" = 400");
+        GebaeudeModellEingang Eingang()
+        {
+            var ctrl = new ProjektGebaeudeCtrl();
+            ctrl.ReadAll(7);
+            var stunden = GebaeudeBedarfCtrl.Klimastunden(3);
+            var wochenende = new bool[365];
+            return GebaeudeModellEingang.Bauen(ctrl.items[0], new GebaeudeKlima(stunden, wochenende, double.NaN, double.NaN, Zeitbezug.Stundenanfang));
+        }
+        // Vorgaben: 10 m² · (1 − 0,3) · 0,5 · 0,9 · 400 W/m² = 1260 W; der Knoten in der Mitte (je 2 · UA = 100 W/K).
+        GebaeudeModellEingang vorher = Eingang();
+        Assert.Equal((1260.0, 0.01, 0.01), (Math.Round(vorher.SolarJeOrientierung_W![(int)GebaeudeBilanz.Orientierung.Sued][100], 9), vorher.Parameter.R_AW_KW, vorher.Parameter.R_Rest_AWGruppe_KW));
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Gebaeude\" SET \"Rahmenanteil\" = 0.2, \"Verschattungsfaktor\" = 0.5, \"Masseanteil_Aussen\" = 0.8");
+        // Mit den Werten des Gebäudes: 10 · 0,8 · 0,5 · 0,5 · 400 = 800 W; Speicher–Außen 0,2 / 50, Luft–Speicher 0,8 / 50 K/W.
+        GebaeudeModellEingang nachher = Eingang();
+        Assert.Equal((800.0, 0.004, 0.016), (Math.Round(nachher.SolarJeOrientierung_W![(int)GebaeudeBilanz.Orientierung.Sued][100], 9),
+            Math.Round(nachher.Parameter.R_AW_KW, 12), Math.Round(nachher.Parameter.R_Rest_AWGruppe_KW, 12)));
+    }
 }
