@@ -345,7 +345,8 @@ internal sealed partial class GebaeudeModellEingang
             WaermebrueckenLeitwert_WK = waermebruecken,
             FensterLeitwert_WK = uaFenster,
             Aussentemperatur_C = aussen,
-            InnereGewinne_W = ein?.InterneWaermegewinne ?? 0,
+            // Eine Zone ohne eigene innere Gewinne trägt die Personen aus der Fläche je Nutzer des Gebäudes.
+            InnereGewinne_W = ein == null ? 0 : ein.InterneWaermegewinne ?? (g.Flaeche_Nutzer > 0 ? flaeche / g.Flaeche_Nutzer.Value * ZonenplanCtrl.PERSONEN_WAERME_VORGABE_W : 0),
             InnereGewinneReihe_W = innere,
             PersonenReihe_W = innere != null ? personen ?? new double[n] : null,
             LueftungZusatzleitwertWK = lueftungSatz?.Select(x => LUFT_WH_M3K * x * volumen * (1 - wrg)).ToArray(),

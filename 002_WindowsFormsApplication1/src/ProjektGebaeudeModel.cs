@@ -65,6 +65,8 @@ namespace WindowsFormsApplication1
         public double? Rahmenanteil { get; set; }
         public double? Verschattungsfaktor { get; set; }
         public double? Masseanteil_Aussen { get; set; }
+        /// <summary>Die Fläche je Nutzer in m²; eine Zone ohne eigene innere Gewinne trägt Nutzfläche / Fläche je Nutzer Personen zu 70 W.</summary>
+        public double? Flaeche_Nutzer { get; set; }
         public double? Luftwechselrate { get; set; }
 
         /// <summary>Der Rechenweg (<c>VDI6007</c> oder <c>TAGESBILANZ</c>, <see cref="Gebaeuderechenweg"/>).</summary>

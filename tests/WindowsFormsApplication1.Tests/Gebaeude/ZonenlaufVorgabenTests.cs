@@ -226,7 +226,7 @@ public class ZonenlaufVorgabenTests
     }
 
     [Fact]
-    public void Rahmenanteil_Verschattung_und_Masseanteil_des_Gebaeudes_gelten_fuer_Bauteile_ohne_eigene()
+    public void Rahmenanteil_Verschattung_Masseanteil_und_Flaeche_je_Nutzer_des_Gebaeudes_gelten_fuer_Zonen_ohne_eigene()
     {
         using var db = new TestDatenbank();
         SchemaMigration.BasisschemaAnlegen();
@@ -247,10 +247,12 @@ public class ZonenlaufVorgabenTests
         // Vorgaben: 10 m² · (1 − 0,3) · 0,5 · 0,9 · 400 W/m² = 1260 W; der Knoten in der Mitte (je 2 · UA = 100 W/K).
         GebaeudeModellEingang vorher = Eingang();
         Assert.Equal((1260.0, 0.01, 0.01), (Math.Round(vorher.SolarJeOrientierung_W![(int)GebaeudeBilanz.Orientierung.Sued][100], 9), vorher.Parameter.R_AW_KW, vorher.Parameter.R_Rest_AWGruppe_KW));
-        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Gebaeude\" SET \"Rahmenanteil\" = 0.2, \"Verschattungsfaktor\" = 0.5, \"Masseanteil_Aussen\" = 0.8");
-        // Mit den Werten des Gebäudes: 10 · 0,8 · 0,5 · 0,5 · 400 = 800 W; Speicher–Außen 0,2 / 50, Luft–Speicher 0,8 / 50 K/W.
+        Assert.Equal(0.0, vorher.GewinnW(100) - vorher.SolarJeOrientierung_W[(int)GebaeudeBilanz.Orientierung.Sued][100]);
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Gebaeude\" SET \"Rahmenanteil\" = 0.2, \"Verschattungsfaktor\" = 0.5, \"Masseanteil_Aussen\" = 0.8, \"Flaeche_Nutzer\" = 25");
+        // Mit den Werten des Gebäudes: 10 · 0,8 · 0,5 · 0,5 · 400 = 800 W; Speicher–Außen 0,2 / 50, Luft–Speicher 0,8 / 50 K/W;
+        // 100 m² / 25 m² je Nutzer = 4 Personen zu 70 W.
         GebaeudeModellEingang nachher = Eingang();
-        Assert.Equal((800.0, 0.004, 0.016), (Math.Round(nachher.SolarJeOrientierung_W![(int)GebaeudeBilanz.Orientierung.Sued][100], 9),
-            Math.Round(nachher.Parameter.R_AW_KW, 12), Math.Round(nachher.Parameter.R_Rest_AWGruppe_KW, 12)));
+        Assert.Equal((800.0, 0.004, 0.016, 280.0), (Math.Round(nachher.SolarJeOrientierung_W![(int)GebaeudeBilanz.Orientierung.Sued][100], 9),
+            Math.Round(nachher.Parameter.R_AW_KW, 12), Math.Round(nachher.Parameter.R_Rest_AWGruppe_KW, 12), nachher.InnereW(100)));
     }
 }
