@@ -302,7 +302,8 @@ internal sealed partial class GebaeudeModellEingang
         double[]? geraete = satz?.Jahresreihe(Konditionierungsgroesse.Geraete, wochentag0, n);
         double[]? personen = satz?.Jahresreihe(Konditionierungsgroesse.Personen, wochentag0, n);
         double[]? heizSatz = satz?.Jahresreihe(Konditionierungsgroesse.Heizsoll, wochentag0, n);
-        double? kuehlTag = (ein?.KuehlungAktiv ?? g.Kuehlung_Aktiv) ? ein?.KuehlSollwert ?? g.Kuehl_Sollwert : null;
+        bool kuehlAn = ein?.KuehlungAktiv ?? g.Kuehlung_Aktiv;
+        double? kuehlTag = kuehlAn ? ein?.KuehlSollwert ?? g.Kuehl_Sollwert : null;
         double[]? innere = null;
         if (geraete != null || personen != null)
         {
@@ -359,8 +360,9 @@ internal sealed partial class GebaeudeModellEingang
             Heizsollwert_C = beheizt ? heizSatz ?? Sollwerte(g, ein, klima.Wochenende, n, ferien) : null,
             KuehlSollwert_C = kuehlTag,
             ThetaMax_C = ein?.Maximaleraumtemperatur ?? g.Maximaleraumtemperatur ?? double.NaN,
-            Kuehlsollwertreihe_C = kuehlTag is double kt ? satz?.Jahresreihe(Konditionierungsgroesse.Kuehlsoll, wochentag0, n)
-                ?? Nachtreihe(g, kt, ein?.KuehlSollwertNacht ?? g.Kuehl_Sollwert_Nacht ?? kt, n) : null,
+            // Der Kalender „Kühlen“ gibt das Soll auch ohne Kühlsollwert vor (wie der Heizkalender das Heizsoll).
+            Kuehlsollwertreihe_C = kuehlAn ? satz?.Jahresreihe(Konditionierungsgroesse.Kuehlsoll, wochentag0, n)
+                ?? (kuehlTag is double kt ? Nachtreihe(g, kt, ein?.KuehlSollwertNacht ?? g.Kuehl_Sollwert_Nacht ?? kt, n) : null) : null,
             HeizleistungMax_W = (ein?.HeizleistungMaxKw ?? g.Heizleistung_Max) is double hk ? hk * 1000.0 : double.PositiveInfinity,
             Heizkurve = beheizt ? HeizkurveBauen(g, uebergabe, aussen) : null,
             Uebergabe = uebergabe,

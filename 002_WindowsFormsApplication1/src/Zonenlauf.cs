@@ -84,7 +84,7 @@ internal static class Zonenlauf
             begrenztH[h] = s.Begrenzt && s.HeizanforderungW > 0;
             begrenztK[h] = s.Begrenzt && s.KuehlanforderungW > 0;
         }
-        bool kuehlung = e.KuehlSollwert_C.HasValue;
+        bool kuehlung = e.KuehlSollwert_C.HasValue || e.Kuehlsollwertreihe_C != null;
         // Der Heizkreis: in Stunden mit Heizleistung Vor- und Rücklauf auf der Heizkurve beim Soll der
         // Stunde, ohne Heizkurve Auslegungsvorlauf und -rücklauf der Übergabe.
         Kreisergebnis? heizkreis = null;

@@ -44,6 +44,9 @@ public class ZonenlaufVorgabenTests
         // Das Jahr beginnt am Montag: 261 Werktage mit je 10 Stunden.
         Assert.Equal(261 * 10, lauf.KuehlbedarfKwh!.Count(x => x > 1e-9));
         Assert.True(double.IsNaN(lauf.Kuehlsollwertreihe![5 * 24 + 12]));
+        // Der Kalender gibt das Soll auch ohne Kühlsollwert der Zone und des Gebäudes vor (wie im Gebäudeeditor angelegt).
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Zone\" SET \"Kuehl_Sollwert\" = NULL, \"Kuehl_Sollwert_Nacht\" = NULL");
+        Assert.Equal(261 * 10, Lauf().Lauf.KuehlbedarfKwh!.Count(x => x > 1e-9));
     }
 
     [Fact]
