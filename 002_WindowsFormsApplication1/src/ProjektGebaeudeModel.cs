@@ -59,6 +59,14 @@ namespace WindowsFormsApplication1
         public bool Kuehlkurve_Aktiv { get; set; }
 
         public double? Waermerueckgewinnung { get; set; }
+
+        // Die Vorgaben der Hülle für Bauteile ohne eigenen Wert (Rahmenanteil und Verschattung der Fenster,
+        // Anteil der Masse außen am Speicherknoten); null ohne Angabe.
+        public double? Rahmenanteil { get; set; }
+        public double? Verschattungsfaktor { get; set; }
+        public double? Masseanteil_Aussen { get; set; }
+        /// <summary>Die Fläche je Nutzer in m²; eine Zone ohne eigene innere Gewinne trägt Nutzfläche / Fläche je Nutzer Personen zu 70 W.</summary>
+        public double? Flaeche_Nutzer { get; set; }
         public double? Luftwechselrate { get; set; }
 
         /// <summary>Der Rechenweg (<c>VDI6007</c> oder <c>TAGESBILANZ</c>, <see cref="Gebaeuderechenweg"/>).</summary>
