@@ -426,14 +426,15 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Gaben eines Unterdialogs der Wirtschaftlichkeit: die Parameter des Projekts (mit dem
-        /// Gesetzeskatalog), die BHKW-Wirtschaftlichkeit (<see cref="BhkwUnterdialog"/>) und die
-        /// PV-Einspeisevergütung (<see cref="PvVerguetungGaben"/>); die Tarifwege kennt der Kern hier
-        /// nicht (<c>null</c>).
+        /// Gesetzeskatalog), die BHKW-Wirtschaftlichkeit (<see cref="BhkwUnterdialog"/>), die
+        /// PV-Einspeisevergütung (<see cref="PvVerguetungGaben"/>) und die Tarifstruktur beider (<see cref="TarifGaben"/>).
         /// </summary>
         private static IReadOnlyDictionary<string, object> WirtschaftUnterdialog(int idProjekt, WirtschaftlichkeitSeite.Unterdialog art)
         {
             if (art == WirtschaftlichkeitSeite.Unterdialog.Bhkw) return BhkwUnterdialog(idProjekt);
             if (art == WirtschaftlichkeitSeite.Unterdialog.Photovoltaik) return PvVerguetungGaben(idProjekt);
+            if (art is WirtschaftlichkeitSeite.Unterdialog.TarifBhkw or WirtschaftlichkeitSeite.Unterdialog.TarifPv)
+                return TarifGaben(idProjekt, art == WirtschaftlichkeitSeite.Unterdialog.TarifBhkw ? EPOS.UI.Dialoge.Wirtschaftlichkeit.TarifSicht.Bhkw : EPOS.UI.Dialoge.Wirtschaftlichkeit.TarifSicht.Photovoltaik);
             if (art != WirtschaftlichkeitSeite.Unterdialog.Parameter) return null!;
             WirtschaftlichkeitParameter p = WirtParameter(idProjekt);
             bool bhkw = DataRepository.TabelleVorhanden("Tab_BHKW") && Ganz(DataRepository.ExecuteScalar(

@@ -14,7 +14,8 @@ namespace WindowsFormsApplication1
     /// Die Gaben der PV-Einspeisevergütung eines Projekts (<see cref="PhotovoltaikVerguetungDialog"/>,
     /// aus der Wirtschaftlichkeit und der Kostenverwaltung): die Leistung der PV-Anlagen (kWp), ihre
     /// Investition und Betriebskosten aus den Kostenpositionen, der Strombedarf des letzten Ergebnisses, mit einem
-    /// Stromspeicher in diesem Lauf seine Eigenverbrauchsquote und Deckung (<see cref="ErgebnisDatenLaden"/>); das Modell in
+    /// Stromspeicher in diesem Lauf seine Eigenverbrauchsquote und Deckung (<see cref="ErgebnisDatenLaden"/>), seine stündliche
+    /// PV-Einspeisung, die Spotpreisreihe des Stromträgers und der Bezugspreis aus ihr (<see cref="AufNetzbezug"/>); das Modell in
     /// <c>Tab_ProjektPvVerguetung</c> (Schritt 369, als JSON); eine Variante ohne eigenes Modell
     /// übernimmt das ihres Stammes, bis „Eigene Werte“ es ihr kopiert. Die Sätze kommen aus dem
     /// Gesetzeskatalog, der Jahresmarktwert Solar aus dessen Schlüssel <see cref="SCHLUESSEL_MARKTWERT"/>
@@ -52,6 +53,8 @@ namespace WindowsFormsApplication1
                     "SELECT SUM(\"" + ErgebnisStrombilanzSchema.SPALTE + "\") FROM \"" + ErgebnisStrombilanzSchema.TABELLE + "\" WHERE \"ID_Ergebnis\" = ?", new DbParam("?", idErgebnis))) ?? 0.0,
                 [nameof(PhotovoltaikVerguetungDialog.BetriebPv)] = betriebPv,
                 [nameof(PhotovoltaikVerguetungDialog.StrompreisEurKwh)] = strompreis,
+                [nameof(PhotovoltaikVerguetungDialog.EinspeisungStunden)] = PvEinspeisungStunden(idErgebnis)!,
+                [nameof(PhotovoltaikVerguetungDialog.Spotpreise)] = Spotpreise(idProjekt, strom)!,
                 [nameof(PhotovoltaikVerguetungDialog.WirtParameter)] = WirtParameter(idProjekt),
                 [nameof(PhotovoltaikVerguetungDialog.Katalog)] = (Func<string, int, double?>)((s, jahr) => katalog.Fuer(s, jahr)?.Wert),
                 [nameof(PhotovoltaikVerguetungDialog.Jahresmarktwert)] = (Func<int, double?>)(jahr => new GesetzKatalog().Fuer(SCHLUESSEL_MARKTWERT, jahr)?.Wert),
@@ -67,6 +70,8 @@ namespace WindowsFormsApplication1
             };
             // Without an investment the dialog says that it has no levelised cost.
             if (investPv > 0) gaben[nameof(PhotovoltaikVerguetungDialog.InvestPv)] = investPv;
+            if (AufNetzbezug(Spotpreise(idProjekt, strom)?.Select(ct => ct / 100.0).ToArray(), idErgebnis) is double reihe)
+                gaben[nameof(PhotovoltaikVerguetungDialog.StrompreisReiheEurKwh)] = reihe;
             // With a battery in the last run its quotas hold (self-use without curtailment, coverage with discharge).
             if (idErgebnis > 0 && ErgebnisDatenLaden(idProjekt) is { ReiterStromspeicher: true } lauf)
             {

@@ -38,6 +38,8 @@ namespace WindowsFormsApplication1
             public double BrennstoffEur;
             /// <summary>Die Grundpreise der genutzten Träger je Jahr, in €.</summary>
             public double GrundpreisEur;
+            /// <summary>Der Leistungspreis auf die Spitze des Netzbezugs je Jahr, in € (<see cref="Leistungskosten"/>).</summary>
+            public double LeistungspreisEur;
             /// <summary>Erlös des eingespeisten PV-Stroms zur Einspeisevergütung, in € (mit PV-Vergütung der des ersten Jahres).</summary>
             public double EinspeiseerloesEur;
             /// <summary>Mit eingeschalteter PV-Vergütung ihr Erlös je Jahr ab Jahr 1, in €; sonst <c>null</c>.</summary>
@@ -46,7 +48,7 @@ namespace WindowsFormsApplication1
             public PvErloesErgebnis? PvErloes;
 
             /// <summary>Die Energiekosten des ersten Jahres ohne Erlös.</summary>
-            public double KostenEur => StromEur + BrennstoffEur + GrundpreisEur;
+            public double KostenEur => StromEur + BrennstoffEur + GrundpreisEur + LeistungspreisEur;
         }
 
         /// <summary>
@@ -57,10 +59,13 @@ namespace WindowsFormsApplication1
         /// dem der selbst genutzte PV-Strom (direkt genutzt und aus den Stromspeichern entladen) im Verhältnis dieses Stroms zum ganzen Strombedarf
         /// (höchstens der Strom selbst, <see cref="WaermegestehungPvStrom.Klemme"/>) zum
         /// Einspeisepreis zählt, der selbst genutzte BHKW-Strom im selben Verhältnis nichts (sein
-        /// Brennstoff ist schon bezahlt) und der Rest zum Arbeitspreis des Stromträgers
+        /// Brennstoff ist schon bezahlt) und der Rest zum Arbeitspreis des Stromträgers, mit Tarifstruktur oder
+        /// Stundenpreisen zu <see cref="NetzpreisJeKwh"/>
         /// (<see cref="KopplungKostenNachweis.KostenMitPvEur"/>); die Grundpreise der genutzten
-        /// Träger; der eingespeiste PV-Strom zur Einspeisevergütung als Erlös, mit eingeschalteter
-        /// PV-Vergütung des Projekts (<see cref="PvStandLesen"/>) ihr Erlös je Jahr (<see cref="PvErloesRechner"/>).
+        /// Träger und der Leistungspreis (<see cref="Leistungskosten"/>); der eingespeiste PV-Strom zur Einspeisevergütung (mit Tarifstruktur
+        /// zu ihrem Einspeisepreis) als Erlös, mit eingeschalteter
+        /// PV-Vergütung des Projekts (<see cref="PvStandLesen"/>) ihr Erlös je Jahr (<see cref="PvErloesRechner"/>, mit der stündlichen
+        /// Einspeisung des Laufs und der Spotpreisreihe des Stromträgers; „Bezug aus Preisreihe“ bewertet den Bezug mit ihr).
         /// Die Menge des Szenarios (%) ändert alle Mengen, sein Ertrag (%) den Erlös. Ein Träger ohne Preis kostet nichts.
         /// </summary>
         internal static Energierechnung Energiekosten(int idProjekt, int idErgebnis, WirtschaftlichkeitParameter p, SzenarioSatz? satz = null)
@@ -137,7 +142,7 @@ namespace WindowsFormsApplication1
                 {
                     StromMWh = r.WaermestromMWh - r.BhkwEigenMWh,
                     PvMWh = r.PvEigenMWh,
-                    PreisJeKwh = KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, strom),
+                    PreisJeKwh = NetzpreisJeKwh(idProjekt, idErgebnis, strom) ?? KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, strom),
                 };
                 r.Strompreis = nachweis.PreisJeKwh;
                 r.StromEur = nachweis.KostenMitPvEur(p.Einspeiseverguetung) ?? r.PvEigenMWh * 1000.0 * p.Einspeiseverguetung;
@@ -147,14 +152,16 @@ namespace WindowsFormsApplication1
                 KostenEmissionRechner.PreisSatz(idProjekt, id, satz?.Szenario ?? WirtschaftlichkeitSzenario.ERWARTET, out _, out double? grund, out _);
                 r.GrundpreisEur += grund ?? 0.0;
             }
+            Leistungskosten(idProjekt, idErgebnis, strom, menge, r);
             double ertrag = 1.0 + (satz?.ErtragAenderung ?? 0.0) / 100.0;
-            r.EinspeiseerloesEur = r.PvEinspeisungMWh * 1000.0 * p.Einspeiseverguetung * ertrag;
+            r.EinspeiseerloesEur = r.PvEinspeisungMWh * 1000.0 * (TarifLesen(idProjekt) is { Wirksam: true, Einspeisung.ArbeitspreisEurKWh: double tarif } ? tarif : p.Einspeiseverguetung) * ertrag;
             if (PvStandLesen(idProjekt).Modell is { Aktiv: true } modell)
             {
                 var katalog = new GesetzKatalog();
-                r.PvErloes = PvErloesRechner.Rechne(modell, PvAnlagen(idProjekt).Sum(a => a.KWp ?? 0.0), r.PvEinspeisungMWh, null!, null!, p.Betrachtungszeitraum,
+                double[]? spot = Spotpreise(idProjekt, strom);
+                r.PvErloes = PvErloesRechner.Rechne(modell, PvAnlagen(idProjekt).Sum(a => a.KWp ?? 0.0), r.PvEinspeisungMWh, PvEinspeisungStunden(idErgebnis)!, spot!, p.Betrachtungszeitraum,
                         (s, jahr) => katalog.Fuer(s, jahr)?.Wert, jahr => katalog.Fuer(SCHLUESSEL_MARKTWERT, jahr)?.Wert, CultureInfo.CurrentCulture,
-                        pvEigen * 1000.0, r.Strompreis ?? 0.0);
+                        pvEigen * 1000.0, (modell.BezugAusPreisreihe ? AufNetzbezug(spot?.Select(ct => ct / 100.0).ToArray(), idErgebnis) : null) ?? r.Strompreis ?? 0.0);
                 r.PvErloesJeJahr = r.PvErloes.JeJahr.Select(w => w * ertrag).ToArray();
                 r.EinspeiseerloesEur = r.PvErloesJeJahr[0];
             }

@@ -29,6 +29,11 @@ public class PhotovoltaikVerguetungDialog : ComponentBase, IDisposable
     [Parameter] public double? InvestPv { get; set; }
     [Parameter] public double? BetriebPv { get; set; }
     [Parameter] public double? StrompreisEurKwh { get; set; }
+    /// <summary>Der Bezugspreis aus der Spotpreisreihe (€/kWh), mit „Bezug aus Preisreihe“ statt <see cref="StrompreisEurKwh"/>.</summary>
+    [Parameter] public double? StrompreisReiheEurKwh { get; set; }
+    /// <summary>Die stündliche PV-Einspeisung des Laufs (kWh) und die Spotpreise (ct/kWh) für Kappung und § 51.</summary>
+    [Parameter] public double[]? EinspeisungStunden { get; set; }
+    [Parameter] public double[]? Spotpreise { get; set; }
     [Parameter] public WirtschaftlichkeitParameter WirtParameter { get; set; }
 
     [Parameter] public Func<string, int, double?>? Katalog { get; set; }
@@ -844,10 +849,10 @@ public class PhotovoltaikVerguetungDialog : ComponentBase, IDisposable
     /// </summary>
     private PvErloesErgebnis Erloes => PvErloesRechner.Rechne(
         Modell, KwpRechnerisch, EinspeisungMWh,
-        null, null, 20,
+        EinspeisungStunden!, Spotpreise!, 20,
         Katalog, Jahresmarktwert ?? (jahr => null), Kultur,
         Energieeinheit.KWh.AusMWh(Math.Max(0, ErzeugungMWh - EinspeisungMWh)),
-        StrompreisEurKwh ?? 0);
+        (Modell.BezugAusPreisreihe ? StrompreisReiheEurKwh : null) ?? StrompreisEurKwh ?? 0);
 
     public string VorschauText
     {
