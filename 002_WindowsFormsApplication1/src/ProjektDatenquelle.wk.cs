@@ -348,6 +348,7 @@ namespace WindowsFormsApplication1
                         Zeile("strom", Resource.BK_KOSTEN_ENERGIE + " (Strom)", -energieBw * anteil(energie.StromEur)),
                         Zeile("brennstoff", Resource.BK_KOSTEN_ENERGIE + " (Brennstoff)", -energieBw * anteil(energie.BrennstoffEur)),
                         Zeile("grundpreis", Resource.BK_KOSTEN_SP_GRUNDPREIS, -energieBw * anteil(energie.GrundpreisEur)),
+                        Zeile("leistungspreis", Resource.BK_KOSTEN_SP_LEISTUNGSPREIS, -energieBw * anteil(energie.LeistungspreisEur)),
                         Zeile("einspeisung", Resource.WD_PARAM_EINSPEISEVERGUETUNG, Barwert(bild.EinspeiseerloesJeJahr, p.Zinssatz)),
                         Zeile("kwkg", Resource.WIRT_ZEILE_KWKG, Barwert(kwkg?.Werte!, p.Zinssatz)),
                         Zeile("ENERGIESTEUER_GUTSCHRIFT", Resource.WIRT_REIHE_ENERGIESTEUER, Steuerbarwert("ENERGIESTEUER_GUTSCHRIFT")),
