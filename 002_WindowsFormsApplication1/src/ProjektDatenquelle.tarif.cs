@@ -103,7 +103,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Leistungspreis und Grundpreise der Tarifstruktur (<see cref="StromMatrix"/> über den stündlichen Netzbezug des Laufs):
-        /// mit wirksamer Tarifstruktur ihr Grundpreis von Bezug und Einspeisung und der Leistungspreis des Bezugs (Jahr: Monatspreis
+        /// mit wirksamer Tarifstruktur ihr Grundpreis von Bezug und Einspeisung und, hat ihr Bezug einen, der Leistungspreis des Bezugs (Jahr: Monatspreis
         /// · 12 · Jahresspitze; monatlich: Monatspreis · Summe der Monatsspitzen; Staffel: je Monat die Spitze über die Stufen zum
         /// Sommer- oder Winterpreis); sonst mit saisonalen Leistungspreisen des Trägers je Monat Satz · Monatsspitze, sonst sein
         /// Leistungspreis (€/(kW·a)) · Jahresspitze.
@@ -115,9 +115,9 @@ namespace WindowsFormsApplication1
             StromMatrix? m = bezug == null ? null : StromMatrix.Baue(new ZeitreihenSatz(new[] { KeyValuePair.Create("Netzbezug", bezug.Select(w => w * menge).ToArray()) }), t);
             if (m == null) return;
             StromMatrix.Lastbild l = m.LastBezug;
-            if (t.Wirksam)
+            if (t.Wirksam) r.GrundpreisEur += t.Bezug.GrundpreisEurJahr + t.Einspeisung.GrundpreisEurJahr;
+            if (t.Wirksam && (t.Bezug.MonatspreisEurKWMonat > 0 || t.Bezug.Stufen.Any(s => s.Gepflegt)))
             {
-                r.GrundpreisEur += t.Bezug.GrundpreisEurJahr + t.Einspeisung.GrundpreisEurJahr;
                 r.LeistungspreisEur = t.Bezug.Leistungsmodell switch
                 {
                     "JAHR" => t.Bezug.MonatspreisEurKWMonat * 12.0 * l.MaxJahr,
