@@ -38,6 +38,8 @@ namespace WindowsFormsApplication1
             public double BrennstoffEur;
             /// <summary>Die Grundpreise der genutzten Träger je Jahr, in €.</summary>
             public double GrundpreisEur;
+            /// <summary>Der Leistungspreis auf die Spitze des Netzbezugs je Jahr, in € (<see cref="Leistungskosten"/>).</summary>
+            public double LeistungspreisEur;
             /// <summary>Erlös des eingespeisten PV-Stroms zur Einspeisevergütung, in € (mit PV-Vergütung der des ersten Jahres).</summary>
             public double EinspeiseerloesEur;
             /// <summary>Mit eingeschalteter PV-Vergütung ihr Erlös je Jahr ab Jahr 1, in €; sonst <c>null</c>.</summary>
@@ -46,7 +48,7 @@ namespace WindowsFormsApplication1
             public PvErloesErgebnis? PvErloes;
 
             /// <summary>Die Energiekosten des ersten Jahres ohne Erlös.</summary>
-            public double KostenEur => StromEur + BrennstoffEur + GrundpreisEur;
+            public double KostenEur => StromEur + BrennstoffEur + GrundpreisEur + LeistungspreisEur;
         }
 
         /// <summary>
@@ -57,10 +59,13 @@ namespace WindowsFormsApplication1
         /// dem der selbst genutzte PV-Strom (direkt genutzt und aus den Stromspeichern entladen) im Verhältnis dieses Stroms zum ganzen Strombedarf
         /// (höchstens der Strom selbst, <see cref="WaermegestehungPvStrom.Klemme"/>) zum
         /// Einspeisepreis zählt, der selbst genutzte BHKW-Strom im selben Verhältnis nichts (sein
-        /// Brennstoff ist schon bezahlt) und der Rest zum Arbeitspreis des Trägers der Wärmepumpenanlage, ohne ihn des Stromträgers des Projekts (nach Menge gemittelt)
+        /// Brennstoff ist schon bezahlt) und der Rest zum Arbeitspreis des Trägers der Wärmepumpenanlage, ohne ihn des Stromträgers des Projekts (nach Menge gemittelt),
+        /// beim Stromträger des Projekts mit Tarifstruktur oder Stundenpreisen zu <see cref="NetzpreisJeKwh"/>
         /// (<see cref="KopplungKostenNachweis.KostenMitPvEur"/>); die Grundpreise der genutzten
-        /// Träger; der eingespeiste PV-Strom zur Einspeisevergütung als Erlös, mit eingeschalteter
-        /// PV-Vergütung des Projekts (<see cref="PvStandLesen"/>) ihr Erlös je Jahr (<see cref="PvErloesRechner"/>).
+        /// Träger und der Leistungspreis (<see cref="Leistungskosten"/>); der eingespeiste PV-Strom zur Einspeisevergütung (mit Tarifstruktur
+        /// zu ihrem Einspeisepreis) als Erlös, mit eingeschalteter
+        /// PV-Vergütung des Projekts (<see cref="PvStandLesen"/>) ihr Erlös je Jahr (<see cref="PvErloesRechner"/>, mit der stündlichen
+        /// Einspeisung des Laufs und der Spotpreisreihe des Stromträgers; „Bezug aus Preisreihe“ bewertet den Bezug mit ihr).
         /// Die Menge des Szenarios (%) ändert alle Mengen, sein Ertrag (%) den Erlös. Ein Träger ohne Preis kostet nichts.
         /// Mit <paramref name="stichtag"/> gelten die Preisstände dieses Tages.
         /// </summary>
@@ -144,7 +149,7 @@ namespace WindowsFormsApplication1
                 double mwh = Zahl(z[1]) ?? 0.0;
                 if (id <= 0 || !(mwh > 0)) continue;
                 traeger.Add(id);
-                double? preis = KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, id, stichtag);
+                double? preis = (id == strom ? NetzpreisJeKwh(idProjekt, idErgebnis, strom) : null) ?? KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, id, stichtag);
                 wpMWh += mwh;
                 wpEur += mwh * (preis ?? 0.0);
                 wpPreis |= preis.HasValue;
@@ -165,14 +170,16 @@ namespace WindowsFormsApplication1
                 KostenEmissionRechner.PreisSatz(idProjekt, id, satz?.Szenario ?? WirtschaftlichkeitSzenario.ERWARTET, out _, out double? grund, out _, stichtag);
                 r.GrundpreisEur += grund ?? 0.0;
             }
+            Leistungskosten(idProjekt, idErgebnis, strom, menge, r);
             double ertrag = 1.0 + (satz?.ErtragAenderung ?? 0.0) / 100.0;
-            r.EinspeiseerloesEur = r.PvEinspeisungMWh * 1000.0 * p.Einspeiseverguetung * ertrag;
+            r.EinspeiseerloesEur = r.PvEinspeisungMWh * 1000.0 * (TarifLesen(idProjekt) is { Wirksam: true, Einspeisung.ArbeitspreisEurKWh: double tarif } ? tarif : p.Einspeiseverguetung) * ertrag;
             if (PvStandLesen(idProjekt).Modell is { Aktiv: true } modell)
             {
                 var katalog = new GesetzKatalog();
-                r.PvErloes = PvErloesRechner.Rechne(modell, PvAnlagen(idProjekt).Sum(a => a.KWp ?? 0.0), r.PvEinspeisungMWh, null!, null!, p.Betrachtungszeitraum,
+                double[]? spot = Spotpreise(idProjekt, strom);
+                r.PvErloes = PvErloesRechner.Rechne(modell, PvAnlagen(idProjekt).Sum(a => a.KWp ?? 0.0), r.PvEinspeisungMWh, PvEinspeisungStunden(idErgebnis)!, spot!, p.Betrachtungszeitraum,
                         (s, jahr) => katalog.Fuer(s, jahr)?.Wert, jahr => katalog.Fuer(SCHLUESSEL_MARKTWERT, jahr)?.Wert, CultureInfo.CurrentCulture,
-                        pvEigen * 1000.0, r.Strompreis ?? 0.0);
+                        pvEigen * 1000.0, (modell.BezugAusPreisreihe ? AufNetzbezug(spot?.Select(ct => ct / 100.0).ToArray(), idErgebnis) : null) ?? r.Strompreis ?? 0.0);
                 r.PvErloesJeJahr = r.PvErloes.JeJahr.Select(w => w * ertrag).ToArray();
                 r.EinspeiseerloesEur = r.PvErloesJeJahr[0];
             }
@@ -376,6 +383,7 @@ namespace WindowsFormsApplication1
                         Zeile("strom", Resource.BK_KOSTEN_ENERGIE + " (Strom)", -energieBw * anteil(energie.StromEur)),
                         Zeile("brennstoff", Resource.BK_KOSTEN_ENERGIE + " (Brennstoff)", -energieBw * anteil(energie.BrennstoffEur)),
                         Zeile("grundpreis", Resource.BK_KOSTEN_SP_GRUNDPREIS, -energieBw * anteil(energie.GrundpreisEur)),
+                        Zeile("leistungspreis", Resource.BK_KOSTEN_SP_LEISTUNGSPREIS, -energieBw * anteil(energie.LeistungspreisEur)),
                         Zeile("einspeisung", Resource.WD_PARAM_EINSPEISEVERGUETUNG, Barwert(bild.EinspeiseerloesJeJahr, p.Zinssatz)),
                         Zeile("kwkg", Resource.WIRT_ZEILE_KWKG, Barwert(kwkg?.Werte!, p.Zinssatz)),
                         Zeile("ENERGIESTEUER_GUTSCHRIFT", Resource.WIRT_REIHE_ENERGIESTEUER, Steuerbarwert("ENERGIESTEUER_GUTSCHRIFT")),
