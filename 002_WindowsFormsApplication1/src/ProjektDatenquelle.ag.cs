@@ -194,6 +194,7 @@ namespace WindowsFormsApplication1
                     Baujahr = r[7] is DBNull ? null : Ganz(r[7]),
                     Nennleistung = Gerundet(r[8]),
                     Kuehlleistung = r[9] is DBNull ? null : Convert.ToDouble(r[9], System.Globalization.CultureInfo.InvariantCulture),
+                    Mehrleiter = WaermepumpeMehrleiterWerte.Lesen(Ganz(r[0])),
                     CarrierId = Ganz(r[11]),
                     Vorlauf = Gerundet(r[12]),
                     Ruecklauf = Gerundet(r[13]),

@@ -392,7 +392,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Schreibt eine Zeile: die Gerätefelder der Anlagenfelder (Firma, Beschreibung, Typ, Regelung, Aufstellung, Baujahr,
-        /// Nennleistung, Heizstab- und Kühlleistung) und das Kältemittel der Konfiguration in die Projektkopie (<c>Tab_WP</c>;
+        /// Nennleistung, Heizstab- und Kühlleistung, Mehrleitergerät) und das Kältemittel der Konfiguration in die Projektkopie (<c>Tab_WP</c>;
         /// eine Nennleistung, die gerundet gleich bleibt, behält ihre Nachkommastellen),
         /// Heizstab an/aus, Vor- und Rücklauf, Energieträger, Sperrzeit, Bivalenz und Einbindung in die Anlage, ihr Zeitprogramm und ihre Sperrfenster nach <c>Tab_Sperrfenster</c>
         /// <paramref name="idAnlage"/> (0: in alle Anlagen des Projekts mit der Kopie). Der eingetragene
@@ -420,6 +420,7 @@ namespace WindowsFormsApplication1
                 new DbParam("?", z.Vorwaermbetrieb ? 1 : 0), new DbParam("?", z.Einbindung ?? (object)DBNull.Value),
                 new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp));
             WaermepumpeVorlaufMaxWerte.Schreiben(WPCtrl.TABLE, z.IdWp, z.VorlaufMax, v);
+            WaermepumpeMehrleiterWerte.Schreiben(WPCtrl.TABLE, z.IdWp, z.Mehrleiter, v);
             SperrfensterSchreiben(v, v.Lese("SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_Type\" = ? AND " + (idAnlage > 0 ? "\"ID\"" : "\"ID_WP\"") + " = ?",
                 new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp)).Rows.Cast<DataRow>().Select(r => Ganz(r[0])), z);
             return n;

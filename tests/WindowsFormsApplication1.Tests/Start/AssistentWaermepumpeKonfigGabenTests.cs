@@ -104,25 +104,26 @@ public class AssistentWaermepumpeKonfigGabenTests
     }
 
     /// <summary>
-    /// Hersteller, Regelung, Baujahr und Nennleistung der Anlagenfelder schreibt das Speichern des Assistenten in die
+    /// Hersteller, Regelung, Baujahr, Nennleistung und Mehrleitergerät der Anlagenfelder schreibt das Speichern des Assistenten in die
     /// Projektkopie, und die Seite zeigt sie wieder; eine unveränderte Nennleistung behält ihre Nachkommastellen.
     /// </summary>
     [Fact]
     public void Die_Geraetefelder_der_Anlagenfelder_schreibt_das_Speichern_in_die_Projektkopie()
     {
         using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
         var seiteGaben = Projekt(out var gaben);
         DataRepository.ExecuteNonQuery("UPDATE \"Tab_WP\" SET \"Nennleistung\" = 12.4 WHERE \"ID\" = 4");
         var speichern = (Func<(string, string)?>)gaben["Speichern"]!;
         var z = ((List<WaermepumpeAnlageDaten>)seiteGaben(7)["Zeilen"]).Single();
-        (z.Firma, z.Regelung, z.Baujahr) = ("Suedwerk AG", "stetig", 2023);
+        (z.Firma, z.Regelung, z.Baujahr, z.Mehrleiter) = ("Suedwerk AG", "stetig", 2023, true);
         Assert.True(((Func<bool>)gaben["HatAenderungen"]!)());
         Assert.Null(speichern());
         Assert.Equal(12.4, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Nennleistung\" FROM \"Tab_WP\" WHERE \"ID\" = 4")));
         z.Nennleistung = 11;
         Assert.Null(speichern());
         var wieder = ((List<WaermepumpeAnlageDaten>)((Func<int, IReadOnlyDictionary<string, object>>)new ProjektDatenquelle().AssistentGaben(1, 7)!["SeiteGaben"]!)(7)["Zeilen"]).Single();
-        Assert.Equal(("Suedwerk AG", "stetig", (int?)2023, (int?)11), (wieder.Firma, wieder.Regelung, wieder.Baujahr, wieder.Nennleistung));
+        Assert.Equal(("Suedwerk AG", "stetig", (int?)2023, (int?)11, true), (wieder.Firma, wieder.Regelung, wieder.Baujahr, wieder.Nennleistung, wieder.Mehrleiter));
     }
 
     /// <summary>
