@@ -113,9 +113,9 @@ namespace WindowsFormsApplication1
             double[]? bezug = Stundenreihe(idErgebnis, SimulationControl.REIHE_NETZBEZUG);
             TarifParameter t = TarifLesen(idProjekt);
             StromMatrix? m = bezug == null ? null : StromMatrix.Baue(new ZeitreihenSatz(new[] { KeyValuePair.Create("Netzbezug", bezug.Select(w => w * menge).ToArray()) }), t);
+            if (t.Wirksam) r.GrundpreisEur += t.Bezug.GrundpreisEurJahr + t.Einspeisung.GrundpreisEurJahr;
             if (m == null) return;
             StromMatrix.Lastbild l = m.LastBezug;
-            if (t.Wirksam) r.GrundpreisEur += t.Bezug.GrundpreisEurJahr + t.Einspeisung.GrundpreisEurJahr;
             if (t.Wirksam && (t.Bezug.MonatspreisEurKWMonat > 0 || t.Bezug.Stufen.Any(s => s.Gepflegt)))
             {
                 r.LeistungspreisEur = t.Bezug.Leistungsmodell switch

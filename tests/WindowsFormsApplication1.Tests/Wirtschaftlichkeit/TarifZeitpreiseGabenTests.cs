@@ -67,6 +67,9 @@ public class TarifZeitpreiseGabenTests
         Assert.Equal((true, 0.25, 60.0, 10.0, "MONATLICH"), (wieder.Aktiv, wieder.Bezug.ArbeitspreisEurKWh, wieder.Bezug.GrundpreisEurJahr, wieder.Bezug.MonatspreisEurKWMonat, wieder.Bezug.Leistungsmodell));
         // 8 800 kWh × 0,25 € + 60 € + 10 €/(kW·Monat) × (41 kW im Januar + 11 × 1 kW).
         Assert.Equal(8800 * 0.25 + 60 + 10 * 52, Kosten().KostenEur, 6);
+        // Ohne Netzbezug im Lauf (die Reihe fehlt) bleibt der Grundpreis der Tarifstruktur.
+        DataRepository.ExecuteNonQuery("DELETE FROM \"" + SimulationControl.TAB_REIHEN + "\" WHERE \"Reihe\" = ?", new DbParam("?", SimulationControl.REIHE_NETZBEZUG));
+        Assert.Equal(60, Kosten().GrundpreisEur, 6);
     }
 
     [Fact]
