@@ -78,6 +78,27 @@ public class ProjektDatenquelleKatalogGabenTests
         Assert.Equal(1, Skalar("SELECT COUNT(*) FROM \"Tab_Rueckkuehlwerk_STAMM\""));
     }
 
+    /// <summary>
+    /// Ein Hybridkühler läuft ab seiner Befeuchtungstemperatur nass: sein Blatt zeigt Befeuchtung, Verdunstung und Drift,
+    /// auch wenn er kein Kühlturm ist. Bisher stand die Wasserseite nur beim Kühlturm, die Drift eines Hybridkühlers ließ
+    /// sich nicht eintragen.
+    /// </summary>
+    [Fact]
+    public void Der_Hybridkuehler_zeigt_Befeuchtung_und_Drift()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Rueckkuehlwerk_STAMM\" (\"Bezeichner\", \"Bauart\", \"Nennleistung_kW\", \"ReadOnly\") VALUES ('Hybrid Dach', 'HYBRID', 250, 0)");
+        using var ctx = Kontext();
+
+        var rkw = Zeigen<RueckkuehlwerkDialog>(ctx, new ProjektDatenquelle().RueckkuehlwerkGaben());
+        rkw.WaitForAssertion(() => Assert.Contains("Hybrid Dach", rkw.Markup));
+        rkw.Find("span.epos-zeilenzelle[title=\"Hybrid Dach\"]").Click();
+
+        rkw.WaitForAssertion(() => Assert.Contains("RKW_LBL_DRIFT_ANTEIL", rkw.Markup));
+        Assert.Contains("RKW_LBL_BEFEUCHTUNG_AB", rkw.Markup);
+    }
+
     [Fact]
     public void Gesetzeskatalog_Nutzungsdauern_und_Kostenvorlagen_lesen_und_schreiben_ihre_Tabellen()
     {

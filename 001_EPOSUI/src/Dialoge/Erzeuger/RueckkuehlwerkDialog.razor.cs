@@ -339,9 +339,10 @@ namespace EPOS.UI.Dialoge.Erzeuger
                     gruppen.CloseComponent();
 
                     // In read mode the stored type decides whether the water group appears. When
-                    // editing, the working copy decides, so choosing a wet type shows the group at
-                    // once, before saving.
-                    if (IstNass(_auslieferung ? _daten : _arbeit))
+                    // editing, the working copy decides, so choosing a wet or humidified type shows
+                    // the group at once, before saving; a humidified type (hybrid, adiabatic) runs wet
+                    // from its humidification temperature and needs the humidification and water fields.
+                    if (IstNass(_auslieferung ? _daten : _arbeit) || IstBefeuchtend(_auslieferung ? _daten : _arbeit))
                     {
                         gruppen.OpenComponent<Stammblattgruppe>(88);
                         gruppen.AddComponentParameter(89, "Titel", Texte.GruppeWasser);
