@@ -36,6 +36,9 @@ namespace WindowsFormsApplication1
         /// </summary>
         public static KaeltelieferungSchluessel Ladung(int idAnlage, int idPuffer) =>
             new("Anlage", idAnlage, 0, "PufferKaelte", idPuffer);
+        /// <summary>Ladung eines Kältespeichers aus der überschüssigen Kälte einer Kopplung, wie <see cref="Ladung"/> unter „PufferKaelte“.</summary>
+        public static KaeltelieferungSchluessel LadungKopplung(int idAnlage, int idPuffer) =>
+            new("Kopplung", idAnlage, 0, "PufferKaelte", idPuffer);
         public static KaeltelieferungSchluessel Entladung(int idPuffer, bool prozess) =>
             new("Speicher", 0, idPuffer, SenkeVon(prozess), 0);
         public static KaeltelieferungSchluessel Kopplung(int idAnlage, bool prozess) =>

@@ -134,7 +134,8 @@ namespace WindowsFormsApplication1
                         Folge = folge,
                         // Was die Anlage in einen Kältespeicher lud, deckt dessen Posten.
                         Mwh = m.Kaelteproduktion_MWh - (e.Kaeltelieferung ?? new List<ErgebnisKaeltelieferungModel>())
-                            .Where(l => l.ID_Puffer_Senke != null && l.ID_Anlage == idAnlagen.ElementAtOrDefault(km.IndexOf(m))).Sum(l => l.Kaelte_MWh),
+                            .Where(l => l.ID_Puffer_Senke != null && l.Quellart == KaeltelieferungSchema.QUELLART_ANLAGE
+                                && l.ID_Anlage == idAnlagen.ElementAtOrDefault(km.IndexOf(m))).Sum(l => l.Kaelte_MWh),
                     };
                 }).ToList();
                 // Je Kältespeicher, der an den Bedarf gab, sein Posten; darunter, wer ihn lud.

@@ -220,6 +220,9 @@ namespace WindowsFormsApplication1
                 KaelteDecken(kaskade, e.Kaeltemaschinen, e.KaelteProzess, zuordnung, zuordnung == null ? null : e.Kaeltelieferung, e.Kaeltespeicher, e.Kopplungen, h, e.KaelteUngedeckt);
             }
             e.Antrieb.Abschliessen();
+            // Die Ladung des Zielkältespeichers einer Kopplung bucht die Kältelieferung wie ihre Kälte: unter „PufferKaelte“ mit dem Speicher.
+            foreach (Kopplungsvorstufe v in e.Kopplungen.Where(v => v.Zielkaeltespeicher != null))
+                e.Kaeltelieferung.Buchen(KaeltelieferungSchluessel.LadungKopplung(v.AnlagenID, v.Zielkaeltespeicher.ID_Pufferspeicher), v.SpeicherKaelte_stuendlich);
             foreach (Kaeltesplit s in e.KaelteDezentral)
                 for (int h = 0; h < STUNDEN_JAHR; h++) e.Kaeltebedarf[h] += s.Kaelte[h];
         }

@@ -392,6 +392,10 @@ public class SimulationKaelteTests
         Assert.Equal("Eisspeicher", kopplung.Zielkaeltespeicher);
         Assert.Equal(kopplung.SpeicherKaelteMwh, sp.LadungKopplungMwh);
         Assert.Equal(sp.LadungMwh, sp.LadungKopplungMwh.Value, 9);
+        // Geladen hat ihn die Kopplung der Wärmepumpe: die Kältelieferung bucht die Ladung unter „PufferKaelte“ mit dem Speicher.
+        var lader = Assert.Single(sp.Lader);
+        Assert.Equal(("WP", "Kopplung"), (lader.Bezeichner, lader.Quellart));
+        Assert.Equal(sp.LadungKopplungMwh.Value, lader.Mwh, 9);
     }
 
     /// <summary>
