@@ -40,6 +40,8 @@ namespace WindowsFormsApplication1
         public double? Wasser_m3;
         /// <summary>Stunden im Nassbetrieb.</summary>
         public int? Stunden_Nass;
+        /// <summary>Stunden, in denen das eigene Rückkühlwerk lief.</summary>
+        public int? Stunden_Rueckkuehlwerk;
 
         /// <summary>Mittlere Rückkühltemperatur [°C], Teilfreikühlung.</summary>
         public double? Rueckkuehltemperatur_Mittel;

@@ -6,8 +6,8 @@ namespace WindowsFormsApplication1;
 
 /// <summary>
 /// Schemaschritt 444: die integrierte Freikühlung und das eigene Rückkühlwerk einer Kältemaschine im Ergebnis
-/// (<c>Tab_ErgebnisKaeltemaschine</c>): Kälte und Stunden der Freikühlung, Ventilatorstrom, Wasser, Nassstunden
-/// und die mittlere Rückkühltemperatur des Werks; die Werte des Werks leer ohne Werk.
+/// (<c>Tab_ErgebnisKaeltemaschine</c>): Kälte und Stunden der Freikühlung, Ventilatorstrom, Wasser, Nassstunden,
+/// Betriebsstunden und die mittlere Rückkühltemperatur des Werks; die Werte des Werks leer ohne Werk.
 /// </summary>
 public static class KaelteFreikuehlungErgebnisSchema
 {
@@ -19,6 +19,7 @@ public static class KaelteFreikuehlungErgebnisSchema
     {
         ("FreieKuehlung_MWh", "REAL"), ("FreieKuehlung_Stunden", "INTEGER"), ("Ventilatorstrom_MWh", "REAL"),
         ("Wasser_m3", "REAL"), ("Stunden_Nass", "INTEGER"), ("Rueckkuehltemperatur_Mittel", "REAL"),
+        ("Stunden_Rueckkuehlwerk", "INTEGER"),
     };
 
     public static bool Vollstaendig() => SPALTEN.All(s => DataRepository.SpalteVorhanden(TABELLE, s.Spalte));
@@ -37,7 +38,7 @@ public static class KaelteFreikuehlungErgebnisSchema
 
     /// <summary>
     /// Schreibt in die eben angelegte Zeile der Maschine die Kälte der Freikühlung [kWh] und ihre Stunden und, mit
-    /// Rückkühlwerk, dessen Stunden als Summen und Mittel.
+    /// Rückkühlwerk, dessen Stunden als Summen und Mittel und ihre Zahl (die Stunden, in denen es lief).
     /// </summary>
     internal static void Schreiben(DbVorgang v, double freiKwh, int freiStunden, IReadOnlyList<RueckkuehlwerkStunde> werk)
     {
@@ -45,11 +46,12 @@ public static class KaelteFreikuehlungErgebnisSchema
         bool mitWerk = werk.Count > 0;
         v.Ausfuehren(
             "UPDATE \"" + TABELLE + "\" SET \"FreieKuehlung_MWh\" = ?, \"FreieKuehlung_Stunden\" = ?, \"Ventilatorstrom_MWh\" = ?, "
-            + "\"Wasser_m3\" = ?, \"Stunden_Nass\" = ?, \"Rueckkuehltemperatur_Mittel\" = ? WHERE rowid = last_insert_rowid()",
+            + "\"Wasser_m3\" = ?, \"Stunden_Nass\" = ?, \"Rueckkuehltemperatur_Mittel\" = ?, \"Stunden_Rueckkuehlwerk\" = ? WHERE rowid = last_insert_rowid()",
             new DbParam("@f", freiKwh / 1000.0), new DbParam("@fs", freiStunden),
             new DbParam("@v", mitWerk ? werk.Sum(s => s.VentilatorKwh) / 1000.0 : DBNull.Value),
             new DbParam("@w", mitWerk ? werk.Sum(s => s.WasserM3) : DBNull.Value),
             new DbParam("@n", mitWerk ? werk.Count(s => s.Nass) : DBNull.Value),
-            new DbParam("@t", mitWerk ? werk.Average(s => s.RueckkuehlC) : DBNull.Value));
+            new DbParam("@t", mitWerk ? werk.Average(s => s.RueckkuehlC) : DBNull.Value),
+            new DbParam("@s", mitWerk ? werk.Count : DBNull.Value));
     }
 }

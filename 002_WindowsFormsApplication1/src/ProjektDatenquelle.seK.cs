@@ -223,6 +223,7 @@ namespace WindowsFormsApplication1
                         VentilatorstromMwh = m.Ventilatorstrom_MWh ?? 0,
                         TemperaturMittelC = m.Rueckkuehltemperatur_Mittel,
                         WasserM3 = m.Wasser_m3 ?? 0,
+                        Stunden = m.Stunden_Rueckkuehlwerk ?? 0,
                         StundenNass = m.Stunden_Nass ?? 0,
                         StundenUeberlast = m.Stunden_Ueberlast ?? 0,
                         TeilFreiMwh = m.FreieKuehlung_Teil_MWh ?? 0,

@@ -23,7 +23,8 @@ public class KaelteanlageReiterLaufTests
     /// Im Projekt der Kälteseite (−5 °C, dann 10 °C) kühlt „KM B“ (3 kW, EER 2,5) integriert frei (0,25 kW/K) über den offenen
     /// Kühlturm W1 (4 kW, Annäherung 5 K, Drift 10 %): im Januar (Rückkühlseite 0 °C) deckt die Freikühlung bis
     /// 0,25 · (6 + 5 · Last/3) und der Verdichter den Rest (teilweise Freikühlung), im Juli (15 °C) keine; das Werk führt
-    /// Last + Verdichterstrom ab, über 4 kWh ist Überlast (Juli: 3 + 3/2,5 = 4,2), sein Wasser ist Wärme/694 · (1 + 0,1).
+    /// Last + Verdichterstrom ab, über 4 kWh ist Überlast (Juli: 3 + 3/2,5 = 4,2), sein Wasser ist Wärme/694 · (1 + 0,1); es läuft in
+    /// jeder Stunde mit Last (seine Betriebsstunden).
     /// „KM A“ führt den Trockenkühler W2 (6 kW, Ventilator 0,9 kW in drei Stufen): bei 2 kW Kälte und 2/EER Strom (Lastanteil
     /// unter 2/3) laufen zwei Stufen, 0,6 kWh je Stunde (EER 5 bei 0 °C, 3,5 bei 15 °C). Bisher blieben Überlast und teilweise Freikühlung im Reiter leer,
     /// der Ventilator lief mit dem Lastanteil und die Drift zählte nicht.
@@ -45,7 +46,7 @@ public class KaelteanlageReiterLaufTests
         var k = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage;
 
         double teilFrei = 0, wasser = 0;
-        int teilStunden = 0, ueberlast = 0;
+        int teilStunden = 0, ueberlast = 0, lauf = 0;
         double ventilatorA = 0;
         for (int h = 0; h < b.Length; h++)
         {
@@ -57,6 +58,7 @@ public class KaelteanlageReiterLaufTests
                 if (frei > 0 && last - frei > 1e-9) { teilFrei += frei; teilStunden++; }
                 if (waerme > 4 + 1e-9) ueberlast++;
                 wasser += waerme / 694 * 1.1;
+                lauf++;
             }
             double lastA = Math.Min(Math.Max(b[h] - 3, 0), 2);
             if (lastA > 0) ventilatorA += 0.9 * Math.Ceiling((lastA + lastA / (h < 4380 ? 5 : 3.5)) / 6 * 3 - 1e-9) / 3;
@@ -67,6 +69,7 @@ public class KaelteanlageReiterLaufTests
         Assert.Equal(teilStunden, w["KM B"].TeilFreiStunden);
         Assert.Equal(ueberlast, w["KM B"].StundenUeberlast);
         Assert.Equal(wasser, w["KM B"].WasserM3, 6);
+        Assert.Equal(lauf, w["KM B"].Stunden);
         Assert.Equal(ventilatorA / 1000, w["KM A"].VentilatorstromMwh, 9);
         Assert.Equal(0, w["KM A"].StundenUeberlast);
     }
