@@ -25,6 +25,8 @@ public sealed class Kopplungsvorstufe
     public List<SimulationPufferspeicher> Zielpufferfolge;
     public double SpeicherWaermeKwh;
     public SimulationPufferspeicher Zielkaeltespeicher;
+    /// <summary>Die Ladegrenze der Zeile „PufferKaelte“ ihres Zielkältespeichers [%, 0: bis voll].</summary>
+    public double Zielladegrenze;
     public double SpeicherKaelteKwh;
 
     public readonly double[] Kaelte_stuendlich = new double[STUNDEN];

@@ -205,6 +205,7 @@ namespace WindowsFormsApplication1
                 var ziel = new KaelteversorgungCtrl.Sorptionsanlage { AnlagenId = v.AnlagenID };
                 KaelteversorgungCtrl.ZielspeicherSetzen(idProjekt, ziel, zeilen, stand);
                 v.Zielkaeltespeicher = e.Kaeltespeicher.FirstOrDefault(p => ziel.Zielspeicher > 0 && p.ID_Pufferspeicher == ziel.Zielspeicher);
+                v.Zielladegrenze = ziel.Ladegrenze;
             }
             // Die Kältefolge rechnet jede Stunde gleich nach dem Antrieb, so steht der Füllstand der Speicher beim Plan der nächsten.
             double[] kaskade = kaelte.BedarfDerKaskade();
@@ -339,7 +340,7 @@ namespace WindowsFormsApplication1
         /// Die Kältespeicher <paramref name="speicher"/> geben in ihrer Folge, was die Maschinen nicht deckten.
         /// <paramref name="lieferung"/> bucht je Anlage und Senke, die Ladung unter „PufferKaelte“ mit dem Speicher, die Entladung je Speicher.
         /// Zu Beginn jeder Stunde nimmt der Zielkältespeicher einer Kopplung (<paramref name="kopplungen"/>) auf, was von ihrer
-        /// überschüssigen Kälte in ihn passt (<see cref="Kopplungsvorstufe.SpeicherKaelteAufnehmen"/>), ebenso der einer gekoppelten
+        /// überschüssigen Kälte bis zur Ladegrenze (<see cref="Kopplungsvorstufe.Zielladegrenze"/>) in ihn passt (<see cref="Kopplungsvorstufe.SpeicherKaelteAufnehmen"/>), ebenso der einer gekoppelten
         /// Sorptionsmaschine aus ihrem Ladeangebot bis zur Ladegrenze (<see cref="Sorptionsvorstufe.SpeicherKaelteAufnehmen"/>).
         /// Mit <paramref name="nur"/> rechnet sie nur diese Stunde und trägt ihren Rest in <paramref name="ungedeckt"/> ein.
         /// </summary>
@@ -350,9 +351,14 @@ namespace WindowsFormsApplication1
             ungedeckt ??= new double[STUNDEN_JAHR];
             for (int h = Math.Max(0, nur); h < (nur < 0 ? STUNDEN_JAHR : nur + 1); h++)
             {
+                // Der Zielkältespeicher einer Kopplung nimmt ihre überschüssige Kälte bis zur Ladegrenze seiner Zeile „PufferKaelte“.
                 foreach (Kopplungsvorstufe v in kopplungen ?? Array.Empty<Kopplungsvorstufe>())
                     if (v.Zielkaeltespeicher != null && v.KaelteAnDieQuelle(h) > 0)
-                        v.SpeicherKaelteAufnehmen(h, v.Zielkaeltespeicher.Laden(v.KaelteAnDieQuelle(h), h));
+                    {
+                        SimulationPufferspeicher s = v.Zielkaeltespeicher;
+                        double frei = Math.Max(0, s.Q_max * (v.Zielladegrenze > 0 ? v.Zielladegrenze / 100 : 1) - s.SOC);
+                        v.SpeicherKaelteAufnehmen(h, s.Laden(Math.Min(v.KaelteAnDieQuelle(h), frei), h));
+                    }
                 // Ebenso der Zielspeicher einer gekoppelten Sorptionsmaschine: ihr Ladeangebot bis zur Ladegrenze.
                 foreach (Kaeltelauf k in folge.Where(k => k.Vorstufe != null && k.Zielspeicher != null && k.Vorstufe.LadeangebotOffen(h) > 0))
                 {

@@ -399,6 +399,34 @@ public class SimulationKaelteTests
     }
 
     /// <summary>
+    /// Die wärmegeführte Kopplung lädt ihren Kältespeicher (1000 l, 6/12 °C, 6,96 kWh) nur bis zur Ladegrenze seiner Zeile
+    /// „PufferKaelte“ (80 %, 5,568 kWh), wie eine Kältemaschine ihren; bisher füllte sie ihn ganz.
+    /// </summary>
+    [Fact]
+    public void Die_Kopplung_laedt_ihren_Kaeltespeicher_bis_zur_Ladegrenze()
+    {
+        using var db = new TestDatenbank();
+        KaelteAnlegen();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\") "
+            + "VALUES (50, 1, 'Eisspeicher', 'Kaelte', 1000, 6, 12)");
+        DataRepository.ExecuteNonQuery("UPDATE \"Z_Projekt_Kaeltebedarf\" SET \"Summe\" = 7.3");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_WP\" SET \"Typ\" = 'Wasser-Wasser', \"Kuehl_Vorlauf\" = 7 WHERE \"ID\" = 2");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Kopplung_Aktiv\" = 1, \"Kopplung_Fuehrung\" = 'WAERME', \"WQ_Typ\" = 'Konstant' WHERE \"ID\" = 10");
+        Assert.Null(WaermepumpeKopplungCtrl.KopplungszieleSchreiben(10, "Heizkreis", "Heizung", "Raumkuehlung"));
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\", \"Kaeltesenke\", \"Ladegrenze\") VALUES (10, 'PufferKaelte', 50, 1, 1, 80)");
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var k = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage;
+        var kopplung = Assert.Single(k.Kopplung);
+        var sp = Assert.Single(k.Speicher);
+        // Der Speicher gibt nie ab: er nimmt einmal 80 % seiner 6,96 kWh auf.
+        Assert.Equal(0.005568, kopplung.SpeicherKaelteMwh.Value, 9);
+        Assert.Equal(0.005568, sp.LadungKopplungMwh.Value, 9);
+        Assert.Equal(0.005568, Assert.Single(sp.Lader).Mwh, 9);
+    }
+
+    /// <summary>
     /// Die kältegeführte Kopplung der Wärmepumpe (Heizkreis Heizung, Raumkühlung) lädt mit ihrer überschüssigen Wärme
     /// (Heizung 1 kW) den Puffer, den die Wärmepumpe in der Kaskade lädt (1000 l, 50/30 °C, 23,2 kWh), zu Beginn der Stunde; die
     /// Kopplungszeile des Reiters nennt Speicherwärme und Zielpuffer. Bisher setzte der Lauf keinen Zielpuffer.
