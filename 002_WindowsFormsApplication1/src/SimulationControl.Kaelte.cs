@@ -193,7 +193,7 @@ namespace WindowsFormsApplication1
                 // bis zur Ladegrenze Platz hat (LadeFrei); ihr Überschuss geht in KaelteDecken in den Speicher.
                 if (k.Vorstufe != null && k.Zielspeicher != null)
                 {
-                    double grenze = k.Zielspeicher.Q_max * (k.Ladegrenze > 0 ? k.Ladegrenze / 100 : 1);
+                    double grenze = BisLadegrenzeKwh(k.Zielspeicher, k.Ladegrenze);
                     SimulationPufferspeicher s = k.Zielspeicher;
                     (k.Vorstufe.Laedt, k.Vorstufe.LadeKapazitaetKwh, k.Vorstufe.LadeFrei, k.Vorstufe.ZielkaeltespeicherId, k.Vorstufe.Zielkaeltespeicher)
                         = (true, grenze, () => Math.Max(0, grenze - s.SOC), s.ID_Pufferspeicher, s.Bezeichner);
@@ -331,6 +331,9 @@ namespace WindowsFormsApplication1
             return kaelte;
         }
 
+        /// <summary>Die Füllung [kWh], bis zu der ein Kältespeicher mit der Ladegrenze [%] seiner Zeile „PufferKaelte“ lädt (0: bis voll).</summary>
+        private static double BisLadegrenzeKwh(SimulationPufferspeicher s, double ladegrenze) => s.Q_max * (ladegrenze > 0 ? ladegrenze / 100 : 1);
+
         /// <summary>
         /// Deckt den Bedarf je Stunde in der Folge der Maschinen; gibt den ungedeckten Rest je
         /// Stunde zurück. Der Prozessteil der Stunde ist <paramref name="prozess"/> (höchstens der
@@ -356,13 +359,13 @@ namespace WindowsFormsApplication1
                     if (v.Zielkaeltespeicher != null && v.KaelteAnDieQuelle(h) > 0)
                     {
                         SimulationPufferspeicher s = v.Zielkaeltespeicher;
-                        double frei = Math.Max(0, s.Q_max * (v.Zielladegrenze > 0 ? v.Zielladegrenze / 100 : 1) - s.SOC);
+                        double frei = Math.Max(0, BisLadegrenzeKwh(s, v.Zielladegrenze) - s.SOC);
                         v.SpeicherKaelteAufnehmen(h, s.Laden(Math.Min(v.KaelteAnDieQuelle(h), frei), h));
                     }
                 // Ebenso der Zielspeicher einer gekoppelten Sorptionsmaschine: ihr Ladeangebot bis zur Ladegrenze.
                 foreach (Kaeltelauf k in folge.Where(k => k.Vorstufe != null && k.Zielspeicher != null && k.Vorstufe.LadeangebotOffen(h) > 0))
                 {
-                    double frei = Math.Max(0, k.Zielspeicher.Q_max * (k.Ladegrenze > 0 ? k.Ladegrenze / 100 : 1) - k.Zielspeicher.SOC);
+                    double frei = Math.Max(0, BisLadegrenzeKwh(k.Zielspeicher, k.Ladegrenze) - k.Zielspeicher.SOC);
                     double geladen = k.Vorstufe.SpeicherKaelteAufnehmen(h, k.Zielspeicher.Laden(Math.Min(k.Vorstufe.LadeangebotOffen(h), frei), h));
                     lieferung?.Buchen(KaeltelieferungSchluessel.Ladung(k.IdAnlage, k.Zielspeicher.ID_Pufferspeicher), h, geladen);
                 }
@@ -373,7 +376,7 @@ namespace WindowsFormsApplication1
                     Kaeltezuordnung.Erzeugerrecht recht = zuordnung != null && i < zuordnung.Erzeuger.Length ? zuordnung.Erzeuger[i] : null;
                     double raum = recht == null || recht.Raum ? r : 0, proz = recht == null || recht.Prozess ? p : 0;
                     SimulationPufferspeicher s = folge[i].Zielspeicher;
-                    double frei = s == null ? 0 : Math.Max(0, s.Q_max * (folge[i].Ladegrenze > 0 ? folge[i].Ladegrenze / 100 : 1) - s.SOC);
+                    double frei = s == null ? 0 : Math.Max(0, BisLadegrenzeKwh(s, folge[i].Ladegrenze) - s.SOC);
                     if (!(raum + proz + frei > 1e-12)) continue;
                     // Ohne Prozessteil ist alles Raum: der Bruch gäbe sonst Rundungsreste, die als Lieferung zählten.
                     double q = folge[i].Decken(h, raum + proz + frei), direkt = Math.Min(q, raum + proz), qRaum = proz > 0 ? direkt * raum / (raum + proz) : direkt;
