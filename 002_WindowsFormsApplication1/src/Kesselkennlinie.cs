@@ -24,11 +24,11 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Ein Wirkungsgrad als Faktor: Werte über 1 stehen in Prozent (96 für 96 %) und werden
-        /// durch 100 geteilt, Werte bis 1 sind schon Faktoren.
+        /// Ein Wirkungsgrad als Faktor: Werte über 2 stehen in Prozent (96 für 96 %) und werden
+        /// durch 100 geteilt, Werte bis 2 sind schon Faktoren (auch über 1, etwa 1,05 eines Brennwertkessels).
         /// </summary>
         public static double WirkungsgradAlsFaktor(double wert)
-            => wert > 1.0 ? wert / 100.0 : wert;
+            => wert > 2.0 ? wert / 100.0 : wert;
 
         /// <summary>
         /// Der Nennwirkungsgrad eines Kessels zu seinem Brennstoff: bei Öl (Brennstoffart 6 bis 9

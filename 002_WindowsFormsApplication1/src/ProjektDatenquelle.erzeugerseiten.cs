@@ -240,7 +240,7 @@ namespace WindowsFormsApplication1
         {
             if (d == null) return null;
             // Der Editor nimmt Faktoren, beim Brennwertkessel auch über 1 (1,05); erst ein Wert über 2 steht in Prozent.
-            static double Faktor(double w) => w > 2 ? w / 100 : w;
+            static double Faktor(double w) => Kesselkennlinie.WirkungsgradAlsFaktor(w);
             double nenn = Kesselkennlinie.Nennwirkungsgrad(Faktor(d.Wirkungsgrad_Gas ?? 0), Faktor(d.Wirkungsgrad_Oel ?? 0), d.Brennstoff ?? 0);
             if (!(nenn > 0)) return null;
             double? teil = d.Wirkungsgrad_Teillast30 is double t ? Faktor(t) : null;

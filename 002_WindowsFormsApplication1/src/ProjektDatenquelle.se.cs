@@ -254,7 +254,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Stromseite des Ergebnisses <paramref name="idErgebnis"/>: Übersicht, Photovoltaik,
-        /// Stromspeicher, BHKW-Strom, Autarkie und die Reihen des Stromgangs, dazu die Reiter-
+        /// Stromspeicher, BHKW-Strom, Strombedarf und Netzbezug im Reiter Heizkessel, Autarkie und die Reihen des Stromgangs, dazu die Reiter-
         /// Schalter. Aus der Bilanz der Stunden gilt: Bedarf samt Bereitschaft der Speicher = direkt
         /// genutzte Erzeugung + Speicherentladung + Netzbezug, also die direkt genutzte Erzeugung aus den Summen.
         /// </summary>
@@ -306,6 +306,8 @@ namespace WindowsFormsApplication1
                 d.Uebersicht.EigenverbrauchsquoteProzent = Quote(erzeugung - einspeisung - abregelung, erzeugung);
                 d.Uebersicht.AutarkiequoteProzent = Quote(bedarf - netz, bedarf);
             }
+            if (d.Heizkessel != null)
+                (d.Heizkessel.StrombedarfMwh, d.Heizkessel.ReststrombedarfMwh) = (bedarf, netz);
             if (d.Bhkw != null)
             {
                 d.Bhkw.StrombedarfMwh = bedarf;

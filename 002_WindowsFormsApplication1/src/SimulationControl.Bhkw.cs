@@ -11,7 +11,10 @@ namespace WindowsFormsApplication1
         {
             /// <summary>Die Kennlinie des BHKW und ihr Betrieb im Lauf; <c>null</c> sonst (auch ohne elektrische Leistung).</summary>
             public Bhkwlauf Bhkw;
-            /// <summary>Die untere Leistungsgrenze des BHKW [kW] (<see cref="BhkwGrenzeProzent"/>): darunter läuft es in der Stunde nicht.</summary>
+            /// <summary>
+            /// Die untere Leistungsgrenze des BHKW [kW] (<see cref="BhkwGrenzeProzent"/>): darunter läuft es in der Stunde nicht,
+            /// mit Taktangaben (<see cref="Bhkwlauf.MitTakten"/>) taktet es darunter.
+            /// </summary>
             public double MindestlastKw;
         }
 
@@ -30,8 +33,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Kennlinie eines BHKW aus seiner Kopie (<c>Tab_BHKW</c>) wie das Kennlinienbild des Editors
-        /// (<see cref="ProjektDatenquelle.BhkwKennlinienbild"/>): der Gesamtwirkungsgrad bei halber elektrischer Last
-        /// aus elektrischem und thermischem Wirkungsgrad bei 50 % (ohne einen von ihnen der Volllastwert),
+        /// (<see cref="ProjektDatenquelle.BhkwKennlinienbild"/>): elektrischer und thermischer Wirkungsgrad bei Volllast und
+        /// bei 50 % (ohne einen von ihnen der Volllastwert), ihre Summe bei halber Last als Gesamtwirkungsgrad,
         /// Anfahrverlust [kWh] und Mindestlaufzeit [min]; dazu, was <see cref="BhkwbetriebRechnen"/> aus ihr macht.
         /// </summary>
         internal sealed class Bhkwlauf
@@ -40,6 +43,9 @@ namespace WindowsFormsApplication1
             public double PelKw;
             /// <summary>Der Gesamtwirkungsgrad bei 50 % als Faktor; <c>null</c> ohne Teillastwerte.</summary>
             public double? Teillast50;
+            /// <summary>Elektrischer und thermischer Wirkungsgrad bei Volllast und bei 50 % als Faktoren; bei 50 % <c>null</c> ohne Angabe.</summary>
+            public double El, Th;
+            public double? El50, Th50;
             public double AnfahrverlustKwh;
             public int MindestlaufzeitMin;
             /// <summary>Die Wärme der Stromführung über den Bedarf je Stunde [kWh].</summary>
@@ -60,6 +66,7 @@ namespace WindowsFormsApplication1
                 return new Bhkwlauf
                 {
                     PelKw = pelKw,
+                    El = el, Th = th, El50 = el50 > 0 ? el50 : null, Th50 = th50 > 0 ? th50 : null,
                     Teillast50 = el > 0 && th > 0 && (el50 > 0 || th50 > 0) ? (el50 > 0 ? el50 : el) + (th50 > 0 ? th50 : th) : null,
                     AnfahrverlustKwh = StilleDb.Kommazahl(StilleDb.Feld(b, "Anfahrverlust_kWh")),
                     MindestlaufzeitMin = StilleDb.Zahl(StilleDb.Feld(b, "Mindestlaufzeit_min")),
@@ -69,11 +76,12 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Der Betrieb jedes BHKW nach seiner Kennlinie, wenn Wärme und Strom jeder Stunde feststehen (auch die der
-        /// Stromführung mit ihrer Überschusswärme): sein Brennstoff ist Wärme plus Strom durch den Gesamtwirkungsgrad
-        /// bei der elektrischen Last der Stunde (Strom durch <see cref="Bhkwlauf.PelKw"/>), linear zwischen dem Wert
-        /// bei 50 % und dem Volllastwert (<see cref="ProjektDatenquelle.Kennlinienwert"/>). Unter 50 % taktet es bei
-        /// halber Last; mit Taktangaben kostet jeder Start (<see cref="Kesselkennlinie.StartsImTakt"/> mit der
-        /// Mindestlaufzeit, ohne sie 30 min) den Anfahrverlust.
+        /// Stromführung mit ihrer Überschusswärme): bei der elektrischen Last der Stunde (Strom nach dem Volllastverhältnis
+        /// durch <see cref="Bhkwlauf.PelKw"/>) ist sein Brennstoff mit Kennlinie die Wärme durch den thermischen Wirkungsgrad,
+        /// sein Strom dieser Brennstoff mal dem elektrischen, beide linear zwischen dem Wert bei 50 % und dem Volllastwert
+        /// (<see cref="ProjektDatenquelle.Kennlinienwert"/>) wie die beiden Kennlinien des Editors; ohne Kennlinie Wärme plus
+        /// Strom durch den Gesamtwirkungsgrad. Unter 50 % taktet es bei halber Last; mit Taktangaben kostet jeder Start
+        /// (<see cref="Kesselkennlinie.StartsImTakt"/> mit der Mindestlaufzeit, ohne sie 30 min) den Anfahrverlust.
         /// </summary>
         internal static void BhkwbetriebRechnen(IEnumerable<Laufanlage> folge)
         {
@@ -82,15 +90,19 @@ namespace WindowsFormsApplication1
                 Bhkwlauf b = a.Bhkw;
                 for (int h = 0; h < STUNDEN_JAHR; h++)
                 {
-                    double el = a.Strom[h], energie = el + a.Waerme[h] + b.Ueberschuss[h];
+                    double el = a.Strom[h], waerme = a.Waerme[h] + b.Ueberschuss[h];
                     if (!(el > 0)) continue;
-                    double last = el / b.PelKw * 100;
-                    double eta = ProjektDatenquelle.Kennlinienwert(a.Nutzungsgrad, b.Teillast50, 50, Math.Max(50, last));
-                    b.TeillastMehrKwh += energie / eta - energie / a.Nutzungsgrad;
+                    double last = el / b.PelKw * 100, brennstoff = (el + waerme) / a.Nutzungsgrad;
+                    if (b.MitKennlinie)
+                    {
+                        brennstoff = waerme / ProjektDatenquelle.Kennlinienwert(b.Th, b.Th50, 50, Math.Max(50, last));
+                        el = a.Strom[h] = brennstoff * ProjektDatenquelle.Kennlinienwert(b.El, b.El50, 50, Math.Max(50, last));
+                    }
+                    b.TeillastMehrKwh += brennstoff - (el + waerme) / a.Nutzungsgrad;
                     int starts = b.MitTakten && last < 50 ? Kesselkennlinie.StartsImTakt(el, b.PelKw / 2, b.MindestlaufzeitMin > 0 ? b.MindestlaufzeitMin : 30) : 0;
                     b.Starts += starts;
                     b.AnfahrverlustSummeKwh += starts * b.AnfahrverlustKwh;
-                    a.Brennstoffeinsatz[h] = energie / eta + starts * b.AnfahrverlustKwh;
+                    a.Brennstoffeinsatz[h] = brennstoff + starts * b.AnfahrverlustKwh;
                 }
             }
         }

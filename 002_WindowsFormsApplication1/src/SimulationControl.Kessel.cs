@@ -31,14 +31,19 @@ namespace WindowsFormsApplication1
             /// <summary>Der Rücklauf der Stunde: der des Heizkreises, in Stunden ohne ihn der Auslegungsrücklauf [°C].</summary>
             public Func<int, double> Ruecklauf;
 
+            /// <summary>Die Starts: in Stunden, in denen er taktet, die des Taktens, sonst einer je Stunde mit Wärme nach einer ohne.</summary>
+            public int Starts;
             public int Stunden, Taktstunden, Brennwertstunden, Ruecklaufstunden;
             public double WaermeKwh, BrennstoffKwh, TeillastMehrKwh, AnfahrverlustSummeKwh, BrennwertWaermeKwh, BrennwertMehrKwh, RuecklaufSumme, RuecklaufWaermeKwh;
 
-            /// <summary>Die Kennlinie der Kopie <paramref name="k"/>; ohne Mindestlaufzeit gelten 30 min.</summary>
-            public static Kessellauf Lesen(DataRow k, double leistungKw, double[] kreisRuecklauf)
+            /// <summary>
+            /// Die Kennlinie der Kopie <paramref name="k"/>; ohne Mindestlaufzeit gelten 30 min. Der Auslegungsrücklauf ist der
+            /// der Anlage <paramref name="anlage"/> (Seite Heizkessel, „Auslegung für Verteilung“), ohne ihn der der Kopie.
+            /// </summary>
+            public static Kessellauf Lesen(DataRow k, double leistungKw, double[] kreisRuecklauf, DataRow anlage = null)
             {
                 double teil = Kesselkennlinie.WirkungsgradAlsFaktor(StilleDb.Kommazahl(StilleDb.Feld(k, "Wirkungsgrad_Teillast30")));
-                double auslegung = StilleDb.Kommazahl(StilleDb.Feld(k, "Ruecklauf"), double.NaN);
+                double auslegung = StilleDb.Kommazahl(StilleDb.Feld(anlage, "Ruecklauf") ?? StilleDb.Feld(k, "Ruecklauf"), double.NaN);
                 return new Kessellauf
                 {
                     LeistungKw = leistungKw,
@@ -87,6 +92,7 @@ namespace WindowsFormsApplication1
                     }
                     int starts = q < k.MindestleistungKw ? Kesselkennlinie.StartsImTakt(q, k.MindestleistungKw, k.MindestlaufzeitMin) : 0;
                     if (starts > 0) k.Taktstunden++;
+                    k.Starts += starts > 0 ? starts : h == 0 || !(a.Waerme[h - 1] > 0) ? 1 : 0;
                     k.AnfahrverlustSummeKwh += starts * k.AnfahrverlustKwh;
                     a.Brennstoffeinsatz[h] = q / eta + starts * k.AnfahrverlustKwh;
                     k.Stunden++;

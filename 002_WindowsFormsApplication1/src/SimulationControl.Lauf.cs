@@ -224,7 +224,7 @@ namespace WindowsFormsApplication1
                 p *= Fahrfaktor(h);
                 if (!(p > vorbehalt) || !(rest > 0)) return 0;
                 double q = Math.Min(rest, p - vorbehalt);
-                if (Waerme[h] + q < MindestlastKw) return 0;
+                if (Waerme[h] + q < MindestlastKw && Bhkw is not { MitTakten: true }) return 0;
                 Waerme[h] += q;
                 switch (Schluessel)
                 {
@@ -523,13 +523,14 @@ namespace WindowsFormsApplication1
                 Brennstoff = StilleDb.Text(StilleDb.Feld(k, "Brennstoff")) ?? "",
                 BereitschaftKw = KesselBereitschaftKw(k, p, anzahl),
                 Arbeitspunkt = (h, aussen) => (p, double.NaN),
-                Kessel = SimulationSPK.IstStromkesselBrennstoff(brennstoff) ? null : Kessellauf.Lesen(k, p, kreis?.RuecklaufC),
+                Kessel = SimulationSPK.IstStromkesselBrennstoff(brennstoff) ? null : Kessellauf.Lesen(k, p, kreis?.RuecklaufC, r),
             });
         }
 
         /// <summary>
         /// Das BHKW läuft (wärmegeführt, sonst nach <see cref="Deckbar"/> und <see cref="Stromfuehren"/>) bis zu seiner thermischen Leistung mal Anzahl,
-        /// in einer Stunde nur ab seiner unteren Leistungsgrenze (<see cref="Laufanlage.MindestlastKw"/>); sein Strom
+        /// in einer Stunde nur ab seiner unteren Leistungsgrenze (<see cref="Laufanlage.MindestlastKw"/>, mit Anfahrverlust oder
+        /// Mindestlaufzeit taktet es darunter); sein Strom
         /// folgt der Wärme im Verhältnis Pel/Ptherm, sein Brennstoff ist Wärme plus Strom durch
         /// den Wirkungsgrad, mit elektrischer Leistung nach seiner Kennlinie (<see cref="Bhkwlauf"/>). Ohne thermische Leistung deckt es nichts.
         /// </summary>
@@ -577,7 +578,7 @@ namespace WindowsFormsApplication1
         /// mit Spitzenlast und Rest in <c>Tab_ErgebnisEnergiebedarf</c>, je Wärmepumpe ihre Wärme,
         /// ihren Strom und ihren Heizstab, je Kessel Wärme (als Wärme aus Gas bzw. Öl nach seinem
         /// Brennstoff) und Brennstoff, dazu je Wärmepumpe und Kessel Leistung, Betriebsstunden und
-        /// beim Kessel die Starts (<see cref="Betrieb"/>), je BHKW Wärme und Strom; je Wärmepumpe, Heizstab
+        /// beim Kessel die Starts (mit Kennlinie die samt Takten, <see cref="Kessellauf.Starts"/>, sonst <see cref="Betrieb"/>), je BHKW Wärme und Strom; je Wärmepumpe, Heizstab
         /// und Elektrokessel der Teil seines Stroms, den die PV direkt deckt (<see cref="PvAnteilMwh"/>, Schritt 490),
         /// bei der Wärmepumpe auch von ihrem Kältestrom.
         /// </summary>
@@ -637,7 +638,7 @@ namespace WindowsFormsApplication1
                     new DbParam("@b", k.Brennstoff), new DbParam("@bv", einsatz), new DbParam("@v", einsatz),
                     new DbParam("@w", waerme), new DbParam("@n", einsatz > 0 ? waerme / einsatz : k.Nutzungsgrad),
                     new DbParam("@g", oel ? 0.0 : waerme), new DbParam("@o", oel ? waerme : 0.0), new DbParam("@l", k.LeistungKw),
-                    new DbParam("@lh", stunden), new DbParam("@st", starts));
+                    new DbParam("@lh", stunden), new DbParam("@st", k.Kessel?.Starts ?? starts));
                 if (k.Elektro && ErgebnisPvAnteilSchema.Vollstaendig())
                     v.Ausfuehren("UPDATE \"Tab_ErgebnisHeizkesselModul\" SET \"Strom_PV_MWh\" = ? WHERE \"ID_Ergebnis\" = ? AND \"ID_Anlage\" = ?",
                         new DbParam("@p", PvAnteilMwh(e.Strom, k.Strom)), new DbParam("@e", id), new DbParam("@a", k.IdAnlage));

@@ -67,7 +67,8 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Das stromgeführte BHKW: in jeder Stunde, in der es nicht gesperrt ist, gibt es (ab seiner unteren Leistungsgrenze) so viel
+        /// Das stromgeführte BHKW: in jeder Stunde, in der es nicht gesperrt ist, gibt es (ab seiner unteren Leistungsgrenze, mit
+        /// Taktangaben auch darunter) so viel
         /// Strom, wie der Strombedarf der Verbraucher <paramref name="strombedarf"/> verlangt, höchstens
         /// seine elektrische Leistung; was davon über den Strom der gedeckten Wärme hinausgeht, braucht
         /// seinen Brennstoff (Strom und Wärme durch den Nutzungsgrad), seine Wärme nimmt kein Bedarf auf und ist
@@ -81,7 +82,7 @@ namespace WindowsFormsApplication1
                     if (a.Gesperrt(h)) continue;
                     double pth = a.Arbeitspunkt(h, h < klima.Count ? klima[h].Außen_Temp : double.NaN).LeistungKw;
                     double mehr = Math.Min(pth > 0 ? pth * a.Stromkennzahl : 0, strombedarf[h]) - a.Strom[h];
-                    if (!(mehr > 0) || a.Strom[h] + mehr < a.MindestlastKw * a.Stromkennzahl) continue;
+                    if (!(mehr > 0) || a.Strom[h] + mehr < a.MindestlastKw * a.Stromkennzahl && a.Bhkw is not { MitTakten: true }) continue;
                     a.Strom[h] += mehr;
                     a.Brennstoffeinsatz[h] += (mehr + mehr / a.Stromkennzahl) / a.Nutzungsgrad;
                     if (a.Bhkw != null) a.Bhkw.Ueberschuss[h] += mehr / a.Stromkennzahl;

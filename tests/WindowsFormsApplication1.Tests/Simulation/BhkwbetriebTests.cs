@@ -31,8 +31,9 @@ public class BhkwbetriebTests
     }
 
     /// <summary>
-    /// Das BHKW allein: bis Juni 8,8 kWh Wärme je Stunde (5,6 kWh Strom, 80 % Last: η = 0,88 + 0,02 · 30/50 = 0,892),
-    /// danach 2,2 kWh (1,4 kWh Strom, 20 %: es taktet bei 50 % mit η 0,88, ein Start zu 1,75 kWh Strom, Anfahrverlust 1 kWh).
+    /// Das BHKW allein nach seinen beiden Kennlinien: bis Juni 8,8 kWh Wärme je Stunde (80 % Last: ηth = 0,58 − 0,03 · 30/50
+    /// = 0,562, ηel = 0,30 + 0,05 · 30/50 = 0,33; Brennstoff 8,8/0,562, Strom das 0,33-fache), danach 2,2 kWh (20 %: es taktet
+    /// bei 50 % mit 0,58/0,30, ein Start zu 1,75 kWh Strom, Anfahrverlust 1 kWh).
     /// </summary>
     [Fact]
     public void Das_BHKW_brennt_nach_Teillastkennlinie_taktet_mit_Anfahrverlust_und_der_Reiter_zeigt_es_je_Modul()
@@ -47,14 +48,15 @@ public class BhkwbetriebTests
         var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
 
         double[] brennstoff = SimulationControl.ReihenLesen(id).Single(r => r.Reihe.StartsWith(SimulationControl.REIHE_ERZEUGERBRENNSTOFF + "BHKW_WAERME", StringComparison.Ordinal)).Werte;
-        Assert.Equal(14.4 / 0.892, brennstoff[0], 9);
-        Assert.Equal(3.6 / 0.88 + 1, brennstoff[5000], 9);
-        double jahr = 4380 * (14.4 / 0.892) + 4380 * (3.6 / 0.88 + 1);
+        Assert.Equal(8.8 / 0.562, brennstoff[0], 9);
+        Assert.Equal(2.2 / 0.58 + 1, brennstoff[5000], 9);
+        double jahr = 4380 * (8.8 / 0.562) + 4380 * (2.2 / 0.58 + 1);
         Assert.Equal(jahr / 1000, d.BhkwBrennstoffe.Sum(z => z.Wert), 6);
+        Assert.Equal(4380 * (8.8 / 0.562 * 0.33 + 2.2 / 0.58 * 0.3) / 1000, d.Bhkw.StromproduktionMwh, 6);
 
         var modul = d.Bhkw.Module.Single();
         Assert.True(modul.MitKennlinie && modul.MitTakten);
-        Assert.Equal(4380 * (14.4 / 0.892 - 14.4 / 0.9 + 3.6 / 0.88 - 3.6 / 0.9), modul.TeillastMehrbrennstoffKwh, 6);
+        Assert.Equal(4380 * (8.8 / 0.562 * (1 - 0.892 / 0.9) + 2.2 / 0.58 * (1 - 0.88 / 0.9)), modul.TeillastMehrbrennstoffKwh, 6);
         Assert.Equal(4380, modul.Starts);
         Assert.Equal(4380.0, modul.AnfahrverlustKwh, 9);
         using var ctx = new BunitContext();
@@ -64,6 +66,25 @@ public class BhkwbetriebTests
         foreach (string text in new[] { Resource.SIM_SPALTE_TEILLAST_MEHRBRENNSTOFF, Resource.SIM_SPALTE_STARTS, Resource.SIM_SPALTE_ANFAHRVERLUST,
                      modul.TeillastMehrbrennstoffKwh.ToString("N0"), 4380.ToString("N0") })
             Assert.Contains(text, markup);
+    }
+
+    /// <summary>
+    /// Untere Leistungsgrenze 45 %, vor 4,4 kWh Wärme je Stunde (40 %): mit Anfahrverlust und Mindestlaufzeit taktet das BHKW
+    /// bei 50 % (Strom 4,4/0,58 · 0,30 = 2,28 kWh, zwei Starts zu 1,75 kWh), statt auszubleiben.
+    /// </summary>
+    [Fact]
+    public void Mit_Anfahrverlust_taktet_das_BHKW_unter_seiner_Untergrenze()
+    {
+        using var db = new TestDatenbank();
+        Anlegen("BHKW", "");
+        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = 2.2");
+        Sql("UPDATE \"Tab_BHKW\" SET \"Grenzleistung\" = 45");
+
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        double[] brennstoff = SimulationControl.ReihenLesen(id).Single(r => r.Reihe.StartsWith(SimulationControl.REIHE_ERZEUGERBRENNSTOFF + "BHKW_WAERME", StringComparison.Ordinal)).Werte;
+        Assert.Equal(4.4 / 0.58 + 2, brennstoff[0], 9);
+        Assert.Equal(8760 * 4.4 / 1000, ProjektDatenquelle.ErgebnisDatenLaden(1).Bhkw.WaermeproduktionMwh, 6);
     }
 
     /// <summary>Das BHKW lädt den Kombipuffer als einzige Senke: Speicherladung ist seine Ladung, Speicherdeckung seine Entladung.</summary>

@@ -105,4 +105,87 @@ public class KesselbetriebTests
         Assert.Contains(Resource.SIMERG_LBL_RUECKLAUF_MITTEL, markup);
         Assert.Contains(Resource.SIMERG_LBL_BRENNWERT_MEHRBRENNSTOFF, markup);
     }
+
+    /// <summary>
+    /// Brennwertkessel 8 kW mit den Faktoren des Editors η 0,9 und η30 1,05 (über 1 bleibt Faktor), vor 4 kWh je Stunde
+    /// (50 % Last): η = 1,05 + (0,9 − 1,05) · 20/70, der Reiter zeigt η30 105 %.
+    /// </summary>
+    [Fact]
+    public void Ein_Teillastwirkungsgrad_ueber_1_bleibt_Faktor()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Heizkessel", "");
+        SchemaMigration.Ausfuehren();
+        Sql("DELETE FROM \"Z_Projekt_Brauchwasser\"");
+        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = 2");
+        Sql("UPDATE \"Tab_Heizkessel\" SET \"Wirkungsgrad_Gas\" = 0.9, \"Brennwert\" = 1, \"Wirkungsgrad_Teillast30\" = 1.05");
+
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        double[] brennstoff = SimulationControl.ReihenLesen(id).Single(r => r.Reihe.StartsWith(SimulationControl.REIHE_ERZEUGERBRENNSTOFF + "HEIZKESSEL", StringComparison.Ordinal)).Werte;
+        Assert.Equal(4 / (1.05 - 0.15 * 20 / 70), brennstoff[0], 9);
+        Assert.Equal(105.0, ProjektDatenquelle.ErgebnisDatenLaden(1).Heizkessel.Module.Single().TeillastwirkungsgradProzent, 9);
+    }
+
+    /// <summary>Der Reiter Heizkessel zeigt den Strombedarf des Projekts (2 kWh je Stunde) und seinen Netzbezug wie die Übersicht.</summary>
+    [Fact]
+    public void Der_Reiter_Heizkessel_zeigt_Strombedarf_und_Netzbezug_des_Projekts()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Heizkessel", "");
+        SchemaMigration.Ausfuehren();
+        Sql("INSERT INTO \"Tab_Stromganglinie\" (\"ID\", \"ID_Projekt\", \"Bezeichner\") VALUES (8, 1, 'S')");
+        Sql("WITH RECURSIVE n(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM n WHERE i < 8759) "
+            + "INSERT INTO \"Tab_StromganglinieDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") SELECT 8, i + 1, 2 FROM n");
+
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var hk = ProjektDatenquelle.ErgebnisDatenLaden(1).Heizkessel;
+
+        Assert.Equal(17.52, hk.StrombedarfMwh, 6);
+        Assert.Equal(17.52, hk.ReststrombedarfMwh, 6);
+        Assert.Contains(17.52.ToString("N2"), Reiter(hk));
+    }
+
+    /// <summary>
+    /// Kessel 8 kW, Mindestleistung 2,4 kW, Mindestlaufzeit 10 min (0,4 kWh je Start), Anfahrverlust 0,5 kWh, das ganze Jahr
+    /// 1 kWh je Stunde: er taktet jede Stunde dreimal, die Starts des Reiters sind die, für die der Anfahrverlust zählt.
+    /// </summary>
+    [Fact]
+    public void Die_Starts_des_Kessels_zaehlen_sein_Takten()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Heizkessel", "");
+        SchemaMigration.Ausfuehren();
+        Sql("DELETE FROM \"Z_Projekt_Brauchwasser\"");
+        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = 0.5");
+        Sql("UPDATE \"Tab_Heizkessel\" SET \"Wirkungsgrad_Gas\" = 0.95, \"Mindestleistung\" = 2.4, \"Anfahrverlust_kWh\" = 0.5, \"Mindestlaufzeit_min\" = 10");
+
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var hk = ProjektDatenquelle.ErgebnisDatenLaden(1).Heizkessel;
+
+        Assert.Equal(3 * 8760, hk.Module.Single().Starts);
+        Assert.Equal(hk.Module.Single().Starts * 0.5, hk.AnfahrverlustKwh, 6);
+    }
+
+    /// <summary>
+    /// Brennwertkessel mit Kennlinie ohne Heizkreis: der Rücklauf 30 °C der Seite Heizkessel („Auslegung für Verteilung“,
+    /// an der Anlage) gilt statt der 60 °C der Kopie, so kondensiert er in jeder Stunde.
+    /// </summary>
+    [Fact]
+    public void Ohne_Heizkreis_nimmt_die_Brennwertkennlinie_den_Ruecklauf_der_Kesselseite()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Heizkessel", "");
+        SchemaMigration.Ausfuehren();
+        Sql("DELETE FROM \"Z_Projekt_Brauchwasser\"");
+        Sql("UPDATE \"Tab_Heizkessel\" SET \"Wirkungsgrad_Gas\" = 0.95, \"Brennwert\" = 1, \"Kennlinie_Brennwert\" = 1, \"Ruecklauf\" = 60");
+        Sql("UPDATE \"Tab_Energieanlagen\" SET \"Vorlauf\" = 45, \"Ruecklauf\" = 30 WHERE \"ID\" = 11");
+
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        var hk = ProjektDatenquelle.ErgebnisDatenLaden(1).Heizkessel;
+
+        Assert.Equal(30.0, hk.RuecklaufMittelC, 9);
+        Assert.Equal(100.0, hk.BrennwertStundenProzent, 9);
+        Assert.Equal(95.0, hk.Module.Single().JahresnutzungsgradProzent, 6);
+    }
 }
