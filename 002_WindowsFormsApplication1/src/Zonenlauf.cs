@@ -200,12 +200,15 @@ internal static class Zonenlauf
             gewicht = eingaenge.Select(x => irgendeineBeheizt && !x.IstBeheizt ? 0.0 : 1.0).ToArray();
             summe = gewicht.Sum();
         }
-        double[] Mittel(Func<GebaeudeModellErgebnis, double[]?> reihe)
+        // Das Mittel über die gewichteten Zonen, die die Reihe tragen; ohne eine solche null.
+        double[]? Mittel(Func<GebaeudeModellErgebnis, double[]?> reihe)
         {
+            double teil = Enumerable.Range(0, zonen.Count).Where(z => reihe(zonen[z]) != null).Sum(z => gewicht[z]);
+            if (!(teil > 0)) return null;
             var r = new double[STUNDEN];
             for (int z = 0; z < zonen.Count; z++)
                 if (gewicht[z] > 0 && reihe(zonen[z]) is { } q)
-                    for (int h = 0; h < STUNDEN; h++) r[h] += gewicht[z] / summe * q[h];
+                    for (int h = 0; h < STUNDEN; h++) r[h] += gewicht[z] / teil * q[h];
             return r;
         }
         double[]? Summe(Func<GebaeudeModellErgebnis, double[]?> reihe)
@@ -233,6 +236,9 @@ internal static class Zonenlauf
             Raumtemperatur = Mittel(x => x.Raumtemperatur),
             OperativeTemperatur = Mittel(x => x.OperativeTemperatur),
             Heizsollwert = Mittel(x => x.Heizsollwert),
+            // Der Kühlsollwert des Gebäudes ist der engste seiner Zonen, seine Reihe das Mittel der gekühlten Zonen.
+            KuehlSollwert = zonen.Min(x => x.KuehlSollwert),
+            Kuehlsollwertreihe = Mittel(x => x.Kuehlsollwertreihe),
             // Die Obergrenze des Gebäudes ist die engste seiner Zonen.
             ThetaMax = zonen.Select(x => x.ThetaMax).Where(t => !double.IsNaN(t)).DefaultIfEmpty(double.NaN).Min(),
             HeizlastW = Summe(x => x.HeizlastW),

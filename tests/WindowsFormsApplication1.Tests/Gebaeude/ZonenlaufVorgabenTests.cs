@@ -180,6 +180,26 @@ public class ZonenlaufVorgabenTests
         Assert.Equal((24.0, 28.0), (soll[12], soll[2]));
     }
     [Fact]
+    public void Gebaeude_mit_Zonen_zaehlt_Stunden_und_Kelvinstunden_ueber_dem_Kuehlsollwert()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Gebaeude(", \"Kuehlung_Aktiv\"", ", 1");
+        // Zwei Zonen mit schwacher Kühlung (0,1 kW) und eigenem Kühlsollwert; bei 35 °C bleiben beide darüber.
+        Zone(idG, "Buero", ", \"Kuehlung_Aktiv\", \"Kuehl_Sollwert\", \"Kuehlleistung_Max\"", ", 1, 24, 0.1");
+        Zone(idG, "Lager", ", \"Kuehlung_Aktiv\", \"Kuehl_Sollwert\", \"Kuehlleistung_Max\"", ", 1, 28, 0.1");
+        Klima("35");
+        GebaeudeBedarfErgebnis erg = Lauf();
+        // Von Hand aus den Reihen der Zonen (gleiche Flächen): Raum und Kühlsollwert als Mittel, über Soll + 1 K.
+        GebaeudeModellErgebnis a = erg.Zonen[0].Lauf, b = erg.Zonen[1].Lauf;
+        var ueber = Enumerable.Range(0, 8760).Select(h => (Raum: (a.Raumtemperatur![h] + b.Raumtemperatur![h]) / 2, Soll: (a.Kuehlsollwertreihe![h] + b.Kuehlsollwertreihe![h]) / 2))
+            .Where(x => x.Raum > x.Soll + 1).ToList();
+        Assert.True(ueber.Count > 8000);
+        var k = GebaeudebilanzAuskunft.Komfortstunden(erg.Lauf)!.Value;
+        Assert.Equal((ueber.Count, Math.Round(ueber.Sum(x => x.Raum - x.Soll), 6)), (k.Ueber, Math.Round(k.UeberKh!.Value, 6)));
+    }
+
+    [Fact]
     public void Vorheizzeit_der_Zone_legt_ihre_Rampe()
     {
         using var db = new TestDatenbank();
