@@ -106,7 +106,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Heiz- und Kühlsollwerte, die der Reiter Nutzung am Gebäude setzt (Größe Heizen seiner
-        /// Konditionierung: Tag, Nacht mit ihrem Fenster, Wochenende, Ferien; Größe Kühlen: Tag), in die
+        /// Konditionierung: Tag, Nacht mit ihrem Fenster, Wochenende, Ferien; Größe Kühlen: Tag), dazu die Luftwechsel
+        /// (Lüftung: Nennwert die Infiltration, Tag der Nutzer) und die inneren Wärmegewinne (Nennwert der Geräte), in die
         /// Felder des Satzes, deren Spalten der Gebäudelauf liest. Eine Konditionierung, die der Reiter nicht
         /// bearbeitet hat (Fassung 0, etwa die gelesene), oder eine ohne die Größe lässt ihre Felder, wie sie sind.
         /// </summary>
@@ -115,6 +116,10 @@ namespace WindowsFormsApplication1
             if (d.Konditionierung is not { Fassung: > 0 } k) return;
             if (k.Spalte(KonditionierungGroesse.Kuehlen) is { } kuehlen)
                 (d.KuehlSollwert, d.KuehlSollwertNacht) = (kuehlen.Tag.Aus ? null : kuehlen.Tag.Wert, kuehlen.Nacht.Aus ? null : kuehlen.Nacht.Wert);
+            if (k.Spalte(KonditionierungGroesse.Lueftung) is { } lueftung)
+                (d.LuftwechselInfiltration, d.LuftwechselNutzer) = (lueftung.Nennwert.Aus ? null : lueftung.Nennwert.Wert, lueftung.Tag.Aus ? null : lueftung.Tag.Wert);
+            if (k.Spalte(KonditionierungGroesse.Geraete) is { } geraete)
+                d.Waermegewinne = geraete.Nennwert.Aus ? null : geraete.Nennwert.Wert;
             if (k.Spalte(KonditionierungGroesse.Heizen) is not { } heizen) return;
             d.SollTag = heizen.Tag.Aus ? null : heizen.Tag.Wert;
             d.Nachtabsenkung = heizen.Nacht.Aus ? null : heizen.Nacht.Wert;
@@ -126,12 +131,13 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Umkehrung von <see cref="NutzungssollwerteUebernehmen"/> beim Lesen: ein Satz ohne eigene
-        /// Konditionierung, dessen Spalten Heiz- oder Kühlsollwerte tragen, zeigt sie im Reiter Nutzung als
-        /// Zellen der Größen Heizen und Kühlen.
+        /// Konditionierung, dessen Spalten Heiz- oder Kühlsollwerte, Luftwechsel oder Wärmegewinne tragen, zeigt sie im
+        /// Reiter Nutzung als Zellen der Größen Heizen, Kühlen, Lüftung und Geräte.
         /// </summary>
         private static void NutzungssollwerteZeigen(GebaeudeKatalogDaten d)
         {
-            if (d.Konditionierung != null || (d.SollTag ?? d.Nachtabsenkung ?? d.Wochenendabsenkung ?? d.SollFerien ?? d.KuehlSollwert ?? d.KuehlSollwertNacht) == null
+            if (d.Konditionierung != null || (d.SollTag ?? d.Nachtabsenkung ?? d.Wochenendabsenkung ?? d.SollFerien ?? d.KuehlSollwert ?? d.KuehlSollwertNacht
+                    ?? d.LuftwechselInfiltration ?? d.LuftwechselNutzer ?? d.Waermegewinne) == null
                 && d.NachtBeginn == null && d.NachtEnde == null) return;
             var heizen = new KonditionierungSpalte();
             heizen.Tag.Wert = d.SollTag;
@@ -144,6 +150,10 @@ namespace WindowsFormsApplication1
             if ((d.KuehlSollwert ?? d.KuehlSollwertNacht) != null)
                 (spalten[KonditionierungGroesse.Kuehlen] = new KonditionierungSpalte()).Nacht.Wert = d.KuehlSollwertNacht;
             if (d.KuehlSollwert != null) spalten[KonditionierungGroesse.Kuehlen].Tag.Wert = d.KuehlSollwert;
+            if ((d.LuftwechselInfiltration ?? d.LuftwechselNutzer) != null)
+                (spalten[KonditionierungGroesse.Lueftung] = new KonditionierungSpalte()).Tag.Wert = d.LuftwechselNutzer;
+            if (d.LuftwechselInfiltration != null) spalten[KonditionierungGroesse.Lueftung].Nennwert.Wert = d.LuftwechselInfiltration;
+            if (d.Waermegewinne != null) (spalten[KonditionierungGroesse.Geraete] = new KonditionierungSpalte()).Nennwert.Wert = d.Waermegewinne;
             d.Konditionierung = new KonditionierungDaten(spalten);
         }
 

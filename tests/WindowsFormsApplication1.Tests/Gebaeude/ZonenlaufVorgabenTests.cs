@@ -200,6 +200,26 @@ public class ZonenlaufVorgabenTests
     }
 
     [Fact]
+    public void Lueftungszelle_des_Gebaeudes_ohne_Zonen_kommt_wieder_und_wirkt_im_Lauf()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int idG = Gebaeude(", \"Nutzflaeche\", \"Raumhoehe\"", ", 100, 2.5");
+        Klima("-5");
+        double vorher = Lauf().Lauf.HeizlastW![100];
+        GebaeudeKatalogDaten daten = ProjektDatenquelle.GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = idG });
+        var lueftung = new KonditionierungSpalte();
+        lueftung.Tag.Wert = 0.5;
+        daten.Konditionierung = new KonditionierungDaten(new Dictionary<KonditionierungGroesse, KonditionierungSpalte> { [KonditionierungGroesse.Lueftung] = lueftung }) { Fassung = 1 };
+        Assert.True(ProjektDatenquelle.GebaeudeSpeichernWeg(7, idG)(daten, false, "").Erfolg);
+
+        KonditionierungSpalte wieder = ProjektDatenquelle.GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new GebaeudeKatalogDaten { Id = idG }).Konditionierung!.Spalte(KonditionierungGroesse.Lueftung)!;
+        Assert.Equal(0.5, wieder.Tag.Wert);
+        // Nutzerlüftung 0,5 statt der Vorgabe 0,4 1/h: 0,34 · 0,1 · 250 m³ · 25 K = 212,5 W mehr.
+        Assert.Equal(212.5, Math.Round(Lauf().Lauf.HeizlastW![100] - vorher, 6));
+    }
+
+    [Fact]
     public void Vorheizzeit_der_Zone_legt_ihre_Rampe()
     {
         using var db = new TestDatenbank();
