@@ -49,6 +49,8 @@ namespace WindowsFormsApplication1
                         else if (treffer.Any(t => t.Id == ziel.Id)) doppelt.Add(name);
                         else
                         {
+                            // Was die Datei nicht nennt, behält das Profil.
+                            werte = werte.Select((w, i) => w ?? ziel.Werte[i]).ToArray();
                             treffer.Add((ziel.Id, !ziel.Leer, werte));
                             liste.Add(new NormwerteTreffer(ziel.Nummer ?? "", ziel.Bezeichner, !ziel.Leer, ziel.Herkunft == RaumnutzungNormwerteSchema.HERKUNFT_EINGELESEN,
                                 ziel.Leer ? Array.Empty<string>() : RaumnutzungDinWerteSchema.Wertspalten

@@ -21,7 +21,7 @@ namespace WindowsFormsApplication1
     }
 
     /// <summary>
-    /// Liest Raumnutzungsprofile aus einer Semikolon-CSV mit Kopfzeile (UTF-8, Dezimalpunkt,
+    /// Liest Raumnutzungsprofile aus einer Semikolon-CSV mit Kopfzeile (UTF-8, Dezimalpunkt oder -komma,
     /// Texte wahlweise in doppelten Anführungszeichen). Die Spalten werden über ihren Namen
     /// zugeordnet, unbekannte Spalten bleiben unbeachtet; eine leere Zelle ist nicht belegt.
     /// Die Absenkung <see cref="SPALTE_ABSENKUNG"/> (in K) gibt den Heizsollwert außerhalb der
@@ -166,7 +166,7 @@ namespace WindowsFormsApplication1
 
         private static bool Zahl(string z, bool nichtNegativ, Action<double?> setzen)
         {
-            if (!double.TryParse(z, NumberStyles.Float, CultureInfo.InvariantCulture, out double v)
+            if (!double.TryParse(z.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out double v)
                 || !double.IsFinite(v) || (nichtNegativ && v < 0))
                 return false;
             setzen(v);

@@ -23,7 +23,7 @@ public class RaumnutzungCsvTests
     {
         var l = RaumnutzungCsv.Lesen("\uFEFFNummer;Bezeichner;Heiz_Soll;Heiz_Aus_Ausserhalb;Personen_Anteil;Nutzung_Bis;Fremd;Heiz_Absenkung_K\r\n"
             + "1;\"Büro; klein\";20;1;0.5;24;x;3\n\n"
-            + "2;Flur;20,5;;;;;\n"
+            + "2;Flur;20°;;;;;\n"
             + "3;Halle;;;1.5;;;\n"
             + "4;;;;;;;\n"
             + "5;Lager;18;;;25;;\n"
@@ -35,7 +35,7 @@ public class RaumnutzungCsvTests
         // Heating is off outside use, so the setback sets nothing.
         Assert.Equal(("Büro; klein", 24, 0.5, (double?)null), (buero.Bezeichner, buero.Nutzung_Bis, buero.Personen_Anteil, buero.Heiz_Soll_Ausserhalb));
         Assert.Equal(17d, l.Zeilen[5].Profil.Heiz_Soll_Ausserhalb);
-        Assert.Equal(new[] { "Heiz_Soll: 20,5", "Personen_Anteil: 1.5", "Bezeichner fehlt", "Nutzung_Bis: 25" }, l.Zeilen.Skip(1).Take(4).Select(z => z.Grund));
+        Assert.Equal(new[] { "Heiz_Soll: 20°", "Personen_Anteil: 1.5", "Bezeichner fehlt", "Nutzung_Bis: 25" }, l.Zeilen.Skip(1).Take(4).Select(z => z.Grund));
 
         Assert.NotNull(RaumnutzungCsv.Lesen("Nummer;Name\n1;Büro").Abbruch);
         Assert.NotNull(RaumnutzungCsv.Lesen("Bezeichner;Bezeichner\nBüro;Büro").Abbruch);

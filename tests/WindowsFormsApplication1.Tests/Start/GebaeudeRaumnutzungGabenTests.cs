@@ -84,7 +84,7 @@ public class GebaeudeRaumnutzungGabenTests
         Assert.Equal((45, 21.0), (weg.Profile!(din.Id).Count, weg.Profile(din.Id).Single(p => p.Nummer == "1").HeizSoll!.Value));
 
         string datei = Path.Combine(db.Ordner, "Normwerte.csv");
-        File.WriteAllText(datei, "Nummer;Bezeichner;Heiz_Soll;Kuehl_Soll\n01;Einzelbüro;19;25\n99;Unbekannt;20;\n2;Gruppenbüro;;\n");
+        File.WriteAllText(datei, "Nummer;Bezeichner;Heiz_Soll;Kuehl_Soll\n01;Einzelbüro;19,5;25\n99;Unbekannt;20;\n2;Gruppenbüro;;\n");
         var vorher = Dienste.Datei;
         Dienste.Datei = new Dateiwahl(datei);
         try
@@ -92,7 +92,8 @@ public class GebaeudeRaumnutzungGabenTests
             NormwerteVorschau v = await weg.Normwerte!.Laden(NormwerteQuelle.Csv);
             NormwerteTreffer t = Assert.Single(v.Treffer);
             Assert.Equal(("1", true, false), (t.Nummer, t.HatWerte, t.Eingelesen));
-            Assert.Contains("Heiz_Soll", t.Abweichungen);
+            // Nur die Spalten der Datei weichen ab, die übrigen behält das Profil.
+            Assert.Equal(new[] { "Heiz_Soll", "Kuehl_Soll" }, t.Abweichungen);
             Assert.Equal(("99 Unbekannt", "2 Gruppenbüro"), (Assert.Single(v.Unbekannt), Assert.Single(v.OhneWerte)));
             // Ohne Haken bleibt das Profil mit Werten unverändert, mit Haken trägt es die Werte der Datei.
             Assert.True(weg.Normwerte.Einlesen(false).Ok);
@@ -102,7 +103,8 @@ public class GebaeudeRaumnutzungGabenTests
         finally { Dienste.Datei = vorher; }
         Assert.Equal(1, weg.Normwerte.Eingelesene());
         RaumnutzungProfilDaten buero = weg.Profile(din.Id).Single(p => p.Nummer == "1");
-        Assert.Equal((19.0, "Normwerte.csv"), (buero.HeizSoll!.Value, buero.WerteQuelle));
+        // Das Dezimalkomma gilt; Nutzungszeit und Wärme je Person der Saat bleiben.
+        Assert.Equal((19.5, "Normwerte.csv", 7, 70.0), (buero.HeizSoll!.Value, buero.WerteQuelle, buero.NutzungVon, buero.PersonenWaerme));
 
         Assert.True(weg.Normwerte.Entfernen().Ok);
         Assert.Equal(0, weg.Normwerte.Eingelesene());
