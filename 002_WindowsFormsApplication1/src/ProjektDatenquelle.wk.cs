@@ -47,6 +47,9 @@ namespace WindowsFormsApplication1
             /// <summary>Mit eingeschalteter PV-Vergütung ihre Rechnung (anzulegender Wert, Marktprämie, Ausfall, § 51a, Kappung); sonst <c>null</c>.</summary>
             public PvErloesErgebnis? PvErloes;
 
+            /// <summary>Die Rechnungen späterer Preisstände je mit dem Jahr t, ab dem sie gelten (<see cref="Zahlungsrechnung"/>); leer ohne.</summary>
+            public List<(int AbJahr, Energierechnung Rechnung)> Preisstaende = new();
+
             /// <summary>Die Energiekosten des ersten Jahres ohne Erlös.</summary>
             public double KostenEur => StromEur + BrennstoffEur + GrundpreisEur + LeistungspreisEur;
         }
@@ -225,7 +228,9 @@ namespace WindowsFormsApplication1
             int jahr1 = DateTime.Today.Year;
             foreach (int jahr in KostenEmissionRechner.Standjahre(idProjekt, jahr1 + p.Betrachtungszeitraum - 1))
             {
-                double kosten = Energiekosten(idProjekt, idErgebnis, p, satz, jahr.ToString(CultureInfo.InvariantCulture) + "-01-01").KostenEur;
+                Energierechnung stand = Energiekosten(idProjekt, idErgebnis, p, satz, jahr.ToString(CultureInfo.InvariantCulture) + "-01-01");
+                energie.Preisstaende.Add((jahr - jahr1 + 1, stand));
+                double kosten = stand.KostenEur;
                 for (int t = jahr - jahr1 + 1; t < bild.EnergieJeJahr.Length; t++)
                 {
                     bild.NominalReihe[t] += bild.EnergieJeJahr[t];
@@ -347,9 +352,16 @@ namespace WindowsFormsApplication1
             MatrixZeile Zeile(string schluessel, string titel, double? wert, bool summe = false) =>
                 new MatrixZeile { Schluessel = schluessel, Titel = titel, Zellen = new[] { Wert(wert) }, IstSumme = summe };
 
-            double energieBw = Barwert(bild.EnergieJeJahr, p.Zinssatz);
             KapitalwertRechner.ErloesReihe? kwkg = bild.Reihen.FirstOrDefault(r => r.Name == "KWKG_ZUSCHLAG");
-            double anteil(double teil) => energie.KostenEur > 0 ? teil / energie.KostenEur : 0.0;
+            // Ein Teil der Energie zählt je Jahr seinen Anteil an der Rechnung, die in diesem Jahr gilt (ab einem späteren Preisstand dessen).
+            double Energiebarwert(Func<Energierechnung, double> teil)
+            {
+                return Barwert(bild.EnergieJeJahr.Select((w, t) =>
+                {
+                    Energierechnung r = energie.Preisstaende.LastOrDefault(s => s.AbJahr <= t).Rechnung ?? energie;
+                    return r.KostenEur > 0 ? w * teil(r) / r.KostenEur : 0.0;
+                }).ToArray(), p.Zinssatz);
+            }
             double Steuerbarwert(string reihe) => Barwert(bild.Reihen.FirstOrDefault(r => r.Name == reihe)?.Werte!, p.Zinssatz);
             var bandbreite = WirtschaftlichkeitSzenario.Alle.Select(s => (s, Zahlungsrechnung(idProjekt, s).Ergebnis)).ToList();
             return new ErgebnisAnsicht
@@ -380,10 +392,10 @@ namespace WindowsFormsApplication1
                         Zeile("investition", Resource.BK_KOSTEN_INVEST, -e.Investition),
                         Zeile("zuschuss", Resource.BK_KOSTEN_ZUSCHUSS, e.Zuschuss),
                         Zeile("betrieb", Resource.BK_KOSTEN_BETRIEB, -Barwert(bild.BetriebJeJahr, p.Zinssatz)),
-                        Zeile("strom", Resource.BK_KOSTEN_ENERGIE + " (Strom)", -energieBw * anteil(energie.StromEur)),
-                        Zeile("brennstoff", Resource.BK_KOSTEN_ENERGIE + " (Brennstoff)", -energieBw * anteil(energie.BrennstoffEur)),
-                        Zeile("grundpreis", Resource.BK_KOSTEN_SP_GRUNDPREIS, -energieBw * anteil(energie.GrundpreisEur)),
-                        Zeile("leistungspreis", Resource.BK_KOSTEN_SP_LEISTUNGSPREIS, -energieBw * anteil(energie.LeistungspreisEur)),
+                        Zeile("strom", Resource.BK_KOSTEN_ENERGIE + " (Strom)", -Energiebarwert(r => r.StromEur)),
+                        Zeile("brennstoff", Resource.BK_KOSTEN_ENERGIE + " (Brennstoff)", -Energiebarwert(r => r.BrennstoffEur)),
+                        Zeile("grundpreis", Resource.BK_KOSTEN_SP_GRUNDPREIS, -Energiebarwert(r => r.GrundpreisEur)),
+                        Zeile("leistungspreis", Resource.BK_KOSTEN_SP_LEISTUNGSPREIS, -Energiebarwert(r => r.LeistungspreisEur)),
                         Zeile("einspeisung", Resource.WD_PARAM_EINSPEISEVERGUETUNG, Barwert(bild.EinspeiseerloesJeJahr, p.Zinssatz)),
                         Zeile("kwkg", Resource.WIRT_ZEILE_KWKG, Barwert(kwkg?.Werte!, p.Zinssatz)),
                         Zeile("ENERGIESTEUER_GUTSCHRIFT", Resource.WIRT_REIHE_ENERGIESTEUER, Steuerbarwert("ENERGIESTEUER_GUTSCHRIFT")),

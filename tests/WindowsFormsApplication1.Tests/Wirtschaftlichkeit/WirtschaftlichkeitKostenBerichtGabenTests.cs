@@ -141,6 +141,24 @@ public class WirtschaftlichkeitKostenBerichtGabenTests
     }
 
     [Fact]
+    public void Mit_spaeterem_Preisstand_zeigen_Strom_und_Grundpreis_je_ihren_eigenen_Barwert()
+    {
+        using var db = new TestDatenbank();
+        Projekt();
+        DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_ErgebnisPhotovoltaik\"");
+        // Ab dem Jahr 3 kostet der Strom 0,50 statt 0,30 €/kWh; der Grundpreis bleibt 120 €/a.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_price\" (\"carrier_id\", \"ID_Projekt\", \"valid_from\", \"arbeitspreis\") VALUES (2, 5, ?, 0.5)",
+            new DbParam("?", (DateTime.Today.Year + 2).ToString(CultureInfo.InvariantCulture) + "-01-01"));
+        var gaben = Seite(new ProjektDatenquelle(), BerichteKostenSeite.SEITE_WIRTSCHAFT);
+        Assert.True(((Func<IReadOnlyList<int>, Action<Laufschritt>, Task<LaufErgebnis>>)gaben["Berechnen"])(Array.Empty<int>(), _ => { }).Result.Erfolg);
+
+        double Rbf(int von, int bis) => Enumerable.Range(von, bis - von + 1).Sum(t => 1 / Math.Pow(1.05, t));
+        var zeilen = ((Func<WirtschaftlichkeitStand>)gaben["Laden"])().Ansicht.Bestandteile.Zeilen;
+        Assert.Equal((Euro(-(6000 * 0.3 * Rbf(1, 2) + 6000 * 0.5 * Rbf(3, 10))), Euro(-120 * Rbf(1, 10))),
+            (zeilen.Single(z => z.Schluessel == "strom").Zellen[0], zeilen.Single(z => z.Schluessel == "grundpreis").Zellen[0]));
+    }
+
+    [Fact]
     public void Kostenverwaltung_uebernimmt_den_Katalogsatz_der_PV_und_schreibt_geaenderte_und_neue_Positionen()
     {
         using var db = new TestDatenbank();
