@@ -406,12 +406,16 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Der Stand der Wirtschaftlichkeitsseite: das Projekt als Referenz, die Szenarien (Erwartet
-        /// zuerst) und die Parameter als Herleitungszeile.
+        /// zuerst) und die Parameter als Herleitungszeile; passt seine letzte Rechnung nicht mehr
+        /// (<see cref="WirtVeraltet"/>), bittet die Statuszeile mit „⚠“ um „Berechnen“.
         /// </summary>
         internal static WirtschaftlichkeitStand WirtschaftlichkeitLaden(int idProjekt)
         {
+            bool veraltet = WirtVeraltet(new[] { idProjekt });
             return new WirtschaftlichkeitStand
             {
+                Statuszeile = veraltet ? "⚠ " + Resource.WIRT_BAND_NACHRECHNEN_KOSTEN : "",
+                NachrechnenGrund = veraltet ? Ergebnisveraltung.Kosten : Ergebnisveraltung.Keine,
                 Varianten = new[] { Stammzeile(idProjekt) },
                 GewaehlteVarianten = new[] { idProjekt },
                 Szenarien = Szenarien(),
@@ -500,6 +504,13 @@ namespace WindowsFormsApplication1
             if (dt.Rows.Count == 0) return null;
             return (Zahl(dt.Rows[0][0]), Zahl(dt.Rows[0][1]));
         }
+
+        /// <summary>
+        /// Ob die letzte Rechnung eines der Projekte nicht mehr gilt: ihr Barwert (<see cref="WirtErgebnis"/>) weicht von dem ab,
+        /// den das erwartete Szenario mit den Kosten, Preisen und Vorgaben von jetzt rechnet (<see cref="Zahlungsrechnung"/>).
+        /// </summary>
+        private static bool WirtVeraltet(IEnumerable<int> ids) => ids.Any(id => WirtErgebnis(id) is { Barwert: double b }
+            && Math.Abs(b - (Zahlungsrechnung(id, WirtschaftlichkeitSzenario.ERWARTET).Ergebnis.Kapitalwert ?? 0.0)) >= 0.005);
 
         // ---- Rechenlauf der Wirtschaftlichkeit ---------------------------------------------
 

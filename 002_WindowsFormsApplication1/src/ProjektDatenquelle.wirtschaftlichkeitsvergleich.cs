@@ -93,7 +93,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Der Stand der Seite zur Wahl: die Versionen des Stamms, die gewählten mit der Referenz,
-        /// die Sicht (das Paar nur mit zwei Versionen) und die Ansicht des erwarteten Szenarios.
+        /// die Sicht (das Paar nur mit zwei Versionen) und die Ansicht des erwarteten Szenarios; die Statuszeile bittet
+        /// mit „⚠“ um „Berechnen“, wenn die letzte Rechnung des Projekts oder einer gewählten Variante nicht mehr passt.
         /// </summary>
         internal WirtschaftlichkeitStand WirtVergleichStand(int idProjekt)
         {
@@ -105,9 +106,15 @@ namespace WindowsFormsApplication1
             bool paar = gewaehlt.Count >= 2;
             if (!gewaehlt.Contains(w.A) || !gewaehlt.Contains(w.B) || w.A == w.B)
                 (w.A, w.B) = paar ? (w.Referenz, gewaehlt.First(i => i != w.Referenz)) : (0, 0);
+            var versionen = Versionszeilen(idProjekt);
+            // Nachzurechnen sind die Versionen, die „Berechnen“ rechnet: das Projekt und die gewählten Varianten.
+            bool veraltet = basis.NachrechnenGrund == Ergebnisveraltung.Kosten
+                || WirtVeraltet(versionen.Where(z => !z.IstStamm && z.IdProjekt != idProjekt && gewaehlt.Contains(z.IdProjekt)).Select(z => z.IdProjekt));
             return new WirtschaftlichkeitStand
             {
-                Varianten = Versionszeilen(idProjekt),
+                Statuszeile = veraltet ? "⚠ " + Resource.WIRT_BAND_NACHRECHNEN_KOSTEN : "",
+                NachrechnenGrund = veraltet ? Ergebnisveraltung.Kosten : Ergebnisveraltung.Keine,
+                Varianten = versionen,
                 GewaehlteVarianten = gewaehlt,
                 Szenarien = basis.Szenarien,
                 Staende = staende,

@@ -141,6 +141,30 @@ public class WirtschaftlichkeitKostenBerichtGabenTests
     }
 
     [Fact]
+    public void Nach_einer_neuen_Investition_bittet_das_Band_um_Berechnen_und_danach_stimmen_Kachel_und_Summe_mit_den_Zeilen()
+    {
+        using var db = new TestDatenbank();
+        Projekt();
+        var quelle = new ProjektDatenquelle();
+        var gaben = Seite(quelle, BerichteKostenSeite.SEITE_WIRTSCHAFT);
+        Assert.True(((Func<IReadOnlyList<int>, Action<Laufschritt>, Task<LaufErgebnis>>)gaben["Berechnen"])(Array.Empty<int>(), _ => { }).Result.Erfolg);
+        // Nach der Rechnung kommen 12 000 € Investition dazu: die gespeicherte Rechnung passt nicht mehr.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ProjektWerte\" (\"ProjektID\", \"KategorieID\", \"KomponentenID\", \"EingegebenerWert\", \"Bemessung\") VALUES (5, 1, 1, 12000, 'BETRAG')");
+
+        using var ctx = Kontext();
+        var seite = ProjektDatenquelleKatalogGabenTests.Zeigen<WirtschaftlichkeitSeite>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        Assert.Contains(seite.Instance.NachrechnenKostenText, seite.Markup);
+        seite.FindAll("button").Single(b => b.TextContent == seite.Instance.NeuBerechnenText).Click();
+        seite.WaitForAssertion(() => Assert.False(seite.Instance.Beschaeftigt || seite.Markup.Contains(seite.Instance.NachrechnenKostenText)), TimeSpan.FromSeconds(60));
+
+        // 22 000 € und je Jahr 4 MWh Netzstrom zu 0,30 €/kWh und 120 € Grundpreis über 10 Jahre zu 5 %.
+        string barwert = Euro(Barwert(22000, -(4000 * 0.3 + 120), 5, 10));
+        Assert.Equal(barwert, seite.FindComponents<EPOS.UI.Bausteine.Kennzahlkachel>().Single(k => k.Instance.Titel == MyResource.Resource.WIRT_KACHEL_KW).Instance.Wert);
+        var bestandteile = ((Func<WirtschaftlichkeitStand>)gaben["Laden"])().Ansicht.Bestandteile.Zeilen;
+        Assert.Equal((Euro(-22000), barwert), (bestandteile.Single(z => z.Schluessel == "investition").Zellen[0], bestandteile.Single(z => z.IstSumme).Zellen[0]));
+    }
+
+    [Fact]
     public void Mit_spaeterem_Preisstand_zeigen_Strom_und_Grundpreis_je_ihren_eigenen_Barwert()
     {
         using var db = new TestDatenbank();
