@@ -11,7 +11,8 @@ namespace WindowsFormsApplication1
     {
         /// <summary>
         /// Je Träger des Projekts (nach Id geordnet) sein Preisszenario; leer für ein Projekt ohne
-        /// Träger. Ein Träger, der im Projekt mehrfach steht, erscheint einmal.
+        /// Träger. Ein Träger, der im Projekt mehrfach steht, erscheint einmal; der Träger einer Anlage
+        /// des Projekts (<c>Tab_Energieanlagen.ID_Carrier</c>, etwa der eigene Strom einer Wärmepumpe) zählt mit.
         /// </summary>
         public static SortedDictionary<int, TraegerpreisSzenario> SzenarioJeTraeger(int idProjekt)
         {
@@ -27,6 +28,12 @@ namespace WindowsFormsApplication1
                 int id = StilleDb.Zahl(r[0]);
                 if (id > 0) je[id] = new TraegerpreisSzenario();
             }
+            DataTable anlagen = StilleDb.Tabelle(
+                "SELECT DISTINCT a.\"ID_Carrier\" FROM \"Tab_Energieanlagen\" a INNER JOIN \"energy_carrier\" ec ON a.\"ID_Carrier\" = ec.\"id\" WHERE a.\"ID_Projekt\" = ?",
+                new DbParam("@p", idProjekt));
+            if (anlagen != null)
+                foreach (DataRow r in anlagen.Rows)
+                    je.TryAdd(StilleDb.Zahl(r[0]), new TraegerpreisSzenario());
             return je;
         }
     }

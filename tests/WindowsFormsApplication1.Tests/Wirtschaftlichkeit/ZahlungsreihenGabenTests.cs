@@ -66,14 +66,17 @@ public class ZahlungsreihenGabenTests
     }
 
     [Fact]
-    public void Die_Szenarioabdeckung_nennt_die_Traeger_des_Projekts_und_die_PV_Verguetung()
+    public void Die_Szenarioabdeckung_nennt_die_Traeger_des_Projekts_und_seiner_Anlagen_und_die_PV_Verguetung()
     {
         using var db = new TestDatenbank();
         Projekt();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_ProjektPvVerguetung\" (\"ID_Projekt\", \"Modell\") VALUES (5, '{\"Aktiv\":true}')");
+        // Die Wärmepumpe zahlt ihren eigenen Träger, der nicht unter den Trägern des Projekts steht.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\", \"price_work\") VALUES (41, 'WP-Strom', 0.22)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"ID_Carrier\") VALUES (3, 5, 'WP', 41)");
         var gaben = Seite();
         Assert.True(((Func<IReadOnlyList<int>, Action<Laufschritt>, Task<LaufErgebnis>>)gaben["Berechnen"])(Array.Empty<int>(), _ => { }).Result.Erfolg);
 
-        Assert.Equal("WIRT_SZ_ABDECKUNG: Erdgas Süd, WIRT_REIHE_PV", ((Func<WirtschaftlichkeitStand>)gaben["Laden"])().Ansicht.Szenarioabdeckung);
+        Assert.Equal("WIRT_SZ_ABDECKUNG: Erdgas Süd, WP-Strom, WIRT_REIHE_PV", ((Func<WirtschaftlichkeitStand>)gaben["Laden"])().Ansicht.Szenarioabdeckung);
     }
 }
