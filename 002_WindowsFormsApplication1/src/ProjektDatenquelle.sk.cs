@@ -364,12 +364,15 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Gebäude des Projekts (<c>Tab_Gebaeude</c>), je mit Namen, Zahl der Zonen, Nutzfläche und
         /// Rechenweg wie im Gebäudeeditor (<see cref="GebaeudezeileKenndaten"/>), der Übergabeart des
-        /// Gebäudes, Kühlung und ihrer Projektkopie.
+        /// Gebäudes (mit der Marke „Tagesbilanz“, wenn der Rechenweg sie nicht rechnet), Kühlung
+        /// (<see cref="Konfigkuehlung"/>), dem Stand der Aufheizvorgabe aus der Projektkonfiguration des
+        /// Gebäudeeditors (<see cref="Projektkonfiguration"/>) und ihrer Projektkopie.
         /// </summary>
         private static GebaeudeKonfigBlock Konfiggebaeude(int idProjekt)
         {
             if (!DataRepository.TabelleVorhanden(GebaeudeStammCtrl.TABLE_PROJ)) return new GebaeudeKonfigBlock();
             var k = CultureInfo.CurrentCulture;
+            string stand = Projektkonfiguration(idProjekt)?.Aufheizen?.An == true ? Resource.SIMKONF_GEB_AUFH_AN : Resource.SIMKONF_GEB_AUFH_AUS;
             var zeilen = GebaeudeZeilen(idProjekt).Select(z => new GebaeudeKonfigZeile
             {
                 IdZ = z.IdZ,
@@ -379,10 +382,26 @@ namespace WindowsFormsApplication1
                 Rechenweg = z.Rechenweg,
                 Uebergabe = new EPOS.UI.Dialoge.Bedarf.ZonenDialogTexte().UebergabeArtname(Text(DataRepository.ExecuteScalar(
                     "SELECT \"Uebergabe_Art\" FROM \"Tab_Gebaeude\" WHERE \"ID\" = ?", new DbParam("?", z.IdZ)))),
+                UebergabeMarke = Gebaeuderechenweg.IstVdi6007(z.Rechenweg) ? "" : Resource.SIMKONF_GEB_UEB_TAGESBILANZ,
+                Kuehlung = Konfigkuehlung(z),
+                Stand = stand,
                 KuehlungAktiv = z.KuehlungAktiv,
                 HatProjektkopie = z.HatProjektkopie,
             }).ToList();
             return new GebaeudeKonfigBlock { Zeilen = zeilen, Zaehler = zeilen.Count.ToString(CultureInfo.CurrentCulture) };
+        }
+
+        /// <summary>
+        /// Die Kühlung einer Gebäudezeile aus ihrer Projektkopie: aus, an mit der Art ihrer Kälteübergabe
+        /// (<c>Kuehl_Uebergabe_Art</c>) oder an ohne Kälteübergabe.
+        /// </summary>
+        private static string Konfigkuehlung(EPOS.UI.Dialoge.Bedarf.GebaeudeProjektZeile z)
+        {
+            if (!z.KuehlungAktiv) return Resource.SIMKONF_GEB_KUEHL_AUS;
+            var satz = GebaeudeSatz(GebaeudeStammCtrl.TABLE_PROJ, new EPOS.UI.Dialoge.Bedarf.GebaeudeKatalogDaten { Id = z.IdZ, Name = z.Name });
+            return satz.KuehluebergabeAktiv
+                ? string.Format(CultureInfo.CurrentCulture, Resource.SIMKONF_GEB_KUEHL_AN, Waermeuebergabevorgaben.KuehlAnzeigename(satz.KuehlUebergabeArt))
+                : Resource.SIMKONF_GEB_KUEHL_AN_OHNE;
         }
 
         /// <summary>

@@ -140,7 +140,8 @@ public class LaufergebnisAnschluesseGabenTests
         Sql("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd')");
         Sql("INSERT INTO \"Tab_Stromspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Energie\", \"Leistung\") VALUES (1, 5, 'Akku', 100, 50)");
         Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"Anzahl\", \"ID_SP\") VALUES (10, 5, 4, 'Akku', 1, 1), (11, 5, 13, 'KM Dach', 1, NULL)");
-        Sql("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\", \"Nutzflaeche\", \"Uebergabe_Art\") VALUES (8, 5, 'Turnhalle', 480, 'RADIATOR')");
+        Sql("INSERT INTO \"Tab_Gebaeude\" (\"ID\", \"ID_Projekt\", \"Gebaeudename\", \"Nutzflaeche\", \"Uebergabe_Art\", \"Kuehlung_Aktiv\", \"Kuehluebergabe_Aktiv\", \"Kuehl_Uebergabe_Art\") "
+            + "VALUES (8, 5, 'Turnhalle', 480, 'RADIATOR', 1, 1, 'KUEHLDECKE')");
         Sql("INSERT INTO \"Tab_Zone\" (\"ID\", \"ID_Gebaeude\") VALUES (1, 8)");
         var flotte = new FlottenStudieKonfiguration();
         flotte.Einheiten.Add(new FlottenEinheit { Id = "E1", Name = "Akku", KapazitaetKWh = 100, LadeleistungKw = 50, EntladeleistungKw = 50 });
@@ -151,6 +152,7 @@ public class LaufergebnisAnschluesseGabenTests
         var gaben = new ProjektDatenquelle().SimulationGaben(5)!;
         var ansicht = (SimulationAnsichtDienste)gaben[SimulationAnsichtDienste.PARAMETER]!;
         var konfiguration = (SimulationKonfigDienste)ansicht.Konfiguration!["Dienste"];
+        Assert.True(ansicht.Parameter!.AufheizvorgabeSchreiben!(new Aufheizvorgabe(true, Aufheizvorgabe.BEMESSUNG_ABZUG, 2, null, null, 1, null)));
         var daten = konfiguration.Laden!(5);
 
         Assert.True(daten.Stromspeicherstand.FlotteSteht);
@@ -158,6 +160,9 @@ public class LaufergebnisAnschluesseGabenTests
         Assert.Equal((40.0, (double?)null), (daten.Stromspeicherstand.NetzbezugGrenzeKw, daten.Stromspeicherstand.EinspeisegrenzeKw));
         GebaeudeKonfigZeile zeile = Assert.Single(daten.Gebaeude.Zeilen);
         Assert.Equal(("1", 480.ToString("N0") + " m²", Resource.GEBK_UEBERGABE_RADIATOR), (zeile.Zonen, zeile.Nutzflaeche, zeile.Uebergabe));
+        // Kühlung mit der Art ihrer Kälteübergabe und der Stand der Aufheizvorgabe.
+        Assert.Equal((string.Format(Resource.SIMKONF_GEB_KUEHL_AN, Resource.GEBK_KUEHLUEBERGABE_KUEHLDECKE), Resource.SIMKONF_GEB_AUFH_AN),
+            (zeile.Kuehlung, zeile.Stand));
 
         // Die Kältebahn des Schemas mit Titel, Spaltenköpfen und der Zeile ihrer Folge.
         SchemaBild schema = konfiguration.SchemaLaden!(5)!;
