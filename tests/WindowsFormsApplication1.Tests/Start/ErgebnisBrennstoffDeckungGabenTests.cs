@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Bunit;
 using EPOS.UI.Dialoge.Waermepumpe;
+using EPOS.UI.Dialoge.Wirtschaftlichkeit;
 using EPOS.UI.Dienste;
 using EPOS.UI.Seiten.Berichte;
 using EPOS.UI.Seiten.Simulation;
@@ -123,22 +124,41 @@ public class ErgebnisBrennstoffDeckungGabenTests
         Assert.Equal(4, Heizstab());
     }
 
+    /// <summary>
+    /// Auf dem Reiter Wirtschaftlichkeit der Berichte öffnet die BHKW-Wirtschaftlichkeit; „Speichern“ schließt sie, ihr
+    /// Tarifknopf schließt sie und öffnet die Tarifstruktur mit der Bezugsrolle, deren „OK“ sie schließt.
+    /// </summary>
     [Fact]
-    public void Wirtschaftlichkeitsseite_eines_Projekts_mit_BHKW_oeffnet_die_BHKW_Wirtschaftlichkeit()
+    public void Wirtschaftlichkeitsseite_eines_Projekts_mit_BHKW_oeffnet_die_BHKW_Wirtschaftlichkeit_und_ihre_Tarifstruktur()
     {
         using var db = new TestDatenbank();
         SimulationsjahrTests.ProjektAnlegen("BHKW", "Heizkessel");
         WirtschaftlichkeitVorgabenSchema.Ausfuehren(null);
+        TarifstrukturSchema.Ausfuehren(null);
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BHKW\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Pel\", \"Ptherm\", \"Brennstoff\", \"Wirkungsgrad\") VALUES (6, 1, 'Block 20', 10, 20, '1', 90)");
 
         using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
         ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
-        var seite = ProjektDatenquelleKatalogGabenTests.Zeigen<WirtschaftlichkeitSeite>(ctx,
-            Seite(1, BerichteKostenSeite.SEITE_WIRTSCHAFT).ToDictionary(g => g.Key, g => (object?)g.Value));
-        seite.FindAll("button").Single(b => b.TextContent.Contains(seite.Instance.BhkwText)).Click();
-        var dialog = seite.FindComponent<EPOS.UI.Dialoge.Wirtschaftlichkeit.BhkwWirtschaftlichkeitDialog>();
+        var reiter = ProjektDatenquelleKatalogGabenTests.Zeigen<BerichteKostenSeite>(ctx, new ProjektDatenquelle().BerichteKostenGaben(1));
+        reiter.InvokeAsync(() => reiter.Instance.Zeige(BerichteKostenSeite.SEITE_WIRTSCHAFT));
+        var seite = reiter.FindComponent<WirtschaftlichkeitSeite>();
+        void BhkwOeffnen() => seite.FindAll("button").Single(b => b.TextContent.Contains(seite.Instance.BhkwText)).Click();
+        BhkwOeffnen();
+        var dialog = seite.FindComponent<BhkwWirtschaftlichkeitDialog>();
         Assert.Equal("Block 20", Assert.Single(dialog.Instance.Anlagen).Bezeichner);
+        dialog.FindAll("input[inputmode=decimal]")[0].Input("5");
+        dialog.Find(".epos-leiste .epos-knopf--primaer").Click();
+        Assert.Empty(seite.FindComponents<BhkwWirtschaftlichkeitDialog>());
+
+        BhkwOeffnen();
+        seite.FindComponent<BhkwWirtschaftlichkeitDialog>().Find(".pellabex-sprung").Click();
+        Assert.Empty(seite.FindComponents<BhkwWirtschaftlichkeitDialog>());
+        var tarif = seite.FindComponent<TarifstrukturDialog>();
+        Assert.Equal(TarifSicht.Bhkw, tarif.Instance.Sicht);
+        Assert.Contains(MyResource.Resource.TARIF_ROLLE_BEZUG, tarif.Markup);
+        tarif.Find(".epos-leiste .epos-knopf--primaer").Click();
+        Assert.Empty(seite.FindComponents<TarifstrukturDialog>());
     }
 
     /// <summary>

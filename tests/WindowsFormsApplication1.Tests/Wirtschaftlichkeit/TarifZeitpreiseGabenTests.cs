@@ -72,6 +72,26 @@ public class TarifZeitpreiseGabenTests
         Assert.Equal(60, Kosten().GrundpreisEur, 6);
     }
 
+    /// <summary>Aus der PV-Vergütung auf dem Reiter Wirtschaftlichkeit geöffnet, schließt die Tarifstruktur mit „OK“.</summary>
+    [Fact]
+    public void Die_Tarifstruktur_aus_der_PV_Verguetung_schliesst_mit_OK()
+    {
+        using var db = new TestDatenbank();
+        Projekt();
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var reiter = ProjektDatenquelleKatalogGabenTests.Zeigen<BerichteKostenSeite>(ctx, new ProjektDatenquelle().BerichteKostenGaben(2));
+        reiter.InvokeAsync(() => reiter.Instance.Zeige(BerichteKostenSeite.SEITE_WIRTSCHAFT));
+        var seite = reiter.FindComponent<WirtschaftlichkeitSeite>();
+        seite.FindAll("button").Single(b => b.TextContent.Contains(seite.Instance.PhotovoltaikText)).Click();
+        seite.FindComponent<PhotovoltaikVerguetungDialog>().FindAll(".epos-sprung").Last().Click();
+        var tarif = seite.FindComponent<TarifstrukturDialog>();
+        Assert.Equal(TarifSicht.Photovoltaik, tarif.Instance.Sicht);
+        tarif.Find(".epos-leiste .epos-knopf--primaer").Click();
+        Assert.Empty(seite.FindComponents<TarifstrukturDialog>());
+    }
+
     [Fact]
     public void Der_Leistungspreis_des_Traegers_zaehlt_auf_die_Jahresspitze_und_die_Spotreihe_preist_den_Bezug_je_Stunde()
     {
