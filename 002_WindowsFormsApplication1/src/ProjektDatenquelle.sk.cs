@@ -387,7 +387,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Der Kältebereich aus der Kältefolge (<see cref="Kaeltefolge.Lesen"/>): Stufen, Erzeuger
-        /// nach ihrem Platz, Kältespeicher und freie Kühlungen.
+        /// nach ihrem Platz, Kältespeicher (gelesen wie ein Wärmespeicher, mit den Anlagen, die ihn als
+        /// Senke „PufferKaelte“ laden, als Lader) und freie Kühlungen.
         /// </summary>
         private static KaeltebereichDaten Kaeltebereich(int idProjekt, IReadOnlyList<string> kaskade)
         {
@@ -416,7 +417,7 @@ namespace WindowsFormsApplication1
                     Sperrgrund = e.Sperrgrund ?? "",
                     AnlagenJeKopie = e.AnlagenJeKopie,
                 }).ToList(),
-                Kaeltespeicher = stand.Kaeltespeicher.Select(Speicherkachel).ToList(),
+                Kaeltespeicher = stand.Kaeltespeicher.Select(p => Speicherkachel(idProjekt, p)).ToList(),
                 FreieKuehlung = stand.FreieKuehlung.Select(f => new FreieKuehlungZeile((KaelteStufe)(int)f.Art, f.AnlagenId, f.Bezeichner, f.VorAllenErzeugern)).ToList(),
                 FolgeGepflegt = stand.Gepflegt,
             };

@@ -171,4 +171,26 @@ public class PufferEigenschaftenGabenTests
         // The drive buffer names the sorption chiller it feeds.
         Assert.Contains(string.Format(Resource.SOK_UI_PUFFER_VERWENDUNG, "Absorber"), Blatt(2).Markup);
     }
+    /// <summary>
+    /// Die Kachel eines Kältespeichers liest wie die eines Wärmespeichers: die Sorptionsmaschine, die ihn als Senke
+    /// „PufferKaelte“ lädt, zählt als Lader (bisher „0 Lader“).
+    /// </summary>
+    [Fact]
+    public void Die_Kachel_des_Kaeltespeichers_zaehlt_die_Sorptionsmaschine_als_Lader()
+    {
+        using var db = new TestDatenbank();
+        var (d, _) = SorptionskaelteLaufTests.Anlegen();
+        KaeltelieferungSchema.Ausfuehren(null);
+        SenkenLadevorgabenSchema.Ausfuehren(null);
+        Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\") VALUES (50, 1, 'Eisspeicher', 'Kaelte', 1000, 6, 12)");
+        Assert.True(KaeltesenkenCtrl.KaeltesenkenSpeichern(d.AnlagenId, [new() { Rang = 1, Ziel = "Raumkuehlung", Kaeltesenke = true },
+            new() { Rang = 2, Ziel = "PufferKaelte", ID_Puffer = 50, Kaeltesenke = true }]).InOrdnung);
+        Sql("UPDATE \"Tab_Einstellungen\" SET \"Kuehlbetrieb\" = 1");
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var konfig = ProjektDatenquelleKatalogGabenTests.Zeigen<SimulationSeite>(ctx, new ProjektDatenquelle().SimulationGaben(1)).FindComponent<SimulationKonfigSeite>();
+
+        Assert.Equal(string.Format(konfig.Instance.BilanzText, 1, 0), konfig.Find(".epos-simkonfig-kaelte-speicher .epos-speicherkachel-bilanz").TextContent);
+    }
 }
