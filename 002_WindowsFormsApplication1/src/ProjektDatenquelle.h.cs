@@ -70,7 +70,8 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Rechnet die Eingabe und schreibt die Empfehlung (oder den gewählten Katalogsatz) in den
+        /// Rechnet die Eingabe und schreibt die Empfehlung (oder den gewählten Katalogsatz, ein anderer als
+        /// der bisherige mit Verlust und Beschreibung, <see cref="PufferkopieErgaenzen"/>) in den
         /// geöffneten oder einen neuen Puffer, auf Wunsch mit der vorgeschlagenen Nachrangschwelle
         /// (<c>Schwelle_Aus_Nachrang</c>); ohne gerechnete Empfehlung nichts.
         /// </summary>
@@ -86,6 +87,8 @@ namespace WindowsFormsApplication1
             int id = PufferSpCtrl.AuslegungSchreiben(idProjekt, ziel, wahl.Bezeichner, e.EmpfehlungL, wahl.IdStamm,
                 new PufferSpCtrl.KlassenSet(ein.KlasseHeizung, ein.KlasseBrauchwasser, ein.KlasseProzess));
             if (id <= 0) return new PufferUebernahmeErgebnis(false, "Der Puffer ließ sich nicht schreiben (Bezeichner, Katalogsatz oder Projekt fehlt).", 0);
+            // Ein anderer Katalogbehälter bringt seinen Verlust mit, wie seine Katalogkopie.
+            if (wahl.IdStamm is int stammNeu && (ziel is null || stammNeu != start.IdStamm)) PufferkopieErgaenzen(id, stammNeu);
             if (wahl.Nachrangschwelle && e.Kennzahlen.NachrangschwelleVorschlagProzent is double nachrang)
                 DataRepository.ExecuteNonQuery("UPDATE \"Tab_Pufferspeicher\" SET \"Schwelle_Aus_Nachrang\" = ? WHERE \"ID\" = ?", new DbParam("?", nachrang), new DbParam("?", id));
             DataRow r = DataRepository.GetDataTable("SELECT \"Gesamtvolumen\", \"ID_Stamm\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ?", new DbParam("?", id)).Rows[0];

@@ -102,7 +102,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Übernimmt das Volumen der Kältezone in den geöffneten Kältespeicher (Verwendung bleibt
-        /// „Kaelte“); ohne bemessenes Volumen nichts.
+        /// „Kaelte“) mit dem Wärmeeintrag, den die Kältezone für es rechnet (Grenze der Effizienzklasse C,
+        /// kWh/d); ohne bemessenes Volumen nichts.
         /// </summary>
         private static PufferUebernahmeErgebnis Kaelteuebernahme(int idProjekt, PufferAuslegungStartDaten start)
         {
@@ -110,6 +111,8 @@ namespace WindowsFormsApplication1
                 return new PufferUebernahmeErgebnis(false, start.Kaelte?.Zustand ?? "Keine Empfehlung zum Übernehmen.", 0);
             int id = PufferSpCtrl.AuslegungSchreiben(idProjekt, start.IdPuffer, start.PufferBezeichner, v, null, new PufferSpCtrl.KlassenSet(false, false, false, true));
             if (id <= 0) return new PufferUebernahmeErgebnis(false, "Der Puffer ließ sich nicht schreiben (Bezeichner oder Projekt fehlt).", 0);
+            DataRepository.ExecuteNonQuery("UPDATE \"Tab_Pufferspeicher\" SET \"Bereitschaftsverluste\" = ? WHERE \"ID\" = ?",
+                new DbParam("?", HeizzoneRechner.KlasseCGrenzeW(v) * 24.0 / 1000.0), new DbParam("?", id));
             return new PufferUebernahmeErgebnis(true, string.Format(CultureInfo.CurrentCulture, "{0:N0} l übernommen.", v), id);
         }
     }

@@ -61,6 +61,8 @@ public class ProjektDatenquelleAuslegungGabenTests
             DataRepository.ExecuteNonQuery("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"ID_Puffer\") VALUES (20, 7), (21, 8)");
             DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher_STAMM\" (\"ID\", \"Bezeichner\", \"Speichertyp\", \"Gesamtvolumen\") VALUES "
                 + "(1, 'PS 400', 'Pufferspeicher', 400), (2, 'PS 600 Solar', 'Solarspeicher', 600), (3, 'TWS 550', 'Trinkwasserspeicher', 550), (4, 'PS 800', 'Pufferspeicher', 800)");
+            DataRepository.ExecuteNonQuery("UPDATE \"Tab_Pufferspeicher_STAMM\" SET \"Bereitschaftsverluste\" = 3.0 WHERE \"ID\" = 4");
+            DataRepository.ExecuteNonQuery("UPDATE \"Tab_Pufferspeicher\" SET \"Bereitschaftsverluste\" = 2.4 WHERE \"ID\" = 7");
             var quelle = new ProjektDatenquelle();
             using var ctx = new BunitContext();
             ctx.JSInterop.Mode = JSRuntimeMode.Loose;
@@ -93,6 +95,9 @@ public class ProjektDatenquelleAuslegungGabenTests
             var eingabe = seite.Instance.Arbeitsstand;
             Assert.True(dienste.Uebernehmen!(eingabe, new PufferUebernahmeDaten(false, "")).Erfolg);
             Assert.Equal(600.0, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Gesamtvolumen\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = 7")));
+            // The chosen catalogue tank taken into the open tank brings its own loss (3,0 kWh/d), not the old 2,4 kWh/d.
+            Assert.True(dienste.Uebernehmen(eingabe, new PufferUebernahmeDaten(false, "", IdStamm: 4)).Erfolg);
+            Assert.Equal(3.0, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Bereitschaftsverluste\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = 7")));
             var neu = dienste.Uebernehmen(eingabe, new PufferUebernahmeDaten(true, "", IdStamm: 4));
             var zeile = DataRepository.GetDataTable("SELECT * FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ?", new DbParam("?", neu.IdPuffer)).Rows[0];
             Assert.Equal((true, "PS 800", 800.0, "Pufferspeicher", 5L, 4L), (neu.Erfolg, (string)zeile["Bezeichner"], Convert.ToDouble(zeile["Gesamtvolumen"]),

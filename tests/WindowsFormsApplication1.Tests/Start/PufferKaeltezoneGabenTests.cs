@@ -20,8 +20,8 @@ public class PufferKaeltezoneGabenTests
         using var db = new TestDatenbank();
         SchemaMigration.BasisschemaAnlegen();
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Bürohaus')");
-        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Verwendung\") VALUES "
-            + "(2, 5, 'Kältespeicher', 2000, 6, 12, 'Kaelte')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", \"Verwendung\", \"Bereitschaftsverluste\") VALUES "
+            + "(2, 5, 'Kältespeicher', 2000, 6, 12, 'Kaelte', 2.4)");
         // Kühllastgang: 50, 150, 150, 50 kW in den ersten vier Stunden.
         DataRepository.ExecuteNonQuery("INSERT INTO \"Z_ProjektWaermebedarf\" (\"ID_Projekt\", \"ID_Z\", \"Faktor\", \"Kaelte_Art\") VALUES (5, 40, 1, 'Kuehlung')");
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_WaermebedarfDaten\" (\"ID_Ganglinie\", \"Stunde\", \"Wert\") VALUES (40, 1, 50), (40, 2, 150), (40, 3, 150), (40, 4, 50)");
@@ -46,10 +46,12 @@ public class PufferKaeltezoneGabenTests
         DataRepository.ExecuteNonQuery("UPDATE \"Tab_Kaeltemaschine\" SET \"Nennkaelteleistung_kW\" = 120 WHERE \"ID\" = 30");
         Assert.Equal(Liter(60), u.Oeffnen(2).Daten.Kaelte!.VolumenL);
 
-        // Übernehmen schreibt das Volumen des geöffneten Ablaufs; der Speicher bleibt Kältespeicher.
+        // Übernehmen schreibt das Volumen des geöffneten Ablaufs mit seinem Wärmeeintrag (Grenze der Effizienzklasse C, nicht mehr
+        // die 2,4 kWh/d des alten Behälters); der Speicher bleibt Kältespeicher.
         Assert.True(ablauf.Dienste.Uebernehmen!(ablauf.Daten.Eingabe, new PufferUebernahmeDaten(false, "", true, false, null, false, false)).Erfolg);
-        var zeile = DataRepository.GetDataTable("SELECT \"Gesamtvolumen\", \"Verwendung\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = 2").Rows[0];
+        var zeile = DataRepository.GetDataTable("SELECT \"Gesamtvolumen\", \"Verwendung\", \"Bereitschaftsverluste\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = 2").Rows[0];
         Assert.Equal((Liter(100), "Kaelte"), (Convert.ToDouble(zeile[0]), Convert.ToString(zeile[1])));
+        Assert.Equal((16.66 + 8.33 * Math.Pow(Liter(100), 0.4)) * 24 / 1000, Convert.ToDouble(zeile[2]), 9);
     }
 
     /// <summary>
