@@ -59,9 +59,13 @@ namespace WindowsFormsApplication1
             if (Liste().FirstOrDefault()?.Traeger is int erster) gaben[nameof(EnergietraegerDialog.TraegerVorwahl)] = (int?)erster;
             if (katalog)
             {
+                // Die Gruppe des Trägers ist sein Brennstoff aus dem Brennstoffkatalog (ID_Brennstoff).
+                gaben[nameof(EnergietraegerDialog.Gruppen)] = DataRepository.GetDataTable("SELECT \"ID\", \"Bezeichner\" FROM \"Tab_Brennstoff_Stamm\" ORDER BY \"Bezeichner\", \"ID\"")
+                    .Rows.Cast<DataRow>().Select(r => (Ganz(r[0]), Text(r[1]))).ToList();
                 gaben[nameof(EnergietraegerDialog.StammSchreiben)] = (Func<string, int?, bool>)((name, gruppe) =>
                     aktuell > 0 && !string.IsNullOrWhiteSpace(name) && DataRepository.ExecuteNonQuery(
-                        "UPDATE \"energy_carrier\" SET \"name\" = ? WHERE \"id\" = ?", new DbParam("?", name.Trim()), new DbParam("?", aktuell)) > 0);
+                        "UPDATE \"energy_carrier\" SET \"name\" = ?, \"ID_Brennstoff\" = ? WHERE \"id\" = ?", new DbParam("?", name.Trim()),
+                        new DbParam("?", gruppe is int idBrennstoff && idBrennstoff > 0 ? idBrennstoff : DBNull.Value), new DbParam("?", aktuell)) > 0);
                 // "Neu…" fragt zuerst den Namen; ein leerer oder schon vergebener wird abgewiesen.
                 gaben[nameof(EnergietraegerDialog.NamensGaben)] = (Func<IReadOnlyDictionary<string, object>>)(() => new Dictionary<string, object>
                 {
@@ -157,12 +161,13 @@ namespace WindowsFormsApplication1
         /// seine heute geltenden Preise; im Projekt der heute geltende Preisstand des Projekts (der jüngste
         /// mit „gültig ab“ bis heute; leer: der Katalogpreis als Platzhalter). Ein künftiger Stand gilt ab seinem Datum.
         /// Dazu die Preisbestandteile eines Brennstoffs oder die Zerlegung eines Strompreises (<see cref="PreisbestandteileLesen"/>)
-        /// und Heiz- und Brennwert des Brennstoffs, auf den der Träger verweist (<c>ID_Brennstoff</c> → <c>Tab_Brennstoff_Stamm</c>).
+        /// und Heiz- und Brennwert des Brennstoffs, auf den der Träger verweist (<c>ID_Brennstoff</c> → <c>Tab_Brennstoff_Stamm</c>;
+        /// im Katalog seine Gruppe, die <c>StammSchreiben</c> schreibt).
         /// </summary>
         private static EnergietraegerAnsicht Traegeransicht(int idProjekt, int id)
         {
             DataTable dt = DataRepository.GetDataTable(
-                "SELECT \"name\", \"einheit\", \"price_work\", \"price_base\", \"price_power\" FROM \"energy_carrier\" WHERE \"id\" = ?", new DbParam("?", id));
+                "SELECT \"name\", \"einheit\", \"price_work\", \"price_base\", \"price_power\", \"ID_Brennstoff\" FROM \"energy_carrier\" WHERE \"id\" = ?", new DbParam("?", id));
             if (dt.Rows.Count == 0) return new EnergietraegerAnsicht();
             DataRow k = dt.Rows[0];
             var kultur = CultureInfo.CurrentCulture;
@@ -211,7 +216,7 @@ namespace WindowsFormsApplication1
                 stand.Leistungspreis = juengst == null ? null : Zahl(juengst[3]);
                 stand.PlatzhalterLeistungspreis = Platz(kLeistung);
             }
-            return new EnergietraegerAnsicht { Stand = stand, StammName = Text(k[0]) };
+            return new EnergietraegerAnsicht { Stand = stand, StammName = Text(k[0]), StammGruppe = Ganz(k[5]) is int idBrennstoff && idBrennstoff > 0 ? idBrennstoff : null };
         }
 
         /// <summary>

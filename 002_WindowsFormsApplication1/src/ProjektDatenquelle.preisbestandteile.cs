@@ -103,7 +103,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Die Ansicht mit dem Preisblock der Karte: der Arbeitspreis in ct/kWh (der eigene, sonst der des Katalogs),
         /// Summe der Bestandteile und Rest zum Arbeitspreis, der Vorschlag für Vertrieb bzw. Beschaffung als Rest und
-        /// die Schnellwahl des CO₂-Bestandteils (CO₂-Preis der Vorgaben des Projekts mal CO₂-Faktor des Trägers) und, bei Erdgas
+        /// die Schnellwahl des CO₂-Bestandteils (CO₂-Preis der Vorgaben des Projekts mal CO₂-Faktor des Trägers, ohne ihn der seines
+        /// Brennstoffs) und, bei Erdgas
         /// und Heizöl, der Energiesteuer: Regelsatz, § 53a und § 54 des Trägers aus dem Gesetzeskatalog im laufenden Jahr
         /// (die Schlüssel der BHKW-Steuern, <see cref="SteuerRechner.Schluessel"/>; €/MWh durch 10 in ct/kWh), bei Strom
         /// der Stromsteuer: Regelsatz und ermäßigter Satz (<c>STROMSTEUER_REGEL</c>, <c>_REDUZIERT</c> in ct/kWh, wie
@@ -124,8 +125,11 @@ namespace WindowsFormsApplication1
                 ct.HasValue && rest < -1e-9, "", ct.HasValue && Math.Abs(rest) > 1e-9);
             double? vorschlag = ct is double c && PreisbestandteilSumme(s, true) is double ohne && ohne > 0 ? c - ohne : null;
             Schnellwahlsatz? co2 = null;
+            // Ohne eigenen CO₂-Faktor gilt der des Brennstoffs, auf den der Träger verweist (ID_Brennstoff), dann die Vorgabe.
+            double? brennstoffCo2 = Zahl(DataRepository.ExecuteScalar("SELECT b.\"CO2\" FROM \"energy_carrier\" c JOIN \"Tab_Brennstoff_Stamm\" b ON b.\"ID\" = c.\"ID_Brennstoff\" "
+                + "WHERE c.\"id\" = ? AND b.\"CO2\" > 0", new DbParam("?", id)));
             if (idProjekt > 0 && s.Bestandteile != null && WirtParameter(idProjekt).CO2Preis is double preis && preis > 0
-                && (s.Emission("CO2") ?? EmissionsVorgaben.CO2_WAERME_KG_JE_KWH * 1000.0) is double g)
+                && (s.Emission("CO2") ?? brennstoffCo2 ?? EmissionsVorgaben.CO2_WAERME_KG_JE_KWH * 1000.0) is double g)
                 co2 = new Schnellwahlsatz("BEHG", preis * g / 10000.0,
                     string.Format(kultur, "{0:N0} €/t × {1:N0} g/kWh", preis, g), true, (preis * g / 10000.0).ToString("0.####", kultur) + " ct/kWh");
             var steuer = new SteuerAnlage();

@@ -1,7 +1,9 @@
 using System.Globalization;
 using Bunit;
+using EPOS.UI.Bausteine;
 using EPOS.UI.Dialoge.Kosten;
 using EPOS.UI.Dienste;
+using EPOS.UI.Standards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -124,24 +126,40 @@ public class PreisbestandteileGabenTests
         Assert.Equal((1.537, true), (details.Instance.Stand.Stromsteuer, details.Instance.Stand.StromsteuerAktiv));
     }
 
-    /// <summary>Der Träger Erdgas verweist auf den Katalogbrennstoff Erdgas (Hi 10, Hs 11,1 kWh/m³): seine Karte zeigt beide Werte.</summary>
+    /// <summary>
+    /// In der Verwaltung wählt der Träger Erdgas als Gruppe seiner Stammangaben den Katalogbrennstoff Erdgas (Hi 10, Hs 11,1 kWh/m³):
+    /// gespeichert verweist er auf ihn, seine Karte zeigt beide Werte, auch im Projekt, und der CO₂-Anteil nach dem CO₂-Preis
+    /// des Projekts rechnet mit dem CO₂-Faktor des Brennstoffs.
+    /// </summary>
     [Fact]
-    public void Die_Karte_eines_Traegers_zeigt_Heiz_und_Brennwert_seines_Brennstoffs()
+    public void Die_Karte_eines_Traegers_zeigt_Heiz_und_Brennwert_und_CO2_Anteil_seines_gewaehlten_Brennstoffs()
     {
         using var db = new TestDatenbank();
         Traeger();
-        DataRepository.ExecuteNonQuery("UPDATE \"energy_carrier\" SET \"ID_Brennstoff\" = 1 WHERE \"id\" = 4");
         using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
         ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var verwaltung = ProjektDatenquelleKatalogGabenTests.Zeigen<EnergietraegerDialog>(ctx,
+            new ProjektDatenquelle().EnergietraegerVerwaltungGaben()!.ToDictionary(g => g.Key, g => (object?)g.Value));
+        verwaltung.FindAll("button").First(b => b.TextContent.Contains("Erdgas")).Click();
+        Assert.False(verwaltung.FindComponent<EnergietraegerEinstellungen>().Instance.Stand.MitHeizwert);
+        var gruppe = verwaltung.FindComponents<Auswahlfeld>().Single(f => f.Instance.Bezeichnung == verwaltung.Instance.LabelStammGruppe);
+        verwaltung.InvokeAsync(() => gruppe.Instance.AuswahlChanged.InvokeAsync(gruppe.Instance.Eintraege.Single(e => e.Name == "Erdgas").Id));
+        verwaltung.InvokeAsync(() => verwaltung.FindComponent<SpeichernLeiste>().Instance.Gespeichertwerden.InvokeAsync());
+
         var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<EnergietraegerDialog>(ctx,
             ProjektDatenquelle.EnergietraegerGaben(7).ToDictionary(g => g.Key, g => (object?)g.Value));
         dialog.FindAll("button").First(b => b.TextContent.Contains("Erdgas")).Click();
-
-        var karte = dialog.FindComponent<EnergietraegerEinstellungen>();
-        Assert.Equal((10.0, 11.1, "kWh/m³"), (karte.Instance.Stand.Heizwert, karte.Instance.Stand.Brennwert, karte.Instance.Stand.EinheitBrennwert));
-        Assert.Contains(karte.Instance.LabelHeizwert, karte.Markup);
-        Assert.Contains(karte.Instance.LabelBrennwert, karte.Markup);
-        Assert.Contains("kWh/m³", karte.Markup);
+        foreach (var karte in new[] { verwaltung.FindComponent<EnergietraegerEinstellungen>(), dialog.FindComponent<EnergietraegerEinstellungen>() })
+        {
+            Assert.Equal((10.0, 11.1, "kWh/m³"), (karte.Instance.Stand.Heizwert, karte.Instance.Stand.Brennwert, karte.Instance.Stand.EinheitBrennwert));
+            Assert.Contains(karte.Instance.LabelHeizwert, karte.Markup);
+            Assert.Contains(karte.Instance.LabelBrennwert, karte.Markup);
+        }
+        // A CO₂ price of 45 €/t proposes the BEHG share with the fuel's 240 g/kWh: 45 · 240 / 10 000 = 1,08 ct/kWh (before: the default 200 g/kWh).
+        WirtschaftlichkeitParameter p = ProjektDatenquelle.WirtParameter(7);
+        p.CO2Preis = 45;
+        Assert.True(ProjektDatenquelle.WirtParameterSpeichern(p));
+        Assert.Equal(1.08, ((Func<int, EnergietraegerAnsicht>)ProjektDatenquelle.EnergietraegerGaben(7)[nameof(EnergietraegerDialog.TraegerLaden)])(4).SatzCo2!.CtKwh!.Value, 9);
     }
 }
