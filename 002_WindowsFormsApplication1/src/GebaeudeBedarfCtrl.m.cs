@@ -26,9 +26,10 @@ namespace WindowsFormsApplication1
             if (g == null) return null;
             var ergebnis = new GebaeudeBedarfErgebnis { Name = g.Gebaeudename };
             IReadOnlyList<GebaeudeZonensatz> zonen = g.Zonen ??= ProjektGebaeudeCtrl.Zonen(g.ID_Gebaeude);
-            // The year is taken to start on a Monday, so days 5 and 6 of each week are the weekend.
+            // The year starts on the weekday of the project's calendar grid; Saturday (5) and Sunday (6) are the weekend.
+            int wochentag0 = Konditionierungdatenweg.Raster(idProjekt).W0;
             var wochenende = new bool[TAGE];
-            for (int tag = 0; tag < TAGE; tag++) wochenende[tag] = tag % 7 >= 5;
+            for (int tag = 0; tag < TAGE; tag++) wochenende[tag] = (wochentag0 + tag) % 7 >= 5;
             var klima = new GebaeudeKlima(klimastunden ?? Klimastunden(idKlimaregion), wochenende,
                 double.NaN, double.NaN, Zeitbezug.Stundenanfang);
             List<Ferienzeitraum> ferien = Gebaeudeferien.Lesen(idProjekt, g.ID_Gebaeude)?.WirksameZeitraeume();

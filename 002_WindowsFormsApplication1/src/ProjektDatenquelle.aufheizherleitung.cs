@@ -73,7 +73,8 @@ namespace WindowsFormsApplication1
             bool heizkreis = KonfigurationCtrl.AnlagenkopplungLesen(idProjekt) == "AK1";
             double kaelteste = stunden.Take(8760).Min(s => s.Außen_Temp);
             var wochenende = new bool[365];
-            for (int tag = 0; tag < 365; tag++) wochenende[tag] = tag % 7 >= 5;
+            int wochentag0 = Konditionierungdatenweg.Raster(idProjekt).W0;
+            for (int tag = 0; tag < 365; tag++) wochenende[tag] = (wochentag0 + tag) % 7 >= 5;
             var klima = new GebaeudeKlima(stunden, wochenende, double.NaN, double.NaN, Zeitbezug.Stundenanfang);
             var pg = new ProjektGebaeudeCtrl();
             pg.ReadAll(idProjekt);

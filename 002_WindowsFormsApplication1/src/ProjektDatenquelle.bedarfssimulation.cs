@@ -62,7 +62,7 @@ namespace WindowsFormsApplication1
                 {
                     reihe = new double[8760];
                     SimulationControl.Profilverteilen(zeilen.Where(z => z.Name == name).Sum(z => z.Summe) * 1000.0,
-                        Bedarfsprofilkopie.Monate(tabellen, zeile.IdStamm, idProjekt), Bedarfsprofilkopie.Woche(tabellen, zeile.IdStamm, idProjekt), reihe);
+                        Bedarfsprofilkopie.Monate(tabellen, zeile.IdStamm, idProjekt), Bedarfsprofilkopie.Woche(tabellen, zeile.IdStamm, idProjekt), reihe, Konditionierungdatenweg.Raster(idProjekt).W0);
                 }
                 else meldungen.Add(name + ": " + Resource.BPF_MSG_KEINE_ZEILE);
                 if (reihe != null) arten.Add(new Simulationsbilder.Jahresreihe(name, reihe, Bedarfsrolle(art)));

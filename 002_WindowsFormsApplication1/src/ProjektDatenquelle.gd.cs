@@ -370,9 +370,10 @@ namespace WindowsFormsApplication1
             int spitze = last.Length == 0 ? -1 : Array.IndexOf(last, last.Max());
             double? tagesmittel = SpitzeTagesmittel(last);
             double[]? kaelte = e.KuehlbedarfKwh;
-            // Die Übertemperatur je Monat (Bild „Übertemperatur“) nach dem Sommerklimagebiet der Region, die Woche ab Montag wie im Lauf.
+            int wochentag0 = Konditionierungdatenweg.Raster(idProjekt).W0;
+            // Die Übertemperatur je Monat (Bild „Übertemperatur“) nach dem Sommerklimagebiet der Region, die Woche im Raster des Projekts wie im Lauf.
             if (e.Lauf != null && Uebertemperaturbezug.Bilden(SommerklimaregionCtrl.Projekt(kopf?.IdKlimaregion ?? 0).Region,
-                    g.Wohngebaeude_Nicht_Wohngebaeude, Enumerable.Range(0, 365).Select(t => t % 7 >= 5).ToArray()) is { } bezug)
+                    g.Wohngebaeude_Nicht_Wohngebaeude, Enumerable.Range(0, 365).Select(t => (wochentag0 + t) % 7 >= 5).ToArray()) is { } bezug)
                 Uebertemperaturkennzahlen.Eintragen(new ErgebnisGebaeudeModel(), e.Lauf, bezug);
             var komfort = e.Lauf == null ? null : GebaeudebilanzAuskunft.Komfortstunden(e.Lauf);
             // Heizen und Kühlen in derselben Stunde (in verschiedenen Zonen).

@@ -150,7 +150,7 @@ namespace WindowsFormsApplication1
         {
             TwwZonenbedarf.Typtagklima? klima = eingabe.TyptageAktiv ? TwwZonenbedarf.TyptagklimaLesen(idProjekt) : null;
             var saetze = new List<ZapfSatz>();
-            var reihen = eingabe.Zonen.Select(z => ZapfprofilZonenreihe(eingabe, z, klima, saetze)).ToList();
+            var reihen = eingabe.Zonen.Select(z => ZapfprofilZonenreihe(eingabe, z, klima, saetze, Konditionierungdatenweg.Raster(idProjekt).W0)).ToList();
             var kwh = reihen.Select(r => r?.Sum() ?? 0).ToList();
             // Die Wahl der Typtage gilt für das ganze Profil: ihre Meldungen stehen je Text einmal, ohne Zone.
             var meldungen = saetze.GroupBy(s => s.Klartext).Select(g => new ZapfprofilMeldung(ZapfSatz.VORSATZ + g.First().Schluessel, "", g.Key, ZapfprofilMeldungsart.Warnung)).ToList();

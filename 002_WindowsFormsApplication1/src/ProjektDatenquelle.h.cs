@@ -546,7 +546,7 @@ namespace WindowsFormsApplication1
             int zonen = 0;
             foreach (var z in satz.Eingabe!.Zonen)
             {
-                if (z.Bezugsmenge is not double menge || TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, menge, (int)z.Niveau) is not { } reihe) continue;
+                if (z.Bezugsmenge is not double menge || TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, menge, (int)z.Niveau, Konditionierungdatenweg.Raster(idProjekt).W0) is not { } reihe) continue;
                 summe ??= new double[reihe.Length];
                 for (int h = 0; h < reihe.Length; h++) summe[h] += reihe[h];
                 if (satz.Katalog.FirstOrDefault(k => k.Id == z.IdNutzungsart)?.Bezugsart == 1) personen += menge;

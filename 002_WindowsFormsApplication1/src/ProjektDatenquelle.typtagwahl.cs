@@ -40,11 +40,11 @@ namespace WindowsFormsApplication1
         /// nach den Typtagen verteilt (<see cref="TwwZonenbedarf.Typtagreihe"/>), deren Meldungen in
         /// <paramref name="meldungen"/> stehen.
         /// </summary>
-        private static double[]? ZapfprofilZonenreihe(ZapfprofilEingabeDaten eingabe, ZapfprofilZoneDaten z, TwwZonenbedarf.Typtagklima? klima, List<ZapfSatz> meldungen)
+        private static double[]? ZapfprofilZonenreihe(ZapfprofilEingabeDaten eingabe, ZapfprofilZoneDaten z, TwwZonenbedarf.Typtagklima? klima, List<ZapfSatz> meldungen, int wochentag0)
         {
-            double[]? reihe = z.Bezugsmenge is double m ? TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, m, (int)z.Niveau) : null;
+            double[]? reihe = z.Bezugsmenge is double m ? TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, m, (int)z.Niveau, wochentag0) : null;
             return reihe == null || !eingabe.TyptageAktiv ? reihe
-                : TwwZonenbedarf.Typtagreihe(reihe, eingabe.TyptageKlimazone, eingabe.TyptageGebaeudeart, klima, meldungen);
+                : TwwZonenbedarf.Typtagreihe(reihe, eingabe.TyptageKlimazone, eingabe.TyptageGebaeudeart, klima, meldungen, wochentag0);
         }
     }
 }

@@ -41,7 +41,7 @@ namespace WindowsFormsApplication1
                 [nameof(ZapfprofilAuslegungDialog.Daten)] = new ZapfprofilAuslegungStartDaten
                 {
                     Eingabe = start,
-                    Ergebnis = ZapfprofilSummenlinie(kopie, start, speicherC, kaltC),
+                    Ergebnis = ZapfprofilSummenlinie(kopie, start, speicherC, kaltC, Konditionierungdatenweg.Raster(idProjekt).W0),
                     Kontext = Projektbenennung(idProjekt),
                     KaltwasserAuslegungC = kaltC,
                     Regeln = regeln.Select(r => new ZapfprofilRegelDaten
@@ -59,7 +59,7 @@ namespace WindowsFormsApplication1
                     (zeilen, name, menge, art) => Konstruieren(zeilen, name, menge, art, regeln, kaltC)),
                 [nameof(ZapfprofilAuslegungDialog.VorlageUebernehmen)] = (Func<int, double?, ZapfprofilVorlageUebernahme>)VorlageUebernehmen,
                 [nameof(ZapfprofilAuslegungDialog.Rechnen)] = (Func<ZapfprofilAuslegungEingabeDaten, ZapfprofilAuslegungDaten>)(a =>
-                    ZapfprofilSummenlinie(kopie, a, speicherC, kaltC)),
+                    ZapfprofilSummenlinie(kopie, a, speicherC, kaltC, Konditionierungdatenweg.Raster(idProjekt).W0)),
                 [nameof(ZapfprofilAuslegungDialog.Uebergeben)] = (Func<ZapfprofilAuslegungEingabeDaten, System.Threading.Tasks.Task<string>>)(a => ZapfprofilUebergeben(idProjekt, kopie, a)),
             };
         }
@@ -79,10 +79,10 @@ namespace WindowsFormsApplication1
                 LadeAuto = auto, LadeManuellKw = g.LadeManuellKw, LadefensterH = g.LadefensterH,
                 LadefensterBeginnH = g.LadefensterBeginnH, SpeicherC = eingabe.Auslegung?.SpeicherC,
             };
-            double? vorschlag = ZapfprofilSummenlinie(eingabe, Eingabe(true), speicherC, kaltC).Gruppen.FirstOrDefault()?.Empfehlung.LeistungKw;
+            double? vorschlag = ZapfprofilSummenlinie(eingabe, Eingabe(true), speicherC, kaltC, Konditionierungdatenweg.Raster(idProjekt).W0).Gruppen.FirstOrDefault()?.Empfehlung.LeistungKw;
             if (vorschlag == null) return new ZapfprofilAuslegungKurzDaten();
             bool manuell = !g.LadeAuto && g.LadeManuellKw is > 0;
-            ZapfprofilEmpfehlungDaten punkt = ZapfprofilSummenlinie(eingabe, Eingabe(!manuell), speicherC, kaltC).Gruppen[0].Empfehlung;
+            ZapfprofilEmpfehlungDaten punkt = ZapfprofilSummenlinie(eingabe, Eingabe(!manuell), speicherC, kaltC, Konditionierungdatenweg.Raster(idProjekt).W0).Gruppen[0].Empfehlung;
             return new ZapfprofilAuslegungKurzDaten
             {
                 Ladeleistung = new ZapfprofilSchaetzhilfeDaten
@@ -122,14 +122,14 @@ namespace WindowsFormsApplication1
         /// Minuten aus gleich geteilten Stunden die Minutenspitze unterschätzen.
         /// </summary>
         internal static ZapfprofilAuslegungDaten ZapfprofilSummenlinie(ZapfprofilEingabeDaten eingabe, ZapfprofilAuslegungEingabeDaten a,
-            double? speicherProjektC, double kaltwasserC)
+            double? speicherProjektC, double kaltwasserC, int wochentag0)
         {
             var namen = new List<string>();
             var ausserhalb = new List<string>();
             double[]? summe = null;
             foreach (ZapfprofilZoneDaten z in eingabe.Zonen)
             {
-                double[]? reihe = z.Bezugsmenge is double m ? TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, m, (int)z.Niveau) : null;
+                double[]? reihe = z.Bezugsmenge is double m ? TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, m, (int)z.Niveau, wochentag0) : null;
                 if (reihe == null) { ausserhalb.Add(z.Name ?? ""); continue; }
                 namen.Add(z.Name ?? "");
                 summe ??= new double[reihe.Length];

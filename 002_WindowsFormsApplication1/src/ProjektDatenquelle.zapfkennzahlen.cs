@@ -23,16 +23,17 @@ namespace WindowsFormsApplication1
             double zirkKw = (eingabe.Gebaeude ?? new ZapfprofilGebaeudeDaten()).ZirkulationKw;
             ZapfAnzeige anzeige = ZapfAnzeigewerte();
             double kaltC = BrauchwasserKaltwasserCtrl.Wirksam(idProjekt);
+            int wochentag0 = Konditionierungdatenweg.Raster(idProjekt).W0;
             var gebaeude = new double[8760];
             foreach (double[] r in reihen.OfType<double[]>())
                 for (int h = 0; h < gebaeude.Length && h < r.Length; h++) gebaeude[h] += r[h];
             var ansichten = new List<ZapfprofilAnsichtDaten>
             {
-                ZapfprofilAnsicht(Projektbenennung(idProjekt), 0, gebaeude, zirkKw * ZirkulationLaufzeitH(idProjekt), null, anzeige, kaltC),
+                ZapfprofilAnsicht(Projektbenennung(idProjekt), 0, gebaeude, zirkKw * ZirkulationLaufzeitH(idProjekt), null, anzeige, kaltC, wochentag0),
             };
             for (int i = 0; i < reihen.Count; i++)
                 if (reihen[i] is double[] reihe)
-                    ansichten.Add(ZapfprofilAnsicht(eingabe.Zonen[i].Name ?? "", eingabe.Zonen[i].Id, reihe, 0, eingabe.Zonen[i], anzeige, kaltC));
+                    ansichten.Add(ZapfprofilAnsicht(eingabe.Zonen[i].Name ?? "", eingabe.Zonen[i].Id, reihe, 0, eingabe.Zonen[i], anzeige, kaltC, wochentag0));
             return ansichten;
         }
 
@@ -41,22 +42,23 @@ namespace WindowsFormsApplication1
         /// Tagesmittel und in Litern bei der Anzeigetemperatur und dem Kaltwasser, je Einheit der Bezugsmenge der Zone,
         /// Volllaststunden (Summe / größte Stunde), Stunden über der Stundenschwelle. Die Tagesgänge sind im Monat mit
         /// dem größten Bedarf die mittlere Stunde jeder Tagart (Werktag, Samstag, Sonntag; Feiertage kennt die Rechnung
-        /// nicht), die Zirkulation ihr Tagesverlust gleich auf die Stunden.
+        /// nicht; der 1. Januar ist der Wochentag <paramref name="wochentag0"/>, 0 = Montag, wie in der Reihe), die Zirkulation
+        /// ihr Tagesverlust gleich auf die Stunden.
         /// </summary>
         private static ZapfprofilAnsichtDaten ZapfprofilAnsicht(string titel, int idZone, double[] reihe, double zirkKwhJeTag,
-            ZapfprofilZoneDaten? zone, ZapfAnzeige anzeige, double kaltC)
+            ZapfprofilZoneDaten? zone, ZapfAnzeige anzeige, double kaltC, int wochentag0)
         {
             double summe = reihe.Sum(), spitze = reihe.Max(), zirk = zirkKwhJeTag * 365;
             static DateTime Datum(int d) => new DateTime(2001, 1, 1).AddDays(d);
             int tage = reihe.Length / 24;
             int monat = Enumerable.Range(1, 12).OrderByDescending(m => Enumerable.Range(0, tage).Where(d => Datum(d).Month == m).Sum(d => Tagessumme(reihe, d))).First();
-            double[] Mittel(params DayOfWeek[] arten)
+            double[] Mittel(params int[] arten)
             {
-                var auswahl = Enumerable.Range(0, tage).Where(d => Datum(d).Month == monat && arten.Contains(Datum(d).DayOfWeek)).ToList();
+                var auswahl = Enumerable.Range(0, tage).Where(d => Datum(d).Month == monat && arten.Contains((wochentag0 + d) % 7)).ToList();
                 return Enumerable.Range(0, 24).Select(h => auswahl.Average(d => reihe[d * 24 + h])).ToArray();
             }
-            double[] werktag = Mittel(DayOfWeek.Monday, DayOfWeek.Tuesday, DayOfWeek.Wednesday, DayOfWeek.Thursday, DayOfWeek.Friday);
-            double[] samstag = Mittel(DayOfWeek.Saturday), sonntag = Mittel(DayOfWeek.Sunday);
+            double[] werktag = Mittel(0, 1, 2, 3, 4);
+            double[] samstag = Mittel(5), sonntag = Mittel(6);
             double[]? zirkTag = zirk > 0 ? Enumerable.Repeat(zirkKwhJeTag / 24, 24).ToArray() : null;
             object? bezugsart = zone == null ? null : DataRepository.ExecuteScalar("SELECT \"Bezugsart\" FROM \"" + TAB_TWW_NUTZUNGSART + "\" WHERE \"ID\" = ?",
                 new DbParam("?", zone.IdNutzungsart));

@@ -251,7 +251,7 @@ namespace WindowsFormsApplication1
             int zonen = 0;
             foreach (ZapfprofilZoneDaten z in e.Zonen)
             {
-                double[]? werte = z.Bezugsmenge is double menge ? TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, menge, (int)z.Niveau) : null;
+                double[]? werte = z.Bezugsmenge is double menge ? TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, menge, (int)z.Niveau, Konditionierungdatenweg.Raster(idProjekt).W0) : null;
                 if (werte == null) continue;
                 zonen++;
                 for (int h = 0; h < rechnung.Length; h++) rechnung[h] += werte[h];
@@ -380,7 +380,7 @@ namespace WindowsFormsApplication1
             if (m.IstVolumen) return Ohne(ZapfSatz.Neu("MESSVERGLEICH_OHNE_EINHEITEN"));
             if (m.Tage < KALIBRIERUNG_MINDEST_TAGE) return Ohne(ZapfSatz.Neu("MESSKALIBRIERUNG_REIHE_ZU_KURZ", KALIBRIERUNG_MINDEST_TAGE));
             ZapfprofilZoneDaten? z = index >= 0 && index < e.Zonen.Count ? e.Zonen[index] : null;
-            double gerechnet = z?.Bezugsmenge is double menge ? TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, menge, (int)z.Niveau)?.Sum() ?? 0 : 0;
+            double gerechnet = z?.Bezugsmenge is double menge ? TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, menge, (int)z.Niveau, Konditionierungdatenweg.Raster(idProjekt).W0)?.Sum() ?? 0 : 0;
             if (z == null || !(gerechnet > 0)) return Ohne(ZapfSatz.Neu("MESSKALIBRIERUNG_OHNE_BEZUGSMENGE"));
             DataTable t = DataRepository.GetDataTable("SELECT \"Bezeichner\", \"Bedarf_" + ((int)z.Niveau).ToString(CultureInfo.InvariantCulture)
                 + "\" FROM \"Tab_TwwNutzungsart_STAMM\" WHERE \"ID\" = ?", new DbParam("?", z.IdNutzungsart));

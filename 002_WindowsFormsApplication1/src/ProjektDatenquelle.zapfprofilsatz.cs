@@ -17,7 +17,7 @@ namespace WindowsFormsApplication1
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
-        /// <summary>Der Wochentag des 1. Januar, mit dem die Zonenreihe verteilt ist (Montag, wie <see cref="SimulationControl.Profilverteilen"/>).</summary>
+        /// <summary>Der Wochentag des 1. Januar, mit dem die Zonenreihe des Profilsatzes verteilt ist (Montag; der Satz bildet sie auf die Woche zurück).</summary>
         private const int PROFILSATZ_WOCHENTAG_JAN1 = 0;
 
         /// <summary>Ergänzt die Gaben des Zapfprofildialogs um das Ablegen als Profilsatz und gibt sie zurück.</summary>
@@ -37,7 +37,7 @@ namespace WindowsFormsApplication1
         {
             var reihe = new double[ZapfprofilProfilsatzAbbildung.STUNDEN_JAHR];
             foreach (ZapfprofilZoneDaten z in eingabe?.Zonen ?? new List<ZapfprofilZoneDaten>())
-                if (z.Bezugsmenge is double m && TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, m, (int)z.Niveau) is { } zone)
+                if (z.Bezugsmenge is double m && TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, m, (int)z.Niveau, PROFILSATZ_WOCHENTAG_JAN1) is { } zone)
                     for (int h = 0; h < reihe.Length; h++) reihe[h] += zone[h];
             if (!(reihe.Sum() > 0)) return null;
             return ZapfprofilProfilsatzAbbildung.Abbilden(new Bilanzreihe(reihe), null, PROFILSATZ_WOCHENTAG_JAN1, false);

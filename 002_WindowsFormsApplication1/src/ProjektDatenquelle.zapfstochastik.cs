@@ -45,7 +45,7 @@ namespace WindowsFormsApplication1
                 daten.RealisierungenHoechstens ??= TwwZapfstochastik.REALISIERUNGEN_HOECHSTENS;
             }
             gaben[nameof(ZapfprofilDialog.Jahresreihe)] = (Func<ZapfprofilEingabeDaten, CancellationToken, Task<ZapfprofilVorschauDaten>>)((e, abbruch) =>
-                Task.Run(() => ZapfprofilJahresreihe(e, abbruch), abbruch));
+                Task.Run(() => ZapfprofilJahresreihe(e, Konditionierungdatenweg.Raster(idProjekt).W0, abbruch), abbruch));
             if (gaben.TryGetValue(nameof(ZapfprofilDialog.AuslegungGaben), out object a)
                 && a is Func<ZapfprofilEingabeDaten, bool, IReadOnlyDictionary<string, object>> auslegung)
                 gaben[nameof(ZapfprofilDialog.AuslegungGaben)] = (Func<ZapfprofilEingabeDaten, bool, IReadOnlyDictionary<string, object>>)((e, stochastisch) =>
@@ -93,14 +93,14 @@ namespace WindowsFormsApplication1
         /// Die Zonen mit Bedarf und Zapfart; <paramref name="grund"/> nennt die erste Zone mit Bedarf, aber
         /// ohne Zapfkategorien oder Temperaturen, oder dass keine Zone Bedarf trägt (dann leer zurück).
         /// </summary>
-        private static List<StochastikZone> StochastikZonen(ZapfprofilEingabeDaten eingabe, out string grund)
+        private static List<StochastikZone> StochastikZonen(ZapfprofilEingabeDaten eingabe, int wochentag0, out string grund)
         {
             grund = "";
             var zonen = new List<StochastikZone>();
             for (int i = 0; i < eingabe.Zonen.Count; i++)
             {
                 ZapfprofilZoneDaten z = eingabe.Zonen[i];
-                double[]? reihe = z.Bezugsmenge is double m ? TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, m, (int)z.Niveau) : null;
+                double[]? reihe = z.Bezugsmenge is double m ? TwwZonenbedarf.Zonenreihe(z.IdNutzungsart, m, (int)z.Niveau, wochentag0) : null;
                 if (reihe == null) continue;
                 TwwZapfstochastik.Zapfart? art = TwwZapfstochastik.ZapfartLesen(z.IdNutzungsart, z.Angaben?.ZapftemperaturC, z.Angaben?.KaltwasserMittelC);
                 if (art == null)
@@ -121,12 +121,12 @@ namespace WindowsFormsApplication1
         /// Standardabweichung der Jahressummen, Toleranz drei Standardfehler (3·σ/√n), erfüllt, wenn das
         /// Mittel höchstens um die Toleranz abweicht (ab zwei Jahren).
         /// </summary>
-        internal static ZapfprofilVorschauDaten ZapfprofilJahresreihe(ZapfprofilEingabeDaten eingabe, CancellationToken abbruch)
+        internal static ZapfprofilVorschauDaten ZapfprofilJahresreihe(ZapfprofilEingabeDaten eingabe, int wochentag0, CancellationToken abbruch)
         {
             int seed = eingabe.Seed ?? TwwZapfstochastik.SEED_VORGABE;
             int jahre = Math.Clamp(eingabe.Realisierungen ?? TwwZapfstochastik.JAHRE_VORGABE,
                 TwwZapfstochastik.REALISIERUNGEN_MINDESTENS, TwwZapfstochastik.REALISIERUNGEN_HOECHSTENS);
-            List<StochastikZone> zonen = StochastikZonen(eingabe, out string grund);
+            List<StochastikZone> zonen = StochastikZonen(eingabe, wochentag0, out string grund);
             if (zonen.Count == 0)
                 return new ZapfprofilVorschauDaten { Zustand = ZapfprofilVorschauZustand.Offen, Stochastisch = true, Seed = seed, Realisierungen = jahre, Grund = grund };
 
@@ -207,9 +207,9 @@ namespace WindowsFormsApplication1
         {
             double kaltC = BrauchwasserKaltwasserCtrl.Wirksam(idProjekt);
             double? speicherProjektC = Speichertemperatur(idProjekt);
-            ZapfprofilAuslegungDaten det = ZapfprofilSummenlinie(eingabe, a, speicherProjektC, kaltC);
+            ZapfprofilAuslegungDaten det = ZapfprofilSummenlinie(eingabe, a, speicherProjektC, kaltC, Konditionierungdatenweg.Raster(idProjekt).W0);
             if (det.Gruppen.Count == 0) return det;
-            List<StochastikZone> zonen = StochastikZonen(eingabe, out string grund);
+            List<StochastikZone> zonen = StochastikZonen(eingabe, Konditionierungdatenweg.Raster(idProjekt).W0, out string grund);
             if (zonen.Count == 0)
                 return new ZapfprofilAuslegungDaten { Zustand = ZapfprofilAuslegungZustand.Offen, Stochastisch = true, Grund = grund };
 

@@ -106,7 +106,7 @@ namespace WindowsFormsApplication1
         /// </summary>
         internal static Task<string> ZapfprofilUebergeben(int idProjekt, ZapfprofilEingabeDaten eingabe, ZapfprofilAuslegungEingabeDaten a)
         {
-            ZapfprofilAuslegungDaten e = ZapfprofilSummenlinie(eingabe, a, Speichertemperatur(idProjekt), BrauchwasserKaltwasserCtrl.Wirksam(idProjekt));
+            ZapfprofilAuslegungDaten e = ZapfprofilSummenlinie(eingabe, a, Speichertemperatur(idProjekt), BrauchwasserKaltwasserCtrl.Wirksam(idProjekt), Konditionierungdatenweg.Raster(idProjekt).W0);
             if (e.Punktgruppe == null) return Task.FromResult(e.Grund.Length > 0 ? e.Grund : Resource.ZPG_AUS_GRUND_UEBERGEBEN);
             if (!DataRepository.TabelleVorhanden("Tab_TwwProjekt")) return Task.FromResult(Resource.ZPG_AUS_GRUND_UEBERGEBEN);
             object speicher = (object?)a.SpeicherC ?? DBNull.Value;

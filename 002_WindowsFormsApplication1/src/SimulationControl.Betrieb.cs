@@ -6,12 +6,6 @@ namespace WindowsFormsApplication1
 {
     public partial class SimulationControl
     {
-        /// <summary>
-        /// Der Wochentag des 1. Januar für die Sperrfenster (0 = Montag): wie die Wochenprofile des
-        /// Laufs (Stunde <c>h % 168</c>) beginnt die Woche mit der ersten Stunde des Jahres.
-        /// </summary>
-        private const int WOCHENTAG_JAHRESBEGINN = 0;
-
         internal sealed partial class Laufanlage
         {
             /// <summary>Die gesperrten Stunden des Jahres (<see cref="Sperrprofil"/>); <c>null</c> ohne Sperre.</summary>
@@ -34,20 +28,22 @@ namespace WindowsFormsApplication1
         /// Der Heizstab ist nur in den Fenstern mitgesperrt, die ihn sperren
         /// (<see cref="Sperrfenster.HeizstabGesperrt"/>); die einfache Sperrzeit gilt wie ein Fenster
         /// mit der Vorgabe, also auch für ihn. Ihr Wochenzeitprogramm (Schritt 494) begrenzt die Leistung jeder Stunde
-        /// (<see cref="Laufanlage.Fahrfaktor"/>).
+        /// (<see cref="Laufanlage.Fahrfaktor"/>). Die Woche liegt im Kalenderraster des Projekts
+        /// (<see cref="Konditionierungdatenweg.Raster"/>) wie die Wochenprofile des Laufs.
         /// </summary>
         private static void SperreLesen(DataRow r, int id, List<Laufanlage> liste)
         {
-            Anlagenzeitprogramm programm = Anlagenzeitprogramm.Lesen(StilleDb.Text(StilleDb.Feld(r, "Zeitprogramm")), StilleDb.Text(StilleDb.Feld(r, "Bezeichner")), WOCHENTAG_JAHRESBEGINN);
+            int wochentag0 = Konditionierungdatenweg.Raster(StilleDb.Zahl(StilleDb.Feld(r, "ID_Projekt"))).W0;
+            Anlagenzeitprogramm programm = Anlagenzeitprogramm.Lesen(StilleDb.Text(StilleDb.Feld(r, "Zeitprogramm")), StilleDb.Text(StilleDb.Feld(r, "Bezeichner")), wochentag0);
             if (programm.Gepflegt) foreach (Laufanlage a in liste.Where(a => a.IdAnlage == id)) a.Zeitprogramm = programm;
             List<Sperrfenster> fenster = Sperrprofil.Lesen(id);
             bool sperrung = StilleDb.Zahl(StilleDb.Feld(r, "Sperrung")) != 0
                 && StilleDb.Feld(r, "Sperrzeit_von") != null && StilleDb.Feld(r, "Sperrzeit_bis") != null;
             if (!sperrung && fenster.Count == 0) return;
             int von = StilleDb.Zahl(StilleDb.Feld(r, "Sperrzeit_von")), bis = StilleDb.Zahl(StilleDb.Feld(r, "Sperrzeit_bis"));
-            Sperrprofil erzeuger = Sperrprofil.Bilden(sperrung, von, bis, fenster, WOCHENTAG_JAHRESBEGINN);
+            Sperrprofil erzeuger = Sperrprofil.Bilden(sperrung, von, bis, fenster, wochentag0);
             Sperrprofil stab = fenster.Count == 0 ? erzeuger
-                : Sperrprofil.Bilden(false, von, bis, fenster.Where(f => f.HeizstabGesperrt).ToList(), WOCHENTAG_JAHRESBEGINN);
+                : Sperrprofil.Bilden(false, von, bis, fenster.Where(f => f.HeizstabGesperrt).ToList(), wochentag0);
             foreach (Laufanlage a in liste.Where(a => a.IdAnlage == id))
                 a.Sperre = a.Schluessel == "HEIZSTAB" ? stab : erzeuger;
         }

@@ -373,17 +373,18 @@ namespace WindowsFormsApplication1
                     Bedarfsprofilkopie.Woche(t, idKopie), BetriebskalenderCtrl.WirksamerKalender(kal, idProjekt,
                         z.Columns.Contains(BetriebskalenderGebaeudeferienSchema.SPALTE) ? StilleDb.Zahl(r[BetriebskalenderGebaeudeferienSchema.SPALTE]) : null, out _));
                 if (jahr != null) for (int h = 0; h < STUNDEN_JAHR; h++) reihe[h] += jahr[h];
-                else Profilverteilen(summeKwh, Bedarfsprofilkopie.Monate(t, idKopie), Bedarfsprofilkopie.Woche(t, idKopie), reihe);
+                else Profilverteilen(summeKwh, Bedarfsprofilkopie.Monate(t, idKopie), Bedarfsprofilkopie.Woche(t, idKopie), reihe, Konditionierungdatenweg.Raster(idProjekt).W0);
             }
         }
 
         /// <summary>
         /// Verteilt eine Jahressumme [kWh] auf die Stunden: je Monat nach seinem Anteil an der
-        /// Summe der zwölf Monatswerte, im Monat nach dem Wochenprofil (168 Werte, das Jahr beginnt
-        /// an einem Montag) im Verhältnis der Stundenwerte. Fehlen Monate oder Woche, gelten sie
-        /// gleich verteilt.
+        /// Summe der zwölf Monatswerte, im Monat nach dem Wochenprofil (168 Werte ab Montag, der 1. Januar
+        /// ist der Wochentag <paramref name="wochentag0"/>, 0 = Montag, im Raster des Projekts
+        /// <see cref="Konditionierungdatenweg.Raster"/>) im Verhältnis der Stundenwerte. Fehlen Monate oder
+        /// Woche, gelten sie gleich verteilt.
         /// </summary>
-        internal static void Profilverteilen(double summeKwh, double[] monate, double[] woche, double[] reihe)
+        internal static void Profilverteilen(double summeKwh, double[] monate, double[] woche, double[] reihe, int wochentag0)
         {
             if (!(summeKwh > 0)) return;
             if (monate == null || monate.Length != 12 || !(monate.Sum() > 0)) monate = Enumerable.Repeat(1.0, 12).ToArray();
@@ -394,10 +395,10 @@ namespace WindowsFormsApplication1
             for (int m = 0; m < 12; m++)
             {
                 double gewichte = 0;
-                for (int h = anfang[m]; h <= ende[m]; h++) gewichte += Math.Max(0, woche[h % 168]);
+                for (int h = anfang[m]; h <= ende[m]; h++) gewichte += Math.Max(0, woche[(h + 24 * wochentag0) % 168]);
                 if (!(gewichte > 0)) continue;
                 double monatKwh = summeKwh * Math.Max(0, monate[m]) / monatssumme;
-                for (int h = anfang[m]; h <= ende[m]; h++) reihe[h] += monatKwh * Math.Max(0, woche[h % 168]) / gewichte;
+                for (int h = anfang[m]; h <= ende[m]; h++) reihe[h] += monatKwh * Math.Max(0, woche[(h + 24 * wochentag0) % 168]) / gewichte;
             }
         }
 

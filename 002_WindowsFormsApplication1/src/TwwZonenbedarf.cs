@@ -13,7 +13,7 @@ namespace WindowsFormsApplication1;
 /// mal Bezugsmenge an jedem Tag des Jahres, je Monat mal dessen Monatsfaktor (ohne Wert 1). Auf die
 /// Stunden verteilt wie die Profile der Simulation (<see cref="SimulationControl.Profilverteilen"/>):
 /// Monate nach Faktor mal Tagen, in der Woche nach den Wochenfaktoren (Montag zuerst, ohne sie
-/// gleich) und im Tag nach dem Tagesgang der Nutzungsart (Werktag Montag–Freitag, Samstag, Sonntag;
+/// gleich; der 1. Januar im Raster des Projekts, <see cref="Konditionierungdatenweg.Raster"/>) und im Tag nach dem Tagesgang der Nutzungsart (Werktag Montag–Freitag, Samstag, Sonntag;
 /// ohne Anteile gleich). Die Simulation zählt die Zonen eines Projekts, dessen Weg das Zapfprofil
 /// ist (<c>Tab_TwwProjekt.Weg</c> GENERATOR). Hat die Zone den Weg „Typtage“ gewählt (Schritt 400),
 /// verteilt <see cref="Typtagreihe"/> die Jahressumme der Reihe auf die Typtage.
@@ -22,8 +22,8 @@ internal static class TwwZonenbedarf
 {
     private const int STUNDEN = 8760;
 
-    /// <summary>Die Stundenreihe [kWh] einer Zone; null ohne Nutzungsart, Bedarf oder Menge.</summary>
-    internal static double[]? Zonenreihe(int idNutzungsart, double bezugsmenge, int niveau)
+    /// <summary>Die Stundenreihe [kWh] einer Zone, der 1. Januar der Wochentag <paramref name="wochentag0"/> (0 = Montag); null ohne Nutzungsart, Bedarf oder Menge.</summary>
+    internal static double[]? Zonenreihe(int idNutzungsart, double bezugsmenge, int niveau, int wochentag0)
     {
         if (idNutzungsart <= 0 || !(bezugsmenge > 0) || !DataRepository.TabelleVorhanden("Tab_TwwNutzungsart_STAMM")) return null;
         DataTable t = DataRepository.GetDataTable("SELECT * FROM \"Tab_TwwNutzungsart_STAMM\" WHERE \"ID\" = ?", new DbParam("?", idNutzungsart));
@@ -50,7 +50,7 @@ internal static class TwwZonenbedarf
             for (int h = 0; h < 24; h++) woche[d * 24 + h] = faktor * (summe > 0 ? gang![h] / summe : 1.0 / 24);
         }
         var reihe = new double[STUNDEN];
-        SimulationControl.Profilverteilen(tag * monate.Sum(), monate, woche, reihe);
+        SimulationControl.Profilverteilen(tag * monate.Sum(), monate, woche, reihe, wochentag0);
         return reihe;
     }
 
@@ -76,13 +76,13 @@ internal static class TwwZonenbedarf
         {
             if (z[0] is DBNull || z[1] is DBNull) continue;
             double[]? werte = Zonenreihe(Convert.ToInt32(z[0], CultureInfo.InvariantCulture), Convert.ToDouble(z[1], CultureInfo.InvariantCulture),
-                z[2] is DBNull ? 2 : Convert.ToInt32(z[2], CultureInfo.InvariantCulture));
+                z[2] is DBNull ? 2 : Convert.ToInt32(z[2], CultureInfo.InvariantCulture), Konditionierungdatenweg.Raster(idProjekt).W0);
             if (werte == null) continue;
             DataRow? wahl = typtage ? DataRepository.GetDataTable("SELECT \"TyptageAktiv\", \"TyptageKlimazone\", \"TyptageGebaeudeart\" FROM \""
                 + DataRepository.TAB_TWW_ZONE + "\" WHERE \"ID\" = ?", new DbParam("?", z[3])).Rows[0] : null;
             if (wahl != null && wahl[0] is not DBNull && Convert.ToInt32(wahl[0], CultureInfo.InvariantCulture) == 1)
                 werte = Typtagreihe(werte, wahl[1] is DBNull ? null : Convert.ToInt32(wahl[1], CultureInfo.InvariantCulture),
-                    wahl[2] is DBNull ? null : Convert.ToString(wahl[2], CultureInfo.InvariantCulture), klima ??= TyptagklimaLesen(idProjekt), saetze);
+                    wahl[2] is DBNull ? null : Convert.ToString(wahl[2], CultureInfo.InvariantCulture), klima ??= TyptagklimaLesen(idProjekt), saetze, Konditionierungdatenweg.Raster(idProjekt).W0);
             Verlusteaddieren(idProjekt, Convert.ToInt32(z[3], CultureInfo.InvariantCulture), werte, ref zirkGezaehlt);
             for (int h = 0; h < reihe.Length && h < werte.Length; h++) reihe[h] += werte[h];
         }
@@ -150,14 +150,14 @@ internal static class TwwZonenbedarf
 
     /// <summary>
     /// Die Reihe einer Zone auf dem Weg „Typtage“: jeder Tag bekommt seinen Typtag aus Jahreszeit (Tagesmittel
-    /// der Temperatur), Tagart (Sonntag S, sonst Werktag W; die Woche beginnt wie in <see cref="Zonenreihe"/> am
-    /// Montag) und Bewölkung (mittlerer Bedeckungsgrad), z. B. WWH, UWB, SSX, und dessen Tagesgang aus
+    /// der Temperatur), Tagart (Sonntag S, sonst Werktag W; der 1. Januar ist wie in <see cref="Zonenreihe"/> der
+    /// Wochentag <paramref name="wochentag0"/>) und Bewölkung (mittlerer Bedeckungsgrad), z. B. WWH, UWB, SSX, und dessen Tagesgang aus
     /// <c>Tab_TwwTyptag_STAMM</c> (Klimazone, Gebäudeart). Die Summe der Tage mit Tagesgang bleibt die der
     /// <paramref name="norm"/>; sie wird nach der Summe ihrer Tagesgänge auf diese Tage verteilt und im Tag nach
     /// der Form des Tagesgangs auf die Stunden. Tage ohne Typtag, Tagesgang oder Klima behalten die Norm, mit
     /// Meldung in <paramref name="meldungen"/>.
     /// </summary>
-    internal static double[] Typtagreihe(double[] norm, int? klimazone, string? gebaeudeart, Typtagklima? klima, IList<ZapfSatz> meldungen)
+    internal static double[] Typtagreihe(double[] norm, int? klimazone, string? gebaeudeart, Typtagklima? klima, IList<ZapfSatz> meldungen, int wochentag0)
     {
         if (klimazone is not int zone) { meldungen.Add(ZapfSatz.Neu("EINGABE_TYPTAGE_ZONE_FEHLT")); return norm; }
         if (string.IsNullOrEmpty(gebaeudeart)) { meldungen.Add(ZapfSatz.Neu("EINGABE_TYPTAGE_GEBAEUDEART_FEHLT")); return norm; }
@@ -177,7 +177,7 @@ internal static class TwwZonenbedarf
             double? temperatur = Tagesmittel(klima.Temperatur, d);
             if (temperatur == null) { if (ohneTemperatur++ == 0) ersterOhneTemperatur = d + 1; continue; }
             char jahreszeit = temperatur < TYPTAG_WINTER_UNTER_C ? 'W' : temperatur > TYPTAG_SOMMER_UEBER_C ? 'S' : 'U';
-            char tagart = d % 7 == 6 ? 'S' : 'W';
+            char tagart = (wochentag0 + d) % 7 == 6 ? 'S' : 'W';
             char bewoelkung = 'X';
             if (jahreszeit != 'S')
             {

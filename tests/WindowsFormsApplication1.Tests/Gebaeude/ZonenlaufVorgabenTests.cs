@@ -41,9 +41,9 @@ public class ZonenlaufVorgabenTests
         DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Konditionierungskalender\" (\"ID_Gebaeude\", \"ID_Zone\", \"Groesse\", \"Woche\") VALUES (?, NULL, 'KUEHLSOLL', ?)",
             new DbParam("@g", idG), new DbParam("@w", woche));
         GebaeudeModellErgebnis lauf = Lauf().Lauf;
-        // Das Jahr beginnt am Montag: 261 Werktage mit je 10 Stunden.
+        // Das Jahr im Raster des Projekts (ohne Bezugsjahr 2025, 1. Januar ein Mittwoch): 261 Werktage mit je 10 Stunden, der 4. Januar ein Samstag.
         Assert.Equal(261 * 10, lauf.KuehlbedarfKwh!.Count(x => x > 1e-9));
-        Assert.True(double.IsNaN(lauf.Kuehlsollwertreihe![5 * 24 + 12]));
+        Assert.True(double.IsNaN(lauf.Kuehlsollwertreihe![3 * 24 + 12]));
         // Der Kalender gibt das Soll auch ohne Kühlsollwert der Zone und des Gebäudes vor (wie im Gebäudeeditor angelegt).
         DataRepository.ExecuteNonQuery("UPDATE \"Tab_Zone\" SET \"Kuehl_Sollwert\" = NULL, \"Kuehl_Sollwert_Nacht\" = NULL");
         Assert.Equal(261 * 10, Lauf().Lauf.KuehlbedarfKwh!.Count(x => x > 1e-9));

@@ -16,11 +16,20 @@ public class BetriebszeitenLaufTests
     /// <summary>Die Stundenreihe eines Erzeugers im Ergebnis <paramref name="id"/>.</summary>
     private static double[] Reihe(int id, string reihe) => SimulationControl.ReihenLesen(id).Single(r => r.Reihe == reihe).Werte;
 
+    /// <summary>
+    /// Die Sperrfenster der Wärmepumpe Mo–Fr 11–13 Uhr und ein Stromverbraucher, der nur Mo–Fr 11–13 Uhr braucht, liegen
+    /// im Lauf auf denselben Stunden: beide im Kalenderraster des Projekts (ohne Bezugsjahr 2025, 1. Januar ein Mittwoch).
+    /// </summary>
     [Fact]
     public void Sperrfenster_der_Waermepumpe_Mo_bis_Fr_11_bis_13_bleiben_nach_dem_Wiederoeffnen_und_sperren_sie_im_Lauf()
     {
         using var db = new TestDatenbank();
         SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromverbraucher\" (\"ID\", \"ID_Projekt\") VALUES (7, 1)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Stromverbrauchertyp\" (\"ID_Projekt\", \"ID_Stromverbraucher\", "
+            + string.Join(", ", Enumerable.Range(1, 168).Select(i => "\"" + i + "\"")) + ") VALUES (1, 7, "
+            + string.Join(", ", Enumerable.Range(0, 168).Select(i => i < 120 && i % 24 is 11 or 12 ? "1" : "0")) + ")");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Z_Projekt_Stromverbraucher\" (\"ID_Projekt\", \"ID_Stromverbraucher\", \"Summe\") VALUES (1, 7, 1)");
         var parameter = SimulationAnsichtDienste.Aus(new ProjektDatenquelle().SimulationGaben(1)!)!.Parameter!;
         var anlage = parameter.WaermepumpeKonfigurationLaden!(10);
         anlage.Sperrfenster!.Add(new SperrfensterZeile { VonH = 11, DauerH = 2, Wochentage = 31, HeizstabGesperrt = true });
@@ -31,10 +40,14 @@ public class BetriebszeitenLaufTests
 
         int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
         double[] wp = Reihe(id, "ERZEUGER:WAERMEPUMPE:10");
-        // Die Woche beginnt mit der ersten Stunde des Jahres als Montag: Mo–Fr je 11 und 12 Uhr gesperrt.
-        bool Fenster(int h) => h % 168 / 24 < 5 && h % 24 is 11 or 12;
+        // Die Woche im Raster des Projekts: Mo–Fr je 11 und 12 Uhr gesperrt, der 1. Januar (ein Mittwoch) mit.
+        int w0 = Konditionierungdatenweg.Raster(1).W0;
+        bool Fenster(int h) => (w0 + h / 24) % 7 < 5 && h % 24 is 11 or 12;
+        Assert.Equal(2, w0);
         Assert.Equal(0, Enumerable.Range(0, 8760).Count(h => Fenster(h) && wp[h] > 0));
         Assert.Equal(8760 - 52 * 5 * 2 - 2, Enumerable.Range(0, 8760).Count(h => wp[h] > 0));
+        double[] strom = SimulationControl.StrombedarfLesen(1);
+        Assert.All(Enumerable.Range(0, 8760), h => Assert.Equal(Fenster(h), strom[h] > 0));
     }
 
     /// <summary>
@@ -105,7 +118,8 @@ public class BetriebszeitenLaufTests
         Assert.Equal(programm, parameter.WaermepumpeKonfigurationLaden(10).Zeitprogramm);
 
         double[] wp = Reihe(new SimulationControl().Rechnen(1, null, CancellationToken.None), "ERZEUGER:WAERMEPUMPE:10");
-        var sonntage = Enumerable.Range(0, 8760).Where(h => h % 168 >= 144).ToList();
+        int w0 = Konditionierungdatenweg.Raster(1).W0;
+        var sonntage = Enumerable.Range(0, 8760).Where(h => (w0 + h / 24) % 7 == 6).ToList();
         Assert.All(sonntage, h => Assert.Equal(wp[h - 24] / 2, wp[h], 9));
         Assert.True(wp[150] > 0);
     }

@@ -51,7 +51,7 @@ public class SimulationsjahrTests
         monate[0] = 1;
         var woche = new double[168];
         woche[0] = 3; woche[1] = 1;   // Montag 0 und 1 Uhr
-        SimulationControl.Profilverteilen(1000, monate, woche, reihe);
+        SimulationControl.Profilverteilen(1000, monate, woche, reihe, 0);
         // Januar: 5 Montage (1., 8., 15., 22., 29.), je 3:1 auf die ersten beiden Stunden.
         Assert.Equal(150.0, reihe[0], 9);
         Assert.Equal(50.0, reihe[1], 9);
@@ -60,10 +60,10 @@ public class SimulationsjahrTests
         Assert.Equal(0.0, reihe.Skip(744).Sum());
         // Ohne Profile gleich verteilt; ohne Summe nichts.
         var gleich = new double[8760];
-        SimulationControl.Profilverteilen(12000, null, null, gleich);
+        SimulationControl.Profilverteilen(12000, null, null, gleich, 0);
         Assert.Equal(1000.0 / 744, gleich[0], 9);
         Assert.Equal(1000.0 / 672, gleich[744], 9);
-        SimulationControl.Profilverteilen(-1, null, null, gleich);
+        SimulationControl.Profilverteilen(-1, null, null, gleich, 0);
         Assert.Equal(12000.0, gleich.Sum(), 6);
     }
 

@@ -46,15 +46,15 @@ public class ZapfprofilTyptagLaufTests
         var vorschau = ((Func<ZapfprofilEingabeDaten, ZapfprofilVorschauDaten>)o.Gaben[nameof(ZapfprofilDialog.Vorschau)])(wieder);
         Assert.Contains(vorschau.Meldungen, m => m.Kennung == "ZPG_SATZ_EINGABE_TYPTAGE_UNVOLLSTAENDIG");
 
-        // 20 kWh je Tag. Typtage: 155 Winterwerktage (48), 25 Wintersonntage (24), 158 Sommerwerktage (12);
-        // sie teilen 338 · 20 kWh, die 27 Sommersonntage behalten je 20 kWh.
+        // 20 kWh je Tag, die Woche im Raster des Projekts (ohne Bezugsjahr 2025, 1. Januar ein Mittwoch). Typtage: 154 Winterwerktage (48),
+        // 26 Wintersonntage (24), 159 Sommerwerktage (12); sie teilen 339 · 20 kWh, die 26 Sommersonntage behalten je 20 kWh.
         var meldungen = new List<string>();
         double[] reihe = SimulationControl.WaermebedarfLesen(5, null, new List<GebaeudeBedarfErgebnis>(), meldungen)[SimulationControl.KANAL_BRAUCHWASSER];
         Assert.Equal(7300.0, reihe.Sum(), 6);
         Assert.Equal(7300.0, vorschau.Summe!.Kennzahlen.JahresbedarfZapfungKwh, 6);
-        Assert.Equal(6760.0 * 3 / 9936, reihe[12], 9);
-        Assert.Equal(6760.0 / 9936, reihe[6 * 24 + 12], 9);
-        Assert.Equal(20.0 / 24, reihe[181 * 24 + 12], 9);
+        Assert.Equal(6780.0 * 3 / 9924, reihe[12], 9);
+        Assert.Equal(6780.0 / 9924, reihe[4 * 24 + 12], 9);
+        Assert.Equal(20.0 / 24, reihe[186 * 24 + 12], 9);
         Assert.Single(meldungen);
     }
 }
