@@ -19,7 +19,8 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Der Vergleich zur Summenlinie: Ladeleistung und ihr Weg, Nutzanteil (ohne Angabe 1) und Zuschlag
         /// (ohne Angabe 0) der Eingabe; das Volumen des Verfahrens ist die Kapazität / (c_w · ΔT · Nutzanteil)
-        /// · (1 + Zuschlag), ohne Deckung der Ladung keins.
+        /// · (1 + Zuschlag), ohne Deckung der Ladung keins; sein Nenninhalt der nächste Wert der Liste der Einstellungen
+        /// (<see cref="Nenninhaltsliste.AusEinstellungen"/>, wie die Empfehlung der Summenlinie).
         /// </summary>
         internal static ZapfprofilVergleichDaten ZapfprofilVergleich(ZapfprofilAuslegungEingabeDaten a, double kapazitaetKwh, double leistungKw,
             bool deckt, double spreizungK)
@@ -32,6 +33,7 @@ namespace WindowsFormsApplication1
             {
                 LadeleistungKw = leistungKw, LadeManuell = manuell, LadeRechenweg = Resource.ZPG_AUS_KARTE_SUMMENLINIE,
                 Nutzanteil = nutzanteil, Zuschlag = zuschlag, KapazitaetKwh = kapazitaetKwh, ProfilbasiertVorhanden = true,
+                NenninhaltL = volumen is double l ? Nenninhaltsliste.AusEinstellungen()?.Runden(l, Parametersatz.Aktuell(), new List<Auslegungshinweis>(), out _) : null,
                 Verfahren = new List<ZapfprofilVerfahrenDaten>
                 {
                     new()

@@ -137,4 +137,46 @@ public class ZapfprofilAuslegungGabenTests
         Assert.Equal(new[] { "Anbau" }, gruppe.ZonenAusserhalb);
         Assert.Contains(auslegung.FindAll("p.epos-leisezeile"), p => p.TextContent.StartsWith(auslegung.Instance.Texte.ZonenAusserhalb));
     }
+    /// <summary>
+    /// Ein Bedarfstag aus zwei freien Zeilen „Zwei Spitzen“: 6–9 und 18–21 Uhr je 3000 l zu 60 °C über 10 °C Kaltwasser,
+    /// je 3000 · 1,16 · 50 / 1000 = 174 kWh. Über den Tag mit 348/24 = 14,5 kW geladen, braucht der Speicher um 6 Uhr
+    /// 87 kWh Vorrat und um 9 Uhr fehlen 43,5: 130,5 kWh / 58 Wh/l = 2250 l; die Liste der Einstellungen
+    /// „2000; 3500; 5000“ gibt 3500 l, in der Empfehlung wie in der Kachel der Nenninhaltsliste des Vergleichs.
+    /// </summary>
+    [Fact]
+    public void Freie_Zeilen_des_Konstruktors_zaehlen_mit_ihrer_Zapftemperatur_und_die_Liste_rundet_auf_den_Nenninhalt()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Wohnhaus')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwNutzungsart_STAMM\" (\"ID\", \"Bezeichner\", \"Bezugsart\", \"Bedarf_2\") VALUES (3, 'Wohnen', 1, 2)");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_TwwZone\" (\"ID_Projekt\", \"Bezeichner\", \"ID_Nutzungsart\", \"Bezugsmenge\", \"Niveau\") VALUES (5, 'Haus', 3, 10, 2)");
+        string vorher = Dienste.Einstellungen.Lies("ZapfNenninhalte", "");
+        try
+        {
+            Dienste.Einstellungen.Schreib("ZapfNenninhalte", "2000; 3500; 5000");
+            using var ctx = new BunitContext();
+            ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+            ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+            var gaben = ProjektDatenquelle.ZapfprofilOeffnenWeg(5)("").Gaben!;
+            var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<ZapfprofilDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+            dialog.FindAll("button").First(b => b.TextContent == dialog.Instance.Texte.KnopfAuslegung).Click();
+            var auslegung = dialog.FindComponent<ZapfprofilAuslegungDialog>();
+            auslegung.FindAll("button").First(b => b.TextContent == auslegung.Instance.Texte.KnopfKonstruieren).Click();
+            var konstruktor = auslegung.FindComponent<BedarfstagKonstruktor>();
+            konstruktor.FindAll("button").First(b => b.TextContent == auslegung.Instance.Texte.KonstruktorZeileNeu).Click();
+            foreach (var (z, beginn) in konstruktor.Instance.Zeilen.Zip(new[] { 6.0, 18.0 }))
+                (z.BeginnH, z.EndeH, z.Regel, z.Anzahl, z.VolumenL, z.ZapftemperaturC) = (beginn, beginn + 3, "", null, 3000, 60);
+            konstruktor.FindAll("button").First(b => b.TextContent == auslegung.Instance.OkText).Click();
+
+            auslegung.WaitForAssertion(() => Assert.Equal(130.5, auslegung.Instance.AktuellesErgebnis!.Punktgruppe!.Vergleich!.KapazitaetKwh!.Value, 9));
+            var gruppe = auslegung.Instance.AktuellesErgebnis!.Gruppen[0];
+            Assert.Equal(14.5, gruppe.Empfehlung.LeistungKw!.Value, 9);
+            Assert.Equal((3500.0, 3500.0), (gruppe.Empfehlung.NenninhaltL!.Value, gruppe.Vergleich!.NenninhaltL!.Value));
+        }
+        finally
+        {
+            Dienste.Einstellungen.Schreib("ZapfNenninhalte", vorher);
+        }
+    }
 }
