@@ -20,11 +20,14 @@ namespace WindowsFormsApplication1
         {
             if (idProjekt <= 0 || !DataRepository.TabelleVorhanden(DataRepository.TAB_TWW_ZONE))
                 return new ZapfprofilOeffnung { Grund = MyResource.Resource.GBW_SPERRE_VERWALTEN };
+            ZapfprofilDaten satz = ZapfprofilSatz(idProjekt);
+            // Die Vorschau beim Öffnen (der Dialog nimmt sie aus den Daten), wie nach einer Änderung gerechnet; ohne Zonen keine.
+            if (satz.Eingabe!.Zonen.Count > 0) satz.Vorschau = ZapfprofilVorschau(idProjekt, satz.Eingabe);
             return new ZapfprofilOeffnung
             {
                 Gaben = ZapfprofilStochastikGaben(ZapfprofilEditorGaben(ProfilsatzGaben(new Dictionary<string, object>
                 {
-                    [nameof(ZapfprofilDialog.Daten)] = ZapfprofilSatz(idProjekt),
+                    [nameof(ZapfprofilDialog.Daten)] = satz,
                     [nameof(ZapfprofilDialog.StartAnker)] = anker ?? "",
                     [nameof(ZapfprofilDialog.Vorschau)] = (Func<ZapfprofilEingabeDaten, ZapfprofilVorschauDaten>)(e => ZapfprofilVorschau(idProjekt, e)),
                     [nameof(ZapfprofilDialog.Auslegungskurz)] = (Func<ZapfprofilEingabeDaten, ZapfprofilAuslegungKurzDaten>)(e => ZapfprofilAuslegungKurz(idProjekt, e)),

@@ -8,7 +8,7 @@ namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
 /// Der Ablegen-Knopf des Zapfprofildialogs, wie das Programm ihn öffnet (<see cref="ProjektDatenquelle.ZapfprofilOeffnenWeg"/>):
-/// ohne Ergebnis gesperrt mit Grund; nach der Vorschau legt „Katalog“ mit Name und OK den Satz in
+/// mit der Vorschau schon beim Öffnen frei; nach der geänderten Vorschau legt „Katalog“ mit Name und OK den Satz in
 /// <c>Tab_Brauchwasser_STAMM</c> (10 Personen zu 2 kWh je Tag: 7,3 MWh im Jahr).
 /// </summary>
 [Collection("Datenbank")]
@@ -30,11 +30,10 @@ public class ZapfprofilAblegenAnsichtTests
         var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<ZapfprofilDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
         var katalog = () => dialog.Find(".epos-zapfprofil-ablegen button").Click();
 
-        // Noch ohne Vorschau: der Eintrag trägt den Grund, sein Klick meldet ihn.
+        // Schon beim Öffnen trägt der Dialog die Vorschau der gespeicherten Zone: der Eintrag ist frei.
         katalog();
-        Assert.Equal(dialog.Instance.Texte.ProfilGrundKeinErgebnis, dialog.Find(".epos-zapfprofil-ablegen-katalog").GetAttribute("title"));
-        dialog.Find(".epos-zapfprofil-ablegen-katalog").Click();
-        Assert.Equal(dialog.Instance.Texte.ProfilGrundKeinErgebnis, dialog.Instance.Hinweis);
+        Assert.False(dialog.Find(".epos-zapfprofil-ablegen-katalog").HasAttribute("aria-disabled"));
+        katalog();
 
         dialog.InvokeAsync(() => dialog.FindComponents<EPOS.UI.Standards.Zahlenfeld>().Single().Instance.WertChanged.InvokeAsync(10.0));
         katalog();

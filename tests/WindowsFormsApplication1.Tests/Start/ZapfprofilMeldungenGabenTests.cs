@@ -35,7 +35,8 @@ public class ZapfprofilMeldungenGabenTests
         var gaben = ProjektDatenquelle.ZapfprofilOeffnenWeg(5)("").Gaben!.ToDictionary(g => g.Key, g => (object?)g.Value);
         gaben[nameof(ZapfprofilDialog.EntprellungMs)] = 0;
         var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<ZapfprofilDialog>(ctx, gaben);
-        Assert.Empty(dialog.FindAll(".epos-warnbanner"));
+        // Schon beim Öffnen steht die Vorschau der gespeicherten Zonen mit ihrer Meldung da.
+        Assert.Equal(MyResource.Resource.ZPG_SATZ_EINGABE_TYPTAGE_ZONE_FEHLT, dialog.Find(".epos-warnbanner--warnung .epos-warnbanner-text").TextContent);
         var menge = dialog.FindComponents<EPOS.UI.Standards.Zahlenfeld>().First();
         dialog.InvokeAsync(() => menge.Instance.WertChanged.InvokeAsync(12.0)).GetAwaiter().GetResult();
         Assert.Equal(MyResource.Resource.ZPG_SATZ_EINGABE_TYPTAGE_ZONE_FEHLT, dialog.Find(".epos-warnbanner--warnung .epos-warnbanner-text").TextContent);

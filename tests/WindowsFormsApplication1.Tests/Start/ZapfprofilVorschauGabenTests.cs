@@ -10,7 +10,7 @@ using Xunit;
 namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
-/// Die Vorschau des Zapfprofils, wie das Programm sie öffnet (<see cref="ProjektDatenquelle.ZapfprofilOeffnenWeg"/>):
+/// Die Vorschau des Zapfprofils, wie das Programm sie öffnet (<see cref="ProjektDatenquelle.ZapfprofilOeffnenWeg"/>, gleich mit Vorschau):
 /// eine Zone mit 10 Personen zu 2 kWh je Tag, gezapft zu je einem Viertel um 6, 7, 18 und 19 Uhr, also 7300 kWh im
 /// Jahr, größte Stunde 5 kWh (1460 Volllaststunden). Die Zirkulation mit 30 m zu 10 W/m läuft nach dem
 /// Brauchwasserblatt 16 h am Tag: 0,3 kW · 16 h · 365 = 1752 kWh, Gesamt 9052 kWh, Anteil 19,4 %. Bei 60 °C
@@ -42,6 +42,9 @@ public class ZapfprofilVorschauGabenTests
             var gaben = ProjektDatenquelle.ZapfprofilOeffnenWeg(5)("").Gaben!.ToDictionary(g => g.Key, g => (object?)g.Value);
             gaben[nameof(ZapfprofilDialog.EntprellungMs)] = 0;
             var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<ZapfprofilDialog>(ctx, gaben);
+            string N0(double w) => w.ToString("N0", CultureInfo.CurrentCulture);
+            // Schon beim Öffnen, vor jeder Änderung, stehen die Kennzahlen der gespeicherten Zonen da.
+            Assert.Contains(N0(7300), dialog.Find(".epos-zapfprofil-kennzahlen").TextContent);
 
             // Auf der Expertenstufe Länge und Verlust je Meter der Zirkulation; die Laufzeit ist die Vorgabe des Hinweises.
             var stufe = dialog.FindComponents<Auswahlfeld>().First();
@@ -52,7 +55,6 @@ public class ZapfprofilVorschauGabenTests
             Assert.Equal(16.0, dialog.Instance.Daten.Vorgaben.ZirkLaufzeitH);
             Assert.Equal(dialog.Instance.Texte.HinweisZirkExperte, dialog.Find(".epos-zapfprofil-zirkhinweis").TextContent);
 
-            string N0(double w) => w.ToString("N0", CultureInfo.CurrentCulture);
             dialog.WaitForAssertion(() => Assert.Contains(N0(1752), dialog.Find(".epos-zapfprofil-kennzahlen").TextContent));
             var zeilen = dialog.FindAll(".epos-zapfprofil-kennzahlen tr").Select(z => z.TextContent).ToList();
             Assert.Contains(zeilen, z => z.Contains(N0(7300) + " ") && z.StartsWith(dialog.Instance.Texte.KennzahlZapfung));
