@@ -95,7 +95,7 @@ namespace WindowsFormsApplication1
         /// an Platz freigab, lädt der Erzeuger bis zur Obergrenze nach.
         /// Ein Puffer lädt mit Hysterese (<see cref="SimulationPufferspeicher.HystereseFortschreiben"/>): erreicht er die
         /// Obergrenze eines Auftrags, lädt ihn kein Auftrag mit dieser oder kleinerer Obergrenze mehr, bis er auf die
-        /// Einschaltschwelle fällt (<see cref="SimulationPufferspeicher.Ladeende"/>); ein Auftrag mit höherer lädt unter der Abschaltschwelle weiter. Die Ladung
+        /// Einschaltschwelle oder seinen Mindestfüllstand fällt (<see cref="SimulationPufferspeicher.Ladeende"/>); ein Auftrag mit höherer lädt unter der Abschaltschwelle weiter. Die Ladung
         /// ist Wärme des Erzeugers (<see cref="Laufanlage.Pufferladung"/>); der Füllstand der Stunde nimmt sie auf.
         /// </summary>
         static partial void KaskadeLaden(Laufergebnis e, int h, double aussen, ref double rest)

@@ -675,9 +675,9 @@ public class SimulationPufferspeicher
         if (Q_max <= 0) return false;
         if (!LaedtGerade)
         {
-            // Charging starts again only once SOC falls to the switch-on threshold; between the
-            // thresholds the state is kept.
-            if (SOC <= Q_max * SchwelleEin) LaedtGerade = true;
+            // Charging starts again once SOC falls to the switch-on threshold, or to the minimum
+            // fill that stops the discharge (EntnahmeObergrenze 0); between the thresholds the state is kept.
+            if (SOC <= Q_max * SchwelleEin || EntnahmeObergrenze() == 0) LaedtGerade = true;
         }
         if (LaedtGerade && AbschaltschwelleErreicht()) LaedtGerade = false;
         return !LaedtGerade;

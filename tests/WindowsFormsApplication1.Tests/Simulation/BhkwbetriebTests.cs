@@ -85,19 +85,27 @@ public class BhkwbetriebTests
         Assert.Equal(p.Entladung_gesamt / 1000, bhkw.SpeicherdeckungMwh, 6);
     }
 
-    /// <summary>Mit 30 % Mindestfüllstand (6,96 kWh des 1000-l-Puffers 60/40) entnimmt der Lauf den Puffer, den das BHKW lädt, nie darunter.</summary>
+    /// <summary>
+    /// Mit 30 % Mindestfüllstand (6,96 kWh des 1000-l-Puffers 60/40) über der Einschaltschwelle 10 % entnimmt der Lauf den
+    /// Puffer, den das BHKW als einzige Senke lädt, nie darunter, und am Mindestfüllstand lädt es ihn wieder: es deckt den
+    /// Bedarf von 10 kWh je Stunde wie ohne Reserve. Bisher lud es erst unter 10 % wieder, also nie, und der Bedarf blieb offen.
+    /// </summary>
     [Fact]
     public void Der_Puffer_des_BHKW_faellt_nie_unter_seinen_Mindestfuellstand()
     {
         using var db = new TestDatenbank();
         Anlegen("BHKW", "");
+        Sql("UPDATE \"Z_ProjektWaermebedarf\" SET \"Faktor\" = 1");
         Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", "
-            + "\"Nutzung_Heizung\", \"Nutzung_Brauchwasser\", \"Schwelle_Ein\", \"Schwelle_Aus\", \"Schwelle_Reserve\") VALUES (8, 1, 'Kombi', 1000, 60, 40, 1, 1, 40, 90, 30)");
+            + "\"Nutzung_Heizung\", \"Nutzung_Brauchwasser\", \"Schwelle_Ein\", \"Schwelle_Aus\", \"Schwelle_Reserve\") VALUES (8, 1, 'Kombi', 1000, 60, 40, 1, 1, 10, 90, 30)");
         Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (12, 'PufferKombi', 8, 1)");
-        var p = SimulationControl.Laufen(1, null, CancellationToken.None).Solar.Puffer.Single();
+        var e = SimulationControl.Laufen(1, null, CancellationToken.None);
+        var p = e.Solar.Puffer.Single();
 
         Assert.True(p.Entladung_stuendlich.Sum() > 0);
-        Assert.Equal(0, p.SOC_stuendlich.Count(s => s < 0.3 * 23.2 - 1e-9));
+        int geladen = Array.FindIndex(p.SOC_stuendlich, s => s >= 0.3 * 23.2);
+        Assert.Equal(0, p.SOC_stuendlich.Skip(geladen).Count(s => s < 0.3 * 23.2 - 1e-9));
+        Assert.Equal(0, e.Ungedeckt.Skip(geladen + 1).Sum(), 6);
     }
 
     /// <summary>
