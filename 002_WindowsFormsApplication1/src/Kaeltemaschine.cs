@@ -100,7 +100,8 @@ public sealed partial class Kaeltemaschine
             : Kennlinie.Punkt(rueckkuehlC, kaltwasserC, GuetegradWirksam);
 
     /// <summary>
-    /// Die Stunde des Laufs: Sorptions- und R744-Geräte rechnen mit ihrem eigenen Modell, die
+    /// Die Stunde des Laufs: Sorptions- und R744-Geräte rechnen mit ihrem eigenen Modell (ein Sorptionsgerät mit eigenem
+    /// Rückkühlwerk am Austritt des Werks, das seine Rückkühlwärme abführt), die
     /// Kompressionsmaschine im Kennfeld an der Außentemperatur der Stunde (ohne Reihe an der
     /// höchsten Rückkühltemperatur des Kennfelds); mit integrierter Freikühlung oder eigenem
     /// Rückkühlwerk nach <see cref="FreiUndRueckgekuehlt"/>.
@@ -109,12 +110,20 @@ public sealed partial class Kaeltemaschine
     {
         double rueck = AussenC != null && h >= 0 && h < AussenC.Length ? AussenC[h] : Kennlinie?.RueckkuehlMax ?? double.NaN;
         int n = Math.Max(1, Anzahl);
+        double feuchte = FeuchteProzent != null && h >= 0 && h < FeuchteProzent.Length ? FeuchteProzent[h] : double.NaN;
         if (Sorption != null)
         {
-            SorptionsLaufstunde s = Sorption.Stunde(h, Math.Max(0d, kaelteKwh), rueck, kaltwasserC, n);
-            return new KaeltemaschinenStunde(s.KaelteKwh, 0d, s.HilfsstromKwh, s.KaelteMoeglichKwh, false,
+            // Mit eigenem Rückkühlwerk ist die Kühlwasserseite dessen Austritt; das Werk führt die Rückkühlwärme der Maschine
+            // ab, sein Ventilator kommt zu ihrem Hilfsstrom.
+            double kuehlwasser = Rueckkuehlwerk == null ? rueck : RueckkuehlwerkStunde.Aus(Rueckkuehlwerk, rueck,
+                NennleistungKw > 0d ? Math.Min(Math.Max(0d, kaelteKwh), NennleistungKw * n) : Math.Max(0d, kaelteKwh), feuchte).RueckkuehlC;
+            SorptionsLaufstunde s = Sorption.Stunde(h, Math.Max(0d, kaelteKwh), kuehlwasser, kaltwasserC, n);
+            var st = new KaeltemaschinenStunde(s.KaelteKwh, 0d, s.HilfsstromKwh, s.KaelteMoeglichKwh, false,
                 s.KaltwasserGeklemmt, s.Takt, 0d, s.Starts, s.Lastgrad, false, s.KaelteKwh > 0d ? n : 0)
             { Sorption = s };
+            if (Rueckkuehlwerk == null) return st;
+            RueckkuehlwerkStunde r = RueckkuehlwerkStunde.Aus(Rueckkuehlwerk, rueck, s.RueckkuehlKwh, feuchte) with { RueckkuehlC = kuehlwasser };
+            return st.MitRueckkuehlung(s.HilfsstromKwh + r.VentilatorKwh, r) with { Sorption = s };
         }
         if (R744 != null)
         {
@@ -125,8 +134,7 @@ public sealed partial class Kaeltemaschine
             { R744 = new R744Stundenwert(r) };
         }
         if (IntegrierteFreikuehlungWirksam || Rueckkuehlwerk != null)
-            return FreiUndRueckgekuehlt(kaelteKwh, KaltwasserAmVorlauf(kaltwasserC), rueck,
-                FeuchteProzent != null && h >= 0 && h < FeuchteProzent.Length ? FeuchteProzent[h] : double.NaN);
+            return FreiUndRueckgekuehlt(kaelteKwh, KaltwasserAmVorlauf(kaltwasserC), rueck, feuchte);
         return VerdichterstundeBei(kaelteKwh, KaltwasserAmVorlauf(kaltwasserC), rueck);
     }
 

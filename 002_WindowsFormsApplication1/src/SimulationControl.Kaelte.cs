@@ -221,6 +221,9 @@ namespace WindowsFormsApplication1
                 KaelteDecken(kaskade, e.Kaeltemaschinen, e.KaelteProzess, zuordnung, zuordnung == null ? null : e.Kaeltelieferung, e.Kaeltespeicher, e.Kopplungen, h, e.KaelteUngedeckt);
             }
             e.Antrieb.Abschliessen();
+            // Das eigene Rückkühlwerk einer gekoppelten Sorptionsmaschine lief in den Stunden ihrer Vorstufe.
+            foreach (Kaeltelauf k in e.Kaeltemaschinen.Where(k => k.Vorstufe != null))
+                k.Rueckkuehlung.AddRange(k.Vorstufe.Rueckkuehlung.Where(r => r.HasValue).Select(r => r.Value));
             // Die Ladung des Zielkältespeichers einer Kopplung bucht die Kältelieferung wie ihre Kälte: unter „PufferKaelte“ mit dem Speicher.
             foreach (Kopplungsvorstufe v in e.Kopplungen.Where(v => v.Zielkaeltespeicher != null))
                 e.Kaeltelieferung.Buchen(KaeltelieferungSchluessel.LadungKopplung(v.AnlagenID, v.Zielkaeltespeicher.ID_Pufferspeicher), v.SpeicherKaelte_stuendlich);

@@ -32,6 +32,9 @@ public sealed class Sorptionsvorstufe
 
 	public readonly double[] Strom = new double[8760];
 
+	/// <summary>Die Stunde des eigenen Rückkühlwerks der Maschine, wenn sie lief; sonst <c>null</c>.</summary>
+	public readonly RueckkuehlwerkStunde?[] Rueckkuehlung = new RueckkuehlwerkStunde?[8760];
+
 	public readonly HashSet<int> Vorrang = new HashSet<int>();
 
 	public readonly Dictionary<int, Anlagenfahrplanmaske> QuellMaske = new Dictionary<int, Anlagenfahrplanmaske>();
@@ -946,6 +949,7 @@ public sealed class Sorptionsvorstufe
 		double val3 = ((kaeltemaschinenStunde.Sorption != null) ? kaeltemaschinenStunde.HilfsstromKwh : 0.0);
 		Strom[h] = val3;
 		StromKwh += val3;
+		Rueckkuehlung[h] = kaeltemaschinenStunde.MitRueckkuehlwerk && laufstunde.KaelteKwh > 0.0 ? kaeltemaschinenStunde.Rueckkuehlung : null;
 		if (kaeltemaschinenStunde.Sorption != null && laufstunde.KaelteKwh > 0.0 && laufstunde.VerlustKwh > 1E-09)
 		{
 			UeberschussRechnen(h, kaeltemaschinenStunde, laufstunde);

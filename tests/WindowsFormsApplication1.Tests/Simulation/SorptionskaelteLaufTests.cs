@@ -225,6 +225,34 @@ public class SorptionskaelteLaufTests
         Assert.Equal(0, Wert("Sorption_Antrieb_Verlust_MWh"), 6);
     }
 
+    /// <summary>
+    /// Die gekoppelte Maschine (Kessel 100 kW) führt den offenen Kühlturm „KT“ (16 kW, Annäherung 5 K, Ventilator 1 kW ein/aus) als
+    /// eigenes Rückkühlwerk: ihre Rückkühlwärme (Kälte + Antrieb + Hilfsstrom, je Stunde rund 29,4 kW Kälte) liegt in jeder
+    /// Laufstunde über 16 kW (Überlast), der Ventilator läuft voll (1 kWh je Stunde, im Strom der Maschine), das Wasser ist
+    /// die Rückkühlwärme/694. Bisher lief das Werk einer Sorptionsmaschine nie: keine Überlast, kein Ventilator, kein Wasser.
+    /// </summary>
+    [Fact]
+    public void Das_Rueckkuehlwerk_der_Sorptionsmaschine_fuehrt_ihre_Rueckkuehlwaerme_ab()
+    {
+        using var db = new TestDatenbank();
+        var (d, _) = Koppeln(11, false, 1);
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Heizkessel\" SET \"Ptherm\" = 100 WHERE \"ID\" = 4");
+        int werk = RueckkuehlwerkStammCtrl.Speichern(new RueckkuehlwerkModel
+        {
+            Bezeichner = "KT", Bauart = "KUEHLTURM_OFFEN", Nennleistung_kW = 16, Annaeherung_Nenn_K = 5, Annaeherung_Weg = "FEST",
+            Ventilator_Nenn_kW = 1, Ventilator_Regelung = "EIN_AUS",
+        }).Id;
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Rueckkuehlwerk\" = ? WHERE \"ID\" = ?", new DbParam("@w", werk), new DbParam("@a", d.AnlagenId));
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var r = Assert.Single(ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage.Rueckkuehlung);
+        Assert.Equal(1488, r.Stunden);
+        Assert.Equal(1488, r.StundenUeberlast);
+        Assert.Equal(1.488, r.VentilatorstromMwh, 9);
+        Assert.Equal(Wert("Sorption_Rueckkuehlung_MWh") * 1000 / 694, r.WasserM3, 6);
+        Assert.Equal(Wert("Sorption_Hilfsstrom_MWh") + 1.488, Wert("Hilfsstrom_MWh"), 6);
+    }
+
     [Fact]
     public void Der_Antriebspuffer_aus_der_Maske_wird_vom_BHKW_geladen_und_treibt_die_Maschine_im_Lauf_und_im_Kaelteprobelauf()
     {
