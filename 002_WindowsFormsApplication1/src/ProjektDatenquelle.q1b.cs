@@ -202,33 +202,42 @@ namespace WindowsFormsApplication1
             List<Projekttabelle> tabellen = Projekttabellen(v);
 
             // Die Zeilen kopieren: die Projektspalte zeigt auf die Kopie (einer Kindzeile auf die kopierte
-            // Elternzeile), die Ids vergibt die Datenbank.
+            // Elternzeile), die Ids vergibt die Datenbank. Verweise auf schon kopierte Tabellen zeigen gleich beim
+            // Einfügen auf die Kopien: eine eindeutige Verweisspalte (so ID_Kaeltemaschine der Sorptionszeile) hielte
+            // sonst die Zeile des Quellprojekts doppelt.
             var neueIds = new Dictionary<string, Dictionary<long, long>>(StringComparer.OrdinalIgnoreCase);
+            var frueh = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
             for (int i = 0; i < tabellen.Count; i++)
             {
                 abbruch.ThrowIfCancellationRequested();
                 var t = tabellen[i];
                 stand?.Report(new KopierStand(i, tabellen.Count, t.Name));
-                string rest = string.Concat(t.Spalten.Where(sp => !Gleich(sp, "ID") && !Gleich(sp, t.Projektspalte)).Select(sp => ", " + Kennung(sp)));
-                string einfuegen = "INSERT INTO " + Kennung(t.Name) + " (" + Kennung(t.Projektspalte) + rest + ") SELECT ?" + rest
-                    + " FROM " + Kennung(t.Name) + " WHERE \"ID\" = ?";
+                List<string> vorn = frueh[t.Name] = t.Spalten.Where(sp => !Gleich(sp, "ID") && !Gleich(sp, t.Projektspalte)
+                    && Verweisziel(sp, t.Fremd, neueIds.ContainsKey) != null).ToList();
+                string rest = string.Concat(t.Spalten.Where(sp => !Gleich(sp, "ID") && !Gleich(sp, t.Projektspalte) && !vorn.Contains(sp)).Select(sp => ", " + Kennung(sp)));
+                string einfuegen = "INSERT INTO " + Kennung(t.Name) + " (" + Kennung(t.Projektspalte) + string.Concat(vorn.Select(sp => ", " + Kennung(sp))) + rest
+                    + ") SELECT ?" + string.Concat(vorn.Select(_ => ", ?")) + rest + " FROM " + Kennung(t.Name) + " WHERE \"ID\" = ?";
                 var ids = new Dictionary<long, long>();
-                foreach (DataRow r in v.Lese("SELECT \"ID\", " + Kennung(t.Projektspalte) + " FROM " + Kennung(t.Name) + " WHERE " + t.Bedingung + " ORDER BY \"ID\"",
-                    new DbParam("?", idAlt)).Rows)
+                foreach (DataRow r in v.Lese("SELECT \"ID\", " + Kennung(t.Projektspalte) + string.Concat(vorn.Select(sp => ", " + Kennung(sp))) + " FROM " + Kennung(t.Name)
+                    + " WHERE " + t.Bedingung + " ORDER BY \"ID\"", new DbParam("?", idAlt)).Rows)
                 {
                     long alt = Convert.ToInt64(r[0], CultureInfo.InvariantCulture);
                     long eltern = t.Eltern == null ? idNeu : neueIds[t.Eltern][Convert.ToInt64(r[1], CultureInfo.InvariantCulture)];
-                    ids[alt] = v.EinfuegenUndId(einfuegen, new DbParam("?", eltern), new DbParam("?", alt));
+                    var werte = new List<DbParam> { new("?", eltern) };
+                    for (int k = 0; k < vorn.Count; k++)
+                        werte.Add(new DbParam("?", r[2 + k] is long a && neueIds[Verweisziel(vorn[k], t.Fremd, neueIds.ContainsKey)!].TryGetValue(a, out long n) ? n : r[2 + k]));
+                    werte.Add(new DbParam("?", alt));
+                    ids[alt] = v.EinfuegenUndId(einfuegen, werte.ToArray());
                 }
                 neueIds[t.Name] = ids;
             }
 
-            // Die Verweise der neuen Zeilen auf die Kopien umschreiben, Zeile für Zeile.
+            // Die übrigen Verweise der neuen Zeilen (auf später kopierte Tabellen) auf die Kopien umschreiben, Zeile für Zeile.
             foreach (var t in tabellen)
             {
                 var verweise = new List<(string Spalte, Dictionary<long, long> Ids)>();
                 foreach (string sp in t.Spalten)
-                    if (!Gleich(sp, t.Projektspalte) && Verweisziel(sp, t.Fremd, neueIds.ContainsKey) is string z && neueIds[z].Count > 0)
+                    if (!Gleich(sp, t.Projektspalte) && !frueh[t.Name].Contains(sp) && Verweisziel(sp, t.Fremd, neueIds.ContainsKey) is string z && neueIds[z].Count > 0)
                         verweise.Add((sp, neueIds[z]));
                 if (verweise.Count == 0) continue;
                 string lesen = "SELECT " + string.Join(", ", verweise.Select(w => Kennung(w.Spalte))) + " FROM " + Kennung(t.Name) + " WHERE \"ID\" = ?";

@@ -253,6 +253,23 @@ public class SorptionskaelteLaufTests
         Assert.Equal(Wert("Sorption_Hilfsstrom_MWh") + 1.488, Wert("Hilfsstrom_MWh"), 6);
     }
 
+    /// <summary>
+    /// „Speichern unter“ kopiert das Projekt mit seiner Sorptionsmaschine: die Sorptionszeile der Kopie gehört der kopierten
+    /// Maschine. Bisher fügte die Kopie sie mit der Id der alten Maschine ein, und die Eindeutigkeit brach den Vorgang ab.
+    /// </summary>
+    [Fact]
+    public void Das_Projekt_mit_Sorptionsmaschine_wird_unter_neuem_Namen_gespeichert()
+    {
+        using var db = new TestDatenbank();
+        Anlegen();
+        var gaben = new ProjektDatenquelle().ProjektKopieGaben()!;
+        int kopie = ((Func<string, string, IProgress<EPOS.UI.Dialoge.Projekt.KopierStand>, CancellationToken, System.Threading.Tasks.Task<int>>)gaben["Duplizieren"]!)("P", "P 2", null!, CancellationToken.None).Result;
+
+        Assert.True(kopie > 1);
+        Assert.Equal(1L, DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Kaeltemaschine_Sorption\" s JOIN \"Tab_Kaeltemaschine\" k ON k.\"ID\" = s.\"ID_Kaeltemaschine\" "
+            + "WHERE k.\"ID_Projekt\" = ? AND s.\"ID_Projekt\" = ?", new DbParam("@a", kopie), new DbParam("@b", kopie)));
+    }
+
     [Fact]
     public void Der_Antriebspuffer_aus_der_Maske_wird_vom_BHKW_geladen_und_treibt_die_Maschine_im_Lauf_und_im_Kaelteprobelauf()
     {
