@@ -109,7 +109,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Klimastunden der Region aus <c>Tab_Solar</c> in gespeicherter Reihenfolge; leer ohne
-        /// Tabelle. Leere Werte zählen 0.
+        /// Tabelle. Leere Werte zählen 0, eine leere Luftfeuchte ist keine (NaN): ohne sie kühlt kein Rückkühlwerk feucht.
         /// </summary>
         internal static List<SolardatenModel> Klimastunden(int idKlimaregion)
         {
@@ -137,7 +137,7 @@ namespace WindowsFormsApplication1
                     Diffusstrahlung = Wert(r, "Diffusstrahlung"),
                     Sonnenwinkel = Wert(r, "Sonnenwinkel"),
                     Gegenstrahlung = Wert(r, "Gegenstrahlung"),
-                    Luftfeuchte = Wert(r, "Luftfeuchte"),
+                    Luftfeuchte = t.Columns.Contains("Luftfeuchte") && r["Luftfeuchte"] != DBNull.Value ? Wert(r, "Luftfeuchte") : double.NaN,
                     Bedeckungsgrad = Wert(r, "Bedeckungsgrad"),
                 });
             return stunden;

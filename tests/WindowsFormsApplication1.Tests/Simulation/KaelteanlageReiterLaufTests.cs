@@ -73,4 +73,30 @@ public class KaelteanlageReiterLaufTests
         Assert.Equal(ventilatorA / 1000, w["KM A"].VentilatorstromMwh, 9);
         Assert.Equal(0, w["KM A"].StundenUeberlast);
     }
+
+    /// <summary>
+    /// Das Klima der Kälteseite trägt keine Luftfeuchte: der Hybridkühler „H“ an „KM A“ (befeuchtet ab −20 °C, η 0,8,
+    /// Annäherung 5 K) hat dann keinen Feuchtkugelgewinn, seine Rückkühlseite liegt 5 K über der Außenluft (Mittel der
+    /// Laufstunden). Bisher las der Lauf die fehlende Feuchte als 0 % und kühlte die Luft auf die Feuchtkugel trockener Luft.
+    /// </summary>
+    [Fact]
+    public void Ohne_Luftfeuchte_kuehlt_das_Rueckkuehlwerk_nicht_feucht()
+    {
+        using var db = new TestDatenbank();
+        SimulationKaelteTests.KaelteAnlegen();
+        TestDatenbank.Migrieren();
+        int werk = RueckkuehlwerkStammCtrl.Speichern(new RueckkuehlwerkModel
+        {
+            Bezeichner = "H", Bauart = "HYBRID", Nennleistung_kW = 10, Annaeherung_Nenn_K = 5, Annaeherung_Weg = "FEST",
+            Ventilator_Nenn_kW = 0.5, Ventilator_Regelung = "EIN_AUS", Befeuchtung_Ab_C = -20, Befeuchtung_Wirkungsgrad = 0.8,
+        }).Id;
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Rueckkuehlwerk\" = ? WHERE \"ID\" = 20", new DbParam("@w", werk));
+        double[] b = SimulationControl.KaeltebedarfLesen(1);
+
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var lauf = Enumerable.Range(0, b.Length).Where(h => b[h] > 3).ToList();
+        var r = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage.Rueckkuehlung.Single(z => z.Bezeichner == "KM A");
+        Assert.Equal(lauf.Average(h => (h < 4380 ? -5.0 : 10.0) + 5), r.TemperaturMittelC!.Value, 9);
+    }
 }
