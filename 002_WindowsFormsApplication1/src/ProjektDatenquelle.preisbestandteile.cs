@@ -126,8 +126,7 @@ namespace WindowsFormsApplication1
             double? vorschlag = ct is double c && PreisbestandteilSumme(s, true) is double ohne && ohne > 0 ? c - ohne : null;
             Schnellwahlsatz? co2 = null;
             // Ohne eigenen CO₂-Faktor gilt der des Brennstoffs, auf den der Träger verweist (ID_Brennstoff), dann die Vorgabe.
-            double? brennstoffCo2 = Zahl(DataRepository.ExecuteScalar("SELECT b.\"CO2\" FROM \"energy_carrier\" c JOIN \"Tab_Brennstoff_Stamm\" b ON b.\"ID\" = c.\"ID_Brennstoff\" "
-                + "WHERE c.\"id\" = ? AND b.\"CO2\" > 0", new DbParam("?", id)));
+            double? brennstoffCo2 = BrennstoffCo2GKwh(id);
             if (idProjekt > 0 && s.Bestandteile != null && WirtParameter(idProjekt).CO2Preis is double preis && preis > 0
                 && (s.Emission("CO2") ?? brennstoffCo2 ?? EmissionsVorgaben.CO2_WAERME_KG_JE_KWH * 1000.0) is double g)
                 co2 = new Schnellwahlsatz("BEHG", preis * g / 10000.0,
@@ -162,6 +161,25 @@ namespace WindowsFormsApplication1
                 Satz54 = Steuersatz(steuer.SchluesselSatz54, "§ 54 EnergieStG", false),
                 SatzCo2 = co2,
             };
+        }
+
+        /// <summary>Der CO₂-Faktor des Brennstoffs, auf den der Träger verweist (ID_Brennstoff), in g/kWh (Heizwert); <c>null</c> ohne ihn.</summary>
+        internal static double? BrennstoffCo2GKwh(int id) =>
+            Zahl(DataRepository.ExecuteScalar("SELECT b.\"CO2\" FROM \"energy_carrier\" c JOIN \"Tab_Brennstoff_Stamm\" b ON b.\"ID\" = c.\"ID_Brennstoff\" "
+                + "WHERE c.\"id\" = ? AND b.\"CO2\" > 0", new DbParam("?", id)));
+
+        /// <summary>
+        /// Die CO₂-Abgabe auf den Brennstoff eines Trägers in € je MWh: CO₂-Preis (€/t) mal CO₂-Faktor wie bei der Schnellwahl der Karte
+        /// (der eigene des Trägers, ohne ihn der seines Brennstoffs, g/kWh); 0 ohne Faktor und wenn der Arbeitspreis den CO₂-Bestandteil
+        /// schon führt (eingeschaltet, <see cref="BrennstoffBestandteilModel"/>).
+        /// </summary>
+        internal static double Co2AbgabeJeMWh(int idProjekt, int id, double preis)
+        {
+            if (!(preis > 0) || id <= 0) return 0.0;
+            if (PreisbestandteilSchema.Vollstaendig()
+                && BestandteilLesen<BrennstoffBestandteilModel>(PreisbestandteilSchema.TAB_BRENNSTOFF, idProjekt, id) is { CO2_Aktiv: true }) return 0.0;
+            double? g = Emissionsquelle.Faktoren(id, 0, EmissionsAusweis.CO2, 0) is { Co2Gepflegt: true } f ? f.Co2GKwh : BrennstoffCo2GKwh(id);
+            return preis * (g ?? 0.0) / 1000.0;
         }
 
         /// <summary>Die Zeile des Projekts zum Träger, ohne sie die des Katalogs (Projekt 0); <c>null</c> ohne beide.</summary>

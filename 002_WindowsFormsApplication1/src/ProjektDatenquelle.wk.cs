@@ -34,8 +34,10 @@ namespace WindowsFormsApplication1
             public double? Strompreis;
             /// <summary>Netzstrom zum Arbeitspreis und PV-Strom zum Einspeisepreis (entgangener Erlös), in €.</summary>
             public double StromEur;
-            /// <summary>Brennstoffe der Kessel zu ihrem Arbeitspreis, in €.</summary>
+            /// <summary>Brennstoffe der Kessel und BHKW zu ihrem Arbeitspreis mit der CO₂-Abgabe, in €.</summary>
             public double BrennstoffEur;
+            /// <summary>Die CO₂-Abgabe darin (<see cref="Co2AbgabeJeMWh"/>), in €.</summary>
+            public double Co2AbgabeEur;
             /// <summary>Die Grundpreise der genutzten Träger je Jahr, in €.</summary>
             public double GrundpreisEur;
             /// <summary>Der Leistungspreis auf die Spitze des Netzbezugs je Jahr, in € (<see cref="Leistungskosten"/>).</summary>
@@ -55,7 +57,8 @@ namespace WindowsFormsApplication1
         /// Die Energiekosten des ersten Jahres aus einem gespeicherten Ergebnis (Mengen in MWh,
         /// Preise in €/kWh): je Kessel sein Einsatz (<c>Tab_ErgebnisHeizkesselModul.Verbrauch</c>)
         /// zum Arbeitspreis des Trägers seiner Anlage, ebenso der Brennstoff der BHKW
-        /// (<c>Tab_ErgebnisBHKW.Gasverbrauch</c>) zum Preis ihres Trägers; der Strom der Wärmepumpen und Heizstäbe, von
+        /// (<c>Tab_ErgebnisBHKW.Gasverbrauch</c>) zum Preis ihres Trägers, beide mit der CO₂-Abgabe nach dem CO₂-Preis der Parameter
+        /// (<see cref="Co2AbgabeJeMWh"/>); der Strom der Wärmepumpen und Heizstäbe, von
         /// dem der selbst genutzte PV-Strom (direkt genutzt und aus den Stromspeichern entladen) im Verhältnis dieses Stroms zum ganzen Strombedarf
         /// (höchstens der Strom selbst, <see cref="WaermegestehungPvStrom.Klemme"/>) zum
         /// Einspeisepreis zählt, der selbst genutzte BHKW-Strom im selben Verhältnis nichts (sein
@@ -84,6 +87,7 @@ namespace WindowsFormsApplication1
                 double mwh = (Zahl(z[1]) ?? 0.0) * menge;
                 if (id > 0 && mwh > 0) traeger.Add(id);
                 r.BrennstoffEur += mwh * 1000.0 * (KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, id, stichtag) ?? 0.0);
+                r.Co2AbgabeEur += mwh * Co2AbgabeJeMWh(idProjekt, id, p.CO2Preis);
             }
             // The CHP fuel is stored as one sum per result; it is priced at the carrier of the CHP plants.
             double bhkwGas = (Zahl(DataRepository.ExecuteScalar(
@@ -94,7 +98,9 @@ namespace WindowsFormsApplication1
             {
                 traeger.Add(bhkwTraeger);
                 r.BrennstoffEur += bhkwGas * 1000.0 * (KostenEmissionRechner.ArbeitspreisJeKwh(idProjekt, bhkwTraeger, stichtag) ?? 0.0);
+                r.Co2AbgabeEur += bhkwGas * Co2AbgabeJeMWh(idProjekt, bhkwTraeger, p.CO2Preis);
             }
+            r.BrennstoffEur += r.Co2AbgabeEur;
 
             r.WaermestromMWh = (Zahl(DataRepository.ExecuteScalar(
                 "SELECT SUM(IFNULL(\"Stromverbrauch\", 0) + IFNULL(\"Heizstab\", 0)) FROM \"Tab_ErgebnisWaermepumpeModul\" WHERE \"ID_Ergebnis\" = ?",
@@ -262,6 +268,7 @@ namespace WindowsFormsApplication1
             ergebnis.Zuschuss = zuschuss;
             ergebnis.BetriebskostenJahr = topfe.BetriebSofort;
             ergebnis.EnergiekostenJahr = energie.KostenEur;
+            ergebnis.CO2AbgabeJahr = energie.Co2AbgabeEur;
             ergebnis.EinspeiseerloesJahr = einspeisung;
             ergebnis.EinspeiseerloesPvJahr = energie.EinspeiseerloesEur;
             if (energie.PvErloes is { } pvErloes)

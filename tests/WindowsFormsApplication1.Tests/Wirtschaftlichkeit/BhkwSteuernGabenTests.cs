@@ -70,6 +70,31 @@ public class BhkwSteuernGabenTests
     }
 
     [Fact]
+    public void Der_CO2_Preis_verteuert_den_Brennstoff_des_Gastraegers_um_seine_Emissionen()
+    {
+        using var db = new TestDatenbank();
+        Projekt();
+        // The CHP burns the carrier "Erdgas BHKW", whose fuel is natural gas of the catalogue (240 g/kWh on Hi).
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_carrier\" (\"id\", \"name\", \"price_work\", \"ID_Brennstoff\") VALUES (8, 'Erdgas BHKW', 0.06, 1)");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_Carrier\" = 8 WHERE \"ID\" = 4");
+        var daten = new ProjektDatenquelle().BhkwDaten(5)!;
+        var ohne = daten.ErgebnisseLaden(new[] { 5 }).Single();
+        WirtschaftlichkeitParameter p = ProjektDatenquelle.WirtParameter(5);
+        p.CO2Preis = 45;
+        Assert.True(ProjektDatenquelle.WirtParameterSpeichern(p));
+
+        // By hand: 700 MWh × 240 g/kWh = 168 t; × 45 €/t = 7 560 € a year, in the energy costs and the Kapitalwert.
+        var e = daten.ErgebnisseLaden(new[] { 5 }).Single();
+        Assert.Equal(0.0, ohne.CO2AbgabeJahr);
+        Assert.Equal(7560.0, e.CO2AbgabeJahr, 6);
+        Assert.Equal(ohne.EnergiekostenJahr!.Value + 7560, e.EnergiekostenJahr!.Value, 6);
+        Assert.Equal(ohne.Kapitalwert!.Value - Rente(7560), e.Kapitalwert!.Value, 6);
+        // A price whose CO₂ share is switched on already holds it: no second charge.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_BrennstoffBestandteil\" (\"ID_Projekt\", \"ID_Energietraeger\", \"CO2\", \"CO2_Aktiv\") VALUES (5, 8, 1.08, 1)");
+        Assert.Equal(0.0, daten.ErgebnisseLaden(new[] { 5 }).Single().CO2AbgabeJahr);
+    }
+
+    [Fact]
     public void Paragraf_54_der_Anlage_gilt_nur_fuer_das_produzierende_Gewerbe_und_mindert_um_den_Sockel()
     {
         using var db = new TestDatenbank();
