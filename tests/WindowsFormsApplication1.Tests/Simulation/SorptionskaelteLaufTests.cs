@@ -226,6 +226,33 @@ public class SorptionskaelteLaufTests
     }
 
     /// <summary>
+    /// Die gekoppelte Maschine (Kessel 100 kW, Bedarf 60 MWh über ihren 35 kW) lädt ihren Kältespeicher (4000 l) und er gibt an den Bedarf:
+    /// ungedeckt ist der Bedarf weniger ihrer direkten Kälte und seiner Entladung. Bisher zog der Reiter ihre Ladung von ihrer Kälte ab,
+    /// die sie nicht hält (Posten 41,012 statt 41,04 MWh).
+    /// </summary>
+    [Fact]
+    public void Die_Ladung_des_Kaeltespeichers_der_Sorptionsmaschine_deckt_den_Bedarf_nur_einmal()
+    {
+        using var db = new TestDatenbank();
+        var (d, _) = Koppeln(11, false, 1);
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Heizkessel\" SET \"Ptherm\" = 100 WHERE \"ID\" = 4");
+        DataRepository.ExecuteNonQuery("UPDATE \"Z_Projekt_Kaeltebedarf\" SET \"Summe\" = 60");
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Kaeltebedarf\" SET \"Monat_7\" = 3");
+        KaeltelieferungSchema.Ausfuehren(null);
+        SenkenLadevorgabenSchema.Ausfuehren(null);
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\") "
+            + "VALUES (50, 1, 'Eisspeicher', 'Kaelte', 4000, 6, 12)");
+        Assert.True(KaeltesenkenCtrl.KaeltesenkenSpeichern(d.AnlagenId, [new() { Rang = 1, Ziel = "Raumkuehlung", Kaeltesenke = true },
+            new() { Rang = 2, Ziel = "PufferKaelte", ID_Puffer = 50, Kaeltesenke = true }]).InOrdnung);
+        new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var k = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage;
+        var sp = Assert.Single(k.Speicher);
+        Assert.True(sp.EntladungMwh > 0 && k.UngedecktMwh > 1);
+        Assert.Equal(k.KaeltebedarfMwh - k.DeckungJeErzeuger.Where(p => p.Schluessel != Simulationsbilder.REIHE_UNGEDECKT).Sum(p => p.Mwh), k.UngedecktMwh, 6);
+    }
+
+    /// <summary>
     /// Die gekoppelte Maschine (Kessel 100 kW) führt den offenen Kühlturm „KT“ (16 kW, Annäherung 5 K, Ventilator 1 kW ein/aus) als
     /// eigenes Rückkühlwerk: ihre Rückkühlwärme (Kälte + Antrieb + Hilfsstrom, je Stunde rund 29,4 kW Kälte) liegt in jeder
     /// Laufstunde über 16 kW (Überlast), der Ventilator läuft voll (1 kWh je Stunde, im Strom der Maschine), das Wasser ist
