@@ -133,8 +133,9 @@ namespace WindowsFormsApplication1
                         Bezeichner = m.Bezeichner ?? "",
                         Folge = folge,
                         // Was die Anlage in einen Kältespeicher lud, deckt dessen Posten; die Kälte einer gekoppelten
-                        // Sorptionsmaschine hält ihre Speicherladung nicht (Sorption_Speicherladung_Kaelte_MWh).
-                        Mwh = m.Kaelteproduktion_MWh + (m.Sorption_Speicherladung_Kaelte_MWh ?? 0) - (e.Kaeltelieferung ?? new List<ErgebnisKaeltelieferungModel>())
+                        // Sorptionsmaschine hält ihre Speicherladung nicht (Sorption_Speicherladung_Kaelte_MWh), die einer
+                        // Maschine der Kältefolge schon.
+                        Mwh = m.Kaelteproduktion_MWh + (SorptionKennzahlen.IstGekoppelt(m) ? m.Sorption_Speicherladung_Kaelte_MWh ?? 0 : 0) - (e.Kaeltelieferung ?? new List<ErgebnisKaeltelieferungModel>())
                             .Where(l => l.ID_Puffer_Senke != null && l.Quellart == KaeltelieferungSchema.QUELLART_ANLAGE
                                 && l.ID_Anlage == idAnlagen.ElementAtOrDefault(km.IndexOf(m))).Sum(l => l.Kaelte_MWh),
                     };
