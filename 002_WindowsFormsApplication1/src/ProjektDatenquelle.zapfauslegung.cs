@@ -182,7 +182,8 @@ namespace WindowsFormsApplication1
             bool deckt = lade >= bedarf - 1e-9;
             double kapazitaet = hoechst - tiefst;
             double spreizung = temperaturen.HalteC - temperaturen.KaltwasserC;
-            double volumen = kapazitaet * 1000.0 / (TrinkwasserspeicherFestwerte.CW_WH_JE_LITER_K * spreizung);
+            // Auf sechs Stellen gerundet, damit die Gleitkommaspur (2250,0000000000005) nicht auf den nächsten Liter aufrundet.
+            double volumen = Math.Round(kapazitaet * 1000.0 / (TrinkwasserspeicherFestwerte.CW_WH_JE_LITER_K * spreizung), 6);
             string datum = konstruiert != null ? konstruiert.Bezeichner : new DateTime(2001, 1, 1).AddDays(tag).ToString("dd.MM.", CultureInfo.CurrentCulture);
             A100Pruefung.Befund? a100 = a.ErzeugerKw == null ? null : A100Pruefen(minuten, a, temperaturen);
 

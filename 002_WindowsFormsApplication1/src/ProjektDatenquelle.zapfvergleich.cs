@@ -81,7 +81,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>Das Volumen eines Verfahrens mit Nutzanteil und Zuschlag, auf ganze Liter aufgerundet.</summary>
         private static double VergleichVolumen(double volumenL, double nutzanteil, double zuschlag)
-            => Math.Ceiling(volumenL / nutzanteil * (1 + zuschlag));
+            => Math.Ceiling(Math.Round(volumenL / nutzanteil * (1 + zuschlag), 6));
 
         /// <summary>Der Rechenweg einer Zeile: Basis (Kapazität mit Spreizung oder Perzentil), Nutzanteil, Zuschlag.</summary>
         private static string Rechenweg(string basis, double? spreizungK, double nutzanteil, double zuschlag)

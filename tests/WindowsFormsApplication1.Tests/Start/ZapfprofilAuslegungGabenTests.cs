@@ -173,6 +173,8 @@ public class ZapfprofilAuslegungGabenTests
             var gruppe = auslegung.Instance.AktuellesErgebnis!.Gruppen[0];
             Assert.Equal(14.5, gruppe.Empfehlung.LeistungKw!.Value, 9);
             Assert.Equal((3500.0, 3500.0), (gruppe.Empfehlung.NenninhaltL!.Value, gruppe.Vergleich!.NenninhaltL!.Value));
+            // Von Hand 2250 l, in Empfehlung und Vergleich, nicht 2251 aus der Gleitkommaspur.
+            Assert.Equal((2250.0, 2250.0), (gruppe.Empfehlung.VolumenL!.Value, gruppe.Vergleich.Verfahren[0].VolumenL!.Value));
         }
         finally
         {
