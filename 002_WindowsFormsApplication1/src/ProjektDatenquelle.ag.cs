@@ -167,16 +167,16 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Wärmepumpen des Projekts: eine Zeile je Anlage des Typs Wärmepumpe mit den Werten ihrer
-        /// Projektkopie (mit ihrem Kältemittel, ihrem Höchstvorlauf und der Wahl aus dem Kältemittelkatalog) und Sperrfenstern und Zeitprogramm der Anlage; mit <paramref name="nurKopie"/> statt dessen die noch nicht eingetragene Kopie.
+        /// Projektkopie (mit ihrem Kältemittel, ihrem Höchstvorlauf, Mindestleistung und Cd und der Wahl aus dem Kältemittelkatalog) und Sperrfenstern und Zeitprogramm der Anlage; mit <paramref name="nurKopie"/> statt dessen die noch nicht eingetragene Kopie.
         /// </summary>
         private static List<WaermepumpeAnlageDaten> Waermepumpenzeilen(int idProjekt, int nurKopie = 0)
         {
             const string FELDER = "w.\"ID\", w.\"Bezeichner\", w.\"Firma\", w.\"Typ\", w.\"Regelung\", w.\"Aufstellung\", w.\"Beschreibung\", w.\"Baujahr\", w.\"Nennleistung\", w.\"Kuehlleistung\"";
             DataTable t = nurKopie > 0
-                ? DataRepository.GetDataTable("SELECT " + FELDER + ", NULL, NULL, NULL, NULL, w.\"Heizstab\", NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, w.\"Kaeltemittel\", NULL AS \"ID_Anlage\" FROM \"Tab_WP\" w WHERE w.\"ID\" = ? AND w.\"ID_Projekt\" = ?",
+                ? DataRepository.GetDataTable("SELECT " + FELDER + ", NULL, NULL, NULL, NULL, w.\"Heizstab\", NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, w.\"Kaeltemittel\", NULL AS \"ID_Anlage\", w.\"Mindestleistung_kW\", w.\"Taktverlustfaktor_Cd\" FROM \"Tab_WP\" w WHERE w.\"ID\" = ? AND w.\"ID_Projekt\" = ?",
                     new DbParam("?", nurKopie), new DbParam("?", idProjekt))
                 : DataRepository.GetDataTable("SELECT " + FELDER + ", a.\"Bezeichner\", a.\"ID_Carrier\", a.\"Vorlauf\", a.\"Ruecklauf\", w.\"Heizstab\", a.\"Heizstab\", "
-                    + "a.\"Sperrung\", a.\"Sperrzeit_von\", a.\"Sperrzeit_bis\", " + BIVALENZ_SPALTEN + ", w.\"Kaeltemittel\", a.\"ID\" AS \"ID_Anlage\" FROM \"Tab_Energieanlagen\" a "
+                    + "a.\"Sperrung\", a.\"Sperrzeit_von\", a.\"Sperrzeit_bis\", " + BIVALENZ_SPALTEN + ", w.\"Kaeltemittel\", a.\"ID\" AS \"ID_Anlage\", w.\"Mindestleistung_kW\", w.\"Taktverlustfaktor_Cd\" FROM \"Tab_Energieanlagen\" a "
                     + "JOIN \"Tab_WP\" w ON w.\"ID\" = a.\"ID_WP\" WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
                     new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe));
             var zeilen = new List<WaermepumpeAnlageDaten>();
@@ -205,6 +205,9 @@ namespace WindowsFormsApplication1
                     SperrzeitBis = r[18] is DBNull ? null : Ganz(r[18]),
                     // Das Kältemittel der Kopie mit der Wahl aus seinem Katalog, wie beim Satz (WaermepumpenSatz).
                     Kaeltemittel = Text(r[24]).Length > 0 ? Text(r[24]) : null,
+                    // Mindestleistung und Cd der Kopie, wie sie der Lauf nimmt (TaktEinrichten).
+                    MindestleistungKw = Zahl(r["Mindestleistung_kW"]),
+                    TaktverlustfaktorCd = Zahl(r["Taktverlustfaktor_Cd"]),
                     Kaeltemittelliste = kaeltemittelliste,
                     // Das Urteil der Kältemittel-Zulässigkeit über die Anlage der Kopie, mit dem gewählten Kältemittel.
                     ZulaessigkeitRechnen = kaeltemittel => KaeltemittelZulaessigkeitszeile.Anlage(idProjekt, WaermepumpenAnlage(idProjekt, Ganz(r[0])), true, kaeltemittel!),

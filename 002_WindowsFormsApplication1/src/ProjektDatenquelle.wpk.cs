@@ -207,6 +207,7 @@ namespace WindowsFormsApplication1
             WaermepumpeAnlageDaten g = Waermepumpenzeilen(idProjekt, neu).First();
             (z.IdWp, z.Bezeichner, z.Firma, z.Typ, z.Regelung, z.Aufstellung, z.Beschreibung) = (g.IdWp, g.Bezeichner, g.Firma, g.Typ, g.Regelung, g.Aufstellung, g.Beschreibung);
             (z.Baujahr, z.Nennleistung, z.Kuehlleistung, z.HeizstabLeistung) = (g.Baujahr, g.Nennleistung, g.Kuehlleistung, g.HeizstabLeistung);
+            (z.MindestleistungKw, z.TaktverlustfaktorCd) = (g.MindestleistungKw, g.TaktverlustfaktorCd);
             return true;
         }
 

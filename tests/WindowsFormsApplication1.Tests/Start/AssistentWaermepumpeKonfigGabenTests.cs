@@ -87,6 +87,48 @@ public class AssistentWaermepumpeKonfigGabenTests
     }
 
     /// <summary>
+    /// Eine Zeile ohne Vorlauf: die Anlagenfelder zeigen die erste Stufe der Kennlinie (35 °C), und das Speichern des Assistenten
+    /// schreibt sie in die Anlage, mit der der Lauf rechnet.
+    /// </summary>
+    [Fact]
+    public void Ohne_Vorlauf_zeigen_die_Anlagenfelder_die_erste_Stufe_und_das_Speichern_schreibt_sie()
+    {
+        using var db = new TestDatenbank();
+        var seiteGaben = Projekt(out var gaben);
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"Vorlauf\" = NULL");
+        var z = ((List<WaermepumpeAnlageDaten>)seiteGaben(7)["Zeilen"]).Single();
+        var anlage = ((Func<WaermepumpeAnlageDaten, IReadOnlyDictionary<string, object>?>)seiteGaben(7)["AnlageGaben"])(z)!;
+        using (var ctx = new BunitContext())
+        {
+            ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+            ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+            var felder = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermepumpeAnlageFelder>(ctx, anlage.ToDictionary(g => g.Key, g => (object?)g.Value));
+            Assert.Equal(35, felder.FindComponents<EPOS.UI.Standards.Auswahlfeld>().First(f => f.Instance.Bezeichnung == felder.Instance.LabelVorlauf).Instance.Auswahl);
+        }
+        Assert.Null(((Func<(string, string)?>)gaben["Speichern"]!)());
+        Assert.Equal(35, Zahl("SELECT \"Vorlauf\" FROM \"Tab_Energieanlagen\" WHERE \"ID_WP\" = 4"));
+    }
+
+    /// <summary>Das Kopieblatt der Anlagenfelder zeigt Mindestleistung und Cd der Projektkopie (schreibgeschützt), die der Lauf nimmt.</summary>
+    [Fact]
+    public void Das_Kopieblatt_zeigt_Mindestleistung_und_Cd_der_Kopie()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        var seiteGaben = Projekt(out _);
+        DataRepository.ExecuteNonQuery("UPDATE \"Tab_WP\" SET \"Mindestleistung_kW\" = 4, \"Taktverlustfaktor_Cd\" = 0.9 WHERE \"ID\" = 4");
+        var z = ((List<WaermepumpeAnlageDaten>)seiteGaben(7)["Zeilen"]).Single();
+        var anlage = ((Func<WaermepumpeAnlageDaten, IReadOnlyDictionary<string, object>?>)seiteGaben(7)["AnlageGaben"])(z)!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var felder = ProjektDatenquelleKatalogGabenTests.Zeigen<WaermepumpeAnlageFelder>(ctx, anlage.ToDictionary(g => g.Key, g => (object?)g.Value));
+        var texte = new WaermepumpeStammFelderTexte();
+        double? Wert(string bezeichnung) => felder.FindComponents<EPOS.UI.Standards.Zahlenfeld>().Single(f => f.Instance.Bezeichnung == bezeichnung).Instance.Wert;
+        Assert.Equal((4.0, 0.9), (Wert(texte.LabelMindestleistung), Wert(texte.LabelTaktverlustCd)));
+    }
+
+    /// <summary>
     /// Die Kühlleistung, in den Anlagenfeldern der Projektkopie eingetragen, schreibt das Speichern des Assistenten
     /// in die Kopie, und „In Stamm übernehmen“ bringt sie in den Katalogsatz (dort ist das Feld schreibgeschützt).
     /// </summary>

@@ -217,6 +217,8 @@ namespace EPOS.UI.Dialoge.Waermepumpe
             _vorlaufstufen = Vorlaeufe == null || wp <= 0
                 ? Array.Empty<int>()
                 : Katalogladung.SatzDazu(() => Vorlaeufe(wp), bezeichner, ref _satzFehler) ?? Array.Empty<int>();
+            // Ohne Vorlauf nimmt die Zeile die erste Stufe, die das Feld zeigt: was die Seite zeigt, speichert sie.
+            if (Daten.Vorlauf is null && _vorlaufstufen.Count > 0) BeiVorlauf(_vorlaufstufen[0]);
 
             _bilder = Bilder == null || wp <= 0
                 ? KennlinienBilder.Leer
