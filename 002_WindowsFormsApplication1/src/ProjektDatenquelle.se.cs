@@ -101,11 +101,12 @@ namespace WindowsFormsApplication1
             // Die Ladung der Puffer ist Wärme der Wärmepumpe bzw. des Kessels; sie deckt mit ihrem Teil an der
             // Entladung der Puffer, der Rest sind Verluste des Puffers (und sein Inhalt am Jahresende).
             var reihen = SimulationControl.ReihenLesen(e.ID);
-            double wpAus = AusPufferMwh(reihen, "WAERMEPUMPE"), wpVerlust = PufferladungMwh(reihen, "WAERMEPUMPE", wpWaerme) - wpAus;
-            double kesselAus = AusPufferMwh(reihen, "HEIZKESSEL"), kesselVerlust = PufferladungMwh(reihen, "HEIZKESSEL", kesselWaerme) - kesselAus;
-            // Die Quellwärme, die die Wärmepumpe einem Wärmespeicher entzog, deckte schon mit dessen Entladung.
-            double kaskadeWp = wp.Sum(m => m.Quellwaerme_Kaskade_MWh ?? 0);
-            double wpGedeckt = wpWaerme + stab - wpVerlust - kaskadeWp, kesselGedeckt = kesselWaerme - kesselVerlust;
+            // Die Quellwärme, die Wärmepumpe und Kessel einem Wärmespeicher entzogen, deckte schon mit dessen Entladung (ihre Reihe
+            // ERZEUGER: zählt sie nicht); der Kessel zeigt als Wärmeproduktion seine eigene.
+            double kaskadeWp = wp.Sum(m => m.Quellwaerme_Kaskade_MWh ?? 0), kesselQuelle = ReihenMwh(reihen, SimulationControl.REIHE_QUELLWAERME + "HEIZKESSEL:");
+            double wpAus = AusPufferMwh(reihen, "WAERMEPUMPE"), wpVerlust = PufferladungMwh(reihen, "WAERMEPUMPE", wpWaerme - kaskadeWp) - wpAus;
+            double kesselAus = AusPufferMwh(reihen, "HEIZKESSEL"), kesselVerlust = PufferladungMwh(reihen, "HEIZKESSEL", kesselWaerme - kesselQuelle) - kesselAus;
+            double wpGedeckt = wpWaerme + stab - wpVerlust - kaskadeWp, kesselGedeckt = kesselWaerme - kesselQuelle - kesselVerlust;
             // Die Stufen in Deckungsfolge mit ihrer gedeckten Wärme; der Eingang einer Stufe ist
             // ihre Deckung, die der Stufen hinter ihr und der Rest.
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
@@ -179,7 +180,9 @@ namespace WindowsFormsApplication1
                 {
                     StufeneingangMwh = eingang,
                     GedecktMwh = kesselGedeckt,
-                    WaermeproduktionMwh = kesselWaerme,
+                    WaermeproduktionMwh = kesselWaerme - kesselQuelle,
+                    MitKaskade = reihen.Any(r => r.Reihe.StartsWith(SimulationControl.REIHE_QUELLWAERME + "HEIZKESSEL:", StringComparison.Ordinal)),
+                    QuellwaermeMwh = kesselQuelle,
                     AusPufferAndereMwh = kesselAus,
                     // Die Herleitung der Nutzwärme zieht ab, was von der Ladung des Kessels in den Puffern blieb.
                     SpeicherverlusteMwh = kesselVerlust,

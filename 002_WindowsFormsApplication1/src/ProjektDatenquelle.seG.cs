@@ -58,7 +58,7 @@ namespace WindowsFormsApplication1
             // nach deren Anteil am Bedarf der Stunde; beim Kessel dazu Betriebsstunden und Starts der
             // Stufe aus ihrer Erzeugung (direkt und Ladung der Puffer).
             string[] gedeckt = { SimulationControl.REIHE_ERZEUGER, SimulationControl.REIHE_AUSPUFFER };
-            string[] erzeugt = { SimulationControl.REIHE_ERZEUGER, SimulationControl.REIHE_PUFFERLADUNG };
+            string[] erzeugt = { SimulationControl.REIHE_ERZEUGER, SimulationControl.REIHE_PUFFERLADUNG, SimulationControl.REIHE_QUELLWAERME };
             double[] Stufe(string[] vorsaetze, params string[] schluessel) =>
                 Stundensumme(vorsaetze.SelectMany(v => Mit(v).Where(r => schluessel.Contains(Schluessel(r, v)))).Select(r => r.Werte)) ?? new double[0];
             double[] Kanaele(double[] waerme)
@@ -115,12 +115,18 @@ namespace WindowsFormsApplication1
             // Der Bivalenzpunkt: die höchste Außentemperatur einer Stunde, in der die Wärmepumpe
             // läuft und hinter ihr in der Deckungsfolge (Heizstab, Kessel …) oder als ungedeckter
             // Rest noch Wärme fehlt; darunter deckt sie den Wärmebedarf nicht mehr allein. Es zählt
-            // die Erzeugung (direkt und Ladung der Puffer).
+            // die Erzeugung (direkt, Ladung der Puffer und was sie aus einem Wärmespeicher als Quelle nahm), ohne die Ladung eines
+            // Quellspeichers: die ist kein Bedarf.
             if (d.Waermepumpe != null && SimulationControl.Aussentemperatur(d.IdProjekt) is double[] aussen)
             {
-                double[] wp = Stufe(erzeugt, WAERMEPUMPE);
+                double[] Abgabe(string k)
+                {
+                    double[] quellladung = Stufe(new[] { SimulationControl.REIHE_QUELLLADUNG }, k);
+                    return Stufe(erzeugt, k).Select((w, h) => w - (h < quellladung.Length ? quellladung[h] : 0)).ToArray();
+                }
+                double[] wp = Abgabe(WAERMEPUMPE);
                 var hinter = folge.SkipWhile(k => k != WAERMEPUMPE).Where(k => k is not (WAERMEPUMPE or GANG_SOLARTHERMIE))
-                    .Select(k => Stufe(erzeugt, k)).Append(Reihe(SimulationControl.REIHE_UNGEDECKT)).ToList();
+                    .Select(Abgabe).Append(Reihe(SimulationControl.REIHE_UNGEDECKT)).ToList();
                 var bivalent = Enumerable.Range(0, Math.Min(aussen.Length, wp.Length))
                     .Where(h => wp[h] > 0 && hinter.Any(r => h < r.Length && r[h] > 0)).ToList();
                 d.Waermepumpe.BivalenzpunktVorhanden = bivalent.Count > 0;

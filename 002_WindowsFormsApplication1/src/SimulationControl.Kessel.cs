@@ -54,7 +54,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Der Betrieb jedes Kessels nach seiner Kennlinie, wenn alles gedeckt ist, was ihn in der Stunde laufen ließ
-        /// (Kaskade, Puffer, Desinfektion, Sorptionsantrieb): sein Brennstoff in jeder Stunde mit Wärme ist die Wärme
+        /// (Kaskade, Puffer, Desinfektion, Sorptionsantrieb): sein Brennstoff in jeder Stunde mit Wärme ist die Wärme (ohne die aus
+        /// einem Wärmespeicher als Quelle, <see cref="WaermequelleEinrichten"/>)
         /// durch den Wirkungsgrad bei der Last der Stunde (Wärme durch <see cref="Kessellauf.LeistungKw"/>), linear
         /// zwischen dem Wert bei 30 % und dem Nennwirkungsgrad wie das Kennlinienbild des Editors
         /// (<see cref="ProjektDatenquelle.Kennlinienwert"/>), darunter der Wert bei 30 %, ohne ihn der Nennwirkungsgrad.
@@ -71,8 +72,8 @@ namespace WindowsFormsApplication1
                 var (taupunkt, gewinn) = Kesselkennlinie.Brennwert(StilleDb.Zahl(a.Brennstoff));
                 for (int h = 0; h < STUNDEN_JAHR; h++)
                 {
-                    double q = a.Waerme[h];
-                    if (!(q > 0)) continue;
+                    double q = a.Waerme[h] - a.Quellwaerme[h];
+                    if (!(q > 0)) { a.Brennstoffeinsatz[h] = 0; continue; }
                     double last = k.LeistungKw > 0 ? Math.Max(30, q / k.LeistungKw * 100) : 100;
                     double eta = ProjektDatenquelle.Kennlinienwert(a.Nutzungsgrad, k.Teillast30, 30, last);
                     k.TeillastMehrKwh += q / eta - q / a.Nutzungsgrad;

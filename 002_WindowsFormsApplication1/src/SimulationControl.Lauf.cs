@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
@@ -445,7 +445,7 @@ namespace WindowsFormsApplication1
         /// Vorlauf oder passende Kennlinie deckt sie nichts. Ihr Heizstab (Leistung in
         /// <c>Tab_WP.Heizstab</c>, abschaltbar über <c>Tab_Energieanlagen.Heizstab</c>, wo die
         /// Spalten geführt werden) deckt mit Nutzungsgrad 1. In Stunden, in denen der Heizkreis des
-        /// Projekts einen Vorlauf hat (<paramref name="kreis"/>), arbeitet sie bei diesem Vorlauf, über ihrem Höchstvorlauf (<c>Tab_WP.Vorlauf_Max</c>) nicht; eine
+        /// Projekts einen Vorlauf hat (<paramref name="kreis"/>), arbeitet sie bei diesem Vorlauf, sonst beim Vorlauf der Anlage, über ihrem Höchstvorlauf (<c>Tab_WP.Vorlauf_Max</c>) nicht; eine
         /// R744-Wärmepumpe mit Kreisprozess rechnet auf ihm (<see cref="R744Einrichten"/>).
         /// </summary>
         private static void WaermepumpeLesen(DataRow r, int id, string name, int anzahl, List<Laufanlage> liste, HeizkreisProjekt kreis = null)
@@ -474,7 +474,7 @@ namespace WindowsFormsApplication1
                     int a = iA, b = iB;
                     double anteil = q;
                     bool imKreis = kreisVorlauf != null && h < kreisVorlauf.Length && !double.IsNaN(kreisVorlauf[h]);
-                    if (imKreis ? !normpunkt.HasValue || kreisVorlauf[h] > vorlaufMax || wahl.Abfragen(kreisVorlauf[h], extrapolieren, out a, out b, out anteil) != SimulationWaermepumpe.WaehlAbruf.Geboten : !geboten)
+                    if (imKreis ? !normpunkt.HasValue || kreisVorlauf[h] > vorlaufMax || wahl.Abfragen(kreisVorlauf[h], extrapolieren, out a, out b, out anteil) != SimulationWaermepumpe.WaehlAbruf.Geboten : !geboten || vorlauf > vorlaufMax)
                         return (double.NaN, double.NaN);
                     double quelle = quellreihe != null ? quellreihe[h] : normpunkt.Value.Kennung == 'A' ? aussen : normpunkt.Value.Quelle;
                     double[] dat = b >= 0
@@ -525,6 +525,8 @@ namespace WindowsFormsApplication1
                 Arbeitspunkt = (h, aussen) => (p, double.NaN),
                 Kessel = SimulationSPK.IstStromkesselBrennstoff(brennstoff) ? null : Kessellauf.Lesen(k, p, kreis?.RuecklaufC),
             });
+            // Ein Wärmespeicher als Quelle (Kaskade) gibt ihm Wärme, soweit er sie hat.
+            WaermequelleEinrichten(liste[^1], r);
         }
 
         /// <summary>

@@ -20,11 +20,13 @@ namespace WindowsFormsApplication1
         /// <see cref="KesselBereitschaft.BRENNSTOFF_STROM"/>), ein Wärmespeicher seinen Schlüssel
         /// (<c>SPEICHER:</c>), eine Kälte-Wärme-Kopplung ihre genutzte Wärme unter dem Schlüssel ihres Postens und
         /// ihrer Anlage (<c>KOPPLUNG:KOPPLUNG_WP:10</c>). Wie <c>ERZEUGER:</c> benannt stehen je Erzeuger (und
-        /// Solaranlage) seine Ladung der Puffer (<c>PUFFERLADUNG:</c>) und sein Teil an ihrer Entladung (<c>AUSPUFFER:</c>).
+        /// Solaranlage) seine Ladung der Puffer (<c>PUFFERLADUNG:</c>) und sein Teil an ihrer Entladung (<c>AUSPUFFER:</c>), seine
+        /// Quellwärme aus einem Wärmespeicher als Quelle (<c>QUELLWAERME:</c>) und sein Teil an der Ladung, der in Quellspeicher ging (<c>QUELLLADUNG:</c>).
         /// </summary>
         internal const string REIHE_BEDARF = "BEDARF:", REIHE_UNGEDECKT = "UNGEDECKT", REIHE_ERZEUGER = "ERZEUGER:", REIHE_KOPPLUNG = "KOPPLUNG:",
             REIHE_ERZEUGERSTROM = "ERZEUGERSTROM:", REIHE_ERZEUGERBRENNSTOFF = "ERZEUGERBRENNSTOFF:", REIHE_BEZUG = "BEZUG:", REIHE_SPEICHER = "SPEICHER:",
-            REIHE_UEBERSCHUSS = "UEBERSCHUSS", REIHE_PUFFERLADUNG = "PUFFERLADUNG:", REIHE_AUSPUFFER = "AUSPUFFER:";
+            REIHE_UEBERSCHUSS = "UEBERSCHUSS", REIHE_PUFFERLADUNG = "PUFFERLADUNG:", REIHE_AUSPUFFER = "AUSPUFFER:",
+            REIHE_QUELLWAERME = "QUELLWAERME:", REIHE_QUELLLADUNG = "QUELLLADUNG:";
 
         /// <summary>
         /// Die Reihen der Kälteseite: Bedarf, ungedeckter Rest und je Kältemaschine (nach ihrer
@@ -51,7 +53,8 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Schreibt die Stundenreihen des Laufs: den Wärmebedarf je Kanal, je Erzeuger seine Wärme
-        /// an den Bedarf (ohne die Nachladung der Puffer, <see cref="Laufanlage.Pufferladung"/>), diese Nachladung und
+        /// an den Bedarf (ohne die Nachladung der Puffer, <see cref="Laufanlage.Pufferladung"/>, und ohne seine Quellwärme aus einem
+        /// Wärmespeicher, <see cref="QuellreihenSchreiben"/>), diese Nachladung und
         /// seinen Teil an der Entladung der Puffer (<see cref="Solarlauf.EntladungJeAnlage"/>),
         /// (außer dem BHKW) seinen Strom, seinen Brennstoff, den ungedeckten Rest, den Energiebezug der Wärmeerzeuger je
         /// Brennstoff (Brennstoff von Kessel und BHKW, Strom von Wärmepumpe, Heizstab und
@@ -69,7 +72,7 @@ namespace WindowsFormsApplication1
                     ? a.Bezeichner + " – " + Simulationsbilder.Erzeugername(a.Schluessel, Simulationsbildsprache.Anzeige)
                     : a.Bezeichner;
                 string schluessel = a.Schluessel + ":" + a.IdAnlage;
-                ReiheSchreiben(v, id, REIHE_ERZEUGER + schluessel, name, a.Waerme.Select((w, h) => w - a.Pufferladung[h]).ToArray());
+                ReiheSchreiben(v, id, REIHE_ERZEUGER + schluessel, name, a.Waerme.Select((w, h) => w - a.Pufferladung[h] - a.Quellwaerme[h]).ToArray());
                 ReiheSchreiben(v, id, REIHE_PUFFERLADUNG + schluessel, name, a.Pufferladung);
                 // Der Puffer kennt seine Lader nach Anlage; gebucht ist beim ersten Erzeuger der Anlage, der kein Heizstab ist.
                 if (a.Schluessel != "HEIZSTAB" && ausPuffer.Remove(a.IdAnlage, out double[] aus)) ReiheSchreiben(v, id, REIHE_AUSPUFFER + schluessel, name, aus);
@@ -89,6 +92,7 @@ namespace WindowsFormsApplication1
             foreach (Kopplungsvorstufe k in e.Kopplungen)
                 ReiheSchreiben(v, id, REIHE_KOPPLUNG + (k.IstWaermepumpe ? "KOPPLUNG_WP:" : "KOPPLUNG_KM:") + k.AnlagenID, k.Bezeichner, k.Waerme_stuendlich);
             SolarReihenSchreiben(v, id, e.Solar, ausPuffer);
+            QuellreihenSchreiben(v, id, e);
             KaelteReihenSchreiben(v, id, e);
 
             Strombilanz s = e.Strom;

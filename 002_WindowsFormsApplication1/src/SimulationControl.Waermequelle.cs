@@ -10,9 +10,11 @@ namespace WindowsFormsApplication1
         {
             /// <summary>Der Wärmespeicher, aus dem die Wärmepumpe begrenzt ihre Quellwärme zieht (<c>WQ_ID_Puffer</c>); 0 sonst.</summary>
             public int WaermequellePufferId;
+            /// <summary>Die Spreizung der Quelle [K] (<c>WQ_Spreizung</c>), mit der der Quelldialog die Kapazität des Speichers rechnet; 0 ohne.</summary>
+            public double WaermequelleSpreizungK;
             /// <summary>Der Wärmespeicher des Laufs dazu, sobald gefunden (<see cref="WaermequellenStunde"/>).</summary>
             public SimulationPufferspeicher Waermequelle;
-            /// <summary>Die Quellwärme je Stunde, die die Wärmepumpe dem Wärmespeicher entzog [kWh].</summary>
+            /// <summary>Die Quellwärme je Stunde, die die Wärmepumpe (oder der Kessel) dem Wärmespeicher entzog [kWh].</summary>
             public double[] Quellwaerme = new double[STUNDEN_JAHR];
         }
 
@@ -20,7 +22,10 @@ namespace WindowsFormsApplication1
         /// Ist die Quelle der Wärmepumpe <paramref name="a"/> ein Wärmespeicher (Quellblatt „Pufferspeicher“, kein Kältespeicher)
         /// und nicht unbegrenzt (<c>WQ_Unbegrenzt</c>), zieht sie ihre Quellwärme (Wärme weniger Strom) aus ihm: sie gibt in einer
         /// Stunde höchstens so viel Wärme, wie sein Inhalt an Quellwärme hergibt (Wärme mal 1 − 1/COP), leer läuft sie nicht.
-        /// Ein unbegrenzter Speicher bleibt die konstante Quelltemperatur (<see cref="Quellreihe"/>).
+        /// Ein unbegrenzter Speicher bleibt die konstante Quelltemperatur (<see cref="Quellreihe"/>). Seine Kapazität rechnet der Lauf
+        /// wie der Quelldialog mit der Spreizung der Quelle (<c>WQ_Spreizung</c>), ohne sie mit der des Speichers. Ein Kessel mit
+        /// Wärmespeicher als Quelle (Kaskade, aus <see cref="KesselLesen"/>) nimmt seine Wärme aus ihm, soweit dessen Inhalt reicht;
+        /// sein Brennstoff deckt den Rest (<see cref="KesselbetriebRechnen"/>).
         /// </summary>
         private static void WaermequelleEinrichten(Laufanlage a, DataRow r)
         {
@@ -28,6 +33,7 @@ namespace WindowsFormsApplication1
             if ((StilleDb.Text(StilleDb.Feld(r, "WQ_Typ")) ?? "").Trim() != "Pufferspeicher" || idPuffer <= 0 || a.Kaeltequelle != null
                 || StilleDb.Zahl(StilleDb.Feld(r, "WQ_Unbegrenzt")) != 0 || Kaeltespeicherquelle.IstKaeltespeicher(StilleDb.Zahl(r["ID_Projekt"]), idPuffer)) return;
             a.WaermequellePufferId = idPuffer;
+            a.WaermequelleSpreizungK = StilleDb.Kommazahl(StilleDb.Feld(r, "WQ_Spreizung"));
             var arbeitspunkt = a.Arbeitspunkt;
             a.Arbeitspunkt = (h, aussen) =>
             {
@@ -40,7 +46,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Vor der Stunde <paramref name="h"/> (<paramref name="ende"/> false) findet jede Wärmepumpe mit Wärmespeicher als Quelle
-        /// ihn unter den Puffern des Laufs und macht ihn zum Quellspeicher (er entlädt in keinen Kanal); am Ende der Stunde entzieht sie ihm die Quellwärme der Stunde (Wärme weniger Strom)
+        /// ihn unter den Puffern des Laufs und macht ihn zum Quellspeicher (er entlädt in keinen Kanal; mit der Spreizung der Quelle als seiner Spreizung); am Ende der Stunde entzieht sie ihm die Quellwärme der Stunde (Wärme weniger Strom)
         /// als Quellentnahme (<see cref="SimulationPufferspeicher.Entladen"/>), sein Inhalt der Stunde nimmt sie auf.
         /// </summary>
         private static void WaermequellenStunde(Laufergebnis e, int h, bool ende)
@@ -52,12 +58,29 @@ namespace WindowsFormsApplication1
                     // Ein Quellspeicher bedient keinen Kanal: er gibt seine Wärme nur der Wärmepumpe.
                     a.Waermequelle = q;
                     q.Verwendung = SimulationPufferspeicher.VERWENDUNG_QUELLE;
+                    if (a.WaermequelleSpreizungK > 0)
+                        q.Init(q.VolumenLiter, (int)Math.Round(q.RL_eff + a.WaermequelleSpreizungK), (int)Math.Round(q.RL_eff), q.VerlustProStunde * 24);
                     foreach (var liste in e.Solar.Kontext.Entladen ?? Array.Empty<System.Collections.Generic.List<SimulationPufferspeicher>>()) liste?.Remove(q);
                 }
                 if (!ende || a.Waermequelle == null || !(a.Waerme[h] - a.Strom[h] > 0)) continue;
                 a.Quellwaerme[h] = a.Waermequelle.Entladen(a.Waerme[h] - a.Strom[h], h, 0, true);
                 a.Waermequelle.SOC_stuendlich[h] = a.Waermequelle.SOC;
             }
+        }
+
+        /// <summary>
+        /// Die Reihen der Wärmespeicher als Quelle: je Erzeuger seine Quellwärme aus ihnen (<see cref="REIHE_QUELLWAERME"/>; seine
+        /// Reihe <c>ERZEUGER:</c> zählt sie nicht, sie deckt schon als Entladung dessen, der den Speicher lud) und je Lader seine Ladung
+        /// der Quellspeicher (<see cref="REIHE_QUELLLADUNG"/>, ein Teil seiner <c>PUFFERLADUNG:</c>, die keinen Bedarf deckt).
+        /// </summary>
+        private static void QuellreihenSchreiben(DbVorgang v, int id, Laufergebnis e)
+        {
+            foreach (Laufanlage a in e.Anlagen.Where(x => x.WaermequellePufferId > 0))
+                ReiheSchreiben(v, id, REIHE_QUELLWAERME + a.Schluessel + ":" + a.IdAnlage, a.Bezeichner, a.Quellwaerme);
+            foreach (SimulationPufferspeicher q in e.Anlagen.Select(x => x.Waermequelle).Where(q => q != null).Distinct())
+                foreach (var (idAnlage, ladung) in q.LadungJeAnlage)
+                    if (e.Anlagen.FirstOrDefault(x => x.IdAnlage == idAnlage && x.Schluessel != "HEIZSTAB") is { } lader)
+                        ReiheSchreiben(v, id, REIHE_QUELLLADUNG + lader.Schluessel + ":" + idAnlage, lader.Bezeichner, ladung);
         }
 
         /// <summary>Schreibt die Quellwärme aus dem Wärmespeicher an das Modul (<c>Quellwaerme_Kaskade_MWh</c>, Schritt 492).</summary>

@@ -150,6 +150,24 @@ public class SimulationLaufAusDerMaskeTests
         Assert.Equal(109.5, ProjektDatenquelle.ErgebnisDatenLaden(1).Waermepumpe.WaermeproduktionMwh, 6);
     }
 
+    /// <summary>
+    /// Der Höchstvorlauf 30 °C aus dem Feld der Simulationsseite unter dem Vorlauf der Anlage (35 °C, ohne Heizkreis): die
+    /// Wärmepumpe liefert nicht, wie über dem Vorlauf eines Heizkreises.
+    /// </summary>
+    [Fact]
+    public void Hoechstvorlauf_unter_dem_Vorlauf_der_Anlage_laesst_die_Waermepumpe_aus()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        SchemaMigration.Ausfuehren();
+        var parameter = SimulationAnsichtDienste.Aus(new ProjektDatenquelle().SimulationGaben(1)!)!.Parameter!;
+        var anlage = parameter.WaermepumpeKonfigurationLaden!(10);
+        anlage.VorlaufMax = 30;
+        Assert.True(parameter.WaermepumpeKonfigurationSpeichern!(10, anlage).Ok);
+        var wp = SimulationControl.Laufen(1, null, CancellationToken.None).Anlagen.Single(a => a.Schluessel == "WAERMEPUMPE");
+        Assert.Equal(0.0, wp.Waerme.Sum());
+    }
+
     [Fact]
     public void Lauf_ohne_Klimaregion_oder_ohne_Erzeuger_wird_mit_seiner_Meldung_abgewiesen()
     {

@@ -97,12 +97,16 @@ public class WaermepumpeBivalenzLaufTests
         Assert.Equal(1 + 4380, modul.Starts);
         Assert.Equal(4380 * 0.15 / 1000.0, modul.TaktstromMwh, 9);
     }
+    /// <summary>
+    /// Die Wärmepumpe zieht ihre Quellwärme aus einem begrenzten Wärmespeicher, den der Kessel lädt; seine Kapazität folgt der
+    /// Spreizung der Quelle, und Betriebsbereiche, Spitzenkessel und Übersicht zählen die Ladung des Quellspeichers nicht als Bedarf.
+    /// </summary>
     [Fact]
     public void Aus_einem_begrenzten_Waermespeicher_als_Quelle_zieht_die_Waermepumpe_ihre_Quellwaerme_und_der_Reiter_zeigt_die_Kaskade()
     {
         using var db = new TestDatenbank();
-        // Wasser-Wasser-Wärmepumpe (10 °C: 14 kW, COP 4) mit dem Puffer 8 (1000 l 60/40 °C, ohne Kanäle) als begrenzter Quelle,
-        // den der Kessel als einzige Senke lädt (Ein 15 %, Aus 90 %).
+        // Wasser-Wasser-Wärmepumpe (10 °C: 14 kW, COP 4) mit dem Puffer 8 (1000 l 60/40 °C, ohne Kanäle) als begrenzter Quelle
+        // mit der Spreizung 10 K, den der Kessel als einzige Senke lädt (Ein 15 %, Aus 90 %).
         SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
         SchemaMigration.Ausfuehren();
         Sql("UPDATE \"Tab_WP\" SET \"Heizstab\" = 0, \"Typ\" = 'Wasser-Wasser'");
@@ -110,7 +114,7 @@ public class WaermepumpeBivalenzLaufTests
         Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", "
             + "\"Schwelle_Ein\", \"Schwelle_Aus\") VALUES (8, 1, 'Quelle', 1000, 60, 40, 15, 90)");
         Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (11, 'PufferHeizung', 8, 1)");
-        Sql("UPDATE \"Tab_Energieanlagen\" SET \"WQ_Typ\" = 'Pufferspeicher', \"WQ_ID_Puffer\" = 8, \"WQ_Unbegrenzt\" = 0, \"WQ_Quelltemperatur\" = 10 WHERE \"ID\" = 10");
+        Sql("UPDATE \"Tab_Energieanlagen\" SET \"WQ_Typ\" = 'Pufferspeicher', \"WQ_ID_Puffer\" = 8, \"WQ_Unbegrenzt\" = 0, \"WQ_Quelltemperatur\" = 10, \"WQ_Spreizung\" = 10 WHERE \"ID\" = 10");
         int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
 
         var reihen = SimulationControl.ReihenLesen(id).ToDictionary(r => r.Reihe, r => r.Werte);
@@ -119,12 +123,54 @@ public class WaermepumpeBivalenzLaufTests
         Assert.Equal(0.0, wp[0]);
         var p = Assert.Single(new ErgebnisCtrl().Load(1).Pufferspeicher);
         // Was er über seine Kanäle hinaus abgab, ist die Quellwärme der Wärmepumpe (Wärme weniger Strom); die Bilanz schließt.
-        double quelle = wp.Zip(strom, (w, s) => w - s).Sum();
+        // An den Bedarf zählt sie als eigene Wärme nur ihren Strom: die Quellwärme deckte schon als Entladung des Kessels.
+        double quelle = reihen["QUELLWAERME:WAERMEPUMPE:10"].Sum();
+        Assert.Equal(strom.Sum(), wp.Sum(), 6);
         Assert.True(quelle > 0);
         Assert.Equal(quelle, p.Entladung_gesamt - p.Entladung_Kanal.Sum(), 6);
         Assert.Equal(p.Ladung_gesamt, p.Entladung_gesamt + p.Verluste_gesamt + p.SOC_Ende, 6);
-        var reiter = ProjektDatenquelle.ErgebnisDatenLaden(1).Waermepumpe;
+        // Die Kapazität mit der Spreizung der Quelle wie im Dialog: 1000 · 1,16 · 10 / 1000 = 11,6 kWh (nicht die 23,2 der 20 K des Speichers).
+        Assert.Equal(11.6, p.Kapazitaet, 9);
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        var reiter = d.Waermepumpe;
         Assert.True(reiter.MitKaskade);
         Assert.Equal(quelle / 1000, reiter.QuellwaermeKaskadeMwh, 6);
+        // Die Ladung des Quellspeichers ist kein Bedarf: die Bereiche und die Übersicht ergeben den Wärmebedarf, der Spitzenkessel
+        // ist der größte ungedeckte Rest, und „davon“ die eigene Nutzwärme der Wärmepumpe (ohne die Quellwärme).
+        double bedarf = d.Bedarf.WaermebedarfGesamtMwh;
+        Assert.Equal(bedarf, reiter.Bereiche.Mwh.Sum(m => m!.Value), 6);
+        Assert.Equal(bedarf, d.Uebersicht.WaermeLegende.Sum(p => p.Mwh), 6);
+        Assert.Equal(reihen["UNGEDECKT"].Max(), reiter.MinSpkLeistungKw, 9);
+        Assert.Equal(reiter.GedecktMwh, reiter.GedecktKanalMwh.Sum(), 6);
+    }
+
+    /// <summary>
+    /// Ein Kessel mit Wärmespeicher als Quelle (Kaskade): die Wärmepumpe lädt den Puffer 8 als ihre einzige Senke, der Kessel
+    /// nimmt seine Wärme aus ihm, soweit er sie hat, sein Brennstoff deckt nur den Rest; der Reiter zeigt die Quellwärme.
+    /// </summary>
+    [Fact]
+    public void Ein_Kessel_mit_Waermespeicher_als_Quelle_nimmt_seine_Waerme_aus_ihm_und_der_Reiter_zeigt_sie()
+    {
+        using var db = new TestDatenbank();
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        SchemaMigration.Ausfuehren();
+        Sql("UPDATE \"Tab_WP\" SET \"Heizstab\" = 0");
+        Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", "
+            + "\"Schwelle_Ein\", \"Schwelle_Aus\") VALUES (8, 1, 'Kaskade', 1000, 60, 40, 15, 90)");
+        Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (10, 'PufferHeizung', 8, 1)");
+        Sql("UPDATE \"Tab_Energieanlagen\" SET \"WQ_Typ\" = 'Pufferspeicher', \"WQ_ID_Puffer\" = 8, \"WQ_TemperaturModus\" = 'fest', "
+            + "\"Vorlauf\" = 60, \"Ruecklauf\" = 40 WHERE \"ID\" = 11");
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var reihen = SimulationControl.ReihenLesen(id).ToDictionary(r => r.Reihe, r => r.Werte);
+        double[] quelle = reihen["QUELLWAERME:HEIZKESSEL:11"], eigen = reihen["ERZEUGER:HEIZKESSEL:11"], brennstoff = reihen["ERZEUGERBRENNSTOFF:HEIZKESSEL:11"];
+        // Was der Puffer über seine Kanäle hinaus abgab, nahm der Kessel; Brennstoff (η 90 %) nur für seine eigene Wärme.
+        Assert.True(quelle.Sum() > 0);
+        var p = Assert.Single(new ErgebnisCtrl().Load(1).Pufferspeicher);
+        Assert.Equal(quelle.Sum(), p.Entladung_gesamt - p.Entladung_Kanal.Sum(), 6);
+        Assert.Equal(eigen.Sum() / 0.9, brennstoff.Sum(), 6);
+        var kessel = ProjektDatenquelle.ErgebnisDatenLaden(1).Heizkessel;
+        Assert.True(kessel.MitKaskade);
+        Assert.Equal(quelle.Sum() / 1000, kessel.QuellwaermeMwh, 6);
     }
 }
