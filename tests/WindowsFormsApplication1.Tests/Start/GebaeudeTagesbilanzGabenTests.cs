@@ -44,9 +44,10 @@ public class GebaeudeTagesbilanzGabenTests
         double tagKwh = 24 * 20 * (0.83 * 0.5 * 100 + 0.95 * 0.25 * 80 + 100 * 2.5 * 1.2 * 0.5 / 3.6) / 1000;
         Assert.False(blatt.IstVdi6007);
         Assert.Equal(365 * tagKwh / 1000, blatt.HeizwaermeMwh, 6);
-        // Die Spitze ist die doppelte Stunde des Montags: 2/25 der Tageslast.
+        // Die Spitze ist die doppelte Stunde des Montags: 2/25 der Tageslast, am ersten Montag des Kalenderrasters
+        // (ohne Bezugsjahr 2025, der 6. Januar): Stunde 5 · 24 + 8.
         Assert.Equal(tagKwh * 2 / 25, blatt.MaxLastKw, 6);
-        Assert.Equal(8, blatt.MaxLastStundeH);
+        Assert.Equal(128, blatt.MaxLastStundeH);
         // Der Vergleich ist der Zweiknotenlauf nach VDI 6007 desselben Gebäudes.
         Assert.NotNull(blatt.Vergleich);
         Assert.True(blatt.Vergleich!.IstVdi6007);
