@@ -55,7 +55,7 @@ namespace WindowsFormsApplication1
             double[][] kanal = Enumerable.Range(0, 3).Select(k => Reihe(SimulationControl.REIHE_BEDARF + k)).ToArray();
             // Die Stufen der Wärmepumpe (mit Heizstab) und der Kessel: die Wärme ihrer Anlagen je
             // Stunde an den Bedarf (direkt und ihr Teil an der Entladung der Puffer), geteilt auf die Kanäle
-            // nach deren Anteil am Bedarf der Stunde; beim Kessel dazu Betriebsstunden und Starts der
+            // nach deren Anteil am Bedarf der Stunde; beim Kessel dazu die Betriebsstunden der
             // Stufe aus ihrer Erzeugung (direkt und Ladung der Puffer).
             string[] gedeckt = { SimulationControl.REIHE_ERZEUGER, SimulationControl.REIHE_AUSPUFFER };
             string[] erzeugt = { SimulationControl.REIHE_ERZEUGER, SimulationControl.REIHE_PUFFERLADUNG, SimulationControl.REIHE_QUELLWAERME };
@@ -76,7 +76,9 @@ namespace WindowsFormsApplication1
             if (d.Heizkessel != null)
             {
                 d.Heizkessel.GedecktKanalMwh = Kanaele(Stufe(gedeckt, "HEIZKESSEL"));
-                (d.Heizkessel.Laufstunden, d.Heizkessel.Starts) = SimulationControl.Betrieb(Stufe(erzeugt, "HEIZKESSEL"));
+                (d.Heizkessel.Laufstunden, _) = SimulationControl.Betrieb(Stufe(erzeugt, "HEIZKESSEL"));
+                // Die Starts sind die des Laufs je Kessel (Kessellauf.Starts: in Taktstunden die des Taktens, sonst einer je Einschalten).
+                d.Heizkessel.Starts = d.Heizkessel.Module.Sum(m => m.Starts);
             }
             var bedarfsarten = new List<(int, string)>();
             if (kanal.Any(k => k.Sum() > 0)) bedarfsarten.Add((-1, MyResource.Resource.SIMERG_LBL_GESAMT_WAERMEBEDARF));

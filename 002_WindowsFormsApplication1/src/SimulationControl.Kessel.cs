@@ -31,7 +31,7 @@ namespace WindowsFormsApplication1
             /// <summary>Der Rücklauf der Stunde: der des Heizkreises, in Stunden ohne ihn der Auslegungsrücklauf [°C].</summary>
             public Func<int, double> Ruecklauf;
 
-            /// <summary>Die Starts, für die der Anfahrverlust zählt: die des Taktens unter der Mindestleistung (das Einschalten ohne Takten kostet keinen).</summary>
+            /// <summary>Die Starts: in Stunden, in denen er taktet, die des Taktens, sonst einer je Stunde mit Wärme nach einer ohne.</summary>
             public int Starts;
             public int Stunden, Taktstunden, Brennwertstunden, Ruecklaufstunden;
             public double WaermeKwh, BrennstoffKwh, TeillastMehrKwh, AnfahrverlustSummeKwh, BrennwertWaermeKwh, BrennwertMehrKwh, RuecklaufSumme, RuecklaufWaermeKwh;
@@ -65,7 +65,7 @@ namespace WindowsFormsApplication1
         /// zwischen dem Wert bei 30 % und dem Nennwirkungsgrad wie das Kennlinienbild des Editors
         /// (<see cref="ProjektDatenquelle.Kennlinienwert"/>), darunter der Wert bei 30 %, ohne ihn der Nennwirkungsgrad.
         /// Unter der Mindestleistung taktet er, jeder Start (<see cref="Kesselkennlinie.StartsImTakt"/>) kostet den
-        /// Anfahrverlust; nur diese Starts zählen als Starts. Ein Brennwertkessel mit Brennwertkennlinie hat den Brennwertgewinn
+        /// Anfahrverlust. Ein Brennwertkessel mit Brennwertkennlinie hat den Brennwertgewinn
         /// (<see cref="Kesselkennlinie.Brennwert"/>) nur in Stunden mit dem Rücklauf unter dem Taupunkt des Abgases; in den
         /// anderen geht sein Wirkungsgrad um ihn zurück, der Mehrbrennstoff ist der Brennwert-Mehrbrennstoff.
         /// </summary>
@@ -93,7 +93,7 @@ namespace WindowsFormsApplication1
                     }
                     int starts = q < k.MindestleistungKw ? Kesselkennlinie.StartsImTakt(q, k.MindestleistungKw, k.MindestlaufzeitMin) : 0;
                     if (starts > 0) k.Taktstunden++;
-                    k.Starts += starts;
+                    k.Starts += starts > 0 ? starts : h == 0 || !(a.Waerme[h - 1] > 0) ? 1 : 0;
                     k.AnfahrverlustSummeKwh += starts * k.AnfahrverlustKwh;
                     a.Brennstoffeinsatz[h] = q / eta + starts * k.AnfahrverlustKwh;
                     k.Stunden++;

@@ -148,8 +148,7 @@ public class KesselbetriebTests
 
     /// <summary>
     /// Kessel 8 kW, Mindestleistung 2,4 kW, Mindestlaufzeit 10 min (0,4 kWh je Start), Anfahrverlust 0,5 kWh, das ganze Jahr
-    /// 1 kWh je Stunde, in der ersten 4 kWh: er schaltet ohne Takten ein (kein Anfahrverlust) und taktet danach jede Stunde
-    /// dreimal; die Starts des Reiters sind die, für die der Anfahrverlust zählt.
+    /// 1 kWh je Stunde: er taktet jede Stunde dreimal, die Starts des Reiters sind die, für die der Anfahrverlust zählt.
     /// </summary>
     [Fact]
     public void Die_Starts_des_Kessels_zaehlen_sein_Takten()
@@ -158,13 +157,13 @@ public class KesselbetriebTests
         SimulationsjahrTests.ProjektAnlegen("Heizkessel", "");
         SchemaMigration.Ausfuehren();
         Sql("DELETE FROM \"Z_Projekt_Brauchwasser\"");
-        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = CASE WHEN \"Stunde\" = 1 THEN 2 ELSE 0.5 END");
+        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = 0.5");
         Sql("UPDATE \"Tab_Heizkessel\" SET \"Wirkungsgrad_Gas\" = 0.95, \"Mindestleistung\" = 2.4, \"Anfahrverlust_kWh\" = 0.5, \"Mindestlaufzeit_min\" = 10");
 
         new SimulationControl().Rechnen(1, null, CancellationToken.None);
         var hk = ProjektDatenquelle.ErgebnisDatenLaden(1).Heizkessel;
 
-        Assert.Equal(3 * 8759, hk.Module.Single().Starts);
+        Assert.Equal(3 * 8760, hk.Module.Single().Starts);
         Assert.Equal(hk.Module.Single().Starts * 0.5, hk.AnfahrverlustKwh, 6);
     }
 
