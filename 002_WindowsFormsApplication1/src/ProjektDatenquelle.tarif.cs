@@ -106,9 +106,9 @@ namespace WindowsFormsApplication1
         /// mit wirksamer Tarifstruktur ihr Grundpreis von Bezug und Einspeisung und, hat ihr Bezug einen, der Leistungspreis des Bezugs (Jahr: Monatspreis
         /// · 12 · Jahresspitze; monatlich: Monatspreis · Summe der Monatsspitzen; Staffel: je Monat die Spitze über die Stufen zum
         /// Sommer- oder Winterpreis); sonst mit saisonalen Leistungspreisen des Trägers je Monat Satz · Monatsspitze, sonst sein
-        /// Leistungspreis (€/(kW·a)) · Jahresspitze.
+        /// Leistungspreis (€/(kW·a)) · Jahresspitze, mit <paramref name="stichtag"/> der des dann geltenden Preisstands.
         /// </summary>
-        private static void Leistungskosten(int idProjekt, int idErgebnis, int carrier, double menge, Energierechnung r)
+        private static void Leistungskosten(int idProjekt, int idErgebnis, int carrier, double menge, Energierechnung r, string? stichtag = null)
         {
             double[]? bezug = Stundenreihe(idErgebnis, SimulationControl.REIHE_NETZBEZUG);
             TarifParameter t = TarifLesen(idProjekt);
@@ -134,7 +134,7 @@ namespace WindowsFormsApplication1
                 r.LeistungspreisEur = Zahlenliste(saison).Take(12).Select((satz, i) => satz * l.MaxMonat[i]).Sum();
                 return;
             }
-            KostenEmissionRechner.PreisSatz(idProjekt, carrier, WirtschaftlichkeitSzenario.ERWARTET, out _, out _, out double? leistung);
+            KostenEmissionRechner.PreisSatz(idProjekt, carrier, WirtschaftlichkeitSzenario.ERWARTET, out _, out _, out double? leistung, stichtag);
             r.LeistungspreisEur = (leistung ?? 0.0) * l.MaxJahr;
         }
 

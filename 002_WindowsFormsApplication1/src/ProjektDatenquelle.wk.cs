@@ -179,7 +179,7 @@ namespace WindowsFormsApplication1
                 KostenEmissionRechner.PreisSatz(idProjekt, id, satz?.Szenario ?? WirtschaftlichkeitSzenario.ERWARTET, out _, out double? grund, out _, stichtag);
                 r.GrundpreisEur += grund ?? 0.0;
             }
-            Leistungskosten(idProjekt, idErgebnis, strom, menge, r);
+            Leistungskosten(idProjekt, idErgebnis, strom, menge, r, stichtag);
             double ertrag = 1.0 + (satz?.ErtragAenderung ?? 0.0) / 100.0;
             r.EinspeiseerloesEur = r.PvEinspeisungMWh * 1000.0 * (TarifLesen(idProjekt) is { Wirksam: true, Einspeisung.ArbeitspreisEurKWh: double tarif } ? tarif : p.Einspeiseverguetung) * ertrag;
             if (PvStandLesen(idProjekt).Modell is { Aktiv: true } modell)

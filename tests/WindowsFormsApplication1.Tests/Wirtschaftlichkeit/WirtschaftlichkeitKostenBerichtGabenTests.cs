@@ -165,21 +165,28 @@ public class WirtschaftlichkeitKostenBerichtGabenTests
     }
 
     [Fact]
-    public void Mit_spaeterem_Preisstand_zeigen_Strom_und_Grundpreis_je_ihren_eigenen_Barwert()
+    public void Mit_spaeterem_Preisstand_zeigen_Strom_Grund_und_Leistungspreis_je_ihren_eigenen_Barwert()
     {
         using var db = new TestDatenbank();
         Projekt();
         DataRepository.ExecuteNonQuery("DELETE FROM \"Tab_ErgebnisPhotovoltaik\"");
-        // Ab dem Jahr 3 kostet der Strom 0,50 statt 0,30 €/kWh; der Grundpreis bleibt 120 €/a.
-        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_price\" (\"carrier_id\", \"ID_Projekt\", \"valid_from\", \"arbeitspreis\") VALUES (2, 5, ?, 0.5)",
+        // Ab dem Jahr 3 kostet der Strom 0,50 statt 0,30 €/kWh und die Leistung 150 statt 100 €/(kW·a); der Grundpreis bleibt 120 €/a.
+        DataRepository.ExecuteNonQuery("UPDATE \"energy_carrier\" SET \"price_power\" = 100 WHERE \"id\" = 2");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"energy_price\" (\"carrier_id\", \"ID_Projekt\", \"valid_from\", \"arbeitspreis\", \"leistungspreis\") VALUES (2, 5, ?, 0.5, 150)",
             new DbParam("?", (DateTime.Today.Year + 2).ToString(CultureInfo.InvariantCulture) + "-01-01"));
+        using (DbVorgang v = DataRepository.Vorgang())
+        {
+            SimulationControl.ReiheSchreiben(v, 1, SimulationControl.REIHE_NETZBEZUG, null!, Enumerable.Repeat(2.0, 8760).ToArray());
+            v.Commit();
+        }
         var gaben = Seite(new ProjektDatenquelle(), BerichteKostenSeite.SEITE_WIRTSCHAFT);
         Assert.True(((Func<IReadOnlyList<int>, Action<Laufschritt>, Task<LaufErgebnis>>)gaben["Berechnen"])(Array.Empty<int>(), _ => { }).Result.Erfolg);
 
         double Rbf(int von, int bis) => Enumerable.Range(von, bis - von + 1).Sum(t => 1 / Math.Pow(1.05, t));
         var zeilen = ((Func<WirtschaftlichkeitStand>)gaben["Laden"])().Ansicht.Bestandteile.Zeilen;
-        Assert.Equal((Euro(-(6000 * 0.3 * Rbf(1, 2) + 6000 * 0.5 * Rbf(3, 10))), Euro(-120 * Rbf(1, 10))),
-            (zeilen.Single(z => z.Schluessel == "strom").Zellen[0], zeilen.Single(z => z.Schluessel == "grundpreis").Zellen[0]));
+        // Die Spitze des Netzbezugs ist 2 kW.
+        Assert.Equal((Euro(-(6000 * 0.3 * Rbf(1, 2) + 6000 * 0.5 * Rbf(3, 10))), Euro(-120 * Rbf(1, 10)), Euro(-(2 * 100 * Rbf(1, 2) + 2 * 150 * Rbf(3, 10)))),
+            (zeilen.Single(z => z.Schluessel == "strom").Zellen[0], zeilen.Single(z => z.Schluessel == "grundpreis").Zellen[0], zeilen.Single(z => z.Schluessel == "leistungspreis").Zellen[0]));
     }
 
     [Fact]
