@@ -131,7 +131,8 @@ namespace WindowsFormsApplication1
                 a => fehler.Schreiben(() => KwkgAngabeSpeichern(a), a?.Bezeichner ?? ""),
                 p => fehler.Schreiben(() => WirtParameterSpeichern(p), "Vorgaben"),
                 Speicherfehler: () => fehler.Grund,
-                Ladefehler: fehler.Ladefehler);
+                Ladefehler: fehler.Ladefehler,
+                TarifGaben: () => TarifGaben(idProjekt, EPOS.UI.Dialoge.Wirtschaftlichkeit.TarifSicht.Bhkw));
         }
 
         /// <summary>Die Vorgaben des Projekts; ohne gespeicherte Zeile die Voreinstellungen.</summary>

@@ -22,4 +22,5 @@ public sealed record BhkwDialogDaten(
     Func<WirtschaftlichkeitParameter, bool> SpeichereVorgaben,
     WindowsFormsApplication1.StromsteueranteilStand? Stromsteueranteil = null,
     Func<string>? Speicherfehler = null,
-    Func<string>? Ladefehler = null);
+    Func<string>? Ladefehler = null,
+    Func<IReadOnlyDictionary<string, object>>? TarifGaben = null);

@@ -17,6 +17,8 @@ namespace EPOS.UI.Seiten
         private System.Collections.Generic.IReadOnlyList<EPOS.UI.Dienste.ProjektZeile> _projekte = System.Array.Empty<EPOS.UI.Dienste.ProjektZeile>();
         private System.Collections.Generic.IReadOnlyList<System.ValueTuple<int, string>> _energietraeger = System.Array.Empty<System.ValueTuple<int, string>>();
         private EPOS.UI.Dienste.BhkwDialogDaten? _bhkw;
+        /// <summary>Die Gaben der Tarifstruktur, die der Tarifknopf des BHKW-Dialogs öffnet; <c>null</c>, solange sie zu ist.</summary>
+        private System.Collections.Generic.IReadOnlyDictionary<string, object>? _bhkwTarif;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _simulation;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _kiAssistent;
         private System.Collections.Generic.IReadOnlyDictionary<string, object>? _assistent;
@@ -516,6 +518,11 @@ namespace EPOS.UI.Seiten
             if (_ansicht=="EINSTELLUNGEN" && _einstellungen!=null)
             {
                 MaskeZeigen<EPOS.UI.Dialoge.Admin.EinstellungenDialog>(baum, 156, _einstellungen, EventCallback.Factory.Create<bool>(this, _ => ZurueckZurListe()));
+                return;
+            }
+            if (_ansicht=="BHKW_WIRTSCHAFTLICHKEIT" && _bhkwTarif!=null)
+            {
+                MaskeZeigen<EPOS.UI.Dialoge.Wirtschaftlichkeit.TarifstrukturDialog>(baum, 200, _bhkwTarif, EventCallback.Factory.Create<bool>(this, _ => { _bhkwTarif = null; ZurueckZurListe(); }));
                 return;
             }
             if (_ansicht=="BHKW_WIRTSCHAFTLICHKEIT" && _bhkw!=null)
@@ -1541,6 +1548,7 @@ namespace EPOS.UI.Seiten
                     _statuszeile = KeinBhkwText;
                     return false;
                 }
+                _bhkwTarif = null;
                 _ansicht = maske;
                 return true;
             }
@@ -2162,6 +2170,12 @@ namespace EPOS.UI.Seiten
             // Only a result with Gespeichert set gives the message. Null, as when the dialog is
             // closed, empties the line.
             _statuszeile = (ergebnis!=null && ergebnis.Gespeichert) ? MeldungGespeichert : "";
+            // Der Tarifknopf öffnet die Tarifstruktur des BHKW (mit Bezugsrolle); erst ihr Schließen führt zur Liste.
+            _bhkwTarif = ergebnis?.Sprung==EPOS.UI.Dialoge.Wirtschaftlichkeit.BhkwSprung.BhkwTarif ? _bhkw?.TarifGaben?.Invoke() : null;
+            if (_bhkwTarif!=null)
+            {
+                return;
+            }
             ZurueckZurListe();
         }
         /// <summary>

@@ -1,5 +1,10 @@
 using System.Globalization;
+using Bunit;
+using EPOS.UI.Dialoge.Wirtschaftlichkeit;
+using EPOS.UI.Dienste;
+using EPOS.UI.Seiten;
 using EPOS.UI.Seiten.Berichte;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -116,5 +121,29 @@ public class BhkwSteuernGabenTests
         e = daten.ErgebnisseLaden(new[] { 5 }).Single();
         Assert.Equal(700.0 * 400 / 600 * 1.38 - 250, e.Energiesteuer54Jahr1, 6);
         Assert.Equal(250.0, e.Energiesteuer54SockelJahr1, 6);
+    }
+
+    /// <summary>
+    /// Über den BHKW-Knopf der Projektliste geöffnet, führt der Tarifknopf der BHKW-Wirtschaftlichkeit in die
+    /// Tarifstruktur mit Bezugsrolle (bisher kehrte der Dialog nur zur Liste zurück); ihr „OK“ führt zur Liste.
+    /// </summary>
+    [Fact]
+    public void Der_Tarifknopf_aus_der_Projektliste_oeffnet_die_Tarifstruktur_mit_Bezugsrolle()
+    {
+        using var db = new TestDatenbank();
+        Projekt();
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        ctx.Services.AddSingleton<IProjektQuelle>(new ProjektDatenquelle());
+        var wurzel = ctx.Render<AppWurzel>(p => p.Add(w => w.Startansicht, "PROJEKTLISTE"));
+        wurzel.Find(".epos-projekt-bhkw").Click();
+        wurzel.FindComponent<BhkwWirtschaftlichkeitDialog>().FindAll("button").Single(b => b.TextContent == MyResource.Resource.BHW_BTN_BHKW_TARIF).Click();
+        var tarif = wurzel.FindComponent<TarifstrukturDialog>();
+        Assert.Equal(TarifSicht.Bhkw, tarif.Instance.Sicht);
+        Assert.Contains(MyResource.Resource.TARIF_ROLLE_BEZUG, tarif.Markup);
+        tarif.Find(".epos-leiste .epos-knopf--primaer").Click();
+        Assert.Empty(wurzel.FindComponents<TarifstrukturDialog>());
+        Assert.Single(wurzel.FindComponents<Projektliste>());
     }
 }
