@@ -218,8 +218,8 @@ namespace WindowsFormsApplication1
                         Kuehltraeger = Anlage(m)?.KuehltraegerId ?? 0,
                         EigenerZaehler = Anlage(m)?.EigenerZaehler ?? false,
                     }).ToList(),
-                    // Je Kältemaschine mit eigenem Rückkühlwerk dessen Kennzahlen (Schritt 444), eine mit teilweiser Freikühlung auch ohne Werk.
-                    Rueckkuehlung = km.Where(m => m.Ventilatorstrom_MWh.HasValue || m.FreieKuehlung_Teil_MWh > 0).Select(m => new SimulationErgebnisCtrl.KaelteanlageRueckkuehlZeile
+                    // Je Kältemaschine mit eigenem Rückkühlwerk dessen Kennzahlen (Schritt 444), eine mit Freikühlung auch ohne Werk.
+                    Rueckkuehlung = km.Where(m => m.Ventilatorstrom_MWh.HasValue || m.FreieKuehlung_Teil_MWh > 0 || !Wp(m) && m.FreieKuehlung_MWh > 0).Select(m => new SimulationErgebnisCtrl.KaelteanlageRueckkuehlZeile
                     {
                         Bezeichner = m.Bezeichner ?? "",
                         VentilatorstromMwh = m.Ventilatorstrom_MWh ?? 0,
@@ -230,6 +230,8 @@ namespace WindowsFormsApplication1
                         StundenUeberlast = m.Stunden_Ueberlast ?? 0,
                         TeilFreiMwh = m.FreieKuehlung_Teil_MWh ?? 0,
                         TeilFreiStunden = m.FreieKuehlung_Teil_Stunden ?? 0,
+                        GanzFreiMwh = m.FreieKuehlung_MWh - (m.FreieKuehlung_Teil_MWh ?? 0),
+                        GanzFreiStunden = m.FreieKuehlung_Stunden - (m.FreieKuehlung_Teil_Stunden ?? 0),
                     }).ToList(),
                     // Je Sorptionsmaschine ihr Antrieb; die Quellen des gekoppelten Wegs, beim externen der Antriebsträger.
                     Sorption = SorptionKennzahlen.Geraete(e, sorptionszeilen).Select(g => new SimulationErgebnisCtrl.KaelteanlageSorptionZeile

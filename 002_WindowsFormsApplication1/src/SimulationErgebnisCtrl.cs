@@ -408,6 +408,9 @@ namespace WindowsFormsApplication1
             public int StundenUeberlast;
             public double TeilFreiMwh;
             public int TeilFreiStunden;
+            /// <summary>Die ganz freie Kühlung (ohne Verdichter in derselben Stunde) und ihre Stunden.</summary>
+            public double GanzFreiMwh;
+            public int GanzFreiStunden;
         }
 
         public sealed class KaelteanlageSpeicherZeile

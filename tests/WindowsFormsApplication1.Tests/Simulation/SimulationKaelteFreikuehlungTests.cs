@@ -1,6 +1,10 @@
 using System;
 using System.Linq;
 using System.Threading;
+using Bunit;
+using EPOS.UI.Dienste;
+using EPOS.UI.Seiten.Simulation;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
@@ -36,7 +40,7 @@ public class SimulationKaelteFreikuehlungTests
         var k = ProjektDatenquelle.ErgebnisDatenLaden(1).Kaelteanlage;
 
         double freiB = 0, stromB = 0, stromA = 0, teilB = 0;
-        int laufA = 0, teilStunden = 0;
+        int laufA = 0, teilStunden = 0, ganzStunden = 0;
         for (int h = 0; h < b.Length; h++)
         {
             double aussen = h < 4380 ? -5 : 10;
@@ -47,6 +51,7 @@ public class SimulationKaelteFreikuehlungTests
                 double frei = Math.Min(lastB, moeglich);
                 freiB += frei;
                 if (frei > 0 && lastB - frei > 1e-9) { teilB += frei; teilStunden++; }
+                else if (frei > 0) ganzStunden++;
                 stromB += (lastB - frei) / 2.5 + 0.1 * frei / moeglich;
             }
             double lastA = Math.Min(Math.Max(b[h] - 3, 0), 2);
@@ -63,11 +68,18 @@ public class SimulationKaelteFreikuehlungTests
         Assert.Equal(stromB / 1000, zeileB.StromMwh, 9);
         Assert.Equal(stromA / 1000, zeileA.StromMwh, 9);
         var rueckkuehlung = k.Rueckkuehlung.Single(z => z.Bezeichner == "KM A");
-        // „KM B“ ohne Werk steht mit ihrer teilweisen Freikühlung (Verdichter in derselben Stunde) in der Gruppe.
+        // „KM B“ ohne Werk steht mit ihrer teilweisen (Verdichter in derselben Stunde) und ganz freien Kühlung in der Gruppe.
         var teil = k.Rueckkuehlung.Single(z => z.Bezeichner == "KM B");
-        Assert.True(teilStunden > 0);
+        Assert.True(teilStunden > 0 && ganzStunden > 0);
         Assert.Equal(teilB / 1000, teil.TeilFreiMwh, 9);
         Assert.Equal(teilStunden, teil.TeilFreiStunden);
+        Assert.Equal((freiB - teilB) / 1000, teil.GanzFreiMwh, 9);
+        Assert.Equal(ganzStunden, teil.GanzFreiStunden);
+        // Der Reiter zeigt sie mit ihren Stunden in der Gruppe „Rückkühlung“.
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        Assert.Contains(MyResource.Resource.SIMERG_LBL_STUNDEN_FREIE_KUEHLUNG, ctx.Render<KaelteanlageReiter>(p => p.Add(r => r.Daten, k)).Find("[data-kachel=rueckkuehlung]").TextContent);
         Assert.Equal(laufA * 4 * 0.008 / 1000, rueckkuehlung.VentilatorstromMwh, 12);
         Assert.Equal(0.0, rueckkuehlung.WasserM3);
     }

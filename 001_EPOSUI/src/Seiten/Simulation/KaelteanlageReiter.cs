@@ -768,6 +768,15 @@ public class KaelteanlageReiter : Ergebnisblattwirt
                             z.AddContent(7, Kachelzeile(MyResource.Resource.SIMERG_LBL_RK_TEILFREI_STUNDEN,
                                 Ganz(k.TeilFreiStunden), "h/a"));
                         }
+                        // The fully free energy (no compressor in that hour) and its hours appear
+                        // together, only when that energy is positive.
+                        if (k.GanzFreiMwh > 0d)
+                        {
+                            z.AddContent(8, Kachelzeile(MyResource.Resource.SIMERG_SEGMENT_FREIE_KUEHLUNG,
+                                Zahl(k.GanzFreiMwh), MWH));
+                            z.AddContent(9, Kachelzeile(MyResource.Resource.SIMERG_LBL_STUNDEN_FREIE_KUEHLUNG,
+                                Ganz(k.GanzFreiStunden), "h/a"));
+                        }
                     });
         });
 
