@@ -64,8 +64,8 @@ namespace WindowsFormsApplication1
         /// durch den Wirkungsgrad bei der Last der Stunde (Wärme durch <see cref="Kessellauf.LeistungKw"/>), linear
         /// zwischen dem Wert bei 30 % und dem Nennwirkungsgrad wie das Kennlinienbild des Editors
         /// (<see cref="ProjektDatenquelle.Kennlinienwert"/>), darunter der Wert bei 30 %, ohne ihn der Nennwirkungsgrad.
-        /// Unter der Mindestleistung taktet er, jeder Start (<see cref="Kesselkennlinie.StartsImTakt"/>) kostet den
-        /// Anfahrverlust. Ein Brennwertkessel mit Brennwertkennlinie hat den Brennwertgewinn
+        /// Unter der Mindestleistung taktet er (<see cref="Kesselkennlinie.StartsImTakt"/>), sonst startet er einmal je Einschalten;
+        /// jeder Start kostet den Anfahrverlust. Ein Brennwertkessel mit Brennwertkennlinie hat den Brennwertgewinn
         /// (<see cref="Kesselkennlinie.Brennwert"/>) nur in Stunden mit dem Rücklauf unter dem Taupunkt des Abgases; in den
         /// anderen geht sein Wirkungsgrad um ihn zurück, der Mehrbrennstoff ist der Brennwert-Mehrbrennstoff.
         /// </summary>
@@ -91,9 +91,10 @@ namespace WindowsFormsApplication1
                         if (ruecklauf < taupunkt) { k.Brennwertstunden++; k.BrennwertWaermeKwh += q; }
                         else { k.BrennwertMehrKwh += q / (eta - gewinn) - q / eta; eta -= gewinn; }
                     }
-                    int starts = q < k.MindestleistungKw ? Kesselkennlinie.StartsImTakt(q, k.MindestleistungKw, k.MindestlaufzeitMin) : 0;
-                    if (starts > 0) k.Taktstunden++;
-                    k.Starts += starts > 0 ? starts : h == 0 || !(a.Waerme[h - 1] > 0) ? 1 : 0;
+                    int takt = q < k.MindestleistungKw ? Kesselkennlinie.StartsImTakt(q, k.MindestleistungKw, k.MindestlaufzeitMin) : 0;
+                    if (takt > 0) k.Taktstunden++;
+                    int starts = takt > 0 ? takt : h == 0 || !(a.Waerme[h - 1] > 0) ? 1 : 0;
+                    k.Starts += starts;
                     k.AnfahrverlustSummeKwh += starts * k.AnfahrverlustKwh;
                     a.Brennstoffeinsatz[h] = q / eta + starts * k.AnfahrverlustKwh;
                     k.Stunden++;

@@ -29,8 +29,8 @@ public class KesselbetriebTests
 
     /// <summary>
     /// Gaskessel 8 kW allein (erste Stufe), η 0,95, η30 0,88, Mindestleistung 2,4 kW (30 %), Anfahrverlust 0,5 kWh,
-    /// Mindestlaufzeit 30 min; bis Juni 4 kWh je Stunde (50 % Last: η = 0,88 + 0,07 · 20/70 = 0,90), danach 1 kWh
-    /// (12,5 %: η30 0,88, unter der Mindestleistung ein Start zu 1,2 kWh).
+    /// Mindestlaufzeit 30 min; bis Juni 4 kWh je Stunde (50 % Last: η = 0,88 + 0,07 · 20/70 = 0,90, in der ersten Stunde
+    /// mit dem Anfahrverlust des Einschaltens), danach 1 kWh (12,5 %: η30 0,88, unter der Mindestleistung ein Start zu 1,2 kWh).
     /// </summary>
     [Fact]
     public void Der_Kessel_brennt_nach_Teillastkennlinie_taktet_mit_Anfahrverlust_und_der_Reiter_zeigt_den_Betrieb()
@@ -47,9 +47,9 @@ public class KesselbetriebTests
         var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
 
         double[] brennstoff = SimulationControl.ReihenLesen(id).Single(r => r.Reihe.StartsWith(SimulationControl.REIHE_ERZEUGERBRENNSTOFF + "HEIZKESSEL", StringComparison.Ordinal)).Werte;
-        Assert.Equal(4 / 0.9, brennstoff[0], 9);
+        Assert.Equal(4 / 0.9 + 0.5, brennstoff[0], 9);
         Assert.Equal(1 / 0.88 + 0.5, brennstoff[5000], 9);
-        double jahr = 4380 * (4 / 0.9) + 4380 * (1 / 0.88 + 0.5);
+        double jahr = 4380 * (4 / 0.9) + 0.5 + 4380 * (1 / 0.88 + 0.5);
         Assert.Equal(jahr / 1000, d.KesselBrennstoffe.Sum(z => z.Wert), 6);
 
         var hk = d.Heizkessel;
@@ -60,7 +60,7 @@ public class KesselbetriebTests
         Assert.Equal(4380 * 5 / (8760 * 8.0) * 100, modul.LaststufeProzent, 6);
         Assert.Equal(4380 * (4 / 0.9 - 4 / 0.95 + 1 / 0.88 - 1 / 0.95), hk.TeillastMehrbrennstoffKwh, 6);
         Assert.Equal(4380, hk.Taktstunden);
-        Assert.Equal(2190.0, hk.AnfahrverlustKwh, 6);
+        Assert.Equal(2190.5, hk.AnfahrverlustKwh, 6);
         Assert.True(hk.StufeneingangIstGesamtbedarf);
         var reiter = new HeizkesselReiter { Daten = hk };
         Assert.Equal((4380 * 5 / jahr * 100).ToString("N1"), reiter.Kacheln.Last().Wert);
@@ -148,7 +148,8 @@ public class KesselbetriebTests
 
     /// <summary>
     /// Kessel 8 kW, Mindestleistung 2,4 kW, Mindestlaufzeit 10 min (0,4 kWh je Start), Anfahrverlust 0,5 kWh, das ganze Jahr
-    /// 1 kWh je Stunde: er taktet jede Stunde dreimal, die Starts des Reiters sind die, für die der Anfahrverlust zählt.
+    /// 1 kWh je Stunde, in der ersten 4 kWh: er schaltet ohne Takten ein und taktet danach jede Stunde dreimal; die Starts
+    /// des Reiters sind die, für die der Anfahrverlust zählt, auch der des Einschaltens.
     /// </summary>
     [Fact]
     public void Die_Starts_des_Kessels_zaehlen_sein_Takten()
@@ -157,13 +158,13 @@ public class KesselbetriebTests
         SimulationsjahrTests.ProjektAnlegen("Heizkessel", "");
         SchemaMigration.Ausfuehren();
         Sql("DELETE FROM \"Z_Projekt_Brauchwasser\"");
-        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = 0.5");
+        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = CASE WHEN \"Stunde\" = 1 THEN 2 ELSE 0.5 END");
         Sql("UPDATE \"Tab_Heizkessel\" SET \"Wirkungsgrad_Gas\" = 0.95, \"Mindestleistung\" = 2.4, \"Anfahrverlust_kWh\" = 0.5, \"Mindestlaufzeit_min\" = 10");
 
         new SimulationControl().Rechnen(1, null, CancellationToken.None);
         var hk = ProjektDatenquelle.ErgebnisDatenLaden(1).Heizkessel;
 
-        Assert.Equal(3 * 8760, hk.Module.Single().Starts);
+        Assert.Equal(1 + 3 * 8759, hk.Module.Single().Starts);
         Assert.Equal(hk.Module.Single().Starts * 0.5, hk.AnfahrverlustKwh, 6);
     }
 
