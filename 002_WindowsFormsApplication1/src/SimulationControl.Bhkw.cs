@@ -80,7 +80,8 @@ namespace WindowsFormsApplication1
         /// durch <see cref="Bhkwlauf.PelKw"/>) ist sein Brennstoff mit Kennlinie die Wärme durch den thermischen Wirkungsgrad,
         /// sein Strom dieser Brennstoff mal dem elektrischen, beide linear zwischen dem Wert bei 50 % und dem Volllastwert
         /// (<see cref="ProjektDatenquelle.Kennlinienwert"/>) wie die beiden Kennlinien des Editors; ohne Kennlinie Wärme plus
-        /// Strom durch den Gesamtwirkungsgrad. Unter 50 % taktet es bei halber Last; mit Taktangaben kostet jeder Start
+        /// Strom durch den Gesamtwirkungsgrad. Unter 50 % taktet es bei halber Last, unter einer höheren unteren Leistungsgrenze
+        /// (<see cref="Laufanlage.MindestlastKw"/>) bei dieser; mit Taktangaben kostet jeder Start
         /// (<see cref="Kesselkennlinie.StartsImTakt"/> mit der Mindestlaufzeit, ohne sie 30 min) den Anfahrverlust.
         /// </summary>
         internal static void BhkwbetriebRechnen(IEnumerable<Laufanlage> folge)
@@ -88,6 +89,7 @@ namespace WindowsFormsApplication1
             foreach (Laufanlage a in folge.Where(a => a.Bhkw != null))
             {
                 Bhkwlauf b = a.Bhkw;
+                double stufe = Math.Max(50, a.MindestlastKw * a.Stromkennzahl / b.PelKw * 100);
                 for (int h = 0; h < STUNDEN_JAHR; h++)
                 {
                     double el = a.Strom[h], waerme = a.Waerme[h] + b.Ueberschuss[h];
@@ -95,11 +97,11 @@ namespace WindowsFormsApplication1
                     double last = el / b.PelKw * 100, brennstoff = (el + waerme) / a.Nutzungsgrad;
                     if (b.MitKennlinie)
                     {
-                        brennstoff = waerme / ProjektDatenquelle.Kennlinienwert(b.Th, b.Th50, 50, Math.Max(50, last));
-                        el = a.Strom[h] = brennstoff * ProjektDatenquelle.Kennlinienwert(b.El, b.El50, 50, Math.Max(50, last));
+                        brennstoff = waerme / ProjektDatenquelle.Kennlinienwert(b.Th, b.Th50, 50, Math.Max(stufe, last));
+                        el = a.Strom[h] = brennstoff * ProjektDatenquelle.Kennlinienwert(b.El, b.El50, 50, Math.Max(stufe, last));
                     }
                     b.TeillastMehrKwh += brennstoff - (el + waerme) / a.Nutzungsgrad;
-                    int starts = b.MitTakten && last < 50 ? Kesselkennlinie.StartsImTakt(el, b.PelKw / 2, b.MindestlaufzeitMin > 0 ? b.MindestlaufzeitMin : 30) : 0;
+                    int starts = b.MitTakten && last < stufe ? Kesselkennlinie.StartsImTakt(el, b.PelKw * stufe / 100, b.MindestlaufzeitMin > 0 ? b.MindestlaufzeitMin : 30) : 0;
                     b.Starts += starts;
                     b.AnfahrverlustSummeKwh += starts * b.AnfahrverlustKwh;
                     a.Brennstoffeinsatz[h] = brennstoff + starts * b.AnfahrverlustKwh;

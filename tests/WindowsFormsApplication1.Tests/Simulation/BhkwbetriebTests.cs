@@ -69,22 +69,23 @@ public class BhkwbetriebTests
     }
 
     /// <summary>
-    /// Untere Leistungsgrenze 45 %, vor 4,4 kWh Wärme je Stunde (40 %): mit Anfahrverlust und Mindestlaufzeit taktet das BHKW
-    /// bei 50 % (Strom 4,4/0,58 · 0,30 = 2,28 kWh, zwei Starts zu 1,75 kWh), statt auszubleiben.
+    /// Untere Leistungsgrenze 60 %, vor 6,05 kWh Wärme je Stunde (55 %): mit Anfahrverlust und Mindestlaufzeit taktet das BHKW
+    /// an seiner Grenze (ηth 0,58 − 0,03 · 10/50 = 0,574, ηel 0,31; Strom 6,05/0,574 · 0,31 = 3,27 kWh, zwei Starts zu
+    /// 4,2 kW · 30 min = 2,1 kWh), statt auszubleiben; bisher lief es unter einer Grenze über 50 % ohne Start durch.
     /// </summary>
     [Fact]
     public void Mit_Anfahrverlust_taktet_das_BHKW_unter_seiner_Untergrenze()
     {
         using var db = new TestDatenbank();
         Anlegen("BHKW", "");
-        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = 2.2");
-        Sql("UPDATE \"Tab_BHKW\" SET \"Grenzleistung\" = 45");
+        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = 3.025");
+        Sql("UPDATE \"Tab_BHKW\" SET \"Grenzleistung\" = 60");
 
         int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
 
         double[] brennstoff = SimulationControl.ReihenLesen(id).Single(r => r.Reihe.StartsWith(SimulationControl.REIHE_ERZEUGERBRENNSTOFF + "BHKW_WAERME", StringComparison.Ordinal)).Werte;
-        Assert.Equal(4.4 / 0.58 + 2, brennstoff[0], 9);
-        Assert.Equal(8760 * 4.4 / 1000, ProjektDatenquelle.ErgebnisDatenLaden(1).Bhkw.WaermeproduktionMwh, 6);
+        Assert.Equal(6.05 / 0.574 + 2, brennstoff[0], 9);
+        Assert.Equal(8760 * 6.05 / 1000, ProjektDatenquelle.ErgebnisDatenLaden(1).Bhkw.WaermeproduktionMwh, 6);
     }
 
     /// <summary>Das BHKW lädt den Kombipuffer als einzige Senke: Speicherladung ist seine Ladung, Speicherdeckung seine Entladung.</summary>
