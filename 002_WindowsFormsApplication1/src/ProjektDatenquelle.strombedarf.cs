@@ -110,6 +110,10 @@ namespace WindowsFormsApplication1
                     s.IdStromverbraucher = id;
                     s.Bezeichnung = kopf?.Bezeichner ?? "";
                     s.Beschreibung = kopf?.Beschreibung ?? "";
+                    // Der Reiter Kalender zeigt den Kalender der ersten Zuordnung, mit dem Lauf und Vorschau rechnen.
+                    if (Z_ProjektStromverbraucherCtrl.LiesProjekt(idProjekt).FirstOrDefault(z => z.m_ID_Stromverbraucher == id)?.ID_Betriebskalender is int idKal
+                        && BetriebskalenderCtrl.Lies(idKal) is Betriebskalender k)
+                        (s.KalenderId, s.KalenderName, s.FeiertagWieSonntag, s.FerienWieSonntag) = (k.ID, k.Bezeichner ?? "", k.FeiertagWieSonntag, k.FerienWieSonntag);
                     return s;
                 }),
                 [nameof(LadeprofilDialog.Speichern)] = (Func<LadeprofilSatz, Ladespeicherdaten>)(s =>

@@ -114,4 +114,29 @@ public class StrombedarfLadeprofilGabenTests
         var wieder = ((List<BedarfsProfilZeile>)new ProjektDatenquelle().StrombedarfGaben(1)![nameof(BedarfsProfileDialog.Zeilen)]).Single();
         Assert.Equal((4, 7), (wieder.KalenderId, wieder.GebaeudeFerienId));
     }
+
+    /// <summary>
+    /// Issue 154: der Kalender, den die Zuordnung in der Liste bekommt, steht im Reiter Kalender der Ladeprofileingabe
+    /// (bisher „ohne Kalender“), und seine Feiertage wie Sonntag nehmen der Vorschau die Ladetage.
+    /// </summary>
+    [Fact]
+    public void Der_Kalender_der_Zuordnung_steht_in_der_Ladeprofileingabe_und_seine_Feiertage_laden_nicht()
+    {
+        using var db = new TestDatenbank();
+        var gaben = Projekt();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Betriebskalender\" (\"ID\", \"Bezeichner\", \"Bundesland\", \"FeiertagWieSonntag\") VALUES (4, 'Bayern', 'BY', 1)");
+        var zeilen = (List<BedarfsProfilZeile>)gaben[nameof(BedarfsProfileDialog.Zeilen)];
+        var zeile = ((Func<string, BedarfsProfilZeile>)gaben[nameof(BedarfsProfileDialog.Aufnehmen)])("Dienstwagen Tagbetrieb");
+        zeilen.Add(zeile);
+        var blatt = ((Func<int, IReadOnlyDictionary<string, object?>>)gaben[nameof(BedarfsProfileDialog.LadeprofilGaben)])(zeile.IdStamm);
+        double Jahressumme() => ((Func<LadeprofilSatz, LadeVorschau>)blatt[nameof(LadeprofilDialog.Vorschau)]!)(
+            ((Func<int, LadeprofilSatz>)blatt[nameof(LadeprofilDialog.Oeffnen)]!)(zeile.IdStamm)).JahressummeKwh;
+        double ohne = Jahressumme();
+
+        zeile.KalenderId = 4;
+        Assert.Equal("", ((Func<string>)gaben[nameof(BedarfsProfileDialog.Speichern)])());
+        var satz = ((Func<int, LadeprofilSatz>)blatt[nameof(LadeprofilDialog.Oeffnen)]!)(zeile.IdStamm);
+        Assert.Equal((4, "Bayern", true), (satz.KalenderId, satz.KalenderName, satz.FeiertagWieSonntag));
+        Assert.True(Jahressumme() < ohne);
+    }
 }
