@@ -174,5 +174,28 @@ public class GebaeudeZonenGabenTests
         Assert.Equal(0L, Skalar($"SELECT COUNT(*) FROM \"Tab_Bauteil\" WHERE \"ID_Zone\" = {idB}"));
     }
 
+    [Fact]
+    public void Der_Profilkatalog_des_Blatts_A_oeffnet_das_Profilblatt_auch_wenn_das_Fokusmerken_erst_spaeter_antwortet()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        var seite = Seite();
+        int idS = Id("INSERT INTO \"Tab_Gebaeude_STAMM\" (\"Gebaeudename\", \"ReadOnly\") VALUES ('Schule 1970', 0) RETURNING \"ID\"");
+        Id($"INSERT INTO \"Tab_Zone_STAMM\" (\"ID_Gebaeude\", \"Bezeichner\", \"Rang\", \"Nutzflaeche\") VALUES ({idS}, 'Klassen', 1, 800) RETURNING \"ID\"");
+        var gaben = ((Func<string, IReadOnlyDictionary<string, object>?>)seite[nameof(GebaeudeDialog.KatalogGaben)])("Schule 1970")!;
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        // Das Merken des Fokus antwortet wie im Browser erst nach dem Klick.
+        var fokus = ctx.JSInterop.SetupModule("./_content/EPOS.UI/epos-sprung.js").SetupVoid("fokusMerken");
+        var dialog = ProjektDatenquelleKatalogGabenTests.Zeigen<GebaeudeKatalogDialog>(ctx, gaben.ToDictionary(g => g.Key, g => (object?)g.Value));
+        var leiste = dialog.FindComponent<EPOS.UI.Bausteine.Bereichsleiste>();
+        dialog.InvokeAsync(() => leiste.Instance.AktivChanged.InvokeAsync("huelle"));
+        dialog.Find("button.epos-gbb-zne-kopf-blatt-a").Click();
+        dialog.Find("button.epos-gebg-blatt-a-katalog").Click();
+        dialog.InvokeAsync(() => fokus.SetVoidResult());
+        dialog.WaitForAssertion(() => Assert.NotEmpty(dialog.FindAll(".epos-raumnutzung")));
+    }
+
     private static GebaeudeZonenweg GebaeudeZonenweg(int idGebaeude) => ProjektDatenquelle.GebaeudeZonenweg(idGebaeude);
 }

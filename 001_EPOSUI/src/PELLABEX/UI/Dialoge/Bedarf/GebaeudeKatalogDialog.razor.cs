@@ -197,10 +197,10 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
 	}
 
 	/// <summary>Vom Blatt A zum Nutzungsprofilkatalog.</summary>
-	private void BlattAProfilkatalog()
+	private async Task BlattAProfilkatalog()
 	{
 		_blattA = false;
-		NutzungsprofileOeffnen();
+		await NutzungsprofileOeffnen();
 	}
 
 	/// <summary>Vom Blatt A zum Profil einer Zone.</summary>
