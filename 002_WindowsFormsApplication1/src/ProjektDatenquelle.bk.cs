@@ -411,7 +411,9 @@ namespace WindowsFormsApplication1
         /// </summary>
         internal static WirtschaftlichkeitStand WirtschaftlichkeitLaden(int idProjekt)
         {
-            bool veraltet = WirtVeraltet(new[] { idProjekt });
+            // Die Szenarien einmal gerechnet: die Prüfung auf „veraltet“ und die Ansicht lesen dieselben Rechnungen.
+            var rechnungen = WirtErgebnis(idProjekt) != null ? WirtRechnungen(idProjekt) : null;
+            bool veraltet = WirtVeraltet(new[] { idProjekt }, rechnungen?[0].Ergebnis);
             return new WirtschaftlichkeitStand
             {
                 Statuszeile = veraltet ? "⚠ " + Resource.WIRT_BAND_NACHRECHNEN_KOSTEN : "",
@@ -421,7 +423,7 @@ namespace WindowsFormsApplication1
                 Szenarien = Szenarien(),
                 Parameterzeile = WirtParameter(idProjekt).Nachweis(CultureInfo.CurrentCulture),
                 Nutzungsdauerhinweise = Nutzungsdauerhinweise(idProjekt),
-                Ansicht = WirtAnsicht(idProjekt, 0),
+                Ansicht = WirtAnsicht(idProjekt, 0, rechnungen),
                 HatErgebnisse = WirtErgebnis(idProjekt) != null,
                 MitBhkw = new ProjektDatenquelle().BhkwDaten(idProjekt) != null,
                 MitPhotovoltaik = Ganz(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_PV\" IS NOT NULL", new DbParam("?", idProjekt))) > 0,
@@ -507,10 +509,11 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Ob die letzte Rechnung eines der Projekte nicht mehr gilt: ihr Barwert (<see cref="WirtErgebnis"/>) weicht von dem ab,
-        /// den das erwartete Szenario mit den Kosten, Preisen und Vorgaben von jetzt rechnet (<see cref="Zahlungsrechnung"/>).
+        /// den das erwartete Szenario mit den Kosten, Preisen und Vorgaben von jetzt rechnet (<see cref="Zahlungsrechnung"/>;
+        /// für ein einzelnes Projekt reicht der Aufrufer diese Rechnung als <paramref name="erwartet"/>, wenn er sie schon hat).
         /// </summary>
-        private static bool WirtVeraltet(IEnumerable<int> ids) => ids.Any(id => WirtErgebnis(id) is { Barwert: double b }
-            && Math.Abs(b - (Zahlungsrechnung(id, WirtschaftlichkeitSzenario.ERWARTET).Ergebnis.Kapitalwert ?? 0.0)) >= 0.005);
+        private static bool WirtVeraltet(IEnumerable<int> ids, WirtschaftlichkeitErgebnis? erwartet = null) => ids.Any(id => WirtErgebnis(id) is { Barwert: double b }
+            && Math.Abs(b - ((erwartet ?? Zahlungsrechnung(id, WirtschaftlichkeitSzenario.ERWARTET).Ergebnis).Kapitalwert ?? 0.0)) >= 0.005);
 
         // ---- Rechenlauf der Wirtschaftlichkeit ---------------------------------------------
 

@@ -335,19 +335,29 @@ namespace WindowsFormsApplication1
             return summe;
         }
 
+        /// <summary>Die Rechnung jedes Szenarios (<see cref="Zahlungsrechnung"/>) in der Folge von <see cref="WirtschaftlichkeitSzenario.Alle"/>.</summary>
+        internal static List<(WirtschaftlichkeitErgebnis Ergebnis, KapitalwertRechner.Zahlungsbild Bild, Energierechnung Energie)> WirtRechnungen(int idProjekt)
+            => WirtschaftlichkeitSzenario.Alle.Select(s => Zahlungsrechnung(idProjekt, s)).ToList();
+
         /// <summary>
         /// Die Ansicht eines Szenarios (0 Erwartet, 1 Best, 2 Worst): ohne gerechnetes Ergebnis
         /// leer, wie vor dem ersten Rechnen; sonst die Kennzahltafel und Kacheln des Szenarios
         /// (Erwartet mit dem gespeicherten Barwert und der Annuität der letzten Rechnung), die
         /// Bestandteile des Kapitalwerts (Investition, Zuschüsse, Betrieb, Energie mit Strom,
         /// Brennstoff und Grundpreisen, Einspeiseerlös und, mit BHKW, KWKG-Zuschlag und Steuerentlastungen, wo sie anfallen Ersatz und Restwert,
-        /// als Barwerte) und die Bandbreite über alle Szenarien.
+        /// als Barwerte) und die Bandbreite über alle Szenarien. Jedes Szenario wird einmal gerechnet
+        /// (<paramref name="rechnungen"/>, wenn der Aufrufer sie schon hat); Bandbreite und Zahlungsreihen lesen dieselben Rechnungen.
         /// </summary>
-        internal static ErgebnisAnsicht WirtAnsicht(int idProjekt, int szenario)
+        internal static ErgebnisAnsicht WirtAnsicht(int idProjekt, int szenario,
+            IReadOnlyList<(WirtschaftlichkeitErgebnis Ergebnis, KapitalwertRechner.Zahlungsbild Bild, Energierechnung Energie)>? rechnungen = null)
         {
             if (WirtErgebnis(idProjekt) is not { } gespeichert) return new ErgebnisAnsicht();
-            string name = WirtschaftlichkeitSzenario.Alle[Math.Clamp(szenario, 0, WirtschaftlichkeitSzenario.Alle.Length - 1)];
-            var (e, bild, energie) = Zahlungsrechnung(idProjekt, name);
+            int nr = Math.Clamp(szenario, 0, WirtschaftlichkeitSzenario.Alle.Length - 1);
+            string name = WirtschaftlichkeitSzenario.Alle[nr];
+            rechnungen ??= WirtRechnungen(idProjekt);
+            var (e, bild, energie) = rechnungen[nr];
+            // Die Bandbreite zeigt die Barwerte von jetzt; sie sind gelesen, bevor Erwartet den gespeicherten übernimmt.
+            var bandbreite = WirtschaftlichkeitSzenario.Alle.Select((s, i) => (s, rechnungen[i].Ergebnis.Kapitalwert, rechnungen[i].Ergebnis.AnnuitaetKW)).ToList();
             if (name == WirtschaftlichkeitSzenario.ERWARTET)
             {
                 e.Kapitalwert = gespeichert.Barwert;
@@ -370,7 +380,6 @@ namespace WindowsFormsApplication1
                 }).ToArray(), p.Zinssatz);
             }
             double Steuerbarwert(string reihe) => Barwert(bild.Reihen.FirstOrDefault(r => r.Name == reihe)?.Werte!, p.Zinssatz);
-            var bandbreite = WirtschaftlichkeitSzenario.Alle.Select(s => (s, Zahlungsrechnung(idProjekt, s).Ergebnis)).ToList();
             return new ErgebnisAnsicht
             {
                 Kennzahltafel = new ErgebnisMatrix
@@ -420,13 +429,13 @@ namespace WindowsFormsApplication1
                     Spalten = new[] { "" }.Concat(bandbreite.Select(b => WirtschaftlichkeitSzenario.Name(b.s, CultureInfo.CurrentUICulture))).ToList(),
                     Zeilen = new[]
                     {
-                        new MatrixZeile { Schluessel = "barwert", Titel = Resource.WIRT_ZEILE_NETTOBARWERT, Zellen = bandbreite.Select(b => Wert(b.Ergebnis.Kapitalwert)).ToList() },
-                        new MatrixZeile { Schluessel = "annuitaet", Titel = Resource.WIRT_ZEILE_ANNUITAET, Zellen = bandbreite.Select(b => Wert(b.Ergebnis.AnnuitaetKW)).ToList() },
+                        new MatrixZeile { Schluessel = "barwert", Titel = Resource.WIRT_ZEILE_NETTOBARWERT, Zellen = bandbreite.Select(b => Wert(b.Kapitalwert)).ToList() },
+                        new MatrixZeile { Schluessel = "annuitaet", Titel = Resource.WIRT_ZEILE_ANNUITAET, Zellen = bandbreite.Select(b => Wert(b.AnnuitaetKW)).ToList() },
                     },
                 },
                 Szenarioabdeckung = Szenarioabdeckung(idProjekt),
                 Zahlungsstaende = new[] { (idProjekt, projekt) },
-                Zahlungsreihen = Zahlungsreihen(idProjekt),
+                Zahlungsreihen = Zahlungsreihen(idProjekt, rechnungen.Select(r => r.Bild).ToList()),
             };
         }
 
@@ -435,13 +444,14 @@ namespace WindowsFormsApplication1
         /// des Zahlungsbilds mit dem kumulierten Barwert, je Jahr eine Zeile und je Kostenart eine Spalte
         /// (Investition und Ersatz, Betrieb, Energie, Einspeisung, KWKG, dazu Netto, Barwert und kumuliert);
         /// darunter der Barwert des Restwerts und der Kapitalwert, den er mit dem kumulierten Wert des letzten Jahres schließt.
+        /// Die Zahlungsbilder je Szenario (<paramref name="bilder"/>) reicht der Aufrufer, der sie schon gerechnet hat.
         /// </summary>
-        internal static IReadOnlyList<ZahlungsreihenTafel> Zahlungsreihen(int idProjekt)
+        internal static IReadOnlyList<ZahlungsreihenTafel> Zahlungsreihen(int idProjekt, IReadOnlyList<KapitalwertRechner.Zahlungsbild>? bilder = null)
         {
             var tafeln = new List<ZahlungsreihenTafel>();
             for (int i = 0; i < WirtschaftlichkeitSzenario.Alle.Length; i++)
             {
-                KapitalwertRechner.Zahlungsbild bild = Zahlungsrechnung(idProjekt, WirtschaftlichkeitSzenario.Alle[i]).Bild;
+                KapitalwertRechner.Zahlungsbild bild = bilder?[i] ?? Zahlungsrechnung(idProjekt, WirtschaftlichkeitSzenario.Alle[i]).Bild;
                 var kumuliert = new double[bild.BarwertReihe.Length];
                 double summe = 0.0;
                 for (int t = 0; t < kumuliert.Length; t++) kumuliert[t] = summe += bild.BarwertReihe[t];
