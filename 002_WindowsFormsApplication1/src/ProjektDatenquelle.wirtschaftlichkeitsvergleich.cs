@@ -130,7 +130,8 @@ namespace WindowsFormsApplication1
                 MitBhkw = basis.MitBhkw,
                 MitPhotovoltaik = basis.MitPhotovoltaik,
                 HatErgebnisse = gewaehlt.Any(id => WirtErgebnis(id) != null),
-                Ansicht = WirtVergleichAnsicht(idProjekt, 0),
+                // Allein das Projekt: die Ansicht, die WirtschaftlichkeitLaden schon gerechnet hat.
+                Ansicht = gewaehlt.Count < 2 && gewaehlt[0] == idProjekt ? basis.Ansicht : WirtVergleichAnsicht(idProjekt, 0),
                 Wirkungen = WirkungenLesen(idProjekt),
             };
         }
