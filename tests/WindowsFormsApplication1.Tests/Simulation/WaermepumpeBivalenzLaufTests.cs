@@ -142,6 +142,8 @@ public class WaermepumpeBivalenzLaufTests
         Assert.Equal(bedarf, d.Uebersicht.WaermeLegende.Sum(p => p.Mwh), 6);
         Assert.Equal(reihen["UNGEDECKT"].Max(), reiter.MinSpkLeistungKw, 9);
         Assert.Equal(reiter.GedecktMwh, reiter.GedecktKanalMwh.Sum(), 6);
+        // Ihre Leistung ist die der Kennlinie bei 10 °C, nicht die des am Jahresende leeren Speichers (bisher 0).
+        Assert.Equal(14.0, Assert.Single(reiter.Module).GrenzleistungKw, 6);
     }
 
     /// <summary>
