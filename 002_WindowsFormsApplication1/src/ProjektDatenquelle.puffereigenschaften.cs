@@ -214,27 +214,35 @@ namespace WindowsFormsApplication1
         /// Die Lader des Puffers (Anlagen mit ihm als Senke) in der Folge ihrer Art in der Wärmekaskade des
         /// Projekts (Ladeprio = Platz; Arten außerhalb der Kaskade zuletzt, ohne Prio), sonst nach Anlage.
         /// Der erste lädt bis zur Abschaltschwelle, die nachrangigen bis zu ihrer eigenen Schwelle, ohne
-        /// eigene bis zur Abschaltschwelle.
+        /// eigene bis zur Abschaltschwelle. Ein Kältespeicher nennt bei einer Kältemaschine ihre Art (Sorption
+        /// oder Kältemaschine wie im Reiter Kälteanlage), und jeder Lader lädt ihn wie im Lauf bis zur Ladegrenze
+        /// seiner Kältelieferzeile „PufferKaelte“ (<see cref="KaelteversorgungCtrl.ZielspeicherSetzen"/>, ohne sie bis voll).
         /// </summary>
         private static IReadOnlyList<PspLadezeile> PeLadereihenfolge(int idProjekt, int idPuffer)
         {
             if (WaermesenkeClass.PufferLesen(idPuffer) is not { } p) return Array.Empty<PspLadezeile>();
             IReadOnlyList<string> kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
             double? nachrang = Zahl(DataRepository.ExecuteScalar("SELECT \"Schwelle_Aus_Nachrang\" FROM \"Tab_Pufferspeicher\" WHERE \"ID\" = ?", new DbParam("?", idPuffer)));
-            var lader = DataRepository.GetDataTable("SELECT a.\"ID\", a.\"Bezeichner\", a.\"ID_Type\", s.\"Rang\" FROM \"Z_AnlageSenke\" s JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = s.\"ID_Anlage\" "
+            bool kaelte = WaermesenkeClass.IstKaelteVerwendung(WaermesenkeClass.WirksameVerwendung(p));
+            List<Z_AnlageSenkeModel> lieferzeilen = kaelte ? KaelteversorgungCtrl.Lieferzeilen(idProjekt) : new List<Z_AnlageSenkeModel>();
+            var lader = DataRepository.GetDataTable("SELECT a.\"ID\", a.\"Bezeichner\", a.\"ID_Type\", s.\"Rang\", a.\"ID_Kaeltemaschine\" FROM \"Z_AnlageSenke\" s JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = s.\"ID_Anlage\" "
                     + "WHERE s.\"ID_Puffer\" = ? AND a.\"ID_Projekt\" = ? ORDER BY a.\"ID\"", new DbParam("?", idPuffer), new DbParam("?", idProjekt)).Rows.Cast<DataRow>()
                 .Select(r =>
                 {
                     string art = KASKADENART.TryGetValue(Ganz(r[2]), out string? a) ? a : "";
                     int platz = art.Length > 0 ? kaskade.ToList().IndexOf(art) + 1 : 0;
-                    return (Id: Ganz(r[0]), Name: Text(r[1]), Art: art, Platz: platz, Rang: Ganz(r[3]));
+                    if (kaelte && Ganz(r[2]) == KaeltemaschineAnlageCtrl.ANLAGENART)
+                        art = KaeltemaschineCtrl.LadenStill(Ganz(r[4]))?.Sorption != null ? Resource.SIMERG_KAELTE_ART_SORPTION : Resource.SIMERG_KAELTE_ART_KM;
+                    double grenze = lieferzeilen.FirstOrDefault(z => z.ID_Anlage == Ganz(r[0]) && z.ID_Puffer == idPuffer
+                        && string.Equals((z.Ziel ?? "").Trim(), "PufferKaelte", StringComparison.Ordinal))?.Ladegrenze ?? 0;
+                    return (Id: Ganz(r[0]), Name: Text(r[1]), Art: art, Platz: platz, Rang: Ganz(r[3]), Grenze: grenze > 0 ? grenze : 100);
                 })
                 .OrderBy(l => l.Platz > 0 ? l.Platz : int.MaxValue).ThenBy(l => l.Id).ToList();
             var k = CultureInfo.CurrentCulture;
             return lader.Select((l, i) => new PspLadezeile((i + 1).ToString(k), l.Name, l.Art,
                 l.Rang == 1 ? Resource.PSP_ROLLE_HAUPTSENKE : Resource.PSP_ROLLE_SENKENSPEICHER,
                 l.Platz > 0 ? l.Platz.ToString(k) : "",
-                ((i == 0 ? p.SchwelleAus : nachrang ?? p.SchwelleAus).ToString("0.#", k)) + " %")).ToList();
+                ((kaelte ? l.Grenze : i == 0 ? p.SchwelleAus : nachrang ?? p.SchwelleAus).ToString("0.#", k)) + " %")).ToList();
         }
 
         /// <summary>

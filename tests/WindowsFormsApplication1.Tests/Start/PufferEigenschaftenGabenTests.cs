@@ -173,7 +173,8 @@ public class PufferEigenschaftenGabenTests
     }
     /// <summary>
     /// Die Kachel eines Kältespeichers liest wie die eines Wärmespeichers: die Sorptionsmaschine, die ihn als Senke
-    /// „PufferKaelte“ lädt, zählt als Lader (bisher „0 Lader“).
+    /// „PufferKaelte“ lädt, zählt als Lader (bisher „0 Lader“) mit ihrer Art und der Ladegrenze ihrer Zeile (bisher leer und die
+    /// Abschaltschwelle), der Kältebedarf, den er bedient, als Abnehmer (bisher „0 Abnehmer“).
     /// </summary>
     [Fact]
     public void Die_Kachel_des_Kaeltespeichers_zaehlt_die_Sorptionsmaschine_als_Lader()
@@ -184,13 +185,16 @@ public class PufferEigenschaftenGabenTests
         SenkenLadevorgabenSchema.Ausfuehren(null);
         Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Verwendung\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\") VALUES (50, 1, 'Eisspeicher', 'Kaelte', 1000, 6, 12)");
         Assert.True(KaeltesenkenCtrl.KaeltesenkenSpeichern(d.AnlagenId, [new() { Rang = 1, Ziel = "Raumkuehlung", Kaeltesenke = true },
-            new() { Rang = 2, Ziel = "PufferKaelte", ID_Puffer = 50, Kaeltesenke = true }]).InOrdnung);
+            new() { Rang = 2, Ziel = "PufferKaelte", ID_Puffer = 50, Kaeltesenke = true, Ladegrenze = 80 }]).InOrdnung);
         Sql("UPDATE \"Tab_Einstellungen\" SET \"Kuehlbetrieb\" = 1");
         using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
         ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
         var konfig = ProjektDatenquelleKatalogGabenTests.Zeigen<SimulationSeite>(ctx, new ProjektDatenquelle().SimulationGaben(1)).FindComponent<SimulationKonfigSeite>();
 
-        Assert.Equal(string.Format(konfig.Instance.BilanzText, 1, 0), konfig.Find(".epos-simkonfig-kaelte-speicher .epos-speicherkachel-bilanz").TextContent);
+        Assert.Equal(string.Format(konfig.Instance.BilanzText, 1, 1), konfig.Find(".epos-simkonfig-kaelte-speicher .epos-speicherkachel-bilanz").TextContent);
+        konfig.Find(".epos-simkonfig-kaelte-speicher .epos-speicherkachel").Click();
+        Assert.Equal($"1. Absorber ({Resource.SIMERG_KAELTE_ART_SORPTION}) · {Resource.PSP_ROLLE_SENKENSPEICHER} · 80 %",
+            konfig.FindAll(".epos-simkonfig-kaelte-speicher .epos-speicherkachel-detail .epos-speicherkachel-zeile")[0].TextContent);
     }
 }
