@@ -102,11 +102,11 @@ namespace WindowsFormsApplication1
             // Entladung der Puffer, der Rest sind Verluste des Puffers (und sein Inhalt am Jahresende).
             var reihen = SimulationControl.ReihenLesen(e.ID);
             // Die Quellwärme, die Wärmepumpe und Kessel einem Wärmespeicher entzogen, deckte schon mit dessen Entladung (ihre Reihe
-            // ERZEUGER: zählt sie nicht); der Kessel zeigt als Wärmeproduktion seine eigene.
+            // ERZEUGER: zählt sie nicht); die Wärmeproduktion der Kesselmodule ist schon ihre eigene, ohne sie.
             double kaskadeWp = wp.Sum(m => m.Quellwaerme_Kaskade_MWh ?? 0), kesselQuelle = ReihenMwh(reihen, SimulationControl.REIHE_QUELLWAERME + "HEIZKESSEL:");
             double wpAus = AusPufferMwh(reihen, "WAERMEPUMPE"), wpVerlust = PufferladungMwh(reihen, "WAERMEPUMPE", wpWaerme - kaskadeWp) - wpAus;
-            double kesselAus = AusPufferMwh(reihen, "HEIZKESSEL"), kesselVerlust = PufferladungMwh(reihen, "HEIZKESSEL", kesselWaerme - kesselQuelle) - kesselAus;
-            double wpGedeckt = wpWaerme + stab - wpVerlust - kaskadeWp, kesselGedeckt = kesselWaerme - kesselQuelle - kesselVerlust;
+            double kesselAus = AusPufferMwh(reihen, "HEIZKESSEL"), kesselVerlust = PufferladungMwh(reihen, "HEIZKESSEL", kesselWaerme) - kesselAus;
+            double wpGedeckt = wpWaerme + stab - wpVerlust - kaskadeWp, kesselGedeckt = kesselWaerme - kesselVerlust;
             // Die Stufen in Deckungsfolge mit ihrer gedeckten Wärme; der Eingang einer Stufe ist
             // ihre Deckung, die der Stufen hinter ihr und der Rest.
             var kaskade = KonfigurationCtrl.KaskadeLesen(idProjekt);
@@ -180,7 +180,7 @@ namespace WindowsFormsApplication1
                 {
                     StufeneingangMwh = eingang,
                     GedecktMwh = kesselGedeckt,
-                    WaermeproduktionMwh = kesselWaerme - kesselQuelle,
+                    WaermeproduktionMwh = kesselWaerme,
                     MitKaskade = reihen.Any(r => r.Reihe.StartsWith(SimulationControl.REIHE_QUELLWAERME + "HEIZKESSEL:", StringComparison.Ordinal)),
                     QuellwaermeMwh = kesselQuelle,
                     AusPufferAndereMwh = kesselAus,

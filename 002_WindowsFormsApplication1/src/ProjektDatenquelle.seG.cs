@@ -56,7 +56,7 @@ namespace WindowsFormsApplication1
             // Die Stufen der Wärmepumpe (mit Heizstab) und der Kessel: die Wärme ihrer Anlagen je
             // Stunde an den Bedarf (direkt und ihr Teil an der Entladung der Puffer), geteilt auf die Kanäle
             // nach deren Anteil am Bedarf der Stunde; beim Kessel dazu die Betriebsstunden der
-            // Stufe aus ihrer Erzeugung (direkt und Ladung der Puffer).
+            // Stufe aus ihrer eigenen Erzeugung (direkt und Ladung der Puffer, ohne Wärme aus einem Wärmespeicher als Quelle).
             string[] gedeckt = { SimulationControl.REIHE_ERZEUGER, SimulationControl.REIHE_AUSPUFFER };
             string[] erzeugt = { SimulationControl.REIHE_ERZEUGER, SimulationControl.REIHE_PUFFERLADUNG, SimulationControl.REIHE_QUELLWAERME };
             double[] Stufe(string[] vorsaetze, params string[] schluessel) =>
@@ -76,7 +76,7 @@ namespace WindowsFormsApplication1
             if (d.Heizkessel != null)
             {
                 d.Heizkessel.GedecktKanalMwh = Kanaele(Stufe(gedeckt, "HEIZKESSEL"));
-                (d.Heizkessel.Laufstunden, _) = SimulationControl.Betrieb(Stufe(erzeugt, "HEIZKESSEL"));
+                (d.Heizkessel.Laufstunden, _) = SimulationControl.Betrieb(Stufe(new[] { SimulationControl.REIHE_ERZEUGER, SimulationControl.REIHE_PUFFERLADUNG }, "HEIZKESSEL"));
                 // Die Starts sind die des Laufs je Kessel (Kessellauf.Starts: in Taktstunden die des Taktens, sonst einer je Einschalten).
                 d.Heizkessel.Starts = d.Heizkessel.Module.Sum(m => m.Starts);
             }

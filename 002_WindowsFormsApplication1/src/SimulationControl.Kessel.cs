@@ -64,7 +64,8 @@ namespace WindowsFormsApplication1
         /// durch den Wirkungsgrad bei der Last der Stunde (Wärme durch <see cref="Kessellauf.LeistungKw"/>), linear
         /// zwischen dem Wert bei 30 % und dem Nennwirkungsgrad wie das Kennlinienbild des Editors
         /// (<see cref="ProjektDatenquelle.Kennlinienwert"/>), darunter der Wert bei 30 %, ohne ihn der Nennwirkungsgrad.
-        /// Unter der Mindestleistung taktet er (<see cref="Kesselkennlinie.StartsImTakt"/>), sonst startet er einmal je Einschalten;
+        /// Unter der Mindestleistung taktet er (<see cref="Kesselkennlinie.StartsImTakt"/>), sonst startet er einmal je Einschalten
+        /// seines Brenners (nach einer Stunde ohne eigene Wärme);
         /// jeder Start kostet den Anfahrverlust. Ein Brennwertkessel mit Brennwertkennlinie hat den Brennwertgewinn
         /// (<see cref="Kesselkennlinie.Brennwert"/>) nur in Stunden mit dem Rücklauf unter dem Taupunkt des Abgases; in den
         /// anderen geht sein Wirkungsgrad um ihn zurück, der Mehrbrennstoff ist der Brennwert-Mehrbrennstoff.
@@ -93,7 +94,7 @@ namespace WindowsFormsApplication1
                     }
                     int takt = q < k.MindestleistungKw ? Kesselkennlinie.StartsImTakt(q, k.MindestleistungKw, k.MindestlaufzeitMin) : 0;
                     if (takt > 0) k.Taktstunden++;
-                    int starts = takt > 0 ? takt : h == 0 || !(a.Waerme[h - 1] > 0) ? 1 : 0;
+                    int starts = takt > 0 ? takt : h == 0 || !(a.Waerme[h - 1] - a.Quellwaerme[h - 1] > 0) ? 1 : 0;
                     k.Starts += starts;
                     k.AnfahrverlustSummeKwh += starts * k.AnfahrverlustKwh;
                     a.Brennstoffeinsatz[h] = q / eta + starts * k.AnfahrverlustKwh;

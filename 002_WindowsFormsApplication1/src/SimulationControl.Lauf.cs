@@ -629,10 +629,12 @@ namespace WindowsFormsApplication1
             }
             foreach (var k in e.Anlagen.Where(a => a.Schluessel == "HEIZKESSEL"))
             {
+                // Die Wärme, die er selbst feuert: ohne die aus einem Wärmespeicher als Quelle (sie zählt in seiner Reihe REIHE_QUELLWAERME).
+                double[] eigen = k.Waerme.Zip(k.Quellwaerme, (w, q) => w - q).ToArray();
                 double einsatz = Mwh(k.Elektro ? k.Strom : k.Brennstoffeinsatz);
-                double waerme = Mwh(k.Waerme);
+                double waerme = Mwh(eigen);
                 bool oel = Kesselkennlinie.IstOel(StilleDb.Zahl(k.Brennstoff));
-                var (stunden, starts) = Betrieb(k.Waerme);
+                var (stunden, starts) = Betrieb(eigen);
                 v.Ausfuehren(
                     "INSERT INTO \"Tab_ErgebnisHeizkesselModul\" (\"ID_Ergebnis\", \"ID_Anlage\", \"Modul\", \"Brennstoff\", "
                     + "\"Brennstoffverbrauch\", \"Verbrauch\", \"Waermeproduktion\", \"Jahresnutzungsgrad\", \"Waerme_Gas\", \"Waerme_Oel\", "

@@ -174,5 +174,10 @@ public class WaermepumpeBivalenzLaufTests
         var kessel = ProjektDatenquelle.ErgebnisDatenLaden(1).Heizkessel;
         Assert.True(kessel.MitKaskade);
         Assert.Equal(quelle.Sum() / 1000, kessel.QuellwaermeMwh, 6);
+        // Seine Modulzeile und seine Stunden sind die der Wärme, die er selbst feuert, ohne die Quellwärme.
+        var modul = Assert.Single(kessel.Module);
+        Assert.Equal(eigen.Sum() / 1000, modul.GasMwh, 6);
+        Assert.Equal(90.0, modul.JahresnutzungsgradProzent, 6);
+        Assert.Equal(eigen.Count(w => w > 0), kessel.Laufstunden);
     }
 }
