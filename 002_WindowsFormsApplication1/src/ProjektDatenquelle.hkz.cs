@@ -18,6 +18,13 @@ namespace WindowsFormsApplication1
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {
+        /// <summary>Der Kältebedarf des Projekts je Stunde, wie die Simulation ihn mit dem Klima seiner Region liest.</summary>
+        private static double[] Kaeltereihe(int idProjekt)
+        {
+            int region = Ganz(DataRepository.ExecuteScalar("SELECT \"ID_Klimaregion\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idProjekt)));
+            return SimulationControl.KaeltebedarfLesen(idProjekt, region > 0 ? GebaeudeBedarfCtrl.Klimastunden(region) : null);
+        }
+
         /// <summary>
         /// Rechnet die Kältezone zum Puffer <paramref name="r"/> (Zeile aus <c>Tab_Pufferspeicher</c>)
         /// und füllt die Kältedaten der Seite; <paramref name="schwelleEin"/> ist die Einschaltschwelle
@@ -27,8 +34,7 @@ namespace WindowsFormsApplication1
         private static PufferKaelteDaten Pufferkaelte(int idProjekt, DataRow r, double schwelleEin, bool[] ladefenster = null)
         {
             var P = PufferAuslegungParameter.Vorgabe();
-            int region = Ganz(DataRepository.ExecuteScalar("SELECT \"ID_Klimaregion\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?", new DbParam("?", idProjekt)));
-            double[] reihe = SimulationControl.KaeltebedarfLesen(idProjekt, region > 0 ? GebaeudeBedarfCtrl.Klimastunden(region) : null);
+            double[] reihe = Kaeltereihe(idProjekt);
             // Kaltwasser: der Rücklauf liegt über dem Vorlauf; die Spreizung ist der Betrag.
             double spreizung = Math.Abs((Zahl(r["Ruecklauf"]) ?? 0) - (Zahl(r["Vorlauf"]) ?? 0));
             double volumen = Zahl(r["Gesamtvolumen"]) ?? 0;

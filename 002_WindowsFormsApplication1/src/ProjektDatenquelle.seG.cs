@@ -118,13 +118,18 @@ namespace WindowsFormsApplication1
             // läuft und hinter ihr in der Deckungsfolge (Heizstab, Kessel …) oder als ungedeckter
             // Rest noch Wärme fehlt; darunter deckt sie den Wärmebedarf nicht mehr allein. Es zählt
             // die Erzeugung (direkt, Ladung der Puffer und was sie aus einem Wärmespeicher als Quelle nahm), ohne die Ladung eines
-            // Quellspeichers: die ist kein Bedarf.
+            // Quellspeichers: die ist kein Bedarf. Was ein Kessel aus einem Wärmespeicher als Quelle nahm, gab der weiter, der ihn
+            // lud: es zählt bei dessen Ladern nach ihrem Anteil an der Ladung der Quellspeicher (ohne Lader beim Kessel).
             if (d.Waermepumpe != null && SimulationControl.Aussentemperatur(d.IdProjekt) is double[] aussen)
             {
+                double[] kesselquelle = Stufe(new[] { SimulationControl.REIHE_QUELLWAERME }, HEIZKESSEL);
+                double quellladungen = Mit(SimulationControl.REIHE_QUELLLADUNG).Sum(r => r.Werte.Sum());
                 double[] Abgabe(string k)
                 {
                     double[] quellladung = Stufe(new[] { SimulationControl.REIHE_QUELLLADUNG }, k);
-                    return Stufe(erzeugt, k).Select((w, h) => w - (h < quellladung.Length ? quellladung[h] : 0)).ToArray();
+                    double anteil = quellladungen > 0 ? quellladung.Sum() / quellladungen - (k == HEIZKESSEL ? 1 : 0) : 0;
+                    return Stufe(erzeugt, k).Select((w, h) => w - (h < quellladung.Length ? quellladung[h] : 0)
+                        + anteil * (h < kesselquelle.Length ? kesselquelle[h] : 0)).ToArray();
                 }
                 double[] wp = Abgabe(WAERMEPUMPE);
                 var hinter = folge.SkipWhile(k => k != WAERMEPUMPE).Where(k => k is not (WAERMEPUMPE or GANG_SOLARTHERMIE))

@@ -323,7 +323,7 @@ namespace WindowsFormsApplication1
         /// Die Kachel eines Wärmespeichers mit dem, was das Projekt zu ihm führt, gelesen wie im Eigenschaftenblatt:
         /// seine Lader (<see cref="PeLadereihenfolge"/>), als Abnehmer die Kanäle seiner Nutzung (mit seiner Stelle in
         /// ihrer Entladefolge, <see cref="PeEntladeposition"/>), den Kältebedarf, wenn er ihn als Kältespeicher wie im Lauf bedient
-        /// (<see cref="SimulationControl.KaeltespeicherLesen"/>: mit Volumen, keine Kältequelle), und die Anlagen mit ihm als Wärmequelle, die Schichtzahl,
+        /// (<see cref="SimulationControl.KaeltespeicherLesen"/>: mit Volumen, keine Kältequelle) und das Projekt einen hat (<see cref="Kaeltereihe"/>), und die Anlagen mit ihm als Wärmequelle, die Schichtzahl,
         /// die Schwellen (nachrangig ohne eigene wie die Abschaltschwelle) und Spreizung und Kapazität zum Temperaturpaar.
         /// </summary>
         private static SpeicherKachelDaten Speicherkachel(int idProjekt, WaermesenkeClass.PufferInfo p)
@@ -335,7 +335,8 @@ namespace WindowsFormsApplication1
             IReadOnlyList<string> quelle = PeWaermequellen(p.ID);
             double nachrang = b.SchwelleAusNachrang ?? b.SchwelleAus;
             kachel.LaderAnzahl = lader.Count;
-            bool kaeltebedarf = WaermesenkeClass.IstKaelteVerwendung(WaermesenkeClass.WirksameVerwendung(p)) && p.Gesamtvolumen > 0 && !Kaeltefolge.IstKaeltequelle(idProjekt, p.ID);
+            bool kaeltebedarf = WaermesenkeClass.IstKaelteVerwendung(WaermesenkeClass.WirksameVerwendung(p)) && p.Gesamtvolumen > 0 && !Kaeltefolge.IstKaeltequelle(idProjekt, p.ID)
+                && Kaeltereihe(idProjekt).Any(x => x > 0);
             kachel.AbnehmerAnzahl = new[] { b.Heizung, b.Brauchwasser, b.Prozess, kaeltebedarf }.Count(n => n) + quelle.Count;
             kachel.Schichtung = b.Schicht.Schichten > 1 ? string.Format(k, "{0} {1}", Resource.PSP_LABEL_SCHICHTEN, b.Schicht.Schichten) : "";
             kachel.Detailzeilen = lader.Select(l => string.Format(k, "{0}. {1} ({2}) · {3} · {4}", l.Nummer, l.Bezeichner, l.Erzeuger, l.Rolle, l.Obergrenze))

@@ -116,6 +116,7 @@ namespace WindowsFormsApplication1
                 if (!(frei > 0)) continue;
                 double geladen = Solarlauf.Laden(l, frei, h, Kanalabzug.OffenFuerSpeicher(p, kanal), pv);
                 rest -= e.Solar.Entladen(h, kanal);
+                if (Math.Abs(rest) <= Rechenrand.Zu(offen)) rest = 0;
                 // Was die Entladung an Platz freigab, lädt der Erzeuger bis zur Obergrenze nach.
                 geladen += Solarlauf.Laden(l, frei - geladen, h, 0, pv);
                 if (geladen > 0) a.Pufferladung[h] += a.Decken(h, geladen, aussen);

@@ -208,7 +208,10 @@ namespace WindowsFormsApplication1
             if (e.Solar == null) return;
             foreach (Kopplungsvorstufe v in e.Kopplungen.Where(v => v.Zielpuffer != null && v.UeberschussWaerme_stuendlich[h] > 0))
                 v.SpeicherAufnehmen(h, v.Zielpuffer.Laden(v.UeberschussWaerme_stuendlich[h], h));
+            double offen = rest;
             rest -= e.Solar.Decken(h, new[] { e.Bedarf[0][h], e.Bedarf[1][h], e.Bedarf[2][h] }, rest);
+            // Decken die Puffer den Rest bis auf die Rundung ihrer Teile je Kanal, bleibt keiner.
+            if (Math.Abs(rest) <= Rechenrand.Zu(offen)) rest = 0;
         }
 
         /// <summary>

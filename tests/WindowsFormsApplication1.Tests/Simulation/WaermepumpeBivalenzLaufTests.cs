@@ -150,21 +150,37 @@ public class WaermepumpeBivalenzLaufTests
     /// Ein Kessel mit Wärmespeicher als Quelle (Kaskade): die Wärmepumpe lädt den Puffer 8 als ihre einzige Senke, der Kessel
     /// nimmt seine Wärme aus ihm, soweit er sie hat, sein Brennstoff deckt nur den Rest; der Reiter zeigt die Quellwärme.
     /// </summary>
+    /// <summary>
+    /// Das Projekt der Simulationstests ohne Heizstab, die Wärmepumpe lädt den Puffer 8 (1000 l 60/40 °C) als ihre einzige
+    /// Senke; mit <paramref name="quelle"/> ist er die Quelle des Kessels (fest 60/40 °C), sonst entlädt er in die Heizung; ohne
+    /// Brauchwasser mit <paramref name="heizlast"/> (SQL über die Stunde) als Heizlast je Stunde und dem Kessel mit 30 kW. Gerechnet, die Reihen.
+    /// </summary>
+    private static System.Collections.Generic.Dictionary<string, double[]> PufferDerWaermepumpeRechnen(bool quelle, string heizlast = null)
+    {
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        SchemaMigration.Ausfuehren();
+        Sql("UPDATE \"Tab_WP\" SET \"Heizstab\" = 0");
+        if (heizlast != null)
+        {
+            Sql("DELETE FROM \"Z_Projekt_Brauchwasser\"");
+            Sql("UPDATE \"Tab_Heizkessel\" SET \"Ptherm\" = 30");
+            Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = (" + heizlast + ") / 2");
+        }
+        Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", "
+            + "\"Schwelle_Ein\", \"Schwelle_Aus\", \"Verwendung\") VALUES (8, 1, 'Kaskade', 1000, 60, 40, 15, 90, 'Heizung')");
+        Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (10, 'PufferHeizung', 8, 1)");
+        if (quelle)
+            Sql("UPDATE \"Tab_Energieanlagen\" SET \"WQ_Typ\" = 'Pufferspeicher', \"WQ_ID_Puffer\" = 8, \"WQ_TemperaturModus\" = 'fest', "
+                + "\"Vorlauf\" = 60, \"Ruecklauf\" = 40 WHERE \"ID\" = 11");
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+        return SimulationControl.ReihenLesen(id).ToDictionary(r => r.Reihe, r => r.Werte);
+    }
+
     [Fact]
     public void Ein_Kessel_mit_Waermespeicher_als_Quelle_nimmt_seine_Waerme_aus_ihm_und_der_Reiter_zeigt_sie()
     {
         using var db = new TestDatenbank();
-        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
-        SchemaMigration.Ausfuehren();
-        Sql("UPDATE \"Tab_WP\" SET \"Heizstab\" = 0");
-        Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", "
-            + "\"Schwelle_Ein\", \"Schwelle_Aus\") VALUES (8, 1, 'Kaskade', 1000, 60, 40, 15, 90)");
-        Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (10, 'PufferHeizung', 8, 1)");
-        Sql("UPDATE \"Tab_Energieanlagen\" SET \"WQ_Typ\" = 'Pufferspeicher', \"WQ_ID_Puffer\" = 8, \"WQ_TemperaturModus\" = 'fest', "
-            + "\"Vorlauf\" = 60, \"Ruecklauf\" = 40 WHERE \"ID\" = 11");
-        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
-
-        var reihen = SimulationControl.ReihenLesen(id).ToDictionary(r => r.Reihe, r => r.Werte);
+        var reihen = PufferDerWaermepumpeRechnen(true);
         double[] quelle = reihen["QUELLWAERME:HEIZKESSEL:11"], eigen = reihen["ERZEUGER:HEIZKESSEL:11"], brennstoff = reihen["ERZEUGERBRENNSTOFF:HEIZKESSEL:11"];
         // Was der Puffer über seine Kanäle hinaus abgab, nahm der Kessel; Brennstoff (η 90 %) nur für seine eigene Wärme.
         Assert.True(quelle.Sum() > 0);
@@ -179,5 +195,46 @@ public class WaermepumpeBivalenzLaufTests
         Assert.Equal(eigen.Sum() / 1000, modul.GasMwh, 6);
         Assert.Equal(90.0, modul.JahresnutzungsgradProzent, 6);
         Assert.Equal(eigen.Count(w => w > 0), kessel.Laufstunden);
+    }
+
+    /// <summary>
+    /// Nimmt der Kessel aus dem Puffer der Wärmepumpe als Quelle, ist diese Wärme die der Wärmepumpe: im Reiter der Wärmepumpe
+    /// zählen die Betriebsbereiche, Bivalenzpunkte, die größte Übergabe und der Spitzenkessel sie als ihre, nur die eigene
+    /// Feuerung des Kessels steht hinter ihr.
+    /// </summary>
+    [Fact]
+    public void Die_Waerme_die_der_Kessel_aus_dem_Puffer_der_Waermepumpe_nimmt_zaehlt_im_Reiter_bei_der_Waermepumpe()
+    {
+        using var db = new TestDatenbank();
+        // Heizlast 0 bis 12 kW nach der Stunde, die Wärmepumpe gibt 10 bzw. 14 kW.
+        var reihen = PufferDerWaermepumpeRechnen(true, "6 + 6 * sin(\"Stunde\")");
+        double[] wp = reihen["QUELLWAERME:HEIZKESSEL:11"], kessel = reihen["ERZEUGER:HEIZKESSEL:11"];
+        Assert.False(reihen.ContainsKey("UNGEDECKT"));
+        var b = ProjektDatenquelle.ErgebnisDatenLaden(1).Waermepumpe;
+        // Von Hand aus den Stunden: allein, parallel, nur Kessel.
+        var stunden = Enumerable.Range(0, 8760).Where(h => wp[h] + kessel[h] > 0).ToList();
+        Assert.Equal(new int?[] { stunden.Count(h => !(kessel[h] > 0)), stunden.Count(h => wp[h] > 0 && kessel[h] > 0), 0, stunden.Count(h => !(wp[h] > 0)) },
+            b.Bereiche.Stunden);
+        Assert.True(b.Bereiche.Stunden[0] > 0 && b.Bereiche.Stunden[1] > 0);
+        Assert.Equal(wp.Max(), b.Bereiche.Uebergabe_Max_kW!.Value, 9);
+        Assert.Equal(kessel.Max(), b.MinSpkLeistungKw, 9);
+    }
+
+    /// <summary>
+    /// Deckt der Heizungspuffer der Wärmepumpe den Bedarf einer Stunde, bleibt kein Rest aus der Rundung seiner Teile je Kanal:
+    /// Laufstunden und Starts des Kessels und die Bereiche der Wärmepumpe zählen nur Stunden mit Wärme.
+    /// </summary>
+    [Fact]
+    public void Deckt_der_Puffer_den_Bedarf_bleibt_kein_Rundungsrest_als_Kesselstunde()
+    {
+        using var db = new TestDatenbank();
+        // Heizlast 0 bis 12 kW nach der Stunde, die Wärmepumpe gibt 10 bzw. 14 kW.
+        var reihen = PufferDerWaermepumpeRechnen(false, "6 + 6 * sin(\"Stunde\")");
+        double[] kessel = reihen["ERZEUGER:HEIZKESSEL:11"];
+        Assert.DoesNotContain(kessel.Concat(reihen.GetValueOrDefault("UNGEDECKT", kessel)), w => w > 0 && w < 1e-9);
+        var d = ProjektDatenquelle.ErgebnisDatenLaden(1);
+        Assert.Equal(kessel.Count(w => w > 0), d.Heizkessel.Laufstunden);
+        Assert.Equal(Enumerable.Range(0, 8760).Count(h => kessel[h] > 0 && (h == 0 || !(kessel[h - 1] > 0))), d.Heizkessel.Starts);
+        Assert.Equal(0, d.Waermepumpe.Bereiche.Stunden[3]);
     }
 }
