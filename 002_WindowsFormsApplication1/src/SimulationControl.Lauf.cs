@@ -98,6 +98,7 @@ namespace WindowsFormsApplication1
                         if (!(rest > 0) && !(desinfektion.Offen[h] > 0)) break;
                         double vor = rest;
                         rest -= DesinfektionDecken(desinfektion, a, h, rest, r => a.Decken(h, Deckbar(a, parameter, bedarf, h, Prozessfrei(a, prozessC, prozessOffen, r), aussen), aussen, a.Vorbehalt?[h] ?? 0));
+                        if (Math.Abs(rest) <= Rechenrand.Zu(vor)) rest = 0;
                         if (!(a.VorlaufMaxC < prozessC)) prozessOffen = Math.Max(0, prozessOffen - (vor - rest));
                     }
                     KaskadeLaden(e, h, aussen, ref rest);

@@ -21,7 +21,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Ist die Quelle der Wärmepumpe <paramref name="a"/> ein Wärmespeicher (Quellblatt „Pufferspeicher“, kein Kältespeicher)
         /// und nicht unbegrenzt (<c>WQ_Unbegrenzt</c>), zieht sie ihre Quellwärme (Wärme weniger Strom) aus ihm: sie gibt in einer
-        /// Stunde höchstens so viel Wärme, wie sein Inhalt an Quellwärme hergibt (Wärme mal 1 − 1/COP), leer läuft sie nicht; für eine
+        /// Stunde höchstens so viel Wärme, wie sein Inhalt an Quellwärme hergibt (Wärme mal 1 − 1/COP), leer (bis auf einen Rest in der Größe der Rundung) läuft sie nicht; für eine
         /// längst abgeschlossene Stunde (nach dem Jahr, für ihre Leistung) gilt die Grenze nicht mehr, wie bei der Kältespeicherquelle.
         /// Ein unbegrenzter Speicher bleibt die konstante Quelltemperatur (<see cref="Quellreihe"/>). Seine Kapazität rechnet der Lauf
         /// wie der Quelldialog mit der Spreizung der Quelle (<c>WQ_Spreizung</c>), ohne sie mit der des Speichers. Ein Kessel mit
@@ -41,7 +41,7 @@ namespace WindowsFormsApplication1
                 var (leistung, cop) = arbeitspunkt(h, aussen);
                 if (a.Waermequelle?.Abschluesse > h + 1 || !(leistung > 0) || !(cop > 1)) return (leistung, cop);
                 double inhalt = a.Waermequelle != null ? Math.Max(0, a.Waermequelle.SOC) : 0;
-                return inhalt > 0 ? (Math.Min(leistung, inhalt / (1 - 1 / cop)), cop) : (double.NaN, double.NaN);
+                return inhalt > Rechenrand.Zu(a.Waermequelle?.Q_max ?? 0) ? (Math.Min(leistung, inhalt / (1 - 1 / cop)), cop) : (double.NaN, double.NaN);
             };
         }
 
