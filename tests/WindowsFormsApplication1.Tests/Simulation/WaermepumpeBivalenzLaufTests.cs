@@ -147,6 +147,37 @@ public class WaermepumpeBivalenzLaufTests
     }
 
     /// <summary>
+    /// Leert die Wärmepumpe ihren Quellspeicher, läuft sie auf dem Rest aus der Rundung nicht weiter: keine Reihe des Laufs
+    /// hält einen solchen Rest, Laufzeit und Betriebsbereiche zählen nur Stunden mit Wärme.
+    /// </summary>
+    [Fact]
+    public void Aus_dem_Rundungsrest_ihres_Quellspeichers_laeuft_die_Waermepumpe_nicht()
+    {
+        using var db = new TestDatenbank();
+        // Wasser-Wasser-Wärmepumpe aus dem Puffer 8 (400 l, mit der Spreizung der Quelle 25 K 11,6 kWh), den der Kessel lädt;
+        // ohne Brauchwasser, Heizlast 0 bis 12 kW nach der Stunde.
+        SimulationsjahrTests.ProjektAnlegen("Wärmepumpe", "Heizkessel");
+        SchemaMigration.Ausfuehren();
+        Sql("UPDATE \"Tab_WP\" SET \"Heizstab\" = 0, \"Typ\" = 'Wasser-Wasser'");
+        Sql("DELETE FROM \"Z_Projekt_Brauchwasser\"");
+        Sql("UPDATE \"Tab_WaermebedarfDaten\" SET \"Wert\" = 3 + 3 * sin(\"Stunde\")");
+        Sql("INSERT INTO \"Tab_Pufferspeicher\" (\"ID\", \"ID_Projekt\", \"Bezeichner\", \"Gesamtvolumen\", \"Vorlauf\", \"Ruecklauf\", "
+            + "\"Schwelle_Ein\", \"Schwelle_Aus\") VALUES (8, 1, 'Quelle', 400, 60, 40, 15, 90)");
+        Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\") VALUES (11, 'PufferHeizung', 8, 1)");
+        Sql("UPDATE \"Tab_Energieanlagen\" SET \"WQ_Typ\" = 'Pufferspeicher', \"WQ_ID_Puffer\" = 8, \"WQ_Unbegrenzt\" = 0, \"WQ_Quelltemperatur\" = 12, \"WQ_Spreizung\" = 25 WHERE \"ID\" = 10");
+        int id = new SimulationControl().Rechnen(1, null, CancellationToken.None);
+
+        var reihen = SimulationControl.ReihenLesen(id).ToDictionary(r => r.Reihe, r => r.Werte);
+        Assert.DoesNotContain(reihen.Values.SelectMany(w => w), w => w > 0 && w <= 1e-9);
+        double[] wp = reihen["ERZEUGER:WAERMEPUMPE:10"].Zip(reihen["QUELLWAERME:WAERMEPUMPE:10"], (w, q) => w + q).ToArray();
+        var reiter = ProjektDatenquelle.ErgebnisDatenLaden(1).Waermepumpe;
+        int stunden = wp.Count(w => w > 1e-9);
+        Assert.True(stunden > 0);
+        Assert.Equal(stunden, Assert.Single(reiter.Module).LaufzeitStunden);
+        Assert.Equal(stunden, reiter.Bereiche.Stunden[0] + reiter.Bereiche.Stunden[1] + reiter.Bereiche.Stunden[2]);
+    }
+
+    /// <summary>
     /// Ein Kessel mit Wärmespeicher als Quelle (Kaskade): die Wärmepumpe lädt den Puffer 8 als ihre einzige Senke, der Kessel
     /// nimmt seine Wärme aus ihm, soweit er sie hat, sein Brennstoff deckt nur den Rest; der Reiter zeigt die Quellwärme.
     /// </summary>
