@@ -93,7 +93,7 @@ public class AufbauSchnellzuordnung : ComponentBase
     private string StufeNach(AufbauSchnellgruppeZeile g, Wahl w)
     {
         // Ein Vorschlag ohne U-Wert oder eine Alternative, die nur den U-Wert trägt, erreicht Stufe B.
-        if (w.Index <= 0) return g.HatVorschlag && !g.VorschlagU.HasValue ? "B" : "A";
+        if (w.Index <= 0 || w.Index > Optionen(g).Count) return g.HatVorschlag && !g.VorschlagU.HasValue ? "B" : "A";
         return Optionen(g)[w.Index - 1].NurU ? "B" : "A";
     }
 
