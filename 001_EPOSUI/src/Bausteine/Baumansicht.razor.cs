@@ -102,7 +102,10 @@ public partial class Baumansicht
 
             b.OpenElement(23, "span");
             b.AddAttribute(24, "class", "epos-baum-text");
-            b.AddAttribute(25, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => Waehlen(k.Schluessel)));
+            // The second click of a double-click that expands the node does not clear the selection again.
+            b.AddAttribute(25, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this,
+                e => e.Detail > 1 && AufKlappenBeiDoppelklick && hat && string.Equals(k.Schluessel, Gewaehlt, StringComparison.Ordinal)
+                    ? Task.CompletedTask : Waehlen(k.Schluessel)));
             // Non-short-circuit & is equivalent here since both operands are plain bools.
             if (AufKlappenBeiDoppelklick & hat)
                 b.AddAttribute(26, "ondblclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => Umschalten(k.Schluessel)));
