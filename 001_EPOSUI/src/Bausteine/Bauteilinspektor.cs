@@ -722,8 +722,8 @@ public class Bauteilinspektor : ComponentBase
                         builder.OpenElement(303, "button");
                         builder.AddAttribute(304, "type", "button");
                         builder.AddAttribute(305, "class", "epos-knopf epos-bauteilinspektor-bestaetigen");
-                        // Any non-null lock text disables the button, even an empty string.
-                        builder.AddAttribute(306, "disabled", !Aktiv || BestaetigenSperre != null);
+                        // Any non-empty lock text disables the button.
+                        builder.AddAttribute(306, "disabled", !Aktiv || !string.IsNullOrEmpty(BestaetigenSperre));
                         builder.AddAttribute(307, "title", BestaetigenSperre);
                         builder.AddAttribute(308, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => Bestaetigen.InvokeAsync()));
                         builder.AddContent(309, MyResource.BTI_BESTAETIGEN);
@@ -736,7 +736,7 @@ public class Bauteilinspektor : ComponentBase
                         builder.AddAttribute(311, "class", "epos-leisezeile epos-bauteilinspektor-geltung");
                         // When a lock reason exists, it replaces the standing note about permanent
                         // confirmation.
-                        builder.AddContent(312, BestaetigenSperre ?? MyResource.BTI_BESTAETIGT_DAUERHAFT);
+                        builder.AddContent(312, string.IsNullOrEmpty(BestaetigenSperre) ? MyResource.BTI_BESTAETIGT_DAUERHAFT : BestaetigenSperre);
                         builder.CloseElement();
                     }
                 }
@@ -958,11 +958,14 @@ public class Bauteilinspektor : ComponentBase
         }
         _behebungsschluessel = schluessel;
 
+        // The catalog side is preselected only when no existing-construction choice is present.
+        // The existing side would otherwise show an empty list.
+        _quelleKatalog = Behebung is { MitQuelle: true } b && !b.Wahlen.Any(BehebungDaten.IstBestehend);
         // Without a U entry, the dropdown has no empty "–" option, so the first choice is
         // preselected to match what the browser shows. With a U entry, only an explicit default is
         // taken, and null selects the "–" option.
         _wahl = Behebung is not null && !Behebung.MitU
-            ? Behebung.Vorgabe ?? Behebung.Wahlen.FirstOrDefault()?.Wert
+            ? Behebung.Vorgabe ?? SichtbareWahlen(Behebung).FirstOrDefault()?.Wert
             : Behebung?.Vorgabe;
         // This falls back to the first kind option so that _artWahl matches the option the browser
         // displays as selected. If the user never touches the select, the submitted value is still
@@ -970,9 +973,6 @@ public class Bauteilinspektor : ComponentBase
         _artWahl = Behebung is null
             ? null
             : Behebung.ArtVorgabe ?? Behebung.ArtWahlen.FirstOrDefault()?.Wert;
-        // The catalog side is preselected only when no existing-construction choice is present.
-        // The existing side would otherwise show an empty list.
-        _quelleKatalog = Behebung is { MitQuelle: true } b && !b.Wahlen.Any(BehebungDaten.IstBestehend);
         // Typed U text, error text and the surcharge toggle are reset for each new gap. None of
         // them carries over to a different element.
         _uText = string.Empty;

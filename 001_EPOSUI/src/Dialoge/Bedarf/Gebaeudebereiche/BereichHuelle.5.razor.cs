@@ -428,7 +428,7 @@ public partial class BereichHuelle
     private void InspektorBestaetigen(string kennung)
     {
         // While a lock reason is set, or without a host callback, confirming does nothing.
-        if (BestaetigungSperre is not null || MeldungBestaetigen is null)
+        if (!string.IsNullOrEmpty(BestaetigungSperre) || MeldungBestaetigen is null)
             return;
         var meldung = AbgleichMeldung(kennung);
         if (meldung is null) return;
