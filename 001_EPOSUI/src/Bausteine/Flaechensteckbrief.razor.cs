@@ -225,14 +225,14 @@ namespace EPOS.UI.Bausteine
         /// Frei is checked again on click because the disabled state may be stale when the click
         /// arrives; Daten.Zeile is non-null whenever Frei holds.
         /// </summary>
-        private Task Anlegen() => Frei
+        private Task Anlegen() => Frei && !Laeuft
             ? Ausgefuehrt.InvokeAsync(new FlaechensteckbriefAuftrag(FlaechensteckbriefSchritt.Anlegen, Daten.Zeile!))
             : Task.CompletedTask;
 
         /// <summary>
         /// Sends the chosen id even when it is 0; no check here that a target was picked.
         /// </summary>
-        private Task Anhaengen() => Frei
+        private Task Anhaengen() => Frei && !Laeuft
             ? Ausgefuehrt.InvokeAsync(new FlaechensteckbriefAuftrag(
                 FlaechensteckbriefSchritt.Anhaengen, Daten.Zeile!, _ziel))
             : Task.CompletedTask;
