@@ -211,7 +211,7 @@ namespace EPOS.UI.Bausteine
 			{
 				return;
 			}
-			_nurZoneAngewandt = true;
+			_nurZoneAngewandt = Daten != null;
 			_nurZoneGesetzt = NurZone;
 			// The exclusion set is rebuilt from scratch, so zones hidden by an earlier NurZone are
 			// shown again.
