@@ -163,6 +163,7 @@ public partial class GebaeudeAnsicht : ComponentBase, IAsyncDisposable
         if (Daten is null || sb.ArtSchluessel.Length == 0)
             return Array.Empty<string>();
         var lage = Daten.Bauteillage();
+        var hatLage = lage.TryGetValue(sb.Kennung, out var eigeneLage);
         var eigen = Ableiten.Schluesselfamilie(sb.Kennung, sb);
         // Without a key family for the shown part, no derived form is offered at all, including
         // the Typgruppe, floor and zone forms.
@@ -177,8 +178,8 @@ public partial class GebaeudeAnsicht : ComponentBase, IAsyncDisposable
                         {
                             Aufbaugeltung.GleicherName => string.Equals(Ableiten.Schluesselfamilie(p.Key, p.Value), eigen, StringComparison.Ordinal),
                             Aufbaugeltung.Typgruppe => true,
-                            Aufbaugeltung.Geschoss => string.Equals(lg.Geschoss, lage[sb.Kennung].Geschoss, StringComparison.Ordinal),
-                            _ => string.Equals(lg.Zone, lage[sb.Kennung].Zone, StringComparison.Ordinal),
+                            Aufbaugeltung.Geschoss => hatLage && string.Equals(lg.Geschoss, eigeneLage.Geschoss, StringComparison.Ordinal),
+                            _ => hatLage && string.Equals(lg.Zone, eigeneLage.Zone, StringComparison.Ordinal),
                         })
             .Select(p => p.Key).OrderBy(k => k, StringComparer.Ordinal).ToList();
     }

@@ -167,4 +167,20 @@ public class GebaeudeAnsichtTests
         ansicht.Find("g[data-raum='r1']").Click();
         Assert.Equal([new GebaeudeRaumumhaengung("r1", "z2")], umgehaengt);
     }
+
+    [Fact]
+    public void Weitere_Geltungen_lassen_Geschoss_und_Zone_fuer_ein_Bauteil_ohne_Lage_weg()
+    {
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        // w3 ist eine Außenwand wie w1 und w2, liegt aber in keinem Raum.
+        var w3 = new BauteilsteckbriefDaten { Kennung = "w3", Name = "Außenwand 3", ArtSchluessel = "Aussenwand" };
+        var d = Daten();
+        d = d with { Steckbriefe = new Dictionary<string, BauteilsteckbriefDaten>(d.Steckbriefe) { ["w3"] = w3 } };
+        var ansicht = ctx.Render<GebaeudeAnsicht>(p => p.Add(x => x.Daten, d));
+
+        var angebote = ansicht.Instance.WeitereGeltungen(w3);
+        Assert.Contains(angebote, a => a.Geltung == Aufbaugeltung.Typgruppe);
+        Assert.DoesNotContain(angebote, a => a.Geltung is Aufbaugeltung.Geschoss or Aufbaugeltung.Zone);
+    }
 }
