@@ -186,7 +186,7 @@ public partial class GebaeudeAnsicht : ComponentBase, IAsyncDisposable
         catch (Exception)
         {
             _koerperFehlt = true;
-            _koerperAktiv = false;
+            await KoerperEntsorgen();
             StateHasChanged();
         }
     }
