@@ -621,8 +621,8 @@ public class Katalogliste : ComponentBase, IAsyncDisposable
             return;
         }
 
-        // Clearing the given heads lets them be derived from the marks again.
-        _vergleichKoepfe = null;
+        // The heads follow the given keys, not the marks.
+        _vergleichKoepfe = geraete.Select(z => z.Bezeichner).ToList();
         _vergleich = Vergleichsparameter is null ? AusSpalten(geraete) : AusParametern(geraete);
         _markierhinweis = "";
         _vergleichOffen = true;
