@@ -100,6 +100,7 @@ public class Listeninspektor<TItem> : ComponentBase, IAsyncDisposable
     [Inject] private IJSRuntime Js { get; set; } = null!;
     private IJSObjectReference? _modul;
     private bool _angemeldet;
+    private bool _entsorgt;
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
@@ -469,6 +470,7 @@ public class Listeninspektor<TItem> : ComponentBase, IAsyncDisposable
                 // module twice; a failed import is not retried.
                 _angemeldet = true;
                 _modul = await Js.InvokeAsync<IJSObjectReference>("import", MODUL);
+                if (_entsorgt) { await DisposeAsync(); return; }
                 if (_modul is not null) await _modul.InvokeVoidAsync("anmelden", _tabelle);
             }
 
@@ -508,6 +510,7 @@ public class Listeninspektor<TItem> : ComponentBase, IAsyncDisposable
     /// </summary>
     public async ValueTask DisposeAsync()
     {
+        _entsorgt = true;
         if (_modul is null) return;
         try { await _modul.DisposeAsync(); }
         catch (JSDisconnectedException) { }
