@@ -39,6 +39,10 @@ public class Menueband : ComponentBase, IDisposable
     /// werden kann.</summary>
     private readonly Dictionary<string, ElementReference> _fokusstellen = new(StringComparer.Ordinal);
 
+    /// <summary>Die Fokusstellen der Kopfpunkte, nach Name, damit der Tastenfokus von Hand auf den
+    /// Kopftitel gesetzt werden kann.</summary>
+    private readonly Dictionary<string, ElementReference> _kopfstellen = new(StringComparer.Ordinal);
+
     private const string KLASSE_GESPERRT = "epos-menue-gesperrt";
 
     /// <summary>
@@ -55,6 +59,9 @@ public class Menueband : ComponentBase, IDisposable
     /// eröffnetes Fenster hat noch keine Fokusstelle.
     /// </summary>
     private bool _fokusNachziehen;
+
+    /// <summary>Der Tastenfokus soll im nächsten Zeichenlauf auf den Kopftitel <see cref="_vorn"/> ziehen.</summary>
+    private bool _kopfNachziehen;
 
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
@@ -86,6 +93,7 @@ public class Menueband : ComponentBase, IDisposable
                 // one or, before any move, the first usable one.
                 __builder.AddAttribute(15, "tabindex", Vorn(p) ? 0 : -1);
                 __builder.AddAttribute(16, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => Umschalten(p, 0)));
+                __builder.AddElementReferenceCapture(43, r => _kopfstellen[p.Name] = r);
                 __builder.AddContent(17, Bild(p));
                 __builder.OpenElement(18, "span");
                 __builder.AddAttribute(19, "class", "epos-menueband-text");
@@ -116,6 +124,7 @@ public class Menueband : ComponentBase, IDisposable
                 __builder.AddAttribute(32, "aria-disabled", p.Gesperrt ? "true" : null);
                 __builder.AddAttribute(33, "title", p.Gesperrt ? p.Sperrgrund : null);
                 __builder.AddAttribute(34, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => Waehlen(p)));
+                __builder.AddElementReferenceCapture(44, r => _kopfstellen[p.Name] = r);
                 __builder.AddContent(35, Bild(p));
                 __builder.OpenElement(36, "span");
                 __builder.AddAttribute(37, "class", "epos-menueband-text");
@@ -299,6 +308,15 @@ public class Menueband : ComponentBase, IDisposable
     /// </summary>
     protected override async Task OnAfterRenderAsync(bool ersteAnzeige)
     {
+        if (_kopfNachziehen)
+        {
+            _kopfNachziehen = false;
+            var kopf = _vorn ?? Bedienbar.FirstOrDefault();
+            if (kopf != null && _kopfstellen.TryGetValue(kopf.Name, out var knopf))
+            {
+                await knopf.FocusAsync();
+            }
+        }
         if (!_fokusNachziehen)
         {
             return;
@@ -391,6 +409,9 @@ public class Menueband : ComponentBase, IDisposable
         switch (e.Key)
         {
             case "Escape":
+                Schliessen();
+                _kopfNachziehen = true;
+                break;
             case "Tab":
                 Schliessen();
                 break;
@@ -414,8 +435,8 @@ public class Menueband : ComponentBase, IDisposable
                 if (_pfad.Count > 0 && _zeile is { Klappt: true })
                 {
                     // Using the path length as the level appends the new window below the deepest
-                    // one that is open.
-                    Aufklappen(_zeile, _pfad.Count);
+                    // one that is open, unless the marked row is that deepest window itself.
+                    Aufklappen(_zeile, ReferenceEquals(_pfad[^1], _zeile) ? _pfad.Count - 1 : _pfad.Count);
                 }
                 else
                 {
@@ -427,10 +448,11 @@ public class Menueband : ComponentBase, IDisposable
                 {
                     Wandern(1);
                 }
-                else if (_vorn is { Klappt: true })
+                else if (kopf[stelle].Klappt)
                 {
                     // With everything closed, Down opens the focused head entry's window at level
                     // 0 and marks its first row.
+                    _vorn = kopf[stelle];
                     Aufklappen(_vorn, 0);
                 }
                 break;
@@ -442,9 +464,11 @@ public class Menueband : ComponentBase, IDisposable
                 break;
             case "Home":
                 _vorn = kopf[0];
+                _kopfNachziehen = true;
                 break;
             case "End":
                 _vorn = kopf[^1];
+                _kopfNachziehen = true;
                 break;
         }
     }
@@ -497,6 +521,7 @@ public class Menueband : ComponentBase, IDisposable
         // leaves it closed.
         var warOffen = _pfad.Count > 0;
         _vorn = neu;
+        _kopfNachziehen = true;
         _pfad.Clear();
         _zeile = null;
         if (warOffen && neu.Klappt)
