@@ -411,7 +411,10 @@ public class Schema : ComponentBase
 
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {
-        // Nothing happens with focusing switched off or with no selection.
+        // A cleared selection forgets the last focused key. Nothing is focused with focusing
+        // switched off or with no selection.
+        if (string.IsNullOrEmpty(this.Gewaehlt))
+            this._zuletztGezeigt = "";
         if (!this.SichtbarMachen || string.IsNullOrEmpty(this.Gewaehlt))
             return;
         if (this.Gewaehlt == this._zuletztGezeigt)
