@@ -65,7 +65,7 @@ public class Schrittleiste : ComponentBase
             string zustand = aktiv ? "aktiv" : s.Zustand switch
             {
                 SchrittZustand.Ok => "ok",
-                SchrittZustand.Aktiv => "aktiv",
+                SchrittZustand.Aktiv => "offen",
                 _ => "offen"
             };
             // A null value drops the data-fehler attribute entirely, so zero errors leave no
