@@ -233,7 +233,7 @@ public class KatalogDublettenDialog : ComponentBase, IDisposable
         Knopf(builder, 47, "epos-knopf", !ZusammenfuehrenErlaubt, EventCallback.Factory.Create<MouseEventArgs>(this, BeiZusammenfuehren), ZusammenfuehrenText);
         Knopf(builder, 48, "epos-knopf", _laeuft, EventCallback.Factory.Create<MouseEventArgs>(this, BeiProtokollSpeichern), ProtokollText);
         builder.AddMarkupContent(49, "<span class=\"epos-leiste-fueller\"></span>");
-        Knopf(builder, 50, "epos-knopf epos-knopf--primaer", false, EventCallback.Factory.Create<MouseEventArgs>(this, BeiSchliessen), SchliessenText);
+        Knopf(builder, 50, "epos-knopf epos-knopf--primaer", _laeuft, EventCallback.Factory.Create<MouseEventArgs>(this, BeiSchliessen), SchliessenText);
         builder.CloseElement();
 
         Textblock(builder, 51, LabelProtokoll, ProtokollText_Inhalt, 8);
