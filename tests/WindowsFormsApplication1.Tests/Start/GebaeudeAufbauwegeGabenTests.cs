@@ -181,6 +181,23 @@ public class GebaeudeAufbauwegeGabenTests
     }
 
     [Fact]
+    public void Die_Schnellzuordnung_ohne_Lesegabe_liest_nichts_und_uebernimmt_trotzdem()
+    {
+        var gesetzt = new Dictionary<string, int?>();
+        AufbauSchnellzuordnungWeg weg = AufbauSchnellzuordnungWeg.Import(
+            () => new AufbauSchnellImportDaten(null, (_, _) => "",
+                (_, _) => new Dictionary<string, int> { ["w1"] = 501 }, (_, _, _) => [], 0),
+            _ => null, z => { foreach (var (k, v) in z) gesetzt[k] = v; });
+
+        // Die Importdaten dürfen die Lesegabe auslassen; dann gibt es keinen Stand, aber keinen Absturz.
+        Assert.Null(weg.Lesen!(Aufbaugruppierungsart.ArtNameTypgruppe));
+        AufbauSchnellAusgang a = weg.Uebernehmen(Aufbaugruppierungsart.ArtNameTypgruppe, []);
+        Assert.True(a.Ok, a.Meldung);
+        Assert.Null(a.Stand);
+        Assert.Equal(501, gesetzt["w1"]);
+    }
+
+    [Fact]
     public async Task Die_Huelle_bietet_Katalogaufbauten_gereiht_und_uebernimmt_einen_ins_Projekt()
     {
         using var db = new TestDatenbank();

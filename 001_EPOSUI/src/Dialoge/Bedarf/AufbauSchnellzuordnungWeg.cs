@@ -50,7 +50,7 @@ namespace EPOS.UI.Dialoge.Bedarf
 
             // The data source is fetched again on every call, so each result reflects the current
             // import.
-            AufbauSchnellStand? Stand(Aufbaugruppierungsart art) => daten()?.Lesen(art);
+            AufbauSchnellStand? Stand(Aufbaugruppierungsart art) => daten()?.Lesen?.Invoke(art);
 
             AufbauSchnellStand? Lesen(Aufbaugruppierungsart art)
             {
