@@ -539,8 +539,9 @@ public class BaustoffKatalogDialog : ComponentBase, IDisposable
     /// <summary>Zeilenwahl; ungespeicherte Änderungen halten den Wechsel auf.</summary>
     private void BeiZeile(string schluessel)
     {
-        // Reselecting the current row is allowed even with changes, because SatzWaehlen would
-        // reload it and discard the edits only when the key differs.
+        // Reselecting the current row keeps the edits, because SatzWaehlen would reload the record
+        // and discard them.
+        if (_geaendert && schluessel == _gewaehlt) return;
         if (_geaendert && schluessel != _gewaehlt)
         {
             Warnen(Resource.ADM_MSG_UNGESPEICHERT);
@@ -879,6 +880,12 @@ public class BaustoffKatalogDialog : ComponentBase, IDisposable
             SpeichernAbgelehnt(Texte.SpeichernGesperrt);
             return;
         }
+        // A record that failed to load is only a stand-in and must not overwrite the stored one.
+        if (_satzFehler.Length > 0)
+        {
+            SpeichernAbgelehnt(_satzFehler);
+            return;
+        }
         // Records without a number (Id <= 0) have never been stored. They are created only through
         // the New overlay, so this save path ignores them.
         if (!_geaendert || _daten.Id <= 0 || Speichern == null) return;
@@ -1098,6 +1105,11 @@ public class BaustoffKatalogDialog : ComponentBase, IDisposable
     private void BeiLoeschen()
     {
         if (Loeschen == null) return;
+        if (_geaendert)
+        {
+            Warnen(Resource.ADM_MSG_UNGESPEICHERT);
+            return;
+        }
         var ziele = _auswahl.Ziele(_gewaehlt);
         if (ziele.Count == 0) return;
         var loeschbar = ziele.Where(z => !Geschuetzt(z) && Schichten(z) == 0).ToList();

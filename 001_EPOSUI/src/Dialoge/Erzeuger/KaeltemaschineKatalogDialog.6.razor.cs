@@ -515,6 +515,8 @@ public partial class KaeltemaschineKatalogDialog : ComponentBase, IDisposable
     private void BeiLoeschen()
     {
         if (Loeschen is null) { return; }
+        // Ungespeicherte Arbeit ginge beim Neuladen nach dem Löschen sonst verloren.
+        if (_geaendert) { Warnen(WindowsFormsApplication1.MyResource.Resource.ADM_MSG_UNGESPEICHERT); return; }
         var ziele = _auswahl.Ziele(_gewaehlt);
         if (ziele.Count == 0) { return; }
         // Geschützte Sätze bleiben ungelöscht und werden in der Frage genannt.

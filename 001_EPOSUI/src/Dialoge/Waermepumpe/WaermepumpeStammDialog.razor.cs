@@ -1145,6 +1145,12 @@ public class WaermepumpeStammDialog : Farbwahlwirt, IDisposable
     private void BeiLoeschen()
     {
         // Sammelweg: den Auswahlsatz löschen, geschützte bleiben mit genannt.
+        // Ungespeicherte Änderungen halten das Löschen auf; das Neuladen danach verwürfe sie.
+        if (_geaendert)
+        {
+            Warnen(MeldungUngespeichert);
+            return;
+        }
         var ziele = _auswahl.Ziele(_gewaehlt);
         if (ziele.Count == 0) return;
         // The targets are split into deletable and protected ones. Only the deletable ones go into
