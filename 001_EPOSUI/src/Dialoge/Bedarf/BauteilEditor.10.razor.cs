@@ -24,7 +24,7 @@ public partial class BauteilEditor : ComponentBase, IDisposable
         {
             // With no material data and no layer entries there is nothing to pick, so only a quiet
             // hint line is rendered.
-            if (Baustoffeintraege.Count == 0)
+            if (Schichteintraege.Count == 0)
             {
                 __builder3.OpenElement(618, "p");
                 __builder3.AddAttribute(619, "class", "epos-leisezeile");
