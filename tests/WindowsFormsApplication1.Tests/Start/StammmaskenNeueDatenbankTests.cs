@@ -122,4 +122,20 @@ public class StammmaskenNeueDatenbankTests
         Assert.Equal(1, Aufbauten());
         Assert.Equal(0.24, Convert.ToDouble(DataRepository.ExecuteScalar("SELECT \"Dicke\" FROM \"Tab_Bauteilschicht_STAMM\"")), 6);
     }
+
+    [Fact]
+    public void Bauteilaufbau_mit_Lesefehler_ueberschreibt_den_gespeicherten_Satz_nicht()
+    {
+        using var ctx = Kontext();
+        var gespeichert = new List<BauteilaufbauDaten>();
+        var dlg = ctx.Render<BauteilaufbauDialog>(p => p
+            .Add(x => x.Katalogzeilen, () => [new Katalogfilterzeile(7, "Wand")])
+            .Add(x => x.Lies, _ => throw new InvalidOperationException("nicht lesbar"))
+            .Add(x => x.Speichern, d => { gespeichert.Add(d); return new BauteilaufbauSpeicherErgebnis(true, "", d.Id); }));
+
+        // Gezeigt wird nur der Ersatz mit Id und Name; eine Änderung darf ihn nicht speichern.
+        dlg.Find("textarea").Input("geändert");
+        Knopf(dlg, "ADM_BTN_SPEICHERN");
+        Assert.Empty(gespeichert);
+    }
 }

@@ -1193,6 +1193,8 @@ public class BauteilaufbauDialog : ComponentBase, IDisposable
         _meldung = "";
         // Delivered records are refused visibly, not silently.
         if (_auslieferung) { SpeichernAbgelehnt(Texte.SpeichernGesperrt); return; }
+        // A record that failed to load is only a stand-in and must not overwrite the stored one.
+        if (_satzFehler.Length > 0) { SpeichernAbgelehnt(_satzFehler); return; }
         // With no change, no loaded record or no save route, this returns without a message.
         if (!_stand.Geaendert || _stand.Gespeichert.Id <= 0 || Speichern == null) return;
         // A layer field showing an invalid entry still holds its previous value; saving waits for it.
@@ -1379,6 +1381,8 @@ public class BauteilaufbauDialog : ComponentBase, IDisposable
     private void BeiLoeschen()
     {
         if (Loeschen == null) return;
+        // Deleting is refused while there are unsaved changes, because the reload would drop them.
+        if (_stand.Geaendert) { Warnen(MyResource.Resource.ADM_MSG_UNGESPEICHERT); return; }
         var ziele = _auswahl.Ziele(_gewaehlt);
         // Nothing is targeted, so nothing is asked.
         if (ziele.Count == 0) return;
