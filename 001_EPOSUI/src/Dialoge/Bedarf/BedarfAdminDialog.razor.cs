@@ -526,8 +526,13 @@ public partial class BedarfAdminDialog : IDisposable
 
     private void BeiZeile(string bezeichner)
     {
-        // Clicking the row that is already selected is allowed even with pending edits, because it
-        // changes nothing.
+        // Clicking the row that is already selected keeps pending edits, because Waehlen would
+        // reload the record and discard them.
+        if (_geaendert && bezeichner == _gewaehlt)
+        {
+            return;
+        }
+
         if (_geaendert && bezeichner != _gewaehlt)
         {
             Warnen(Resource.ADM_MSG_UNGESPEICHERT);
@@ -680,6 +685,12 @@ public partial class BedarfAdminDialog : IDisposable
     {
         if (Loeschen == null)
         {
+            return;
+        }
+
+        if (_geaendert)
+        {
+            Warnen(Resource.ADM_MSG_UNGESPEICHERT);
             return;
         }
 
@@ -1159,6 +1170,13 @@ public partial class BedarfAdminDialog : IDisposable
         if (_auslieferung)
         {
             SpeichernAbgelehnt(MeldungSpeichernGesperrt);
+            return;
+        }
+
+        // A record that failed to load is incomplete and must not overwrite the stored one.
+        if (_satzFehler.Length > 0)
+        {
+            SpeichernAbgelehnt(_satzFehler);
             return;
         }
 
