@@ -23,6 +23,19 @@ public class GebaeudeKetteTests
     }
 
     [Fact]
+    public void ZoneDaten_Eingaben_tragen_die_Kaelteuebergabe_und_GleicheWerte_sieht_die_Kalendernutzung()
+    {
+        var zone = new ZoneDaten { Id = 1, Bezeichner = "EG", KuehlUebergabeArt = "KUEHLDECKE", KuehlUebergabeExponent = 1.1, KuehlUebergabeLeistungNennKw = 4 };
+
+        var e = zone.Eingaben();
+        Assert.Equal(("KUEHLDECKE", (double?)1.1, (double?)4), (e.KuehlUebergabeArt, e.KuehlUebergabeExponent, e.KuehlUebergabeLeistungNennKw));
+
+        var kalender = zone.Kopie();
+        kalender.Kalendernutzung = "Schule";
+        Assert.False(zone.GleicheWerte(kalender));
+    }
+
+    [Fact]
     public void Uebertragungsplan_nennt_nur_Zonen_ohne_Gegenstueck()
     {
         var ziel = new Zielgebaeudeplan(2, 20, "Halle", Array.Empty<Zonenpaar>(), new[]

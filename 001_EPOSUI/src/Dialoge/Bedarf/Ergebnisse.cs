@@ -278,9 +278,7 @@ public sealed class ZoneDaten
     public Zoneneingaben Eingaben()
     {
         // The arguments are positional and mostly double?. Swapping two of them still compiles, so
-        // the order must follow the constructor of Zoneneingaben exactly. The three Kühlübergabe
-        // values are always passed as null, so the zone's own KuehlUebergabe properties never
-        // reach the inputs.
+        // the order must follow the constructor of Zoneneingaben exactly.
         return new(Nutzflaeche, Raumhoehe, Volumen,
             IstBeheizt,
             SollTag, SollNacht, SollWochenende, SollFerien, Maximaleraumtemperatur,
@@ -289,7 +287,7 @@ public sealed class ZoneDaten
             UebergabeArt, UebergabeExponent, UebergabeLeistungNennKw,
             AuslegungVorlauf, AuslegungRuecklauf, AuslegungRaumtemperatur, ReglerProportionalband,
             KuehlungAktiv, KuehlSollwert, KuehlSollwertNacht, KuehlleistungMaxKw,
-            KuehlUebergabeArt: null, KuehlUebergabeExponent: null, KuehlUebergabeLeistungNennKw: null,
+            KuehlUebergabeArt, KuehlUebergabeExponent, KuehlUebergabeLeistungNennKw,
             VorheizzeitH, Waermerueckgewinnung);
     }
     public int? VorlageId { get; set; }
@@ -324,11 +322,11 @@ public sealed class ZoneDaten
         if (Bezeichner != andere.Bezeichner) return false;
         if (Nutzflaeche != andere.Nutzflaeche) return false;
         if (VorlageId != andere.VorlageId) return false;
-        // Covers all the values collected in Eingaben() in one step. The KuehlUebergabe properties
-        // and the Herkunft fields are compared nowhere, so zones that differ only there count as
-        // equal.
+        // Covers all the values collected in Eingaben() in one step. The Herkunft fields are
+        // compared nowhere, so zones that differ only there count as equal.
         if (Eingaben() != andere.Eingaben()) return false;
         if (Nutzungsprofil != andere.Nutzungsprofil) return false;
+        if (Kalendernutzung != andere.Kalendernutzung) return false;
         if (Nachtlueftung != andere.Nachtlueftung) return false;
 
         // Only the Fassung of the conditioning is compared, not its other contents. Two zones
