@@ -181,4 +181,25 @@ public class GebaeudeFehlendeBauteileGabenTests
         Lueckenzaehler zaehler = fehlend.Zaehler(stand);
         Assert.Equal((1, 2, 42.0), (stand.Flaechen.Count, zaehler.FlaechenOhneBauteil, zaehler.FlaechenOhneBauteilM2));
     }
+
+    [Fact]
+    public void Normal_zurueckgenommenes_Still_Anlegen_bietet_seine_Ruecknahme_nach_einem_neuen_Schritt_nicht_mehr_an()
+    {
+        var vorschlag = new Aehnlichkeitsvorschlag(7, "Vorbild", 100, Aehnlichkeitsstufe.Sicher, [], Annahmeart.Kopie, null, "");
+        var wand = new FlaecheOhneBauteilZeile("w1", "Raum", "EG", "", "30", "90", "180", "Aussenwand", "Aussenluft",
+            new Bauteilvorbelegung(1, "Aussenwand", 30, 90, 180, "Aussenluft"), [], "s1", [0], Aehnlichkeit: vorschlag, Rang: Lueckenrang.Normal);
+        var weg = new FehlendeBauteileWeg
+        {
+            Lesen = () => new FehlendeBauteileStand("", [], [wand], false),
+            Anlegen = _ => new(true, ""),
+            Zuruecknehmen = () => new(true, ""),
+        };
+
+        Assert.True(weg.StillAnlegen()!.Ok);
+        Assert.True(weg.Ruecknahme().Ok);
+        Assert.True(weg.FlaecheAnlegen(wand with { Raumkennung = "s2" }).Ok);
+
+        Assert.False(weg.KannStillZuruecknehmen);
+        Assert.Equal(0, weg.StillAngelegt);
+    }
 }

@@ -165,8 +165,12 @@ public sealed class FehlendeBauteileWeg
         // failed undo keeps the rows marked as created.
         var ok = Zuruecknehmen();
         // Die Merkschlüssel des zurückgenommenen Schritts werden wieder freigegeben.
+        var stillOben = _still.Count > 0 && _schritte.Count == _stillTiefe;
         if (ok.Ok && _schritte.TryPop(out var merk))
+        {
             lock (Angelegte) foreach (var m in merk) Angelegte.Remove(m);
+            if (stillOben) { _still.Clear(); _stillBauteile = 0; _stillTiefe = -1; }
+        }
         if (ok.Ok) NachSchritt?.Invoke();
         return ok;
     }
