@@ -1140,6 +1140,12 @@ public partial class GebaeudeAdminDialog : ComponentBase, IDisposable
         if (Loeschen is null) { return; }
         IReadOnlyList<string> ziele = _auswahl.Ziele(_gewaehlt);
         if (ziele.Count == 0) { return; }
+        // Deleting other records reloads the open one, which would discard its pending edits.
+        if (Geaendert && ziele.Any(z => z != _gewaehlt))
+        {
+            Warnen(MyResource.Resource.ADM_MSG_UNGESPEICHERT);
+            return;
+        }
         // Locked and free records are split here, before the question, so the answer acts on
         // exactly the list that was shown.
         List<string> frei = ziele.Where(z => !Gesperrt(z)).ToList();
