@@ -91,7 +91,9 @@ public static class GebaeudeAnsichtArbeitsstand
             bauteile[raumKennung] = z.IdBauteil;
             var bauteilstufe = GebaeudebereichDaten.Stufe(bauteil);
             // A component without a stage gets C so the assigned triangles still carry a stage.
-            stufen[raumKennung] = bauteilstufe == Aufbaustufe.OhneBauteil ? Aufbaustufe.C : bauteilstufe;
+            var neueStufe = bauteilstufe == Aufbaustufe.OhneBauteil ? Aufbaustufe.C : bauteilstufe;
+            if (!stufen.TryGetValue(raumKennung, out var vorhanden) || Rang(neueStufe) < Rang(vorhanden))
+                stufen[raumKennung] = neueStufe;
             geaendert = true;
         }
 
