@@ -472,7 +472,13 @@ public partial class GebaeudeDialog : ComponentBase, IDisposable
                 var gestrichen = Zeilen.Where(z => !z.HatProjektkopie && z.IdKatalog == satz).ToList();
                 // Rows still pointing at the entry get project copies first; if that fails the
                 // whole run stops, leaving later entries undeleted.
-                if (!KopienAnlegen(gestrichen, true)) return;
+                if (!KopienAnlegen(gestrichen, true))
+                {
+                    if (geloescht == 0) return;
+                    // The copy failure is reported instead of the count deleted so far.
+                    gemeldet = _meldung;
+                    break;
+                }
             }
             var bezeichner = zeile.Bezeichner;
             if (!Katalogladung.Loeschen(() => KatalogLoeschen(bezeichner), bezeichner, out var grund))
