@@ -404,6 +404,7 @@ public partial class GebaeudeKatalogDialog : IDisposable
             b.UAufbau = wahl?.UWert ?? (d.Bauteil.IdAufbau is not null ? b.UAufbau : null);
             b.Flaeche = d.Bauteil.Flaeche;
         });
+        _blattDBauteil = Gebaeudebereiche.GebaeudebereichDaten.Aufloesen(_arbeit, k)?.Bauteil;
         AnsichtBilden();
     }
 
