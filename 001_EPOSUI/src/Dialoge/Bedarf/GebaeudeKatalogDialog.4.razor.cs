@@ -453,7 +453,7 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
         _ankerAusstehend = null;
         try
         {
-            var js = await Js.InvokeAsync<IJSObjectReference>(BEREICH_IMPORT, "./_content/EPOS.UI/epos-sprung.js");
+            await using var js = await Js.InvokeAsync<IJSObjectReference>(BEREICH_IMPORT, "./_content/EPOS.UI/epos-sprung.js");
             await js.InvokeAsync<bool>("ankerInSicht", ".epos-gebg-inhalt", anker);
         }
         catch (Exception e) when (e is JSException or InvalidOperationException or JSDisconnectedException or TaskCanceledException)
