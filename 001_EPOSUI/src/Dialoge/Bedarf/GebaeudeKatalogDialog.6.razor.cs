@@ -436,7 +436,7 @@ namespace EPOS.UI.Dialoge.Bedarf
             try
             {
                 // The script module is imported on every call and the reference is not kept.
-                var modul = await Js.InvokeAsync<IJSObjectReference>("import", "./_content/EPOS.UI/epos-blatt.js");
+                await using var modul = await Js.InvokeAsync<IJSObjectReference>("import", "./_content/EPOS.UI/epos-blatt.js");
                 await modul.InvokeVoidAsync("stelleRollstand", _inhaltRef, 0);
             }
             catch (Exception ex) when (ex is JSException or InvalidOperationException or JSDisconnectedException or TaskCanceledException) { }
