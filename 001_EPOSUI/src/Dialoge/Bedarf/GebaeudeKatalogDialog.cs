@@ -224,7 +224,7 @@ namespace EPOS.UI.Dialoge.Bedarf
                 ok = await KopieFragen(plan);
             // A new confirmation replaces the stamp but keeps the selected ids from the first
             // confirmation.
-            if (ok) { _kopieAbdruck = Abdruck(plan); return true; }
+            if (ok) { _kopieAbdruck = Abdruck(plan); _kopieGeschrieben.Clear(); return true; }
             if (plan.Ziele.Count == 0)
                 Melden(Resource.GBB_ANL_KOPIE_SPERRE_KEIN_ZIEL, WarnStufe.Hinweis);
             // A refusal or an empty preview drops the selection and still lets "Weiter" continue,
