@@ -48,15 +48,17 @@ public class GebaeudeSimulationUebersicht : ComponentBase
     {
         get
         {
-            // The cached model is rebuilt only when it is still null or Einheit has changed since
-            // it was built. A new Monatsbild delegate or new Daten with the same unit keeps the
-            // old model.
-            if (_monatsbild == null || _monatsbildEinheit != Einheit)
+            // The cached model is rebuilt when it is still null or when Einheit, Daten or the
+            // Monatsbild delegate has changed since it was built.
+            if (_monatsbild == null || _monatsbildEinheit != Einheit
+                || !ReferenceEquals(_monatsbildDaten, Daten) || _monatsbildAuftrag != Monatsbild)
             {
                 // If Monatsbild is null, the cache stays null, so the next read invokes the
                 // delegate again.
                 _monatsbild = Monatsbild?.Invoke();
                 _monatsbildEinheit = Einheit;
+                _monatsbildDaten = Daten;
+                _monatsbildAuftrag = Monatsbild;
             }
             return _monatsbild;
         }
@@ -66,11 +68,15 @@ public class GebaeudeSimulationUebersicht : ComponentBase
     bool _monatGross;
     Zeichenmodell? _monatsbild;
     Energieeinheit _monatsbildEinheit;
+    GebaeudeBedarfDaten? _monatsbildDaten;
+    Func<Zeichenmodell>? _monatsbildAuftrag;
     GebaeudeGrafikart _grafik;
     bool _jeM2;
     bool _kuehllast;
     bool _bandOffen;
     readonly Dictionary<GebaeudeGrafikwahl, Zeichenmodell?> _grafiken = new();
+    GebaeudeBedarfDaten? _grafikDaten;
+    Func<GebaeudeGrafikwahl, Zeichenmodell>? _grafikAuftrag;
 
     /// <summary>
     /// Gibt, ob das Monatsbild vergrößert gezeigt wird.
@@ -840,8 +846,15 @@ public class GebaeudeSimulationUebersicht : ComponentBase
         get
         {
             GebaeudeGrafikwahl wahl = Grafikwahl;
-            // The cache is keyed by the Grafikwahl value. A null result is stored too, so
-            // Grafikauftrag runs at most once per distinct choice.
+            // The cache is keyed by the Grafikwahl value and is emptied when Daten or
+            // Grafikauftrag changes. A null result is stored too, so Grafikauftrag runs at most
+            // once per distinct choice.
+            if (!ReferenceEquals(_grafikDaten, Daten) || _grafikAuftrag != Grafikauftrag)
+            {
+                _grafiken.Clear();
+                _grafikDaten = Daten;
+                _grafikAuftrag = Grafikauftrag;
+            }
             if (_grafiken.TryGetValue(wahl, out Zeichenmodell? gefunden)) return gefunden;
 
             Zeichenmodell? m = Grafikauftrag?.Invoke(wahl);
