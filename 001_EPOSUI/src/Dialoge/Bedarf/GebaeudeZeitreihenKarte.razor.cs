@@ -1508,7 +1508,7 @@ namespace EPOS.UI.Dialoge.Bedarf
         {
             // The event may be raised outside this component's renderer context, so the render is
             // dispatched through InvokeAsync.
-            _ = InvokeAsync(StateHasChanged);
+            _ = InvokeAsync(() => { _vorrat.Clear(); StateHasChanged(); });
         }
 
         public void Dispose()
