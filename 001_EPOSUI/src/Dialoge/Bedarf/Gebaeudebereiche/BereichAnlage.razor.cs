@@ -696,7 +696,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
             _kuehlungOffen = true;
             try
             {
-                var modul = await Js.InvokeAsync<IJSObjectReference>(
+                await using var modul = await Js.InvokeAsync<IJSObjectReference>(
                     "import", "./_content/EPOS.UI/epos-sprung.js");
                 await modul.InvokeVoidAsync("inSicht", _kuehlungAnker);
             }
@@ -743,7 +743,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
             _ankerZiel = null;
             try
             {
-                var modul = await Js.InvokeAsync<IJSObjectReference>(
+                await using var modul = await Js.InvokeAsync<IJSObjectReference>(
                     "import", "./_content/EPOS.UI/epos-sprung.js");
                 // A JS failure (module missing, circuit gone) is swallowed. The jump is a
                 // convenience and must not break the panel.
@@ -1260,7 +1260,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
                 return "—";
             // A zone inherits when it has no transfer type of its own. Only then do the building's
             // supply and return temperatures stand in.
-            var erbt = z.Zone == null || z.Zone.UebergabeArt == null;
+            var erbt = z.Zone == null || string.IsNullOrEmpty(z.Zone.UebergabeArt);
             // The zone value comes first, then the building value if the zone inherits, then the
             // default for the effective type. For example, an inheriting zone with no values and a
             // building supply of 55 and return of 45 shows "55/45 °C".
@@ -1576,7 +1576,7 @@ namespace EPOS.UI.Dialoge.Bedarf.Gebaeudebereiche
             StateHasChanged();
             try
             {
-                var modul = await Js.InvokeAsync<IJSObjectReference>(
+                await using var modul = await Js.InvokeAsync<IJSObjectReference>(
                     "import", "./_content/EPOS.UI/epos-sprung.js");
                 await modul.InvokeVoidAsync("inSicht", _aufheizenAnker);
             }
