@@ -171,6 +171,7 @@ public class BereichBrauchwasser : ComponentBase
             7 => WindowsFormsApplication1.MyResource.Resource.GBW_KURZ_DESINF_WOECHENTLICH,
             _ => string.Format(CultureInfo.CurrentCulture, WindowsFormsApplication1.MyResource.Resource.GBW_KURZ_DESINF, t)
         },
+        (not null, true) => WindowsFormsApplication1.MyResource.Resource.GBW_LBL_DESINFEKTION,
         _ => WindowsFormsApplication1.MyResource.Resource.GBW_KURZ_DESINF_OHNE
     };
 
