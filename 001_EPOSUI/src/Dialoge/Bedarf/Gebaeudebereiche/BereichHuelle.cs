@@ -87,10 +87,13 @@ public partial class BereichHuelle
         var einAufbau = _gesamt?.Gruppen.SelectMany(a => a.Aufbauten)
             .FirstOrDefault(g => g.Bauteile.Any(b => b.Kennung == kennung));
         var ziele = new List<string> { kennung };
+        var eigeneC = einAufbau?.Bauteile.FirstOrDefault(b => b.Kennung == kennung)?.Stufe == Aufbaustufe.C;
         if (einAufbau is not null)
             ziele.AddRange(einAufbau.Bauteile
                 .Where(b => b.Kennung != kennung
-                            && b.Stufe is Aufbaustufe.B or Aufbaustufe.B4)
+                            && (eigeneC
+                                ? b.Stufe == Aufbaustufe.C
+                                : b.Stufe is Aufbaustufe.B or Aufbaustufe.B4))
                 .Select(b => b.Kennung).Distinct(StringComparer.Ordinal));
         return ziele;
     }
