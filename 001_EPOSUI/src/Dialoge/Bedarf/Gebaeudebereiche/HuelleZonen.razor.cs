@@ -1215,7 +1215,7 @@ public class HuelleZonen : ComponentBase
     {
         // The anchor is cleared before the script call, so a failed scroll is not repeated on the
         // next render. Errors from the script are caught and dropped.
-        if (_ankerZiel is { } anker) { _ankerZiel = null; try { var js = await Js.InvokeAsync<IJSObjectReference>("import", "./_content/EPOS.UI/epos-sprung.js"); await js.InvokeAsync<bool>("ankerInSicht", Sprungwurzel, anker); } catch (Exception) { } }
+        if (_ankerZiel is { } anker) { _ankerZiel = null; try { await using var js = await Js.InvokeAsync<IJSObjectReference>("import", "./_content/EPOS.UI/epos-sprung.js"); await js.InvokeAsync<bool>("ankerInSicht", Sprungwurzel, anker); } catch (Exception) { } }
         // Without a receiver, gaps are not worked out at all.
         if (!LueckenGeaendert.HasDelegate) return;
         var satz = Luecken();
