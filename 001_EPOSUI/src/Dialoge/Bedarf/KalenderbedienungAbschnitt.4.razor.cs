@@ -190,6 +190,6 @@ public partial class KalenderbedienungAbschnitt
         KalenderWirkung.Aus => Texte.ZelleAus,
         KalenderWirkung.WieWochentag =>
             string.Format(CultureInfo.CurrentCulture, Texte.TextKalbWieTag, Tagesname(Math.Clamp(w.Wochentag, 1, 7) - 1)),
-        _ => (w.Wert ?? double.NaN).ToString("0.##", CultureInfo.CurrentCulture) + " " + Einheit,
+        _ => w.Wert is { } v && !double.IsNaN(v) ? Wert(v) + " " + Einheit : Texte.ZelleAus,
     };
 }
