@@ -141,7 +141,7 @@ public class Katalogpruefliste : ComponentBase
 
                 // A collapsed rule writes only its summary row. An expanded one writes a second,
                 // full-width row right after it, so the records sit directly under their rule.
-                if (!offen)
+                if (!offen || r.Saetze.Count == 0)
                     continue;
 
                 // Sequence numbers are fixed per source position, not per row. Turning a row on or
