@@ -1329,7 +1329,7 @@ public class KonditionierungMatrix : ComponentBase
             // Die Nachtauskühlung und ihre Bedingung gelten je Zone einmal.
             __builder.AddContent(368, Rasterfeld(null, Texte.LabelAussenabstand, AnkerDeltaT, DeltaTZelle));
             __builder.AddContent(369, Rasterfeld(null, Texte.LabelHeizsollwertBedingung,
-                AnkerDeltaT, BedingungZelle));
+                Bearbeitung.Anker("nutzung.lueftung.heizsollwert_bedingung"), BedingungZelle));
         }
         __builder.CloseElement()
         ;
