@@ -180,7 +180,7 @@ public partial class KonditionierungReiter : ComponentBase
         // Returns the anchor unchanged when nothing follows the prefix except an optional dash:
         // "nutzung.zone" and "nutzung.zone-x" stay as they are, while "nutzung.zone-3.heizen"
         // becomes "nutzung.heizen" and "nutzung.zone12" becomes "nutzung".
-        return i == "nutzung.zone".Length ? anker : "nutzung" + anker.Substring (i);
+        return i == "nutzung.zone".Length || !char.IsDigit (anker[i - 1]) ? anker : "nutzung" + anker.Substring (i);
     }
 
     /// <summary>Welche Periode ein Kalender-Prüfanker meint - Heizen/Kuehlen.</summary>
