@@ -637,7 +637,7 @@ namespace EPOS.UI.Dialoge.Bedarf
                 _ablaufBVorschauRollen = false;
                 try
                 {
-                    var vorschauModul = await Js.InvokeAsync<IJSObjectReference>("import", "./_content/EPOS.UI/epos-sprung.js");
+                    await using var vorschauModul = await Js.InvokeAsync<IJSObjectReference>("import", "./_content/EPOS.UI/epos-sprung.js");
                     await vorschauModul.InvokeVoidAsync("zeileInSicht", ".epos-kond--bereich", "data-ablaufziel", "vorschau");
                 }
                 catch (Exception)
@@ -660,7 +660,7 @@ namespace EPOS.UI.Dialoge.Bedarf
             LetzterSprung = anker;
             try
             {
-                var modul = await Js.InvokeAsync<IJSObjectReference>("import", "./_content/EPOS.UI/epos-sprung.js");
+                await using var modul = await Js.InvokeAsync<IJSObjectReference>("import", "./_content/EPOS.UI/epos-sprung.js");
                 // The calendar view is scrolled back to the top first when requested, then the
                 // anchor is brought into view.
                 if (A.KalenderOben && A.Kalender)
