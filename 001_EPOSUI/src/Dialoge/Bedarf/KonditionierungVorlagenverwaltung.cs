@@ -643,12 +643,12 @@ public partial class KonditionierungVorlagenverwaltung : ComponentBase
     }
 
     /// <summary>
-    /// Ventilation shows "1/h", humidity and dew point "%", every other quantity degrees Celsius.
+    /// Ventilation shows "1/h", humidity "%", every other quantity degrees Celsius.
     /// </summary>
     private string Einheit => _groesse switch
     {
         KonditionierungGroesse.Lueftung => "1/h",
-        KonditionierungGroesse.Feuchte or KonditionierungGroesse.Taupunkt => "%",
+        KonditionierungGroesse.Feuchte => "%",
         _ => "°C"
     };
 
