@@ -362,9 +362,24 @@ public class LuftaustauschDialog : ComponentBase, IDisposable
             return;
         }
 
+        // Error entries are named by row number; the removed row's entry goes and later rows move
+        // up by one.
+        _fehlerfelder.Remove(Volumenfeldname(index));
+        for (int j = index + 1; j < _stand.Count; j++)
+        {
+            if (_fehlerfelder.Remove(Volumenfeldname(j)))
+            {
+                _fehlerfelder.Add(Volumenfeldname(j - 1));
+            }
+        }
+
         _stand.RemoveAt(index);
         _meldung = "";
     }
+
+    /// <summary>Der Feldname des Volumenstroms in der Zeile an dieser Position.</summary>
+    private string Volumenfeldname(int index) =>
+        string.Format(CultureInfo.CurrentCulture, Texte.ZeileNr, index + 1) + " – " + Texte.SpalteVolumenstrom;
 
     private void FehlerMelden((string Feldname, bool Ist) e)
     {
