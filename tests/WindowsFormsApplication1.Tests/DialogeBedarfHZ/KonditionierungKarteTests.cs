@@ -1,4 +1,5 @@
 using System.Linq;
+using Bunit;
 using EPOS.UI.Dialoge.Bedarf;
 using Xunit;
 
@@ -62,5 +63,28 @@ public class KonditionierungKarteTests
         Assert.True(kb.FeiertageAnlegen(g, 7));
         Assert.False(kb.FeiertageAnlegen(g, 7));
         Assert.Equal(Feiertage.Regeln.Count + 1, kb.Kalender(g)!.Perioden.Select(p => p.Rang).Distinct().Count());
+    }
+
+    [Fact]
+    public void Rangknopf_bei_offenem_Formular_schliesst_es_damit_Uebernehmen_nicht_die_Nachbarperiode_ueberschreibt()
+    {
+        var kb = Haus();
+        var g = KonditionierungGroesse.Kuehlen;
+        kb.Anlegen(g);
+        Assert.True(kb.PeriodeSetzen(g, null, Zeitraum(1, 10)));
+        Assert.True(kb.PeriodeSetzen(g, null, Zeitraum(20, 30)));
+        using var ctx = new BunitContext();
+        var liste = ctx.Render<Periodenliste>(p => p
+            .Add(l => l.Perioden, kb.Kalender(g)!.Perioden)
+            .Add(l => l.Setzen, (System.Func<int?, KonditionierungPeriode, bool>)((r, q) => kb.PeriodeSetzen(g, r, q)))
+            .Add(l => l.Verschieben, (System.Func<int, bool, bool>)((r, h) => kb.RangVerschieben(g, r, h))));
+
+        // Periode auf Rang 1 bearbeiten, dann auf Rang 2 schieben: der gemerkte Rang 1 meint nun
+        // die andere Periode, also schließt das Formular.
+        liste.FindAll(".epos-kond-periode-bearbeiten")[0].Click();
+        Assert.True(liste.Instance.FormularOffen);
+        liste.FindAll(".epos-kond-rang-hoeher")[0].Click();
+        Assert.False(liste.Instance.FormularOffen);
+        Assert.Equal(new int?[] { 20, 1 }, kb.Kalender(g)!.Perioden.OrderBy(p => p.Rang).Select(p => p.Von).ToArray());
     }
 }

@@ -293,7 +293,9 @@ public class Periodenliste : ComponentBase
         // Liegt ein Grund vor, wird er gemeldet statt zu verschieben.
         if (grund != null) { await Verweigert.InvokeAsync(grund); return; }
         // Geaendert fires whether or not Verschieben moved anything.
-        Verschieben?.Invoke(rang, hoeher);
+        bool verschoben = Verschieben?.Invoke(rang, hoeher) ?? false;
+        // A move can renumber ranks, so an open edit form closes.
+        if (verschoben && _rang.HasValue) Abbrechen();
         await Geaendert.InvokeAsync();
     }
 
