@@ -793,6 +793,7 @@ public class RaumnutzungBlatt : ComponentBase, IDisposable
         }
 
         await Melden(erg);
+        if (erg.Ok && Kategorie == null) _kategorie = null;
     }
 
     /// <summary>Das Blatt: Kopf, Sperr- oder Meldezeile, die beiden Spalten und die Rückfragen.</summary>
