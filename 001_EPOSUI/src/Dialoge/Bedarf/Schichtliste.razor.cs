@@ -1047,7 +1047,7 @@ namespace EPOS.UI.Dialoge.Bedarf
         private void Taste(KeyboardEventArgs t, int ebene)
         {
             if (t.Key is "Enter" or " ")
-                Gewaehlt = ebene;
+                Waehlen(ebene);
 
         }
         /// <summary>Nach einer Änderung: Ebenen neu ausrollen, dem Aufrufer Bescheid geben.</summary>
@@ -1146,6 +1146,7 @@ namespace EPOS.UI.Dialoge.Bedarf
         {
             if (Gewaehlt is not { } a || !Stand.EbeneEntfernen(a))
                 return Task.CompletedTask;
+            TeilungVerwerfen();
             _ebenen = Stand.Ebenen();
             // Keeps the selection on the row that moves up into the gap, or on the new last row.
             // For example, removing row 2 of 0..2 leaves rows 0..1 with row 1 selected.
