@@ -85,7 +85,7 @@ namespace EPOS.UI.Dialoge.Bedarf
         private string Einspielgrund =>
             _pfad.Length == 0 ? Texte.KeineDatei
             : PruefungLaeuft ? Texte.PruefungLaeuft
-            : _bericht?.Abbruch ?? Texte.KeineDatei;
+            : _bericht?.Abbruch ?? Texte.PruefungAbgebrochen;
 
         /// <summary>Die Bezeichnung, unter der eingespielt würde.</summary>
         private string Zielbezeichnung => _eingabe.Bezeichnung.Trim().Length > 0
