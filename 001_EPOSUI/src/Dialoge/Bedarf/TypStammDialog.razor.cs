@@ -99,7 +99,7 @@ public class TypStammDialog : ComponentBase, IDisposable
     [Parameter] public IReadOnlyList<string> Monatsnamen { get; set; } = new[]
     {
         "Januar:", "Februar:", "März:", "April:", "Mai:", "Juni:",
-        "Juli:", "August:", "September:", "Oktober:", "November:", "Dezember"
+        "Juli:", "August:", "September:", "Oktober:", "November:", "Dezember:"
     };
 
     /// <summary>Der Feldname je Monatswert in seiner Reihenfolge Januar bis Dezember; er steht auch in der Meldung am leeren Wert.</summary>
