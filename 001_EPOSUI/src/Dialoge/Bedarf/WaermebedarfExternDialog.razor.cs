@@ -556,7 +556,9 @@ public partial class WaermebedarfExternDialog
 
         if (Kennzahlen is null) return;
 
-        (_kennzahlen, _satzFehler) = await Katalogladung.SatzAsync(() => Kennzahlen(wahl), wahl.Bezeichner);
+        var (kennzahlen, fehler) = await Katalogladung.SatzAsync(() => Kennzahlen(wahl), wahl.Bezeichner);
+        if (!ReferenceEquals(_wahl, wahl)) return;
+        (_kennzahlen, _satzFehler) = (kennzahlen, fehler);
     }
 
     /// <summary>
@@ -864,8 +866,8 @@ public partial class WaermebedarfExternDialog
     /// </summary>
     private string? KopieNamePruefen(string name)
     {
-        // The name check is exact and case-sensitive, and only covers the visible catalog rows.
-        return _katalog.Any(z => string.Equals(z.Bezeichner, name, StringComparison.Ordinal))
+        // The name check is exact and case-sensitive, and covers all catalog rows, hidden ones included.
+        return _katalogAlle.Any(z => string.Equals(z.Bezeichner, name, StringComparison.Ordinal))
             ? string.Format(TextNameVergeben, name) : null;
     }
 
