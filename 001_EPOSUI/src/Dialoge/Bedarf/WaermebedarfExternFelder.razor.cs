@@ -305,6 +305,8 @@ public class WaermebedarfExternFelder : ComponentBase
 		if (NurLesen || Zeile is null || index is not int i || i < 0 || i >= Kanaele.Count)
 			return Task.CompletedTask;
 		Zeile.Kanal = Kanaele[i].Wert;
+		if (!IstProzesszeile(Zeile))
+			Zeile.IdKaeltespeicher = null;
 		return BeiGeaendert();
 	}
 
