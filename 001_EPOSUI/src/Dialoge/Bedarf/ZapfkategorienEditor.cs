@@ -856,7 +856,7 @@ public class ZapfkategorienEditor : ComponentBase, IDisposable
         DauerSetzen = w => KiZahl(k, Texte.KatSpalteDauer, w, 1, 1440, () => Setzen(k, x => x.DauerMin = w)),
         AnteilSetzen = w => KiZahl(k, Texte.KatSpalteAnteil, w, 0, null, () => Setzen(k, x => x.Anteil = w)),
         StreuungSetzen = w => KiZahl(k, Texte.KatSpalteStreuung, w, 0, null, () => Setzen(k, x => x.StreuungLJeMin = w)),
-        KappungSetzen = w => KiZahl(k, Texte.KatSpalteKappung, w, 0, null, () => Setzen(k, x => x.KappungLJeMin = w)),
+        KappungSetzen = w => KiZahl(k, Texte.KatSpalteKappung, w, 0.01, null, () => Setzen(k, x => x.KappungLJeMin = w)),
     };
 
     /// <summary>Der Weg einer Eingabe: nur bei bearbeitbarer Tabelle und vorhandener Zeile.</summary>
