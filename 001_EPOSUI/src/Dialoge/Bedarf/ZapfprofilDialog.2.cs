@@ -524,6 +524,8 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         // the dialog.
         if (!stand.Gerechnet) { _psFehler = stand.Grund; _psFehlerKennung = stand.Kennung; return; }
         _psVorschau = stand;
+        _psFehler = "";
+        _psFehlerKennung = null;
         if (nochAmVorgeschlagenen) { _psBeschreibung = stand.Beschreibung; }
     }
 
