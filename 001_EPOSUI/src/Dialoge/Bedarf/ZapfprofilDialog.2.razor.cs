@@ -207,7 +207,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         // the caller falls back to focusing the root.
         try
         {
-            var modul = await Js.InvokeAsync<IJSObjectReference>(
+            await using var modul = await Js.InvokeAsync<IJSObjectReference>(
                 "import", "./_content/EPOS.UI/epos-sprung.js");
             return modul != null
                 && await modul.InvokeAsync<bool>(
@@ -225,7 +225,7 @@ public partial class ZapfprofilDialog : ComponentBase, IDisposable
         // working.
         try
         {
-            var modul = await Js.InvokeAsync<IJSObjectReference>(
+            await using var modul = await Js.InvokeAsync<IJSObjectReference>(
                 "import", "./_content/EPOS.UI/epos-sprung.js");
             if (modul != null)
             {
