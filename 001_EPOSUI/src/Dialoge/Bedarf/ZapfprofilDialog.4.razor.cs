@@ -112,7 +112,7 @@ namespace EPOS.UI.Dialoge.Bedarf {
                     // from an older run is dropped here instead of overwriting the current state.
                     if (_jahresreihe != quelle) { return; }
                     _jahresreihe = null;
-                    if (abgebrochen) { _hinweis = Texte.HinweisJahresreiheAbgebrochen; } else { _stochastik = ergebnis; }
+                    if (abgebrochen) { _hinweis = Texte.HinweisJahresreiheAbgebrochen; } else { _stochastik = ergebnis; _bandBilder.Clear(); }
                     StateHasChanged();
                 });
             } catch (ObjectDisposedException) {
