@@ -626,7 +626,13 @@ namespace EPOS.UI.Dialoge.Bedarf
         private void VorschlagOeffnen(ZapfprofilZoneDaten z)
         {
             if (Kalibriervorschlag == null) return;
-            if (!Vorschlagbar) { _hinweis = Kalibriersperre; return; }
+            if (!Vorschlagbar)
+            {
+                _hinweis = _messreihen.Reihen.Count == 0
+                    ? (_messreihen.Grund.Length > 0 ? _messreihen.Grund : Texte.VergleichOhneReihe)
+                    : Texte.VergleichOhneWahl;
+                return;
+            }
             int index = _eingabe.Zonen.IndexOf(z);
             if (index < 0) return;
             _vorschlagZone = z;
