@@ -101,7 +101,7 @@ namespace EPOS.UI.Dialoge.Bedarf
       Zone("Kalender", ZapfprofilStufe.Gebaeudetechnik,
         "Kalender", k => k.IdKalender,
         (z, w) => KiWahl(Texte.LabelKalender, w,
-          Kalenderwahl(GewaehlteNutzungsart(), AngabenVon(z)), false,
+          Kalenderwahl(Nutzungsart(z.IdNutzungsart), AngabenVon(z)), false,
           id => KalenderSetzen(z, id)),
         () =>
         {
