@@ -44,6 +44,9 @@ public class ErgebnisAnpassenDialog : ComponentBase
     /// <summary>Ist der Dialog geöffnet, bekommt er als Erstes den Fokus.</summary>
     private bool _ersterAufbau = true;
 
+    /// <summary>Ob die Wurzel selbst den Fokus hat und nicht ein Element darin.</summary>
+    private bool _wurzelFokus;
+
     // Arbeitszustand des Dialogs. Er haelt, was man gewaehlt hat, bis man mit Ok
     // bestaetigt, man kann also Zustand und Kennzahlen aendern ohne dass etwas
     // herausgeht.
@@ -82,6 +85,8 @@ public class ErgebnisAnpassenDialog : ComponentBase
         // The key handler on the root needs this focus.
         builder.AddAttribute(2, "tabindex", "-1");
         builder.AddAttribute(3, "onkeydown", EventCallback.Factory.Create<KeyboardEventArgs>(this, BeiTaste));
+        builder.AddAttribute(75, "onfocus", EventCallback.Factory.Create<FocusEventArgs>(this, () => _wurzelFokus = true));
+        builder.AddAttribute(76, "onblur", EventCallback.Factory.Create<FocusEventArgs>(this, () => _wurzelFokus = false));
         builder.AddElementReferenceCapture(4, r => _wurzel = r);
 
         builder.OpenElement(5, "div");
@@ -343,7 +348,7 @@ public class ErgebnisAnpassenDialog : ComponentBase
     private Task BeiTaste(KeyboardEventArgs e) =>
         e.Key switch
         {
-            "Enter" => BeiErgebnis(true),
+            "Enter" when _wurzelFokus => BeiErgebnis(true),
             "Escape" => BeiErgebnis(false),
             _ => Task.CompletedTask,
         };
