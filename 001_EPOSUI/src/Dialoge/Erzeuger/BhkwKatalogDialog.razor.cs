@@ -431,6 +431,10 @@ public class BhkwKatalogDialog : ComponentBase, IDisposable
         // around it.
         if (Modus == KatalogModus.Bearbeiten && Daten.Katalogsatz)
             return KiErgebnis.Abgelehnt(MyResource.Resource.ADM_SCHLOSS_ERST_AUFHEBEN);
+        // A blank or whitespace-only name is rejected before a new entry is created, as with the
+        // Save button.
+        if (Modus != KatalogModus.Bearbeiten && string.IsNullOrWhiteSpace(Daten.Bezeichner))
+            return KiErgebnis.Abgelehnt(MeldungNameFehlt);
 
         // The mode decides the path. Edit mode always overwrites, and any other mode creates an
         // entry under the current name. There is no save-as path here.
