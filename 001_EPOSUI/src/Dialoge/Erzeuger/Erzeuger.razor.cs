@@ -1381,7 +1381,8 @@ public partial class PufferspeicherDialog : IDisposable
         if (_katalogschloss?.FrageOffen ?? false) return Task.CompletedTask;
         if (BlattOffen) return Task.CompletedTask;
         if (_editorGaben is not null || _bearbeitung.HasValue || _rueckweg is not null
-            || _dublettenfrage is not null || _loeschfrage || _satzGross)
+            || _dublettenfrage is not null || _loeschfrage || _satzGross
+            || !string.IsNullOrEmpty(_entfernenFrage))
         {
             return Task.CompletedTask;
         }
