@@ -727,7 +727,11 @@ public partial class BhkwDialog : ComponentBase, IDisposable
         // with its selection.
         _felderGeaendert = false; _meldung = ""; _felderErfolg = ergebnis.Meldung;
         if (_projektZeile != null) ProjektNeuLesen();
-        else KatalogNeuLaden();
+        else
+        {
+            KatalogNeuLaden();
+            if (_katalogZeile != null) KatalogZeileWaehlen(_katalogZeile.Bezeichner);
+        }
     }
 
     public bool SatzUeberlagerungOffen => _satzGross;
@@ -1009,7 +1013,8 @@ public partial class BhkwDialog : ComponentBase, IDisposable
             return Vergleichssatz.AusParametern(Satzmarke.Projektsatz, z.Bezeichner, werte);
         }
         if (ProjektsatzWege == null) return null;
-        var felder = Bausteine.Katalogladung.Satz(() => ProjektsatzWege.Lesen(z.GeraetId), z.Bezeichner, out _satzFehler);
+        var felder = Bausteine.Katalogladung.Satz(() => ProjektsatzWege.Lesen(z.GeraetId), z.Bezeichner, out var lesefehler);
+        if (lesefehler.Length > 0) VergleichsfehlerMelden(lesefehler);
         if (felder == null) return null;
         return new Vergleichssatz(Satzmarke.Projektsatz, z.Bezeichner,
             felder.Select(f => (f.Einheit.Length > 0 ? f.Feldname + " [" + f.Einheit + "]" : f.Feldname, f.Wert)).ToList());

@@ -781,6 +781,7 @@ public partial class PufferspeicherDialog : IDisposable
             return;
         }
         KatalogNeuLaden();
+        if (_katalogZeile is not null) KatalogZeileWaehlen(_katalogZeile.Bezeichner);
     }
 
     private void ZeilenBeschriften()
@@ -1099,7 +1100,11 @@ public partial class PufferspeicherDialog : IDisposable
         }
         if (ProjektsatzWege is null) return null;
         var felder = Katalogladung.Satz<IReadOnlyList<BrowserFeldwert>>(
-            () => ProjektsatzWege.Lesen(z.GeraetId), z.Bezeichner, out _satzFehler);
+            () => ProjektsatzWege.Lesen(z.GeraetId), z.Bezeichner, out var lesefehler);
+        if (lesefehler.Length > 0)
+        {
+            BeiSchlossAbgelehnt(lesefehler);
+        }
         if (felder is null) return null;
         return new Vergleichssatz(Satzmarke.Projektsatz, z.Bezeichner,
             felder.Select(f => (f.Einheit.Length > 0 ? f.Feldname + " [" + f.Einheit + "]" : f.Feldname, f.Wert)).ToList());

@@ -210,7 +210,11 @@ namespace EPOS.UI.Dialoge.Erzeuger
             _felderErfolg = erg.Meldung;
             // After a save the source is read again, so detail and sums show the stored values.
             if (_projektZeile != null) ProjektNeuLesen();
-            else KatalogNeuLaden();
+            else
+            {
+                KatalogNeuLaden();
+                if (_katalogZeile != null) KatalogZeileWaehlen(_katalogZeile.Bezeichner);
+            }
         }
 
         public bool SatzUeberlagerungOffen => _satzGross;
@@ -952,7 +956,8 @@ namespace EPOS.UI.Dialoge.Erzeuger
             // Without project comparison parameters, the fields come from the record path, and
             // units are put in square brackets after each name.
             var felder = Katalogladung.Satz(
-                () => ProjektsatzWege.Lesen(zeile.GeraetId), zeile.Bezeichner, out _satzFehler);
+                () => ProjektsatzWege.Lesen(zeile.GeraetId), zeile.Bezeichner, out string lesefehler);
+            if (lesefehler.Length > 0) VergleichsfehlerMelden(lesefehler);
             if (felder == null) return null;
             return new Vergleichssatz(Satzmarke.Projektsatz, zeile.Bezeichner,
                 felder.Select(f => (f.Einheit.Length > 0 ? f.Feldname + " [" + f.Einheit + "]" : f.Feldname, f.Wert)).ToList());

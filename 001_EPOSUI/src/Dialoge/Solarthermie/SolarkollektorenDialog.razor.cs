@@ -938,7 +938,8 @@ public partial class SolarkollektorenDialog : ComponentBase, IDisposable
         }
         if (ProjektsatzWege is null) return null;
         felder = Katalogladung.Satz(() => ProjektsatzWege.Lesen(zeile.GeraetId),
-            zeile.Bezeichner, out _satzFehler);
+            zeile.Bezeichner, out string lesefehler);
+        if (lesefehler.Length > 0) BeiSchlossAbgelehnt(lesefehler);
         if (felder is null) return null;
         return new EPOS.UI.Bausteine.Vergleichssatz(EPOS.UI.Bausteine.Satzmarke.Projektsatz,
             zeile.Bezeichner,
