@@ -250,8 +250,10 @@ namespace EPOS.UI.Dialoge.Erzeuger
                 // Saved rows are only marked as removed.
                 if (z.Neu)
                 {
-                    AnlageLoeschen(z);
-                    _zeilen.Remove(z);
+                    if (AnlageLoeschen(z))
+                    {
+                        _zeilen.Remove(z);
+                    }
                     continue;
                 }
                 z.Entfernt =true;
