@@ -72,6 +72,20 @@ public class KaeltemaschineSorptionGabenTests
     }
 
     [Fact]
+    public void Nur_Guete_oder_ein_Kennlinienparameter_geaendert_gilt_als_Abweichung()
+    {
+        var satz = new KaeltemaschineDaten { Bezeichner = "AKM 100", Sorption = new KaeltemaschineSorptionDaten { NennZeta = 0.7 } };
+        var guete = satz.Kopie();
+        guete.Sorption!.Guete = 0.9;
+        var kennlinie = satz.Kopie();
+        kennlinie.Sorption!.KennlinieRG = 1.2;
+
+        Assert.Equal(0, satz.Kopie().Abweichungen(satz));
+        Assert.Equal(1, guete.Abweichungen(satz));
+        Assert.Equal(1, kennlinie.Abweichungen(satz));
+    }
+
+    [Fact]
     public void Entfernen_der_Sorptionsanlage_nimmt_die_Senkenzeilen_mit_die_auf_sie_zeigen()
     {
         using var db = new TestDatenbank();

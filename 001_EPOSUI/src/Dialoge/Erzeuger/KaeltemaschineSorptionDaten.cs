@@ -48,8 +48,7 @@ public sealed class KaeltemaschineSorptionDaten
 
     /// <summary>
     /// Change detection for the dialog. Two nulls are equal, and one null against a value is
-    /// unequal. Guete and the six Kennlinie parameters are not compared, so edits to them alone
-    /// report no change.
+    /// unequal. Guete and the six Kennlinie parameters are compared as well.
     /// </summary>
     public static bool Gleich(KaeltemaschineSorptionDaten? a, KaeltemaschineSorptionDaten? b)
     {
@@ -69,6 +68,9 @@ public sealed class KaeltemaschineSorptionDaten
             || a.KuehlwasserMin != b.KuehlwasserMin || a.KuehlwasserMax != b.KuehlwasserMax
             || a.Hilfsstrom != b.Hilfsstrom || a.Anfahrverlust != b.Anfahrverlust
             || a.Mindestlaufzeit != b.Mindestlaufzeit || a.HerkunftIndex != b.HerkunftIndex
+            || a.Guete != b.Guete || a.KennlinieA != b.KennlinieA || a.KennlinieE != b.KennlinieE
+            || a.KennlinieSE != b.KennlinieSE || a.KennlinieRE != b.KennlinieRE
+            || a.KennlinieSG != b.KennlinieSG || a.KennlinieRG != b.KennlinieRG
             || a.BrennerWirkungsgrad != b.BrennerWirkungsgrad || a.Punkte.Count != b.Punkte.Count)
         {
             return false;
