@@ -245,8 +245,8 @@ namespace EPOS.UI.Dialoge.Erzeuger
         {
             string schluessel = Schluessel();
             // OnParametersSet runs on every render of the parent. The check delegate is only
-            // called again when the key changes, meaning when the target, store, priority or limit
-            // of a row or the coupling target has changed.
+            // called again when the key changes, meaning when the plant, the target, store, priority
+            // or limit of a row or the coupling target has changed.
             if (schluessel == _geprueft)
             {
                 return;
@@ -270,7 +270,7 @@ namespace EPOS.UI.Dialoge.Erzeuger
 
         /// <summary>Was die Meldungen ändern kann.</summary>
         private string Schluessel() =>
-            Kopplungskaelteziel + "|" + string.Join(";", Stand.Zeilen.Select(z =>
+            Stand.IdAnlage + "|" + Kopplungskaelteziel + "|" + string.Join(";", Stand.Zeilen.Select(z =>
                 z.Ziel + "," + z.SpeicherId.ToString(System.Globalization.CultureInfo.InvariantCulture)
                     + "," + z.Ladeprio?.ToString(System.Globalization.CultureInfo.InvariantCulture)
                     + "," + z.Ladegrenze?.ToString(System.Globalization.CultureInfo.InvariantCulture)));
