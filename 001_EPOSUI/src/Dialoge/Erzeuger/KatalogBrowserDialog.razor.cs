@@ -1132,9 +1132,10 @@ Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventC
     {
         _namensfrage = false;
         if (name == null) return;
-        if (ExistiertGefangen(name, out var fehler))
+        var belegt = NameBelegt(name);
+        if (belegt != null)
         {
-            _meldung = fehler.Length > 0 ? fehler : MeldungNameBelegt;
+            _meldung = belegt;
             _meldungStufe = WarnStufe.Warnung;
             return;
         }
