@@ -1114,7 +1114,8 @@ public partial class PhotovoltaikDialog : ComponentBase, System.IDisposable
             return Vergleichssatz.AusParametern(Satzmarke.Projektsatz, zeile.Bezeichner, werte);
         }
         if (ProjektsatzWege is null) return null;
-        var felder = Bausteine.Katalogladung.Satz(() => ProjektsatzWege.Lesen(zeile.GeraetId), zeile.Bezeichner, out _satzFehler);
+        var felder = Bausteine.Katalogladung.Satz(() => ProjektsatzWege.Lesen(zeile.GeraetId), zeile.Bezeichner, out var lesefehler);
+        if (!string.IsNullOrEmpty(lesefehler)) VergleichsfehlerMelden(lesefehler);
         if (felder is null) return null;
         return new Vergleichssatz(Satzmarke.Projektsatz, zeile.Bezeichner,
             felder.Select(f => (f.Einheit.Length > 0 ? f.Feldname + " [" + f.Einheit + "]" : f.Feldname, f.Wert)).ToList());
