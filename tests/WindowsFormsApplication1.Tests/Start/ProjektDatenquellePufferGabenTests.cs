@@ -132,6 +132,28 @@ public class ProjektDatenquellePufferGabenTests
     }
 
     [Fact]
+    public async Task Ein_Fehler_im_ausgeblendeten_Waermetauscherfeld_sperrt_das_Ueberschreiben_nicht()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Projekt\" (\"ID\", \"Projektname\") VALUES (5, 'Schule Süd')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Pufferspeicher_STAMM\" (\"ID\", \"Bezeichner\", \"Hersteller\", \"Speichertyp\", \"Gesamtvolumen\", \"ReadOnly\") VALUES "
+            + "(3, 'Schichtspeicher 1000', 'Wärmewerk', 'Trinkwasserspeicher', 1000, 0)");
+        using var ctx = Kontext();
+        var editor = (Func<string, IReadOnlyDictionary<string, object>>)ProjektDatenquelle.PufferverwaltungGaben(5, 0)!.Gaben[nameof(PufferspeicherDialog.EditorGaben)];
+        var dlg = ProjektDatenquelleKatalogGabenTests.Zeigen<PufferSpKatalogDialog>(ctx, editor("Schichtspeicher 1000").ToDictionary(g => g.Key, g => (object?)g.Value));
+
+        // Eine ungültige Leistung im Wärmetauscher, dann der Wechsel zum Pufferspeicher (Stelle 1): das Feld ist weg.
+        var leistung = dlg.FindComponents<EPOS.UI.Standards.Zahlenfeld>().Single(f => f.Instance.Feldname == dlg.Instance.LabelWtLeistung);
+        await dlg.InvokeAsync(() => leistung.Instance.FehlerZustand.InvokeAsync((dlg.Instance.LabelWtLeistung, true)));
+        var typ = dlg.FindComponents<EPOS.UI.Standards.Auswahlfeld>().Single(f => f.Instance.Bezeichnung == dlg.Instance.LabelSpeichertyp);
+        await dlg.InvokeAsync(() => typ.Instance.AuswahlChanged.InvokeAsync(1));
+        dlg.FindAll("button").Single(b => b.TextContent == dlg.Instance.BtnUeberschreibenText).Click();
+
+        Assert.Equal(1, Zahl("SELECT COUNT(*) FROM \"Tab_Pufferspeicher_STAMM\" WHERE \"ID\" = 3 AND \"Speichertyp\" = 'Pufferspeicher'"));
+    }
+
+    [Fact]
     public void Brauchwasserkachel_liest_die_Profile_und_die_Gebaeudeauswahl_meldet_den_fehlenden_Weg()
     {
         using var db = new TestDatenbank();

@@ -222,7 +222,7 @@ public class PufferSpKatalogDialog : ComponentBase, IDisposable
                 raster.AddComponentParameter(29, "Bezeichnung", LabelSpeichertyp);
                 raster.AddComponentParameter(30, "Eintraege", Speichertypen);
                 raster.AddComponentParameter(31, "Auswahl", Daten.SpeichertypIndex);
-                raster.AddComponentParameter(32, "AuswahlChanged", EventCallback.Factory.Create<int?>(this, w => Daten.SpeichertypIndex = w));
+                raster.AddComponentParameter(32, "AuswahlChanged", EventCallback.Factory.Create<int?>(this, BeiSpeichertyp));
                 raster.CloseComponent();
 
                 raster.OpenComponent<Standards.Textfeld>(33);
@@ -425,6 +425,16 @@ public class PufferSpKatalogDialog : ComponentBase, IDisposable
 
     // Der Name ist nur beim Anlegen änderbar; im Modus "Bearbeiten" bleibt er fest.
     private void BeiName(string wert)     { if (Modus == KatalogModus.Bearbeiten) return; Daten.Name = wert; }
+
+    // Beim Wechsel weg vom Trinkwasserspeicher gelten die ausgeblendeten Wärmetauscherfelder nicht mehr als fehlerhaft.
+    private void BeiSpeichertyp(int? w)
+    {
+        Daten.SpeichertypIndex = w;
+        if (IstTrinkwasserspeicher) return;
+        _fehlerhaft.Remove(LabelWtLeistung);
+        _fehlerhaft.Remove(LabelWtVorlauf);
+        _fehlerhaft.Remove(LabelWtWarmwasser);
+    }
 
     /// <summary>Ein Zahlenfeld meldet seinen Prüfzustand.</summary>
     private void BeiFehlerZustand((string Prueffeld, bool Fehler) meldung)
