@@ -577,7 +577,7 @@ public class PvStraengeFelder : ComponentBase, IStrangwahl, IDisposable
         builder.OpenComponent<Ueberlagerung>(190);
         builder.AddComponentParameter(191, "Offen", _offen);
         builder.AddComponentParameter(192, "Titel", Titel);
-        builder.AddComponentParameter(193, "Geschlossen", EventCallback.Factory.Create(this, () => { _offen = false; }));
+        builder.AddComponentParameter(193, "Geschlossen", EventCallback.Factory.Create(this, () => { _offen = false; AnlagenwerteAbmelden(); }));
         builder.AddComponentParameter(194, "KindInhalt", (RenderFragment)BaueAnlageninhalt);
         builder.CloseComponent();
     }
