@@ -418,6 +418,8 @@ public class R744Gruppe : ComponentBase
     /// Anpassung weg und meldet nach außen.</summary>
     private Task Feld(Action schreiben)
     {
+        if (!Bearbeitbar)
+            return Task.CompletedTask;
         schreiben();
         // Any field edit drops the last fitting or type map message, because that message no
         // longer describes the current values.
