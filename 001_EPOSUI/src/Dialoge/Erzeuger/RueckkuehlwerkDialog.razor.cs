@@ -1693,6 +1693,13 @@ namespace EPOS.UI.Dialoge.Erzeuger
             {
                 return;
             }
+            // Deleting while edits are pending is refused, since the reload would reset the
+            // working copy.
+            if (_geaendert)
+            {
+                Warnen(MyResource.ADM_MSG_UNGESPEICHERT);
+                return;
+            }
             var ziele = _auswahl.Ziele(_gewaehlt);
             if (ziele.Count == 0)
             {
