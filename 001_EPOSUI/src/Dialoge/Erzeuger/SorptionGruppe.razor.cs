@@ -396,6 +396,8 @@ __b2.OpenComponent<EPOS.UI.Standards.Auswahlfeld>(134);
                     __b2.AddAttribute(231, "role", "cell");
                     __b2.OpenElement(232, "span");
                     __b2.AddAttribute(233, "class", "epos-zr-aktionen");
+                    if (Bearbeitbar)
+                    {
                     __b2.OpenElement(234, "button");
                     __b2.AddAttribute(235, "type", "button");
                     __b2.AddAttribute(236, "class", "epos-knopf epos-zr-knopf");
@@ -406,6 +408,7 @@ __b2.OpenComponent<EPOS.UI.Standards.Auswahlfeld>(134);
                     __b2.AddAttribute(239, "onclick", EventCallback.Factory.Create(this, () => Feld(() => s.Punkte.RemoveAt(i))));
                     __b2.AddMarkupContent(240, "<span aria-hidden=\"true\">✕</span>");
                     __b2.CloseElement();
+                    }
                     __b2.CloseElement();
                     __b2.CloseElement();
                     __b2.CloseElement();
@@ -416,8 +419,8 @@ __b2.OpenComponent<EPOS.UI.Standards.Auswahlfeld>(134);
                 __b2.OpenElement(242, "div");
                 __b2.AddAttribute(243, "class", "epos-zr-neuzeile epos-sorption-punkt-neu");
                 __b2.AddAttribute(244, "role", "row");
-                // The empty hint appears only with no points; the add button is always rendered,
-                // even when Bearbeitbar is false.
+                // The empty hint appears only with no points; the add button is rendered only
+                // when Bearbeitbar is true.
                 if (s.Punkte.Count == 0)
                 {
                     __b2.OpenElement(245, "p");
@@ -425,12 +428,15 @@ __b2.OpenComponent<EPOS.UI.Standards.Auswahlfeld>(134);
                     __b2.AddContent(247, Texte.PunkteLeer);
                     __b2.CloseElement();
                 }
+                if (Bearbeitbar)
+                {
                 __b2.OpenElement(248, "button");
                 __b2.AddAttribute(249, "type", "button");
                 __b2.AddAttribute(250, "class", "epos-textknopf");
                 __b2.AddAttribute(251, "onclick", EventCallback.Factory.Create(this, () => Feld(() => s.Punkte.Add(new SorptionPunktDaten()))));
                 __b2.AddContent(252, Texte.PunktNeu);
                 __b2.CloseElement();
+                }
 
                 __b2.CloseElement();
             }));
