@@ -1223,7 +1223,12 @@ public partial class StromspeicherDialog : ComponentBase, IDisposable
             return null;
         }
 
-        var felder = Katalogladung.Satz(() => ProjektsatzWege.Lesen(zeile.GeraetId), zeile.Bezeichner, out _satzFehler);
+        var felder = Katalogladung.Satz(() => ProjektsatzWege.Lesen(zeile.GeraetId), zeile.Bezeichner, out var satzfehler);
+        if (satzfehler.Length > 0)
+        {
+            BeiSchlossAbgelehnt(satzfehler);
+        }
+
         if (felder is null)
         {
             return null;
