@@ -663,6 +663,7 @@ public class GebaeudeExportDialog : ComponentBase, IDisposable
         if (Entprellung <= 0)
         {
             await Neubilden();
+            StateHasChanged();
             return;
         }
 
@@ -685,7 +686,7 @@ public class GebaeudeExportDialog : ComponentBase, IDisposable
 
     private async Task Neubilden()
     {
-        if (Vorbereiten == null) return;
+        if (Vorbereiten == null || _speichertGerade) return;
 
         // Eine überholte Antwort wird verworfen.
         var fassung = ++_fassung;
@@ -766,6 +767,7 @@ public class GebaeudeExportDialog : ComponentBase, IDisposable
         // A pending postal code rebuild is cancelled before the input is taken, so it cannot
         // replace the view while the file is being written.
         _entprellung?.Cancel();
+        _fassung++;
         _meldung = "";
         // _speichertGerade disables the other controls and blocks Escape until ziel finishes. The
         // finally block clears the flag even when ziel throws.
