@@ -392,7 +392,7 @@ public partial class GebaeudeImportzustand : ComponentBase, IDisposable
         }
         try
         {
-            var modul = await Js.InvokeAsync<IJSObjectReference>("import", "./_content/EPOS.UI/epos-sprung.js");
+            await using var modul = await Js.InvokeAsync<IJSObjectReference>("import", "./_content/EPOS.UI/epos-sprung.js");
             await modul.InvokeVoidAsync("zeileInSicht", ".epos-gebimport-zonenspalte", ziel.Item1 == "RAUM" ? "data-raum" : "data-zone", ziel.Item2);
         }
         catch (Exception)
