@@ -463,15 +463,15 @@ public class CaseEingabeDialog : ComponentBase, IDisposable
 
     /// <summary>Prozent vom Erwartungswert in einen gerundeten Betrag; ohne Erwartungswert oder bei 0 % ist das Ergebnis 0.</summary>
     private double ProzentZuBetrag(double prozent)
-        => Betrag == 0 || prozent == 0 ? 0 : Math.Round(Betrag * (1.0 + prozent / 100.0), Rundung);
+        => Betrag == 0 || prozent == 0 ? 0 : Math.Round(Betrag + Math.Abs(Betrag) * prozent / 100.0, Rundung);
 
     /// <summary>Leerstellenfall: rechnet einen Wert um, eine Leerstelle bleibt leer.</summary>
     private double? LeerstelleUmrechnen(double? wert, bool nachProzent, double basis)
         => wert is { } w ? (nachProzent ? Math.Round((w - Betrag) / basis * 100.0, 1)
-                                        : Math.Max(0, Math.Round(Betrag * (1.0 + w / 100.0), Rundung))) : (double?)null;
+                                        : Math.Max(0, Math.Round(Betrag + basis * w / 100.0, Rundung))) : (double?)null;
 
     /// <summary>Leerstellenfall: auszugebender Betrag, eine Leerstelle bleibt leer.</summary>
-    private double? LeerstelleAusgabe(double? wert) => wert is { } w ? (_prozentModus ? Math.Max(0, Math.Round(Betrag * (1.0 + w / 100.0), Rundung)) : w) : null;
+    private double? LeerstelleAusgabe(double? wert) => wert is { } w ? (_prozentModus ? Math.Max(0, Math.Round(Betrag + Math.Abs(Betrag) * w / 100.0, Rundung)) : w) : null;
 
     private async Task BeiErgebnis(bool ok)
     {
