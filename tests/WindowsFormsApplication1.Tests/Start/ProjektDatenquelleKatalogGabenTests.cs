@@ -142,6 +142,24 @@ public class ProjektDatenquelleKatalogGabenTests
         Assert.Equal(20, Skalar("SELECT \"Jahre\" FROM \"Tab_Nutzungsdauer\" WHERE \"Bezeichnung\" = 'Speicher'"));
     }
 
+    /// <summary>Scheitert das Schreiben beim OK, bleibt der Nutzungsdauer-Dialog mit der Meldung offen.</summary>
+    [Fact]
+    public void Die_Nutzungsdauer_bleibt_offen_wenn_das_Schreiben_beim_OK_scheitert()
+    {
+        var zeile = new NutzungsdauerZeileAnzeige { Id = 1, Positionsart = "Pumpe", Nutzungsdauer = 10 };
+        bool geschlossen = false;
+        using var ctx = Kontext();
+        var dauer = ctx.Render<NutzungsdauerDialog>(p => p
+            .Add(d => d.Zeilen, new[] { zeile })
+            .Add(d => d.Speichern, _ => "Gesperrt")
+            .Add(d => d.Geschlossen, (NutzungsdauerErgebnis? _) => geschlossen = true));
+        zeile.Nutzungsdauer = 20;
+        var leiste = dauer.FindComponent<EPOS.UI.Bausteine.SpeichernLeiste>();
+        dauer.InvokeAsync(() => leiste.Instance.Ergebnis.InvokeAsync(true));
+        Assert.False(geschlossen);
+        Assert.Equal("Gesperrt", dauer.Instance.Meldung);
+    }
+
     /// <summary>Die Wärmepumpe mit zwei Investitionsvorlagen: die Kostenverwaltung wechselt auf die eigene, legt von ihr eine Kopie an und löscht sie wieder.</summary>
     [Fact]
     public void Die_Kostenverwaltung_wechselt_legt_an_und_loescht_die_Vorlagen_einer_Komponente()

@@ -657,10 +657,11 @@ namespace EPOS.UI.Dialoge.Kosten
                 await Geschlossen.InvokeAsync(_geschrieben ? new NutzungsdauerErgebnis(true) : null);
                 return;
             }
-            // OK first writes pending changes. If that write fails, _geschrieben keeps its earlier
-            // value and the dialog closes anyway. The error banner set by SpeichernKlick is then
-            // never seen.
+            // OK first writes pending changes. If that write fails, the dialog stays open and
+            // shows the error banner set by SpeichernKlick.
+            _meldung = "";
             SpeichernKlick();
+            if (_meldung.Length > 0) { return; }
             // The result carries whether anything was written during the whole session, not just
             // by this OK.
             await Geschlossen.InvokeAsync(new NutzungsdauerErgebnis(_geschrieben));
