@@ -355,9 +355,10 @@ namespace EPOS.UI.Dialoge.Kosten
             catch (Exception fehler)
             {
                 // An exception in the check shows its message in the log instead of a log text;
-                // the year is left as it was, but the cleared check flag still blocks saving.
+                // the year is set back to 0, and the cleared check flag still blocks saving.
                 _protokoll = fehler.Message;
                 _geprueftOk = false;
+                _jahr = 0;
                 Melden(TextUnbrauchbar, true);
             }
             finally
