@@ -439,7 +439,12 @@ public class ProjektKopieDialog : ComponentBase, IDisposable
     /// <summary>
     /// Die Anmeldung aufheben, wenn der Dialog schließt.
     /// </summary>
-    public void Dispose() => _kiMaske?.Dispose();
+    public void Dispose()
+    {
+        _kiMaske?.Dispose();
+        Abbrechen();
+        _abbruch?.Dispose();
+    }
     #endregion
 
     #region Darstellung
@@ -639,7 +644,13 @@ public class ProjektKopieDialog : ComponentBase, IDisposable
     /// </summary>
     private async Task BeiErgebnis(bool ok)
     {
-        // Cancel always signals the running copy first and then closes with false. If nothing is
+        // Once finished, the pending close with true is left to run alone.
+        if (_fertig)
+        {
+            return;
+        }
+
+        // Before that, cancel signals the running copy first and then closes with false. If nothing is
         // running, Abbrechen does nothing.
         if (!ok)
         {
@@ -705,6 +716,7 @@ public class ProjektKopieDialog : ComponentBase, IDisposable
         _fortschrittText = "";
         // Every start gets a new source, so a cancel from an earlier run does not affect the new
         // one. Abbrechen acts on whichever source was created last.
+        _abbruch?.Dispose();
         _abbruch = new CancellationTokenSource();
 
         // The handler is built here, inside the component's event, so progress reports come back
