@@ -593,12 +593,14 @@ public class ProjektTransferDialog : ComponentBase, IDisposable
     {
         // A backup is attempted only when the caller can make one and the switch is on. Otherwise
         // the import goes straight ahead.
+        string sicherungText = "";
         if (Daten?.SicherungAnlegen is not null && _sicherung)
         {
             try
             {
                 string sicherung = Daten.SicherungAnlegen();
-                Melden(string.Format(StatusSicherung, sicherung), EPOS.UI.Bausteine.WarnStufe.Hinweis);
+                sicherungText = string.Format(StatusSicherung, sicherung);
+                Melden(sicherungText, EPOS.UI.Bausteine.WarnStufe.Hinweis);
             }
             catch (Exception ex)
             {
@@ -611,6 +613,7 @@ public class ProjektTransferDialog : ComponentBase, IDisposable
         }
 
         await Lauf();
+        if (sicherungText.Length > 0) _status += $"  {sicherungText}";
     }
 
     private Task Lauf()
@@ -644,8 +647,8 @@ public class ProjektTransferDialog : ComponentBase, IDisposable
         _berichtExport = false;
         _bericht = bericht;
         // The dialog reports success when it closes if at least one package wrote anything, even
-        // when others failed.
-        _importErfolgreich = bilanz.EtwasGeschrieben;
+        // when others failed, or an earlier import in this dialog already succeeded.
+        _importErfolgreich |= bilanz.EtwasGeschrieben;
         Melden(string.Format(Texte.BilanzImport, bilanz.Importiert, bilanz.Pakete, bilanz.Uebersprungen, bilanz.Umbenannt, bilanz.Fehler),
             bilanz.Fehler > 0 ? EPOS.UI.Bausteine.WarnStufe.Fehler : EPOS.UI.Bausteine.WarnStufe.Hinweis);
 
