@@ -20,9 +20,12 @@ public class KlimazonenkarteDialog : Microsoft.AspNetCore.Components.ComponentBa
         builder.OpenElement(0, "div");
         builder.AddAttribute(1, "class", "epos-dialog");
         builder.AddAttribute(2, "tabindex", "-1");
-        // The handler sits on the root element, so Escape and Enter work wherever focus is inside
-        // the dialog. tabindex -1 lets the div take focus from code without joining the tab order.
+        // The handler sits on the root element, so Escape works wherever focus is inside the dialog;
+        // Enter confirms only while the root itself has focus, leaving Enter on inner buttons to them.
+        // tabindex -1 lets the div take focus from code without joining the tab order.
         builder.AddAttribute(3, "onkeydown", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.KeyboardEventArgs>(this, BeiTaste));
+        builder.AddAttribute(34, "onfocus", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, () => { _wurzelFokussiert = true; }));
+        builder.AddAttribute(35, "onblur", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, () => { _wurzelFokussiert = false; }));
         // The captured reference is only valid after the first render, which is why focusing waits
         // for OnAfterRenderAsync.
         builder.AddElementReferenceCapture(4, wert => _wurzel = wert);
@@ -238,11 +241,13 @@ public class KlimazonenkarteDialog : Microsoft.AspNetCore.Components.ComponentBa
     private System.Threading.Tasks.Task BeiTaste(Microsoft.AspNetCore.Components.Web.KeyboardEventArgs e) => e.Key switch
     {
         "Escape" => Geschlossen.InvokeAsync(null),
-        "Enter" => Ergebnis(),
+        "Enter" when _wurzelFokussiert => Ergebnis(),
         _ => System.Threading.Tasks.Task.CompletedTask
     };
 
     private bool _ersterAufbau = true;
+
+    private bool _wurzelFokussiert;
 
     /// <summary>Eine der auswählbaren Zonen: die Zonennummer (1…11), ihre Pfaddaten auf der Bildoberfläche und die Volllaststunden für die Anzeige.</summary>
     public sealed record Zone(int Nummer, string Pfad, double Volllaststunden);
