@@ -712,6 +712,11 @@ public class QuellePufferspeicherDialog : ComponentBase, IDisposable
         // VerwaltungGeschlossen re-runs the preselection when the chosen id vanished from a
         // reloaded list.
         var zeile = Puffer.First(z => z.Id == _idPuffer);
+        if (!string.IsNullOrEmpty(zeile.Pruefung))
+        {
+            return Meldet(zeile.Pruefung);
+        }
+
         if (Daten.IstKessel)
         {
             // The pair rule mirrors OnInitialized: return above 0 °C and flow above return. Lifted
