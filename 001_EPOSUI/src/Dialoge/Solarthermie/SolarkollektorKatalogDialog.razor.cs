@@ -418,7 +418,9 @@ public class SolarkollektorKatalogDialog : ComponentBase, IDisposable
     {
         // With no handler, nothing happens and no message is shown.
         if (Ueberschreiben is null || !ZahlenStehen()) return;
-        await Auswerten(Ueberschreiben(Daten));
+        var ergebnis = Ueberschreiben(Daten);
+        if (ergebnis is null) return;
+        await Auswerten(ergebnis);
     }
 
     private async Task BeiSpeichern()
