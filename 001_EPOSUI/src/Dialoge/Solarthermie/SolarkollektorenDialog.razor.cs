@@ -181,10 +181,10 @@ public partial class SolarkollektorenDialog : ComponentBase, IDisposable
         if (!_felderGeaendert) return KiUebernehmen();
         FelderSpeichern();
         // FelderSpeichern clears _felderGeaendert only on success, so a flag still set here means
-        // the write failed or no save route exists; an empty _meldung then means no route was
+        // the write failed or no save route exists; no recorded save error then means no route was
         // present.
         return _felderGeaendert
-            ? KiKern.KiErgebnis.Abgelehnt(_meldung.Length > 0 ? _meldung
+            ? KiKern.KiErgebnis.Abgelehnt(_letzterSpeicherfehler is { Length: > 0 } fehler ? fehler
                 : Resource.KI_AKTION_SPEICHERN_KEIN_WEG.Replace("{0}", TitelText))
             : KiKern.KiErgebnis.Ok(_felderErfolg, null, 1);
     }
@@ -917,6 +917,12 @@ public partial class SolarkollektorenDialog : ComponentBase, IDisposable
         Melden(meldung, false);
         // Die rückgeschriebenen Daten müssen neu geladen werden.
         KatalogNeuLaden();
+        _abweichung.Vergessen();
+        if (_projektZeile is not null)
+        {
+            ProjektDetailSetzen(_projektZeile);
+            FelderNachziehen();
+        }
     }
 
     /// <summary>Vergleichssatz zum gewählten Projektgerät.</summary>
