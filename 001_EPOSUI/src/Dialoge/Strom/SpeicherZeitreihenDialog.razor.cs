@@ -399,11 +399,14 @@ public class SpeicherZeitreihenDialog : ComponentBase, IDisposable
 
     private void KiAufgefrischt()
     {
-        // After changes from the AI connection, the preview is read again first and then a render
-        // is requested through InvokeAsync. The call may arrive outside the renderer's
+        // After changes from the AI connection, the preview is read again and a render is
+        // requested, both through InvokeAsync. The call may arrive outside the renderer's
         // synchronization context.
-        Geaendert();
-        _ = InvokeAsync(StateHasChanged);
+        _ = InvokeAsync(() =>
+        {
+            Geaendert();
+            StateHasChanged();
+        });
     }
 
     private KiMaskenhaken KiHaken() => new()
