@@ -731,7 +731,12 @@ public class StromganglinieAdminDialog : ComponentBase, IDisposable
         {
             return;
         }
-        _ansicht = await Ansicht(_gewaehlt);
+        var angefragt = _gewaehlt;
+        var ansicht = await Ansicht(angefragt);
+        if (angefragt == _gewaehlt)
+        {
+            _ansicht = ansicht;
+        }
     }
 
     // Löschen greift die Auswahl auf: geschützte und verwendete Einträge bleiben liegen und
