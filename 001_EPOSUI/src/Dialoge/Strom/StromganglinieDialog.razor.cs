@@ -950,6 +950,7 @@ namespace EPOS.UI.Dialoge.Strom
             // Katalogladung turns a failed load into an error text tied to the profile name,
             // instead of an exception.
             var (kennzahlen, fehler) = await Katalogladung.SatzAsync(() => Kennzahlen(wahl), wahl.Bezeichner);
+            if (!ReferenceEquals(_wahl, wahl)) return;
             _kennzahlen = kennzahlen;
             _satzFehler = fehler;
             }
@@ -1068,6 +1069,7 @@ namespace EPOS.UI.Dialoge.Strom
             // selected below.
             if (ziele.Count == 0) return;
             GanglinienProjektZeile neu = null;
+            foreach (var z in Zeilen) if (z.Schluessel >= _naechsterSchluessel) _naechsterSchluessel = (int)z.Schluessel + 1;
             foreach (var ziel in ziele)
                 {
                 // Each target gets the next key and GanglinieId 0. For example, adding two entries
