@@ -528,7 +528,7 @@ public class WaermepumpeKonfiguration : ComponentBase
         if (g.RuecklaufGrenzeR744C is not null)
         {
             string? r744Zeile = WaermepumpeBivalenzText.RuecklaufZeile(g, texte);
-            if (!string.IsNullOrEmpty(r744Zeile))
+            if (!string.IsNullOrEmpty(r744Zeile) && !zeilen.Contains(r744Zeile))
                 zeilen.Add(r744Zeile);
         }
 
