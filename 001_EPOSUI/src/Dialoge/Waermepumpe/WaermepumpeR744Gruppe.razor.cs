@@ -291,6 +291,13 @@ public partial class WaermepumpeR744Gruppe : ComponentBase
             return Task.CompletedTask;
         }
         var anpassung = Gaben.Anpassen(Wirt);
+        if (anpassung is null)
+        {
+            _hinweise = Array.Empty<string>();
+            _meldung = null;
+            _meldungFehler = true;
+            return Task.CompletedTask;
+        }
         var hinweise = new List<string>();
         if (!string.IsNullOrEmpty(anpassung.Nennpunkt))
         {
