@@ -712,15 +712,15 @@ namespace EPOS.UI.Dialoge.Waermepumpe
 
             if (KennlinienAbgleichen != null)
             {
-                Katalogladung.Schreiben(() =>
-                        KennlinienAbgleichen(wp, stand),
+                string fehler = Katalogladung.Schreiben(() =>
+                        KennlinienAbgleichen(wp, stand) ? "" : "Die Kennlinien konnten nicht geschrieben werden.",
                     Daten.Bezeichner,
-                    g =>
-                    {
-                        _kennlinienMeldung = g;
-                        _kennlinienStufe = WarnStufe.Warnung;
-                        return false;
-                    });
+                    g => g);
+                if (fehler.Length > 0)
+                {
+                    _kennlinienMeldung = fehler;
+                    _kennlinienStufe = WarnStufe.Warnung;
+                }
             }
 
             // Refreshes the charts and operating point after writing, including after a failed
@@ -743,10 +743,7 @@ namespace EPOS.UI.Dialoge.Waermepumpe
             var id = gemerkt.IdWp;
             IReadOnlyList<KennlinienZeile> zeilen = gemerkt.Zeilen;
             return Katalogladung.Schreiben(() =>
-                {
-                    KennlinienAbgleichen(id, zeilen);
-                    return "";
-                },
+                    KennlinienAbgleichen(id, zeilen) ? "" : "Die Kennlinien konnten nicht geschrieben werden.",
                 Daten.Bezeichner,
                 g => g);
         }
