@@ -421,6 +421,11 @@ public partial class BhkwWirtschaftlichkeitDialog : ComponentBase, IDisposable
             _meldung = string.Format(_t.MsgFehler, fehler);
             foreach (var zeile in Fehlergrund.Anzeigezeilen(null, Speicherfehler?.Invoke()))
                 _meldung += " " + zeile;
+            if (etwasGeschrieben)
+            {
+                _gespeichert = true;
+                _ergebnisCache = null;
+            }
             _leiste?.Fehler();
             return;
         }
