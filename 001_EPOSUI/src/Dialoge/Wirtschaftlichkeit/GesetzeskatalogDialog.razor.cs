@@ -495,7 +495,7 @@ public class GesetzeskatalogDialog : ComponentBase, IDisposable
             ZeileLesen = () => _gewaehlt,
             ZeileSetzen = wert => _gewaehlt = wert ?? "",
             ZeilenEintraege = () => KiMaskenanmeldung.Eintraege(_zeilen,
-                z => z.Bezeichner, z => z.Bezeichner),
+                z => z.Schluessel, z => z.Bezeichner),
         };
     }
 
