@@ -213,7 +213,8 @@ namespace EPOS.UI.Dialoge.Wirtschaftlichkeit
                     // suggestion, only the "your choice" note is shown.
                     if (_einheitGewaehlt)
                     {
-                        if (vorschlag.Einheit.Length > 0 && !string.Equals(vorschlag.Einheit, WirksameEinheit, System.StringComparison.Ordinal))
+                        if (vorschlag.Einheit.Length > 0 && Stelle(Einheiten, vorschlag.Einheit) is not null
+                            && !string.Equals(vorschlag.Einheit, WirksameEinheit, System.StringComparison.Ordinal))
                         {
                             inhalt.OpenComponent<Vorschlagszeile>(57);
                             inhalt.AddComponentParameter(58, "Text", TextIhreWahl);
@@ -399,9 +400,9 @@ namespace EPOS.UI.Dialoge.Wirtschaftlichkeit
         private void SchluesselNachziehen()
         {
             if (!IstNeu) return;
-            // This looks up the untrimmed _schluessel, while SchluesselTreffer uses the trimmed
-            // text. A key with surrounding blanks therefore fills nothing here.
-            var stand = Vorschlagsdaten.Stand(_schluessel);
+            // This looks up the trimmed key, as SchluesselTreffer does, so a key with surrounding
+            // blanks fills the same fields.
+            var stand = Vorschlagsdaten.Stand((_schluessel ?? "").Trim());
             if (stand is null) return;
 
             if (!_klasseGewaehlt)
