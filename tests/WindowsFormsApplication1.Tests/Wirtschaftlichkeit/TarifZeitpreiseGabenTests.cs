@@ -127,4 +127,28 @@ public class TarifZeitpreiseGabenTests
         Assert.Equal(200.0, energie.PvErloes!.KappungsverlustKwh, 6);
         Assert.Equal(600 * 0.076, bild.EinspeiseerloesJeJahr[1], 6);
     }
+
+    /// <summary>Hat eine Rolle nur eine Stufe, kommen die in den leer gezeigten Stufen eingetragenen Grenzen in den Tarif; eine unberührte leere Stufe nicht.</summary>
+    [Fact]
+    public void Die_Tarifstruktur_uebernimmt_eine_in_einer_fehlenden_Stufe_eingetragene_Grenze()
+    {
+        var tarif = new TarifParameter();
+        tarif.Bezug.Stufen.RemoveRange(1, 3);
+        tarif.Reststrom.Stufen.RemoveRange(1, 3);
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton<IHilfeDienst, KeineHilfe>();
+        var dialog = ctx.Render<TarifstrukturDialog>(p => p
+            .Add(d => d.Tarif, tarif).Add(d => d.Sicht, TarifSicht.Bhkw).Add(d => d.Speichern, () => true));
+        var texte = new TarifstrukturTexte();
+        var felder = dialog.FindComponents<EPOS.UI.Standards.Zahlenfeld>()
+            .Where(f => f.Instance.Bezeichnung.EndsWith(" — " + texte.SpObergrenze)
+                && f.Instance.Bezeichnung != string.Format(texte.StufeRest, 4) + " — " + texte.SpObergrenze).ToList();
+        foreach (var feld in felder)
+            dialog.InvokeAsync(() => feld.Instance.WertChanged.InvokeAsync(150));
+        dialog.Find(".epos-leiste .epos-knopf--primaer").Click();
+        // Die Stufen vor der Reststufe tragen jetzt 150 kW; die unberührte Reststufe kommt nicht hinzu.
+        Assert.Equal((3, 150.0, 3, 150.0), (tarif.Bezug.Stufen.Count, tarif.Bezug.Stufen[^1].ObergrenzeKW,
+            tarif.Reststrom.Stufen.Count, tarif.Reststrom.Stufen[^1].ObergrenzeKW));
+    }
 }

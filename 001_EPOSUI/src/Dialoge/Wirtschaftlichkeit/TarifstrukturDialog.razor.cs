@@ -363,7 +363,7 @@ public class TarifstrukturDialog : ComponentBase, IDisposable
 
 	private void Uebernehmen()
 	{
-		var t = Tarif;
+		var t = Tarif ??= new TarifParameter();
 		t.Aktiv = _aktiv;
 		// The mode is always set to this value on save, whatever the tariff held before.
 		t.Modus = "ROLLEN";
@@ -388,8 +388,11 @@ public class TarifstrukturDialog : ComponentBase, IDisposable
 		r.GrundpreisEurJahr = Wert(f.Grund, r.GrundpreisEurJahr);
 		r.MonatspreisEurKWMonat = Wert(f.Monat, r.MonatspreisEurKWMonat);
 		r.Leistungsmodell = TarifWahlen.WertZu(_leistungswahlen, f.ModellNr);
-		// Only tiers that already exist in the role are written back. Tiers beyond r.Stufen.Count
-		// were shown with blank defaults by RolleLesen, but their inputs are dropped here.
+		// Tiers beyond r.Stufen.Count were shown with blank defaults (0) by RolleLesen. They are
+		// added to the role up to the last row with a value other than 0.
+		for (var i = r.Stufen.Count; i < StufenAnzahl; i++)
+			if ((f.Grenze[i] ?? 0) != 0 || (f.Sommer[i] ?? 0) != 0 || (f.Winter[i] ?? 0) != 0)
+				while (r.Stufen.Count <= i) r.Stufen.Add(new LeistungsStufe());
 		for (var i = 0; i < StufenAnzahl && i < r.Stufen.Count; i++)
 		{
 			r.Stufen[i].ObergrenzeKW = Wert(f.Grenze[i], r.Stufen[i].ObergrenzeKW);
