@@ -267,7 +267,8 @@ namespace EPOS.UI.Bausteine
             {
                 foreach (var k in koerper)
                 {
-                    __builder.AddMarkupContent(946, "<div class=\"pellabex-gebansicht-legendeneintrag pellabex-gebansicht-legendeneintrag--koerper\">\r\n                        ");
+                    __builder.OpenElement(946, "div");
+                    __builder.AddAttribute(959, "class", "pellabex-gebansicht-legendeneintrag pellabex-gebansicht-legendeneintrag--koerper");
                     __builder.OpenElement(947, "span");
                     __builder.AddAttribute(948, "class", "pellabex-gebansicht-farbfeld");
                     __builder.AddAttribute(949, "style", "background:" + (k.Grau ? "rgba(120,120,120,.20)" : GebaeudeAnsichtZeichnung.Farbe(k.Farbe)));
@@ -285,8 +286,9 @@ namespace EPOS.UI.Bausteine
                     // "Gebaeudehuelle" key.
                     __builder.AddContent(958, Titel(daten, k).Last()["Gebaeudehuelle"]);
                     __builder.CloseElement();
-                    __builder.AddMarkupContent(959, "\r\n                    </div>\r\n                    ");
-                    __builder.AddMarkupContent(960, "<li class=\"pellabex-gebansicht-legendeneintrag pellabex-gebansicht-legendeneintrag--koerper\">\r\n                            ");
+                    __builder.CloseElement();
+                    __builder.OpenElement(960, "li");
+                    __builder.AddAttribute(962, "class", "pellabex-gebansicht-legendeneintrag pellabex-gebansicht-legendeneintrag--koerper");
                     __builder.AddContent(961, Nebensatz(
                         daten.Koerpernennungen.Where(n => string.Equals(n.Koerperart, k.Koerperart, StringComparison.OrdinalIgnoreCase)).ToList(),
                         k.Dreiecksbauteile.ToList(),
@@ -294,7 +296,7 @@ namespace EPOS.UI.Bausteine
                         (IReadOnlyList<GebaeudeAnsichtKoerpernennung> a) => TypText(daten, a, n => n.DreiecksbauteilTitel, n => $"Bauteil {n.Dreiecksbauteilnummer}", " ohne Fläche") is { Length: > 0 } b
                             ? Format(Texte.KoerperOhne, b)
                             : Texte.KoerperAllein));
-                    __builder.AddMarkupContent(962, "</li>\r\n                ");
+                    __builder.CloseElement();
                 }
             };
         }
