@@ -536,7 +536,7 @@ public partial class GebaeudeKatalogDialog : ComponentBase, IDisposable
 			? (_mehrOffen = false, Task.CompletedTask).Item2
 		: e.Key == "Escape" && Importschritt != null && Importband is { Laeuft: true }
 			? Task.CompletedTask
-		: e.Key == "Escape" && _brauchwasserGaben == null && _anteileGaben == null && _vorschlag == null && _entfernId == null && !_speichernUnterFrage && _nachFrage == null && !_luftOffen && _kond.OffeneFrage == null && _vorlagenBlatt == null && !_nutzungsblatt && _baustoffzuordnungenGaben == null && !_vorgabenOffen && !_zonenwahlOffen
+		: e.Key == "Escape" && _brauchwasserGaben == null && _anteileGaben == null && _vorschlag == null && _entfernId == null && !_speichernUnterFrage && _nachFrage == null && !_luftOffen && _kond.OffeneFrage == null && _vorlagenBlatt == null && !_nutzungsblatt && _baustoffzuordnungenGaben == null && !_vorgabenOffen && !_zonenwahlOffen && _regelkopfFrage == null && !_blattA && _blattB == null && _blattC == null && _blattD == null
 			? _bereich == "huelle" && _huelleBereich is { } h && h.GrossSchliessen() ? Task.CompletedTask : Abbrechen()
 		: Task.CompletedTask;
 
