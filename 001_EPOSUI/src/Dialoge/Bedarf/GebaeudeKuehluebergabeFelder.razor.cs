@@ -439,7 +439,16 @@ public class GebaeudeKuehluebergabeFelder : ComponentBase, IDisposable
         int ja = Herleitungen;
         Herleitungen = ja + 1;
         // The derivation works on the trial state from Probestand, not on the live Stand.
-        _herleitung = Herleitung(Arbeit.Probestand());
+        try
+        {
+            _herleitung = Herleitung(Arbeit.Probestand());
+        }
+        catch (Exception)
+        {
+            // A failed derivation leaves no stale result behind; it shows as not derived, and the
+            // next change derives again.
+            _herleitung = null;
+        }
         // The continuation may run outside the renderer's context, so the re-render goes through
         // InvokeAsync.
         await InvokeAsync(StateHasChanged);

@@ -433,7 +433,16 @@ public class GebaeudeWaermeuebergabeFelder : ComponentBase, IDisposable
         Herleitungen++;
         // Derivation uses the probe state at the moment the wait ends, not at the moment of the
         // change.
-        _herleitung = Herleitung(Arbeit.Probestand());
+        try
+        {
+            _herleitung = Herleitung(Arbeit.Probestand());
+        }
+        catch (Exception)
+        {
+            // A failed derivation leaves no stale result behind; it shows as not derived, and the
+            // next change derives again.
+            _herleitung = null;
+        }
 
         // The continuation after the delay may run off the renderer's context. Both the re-render
         // and the notification are marshalled back through InvokeAsync.
