@@ -322,9 +322,8 @@ public class ZonenInspektorAnlage : ComponentBase
             if (anteil is not { } w || w <= 0) return "";
             var warme = System.Globalization.CultureInfo.CurrentCulture;
             // The zone's own nominal output wins; otherwise the zone takes its share of the
-            // building's nominal output, and only without that its share of the design heat load,
-            // in which case the line reads 0 %.
-            var eigene = Zone.UebergabeLeistungNennKw ?? AnlageUebergabe.Anteil(Zone, Arbeit.Zonen, Arbeit.Stand.UebergabeLeistungNennKw ?? AuslegungsheizlastKw);
+            // building's nominal output; without either, only the share is shown.
+            var eigene = Zone.UebergabeLeistungNennKw ?? AnlageUebergabe.Anteil(Zone, Arbeit.Zonen, Arbeit.Stand.UebergabeLeistungNennKw ?? GebaeudeNennleistungKw);
             var lastKw = w.ToString("0.0", warme);
             if (eigene is not { } leistung)
                 return string.Format(warme, GeabML.GBB_ANL_INSP_AUSLEGUNG_OHNE, lastKw);
