@@ -888,6 +888,11 @@ public partial class GebaeudetypDialog : Farbwahlwirt, IDisposable
     {
         if (Loeschen is null)
             return;
+        if (_geaendert)
+        {
+            Warnen(Resource.ADM_MSG_UNGESPEICHERT);
+            return;
+        }
         IReadOnlyList<string> ziele = _auswahl.Ziele(_gewaehlt);
         if (ziele.Count == 0)
             return;
