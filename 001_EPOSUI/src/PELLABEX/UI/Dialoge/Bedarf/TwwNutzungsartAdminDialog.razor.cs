@@ -1172,6 +1172,7 @@ public class TwwNutzungsartAdminDialog : ComponentBase, IDisposable
         if (TyptagSperrgrund.Length > 0)
         {
             _meldung = TyptagSperrgrund;
+            _kennung = "";
             return;
         }
         _meldung = "";
