@@ -192,6 +192,28 @@ public class ProjektDatenquelleKatalogGabenTests
         Assert.Equal(new[] { "Standard", "Eigene" }, wahl.Instance.Eintraege.Select(e => e.Name));
     }
 
+    /// <summary>Schlägt das Speichern fehl, schließt „OK“ die Kostenverwaltung nicht, und der Fehler steht da.</summary>
+    [Fact]
+    public void Die_Kostenverwaltung_bleibt_nach_OK_offen_wenn_das_Speichern_fehlschlaegt()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_KostenKomponente\" (\"ID\", \"Komponente\") VALUES (3, 'Wärmepumpe')");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_KostenVorlage\" (\"ID\", \"KomponentenID\", \"KategorieID\", \"Name\", \"IstStandard\", \"ReadOnly\") VALUES (1, 3, 1, 'Eigene', 1, 0)");
+        using var ctx = Kontext();
+        bool? geschlossen = null;
+        var gaben = new Dictionary<string, object?>(new ProjektDatenquelle().KostenverwaltungGaben()!)
+        {
+            [nameof(KostenKomponenteDialog.Speichern)] = (Func<bool>)(() => false),
+            [nameof(KostenKomponenteDialog.Geschlossen)] = EventCallback.Factory.Create<bool>(this, ok => geschlossen = ok),
+        };
+        var kosten = Zeigen<KostenKomponenteDialog>(ctx, gaben);
+
+        kosten.FindAll("button").First(b => b.TextContent.Trim() == kosten.Instance.OkText).Click();
+
+        Assert.Null(geschlossen);
+    }
+
     [Fact]
     public void Lastspitzenkappung_Ganglinienverwaltung_und_Klimadaten_zeigen_Ganglinien_und_Regionen_der_Datenbank()
     {

@@ -1987,7 +1987,7 @@ public class KostenKomponenteDialog : BaseDlg, IDisposable
     private void GesetzeFertigMachen(bool ok)
     {
         _gesetzeGaben = null;
-        KontextLaden(_stand.VarianteId, false);
+        KontextLaden(_stand.VarianteId, true);
     }
 
     private EventCallback<int> PvRueckruf => PvGaben != null
@@ -2035,11 +2035,16 @@ public class KostenKomponenteDialog : BaseDlg, IDisposable
     private EventCallback ErtragNeuLaden => EventCallback.Factory.Create(this, () => KontextLaden(_stand.VarianteId, false));
 
     /// <summary>
-    /// The save result is not checked here; the dialog closes as confirmed in either case.
+    /// If saving fails, the error is shown and the dialog stays open; otherwise it closes as
+    /// confirmed.
     /// </summary>
     private Task BeiOk()
     {
-        Speichern?.Invoke();
+        if (Speichern != null && !Speichern())
+        {
+            StatusSetzen(Resource.ADM_STATUS_FEHLER, true);
+            return Task.CompletedTask;
+        }
         _ungespeichert = false;
         return Geschlossen.InvokeAsync(true);
     }
