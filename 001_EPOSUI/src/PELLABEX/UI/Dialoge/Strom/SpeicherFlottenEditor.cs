@@ -752,8 +752,9 @@ namespace EPOS.UI.Dialoge.Strom
             var ziele = _wert.Optionen.EndenergieZielKWh ??= new List<double>();
             while (ziele.Count < _wert.Einheiten.Count)
             {
-                // Because the match is only by index, removing or inserting a unit in the middle
-                // shifts the later targets onto other units; only the tail is trimmed or filled.
+                // Because the match is only by index, inserting a unit in the middle shifts the
+                // later targets onto other units; removal drops its own entry first, and only the
+                // tail is trimmed or filled here.
                 var einheit = _wert.Einheiten[ziele.Count];
                 ziele.Add(einheit.KapazitaetKWh * einheit.SocStart);
             }
@@ -1088,6 +1089,12 @@ namespace EPOS.UI.Dialoge.Strom
         /// </summary>
         private async Task EinheitEntfernen(FlottenEinheit einheit)
         {
+            var ziele = _wert.Optionen.EndenergieZielKWh;
+            int index = _wert.Einheiten.IndexOf(einheit);
+            if (ziele != null && index >= 0 && index < ziele.Count)
+            {
+                ziele.RemoveAt(index);
+            }
             _wert.Einheiten.Remove(einheit);
             _wert.Auslegung.Achsen.RemoveAll(x => x.Vorlage?.Id == einheit.Id);
             _offeneEinheiten.Remove(einheit.Id);
