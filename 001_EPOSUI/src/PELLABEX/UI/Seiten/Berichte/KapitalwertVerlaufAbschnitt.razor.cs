@@ -322,8 +322,13 @@ public class KapitalwertVerlaufAbschnitt : ComponentBase, IDisposable
     private void KiUmschalten(Action weg)
     {
         KiFrei();
-        weg();
-        InvokeAsync(StateHasChanged);
+        InvokeAsync(() =>
+        {
+            if (_laeuft || Gesperrt)
+                return;
+            weg();
+            StateHasChanged();
+        });
     }
 
     // ---------------------------------------------------------- Wahl der Kurven
