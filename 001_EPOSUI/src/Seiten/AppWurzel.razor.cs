@@ -75,6 +75,7 @@ namespace EPOS.UI.Seiten
         private string _reiterwunschOffen = "";
         private string _berichteKostenBlatt = "";
         private string _blattwunschOffen = "";
+        private string _verlassenMarke = "";
 
         /// <summary>Die Seite, die der offene Reiter „Berichte und Kosten“ einmal zeigen soll; leer ohne.</summary>
         private string _seitenwunsch = "";
@@ -1104,6 +1105,7 @@ namespace EPOS.UI.Seiten
             // geändert, entscheidet eine Rückfrage; ohne Änderungen darf sofort gewechselt werden.
             if (_ansicht=="ASSISTENT" && !_assistentGeklaert && _assistentSeite!=null && _assistentSeite.Ungespeichert)
             {
+                _verlassenMarke = marke ?? "";
                 _ = VerlassenUndZeigen(maske, betriebsart);
                 return true;
             }
@@ -1111,6 +1113,7 @@ namespace EPOS.UI.Seiten
             // Änderungen entscheidet die Rückfrage.
             if (_ansicht=="STROMSPEICHER_AUSLEGUNG" && !_auslegungGeklaert && _auslegungSeite!=null && _auslegungSeite.Ungespeichert)
             {
+                _verlassenMarke = marke ?? "";
                 _ = AuslegungVerlassenUndZeigen(maske, betriebsart);
                 return true;
             }
@@ -1935,6 +1938,7 @@ namespace EPOS.UI.Seiten
             // The page is captured before the await. A capture at re-render may replace
             // _assistentSeite in the meantime.
             var seite = _assistentSeite;
+            var marke = _verlassenMarke;
             if (seite==null)
             {
                 return;
@@ -1955,7 +1959,7 @@ namespace EPOS.UI.Seiten
             _assistent = null;
             // If the requested view fails, the start view is tried, and the project list is the
             // last fallback, so some view is always set.
-            if (!Zeige(maske, betriebsart))
+            if (!Zeige(maske, betriebsart, marke))
             {
                 if (!Zeige(Startansicht))
                 {
@@ -2029,6 +2033,7 @@ namespace EPOS.UI.Seiten
         private async Task AuslegungVerlassenUndZeigen(string maske, int? betriebsart)
         {
             var seite = _auslegungSeite;
+            var marke = _verlassenMarke;
             if (seite==null)
             {
                 return;
@@ -2040,7 +2045,7 @@ namespace EPOS.UI.Seiten
             }
             _auslegungGeklaert = true;
             _auslegung = null;
-            if (!Zeige(maske, betriebsart))
+            if (!Zeige(maske, betriebsart, marke))
             {
                 if (!Zeige(Startansicht))
                 {
