@@ -615,9 +615,10 @@ public class AssistentSeite : ComponentBase
         wege.StandMerken();
         _senkenZeilen = wahl.TryGetValue("Zeilen", out var zeilen) ? zeilen as IEnumerable<ErzeugerZeile> : null;
         _senkenModell = modell;
-        // The original sink texts are gathered anew for each page build. A row seen earlier keeps
-        // no stale original from a previous page.
-        _senkenUrsprung.Clear();
+        // The original sink texts of rows no longer shown are dropped for each page build. A row
+        // from a previous page keeps no stale original; a row still shown keeps its first text.
+        foreach (var alt in _senkenUrsprung.Keys.Where(z => _senkenZeilen == null || !_senkenZeilen.Any(k => ReferenceEquals(k, z))).ToList())
+            _senkenUrsprung.Remove(alt);
         SenkenNachziehen();
         wahl["Zusatzspalte"] = new Zusatzspalte
         {
