@@ -154,7 +154,7 @@ public class ProjektKopfSeite : ComponentBase, IDisposable
    /// <summary>
    /// Caches the origin line per selected region id. The start value -1 can never be a selection,
    /// so the first read always computes the line, even for id 0. The KlimaHerkunft delegate runs
-   /// again only when the selection changes.
+   /// again only when the selection changes or the parent passes parameters again.
    /// </summary>
    private int _herkunftFuer = -1;
    private string _herkunftZeile = "";
@@ -185,6 +185,9 @@ public class ProjektKopfSeite : ComponentBase, IDisposable
       _kiMaske = KiMaskenanmeldung.Fuer("Wizard_Projekt",
          () => KiSicht(), KiHaken());
    }
+
+   /// <summary>Parameters from the parent may change the origin data or templates, so the cached line is recomputed.</summary>
+   protected override void OnParametersSet() => _herkunftFuer = -1;
 
    /// <summary>
    /// Created once and reused for every KI access. The delegates read Daten and Klimaregionen when
