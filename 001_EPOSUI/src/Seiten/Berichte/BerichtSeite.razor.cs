@@ -675,7 +675,7 @@ namespace EPOS.UI.Seiten.Berichte
                 // Dasselbe Gatter wie der Klick.
                 var h = _frageHandlung;
                 _frageHandlung = null;
-                if (antwort == true && h is not null)
+                if (antwort == true && h is not null && !GesperrtMelden())
                     await Gruppenhandlung(() => HandlungGewaehlt.InvokeAsync(h.Id));
                 return;
             }
@@ -1198,8 +1198,8 @@ namespace EPOS.UI.Seiten.Berichte
             var excel = _neuExcel;
             _namensHandlung = null;
             _neuExcel = false;
-            // An empty or blank name counts as cancel.
-            if (string.IsNullOrWhiteSpace(name))
+            // An empty or blank name counts as cancel; a lock set meanwhile blocks as on the click.
+            if (string.IsNullOrWhiteSpace(name) || GesperrtMelden())
                 return;
             var neu = name.Trim();
             if (handlung is not null)
