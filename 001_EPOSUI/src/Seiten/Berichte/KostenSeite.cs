@@ -852,7 +852,7 @@ namespace EPOS.UI.Seiten.Berichte
             if (string.IsNullOrEmpty(frage))
             {
                 var keine = LoeschNichts?.Invoke(z);
-                if (!string.IsNullOrEmpty(keine)) _status = keine;
+                if (!string.IsNullOrEmpty(keine)) { _status = keine; _statusFehler = false; }
                 return;
             }
             _loeschzeile = z;
