@@ -439,6 +439,10 @@ public class UebersichtErgebnisFluss : ComponentBase, IAsyncDisposable
         {
             // Die Grafik steht auch ohne das Modul auf dem Schirm.
             // Versucht wird es bei der nächsten Darstellung nicht erneut.
+            if (_modul is not null)
+            {
+                try { await _modul.DisposeAsync(); } catch (Exception) { }
+            }
             _modul = null;
         }
     }
