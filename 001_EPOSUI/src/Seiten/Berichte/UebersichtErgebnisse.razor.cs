@@ -600,7 +600,7 @@ public class UebersichtErgebnisse : ComponentBase
             builder.AddComponentParameter(53, "BilanzVersionGewechselt", BilanzVersionGewechselt);
             builder.AddComponentParameter(54, "NurUnterschiede", NurUnterschiede);
             builder.AddComponentParameter(55, "KeineUnterschiedeText", KeineUnterschiedeText);
-            builder.AddComponentParameter(56, "NichtSimuliertText", KeineSimulationText);
+            builder.AddComponentParameter(56, "NichtSimuliertText", NichtSimuliertText);
             builder.AddComponentParameter(57, "Texte", BilanzTexte);
             builder.AddComponentReferenceCapture(58, bilanz => _bilanz = (UebersichtErgebnisBilanz)bilanz);
             builder.CloseComponent();
