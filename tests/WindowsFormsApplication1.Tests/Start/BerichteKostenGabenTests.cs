@@ -179,6 +179,27 @@ public class BerichteKostenGabenTests
         Assert.Contains("Wärmebedarf", reiter.Markup);
     }
 
+    /// <summary>Liefert die Anzeige zur geänderten Variantengruppe keine Ansicht, bleibt die bisherige stehen.</summary>
+    [Fact]
+    public void Wirtschaftlichkeit_behaelt_die_Ansicht_wenn_die_Anzeige_zur_Gruppe_keine_liefert()
+    {
+        using var ctx = Kontext();
+        var stand = new WirtschaftlichkeitStand
+        {
+            Varianten = new[] { new VarianteZeile { IdProjekt = 5, IstStamm = true, Bezeichner = "Schule Süd" }, new VarianteZeile { IdProjekt = 7, Bezeichner = "Variante B" } },
+            GewaehlteVarianten = new[] { 5 },
+        };
+        var seite = ctx.Render<WirtschaftlichkeitSeite>(p => p
+            .Add(s => s.Laden, () => stand)
+            .Add(s => s.Anzeigen, _ => null!));
+        var variante = seite.FindComponent<EPOS.UI.Standards.Raster<VarianteZeile>>().FindComponents<EPOS.UI.Standards.Schalter>()[1];
+
+        seite.InvokeAsync(() => variante.Instance.WertChanged.InvokeAsync(true)).Wait();
+
+        Assert.NotNull(stand.Ansicht);
+        Assert.Contains("Variante B", seite.Markup);
+    }
+
     [Fact]
     public void Berechnen_schreibt_Barwert_und_Annuitaet_aus_Kosten_Parametern_und_Energie_des_Ergebnisses_und_Abbrechen_schreibt_nichts()
     {

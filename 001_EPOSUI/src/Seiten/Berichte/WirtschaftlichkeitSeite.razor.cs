@@ -272,7 +272,7 @@ namespace EPOS.UI.Seiten.Berichte
         /// <summary>Speichern über die KI schreibt die Bewertung; ohne Speicherweg wird abgelehnt.</summary>
         private KiKern.KiErgebnis KiSpeichern()
         {
-            if (WirkungSpeichern is null)
+            if (WirkungSpeichern is null || _laeuft)
                 return KiKern.KiErgebnis.Abgelehnt(
                     Resource.KI_AKTION_SPEICHERN_KEIN_WEG.Replace("{0}", BewertungTitel));
             WirkungSchreiben();
@@ -1101,7 +1101,7 @@ namespace EPOS.UI.Seiten.Berichte
             // Jede Änderung der Gruppe geht an den Aufrufer.
             VergleichGewaehlt?.Invoke(new System.Collections.Generic.List<int>(_gewaehlt));
             // Die Ansicht passt sich der neuen Gruppe an.
-            if (Anzeigen != null) _stand.Ansicht = Anzeigen(_stand.SzenarioId);
+            if (Anzeigen != null) _stand.Ansicht = Anzeigen(_stand.SzenarioId) ?? _stand.Ansicht;
             WarnbandAuffrischen();
             _verlaufFassung++;
         }
