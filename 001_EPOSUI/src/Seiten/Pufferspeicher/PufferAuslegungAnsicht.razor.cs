@@ -110,7 +110,7 @@ public class PufferAuslegungAnsicht : ComponentBase
     {
         // With no overview services this yields null. A null result keeps the current view, so the
         // overview stays visible.
-        PufferAuslegungAblauf? ablauf = UebersichtDienste?.Oeffnen(idPuffer);
+        PufferAuslegungAblauf? ablauf = UebersichtDienste?.Oeffnen?.Invoke(idPuffer);
         if (ablauf is not null) _ablauf = ablauf;
     }
 
