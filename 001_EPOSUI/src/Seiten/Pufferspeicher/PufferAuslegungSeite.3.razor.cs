@@ -264,9 +264,10 @@ public partial class PufferAuslegungSeite : IDisposable
             builder.CloseElement();
             builder.CloseElement();
         }
-        // The heating zone is left out here because its criteria are already shown as cards above.
-        // Without this filter they would appear twice.
-        foreach (var z in (_ergebnis?.Zonen ?? Array.Empty<PufferZoneDaten>()).Where(z => z.Zone != "Heizung"))
+        // The zone shown as cards above (heating, or process alone) is left out here because its
+        // criteria are already shown. Without this filter they would appear twice.
+        foreach (var z in (_ergebnis?.Zonen ?? Array.Empty<PufferZoneDaten>())
+            .Where(z => z.Zone != (!_eingabe.KlasseHeizung && _eingabe.KlasseProzess ? "Prozess" : "Heizung")))
         {
             builder.OpenElement(547, "section");
             builder.AddAttribute(548, "class", "epos-pausl-zonengruppe");
