@@ -248,7 +248,7 @@ public partial class PufferAuslegungSeite : ComponentBase, IDisposable
         get
         {
             string name = _pufferName.Length > 0 ? _pufferName : Texte.NeuerSpeicher;
-            string klasse = D.Klasse.Length > 0 ? D.Klasse : "—";
+            string klasse = !string.IsNullOrEmpty(D.Klasse) ? D.Klasse : "—";
             string lader = D.Lader.Count > 0 ? string.Join(", ", D.Lader) : Texte.KeineLader;
             // For example, "Speicher 1 · H · WP, Kessel". Empty parts fall back to their
             // placeholder texts.
