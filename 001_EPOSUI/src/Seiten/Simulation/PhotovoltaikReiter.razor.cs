@@ -19,7 +19,7 @@ public class PhotovoltaikReiter : Ergebnisblattwirt
     private const string MWH = "MWh/a";
 
     /// <summary>Ab wann ein Stromfluss als „in Zahlen sichtbar" gilt [MWh/a].</summary>
-    private const double SCHWELLE = 0.0005;
+    private const double SCHWELLE = 0.005;
 
     /// <summary>Das Ergebnis der Photovoltaik; ohne es zeigt die Seite nur einen Hinweis.</summary>
     [Parameter] public PhotovoltaikErgebnis? Daten { get; set; }
