@@ -284,6 +284,8 @@ public class SimulationSeite : ComponentBase, IDisposable
         _konfigMontiert = true;
         _schritt = "KONFIGURATION";
         _konfigSeite?.KarteHervorheben(idAnlage);
+        // The configuration page is created by the next render; the card is highlighted then.
+        if (_konfigSeite is null) _karteVorgemerkt = idAnlage;
     }
 
     private string Blattklasse(string schritt) =>
@@ -363,9 +365,16 @@ public class SimulationSeite : ComponentBase, IDisposable
 
     private bool _laufAnstossen;
 
+    private int? _karteVorgemerkt;
+
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {
         KontextMelden();
+        if (_karteVorgemerkt is { } idAnlage && _konfigSeite is { } konfig)
+        {
+            _karteVorgemerkt = null;
+            konfig.KarteHervorheben(idAnlage);
+        }
         // The flag stays set while _ergebnisSeite is still null, so the start is retried after a
         // later render. It is cleared before awaiting, so a render during the run cannot start it
         // twice.
