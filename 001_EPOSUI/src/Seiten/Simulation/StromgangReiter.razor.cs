@@ -183,7 +183,7 @@ public class StromgangReiter : Ergebnisblattwirt
             builder.AddComponentParameter(42, "Kennung", "simerg-stromgang");
             builder.AddComponentParameter(43, "Bezeichnung", Verbraucher
                 ? WindowsFormsApplication1.MyResource.Resource.SIMERG_GANG_STROMVERBRAUCHER_MONATE
-                : WindowsFormsApplication1.MyResource.Resource.CHART_TITEL_STROMBEDARF_STROMVERBRAUCH_JAHRESGANGLINIE);
+                : Groessen[GroessenStelle].Name);
             // The yearly curves are power in kW; the monthly bars are energy totals in MWh.
             builder.AddComponentParameter(44, "Einheit", _jahr ? "kW" : "MWh");
             builder.AddComponentParameter(45, "Leistenwahl", Leiste);
