@@ -77,9 +77,9 @@ namespace EPOS.UI.Seiten.Strom
             builder.OpenElement(7, "button");
             builder.AddAttribute(8, "type", "button");
             builder.AddAttribute(9, "class", "epos-flotte-hinweiszeilen__kopf");
-            // The bool is rendered by Blazor as "true" or "false", which is what assistive tools
-            // read as the box's state.
-            builder.AddAttribute(10, "aria-expanded", _offen);
+            // The state is written out as the string "true" or "false", which is what assistive
+            // tools read as the box's state.
+            builder.AddAttribute(10, "aria-expanded", _offen ? "true" : "false");
             builder.AddAttribute(11, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Umschalten));
             builder.OpenElement(12, "span");
             builder.AddAttribute(13, "aria-hidden", "true");

@@ -210,7 +210,7 @@ namespace EPOS.UI.Dialoge.Strom
             builder.OpenElement(111, "button");
             builder.AddAttribute(112, "type", "button");
             builder.AddAttribute(113, "class", "pellabex-flotte-einheit__umschalter");
-            builder.AddAttribute(114, "aria-expanded", offen);
+            builder.AddAttribute(114, "aria-expanded", offen ? "true" : "false");
             builder.AddAttribute(115, "aria-controls", InhaltId(einheit));
             builder.AddAttribute(116, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => OffenUmschalten(einheit)));
             builder.OpenElement(117, "span");
