@@ -86,6 +86,7 @@ namespace EPOS.UI.Seiten.Strom
                 __builder.AddAttribute(17, "class", "epos-flotte-diagnose-liste");
                 foreach (var hinweis in Hinweise)
                 {
+                    if (hinweis is null) continue;
                     __builder.OpenElement(18, "li");
                     __builder.AddAttribute(19, "class", hinweis.Stufe == FlottenHinweisStufe.Warnung ? "epos-flotte-diagnose-zeile--warnung" : null);
                     __builder.AddContent(20, hinweis.Text);
