@@ -56,7 +56,7 @@ public static class AnsiEncoding {
         try {
             return STRENG_UTF8.GetString(rohdaten, anfang, rohdaten.Length - anfang);
         } catch (DecoderFallbackException) {
-            return Get().GetString(rohdaten);
+            return Get().GetString(rohdaten, anfang, rohdaten.Length - anfang);
         }
     }
 
