@@ -58,9 +58,9 @@ namespace WindowsFormsApplication1
         internal GebaeudeAufbauzeile Zeile(GebaeudeAufbauzeile vorlage, bool neu)
         {
             if (vorlage == null) throw new ArgumentNullException(nameof(vorlage));
-            // Both the draft buildup and the lists' arrays go into the new row, so further draft
-            // edits to the buildup itself are seen by that row.
-            return new GebaeudeAufbauzeile(Aufbau, neu ? null : vorlage.Quelltyp, neu ? null : vorlage.Kennung, vorlage.Gegenseite,
+            // A copy of the draft buildup and the lists' arrays go into the new row, so further
+            // draft edits to the buildup itself are not seen by that row.
+            return new GebaeudeAufbauzeile(Aufbau.Kopie(), neu ? null : vorlage.Quelltyp, neu ? null : vorlage.Kennung, vorlage.Gegenseite,
                 vorlage.RichtungAngenommen, Importherkunft.Manuell, Stamm.ToArray(), neu ? null : vorlage.Baustoffquellen)
             {
                 Weggelassen = vorlage.Weggelassen,
