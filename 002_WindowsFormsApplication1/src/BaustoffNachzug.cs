@@ -105,7 +105,7 @@ namespace WindowsFormsApplication1
                         .Where(k => !(katalog && k.ID == id)
                                  && Gruppenschluessel(k) == gruppe
                                  && Bauteilkatalogbereinigung.StoffGleich(s, k))
-                        .OrderBy(k => !k.ReadOnly ? 1 : 0)
+                        .OrderBy(k => k.ReadOnly ? 1 : 0)
                         .ThenBy(k => k.Bezeichner, StringComparer.CurrentCulture)
                         .ToList();
         }
