@@ -60,7 +60,8 @@ namespace WindowsFormsApplication1
         {
             if (!Lesbar()) return -1;
             var da = Vorhanden(Katalogfassung.LeseOhneVorgang);
-            return Saetze.Count(s => !Steht(da, s)) + Synonyme.Count(s => !SynonymVorhanden(Katalogfassung.LeseOhneVorgang, s.Materialname));
+            return Saetze.Count(s => !Steht(da, s)) + Synonyme.Count(s => !SynonymVorhanden(Katalogfassung.LeseOhneVorgang, s.Materialname)
+                && SatzId(Katalogfassung.LeseOhneVorgang, s.ZielBezeichner) != null);
         }
 
         public static bool Vollstaendig() { return Offen() == 0; }
