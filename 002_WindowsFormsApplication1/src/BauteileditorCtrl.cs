@@ -343,10 +343,16 @@ namespace WindowsFormsApplication1
             var baustoffCtrl = new BaustoffCtrl();
             bool rueck = BauteilkatalogRueckverweisSchema.Lesbar();
             var schichten = new List<BauteilschichtModel>();
+            var zurueck = new List<Action>();
             foreach (BauteilschichtModel s in m.Schichten ?? new List<BauteilschichtModel>())
             {
                 if (s == null)
                     continue;
+                var idAlt = s.ID_Baustoff;
+                var lambdaAlt = s.Lambda;
+                var rhoAlt = s.Rho;
+                var cpAlt = s.Cp;
+                zurueck.Add(() => { s.ID_Baustoff = idAlt; s.Lambda = lambdaAlt; s.Rho = rhoAlt; s.Cp = cpAlt; });
                 // A negative ID already points at the catalogue (as the catalogue layers are read
                 // and written) and stays.
                 if (s.ID_Baustoff is int id && id > 0)
@@ -387,7 +393,16 @@ namespace WindowsFormsApplication1
             // Extra values are copied key by key into the new record's own dictionary.
             foreach (KeyValuePair<string, object?> z in m.Zusatz ?? new Dictionary<string, object?>())
                 muster.Zusatz[z.Key] = z.Value;
-            BauteilaufbauCtrl.Ergebnis e = new BauteilaufbauCtrl().KatalogSpeichern(muster);
+            BauteilaufbauCtrl.Ergebnis e;
+            try
+            {
+                e = new BauteilaufbauCtrl().KatalogSpeichern(muster);
+            }
+            finally
+            {
+                foreach (Action a in zurueck)
+                    a();
+            }
             return e.Ok
                 ? new BauteileditorErgebnis(true,
                     Format(MyResource.Resource.BTE_MSG_KATALOGAUFBAU_GESPEICHERT, muster.Bezeichner), e.Id, null,
