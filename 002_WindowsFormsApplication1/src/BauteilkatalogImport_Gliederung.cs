@@ -583,8 +583,8 @@ public static partial class BauteilkatalogImport {
 				// Liegt die dickste Dämmung hinter der dicksten tragenden Schicht?
 				if ((string)a.Werte["Bauteilart"] == "AUSSENWAND" && durchgehend) {
 					// "Behind" means a larger position in the order.
-					var daemmung = folge.Where(s => s.Gruppe == "DAEMMSTOFFE").OrderByDescending(s => (double)s.Werte["Dicke"]).FirstOrDefault();
-					var mauerung = folge.Where(s => s.Gruppe == "MAUERWERK" || s.Gruppe == "BETON").OrderByDescending(s => (double)s.Werte["Dicke"]).FirstOrDefault();
+					var daemmung = folge.Where(s => s.Gruppe == "DAEMMSTOFFE").OrderByDescending(s => s.W("Dicke") ?? 0).FirstOrDefault();
+					var mauerung = folge.Where(s => s.Gruppe == "MAUERWERK" || s.Gruppe == "BETON").OrderByDescending(s => s.W("Dicke") ?? 0).FirstOrDefault();
 					if (daemmung != null && mauerung != null) {
 						r.Paare++;
 						if (folge.IndexOf(daemmung) > folge.IndexOf(mauerung)) {
@@ -597,7 +597,7 @@ public static partial class BauteilkatalogImport {
 					double s = 0;
 					bool vollstaendig = true;
 					foreach (var x in folge) {
-						double d = (double)x.Werte["Dicke"];
+						double d = x.W("Dicke") ?? 0;
 						if (x.Lambda > 0 && d > 0) {
 							s += d / x.Lambda.Value;
 						} else if (x.W("R_Quelle") is double rq) {
