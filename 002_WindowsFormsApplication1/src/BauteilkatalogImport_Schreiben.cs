@@ -418,7 +418,7 @@ public static partial class BauteilkatalogImport {
 				v.Ausfuehren("UPDATE \"Tab_Bauteilaufbau\" SET \"ID_Stamm\" = ? WHERE \"ID_Stamm\" = ?", new DbParam[] { Z(), A() });
 			}
 			// The generated name stays with the old record and is deleted along with it.
-			v.Ausfuehren("UPDATE \"Tab_Bauteilaufbaualtname_STAMM\" SET \"ID_Aufbau\" = ? WHERE \"ID_Aufbau\" = ? AND \"Quelle\" <> ?",
+			v.Ausfuehren("UPDATE \"Tab_Bauteilaufbaualtname_STAMM\" SET \"ID_Aufbau\" = ? WHERE \"ID_Aufbau\" = ? AND IFNULL(\"Quelle\", '') <> ?",
 				new DbParam[] { Z(), A(), new DbParam("@q", QUELLE_NAME_ERZEUGT) });
 			// A read-only old record stays, only without references.
 			v.Ausfuehren("DELETE FROM \"Tab_Bauteilaufbau_STAMM\" WHERE \"ID\" = ? AND \"ReadOnly\" = 0", new DbParam[] { A() });

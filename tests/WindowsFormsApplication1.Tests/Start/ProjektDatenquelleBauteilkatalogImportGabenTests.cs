@@ -64,4 +64,25 @@ public class ProjektDatenquelleBauteilkatalogImportGabenTests
         Assert.False(fehlt.Erfolg);
         Assert.NotNull(((Func<string, BauteilkatalogVorschauDaten>)gaben["Vorschau"]!)(Path.Combine(db.Ordner, "fehlt")).Abgelehnt);
     }
+
+    [Fact]
+    public void Aufloesen_haengt_einen_Altnamen_ohne_Quelle_an_den_Zielaufbau()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        long Neu(string name) => Convert.ToInt64(DataRepository.ExecuteScalar(
+            "INSERT INTO \"Tab_Bauteilaufbau_STAMM\" (\"Bezeichner\", \"ReadOnly\") VALUES (?, 0) RETURNING \"ID\"", new DbParam("@b", name)));
+        long alt = Neu("Wand alt"), ziel = Neu("Wand ziel");
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbaualtname_STAMM\" (\"ID_Aufbau\", \"Bezeichner\") VALUES (?, 'Frueherer Name')",
+            new DbParam("@a", alt));
+
+        using (var v = DataRepository.Vorgang())
+        {
+            BauteilkatalogImport.AufbauAufloesen(v, alt, ziel);
+            v.Commit();
+        }
+
+        Assert.Equal(ziel, Convert.ToInt64(DataRepository.ExecuteScalar(
+            "SELECT \"ID_Aufbau\" FROM \"Tab_Bauteilaufbaualtname_STAMM\" WHERE \"Bezeichner\" = 'Frueherer Name'")));
+    }
 }
