@@ -42,7 +42,7 @@ namespace WindowsFormsApplication1
         "UPDATE Tab_WP_STAMM SET Bezeichner = ? WHERE ID = ?",
         new Zuordnungsfeld("Firma", ZuordnungsVergleich.Text),
         new Zuordnungsfeld("Typ", ZuordnungsVergleich.Text),
-        new Zuordnungsfeld("Nennleistung", ZuordnungsVergleich.Zahl),
+        new Zuordnungsfeld("Nennleistung", ZuordnungsVergleich.Zahl, KESSEL_LEISTUNG_TOLERANZ_KW),
         new Zuordnungsfeld("Bauart", ZuordnungsVergleich.Text),
         new Zuordnungsfeld("Aufstellung", ZuordnungsVergleich.Text));
       Speicher = new Zuordnungsregel("Tab_Pufferspeicher_STAMM",
