@@ -1279,6 +1279,12 @@ internal static class MehrzonenuebernahmeCtrl
             }
             foreach (var e in p.ZonenEntfallend)
             {
+                // A zone that still holds hand-made elements stays, together with them.
+                if (e.Bauteile.Any(b => !alt.AusDatei(b)))
+                {
+                    continue;
+                }
+
                 // The neighbour reference is cleared first, then the zone's own elements are
                 // deleted, then the zone itself.
                 v.Ausfuehren("UPDATE \"Tab_Bauteil\" SET \"ID_Nachbarzone\" = NULL "

@@ -66,4 +66,30 @@ public class MehrzonenuebernahmeTests
         Assert.Equal("DEF", Assert.Single(new GebaeudeImportCtrl().LesenQuellen(gebaeude)).Hash);
         Assert.Equal(3L, Convert.ToInt64(DataRepository.ExecuteScalar("SELECT COUNT(*) FROM \"Tab_Importzuordnung\"")));
     }
+
+    [Fact]
+    public void Wiederimport_mit_Entfernen_behaelt_ein_von_Hand_angelegtes_Bauteil_einer_entfallenden_Zone()
+    {
+        using var db = new TestDatenbank();
+        SchemaMigration.BasisschemaAnlegen();
+        int gebaeude = Convert.ToInt32(DataRepository.ExecuteScalar(
+            "INSERT INTO \"Tab_Gebaeude\" (\"ID_Projekt\") VALUES (?) RETURNING \"ID\"", new DbParam("@p", 3)));
+        var erste = new GebaeudeImportHerkunft(new GebaeudeQuelle("IFC", "haus.ifc", "ABC", 123), [],
+            Vorschlag("Wohnen", (-1, "Z1", "Wohnen"), (-2, "Z2", "Bad")));
+        Assert.True(MehrzonenuebernahmeCtrl.Zusammenfuehren(gebaeude, erste, false).Ok);
+        var bad = new GebaeudeZonenCtrl().LesenJeGebaeude(gebaeude)[1];
+        // Von Hand im Bad nachgetragen, ohne Kennung der Datei.
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteil\" (\"ID_Zone\", \"Bezeichner\", \"Bauteilart\", \"Flaeche\") VALUES (?, 'IW Hand', 'INNENWAND', 4)",
+            new DbParam("@z", bad.ID));
+
+        // Die neue Datei nennt Z2 nicht mehr; Entfallendes wird entfernt.
+        var zweite = new GebaeudeImportHerkunft(new GebaeudeQuelle("IFC", "haus.ifc", "DEF", 124), [],
+            Vorschlag("Wohnen", (-7, "Z1", "Wohnen")));
+        Assert.True(MehrzonenuebernahmeCtrl.Zusammenfuehren(gebaeude, zweite, true).Ok);
+
+        Assert.Equal(1L, Convert.ToInt64(DataRepository.ExecuteScalar(
+            "SELECT COUNT(*) FROM \"Tab_Bauteil\" WHERE \"Bezeichner\" = 'IW Hand'")));
+        Assert.Equal(0L, Convert.ToInt64(DataRepository.ExecuteScalar(
+            "SELECT COUNT(*) FROM \"Tab_Bauteil\" WHERE \"Bezeichner\" = 'AW Bad'")));
+    }
 }
