@@ -365,6 +365,9 @@ namespace WindowsFormsApplication1
                     }
                     rest += b.Mwh;
                     baender.Remove(b);
+                    // An outflow back into the chosen bus would become a bus-to-bus self loop, so it
+                    // is dropped without merging.
+                    if (b.Nach == bus.Id) continue;
                     Verschmelzen(baender, bus.Id, b.Nach, b, s.Name);
                 }
                 // This rebuilds the tooltip of every bus outflow that has ever carried storage
