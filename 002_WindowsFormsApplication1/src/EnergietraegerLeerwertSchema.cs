@@ -350,10 +350,14 @@ namespace WindowsFormsApplication1
                 }
                 catch
                 {
-                    // Rolls back only if the transaction is still open, then rethrows the original
-                    // exception.
+                    // Rolls back only if the transaction is still open, resetting legacy_alter_table
+                    // first, then rethrows the original exception.
                     if (vg.Offen)
+                    {
+                        try { vg.Ausfuehren("PRAGMA legacy_alter_table = OFF"); }
+                        catch (Exception) { }
                         vg.Rollback();
+                    }
                     throw;
                 }
                 finally
