@@ -136,7 +136,7 @@ internal static class GbxmlZeitplanleser
                     if (lueckig is not null) Verwerfen(plan, "PLAN_WOCHE_LUECKE", melden, lueckig.Woche.Kennung);
                 }
                 // The time-step notice is only given for plans that were kept.
-                if (plan.VerdichteteTage > 0)
+                if (plan.Verworfen is null && plan.VerdichteteTage > 0)
                     melden(PruefStufe.Hinweis, "PLAN_ZEITSCHRITT", new[] { plan.Anzeige, Ganz(plan.VerdichteteTage) });
             }
         }
