@@ -118,7 +118,7 @@ internal static class GbxmlZeitplanschreiber {
             y.Add(new System.Xml.Linq.XElement(ns + "BeginDate", Datum(a.Beginn)),
                   new System.Xml.Linq.XElement(ns + "EndDate", Datum(a.Ende)),
                   new System.Xml.Linq.XElement(ns + "WeekScheduleId",
-                      new System.Xml.Linq.XAttribute("weekScheduleIdRef", a.Woche.Kennung)));
+                      new System.Xml.Linq.XAttribute("weekScheduleIdRef", kennung(a.Woche.Kennung, "WeekSchedule"))));
             plan0.Add(y);
             var w = new System.Xml.Linq.XElement(ns + "WeekSchedule",
                 new System.Xml.Linq.XAttribute("id", kennung(a.Woche.Kennung, "WeekSchedule")),
