@@ -293,6 +293,7 @@ namespace WindowsFormsApplication1 {
 			kopie.ID_Projekt = null; kopie.ReadOnly = false; kopie.Typaufbau = null; kopie.Herkunft = "KATALOG";
 			// Only a copy that is added gets a unique name; the preview keeps the catalogue name.
 			if (kopien != null) kopie.Bezeichner = FreierName(v, k.Bezeichner);
+			if (kopien != null) foreach (var sc in kopie.Schichten.Where(s => s != null)) sc.ID_Aufbau = kopie.ID;
 
 			var zeile = new GebaeudeAufbauzeile(kopie, null, null, false, false, Importherkunft.Manuell,
 				kopie.Schichten.Select(x => x?.ID_Baustoff).ToArray(), null);
