@@ -574,7 +574,7 @@ namespace WindowsFormsApplication1
                 for (int h = 0; h < STUNDEN; h++) solar[o][h] = _solar[o][h] * faktor;
             // The undertemperature series is copied unscaled, since kelvin hours do not grow with
             // floor area; the monthly overtemperature figures are shared, not copied.
-            GebaeudeBilanz s = new GebaeudeBilanz(null, w, (double[])_unter.Clone(), solar)
+            GebaeudeBilanz s = new GebaeudeBilanz(_e, w, (double[])_unter.Clone(), solar)
             {
                 Nutzflaeche_M2 = Nutzflaeche_M2 * faktor,
                 UaJeArt_WK = Mal(UaJeArt_WK, faktor),
