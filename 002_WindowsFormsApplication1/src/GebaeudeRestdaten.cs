@@ -351,6 +351,8 @@ namespace WindowsFormsApplication1
         {
             var r = new AbbildZonenrest();
             int wochen = 0;
+            // Written week number minus 1 → index in r.Wochen, or -1 for a week line not taken.
+            var wochenstellen = new List<int>();
             var perioden = new List<(string, string)>();
             foreach (var (s, wertRoh) in werte ?? Array.Empty<(string, string)>())
             {
@@ -444,7 +446,10 @@ namespace WindowsFormsApplication1
                         else if (s.StartsWith(ZEILE, StringComparison.Ordinal))
                             ok = ZeileLesen(s[ZEILE.Length..], w, r);
                         else
+                        {
                             ok = WocheLesen(w, r, --wochen);
+                            wochenstellen.Add(ok ? r.Wochen.Count - 1 : -1);
+                        }
                         break;
                 }
                 if (!ok)
@@ -453,9 +458,12 @@ namespace WindowsFormsApplication1
             // Perioden zuletzt: sie verweisen auf Wochen, und der Wochensatz steht erst
             // nach der letzten Wochenzeile fest.
             foreach (var (s, w) in perioden)
-                if (!(s.StartsWith(FEIERTAGSWOCHE, StringComparison.Ordinal)
-                        ? FeiertagswocheLesen(w, r) : PeriodenwocheLesen(w, r)))
+            {
+                bool feiertag = s.StartsWith(FEIERTAGSWOCHE, StringComparison.Ordinal);
+                var t = Umnummeriert(w, feiertag ? 2 : 3, feiertag ? 4 : 5, wochenstellen);
+                if (!(feiertag ? FeiertagswocheLesen(t, r) : PeriodenwocheLesen(t, r)))
                     uebersprungen?.Add(s);
+            }
             // A rest that carries only a zone name is still returned, so the name survives the
             // round trip.
             return r.Traegt || r.Zone is not null ? r : null;
@@ -674,6 +682,21 @@ namespace WindowsFormsApplication1
         // ------------------------------ Hilfen ------------------------------
 
         private static string Nummer(int i) => (i + 1).ToString(CultureInfo.InvariantCulture);
+
+        /// <summary>
+        /// Setzt die geschriebene Wochennummer im Feld <paramref name="feld"/> auf die Stelle
+        /// der gelesenen Woche; eine nicht übernommene Woche wird zu 0.
+        /// </summary>
+        private static string Umnummeriert(string text, int feld, int anzahl, List<int> stellen)
+        {
+            var teile = text?.Split(TRENNER, anzahl);
+            if (teile is null || teile.Length != anzahl
+                || !int.TryParse(teile[feld], NumberStyles.Integer, CultureInfo.InvariantCulture, out var nr)
+                || nr < 1 || nr > stellen.Count)
+                return text;
+            teile[feld] = (stellen[nr - 1] + 1).ToString(CultureInfo.InvariantCulture);
+            return string.Join(TRENNER.ToString(), teile);
+        }
         /// <summary>
         /// "R" writes the shortest text that parses back to the same double under the invariant
         /// culture, so the round trip is exact.
