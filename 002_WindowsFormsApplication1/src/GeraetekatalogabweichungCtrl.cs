@@ -145,7 +145,7 @@ namespace WindowsFormsApplication1
             if (profil == null || idStamm <= 0 || idProjekt <= 0) return 0;
             if (!DataRepository.TabelleVorhanden(profil.Projekttabelle)) return 0;
             // Ohne Bezugsspalte gibt es keine Kopie mit Bezug.
-            if (!DataRepository.SpalteVorhanden(profil.Projekttabelle, "ID_Stamm")) return -1;
+            if (!DataRepository.SpalteVorhanden(profil.Projekttabelle, "ID_Stamm")) return 0;
             var t = DataRepository.GetDataTable(
                 $"SELECT ID FROM \"{profil.Projekttabelle}\" WHERE ID_Projekt = ? AND ID_Stamm = ? ORDER BY ID",
                 new DbParam("@proj", idProjekt), new DbParam("@stamm", idStamm));
