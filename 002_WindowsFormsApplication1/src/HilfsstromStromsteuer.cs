@@ -22,10 +22,10 @@ namespace WindowsFormsApplication1 {
             // enthaltene Teil gesondert ausgewiesen (VDI 2067).
             var enthalten = anteilImPreisEurJeMWh.HasValue
                 ? Math.Min(anteil, Math.Max(0, anteilImPreisEurJeMWh.Value))
-                : anteil;
+                : 0;
             // The contained part is clamped to 0..rate. With a rate of 20.50, a stated 25 gives
             // 20.50 contained and 0 separate, while -3 gives 0 contained. With no stated share,
-            // the whole rate counts as contained.
+            // nothing counts as contained and the whole rate is shown separately.
             e.EnthaltenEurJeMWh = enthalten;
             e.GesondertEurJeMWh = anteil - enthalten;
             return e;
