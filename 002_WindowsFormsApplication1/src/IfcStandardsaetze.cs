@@ -134,7 +134,6 @@ static class IfcStandardsaetze
         Hinzu(aus, BELEGUNG, belegung);
 
         // Lasten: nur für beheizte Räume.
-        if (!r.Beheizt) return aus;
         var last = new List<IfcSatzwert>();
         double? personen = Personenzahl(r);
         double? waermePerson = r.GbxmlLasten?.WaermeJePersonW;
@@ -153,7 +152,7 @@ static class IfcStandardsaetze
         if (r.GeraeteWm2 is double gw && r.FlaecheM2 is double fl3 && fl3 > 0)
             last.Add(new(LAST_GERAETE, IfcSatzwertart.Leistung,
                 System.Math.Round(gw * fl3, STELLEN)));
-        Hinzu(aus, LAST, last);
+        if (r.Beheizt) Hinzu(aus, LAST, last);
 
         // Auslegung.
         var aus1 = new List<IfcSatzwert>();
