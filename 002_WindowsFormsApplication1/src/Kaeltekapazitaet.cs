@@ -245,7 +245,7 @@ namespace WindowsFormsApplication1
           double verf = a.VerfuegbarKw;
           bool prioritaetVerbraucherSchranke = !double.IsNaN(prozessVorlauf)
                              && (art == Kaelteschrankenart.Prozess
-                              || (art == Kaelteschrankenart.Keine && prozessKw > 0));
+                              || (art == Kaelteschrankenart.Geteilt && prozessKw > 0));
           // Die Prozesslast hält ihren Vorlauf: der kleinere Erzeugerbeitrag gewinnt,
           // mit dessen Kapazität.
           if (prioritaetVerbraucherSchranke)
@@ -338,9 +338,10 @@ namespace WindowsFormsApplication1
       for (int i = 0; i < e; i++)
       {
         var r = i < z.Erzeuger.Length ? z.Erzeuger[i] : null;
-        // Checked in this order: missing or shared → Keine, then room before process, otherwise
-        // Geteilt.
-        o.Art[i] = r == null || r.Geteilt ? Kaelteschrankenart.Keine
+        // Checked in this order: missing → Keine, shared → Geteilt, then room before process,
+        // otherwise Geteilt.
+        o.Art[i] = r == null ? Kaelteschrankenart.Keine
+                 : r.Geteilt ? Kaelteschrankenart.Geteilt
                  : r.ExklusivRaum ? Kaelteschrankenart.Raum
                  : r.ExklusivProzess ? Kaelteschrankenart.Prozess
                  : Kaelteschrankenart.Geteilt;

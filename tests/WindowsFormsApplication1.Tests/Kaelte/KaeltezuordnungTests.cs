@@ -48,4 +48,19 @@ public class KaeltezuordnungTests
         Assert.True(z.Erzeuger[4].Geteilt);
         Assert.True(z.Erzeuger[5].Geteilt);             // ohne eigene Zeile keine Schranke
     }
+
+    /// <summary>
+    /// Ein Erzeuger mit Raum- und Prozessrecht ist geteilt und liefert an beide Schranken; bisher galt er
+    /// als ohne Schranke und fiel aus dem Angebot.
+    /// </summary>
+    [Fact]
+    public void Geteilter_Erzeuger_ist_in_der_Schrankenzuordnung_geteilt()
+    {
+        var kaskade = new Kaeltekaskade
+        {
+            Erzeuger = Erzeuger(1),
+            Zuordnung = new Kaeltezuordnung { Erzeuger = [new() { Raum = true, Prozess = true }] },
+        };
+        Assert.Equal(new[] { Kaelteschrankenart.Geteilt }, Kaelteschrankenzuordnung.Aus(kaskade).Art);
+    }
 }
