@@ -32,8 +32,8 @@ namespace WindowsFormsApplication1
             ", \"ReadOnly\") VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, 0)";
         /// <summary>
         /// The "ReadOnly" = 0 condition makes the update touch no row when the record was locked
-        /// after Laden ran. The result of ExecuteNonQuery is not checked, so Speichern still
-        /// reports success in that case.
+        /// after Laden ran. Speichern checks the result of ExecuteNonQuery and reports failure in
+        /// that case.
         /// </summary>
         internal static readonly string SQL_AENDERN = "UPDATE \"Tab_Kaeltemittel_STAMM\" SET \"Code\" = ?, " +
             "\"Bezeichnung\" = ?, \"Gruppe\" = ?, \"GWP\" = ?, \"GWP_Quelle\" = ?, \"F_Gas\" = ?, " +
@@ -182,7 +182,8 @@ namespace WindowsFormsApplication1
                 {
                     // The id is the last parameter, matching the WHERE clause of SQL_AENDERN.
                     parameter.Add(new("?", s.Id));
-                    DataRepository.ExecuteNonQuery(SQL_AENDERN, parameter.ToArray());
+                    if (DataRepository.ExecuteNonQuery(SQL_AENDERN, parameter.ToArray()) <= 0)
+                        return new Ergebnis(false, WindowsFormsApplication1.MyResource.Resource.ADM_SCHLOSS_ERST_AUFHEBEN, s.Id);
                     id = s.Id;
                 }
                 return new Ergebnis(true, WindowsFormsApplication1.MyResource.Resource.PSP_MELDUNG_DATENSATZ_GESPEICHERT, id);
