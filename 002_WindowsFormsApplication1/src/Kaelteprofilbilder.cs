@@ -32,6 +32,23 @@ namespace WindowsFormsApplication1
         private readonly Dictionary<int, Kaeltewochenbild> _wochen = new Dictionary<int, Kaeltewochenbild>();
         private IReadOnlyList<(int Woche, string Text)>? _wocheneintraege;
 
+        /// <summary>Kopie ohne die gemerkten Wochenbilder und Wocheneinträge.</summary>
+        private Kaelteprofilbilder(Kaelteprofilbilder original)
+        {
+            Kennzahlen = original.Kennzahlen;
+            Jahresgang = original.Jahresgang;
+            Monate = original.Monate;
+            Woche = original.Woche;
+            Dauerlinie = original.Dauerlinie;
+            StundeKwh = original.StundeKwh;
+            Nutzungstage = original.Nutzungstage;
+            Tagesklassen = original.Tagesklassen;
+            WochentagJan1 = original.WochentagJan1;
+            Vorgabewoche = original.Vorgabewoche;
+            _wochen = new Dictionary<int, Kaeltewochenbild>();
+            _wocheneintraege = null;
+        }
+
         /// <summary>Das Wochenbild der Kalenderwoche; die Woche wird auf 1 bis
         /// <see cref="Wochenzahl"/> begrenzt, ein einmal gebildetes Bild wird behalten.</summary>
         public Kaeltewochenbild Wochenbild(int kalenderwoche)
