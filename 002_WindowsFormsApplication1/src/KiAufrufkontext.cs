@@ -64,9 +64,9 @@ namespace WindowsFormsApplication1
             // no ID give "Plan | Export". Bereich can be set to null, hence the fallback.
             string ergebnis = this.Bereich ?? "";
             if (!string.IsNullOrEmpty(this.Dialogname))
-                ergebnis = ergebnis + " | " + this.Dialogname;
+                ergebnis = ergebnis.Length == 0 ? this.Dialogname : ergebnis + " | " + this.Dialogname;
             if (!string.IsNullOrEmpty(this.Kennung))
-                ergebnis = ergebnis + " | " + this.Kennung;
+                ergebnis = ergebnis.Length == 0 ? this.Kennung : ergebnis + " | " + this.Kennung;
             return ergebnis;
         }
     }
