@@ -29,7 +29,7 @@ public static partial class KiDialoge
             new KiDialogFeld("kandidatenzahl", "StromspeicherKiSicht.Kandidatenzahl", KiDialogTexte.SpaKandidatenzahlName, KiParameterTyp.Ganzzahl, KiDialogTexte.SpaKandidatenzahlErl, null, false),
             new KiDialogFeld("bestes_kapitalwert", "StromspeicherKiSicht.BesterKapitalwertEuro", KiDialogTexte.SpaBestwertName, KiParameterTyp.Gleitkommazahl, KiDialogTexte.SpaBestwertErl, "€", true),
             new KiDialogFeld("bestes_kapazitaet", "StromspeicherKiSicht.BesteKapazitaetKWh", KiDialogTexte.SpaBestkapazitaetName, KiParameterTyp.Gleitkommazahl, KiDialogTexte.SpaBestkapazitaetErl, "kWh", true),
-            new KiDialogFeld("bestes_ersparnis", "StromspeicherKiSicht.BesteErsparnisEuroJahr", KiDialogTexte.SpaBestersparnisName, KiParameterTyp.Gleitkommazahl, KiDialogTexte.SpaBestersparnisErl, "€", true),
+            new KiDialogFeld("bestes_ersparnis", "StromspeicherKiSicht.BesteErsparnisEuroJahr", KiDialogTexte.SpaBestersparnisName, KiParameterTyp.Gleitkommazahl, KiDialogTexte.SpaBestersparnisErl, "€/a", true),
             new KiDialogFeld("bestes_phase", "StromspeicherKiSicht.BestePhase", KiDialogTexte.SpaBestphaseName, KiParameterTyp.Zeichenkette, KiDialogTexte.SpaBestphaseErl, null, true),
             new KiDialogFeld("diagnose_arbeitslos", "StromspeicherKiSicht.Arbeitslos", KiDialogTexte.SpaArbeitslosName, KiParameterTyp.Wahrheitswert, KiDialogTexte.SpaArbeitslosErl, null, false),
             new KiDialogFeld("diagnose_gruende", "StromspeicherKiSicht.DiagnoseGruende", KiDialogTexte.SpaGruendeName, KiParameterTyp.Zeichenkette, KiDialogTexte.SpaGruendeErl, null, true),
