@@ -1318,6 +1318,7 @@ namespace WindowsFormsApplication1
         public static string LadHoechstName => Text("KI_DLG_LAD_HOECHST_NAME");
         public static string LadJahressummeErl => Text("KI_DLG_LAD_JAHRESSUMME_ERL");
         public static string LadJahressummeName => Text("KI_DLG_LAD_JAHRESSUMME_NAME");
+        public static string LadKapazitaetErl => Text("KI_DLG_LAD_KAPAZITAET_ERL");
         public static string LadKapazitaetName => Text("KI_DLG_LAD_KAPAZITAET_NAME");
         public static string LadLeistungMaxErl => Text("KI_DLG_LAD_LEISTUNG_MAX_ERL");
         public static string LadLeistungMaxName => Text("KI_DLG_LAD_LEISTUNG_MAX_NAME");
@@ -1346,6 +1347,7 @@ namespace WindowsFormsApplication1
         public static string LadStandzeitenErl => Text("KI_DLG_LAD_STANDZEITEN_ERL");
         public static string LadVerbrauchErl => Text("KI_DLG_LAD_VERBRAUCH_ERL");
         public static string LadVerbrauchName => Text("KI_DLG_LAD_VERBRAUCH_NAME");
+        public static string LadWirkungsgradErl => Text("KI_DLG_LAD_WIRKUNGSGRAD_ERL");
         public static string LadWirkungsgradName => Text("KI_DLG_LAD_WIRKUNGSGRAD_NAME");
         public static string LadZielErl => Text("KI_DLG_LAD_ZIEL_ERL");
         public static string LadZielName => Text("KI_DLG_LAD_ZIEL_NAME");
