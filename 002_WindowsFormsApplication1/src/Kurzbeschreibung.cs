@@ -51,6 +51,7 @@ public static class Kurzbeschreibung {
         // The word that did not fit and all words after it are dropped; the marker shows that text
         // is missing.
         if (index < wörter.Length) {
+            if (aktuell.Length >= ZEICHEN) { aktuell.Length = ZEICHEN - 1; }
             aktuell.Append('…');
         }
         zeilen.Add(aktuell.ToString());
