@@ -183,12 +183,12 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Adds over every entry in list order. An empty list gives 0.
+        /// Adds over every non-null entry in list order. An empty list gives 0.
         /// </summary>
         private double Summe(Func<LadegruppenErgebnis, double> wert)
         {
             double s = 0;
-            foreach (var g in Gruppen) s += wert(g);
+            foreach (var g in Gruppen) if (g != null) s += wert(g);
             return s;
         }
     }
