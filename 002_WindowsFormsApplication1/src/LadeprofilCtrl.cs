@@ -1398,6 +1398,10 @@ public static class LadeprofilCtrl
         v.Ausfuehren(
             "DELETE FROM " + Q(Standzeittabelle(false)) + " WHERE " + Q("ID_Laden") + " IN (SELECT "
             + Q("ID") + " FROM " + tab + " WHERE " + spalte + " = ?)", new DbParam("?", idSv));
+        if (AusbauVorhanden())
+            v.Ausfuehren(
+                "DELETE FROM " + Q(Grenztabelle(false)) + " WHERE " + Q("ID_Laden") + " IN (SELECT "
+                + Q("ID") + " FROM " + tab + " WHERE " + spalte + " = ?)", new DbParam("?", idSv));
         v.Ausfuehren("DELETE FROM " + tab + " WHERE " + spalte + " = ?", new DbParam("?", idSv));
     }
 
