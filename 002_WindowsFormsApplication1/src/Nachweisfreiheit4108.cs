@@ -130,12 +130,13 @@ namespace WindowsFormsApplication1
                     Aufbau = a,
                 };
             }
+            var offen = pruefungen.FirstOrDefault(p => p.Stand == Regelstand.NichtEntscheidbar);
             return new Nachweisfreiheitsergebnis
             {
-                Urteil = fehlwerte.Count > 0 ? Nachweisurteil.NichtEntscheidbar : Nachweisurteil.NachweisErforderlich,
+                Urteil = fehlwerte.Count > 0 || offen != null ? Nachweisurteil.NichtEntscheidbar : Nachweisurteil.NachweisErforderlich,
                 Pruefungen = pruefungen,
                 Fehlwerte = fehlwerte,
-                Grund = fehlwerte.Count > 0 ? Pruefgrund.FehlendeWerte : Pruefgrund.Schichtfolge,
+                Grund = fehlwerte.Count > 0 ? Pruefgrund.FehlendeWerte : offen != null ? offen.Grund : Pruefgrund.Schichtfolge,
                 Aufbau = a,
             };
         }
@@ -247,9 +248,9 @@ namespace WindowsFormsApplication1
             {
                 return Offen(k, Pruefgrund.Fugenanteil);
             }
-            // Reaching this point means some outer layer is not insulation, because the
-            // all-insulation case returned above whether or not the wall is ventilated.
-            return Nein(k, Pruefgrund.AussenschichtenUnzulaessig, schicht: Nr(k, außen.First(i => !k.Daemm(i))));
+            // Reaching this point means some outer layer is not insulation, or all outer layers are
+            // insulation without a ventilated cladding, in which case no layer is reported.
+            return Nein(k, Pruefgrund.AussenschichtenUnzulaessig, schicht: Nr(k, außen.FirstOrDefault(i => !k.Daemm(i), -1)));
         }
 
         // ═════════════════════ 5.3.2.2: Innendämmung ═════════════════════

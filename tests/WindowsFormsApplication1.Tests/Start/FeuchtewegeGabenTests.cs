@@ -68,6 +68,27 @@ public class FeuchtewegeGabenTests
         Assert.Equal(nachweis.Urteil, monat.Nachweisfreiheit.Urteil);
     }
 
+    /// <summary>
+    /// Gipsputz, Kalksandstein und außen nur Mineralwolle ohne Hinterlüftung: die Außenschichten sind
+    /// unzulässig, der Nachweis ist erforderlich. Bisher brach die Prüfung mit einer Ausnahme ab.
+    /// </summary>
+    [Fact]
+    public void Aussen_nur_Daemmung_ohne_Hinterlueftung_verlangt_den_Nachweis()
+    {
+        using var db = new TestDatenbank();
+        TestDatenbank.Migrieren();
+        DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilaufbau_STAMM\" (\"ID\", \"Bezeichner\", \"Bauteilart\", \"ReadOnly\") VALUES (901, 'Außendämmung', 'AUSSENWAND', 0)");
+        foreach (var (nr, stoff, dicke) in new[] { (1, 74, 0.015), (2, 213, 0.175), (3, 340, 0.10) })
+            DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Bauteilschicht_STAMM\" (\"ID_Aufbau\", \"Reihenfolge\", \"ID_Baustoff\", \"Dicke\", \"Lambda\", \"Rho\") "
+                + "SELECT 901, ?, \"ID\", ?, \"Lambda\", \"Rho\" FROM \"Tab_Baustoff_STAMM\" WHERE \"ID\" = ?",
+                new DbParam("?", nr), new DbParam("?", dicke), new DbParam("?", stoff));
+        var gaben = ProjektDatenquelle.BauteileditorWirt().Arbeitsstand(901)!;
+        var wege = (Feuchtewege)gaben["Feuchtewege"];
+
+        NachweisfreiheitDaten nachweis = wege.Rechnen(new FeuchteanfrageDaten(((AufbaureiterDaten)gaben["KatalogaufbauDaten"]).Aufbau, true)).Nachweisfreiheit;
+        Assert.Equal("NACHWEISERFORDERLICH", nachweis.Urteil);
+    }
+
     [Fact]
     public void Feuchtereiter_rechnet_am_Projektbauteil_im_Gebaeudeeditor()
     {
