@@ -396,7 +396,7 @@ namespace WindowsFormsApplication1
                     v.Befunde.Add(Befund(Pruefgruppe.Zonen, CODE_FENSTER_OHNE_G, string.Format(CultureInfo.CurrentCulture, Resource.NL4108_FENSTER_OHNE_G, zoneName, b.Bezeichnung ?? ""), zone: idZone));
 
             // Die Nachtlueftung: eine leere Vorgabe hebt sie auf, ohne Vorgabe gilt die der Zone.
-            var nacht = vorgabe?.Nachtlueftung != null ? (vorgabe.Nachtlueftung.Length == 0 ? null : vorgabe.Nachtlueftung) : NachtlueftungLesen(geba.ID_Gebaeude, idZone);
+            var nacht = vorgabe?.Nachtlueftung != null ? (vorgabe.Nachtlueftung.Length == 0 ? null : vorgabe.Nachtlueftung) : new GebaeudeZonenCtrl().LesenJeGebaeude(geba.ID_Gebaeude)?.FirstOrDefault(x => x.ID == idZone)?.Nachtlueftung;
             // Boundary conditions exist only when no finding is red. Rechnen relies on this before
             // it reads them.
             if (v.Rechenbar)
