@@ -394,7 +394,7 @@ namespace WindowsFormsApplication1
                 if (b.Groesste > PUNKT_MAX)
                     return Text(WindowsFormsApplication1.MyResource.Resource.R744_ANP_ABWEICHUNG_PUNKT,
                                 Zahl(100.0 * b.Groesste, "0.0"),
-                                Zahl(STRAFE, "0"));
+                                Zahl(100.0 * PUNKT_MAX, "0"));
             return null;
         }
 
