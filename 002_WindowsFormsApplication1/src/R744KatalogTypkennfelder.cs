@@ -184,7 +184,7 @@ public static class R744KatalogTypkennfelder
                     // written so far.
                     v.Commit();
                 }
-                catch { v.Rollback(); throw; }
+                catch { v.Rollback(); neu = 0; schon = 0; throw; }
             }
             // The key seed runs only after a successful commit that added at least one entry.
             if (neu > 0) KatalogSchluesselSaat.Ausfuehren(null, Katalogfassung.Stufe3);
@@ -192,9 +192,9 @@ public static class R744KatalogTypkennfelder
         }
         catch (Exception ex)
         {
-            // On failure the counts are reported as zero because the rollback has undone
-            // everything.
-            return new SorptionsKatalogTypkennfelder.Einspielergebnis(false, 0, 0, string.Format(CultureInfo.CurrentCulture, WindowsFormsApplication1.MyResource.Resource.PSP_MELDUNG_FEHLER_AUFGETRETEN, ex.Message));
+            // On failure the counts are zero if the rollback has undone everything; after a
+            // successful commit they report the entries that were committed.
+            return new SorptionsKatalogTypkennfelder.Einspielergebnis(false, neu, schon, string.Format(CultureInfo.CurrentCulture, WindowsFormsApplication1.MyResource.Resource.PSP_MELDUNG_FEHLER_AUFGETRETEN, ex.Message));
         }
     }
 }
