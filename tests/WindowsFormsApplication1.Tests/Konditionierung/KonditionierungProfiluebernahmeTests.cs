@@ -123,5 +123,7 @@ public class KonditionierungProfiluebernahmeTests
         Assert.True(Profilplausibilitaet.Pruefen("Einzelbüro 1", "Klassenzimmer", "8", false, false, true).Unplausibel);
         Assert.False(Profilplausibilitaet.Pruefen("Einzelbüro 1", "Büro", "1", false, false, true).Unplausibel);
         Assert.False(Profilplausibilitaet.Pruefen("Zone 1", "Klassenzimmer", "8", false, false, true).Unplausibel);
+        Assert.False(Profilplausibilitaet.Pruefen("Turnhalle", "Sporthalle", "33", false, false, true).Unplausibel);
+        Assert.False(Profilplausibilitaet.Pruefen("Workshop", "Werkstatt", "22", false, false, true).Unplausibel);
     }
 }
