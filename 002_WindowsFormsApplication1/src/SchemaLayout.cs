@@ -616,15 +616,15 @@ public sealed class SchemaLayout
             }
             else
             {
-                // Innerhalb einer Spalte: Rechts an den Kaestchen vorbei fuehren.
+                // Innerhalb einer Spalte: Rechts an den Kaestchen vorbei fuehren, in der letzten links.
                 w.Rueckwaerts = false;
                 // Column 3 has no gap to its right, so it uses gap 2.
                 w.GasseA = vonSpalte < 3 ? vonSpalte : vonSpalte - 1;
                 w.GasseB = w.GasseA;
-                w.XA = von.Rechts;
-                w.XB = nach.Rechts;
-                w.SeiteA = 1;
-                w.SeiteB = 1;
+                w.XA = vonSpalte < 3 ? von.Rechts : von.X;
+                w.XB = vonSpalte < 3 ? nach.Rechts : nach.X;
+                w.SeiteA = vonSpalte < 3 ? 1 : 0;
+                w.SeiteB = w.SeiteA;
             }
 
             vorsaetze.Add(w);
