@@ -342,6 +342,7 @@ public class SimulationPufferspeicher
         Entladung_gesamt = 0;
         QuellentnahmeGesamtKwh = 0;
         Verluste_gesamt = 0;
+        BereitschaftseintragKwh = 0;
         SOC_Mittel = 0;
         SOC_Max = 0;
         Vollzyklen = 0;
