@@ -26,6 +26,7 @@ namespace WindowsFormsApplication1
         private static string _satzPfad;
         private static Sonneneintragsanteile4108 _satz;
         private static readonly object _sperre = new object();
+        private static int _stand;
         // ----------------- Zeilenmodell -------------------------------------
         /// <summary>Werte einer Zeile. <c>null</c> heißt: die Spalte ist leer.
         /// <c>Quelle</c> ist Herkunft, nie Auswertungswert.</summary>
@@ -186,6 +187,7 @@ namespace WindowsFormsApplication1
             {
                 _satzPfad = null;
                 _satz = null;
+                _stand++;
             }
         }
         /// <summary>Der Satz aus dem Stamm der geöffneten Datenbank, je Pfad
@@ -193,12 +195,14 @@ namespace WindowsFormsApplication1
         public static Sonneneintragsanteile4108 Satz()
         {
             string pfad;
+            int stand;
             // A null path becomes "", so a missing database path still caches under a key of its
             // own.
             try { pfad = DataRepository.GetDBPath() ?? ""; }
             catch (Exception) { return Sonneneintragsanteile4108.Hinterlegt; }
             lock (_sperre)
             {
+                stand = _stand;
                 // The path comparison ignores case, so the same file reached with different casing
                 // reuses the cached set.
                 if (_satz != null && string.Equals(pfad, _satzPfad, StringComparison.OrdinalIgnoreCase))
@@ -209,6 +213,7 @@ namespace WindowsFormsApplication1
             catch (Exception) { return Sonneneintragsanteile4108.Hinterlegt; }
             lock (_sperre)
             {
+                if (stand != _stand) return satz;
                 _satzPfad = pfad;
                 _satz = satz;
             }
