@@ -137,7 +137,7 @@ public static class Sonneneintragsbericht
     /// </remarks>
     public static string Ergebnistext(Sonneneintragsergebnis e, CultureInfo k)
     {
-        if (e.Verzicht == Sonneneintragsverzicht.Keiner)
+        if (e.Verzicht == Sonneneintragsverzicht.Verzicht)
             return Text("GBB_GEO_SE_VERZICHT_GREIFT", k);
 
         // Any verdict other than met or exceeded is reported as not determinable, with the reason

@@ -18,8 +18,8 @@ namespace WindowsFormsApplication1
         System.Collections.Generic.IReadOnlyList<string> Hinweise)
     {
         /// <summary>
-        /// Wahr, wenn das Urteil "Ueberschritten" lautet und ein Verzicht gesetzt ist.
+        /// Wahr, wenn das Urteil "Ueberschritten" lautet und kein Verzicht greift.
         /// </summary>
-        public bool Ueberschritten => Urteil == Sonneneintragsurteil.Ueberschritten && Verzicht != Sonneneintragsverzicht.Keiner;
+        public bool Ueberschritten => Urteil == Sonneneintragsurteil.Ueberschritten && Verzicht != Sonneneintragsverzicht.Verzicht;
     }
 }

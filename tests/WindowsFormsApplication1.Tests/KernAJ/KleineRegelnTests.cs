@@ -1,3 +1,4 @@
+using System.Globalization;
 using SpeicherEngine;
 using Xunit;
 
@@ -27,4 +28,17 @@ public class KleineRegelnTests
     [InlineData(PruefStufe.Unlesbar, "epos-protokoll-stufe--fehler")]
     public void Protokollstufen_fallen_in_drei_Gruppen(PruefStufe stufe, string klasse)
         => Assert.Equal(klasse, GanglinienProtokollText.StufeKlasse(stufe));
+
+    [Fact]
+    public void Ein_ueberschrittener_Sonneneintrag_zaehlt_nur_ohne_greifenden_Verzicht()
+    {
+        var ohne = new Sonneneintragsergebnis(0.3, 0.2, 0.1, new Dictionary<Sonneneintragsanteil, double>(), null, "",
+            Sonneneintragsurteil.Ueberschritten, Sonneneintragsgrund.Keiner, Sonneneintragsverzicht.Keiner, Sonneneintragsgrund.Keiner, []);
+        var mit = ohne with { Verzicht = Sonneneintragsverzicht.Verzicht };
+        Assert.Equal((true, false), (ohne.Ueberschritten, mit.Ueberschritten));
+        var k = CultureInfo.InvariantCulture;
+        Assert.NotEqual(Sonneneintragsbericht.Ergebnistext(mit, k), Sonneneintragsbericht.Ergebnistext(ohne, k));
+        Assert.NotEqual(Sonneneintragsbericht.Ergebnistext(ohne with { Urteil = Sonneneintragsurteil.Eingehalten }, k),
+            Sonneneintragsbericht.Ergebnistext(ohne, k));
+    }
 }
