@@ -126,7 +126,15 @@ public static partial class SorptionsKatalogTypkennfelder
             // Key seeding runs only after a commit that added something, and outside the
             // transaction.
             if (neu > 0)
-                KatalogSchluesselSaat.Ausfuehren(null, Katalogfassung.Stufe3);
+            {
+                // The sets are already committed here, so a failure reports the real counts.
+                try { KatalogSchluesselSaat.Ausfuehren(null, Katalogfassung.Stufe3); }
+                catch (Exception ex)
+                {
+                    return new Einspielergebnis(false, neu, uebersprungen,
+                        string.Format(System.Globalization.CultureInfo.CurrentCulture, MyResource.Resource.PSP_MELDUNG_FEHLER_AUFGETRETEN, ex.Message));
+                }
+            }
             return new Einspielergebnis(true, neu, uebersprungen, "");
         }
         catch (Exception ex)
