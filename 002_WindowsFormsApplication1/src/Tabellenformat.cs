@@ -41,7 +41,7 @@ namespace WindowsFormsApplication1
             // never shows as "+0,0 %" or "−0,0 %".
             if (prozent > 0.05) return "+" + text;
             if (prozent < -0.05) return "−" + text;
-            return "±0,0 %";
+            return "±" + 0.0.ToString("N1", (IFormatProvider)kultur) + " %";
         }
 
         /// <summary>Prozent-Delta als Zahl.</summary>
