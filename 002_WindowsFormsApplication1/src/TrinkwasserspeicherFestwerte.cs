@@ -73,7 +73,7 @@ public static class TrinkwasserspeicherFestwerte
     }
 
     /// <summary>Zonenzahl, auf die Mindestschichtzahl begrenzt.</summary>
-    public static int Zonenzahl(int gepflegt) => Math.Min(Math.Max(gepflegt, SCHICHTEN_MIN), SCHICHTEN_MIN);
+    public static int Zonenzahl(int gepflegt) => Math.Max(gepflegt, SCHICHTEN_MIN);
 
     /// <summary>
     /// Sperrgrenze: ist der Speicher kälter als die Zapftemperatur, die Zapftemperatur; sonst 2 K
