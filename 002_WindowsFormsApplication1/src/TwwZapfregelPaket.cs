@@ -128,9 +128,10 @@ namespace WindowsFormsApplication1 {
                 zahlen.Uebergangen++; neu = false; return;
             }
             // Every package column except ID is overwritten; columns absent from the package keep
-            // their stored values.
+            // their stored values, except Beleg, which an import clears.
             List<string> spalten = zeile.Keys.Where(k => k != "ID").ToList();
             List<DbParam> para = spalten.Select(k => new DbParam("?", zeile[k])).ToList();
+            if (import) { spalten.Add("Beleg"); para.Add(new DbParam("?", DBNull.Value)); }
             para.Add(new DbParam("?", zielId));
             v.Ausfuehren("UPDATE \"" + tabelle + "\" SET " + string.Join(", ", spalten.Select(k => "\"" + k + "\" = ?")) +
                 " WHERE \"ID\" = ?", para.ToArray());
