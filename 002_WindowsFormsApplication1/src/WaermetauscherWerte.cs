@@ -129,6 +129,7 @@ namespace WindowsFormsApplication1
         /// </summary>
         public static double? InProjektUebernehmen(DataRow stamm, int idPuffer)
         {
+            double? geschrieben = null;
             try
             {
                 if (idPuffer <= 0 || stamm?.Table == null)
@@ -162,6 +163,7 @@ namespace WindowsFormsApplication1
                     "UPDATE \"Tab_Pufferspeicher\" SET \"Ladeleistung_Max\" = ? WHERE ID = ?",
                     new DbParam("@l", DbParamTyp.Double) { Wert = punkt.LeistungKw.Value },
                     new DbParam("@id", DbParamTyp.Integer) { Wert = idPuffer });
+                geschrieben = punkt.LeistungKw;
                 string vorher = PufferspeicherBeschreibungWerte
                     .Lesen("Tab_Pufferspeicher", idPuffer);
                 string vermerk = string.Format(CultureInfo.CurrentCulture,
@@ -182,12 +184,12 @@ namespace WindowsFormsApplication1
             }
             catch (Exception fehler)
             {
-                // Any failure is only logged to the console and reported as null, the same result
-                // as no takeover.
+                // Any failure is only logged to the console. Once the limit is written the power
+                // is still returned, otherwise null, the same result as no takeover.
                 Console.WriteLine(
                     "Trinkwasserspeicher: Uebernahme der Waermetauscherleistung "
                     + "gescheitert: " + fehler.Message);
-                return null;
+                return geschrieben;
             }
         }
     }
