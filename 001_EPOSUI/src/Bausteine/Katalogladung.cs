@@ -14,6 +14,7 @@ public static partial class Katalogladung
     private const string NICHT_GESPEICHERT = "„{0}“ konnte nicht gespeichert werden: {1}";
     private const string NICHT_GELOESCHT = "„{0}“ konnte nicht gelöscht werden: {1}";
     private const string LOESCHEN_ABGELEHNT = "„{0}“ wurde nicht gelöscht.";
+    internal const string KENNLINIEN_NICHT_GESCHRIEBEN = "Die Kennlinien konnten nicht geschrieben werden.";
 
     /// <summary>Liest eine Liste; ohne Lieferant oder bei einem Fehler leer.</summary>
     public static IReadOnlyList<T> Lesen<T>(Func<IReadOnlyList<T>>? lieferant, string liste, out string fehler)

@@ -559,7 +559,7 @@ public class WaermepumpeKatalogsatzBlatt : ComponentBase
         _kennlinien = null;
         // A null result means the dialog was cancelled. A read-only set is never written back.
         if (stand is null || Daten.NurLesen) return;
-        try   { if (Gaben.KennlinienAbgleichen?.Invoke(StammId, _kuehlung, stand) == false) { Melden("Die Kennlinien konnten nicht geschrieben werden.", WarnStufe.Warnung); return; } }
+        try   { if (Gaben.KennlinienAbgleichen?.Invoke(StammId, _kuehlung, stand) == false) { Melden(Katalogladung.KENNLINIEN_NICHT_GESCHRIEBEN, WarnStufe.Warnung); return; } }
         catch (Exception ex) { Melden(ex.Message, WarnStufe.Warnung); return; }
         // The images are redrawn only after a successful reconcile; the return in the catch skips
         // this.

@@ -713,7 +713,7 @@ namespace EPOS.UI.Dialoge.Waermepumpe
             if (KennlinienAbgleichen != null)
             {
                 string fehler = Katalogladung.Schreiben(() =>
-                        KennlinienAbgleichen(wp, stand) ? "" : "Die Kennlinien konnten nicht geschrieben werden.",
+                        KennlinienAbgleichen(wp, stand) ? "" : Katalogladung.KENNLINIEN_NICHT_GESCHRIEBEN,
                     Daten.Bezeichner,
                     g => g);
                 if (fehler.Length > 0)
@@ -743,7 +743,7 @@ namespace EPOS.UI.Dialoge.Waermepumpe
             var id = gemerkt.IdWp;
             IReadOnlyList<KennlinienZeile> zeilen = gemerkt.Zeilen;
             return Katalogladung.Schreiben(() =>
-                    KennlinienAbgleichen(id, zeilen) ? "" : "Die Kennlinien konnten nicht geschrieben werden.",
+                    KennlinienAbgleichen(id, zeilen) ? "" : Katalogladung.KENNLINIEN_NICHT_GESCHRIEBEN,
                 Daten.Bezeichner,
                 g => g);
         }

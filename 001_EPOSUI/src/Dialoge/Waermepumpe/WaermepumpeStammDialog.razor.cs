@@ -1362,7 +1362,7 @@ public class WaermepumpeStammDialog : Farbwahlwirt, IDisposable
         _kennlinien = null;
         // A cancelled editor (null) or a read-only record writes nothing back.
         if (stand == null || Daten.NurLesen) return;
-        if (KennlinienAbgleichen?.Invoke(_gewaehlteId, _kuehlung, stand) == false) { Warnen("Die Kennlinien konnten nicht geschrieben werden."); return; }
+        if (KennlinienAbgleichen?.Invoke(_gewaehlteId, _kuehlung, stand) == false) { Warnen(Katalogladung.KENNLINIEN_NICHT_GESCHRIEBEN); return; }
         // The images are redrawn after writing, so they show the changed curves.
         BilderNeuZeichnen();
     }

@@ -1045,7 +1045,7 @@ public partial class WaermepumpenDialog : ComponentBase
         else if (_katalogKennlinienMerker is { } merk && merk.Zeilen != null && KatalogKennlinienAbgleichen != null)
         {
             var (merkId, merkAlt) = merk;
-            var ausfahrt = Katalogladung.Schreiben(() => KatalogKennlinienAbgleichen!(merkId, merkAlt) ? "" : "Die Kennlinien konnten nicht geschrieben werden.",
+            var ausfahrt = Katalogladung.Schreiben(() => KatalogKennlinienAbgleichen!(merkId, merkAlt) ? "" : Katalogladung.KENNLINIEN_NICHT_GESCHRIEBEN,
                 _katalogZeile?.Bezeichner, g => g);
             if (ausfahrt.Length > 0) Melden(ausfahrt, fehler: true);
         }
@@ -1223,7 +1223,7 @@ public partial class WaermepumpenDialog : ComponentBase
             }
             _katalogKennlinienMerker = (id, bisher.Select(k => k.Kopie()).ToList());
         }
-        var ausfahrt = Katalogladung.Schreiben(() => KatalogKennlinienAbgleichen!(id, stand) ? "" : "Die Kennlinien konnten nicht geschrieben werden.",
+        var ausfahrt = Katalogladung.Schreiben(() => KatalogKennlinienAbgleichen!(id, stand) ? "" : Katalogladung.KENNLINIEN_NICHT_GESCHRIEBEN,
             z.Bezeichner, g => g);
         // The images are only reread after a successful write.
         if (ausfahrt.Length > 0) { Melden(ausfahrt, fehler: true); return; }
