@@ -121,26 +121,19 @@ public static partial class SorptionsKatalogTypkennfelder
                     // skipped.
                     tx.Commit();
                 }
-                catch { tx.Rollback(); throw; }
+                catch { tx.Rollback(); neu = 0; uebersprungen = 0; throw; }
             }
             // Key seeding runs only after a commit that added something, and outside the
             // transaction.
             if (neu > 0)
-            {
-                // The sets are already committed here, so a failure reports the real counts.
-                try { KatalogSchluesselSaat.Ausfuehren(null, Katalogfassung.Stufe3); }
-                catch (Exception ex)
-                {
-                    return new Einspielergebnis(false, neu, uebersprungen,
-                        string.Format(System.Globalization.CultureInfo.CurrentCulture, MyResource.Resource.PSP_MELDUNG_FEHLER_AUFGETRETEN, ex.Message));
-                }
-            }
+                KatalogSchluesselSaat.Ausfuehren(null, Katalogfassung.Stufe3);
             return new Einspielergebnis(true, neu, uebersprungen, "");
         }
         catch (Exception ex)
         {
-            // On failure the counts are reported as zero because the rollback undid every insert.
-            return new Einspielergebnis(false, 0, 0,
+            // On failure the counts are zero if the rollback has undone every insert; after a
+            // successful commit they report the sets that were committed.
+            return new Einspielergebnis(false, neu, uebersprungen,
                 string.Format(System.Globalization.CultureInfo.CurrentCulture, MyResource.Resource.PSP_MELDUNG_FEHLER_AUFGETRETEN, ex.Message));
         }
     }
