@@ -91,7 +91,7 @@ internal static class Raumnamentafel {
         (new[] { "server", "rechenzentrum", "edv", "data center", "datacenter" }, new[] { "21" }),
         (new[] { "lager", "abstell", "keller", "archiv", "technik", "heizraum", "heizung", "hausanschluss", "schacht", "aufzug", "elektro", "putzraum", "müll", "muell", "entsorgung", "garage", "carport", "dachboden", "spitzboden", "storage", "store", "basement", "attic", "plant", "mechanical", "electrical", "shaft" }, new[] { "20" }),
         (new[] { "turnhalle", "sporthalle", "kegelbahn", "ballraum", "gymnastik", "gymnasium", "sports hall" }, new[] { "33" }),
-        (new[] { "produktion", "werkstatt", "montage", "fertigung", "betrieb", "halle", "workshop", "production", "assembly", "manufactur" }, new[] { "22", "23", "24" }),
+        (new[] { "produktion", "werkstatt", "montage", "fertigung", "betrieb", "halle", "production", "assembly", "manufactur" }, new[] { "22", "23", "24" }),
         (new[] { "bühne", "buehne", "stage" }, new[] { "27" }),
         (new[] { "ausstellung", "museum", "exhibition", "gallery" }, new[] { "29" }),
         (new[] { "bibliothek", "lesesaal", "library" }, new[] { "30" }),
