@@ -3,7 +3,7 @@ using Xunit;
 
 namespace WindowsFormsApplication1.Tests;
 
-/// <summary>Die Vorgaben von Gebäude und Zonen, die der Zonenlauf (VDI 6007) nimmt (Issue 144).</summary>
+/// <summary>Die Vorgaben von Gebäude und Zonen, die der Zonenlauf (VDI 6007) nimmt.</summary>
 [Collection("Datenbank")]
 public class ZonenlaufVorgabenTests
 {

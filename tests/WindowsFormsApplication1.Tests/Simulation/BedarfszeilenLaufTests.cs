@@ -6,7 +6,7 @@ using Xunit;
 namespace WindowsFormsApplication1.Tests;
 
 /// <summary>
-/// Was der Lauf von den Angaben der Bedarfszeilen nimmt (Issue 143): Kalender der Strom-, Prozesswärme-
+/// Was der Lauf von den Angaben der Bedarfszeilen nimmt: Kalender der Strom-, Prozesswärme-
 /// und Brauchwasserzeilen, Zirkulation, Prozesstemperaturen, eigene Profile der Kältezeilen, Zapfprofilzonen.
 /// </summary>
 [Collection("Datenbank")]

@@ -116,7 +116,7 @@ public class StrombedarfLadeprofilGabenTests
     }
 
     /// <summary>
-    /// Issue 154: der Kalender, den die Zuordnung in der Liste bekommt, steht im Reiter Kalender der Ladeprofileingabe
+    /// Der Kalender, den die Zuordnung in der Liste bekommt, steht im Reiter Kalender der Ladeprofileingabe
     /// (bisher „ohne Kalender“), und seine Feiertage wie Sonntag nehmen der Vorschau die Ladetage.
     /// </summary>
     [Fact]
