@@ -72,8 +72,8 @@ namespace WindowsFormsApplication1
         public static bool IstKaeltespeicherLader(AssistentCtrl lauf, WErzeugerModel e)
         {
             if (e == null) return false;
-            if (e.ID_Type == (int)WErzeugerTypCtrl.WS.Kaelteerzeugung) return true;
-            if (e.ID_Type != (int)WErzeugerTypCtrl.WS.Waermepumpe) return false;
+            if (e.ID_Type == (int)WErzeugerTypCtrl.Erzeugertyp.Kaelteerzeugung) return true;
+            if (e.ID_Type != (int)WErzeugerTypCtrl.Erzeugertyp.Waermepumpe) return false;
             string spalte = "Kuehlbetrieb";
             // A saved heat pump is read from its project row, a freshly chosen one from its master
             // record by name; a missing column counts as no cooling mode.
@@ -118,9 +118,9 @@ namespace WindowsFormsApplication1
             // Producer and buffer must be the very instances in the run's list; a copy with the
             // same values fails Enthaelt, which compares references.
             if (lauf == null || erzeuger == null || !Enthaelt(lauf.Erzeuger, erzeuger)
-                || erzeuger.ID_Type == (int)WErzeugerTypCtrl.WS.Pufferspeicher)
+                || erzeuger.ID_Type == (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher)
                 return PufferwahlBefund.ErzeugerFehlt;
-            if (puffer == null || puffer.ID_Type != (int)WErzeugerTypCtrl.WS.Pufferspeicher
+            if (puffer == null || puffer.ID_Type != (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher
                 || !Enthaelt(lauf.Erzeuger, puffer))
                 return PufferwahlBefund.PufferFehlt;
             var set = KlassenSet(lauf, puffer);
@@ -181,7 +181,7 @@ namespace WindowsFormsApplication1
             {
                 // Only the first producer entry per ID_PUFFER is used; later duplicates are never
                 // returned as the chosen buffer.
-                if (e != null && e.ID_Type == (int)WErzeugerTypCtrl.WS.Pufferspeicher
+                if (e != null && e.ID_Type == (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher
                     && e.ID_PUFFER > 0 && !puffer.ContainsKey(e.ID_PUFFER))
                     puffer.Add(e.ID_PUFFER, e);
             }
@@ -201,7 +201,7 @@ namespace WindowsFormsApplication1
                             liste.Add(new AssistentPufferwahl(e, p, senke.Ziel.Trim()));
                     }
                 }
-                if (e.ID_Type == (int)WErzeugerTypCtrl.WS.Waermepumpe || e.ID_Type == (int)WErzeugerTypCtrl.WS.Kaelteerzeugung)
+                if (e.ID_Type == (int)WErzeugerTypCtrl.Erzeugertyp.Waermepumpe || e.ID_Type == (int)WErzeugerTypCtrl.Erzeugertyp.Kaelteerzeugung)
                 {
                     foreach (var senke in ctrl.LesenKaelteJeAnlage(e.ID))
                     {
@@ -267,7 +267,7 @@ namespace WindowsFormsApplication1
                     continue;
                 // If a saved buffer of the run shares the same project copy, its data wins and
                 // this unsaved one is skipped.
-                if (lauf.Erzeuger.Any(q => !ReferenceEquals(q, p) && q.ID_Type == (int)WErzeugerTypCtrl.WS.Pufferspeicher
+                if (lauf.Erzeuger.Any(q => !ReferenceEquals(q, p) && q.ID_Type == (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher
                                            && q.ID_PUFFER == p.ID_PUFFER && lauf.IstGespeichert(q)))
                     continue;
                 string sql = "UPDATE Tab_Pufferspeicher SET Verwendung = ?, Nutzung_Heizung = ?, Nutzung_Brauchwasser = ?, Nutzung_Prozess = ?"
@@ -310,12 +310,12 @@ namespace WindowsFormsApplication1
                 return true;
             // The set of buffers in this run tells the composition which buffer rows to drop when
             // they are no longer chosen.
-            var aktiv = new HashSet<int>(lauf.Erzeuger.Where(p => p != null && p.ID_Type == (int)WErzeugerTypCtrl.WS.Pufferspeicher && p.ID_PUFFER > 0).Select(p => p.ID_PUFFER));
+            var aktiv = new HashSet<int>(lauf.Erzeuger.Where(p => p != null && p.ID_Type == (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher && p.ID_PUFFER > 0).Select(p => p.ID_PUFFER));
             bool[] bedarf = Senkenvorbelegung.KanaeleMitBedarf(idProjekt);
             var ctrl = new Z_AnlageSenkeCtrl();
             foreach (var e in lauf.Erzeuger)
             {
-                if (e == null || e.ID <= 0 || e.ID_Type == (int)WErzeugerTypCtrl.WS.Pufferspeicher) continue;
+                if (e == null || e.ID <= 0 || e.ID_Type == (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher) continue;
                 var wahl = lauf.Pufferwahl.Where(w => w.Erzeuger == e && !w.IstKaelte)
                                 .ToList();
                 var kaelte = lauf.Pufferwahl.Where(w => w.Erzeuger == e && w.IstKaelte).ToList();

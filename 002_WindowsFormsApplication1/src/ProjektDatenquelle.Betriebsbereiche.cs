@@ -20,7 +20,7 @@ namespace WindowsFormsApplication1
         {
             bool vorwaermung = DataRepository.GetDataTable(
                 "SELECT \"Betriebsart\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_Type\" = ? AND \"Bivalent\" <> 0 AND \"Vorwaermbetrieb\" <> 0",
-                new DbParam("?", d.IdProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe)).Rows.Cast<System.Data.DataRow>()
+                new DbParam("?", d.IdProjekt), new DbParam("?", (int)WErzeugerTypCtrl.Erzeugertyp.Waermepumpe)).Rows.Cast<System.Data.DataRow>()
                 .Any(r => DbWerte.BetriebsartOderDefault(StilleDb.Text(r[0])) != "Alternativbetrieb");
             var b = new Bereichskennzahlen();
             for (int i = 0; i < Bereichskennzahlen.BEREICHE; i++) { b.Stunden[i] = 0; b.Mwh[i] = 0; }

@@ -89,7 +89,7 @@ namespace WindowsFormsApplication1
             int idWp = Ganz(DataRepository.ExecuteScalar("SELECT \"ID_WP\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ?",
                 new DbParam("?", idAnlage), new DbParam("?", idProjekt)));
             int idPuffer = Ganz(DataRepository.ExecuteScalar("SELECT \"ID_PUFFER\" FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ? AND \"ID_Type\" = ?",
-                new DbParam("?", idAnlage), new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Pufferspeicher)));
+                new DbParam("?", idAnlage), new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher)));
             if (!new WizardCtrl().Del_Projekt_ID_Waermeerzeuger(idProjekt, idAnlage)) return false;
             // Nach der Id, nicht nach dem Bezeichner: eine zweite Anlage desselben Geräts behält ihre Kopie.
             if (idWp > 0) WaermepumpenkopieOhneAnlageLoeschen(idProjekt, idWp);
@@ -137,7 +137,7 @@ namespace WindowsFormsApplication1
                 {
                     var anlage = new WErzeugerModel
                     {
-                        ID_Type = (int)WErzeugerTypCtrl.WS.Waermepumpe, Bezeichner = z.Bezeichner, ID_WP = z.IdWp, ID_Carrier = z.CarrierId,
+                        ID_Type = (int)WErzeugerTypCtrl.Erzeugertyp.Waermepumpe, Bezeichner = z.Bezeichner, ID_WP = z.IdWp, ID_Carrier = z.CarrierId,
                     };
                     if (!new WizardCtrl().Add_WP_Waermeerzeuger(idProjekt, new List<WErzeugerModel> { anlage }))
                         throw new InvalidOperationException(MyResource.Resource.KMA_MSG_WP_FEHLER);
@@ -178,7 +178,7 @@ namespace WindowsFormsApplication1
                 : DataRepository.GetDataTable("SELECT " + FELDER + ", a.\"Bezeichner\", a.\"ID_Carrier\", a.\"Vorlauf\", a.\"Ruecklauf\", w.\"Heizstab\", a.\"Heizstab\", "
                     + "a.\"Sperrung\", a.\"Sperrzeit_von\", a.\"Sperrzeit_bis\", " + BIVALENZ_SPALTEN + ", w.\"Kaeltemittel\", a.\"ID\" AS \"ID_Anlage\", w.\"Mindestleistung_kW\", w.\"Taktverlustfaktor_Cd\" FROM \"Tab_Energieanlagen\" a "
                     + "JOIN \"Tab_WP\" w ON w.\"ID\" = a.\"ID_WP\" WHERE a.\"ID_Projekt\" = ? AND a.\"ID_Type\" = ? ORDER BY a.\"ID\"",
-                    new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe));
+                    new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.Erzeugertyp.Waermepumpe));
             var zeilen = new List<WaermepumpeAnlageDaten>();
             List<KaeltemittelEintrag> kaeltemittelliste = Kaeltemittelwahl();
             foreach (DataRow r in t.Rows)
@@ -425,8 +425,8 @@ namespace WindowsFormsApplication1
         /// </summary>
         private static AssistentPufferwege Pufferwege(AssistentCtrl lauf, int idProjekt, HashSet<int> gemerkt) => new AssistentPufferwege
         {
-            Puffer = () => lauf.Erzeuger.Where(e => e.ID_Type == (int)WErzeugerTypCtrl.WS.Pufferspeicher).ToList(),
-            Lader = p => lauf.Erzeuger.Where(e => e.ID_Type != (int)WErzeugerTypCtrl.WS.Pufferspeicher
+            Puffer = () => lauf.Erzeuger.Where(e => e.ID_Type == (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher).ToList(),
+            Lader = p => lauf.Erzeuger.Where(e => e.ID_Type != (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher
                 && (AssistentPufferzuordnung.KlassenSet(lauf, p).Kaelte ? AssistentPufferzuordnung.IstKaeltespeicherLader(lauf, e) : AssistentPufferzuordnung.IstWaermeerzeuger(e))).ToList(),
             Kanaele = p => AssistentPufferzuordnung.Ziele(AssistentPufferzuordnung.KlassenSet(lauf, p)).Select(Kanalanzeige).ToList(),
             Verwendungen = Pufferverwendungen(),
@@ -466,7 +466,7 @@ namespace WindowsFormsApplication1
                 ? string.Join("; ", new[] { zeile, MyResource.Resource.WIZP_SENKE_PUFFER + ": " + weg }.Where(t => !string.IsNullOrEmpty(t))) : zeile,
             EntfernenHinweis = p => lauf.Pufferwahl.Where(w => ReferenceEquals(w.Puffer, p)).Select(w => w.Erzeuger.Bezeichner).ToList() is { Count: > 0 } lader
                 ? string.Format(System.Globalization.CultureInfo.CurrentCulture, MyResource.Resource.WIZP_ENTFERNEN_HINWEIS, p.Bezeichner, string.Join(", ", lader)) : "",
-            FrageStellen = () => lauf.Erzeuger.Any(e => e.ID_Type == (int)WErzeugerTypCtrl.WS.Pufferspeicher) || Pufferkatalog().Count > 0,
+            FrageStellen = () => lauf.Erzeuger.Any(e => e.ID_Type == (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher) || Pufferkatalog().Count > 0,
             StandMerken = () =>
             {
                 ErzeugerNachlesen(lauf, idProjekt);
@@ -476,7 +476,7 @@ namespace WindowsFormsApplication1
             NeueErzeuger = () =>
             {
                 ErzeugerNachlesen(lauf, idProjekt);
-                var neu = lauf.Erzeuger.Where(e => !gemerkt.Contains(e.ID) && e.ID_Type != (int)WErzeugerTypCtrl.WS.Pufferspeicher
+                var neu = lauf.Erzeuger.Where(e => !gemerkt.Contains(e.ID) && e.ID_Type != (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher
                     && (AssistentPufferzuordnung.IstWaermeerzeuger(e) || AssistentPufferzuordnung.IstKaeltespeicherLader(lauf, e))).ToList();
                 gemerkt.UnionWith(lauf.Erzeuger.Select(e => e.ID));
                 return neu;
@@ -536,7 +536,7 @@ namespace WindowsFormsApplication1
         /// <summary>Der Puffer des Laufs zur Projektkopie; einer, den das Projekt seit dem Lesen bekam, kommt dazu. <c>null</c> ohne ihn.</summary>
         private static WErzeugerModel? PufferImLauf(AssistentCtrl lauf, int idProjekt, int idPuffer)
         {
-            bool Passt(WErzeugerModel e) => e.ID_Type == (int)WErzeugerTypCtrl.WS.Pufferspeicher && e.ID_PUFFER == idPuffer;
+            bool Passt(WErzeugerModel e) => e.ID_Type == (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher && e.ID_PUFFER == idPuffer;
             if (lauf.Erzeuger.FirstOrDefault(Passt) is { } p) return p;
             ErzeugerNachlesen(lauf, idProjekt);
             return lauf.Erzeuger.FirstOrDefault(Passt);
@@ -650,7 +650,7 @@ namespace WindowsFormsApplication1
                     [AssistentSeite.ZEILENMODELL] = (Func<object, WErzeugerModel>)(zeile => zeile switch
                     {
                         ErzeugerZeile z => Lauf(idProjekt).Erzeuger.FirstOrDefault(e => e.ID == z.Id)!,
-                        WaermepumpeAnlageDaten w => Lauf(idProjekt).Erzeuger.FirstOrDefault(e => e.ID_Type == (int)WErzeugerTypCtrl.WS.Waermepumpe && e.ID_WP == w.IdWp)!,
+                        WaermepumpeAnlageDaten w => Lauf(idProjekt).Erzeuger.FirstOrDefault(e => e.ID_Type == (int)WErzeugerTypCtrl.Erzeugertyp.Waermepumpe && e.ID_WP == w.IdWp)!,
                         _ => null!,
                     }),
                 };

@@ -334,7 +334,7 @@ namespace WindowsFormsApplication1
             bool waermepumpe = false;
             foreach (DataRow r in DataRepository.GetDataTable("SELECT DISTINCT a.* FROM \"Z_AnlageSenke\" s JOIN \"Tab_Energieanlagen\" a ON a.\"ID\" = s.\"ID_Anlage\" "
                          + "WHERE s.\"ID_Puffer\" = ? AND a.\"ID_Projekt\" = ? AND a.\"ID_Type\" <> ?" + waerme + " ORDER BY a.\"ID\"",
-                         new DbParam("?", idPuffer), new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Pufferspeicher)).Rows)
+                         new DbParam("?", idPuffer), new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher)).Rows)
             {
                 int typ = Ganz(r["ID_Type"]);
                 string art = KASKADENART.TryGetValue(typ, out string? a) ? a : "";

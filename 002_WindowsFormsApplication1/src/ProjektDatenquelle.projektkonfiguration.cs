@@ -80,7 +80,7 @@ namespace WindowsFormsApplication1
                     IdAnlage = m.ID, Bezeichner = m.Bezeichner, Typ = Ganz(Feld("ID_Type")), Altfenster = m.Sperrung,
                     AltfensterVon = m.Sperrzeit_von, AltfensterBis = m.Sperrzeit_bis, WochenstundenAus = aus, WochenstundenTeil = teil,
                     ZeitprogrammGepflegt = maske.Zeitprogramm != null, VorlaufMaxC = Zahl(Feld("Vorlauf")), AbschaltpunktC = Zahl(Feld("Abschaltpunkt")),
-                    Kaelteseite = Ganz(Feld("ID_Kaeltemaschine")) > 0 || Ganz(Feld("ID_Type")) == (int)WErzeugerTypCtrl.WS.Kaelteerzeugung,
+                    Kaelteseite = Ganz(Feld("ID_Kaeltemaschine")) > 0 || Ganz(Feld("ID_Type")) == (int)WErzeugerTypCtrl.Erzeugertyp.Kaelteerzeugung,
                     Fenster = fenster,
                 };
                 string? erzeugermaske = ERZEUGERMASKEN.FirstOrDefault(e => Ganz(Feld(e.Spalte)) > 0).Maske;

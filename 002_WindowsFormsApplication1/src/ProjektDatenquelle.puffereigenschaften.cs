@@ -172,7 +172,7 @@ namespace WindowsFormsApplication1
             if (n == 0) throw new InvalidOperationException(e.Bezeichner);
             if (DataRepository.TabelleVorhanden("Tab_Energieanlagen"))
                 v.Ausfuehren("UPDATE \"Tab_Energieanlagen\" SET \"Bezeichner\" = ? WHERE \"ID_PUFFER\" = ? AND \"ID_Type\" = ? AND \"ID_Projekt\" = ?",
-                    new DbParam("?", e.Bezeichner), new DbParam("?", idPuffer), new DbParam("?", (int)WErzeugerTypCtrl.WS.Pufferspeicher), new DbParam("?", idProjekt));
+                    new DbParam("?", e.Bezeichner), new DbParam("?", idPuffer), new DbParam("?", (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher), new DbParam("?", idProjekt));
         }
 
         /// <summary>Legt einen neuen Puffer ohne Katalogsatz mit den Eingaben an, wie die Aufnahme mit seiner Anlage.</summary>
@@ -183,7 +183,7 @@ namespace WindowsFormsApplication1
                 new DbParam("?", idProjekt), new DbParam("?", e.Bezeichner));
             if (DataRepository.TabelleVorhanden("Tab_Energieanlagen"))
                 v.Ausfuehren("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"ID_PUFFER\", \"Bezeichner\") VALUES (?, ?, ?, ?)",
-                    new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Pufferspeicher), new DbParam("?", id), new DbParam("?", e.Bezeichner));
+                    new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher), new DbParam("?", id), new DbParam("?", e.Bezeichner));
             PeSchreiben(v, idProjekt, id, e);
             v.Commit();
             return Pufferzeilen(idProjekt, id).Single();

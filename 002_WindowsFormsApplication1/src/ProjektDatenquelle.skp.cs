@@ -146,7 +146,7 @@ namespace WindowsFormsApplication1
             PufferkopieErgaenzen(id, idStamm);
             if (DataRepository.TabelleVorhanden("Tab_Energieanlagen"))
                 DataRepository.ExecuteNonQuery("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"ID_PUFFER\", \"Bezeichner\") VALUES (?, ?, ?, ?)",
-                    new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Pufferspeicher), new DbParam("?", id), new DbParam("?", Pufferzeilen(idProjekt, id).Single().Bezeichner));
+                    new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.Erzeugertyp.Pufferspeicher), new DbParam("?", id), new DbParam("?", Pufferzeilen(idProjekt, id).Single().Bezeichner));
             TrinkwasserspeicherVorbelegung.Anwenden(id, idProjekt);
             return new AufnahmeErgebnis(Pufferzeilen(idProjekt, id).Single());
         }

@@ -202,7 +202,7 @@ namespace WindowsFormsApplication1
             if (neu <= 0) return false;
             if (neu == alt) return true;
             DataRepository.ExecuteNonQuery("UPDATE \"Tab_Energieanlagen\" SET \"ID_WP\" = ? WHERE \"ID_Projekt\" = ? AND \"ID_WP\" = ? AND \"ID_Type\" = ?",
-                new DbParam("?", neu), new DbParam("?", idProjekt), new DbParam("?", alt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe));
+                new DbParam("?", neu), new DbParam("?", idProjekt), new DbParam("?", alt), new DbParam("?", (int)WErzeugerTypCtrl.Erzeugertyp.Waermepumpe));
             WaermepumpenkopieOhneAnlageLoeschen(idProjekt, alt);
             WaermepumpeAnlageDaten g = Waermepumpenzeilen(idProjekt, neu).First();
             (z.IdWp, z.Bezeichner, z.Firma, z.Typ, z.Regelung, z.Aufstellung, z.Beschreibung) = (g.IdWp, g.Bezeichner, g.Firma, g.Typ, g.Regelung, g.Aufstellung, g.Beschreibung);
@@ -419,11 +419,11 @@ namespace WindowsFormsApplication1
                 new DbParam("?", Wert(z.SperrzeitVon)), new DbParam("?", Wert(z.SperrzeitBis)),
                 new DbParam("?", z.BivalenterBetrieb ? 1 : 0), new DbParam("?", z.Betriebsart ?? ""), new DbParam("?", z.Abschaltpunkt ?? (object)DBNull.Value),
                 new DbParam("?", z.Vorwaermbetrieb ? 1 : 0), new DbParam("?", z.Einbindung ?? (object)DBNull.Value),
-                new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp));
+                new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.Erzeugertyp.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp));
             WaermepumpeVorlaufMaxWerte.Schreiben(WPCtrl.TABLE, z.IdWp, z.VorlaufMax, v);
             WaermepumpeMehrleiterWerte.Schreiben(WPCtrl.TABLE, z.IdWp, z.Mehrleiter, v);
             SperrfensterSchreiben(v, v.Lese("SELECT \"ID\" FROM \"Tab_Energieanlagen\" WHERE \"ID_Projekt\" = ? AND \"ID_Type\" = ? AND " + (idAnlage > 0 ? "\"ID\"" : "\"ID_WP\"") + " = ?",
-                new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp)).Rows.Cast<DataRow>().Select(r => Ganz(r[0])), z);
+                new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.Erzeugertyp.Waermepumpe), new DbParam("?", idAnlage > 0 ? idAnlage : z.IdWp)).Rows.Cast<DataRow>().Select(r => Ganz(r[0])), z);
             return n;
         }
 
@@ -436,7 +436,7 @@ namespace WindowsFormsApplication1
         {
             DataTable t = DataRepository.GetDataTable("SELECT \"ID_WP\", \"Bezeichner\", \"ID_Carrier\", \"Vorlauf\", \"Ruecklauf\", \"Heizstab\", \"Sperrung\", "
                 + "\"Sperrzeit_von\", \"Sperrzeit_bis\", " + BIVALENZ_SPALTEN + " FROM \"Tab_Energieanlagen\" WHERE \"ID\" = ? AND \"ID_Projekt\" = ? AND \"ID_Type\" = ?",
-                new DbParam("?", idAnlage), new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.WS.Waermepumpe));
+                new DbParam("?", idAnlage), new DbParam("?", idProjekt), new DbParam("?", (int)WErzeugerTypCtrl.Erzeugertyp.Waermepumpe));
             if (t.Rows.Count == 0) return null;
             DataRow r = t.Rows[0];
             WaermepumpeAnlageDaten? z = Waermepumpenzeilen(idProjekt, Ganz(r[0])).FirstOrDefault();

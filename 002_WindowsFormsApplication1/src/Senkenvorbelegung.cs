@@ -14,7 +14,7 @@ namespace WindowsFormsApplication1
         /// Die Anlagenarten (<c>Tab_Energieanlagen.ID_Type</c>), die Waerme in Senken liefern:
         /// Waermepumpe, Solarthermie, Kessel und BHKW.
         /// </summary>
-        private static readonly int[] WAERMEERZEUGER = { (int)WErzeugerTypCtrl.WS.Waermepumpe, 2, 10, 11 };
+        private static readonly int[] WAERMEERZEUGER = { (int)WErzeugerTypCtrl.Erzeugertyp.Waermepumpe, 2, 10, 11 };
 
         /// <summary>Liefert eine Anlage dieser Art Waerme in Senken?</summary>
         public static bool IstWaermeerzeuger(int idType)

@@ -4,7 +4,7 @@ namespace WindowsFormsApplication1
     internal static class WErzeugerTypCtrl
     {
         /// <summary>Die Schlüssel der Erzeugertypen.</summary>
-        internal enum WS
+        internal enum Erzeugertyp
         {
             Waermepumpe = 1,
             Pufferspeicher = 12,

@@ -26,7 +26,7 @@ namespace WindowsFormsApplication1
                     foreach (WErzeugerModel e in erzeuger)
                     {
                         int id = v.EinfuegenUndId("INSERT INTO \"Tab_Energieanlagen\" (\"ID_Projekt\", \"ID_Type\", \"Bezeichner\", \"ID_WP\", \"ID_Carrier\") "
-                            + "VALUES (?, ?, ?, ?, ?)", new DbParam("?", idProjekt), new DbParam("?", e.ID_Type > 0 ? e.ID_Type : (int)WErzeugerTypCtrl.WS.Waermepumpe),
+                            + "VALUES (?, ?, ?, ?, ?)", new DbParam("?", idProjekt), new DbParam("?", e.ID_Type > 0 ? e.ID_Type : (int)WErzeugerTypCtrl.Erzeugertyp.Waermepumpe),
                             new DbParam("?", e.Bezeichner ?? ""), new DbParam("?", e.ID_WP),
                             new DbParam("?", e.ID_Carrier > 0 ? e.ID_Carrier : DBNull.Value));
                         neu.Add((e, id));

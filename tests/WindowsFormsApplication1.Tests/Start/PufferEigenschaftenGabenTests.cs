@@ -149,7 +149,7 @@ public class PufferEigenschaftenGabenTests
         // The member now carries hot water beside its heating lead tank; tank 3 is the drive buffer of the absorber, loaded by the kettle.
         Sql("UPDATE \"Tab_Pufferspeicher\" SET \"Nutzung_Heizung\" = 0, \"Nutzung_Brauchwasser\" = 1 WHERE \"ID\" = 2");
         Sql("UPDATE \"Tab_Pufferspeicher\" SET \"Nutzung_Sorption\" = 1 WHERE \"ID\" = 3");
-        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\") VALUES (12, 5, " + (int)WErzeugerTypCtrl.WS.Kaelteerzeugung + ", 'Absorber')");
+        Sql("INSERT INTO \"Tab_Energieanlagen\" (\"ID\", \"ID_Projekt\", \"ID_Type\", \"Bezeichner\") VALUES (12, 5, " + (int)WErzeugerTypCtrl.Erzeugertyp.Kaelteerzeugung + ", 'Absorber')");
         Sql("INSERT INTO \"Z_AnlageSenke\" (\"ID_Anlage\", \"Ziel\", \"ID_Puffer\", \"Rang\", \"ID_Zielanlage\") VALUES (10, 'PufferSorption', 3, 3, NULL), (10, 'Sorptionsantrieb', NULL, 4, 12)");
         using var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
