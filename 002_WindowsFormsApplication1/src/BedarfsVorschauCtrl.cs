@@ -43,7 +43,7 @@ namespace WindowsFormsApplication1
 
             var raster = Konditionierungdatenweg.Raster(idProjekt);
             int[] moAnfang = new int[12], moEnde = new int[12];
-            new Classes.Simulation.Init().Monatswerte_berechnen(moAnfang, moEnde);
+            new Classes.Simulation.Monatsgrenzen().Monatswerte_berechnen(moAnfang, moEnde);
             var gesamt = new double[STUNDEN];
             foreach (string name in namen)
             {
@@ -113,7 +113,7 @@ namespace WindowsFormsApplication1
         {
             var raster = Konditionierungdatenweg.Raster(idProjekt);
             int[] moAnfang = new int[12], moEnde = new int[12];
-            new Classes.Simulation.Init().Monatswerte_berechnen(moAnfang, moEnde);
+            new Classes.Simulation.Monatsgrenzen().Monatswerte_berechnen(moAnfang, moEnde);
             var jahr = new double[STUNDEN];
             if (!Typtagschicht.TyptageZuJahr(Kaeltetyptageingabe.AusWoche(woche, null), mwh, jahr, moAnfang, raster.W0, kal.Tagesarten(raster),
                     kal.Ferienfaktor, kal.FerienKuerzen, kal.FerienWieSonntag).Gerechnet) return null;

@@ -239,7 +239,7 @@ namespace WindowsFormsApplication1
         private static IReadOnlyList<double?> Monatsdeckung(IEnumerable<double[]> deckung, double[] bedarf)
         {
             int[] anfang = new int[12], ende = new int[12];
-            new Init().Monatswerte_berechnen(anfang, ende);
+            new Monatsgrenzen().Monatswerte_berechnen(anfang, ende);
             var teile = deckung.ToList();
             var prozent = new double?[12];
             for (int m = 0; m < 12; m++)

@@ -188,7 +188,7 @@ namespace WindowsFormsApplication1
             if (r.Fuellstand is { } f)
             {
                 int[] anfang = new int[12], ende = new int[12];
-                new Init().Monatswerte_berechnen(anfang, ende);
+                new Monatsgrenzen().Monatswerte_berechnen(anfang, ende);
                 d.Monate = Enumerable.Range(0, 12).Select(m => f.Skip(anfang[m]).Take(ende[m] - anfang[m] + 1).ToArray())
                     .Select((w, m) => new PufferProbelaufMonatDaten(m + 1, w.Min(), w.Average(), w.Max())).ToList();
                 if (r.KaeltesteWocheTag > 0)

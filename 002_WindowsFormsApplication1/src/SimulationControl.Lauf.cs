@@ -78,7 +78,7 @@ namespace WindowsFormsApplication1
 
             double prozessC = ProzessvorlaufLesen(idProjekt);
             int[] anfang = new int[12], ende = new int[12];
-            new Init().Monatswerte_berechnen(anfang, ende);
+            new Monatsgrenzen().Monatswerte_berechnen(anfang, ende);
             for (int m = 0; m < 12; m++)
             {
                 abbruch.ThrowIfCancellationRequested();
@@ -392,7 +392,7 @@ namespace WindowsFormsApplication1
             if (woche == null || woche.Length != 168 || !(woche.Sum() > 0)) woche = Enumerable.Repeat(1.0, 168).ToArray();
             double monatssumme = monate.Sum();
             int[] anfang = new int[12], ende = new int[12];
-            new Init().Monatswerte_berechnen(anfang, ende);
+            new Monatsgrenzen().Monatswerte_berechnen(anfang, ende);
             for (int m = 0; m < 12; m++)
             {
                 double gewichte = 0;

@@ -36,7 +36,7 @@ internal static class TwwZonenbedarf
         if (!(tag > 0)) return null;
 
         int[] anfang = new int[12], ende = new int[12];
-        new Init().Monatswerte_berechnen(anfang, ende);
+        new Monatsgrenzen().Monatswerte_berechnen(anfang, ende);
         double[] monate = Enumerable.Range(0, 12).Select(m => (Wert("Monatsfaktor_" + N(m + 1)) ?? 1.0) * (ende[m] - anfang[m] + 1) / 24.0).ToArray();
         double?[] wochenfaktoren = Enumerable.Range(1, 7).Select(d => Wert("Wochenfaktor_" + N(d))).ToArray();
         double[][]? anteile = r["ID_Tagesgang"] is DBNull ? null

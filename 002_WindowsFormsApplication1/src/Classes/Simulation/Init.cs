@@ -2,7 +2,7 @@ using System;
 namespace WindowsFormsApplication1.Classes.Simulation
 {
    
-    class Init
+    class Monatsgrenzen
     {
         private const int REFERENZJAHR = 2025;
 
