@@ -1,7 +1,7 @@
 namespace WindowsFormsApplication1;
 
 /// <summary>Eingelesener Satz des Vergleichstyps Pufferspeicher.</summary>
-public sealed class Attrribute_psp
+public sealed class PufferSpLesesatz
 {
     public string m_szName { get; set; } = "";
     public string m_szNameDatei { get; set; } = "";

@@ -3,13 +3,13 @@ using System;
 namespace WindowsFormsApplication1
 {
     /// <summary>
-    /// Importsatz des Vergleichstyps Pufferspeicher ueber <see cref="Attrribute_psp"/>.
+    /// Importsatz des Vergleichstyps Pufferspeicher ueber <see cref="PufferSpLesesatz"/>.
     /// </summary>
     public sealed class PufferSpImportSatz : KatalogImportSatz
     {
-        private readonly Attrribute_psp _satz;
+        private readonly PufferSpLesesatz _satz;
 
-        public PufferSpImportSatz(Attrribute_psp satz)
+        public PufferSpImportSatz(PufferSpLesesatz satz)
         {
             _satz = satz;
         }
@@ -44,7 +44,7 @@ namespace WindowsFormsApplication1
                 { "BESCHREIBUNG", _satz.m_szBeschreibung ?? "" }
             };
 
-        /// <summary>Zuordnung Attrribute_psp → PufferSpModel.</summary>
+        /// <summary>Zuordnung PufferSpLesesatz → PufferSpModel.</summary>
         public PufferSpModel NachModell(string bezeichner)
         {
             return new PufferSpModel
