@@ -16,7 +16,7 @@ public static class Kennlinie730
     public const string ENDMARKE = "-99";
 
     /// <summary>Überträgt die protokollierte 730 in die Stammdaten; <c>false</c> bei unlesbarem Satz (Empfehlung).</summary>
-    public static bool Uebertragen(_attrribute? geraet, List<PruefMeldung>? meldungen)
+    public static bool Uebertragen(KuehlgeraetLesesatz? geraet, List<PruefMeldung>? meldungen)
     {
         if (geraet is null || geraet.Saetze730.Count == 0)
         {

@@ -1,7 +1,7 @@
 namespace WindowsFormsApplication1;
 
 /// <summary>Eingelesener Gerätesatz eines Kühlgeräts mit den protokollierten Sätzen der Spalte 730.</summary>
-public sealed class _attrribute
+public sealed class KuehlgeraetLesesatz
 {
     /// <summary>Name des Geräts.</summary>
     public string? szName { get; set; }
