@@ -6,7 +6,6 @@ using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 
-using FileIO = System.IO.File;
 
 namespace WindowsFormsApplication1
 {
@@ -138,7 +137,7 @@ namespace WindowsFormsApplication1
         // Testpfad may name a folder that does not exist yet.
         if (!string.IsNullOrEmpty(ordner)) { Directory.CreateDirectory(ordner); }
         // UTF-8 without a byte order mark.
-        FileIO.WriteAllText(pfad, Text(sortiert), new UTF8Encoding(false));
+        File.WriteAllText(pfad, Text(sortiert), new UTF8Encoding(false));
       }
       catch (Exception e)
       {
@@ -213,14 +212,14 @@ namespace WindowsFormsApplication1
       string daNebenAn = Path.Combine(ordner, DATEINAME);
       try
       {
-        if (FileIO.Exists(daNebenAn)) { return daNebenAn; }
+        if (File.Exists(daNebenAn)) { return daNebenAn; }
         DirectoryInfo hoch = new DirectoryInfo(ordner);
         // Checks the template folder and up to 7 parents, stopping early at the root where Parent
         // is null.
         for (int ebene = 0; ebene < AUFSTIEG_EBENEN && hoch != null; ebene++, hoch = hoch.Parent)
         {
           string datei = Path.Combine(hoch.FullName, "Setup", "Vorlage", DATEINAME);
-          if (FileIO.Exists(datei)) { return datei; }
+          if (File.Exists(datei)) { return datei; }
         }
       }
       catch { } // Ordnerlesen scheitert -> wie fehlende Datei (Vorgaben gelten)
@@ -238,14 +237,14 @@ namespace WindowsFormsApplication1
       try
       {
         // A missing file is not logged and simply means defaults.
-        if (!FileIO.Exists(pfad)) { return stand; }
+        if (!File.Exists(pfad)) { return stand; }
         // Tolerates comments and trailing commas in hand-edited files.
         JsonDocumentOptions optionen = new JsonDocumentOptions
         {
           CommentHandling = JsonCommentHandling.Skip,
           AllowTrailingCommas = true
         };
-        using (JsonDocument dokument = JsonDocument.Parse(FileIO.ReadAllText(pfad), optionen))
+        using (JsonDocument dokument = JsonDocument.Parse(File.ReadAllText(pfad), optionen))
         {
           JsonElement wurzel = dokument.RootElement;
           // Version must be exactly 1. A non-integer such as 1.5 makes GetInt32 throw, and the

@@ -1,7 +1,5 @@
 using System.IO;
 
-using FileIO = System.IO.File;
-
 namespace WindowsFormsApplication1
 {
   class FileDlgClass
