@@ -21,8 +21,6 @@ using WindowsFormsApplication1;
 using WindowsFormsApplication1.MyResource;
 using WindowsFormsApplication1.Zeichnung;
 using WF  = global::WindowsFormsApplication1;
-using Mat = System.Math;
-using Utf = System.Text.UTF8Encoding;
 namespace EPOS.UI.Dialoge.Bedarf;
 
 /// <summary>
