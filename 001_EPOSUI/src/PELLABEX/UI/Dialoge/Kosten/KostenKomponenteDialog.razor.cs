@@ -11,11 +11,10 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using WindowsFormsApplication1.MyResource;
-using BaseDlg = Microsoft.AspNetCore.Components.ComponentBase;
 
 namespace EPOS.UI.Dialoge.Kosten;
 
-public class KostenKomponenteDialog : BaseDlg, IDisposable
+public class KostenKomponenteDialog : ComponentBase, IDisposable
 {
     private const string SPALTENMASS =
         "104px minmax(160px, 2fr) minmax(140px, 1.4fr) minmax(110px, 1fr) minmax(110px, 1fr) " +
