@@ -26,7 +26,7 @@ public static class Kennlinie730
         var zeilen = Rohzeilen(geraet.Saetze730);
         if (zeilen.Count > 0)
         {
-            geraet.x.AddRange(zeilen);
+            geraet.Stammdatenzeilen.AddRange(zeilen);
             return true;
         }
 

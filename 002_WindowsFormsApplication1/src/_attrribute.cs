@@ -10,5 +10,5 @@ public sealed class KuehlgeraetLesesatz
     public List<string> Saetze730 { get; set; } = new();
 
     /// <summary>Die in die Stammdaten übertragenen Textzeilen.</summary>
-    public List<string> x { get; set; } = new();
+    public List<string> Stammdatenzeilen { get; set; } = new();
 }
