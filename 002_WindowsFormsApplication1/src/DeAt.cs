@@ -3,7 +3,7 @@ using WindowsFormsApplication1.MyResource;
 namespace WindowsFormsApplication1
 {
     /// <summary>Die Texte der Auswertungen in der Sprache der Oberfläche, je Bereich gruppiert.</summary>
-    public static class DeAt
+    public static class Auswertungstexte
     {
         /// <summary>Die Texte der Simulationsauswertung.</summary>
         public static class Sim

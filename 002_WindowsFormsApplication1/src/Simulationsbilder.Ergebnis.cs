@@ -985,8 +985,8 @@ namespace WindowsFormsApplication1
             {
                 new ChartRenderer.Reihe(s.T("SIMERG_KACHEL_KAELTEERZEUGUNG"), new[] { Positiv(kaelteMwh), 0.0 }, Zeichnung.Farbrolle.KAELTE),
                 new ChartRenderer.Reihe(s.T("SIMERG_SEGMENT_VERDICHTERSTROM"), new[] { 0.0, Positiv(verdichterMwh) }, Zeichnung.Farbrolle.STROM),
-                new ChartRenderer.Reihe(DeAt.Sim.UebHilfsstrom, new[] { 0.0, Positiv(hilfsstromMwh) }, Zeichnung.Farbrolle.SERIE_6),
-                new ChartRenderer.Reihe(DeAt.Sim.UebTaktstrom, new[] { 0.0, Positiv(taktstromMwh) }, Zeichnung.Farbrolle.VERLUST),
+                new ChartRenderer.Reihe(Auswertungstexte.Sim.UebHilfsstrom, new[] { 0.0, Positiv(hilfsstromMwh) }, Zeichnung.Farbrolle.SERIE_6),
+                new ChartRenderer.Reihe(Auswertungstexte.Sim.UebTaktstrom, new[] { 0.0, Positiv(taktstromMwh) }, Zeichnung.Farbrolle.VERLUST),
             };
             var posten = new[] { s.T("SIMUEB_KAELTE_SP_KAELTE"), s.T("SIMERG_GRP_STROM") };
             return ChartRenderer.SaeulenstapelModell(s.T("SIMERG_BILD_KAELTE_STROM"), "MWh", reihen, posten, posten, null);
