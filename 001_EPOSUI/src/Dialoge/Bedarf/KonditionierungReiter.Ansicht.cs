@@ -24,7 +24,7 @@ public partial class KonditionierungReiter : ComponentBase
         else if (ZeigtKalender)
         {
             __builder.AddContent(3, Kalenderansicht);
-            new dqh(this, Bereichstexte).akxb(__builder);
+            new Tagtypkarte(this, Bereichstexte).Zeichnen(__builder);
         }
         else
         {

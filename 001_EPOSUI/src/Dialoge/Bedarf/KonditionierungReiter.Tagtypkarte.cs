@@ -6,17 +6,17 @@ namespace EPOS.UI.Dialoge.Bedarf;
 public partial class KonditionierungReiter : ComponentBase
 {
     /// <summary>
-    /// Die Tagtypkarte des Kalenders (<c>akxb</c>): sie liest Zustand und Größen des Reiters
-    /// (<c>akxa</c>) und beschriftet mit seinen Bereichstexten (<c>t</c>).
+    /// Die Tagtypkarte des Kalenders (<c>Zeichnen</c>): sie liest Zustand und Größen des Reiters
+    /// (<c>reiter</c>) und beschriftet mit seinen Bereichstexten (<c>t</c>).
     /// </summary>
-    private sealed partial class dqh
+    private sealed partial class Tagtypkarte
     {
-        private readonly KonditionierungReiter akxa;
+        private readonly KonditionierungReiter reiter;
         private readonly GebaeudebereichTexte t;
 
-        internal dqh(KonditionierungReiter akxa, GebaeudebereichTexte t)
+        internal Tagtypkarte(KonditionierungReiter reiter, GebaeudebereichTexte t)
         {
-            this.akxa = akxa;
+            this.reiter = reiter;
             this.t = t;
         }
     }
