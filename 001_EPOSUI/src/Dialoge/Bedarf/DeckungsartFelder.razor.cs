@@ -22,7 +22,7 @@ public class DeckungsartFelder : ComponentBase
     /// <summary>Gesperrt: alle Felder nur zur Ansicht.</summary>
     [Parameter] public bool Gesperrt { get; set; }
 
-    /// <summary>Der im Projekt gewählte Stromträger oder 0, wenn keiner genannt ist (#229).</summary>
+    /// <summary>Der im Projekt gewählte Stromträger oder 0, wenn keiner genannt ist.</summary>
     [Parameter] public int ProjektStromtraeger { get; set; }
 
     /// <summary>

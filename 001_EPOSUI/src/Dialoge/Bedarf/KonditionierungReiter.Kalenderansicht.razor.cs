@@ -16,7 +16,7 @@
         public partial class KonditionierungReiter
         {
             /// <summary>
-            /// Fassung_140.07 — Der Kurzschein des Ablaufbands: Schritt 4 (Feiertag) schlägt die
+            /// Der Kurzschein des Ablaufbands: Schritt 4 (Feiertag) schlägt die
             /// hinterlegte Regel auf (Ankerkarte feiertage); Schritt 5 blendet den Vorschaublock
             /// des Abschnitts ein.
             /// </summary>
@@ -45,7 +45,7 @@
                 StateHasChanged();
             }
 
-            // --- Die Kalenderansicht (B-R-050–055, Fassung_140.05) -----------------------------------
+            // --- Die Kalenderansicht -----------------------------------
 
             /// <summary>
             /// Die Kalenderansicht: die Kalendermarken, die Kopfleiste mit ihren Knöpfen, die
@@ -346,7 +346,7 @@
                     b.AddComponentParameter(709, "Tagesnamen", HuelleTexte.Uebergabe.Raster.Tagesnamen);
                     b.AddComponentParameter(710, "Bereichsform", true);
                     b.AddComponentParameter(711, "VorschauHervor", _ablaufBVorschau);
-                    // Gruppe {Gebäudetext}, die/der ist "{Kühlung} {Gebäude/Zone}" (Fassung_96.04).
+                    // Gruppe {Gebäudetext}, die/der ist "{Kühlung} {Gebäude/Zone}".
                     b.AddComponentParameter(712, "GruppeGroesse",
                         string.Format(System.Globalization.CultureInfo.CurrentCulture,
                             Texte.JkGruppeGroesse, Bearbeitung.Groessenname(g), Ort));
@@ -380,9 +380,9 @@
             };
 
             /// <summary>
-            /// Fassung_140.08 — Das Mehr-Menü der Kalenderansicht: die «Matrix»-Erneuerung des
-            /// angelegten Kalenders und der «Vorlagen verwalten»-Eintrag des Verwaltungsfensters
-            /// (Fassung_140.09). Greift keiner der beiden, entfällt das Menü.
+            /// Das Mehr-Menü der Kalenderansicht: die «Matrix»-Erneuerung des
+            /// angelegten Kalenders und der «Vorlagen verwalten»-Eintrag des Verwaltungsfensters.
+            /// Greift keiner der beiden, entfällt das Menü.
             /// </summary>
             private RenderFragment KalenderMehr(GebaeudebereichTexte t, KonditionierungGroesse g)
             {
@@ -473,7 +473,7 @@
             }
 
             /// <summary>
-            /// Fassung_140.08 — Drei Punkte markieren, dass die Wirkung im Dialog liegt.
+            /// Drei Punkte markieren, dass die Wirkung im Dialog liegt.
             /// </summary>
             private static string MitAuslassung(string text)
                 => text.EndsWith('…') ? text : text + "…";
