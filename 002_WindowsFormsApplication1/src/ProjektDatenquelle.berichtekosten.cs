@@ -19,10 +19,10 @@ namespace WindowsFormsApplication1
     /// Bausteine zur Wahl. Übersicht, Energie und die Kennzahlen der Wirtschaftlichkeit lesen das
     /// zuletzt gespeicherte Ergebnis (<see cref="ErgebnisCtrl"/>); ohne es zeigen die Seiten ihren
     /// Stand „nicht simuliert“. Übersicht und Bericht führen Stamm und Varianten als Versionen
-    /// (ProjektDatenquelle.var.cs); die übrigen Seiten führen das Projekt allein als Stamm. Kosten- und Wirtschaftlichkeitsseite rechnen
+    /// (ProjektDatenquelle.varianten.cs); die übrigen Seiten führen das Projekt allein als Stamm. Kosten- und Wirtschaftlichkeitsseite rechnen
     /// Barwert und Annuität (<see cref="KapitalwertRechner"/>) und schreiben sie nach
     /// <c>Tab_ErgebnisWirtschaftlichkeit</c>; der Bericht schreibt Word und Excel
-    /// (ProjektDatenquelle.bkr.cs).
+    /// (ProjektDatenquelle.berichterstellung.cs).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {

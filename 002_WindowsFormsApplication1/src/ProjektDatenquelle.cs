@@ -88,7 +88,7 @@ namespace WindowsFormsApplication1
         /// Die BHKW-Vergleichsgruppe des Projekts: seine BHKW (Tab_BHKW) und die Wirtschaftlichkeits-
         /// vorgaben (Tab_ProjektWirtschaftlichkeit); <c>null</c>, wenn das Projekt kein BHKW hat.
         /// Der Katalog liest den Gesetzeskatalog (<see cref="GesetzKatalog"/>); die KWKG-Angaben je
-        /// Anlage, die Vorgaben und die Ergebnisse führt ProjektDatenquelle.bhw.cs.
+        /// Anlage, die Vorgaben und die Ergebnisse führt ProjektDatenquelle.bhkwwirtschaftlichkeit.cs.
         /// </summary>
         public BhkwDialogDaten? BhkwDaten(int idProjekt)
         {

@@ -20,7 +20,7 @@ namespace WindowsFormsApplication1
     /// (<see cref="KatalogBrowserDialog"/>) über der Stammtabelle des <see cref="Geraeteprofil"/>.
     /// Die Detailfelder des <see cref="KatalogBrowserProfil"/> stehen, soweit die Stammtabelle eine
     /// Spalte dafür hat; ein ausgelieferter Satz (<c>ReadOnly</c>) wird weder geschrieben noch
-    /// gelöscht. Jede Art bringt ihren Katalogeditor mit (Heizkessel und BHKW in <c>mzk</c>).
+    /// gelöscht. Jede Art bringt ihren Katalogeditor mit (Heizkessel und BHKW in <c>kesselbhkweditoren</c>).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {

@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1
     /// Die Gaben der Gebäudeseite des Projektassistenten: die Gebäude des Projekts aus
     /// <c>Tab_Gebaeude</c>, der Gebäudekatalog, das Anlegen der Projektkopie, die Wahl der
     /// Klimaregion, die Gaben, mit denen der Gebäudeeditor ein Gebäude oder einen Katalogsatz öffnet,
-    /// und die Einfuhr und Ausfuhr eines Gebäudes (<c>ProjektDatenquelle.gx.cs</c>).
+    /// und die Einfuhr und Ausfuhr eines Gebäudes (<c>ProjektDatenquelle.gebaeudeaustausch.cs</c>).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {

@@ -12,7 +12,7 @@ namespace WindowsFormsApplication1
     /// Die Gaben der Stammdatenmasken für Baustoffe, Bauteilaufbauten, Sonnenschutz, Sonneneintragsanteile und Betriebskalender:
     /// je Maske ihre Parameter nach Namen, die Delegaten an die Steuerklassen des Kerns gebunden.
     /// CSV-Datei und Vorlage von Sonnenschutz und Sonneneintragsanteilen gehen über die Dateiwahl des
-    /// Programms (ProjektDatenquelle.csv.cs).
+    /// Programms (ProjektDatenquelle.csvausgaben.cs).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {

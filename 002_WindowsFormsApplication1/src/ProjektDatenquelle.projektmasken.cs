@@ -15,7 +15,7 @@ namespace WindowsFormsApplication1
     /// Die Gaben der Projektmasken „Als Variante speichern“, „Speichern unter“ und „Projekte
     /// exportieren und importieren“: die Projektliste aus <c>Tab_Projekt</c> und die Lese- und
     /// Prüfwege, die der Kern dafür hat, und für „Speichern unter“ die tiefe Kopie eines Projekts
-    /// (<see cref="ProjektKopieren"/>), die auch „Als Variante speichern“ kopiert (ProjektDatenquelle.var.cs).
+    /// (<see cref="ProjektKopieren"/>), die auch „Als Variante speichern“ kopiert (ProjektDatenquelle.varianten.cs).
     /// </summary>
     public sealed partial class ProjektDatenquelle
     {

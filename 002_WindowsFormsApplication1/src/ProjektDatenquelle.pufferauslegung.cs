@@ -14,7 +14,7 @@ namespace WindowsFormsApplication1
     /// Heizzone des Heizungs- und Prozesspuffers (<see cref="HeizzoneRechner"/>, Kriterien der
     /// Vorlage), die Solarzone (<see cref="SolarzoneRechner"/>), die Bemessung, der
     /// Katalogvorschlag, die Kennzahlen und die Prüfungen der Klasse; für einen Kältespeicher die
-    /// Kältezone (<see cref="KaeltezoneRechner"/>, Teildatei <c>.hkz</c>). Die Warmwasserzone hat im
+    /// Kältezone (<see cref="KaeltezoneRechner"/>, Teildatei <c>.pufferkaeltezone</c>). Die Warmwasserzone hat im
     /// Kern keine Rechenregel; die Seite lässt sie aus. Klassenwahl und Nachbarstufen: Teildateien <c>.pufferklassenwahl</c>, <c>.puffernachbarstufen</c>. Das Kälte-Ladefenster rechnet die Kältezone neu (<see cref="KaelteLadefensterSetzen"/>).
     /// </summary>
     public sealed partial class ProjektDatenquelle

@@ -9,7 +9,7 @@ using WindowsFormsApplication1.MyResource;
 namespace WindowsFormsApplication1
 {
     /// <summary>
-    /// Der Sammelimport des Projekttransfers, das Gegenstück zum Sammelexport (ProjektDatenquelle.dw.cs):
+    /// Der Sammelimport des Projekttransfers, das Gegenstück zum Sammelexport (ProjektDatenquelle.sammelexport.cs):
     /// ein Paket oder die Pakete <c>*.wpx</c> eines Ordners aus der Dateiwahl des Programms, je Paket eingelesen wie die
     /// Einzeleinfuhr (<see cref="PaketImportieren"/>), und der Bericht neben dem Paket.
     /// </summary>

@@ -355,10 +355,10 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Die Klimadaten: die Regionen des Katalogs (<c>Tab_Klimaregion_STAMM</c>, Schlüssel ist der
-        /// Name), ihre Ansicht (ProjektDatenquelle.klia.cs), ihre Exportdaten (<see cref="KlimaExportCtrl"/>), der Sommerklimatyp
+        /// Name), ihre Ansicht (ProjektDatenquelle.klimaansicht.cs), ihre Exportdaten (<see cref="KlimaExportCtrl"/>), der Sommerklimatyp
         /// (<see cref="SommerklimaregionCtrl"/>, von der Karte gewählt: Herkunft MANUELL), die Dateiwahl
         /// des Programms, die Vorschau (Suchen), das Einlesen einer Datei mit Abbruch und das Löschen
-        /// (ProjektDatenquelle.kli.cs) und die Farbwahl der Diagramme (<see cref="DiagrammfarbeSchreiben"/>).
+        /// (ProjektDatenquelle.klimaeinlesen.cs) und die Farbwahl der Diagramme (<see cref="DiagrammfarbeSchreiben"/>).
         /// </summary>
         public IReadOnlyDictionary<string, object?>? KlimadatenGaben()
         {
@@ -479,7 +479,7 @@ namespace WindowsFormsApplication1
         /// Die Verwaltung der Stromganglinien (<see cref="StromganglinieStammCtrl"/>): der Stamm als
         /// Katalog mit Bezeichner und Zeitinterval, die Projekte, die eine Ganglinie unter ihrem
         /// Bezeichner führen, das Löschen nicht ausgelieferter Ganglinien und das Einlesen einer Datei
-        /// über die Dateiwahl (ProjektDatenquelle.gli.cs), dazu die Ansicht einer Ganglinie.
+        /// über die Dateiwahl (ProjektDatenquelle.ganglinieneinlesen.cs), dazu die Ansicht einer Ganglinie.
         /// </summary>
         public IReadOnlyDictionary<string, object?>? StromganglinieAdminGaben()
         {

@@ -14,7 +14,7 @@ namespace WindowsFormsApplication1
     /// die Wärmelastgänge des Projekts (<c>Z_ProjektWaermebedarf</c> mit ihrer Projektkopie in
     /// <c>Tab_Waermebedarf</c>), der Stamm <c>Tab_Waermebedarf_STAMM</c> als Katalog, das Aufnehmen
     /// als Kopie des Stammgangs mit seinen Stundenwerten, das Einlesen einer Datei in den Stamm
-    /// (ProjektDatenquelle.gli.cs) und das Schreiben der Liste, sobald der
+    /// (ProjektDatenquelle.ganglinieneinlesen.cs) und das Schreiben der Liste, sobald der
     /// Dialog eine Änderung meldet. Der Kern trägt je Zeile nur, ob sie gekühlt wird (<c>Kaelte_Art</c>
     /// gesetzt, sonst Heizung, wie die Simulation sie liest); die Kanäle sind daher Heizung und Kühlung.
     /// </summary>

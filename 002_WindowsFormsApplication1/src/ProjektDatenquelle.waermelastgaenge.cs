@@ -15,7 +15,7 @@ namespace WindowsFormsApplication1
     /// <c>Tab_Waermebedarf_STAMM</c> als Katalog mit Blatt (Jahresgang und Kennzahlen), die Projekte,
     /// die einen Gang unter seinem Bezeichner führen, das Löschen nicht ausgelieferter Gänge, die
     /// Verwendung (Wärme, Kälte, beide) und das Einlesen einer Datei über die Dateiwahl in den Stamm
-    /// (<see cref="GanglinienZiel.Waermebedarf"/>, ProjektDatenquelle.gli.cs), aus dem die
+    /// (<see cref="GanglinienZiel.Waermebedarf"/>, ProjektDatenquelle.ganglinieneinlesen.cs), aus dem die
     /// Wärmebedarfsseite des Assistenten aufnimmt.
     /// </summary>
     public sealed partial class ProjektDatenquelle
