@@ -69,10 +69,9 @@ namespace WindowsFormsApplication1
     internal static IReadOnlyCollection<string> Namensgruppen(string zonenname, bool? wohngebaeude)
     {
         var (_, alle) = Stichwort(zonenname);
-        var kandidaten = alle
+        return alle
             .Where(k => wohngebaeude != false || k != "W")
             .Select(Gruppe).Where(g => g != null).ToHashSet(StringComparer.Ordinal);
-        return kandidaten;
     }
     internal static IReadOnlyCollection<string> Profilgruppen(string profilname, string nummer)
     {

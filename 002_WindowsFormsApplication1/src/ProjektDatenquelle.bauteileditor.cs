@@ -96,8 +96,7 @@ namespace WindowsFormsApplication1
         private static IReadOnlyDictionary<string, object> Entwurfsgaben(BauteilEntwurfsquelle quelle)
         {
             int neu = Interlocked.Decrement(ref _entwurfsaufbau);
-            var gaben = Editorgaben(quelle.IdProjekt, () => quelle.Bauteil(), quelle.Zone, neu);
-            return gaben;
+            return Editorgaben(quelle.IdProjekt, () => quelle.Bauteil(), quelle.Zone, neu);
         }
 
         /// <summary>Die gemeinsamen Lese- und Rechenwege des Editors zu einem Bauteil im Projekt, mit dem Feuchtenachweis.</summary>

@@ -46,8 +46,7 @@ namespace WindowsFormsApplication1
             string ordner = Path.GetDirectoryName(pfad);
             if (!string.IsNullOrEmpty(ordner)) Directory.CreateDirectory(ordner);
             bool neu = BasisschemaAnlegen();
-            var lauf = Ausfuehren(neu);
-            return lauf;
+            return Ausfuehren(neu);
         }
 
         /// <summary>

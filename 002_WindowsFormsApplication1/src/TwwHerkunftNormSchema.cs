@@ -53,8 +53,7 @@ namespace WindowsFormsApplication1
         {
             // The order is the six master tables first, then the project table, which is also the
             // order the prerequisite checks report a missing table in.
-            var liste = new System.Collections.Generic.List<string>(TABELLEN) { PROJEKTTABELLE };
-            return liste;
+            return new System.Collections.Generic.List<string>(TABELLEN) { PROJEKTTABELLE };
         }
 
         /// <summary>
