@@ -398,9 +398,9 @@ public static class LadeprofilCtrl
             Fehler(Ladebefundcode.MODUS_PV);
 
         // Standzeiten: höchstens 21, jeder Satz im Raster, mit Dauer, ohne Überlappung.
-        const int W = 672;
+        const int W = LadeFestwerte.VIERTEL_JE_WOCHE;
         List<LadestandzeitModel> sz = m.Standzeiten ?? new List<LadestandzeitModel>();
-        if (sz.Count > 21)
+        if (sz.Count > LadeFestwerte.STANDZEITEN_MAX)
             Fehler(Ladebefundcode.ZU_VIELE_SAETZE, null, null, null, sz.Count);
         bool[][] sw = new bool[sz.Count][];
         List<int> gueltige = new List<int>();   // Indizes der fachlich gültigen Sätze
@@ -467,7 +467,7 @@ public static class LadeprofilCtrl
         // Leistungsgrenzen: höchstens 21, jeder Satz im Raster; außer in den Modi Min-PV
         // und Sofort ein Hinweis bei einer Grenze unter der Mindestleistung.
         List<LadeleistungsgrenzeModel> gz = m.Leistungsgrenzen ?? new List<LadeleistungsgrenzeModel>();
-        if (gz.Count > 21)
+        if (gz.Count > LadeFestwerte.GRENZFENSTER_MAX)
             Fehler(Ladebefundcode.GZ_ZU_VIELE, null, null, null, gz.Count);
         for (int i = 0; i < gz.Count; i++)
         {
@@ -532,13 +532,13 @@ public static class LadeprofilCtrl
     {
         if (m == null) throw new ArgumentNullException(nameof(m));
         Ladegruppe g = m.ZuLadegruppe("", m.IdStromverbraucher);
-        double[] abdeckung = new double[672];
+        double[] abdeckung = new double[LadeFestwerte.VIERTEL_JE_WOCHE];
         double gruppenbedarf = 0;
         int fehlstarts = 0;
         double gruppenleistung = g.GruppenleistungKw;
-        bool[] grundbelegung = new bool[672];
+        bool[] grundbelegung = new bool[LadeFestwerte.VIERTEL_JE_WOCHE];
         foreach (Standzeit s in g.Standzeiten)
-            for (int v = 0; v < s.DauerViertel; v++) grundbelegung[(s.AnkunftWoche + v) % 672] = true;
+            for (int v = 0; v < s.DauerViertel; v++) grundbelegung[(s.AnkunftWoche + v) % LadeFestwerte.VIERTEL_JE_WOCHE] = true;
         foreach (Standzeit s in g.Standzeiten)
         {
             if (s.DauerViertel == 0) continue;
@@ -546,7 +546,7 @@ public static class LadeprofilCtrl
             // A stay whose previous quarter hour is already occupied continues an earlier one.
             // Only a stay preceded by a free slot counts as a start and loads a trip demand, so
             // stays that touch each other charge once and not twice.
-            if (grundbelegung[(anfang - 1 + 672) % 672]) continue;   // kein Erststart
+            if (grundbelegung[(anfang - 1 + LadeFestwerte.VIERTEL_JE_WOCHE) % LadeFestwerte.VIERTEL_JE_WOCHE]) continue;   // kein Erststart
             fehlstarts++;
             double e = g.Anzahl * Math.Max(0, s.FahrstreckeKm)
                           * g.VerbrauchKwhJe100Km / 100;   // kWh
@@ -555,9 +555,9 @@ public static class LadeprofilCtrl
             // The demand is spread from arrival on, at most group power × 0.25 kWh per quarter
             // hour, until it is met or the occupied run ends. Example: 30 kWh at 40 kW gives 10
             // kWh each in three quarter hours, shown as 40 kW per slot.
-            for (int v = 0; v < 672 && rest > 1e-12 && gruppenleistung > 0; v++)
+            for (int v = 0; v < LadeFestwerte.VIERTEL_JE_WOCHE && rest > 1e-12 && gruppenleistung > 0; v++)
             {
-                int feld = (anfang + v) % 672;
+                int feld = (anfang + v) % LadeFestwerte.VIERTEL_JE_WOCHE;
                 // Charging never reaches past the end of the occupied run. Demand that is still
                 // left over stays uncovered.
                 if (!grundbelegung[feld]) break;
