@@ -8,32 +8,32 @@ namespace WindowsFormsApplication1;
 /// <summary>Vorstufe für die Sorptions-Kälteerzeugung (Plan, Nachstufe, Speicher).</summary>
 public sealed class Sorptionsvorstufe
 {
-	public readonly double[] BedarfRaum = new double[8760];
+	public readonly double[] BedarfRaum = new double[STUNDEN];
 
-	public readonly double[] BedarfProzess = new double[8760];
+	public readonly double[] BedarfProzess = new double[STUNDEN];
 
-	public readonly double[] Plan = new double[8760];
+	public readonly double[] Plan = new double[STUNDEN];
 
-	public readonly double[] Offen = new double[8760];
+	public readonly double[] Offen = new double[STUNDEN];
 
-	public readonly double[] Ist = new double[8760];
+	public readonly double[] Ist = new double[STUNDEN];
 
-	public readonly double[] IstVorlaufC = new double[8760];
+	public readonly double[] IstVorlaufC = new double[STUNDEN];
 
-	private readonly double[] _vorlaufGewicht = new double[8760];
+	private readonly double[] _vorlaufGewicht = new double[STUNDEN];
 
 	public readonly Dictionary<int, double[]> IstJeQuelle = new Dictionary<int, double[]>();
 
 	private readonly Dictionary<int, double> _vorlaufJeQuelle = new Dictionary<int, double>();
 
-	public readonly double[] KaelteRaum = new double[8760];
+	public readonly double[] KaelteRaum = new double[STUNDEN];
 
-	public readonly double[] KaelteProzess = new double[8760];
+	public readonly double[] KaelteProzess = new double[STUNDEN];
 
-	public readonly double[] Strom = new double[8760];
+	public readonly double[] Strom = new double[STUNDEN];
 
 	/// <summary>Die Stunde des eigenen Rückkühlwerks der Maschine, wenn sie lief; sonst <c>null</c>.</summary>
-	public readonly RueckkuehlwerkStunde?[] Rueckkuehlung = new RueckkuehlwerkStunde?[8760];
+	public readonly RueckkuehlwerkStunde?[] Rueckkuehlung = new RueckkuehlwerkStunde?[STUNDEN];
 
 	public readonly HashSet<int> Vorrang = new HashSet<int>();
 
@@ -53,21 +53,21 @@ public sealed class Sorptionsvorstufe
 
 	public int KaeltestundeBis = -1;
 
-	public readonly double[] LadeOffen = new double[8760];
+	public readonly double[] LadeOffen = new double[STUNDEN];
 
-	public readonly double[] LadeIst = new double[8760];
+	public readonly double[] LadeIst = new double[STUNDEN];
 
-	public readonly double[] Ladeangebot = new double[8760];
+	public readonly double[] Ladeangebot = new double[STUNDEN];
 
-	private readonly double[] _ladeAntrieb = new double[8760];
+	private readonly double[] _ladeAntrieb = new double[STUNDEN];
 
-	private readonly double[] _ladeStrom = new double[8760];
+	private readonly double[] _ladeStrom = new double[STUNDEN];
 
-	public readonly double[] Speicherladung = new double[8760];
+	public readonly double[] Speicherladung = new double[STUNDEN];
 
-	public readonly double[] SpeicherAntrieb = new double[8760];
+	public readonly double[] SpeicherAntrieb = new double[STUNDEN];
 
-	public readonly double[] SpeicherStrom = new double[8760];
+	public readonly double[] SpeicherStrom = new double[STUNDEN];
 
 	public const int STUNDEN = 8760;
 
@@ -165,7 +165,7 @@ public sealed class Sorptionsvorstufe
 
 	public double AusPufferLiefern(int h, double kwh, double vorlaufC)
 	{
-		if (h < 0 || h >= 8760 || !(kwh > 0.0))
+		if (h < 0 || h >= STUNDEN || !(kwh > 0.0))
 		{
 			return 0.0;
 		}
@@ -211,7 +211,7 @@ public sealed class Sorptionsvorstufe
 		}
 		// A mask factor outside the open range (0, 1) leaves the full nominal power; only a
 		// partial factor reduces it.
-		double num3 = (((QuellMaske.TryGetValue(quelle, out var value2) && value2 != null && h >= 0 && h < 8760) ? value2.Faktor(h) : 1.0));
+		double num3 = (((QuellMaske.TryGetValue(quelle, out var value2) && value2 != null && h >= 0 && h < STUNDEN) ? value2.Faktor(h) : 1.0));
 		if (!(num3 > 0.0) || !(num3 < 1.0))
 		{
 			return value;
@@ -383,7 +383,7 @@ public sealed class Sorptionsvorstufe
 
 	public bool QuelleFrei(int quelle, int h)
 	{
-		if (!QuellMaske.TryGetValue(quelle, out var value) || value == null || h < 0 || h >= 8760)
+		if (!QuellMaske.TryGetValue(quelle, out var value) || value == null || h < 0 || h >= STUNDEN)
 		{
 			return true;
 		}
@@ -402,7 +402,7 @@ public sealed class Sorptionsvorstufe
 
 	public double QuellRestKwh(int quelle, int h)
 	{
-		if (!QuellMaske.TryGetValue(quelle, out var value) || value == null || h < 0 || h >= 8760 || !QuellNennKw.TryGetValue(quelle, out var value2) || !(value2 > 0.0))
+		if (!QuellMaske.TryGetValue(quelle, out var value) || value == null || h < 0 || h >= STUNDEN || !QuellNennKw.TryGetValue(quelle, out var value2) || !(value2 > 0.0))
 		{
 			return double.PositiveInfinity;
 		}
@@ -454,7 +454,7 @@ public sealed class Sorptionsvorstufe
 		{
 			return;
 		}
-		for (int i = 0; i < 8760; i++)
+		for (int i = 0; i < STUNDEN; i++)
 		{
 			PlanUebernehmen(i, BedarfRaum[i], BedarfProzess[i], PlanDerStunde(i, BedarfRaum[i], BedarfProzess[i]));
 		}
@@ -531,7 +531,7 @@ public sealed class Sorptionsvorstufe
 
 	public Sorptionsplanstunde PlanStundeRechnen(int h, double raumKwh, double prozessKwh)
 	{
-		if (h < 0 || h >= 8760 || !PlanBeginnen())
+		if (h < 0 || h >= STUNDEN || !PlanBeginnen())
 		{
 			return default(Sorptionsplanstunde);
 		}
@@ -542,7 +542,7 @@ public sealed class Sorptionsvorstufe
 
 	public Sorptionsplanstunde PlanStundeGesperrt(int h, double raumKwh, double prozessKwh)
 	{
-		if (Puffer == null || h < 0 || h >= 8760)
+		if (Puffer == null || h < 0 || h >= STUNDEN)
 		{
 			return default(Sorptionsplanstunde);
 		}
@@ -582,7 +582,7 @@ public sealed class Sorptionsvorstufe
 
 	public Sorptionsplanstunde PlanStundeGedeckelt(int h, double raumKwh, double prozessKwh, Sorptionsplanstunde p, double angebotKwh)
 	{
-		if (!(p.AntriebKwh > angebotKwh) || h < 0 || h >= 8760 || Antrieb == null || Maschine == null)
+		if (!(p.AntriebKwh > angebotKwh) || h < 0 || h >= STUNDEN || Antrieb == null || Maschine == null)
 		{
 			return p;
 		}
@@ -618,13 +618,13 @@ public sealed class Sorptionsvorstufe
 		{
 			if (_kappungAngebot == null)
 			{
-				_kappungAngebot = new double[8760];
+				_kappungAngebot = new double[STUNDEN];
 			}
 			if (_kappungVorlauf == null)
 			{
 				// NaN marks hours without an offer temperature; only hour h is set, and reset
 				// again afterwards, so the arrays can be reused.
-				_kappungVorlauf = Enumerable.Repeat(double.NaN, 8760).ToArray();
+				_kappungVorlauf = Enumerable.Repeat(double.NaN, STUNDEN).ToArray();
 			}
 			_kappungAngebot[h] = angebotKwh;
 			_kappungVorlauf[h] = vorlaufC;
@@ -653,7 +653,7 @@ public sealed class Sorptionsvorstufe
 
 	public double VerwertbarKwh(int h, double angebotKwh, double vorlaufNeuC = double.NaN)
 	{
-		if (h < 0 || h >= 8760 || !(angebotKwh > 0.0))
+		if (h < 0 || h >= STUNDEN || !(angebotKwh > 0.0))
 		{
 			return 0.0;
 		}
@@ -700,7 +700,7 @@ public sealed class Sorptionsvorstufe
 
 	public void PlanStundeUebernehmen(int h, double raumKwh, double prozessKwh, Sorptionsplanstunde p)
 	{
-		if (h >= 0 && h < 8760 && Antrieb != null && Maschine != null)
+		if (h >= 0 && h < STUNDEN && Antrieb != null && Maschine != null)
 		{
 			PlanUebernehmen(h, (raumKwh > 0.0) ? raumKwh : 0.0, (prozessKwh > 0.0) ? prozessKwh : 0.0, p);
 		}
@@ -724,7 +724,7 @@ public sealed class Sorptionsvorstufe
 
 	public double Liefern(int quelle, int h, double kwh, double vorlaufC)
 	{
-		if (h < 0 || h >= 8760 || !(kwh > 0.0))
+		if (h < 0 || h >= STUNDEN || !(kwh > 0.0))
 		{
 			return 0.0;
 		}
@@ -741,7 +741,7 @@ public sealed class Sorptionsvorstufe
 
 	public double LiefernLadung(int quelle, int h, double kwh, double vorlaufC)
 	{
-		if (!Laedt || h < 0 || h >= 8760 || !(kwh > 0.0))
+		if (!Laedt || h < 0 || h >= STUNDEN || !(kwh > 0.0))
 		{
 			return 0.0;
 		}
@@ -760,7 +760,7 @@ public sealed class Sorptionsvorstufe
 		{
 			if (!_ladeVorab.TryGetValue(quelle, out var value))
 			{
-				_ladeVorab[quelle] = value = new double[8760];
+				_ladeVorab[quelle] = value = new double[STUNDEN];
 			}
 			value[h] += num;
 		}
@@ -771,7 +771,7 @@ public sealed class Sorptionsvorstufe
 
 	public double LadungZurueckgeben(int h, Func<int, int, double, bool> zurueck)
 	{
-		if (_ladeVorab.Count == 0 || h < 0 || h >= 8760 || zurueck == null)
+		if (_ladeVorab.Count == 0 || h < 0 || h >= STUNDEN || zurueck == null)
 		{
 			return 0.0;
 		}
@@ -855,14 +855,14 @@ public sealed class Sorptionsvorstufe
 		IstKwh += x;
 		if (!IstJeQuelle.TryGetValue(quelle, out var value))
 		{
-			IstJeQuelle[quelle] = value = new double[8760];
+			IstJeQuelle[quelle] = value = new double[STUNDEN];
 		}
 		value[h] += x;
 		if (Quellbuch != null)
 		{
 			if (!Quellbuch.TryGetValue(quelle, out var value2))
 			{
-				Quellbuch[quelle] = value2 = new double[8760];
+				Quellbuch[quelle] = value2 = new double[STUNDEN];
 			}
 			value2[h] += x;
 		}
@@ -889,13 +889,13 @@ public sealed class Sorptionsvorstufe
 		{
 			return;
 		}
-		for (int i = 0; i < 8760; i++)
+		for (int i = 0; i < STUNDEN; i++)
 		{
 			// Mean flow temperature is worked out for all hours before any hour runs, because the
 			// drive reads the whole series.
 			IstVorlaufC[i] = ((Ist[i] > 0.0) ? (_vorlaufGewicht[i] / Ist[i]) : double.NaN);
 		}
-		for (int j = 0; j < 8760; j++)
+		for (int j = 0; j < STUNDEN; j++)
 		{
 			NachstufeDerStunde(j);
 		}
@@ -960,7 +960,7 @@ public sealed class Sorptionsvorstufe
 
 	public void NachstufeStundeRechnen(int h, double raumKwh, double prozessKwh)
 	{
-		if (h >= 0 && h < 8760 && NachstufeBeginnen())
+		if (h >= 0 && h < STUNDEN && NachstufeBeginnen())
 		{
 			BedarfRaum[h] = ((raumKwh > 0.0) ? raumKwh : 0.0);
 			BedarfProzess[h] = ((prozessKwh > 0.0) ? prozessKwh : 0.0);
@@ -985,7 +985,7 @@ public sealed class Sorptionsvorstufe
 	public void LadeJeStundeBeginnen()
 	{
 		LadeJeStunde = true;
-		for (int i = 0; i < 8760; i++)
+		for (int i = 0; i < STUNDEN; i++)
 		{
 			if (LadeIst[i] > 0.0)
 			{
@@ -1014,7 +1014,7 @@ public sealed class Sorptionsvorstufe
 
 	public void LadeStellen(int h)
 	{
-		if (!LadeJeStunde || !Laedt || LadeFrei == null || h <= _ladeUhr || h < 0 || h >= 8760)
+		if (!LadeJeStunde || !Laedt || LadeFrei == null || h <= _ladeUhr || h < 0 || h >= STUNDEN)
 		{
 			return;
 		}
@@ -1062,7 +1062,7 @@ public sealed class Sorptionsvorstufe
 
 	public double LadeangebotOffen(int h)
 	{
-		if (h < 0 || h >= 8760 || !(Ladeangebot[h] - Speicherladung[h] > 0.0))
+		if (h < 0 || h >= STUNDEN || !(Ladeangebot[h] - Speicherladung[h] > 0.0))
 		{
 			return 0.0;
 		}
@@ -1181,7 +1181,7 @@ public sealed class Sorptionsvorstufe
 		}
 		int returnValue = 0;
 		double a_ = 0.0;
-		for (int i = 0; i < 8760; i++)
+		for (int i = 0; i < STUNDEN; i++)
 		{
 			// Heat balance of the machine: heat rejected must equal cooling plus drive heat plus
 			// auxiliary power within the tolerance margin.
