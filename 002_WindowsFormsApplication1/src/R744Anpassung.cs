@@ -127,8 +127,8 @@ namespace WindowsFormsApplication1
                 // Each point is compared with all earlier points, so the message names the first
                 // earlier point that lies within 0.05 K on both temperatures.
                 for (int j = 0; j < i; j++)
-                    if (Math.Abs(punkte[j].LufteintrittC - p.LufteintrittC) < 0.05
-                        && Math.Abs(punkte[j].KaltwasserC - p.KaltwasserC) < 0.05)
+                    if (Math.Abs(punkte[j].LufteintrittC - p.LufteintrittC) < TEMPERATUR_UNTERSCHIED_K
+                        && Math.Abs(punkte[j].KaltwasserC - p.KaltwasserC) < TEMPERATUR_UNTERSCHIED_K)
                         return Text(WindowsFormsApplication1.MyResource.Resource.R744_ANP_PUNKT_DOPPELT,
                                     j + 1, i + 1);
             }

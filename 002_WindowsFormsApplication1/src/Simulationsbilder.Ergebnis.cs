@@ -517,13 +517,13 @@ namespace WindowsFormsApplication1
 
         public static Zeichnung.Zeichenmodell PvBedarfBilanz(Simulationsbildsprache s, PvBedarfsteile t)
         {
-            var mitSpeicher = t.AusSpeicher > 0.0005;
+            var mitSpeicher = t.AusSpeicher > PvBedarfsteile.SCHWELLE;
             var segmente = new List<ChartRenderer.Bilanzsegment>
             {
                 new ChartRenderer.Bilanzsegment(s.T("SIMERG_SEGMENT_DIREKT_GENUTZT"), t.DirektGenutzt, Zeichnung.Farbrolle.STROM_PV),
             };
             if (mitSpeicher) segmente.Add(new ChartRenderer.Bilanzsegment(s.T("SIMERG_SEGMENT_AUS_STROMSPEICHER"), t.AusSpeicher, Zeichnung.Farbrolle.STROM_SPEICHER));
-            if (t.Uebrig > 0.0005) segmente.Add(new ChartRenderer.Bilanzsegment(s.T("SIMERG_SEGMENT_UEBRIGE_DECKUNG"), t.Uebrig, mitSpeicher ? Zeichnung.Farbrolle.SERIE_4 : Zeichnung.Farbrolle.STROM_SPEICHER));
+            if (t.Uebrig > PvBedarfsteile.SCHWELLE) segmente.Add(new ChartRenderer.Bilanzsegment(s.T("SIMERG_SEGMENT_UEBRIGE_DECKUNG"), t.Uebrig, mitSpeicher ? Zeichnung.Farbrolle.SERIE_4 : Zeichnung.Farbrolle.STROM_SPEICHER));
             segmente.Add(new ChartRenderer.Bilanzsegment(s.T("UI.VerbleibenderBedarf"), t.Rest, Zeichnung.Farbrolle.REST, bedenkentraeger: true));
             return ChartRenderer.BilanzbalkenModell(s.T("SIMUEB_LBL_STROMBEDARF"), s.Hundert(t.Bedarf), segmente, einheit: MWH_A);
         }

@@ -637,9 +637,9 @@ public sealed class WaermepumpeR744Kreisprozess
     private void KennfeldBauen()
     {
         var uhr = Stopwatch.StartNew();
-        _q = Achse(QUELLE_MIN_C, 25, QUELLE_SCHRITT_K);
+        _q = Achse(QUELLE_MIN_C, QUELLE_MAX_C, QUELLE_SCHRITT_K);
         _v = Verdichtet(
-            Achse(25, VORLAUF_MAX_C, VORLAUF_SCHRITT_K),
+            Achse(VORLAUF_MIN_C, VORLAUF_MAX_C, VORLAUF_SCHRITT_K),
             25,
             VORLAUF_DICHT_K,
             VORLAUF_DICHT_SCHRITT_K);
