@@ -141,7 +141,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Messwesen §3.3 (DECISIONS 59.2): legt das R744-Kindblatt — sofern je ein
+        /// Messwesen §3.3: legt das R744-Kindblatt — sofern je ein
         /// Zeilendatensatz vorliegt — in derselben Transaktion wie der Kopf an.
         /// Beim Aufrufer kaeltemaschine.speichern liegt die vollständige
         /// Vorbereitung längst zurück. Vor dem Schema-Stand wirkungslos (§6.2).
@@ -157,7 +157,7 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Messwesen §3.3 / §10.1 (DECISIONS 59.2): die R744-Vorbereitung beim
+        /// Messwesen §3.3 / §10.1: die R744-Vorbereitung beim
         /// Speichern der Maske.
         /// <list type="bullet">
         /// <item><description><c>null</c>: ohne R744-Bereich oder ohne Schema —
@@ -273,7 +273,7 @@ namespace WindowsFormsApplication1
                 ?? Band(R.R744_FELD_LAMBDAV_B, s.LambdaV_b, -0.500, 0.100)
                 ?? Band(R.R744_FELD_VARIANTENFAKTOR, s.Variantenfaktor, 0.800, 1.300)
                 ?? Band(R.R744_FELD_GUETE, s.Kennlinie_Guete, 0, 100)
-                // Systemvariantenfelder (Realisierungsplan_DECISIONS 59.4): die
+                // Systemvariantenfelder: die
                 // Mindestbreite gegen den Vollast-Saugdruck 0°C/0 K der Vorlage.
                 ?? R744SystemvariantenFelder.Pruefen(s.Systemvariante,
                         s.EjektorWirkungsgrad, s.MitteldruckBar, s.MitteldruckMaxBar, () => SaugdruckNennBar(s));
@@ -414,7 +414,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// Nenn-Saugdruck des Standardkreislaufs (SPEC §6.3: 0°C Saugdruck, 0 K) —
-        /// die Grundlage der Untergrenze des Mitteldruckbands (DECISIONS 59.4).
+        /// die Grundlage der Untergrenze des Mitteldruckbands.
         /// </summary>
         private static double SaugdruckNennBar(KaeltemaschineR744Model s)
         {
@@ -452,7 +452,7 @@ namespace WindowsFormsApplication1
                 s.LambdaV_b,
                 s.Variantenfaktor ?? 1,
                 Leer(s.Systemvariante) ?? "EINSTUFIG")
-            { // Systemvariantenfelder (DECISIONS 59.4): Null = Vorlagengröße (GERAET.md §8)
+            { // Systemvariantenfelder: Null = Vorlagengröße (GERAET.md §8)
                 // The system-variant fields are passed on unchanged; null means the template's own
                 // value is used.
                 EjektorWirkungsgrad = s.EjektorWirkungsgrad,

@@ -38,7 +38,7 @@ namespace WindowsFormsApplication1 {
     /// R744-Prozess.</summary>
     public R744Stundenwert? R744 { get; init; }
 
-    /// <summary>Kältemaschinen mit eigenem hydraulischen Rückkühlwerk (DK-00105 §1.1, PR-00039-K).</summary>
+    /// <summary>Kältemaschinen mit eigenem hydraulischen Rückkühlwerk (DK-00105 §1.1).</summary>
     public readonly bool MitRueckkuehlwerk;
     /// <summary>
     /// Holds its default value whenever MitRueckkuehlwerk is false.

@@ -40,7 +40,7 @@ namespace WindowsFormsApplication1
     }
 
     /// <summary>Projektpruefungs-Entscheidung, die Prüfung der Erzeuger eines Projekts
-    /// (Anlage-Projektpruefung.md, AP-A6): Eingang bauen, F-Gase-Datensätze
+    /// (Anlage-Projektpruefung.md): Eingang bauen, F-Gase-Datensätze
     /// auswählen, <see cref="Kaeltemittelzulaessigkeit.Pruefen"/> aufrufen. Keine eigenen UI-Elemente
     /// (§8.3).</summary>
     public static class KaeltemittelProjektpruefung

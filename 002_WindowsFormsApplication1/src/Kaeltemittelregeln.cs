@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace WindowsFormsApplication1
 {
     /// <summary>Grenzwert-Datensätze der Klasse FGAS und ihre Zuordnung zu Eingang, Laden, Prüfung und
-    /// Bericht (Projekte/Anlage-Projektpruefung.md, AP-A2). Parameter vom Bediener gesetzt;
+    /// Bericht (Projekte/Anlage-Projektpruefung.md). Parameter vom Bediener gesetzt;
     /// der Schlüssel kodiert Geräteklasse, Band, Kriterium.</summary>
     public static class Kaeltemittelregeln
     {
