@@ -8,7 +8,7 @@ public static partial class KiDialoge
     /// Zahlfeld der Ladeprofilmaske auf "LadeprofilKiSicht." + <paramref name="pfad"/>; die Werte
     /// sind nicht negativ. Eine leere Einheit steht als keine.
     /// </summary>
-    private static KiDialogFeld ggs(string name, string pfad, string anzeige, string erl, string einheit, bool leerErlaubt)
+    private static KiDialogFeld LadeprofilZahlfeld(string name, string pfad, string anzeige, string erl, string einheit, bool leerErlaubt)
         => new KiDialogFeld(name, "LadeprofilKiSicht." + pfad, anzeige, KiParameterTyp.Zahl, erl,
             string.IsNullOrEmpty(einheit) ? null : einheit, leerErlaubt, null, null, false, false, null, 0d, null);
 
@@ -16,12 +16,12 @@ public static partial class KiDialoge
     /// Zahlfeld der höheren Eingabestufen des Zapfprofils auf "ZapfprofilKiSicht." +
     /// <paramref name="pfad"/>, leer erlaubt, mit den Grenzen <paramref name="min"/> und <paramref name="max"/>.
     /// </summary>
-    private static KiDialogFeld ggv(string name, string pfad, string anzeige, string erl, string einheit, double? min, double? max)
+    private static KiDialogFeld ZapfprofilStufenZahlfeld(string name, string pfad, string anzeige, string erl, string einheit, double? min, double? max)
         => new KiDialogFeld(name, "ZapfprofilKiSicht." + pfad, anzeige, KiParameterTyp.Zahl, erl,
             einheit, true, null, null, false, false, null, min, max);
 
     /// <summary>Auswahlfeld der höheren Eingabestufen des Zapfprofils auf "ZapfprofilKiSicht." + <paramref name="pfad"/>.</summary>
-    private static KiDialogFeld ggx(string name, string pfad, string anzeige, string erl, bool leerErlaubt)
+    private static KiDialogFeld ZapfprofilStufenAuswahlfeld(string name, string pfad, string anzeige, string erl, bool leerErlaubt)
         => new KiDialogFeld(name, "ZapfprofilKiSicht." + pfad, anzeige, KiParameterTyp.Auswahl, erl,
             null, leerErlaubt, null, null, false, false, null, null, null);
 
@@ -29,7 +29,7 @@ public static partial class KiDialoge
     /// Feld einer Ferienzeile des Zapfprofils auf "ZapfprofilKiSicht.Ferien[]." + <paramref name="pfad"/>;
     /// die Zeile benennt ihr Name (<c>EINHEITENKENNZEICHEN</c>).
     /// </summary>
-    private static KiDialogFeld ggw(string name, string pfad, string anzeige)
+    private static KiDialogFeld ZapfprofilFerienfeld(string name, string pfad, string anzeige)
         => new KiDialogFeld(name, "ZapfprofilKiSicht.Ferien[]." + pfad, anzeige, KiParameterTyp.Text, KiDialogTexte.ZpgFerienErl,
             null, true, null, EINHEITENKENNZEICHEN, false, false, null, null, null);
 }

@@ -39,25 +39,25 @@ public static partial class KiDialoge
         {
             new KiDialogFeld("bezeichnung", "LadeprofilKiSicht.Bezeichnung", KiDialogTexte.LadBezeichnungName,
                 KiParameterTyp.Text, KiDialogTexte.LadBezeichnungErl, null, true, null, null, false, false, null, null, null),
-            ggs("anzahl", "Anzahl", KiDialogTexte.LadAnzahlName, KiDialogTexte.LadAnzahlErl, "Stk.", false),
-            ggs("kapazitaet", "Kapazitaet", KiDialogTexte.LadKapazitaetName, KiDialogTexte.LadKapazitaetErl, "kWh", false),
-            ggs("verbrauch", "Verbrauch", KiDialogTexte.LadVerbrauchName, KiDialogTexte.LadVerbrauchErl, "kWh/100 km", false),
-            ggs("leistung_max", "LeistungMax", KiDialogTexte.LadLeistungMaxName, KiDialogTexte.LadLeistungMaxErl, "kW", false),
-            ggs("leistung_min", "LeistungMin", KiDialogTexte.LadLeistungMinName, KiDialogTexte.LadLeistungMinErl, "kW", false),
-            ggs("wirkungsgrad", "Wirkungsgrad", KiDialogTexte.LadWirkungsgradName, KiDialogTexte.LadWirkungsgradErl, "", false),
-            ggs("leistungsgrenze", "Leistungsgrenze", KiDialogTexte.LadLeistungsgrenzeName, KiDialogTexte.LadLeistungsgrenzeErl, "kW", true),
+            LadeprofilZahlfeld("anzahl", "Anzahl", KiDialogTexte.LadAnzahlName, KiDialogTexte.LadAnzahlErl, "Stk.", false),
+            LadeprofilZahlfeld("kapazitaet", "Kapazitaet", KiDialogTexte.LadKapazitaetName, KiDialogTexte.LadKapazitaetErl, "kWh", false),
+            LadeprofilZahlfeld("verbrauch", "Verbrauch", KiDialogTexte.LadVerbrauchName, KiDialogTexte.LadVerbrauchErl, "kWh/100 km", false),
+            LadeprofilZahlfeld("leistung_max", "LeistungMax", KiDialogTexte.LadLeistungMaxName, KiDialogTexte.LadLeistungMaxErl, "kW", false),
+            LadeprofilZahlfeld("leistung_min", "LeistungMin", KiDialogTexte.LadLeistungMinName, KiDialogTexte.LadLeistungMinErl, "kW", false),
+            LadeprofilZahlfeld("wirkungsgrad", "Wirkungsgrad", KiDialogTexte.LadWirkungsgradName, KiDialogTexte.LadWirkungsgradErl, "", false),
+            LadeprofilZahlfeld("leistungsgrenze", "Leistungsgrenze", KiDialogTexte.LadLeistungsgrenzeName, KiDialogTexte.LadLeistungsgrenzeErl, "kW", true),
             new KiDialogFeld("lademodus", "LadeprofilKiSicht.Lademodus", KiDialogTexte.LadModusName,
                 KiParameterTyp.Auswahl, KiDialogTexte.LadModusErl, null, false, null, null, false, false, null, null, null),
-            ggs("prognoseabschlag", "PrognoseAbschlag", KiDialogTexte.LadAbschlagName, KiDialogTexte.LadAbschlagErl, "%", false),
-            ggs("sicherheitszeit", "Sicherheitszeit", KiDialogTexte.LadSicherheitszeitName, KiDialogTexte.LadSicherheitszeitErl, "h", false),
-            ggs("reserve", "Reserve", KiDialogTexte.LadReserveName, KiDialogTexte.LadReserveErl, "%", false),
-            ggs("sofort", "Sofort", KiDialogTexte.LadSofortName, KiDialogTexte.LadSofortErl, "%", false),
-            ggs("ziel", "Ziel", KiDialogTexte.LadZielName, KiDialogTexte.LadZielErl, "%", false),
-            ggs("hoechst", "Hoechst", KiDialogTexte.LadHoechstName, KiDialogTexte.LadHoechstErl, "%", false),
+            LadeprofilZahlfeld("prognoseabschlag", "PrognoseAbschlag", KiDialogTexte.LadAbschlagName, KiDialogTexte.LadAbschlagErl, "%", false),
+            LadeprofilZahlfeld("sicherheitszeit", "Sicherheitszeit", KiDialogTexte.LadSicherheitszeitName, KiDialogTexte.LadSicherheitszeitErl, "h", false),
+            LadeprofilZahlfeld("reserve", "Reserve", KiDialogTexte.LadReserveName, KiDialogTexte.LadReserveErl, "%", false),
+            LadeprofilZahlfeld("sofort", "Sofort", KiDialogTexte.LadSofortName, KiDialogTexte.LadSofortErl, "%", false),
+            LadeprofilZahlfeld("ziel", "Ziel", KiDialogTexte.LadZielName, KiDialogTexte.LadZielErl, "%", false),
+            LadeprofilZahlfeld("hoechst", "Hoechst", KiDialogTexte.LadHoechstName, KiDialogTexte.LadHoechstErl, "%", false),
             Schalter("quelle_pv", "QuellePv", KiDialogTexte.LadQuellePvName, KiDialogTexte.LadQuellePvErl),
             Schalter("quelle_bhkw", "QuelleBhkw", KiDialogTexte.LadQuelleBhkwName, KiDialogTexte.LadQuelleBhkwErl),
             Schalter("speicher_erlaubt", "SpeicherErlaubt", KiDialogTexte.LadSpeicherName, KiDialogTexte.LadSpeicherErl),
-            ggs("rang", "Rang", KiDialogTexte.LadRangName, KiDialogTexte.LadRangErl, "", false),
+            LadeprofilZahlfeld("rang", "Rang", KiDialogTexte.LadRangName, KiDialogTexte.LadRangErl, "", false),
             new KiDialogFeld("monatswerte", "LadeprofilKiSicht.Monatswerte", KiDialogTexte.LadMonateName,
                 KiParameterTyp.Zahlenreihe, KiDialogTexte.LadMonateErl, null, false, null, null, false, false,
                 KiZahlenreihen.Monate(), null, null),
@@ -149,7 +149,7 @@ public static partial class KiDialoge
 
     /// <summary>
     /// Yields the fields for higher input stages in display order. The numbers near the end of each
-    /// ggv call vary with the unit: 0d for non-negative quantities, 24d for values given per day in
+    /// ZapfprofilStufenZahlfeld call vary with the unit: 0d for non-negative quantities, 24d for values given per day in
     /// hours, and 2d for the holiday factor. Pass null to leave a value open, as the temperature
     /// fields do.
     /// </summary>
@@ -165,68 +165,68 @@ public static partial class KiDialoge
             KiParameterTyp.Zahl, KiDialogTexte.ZpgWohnungPersonenErl, null, true, null, WIRKUNGSKENNZEICHEN, false, false, null, 0d, null);
         yield return new KiDialogFeld("wohnung_ausstattung", "ZapfprofilKiSicht.Wohnungen[].Ausstattung", KiDialogTexte.ZpgWohnungAusstattungName,
             KiParameterTyp.Auswahl, KiDialogTexte.ZpgWohnungAusstattungErl, null, true, null, WIRKUNGSKENNZEICHEN, false, false, null, null, null);
-        // ggv fields take a path suffix, label, explanation, unit and two trailing numbers. The
+        // ZapfprofilStufenZahlfeld fields take a path suffix, label, explanation, unit and two trailing numbers. The
         // unit may be a text constant, a literal or null.
-        yield return ggv("personen_je_we", "PersonenJeWe", KiDialogTexte.ZpgPersonenJeWeName, KiDialogTexte.ZpgPersonenJeWeErl, KiDialogTexte.ZpgEinheitPersonenJeWe, 0d, null);
-        yield return ggv("wohnflaeche_je_we", "WohnflaecheJeWe", KiDialogTexte.ZpgWohnflaecheJeWeName, KiDialogTexte.ZpgWohnflaecheJeWeErl, "m²", 0d, null);
-        // ggx fields take a suffix, label, explanation and a flag. Here the flag is false. Further
+        yield return ZapfprofilStufenZahlfeld("personen_je_we", "PersonenJeWe", KiDialogTexte.ZpgPersonenJeWeName, KiDialogTexte.ZpgPersonenJeWeErl, KiDialogTexte.ZpgEinheitPersonenJeWe, 0d, null);
+        yield return ZapfprofilStufenZahlfeld("wohnflaeche_je_we", "WohnflaecheJeWe", KiDialogTexte.ZpgWohnflaecheJeWeName, KiDialogTexte.ZpgWohnflaecheJeWeErl, "m²", 0d, null);
+        // ZapfprofilStufenAuswahlfeld fields take a suffix, label, explanation and a flag. Here the flag is false. Further
         // down, unit, limit, position and daily-pattern set pass true.
-        yield return ggx("topologie", "Topologie", KiDialogTexte.ZpgTopologieName, KiDialogTexte.ZpgTopologieErl, false);
-        yield return ggx("zirkulation_vorhanden", "ZirkulationVorhanden", KiDialogTexte.ZpgZirkulationVorhandenName, KiDialogTexte.ZpgZirkulationVorhandenErl, false);
-        yield return ggx("kalender", "Kalender", KiDialogTexte.ZpgKalenderName, KiDialogTexte.ZpgKalenderErl, false);
-        // The three holiday fields form one group through ggw. The first passes
+        yield return ZapfprofilStufenAuswahlfeld("topologie", "Topologie", KiDialogTexte.ZpgTopologieName, KiDialogTexte.ZpgTopologieErl, false);
+        yield return ZapfprofilStufenAuswahlfeld("zirkulation_vorhanden", "ZirkulationVorhanden", KiDialogTexte.ZpgZirkulationVorhandenName, KiDialogTexte.ZpgZirkulationVorhandenErl, false);
+        yield return ZapfprofilStufenAuswahlfeld("kalender", "Kalender", KiDialogTexte.ZpgKalenderName, KiDialogTexte.ZpgKalenderErl, false);
+        // The three holiday fields form one group through ZapfprofilFerienfeld. The first passes
         // EINHEITENKENNZEICHEN in the suffix position instead of a literal member name.
-        yield return ggw("ferien_name", EINHEITENKENNZEICHEN, KiDialogTexte.ZpgFerienNameName);
-        yield return ggw("ferien_von", "Von", KiDialogTexte.ZpgFerienVonName);
-        yield return ggw("ferien_bis", "Bis", KiDialogTexte.ZpgFerienBisName);
-        yield return ggv("jahresmesswert", "Jahresmesswert", KiDialogTexte.ZpgJahresmesswertName, KiDialogTexte.ZpgJahresmesswertErl, null, 0d, null);
-        yield return ggx("messwert_einheit", "MesswertEinheit", KiDialogTexte.ZpgMesswertEinheitName, KiDialogTexte.ZpgMesswertEinheitErl, true);
-        yield return ggx("messwert_grenze", "MesswertGrenze", KiDialogTexte.ZpgMesswertGrenzeName, KiDialogTexte.ZpgMesswertGrenzeErl, true);
-        yield return ggv("speicherverlust", "Speicherverlust", KiDialogTexte.ZpgSpeicherverlustName, KiDialogTexte.ZpgSpeicherverlustErl, "kWh/a", 0d, null);
+        yield return ZapfprofilFerienfeld("ferien_name", EINHEITENKENNZEICHEN, KiDialogTexte.ZpgFerienNameName);
+        yield return ZapfprofilFerienfeld("ferien_von", "Von", KiDialogTexte.ZpgFerienVonName);
+        yield return ZapfprofilFerienfeld("ferien_bis", "Bis", KiDialogTexte.ZpgFerienBisName);
+        yield return ZapfprofilStufenZahlfeld("jahresmesswert", "Jahresmesswert", KiDialogTexte.ZpgJahresmesswertName, KiDialogTexte.ZpgJahresmesswertErl, null, 0d, null);
+        yield return ZapfprofilStufenAuswahlfeld("messwert_einheit", "MesswertEinheit", KiDialogTexte.ZpgMesswertEinheitName, KiDialogTexte.ZpgMesswertEinheitErl, true);
+        yield return ZapfprofilStufenAuswahlfeld("messwert_grenze", "MesswertGrenze", KiDialogTexte.ZpgMesswertGrenzeName, KiDialogTexte.ZpgMesswertGrenzeErl, true);
+        yield return ZapfprofilStufenZahlfeld("speicherverlust", "Speicherverlust", KiDialogTexte.ZpgSpeicherverlustName, KiDialogTexte.ZpgSpeicherverlustErl, "kWh/a", 0d, null);
         yield return new KiDialogFeld("messwert_quelle", "ZapfprofilKiSicht.MesswertQuelle", KiDialogTexte.ZpgMesswertQuelleName,
             KiParameterTyp.Text, KiDialogTexte.ZpgMesswertQuelleErl, null, true, null, null, false, false, null, null, null);
         yield return new KiDialogFeld("messwert_zeitraum", "ZapfprofilKiSicht.MesswertZeitraum", KiDialogTexte.ZpgMesswertZeitraumName,
             KiParameterTyp.Text, KiDialogTexte.ZpgMesswertZeitraumErl, null, true, null, null, false, false, null, null, null);
-        // The holiday factor is the only ggv value here with 2d as its second number. All other
+        // The holiday factor is the only ZapfprofilStufenZahlfeld value here with 2d as its second number. All other
         // upper values are either 24d or null.
-        yield return ggv("ferienfaktor", "Ferienfaktor", KiDialogTexte.ZpgFerienfaktorName, KiDialogTexte.ZpgFerienfaktorErl, KiDialogTexte.ZpgFerienfaktorEinheit, 0d, 2d);
-        yield return ggv("tagesbedarf_manuell", "TagesbedarfManuell", KiDialogTexte.ZpgTagesbedarfManuellName, KiDialogTexte.ZpgTagesbedarfManuellErl, "kWh/d", 0d, null);
-        yield return ggv("ladeleistung_manuell", "LadeleistungManuell", KiDialogTexte.ZpgLadeleistungManuellName, KiDialogTexte.ZpgLadeleistungManuellErl, "kW", 0d, null);
+        yield return ZapfprofilStufenZahlfeld("ferienfaktor", "Ferienfaktor", KiDialogTexte.ZpgFerienfaktorName, KiDialogTexte.ZpgFerienfaktorErl, KiDialogTexte.ZpgFerienfaktorEinheit, 0d, 2d);
+        yield return ZapfprofilStufenZahlfeld("tagesbedarf_manuell", "TagesbedarfManuell", KiDialogTexte.ZpgTagesbedarfManuellName, KiDialogTexte.ZpgTagesbedarfManuellErl, "kWh/d", 0d, null);
+        yield return ZapfprofilStufenZahlfeld("ladeleistung_manuell", "LadeleistungManuell", KiDialogTexte.ZpgLadeleistungManuellName, KiDialogTexte.ZpgLadeleistungManuellErl, "kW", 0d, null);
         // Charging window length and start both pass 0d and 24d. A start of 24 h is therefore not
         // excluded by these arguments.
-        yield return ggv("ladefenster", "Ladefenster", KiDialogTexte.ZpgLadefensterName, KiDialogTexte.ZpgLadefensterErl, "h/d", 0d, 24d);
-        yield return ggv("ladefenster_beginn", "LadefensterBeginn", KiDialogTexte.ZpgLadefensterBeginnName, KiDialogTexte.ZpgLadefensterBeginnErl, "h", 0d, 24d);
-        yield return ggx("zirk_methode", "ZirkMethode", KiDialogTexte.ZpgZirkMethodeName, KiDialogTexte.ZpgZirkMethodeErl, false);
-        yield return ggv("zirk_laenge", "ZirkLaenge", KiDialogTexte.ZpgZirkLaengeName, KiDialogTexte.ZpgZirkLaengeErl, "m", 0d, null);
-        yield return ggv("zirk_verlust", "ZirkVerlust", KiDialogTexte.ZpgZirkVerlustName, KiDialogTexte.ZpgZirkVerlustErl, "W/m", 0d, null);
-        yield return ggv("zirk_anteil", "ZirkAnteil", KiDialogTexte.ZpgZirkAnteilName, KiDialogTexte.ZpgZirkAnteilErl, "-", 0d, null);
-        yield return ggx("zirk_lage", "ZirkLage", KiDialogTexte.ZpgZirkLageName, KiDialogTexte.ZpgZirkLageErl, true);
-        yield return ggv("zirk_manuell", "ZirkManuell", KiDialogTexte.ZpgZirkManuellName, KiDialogTexte.ZpgZirkManuellErl, "kW", 0d, null);
-        yield return ggv("leitungsinhalt", "Leitungsinhalt", KiDialogTexte.ZpgLeitungsinhaltName, KiDialogTexte.ZpgLeitungsinhaltErl, "l", 0d, null);
-        yield return ggv("bedarf_spez", "BedarfSpez", KiDialogTexte.ZpgBedarfSpezName, KiDialogTexte.ZpgBedarfSpezErl, null, 0d, null);
+        yield return ZapfprofilStufenZahlfeld("ladefenster", "Ladefenster", KiDialogTexte.ZpgLadefensterName, KiDialogTexte.ZpgLadefensterErl, "h/d", 0d, 24d);
+        yield return ZapfprofilStufenZahlfeld("ladefenster_beginn", "LadefensterBeginn", KiDialogTexte.ZpgLadefensterBeginnName, KiDialogTexte.ZpgLadefensterBeginnErl, "h", 0d, 24d);
+        yield return ZapfprofilStufenAuswahlfeld("zirk_methode", "ZirkMethode", KiDialogTexte.ZpgZirkMethodeName, KiDialogTexte.ZpgZirkMethodeErl, false);
+        yield return ZapfprofilStufenZahlfeld("zirk_laenge", "ZirkLaenge", KiDialogTexte.ZpgZirkLaengeName, KiDialogTexte.ZpgZirkLaengeErl, "m", 0d, null);
+        yield return ZapfprofilStufenZahlfeld("zirk_verlust", "ZirkVerlust", KiDialogTexte.ZpgZirkVerlustName, KiDialogTexte.ZpgZirkVerlustErl, "W/m", 0d, null);
+        yield return ZapfprofilStufenZahlfeld("zirk_anteil", "ZirkAnteil", KiDialogTexte.ZpgZirkAnteilName, KiDialogTexte.ZpgZirkAnteilErl, "-", 0d, null);
+        yield return ZapfprofilStufenAuswahlfeld("zirk_lage", "ZirkLage", KiDialogTexte.ZpgZirkLageName, KiDialogTexte.ZpgZirkLageErl, true);
+        yield return ZapfprofilStufenZahlfeld("zirk_manuell", "ZirkManuell", KiDialogTexte.ZpgZirkManuellName, KiDialogTexte.ZpgZirkManuellErl, "kW", 0d, null);
+        yield return ZapfprofilStufenZahlfeld("leitungsinhalt", "Leitungsinhalt", KiDialogTexte.ZpgLeitungsinhaltName, KiDialogTexte.ZpgLeitungsinhaltErl, "l", 0d, null);
+        yield return ZapfprofilStufenZahlfeld("bedarf_spez", "BedarfSpez", KiDialogTexte.ZpgBedarfSpezName, KiDialogTexte.ZpgBedarfSpezErl, null, 0d, null);
         // Temperature fields pass null for both numbers. Cold-water and tap temperatures are left
         // unbounded here, while the cold-water amplitude in K passes 0d.
-        yield return ggv("zapftemperatur", "Zapftemperatur", KiDialogTexte.ZpgZapftemperaturName, KiDialogTexte.ZpgZapftemperaturErl, "°C", null, null);
-        yield return ggv("kaltwasser_mittel", "KaltwasserMittel", KiDialogTexte.ZpgKaltwasserMittelName, KiDialogTexte.ZpgKaltwasserMittelErl, "°C", null, null);
-        yield return ggv("kaltwasser_amplitude", "KaltwasserAmplitude", KiDialogTexte.ZpgKaltwasserAmplitudeName, KiDialogTexte.ZpgKaltwasserAmplitudeErl, "K", 0d, null);
+        yield return ZapfprofilStufenZahlfeld("zapftemperatur", "Zapftemperatur", KiDialogTexte.ZpgZapftemperaturName, KiDialogTexte.ZpgZapftemperaturErl, "°C", null, null);
+        yield return ZapfprofilStufenZahlfeld("kaltwasser_mittel", "KaltwasserMittel", KiDialogTexte.ZpgKaltwasserMittelName, KiDialogTexte.ZpgKaltwasserMittelErl, "°C", null, null);
+        yield return ZapfprofilStufenZahlfeld("kaltwasser_amplitude", "KaltwasserAmplitude", KiDialogTexte.ZpgKaltwasserAmplitudeName, KiDialogTexte.ZpgKaltwasserAmplitudeErl, "K", 0d, null);
         // The monthly load pattern is a number series with one value per month from
         // KiZahlenreihen.Monate(). It passes 0d in the same position as the scalar fields.
         yield return new KiDialogFeld("auslastungsgang", "ZapfprofilKiSicht.Auslastungsgang", KiDialogTexte.ZpgAuslastungsgangName,
             KiParameterTyp.Zahlenreihe, KiDialogTexte.ZpgAuslastungsgangErl, null, true, null, null, false, false,
             KiZahlenreihen.Monate(), 0d, null);
-        yield return ggx("tagesgangsatz", "Tagesgangsatz", KiDialogTexte.ZpgTagesgangsatzName, KiDialogTexte.ZpgTagesgangsatzErl, true);
+        yield return ZapfprofilStufenAuswahlfeld("tagesgangsatz", "Tagesgangsatz", KiDialogTexte.ZpgTagesgangsatzName, KiDialogTexte.ZpgTagesgangsatzErl, true);
         // The weekly pattern uses KiZahlenreihen.Wochentage(), so its series length follows the
         // weekday list rather than the months.
         yield return new KiDialogFeld("wochengang", "ZapfprofilKiSicht.Wochengang", KiDialogTexte.ZpgWochengangName,
             KiParameterTyp.Zahlenreihe, KiDialogTexte.ZpgWochengangErl, null, true, null, null, false, false,
             KiZahlenreihen.Wochentage(), 0d, null);
-        yield return ggx("zeitstruktur", "Zeitstruktur", KiDialogTexte.ZpgZeitstrukturName, KiDialogTexte.ZpgZeitstrukturErl, false);
-        yield return ggv("kaltwasser_auslegung", "KaltwasserAuslegung", KiDialogTexte.ZpgKaltwasserAuslegungName, KiDialogTexte.ZpgKaltwasserAuslegungErl, "°C", null, null);
-        yield return ggv("speichertemperatur", "Speichertemperatur", KiDialogTexte.ZpgSpeichertemperaturName, KiDialogTexte.ZpgSpeichertemperaturErl, "°C", null, null);
-        yield return ggv("zirk_kennwert", "ZirkKennwert", KiDialogTexte.ZpgZirkKennwertName, KiDialogTexte.ZpgZirkKennwertErl, "kWh/(m²·a)", 0d, null);
-        yield return ggv("zirk_flaeche", "ZirkFlaeche", KiDialogTexte.ZpgZirkFlaecheName, KiDialogTexte.ZpgZirkFlaecheErl, "m²", 0d, null);
+        yield return ZapfprofilStufenAuswahlfeld("zeitstruktur", "Zeitstruktur", KiDialogTexte.ZpgZeitstrukturName, KiDialogTexte.ZpgZeitstrukturErl, false);
+        yield return ZapfprofilStufenZahlfeld("kaltwasser_auslegung", "KaltwasserAuslegung", KiDialogTexte.ZpgKaltwasserAuslegungName, KiDialogTexte.ZpgKaltwasserAuslegungErl, "°C", null, null);
+        yield return ZapfprofilStufenZahlfeld("speichertemperatur", "Speichertemperatur", KiDialogTexte.ZpgSpeichertemperaturName, KiDialogTexte.ZpgSpeichertemperaturErl, "°C", null, null);
+        yield return ZapfprofilStufenZahlfeld("zirk_kennwert", "ZirkKennwert", KiDialogTexte.ZpgZirkKennwertName, KiDialogTexte.ZpgZirkKennwertErl, "kWh/(m²·a)", 0d, null);
+        yield return ZapfprofilStufenZahlfeld("zirk_flaeche", "ZirkFlaeche", KiDialogTexte.ZpgZirkFlaecheName, KiDialogTexte.ZpgZirkFlaecheErl, "m²", 0d, null);
         // The circulation runtime is given in hours per day and, like the charging window, passes
         // 0d and 24d.
-        yield return ggv("zirk_laufzeit", "ZirkLaufzeit", KiDialogTexte.ZpgZirkLaufzeitName, KiDialogTexte.ZpgZirkLaufzeitErl, "h/d", 0d, 24d);
+        yield return ZapfprofilStufenZahlfeld("zirk_laufzeit", "ZirkLaufzeit", KiDialogTexte.ZpgZirkLaufzeitName, KiDialogTexte.ZpgZirkLaufzeitErl, "h/d", 0d, 24d);
     }
 }
