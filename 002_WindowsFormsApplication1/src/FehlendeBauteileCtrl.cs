@@ -808,7 +808,7 @@ namespace WindowsFormsApplication1
 
         internal static BauteilModel Bauteil(Bauteilvorbelegung b, ZoneModel zone)
         {
-            var neu = new BauteilModel
+            return new BauteilModel
             {
                 ID_Zone = zone.ID,
                 Rang = (zone.Bauteile ?? new List<BauteilModel>()).Select(x => x.Rang).DefaultIfEmpty(0).Max() + 1,
@@ -830,7 +830,6 @@ namespace WindowsFormsApplication1
                 Quellkennung = b.Quellkennung,
                 Flaechenherkunft = b.Flaechenherkunft
             };
-            return neu;
         }
 
         /// <summary>Die Flächen, die noch keinem Bauteil gehören, dem Bauteil zuordnen; die

@@ -32,7 +32,7 @@ namespace WindowsFormsApplication1
         {
             get
             {
-                var d = new Dictionary<string, string>
+                return new Dictionary<string, string>
                 {
                     { "NAME", _satz.Bezeichner },
                     { "FIRMA", _satz.Firma ?? "" },
@@ -46,7 +46,6 @@ namespace WindowsFormsApplication1
                     { "BESCHREIBUNG", _satz.Beschreibung ?? "" },
                     { "QUELLE", _quelle }
                 };
-                return d;
             }
         }
 
@@ -182,7 +181,7 @@ namespace WindowsFormsApplication1
             KaeltemaschineModel m = NachModell(bezeichner);
             // Description, curve points, sorption and R744 data are copied by NachModell but are
             // not part of this comparison. Differences there do not show up here.
-            var dict = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
+            return new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
             {
                 { "Firma", m.Firma },
                 { "Typ", m.Typ },
@@ -211,7 +210,6 @@ namespace WindowsFormsApplication1
                 { "Freikuehlung_Ruecklauf_C", m.Freikuehlung_Ruecklauf_C },
                 { "Freikuehlung_Hilfsstrom_kW", m.Freikuehlung_Hilfsstrom_kW }
             };
-            return dict;
         }
 
         public override VdiUebernahmeErgebnis Anlegen(string bezeichner)

@@ -129,7 +129,7 @@ namespace WindowsFormsApplication1
             // The column order here matches Fachspalten. Every builder ends its line with a comma,
             // so something must always follow; Pruefungen supplies the last entry, which has no
             // comma.
-            string text = ""
+            return ""
                 + Menge(SPALTE_KREISPROZESS_WEG, WEGE)
                 + NichtNegativ(SPALTE_GASKUEHLER_APPROACH)
                 + NichtNegativ(SPALTE_VERFLUESSIGER_GRAEDIGKEIT)
@@ -147,7 +147,6 @@ namespace WindowsFormsApplication1
                 + Menge(SPALTE_SYSTEMVARIANTE, SYSTEMVARIANTEN)
                 + NichtNegativ(SPALTE_KENNLINIE_GUETE)
                 + Menge(SPALTE_ANPASSUNG_HERKUNFT, HERKUENFTE);
-            return text;
         }
 
         /// <summary>

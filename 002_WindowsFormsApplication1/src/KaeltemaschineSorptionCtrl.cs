@@ -1847,11 +1847,10 @@ namespace WindowsFormsApplication1
             }
             var geraet = kopf.IdKaeltemaschine.HasValue
                 ? KaeltemaschineCtrl.Laden(kopf.IdKaeltemaschine.Value) : null;
-            var meldung = AnlagePruefen(anlage, geraet, QuellenLesen(anlagenId), kopf.KopplungAktiv,
+            return AnlagePruefen(anlage, geraet, QuellenLesen(anlagenId), kopf.KopplungAktiv,
                     KonfigurationCtrl.AnlagenkopplungLesen(anlage.IdProjekt))
                 ?? AbwaermePruefen(anlage)
                 ?? DirektTraegerPruefen(anlage, geraet);
-            return meldung;
         }
 
         /// <summary>

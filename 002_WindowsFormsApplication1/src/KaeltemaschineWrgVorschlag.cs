@@ -304,7 +304,7 @@ namespace WindowsFormsApplication1
             if (brenn == BRENNSTOFF_FERNWAERME
                 || (carrier > 0 && Preismodell(carrier) == PREISMODELL_WAERME))
             {
-                var fern = new WrgVorschlagEingang
+                return new WrgVorschlagEingang
                 {
                     Art = WrgErsatzerzeugerArt.Fernwaerme,
                     Bezeichner = bezeichner,
@@ -314,7 +314,6 @@ namespace WindowsFormsApplication1
                     MitTraeger = carrier > 0,
                     TraegerAusBrennstoff = rueckfall,
                 };
-                return fern;
             }
 
             double? nutzungK = null;
@@ -328,7 +327,7 @@ namespace WindowsFormsApplication1
                     nennK, Kesselkennlinie.WirkungsgradAlsFaktor(Zahl(rowK["Oel"]) ?? 0.0), brenn);
                 if (nennK > 0) nutzungK = nennK;
             }
-            var heiz = new WrgVorschlagEingang
+            return new WrgVorschlagEingang
             {
                 Art = WrgErsatzerzeugerArt.Heizkessel,
                 Bezeichner = bezeichner,
@@ -339,7 +338,6 @@ namespace WindowsFormsApplication1
                 MitTraeger = carrier > 0,
                 TraegerAusBrennstoff = rueckfall,
             };
-            return heiz;
         }
 
         /// <summary>
