@@ -75,19 +75,19 @@ public static class Bilanzvergleich
     var bezug = karte.Zeilen[0];
     if (!bezug.Simuliert) return;
     // Vergleichsgröße ist der Aufbau, nicht die Summe: Bedarf und Posten je Schlüssel, auf zwei Stellen gerundet.
-    string nae(BilanzvergleichZeile z) => string.Join("|", new[] { "B=" + z.BedarfMwh.ToString("N2", kultur) }
+    string Vergleichstext(BilanzvergleichZeile z) => string.Join("|", new[] { "B=" + z.BedarfMwh.ToString("N2", kultur) }
       .Concat(z.Posten.GroupBy(p => p.Schluessel).OrderBy(g => g.Key, StringComparer.Ordinal)
         .Select(g => g.Key + "=" + g.Sum(p => p.Mwh).ToString("N2", kultur))));
     // The comparison string uses culture-formatted N2 values, such as "B=12.30|PV=4.00".
     // Differences below rounding count as equal, and ordinal key order makes item order
     // irrelevant.
-    var nb = nae(bezug);
+    var bezugstext = Vergleichstext(bezug);
     for (var i = 1; i < karte.Zeilen.Count; i++)
     {
       var z = karte.Zeilen[i];
       if (!z.Simuliert) continue;
       // Unsimulated rows are skipped and keep WeichtAb false and an empty Abweichung.
-      z.WeichtAb = nae(z) != nb;
+      z.WeichtAb = Vergleichstext(z) != bezugstext;
       z.Abweichung = z.WeichtAb ? Energievergleich.Prozent(bezug.SummeMwh, z.SummeMwh, kultur) : "";
     }
   }

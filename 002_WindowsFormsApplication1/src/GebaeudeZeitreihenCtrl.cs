@@ -174,7 +174,7 @@ namespace WindowsFormsApplication1 {
 				double[] raum, double[] operativ, double[] heizsoll, double[] heizKw, double[] kuehlKwh, GebaeudeBilanz bilanz,
 				double[] vorlauf, double[] ruecklauf, double[] kuehlVorlauf, double[] kuehlRuecklauf) {
 			var z = lauf?.Zusatzreihen;
-			void kv(string art, string ressource, string einheit, GebaeudeReihengruppe gruppe,
+			void ReiheAnfuegen(string art, string ressource, string einheit, GebaeudeReihengruppe gruppe,
 					int vorzeichen, bool posten, double[] werte, string name = null) {
 				if (werte == null || werte.Length == 0) return;
 				// The display name falls back from the explicit name to the resource text to the
@@ -182,27 +182,27 @@ namespace WindowsFormsApplication1 {
 				s.Reihen.Add(new GebaeudeReihe(Schluessel(art, zone), art, zone, ressource, (name ?? Resource.ResourceManager.GetString(ressource) ?? ressource) + ortname,
 					einheit, gruppe, vorzeichen, posten, werte));
 			}
-			kv(RAUM, "GEXP_R_RAUM", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, raum);
+			ReiheAnfuegen(RAUM, "GEXP_R_RAUM", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, raum);
 			// Radiant temperature is already in °C, so it is copied with factor 1 and only taken
 			// over, never rescaled.
-			kv(STRAHLUNG, "GEXP_R_STRAHLUNG", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, Doppelt(z?.StrahlungstemperaturC, 1));
-			kv(OPERATIV, "GEXP_R_OPERATIV", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, operativ);
-			kv(HEIZSOLL, "GEXP_R_HEIZSOLL", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, heizsoll);
-			kv(KUEHLSOLL, "GEXP_R_KUEHLSOLL", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, lauf?.Kuehlsollwertreihe);
-			kv(VORLAUF, "GEXP_R_VORLAUF", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, vorlauf);
-			kv(RUECKLAUF, "GEXP_R_RUECKLAUF", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, ruecklauf);
-			kv(KUEHLVORLAUF, "GEXP_R_KUEHLVORLAUF", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, kuehlVorlauf);
-			kv(KUEHLRUECKLAUF, "GEXP_R_KUEHLRUECKLAUF", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, kuehlRuecklauf);
-			kv(HEIZ, "GEXP_R_HEIZ", "kW", GebaeudeReihengruppe.HeizungKuehlung, 1, false, heizKw);
+			ReiheAnfuegen(STRAHLUNG, "GEXP_R_STRAHLUNG", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, Doppelt(z?.StrahlungstemperaturC, 1));
+			ReiheAnfuegen(OPERATIV, "GEXP_R_OPERATIV", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, operativ);
+			ReiheAnfuegen(HEIZSOLL, "GEXP_R_HEIZSOLL", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, heizsoll);
+			ReiheAnfuegen(KUEHLSOLL, "GEXP_R_KUEHLSOLL", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, lauf?.Kuehlsollwertreihe);
+			ReiheAnfuegen(VORLAUF, "GEXP_R_VORLAUF", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, vorlauf);
+			ReiheAnfuegen(RUECKLAUF, "GEXP_R_RUECKLAUF", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, ruecklauf);
+			ReiheAnfuegen(KUEHLVORLAUF, "GEXP_R_KUEHLVORLAUF", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, kuehlVorlauf);
+			ReiheAnfuegen(KUEHLRUECKLAUF, "GEXP_R_KUEHLRUECKLAUF", "°C", GebaeudeReihengruppe.Temperaturen, 1, false, kuehlRuecklauf);
+			ReiheAnfuegen(HEIZ, "GEXP_R_HEIZ", "kW", GebaeudeReihengruppe.HeizungKuehlung, 1, false, heizKw);
 			// The extra series arrive in W and are scaled by 0.001 to kW. Example: 2500 W becomes
 			// 2.5 kW; the cooling variants use -0.001, so 2500 W becomes -2.5.
-			kv(HEIZ_ANF, "GEXP_R_HEIZ_ANF", "kW", GebaeudeReihengruppe.HeizungKuehlung, 1, false, Doppelt(z?.AnforderungHeizenW, 0.001));
-			kv(HEIZ_VERF, "GEXP_R_HEIZ_VERF", "kW", GebaeudeReihengruppe.HeizungKuehlung, 1, false, Doppelt(z?.VerfuegbarkeitHeizenW, 0.001));
+			ReiheAnfuegen(HEIZ_ANF, "GEXP_R_HEIZ_ANF", "kW", GebaeudeReihengruppe.HeizungKuehlung, 1, false, Doppelt(z?.AnforderungHeizenW, 0.001));
+			ReiheAnfuegen(HEIZ_VERF, "GEXP_R_HEIZ_VERF", "kW", GebaeudeReihengruppe.HeizungKuehlung, 1, false, Doppelt(z?.VerfuegbarkeitHeizenW, 0.001));
 			// Cooling runs negative so it plots below zero against heating; the sign argument -1
 			// records that flip on the series. Example: 3 kWh cooling in an hour becomes -3.
-			kv(KUEHL, "GEXP_R_KUEHL", "kW", GebaeudeReihengruppe.HeizungKuehlung, -1, false, Mal(kuehlKwh, -1));
-			kv(KUEHL_ANF, "GEXP_R_KUEHL_ANF", "kW", GebaeudeReihengruppe.HeizungKuehlung, -1, false, Doppelt(z?.AnforderungKuehlenW, -0.001));
-			kv(KUEHL_VERF, "GEXP_R_KUEHL_VERF", "kW", GebaeudeReihengruppe.HeizungKuehlung, -1, false, Doppelt(z?.VerfuegbarkeitKuehlenW, -0.001));
+			ReiheAnfuegen(KUEHL, "GEXP_R_KUEHL", "kW", GebaeudeReihengruppe.HeizungKuehlung, -1, false, Mal(kuehlKwh, -1));
+			ReiheAnfuegen(KUEHL_ANF, "GEXP_R_KUEHL_ANF", "kW", GebaeudeReihengruppe.HeizungKuehlung, -1, false, Doppelt(z?.AnforderungKuehlenW, -0.001));
+			ReiheAnfuegen(KUEHL_VERF, "GEXP_R_KUEHL_VERF", "kW", GebaeudeReihengruppe.HeizungKuehlung, -1, false, Doppelt(z?.VerfuegbarkeitKuehlenW, -0.001));
 			if (bilanz != null) {
 				foreach (var (art, ress) in new[] { (LAST_SOLAR, "GEXP_R_LAST_SOLAR"), (LAST_INTERN, "GEXP_R_LAST_INTERN"), (LAST_TRANS, "GEXP_R_LAST_TRANS"), (LAST_LUEFT, "GEXP_R_LAST_LUEFT"), (LAST_SPEICHER, "GEXP_R_LAST_SPEICHER") }) {
 					double[] s2 = null;
@@ -219,24 +219,24 @@ namespace WindowsFormsApplication1 {
 							if (s2 == null) s2 = new double[q.Length];
 							for (int i = 0; i < q.Length; i++) s2[i] += q[i] * 0.001 * vorz;
 						}
-					kv(art, ress, "kW", GebaeudeReihengruppe.Lasten, vorz, false, s2);
+					ReiheAnfuegen(art, ress, "kW", GebaeudeReihengruppe.Lasten, vorz, false, s2);
 				}
-				kv(Postenart(GebaeudeBilanz.Posten.Heizung), Gebaeudebilanzbericht.Postenressource(GebaeudeBilanz.Posten.Heizung), "kW", GebaeudeReihengruppe.Lasten, 1, false, Mal(bilanz.Reihe(GebaeudeBilanz.Posten.Heizung), 0.001));
-				kv(Postenart(GebaeudeBilanz.Posten.Kuehlung), Gebaeudebilanzbericht.Postenressource(GebaeudeBilanz.Posten.Kuehlung), "kW", GebaeudeReihengruppe.Lasten, -1, false, Mal(bilanz.Reihe(GebaeudeBilanz.Posten.Kuehlung), -0.001));
+				ReiheAnfuegen(Postenart(GebaeudeBilanz.Posten.Heizung), Gebaeudebilanzbericht.Postenressource(GebaeudeBilanz.Posten.Heizung), "kW", GebaeudeReihengruppe.Lasten, 1, false, Mal(bilanz.Reihe(GebaeudeBilanz.Posten.Heizung), 0.001));
+				ReiheAnfuegen(Postenart(GebaeudeBilanz.Posten.Kuehlung), Gebaeudebilanzbericht.Postenressource(GebaeudeBilanz.Posten.Kuehlung), "kW", GebaeudeReihengruppe.Lasten, -1, false, Mal(bilanz.Reihe(GebaeudeBilanz.Posten.Kuehlung), -0.001));
 				// Every item that belongs to a group is also listed singly, flagged as an item,
 				// with the same W-to-kW factor and sign as in its group sum. Heating and cooling
 				// have no group, so they are skipped here and get their own lines above.
 				foreach (GebaeudeBilanz.Posten p in Enum.GetValues<GebaeudeBilanz.Posten>())
 					if (Gruppenart(p) != null) {
 						int vorz = Vorzeichen(p);
-						kv(Postenart(p), Gebaeudebilanzbericht.Postenressource(p), "kW", GebaeudeReihengruppe.Lasten, vorz, true, Mal(bilanz.Reihe(p), 0.001 * vorz));
+						ReiheAnfuegen(Postenart(p), Gebaeudebilanzbericht.Postenressource(p), "kW", GebaeudeReihengruppe.Lasten, vorz, true, Mal(bilanz.Reihe(p), 0.001 * vorz));
 					}
 				var soliert = Resource.GEXP_R_SOLAR_ORI;
 				foreach (GebaeudeBilanz.Orientierung o in Enum.GetValues<GebaeudeBilanz.Orientierung>()) {
 					var ressource = Orientierungsressource(o);
 					// The solar share per orientation goes into the format string of
 					// GEXP_R_SOLAR_ORI, filled with the localized orientation name.
-					kv(Orientierungsart(o), ressource, "kW", GebaeudeReihengruppe.Lasten, 1, true, Mal(bilanz.Reihe(o), 0.001),
+					ReiheAnfuegen(Orientierungsart(o), ressource, "kW", GebaeudeReihengruppe.Lasten, 1, true, Mal(bilanz.Reihe(o), 0.001),
 						string.Format(soliert, Resource.ResourceManager.GetString(ressource) ?? ressource));
 				}
 			}
@@ -245,10 +245,10 @@ namespace WindowsFormsApplication1 {
 				// length the other series have.
 				var n = new double[8760];
 				for (int i = 0; i < 8760; i++) n[i] = lauf.NutzungBei(i) ? 1 : 0;
-				kv(NUTZUNG, "GEXP_R_NUTZUNG", "0/1", GebaeudeReihengruppe.Zustand, 1, false, n);
-				kv(RAMPE, "GEXP_R_RAMPE", "0/1", GebaeudeReihengruppe.Zustand, 1, false, Zustand(lauf.Rampenmaske));
-				kv(FAHRPLAN, "GEXP_R_FAHRPLAN", "0/1", GebaeudeReihengruppe.Zustand, 1, false, Zustand(lauf.FahrplanBegrenzt));
-				kv(KUEHLFAHRPLAN, "GEXP_R_KUEHLFAHRPLAN", "0/1", GebaeudeReihengruppe.Zustand, 1, false, Zustand(lauf.KuehlFahrplanBegrenzt));
+				ReiheAnfuegen(NUTZUNG, "GEXP_R_NUTZUNG", "0/1", GebaeudeReihengruppe.Zustand, 1, false, n);
+				ReiheAnfuegen(RAMPE, "GEXP_R_RAMPE", "0/1", GebaeudeReihengruppe.Zustand, 1, false, Zustand(lauf.Rampenmaske));
+				ReiheAnfuegen(FAHRPLAN, "GEXP_R_FAHRPLAN", "0/1", GebaeudeReihengruppe.Zustand, 1, false, Zustand(lauf.FahrplanBegrenzt));
+				ReiheAnfuegen(KUEHLFAHRPLAN, "GEXP_R_KUEHLFAHRPLAN", "0/1", GebaeudeReihengruppe.Zustand, 1, false, Zustand(lauf.KuehlFahrplanBegrenzt));
 			}
 		}
 

@@ -392,14 +392,14 @@ namespace WindowsFormsApplication1
             // Without area or UA arrays, the list is returned empty rather than null.
             if (b?.UaJeArt_WK == null || b.FlaecheJeArt_M2 == null)
                 return ergebnis;
-            hka("fenster", GebaeudeBilanz.Transmissionsart.FensterTueren);
-            hka("dach", GebaeudeBilanz.Transmissionsart.Dach);
-            hka("wand", GebaeudeBilanz.Transmissionsart.Aussenwand);
-            hka("erdreich", GebaeudeBilanz.Transmissionsart.ErdreichUnbeheizt);
-            hka("sonstiges", GebaeudeBilanz.Transmissionsart.Sonstiges, nurMitFlaeche: true);
+            HuellzeileAnfuegen("fenster", GebaeudeBilanz.Transmissionsart.FensterTueren);
+            HuellzeileAnfuegen("dach", GebaeudeBilanz.Transmissionsart.Dach);
+            HuellzeileAnfuegen("wand", GebaeudeBilanz.Transmissionsart.Aussenwand);
+            HuellzeileAnfuegen("erdreich", GebaeudeBilanz.Transmissionsart.ErdreichUnbeheizt);
+            HuellzeileAnfuegen("sonstiges", GebaeudeBilanz.Transmissionsart.Sonstiges, nurMitFlaeche: true);
             return ergebnis;
 
-            void hka(string art, GebaeudeBilanz.Transmissionsart t, bool nurMitFlaeche = false)
+            void HuellzeileAnfuegen(string art, GebaeudeBilanz.Transmissionsart t, bool nurMitFlaeche = false)
             {
                 double a = b.FlaecheJeArt_M2[(int)t];
                 double ua = b.UaJeArt_WK[(int)t];
