@@ -1,7 +1,7 @@
 namespace WindowsFormsApplication1;
 
 // Die Teilbefunde des Vergleichs einer Warmwasser-Messung gegen den Zapfsatz
-// (Messvergleichsergebnis, Exceldiragnose.data.cs). Sie tragen, was ihre Leser benutzen;
+// (Messvergleichsergebnis, Messvergleichsergebnis.cs). Sie tragen, was ihre Leser benutzen;
 // der Vergleich, der sie füllt, steht im Baum noch nicht.
 
 /// <summary>Der Abgleich der Jahresenergie der Messung gegen die gerechnete Reihe.</summary>
