@@ -1,130 +1,56 @@
 using System;
-using System.Collections.Generic;
+using System.Globalization;
 
+#nullable disable
 namespace WindowsFormsApplication1
 {
-    internal readonly struct Anlagenverfuegbarkeit
+    /// <summary>
+    /// Das Zeitprogramm eines Erzeugers: ein Wochenprogramm aus 168 Stundenfaktoren (Montag 0 Uhr
+    /// zuerst, durch Semikolon getrennt, je 0 bis 1), über das Jahr gelegt.
+    /// </summary>
+    public sealed class Anlagenzeitprogramm
     {
-        internal Anlagenverfuegbarkeit(
-            double leistungKw,
-            double vorlaufC,
-            Verfuegbarkeitsgrund grund)
+        private readonly double[] _woche;
+        private readonly int _wochentag;
+
+        private Anlagenzeitprogramm(double[] woche, string bezeichner, int wochentag)
         {
-            LeistungKw = leistungKw;
-            VorlaufC = vorlaufC;
-            Grund = grund;
+            _woche = woche;
+            _wochentag = wochentag;
+            Bezeichner = bezeichner ?? "";
         }
 
-        internal double LeistungKw { get; }
-        internal double VorlaufC { get; }
-        internal Verfuegbarkeitsgrund Grund { get; }
+        /// <summary>Der Erzeuger, zu dem das Programm gehört (für Meldungen).</summary>
+        public string Bezeichner { get; }
+
+        /// <summary>Das Programm ist lesbar gepflegt: 168 Zahlen von 0 bis 1.</summary>
+        public bool Gepflegt => _woche != null;
 
         /// <summary>
-        /// The struct is immutable, so a change returns a copy with one field replaced.
+        /// Liest das Programm; ein leeres oder fehlerhaftes gilt als nicht gepflegt. Der Wochentag
+        /// des 1. Januar ist <paramref name="wochentag"/> (0 = Montag).
         /// </summary>
-        internal Anlagenverfuegbarkeit MitLeistung(double leistungKw)
-            => new Anlagenverfuegbarkeit(leistungKw, VorlaufC, Grund);
-
-        internal Anlagenverfuegbarkeit MitGrund(Verfuegbarkeitsgrund grund)
-            => new Anlagenverfuegbarkeit(LeistungKw, VorlaufC, grund);
-    }
-
-    internal static class Verfuegbarkeitsverteilung
-    {
-        /// <summary>
-        /// Splits schranke across units in proportion to their keys. Results keep the input order.
-        /// </summary>
-        internal static double[] Verteilen(
-            double schranke,
-            IReadOnlyList<long> ids,
-            IReadOnlyList<double> schluessel)
+        public static Anlagenzeitprogramm Lesen(string text, string bezeichner, int wochentag)
         {
-            if (ids == null) throw new ArgumentNullException(nameof(ids));
-            if (schluessel == null) throw new ArgumentNullException(nameof(schluessel));
-            if (ids.Count != schluessel.Count)
-                throw new ArgumentException(
-                    "Ids und Schlüssel passen nicht zusammen.",
-                    nameof(schluessel));
-
-            int n = ids.Count;
-            double[] ausgabe = new double[n];
-            if (n == 0)
-                return ausgabe;
-            // The single unit gets all of schranke, whatever its key.
-            if (n == 1)
-            {
-                // Auch ohne verwertbaren Schlüssel erhält die einzige Anlage die ganze Schranke.
-                ausgabe[0] = schranke;
-                return ausgabe;
-            }
-
-            int[] reihenfolge = new int[n];
-            for (int i = 0; i < n; i++)
-                reihenfolge[i] = i;
-            // Sorts by id, with equal ids kept in input position, so the summation order and the
-            // choice of remainder unit do not depend on list order.
-            Array.Sort(reihenfolge, (x, y) =>
-            {
-                if (ids[x] == ids[y])
-                    return x.CompareTo(y);
-                return ids[x].CompareTo(ids[y]);
-            });
-
-            double gesamt = 0d;
-            foreach (int kennung in reihenfolge)
-                gesamt += Gueltig(schluessel[kennung]);
-            // With no positive finite key, every unit gets the full schranke instead of a share.
-            if (!(gesamt > 0d))
-            {
-                for (int i = 0; i < n; i++)
-                    ausgabe[i] = schranke;
-                return ausgabe;
-            }
-
-            double summe = 0d;
-            int letzteMitInhalt = -1;
-            foreach (int kennung in reihenfolge)
-            {
-                // For example, schranke 10 with keys 1 and 3 gives 2.5 and 7.5.
-                ausgabe[kennung] = schranke * (Gueltig(schluessel[kennung]) / gesamt);
-                summe += ausgabe[kennung];
-                // Remembers the largest share, with ties going to the lower id.
-                if (letzteMitInhalt < 0
-                    || ausgabe[kennung] > ausgabe[letzteMitInhalt]
-                    || ausgabe[kennung] == ausgabe[letzteMitInhalt] && ids[kennung] < ids[letzteMitInhalt])
-                    letzteMitInhalt = kennung;
-            }
-
-            // The floating-point leftover goes to the largest share, so the outputs add up to
-            // schranke.
-            ausgabe[letzteMitInhalt] += schranke - summe;
-            return ausgabe;
+            int wt = ((wochentag % 7) + 7) % 7;
+            if (string.IsNullOrWhiteSpace(text)) return new Anlagenzeitprogramm(null, bezeichner, wt);
+            string[] teile = text.Split(';');
+            if (teile.Length != Kalenderwoche.LAENGE) return new Anlagenzeitprogramm(null, bezeichner, wt);
+            var werte = new double[teile.Length];
+            for (int i = 0; i < teile.Length; i++)
+                if (!double.TryParse(teile[i].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out werte[i])
+                    || double.IsNaN(werte[i]) || werte[i] < 0d || werte[i] > 1d)
+                    return new Anlagenzeitprogramm(null, bezeichner, wt);
+            return new Anlagenzeitprogramm(werte, bezeichner, wt);
         }
 
-        /// <summary>
-        /// Zero, negative, NaN and infinite keys count as zero.
-        /// </summary>
-        private static double Gueltig(double x)
-            => x > 0d && !double.IsInfinity(x) ? x : 0d;
-    }
-
-    public sealed class AnlagenzeitprogrammFehler : FormatException
-    {
-        internal AnlagenzeitprogrammFehler(
-            AnlagenkopplungSchema.WochenprofilBefund befund,
-            int stelle,
-            string meldung)
-            : base(meldung)
+        /// <summary>Der Faktor der Jahresstunde (0 bis 8759); ohne gepflegtes Programm 1.</summary>
+        public double Faktor(int stunde)
         {
-            Befund = befund;
-            Stelle = stelle;
+            if (_woche == null) return 1d;
+            int h = ((stunde % 8760) + 8760) % 8760;
+            int tag = (_wochentag + h / 24) % 7;
+            return _woche[tag * 24 + h % 24];
         }
-
-        public AnlagenkopplungSchema.WochenprofilBefund Befund { get; }
-
-        public int Stelle { get; }
-
-        public bool AusserhalbBereich
-            => Befund == AnlagenkopplungSchema.WochenprofilBefund.Gelesen;
     }
 }

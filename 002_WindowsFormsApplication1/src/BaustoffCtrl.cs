@@ -3,235 +3,139 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
+using WindowsFormsApplication1.MyResource;
 
 namespace WindowsFormsApplication1
 {
     /// <summary>
-    /// Fragt die Tabelle <c>Tab_Bauteil</c> über die Sonnenschutz-Spalten ab.
+    /// Die Baustoffe des Katalogs (<c>Tab_Baustoff_STAMM</c>) und der Projekte
+    /// (<c>Tab_Baustoff</c>), dazu die Lese- und Parameterhilfen, die die Bauteil-Klassen teilen.
     /// </summary>
-    internal static class BauteilSonnenschutzAnschluss
+    public partial class BaustoffCtrl
     {
-        internal const string SPALTE_FC_DIREKT = "Sonnenschutz_Fc_Direkt";
-        internal const string SPALTE_FC_DIFFUS = "Sonnenschutz_Fc_Diffus";
-        internal const string SPALTE_STEUERUNG = "Sonnenschutz_Steuerung";
-        internal const string SPALTE_SCHWELLE = "Sonnenschutz_Schwelle_Wm2";
-        internal const string SPALTE_HERKUNFT = "Sonnenschutz_Herkunft";
+        public const string TABLE = "Tab_Baustoff_STAMM";
+        public const string TABLE_PROJ = "Tab_Baustoff";
 
-        internal const string STEUERUNG_STRAHLUNG = "STRAHLUNG";
-        internal const string STEUERUNG_DAUERND = "DAUERND";
-        internal const double VORGABE_SCHWELLE_WM2 = 200;
-
-        private static readonly string[] SPALTEN =
+        /// <summary>Das Ergebnis eines Schreibvorgangs: Erfolg, Meldung und die ID des Satzes.</summary>
+        public sealed record Ergebnis(bool Ok, string Meldung, int Id = 0)
         {
-            SPALTE_FC_DIREKT, SPALTE_FC_DIFFUS, SPALTE_STEUERUNG,
-            SPALTE_SCHWELLE, SPALTE_HERKUNFT
-        };
+            /// <summary>Ein Fehlschlag mit seiner Meldung.</summary>
+            public static Ergebnis Fehler(string meldung) => new Ergebnis(false, meldung ?? "");
+        }
 
-        private const string SQL_SPALTEN = "SELECT name FROM pragma_table_info(?)";
+        /// <summary>Ein Textparameter; ein leerer oder fehlender Text wird als NULL geschrieben.</summary>
+        public static DbParam Text(string name, string wert) =>
+            new DbParam(name, string.IsNullOrWhiteSpace(wert) ? (object)DBNull.Value : wert);
 
-        private static string[] Stehende(DataTable pragma)
+        /// <summary>Ein Zahlparameter; ein fehlender, NaN- oder unendlicher Wert wird als NULL geschrieben.</summary>
+        public static DbParam Zahl(string name, double? wert) =>
+            new DbParam(name, wert is { } w && double.IsFinite(w) ? (object)w : DBNull.Value);
+
+        /// <summary>Der Text einer Spalte; <c>null</c>, wenn die Spalte fehlt oder NULL hält.</summary>
+        public static string TextAus(DataRow zeile, string spalte) => StilleDb.Text(StilleDb.Feld(zeile, spalte));
+
+        /// <summary>Die Zahl einer Spalte; <c>null</c>, wenn die Spalte fehlt, NULL hält oder keine Zahl ist.</summary>
+        public static double? ZahlAus(DataRow zeile, string spalte)
         {
-            if (pragma == null)
+            object wert = StilleDb.Feld(zeile, spalte);
+            if (wert == null) return null;
+            if (wert is string text)
+                return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? d : null;
+            return Convert.ToDouble(wert, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Der angezeigte Text eines Herkunftscodes (Katalog, von Hand, Vorgabe, aus einer
+        /// Gebäudedatei, …). Ohne Code ist der Text leer; ein unbekannter Code bleibt stehen.
+        /// </summary>
+        public static string HerkunftText(string code)
+        {
+            string c = (code ?? "").Trim();
+            return c.ToUpperInvariant() switch
             {
-                return null;
+                "" => "",
+                "KATALOG" => Resource.GIMP_HERKUNFT_KATALOG,
+                "MANUELL" => Resource.GIMP_HERKUNFT_MANUELL,
+                "VORGABE" => Resource.GIMP_HERKUNFT_VORGABE,
+                "VORGABEFREI" => Resource.GIMP_HERKUNFT_VORGABEFREI,
+                "LEER" => Resource.GIMP_HERKUNFT_LEER,
+                "GBXML" => Resource.GIMP_HERKUNFT_GBXML,
+                "IFC" => Resource.GIMP_HERKUNFT_IFC,
+                "IFC_KOERPER" => Resource.GIMP_HERKUNFT_IFC_KOERPER,
+                "SQPROJ" => Resource.GIMP_HERKUNFT_SQPROJ,
+                "EIGEN" => Resource.BKAT_HERKUNFT_EIGEN,
+                "IMPORT" => Resource.BKAT_HERKUNFT_IMPORT,
+                _ => c
+            };
+        }
+
+        /// <summary>
+        /// Wie oft jeder Katalogbaustoff in den Schichten der Katalogaufbauten vorkommt, nach der
+        /// Baustoff-ID. Baustoffe ohne Verwendung fehlen im Verzeichnis. <c>null</c>, wenn die
+        /// Schichttabelle fehlt und die Verwendung darum unbekannt ist.
+        /// </summary>
+        public static IReadOnlyDictionary<int, int> KatalogVerwendung()
+        {
+            if (!DataRepository.TabelleVorhanden("Tab_Bauteilschicht_STAMM")) return null;
+            var verwendung = new Dictionary<int, int>();
+            DataTable t = DataRepository.GetDataTable(
+                "SELECT \"ID_Baustoff\", COUNT(*) FROM \"Tab_Bauteilschicht_STAMM\" WHERE \"ID_Baustoff\" IS NOT NULL GROUP BY \"ID_Baustoff\"");
+            foreach (DataRow r in t.Rows)
+                verwendung[Convert.ToInt32(r[0], CultureInfo.InvariantCulture)] = Convert.ToInt32(r[1], CultureInfo.InvariantCulture);
+            return verwendung;
+        }
+
+        /// <summary>Spalten, die eine Projektkopie nicht aus dem Katalogsatz übernimmt.</summary>
+        private static readonly HashSet<string> NICHT_KOPIERT = new(StringComparer.OrdinalIgnoreCase)
+            { "ID", "ID_Projekt", "ID_Stamm", "ReadOnly", "Herkunft", "Katalog_Schluessel", "Katalog_Pruefsumme" };
+
+        /// <summary>
+        /// Kopiert den Katalogbaustoff <paramref name="idKatalog"/> in das Projekt: alle Werte,
+        /// die auch die Projekttabelle führt, mit Herkunft KATALOG, ungesperrt und mit dem
+        /// Rückverweis auf den Katalogsatz, wo die Spalte steht. Liefert die ID der Kopie, 0 bei
+        /// einem Fehler oder ohne Katalogsatz.
+        /// </summary>
+        public int CopyFromStamm(int idKatalog, int idProjekt)
+        {
+            if (idKatalog <= 0 || idProjekt <= 0 || !DataRepository.TabelleVorhanden(TABLE) || !DataRepository.TabelleVorhanden(TABLE_PROJ))
+                return 0;
+            DataTable quelle = DataRepository.GetDataTable("SELECT * FROM \"Tab_Baustoff_STAMM\" WHERE \"ID\" = ?", new DbParam("@id", idKatalog));
+            if (quelle.Rows.Count == 0) return 0;
+            DataRow r = quelle.Rows[0];
+            var ziel = new HashSet<string>(DataRepository.SpaltenVonTabelle(TABLE_PROJ), StringComparer.OrdinalIgnoreCase);
+            var spalten = new List<string> { "ID_Projekt" };
+            var werte = new List<DbParam> { new DbParam("@p", idProjekt) };
+            foreach (DataColumn c in quelle.Columns)
+            {
+                if (NICHT_KOPIERT.Contains(c.ColumnName) || !ziel.Contains(c.ColumnName)) continue;
+                spalten.Add(c.ColumnName);
+                werte.Add(new DbParam("@w", r[c]));
             }
-
-            var namen = pragma.Rows
-                .Cast<DataRow>()
-                .Select(r => Convert.ToString(r["name"], CultureInfo.InvariantCulture))
-                .ToList();
-
-            // Case-insensitive lookup because SQLite column names are case-insensitive; the
-            // table's own spelling is kept and later used in the generated SQL.
-            var ergebnis = SPALTEN
-                .Select(s => namen.FirstOrDefault(n => string.Equals(n, s, StringComparison.OrdinalIgnoreCase)))
-                .ToArray();
-
-            // Yields the names as the table spells them, in the order of SPALTEN, or null as soon
-            // as one column is missing, so callers never see a partial set.
-            return ergebnis.All(n => n != null) ? ergebnis : null;
-        }
-
-        private static string[] Stehende()
-        {
-            return Stehende(DataRepository.GetDataTable(SQL_SPALTEN, new DbParam("@t", "Tab_Bauteil")));
-        }
-
-        private static string[] Stehende(DbVorgang v)
-        {
-            // A null transaction counts as "columns not present" and runs no query.
-            return v == null ? null : Stehende(v.Lese(SQL_SPALTEN, new DbParam("@t", "Tab_Bauteil")));
-        }
-
-        private static string SqlLesen(string[] n)
-        {
-            return "SELECT b.\"ID\", " + string.Join(", ", n.Select(s => "b.\"" + s + "\""))
-                 + " FROM \"Tab_Bauteil\" b INNER JOIN \"Tab_Zone\" z ON z.\"ID\" = b.\"ID_Zone\""
-                 + " WHERE z.\"ID_Gebaeude\" = ? AND b.\"" + n[0] + "\" IS NOT NULL";
-        }
-
-        internal static bool Vorhanden()
-        {
-            return Stehende() != null;
-        }
-
-        internal static bool Vorhanden(DbVorgang v)
-        {
-            return Stehende(v) != null;
-        }
-
-        internal static void Ergaenzen(int idGebaeude, IEnumerable<ZoneModel> zonen)
-        {
-            if (zonen == null)
+            foreach (var (spalte, wert) in new (string, object)[] { ("ReadOnly", 0), ("Herkunft", "KATALOG"), ("ID_Stamm", idKatalog) })
             {
-                return;
+                if (!ziel.Contains(spalte)) continue;
+                spalten.Add(spalte);
+                werte.Add(new DbParam("@z", wert));
             }
-
-            // Without the full set of columns nothing is read and the components stay unchanged.
-            string[] n = Stehende();
-
-            if (n == null)
+            // Im offenen Vorgang der Vorgangsklammer (etwa einer Übernahme mit Rücknahme) wird in ihm geschrieben.
+            DbVorgang? laufend = Vorgangsklammer.Aktueller;
+            DbVorgang v = laufend ?? DataRepository.Vorgang();
+            try
             {
-                return;
+                int id = v.EinfuegenUndId("INSERT INTO \"Tab_Baustoff\" (" + string.Join(", ", spalten.Select(c => "\"" + c + "\""))
+                    + ") VALUES (" + string.Join(", ", spalten.Select(_ => "?")) + ")", werte.ToArray());
+                if (laufend == null) v.Commit();
+                return id;
             }
-
-            DataTable werte = DataRepository.GetDataTable(SqlLesen(n), new DbParam("@g", idGebaeude));
-
-            if (werte == null || werte.Rows.Count == 0)
+            catch (Exception ex)
             {
-                return;
+                if (laufend == null) try { v.Rollback(); } catch { }
+                Console.WriteLine("Fehler beim Kopieren des Baustoffs aus dem Katalog: " + ex.Message);
+                return 0;
             }
-
-            var nachId = new Dictionary<int, DataRow>();
-
-            foreach (DataRow r in werte.Rows)
+            finally
             {
-                // If an ID shows up twice, the last row wins.
-                nachId[Convert.ToInt32(r["ID"], CultureInfo.InvariantCulture)] = r;
-            }
-
-            foreach (BauteilModel b in zonen.Where(z => z?.Bauteile != null).SelectMany(z => z.Bauteile).Where(b => b != null))
-            {
-                DataRow r;
-
-                // Components without a matching row keep their current values.
-                if (!nachId.TryGetValue(b.ID, out r))
-                {
-                    continue;
-                }
-
-                // A matching row overwrites all five properties, including with null when a cell
-                // is empty.
-                b.Sonnenschutz_Fc_Direkt = BaustoffCtrl.ZahlAus(r, SPALTE_FC_DIREKT);
-                b.Sonnenschutz_Fc_Diffus = BaustoffCtrl.ZahlAus(r, SPALTE_FC_DIFFUS);
-                b.Sonnenschutz_Steuerung = BaustoffCtrl.TextAus(r, SPALTE_STEUERUNG);
-                b.Sonnenschutz_Schwelle_Wm2 = BaustoffCtrl.ZahlAus(r, SPALTE_SCHWELLE);
-                b.Sonnenschutz_Herkunft = BaustoffCtrl.TextAus(r, SPALTE_HERKUNFT);
-            }
-        }
-    }
-
-
-    internal static class BauteilTemperaturfaktorAnschluss
-    {
-        internal const string SPALTE = "Temperaturfaktor";
-        internal const string SPALTE_HERKUNFT = "Temperaturfaktor_Herkunft";
-
-        private static readonly string[] SPALTEN = { SPALTE, SPALTE_HERKUNFT };
-
-        private const string SQL_SPALTEN = "SELECT name FROM pragma_table_info(?)";
-
-        private static string[] Stehende(DataTable pragma)
-        {
-            if (pragma == null)
-            {
-                return null;
-            }
-
-            var namen = pragma.Rows
-                .Cast<DataRow>()
-                .Select(r => Convert.ToString(r["name"], CultureInfo.InvariantCulture))
-                .ToList();
-
-            var ergebnis = SPALTEN
-                .Select(s => namen.FirstOrDefault(n => string.Equals(n, s, StringComparison.OrdinalIgnoreCase)))
-                .ToArray();
-
-            // Same all-or-nothing rule: n[0] is the factor column and n[1] is the origin column,
-            // in the order of SPALTEN.
-            return ergebnis.All(n => n != null) ? ergebnis : null;
-        }
-
-        private static string[] Stehende()
-        {
-            return Stehende(DataRepository.GetDataTable(SQL_SPALTEN, new DbParam("@t", "Tab_Bauteil")));
-        }
-
-        private static string[] Stehende(DbVorgang v)
-        {
-            return v == null ? null : Stehende(v.Lese(SQL_SPALTEN, new DbParam("@t", "Tab_Bauteil")));
-        }
-
-        private static string SqlLesen(string[] n)
-        {
-            return "SELECT b.\"ID\", " + string.Join(", ", n.Select(s => "b.\"" + s + "\""))
-                 + " FROM \"Tab_Bauteil\" b INNER JOIN \"Tab_Zone\" z ON z.\"ID\" = b.\"ID_Zone\""
-                 + " WHERE z.\"ID_Gebaeude\" = ? AND b.\"" + n[0] + "\" IS NOT NULL";
-        }
-
-        internal static bool Vorhanden()
-        {
-            return Stehende() != null;
-        }
-
-        internal static bool Vorhanden(DbVorgang v)
-        {
-            return Stehende(v) != null;
-        }
-
-        internal static void Ergaenzen(int idGebaeude, IEnumerable<ZoneModel> zonen)
-        {
-            if (zonen == null)
-            {
-                return;
-            }
-
-            string[] n = Stehende();
-
-            if (n == null)
-            {
-                return;
-            }
-
-            DataTable werte = DataRepository.GetDataTable(SqlLesen(n), new DbParam("@g", idGebaeude));
-
-            if (werte == null || werte.Rows.Count == 0)
-            {
-                return;
-            }
-
-            // Values are converted once per row here, so the loop below only assigns them.
-            var nachId = new Dictionary<int, Tuple<double?, string>>();
-
-            foreach (DataRow r in werte.Rows)
-            {
-                // Convert.ToInt32 throws on a NULL or non-numeric ID, and the whole update is then
-                // abandoned.
-                nachId[Convert.ToInt32(r["ID"], CultureInfo.InvariantCulture)] =
-                    new Tuple<double?, string>(BaustoffCtrl.ZahlAus(r, n[0]), BaustoffCtrl.TextAus(r, n[1]));
-            }
-
-            foreach (BauteilModel b in zonen.Where(z => z?.Bauteile != null).SelectMany(z => z.Bauteile).Where(b => b != null))
-            {
-                Tuple<double?, string> w;
-
-                // Without a match, both the factor and its origin stay as they were. With a match,
-                // both are replaced together.
-                if (nachId.TryGetValue(b.ID, out w))
-                {
-                    b.Temperaturfaktor = w.Item1;
-                    b.Temperaturfaktor_Herkunft = w.Item2;
-                }
+                if (laufend == null) v.Dispose();
             }
         }
     }

@@ -1,76 +1,119 @@
+using System;
+using System.Data;
+using System.Globalization;
+
 namespace WindowsFormsApplication1
 {
     /// <summary>
-    /// Herleitung der kg-Zahl für die durchgängige Herleitung im Werkzeug: je
-    /// Energieträger der maßgebliche Faktor (Ebene, Herkunft) und die
-    /// Berechnungszeile. Die kg-Summierung läuft in fester Reihenfolge
-    /// (Strom zuerst, dann Wärme).
+    /// Die Quelle der maßgeblichen Emissionsfaktoren eines Projekts: der Ausweismodus des Projekts
+    /// (<c>Tab_Projekt.Emissionsmodus</c>), der Strom- und der Wärmeträger des Projekts
+    /// (<c>energy_project_settings</c>) und deren CO₂-Wert im Emissionskatalog
+    /// (<c>emissionswert</c>/<c>emissionsart</c>). Führt das Projekt keinen eigenen Träger der
+    /// Gattung, wird der Träger des Katalogs geliehen; ist kein Wert gepflegt, gilt die Vorgabe aus
+    /// <see cref="EmissionsVorgaben"/>.
     /// </summary>
-    public sealed class Co2ErsparnisHerleitung
+    public static class Emissionsquelle
     {
-        internal Co2ErsparnisHerleitung(string modus, Co2ErsparnisSeite strom, Co2ErsparnisSeite waerme)
+        /// <summary>Ebene eines Faktors aus dem Emissionskatalog des Trägers.</summary>
+        public const string EBENE_TRAEGER = "Träger";
+
+        /// <summary>Ebene der festen Vorgabe, wenn kein Wert gepflegt ist.</summary>
+        public const string EBENE_VORGABE = "Vorgabe";
+
+        /// <summary>Preismodell der Wärmeträger im Katalog.</summary>
+        public const string PREISMODELL_WAERME = "HEAT";
+
+        /// <summary>Name eines Energieträgers aus dem Katalog; leer, wenn es ihn nicht gibt.</summary>
+        public static string TraegerName(int idTraeger)
         {
-            Modus = modus;
-            Strom = strom;
-            Waerme = waerme;
-            // The total is fixed at construction and cannot change afterwards, because both sides
-            // have private setters.
-            SummeKg = strom.Kg + waerme.Kg;
+            if (idTraeger <= 0) return "";
+            return StilleDb.Text(StilleDb.Scalar("SELECT \"name\" FROM \"energy_carrier\" WHERE \"id\" = ?",
+                new DbParam("@c", idTraeger)))?.Trim() ?? "";
         }
-        public string Modus { get; }
-        public Co2ErsparnisSeite Strom { get; }
-        public Co2ErsparnisSeite Waerme { get; }
-        public double SummeKg { get; }
-    }
-
-    /// <summary>Eine Energiegattung (Strom oder Wärme) der Herleitung.</summary>
-    public sealed class Co2ErsparnisSeite
-    {
-        /// <summary>Der in Rechnung gestellte Faktor in g/kWh.</summary>
-        public double FaktorGKwh { get; private set; }
-        /// <summary>Ebene des maßgeblichen Faktors.</summary>
-        public string Ebene { get; private set; }
-        /// <summary>Herkunft des maßgeblichen Faktors.</summary>
-        public string Herkunft { get; private set; }
-        /// <summary>Ob der Faktor gepflegt ist.</summary>
-        public bool Gepflegt { get; private set; }
-        /// <summary>Id des carriergebundenen Faktors, 0 wenn der Faktor nicht gepflegt ist.</summary>
-        public int CarrierId { get; private set; }
-        /// <summary>Rückfall: Id des Trägers der Quelle, 0 = kein Rückfall.</summary>
-        public int RueckfallTraegerId { get; private set; }
-        /// <summary>Rückfall: Name des Trägers der Quelle.</summary>
-        public string RueckfallTraegerName { get; private set; }
-        /// <summary>Bezogener Verbrauch in kWh.</summary>
-        public double MengeKwh { get; private set; }
-        /// <summary>Ersparnis dieser Gattung in kg CO₂e = Menge × Faktor je kWh.</summary>
-        public double Kg { get; private set; }
-
-        /// <summary>Rückfall-Zeile für die Ansicht.</summary>
-        public bool Geliehen => RueckfallTraegerId > 0;
 
         /// <summary>
-        /// Zero or negative quantities are not checked and yield zero or negative kg.
+        /// Ausweismodus des Projekts: <see cref="EmissionsAusweis.CO2E"/>, wenn das Projekt
+        /// CO₂-Äquivalente ausweist, sonst <see cref="EmissionsAusweis.CO2"/>.
         /// </summary>
-        internal static Co2ErsparnisSeite Aus(Emissionsfaktoren f, double mengeKwh)
+        public static string Modus(int idProjekt)
         {
-            // Factors are kept in g/kWh, and dividing by 1000 gives kg. Example: 435 g/kWh over
-            // 2000 kWh gives 870 kg.
-            double faktorKgJeKwh = f.Co2GKwh / 1000.0;
-            // CarrierId is forced to 0 for unmaintained factors, and Herkunft never stays null.
-            // The carrier name is looked up only for a positive fallback id and is null otherwise.
-            return new Co2ErsparnisSeite
+            if (idProjekt <= 0) return EmissionsAusweis.CO2;
+            object wert = StilleDb.Scalar("SELECT \"Emissionsmodus\" FROM \"Tab_Projekt\" WHERE \"ID\" = ?",
+                new DbParam("@p", idProjekt));
+            return EmissionsAusweis.IstAequivalent(StilleDb.Text(wert)) ? EmissionsAusweis.CO2E : EmissionsAusweis.CO2;
+        }
+
+        /// <summary>Maßgeblicher Faktor des Netzstroms im Projekt.</summary>
+        public static Emissionsfaktoren Netzstrom(int idProjekt, string modus)
+        {
+            int eigen = KostenEmissionRechner.StromTraegerId(idProjekt);
+            int rueckfall = eigen > 0 ? 0 : KostenEmissionRechner.StromTraegerRueckfall(idProjekt, false);
+            return Faktoren(eigen > 0 ? eigen : rueckfall, rueckfall, modus,
+                EmissionsVorgaben.CO2_NETZSTROM_KG_JE_KWH * 1000.0);
+        }
+
+        /// <summary>Maßgeblicher Faktor der Wärme im Projekt.</summary>
+        public static Emissionsfaktoren Waerme(int idProjekt, string modus)
+        {
+            int eigen = idProjekt <= 0 ? 0 : StilleDb.Zahl(StilleDb.Scalar(
+                "SELECT MIN(ec.\"id\") FROM \"energy_project_settings\" s INNER JOIN \"energy_carrier\" ec "
+                + "ON s.\"ID_Energieträger\" = ec.\"id\" WHERE s.\"ID_Projekt\" = ? AND ec.\"pricing_model\" = ?",
+                new DbParam("@p", idProjekt), new DbParam("@m", PREISMODELL_WAERME)));
+            int rueckfall = eigen > 0 ? 0 : StilleDb.Zahl(StilleDb.Scalar(
+                "SELECT MIN(\"id\") FROM \"energy_carrier\" WHERE \"pricing_model\" = ?",
+                new DbParam("@m", PREISMODELL_WAERME)));
+            return Faktoren(eigen > 0 ? eigen : rueckfall, rueckfall, modus,
+                EmissionsVorgaben.CO2_WAERME_KG_JE_KWH * 1000.0);
+        }
+
+        /// <summary>
+        /// Der CO₂-Faktor (g/kWh) eines Trägers aus dem Emissionskatalog; im Äquivalenzmodus
+        /// zuerst der aktive CO2e-Wert, sonst der aktive CO2-Wert. Fehlt beides, gilt die Vorgabe.
+        /// </summary>
+        internal static Emissionsfaktoren Faktoren(int idTraeger, int rueckfallTraeger, string modus, double vorgabeGKwh)
+        {
+            var f = new Emissionsfaktoren
             {
-                MengeKwh = mengeKwh,
-                FaktorGKwh = f.Co2GKwh,
-                Kg = mengeKwh * faktorKgJeKwh,
-                Gepflegt = f.Co2Gepflegt,
-                Ebene = f.Ebene,
-                Herkunft = f.Herkunft ?? "",
-                CarrierId = f.Co2Gepflegt ? f.CarrierId : 0,
-                RueckfallTraegerId = f.RueckfallTraegerId,
-                RueckfallTraegerName = f.RueckfallTraegerId > 0
-                    ? Emissionsquelle.TraegerName(f.RueckfallTraegerId) : null,
+                Modus = EmissionsAusweis.IstAequivalent(modus) ? EmissionsAusweis.CO2E : EmissionsAusweis.CO2,
+                RueckfallTraegerId = rueckfallTraeger,
+                Co2GKwh = vorgabeGKwh,
+                Ebene = EBENE_VORGABE,
+                Herkunft = EBENE_VORGABE,
             };
+            if (idTraeger <= 0) return f;
+            try
+            {
+                double? wert = null;
+                if (f.Modus == EmissionsAusweis.CO2E) wert = WertGKwh(idTraeger, EmissionsAusweis.CO2E);
+                if (!wert.HasValue) wert = WertGKwh(idTraeger, EmissionsAusweis.CO2);
+                if (wert.HasValue)
+                {
+                    f.Co2GKwh = wert.Value;
+                    f.Co2Gepflegt = true;
+                    f.CarrierId = idTraeger;
+                    f.Ebene = EBENE_TRAEGER;
+                    f.Herkunft = TraegerName(idTraeger);
+                }
+            }
+            catch (Exception ex)
+            {
+                f.Lesefehler = ex.Message;
+            }
+            return f;
+        }
+
+        /// <summary>Aktiver Wert einer Emissionsart eines Trägers, in g/kWh; null, wenn keiner gepflegt ist.</summary>
+        private static double? WertGKwh(int idTraeger, string kuerzel)
+        {
+            DataTable dt = DataRepository.GetDataTable(
+                "SELECT w.\"wert\", a.\"einheit\" FROM \"emissionswert\" w INNER JOIN \"emissionsart\" a "
+                + "ON a.\"id\" = w.\"emissionsart_id\" WHERE w.\"carrier_id\" = ? AND UPPER(a.\"kuerzel\") = ? "
+                + "AND w.\"ist_aktiv\" = 1 AND w.\"wert\" IS NOT NULL ORDER BY w.\"id\" LIMIT 1",
+                new DbParam("@c", idTraeger), new DbParam("@k", kuerzel.ToUpperInvariant()));
+            if (dt == null || dt.Rows.Count == 0) return null;
+            // Without a unit the value counts as g/kWh, the unit of the factor itself.
+            var art = new EmissionsartModel { Einheit = StilleDb.Text(dt.Rows[0]["einheit"]) ?? "g/kWh" };
+            return art.NormiertGKwh(Convert.ToDouble(dt.Rows[0]["wert"], CultureInfo.InvariantCulture));
         }
     }
 }
