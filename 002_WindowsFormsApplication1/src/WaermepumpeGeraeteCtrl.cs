@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using ProjektPuffer = WindowsFormsApplication1.StilleDb;
 
 namespace WindowsFormsApplication1
 {
@@ -234,7 +233,7 @@ namespace WindowsFormsApplication1
             // stored as "x".
             return DataRepository.ExecuteSQL(
                 "UPDATE Tab_WP SET Kaeltemittel = ? WHERE ID = ?",
-                ProjektPuffer.Par("@kaeltemittel", DbParamTyp.VarWChar, string.IsNullOrWhiteSpace(kaeltemittel) ? null : kaeltemittel.Trim()),
+                StilleDb.Par("@kaeltemittel", DbParamTyp.VarWChar, string.IsNullOrWhiteSpace(kaeltemittel) ? null : kaeltemittel.Trim()),
                 new DbParam("@id", idWp));
         }
     }
