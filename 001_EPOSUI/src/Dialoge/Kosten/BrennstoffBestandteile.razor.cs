@@ -12,8 +12,8 @@ using WindowsFormsApplication1;
 namespace EPOS.UI.Dialoge.Kosten;
 
 /// <summary>
-/// Die zerlegten Preisbestandteile eines Energieträgers (doc/gestaltungskonzept.md §5.1/§5.2,
-/// Issue #79). Standardkomponente des Systems: hier gibt es nur den stehenden Aufruf.
+/// Die zerlegten Preisbestandteile eines Energieträgers (doc/gestaltungskonzept.md §5.1/§5.2).
+/// Standardkomponente des Systems: hier gibt es nur den stehenden Aufruf.
 ///
 /// Einheiten: das Backend rechnet in ct/kWh Brennstoff, der Anwender liest in der
 /// Anzeigeeinheit des Trägers (EUR/kWh, EUR/l). Umgerechnet wird am Rand, nach demselben
