@@ -115,7 +115,7 @@ namespace EPOS.UI.Dialoge.Erzeuger
                     liste.AddComponentParameter(35, "Profil", Profil);
                     // The catalogue is passed as IReadOnlyList<Katalogfilterzeile>, which is the
                     // type the list component receives.
-                    liste.AddComponentParameter(36, "Zeilen", (IReadOnlyList<Katalogfilterzeile>)_katalog);
+                    liste.AddComponentParameter(36, "Zeilen", _katalog);
                     liste.AddComponentParameter(37, "Filterstand", _filterstand);
                     liste.AddComponentParameter(38, "Texte", Filtertexte);
                     liste.AddComponentParameter(39, "Gewaehlt", _gewaehlt);

@@ -169,8 +169,7 @@ namespace EPOS.UI.Seiten.Simulation
         /// </summary>
         private IReadOnlyList<string> Reihen()
         {
-            var reihen = new List<string>(GewaehlteDeckungsposten) { Simulationsbilder.REIHE_SUMME };
-            return reihen;
+            return new List<string>(GewaehlteDeckungsposten) { Simulationsbilder.REIHE_SUMME };
         }
 
         private Zeichenmodelle.Zeichenmodell? ModellGang =>
