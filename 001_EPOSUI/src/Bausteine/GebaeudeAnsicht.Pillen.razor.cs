@@ -281,9 +281,9 @@ public partial class GebaeudeAnsicht : ComponentBase, IAsyncDisposable
                 (string? kurz, bool nutzungsmarke, string? kurzTitel) = Kurzmarke(zone, ziel);
                 // True while the zone is visible; only in the hiding tool does this mark the
                 // marker as active.
-                bool aus0 = !_zonenAus.Contains(zone.Schluessel);
+                bool sichtbar = !_zonenAus.Contains(zone.Schluessel);
                 string titel = aus ? Format(_zonenAus.Contains(zone.Schluessel) ? Texte.Einblenden : Texte.Ausblenden, zone.Name) : Markentitel(zone.Name, zone, ziel);
-                marken.Add(new("zone-" + zone.Schluessel, zone.Name, Zonenklasse(daten, zone.Schluessel), kurz, nutzungsmarke, kurzTitel, titel, aus ? "sicht" : "fest", null, zone.Schluessel, aus && aus0));
+                marken.Add(new("zone-" + zone.Schluessel, zone.Name, Zonenklasse(daten, zone.Schluessel), kurz, nutzungsmarke, kurzTitel, titel, aus ? "sicht" : "fest", null, zone.Schluessel, aus && sichtbar));
             }
         }
         // The "not assigned" count uses the same source as the markers above: shown bodies in the
@@ -293,8 +293,8 @@ public partial class GebaeudeAnsicht : ComponentBase, IAsyncDisposable
         {
             string titel = Format(Texte.NichtZugeordnet, ohne);
             // The empty key stands for "rooms without a zone" in the hidden set.
-            bool aus0 = !_zonenAus.Contains("");
-            if (aus) marken.Add(new("ohne", titel, Zonenklasse(daten, null), null, false, null, Format(aus0 ? Texte.Ausblenden : Texte.Einblenden, titel), "sicht", null, "", aus0));
+            bool sichtbar = !_zonenAus.Contains("");
+            if (aus) marken.Add(new("ohne", titel, Zonenklasse(daten, null), null, false, null, Format(sichtbar ? Texte.Ausblenden : Texte.Einblenden, titel), "sicht", null, "", sichtbar));
             else if (ZielBedienung) marken.Add(new("ohne", titel, Zonenklasse(daten, null), null, false, null, Texte.NichtZugeordnetTitel, "ohne", null, null, _ohneHervor));
             else marken.Add(new("ohne", Texte.OhneZone, Zonenklasse(daten, null), null, false, null, Texte.OhneZone, "fest", null, null, false));
         }

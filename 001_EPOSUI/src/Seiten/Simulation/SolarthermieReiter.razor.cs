@@ -295,34 +295,34 @@ public class SolarthermieReiter : Ergebnisblattwirt
             // enumerated.
             if (Daten == null) return System.Array.Empty<Kennzahlkachelwert>();
             // Kollektorfläche aus dem Solaranlagenmodul.
-            string rub1 = MyResource.Resource.SIMERG_RUBRIK_AUSLEGUNG;
-            string rub2 = MyResource.Resource.SIMERG_RUBRIK_BETRIEB;
+            string rubrikAuslegung = MyResource.Resource.SIMERG_RUBRIK_AUSLEGUNG;
+            string rubrikBetrieb = MyResource.Resource.SIMERG_RUBRIK_BETRIEB;
             double? flaeche = Daten.KollektorflaecheM2;
             double? nutzgrad = Daten.NutzungsgradProzent;
             var kacheln = new List<Kennzahlkachelwert>
             {
-                new Kennzahlkachelwert(rub1,
+                new Kennzahlkachelwert(rubrikAuslegung,
                     flaeche.HasValue ? Zahl((double)flaeche) : "", "m²",
                     MyResource.Resource.SIMERG_KACHEL_KOLLEKTORFLAECHE,
                     Auslegung: true, Vorlagenfeld: "",
                     Stufe: Vorlagenfeldstufe.Entspricht,
                     Hinweis: flaeche.HasValue ? "" : MyResource.Resource.SIMERG_TIP_KOLLEKTORFLAECHE_FEHLT),
-                new Kennzahlkachelwert(rub2,
+                new Kennzahlkachelwert(rubrikBetrieb,
                     Zahl(BruttoMwh), MWH,
                     MyResource.Resource.SIMERG_KACHEL_WAERMEERTRAG),
-                new Kennzahlkachelwert(rub2,
+                new Kennzahlkachelwert(rubrikBetrieb,
                     Daten.DeckungBekannt ? Zahl(Daten.DeckungProzent) : "", "%",
                     MyResource.Resource.SIMERG_KACHEL_DECKUNGSANTEIL),
-                new Kennzahlkachelwert(rub2,
+                new Kennzahlkachelwert(rubrikBetrieb,
                     nutzgrad.HasValue ? Zahl((double)nutzgrad) : "", "%",
                     MyResource.Resource.SIMERG_KACHEL_NUTZUNGSGRAD_TH,
                     Hinweis: nutzgrad.HasValue
                         ? MyResource.Resource.SIMERG_TIP_NUTZUNGSGRAD_TH
                         : MyResource.Resource.SIMERG_TIP_NUTZUNGSGRAD_TH_FEHLT),
-                new Kennzahlkachelwert(rub2,
+                new Kennzahlkachelwert(rubrikBetrieb,
                     Zahl(Daten.UeberschussMwh), MWH,
                     MyResource.Resource.SIMERG_KACHEL_UEBERSCHUSS),
-                new Kennzahlkachelwert(rub2,
+                new Kennzahlkachelwert(rubrikBetrieb,
                     Zahl(Daten.PumpenstromMwh), MWH,
                     MyResource.Resource.SIMERG_KACHEL_PUMPENSTROM),
             };
@@ -335,7 +335,7 @@ public class SolarthermieReiter : Ergebnisblattwirt
                 // tiles before it would make this replace a different tile. The swap needs both an
                 // existing split and a non-null UeberPufferProzent; if either is missing, the
                 // surplus tile stays.
-                kacheln[4] = new Kennzahlkachelwert(rub2,
+                kacheln[4] = new Kennzahlkachelwert(rubrikBetrieb,
                     Zahl(bezogenProzent), "%",
                     MyResource.Resource.SIMERG_KACHEL_UEBER_PUFFER,
                     Hinweis: MyResource.Resource.SIMERG_TIP_UEBER_PUFFER);
