@@ -58,7 +58,7 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// „Projekte exportieren und importieren“: die Projekte, die Sicherung der Datenbank vor
-        /// dem Import (<see cref="Datenbanksicherung"/>) und die Wege der Projektpakete (.pp.cs, Sammelimport .sammelimport.cs).
+        /// dem Import (<see cref="Datenbanksicherung"/>) und die Wege der Projektpakete (.projektpakete.cs, Sammelimport .sammelimport.cs).
         /// </summary>
         public ProjektTransferDaten? TransferDaten()
         {
