@@ -6,7 +6,6 @@ using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 
-
 namespace WindowsFormsApplication1
 {
   /// <summary>
