@@ -32,6 +32,8 @@ public partial class Parameteruebersicht
 
     [Parameter] public string TextDialog { get; set; } = Text("PARV_VERW_DIALOG", "nur Anzeige");
 
+    [Parameter] public string TextMaterial { get; set; } = Text("PARV_VERW_MATERIAL", "Material");
+
     [Parameter] public string TextKeine { get; set; } = Text("PARV_VERW_KEINE", "nicht verwendet");
     
     /// <summary>
@@ -114,7 +116,7 @@ public partial class Parameteruebersicht
     }
 
     /// <summary>
-    /// Every value not listed, Material included, falls through to TextKeine.
+    /// Every value not listed falls through to TextKeine.
     /// </summary>
     private string Kurztext(Verwendung v)
         => v switch
@@ -123,6 +125,7 @@ public partial class Parameteruebersicht
             Verwendung.Wirtschaftlich=> TextWirtschaft,
             Verwendung.Bericht       => TextBericht,
             Verwendung.Dialog        => TextDialog,
+            Verwendung.Material      => TextMaterial,
             _                        => TextKeine
         };
 
@@ -138,6 +141,7 @@ public partial class Parameteruebersicht
             Verwendung.Wirtschaftlich => "€",
             Verwendung.Bericht        => "▤",
             Verwendung.Dialog         => "◻",
+            Verwendung.Material       => "▦",
             _                         => "·"
         };
 
@@ -148,6 +152,7 @@ public partial class Parameteruebersicht
             Verwendung.Wirtschaftlich => "epos-verwendung--wirtschaft",
             Verwendung.Bericht        => "epos-verwendung--bericht",
             Verwendung.Dialog         => "epos-verwendung--dialog",
+            Verwendung.Material       => "epos-verwendung--material",
             _                         => "epos-verwendung--keine"
         };
 };
