@@ -181,17 +181,18 @@ public sealed class ModellpruefungCtrl
                     uebernommen, rueckwaerts, hinweise, _ruecknahme.Count > 0, Pruefen());
             }
 
-            // Undo steps are kept only when at least one proposal was written. A transaction in
-            // which every proposal returned a notice leaves any existing stack for the group
-            // unchanged.
-            if (angewendet > 0)
+            // Undo steps are kept when at least one proposal was written, and also when a proposal
+            // wrote some changes before returning a notice, since the commit above keeps those
+            // writes. A transaction that recorded nothing leaves any existing stack for the group
+            // unchanged; the group counts as applied only when a proposal was written.
+            if (angewendet > 0 || rueck.Count > 0)
             {
-                // Eine Teilübernahme legt ihre Einträge an den bestehenden Stapel.
-                if (auswahl != null && _ruecknahme.TryGetValue(gruppe, out List<Action<DbVorgang>>? vorhandene))
+                // Jede Übernahme legt ihre Einträge an den bestehenden Stapel.
+                if (_ruecknahme.TryGetValue(gruppe, out List<Action<DbVorgang>>? vorhandene))
                     vorhandene.AddRange(rueck);
                 else
                     _ruecknahme[gruppe] = rueck;
-                uebernommen.Add(gruppe);
+                if (angewendet > 0) uebernommen.Add(gruppe);
                 rueckwaerts += angewendet;
             }
         }
@@ -416,7 +417,7 @@ public sealed class ModellpruefungCtrl
 
     private static string? AufbauAnwenden(DbVorgang v, Modellpruefstand s, Modellbefund b,
                                           List<Action<DbVorgang>> rueck, Dictionary<string, int> typcache)
-        => AufbauAnwenden(v, s, s.Zonen.SelectMany(z => z.Bauteile).First(x => x.ID == b.IdBauteil),
+        => AufbauAnwenden(v, s, s.Zonen.SelectMany(z => z.Bauteile ?? new List<BauteilModel>()).First(x => x.ID == b.IdBauteil),
                           b.Vorschlag!, rueck, typcache, false);
 
     /// <summary>

@@ -181,6 +181,28 @@ public class GebaeudeAufbauwegeGabenTests
     }
 
     [Fact]
+    public async Task Nach_einer_Teiluebernahme_nimmt_das_Zuruecknehmen_auch_sie_mit_der_Uebernahme_der_Gruppe_zurueck()
+    {
+        using var db = new TestDatenbank();
+        var (zeile, _) = await Haus();
+        // Die Wände haben U-Werte aus der Datei, aber keinen Aufbau; die Prüfung schlägt beiden den Ziegel vor.
+        AlleAnlegen(zeile.IdZ);
+        Katalogaufbau(501, "Ziegel 36,5", "AUSSENWAND", 0.30);
+        ModellpruefungWeg weg = Pruefung(zeile);
+        int sued = Zahl("SELECT \"ID_Bauteil\" FROM \"Tab_Bauteilflaeche\" WHERE \"Bauteilkennung\" = ?", "w1");
+        const string MIT_AUFBAU = "SELECT COUNT(*) FROM \"Tab_Bauteil\" WHERE \"Bauteilart\" = 'AUSSENWAND' AND \"ID_Aufbau\" IS NOT NULL";
+
+        // Erst die Südwand allein, dann die Gruppe.
+        Assert.True(weg.UebernehmenAuswahl(new ModellpruefungAuswahl(Pruefgruppe.AufbautenStoffwerte, [sued], [])).Ok);
+        Assert.Equal(1, Zahl(MIT_AUFBAU));
+        Assert.True(weg.Uebernehmen(Pruefgruppe.AufbautenStoffwerte).Ok);
+        Assert.Equal(2, Zahl(MIT_AUFBAU));
+
+        Assert.True(weg.Zuruecknehmen(Pruefgruppe.AufbautenStoffwerte).Ok);
+        Assert.Equal(0, Zahl(MIT_AUFBAU));
+    }
+
+    [Fact]
     public void Die_Schnellzuordnung_ohne_Lesegabe_liest_nichts_und_uebernimmt_trotzdem()
     {
         var gesetzt = new Dictionary<string, int?>();
