@@ -274,10 +274,10 @@ public class Stundenfenster : ComponentBase
         if (_text.Trim().Length == 0)
         {
             EntwurfEntfernen();
-            await FehlerSetzen(false);
-            // _geleert is set after FehlerSetzen, so the empty field is not filled again with the
-            // old pair before the parent answers.
+            // _geleert is set before FehlerSetzen, so a render that its callbacks cause does not
+            // fill the empty field again with the old pair before the parent answers.
             _geleert = true;
+            await FehlerSetzen(false);
             // Setting Von and Bis here means the echo looks unchanged, so OnParametersSetAsync
             // finds no change from outside.
             Von = null;

@@ -67,7 +67,7 @@ public class Ueberlagerung : ComponentBase
    /// <summary>Ob über dieser Überlagerung ein Blatt offen ist.</summary>
    public bool BlattOffen => _blaetter.BlattOffen;
 
-   /// <summary>Hintergrund, Fenster mit Fokusfallen, Kopfzeile und Inhalt.</summary>
+   /// <summary>Hintergrund, Fokusfallen, Fenster mit Kopfzeile und Inhalt.</summary>
    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
    {
       // When closed nothing is rendered, so the element references and the sheet content below do
@@ -81,6 +81,14 @@ public class Ueberlagerung : ComponentBase
       builder.AddAttribute(2, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, BeiHintergrund));
       builder.CloseElement();
       builder.AddMarkupContent(3, "\r\n    ");
+      // A focus trap before the window, outside it: Tab from the window goes on to the first field,
+      // and tabbing backwards from there lands here and is sent to the window, so focus does not
+      // leave the dialog.
+      builder.OpenElement(13, "span");
+      builder.AddAttribute(14, "class", "epos-fokusfalle");
+      builder.AddAttribute(15, "tabindex", "0");
+      builder.AddAttribute(16, "onfocus", EventCallback.Factory.Create<FocusEventArgs>(this, ZurWurzel));
+      builder.CloseElement();
       builder.OpenElement(4, "div");
       builder.AddAttribute(5, "class", "epos-ueberlagerung " + Zusatzklasse);
       builder.AddAttribute(6, "role", "dialog");
@@ -92,14 +100,6 @@ public class Ueberlagerung : ComponentBase
       // of the page underneath.
       builder.AddEventStopPropagationAttribute(11, "onkeydown", true);
       builder.AddElementReferenceCapture(12, __value => _wurzel = __value);
-
-      // A focus trap before the content: tabbing backwards lands here and is sent to the window,
-      // so focus does not leave the dialog.
-      builder.OpenElement(13, "span");
-      builder.AddAttribute(14, "class", "epos-fokusfalle");
-      builder.AddAttribute(15, "tabindex", "0");
-      builder.AddAttribute(16, "onfocus", EventCallback.Factory.Create<FocusEventArgs>(this, ZurWurzel));
-      builder.CloseElement();
 
       // The header appears only when there is something to show, a title or the close cross; the
       // header slots alone do not produce it.
