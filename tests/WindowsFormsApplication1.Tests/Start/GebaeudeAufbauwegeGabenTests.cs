@@ -154,6 +154,9 @@ public class GebaeudeAufbauwegeGabenTests
             "SELECT \"Nordwinkel_Herkunft\" FROM \"Tab_Importquelle\" WHERE \"ID_Gebaeude\" = ?", new DbParam("?", zeile.IdZ))));
     }
 
+    /// <summary>Zählt die Außenwände mit Aufbau.</summary>
+    private const string MIT_AUFBAU = "SELECT COUNT(*) FROM \"Tab_Bauteil\" WHERE \"Bauteilart\" = 'AUSSENWAND' AND \"ID_Aufbau\" IS NOT NULL";
+
     [Fact]
     public async Task Die_Schnellzuordnung_schlaegt_vor_uebernimmt_und_nimmt_zurueck()
     {
@@ -172,7 +175,6 @@ public class GebaeudeAufbauwegeGabenTests
         AufbauSchnellAusgang a = weg.Uebernehmen(Aufbaugruppierungsart.ArtNameTypgruppe,
             waende.Select(g => new AufbauSchnellwahlDaten(g.Schluessel, Aufbaugeltungsweite.Gruppe, null)).ToList());
         Assert.True(a.Ok, a.Meldung + " " + string.Join(" ", a.Hinweise));
-        const string MIT_AUFBAU = "SELECT COUNT(*) FROM \"Tab_Bauteil\" WHERE \"Bauteilart\" = 'AUSSENWAND' AND \"ID_Aufbau\" IS NOT NULL";
         Assert.Equal(2, Zahl(MIT_AUFBAU));
         Assert.True(weg.KannZuruecknehmen());
 
@@ -190,7 +192,6 @@ public class GebaeudeAufbauwegeGabenTests
         Katalogaufbau(501, "Ziegel 36,5", "AUSSENWAND", 0.30);
         ModellpruefungWeg weg = Pruefung(zeile);
         int sued = Zahl("SELECT \"ID_Bauteil\" FROM \"Tab_Bauteilflaeche\" WHERE \"Bauteilkennung\" = ?", "w1");
-        const string MIT_AUFBAU = "SELECT COUNT(*) FROM \"Tab_Bauteil\" WHERE \"Bauteilart\" = 'AUSSENWAND' AND \"ID_Aufbau\" IS NOT NULL";
 
         // Erst die Südwand allein, dann die Gruppe.
         Assert.True(weg.UebernehmenAuswahl(new ModellpruefungAuswahl(Pruefgruppe.AufbautenStoffwerte, [sued], [])).Ok);
